@@ -1,0 +1,119 @@
+using System;
+using System.Net;
+using System.Collections.Generic;
+using System.IO;
+using RENRELIA.XDR;
+using RENRELIA.XDR.Translator;
+
+
+namespace RENRELIA.nomad_1_3
+{
+	/// <summary>
+	/// Result of dismissing mates, one RelationResult per opponent, then return text.
+	/// </summary>
+	public sealed class AnsAmigoDismissMates : IMessage
+	{
+		public const int nMsgID = 243626650;
+
+
+		private bool bSubMessageFlag;
+
+		public AnsHeader header = new AnsHeader();
+		public List<RelationResult> opponentsList = new List<RelationResult>();
+		public string returnMessage;
+
+		public AnsAmigoDismissMates()
+		{
+			bSubMessageFlag = false;
+		}
+
+		public override int GetID()
+		{
+			return nMsgID;
+		}
+
+		public override String GetName()
+		{
+			return "AnsAmigoDismissMates";
+		}
+
+
+		public override int GetLength()
+		{
+			int nMessageLength = 0;
+
+
+			// Nested use omits the ID, so the length includes it only when standalone.
+			if (!bSubMessageFlag)
+			{
+				nMessageLength += (Serializer.GetIntLength(nMsgID) /* Message ID */);
+			}
+
+			nMessageLength += (Serializer.GetMessageLength(header));
+			// Four bytes for the count that precedes the nested results.
+			nMessageLength += 4 /* Array Length */;
+			foreach (IMessage value in opponentsList)
+			{
+				nMessageLength += (Serializer.GetMessageLength(value));
+			}
+			nMessageLength += (Serializer.GetStringLength(returnMessage, "utf-8"));
+
+			return nMessageLength;
+		}
+
+
+		public override void Save(BinaryWriter stream)
+		{
+			// Order must stay in step with Load and GetLength.
+			if (!bSubMessageFlag)
+			{
+				stream.Write(IPAddress.HostToNetworkOrder(nMsgID));			// Message ID
+			}
+
+			Serializer.SaveMessage(stream, header);
+			stream.Write(IPAddress.HostToNetworkOrder(opponentsList.Count));	// List Length
+			foreach (IMessage value in opponentsList)
+			{
+				Serializer.SaveMessage(stream, value);
+			}
+			Serializer.SaveString(stream, returnMessage, "utf-8");
+		}
+
+
+		public override void Load(BinaryReader stream)
+		{
+			if (!bSubMessageFlag)
+			{
+				int nMessageIdentifier = IPAddress.NetworkToHostOrder(stream.ReadInt32());
+				// A different ID means the bytes belong to another message, so loading stops.
+				if (nMessageIdentifier != nMsgID)
+				{
+					throw new RENRELIA.XDR.XDRException("AnsAmigoDismissMates.Load() - Invalid message identifier");
+				}
+			}	
+
+			Serializer.LoadMessage(stream, header);
+			// Cleared first so a reused instance keeps no results from a previous load.
+			opponentsList.Clear();
+			int nSeqOfMessageLength1 = IPAddress.NetworkToHostOrder(stream.ReadInt32());
+			for (int i=0, e=nSeqOfMessageLength1; i<e; ++i)
+			{
+				RelationResult result = new RelationResult();
+				Serializer.LoadMessage(stream, result);
+				opponentsList.Add(result);
+			}
+			returnMessage = Serializer.LoadString(stream, "utf-8");
+		}
+
+		public override void SetSubMessageFlag(bool bSubMessageFlag)
+		{
+			this.bSubMessageFlag = bSubMessageFlag;
+		}
+
+		public override bool GetSubMessageFlag()
+		{
+			return bSubMessageFlag;
+		}
+
+	}
+}

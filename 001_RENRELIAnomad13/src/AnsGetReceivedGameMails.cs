@@ -1,0 +1,149 @@
+using System;
+using System.IO;
+using System.Collections.Generic;
+using RENRELIA.XDR;
+
+namespace RENRELIA.nomad_1_3
+{
+	/// <summary>
+	/// AnsGetReceivedGameMails
+	/// </summary>
+	public sealed class AnsGetReceivedGameMails : IMessage
+	{
+		/// <summary>
+		/// Identifier written as the first big-endian int of a standalone message and checked again
+		/// in Load. It must stay unique among messages.
+		/// </summary>
+		public const int nMsgID = 49788362;
+		/// <summary>
+		/// When true, the identifier prefix is left out of GetLength, Save and Load, so this
+		/// message can be embedded in another.
+		/// </summary>
+		private bool bSubMessageFlag;
+		
+		public AnsHeader header = new AnsHeader();
+		public List<Mail> mailList = new List<Mail>();
+
+		/// <summary>
+		/// AnsGetReceivedGameMails constructor
+		/// </summary>
+		public AnsGetReceivedGameMails() 
+		{
+			this.bSubMessageFlag = false;
+				
+		}
+
+		/// <summary>
+		/// Returns the Message ID
+		/// </summary>
+		/// <returns>int</returns>
+		public override int GetID()
+		{
+			return nMsgID;
+		}
+
+		/// <summary>
+		/// Returns the Message name
+		/// </summary>
+		/// <returns>string</returns>
+		public override string GetName()
+		{
+			return "AnsGetReceivedGameMails";
+		}
+
+		/// <summary>
+		/// Returns the length of the message instance
+		/// </summary>
+		/// <returns>int</returns>
+		public override int GetLength() 
+		{
+			int nLength = 0;
+
+			if (!this.bSubMessageFlag)
+			{
+				nLength += Translator.Serializer.GetIntLength(nMsgID);
+			}
+
+			nLength += Translator.Serializer.GetMessageLength(this.header);
+
+			// Four bytes for the mail count written in Save. An empty list still costs these
+			// bytes, so zero mails add exactly 4 after the header.
+			nLength += sizeof(int);
+
+			foreach (IMessage item in mailList)
+			{
+				nLength += Translator.Serializer.GetMessageLength(item);
+			}
+
+			return nLength;
+		}
+
+		/// <summary>
+		/// Writes the message to the provided stream
+		/// </summary>
+		/// <param name="stream">The stream to write the message to</param>
+		public override void Save(System.IO.BinaryWriter stream)
+		{
+			if (!this.bSubMessageFlag)
+			{
+				stream.Write(System.Net.IPAddress.HostToNetworkOrder(nMsgID));
+			}
+
+			Translator.Serializer.SaveMessage(stream, this.header);
+
+			// The count is written directly as a four-byte big-endian int, matching the
+			// sizeof(int) counted in GetLength.
+			stream.Write(System.Net.IPAddress.HostToNetworkOrder(mailList.Count));
+
+			foreach (IMessage item in mailList)
+			{
+				Translator.Serializer.SaveMessage(stream, item);
+			}
+		}
+
+		/// <summary>
+		/// Reads the message from the provided stream
+		/// </summary>
+		/// <param name="stream">The stream to read the message from</param>
+		public override void Load(System.IO.BinaryReader stream)
+		{
+			if (!this.bSubMessageFlag)
+			{
+				int nTestMsgID = System.Net.IPAddress.NetworkToHostOrder(stream.ReadInt32());
+
+				// On a mismatch, XDRException is thrown after four bytes have been consumed.
+				if (nTestMsgID != nMsgID)
+				{
+					throw (new XDRException("AnsGetReceivedGameMails.Load() - Invalid message identifier"));
+				}
+			}
+
+			Translator.Serializer.LoadMessage(stream, this.header);
+
+			// Clearing first keeps a reused instance from appending to mails left from an earlier
+			// Load.
+			this.mailList.Clear();
+
+			// A count of zero or less leaves the list empty. No upper bound is checked before the
+			// loop.
+			int nMailListLength = System.Net.IPAddress.NetworkToHostOrder(stream.ReadInt32());
+
+			for (int i = 0; i < nMailListLength; i++)
+			{
+				Mail item = new Mail();
+				Translator.Serializer.LoadMessage(stream, item);
+				this.mailList.Add(item);
+			}
+		}
+
+		public override void SetSubMessageFlag(bool bSubMessageFlag)
+		{
+			this.bSubMessageFlag = bSubMessageFlag;
+		}
+
+		public override bool GetSubMessageFlag()
+		{
+			return this.bSubMessageFlag;
+		}
+	}
+}

@@ -1,0 +1,81 @@
+namespace RENRELIA.nomad_1_3
+{
+    // 서버 메세지 정의. 자동 생성
+    public sealed class AnsNeoMappingDeviceToIdpId : RENRELIA.XDR.IMessage
+    {
+        public const int nMsgID = 155698938;        // 서버 메세지 일련번호
+        private bool bSubMessageFlag;
+        public AnsHeader header = new AnsHeader();
+        public NeoLoginAnsMemberData memberData = new NeoLoginAnsMemberData();
+        public string token;
+        public string returnMessage;
+        public string reserved;
+
+        public AnsNeoMappingDeviceToIdpId()
+        {
+            bSubMessageFlag = false;
+        }
+        public override int GetID()
+        {
+            return nMsgID;
+        }
+        public override string GetName()
+        {
+            return "AnsNeoMappingDeviceToIdpId";
+        }
+        public override int GetLength()
+        {
+            // The 4-byte ID is counted only when the message stands alone.
+            int nLength = 0;
+            if (bSubMessageFlag == false)
+            {
+                nLength += RENRELIA.XDR.Translator.Serializer.GetIntLength(nMsgID);
+            }
+            nLength += RENRELIA.XDR.Translator.Serializer.GetMessageLength(header);
+            nLength += RENRELIA.XDR.Translator.Serializer.GetMessageLength(memberData);
+            nLength += RENRELIA.XDR.Translator.Serializer.GetStringLength(token, "utf-8");
+            nLength += RENRELIA.XDR.Translator.Serializer.GetStringLength(returnMessage, "utf-8");
+            nLength += RENRELIA.XDR.Translator.Serializer.GetStringLength(reserved, "utf-8");
+            return nLength;
+        }
+        public override void Save(System.IO.BinaryWriter stream)
+        {
+            if (bSubMessageFlag == false)
+            {
+                // Big-endian ID; Load converts it back with NetworkToHostOrder before checking.
+                stream.Write(System.Net.IPAddress.HostToNetworkOrder(nMsgID));
+            }
+            RENRELIA.XDR.Translator.Serializer.SaveMessage(stream, header);
+            RENRELIA.XDR.Translator.Serializer.SaveMessage(stream, memberData);
+            RENRELIA.XDR.Translator.Serializer.SaveString(stream, token, "utf-8");
+            RENRELIA.XDR.Translator.Serializer.SaveString(stream, returnMessage, "utf-8");
+            RENRELIA.XDR.Translator.Serializer.SaveString(stream, reserved, "utf-8");
+        }
+        public override void Load(System.IO.BinaryReader stream)
+        {
+            if (bSubMessageFlag == false)
+            {
+                int msgID = System.Net.IPAddress.NetworkToHostOrder(stream.ReadInt32());
+                // Rejects other IDs, including the guest login response whose fields are the same.
+                if (msgID != nMsgID) throw new RENRELIA.XDR.XDRException("AnsNeoMappingDeviceToIdpId.Load() - Invalid message identifier");
+            }
+            RENRELIA.XDR.Translator.Serializer.LoadMessage(stream, header);
+            RENRELIA.XDR.Translator.Serializer.LoadMessage(stream, memberData);
+            // token comes between memberData and returnMessage, as in Save.
+            token = RENRELIA.XDR.Translator.Serializer.LoadString(stream, "utf-8");
+            returnMessage = RENRELIA.XDR.Translator.Serializer.LoadString(stream, "utf-8");
+            reserved = RENRELIA.XDR.Translator.Serializer.LoadString(stream, "utf-8");
+        }
+        /// <summary>
+        /// A flag mismatch between sender and receiver misaligns every later field.
+        /// </summary>
+        public override void SetSubMessageFlag(bool bSubMessageFlag)
+        {
+            this.bSubMessageFlag = bSubMessageFlag;
+        }
+        public override bool GetSubMessageFlag()
+        {
+            return bSubMessageFlag;
+        }
+    }
+}

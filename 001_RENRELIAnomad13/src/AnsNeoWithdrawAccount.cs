@@ -1,0 +1,70 @@
+namespace RENRELIA.nomad_1_3
+{
+    // 서버 메세지 정의. 자동 생성
+    public sealed class AnsNeoWithdrawAccount : RENRELIA.XDR.IMessage
+    {
+        public const int nMsgID = 249696634;        // 서버 메세지 일련번호
+        private bool bSubMessageFlag;
+        public AnsHeader header = new AnsHeader();
+        public string returnMessage;
+
+        public AnsNeoWithdrawAccount()
+        {
+            bSubMessageFlag = false;
+        }
+        public override int GetID()
+        {
+            return nMsgID;
+        }
+        public override string GetName()
+        {
+            return "AnsNeoWithdrawAccount";
+        }
+        public override int GetLength()
+        {
+            // The 4-byte ID is counted only for a top-level message.
+            int nLength = 0;
+            if (bSubMessageFlag == false)
+            {
+                nLength += RENRELIA.XDR.Translator.Serializer.GetIntLength(nMsgID);
+            }
+            nLength += RENRELIA.XDR.Translator.Serializer.GetMessageLength(header);
+            nLength += RENRELIA.XDR.Translator.Serializer.GetStringLength(returnMessage, "utf-8");
+            return nLength;
+        }
+        public override void Save(System.IO.BinaryWriter stream)
+        {
+            if (bSubMessageFlag == false)
+            {
+                // Big-endian ID; Load compares it only after NetworkToHostOrder.
+                stream.Write(System.Net.IPAddress.HostToNetworkOrder(nMsgID));
+            }
+            RENRELIA.XDR.Translator.Serializer.SaveMessage(stream, header);
+            RENRELIA.XDR.Translator.Serializer.SaveString(stream, returnMessage, "utf-8");
+        }
+        public override void Load(System.IO.BinaryReader stream)
+        {
+            if (bSubMessageFlag == false)
+            {
+                int msgID = System.Net.IPAddress.NetworkToHostOrder(stream.ReadInt32());
+                // A mismatch throws, so a logout response cannot be loaded as this type even
+                // though the fields are the same.
+                if (msgID != nMsgID) throw new RENRELIA.XDR.XDRException("AnsNeoWithdrawAccount.Load() - Invalid message identifier");
+            }
+            // Read order must mirror Save: header, then returnMessage.
+            RENRELIA.XDR.Translator.Serializer.LoadMessage(stream, header);
+            returnMessage = RENRELIA.XDR.Translator.Serializer.LoadString(stream, "utf-8");
+        }
+        /// <summary>
+        /// Writer and reader must agree on the flag or the 4-byte ID is misread.
+        /// </summary>
+        public override void SetSubMessageFlag(bool bSubMessageFlag)
+        {
+            this.bSubMessageFlag = bSubMessageFlag;
+        }
+        public override bool GetSubMessageFlag()
+        {
+            return bSubMessageFlag;
+        }
+    }
+}

@@ -1,0 +1,88 @@
+namespace RENRELIA.nomad_1_3
+{
+	using RENRELIA.XDR;
+	using RENRELIA.XDR.Translator;
+
+	/// <summary>
+	/// AnsRequestItemDelivery
+	/// </summary>
+	public sealed class AnsRequestItemDelivery : RENRELIA.XDR.IMessage
+	{
+		public override int GetID()
+		{
+			return nMsgID;
+		}
+
+		public override string GetName()
+		{
+			return "AnsRequestItemDelivery";
+		}
+
+		/// <summary>
+		/// calc message length
+		/// </summary>
+		/// <returns>result</returns>
+		public override int GetLength()
+		{
+			int nResult = 0;
+			if (!bSubMessageFlag) 
+				nResult += RENRELIA.XDR.Translator.Serializer.GetIntLength(nMsgID); 
+
+			nResult += RENRELIA.XDR.Translator.Serializer.GetMessageLength(header);
+			nResult += RENRELIA.XDR.Translator.Serializer.GetMessageLength(deliveryResponse);
+
+			return nResult;
+		}
+		public override void Save(System.IO.BinaryWriter stream)
+		{
+			if (!bSubMessageFlag) 
+				stream.Write(System.Net.IPAddress.HostToNetworkOrder(nMsgID)); 
+
+			RENRELIA.XDR.Translator.Serializer.SaveMessage(stream, header);
+			RENRELIA.XDR.Translator.Serializer.SaveMessage(stream, deliveryResponse);
+
+			return;
+		}
+		public override void Load(System.IO.BinaryReader stream)
+		{
+			if (!bSubMessageFlag) 
+			{ 
+				int nMessageID = System.Net.IPAddress.NetworkToHostOrder(stream.ReadInt32()); 
+				// The identifier is checked before header and deliveryResponse are filled, so a
+				// mismatch leaves both as they were.
+				if (nMessageID != nMsgID) 
+					throw new RENRELIA.XDR.XDRException("AnsRequestItemDelivery.Load() - Invalid message identifier"); 
+			} 
+
+			RENRELIA.XDR.Translator.Serializer.LoadMessage(stream, header);
+			RENRELIA.XDR.Translator.Serializer.LoadMessage(stream, deliveryResponse);
+
+			return; 
+		}
+		public override void SetSubMessageFlag(bool bSubMessageFlag)
+		{
+			this.bSubMessageFlag = bSubMessageFlag;
+		}
+		public override bool GetSubMessageFlag()
+		{
+			return bSubMessageFlag;
+		}
+		/// <summary>
+		/// constructor 
+		/// </summary>
+		public AnsRequestItemDelivery()
+		{ 
+			bSubMessageFlag = false;
+		} 
+
+		public const int nMsgID = 196325386;
+		private bool bSubMessageFlag = false;
+
+		public AnsHeader header = new AnsHeader();
+		/// <summary>
+		/// This carries the older DeliveryResponse layout. The "2" variant of this message holds a
+		/// DeliveryResponse2 in the same position.
+		/// </summary>
+		public DeliveryResponse deliveryResponse = new DeliveryResponse();
+	}
+}

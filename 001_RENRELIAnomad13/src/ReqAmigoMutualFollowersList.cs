@@ -1,0 +1,93 @@
+using System.Net;
+using System.IO;
+using RENRELIA.XDR;
+using RENRELIA.XDR.Translator;
+
+namespace RENRELIA.nomad_1_3
+{
+    public sealed class ReqAmigoMutualFollowersList : IMessage
+    {
+        public const int nMsgID = 156074970;
+    
+        private bool bSubMessageFlag;
+        public ReqHeader header = new ReqHeader();
+        public string serviceDomain;
+        public string oauthProvider;
+        public string gameNo;
+        public string memberNo;
+        public long offsetNum;
+        public long count;
+
+        public ReqAmigoMutualFollowersList()
+        {
+            bSubMessageFlag = false;
+        }
+
+        public override int GetID() { return nMsgID; }
+
+        public override string GetName() { return "ReqAmigoMutualFollowersList"; }
+
+        public override int GetLength()
+        {
+            int nLength = 0;
+            if (!bSubMessageFlag)
+            {
+                nLength += Serializer.GetIntLength(nMsgID);
+            }
+            nLength += Serializer.GetMessageLength(header);
+            nLength += Serializer.GetStringLength(serviceDomain, "utf-8");
+            nLength += Serializer.GetStringLength(oauthProvider, "utf-8");
+            nLength += Serializer.GetStringLength(gameNo, "utf-8");
+            nLength += Serializer.GetStringLength(memberNo, "utf-8");
+            nLength += Serializer.GetLongLength(offsetNum);
+            nLength += Serializer.GetLongLength(count);
+            return nLength;
+        }
+
+        public override void Save(BinaryWriter stream)
+        {
+            if (!bSubMessageFlag)
+            {
+                stream.Write(IPAddress.HostToNetworkOrder(nMsgID));
+            }
+
+            Serializer.SaveMessage(stream, header);
+            Serializer.SaveString(stream, serviceDomain, "utf-8");
+            Serializer.SaveString(stream, oauthProvider, "utf-8");
+            Serializer.SaveString(stream, gameNo, "utf-8");
+            Serializer.SaveString(stream, memberNo, "utf-8");
+            Serializer.SaveLong(stream, offsetNum);
+            Serializer.SaveLong(stream, count);
+        }
+
+        public override void Load(BinaryReader stream)
+        {
+            if (!bSubMessageFlag)
+            {
+                int msgid = IPAddress.NetworkToHostOrder(stream.ReadInt32());
+                if (msgid != nMsgID)
+                {
+                    throw new XDRException("ReqAmigoMutualFollowersList.Load() - Invalid message identifier");
+                }
+            }
+            Serializer.LoadMessage(stream, header);
+            serviceDomain = Serializer.LoadString(stream, "utf-8");
+            oauthProvider = Serializer.LoadString(stream, "utf-8");
+            gameNo = Serializer.LoadString(stream, "utf-8");
+            memberNo = Serializer.LoadString(stream, "utf-8");
+            offsetNum = Serializer.LoadLong(stream);
+            count = Serializer.LoadLong(stream);
+        }
+
+        public override void SetSubMessageFlag(bool bSubMessageFlag)
+        {
+            this.bSubMessageFlag = bSubMessageFlag;
+        }
+
+        public override bool GetSubMessageFlag()
+        {
+            return bSubMessageFlag;
+        }
+
+    }
+}

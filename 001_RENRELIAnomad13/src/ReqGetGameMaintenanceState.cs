@@ -1,0 +1,51 @@
+using System.IO;
+using System.Net;
+
+namespace RENRELIA.nomad_1_3
+{
+	/// <summary>
+	/// Request for a game's maintenance state. The body is only the header and gameNo.
+	/// </summary>
+	public sealed class ReqGetGameMaintenanceState : RENRELIA.XDR.IMessage
+	{
+		public const int nMsgID	= 0x0D80FA0A;			// ReqGetGameMaintenanceState.
+		private bool bSubMessageFlag;
+		public int gameNo;
+		public ReqHeader header = new ReqHeader();
+		
+		public ReqGetGameMaintenanceState() { bSubMessageFlag = false; }
+		
+		public override int GetID() { return nMsgID; }
+		public override string GetName() { return "ReqGetGameMaintenanceState"; }
+		
+		public override int GetLength()
+		{
+			int nLength = 0;
+			// The identifier is counted only for a top-level message.
+			if (!bSubMessageFlag) nLength += RENRELIA.XDR.Translator.Serializer.GetIntLength(nMsgID);
+			nLength += RENRELIA.XDR.Translator.Serializer.GetMessageLength(header);
+			nLength += RENRELIA.XDR.Translator.Serializer.GetIntLength(gameNo);
+			
+			return(nLength);
+		}
+		
+		public override void Save(BinaryWriter stream)
+		{
+			// The identifier is written big-endian and skipped for sub-messages.
+			if (!bSubMessageFlag) stream.Write(IPAddress.HostToNetworkOrder(nMsgID));
+			RENRELIA.XDR.Translator.Serializer.SaveMessage(stream, header);
+			RENRELIA.XDR.Translator.Serializer.SaveInt(stream, gameNo);
+		}
+		
+		public override void Load(BinaryReader stream)
+		{
+			// A wrong identifier throws XDRException before the header is read.
+			if (!bSubMessageFlag) { int n = IPAddress.NetworkToHostOrder(stream.ReadInt32()); if (n != nMsgID) throw new RENRELIA.XDR.XDRException("ReqGetGameMaintenanceState.Load() - Invalid message identifier"); }
+			RENRELIA.XDR.Translator.Serializer.LoadMessage(stream, header);
+			gameNo = RENRELIA.XDR.Translator.Serializer.LoadInt(stream);
+		}
+		
+		public override void SetSubMessageFlag(bool bSubMessageFlag) {this.bSubMessageFlag = bSubMessageFlag;}
+		public override bool GetSubMessageFlag() {return bSubMessageFlag;}
+	}
+} // End of 'nomad_1_3' namespace.

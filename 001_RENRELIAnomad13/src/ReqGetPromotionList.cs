@@ -1,0 +1,75 @@
+using System;
+using System.IO;
+using System.Net;
+
+namespace RENRELIA.nomad_1_3
+{
+	/// <summary>
+	/// Request for the promotion list. It has the same fields as ReqGetPromotionInfo plus a
+	/// trailing countryCode, so the two are not wire-compatible.
+	/// </summary>
+	public sealed class ReqGetPromotionList : RENRELIA.XDR.IMessage
+	{
+		public const int nMsgID	= 0x07EDF8EA;			// ReqGetPromotionList.
+		private bool bSubMessageFlag;
+		public long memberNo;
+		public int gameNo;
+		public String gameVersion;
+		public int deviceInfo;
+		public String deviceId;
+		public String countryCode;
+		public ReqHeader header = new ReqHeader();
+		
+		public ReqGetPromotionList() { bSubMessageFlag = false; }
+		
+		public override int GetID() { return nMsgID; }
+		public override string GetName() { return "ReqGetPromotionList"; }
+		
+		public override int GetLength()
+		{
+			int nLength = 0;
+			// The identifier is counted only for a top-level message, as in Save and Load.
+			if (!bSubMessageFlag) nLength += RENRELIA.XDR.Translator.Serializer.GetIntLength(nMsgID);
+			nLength += RENRELIA.XDR.Translator.Serializer.GetMessageLength(header);
+			nLength += RENRELIA.XDR.Translator.Serializer.GetLongLength(memberNo);
+			nLength += RENRELIA.XDR.Translator.Serializer.GetIntLength(gameNo);
+			nLength += RENRELIA.XDR.Translator.Serializer.GetStringLength(gameVersion, "utf-8");
+			nLength += RENRELIA.XDR.Translator.Serializer.GetIntLength(deviceInfo);
+			nLength += RENRELIA.XDR.Translator.Serializer.GetStringLength(deviceId, "utf-8");
+			// countryCode is last on the wire; adding a field after it must be mirrored in Save
+			// and Load.
+			nLength += RENRELIA.XDR.Translator.Serializer.GetStringLength(countryCode, "utf-8");
+			
+			return(nLength);
+		}
+		
+		public override void Save(BinaryWriter stream)
+		{
+			// The identifier is written big-endian and left out for sub-messages.
+			if (!bSubMessageFlag) stream.Write(IPAddress.HostToNetworkOrder(nMsgID));
+			RENRELIA.XDR.Translator.Serializer.SaveMessage(stream, header);
+			RENRELIA.XDR.Translator.Serializer.SaveLong(stream, memberNo);
+			RENRELIA.XDR.Translator.Serializer.SaveInt(stream, gameNo);
+			RENRELIA.XDR.Translator.Serializer.SaveString(stream, gameVersion, "utf-8");
+			RENRELIA.XDR.Translator.Serializer.SaveInt(stream, deviceInfo);
+			RENRELIA.XDR.Translator.Serializer.SaveString(stream, deviceId, "utf-8");
+			RENRELIA.XDR.Translator.Serializer.SaveString(stream, countryCode, "utf-8");
+		}
+		
+		public override void Load(BinaryReader stream)
+		{
+			// Load rejects a stream whose leading identifier is not this message's.
+			if (!bSubMessageFlag) { int n = IPAddress.NetworkToHostOrder(stream.ReadInt32()); if (n != nMsgID) throw new RENRELIA.XDR.XDRException("ReqGetPromotionList.Load() - Invalid message identifier"); }
+			RENRELIA.XDR.Translator.Serializer.LoadMessage(stream, header);
+			memberNo = RENRELIA.XDR.Translator.Serializer.LoadLong(stream);
+			gameNo = RENRELIA.XDR.Translator.Serializer.LoadInt(stream);
+			gameVersion = RENRELIA.XDR.Translator.Serializer.LoadString(stream, "utf-8");
+			deviceInfo = RENRELIA.XDR.Translator.Serializer.LoadInt(stream);
+			deviceId = RENRELIA.XDR.Translator.Serializer.LoadString(stream, "utf-8");
+			countryCode = RENRELIA.XDR.Translator.Serializer.LoadString(stream, "utf-8");
+		}
+		
+		public override void SetSubMessageFlag(bool bSubMessageFlag) {this.bSubMessageFlag = bSubMessageFlag;}
+		public override bool GetSubMessageFlag() {return bSubMessageFlag;}
+	}
+} // End of 'nomad_1_3' namespace.

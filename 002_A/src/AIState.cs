@@ -1,0 +1,485 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+public class AIState
+{
+	public const bool LOG_STATE = false;
+
+	// ########## consts ########## //
+	public enum DoState
+	{
+		NONE,
+		INITIALIZED,
+		CAN_DO,
+		DONE,
+		FINISHED
+	}
+	
+	public const string VAR_SEPARATOR = "|";
+	
+	// ########## variables ########## //
+	protected AbstractLogic owner;
+	protected string name;
+	
+	private DoState doState_ = DoState.NONE;
+	
+	protected List<AIStateTransition> transitionList = new List<AIStateTransition>();
+
+	// ########## implementation ########## //
+	public AIState(AbstractLogic owner, string name)
+	{
+		this.owner = owner;
+		this.name = name;
+	}
+	
+	public void AddTransition(AIStateTransition transition)
+	{
+		transitionList.Add(transition);
+	}
+	
+	public enum MixType 
+	{
+		ROTATION,
+		SPECIFIC_INDEX_FIRST,
+	};
+	
+	/// <summary>
+	/// ROTATION moves the first transition to the end, so CheckTransition gives a different one
+	/// priority next time. SPECIFIC_INDEX_FIRST moves the first transition with the given ID to the
+	/// front and leaves the list as is when none matches. Lists of zero or one entry are never
+	/// changed.
+	/// </summary>
+	public void MixTransitions(MixType mixType = MixType.ROTATION, int specialTransitionID = 0)
+	{
+		if(transitionList.Count > 1)
+		{
+			Logger.Instance.Log("mixType/" + mixType.ToString() + "/specialTransitionID/" + specialTransitionID);
+			switch(mixType) 
+			{
+				case MixType.ROTATION:
+					AIStateTransition firstTransition = transitionList[0];
+					transitionList.RemoveAt(0);
+					transitionList.Add(firstTransition);
+					break;
+					
+				case MixType.SPECIFIC_INDEX_FIRST:
+					AIStateTransition foundTransition = null;
+					int foundIndex = 0;
+					foreach(AIStateTransition transition in transitionList)
+					{
+						if(transition.GetTransitionID() == specialTransitionID)
+						{
+							foundTransition = transition;
+							break;
+						}
+						
+						// Counts only misses, so after the break it holds the index of the match.
+						foundIndex += 1;
+					}
+					
+					if(foundTransition != null)
+					{
+						transitionList.RemoveAt(foundIndex);
+						transitionList.Insert(0, foundTransition);
+					}
+					break;
+					
+				default:
+					Logger.Instance.Error("undefined mix type : " + mixType);
+					break;
+			}
+		}
+	}
+
+	public AbstractLogic GetOwner()
+	{
+		return owner;
+	}
+	
+	public string GetName()
+	{
+		return name;
+	}
+
+	/// <summary>
+	/// Lifecycle guard: NONE→INITIALIZED→CAN_DO→DONE→FINISHED, then FINISHED→INITIALIZED to
+	/// restart. INITIALIZED may also go straight to FINISHED. Any other move is rejected, leaves
+	/// the state unchanged and returns false.
+	/// </summary>
+	public bool ChangeDoState(DoState nextState)
+	{
+		bool isRight = true;
+			
+		switch(doState_) 
+		{
+			case DoState.NONE:
+				isRight = (nextState == DoState.INITIALIZED);
+				break;
+				
+			case DoState.INITIALIZED:
+				isRight = (nextState == DoState.FINISHED || nextState == DoState.CAN_DO);
+				break;
+				
+			case DoState.CAN_DO:
+				isRight = (nextState == DoState.DONE);
+				break;
+				
+			case DoState.DONE:
+				isRight = (nextState == DoState.FINISHED);
+				break;
+				
+			case DoState.FINISHED:
+				isRight = (nextState == DoState.INITIALIZED);
+				break;
+		}
+		
+		if(isRight)
+		{
+			doState_ = nextState;
+		}
+
+		return isRight;
+	}
+
+	public void Start()
+	{
+		// Transitions are re-armed only when the state actually restarts, so any
+		// SetCheckEnabled(false) from the last run is undone.
+		if(ChangeDoState(DoState.INITIALIZED))
+		{
+			OnStart();
+			
+			for(int i = 0;i < transitionList.Count;++i)
+			{
+				AIStateTransition transition = transitionList[i];
+				transition.OnStart();
+			}
+		}
+		else
+		{
+			Logger.Instance.Error("state move failed. name/" + name + "/before/" + doState_);
+		}
+	}
+	
+	// * 	/ 가상함수
+	public virtual void Update()
+	{
+		// --> 한번 시작되면 끝날때까지 호출되지 않는다.
+		if(ChangeDoState(DoState.CAN_DO))
+		{
+			OnBegin();
+			
+			// 애니메이션 정보 설정.
+			AbstractLogic owner = GetOwner();
+			owner.AIStateName = name;
+		}
+		
+		// Update is called every tick, but CAN_DO and DONE are each reached once per start, so
+		// OnBegin and Do run once per activation and later calls do nothing until Start runs
+		// again.
+		if(ChangeDoState(DoState.DONE))
+		{
+			Do();
+		}
+	}
+	
+	public void Finish()
+	{
+		if(ChangeDoState(DoState.FINISHED))
+		{
+			OnFinish();
+		}
+		else
+		{
+			Logger.Instance.Error("state finish failed. name/" + name + "/before/" + doState_);
+		}
+	}
+	
+	public virtual void OnStart()
+	{
+	}
+	
+	public virtual void OnBegin()
+	{
+	}
+	
+	public virtual void Do()
+	{
+	}
+	
+	public virtual void OnFinish()
+	{
+	}
+
+	/// <summary>
+	/// First match in list order wins, which is why MixTransitions reorders the list.
+	/// </summary>
+	public AIState CheckTransition(bool oriented = true)
+	{
+		for(int i = 0;i < transitionList.Count;++i)
+		{
+			AIStateTransition transition = transitionList[i];
+			
+			AIState triggeredState = transition.CheckTransition(oriented);
+			if(triggeredState != null)
+			{
+				return triggeredState;
+			}
+		}
+		return null;
+	}
+	
+	protected void Log(string message, string tag = "")
+	{
+	}
+	
+	public static void SendPacket(NetworkObject networkObject, int packetType, string data)
+	{
+		// The relay is sent only for a non-null object while hosting or for one's own character.
+		if(networkObject)
+		{
+			// * 	/ NOTE : 호스트이거나 내 캐릭터일 경우에만 보낸다.
+			if(Network.Instance.isHost || networkObject.IsMyCharacter())
+			{
+				bool sent = Network.Instance.SendRelayPacket
+				(
+					networkObject.classType, 
+					NUID.cb65260745ab3a6de996fa4e6c088e14c(networkObject.networkID),
+					packetType,
+					data
+				);
+			}
+		}
+	}
+}
+
+public class AIStateTransition
+{
+	// ########## variables ########## //
+	protected AIState nextState;
+	
+	private bool oriented;
+	
+	private int transitionID = 0;
+	
+	private bool checkEnabled = false;	// * 	/ NOTE : Update에서 조건 체크를 할것인가?
+	
+	// ########## implementation ########## //
+	protected AIStateTransition()
+	{
+		oriented = true;
+		checkEnabled = true;
+	}
+	
+	public void Setup(AIState nextState, bool oriented = true, int transitionID = 0)
+	{
+		this.nextState = nextState;
+		
+		this.oriented = oriented;
+		
+		this.transitionID = transitionID;
+	}
+	
+	public AIState CheckTransition(bool oriented = true)
+	{
+		// A transition answers only the pass whose orientation matches its own.
+		if(this.oriented != oriented)
+		{
+			return null;
+		}
+
+		if(checkEnabled)
+		{
+			if(CanTransition())
+			{
+				return nextState;
+			}
+		}
+		
+		return null;
+	}
+	
+	public virtual void OnStart()
+	{
+		checkEnabled = true;
+	}
+
+	public void SetCheckEnabled(bool enabled)
+	{
+		checkEnabled = enabled;
+	}
+
+	protected virtual bool CanTransition()
+	{
+		return false;
+	}
+	
+	protected void Log(string message, string tag = "")
+	{
+	}
+	
+	public int GetTransitionID()
+	{
+		return transitionID;
+	}
+}
+
+public class AIStateCommand
+{
+	// ########## variables ########## //
+	private AbstractLogic owner;
+	
+	// ########## implementation ########## //
+	public AIStateCommand(AbstractLogic owner)
+	{
+		this.owner = owner;
+	}
+
+	protected AbstractLogic GetOwner()
+	{
+		return owner;
+	}
+
+	public virtual void Do()
+	{
+	}
+	
+	protected void Log(string message, string tag = "")
+	{
+	}
+}
+
+public class AIStateGroup : AIState
+{
+	// ########## variables ########## //
+	protected AIState currentState;
+	protected AIState entryState;
+	
+	private List<AIStateCommand> doCommandList;
+	private List<AIStateCommand> startCommandList;
+	
+	// ########## implementation ########## //
+	public AIStateGroup(AbstractLogic owner, string n) : base(owner, n)
+	{
+	}
+	
+	public void SetEntryState(AIState entryState)
+	{
+		this.entryState = entryState;
+	}
+	
+	public void AddDoCommand(AIStateCommand command)
+	{
+		if(doCommandList == null)
+		{
+			doCommandList = new List<AIStateCommand>();
+		}
+		
+		doCommandList.Add(command);
+	}
+	
+	public void AddStartCommand(AIStateCommand command)
+	{
+		if(startCommandList == null)
+		{
+			startCommandList = new List<AIStateCommand>();
+		}
+		
+		startCommandList.Add(command);
+	}
+
+	public override void Update()
+	{
+		if(currentState != null)
+		{
+			// Transitions set up with oriented true are checked before the child runs this tick
+			// and those with oriented false after it, so a child can leave either before or after
+			// its own Update.
+			AIState triggered = currentState.CheckTransition();
+			if(triggered != null)
+			{
+				setCurrentState(triggered);
+			}
+		}
+		
+		if(currentState != null)
+		{
+			currentState.Update();
+		}
+
+		if(currentState != null)
+		{
+			AIState triggered = currentState.CheckTransition(false);
+			if(triggered != null)
+			{
+				setCurrentState(triggered);
+			}
+		}
+
+		// Runs last so the group's own OnBegin and do-commands fire on the first tick after the
+		// active child has already updated once.
+		base.Update();
+	}
+
+	private void setCurrentState(AIState nextState)
+	{
+		// Finish comes before Start so the outgoing state's OnFinish sees its own data before the
+		// next state's OnStart runs; a triggered state equal to the current one is finished and
+		// restarted.
+		if(currentState != null)
+		{
+			currentState.Finish();
+		}
+		
+		currentState = nextState;
+		
+		if(currentState != null)
+		{
+			currentState.Start();
+		}
+	}
+
+	public override void OnStart()
+	{
+		if(startCommandList != null)
+		{
+			for(int i = 0;i < startCommandList.Count;++i)
+			{
+				AIStateCommand command = startCommandList[i];
+				
+				command.Do();
+			}
+		}
+
+		// Start commands run before the entry state starts, so the entry state sees their effects.
+		// With no entry state the group runs no child.
+		if(entryState != null)
+		{
+			setCurrentState(entryState);
+		}
+	}
+
+	public override void Do()
+	{
+		if(doCommandList != null)
+		{
+			// * 	/ 상태 진입시 단 한번만 호출
+			for(int i = 0;i < doCommandList.Count;++i)
+			{
+				AIStateCommand command = doCommandList[i];
+
+				command.Do();
+			}
+		}
+	}
+
+	public override void OnFinish()
+	{
+		if(currentState != null)
+		{
+			currentState.Finish();
+		}
+		// Cleared so the next Start enters at entryState again rather than resuming the old child.
+		currentState = null;
+	}
+}

@@ -1,0 +1,404 @@
+using UnityEngine;
+using System.Collections.Generic;
+using GameDB;
+
+public partial class AbstractLogic : MonoBehaviour
+{
+    /// <summary>
+    /// 공격 이후 
+    /// </summary>
+    protected void AfterAttack()
+    {
+        if (Logger.ENABLE_LOG)
+            AbstractSingleton<Logger>.Instance.Log(string.Concat("AfterAttack state=", name, " ", state));
+
+        // Holds the target only while its object is still active; later range and attackability
+        // checks use this copy, not attackTarget.
+        AbstractLogic attackTargetTemp = null;
+
+        //죽지않았다면
+        if (attackTarget != null)
+        {
+            if (attackTarget.gameObject.activeInHierarchy == true)
+            {
+                attackTargetTemp = attackTarget;
+                //삭제 대기 중이라면
+                if (attackTargetTemp.isWillDestroy() == true)
+                {
+                    // A target waiting to be destroyed counts as finished, and the argument is
+                    // true whenever the attack button mode is anything but AUTO_OFF.
+                    AttackedTarget(c72229457c87dd10d2a4795511c578c5b != AttackButtonMode.AUTO_OFF);
+                }
+
+            }
+        }
+
+
+        if (state == LogicState.DEAD)
+        {
+            if (c24f5840894b819b0221c61feef13c2b7)
+                c24f5840894b819b0221c61feef13c2b7.EnableMove_DeadRange(true, true, true, true);
+
+            // While dead, the buffered input is resent only if the DEAD state has not already been
+            // handled.
+            if (IsStateHandled(state) == false)
+                NetworkInputResend();
+        }
+        else if (cf7b2114f7e729211a878b23ddccd4557 == ActionObject.SetActionResult.CANCEL_NONE_USE)
+        {
+            //공격후딜은 있지만 다른 강제 액션이 실행되지 않음. 취소됨.
+            NetworkInputResend();
+        }
+        else if (state == LogicState.ATTACKING)
+        {
+            //공격중이었다면
+            ResetAttackState();
+        }
+
+        // Without in-game UI, or when running in editor mode, none of the cancel, retry or
+        // follow-up logic below runs.
+        if (inGameUIControl == null || AbstractSingleton<MainManager>.Instance.editor == true)
+            return;
+
+        //액션캔슬 관련
+        ShowHardCancelTime(ActionIndex.NONE);
+        AfterAttackBody();
+
+        // Counts down one remaining retry per attack and never goes below zero, so 1 becomes 0 and
+        // 0 stays 0.
+        c212c969a726c22987394d4dd9f49f95a = Mathf.Max(0, c212c969a726c22987394d4dd9f49f95a - 1);
+
+        //모션이 연계될때는 캔슬 없음
+        if (state == LogicState.ATTACK_READY)
+        {
+            // A chained motion has already queued its next attack, so pending retries are dropped
+            // rather than replayed.
+            c212c969a726c22987394d4dd9f49f95a = 0;
+            if (Logger.ENABLE_LOG)
+                AbstractSingleton<Logger>.Instance.Log(string.Concat("AfterAttack : no attack || state == ATTACK_READY ", name));
+
+            return;
+        }
+        else if (state == LogicState.ATTACKING)
+        {
+            c212c969a726c22987394d4dd9f49f95a = 0;
+            if (Logger.ENABLE_LOG)
+                AbstractSingleton<Logger>.Instance.Log(string.Concat("AfterAttack : no attack || state == ATTACKING ", name));
+
+            return;
+        }
+
+        // If the last action can be cancelled, retries are cleared and the code goes on to choose
+        // the next action.
+        if (CheckCancelSkill(c5ffdd3cd0124d930c51e7e29bee2e275) == true)
+        {
+            c212c969a726c22987394d4dd9f49f95a = 0;
+        }
+        else if (c212c969a726c22987394d4dd9f49f95a > 0)
+        {
+            if (Logger.ENABLE_LOG)
+                AbstractSingleton<Logger>.Instance.Log(string.Concat(new object[] { "AfterAttack : restore triedAttack ", name, " ", c212c969a726c22987394d4dd9f49f95a, " ", c5ffdd3cd0124d930c51e7e29bee2e275 }));
+
+            // Retries remain, so the queue is reduced to just the last action and it is tried
+            // again before anything else.
+            c0878b67447aca23158245368828dacc3.Clear();
+            c0878b67447aca23158245368828dacc3.Enqueue(c5ffdd3cd0124d930c51e7e29bee2e275);
+
+            EnableMove_AttackDistanceForSkill(true, false);
+            return;
+        }
+
+        // A skill-to-move cancel ends the forced move, so the move-after-attack branches below do
+        // not fire.
+        if (c5ffdd3cd0124d930c51e7e29bee2e275 == ActionIndex.SKILL_TO_MOVE_CANCEL)
+        {
+            c2389e33828d75ab38af9f7c8b64ca73f = false;
+        }
+
+        // For ClassType.NONE a combo action returns here, leaving the next step to the combo.
+        if (c5a0242e52d7661b2229ac0a1b72a457d.classType == ClassType.NONE)
+        {
+            if (ActionObject.IsComboActionIndex(c5ffdd3cd0124d930c51e7e29bee2e275))
+                return;
+        }
+
+        // Any auto mode keeps attacking, and AUTO_WAIT_REMOTE counts as AUTO_ON once an attack has
+        // finished.
+        if (c72229457c87dd10d2a4795511c578c5b != AttackButtonMode.AUTO_OFF)
+        {
+            if (c72229457c87dd10d2a4795511c578c5b == AttackButtonMode.AUTO_WAIT_REMOTE)
+            {
+                ChangeAttackButtonMode(AttackButtonMode.AUTO_ON);
+            }
+
+            // The auto attack is queued only when the queue is empty, so a manual action already
+            // queued goes first.
+            if (c0878b67447aca23158245368828dacc3.Count == 0)
+                c0878b67447aca23158245368828dacc3.Enqueue(GetAutoAttackIndex(c5ffdd3cd0124d930c51e7e29bee2e275));
+
+            // A pending forced move is consumed once: the flag is cleared before the move so it is
+            // not repeated next time.
+            if (c2389e33828d75ab38af9f7c8b64ca73f)
+            {
+                c2389e33828d75ab38af9f7c8b64ca73f = false;
+
+                if (c24f5840894b819b0221c61feef13c2b7)
+                    c24f5840894b819b0221c61feef13c2b7.MoveTo(cf72630b0173348f60966489843be33c1, true);
+
+                if (Logger.ENABLE_LOG)
+                    AbstractSingleton<Logger>.Instance.Log(string.Concat("AfterAttack : MoveTo : ", name));
+            }
+
+            EnableMove_AttackDistanceForSkill(true, false);
+            return;
+        }
+
+        if (c2389e33828d75ab38af9f7c8b64ca73f)
+        {
+            MoveToAttackPosition(cf72630b0173348f60966489843be33c1, true, 0f, false);
+
+            if (Logger.ENABLE_LOG)
+                AbstractSingleton<Logger>.Instance.Log(string.Concat("AfterAttack : isForceSelectedToSkill => MoveTo : ", name, " ", cf72630b0173348f60966489843be33c1));
+
+            return;
+        }
+
+        // An attackable target in range is kept; one out of range is chased; with none, the attack
+        // is marked finished.
+        if (attackTargetTemp != null && IsAttackableTarget(attackTargetTemp))
+        {
+            if (IsInAttackRange(attackTargetTemp))
+            {
+                // Only the player's own character turns movement back on here.
+                if (c5a0242e52d7661b2229ac0a1b72a457d != null && c5a0242e52d7661b2229ac0a1b72a457d.IsMyCharacter())
+                    EnableMove_AttackDistanceForSkill(true, false);
+            }
+            else
+            {
+                if (Logger.ENABLE_LOG)
+                    AbstractSingleton<Logger>.Instance.Log("AfterAttack : OutOfRangeAfterAttack");
+
+                OutOfRangeAfterAttack(attackTargetTemp);
+            }
+        }
+        else
+        {
+            AttackedTarget(false);
+        }
+
+        AfterAttackEnd();
+    }
+
+    /// <summary>
+    /// Hook that runs at the end of AfterAttack in manual mode, after the target has been handled,
+    /// but not on the early-return paths.
+    /// </summary>
+    protected virtual void AfterAttackEnd()
+    {
+        
+    }
+
+    public ActionIndex GetCurrentAction()
+    {
+        if (c0878b67447aca23158245368828dacc3.Count == 0)
+        {
+            return ActionIndex.NONE;
+        }
+        return c0878b67447aca23158245368828dacc3.Peek();
+    }
+
+    /// <summary>
+    /// 내캐릭터 인지 체크후 하드캔슬 = 조작불가 가능하도록 수정
+    /// </summary>
+    protected void EnableHardcancel_For_My_Character()
+    {
+        if (c5a0242e52d7661b2229ac0a1b72a457d != null)
+        {
+            if (c5a0242e52d7661b2229ac0a1b72a457d.IsMyCharacter() == true)
+            {
+                if (state == LogicState.DEAD)
+                {
+                    c6eaa798a44cc7286af09702e42e304d8 = true;
+                    if (Logger.ENABLE_LOG)
+                    {
+                        AbstractSingleton<Logger>.Instance.Log(string.Concat("하드캔슬 가능 시간 업데이트됨 ", name));
+                    }
+                }
+
+
+            }
+        }
+    }
+
+    private bool CheckMyCharacterSkill(ref Skills skillData)
+    {
+        if (IsSelfOnlySkill(ref skillData) == true)
+            return true;
+
+        // True when the skill is self-only or its target flags include BIT_SELF.
+        return !(0 == (skillData.GetTargetFlag(Skills.FlagTarget.BIT_SELF) & Skills.FlagTarget.BIT_SELF));
+    }
+
+    public void SetActionFromInput(ActionIndex input, bool cancel = false)
+    {
+        if (input == ActionIndex.NONE)
+        {
+            return;
+        }
+        int datasheetid = c5a0242e52d7661b2229ac0a1b72a457d != null ? caad3f6f3d9e3dc2f15400a5e6b0e271b.GetDatasheetid(input) : caad3f6f3d9e3dc2f15400a5e6b0e271b.GetDatasheetid(input);
+
+        if (datasheetid == 0)
+        {
+            //ERROR
+            return;
+        }
+        if (cancel == true)
+            CancelByInput(true);
+
+        // A new input replaces any delayed retry that was still waiting.
+        CancelInvoke("InvokePriorSkill");
+
+        TraceAction("SetActionFromInput", (int)input);
+
+        Skills tempData;
+        GetSkillData(datasheetid, out tempData);
+        var skillDataIsMine = CheckMyCharacterSkill(ref tempData);
+
+        List<AbstractLogic> targetSelected = null;
+        if (inGameUIControl)
+        {
+            // A target list comes back only when UI is present; when it is null with UI present,
+            // the skill goes to UseSkillAround instead.
+            targetSelected = Network.Instance.GetTargetsForSkill(c5a0242e52d7661b2229ac0a1b72a457d, tempData, attackTarget);
+        }   
+
+        if( skillDataIsMine == true )
+        {
+            if( state == LogicState.ATTACK_READY || state == LogicState.ATTACKING )
+            {
+                // A self skill interrupts the current attack when auto attack is off or targets
+                // were found.
+                if (stageObject.isAutoAttack == false || targetSelected != null)
+                {
+                    CancelAttack(true);
+                }
+            }
+        }
+
+        if (Logger.ENABLE_LOG)
+            AbstractSingleton<Logger>.Instance.Log(string.Concat(new object[] { " SetActionFromInput ", input, " ", targetSelected, " ", skillDataIsMine, " ", c6ba301bd633055491be485cc8f827aac }));
+
+        // The forced flag c6ba301bd633055491be485cc8f827aac lets the skill run without selected
+        // targets, and it is always cleared at the end of the method.
+        if (targetSelected != null || !inGameUIControl || c6ba301bd633055491be485cc8f827aac)
+        {
+            var isSkilled = UseAttackSkill(skillDataIsMine, targetSelected);
+            if (!isSkilled)
+            {
+                if (cancel == true)
+                {
+                    //공격 후 딜레이를 줄이기 위해 다른 스킬을 사용하면 캔슬되지 않음.
+                    if (ActionObject.IsSkillActionIndexForCheckTarget(input) == true && state == LogicState.ATTACKING)
+                    {
+                        // A retry happens only inside a cancel window, either the simple manual
+                        // delay or the attack's canCancelTime.
+                        if (c13e7fa4840dc6647fd8bcd4dcd771bb3 || c4cfda184071c08b286d13e4a8e506d7a.attackData.canCancelTime > 0)
+                        {
+                            float checkPerTime;
+                            if (c13e7fa4840dc6647fd8bcd4dcd771bb3)
+                            {
+                                checkPerTime = SIMPLE_MANUAL_ATTACK_DELAY_TIME;
+                            }
+                            else
+                            {
+                                // Window time left = canCancelTime - time elapsed since the attack
+                                // began, so 0.5 - 0.3 gives 0.2 and the retry is scheduled after
+                                // 0.2 s.
+                                checkPerTime = (float)c4cfda184071c08b286d13e4a8e506d7a.attackData.canCancelTime - (AbstractSingleton<MainManager>.Instance.GetPlayTime() - c7a97b0160d6e232936877c6039d14f14);
+                            }
+
+
+                            if (Logger.ENABLE_LOG)
+                                AbstractSingleton<Logger>.Instance.Log(string.Concat("SetActionFromInput used old time=", checkPerTime, " ", input));
+
+
+                            // 끝 지점에 입력을 했다
+                            if (checkPerTime <= 0.0f)
+                            {
+                                cf8669574d13a541a47b408d198f20b48 = c5ffdd3cd0124d930c51e7e29bee2e275;
+                                NetworkInputResend();
+
+                                isSkilled = UseAttackSkill(skillDataIsMine, targetSelected);
+                            }
+                            else
+                            {
+                                // The retry runs later through InvokePriorSkill, which cancels and
+                                // resends the action queued at that moment.
+                                Invoke("InvokePriorSkill", checkPerTime);
+                            }
+                        }                        
+                    }
+                }
+                if (isSkilled == false)
+                {
+                    
+                    // When the skill still fails, the hard cancel flag is set, but only for the
+                    // player's own character while it is DEAD.
+                    EnableHardcancel_For_My_Character();
+
+                    c2389e33828d75ab38af9f7c8b64ca73f = false;
+
+                    if (Logger.ENABLE_LOG)
+                        AbstractSingleton<Logger>.Instance.Log(string.Concat(new object[] { " hard cancel enabled!!! = state = ", name, " ", state, " ", input }));
+                }
+            }
+
+            if (isSkilled == false)
+            {
+                // A failed skill with no current target still selects the first target found, so
+                // the next input has one to aim at.
+                if (attackTarget == null && targetSelected != null)
+                    SelectTargetObject(targetSelected[0], false);
+            }
+        }
+        else
+        {
+            c6ba301bd633055491be485cc8f827aac = true;
+            ShowHardCancelTime(ActionIndex.NONE);
+
+            UseSkillAround(skillDataIsMine);
+
+        }
+        c6ba301bd633055491be485cc8f827aac = false;
+    }
+
+    private void InvokePriorSkill()
+    {
+        if (Logger.ENABLE_LOG)
+            AbstractSingleton<Logger>.Instance.Log("InvokePriorSkill");
+
+        ActionIndex idx = GetCurrentAction();
+
+        // Only skills that need a target are retried, and they always go through the cancel path.
+        if (ActionObject.IsSkillActionIndexForCheckTarget(idx))
+            SetActionFromInput(idx, true);
+    }
+
+    public void HidePermanent()
+    {
+        // The flag is set before deactivating, so anything that runs during SetActive(false)
+        // already sees the character as permanently hidden.
+        c953a7536dce94c19cba9d817577aa707 = true;
+
+        gameObject.SetActive(false);
+
+        if (Logger.ENABLE_LOG)
+            AbstractSingleton<Logger>.Instance.Log(string.Concat("HidePermanent ", name));
+
+    }
+
+    public bool IsHiddenPermanently()
+    {
+        return c953a7536dce94c19cba9d817577aa707;
+    }
+}

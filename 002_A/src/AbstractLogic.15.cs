@@ -1,0 +1,359 @@
+using UnityEngine;
+
+public partial class AbstractLogic : MonoBehaviour {
+	#region Main Methods
+	public void UpdateLogic() {
+		if( Logger.ENABLE_LOG )
+			AbstractSingleton<Logger>.Instance.LogInfo("Updating logic of " + name);
+		
+		if( c24f5840894b819b0221c61feef13c2b7 )
+			c24f5840894b819b0221c61feef13c2b7.UpdateAutoMoving(
+				false,
+				false,
+				false,
+				false
+			);
+		
+		if( state != LogicState.NORMAL ) {
+			AbstractSingleton<Logger>.Instance.LogWarning(
+				"Updating logic of " + name +
+				"from " + state
+			);
+			// The current position is captured before ChangeState so the state change sees where
+			// the character stood when it left the non-normal state.
+			cffbaf3c6ca86a72e7a67c3f5a95e4197 = CharacterPosition().position;
+			
+			ChangeState();
+		}
+		
+		// handle blocking state
+		if( c43670064207f5234738f0fbea62d2ca2 ) {
+			// The blocking flag is cleared before TryMoveTo so it is handled once per set, even if
+			// the move does not succeed.
+			c43670064207f5234738f0fbea62d2ca2 = false;
+			bool moved = TryMoveTo(c0ba4be6f48ed679703cd050c013dbd45, true, 0.0f, false);
+		}
+		
+		// A portal off-link handled in this update suspends input for 0.5 s; EnableInputAfterPoral
+		// turns it back on with the same TeleportDelay reason.
+		if( cefd4df22231c374a7fde09d90ca2bc25 ) {
+			OffLinkObject offLink = null;
+			offLink = cefd4df22231c374a7fde09d90ca2bc25.GetComponent<OffLinkObject>();
+			if( offLink != null && offLink.isPortal ) {
+				ControllableObject co = GetComponent<ControllableObject>();
+				if( co )
+					co.EnableInput(false, ControllableObject.DisableInputReason.TeleportDelay);
+				Invoke("UNREADABLE_METHOD_NAME", 0.5f);
+			}
+		}
+		
+		// The handled off-link only survives one update; a later enter on the same gate is then
+		// treated as new.
+		cefd4df22231c374a7fde09d90ca2bc25 = null;
+	}
+	
+	void EnableInputAfterPoral() {
+		ControllableObject co = GetComponent<ControllableObject>();
+		if( co )
+			co.EnableInput(true, ControllableObject.DisableInputReason.TeleportDelay);
+	}
+	
+	protected virtual void OnTriggerEnter(Collider other) {
+		// follow path logic
+		if( other.CompareTag(Tags.offLink) )
+		{
+			// If it is OffLink,
+			// Do nothing if it is a teleportation gate,
+			// unless the character just landed on the teleportation gate.
+			OffLinkObject offlink = other.GetComponent<OffLinkObject>();
+			// A teleport gate that cannot teleport yet is ignored entirely, so the current
+			// off-link and its destination stay as they were.
+			if (offlink != null && !offlink.CanTeleport())
+			{
+				if (Logger.ENABLE_LOG)
+				{
+					AbstractSingleton<Logger>.Instance.LogInfo(
+						"Nothing to do while not standing on while colliding teleportgate OffLink: " + name
+					);
+				}
+				return;
+			}
+			
+			// The off-link and its destination are recorded before the ground and direction
+			// checks, so UpdateTriggerIfForward can still use them later if those checks fail now.
+			c02f15ef189f4742b758390a17516bd12 = other.gameObject;
+			c71982b735aaa0a813d350f417847d65a = stageObject.GetDest(c02f15ef189f4742b758390a17516bd12);
+			
+			if( !c24f5840894b819b0221c61feef13c2b7.IsStandingOnWalkableGround() ) {
+				if( Logger.ENABLE_LOG ) {
+					AbstractSingleton<Logger>.Instance.LogInfo(
+						"Nothing to do while not standing on walkable ground: " + name
+					);
+				}
+				
+				return;
+			}
+			
+			if( c24f5840894b819b0221c61feef13c2b7.IsMoving() ) {
+				if( !TempCheckOffLinkForward( c24f5840894b819b0221c61feef13c2b7.GetClearTargetPosition( true ) ) )
+				{
+					if (Logger.ENABLE_LOG)
+					{
+						AbstractSingleton<Logger>.Instance.LogInfo(
+							"Nothing to do while the character is moving away: " + name);
+					}
+					
+					return;
+				}
+			}
+			
+			// A second enter on the off-link already being handled is ignored until the re-entry
+			// window has passed; past the window the handled off-link is cleared instead of
+			// re-triggered. Inside the window, the window is pushed 0.3 s further out, so repeated
+			// bouncing keeps suppressing the trigger.
+			bool shouldUpdateTrigger = !(cefd4df22231c374a7fde09d90ca2bc25 == c02f15ef189f4742b758390a17516bd12);
+			if (cefd4df22231c374a7fde09d90ca2bc25 == c02f15ef189f4742b758390a17516bd12)
+				if (c883831543b5fc570bbf83fe9785a9788 <= AbstractSingleton<MainManager>.Instance.GetTime())
+				{
+					cefd4df22231c374a7fde09d90ca2bc25 = null;
+					c883831543b5fc570bbf83fe9785a9788 = 0.0f;
+					shouldUpdateTrigger = false;
+				}
+				else
+					c883831543b5fc570bbf83fe9785a9788 = AbstractSingleton<MainManager>.Instance.GetTime() + 0.3f;
+				
+				if( shouldUpdateTrigger ) {
+					UpdateTriggerAndTarget(other.name, true);
+				}
+		} else
+			if( other.CompareTag(Tags.iceGround) ) {
+				if( c24f5840894b819b0221c61feef13c2b7 != null ) {
+					if( stageObject.IsIceSlideEnabled() ) {
+						if( c5a0242e52d7661b2229ac0a1b72a457d.IsMyCharacter() ) {
+							// The slide only starts when the character faces along the ice's
+							// forward axis. It ends at the far face of the box, e.g. centre plus
+							// forward times half of size.z, and the duration is the distance at
+							// RUN speed: 6 units at RUN 12 takes 0.5 s.
+							if( Vector3.Dot(other.transform.forward, CharacterPosition().forward) > 0.0f ) {
+								BoxCollider box = other as BoxCollider;
+								Vector3 slideEnd = other.bounds.center + other.transform.forward * box.size.z * 0.5f;
+								float distance = Vector3.Distance(slideEnd, CharacterPosition().position);
+								float duration = distance / (cc9668cef7455982728b1fd176cd4b835.RUN * 1.0f);
+								c24f5840894b819b0221c61feef13c2b7.MoveToPosition(slideEnd, duration, true);
+								bool stateChanged = SetState(LogicState.FROZEN_FOR_ACTION);
+								caad3f6f3d9e3dc2f15400a5e6b0e271b.UpdateActionContexts(ActionIndex.MOVING, ActionIndex.MOVING);
+								ActionObject.SetActionResult actionResult = caad3f6f3d9e3dc2f15400a5e6b0e271b.SetTriggeredAction(
+									ActionIndex.MOVING,
+									true,
+									true,
+									1.0f,
+									true,
+									1.0f,
+									null,
+									1.0f,
+									1.0f,
+									false,
+									null,
+									1.0f
+								);
+							}
+						}
+					}
+					// Ice movement is applied even when no slide started; a slow character gets
+					// half the ice factor.
+					c24f5840894b819b0221c61feef13c2b7.MovingOnIce(true, other.transform.forward, IsSlow() ? 0.5f : 1.0f);
+				}
+			} else if( other.CompareTag(Tags.FootStepTrigger) ) {
+				float speed = 0.0f;
+				PropertyObject po = other.GetComponent<PropertyObject>();
+				if( po != null )
+					speed = po.speedRatio;
+				
+				// A slow character keeps its current slowdown on ground with a ratio under 1; a
+				// missing PropertyObject gives ratio 0, which is also skipped.
+				if( IsSlow() ) {
+					if( speed < 1.0f )
+						return;
+				}
+				
+				if (c24f5840894b819b0221c61feef13c2b7 != null)
+					c24f5840894b819b0221c61feef13c2b7.MovingOnSlow(true, speed);
+			}
+	}
+
+	// Reset fields
+	protected virtual void OnTriggerExit(Collider other) {
+		if( other.CompareTag(Tags.offLink) ) {
+			c02f15ef189f4742b758390a17516bd12 = null;
+			c71982b735aaa0a813d350f417847d65a = null;
+			if ( cefd4df22231c374a7fde09d90ca2bc25 == other.gameObject ) {
+				// Leaving the handled off-link opens a 0.1 s window; an enter within it counts as
+				// a bounce and does not trigger the off-link again.
+				c883831543b5fc570bbf83fe9785a9788 = AbstractSingleton<MainManager>.Instance.GetTime() + 0.1f;
+			}
+		} else
+			if( other.CompareTag(Tags.iceGround) ) {
+				if( c24f5840894b819b0221c61feef13c2b7 != null )
+					c24f5840894b819b0221c61feef13c2b7.MovingOnIce(false, Vector3.zero, 1.0f);
+				if( caad3f6f3d9e3dc2f15400a5e6b0e271b != null )
+					caad3f6f3d9e3dc2f15400a5e6b0e271b.UpdateActionContexts(ActionIndex.MOVEMENT, ActionIndex.NONE);
+			} else if( other.CompareTag(Tags.FootStepTrigger) )
+				if( c24f5840894b819b0221c61feef13c2b7 != null ) {
+					c24f5840894b819b0221c61feef13c2b7.MovingOnSlow(false, 0.0f);
+				}
+	}
+	#endregion
+	
+	/// <summary>
+	/// Only the up input starts an action, and only in the NORMAL state. Forward restarts MOVING
+	/// only when it is already the moving action, while side movement starts LEFTSIDEMOVING only
+	/// when it is not yet active.
+	/// </summary>
+	public void ApplyMovingAction(int flag, bool forward) {
+		if( flag != AbstractControl.INPUT_UP)
+			return;
+		
+		if( GetCurrentState() == LogicState.NORMAL ) {
+			if( caad3f6f3d9e3dc2f15400a5e6b0e271b != null ) {
+				if( forward ) {
+					if( caad3f6f3d9e3dc2f15400a5e6b0e271b.GetMovingAction() == ActionIndex.MOVING ) {
+						caad3f6f3d9e3dc2f15400a5e6b0e271b.UpdateActionContexts(ActionIndex.MOVING, ActionIndex.MOVING);
+						ActionObject.SetActionResult actionResult = caad3f6f3d9e3dc2f15400a5e6b0e271b.SetTriggeredAction(
+							ActionIndex.MOVING,
+							true,
+							true,
+							1.0f,
+							true,
+							1.0f,
+							null,
+							1.0f,
+							1.0f,
+							false,
+							null,
+							1.0f		
+						);
+					}
+				}
+				if( !forward ) {
+					if( caad3f6f3d9e3dc2f15400a5e6b0e271b.GetMovingAction() != ActionIndex.LEFTSIDEMOVING ) {
+						caad3f6f3d9e3dc2f15400a5e6b0e271b.UpdateActionContexts(ActionIndex.LEFTSIDEMOVING, ActionIndex.LEFTSIDEMOVING);
+						ActionObject.SetActionResult actionResult = caad3f6f3d9e3dc2f15400a5e6b0e271b.SetTriggeredAction(
+							ActionIndex.LEFTSIDEMOVING,
+							true,
+							true,
+							1.0f,
+							true,
+							1.0f,
+							null,
+							1.0f,
+							1.0f,
+							false,
+							null,
+							1.0f
+						);
+					}
+				}
+			}
+		}
+	}
+	
+	
+	
+	public bool IsFastFowardMoving(Vector3 dir) {
+		if( c24f5840894b819b0221c61feef13c2b7 )
+			return c24f5840894b819b0221c61feef13c2b7.IsFastFowardMoving(dir);
+		
+		return false;
+	}
+	
+	public virtual bool IsValidState() {
+		return state == LogicState.NORMAL || state == LogicState.AIMING_ROBOT_ARM;
+	}
+	
+	/// <summary>
+	/// This returns true when the character is heading through the recorded off-link towards its
+	/// destination. It needs a valid state, both off-link ends set and no off-link handled yet.
+	/// </summary>
+	bool TempCheckOffLinkForward(Vector3 clearTargetPos) {
+		bool result = false;
+		
+		if( IsValidState() ) {
+			if( null != c02f15ef189f4742b758390a17516bd12 && null != c71982b735aaa0a813d350f417847d65a ) {
+				if( null == cefd4df22231c374a7fde09d90ca2bc25 ) {
+					// If the clear target equals the destination exactly, the character is taken
+					// to be heading through.
+					result = (clearTargetPos == c71982b735aaa0a813d350f417847d65a.transform.position);
+					if( !result ) {
+						Vector3 v = Vector3.zero;
+						float threshold = 0.0f;
+
+						if( c5a0242e52d7661b2229ac0a1b72a457d.IsMyCharacter() && inGameUIControl.GetPressDownTouchPadDirectionOnWorld(out v) ) {
+						}
+						else {
+							NavMeshAgent ma = c24f5840894b819b0221c61feef13c2b7.GetCharacterNavigation();
+							if( null != ma ) {
+								// For a moving navigation agent, only the path decides: it must
+								// reach the off-link corner and later the destination corner.
+								// Otherwise the result is false, and the direction test is
+								// skipped.
+								if( ma.velocity.sqrMagnitude > 0.002f ) {
+									if( null != ma.path ) {
+										int offLinkCornerIndex = -1;
+										int i = 0;
+										while( i < ma.path.corners.Length ) {
+											if( ma.path.corners[i].Equals(c02f15ef189f4742b758390a17516bd12.transform.position) ) {
+												offLinkCornerIndex = i;
+											}
+											else if( 0 <= offLinkCornerIndex ) {
+												if( ma.path.corners[i].Equals(c71982b735aaa0a813d350f417847d65a.transform.position) ) {
+													return true;
+												}
+											}
+											i += 1;
+										}
+									}
+									
+									return false;
+								}
+							}
+							
+							v = clearTargetPos - CharacterPosition().position;
+							threshold = 0.0f;
+						}
+						// The direction is flattened and normalised; with threshold 0, any heading
+						// with a positive dot to the off-link direction counts as forward. Portals
+						// count regardless of direction.
+						v.y = 0.0f;
+						v.Normalize();
+						
+						OffLinkObject offLinkObject = c02f15ef189f4742b758390a17516bd12.GetComponent<OffLinkObject>();
+						if (offLinkObject != null && offLinkObject.isPortal) {
+							result = true;
+						}
+						else {
+							Vector3 v2 = c71982b735aaa0a813d350f417847d65a.transform.position - c02f15ef189f4742b758390a17516bd12.transform.position;
+							v2.y = 0.0f;
+							v2.Normalize();
+							float d = Vector3.Dot(v, v2);
+							result = (d > threshold);
+						}
+					}
+					else {
+						AbstractSingleton<Logger>.Instance.LogInfo("Off-link is not triggered and target position is not set");
+					}
+				}
+			}
+		}
+		
+		return result;
+	}
+	
+	public void UpdateTriggerIfForward(Vector3 clearTargetPos) {
+		if( TempCheckOffLinkForward( clearTargetPos ) )
+			UpdateTriggerAndTarget(c02f15ef189f4742b758390a17516bd12.name, true);
+	}
+	
+	public static bool IsVerticalInput(int flag) {
+		return flag == AbstractControl.INPUT_UP || flag == AbstractControl.INPUT_DOWN;
+	}
+}

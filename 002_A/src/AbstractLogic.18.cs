@@ -1,0 +1,439 @@
+using UnityEngine;
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+public partial class AbstractLogic : MonoBehaviour
+{
+	public void SetOutlineEffect(bool on, Color color, Color color2, float width=0.1f, float duration=0.3f, float startTime = 0)
+	{
+		// Re-requesting the state already in progress is ignored, so repeated calls while fading
+		// in or out do not restart the effect.
+		if( ( on && c5f2b4296bf94021ac503dad544fd8684 == c7b84de8b19667b65d5f4d007c457b2f5.Appearing )
+		   || ( false == on && c5f2b4296bf94021ac503dad544fd8684 == c7b84de8b19667b65d5f4d007c457b2f5.Disappearing) )
+		{
+			return;
+		}
+		
+		// Stops any running fade first; without this two coroutines would write the outline colour
+		// each frame and the last one to finish would reset the state.
+		StopCoroutine("RunOutlineEffect");
+		if( on)
+		{
+			c5f2b4296bf94021ac503dad544fd8684 = c7b84de8b19667b65d5f4d007c457b2f5.Appearing;
+			Shader sdOutline = Shader.Find(CONSTANTS.TOON_OUTLINE_SHADER);
+			Renderer[] arrRenderers = cd58c7f59ebd184e739cda00f44d35383();
+
+			float spriteHeight = 0;
+			// The character height goes to the outline shader; without a collider it comes from
+			// the object's bounds.
+			if( collider != null)
+			{
+				spriteHeight = collider.bounds.size.y;
+			}else
+			{
+				Vector3 min;
+				Vector3 max;
+				MovableObject.ceb06fce3eded7b6ceba5ae1635353db6(gameObject, out min, out max, false);
+				Vector3 vec = max - min;
+				spriteHeight = vec.y;
+			}
+			for(int i=0; i<arrRenderers.Length; i++)
+			{
+				Renderer renderer = arrRenderers[i];
+				if( renderer == null)
+					continue;
+				
+				// Renderer.materials gives per-renderer material instances, so the shader change
+				// affects only this object.
+				Material[] arrMaterial = renderer.materials;
+				for(int j=0; j<arrMaterial.Length; j++)
+				{
+					Material material = arrMaterial[j];
+					material.shader = sdOutline;
+					material.SetFloat(CONSTANTS.TOON_OUTLINE_WITH, width);
+					material.SetFloat(CONSTANTS.TOON_CHARACTER_HEIGHT, spriteHeight);
+				}
+			}
+
+			Coroutine values = StartCoroutine("RunOutlineEffect", new ca546508a77af8dfc092888240b8b1a88(color, color2, duration, startTime));
+		}else
+		{
+			RestoreMaterials();
+		}
+
+		return;
+	}
+	
+	IEnumerator RunOutlineEffect(ca546508a77af8dfc092888240b8b1a88 argu)
+	{
+		Renderer[] arrRenderers = cd58c7f59ebd184e739cda00f44d35383();
+
+		// SUB_COLOR가 COLOR로 부드럽게 이동되기를 반복
+		for(float time = 0; time < argu.duration + argu.startTime; time += Time.deltaTime)
+		{
+			// Until startTime has passed, color2 is shown at full alpha; after that the colour
+			// lerps from color towards color2.
+			Color currentColor = argu.color2;
+			currentColor.a = 1.0f;
+			
+			if( time > argu.startTime)
+			{
+				// The ratio runs from 0 at startTime to 1 at startTime + duration, for example
+				// startTime 0.1 and duration 0.3 gives 0.5 at time 0.25. A zero duration divides
+				// by zero, but the loop then ends once time reaches startTime.
+				float ratio = Mathf.Lerp(0, 1, (time - argu.startTime)/(argu.duration));
+				currentColor = Color.Lerp(argu.color, argu.color2, ratio);
+			}
+
+			for(int i=0; i<arrRenderers.Length; i++)
+			{
+				Renderer renderer = arrRenderers[i];
+				if( renderer == null)
+					continue;
+
+				Material[] arrMaterial = renderer.materials;
+				for(int j=0; j<arrMaterial.Length; j++)
+				{
+					Material material = arrMaterial[j];
+					material.SetColor(CONSTANTS.TOON_OUTLINE_COLOR, currentColor);
+				}
+			}
+			
+			yield return null;
+		}
+		
+		// Reached only when the loop finishes; a coroutine stopped by a later call leaves the
+		// state to that call.
+		c5f2b4296bf94021ac503dad544fd8684 = c7b84de8b19667b65d5f4d007c457b2f5.None;
+		yield break;
+	}
+
+	protected void AddPlayerLogic( MonsterLogic logic)
+	{
+		if( c443361cccf57d5e26b6827440b3160db == null)
+		{
+			c443361cccf57d5e26b6827440b3160db = new Dictionary<NUID, AbstractLogic>();
+		}
+		
+		// The key is the monster's network ID, so re-adding the same monster replaces its entry
+		// rather than duplicating it.
+		c443361cccf57d5e26b6827440b3160db[logic.gameObject.GetComponent<NetworkObject>().networkID] = logic;
+		logic.cca015d132b756af4315e99e4c76977c2(this);
+	}
+	
+	public virtual void RemovePlayerLogic(NUID nuidPlayer)
+	{
+		if( c443361cccf57d5e26b6827440b3160db != null)
+		{
+			bool result = c443361cccf57d5e26b6827440b3160db.Remove(nuidPlayer);
+		}
+	}
+	
+	public Vector3 GetScreenPosition(Vector3 worldPosition)
+	{
+		if( null == c2d11859ec99cc7682145092754850b8d)
+		{
+			c2d11859ec99cc7682145092754850b8d = Camera.main;
+		}
+
+		Vector3 ret = c2d11859ec99cc7682145092754850b8d.WorldToViewportPoint(worldPosition);
+		// Maps viewport 0..1 to a screen space centred on 0, assuming a 1280x720 layout: viewport
+		// (0.75, 0.25) becomes (320, -180); z is dropped so the result can be used as a UI local
+		// position.
+		ret.x = (ret.x - 0.5f) * 1280f;
+		ret.y = (ret.y - 0.5f) * 720f;
+		ret.z = 0;
+
+		return ret;
+	}
+
+	public void ShowDamage(int damage, NUMBER_TYPE type, Vector3 vOffset, int hitCombo = 0, float effectDamageRate = 0)
+	{
+		// Zero or negative damage shows no number.
+		if( damage <= 0)
+			return;
+		
+		float heightHP = c5bbfcf4408c614e2ad1ae747c3efff52();
+		// The number floats above the HP bar height but never higher than MAX_OF_HP_SHOW_HEIGHT.
+		float maxShowHeight = Mathf.Min( CONSTANTS.MAX_OF_HP_SHOW_HEIGHT, heightHP + CONSTANTS.MONSTER_INFO_HEIHGT);
+		Vector3 position = new Vector3(0,maxShowHeight,0) + vOffset;
+		bool isCritical = (type == NUMBER_TYPE.SKILL_CRI_DAMAGE || type == NUMBER_TYPE.SKILL_CRI_DAMAGE2
+		                   || type == NUMBER_TYPE.YELLOW);
+		StageObject.OneGUIData oneGUI = stageObject.c05f21aba808cb520db450ad5f8dbadac(StageObject.GUIType.DAMAGE);
+		if( oneGUI != null)
+		{
+			// The head prefix that marks critical hits is added only for the player's own
+			// character; others show the plain number.
+			string strHead = c5a0242e52d7661b2229ac0a1b72a457d.IsMyCharacter()? ((isCritical)? "n0" : "n1"):string.Empty;
+			string tail = string.Empty;
+			if( hitCombo > 0)
+			{
+				// The rate tail is shown only on combo hits that carry a positive effect rate, and
+				// the rate is truncated to an int.
+				if( effectDamageRate > 0)
+				{
+					tail = "n5" + ( (int)effectDamageRate).ToString() + "n6";
+				}
+			}
+			oneGUI.damage.SetDamage(strHead + damage.ToString(), numberColor[type], PreferencesEtc.HPScaleValue, isCritical, hitCombo, tail);
+			
+			oneGUI.transform.localPosition = GetScreenPosition(cd7d0e6b6e199c9debac9c0678d2c7fcb().position + position);
+			oneGUI.transform.localScale = Vector3.one;
+		}
+	}
+
+	public void ShowDodge(int iMissionIndex, Vector3 pos, bool isBlock)
+	{
+		// A zero or negative index shows nothing.
+		if( iMissionIndex <= 0)
+			return;
+		
+		StageObject.OneGUIData oneGUI = stageObject.c05f21aba808cb520db450ad5f8dbadac(StageObject.GUIType.DODGE);
+		if( oneGUI != null)
+		{
+			string strHead = "n0";
+				
+			cd8caee4f666743e5f6e726f3f345004f = oneGUI.damage;
+			cd8caee4f666743e5f6e726f3f345004f.SetDamage(strHead + iMissionIndex.ToString(), Color.white, PreferencesEtc.HPScaleValue, isBlock, 0, string.Empty);
+			oneGUI.transform.localPosition = GetScreenPosition(pos);
+			oneGUI.transform.localScale = Vector3.one;
+		}
+	}
+
+	protected virtual void SummonCompleted()
+	{
+	}
+
+	public virtual void CreateSummoningEffect()
+	{
+	}
+
+	public virtual void RestoreAI()
+	{
+	}
+
+	public virtual bool CanBeAttacked()
+	{
+		return true;
+	}
+
+	public void CheckWindow(float fWindowSize)
+	{
+		// Sets the aggro window first, then every monster within fWindowSize of this unit is told
+		// to target it.
+		Network.Instance.SetAggro(c5a0242e52d7661b2229ac0a1b72a457d, fWindowSize);
+		Vector3 pos = cd7d0e6b6e199c9debac9c0678d2c7fcb().position;
+
+		List<NetworkObject> listNear = Network.Instance.GetNearObjects(pos, fWindowSize, ComponentType.Monster, false);
+		if( listNear != null)
+		{
+			if( listNear.Count > 0)
+			{
+				for(int i=0; i<listNear.Count; i++)
+				{
+					NetworkObject no = listNear[i];
+					MonsterLogic logic = no.GetLogic() as MonsterLogic;
+					logic.SelectTargetObject( this, true);
+				}
+			}
+		}
+	}
+
+	public virtual void CheckAttackTarget(AbstractLogic attacker, ref GameDB.Skills skills)
+	{
+		// Only the first attacker becomes the owner; later attackers are ignored until
+		// CheckAttackTargetEnd clears it.
+		if( c235ed8d44d5197e030549dbca099c4a4 == null)
+		{
+			// 이미 타겟 설정되어 있는 것은 체크할 필요가 없다.
+			// 자신을 타겟으로 설정할 수 있는 상대로 PartnerLogic이 들어올 수 있는데
+			// PartnerLogic의 경우도 Player를 통해 정해지므로
+			// 소유자가 uniqueAbstractLogic이 될 수 있다.
+			if (Logger.ENABLE_LOG)
+				AbstractSingleton<Logger>.Instance.c9741b063c4ab30200ade4ca0f5093b77("[CheckAttackTarget] TargetSetTo:" + this.name + ", TargetOf:" + attacker.name);
+			
+			// A partner's attack is credited to the unit returned by the partner, so the target
+			// link and lock-on always point at that unit.
+			PartnerLogic logic = attacker.GetComponent<PartnerLogic>();
+			if( logic != null)
+			{
+				attacker = logic.c37e2b8cb13087b2b864ad951114cd865();
+			}
+			
+			attacker.AddAbstractLogic(this);
+			c235ed8d44d5197e030549dbca099c4a4 = attacker;
+			
+			bool hasNewTarget = cdba71c1d896d8d23f79878b3407e2a73("CheckAttackTarget(0)", attacker);
+
+			cc8bf7fb4ec8e1bc0f8890fbf83d2ffdc(true);
+			c9c0ffb2df8a823fa3af83b35c4c885eb.c192cc6d62aed529af6755a88c5b82c9d(InGameHPBar.HP_SPRITE.TARGET);
+			
+			CheckWindow(CONSTANTS.TARGET_WINDOW);
+		}
+	}
+
+	public virtual void CheckAttackTargetEnd()
+	{
+		if( c235ed8d44d5197e030549dbca099c4a4 != null)
+		{
+			if (Logger.ENABLE_LOG)
+				AbstractSingleton<Logger>.Instance.c9741b063c4ab30200ade4ca0f5093b77("[CheckAttackTargetEnd] TargetSetTo:" + this.name);
+			
+			// The link is removed from both sides before the field is cleared, keeping the two
+			// lists consistent.
+			c235ed8d44d5197e030549dbca099c4a4.RemoveAbstractLogic(this);
+			c235ed8d44d5197e030549dbca099c4a4 = null;
+
+			bool hasNewTarget = c03e281f5a6200b146296bee66ced9405("CheckAttackTarget(0)");
+			ca342c709c81e047513685f329c872d96();
+			
+			cc8bf7fb4ec8e1bc0f8890fbf83d2ffdc(false);
+			c9c0ffb2df8a823fa3af83b35c4c885eb.c192cc6d62aed529af6755a88c5b82c9d(InGameHPBar.HP_SPRITE.MONSTER);
+		}
+	}
+
+	public virtual bool HasOwnerAbstractLogic()
+	{
+		return c235ed8d44d5197e030549dbca099c4a4 != null;
+	}
+
+	// Partner가 몬스터로어택에 들어가면 LockOn되었다고 표시한다.
+	public virtual void AddAbstractLogic(AbstractLogic logic)
+	{
+		if( ccd7f183bc30bfb5d1c018df39189432d == null)
+		{
+			ccd7f183bc30bfb5d1c018df39189432d = new Dictionary<AbstractLogic, bool>();
+		}
+		// A dictionary is used as a set: adding the same logic twice keeps one entry.
+		ccd7f183bc30bfb5d1c018df39189432d[logic] = true;
+		
+		if (Logger.ENABLE_LOG)
+			AbstractSingleton<Logger>.Instance.c9741b063c4ab30200ade4ca0f5093b77("[AddAbstractLogic] TargetSetTo:" + this.name + ", TargetOf:" + logic.name);
+		
+		// Lock-on is shown only when the one being added is this unit's current attack target.
+		if( attackTarget == logic)
+		{
+			cc8bf7fb4ec8e1bc0f8890fbf83d2ffdc(true);
+		}
+	}
+	
+	// Partner가 몬스터 로어택에서 광클로 벗어나면 LockOn해제했다고 표시한다.
+	public virtual void RemoveAbstractLogic(AbstractLogic logic)
+	{
+		if( ccd7f183bc30bfb5d1c018df39189432d != null)
+		{
+			if( ccd7f183bc30bfb5d1c018df39189432d.Remove(logic))
+			{
+				if (Logger.ENABLE_LOG)
+					AbstractSingleton<Logger>.Instance.c9741b063c4ab30200ade4ca0f5093b77("[RemoveAbstractLogic] TargetSetTo:" + this.name + ", TargetOf:" + logic.name + ", TargetOf:" + ccd7f183bc30bfb5d1c018df39189432d.Count);
+			}
+		}
+	}
+
+	public NetworkObject CheckRange(ref UnityEngine.Vector3 pos, float range)
+	{
+		if( ccd7f183bc30bfb5d1c018df39189432d == null)
+		{
+			return null;
+		}
+		
+		// Compares squared distances to avoid square roots; the first unit found in range is
+		// returned, not the nearest.
+		float rangeSqr = range * range;
+		foreach( KeyValuePair<AbstractLogic, bool> pair in ccd7f183bc30bfb5d1c018df39189432d)
+		{
+			Vector3 sr =  pair.Key.transform.position - pos;
+			float dist = sr.sqrMagnitude;
+			if( dist <= rangeSqr)
+			{
+				return pair.Key.GetComponent<NetworkObject>();
+			}
+		}
+		
+		return null;
+	}
+
+	protected void CheckWalkEffect()
+	{
+		if( c24f5840894b819b0221c61feef13c2b7 == null)
+		{
+			return;
+		}
+		
+		// 캐릭터가 움직이면서 walk 이펙트 있는 캐릭터일 경우 이펙트 출력한다.
+		if(c24f5840894b819b0221c61feef13c2b7.IsMoving())
+		{
+			// The walk effect is created once on first movement and after that only toggled
+			// active, so it is never instantiated again; with no effect name nothing is created
+			// and the lookup is retried on each move.
+			if( ce39c1955f85a9d32fbaea7631be50c38 == null)
+			{
+				string walkEffect = stageObject.c3daf95bd2cb9ff60a314d8131dd26969();
+				if( string.IsNullOrEmpty(walkEffect) == false)
+				{
+					ce39c1955f85a9d32fbaea7631be50c38 = UnityEngine.Object.Instantiate(AbstractSingleton<ResourceManager>.Instance.c241d0fee3bdbc9943b96c2262f871d75(walkEffect, typeof(GameObject), true, null)) as GameObject;
+					ce39c1955f85a9d32fbaea7631be50c38.transform.parent = transform;
+					ce39c1955f85a9d32fbaea7631be50c38.transform.localPosition = Vector3.zero;
+					ce39c1955f85a9d32fbaea7631be50c38.transform.localRotation = Quaternion.identity;
+				}
+			}else if(ce39c1955f85a9d32fbaea7631be50c38.activeSelf == false)
+			{
+				ce39c1955f85a9d32fbaea7631be50c38.SetActive(true);
+			}
+		}else
+		{
+			if( ce39c1955f85a9d32fbaea7631be50c38 != null)
+			{
+				if( ce39c1955f85a9d32fbaea7631be50c38.activeSelf)
+				{
+					ce39c1955f85a9d32fbaea7631be50c38.SetActive(false);
+				}
+			}
+		}
+	}
+
+	protected bool CreateActionData(ActionIndex ServerActionIndex, int attackSkillID, ref GameDB.SCharacterResourceData resourceData, out GameDB.Skills attackSkill)
+	{
+		if( AbstractSingleton<GameDB>.Instance.c220292aa69fd443eff6c389121528311(attackSkillID, out attackSkill))
+		{
+			GameDB.SAttackResource attackResource;
+			if( GameDB.SAttackResource.c17b062fc8190172cd131579bc78aabe8(attackSkill.S_Resource, resourceData.skills, out attackResource))
+			{
+				caad3f6f3d9e3dc2f15400a5e6b0e271b.ca919bcfc198b4395c5e136522f6599d3(ServerActionIndex, attackResource.animation);
+				cba90017ffd43b87251755c1518eca280.c41cfbbb1949cb68d6dda452da8be16f9(caad3f6f3d9e3dc2f15400a5e6b0e271b, ServerActionIndex, attackResource);
+				return true;
+			}
+		}
+		
+		return false;
+	}
+
+	protected void CreateFullSkillData(List<float> ListHitDelay, ref SFullSkillData fsd)
+	{
+		// A null list is replaced only locally; the caller gets back no list in that case.
+		if( ListHitDelay == null)
+		{
+			ListHitDelay = new List<float>();
+		}else
+		{
+			ListHitDelay.Clear();
+		}
+		// Delays are measured from the first hit frame: hitFrame 10, hitFrame2 18, hitFrame3 25
+		// gives 0, 8, 15. A single-hit attack leaves the list empty.
+		if( fsd.attackData.hitFrame2 > 0)
+		{
+			ListHitDelay.@Add(0);
+			ListHitDelay.@Add(fsd.attackData.hitFrame2 - fsd.attackData.hitFrame);
+			if( fsd.attackData.hitFrame3 > 0)
+			{
+				ListHitDelay.@Add(fsd.attackData.hitFrame3 - fsd.attackData.hitFrame);
+			}
+		}
+	}
+
+	public virtual bool IsMale()
+	{
+		return true;
+	}
+}

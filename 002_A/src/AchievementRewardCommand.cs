@@ -1,0 +1,107 @@
+public class AchievementRewardCommand : Command {
+    public class AchievementRewardCommandResult {
+        public int result;
+        public ushort achievement_id;
+        public int rewardType;
+        public int amount;
+        public CommonItem itemGot;
+
+        public AchievementRewardCommandResult(int result, ushort achievement_id, int rewardType, int amount, CommonItem itemGot) {
+            this.result = result;
+            this.achievement_id = achievement_id;
+            this.rewardType = rewardType;
+            this.amount = amount;
+            this.itemGot = itemGot;
+        }
+
+        /// <summary>
+        /// Maps an achievement reward type to a gacha reward code. Unlisted types map to 10; for
+        /// example, 4 gives 0x20 (32).
+        /// </summary>
+        public static int GetRewardTypeForGacha(int rewardType) {
+            switch (rewardType) {
+                case 0:
+                    return 2;
+                case 1:
+                    return 6;
+                case 2:
+                    return 7;
+                case 3:
+                    return 9;
+                case 4:
+                    return 0x20;
+                case 5:
+                    return 8;
+                default:
+                    return 10;
+            }
+        }
+    }
+
+    public AchievementRewardCommand() {
+    }
+
+    public override void Request(ZPacketOut _data) {
+        _data.StartPacket(true);
+        var result = _data.ReadInt();
+        if (result == 0) {
+            var achievementId = _data.ReadUShort();
+            var flag = _data.ReadByte();
+            CommonItem itemGot = null;
+            // total is the balance after the reward and goes to the player setters. amount is only
+            // the increment and goes to the reports, e.g. amount 100 with total 1500.
+            var rewardType = _data.ReadInt();
+            var amount = _data.ReadInt();
+            var total = _data.ReadInt();
+            // 1 gold, 2 PEB, 3 tickets, 4 cash, 5 friend points, 0 item. Any other type changes
+            // nothing but is still sent to the callback.
+            switch (rewardType) {
+                case 1:
+                    Network.Instance.SetPlayerGold(total, false, false);
+                    UpsightControl.RequestAchievementGoldReward(achievementId, amount);
+                    AbstractSingleton<Logger>.Instance.LogDebug("set gold ;; " + total);
+                    break;
+                case 2:
+                    Network.Instance.SetPlayerPEB(total, false);
+                    UpsightControl.RequestAchievementPebReward(achievementId, amount);
+                    AbstractSingleton<Logger>.Instance.LogDebug("set peb ;; " + total);
+                    break;
+                case 5:
+                    Network.Instance.SetPlayerFP(total, false);
+                    AbstractSingleton<Logger>.Instance.LogDebug("set fp ;; " + total);
+                    break;
+                case 3:
+                    // Only the ticket count changes; the current last-use date is passed back
+                    // unchanged.
+                    Network.Instance.SetPlayerTicketData(total, Network.Instance.GetMyInfo().lastusedate, false);
+                    AbstractSingleton<Logger>.Instance.LogDebug("set ticket ;; " + total);
+                    break;
+                case 4:
+                    Network.Instance.SetPlayerCash(total, false, false);
+                    UpsightControl.RequestAchievementCashReward(achievementId, amount);
+                    AbstractSingleton<Logger>.Instance.LogDebug("set cash ;; " + total);
+                    break;
+                case 0:
+                    var item = new CommonItem();
+                    // Item rewards carry a flag byte and item data after total. If
+                    // ReceiveInvenItem returns false, itemGot stays null and the inventory is not
+                    // updated.
+                    var itemFlag = _data.ReadByte();
+                    if (InvenRefreshCommand.ReceiveInvenItem(_data, item, itemFlag)) {
+                        var items = new CommonItem[1];
+                        items[0] = item;
+                        itemGot = item;
+                        Network.Instance.UpdatePlayerItems(items);
+                    }
+
+                    AbstractSingleton<Logger>.Instance.LogDebug("DISCARD ITEM ;; " + item.itemid);
+                    break;
+            }
+
+            AbstractSingleton<Logger>.Instance.LogDebug("rec achivement reward: /achie=>" + achievementId + "/amount+>" + amount);
+            Network.Instance.CallbackServerResponse((PROTOCOL)_data.Protocol, new AchievementRewardCommandResult(result, achievementId, rewardType, amount, itemGot));
+        } else if (result != 3) {
+            AbstractSingleton<Logger>.Instance.LogError("Request is Failed: /result=>" + result);
+        }
+    }
+}

@@ -1,0 +1,31 @@
+/// <summary>
+/// Reads the server's reply to an admin item-creation request and logs each created item; nothing
+/// is stored.
+/// </summary>
+public class AdminItemMakeCommand : Command
+{
+	public AdminItemMakeCommand()
+	{
+	}
+
+	public override void Request(ZPacketOut _data)
+	{
+		_data.StartPacket(false);
+		int result = _data.ReadInt();
+		if (result != 0)
+		{
+			Logger.Instance.WriteError("[ERROR] Unhandled packet result: " + result);
+			return;
+		}
+		// Items arrive as slot-prefixed records; a slot byte of 255 ends the list, so an empty
+		// list is a lone 255.
+		byte slot = _data.ReadByte();
+		while (slot != 255)
+		{
+			CommonItem commonItem = new CommonItem();
+			InvenRefreshCommand.ReadItem(_data, commonItem, slot);
+			Logger.Instance.WriteLine(_data.Protocol + ":" + "itemid:" + commonItem.itemid + ":" + "count:" + commonItem.count + ":" + "slot:" + commonItem.slot);
+			slot = _data.ReadByte();
+		}
+	}
+}

@@ -1,0 +1,46 @@
+namespace AnimationOrTween
+{
+	/// <summary>
+	/// The sign gives the direction; Toggle is 0.
+	/// </summary>
+	public enum Direction : int
+	{
+		Reverse		= -1,
+		Toggle		= 0,
+		Forward		= 1,
+	}
+
+	/// <summary>
+	/// Values match Direction: -1 disables after Reverse, 1 after Forward.
+	/// </summary>
+	public enum DisableCondition : int
+	{
+		DisableAfterReverse		= -1,
+		DoNotDisable			= 0,
+		DisableAfterForward		= 1,
+	}
+
+	public enum EnableCondition : int
+	{
+		DoNothing		= 0,
+		EnableThenPlay	= 1,
+	}
+
+	public enum Trigger : int
+	{
+		OnClick			= 0,
+		OnHover			= 1,
+		OnPress			= 2,
+		OnHoverTrue		= 3,
+		OnHoverFalse	= 4,
+		OnPressTrue		= 5,
+		OnPressFalse	= 6,
+		OnActivate		= 7,
+		OnActivateTrue	= 8,
+		OnActivateFalse	= 9,
+		OnDoubleClick	= 10,
+		OnSelect		= 11,
+		OnSelectTrue	= 12,
+		OnSelectFalse	= 13,
+	}
+}

@@ -1,0 +1,210 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+public partial class AppearanceObject : MonoBehaviour {
+   
+   public void ApplyAppearance(GameDB.SAppearance appearance, float bodyScale = 0f) {
+      assert_body();
+      
+      ApplyBodyScale(bodyScale);
+      
+      if (appearance.shownObjects != null) {
+         foreach (var partName in appearance.shownObjects) {
+            GameDB.SAppearancePart part;
+            if (AbstractSingleton<GameDB>.Instance.GetAppearancePart(partName, out part)) {
+               // Left-equip parts are applied in a first pass and every other part in a second, so
+               // the left equip is always in place before the rest; merging the loops would make
+               // the order follow shownObjects instead.
+               if (part.partName == Definitions.ItemPartName(ItemPart.LEFT_EQUIP)) {
+                  ApplyResourcePart(part, true);
+               }
+            }
+         } 
+         
+         foreach (var partName in appearance.shownObjects) {
+            GameDB.SAppearancePart part;
+            if (AbstractSingleton<GameDB>.Instance.GetAppearancePart(partName, out part)) {
+               if (part.partName != Definitions.ItemPartName(ItemPart.LEFT_EQUIP)) {
+                  ApplyResourcePart(part, true);
+               }
+            }
+         }  
+      }
+      
+      // Any looping sound from the previous appearance is stopped first, so an appearance with no
+      // sound or a one-shot sound leaves nothing looping.
+      if (cee937eb46846f04bc5b15eeace032640 != null) {
+         cee937eb46846f04bc5b15eeace032640.Stop();
+      }
+      if (!string.IsNullOrEmpty(appearance.sound)) {
+         if (appearance.loop) {
+            // The handle is passed by ref so the loop started here can be stopped by the next
+            // call.
+            AbstractSingleton<Sound>.Instance.AddAudioAndPlayLoop(gameObject, ref cee937eb46846f04bc5b15eeace032640, appearance.sound);
+         } else {
+            AbstractSingleton<Sound>.Instance.PlayEffectSound(gameObject, appearance.sound);  
+         }
+      }
+   }
+   
+   private void assert_prepareNodeMap(bool forced = false) {
+      // The node map is built once per body and reused; pass forced to rebuild it after the body
+      // changes. With no body it stays null and lookups return null.
+      if (!forced && c22ae1bf1a3d398c2acf5792dcad3210a != null) {
+         return;
+      }
+      
+      if (resourceBody == null) {
+         return;
+      }
+      
+      c22ae1bf1a3d398c2acf5792dcad3210a = new Dictionary<string, Transform>();
+      PrepareNodeMapBody(resourceBody.transform);
+   }
+
+	public Transform getNodeMap(string asdf){
+		
+		
+		// Null or empty names return null before the map is touched, so callers never trigger a
+		// build for them.
+		if (string.IsNullOrEmpty(asdf)) {
+			return null;
+		}
+		
+		assert_prepareNodeMap();
+		if (c22ae1bf1a3d398c2acf5792dcad3210a == null) return null;
+		
+		Transform t;
+		if (c22ae1bf1a3d398c2acf5792dcad3210a.TryGetValue(asdf, out t)) {
+			return t;
+		} else {
+			return null;
+		}
+	}
+
+   public void UpdateHPAppearance() {
+      if (c51c1a8b189fd2f90d7b18c516aed27d7.appearance == null) {
+         return;
+      }
+      // With fewer than two appearances there is nothing to switch between.
+      if (c51c1a8b189fd2f90d7b18c516aed27d7.appearance.Count < 2) {
+         return;
+      }
+      
+      if (cc9668cef7455982728b1fd176cd4b835 == null) {
+         cc9668cef7455982728b1fd176cd4b835 = GetComponent<Parameter>();
+      }
+      // Example: an HP rate of 0.456 gives hpPercent 45, truncated, not rounded.
+      int hpPercent = (int)(cc9668cef7455982728b1fd176cd4b835.GetHPRate() * 100f);
+      int index = 0;
+      int selectedIndex = 0;
+      // The last entry whose HPPercentage is at least the current percent wins, so entries are
+      // expected in descending threshold order. If none qualifies, index 0 is used.
+      foreach (var appearance in c51c1a8b189fd2f90d7b18c516aed27d7.appearance) {
+         if (appearance.HPPercentage >= hpPercent) {
+            selectedIndex = index;
+         }
+         index++;
+      }
+      
+      if (Logger.ENABLE_LOG) {
+         AbstractSingleton<Logger>.Instance.Log(string.Concat(new object[] { "", name, "", hpPercent, "", selectedIndex }));
+      }
+      ChangeAppearance(selectedIndex);
+   }
+   
+   public void SetupSkillAnimation(ActionObject actionObject, List<GameDB.SkillResourceName> crntActionSerial, ActionIndex fromAction, bool FirstEvadeAction = false) {
+      if (c51c1a8b189fd2f90d7b18c516aed27d7 == null) {
+         return;
+      }
+      if (c51c1a8b189fd2f90d7b18c516aed27d7.skills == null) {
+         return;
+      }
+      
+      if (crntActionSerial == null) {
+         return;
+      }
+      
+      // Each entry of the series takes the action slot fromAction + i; with fromAction at 10, the
+      // third entry goes to slot 12.
+      for (int i=0; i<crntActionSerial.Count; i++) {
+         int skillID = crntActionSerial[i].ID;
+         string skillResource = crntActionSerial[i].resource;
+         string methodName = crntActionSerial[i].methodName;
+         
+         GameDB.SAttackResource resource;
+         if (GameDB.SAttackResource.TryGetFieldByKey(skillResource, c51c1a8b189fd2f90d7b18c516aed27d7.skills, out resource)) {
+            ActionIndex targetAction = (ActionIndex)( (int) fromAction + i);
+            // baseAnimSpeed is forced to 1 before setup, so the full-duration type and a speed of
+            // 1 are always what is passed.
+            resource.baseAnimSpeed = 1;
+            actionObject.SetupAction(targetAction, resource.animation, false
+                                      , "", 1f, skillID, string.IsNullOrEmpty(methodName) ? "Start" : methodName, null, null, true, ActionObject.PlayMode.PLAY_ONCE
+                                      , resource.baseAnimSpeed > 0 ? GameDB.ActionDurationType.e_ADT_FULL : GameDB.ActionDurationType.e_ADT_BEGIN_TO_END
+                                      , 0f
+                                      , (float)resource.baseAnimSpeed, null, null);
+            resource.effectCount = crntActionSerial[i].effectCount;
+            
+            // fixFlyTargetPos is only ever set to true here, never cleared.
+            if (resource.flyToTarget && FirstEvadeAction) {
+               resource.fixFlyTargetPos = FirstEvadeAction;
+            }
+            
+            SetupActionAnimation(actionObject, targetAction, resource);
+         }
+      }
+   }
+
+   public void SetupActionAnimation(ActionObject actionObject, ActionIndex actionIndex, GameDB.SAttackResource resource) {
+      // Skill actions take the position remapped by earlier non-skill setups, so those setups must
+      // run first for the remap to exist.
+      if (ActionObject.IsSkillAction(actionIndex))  { 
+         // As initial value for showing variation for a skill.
+         if (!string.IsNullOrEmpty(resource.effectPosition) && c5507604beb678693804a5fe67d9c13ca != null) {
+            string newPosition;
+            if (c5507604beb678693804a5fe67d9c13ca.TryGetValue(resource.effectPosition, out newPosition)) {
+               
+               resource.effectPosition = newPosition;
+            }
+         }
+      } else {
+         // Non-skill actions index the override arrays by their offset from ATTACK_EFFECT_INDEX;
+         // out-of-range offsets keep the resource unchanged.
+         int skillResourceIndex = (int)actionIndex - ActionObject.ATTACK_EFFECT_INDEX;
+         if (ca47081a1d45e0cc78b8d0861efe74d25 != null && skillResourceIndex >= 0 && skillResourceIndex < ca47081a1d45e0cc78b8d0861efe74d25.Length) {
+            if (!string.IsNullOrEmpty(ca47081a1d45e0cc78b8d0861efe74d25[skillResourceIndex])) {
+               resource.effectResource = ca47081a1d45e0cc78b8d0861efe74d25[skillResourceIndex];
+               if (c2b099b993e055b829c76dabb53993fd2 != null && skillResourceIndex >= 0 && skillResourceIndex < c2b099b993e055b829c76dabb53993fd2.Length) {
+                  if (!string.IsNullOrEmpty(c2b099b993e055b829c76dabb53993fd2[skillResourceIndex])) {
+                     // The old-to-new position pair is recorded so later skill actions using the
+                     // old position get the override.
+                     if (resource.effectPosition != c2b099b993e055b829c76dabb53993fd2[skillResourceIndex]) {
+                        if (c5507604beb678693804a5fe67d9c13ca == null) {
+                           c5507604beb678693804a5fe67d9c13ca = new Dictionary<string, string>();
+                        }
+                        c5507604beb678693804a5fe67d9c13ca[resource.effectPosition] = c2b099b993e055b829c76dabb53993fd2[skillResourceIndex];
+                     }
+   
+                     resource.effectPosition = c2b099b993e055b829c76dabb53993fd2[skillResourceIndex];
+                  } else {
+                     // Once an effect override applies, a missing or empty position override
+                     // clears the position rather than keeping the resource's own.
+                     resource.effectPosition = null;
+                  }
+               } else {
+                  resource.effectPosition = null;
+               }
+            }
+         } 
+      }
+      actionObject.SetupActionEffectInformation(actionIndex, resource);
+   }
+   
+   public bool GetAppearanceAttackResource(string skillResource, out GameDB.SAttackResource attackResource) {
+      return c51c1a8b189fd2f90d7b18c516aed27d7.skills.TryGetValue(skillResource, out attackResource);
+   }
+   
+   public AnimationType GetAnimationType() {
+      return (AnimationType) c51c1a8b189fd2f90d7b18c516aed27d7.animationType;
+   }
+}

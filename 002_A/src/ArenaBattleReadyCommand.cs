@@ -1,0 +1,52 @@
+using UnityEngine;
+using EasyButtons;
+
+/// <summary>
+/// Handles the server reply to an arena ready request; resultcode 1 means success and is followed
+/// by the arena fields in a fixed order.
+/// </summary>
+public class ArenaBattleReadyCommand : Command
+{
+	public override void Request (ZPacketOut _data)
+	{
+
+		_data.StartPacket (true);
+
+        
+        // Fields must be read in exactly the order the server wrote them; reordering any read
+        // misaligns every later value.
+        int resultcode = _data.ReadInt32();
+
+        if (resultcode == 1) {
+            byte chapterIndex = _data.ReadByte();
+            int chapterLevel = _data.ReadInt32();
+            int season = _data.ReadInt32();
+            int zone = _data.ReadInt32();
+            long arenaID = _data.ReadInt64();
+            byte result = _data.ReadByte();
+
+            int playCount = _data.ReadInt32();
+
+            Logger.GetInstance ().LogInfo (ToString () + "===> resultcode = " + resultcode
+				+" chapterIndex = " + chapterIndex
+				+ " chapterLevel = " + chapterLevel
+				+ " season = " + season
+				+ " zone = " + zone
+				+" arenaID = " + arenaID
+				+" result = " + result
+                + " playCount = " + playCount
+            );
+
+			Network.Instance.SetArenaData (chapterIndex, chapterLevel, season, zone, arenaID, result);
+
+            Network.Instance.SetArenaResetPlayCount(playCount);
+        } else {
+			Logger.GetInstance ().LogError ("ArenaBattleReady error resultcode : " + resultcode);
+
+			Network.ShowNetworkErrorMessage (resultcode);
+		}
+
+		// Runs for both success and failure so the waiting caller always gets the result code.
+		Network.Instance.CallbackForArenaReady (resultcode);
+	}
+}

@@ -1,0 +1,74 @@
+using UnityEngine;
+using EasyButtons;
+using System.Collections.Generic;
+
+/// <summary>
+/// Handles the arena start reply; on success it applies the new currencies and launches the battle.
+/// </summary>
+public class ArenaBattleStartCommand : Command
+{
+	public override void Request (ZPacketOut _data)
+	{
+		_data.StartPacket (true);
+
+		// Cleared before reading so this reply is not resent, whatever the result code.
+		Network.Instance.ResetRetryPacket(PROTOCOL.ARENA_BATTLE_START);
+
+		int resultcode = _data.ReadInt32 ();
+
+		if (resultcode == 1) {
+			long arenaID = _data.ReadInt64();
+			byte chapter = _data.ReadByte();
+			int level = _data.ReadInt32();
+			string script = _data.ReadString();
+			int peb = _data.ReadInt32();
+			int cash = _data.ReadInt32();
+
+			List<int> _boss = new List<int>();
+			// The boss list ends at a zero index byte; each nonzero index is followed by one boss
+			// ID.
+			for( byte bossIndex = _data.ReadByte(); bossIndex != 0; bossIndex = _data.ReadByte() )
+			{
+				int bossID = _data.ReadInt32();
+				_boss.Add(bossID);
+			}
+
+			Logger.GetInstance ().LogInfo (ToString () + "===> resultcode = " + resultcode
+				+ " arenaID = " + arenaID
+				+ " chapter = " + chapter
+				+ " level = " + level
+				+ " script = " + script
+                +" peb = " + peb
+                + " cash = " + cash );
+
+			// Season and zone are not in this reply, so they are passed as zero.
+			Network.Instance.SetArenaData (chapter, level, 0, 0, arenaID, (byte)0);
+            Network.Instance.SetPlayerCash(cash, true, true);
+            Network.Instance.SetPlayerPEB( peb, true );
+
+            Network.Instance.ArenaStart (arenaID, script, _boss);
+
+            int opponentLevel = Network.Instance.FindArenaOpponent(arenaID);
+            UpsightControl.LogStartArena(opponentLevel);
+
+
+        } else {
+			Logger.GetInstance ().LogError (ToString () + "===> error = " + resultcode);
+
+			bool showerror = true;
+			// Lack of gold gets its own message box instead of the generic network error.
+			if( resultcode == (int)ZErrorCode.Common_CashNotEnough ) {
+				AbstractSingleton<MainManager>.Instance.GetMessageBox().ShowMessageBox( AbstractSingleton<GameDB>.Instance.GetString ("%^_001"), AbstractSingleton<MainManager>.Instance.isOpenNetworkBusy(), CommonGUIControl.MessageBox.LACK_OF_GOLD_ERROR,null);
+			}
+			else
+				showerror = Network.ShowNetworkErrorMessage (resultcode, AbstractSingleton<MainManager>.Instance.isOpenNetworkBusy());
+			
+
+			Network.Instance.CallbackServerResponse ( protocol, new StageObject.StageStartResult(resultcode));
+
+			// Hides the busy indicator on failure only.
+			if( AbstractSingleton<MainManager>.Instance.isOpenNetworkBusy() )
+				AbstractSingleton<MainManager>.Instance.ShowNetworkBusy( false, 0.0f );
+        }
+	}
+}

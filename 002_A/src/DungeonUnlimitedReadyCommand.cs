@@ -1,0 +1,60 @@
+using UnityEngine;
+
+
+/// <summary>
+/// Parses the status before a run: the last result, the reward stage, the score and difficulty, and
+/// the player's record for today.
+/// </summary>
+public class DungeonUnlimitedReadyCommand : Command
+{
+    public DungeonUnlimitedReadyCommand() {  }
+
+    public override void Request(ZPacketOut _data)
+    {
+		_data.StartPacket(true);
+
+		int _result = _data.readInt();
+		if (_result != ERROR_CODE.SUCCESS)
+		{
+			AbstractSingleton<Logger>.Instance.LogWarning("DUNGEON_UNLIMITED_READY_INFO fail. result[" + _result);
+			bool _errorPopupForceQuit = Network.ShowNetworkErrorMessage(_result, true);
+			// Errors go through the same ready callback as success, and the caller tells them
+			// apart by the result code.
+			Network.Instance.CallbackForDungeonUnlimitedReady(_result);
+			return;
+		}
+
+		byte uLastGameResultType = _data.readByte();
+		int uLastRewardStage = _data.readInt();
+		int uLastStageScore = _data.readInt();
+		int uLastGameDifficule = _data.readInt();
+
+		AbstractSingleton<Logger>.Instance.Log("resulttype[" + uLastGameResultType + "] tutolastclear[" + uLastRewardStage + "] stagescore[" + 
+		                   uLastStageScore + "] level[" + uLastGameDifficule);
+
+		int rankCount = _data.readInt();
+		// These entries are read only to advance past them, and a zero rank ends the list. Their
+		// fields must be read in this order or the user info after them is misread.
+		while (rankCount != 0)
+		{
+			long _userId = _data.readLong();
+			string _name = _data.readString();
+			int _level = _data.readInt();
+			byte _classId = _data.readByte();
+			int _score = _data.readInt();
+			AbstractSingleton<Logger>.Instance.Log(string.Format("rank[{0}] name[{1}] level[{2}] score[{3}] classid[{4}]", rankCount, _name, _level, _score, _classId));
+
+			rankCount = _data.readInt();
+		}
+
+		long uUserId = _data.readLong();
+		byte uTodayGameResultType = _data.readByte();
+		// Sent as one byte, so the value is between 0 and 255.
+		int _resetPlayCount = _data.readByte();
+		AbstractSingleton<Logger>.Instance.Log("userinfo " + uUserId + " - " + uTodayGameResultType + " reset " + _resetPlayCount);
+
+		Network.Instance.SetDungeonUnlimitedData(uLastGameResultType, uLastRewardStage, uLastStageScore, uLastGameDifficule, uUserId, uTodayGameResultType);
+		Network.Instance.SetDungeonUnlimitedResetPlayCount(_resetPlayCount);
+		Network.Instance.CallbackForDungeonUnlimitedReady(_result);
+    }
+}

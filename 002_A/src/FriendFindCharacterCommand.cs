@@ -1,0 +1,42 @@
+public class FriendFindCharacterCommand : Command
+{
+	public FriendFindCharacterCommand()
+	{
+	}
+
+	public override void Request(ZPacketOut _data)
+	{
+		// The reply is read in a fixed order: status code first, then the fields in exactly the
+		// order the constructor arguments list them.
+		_data.StartPacket(ZPacket.SEND_ENCRPYT);
+		
+		int response = _data.readI();
+		if( response == SUCCESS)
+		{
+			CommonFriend receiveCommonFriend = new CommonFriend(
+				_data.readL(), // uuid
+				_data.readS(), // name
+				_data.readI(), // level
+				_data.readT(), // classid
+				_data.readL(), // lastLoginTime
+				_data.readI(), // promoteValue
+				_data.readS() // accountNickName
+				);
+			
+			Logger.error(ToString() + " receiveCommonFriend:" + receiveCommonFriend.ToString());
+			Network.Instance.CallbackServerResponse((PROTOCOL)_data.Protocol, receiveCommonFriend);
+		}
+		else
+		{
+			int errorTextId = GameConstants.UI_ID_ERROR_COMMON;
+			if ( response == ERROR_1)
+				errorTextId = GameConstants.UI_ID_ERROR_PLEASE_RETRY_AFTER_RELOAD;
+			else
+				Logger.error(ToString()+" response:"+response);
+			
+			// The text is looked up again with a "{0}({1})" prefix, so the message carries both
+			// the text id and the server code.
+			MainManager.Instance.GetCommonGUIControl().ShowMessageBox(GameDB.GetTextFormat(errorTextId, "{0}({1})"+GameDB.GetText(errorTextId), errorTextId, response), /*_displayCancle*/true, /*_onOkCommand*/null, /*_onCancleCommand*/null);
+		}
+	}
+}

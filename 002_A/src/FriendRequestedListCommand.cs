@@ -1,0 +1,38 @@
+using System.Collections.Generic;
+
+public class FriendRequestedListCommand : Command
+{
+	public FriendRequestedListCommand()
+	{
+	}
+
+	public override void Request(ZPacketOut _data)
+	{
+		_data.StartPacket(ZPacket.SEND_ENCRPYT);
+	
+		int result = _data.readI();
+		if (result == SUCCESS) {
+			Dictionary<long, CommonFriend> receiveFriendRequesteds = new Dictionary<long, CommonFriend>();
+
+			long uuid = _data.readL();
+			// A NONE uuid ends the list. Entries use the seven-field layout, the same as
+			// recommended entries.
+			while (uuid != NONE) {
+				CommonFriend receiveCommonFriendRequested = new CommonFriend(uuid, _data.readS(), _data.readI(), _data.readT(), _data.readL(), // lastLoginTime
+					_data.readI(), // promoteValue
+					_data.readS() // accountNickName
+				);
+
+				receiveFriendRequesteds [uuid] = receiveCommonFriendRequested;
+				Logger.error("FriendListCommand receiveCommonFriendRequested:"+receiveCommonFriendRequested.ToString());
+				
+				uuid = _data.readL();
+			}
+
+			// The stored request list is replaced only on SUCCESS. A failure leaves the old list
+			// in place.
+			Network.Instance.SetFriendRequestList(receiveFriendRequesteds);
+		} else
+			Logger.error(ToString()+" response:"+result);
+	}
+}

@@ -1,0 +1,222 @@
+using UnityEngine;
+
+public partial class InGameResultUIControl : MonoBehaviour {
+
+    public void CheckFusionLevelup()
+    {
+        // The fusion popup only appears when the two values differ, so an unchanged value shows
+        // nothing.
+        if (this.c32c5574e9bce9972c800ebaead5e51ef != this.c644f3535decb9749f62aaedb62071407)
+        {
+            MainManager.Instance.GetMainBoard().ShowFusionLevelUpPopup(this.c644f3535decb9749f62aaedb62071407, this.c32c5574e9bce9972c800ebaead5e51ef, this.c767c77243511cabb961d5920c0921d5f, null);
+        }
+    }
+
+    public void SetDungeonUnlimitedResultData(object data)
+    {
+        this.cba410094d5bc8b824192fdc820564b3a = (DungeonUnlimitedFinishCommand.DungeonUnlimitedFinishCommandResult)data;
+        // The fusion panel is slid in before the stage result is shown, and the stage list button
+        // is hidden for both dungeon and arena results.
+        this.fusionInfoUI.GetComponent<ToggleTweenPosition>().Entrance(true, null, string.Empty, false);
+        this.ShowStageListButton(false);
+        this.ShowStageResult();
+    }
+
+    public void SetArenaBattleResultData(object data)
+    {
+        this.c65b73c4f169c838ec0cb9a009647919f = (ArenaBattleFinishCommand.ArenaBattleFinishCommandResult)data;
+        CommonItem item = new CommonItem();
+        item.itemid = this.c65b73c4f169c838ec0cb9a009647919f.itemid;
+        // Arena results carry a single item, placed in slot 1 and appended to the shared item
+        // list, which is created on first use.
+        item.slot = 1;
+        if (this.c0a05707031abdcce5006e7831039c7ef == null)
+        {
+            this.c0a05707031abdcce5006e7831039c7ef = new List<CommonItem>();
+        }
+        this.c0a05707031abdcce5006e7831039c7ef.Add(item);
+        this.c47958b2ff120ba7e0849fa2da0eaf962 = MainManager.Instance.PvPTarget;
+        this.fusionInfoUI.GetComponent<ToggleTweenPosition>().Entrance(true, null, string.Empty, false);
+        this.ShowStageListButton(false);
+        this.ShowStageResult();
+    }
+
+    public GameObject CreateLabel(GameObject parent, float x, float y, string initString, int maxLine, UIFont font, UIWidget.Pivot pivot, int depth, Vector3 color, int w = 0, int h = 0, UILabel.Overflow overflowMethod = UILabel.Overflow.ResizeFreely)
+    {
+        GameObject gameObject = this.CreateBlankObject(parent, 0f, 0f, 0f);
+        // The color arrives as 0-255 channels and is scaled to Unity's 0-1 range, e.g. (237, 255,
+        // 16) becomes about (0.93, 1.0, 0.06).
+        Color color2 = new Color(color.x / 255f, color.y / 255f, color.z / 255f);
+        this.AddLabelComponent(gameObject, initString, maxLine, font, pivot, depth, color2, w, h, overflowMethod);
+        gameObject.transform.localPosition = new Vector3(x, y, 0f);
+        return gameObject;
+    }
+
+    public GameObject CreateBlankObject(GameObject parent, float x = 0f, float y = 0f, float z = 0f)
+    {
+        // The new object is parented with unit scale so that NGUI widgets under it keep their
+        // pixel size.
+        return new GameObject
+        {
+            transform = 
+            {
+                parent = parent.transform,
+                localScale = Vector3.one,
+                localPosition = new Vector3(x, y, z)
+            }
+        };
+    }
+
+    public UILabel AddLabelComponent(GameObject target, string initString, int maxLineCount, UIFont font, UIWidget.Pivot pivot, int depth, Color color, int w, int h, UILabel.Overflow overflowMethod)
+    {
+        // An existing label is reused so calling this twice on one object never adds a second
+        // UILabel.
+        UILabel uILabel = target.GetComponent<UILabel>();
+        if (null == uILabel)
+        {
+            uILabel = target.AddComponent<UILabel>();
+        }
+        uILabel.text = initString.ToString();
+        uILabel.maxLineCount = maxLineCount;
+        uILabel.font = font;
+        uILabel.pivot = pivot;
+        uILabel.depth = depth;
+        uILabel.color = color;
+        uILabel.width = w;
+        uILabel.height = h;
+        uILabel.overflowMethod = overflowMethod;
+        return uILabel;
+    }
+
+    private GameObject CreatePopup3DContents(GameObject model, string text)
+    {
+        GameObject gameObject = new GameObject();
+        gameObject.name = "Popup3DContents";
+        GameObject gameObject2 = new GameObject();
+        gameObject2.name = "Model";
+        gameObject2.transform.parent = gameObject.transform;
+        gameObject2.transform.localScale = new Vector3(1f, 1f, 1f);
+        gameObject2.transform.localPosition = new Vector3(-40f, 0f, 0f);
+        gameObject2.transform.localEulerAngles = new Vector3(0f, -90f, 0f);
+        // The passed model is moved under the "Model" holder, which is offset left and turned -90
+        // degrees about Y, and scaled by 90 so it shows at UI scale.
+        GameObject gameObject3 = model;
+        gameObject3.transform.parent = gameObject2.transform;
+        gameObject3.transform.localScale = new Vector3(90f, 90f, 90f);
+        gameObject3.transform.localPosition = Vector3.zero;
+        gameObject3.transform.localRotation = Quaternion.identity;
+        this.CreateLabel(gameObject, 0f, -40f, text, 2, this.c7c5d324932cd28068552744476289894["12t"], UIWidget.Pivot.Top, 2, new Vector3(237f, 255f, 16f), 400, 0, UILabel.Overflow.ClampContent);
+        return gameObject;
+    }
+
+    public bool ShowGainDoctorPopup(int doctorID)
+    {
+        // Returns true when the doctor popup opened, in which case its close callback continues
+        // with the partner chain; on false the chain continues at once.
+        if (MainManager.Instance.GetMainBoard().ShowGainPartnerPopup(doctorID, true, new CallbackHandler(base.gameObject, delegate(object result)
+        {
+            this.ShowGainPartnerPopup();
+        }, false), true, true, 0, 0, null, true))
+        {
+            this.c8863188482cb6d26100af413821d94b3 = InGameResultUIControl.UIState.P_ONEPOPUPDISPLAY;
+            return true;
+        }
+        this.ShowGainPartnerPopup();
+        return false;
+    }
+
+    public void ShowGainPartnerPopup()
+    {
+        this.c0b0a0e2cc17b9e97ca894c68c638848f++;
+        // The index is bumped before it is read, so it must start one below the first partner to
+        // show; a null list or an index past the end ends the chain and hands over to the reward
+        // popup.
+        if (this.cc5afb0c26cb76dd17dfa2b9df10d5943 == null || (this.cc5afb0c26cb76dd17dfa2b9df10d5943 != null && this.c0b0a0e2cc17b9e97ca894c68c638848f >= this.cc5afb0c26cb76dd17dfa2b9df10d5943.Count))
+        {
+            MainManager.Instance.GetMainBoard().HideGainPartnerPopup();
+            this.ShowRewardPopup();
+            return;
+        }
+        Player player = this.cc5afb0c26cb76dd17dfa2b9df10d5943[this.c0b0a0e2cc17b9e97ca894c68c638848f];
+        // Each popup's close callback re-enters this method, so partners are shown one at a time
+        // in list order; if the popup does not open, the state stays unchanged and the chain stops
+        // here.
+        if (MainManager.Instance.GetMainBoard().ShowGainPartnerPopup(player.byClass, false, new CallbackHandler(base.gameObject, delegate(object result)
+        {
+            this.ShowGainPartnerPopup();
+        }, false), true, true, 0, 0, null, true))
+        {
+            this.c8863188482cb6d26100af413821d94b3 = InGameResultUIControl.UIState.P_ONEPOPUPDISPLAY;
+        }
+    }
+
+    public void ShowSkillLearnedPopup()
+    {
+        Logger.Instance.Log("DungeonCleared Scene");
+        // Only the first learned skill is named in the message; a null or empty list skips
+        // straight to the fusion check.
+        if (this.c8286b682026fd3d66777998f21da0c43 != null)
+        {
+            if (this.c8286b682026fd3d66777998f21da0c43.Count > 0)
+            {
+                Logger.Instance.Log("DungeonCleared Scene" + this.c8286b682026fd3d66777998f21da0c43.Count);
+                this.c8863188482cb6d26100af413821d94b3 = InGameResultUIControl.UIState.P_ONEPOPUPDISPLAY;
+                string skillName = GameDB.Instance.GetString(this.c8286b682026fd3d66777998f21da0c43[0].NameID);
+                MainManager.Instance.GetMainBoard().ShowMessagePopupForJustText(GameDB.Instance.GetString(5017), GameDB.Instance.GetString(5018) + skillName + ".", true, base.gameObject, delegate
+                {
+                    this.ShowRewardPopup();
+                }, UIWidget.Pivot.Left, string.Empty, string.Empty, null, true);
+                return;
+            }
+        }
+        this.CheckFusionLevelup();
+    }
+
+    public void AddAchievementReward(AchievementRewardCommand.AchievementRewardCommandResult reward)
+    {
+        this.c0ac9ae82bd1b562475502b8ba5f86512.Add(reward);
+        // A reward that arrives while a popup is open or the reward step has started is only
+        // queued; the running chain is left to pick it up.
+        if (this.c8863188482cb6d26100af413821d94b3 == InGameResultUIControl.UIState.P_NONE && !this.c2b8ecee67d98aa31f308316161f5c6e3)
+        {
+            this.ShowRewardPopup();
+        }
+    }
+
+    public void ShowRewardPopup()
+    {
+        // This flag is set before anything else so that an achievement reward arriving while the
+        // chain runs does not start a second reward popup.
+        this.c2b8ecee67d98aa31f308316161f5c6e3 = true;
+        if (string.IsNullOrEmpty(this.c6b5261385873772273633751bb94a983))
+        {
+            // The map only advances when no popup is open; otherwise the open popup's callback
+            // drives the next step.
+            if (this.c8863188482cb6d26100af413821d94b3 != InGameResultUIControl.UIState.P_ONEPOPUPDISPLAY)
+            {
+                this.SetNextMapData();
+            }
+        }
+        else
+        {
+            // When a message is pending, the flag is cleared again and the message is shown; it is
+            // then nulled so the next pass through the partner chain falls into the map step
+            // instead of repeating it.
+            this.c2b8ecee67d98aa31f308316161f5c6e3 = false;
+            if (this.c8863188482cb6d26100af413821d94b3 != InGameResultUIControl.UIState.P_ONEPOPUPDISPLAY)
+            {
+                this.c8863188482cb6d26100af413821d94b3 = InGameResultUIControl.UIState.P_ONEPOPUPDISPLAY;
+            }
+            MainManager.Instance.GetMainBoard().ShowMessagePopupForJustText(GameDB.Instance.GetString(5017), this.c6b5261385873772273633751bb94a983, true, base.gameObject, delegate
+            {
+                this.ShowGainPartnerPopupCallback(true);
+            }, UIWidget.Pivot.Left, string.Empty, string.Empty, null, true);
+            this.c6b5261385873772273633751bb94a983 = null;
+        }
+    }
+
+    public void ShowGainPartnerPopupCallback(bool result)
+    {
+        this.ShowGainPartnerPopup();
+    }
+}

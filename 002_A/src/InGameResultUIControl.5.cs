@@ -1,0 +1,559 @@
+using UnityEngine;
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+/// <summary>
+/// 결과창 제어.
+/// </summary>
+public partial class InGameResultUIControl : MonoBehaviour {
+	
+	//================================================================ Tween
+			
+	
+	public void PopupTransition( GameObject target, bool isShow, bool isRightPopup )
+	{
+		// Right popups come in from x = 200 to -200 and leave from -200 to 200. Left popups mirror
+		// this (shown: -200 to 200). Y always stays at 40.
+		float from = ( isRightPopup ) ? ( (isShow) ? 200f : -200f ) : ( (isShow) ? -200f : 200f );
+		float to = ( isRightPopup ) ? ( (isShow) ? -200f : 200f) : ( (isShow) ? 200f : -200f );
+		float fY = 40f;
+		float duration = 0.25f;
+
+
+		AbstractSingleton<Logger>.Instance.Log("[InGameResultUIControl.PopupTransition] From : " + from + " / Y : " + fY );
+		
+		// The popup is placed at the start point before the tween plays, so it does not flash at
+		// its old spot for a frame.
+		target.transform.localPosition = new Vector3( from, fY, 0f );			
+		
+		TweenPosition tween = target.GetComponent<TweenPosition>();
+		if( null == tween )
+			tween = target.AddComponent<TweenPosition>();
+		
+		// A reused TweenPosition is reset before new endpoints are set, so it runs again from the
+		// start.
+		tween.Reset();			
+		tween.from = new Vector3( from, fY, 0f );
+		tween.to = new Vector3( to, fY, 0f );
+		tween.duration = duration;
+		tween.eventReceiver = this.gameObject;
+		// The finish callback is picked by direction and side. The hide callbacks destroy that
+		// side's popup, so the tween must report to this object or the popup stays alive.
+		tween.callWhenFinished = ( isShow ) ? "EndMovingPopupForShow" : ( (isRightPopup) ? "EndMovingPopupForHideRight" : "EndMovingPopupForHideLeft" );				
+		tween.Play();
+		
+		PartnerUIControl.OnAllSpriteForStageClear( isShow, target );
+	}
+	
+	
+	/// <summary>
+	/// 우측 팝업 닫기 완료.
+	/// </summary>
+	public void EndMovingPopupForHideRight()
+	{
+		// The popup is destroyed and its reference cleared, so EndMovingPopupForShow skips it
+		// afterward.
+		if( null != c2a0584bfb6eba46b432048c894c2fa2f )
+			Destroy( c2a0584bfb6eba46b432048c894c2fa2f );
+		
+		ce986242c504b144defc89bd78d07b27c = false;
+		
+		c2a0584bfb6eba46b432048c894c2fa2f = null;		
+	}
+	
+	
+	public void EndMovingPopupForHideLeft()
+	{			
+		// The popup is destroyed and its reference cleared, so EndMovingPopupForShow skips it
+		// afterward.
+		if( null != c46fd3fcd80de954628a923b01c8dac59 )
+			Destroy( c46fd3fcd80de954628a923b01c8dac59 );
+		
+		c2b5042b0ed63314263109104b9aa4dca = false;
+		
+		c46fd3fcd80de954628a923b01c8dac59 = null;
+	}
+	
+	
+	public void EndMovingPopupForShow()
+	{
+		if( null != c2a0584bfb6eba46b432048c894c2fa2f )
+		{
+			// The Mask child is enabled only after the slide-in ends, so it does not move with the
+			// tween.
+			Transform child = c2a0584bfb6eba46b432048c894c2fa2f.transform.FindChild("Mask");
+			if( null != child )
+				child.gameObject.SetActive(true);
+		}
+		
+		if( null != c46fd3fcd80de954628a923b01c8dac59 )
+		{
+			Transform child2 = c46fd3fcd80de954628a923b01c8dac59.transform.FindChild("Mask");
+			if( null != child2 )
+				child2.gameObject.SetActive(true);
+		}
+	}
+	
+	
+	/// <summary>
+	/// 그냥 에니메이션 
+	/// </summary>
+	public static TweenPosition AddPositionComp (GameObject target, Vector3 from, Vector3 to, float duration, float delay = 0f)
+	{		
+		TweenPosition tween = target.GetComponent<TweenPosition>();
+		if( null == tween )
+			tween = target.AddComponent<TweenPosition>();
+		
+		// The start position is set at once, so a delayed tween does not show the old position
+		// during the delay.
+		target.transform.localPosition = from;
+		
+		tween.from = from;
+		tween.to = to;
+		tween.duration = duration;
+		tween.delay = delay;
+		// Reset is called after the fields are assigned here, so the new from, to and delay take
+		// effect on Play.
+		tween.Reset();			
+		tween.Play();		
+		
+		return tween;
+	}
+	
+	
+	/// <summary>
+	/// 그냥 에니메이션 
+	/// </summary>
+	public static TweenScale AddScaleComp (GameObject target, Vector3 from, Vector3 to, float duration, float delay = 0f)
+	{
+		TweenScale tween = target.GetComponent<TweenScale>();
+		if( null == tween )
+			tween = target.AddComponent<TweenScale>();
+		
+		// The start scale is set at once, so a delayed tween does not show the old scale during
+		// the delay.
+		target.transform.localScale = from;
+		
+		tween.from = from;
+		tween.to = to;
+		tween.duration = duration;
+		tween.delay = delay;
+		tween.Reset();			
+		tween.Play();		
+		
+		return tween;
+	}
+		
+	
+	/// <summary>
+	/// 그냥 에니메이션 
+	/// </summary>
+	public static TweenAlpha AddAlphaComp (GameObject target, float from, float to, float duration, float delay = 0f)
+	{
+		TweenAlpha tween = target.GetComponent<TweenAlpha>();
+		if( null == tween )
+			tween = target.AddComponent<TweenAlpha>();
+		
+		// Alpha is set to the start value, so the target fades from it even during the delay.
+		tween.alpha = from;
+		
+		tween.from = from;
+		tween.to = to;
+		tween.duration = duration;
+		tween.delay = delay;
+		tween.Reset();			
+		tween.Play();
+		
+		return tween;
+	}
+	
+	
+	//================================================================ Touch Event	
+	
+	/// <summary>
+	/// 목록보기 버튼
+	/// </summary>	
+	public void TouchListButton( GameObject sender )
+	{
+		// All buttons ignore input while this flag is false.
+		if( false == cd52a43ff87652405e22f4e9a2d57d46f )		
+		{
+			return;
+		}
+		
+		// This flag is set once a navigation starts. Repeated taps do nothing until a close
+		// callback clears it.
+		if( true == c273fe075b9e49a31d9fcd004a6ac8a66 ) 
+			return;						
+		
+		// While the stage ready UI is visible, the button is passed on to it instead of
+		// navigating.
+		if( null != ca2ed02dd376799c86bebec6b918c9016 )
+		{
+			if( true == ca2ed02dd376799c86bebec6b918c9016.gameObject.activeInHierarchy )
+			{
+				ca2ed02dd376799c86bebec6b918c9016.SetClearRewardInformation( false, false, false );
+				return;
+			}
+		}
+		
+		// Input is locked before the map request, so a second tap cannot send it again.
+		c273fe075b9e49a31d9fcd004a6ac8a66 = true;
+				
+		MainManager.Instance.java_InterfaceListener(false, CONSTANTS.PE_SHOW_MAP);
+	}
+	
+	
+	
+	/// <summary>
+	/// 다음 스테이지 버튼
+	/// </summary>	
+	public void TouchNextStage( GameObject sender )
+	{ 				
+		if( false == cd52a43ff87652405e22f4e9a2d57d46f )		
+		{
+			return;
+		}
+	
+		AbstractSingleton<Logger>.Instance.Log("[InGameResultUIControl.TouchNextStage] _isUnusebleInput : " + c273fe075b9e49a31d9fcd004a6ac8a66 );
+			
+		if( true == c273fe075b9e49a31d9fcd004a6ac8a66 ) 
+			return;		
+		
+		if( null != ca2ed02dd376799c86bebec6b918c9016 )
+		{
+			if( true == ca2ed02dd376799c86bebec6b918c9016.gameObject.activeInHierarchy )
+			{
+				ca2ed02dd376799c86bebec6b918c9016.SetClearRewardInformation( true, false, false );
+				return;
+			}
+		}						
+		
+		// Zero means there is no next stage. In that case only the guide check below runs.
+		if( 0 != cf4fd4d87355125f4872834fb21eba74d )
+		{										
+			enterMapID = cf4fd4d87355125f4872834fb21eba74d;
+			c273fe075b9e49a31d9fcd004a6ac8a66 = true;
+			
+			ShowStageReadyUI();
+			
+			AbstractSingleton<Logger>.Instance.Log("[InGameResultUIControl.TouchNextStage] enterMapName : " + enterMapName + " / gmaeMode : " +  MainManager.Instance.gameMode );
+									
+			// Item guidance applies only up to MAX_STAGE_INDEX, and only on a first clear that has
+			// reward items.
+			if( cf4fd4d87355125f4872834fb21eba74d <= (int)CONSTANTS.MAX_STAGE_INDEX )
+			{
+				if( true == Preference.GetIsFristClear(cf4fd4d87355125f4872834fb21eba74d) && null != cb1cdaafbb1ec722067ec959d3c7f98e1.items )
+				{
+					if( cb1cdaafbb1ec722067ec959d3c7f98e1.items.Count > 0 )
+					{
+						GameDB.PC_Status statusData = null;
+						bool isFoundClass = GameDB.Instance.Find_PC_Status( Network.Instance.GetMyInfo().byClass, out statusData );
+
+						// Only the first reward item that the player's class needs triggers the
+						// guide. Items not found in GameDB are skipped.
+						int counter = 0;
+
+						while( counter < cb1cdaafbb1ec722067ec959d3c7f98e1.items.Count )
+						{
+							GameDB.Items itemData = null;
+							bool isFound = GameDB.Instance.Find_Items( cb1cdaafbb1ec722067ec959d3c7f98e1.items[counter].itemid, out itemData );
+						
+							if( true == isFound )
+							{
+								if( true == itemData.DoesItemNeedPC(ref statusData) )
+								{
+									// 플래그 설정 및 안내 메시지 출력
+									Preference.SetItemListItemInfoGuide(cf4fd4d87355125f4872834fb21eba74d);
+									ce98717be4141f96388ad727fe6c09363 = true;
+									
+									if( true == Preference.GetIsFirstEnterItemList() )
+									{
+										Preference.SetIsFirstEnterItemList(false);		
+										// The coroutine is stopped by name before it is started,
+										// so two guide loops never run at the same time.
+										StopCoroutine("InvenGuideInvoke");						
+										
+										StartCoroutine("InvenGuideInvoke");
+									}
+									else
+									{
+										if( null != ca2ed02dd376799c86bebec6b918c9016 )
+										{
+											ca2ed02dd376799c86bebec6b918c9016.ShowInventoryGuide();								
+										}
+									}																	
+									
+									break;
+								}
+							}	
+							
+							++counter;
+						}
+					}
+				}
+			}
+		}
+			
+		// This flag is not reset in this method. If it was set by an earlier tap, the start button
+		// guide is shown again even when no item matched this time.
+		if( true == ce98717be4141f96388ad727fe6c09363 )
+		{
+			if( null != ca2ed02dd376799c86bebec6b918c9016 )
+			{
+				ca2ed02dd376799c86bebec6b918c9016.ShowGuideOnStartButton();								
+			}
+		}
+	}
+	
+	
+	/// <summary>
+	///  퀘스트 만나러가기 버튼 누른후, 인벤으로 안내
+	/// </summary>		
+	IEnumerator InvenGuideInvoke()
+	{		
+		AbstractSingleton<Logger>.Instance.Log("[InGameResultUIControl.InvenGuideInvoke] ");
+		
+		// The loop starts one frame later, after the caller's current frame has finished.
+		yield return null;
+		
+		AbstractSingleton<Logger>.Instance.Log("[InGameResultUIControl.InvenGuideInvoke] Disable DuringMission !! ");
+		MainManager.Instance.DisableDuringMission();
+
+		Vector3 fromPos = new Vector3(0, -30f, 0f);
+		Vector3 toPos = new Vector3(0, 30f, 0f);
+		
+		
+		if( null != ca2ed02dd376799c86bebec6b918c9016 )
+		{
+			ca2ed02dd376799c86bebec6b918c9016.InGameNextStageResultSetActive(true);
+			ca2ed02dd376799c86bebec6b918c9016.ShowGuideOnStartButton();
+			
+			MainManager.Instance.nextStageGuideRoot.transform.localPosition = new Vector3( MainManager.Instance.nextStageGuideRoot.transform.localPosition.x, -353f, MainManager.Instance.nextStageGuideRoot.transform.localPosition.z);
+		}						
+		
+		// This loop runs every frame until the flag is cleared somewhere else. Each pass destroys
+		// and re-adds the guide tweens, so they restart every frame rather than finishing.
+		while( true == ce98717be4141f96388ad727fe6c09363 )
+		{			
+			if ( null != MainManager.Instance.nextStageGuide )
+			{								
+				MainManager.Instance.isEnterChargerListUIGuide = true;												
+
+				if( MainManager.Instance.nextStageGuide.activeInHierarchy == false )
+					MainManager.Instance.nextStageGuide.SetActive(true);
+				
+				if ( null != MainManager.Instance.nextStageGuide.GetComponent<TweenPosition>() )
+					Destroy(MainManager.Instance.nextStageGuide.GetComponent<TweenPosition>());
+				
+				if ( null != MainManager.Instance.nextStageGuide.GetComponent<TweenScale>() )
+					Destroy(MainManager.Instance.nextStageGuide.GetComponent<TweenScale>());
+				
+				AddPositionComp ( MainManager.Instance.nextStageGuide, fromPos, toPos, 1.0f, 0f);
+				AddScaleComp ( MainManager.Instance.nextStageGuide, new Vector3(1f, 1f, 1f), new Vector3(1.2f, 1.2f, 1.2f), 0.5f, 0f);											
+			}
+			
+			// This is an exact float comparison with 340. Once the root reaches y = 340 (from -353
+			// set above), the move tween stops being re-added.
+			if( MainManager.Instance.nextStageGuideRoot.transform.localPosition.y != 340f )
+				AddPositionComp ( MainManager.Instance.nextStageGuideRoot, MainManager.Instance.nextStageGuideRoot.transform.localPosition, new Vector3( MainManager.Instance.nextStageGuideRoot.transform.localPosition.x, 340f, MainManager.Instance.nextStageGuideRoot.transform.localPosition.z), 1.2f, 0f);												
+			
+			yield return null;			
+		}			
+	}
+	
+	
+	/// <summary>
+	/// 다시하기 버튼
+	/// </summary>	
+	public void TouchReplay( GameObject sender )
+	{				
+		if( false == cd52a43ff87652405e22f4e9a2d57d46f )		
+		{
+			return;
+		}
+		
+		if( true == c273fe075b9e49a31d9fcd004a6ac8a66 ) 
+			return;
+		
+		if( null != ca2ed02dd376799c86bebec6b918c9016 )
+		{
+			if( true == ca2ed02dd376799c86bebec6b918c9016.gameObject.activeInHierarchy )
+			{
+				ca2ed02dd376799c86bebec6b918c9016.SetClearRewardInformation( false, true, false );
+				return;
+			}
+		}
+						
+		c273fe075b9e49a31d9fcd004a6ac8a66 = true;
+				
+		// Replay re-enters the map of the stage just played. The stage type decides which ready UI
+		// opens.
+		enterMapID = (int)AbstractGlobalInstanceWithMission<StageObject>.GetInstance().mapID;
+		
+		if( true == MainManager.Instance.stageObject.IsUnlimitedDungeonStage() ) 
+		{			
+			ShowDungeonUnlimitedUI(true);
+		}			
+		else if( true == MainManager.Instance.stageObject.IsArenaBattleStage() ) 
+		{			
+			ShowArenaBattleUI(true);
+		}
+		else
+		{			
+			ShowStageReadyUI();				
+		}	
+	}	
+	
+	
+	/// <summary>
+	/// 아레나 전투 출격준비 UI 생성	
+	/// </summary>
+	public void ShowArenaBattleUI( bool show )
+	{										
+		// The ready UI is created once, kept inactive, and only shown or hidden on later calls.
+		if( null == c1e688bb03604457a29152fbc0905022c )
+		{						
+			GameObject obj = Instantiate( AbstractSingleton<ResourceManager>.Instance.Load( CONSTANTS.PREFAB_ARENA_BATTLE_READY_UI, typeof(GameObject), false) as GameObject) as GameObject;	
+			obj.transform.localScale = Vector3.one;
+			obj.transform.localPosition = new Vector3( 0f, 0f, 0f);
+			
+			obj.SetActive(false);
+		
+			c1e688bb03604457a29152fbc0905022c = obj.GetComponent<ArenaBattleReadyUIControl>();
+			c1e688bb03604457a29152fbc0905022c.SetCloseCallback( new CallbackHandler( this.gameObject, "ArenaBattleUIClose", false) );	
+		}
+		
+		if( null != c1e688bb03604457a29152fbc0905022c )
+		{
+			c1e688bb03604457a29152fbc0905022c.gameObject.SetActive(show);
+			
+			if( true == show )
+				c1e688bb03604457a29152fbc0905022c.RootUIShown();
+		}
+	}
+	
+	
+	/// <summary>
+	/// 아레나 전투 출격준비 UI 닫기 콜백
+	/// </summary>
+	public void ArenaBattleUIClose( object data )
+	{								
+		if( false == cd52a43ff87652405e22f4e9a2d57d46f )		
+		{
+			return;
+		}
+		
+		// Clearing the lock here makes the result buttons respond again after the ready UI closes.
+		c273fe075b9e49a31d9fcd004a6ac8a66 = false; 		
+		
+		if( null != c1e688bb03604457a29152fbc0905022c.gameObject )
+			c1e688bb03604457a29152fbc0905022c.gameObject.SetActive(false);
+	}		
+	
+	
+	/// <summary>
+	/// 무한 던전 출격준비 UI 생성	
+	/// </summary>
+	public void ShowDungeonUnlimitedUI( bool show )
+	{										
+		if( null == c34865430629995a49cf1a0509636291e )
+		{						
+			GameObject obj = Instantiate( AbstractSingleton<ResourceManager>.Instance.Load( CONSTANTS.PREFAB_DUNGEON_UNLIMITED_UI, typeof(GameObject), false) as GameObject) as GameObject;	
+			obj.transform.localScale = Vector3.one;
+			obj.transform.localPosition = new Vector3( 0f, 0f, 0f);
+			
+			obj.SetActive(false);
+		
+			c34865430629995a49cf1a0509636291e = obj.GetComponent<DungeonUnlimitedReadyUIControl>();
+			c34865430629995a49cf1a0509636291e.SetCloseCallback( new CallbackHandler( this.gameObject, "DengeonUnlimitedReadyUIClose", false) );	
+		}
+		
+		if( null != c34865430629995a49cf1a0509636291e )
+		{
+			c34865430629995a49cf1a0509636291e.gameObject.SetActive(show);
+			
+			if( true == show )
+				c34865430629995a49cf1a0509636291e.RootUIShown();
+		}
+	}
+	
+	
+	/// <summary>
+	/// 무한 던전 출격준비 UI 닫기 콜백
+	/// </summary>
+	public void DengeonUnlimitedReadyUIClose( object data )
+	{					
+		if( false == cd52a43ff87652405e22f4e9a2d57d46f )		
+		{	
+			return;
+		}
+		
+		// Clearing the lock here makes the result buttons respond again after the ready UI closes.
+		c273fe075b9e49a31d9fcd004a6ac8a66 = false; 		
+		
+		if( null != c34865430629995a49cf1a0509636291e.gameObject )	
+			c34865430629995a49cf1a0509636291e.gameObject.SetActive(false);
+	}	
+	
+	
+	/// <summary>
+	/// 스페이스 전투 준비 UI 생성	
+	/// </summary>
+	public void ShowStageReadyUI()
+	{	
+		// Both result popups slide out before the ready UI appears.
+		bool _isRightShow = CloseRightPopup();
+		bool _isLeftShow = CloseLeftPopup();
+		
+		if( null == ca2ed02dd376799c86bebec6b918c9016 )
+		{						
+			GameObject obj = Instantiate( AbstractSingleton<ResourceManager>.Instance.Load( CONSTANTS.PREFAB_STAGE_READY_UI, typeof(GameObject), false) as GameObject) as GameObject;	
+			obj.transform.localScale = Vector3.one;
+			obj.transform.localPosition = new Vector3( 0f, 0f, 0f);
+					
+			ca2ed02dd376799c86bebec6b918c9016 = obj.GetComponent<StageReadyUIControl>();
+			ca2ed02dd376799c86bebec6b918c9016.SetCloseCallback( new CallbackHandler( this.gameObject, "ReadyStageUIClose", false) );
+					
+			obj.SetActive(false);
+		}
+		
+		// The stage data map is fetched once and reused on later calls.
+		if( c8da4c4fad0908ca37e132dfbd1053219 == null )
+		{
+			c8da4c4fad0908ca37e132dfbd1053219 = Network.Instance.GetStageDataMap();
+		}
+		
+		LobbyAreaStageListCommand.StageScoreData clearData;	
+		if( c8da4c4fad0908ca37e132dfbd1053219.TryGetValue( enterMapID, out clearData ) )
+		{
+			ca2ed02dd376799c86bebec6b918c9016.SetTargetStageId( enterMapID, clearData );
+		}
+		else
+		{
+			// A stage with no stored score gets an entry of zeros under its own id.
+			ca2ed02dd376799c86bebec6b918c9016.SetTargetStageId( enterMapID, new LobbyAreaStageListCommand.StageScoreData( (short)enterMapID, 0, 0, 0) );
+		}
+		
+		ca2ed02dd376799c86bebec6b918c9016.gameObject.SetActive(true);
+		// The reward info flags are cleared each time the UI is shown, so no earlier button choice
+		// carries over.
+		ca2ed02dd376799c86bebec6b918c9016.SetClearRewardInformation( false, false, false );
+	}
+	
+	
+	/// <summary>
+	/// (프레임웍으로) 나가기
+	/// </summary>
+	private void GoToLab( bool result )
+	{
+		AbstractSingleton<Logger>.Instance.Log("[InGameResultUIControl.GoToLab] result : " + result );
+		
+		// The lab map loads only when the result is true. False does nothing.
+		if( true == result )
+		{			
+			MainManager.Instance.InitMainManager(System.Convert.ToInt32(CONSTANTS.MAPID.LAB), null, false );											
+		}
+	}	
+}

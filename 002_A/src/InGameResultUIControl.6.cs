@@ -1,0 +1,208 @@
+using System.Collections;
+using UnityEngine;
+
+public partial class InGameResultUIControl : MonoBehaviour {
+
+	#region Callback
+	public void TouchHome(GameObject sender)
+	{		
+		if ( !cd52a43ff87652405e22f4e9a2d57d46f) return;
+
+		// Set just before CloseStage below, so repeated taps cannot close the stage twice.
+		if (c273fe075b9e49a31d9fcd004a6ac8a66) return;
+
+		// While the stage-ready popup is open, Home redraws the popup instead of leaving the
+		// stage.
+		if((ca2ed02dd376799c86bebec6b918c9016 != null) && ca2ed02dd376799c86bebec6b918c9016.gameObject.activeInHierarchy)
+		{
+			ca2ed02dd376799c86bebec6b918c9016.Show( 
+			                         (int)GameDB.GachaTicketType.MIRACLE_SHUFFLE > 0, 
+			                         (int)GameDB.GachaTicketType.PLASMA_GACHA > 0, 
+			                         (int)GameDB.GachaTicketType.BLUE > 0);
+		}
+		else			
+		{
+			c273fe075b9e49a31d9fcd004a6ac8a66 = true;
+			AbstractGlobalInstance<InGameUIControl>.Instance.CloseStage(cdd5e8a2caf96bea9acb608296f320344);
+		}
+	}
+
+	void SetNextMapData()
+	{		
+		int currChapterID = AbstractGlobalInstanceWithMission<StageObject>.Instance.mapID;
+		cf4fd4d87355125f4872834fb21eba74d = 0;
+
+		GameDB.Maps currMap;
+		if( AbstractSingleton<GameDB>.Instance.TryGetMapData(currChapterID, out currMap) )
+		{
+			GameDB.Maps nextMap;
+			if( AbstractSingleton<GameDB>.Instance.TryGetMapData(currMap.NextID, out nextMap) )
+			{
+				cf4fd4d87355125f4872834fb21eba74d = currMap.NextID;
+				ShowNextStageButton(true);
+			}
+
+			GameDB.Maps lastStageMapData;
+			if( AbstractSingleton<GameDB>.Instance.TryGetMapData(Network.Instance.GetMyInfo().lastStage, out lastStageMapData) )
+			{
+				// Only reached when the current map was found; nextMap is the out value of the
+				// lookup above, so it is only meaningful when that lookup succeeded.
+				if( lastStageMapData.HardLevel < nextMap.HardLevel )
+				{
+					int nextLevel = 1;
+					string message = string.Format(AbstractSingleton<GameDB>.Instance.GetMessageOrErrorString(11126), 
+					                               AbstractSingleton<GameDB>.Instance.GetMessageOrErrorString(nextLevel + nextMap.HardLevel));
+					AbstractSingleton<MainManager>.Instance.GetMainUIControl().ShowMessagePopupForJustText(AbstractSingleton<GameDB>.Instance.GetMessageOrErrorString(11116,null,null),message,false,null,null);		
+				}
+			}
+		}
+		
+		// Zero is the "no next stage" marker, reset at the start of this method; any failed lookup
+		// leaves it at zero and hides the button.
+		if( cf4fd4d87355125f4872834fb21eba74d == 0 )
+			ShowNextStageButton(false);
+
+		ShowStageResult();
+	}
+
+	void ShowNextStageButton(bool show)
+	{
+		cfc633bdbe58b2102f5a2a17bd6203036.localPosition = show? new Vector3(0f, -25f, 0f) : InGameUIControl.UI_HIDE_POS;
+		// With the next-stage button shown, the stage-list button moves right to sit beside it;
+		// otherwise it takes the left slot.
+		c6b5b221c1189ff35afb77b004e1fe7f4.FindChild("StageList_Btn").transform.localPosition = new Vector3(show? 400f : -290f, -390f, 0f);
+	}
+
+	void ShowStageListButton(bool show)
+	{
+		c71577254cb8b29fc579d6e4b256ca93f.localPosition = show? new Vector3(-220, -576f, 0) : InGameUIControl.UI_HIDE_POS;
+		c8ddaec71c408ac30d837324be4394f2b.localPosition = show? new Vector3(215, -585f, 0) : new Vector3(500, 0, 0);
+		c8807877448fb1f7997ef633cc4d6727d.localPosition = show? new Vector3(-220, -48, 0) : new Vector3(-600, 0, 0);
+	}
+
+	public void TouchGoLabButton(GameObject sender)
+	{
+		if ( !cd52a43ff87652405e22f4e9a2d57d46f) return;
+
+		AbstractSingleton<MainManager>.Instance.GetMainUIControl().ShowPlasmaCapsule(true, sender.transform, false);
+		// The lab is told to apply the penguin result only when the flag is false and some
+		// penguins remain.
+		bool isApply = cdd5e8a2caf96bea9acb608296f320344 ? false : (remainPenguin != 0);
+		AbstractSingleton<MainManager>.Instance.LoadLabScene(cccebe864d62dd8285774182b691fc693, null, isApply, false);
+	}
+
+	public void TouchGoCommandCenter(GameObject sender)
+	{		
+		if ( !cd52a43ff87652405e22f4e9a2d57d46f) return;
+
+		AbstractSingleton<MainManager>.Instance.GetMainUIControl().ShowPlasmaCapsule(true, sender.transform, false);
+		AbstractSingleton<MainManager>.Instance.LoadCommandCenter(false, c2e2f9dc1f44f838c0f2114bdb3a67d41);
+	}
+
+	public void TouchDimLayer(GameObject sender)
+	{
+		if ( !cd52a43ff87652405e22f4e9a2d57d46f) return;
+
+		AbstractSingleton<Logger>.Instance.ErrorLog("Test!!");
+		c273fe075b9e49a31d9fcd004a6ac8a66 = false;
+		if(null != ca2ed02dd376799c86bebec6b918c9016)
+		{
+			ca2ed02dd376799c86bebec6b918c9016.Show(
+				(int)GameDB.GachaTicketType.MIRACLE_SHUFFLE > 0, 
+				(int)GameDB.GachaTicketType.PLASMA_GACHA > 0, 
+				(int)GameDB.GachaTicketType.BLUE > 0);
+		}
+	}
+
+	public void StageReadyUIClose(GameObject sender)
+	{
+		if ( !cd52a43ff87652405e22f4e9a2d57d46f) return;
+
+		c273fe075b9e49a31d9fcd004a6ac8a66 = false;
+		if(null != ca2ed02dd376799c86bebec6b918c9016)
+		{
+			ca2ed02dd376799c86bebec6b918c9016.Show(
+				(int)GameDB.GachaTicketType.MIRACLE_SHUFFLE > 0, 
+				(int)GameDB.GachaTicketType.PLASMA_GACHA > 0, 
+				(int)GameDB.GachaTicketType.BLUE > 0);
+		}
+	}
+	#endregion
+
+	/// <summary>
+	/// Counts the gauge up one percent every 0.05 seconds, from the remaining penguin count to the
+	/// stage clear rate; fillAmount is percent times 0.01, so 37 gives 0.37.
+	/// </summary>
+	IEnumerator SetPercentGuage()
+	{
+		float speed = 0.05f;
+
+		UISprite _rateUISprite = c6b5b221c1189ff35afb77b004e1fe7f4.transform.FindChild("Stage_Rate_New").GetComponent<UISprite>();
+		UILabel _rateLabel = c6b5b221c1189ff35afb77b004e1fe7f4.transform.FindChild("Result_Rate_Text_New").GetComponent<UILabel>();
+		_rateLabel.gameObject.SetActive(true);
+		// If the start is already at or above the clear rate, the loop never runs and the gauge
+		// stays at the start value.
+		int curPercent = remainPenguin;
+		int clearPercent = (int)GameDataManager.Instance.stageData.clearRate;
+		TweenAlpha percentTween = _rateUISprite.GetComponent<TweenAlpha>();
+		// The alpha tween stays off while counting and is turned on with full alpha only after the
+		// gauge reaches the clear rate.
+		percentTween.enabled = false;
+
+		_rateLabel.text = string.Format(LocalizeData.Instance.GetText(LocalizeKey.KEY_11325), curPercent);
+		_rateUISprite.fillAmount = curPercent * 0.01f;
+		yield return new WaitForSeconds(speed);
+
+		string withPenguin = string.Empty;
+		if( cdd5e8a2caf96bea9acb608296f320344 || remainPenguin > 0)
+		{
+			if(GameDataManager.Instance.stageData.clearFastTime < InGameData.ClearRank.Rank2 )
+				withPenguin = AbstractSingleton<GameDB>.Instance.GetMessageOrErrorString(174);
+		}
+
+		c6b5b221c1189ff35afb77b004e1fe7f4.FindChild("Stage_Pos_Info_Back/Result_Condition_Text").GetComponent<UILabel>().text = withPenguin;
+		percentTween.enabled = false;
+		
+		while(curPercent < clearPercent)
+		{
+			// Steps by one and clamps to 0..clearRate, so the last step lands exactly on the clear
+			// rate.
+			curPercent = Mathf.Min(clearPercent, Mathf.Max(0, curPercent+1));
+			_rateLabel.text = string.Format(LocalizeData.Instance.GetText(LocalizeKey.KEY_11325), curPercent);
+			_rateUISprite.fillAmount = curPercent * 0.01f;
+			yield return new WaitForSeconds(speed);
+		}
+		percentTween.enabled = true;
+		percentTween.alpha = 1;
+	}
+	
+	void Update()
+	{
+		
+	}
+
+	/// <summary>
+	/// Returns true when the back key was consumed; the side popups close first, then any back
+	/// popup inside the stage-ready popup, then the stage-ready popup itself.
+	/// </summary>
+	public bool ProcessBack()
+	{
+		if(this.CloseLeftPopup()) return true;
+		if(this.CloseRightPopup()) return true;
+
+		if((ca2ed02dd376799c86bebec6b918c9016 != null) && ca2ed02dd376799c86bebec6b918c9016.gameObject.activeInHierarchy)
+		{
+			if(ca2ed02dd376799c86bebec6b918c9016.CheckBackPopupIncude()) return true;	
+		}
+
+		// Same check as above; reached only when the stage-ready popup did not consume the back
+		// key itself.
+		if((ca2ed02dd376799c86bebec6b918c9016 != null) && ca2ed02dd376799c86bebec6b918c9016.gameObject.activeInHierarchy)
+		{
+			this.StageReadyUIClose(null);
+			return true;	
+		}
+
+		return false;
+	}
+}

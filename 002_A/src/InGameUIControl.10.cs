@@ -1,0 +1,436 @@
+using UnityEngine;
+using System.Collections;
+using System.Collections.Generic;
+
+public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
+{
+	public void ScalingEffectRestore(UITweener sender)
+	{
+		SetScalingEffect(sender.gameObject, false, true, 0.8f, false);
+	}
+
+	public void SetBossGUI(float hpratio, AbstractLogic boss, string name, int eleType = 0)
+	{
+		// Only the boss registered by ShowBossHPGUI may update the bar; calls for any other
+		// AbstractLogic are ignored.
+		if (c130e9420d72019730830ce966b1c65bd != boss)
+		{
+			return;
+		}
+		if (null == c5227ecc9dbbc2d170f7ac571acfc08d3)
+		{
+			c5227ecc9dbbc2d170f7ac571acfc08d3 = c4dda8c846c42e1f7e2a8b614180f8528.transform.FindChild("GUIBoss_Overlap").GetComponent<UISprite>();
+		}
+		if (null == ccc1c8245e432dab61887e0788d7fd649)
+		{
+			ccc1c8245e432dab61887e0788d7fd649 = c4dda8c846c42e1f7e2a8b614180f8528.transform.FindChild("GUIBoss_hp").GetComponent<UISprite>();
+		}
+		if (null == c3483b7a0cbdf5c6fa35f668b0133af67)
+		{
+			c3483b7a0cbdf5c6fa35f668b0133af67 = c4dda8c846c42e1f7e2a8b614180f8528.transform.FindChild("TimeBar").GetComponent<UISprite>();
+		}
+		if (null == cdaf4dd0745d98a2004a2f4f153c3403c)
+		{
+			cdaf4dd0745d98a2004a2f4f153c3403c = c4dda8c846c42e1f7e2a8b614180f8528.transform.FindChild("GUIBoss_Name").GetComponent<UILabel>();
+		}
+		if (null == cdb97760d86339672761d7fe808aca583)
+		{
+			cdb97760d86339672761d7fe808aca583 = c4dda8c846c42e1f7e2a8b614180f8528.GetComponent<TweenRotation>();
+		}
+
+		if (null == c398eb27e7b8aa9c1464b063849b7ea2b)
+		{
+			c398eb27e7b8aa9c1464b063849b7ea2b = c4dda8c846c42e1f7e2a8b614180f8528.transform.FindChild("GUIBossStarPreview").GetComponent<UISprite>();
+		}
+
+		// The ratio is clamped to [0, 1] before it is stored, so values like -0.2 or 1.5 become 0
+		// and 1.
+		c7f2b567c96a15bfb9a7d90c991b3bacf = Mathf.Min(1.0f, Mathf.Max(0.0f, hpratio));
+
+		cdaf4dd0745d98a2004a2f4f153c3403c.text = name;
+
+		cdb97760d86339672761d7fe808aca583.enabled = true;
+		cdb97760d86339672761d7fe808aca583.Reset();
+		if ( null != c398eb27e7b8aa9c1464b063849b7ea2b)
+		{
+			c398eb27e7b8aa9c1464b063849b7ea2b.spriteName = DamageEffect.GetElementSprite( eleType );
+		}
+
+		// A fresh call cancels the pending fill update, so only the latest ratio is written.
+		StopCoroutine("SetBossHPRatio");
+		Coroutine crt = StartCoroutine("SetBossHPRatio");
+	}
+
+	IEnumerator SetBossHPRatio()
+	{
+		// The fill is applied one frame later, not within the SetBossGUI call.
+		yield return null;
+
+		ccc1c8245e432dab61887e0788d7fd649.fillAmount = c7f2b567c96a15bfb9a7d90c991b3bacf;
+		yield return null;
+	}
+
+	public void ShowBossHPGUI(bool isOn, AbstractLogic boss)
+	{
+		// Repeated calls with the same state are ignored, so the tween does not restart and the
+		// boss reference is kept.
+		if (c5252df548891f26243f8c40e4e4708a0 == isOn)
+		{
+			return;
+		}
+		c5252df548891f26243f8c40e4e4708a0 = isOn;
+		c130e9420d72019730830ce966b1c65bd = boss;
+		TweenPosition tweenPos = c4dda8c846c42e1f7e2a8b614180f8528.GetComponent<TweenPosition>();
+
+		// add tweenPosition when null.
+		if (null == tweenPos)
+		{
+			tweenPos = c4dda8c846c42e1f7e2a8b614180f8528.AddComponent<TweenPosition>();
+		}
+
+		bool previewState = cc65088133ed4b2a85ec60f38e3984f1d.CanShowStarPreivew();
+
+		// The hidden position sits far to the right; its height depends on whether the star
+		// preview can be shown.
+		Vector3 offPos = new Vector3( 1093f, previewState ? 8f : -8f, 0f );
+		Vector3 onPos = new Vector3( 0f, 3.5f, 0f );
+
+		tweenPos.Reset();
+		// Showing slides from offPos to onPos and hiding reverses it, each over 0.3 s.
+		tweenPos.from = isOn ? offPos : onPos;
+		tweenPos.to = isOn ? onPos : offPos;
+		tweenPos.duration = 0.3f;
+		tweenPos.Play();
+	}
+
+	/******** 										*********/
+	/********	              Methods               *********/
+	/******** 										*********/
+
+	void KeyAction(KeyCode key, ActionIndex index)
+	{
+		// key down control
+		if (Input.GetKeyDown(key))
+		{
+			// Keys whose index SkillManager does not manage are skipped both on press and on
+			// release.
+			if (SkillManager.IsManagingKey(index))
+			{
+				if (ActionObject.IsAction(index))
+				{
+					OnSkill(new ButtonData(true, index));
+				}
+				else
+				{
+					OnAttack(new ButtonData(true, index));
+				}
+				// Returning here skips the key-up check for this frame, so a press and release in
+				// the same frame only send the press.
+				return;
+			}
+		}
+
+		// key up control for compatible with some skill
+		if (Input.GetKeyUp(key))
+		{
+			if (SkillManager.IsManagingKey(index))
+			{
+				if (ActionObject.IsAction(index))
+				{
+					OnSkill(new ButtonData(false, index));
+				}
+				else
+				{
+					OnAttack(new ButtonData(false, index));
+				}
+			}
+		}
+	}
+
+	// Update is called once per frame
+	void Update()
+	{
+		// check main ui control is active (it means, stage is ready to play)
+		if (null != c6aeeae0fd70d4a2c1d15a681a4f093b2)
+		{
+			if (c6aeeae0fd70d4a2c1d15a681a4f093b2.activeInHierarchy)
+			{
+				// check the UI is not hided
+				if (Vector3.SqrMagnitude(c6aeeae0fd70d4a2c1d15a681a4f093b2.transform.localPosition - UI_HIDE_POS) > 4)
+				{
+					// check the UI control will be disabled
+					if (null != cc65088133ed4b2a85ec60f38e3984f1d)
+					{
+						if (cc65088133ed4b2a85ec60f38e3984f1d.GetPlayTime() > 0)
+						{
+							KeyAction(KeyCode.K, ActionIndex.ACTION_1);		// attack 0
+							KeyAction(KeyCode.L, ActionIndex.ACTION_2);		// attack 1
+							KeyAction(KeyCode.I, ActionIndex.ACTION_3);		// attack 2
+							KeyAction(KeyCode.J, ActionIndex.ACTION_4);		// attack 3
+
+							KeyAction(KeyCode.Q, ActionIndex.ACTION_5);		// skill 0
+							KeyAction(KeyCode.W, ActionIndex.ACTION_6);		// skill 1
+							KeyAction(KeyCode.E, ActionIndex.ACTION_7);		// skill 2
+
+							KeyAction(KeyCode.A, ActionIndex.ACTION_8);		// hitback 0
+							KeyAction(KeyCode.S, ActionIndex.ACTION_9);		// hitback 1
+
+							KeyAction(KeyCode.UpArrow, ActionIndex.UP_15);	// up 15
+						}
+					}
+				}
+			}
+		}
+	}
+
+	void SetScale(ScaleAnimTarget target, int currency)
+	{
+		if (ScaleAnimTarget.GOLD == target)
+		{
+			cc65088133ed4b2a85ec60f38e3984f1d.SetGold(currency);
+			AbstractSingleton<Sound>.Instance.PlayEffectSound(null, CONSTANTS.SOUND_GOLD, 0.2f, 0.5f);
+		}
+		else if (ScaleAnimTarget.COIN_BLUE == target)
+		{
+			cc65088133ed4b2a85ec60f38e3984f1d.SetPeb(currency);
+			AbstractSingleton<Sound>.Instance.PlayEffectSound(null, CONSTANTS.SOUND_PEB, 0.2f, 0.5f);
+		}
+	}
+
+	void CreateScaleTarget(ScaleAnimTarget scaleTarget)
+	{
+		string prefabName = null;
+		if (ScaleAnimTarget.GOLD == scaleTarget)
+		{
+			prefabName = CONSTANTS.PREFAB_COIN_GUI;
+		}
+		else if (ScaleAnimTarget.COIN_BLUE == scaleTarget)
+		{
+			prefabName = CONSTANTS.PREFAB_PEB_GUI;
+		}
+		else
+		{
+			AbstractSingleton<Logger>.Instance.debugLog("target invalid." + scaleTarget);
+			return;
+		}
+
+		// The prefab sits under a new root scaled by 50 and starts inactive; the ActionObject on
+		// the root plays the spawn effect.
+		GameObject scaleObject = Instantiate(AbstractSingleton<ResourceManager>.Instance.GetResource(prefabName, typeof(GameObject), true)) as GameObject;
+
+		GameObject topGUIControl = new GameObject();
+		topGUIControl.transform.rotation = Quaternion.identity;
+		topGUIControl.transform.localScale = new Vector3(50f, 50f, 50f);
+		scaleObject.transform.parent = topGUIControl.transform;
+		scaleObject.transform.localPosition = Vector3.zero;
+		scaleObject.SetActive(false);
+		ActionObject icon = topGUIControl.AddComponent<ActionObject>();
+
+		// Created once per target and reused by later StartEffectFly calls.
+		ca1c57c0464226f2a58a703c1fec5f1ca[scaleTarget] = new ScaleAnimObject(topGUIControl, scaleObject);
+
+	}
+
+	public void StartEffectFly(ScaleAnimTarget target, Vector3 pos, int currency, bool displayImmediately = false, bool isBonus = false, bool showFlyEffect = true)
+	{
+		string actionIndex = null;
+		if (ScaleAnimTarget.GOLD == target)
+		{
+			// Both coin kinds use the same skill key to look up the fly effect in the selected
+			// character's resources.
+			actionIndex = "K";
+		}
+		else if (ScaleAnimTarget.COIN_BLUE == target)
+		{
+			actionIndex = "K";
+		}
+		else
+		{
+			AbstractSingleton<Logger>.Instance.debugLog("target invalid." + target);
+			return;
+		}
+
+
+
+		if (false == ca1c57c0464226f2a58a703c1fec5f1ca.ContainsKey(target))
+		{
+			CreateScaleTarget(target);
+		}
+
+		ScaleAnimObject obj = ca1c57c0464226f2a58a703c1fec5f1ca[target];
+
+		Transform worldPointTransform = null;
+		if (ScaleAnimTarget.GOLD == target)
+		{
+			worldPointTransform = cd992a519861ca88e987408c878a220fb;
+		}
+		else if (ScaleAnimTarget.COIN_BLUE == target)
+		{
+			worldPointTransform = cbe66ed8930e8d49f0e6c3ee0edb79e50;
+		}
+		// The fly root is placed at the target counter plus a shared offset before the effect
+		// starts.
+		obj.topGUI.transform.position = worldPointTransform.position + cf2f304dd704724c1f44a3af4c0e8dd0e;
+
+		if (ScaleAnimTarget.COIN_BLUE == target)
+		{
+			AbstractLogic player = cc65088133ed4b2a85ec60f38e3984f1d.GetMyPlayer();
+			// Blue coins notify the player when they are collected, before the fly effect and
+			// independent of it.
+			player.OnBlueCoinGain(currency, isBonus, pos);
+		}
+
+		if (showFlyEffect)
+		{
+			// load resource
+			GameDB.SCharacterResourceData resourceData;
+			if (AbstractSingleton<GameDB>.Instance.TryGetValue(CacheInformation.SelectedCharacTempName, out resourceData))
+			{
+				GameDB.SAttackResource coinEffect;
+				if (resourceData.skills.TryGetValue(actionIndex, out coinEffect))
+				{
+					c2db2b97726cd5e09c29d61f912f935a8.SetActive(true);
+					// Counts coin flights in progress; the gold camera stays active until the last
+					// pending ShowGUIEffectBody brings this back to zero.
+					c08cec0a69f926c1f9e3b259e1b5e3a6e++;
+
+					// set object value for OnSpawnEvent event
+					coinEffect.tempWorldPosition = WorldPositionToLayerPosition(pos);
+
+					ActionObject spawn = obj.topGUI.GetComponent<ActionObject>();
+					if (null != spawn)
+					{
+						spawn.ShowSkillEffectBody(ref coinEffect, GameDB.ActionDurationType.ATTACK, 1.0f, obj.topGUI);
+					}
+
+					// grant gold after duration
+					Coroutine crt = StartCoroutine(ShowGUIEffectBody(target, (float)coinEffect.hitFrame, currency, displayImmediately));
+
+					return;
+				}
+			}
+		}
+		// no effect found, directly add coins
+		{
+			// Without a matching effect, or when showFlyEffect is false, the counter updates at
+			// once.
+			SetScale(target, currency);
+		}
+	}
+
+	IEnumerator ShowGUIEffectBody(ScaleAnimTarget target, float duration, int currency, bool displayImmediately = false)
+	{
+		// hitFrame is scaled by 0.0166 s per frame, so 60 frames wait about 1.0 s before the
+		// counter reacts.
+		yield return new WaitForSeconds(duration * 0.0166f);
+
+		if (false == displayImmediately)
+		{
+			ScaleStart(null, target);
+			// The scale pulse is split 40/60 around the counter update: the value changes 0.2 s
+			// into the pulse and the routine ends 0.3 s later.
+			yield return new WaitForSeconds(0.5f * 0.4f);
+			SetScale(target, currency);
+			yield return new WaitForSeconds(0.5f * 0.6f);
+		}
+		else
+		{
+			SetScale(target, currency);
+		}
+
+		c08cec0a69f926c1f9e3b259e1b5e3a6e--;
+		// Only the flight that brings the count to zero hides the gold camera, so overlapping
+		// pickups keep it visible.
+		if (0 == c08cec0a69f926c1f9e3b259e1b5e3a6e)
+		{
+			c2db2b97726cd5e09c29d61f912f935a8.SetActive(false);
+		}
+	}
+
+	// Coin gain position for UI effect
+	public Vector3 WorldPositionToLayerPosition(Vector3 worldPosition)
+	{
+		Camera losscam = cce6d92279c53c174924e8202161bf514.GetComponent<Camera>();
+
+		// convert losscam WorldPosition -> World
+		Vector3 vpPosition = losscam.WorldToViewportPoint(worldPosition);
+		// Depth is fixed at 1 so every pickup lands on the same plane in front of the gold camera.
+		vpPosition.z = 1.0f;
+
+		Camera goldcam = c2db2b97726cd5e09c29d61f912f935a8.GetComponent<Camera>();
+		Vector3 clippedPos = goldcam.ViewportToWorldPoint(vpPosition);
+
+		return clippedPos;
+	}
+
+	void CreateCautionUI()
+	{
+		if (null == cd954ca34860df39291760c3b30f8c899)
+		{
+			cd954ca34860df39291760c3b30f8c899 = Instantiate(AbstractSingleton<ResourceManager>.Instance.GetResource(CONSTANTS.PREFAB_CAUTION_UI, typeof(GameObject), true), Vector3.zero, Quaternion.identity) as GameObject;
+
+			if (null != cd954ca34860df39291760c3b30f8c899)
+			{
+				cd954ca34860df39291760c3b30f8c899.transform.parent = c4db7839ff020aa8647a02b493759dc2e.transform;
+				cd954ca34860df39291760c3b30f8c899.transform.localScale = Vector3.one;
+				// The caution panel starts parked at UI_HIDE_POS with its fade disabled until
+				// OnStartCaution runs.
+				cd954ca34860df39291760c3b30f8c899.transform.position = UI_HIDE_POS;
+
+				TweenAlpha alpha = cd954ca34860df39291760c3b30f8c899.GetComponentInChildren<TweenAlpha>();
+				if (null != alpha)
+				{
+					alpha.enabled = false;
+				}
+			}
+		}
+	}
+
+	// exposing public method for controller
+	public void OnStartCaution(float time, string warningMessage)
+	{
+		if (null != cd954ca34860df39291760c3b30f8c899)
+		{
+			// Each call restarts a 0-to-1 fade after 0.2 s and schedules a hide after the given
+			// time in seconds.
+			cd954ca34860df39291760c3b30f8c899.transform.localPosition = new Vector3(1030f, 750f, 0f);
+			TweenAlpha alpha = cd954ca34860df39291760c3b30f8c899.GetComponentInChildren<TweenAlpha>();
+			alpha.enabled = true;
+			alpha.Reset();
+			alpha.alpha = 0.0f;
+			alpha.from = 0.0f;
+			alpha.to = 1.0f;
+			alpha.delay = 0.2f;
+			alpha.Play();
+			cd954ca34860df39291760c3b30f8c899.GetComponentInChildren<UILabel>().text = warningMessage.ToString();
+			// Invoke is not cancelled, so a hide scheduled by an earlier call can also hide a
+			// later message.
+			Invoke("HideCautionUI", time);
+		}
+		else
+		{
+			AbstractSingleton<Logger>.Instance.debugLog("ready caution ui is null");
+		}
+	}
+
+	public void HideCautionUI()
+	{
+		cd954ca34860df39291760c3b30f8c899.transform.position = UI_HIDE_POS;
+	}
+
+	public void SetTimerGUIState(bool state)
+	{
+		if (null == cf55b51407aa32f023fe9e995d6930fde)
+		{
+			// The timer HUD is created on first use and afterwards only toggled on or off.
+			GameObject timerHUD = Instantiate(AbstractSingleton<ResourceManager>.Instance.GetResource(CONSTANTS.PREFAB_TIMER_UI, typeof(GameObject), true), Vector3.zero, Quaternion.identity) as GameObject;
+			timerHUD.transform.parent = c4db7839ff020aa8647a02b493759dc2e.transform;
+			timerHUD.transform.localScale = Vector3.one;
+			timerHUD.transform.localPosition = new Vector3(0f, -440.5f, 0f);
+
+			cf55b51407aa32f023fe9e995d6930fde = timerHUD.GetComponent<InGameTimerUIControl>();
+		}
+
+		cf55b51407aa32f023fe9e995d6930fde.gameObject.SetActive(state);
+	}
+}

@@ -1,0 +1,242 @@
+using System;
+using UnityEngine;
+
+public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
+{
+	/// <summary>
+	/// Shows the timer panel first when it is missing or hidden, so the text update below always
+	/// has an active panel to write to.
+	/// </summary>
+	public void UpdateTimer(string aniInTimerText, string aniLoopTimerText)
+	{
+		if (null == this.cf55b51407aa32f023fe9e995d6930fde || !this.cf55b51407aa32f023fe9e995d6930fde.gameObject.activeSelf)
+		{
+			this.ViewTimerMatch(true);
+		}
+		this.cf55b51407aa32f023fe9e995d6930fde.UpdateTimerText(aniInTimerText, aniLoopTimerText);
+	}
+
+	public void ViewMainMatch(bool isTutorial, bool isRecording = true)
+	{
+		if (this.c73f0c50eec48fd98a24be67c6a4f4ea8 != null)
+		{
+			this.c73f0c50eec48fd98a24be67c6a4f4ea8.GetComponent<RecordingUIControl>().TouchStop(null);
+		}
+		if (isTutorial)
+		{
+			AbstractSingleton<Logger>.Instance.Log("View tutorial ui " + isRecording);
+			this.ShowTutorialCountDownMatchScene(true, isRecording);
+		}
+		else
+		{
+			this.c21ff5e2009eef0d181a8bb4e9fe0c701.SetActive(true);
+			this.SetViewingMainMatch(true, false);
+			this.SkillManager.ApplyActive(true);
+		}
+	}
+
+	public void PlayerRevival()
+	{
+		this.ViewMainMatch(false, true);
+		this.ce448ac9766f50d8f6d5027f1ff54084e = null;
+		this.cc65088133ed4b2a85ec60f38e3984f1d.ContinuePopupResult(false);
+	}
+
+	public void NetworkFinish(bool isIntro)
+	{
+		if (!isIntro)
+		{
+			Network.Instance.SendStageFinish(0, 0, 0, 0, null, 0, null, false, 0, null);
+			UpsightControl.SendStageFinish(this.cc65088133ed4b2a85ec60f38e3984f1d.mapID);
+		}
+		// A Main result opens a popup in the current scene; every other result loads the lobby
+		// with that result.
+		if (this.cd2b7f477d3ee4dd4d0292a194adeb1d1 == MainManager.LastStageResult.Main)
+		{
+			AbstractSingleton<MainManager>.Instance.OpenPopup(0, null, false, false);
+		}
+		else
+		{
+			AbstractSingleton<MainManager>.Instance.LoadLobbySceneForStageResult(this.cd2b7f477d3ee4dd4d0292a194adeb1d1);
+		}
+	}
+
+	/// <summary>
+	/// For an intro the stage is re-entered directly; otherwise the finish is reported first and
+	/// the stage is re-entered from the FinishedAndReplay callback.
+	/// </summary>
+	public void NetworkRetry(bool isIntro)
+	{
+		UpsightControl.SendStageRetry(this.cc65088133ed4b2a85ec60f38e3984f1d.mapID);
+		AbstractSingleton<Logger>.Instance.Log("NetworkRetry");
+		if (!isIntro)
+		{
+			this.cc65088133ed4b2a85ec60f38e3984f1d.ContinuePopupResult(false);
+			Network.Instance.SendStageFinish(0, 0, 0, 0, null, 0, null, false, 0, new CallbackHandler(base.gameObject, "FinishedAndReplay", false));
+		}
+		else
+		{
+			AbstractSingleton<MainManager>.Instance.EnterStage(AbstractSingleton<MainManager>.Instance.gameMode);
+		}
+	}
+
+	private void FinishedAndReplay(object data)
+	{
+		int index = (int)data;
+		AbstractSingleton<Logger>.Instance.Log("FinishedAndReplay " + index);
+		AbstractSingleton<MainManager>.Instance.EnterStage(AbstractSingleton<MainManager>.Instance.gameMode);
+	}
+
+	/// <summary>
+	/// Home, replay and revival share one busy flag; once it is set, further taps are ignored until
+	/// a revival result clears it.
+	/// </summary>
+	public void TouchHomeButton(GameObject sender)
+	{
+		if (this.c273fe075b9e49a31d9fcd004a6ac8a66)
+		{
+			return;
+		}
+		// The pending pause invoke is cancelled before leaving, so a pause popup does not open
+		// over the finish flow.
+		this.cc65088133ed4b2a85ec60f38e3984f1d.CancelInvokePause();
+		this.c273fe075b9e49a31d9fcd004a6ac8a66 = true;
+		this.NetworkFinish(false);
+	}
+
+	public void TouchReplayButton(GameObject sender)
+	{
+		AbstractSingleton<Logger>.Instance.Log("TouchReplayButton");
+		if (this.c273fe075b9e49a31d9fcd004a6ac8a66)
+		{
+			return;
+		}
+		this.cc65088133ed4b2a85ec60f38e3984f1d.CancelInvokePause();
+		this.c273fe075b9e49a31d9fcd004a6ac8a66 = true;
+		this.RequestReplay();
+	}
+
+	/// <summary>
+	/// In client-only mode the server is skipped and a successful result (1) is passed straight to
+	/// the revival handler.
+	/// </summary>
+	public void TouchRevivalButton(GameObject sender)
+	{
+		if (this.c273fe075b9e49a31d9fcd004a6ac8a66)
+		{
+			return;
+		}
+		if (AbstractSingleton<MainManager>.Instance.clientOnly)
+		{
+			this.NetworkRevivalResult(1);
+			return;
+		}
+		bool flag = false;
+		// PerRevival reports the current revival count and, through flag, whether this revival is
+		// free; the count also selects the shop item priced below.
+		int num = this.cc65088133ed4b2a85ec60f38e3984f1d.PerRevival(out flag);
+		AbstractSingleton<Logger>.Instance.Log(string.Concat(new object[]
+		{
+			"Current revival count : ",
+			num,
+			" ",
+			flag
+		}));
+		if (flag)
+		{
+			this.NetworkRevivalResultBody(flag);
+			return;
+		}
+		GameDB.SShopData sshopData = AbstractSingleton<GameDB>.Instance.GetShopData(2, num, 0);
+		// An ID of 0 means no shop entry exists for this revival count, so the revival is aborted.
+		if (sshopData.ID == 0)
+		{
+			AbstractSingleton<Logger>.Instance.ErrorLog("Revival item is not found :: " + num);
+			return;
+		}
+		Currency priceType = (Currency)sshopData.PriceType;
+		if (priceType == Currency.None)
+		{
+			return;
+		}
+		if (!Network.Instance.CanBuy(priceType, sshopData.Price, true))
+		{
+			return;
+		}
+		// The busy flag is set only after the price checks pass, so a failed check leaves the
+		// buttons usable.
+		this.c273fe075b9e49a31d9fcd004a6ac8a66 = true;
+		CallbackHandler callback = new CallbackHandler(base.gameObject, "NetworkRevivalResult", false);
+		Network.Instance.SendShopBuyItem(sshopData.ID, 0, callback);
+	}
+
+	private void NetworkRevivalResultBody(bool isFree)
+	{
+		this.c273fe075b9e49a31d9fcd004a6ac8a66 = false;
+		if (isFree)
+		{
+			UpsightControl.SendPlayerRevivalFree(this.cc65088133ed4b2a85ec60f38e3984f1d.mapID);
+		}
+		else
+		{
+			UpsightControl.SendPlayerRevivalPaid(this.cc65088133ed4b2a85ec60f38e3984f1d.mapID);
+		}
+		this.PlayerRevival();
+	}
+
+	/// <summary>
+	/// A nonzero result means the purchase succeeded; zero only clears the busy flag so the player
+	/// can try again.
+	/// </summary>
+	private void NetworkRevivalResult(object data)
+	{
+		int n =  (int)data;
+
+		if (n != 0)
+		{
+			this.NetworkRevivalResultBody(false);
+		}
+		else
+		{
+			this.c273fe075b9e49a31d9fcd004a6ac8a66 = false;
+		}
+	}
+
+	/// <summary>
+	/// On a win, any earlier queued result display is cancelled before a new one is scheduled; the
+	/// unconditional Invoke below queues a second one.
+	/// </summary>
+	public void ShowGstarResult(bool win)
+	{
+		this.c53435aaf7d40bc5cc5c1fcd964fbfaa0 = win;
+		if (win)
+		{
+			base.CancelInvoke("ShowGstarResultInvoke");
+			base.Invoke("ShowGstarResultInvoke", 1.2f);
+			AbstractSingleton<Sound>.Instance.PlayBGM(CONSTANTS.SOUND_RESULT_WIN, 1, true, false, false);
+		}
+		else
+		{
+			AbstractSingleton<Sound>.Instance.PlayBGM(CONSTANTS.SOUND_RESULT_LOSE, 1, true, false, false);
+		}
+		base.Invoke("ShowGstarResultInvoke", 1.2f);
+	}
+
+	/// <summary>
+	/// The timer, countdown and skill panels are hidden before the result prefab is attached under
+	/// the first panel and anchored to the player camera.
+	/// </summary>
+	private void ShowGstarResultInvoke()
+	{
+		this.ChangeMainGUI(MainGUI.TimerMatch, false);
+		this.ChangeMainGUI(MainGUI.TutorialCountDownMatch, false);
+		this.SkillManager.transform.localPosition = InGameUIControl.UI_HIDE_POS;
+		this.c215b1f09b19459e0a9adafbd9624095a[0].transform.FindChild("start_bonus_button").gameObject.SetActive(false);
+		GameObject gameObject = UnityEngine.Object.Instantiate(AbstractSingleton<ResourceManager>.Instance.LoadResource("UI/Prefabs/InGame/GstarResult", typeof(GameObject), false, null)) as GameObject;
+		gameObject.GetComponent<UIAnchor>().uiCamera = base.transform.FindChild("Player/Camera").GetComponent<Camera>();
+		gameObject.transform.parent = this.c215b1f09b19459e0a9adafbd9624095a[0].transform;
+		gameObject.transform.localScale = Vector3.one;
+		gameObject.transform.localPosition = Vector3.zero;
+		gameObject.GetComponent<InGameGstarResult>().SetScore(this.cc65088133ed4b2a85ec60f38e3984f1d.GetScore(), this.cc65088133ed4b2a85ec60f38e3984f1d.GetPlayTime());
+	}
+}

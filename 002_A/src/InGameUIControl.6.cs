@@ -1,0 +1,351 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
+	public bool CheckTouchPad(int touchIndex, out Vector3 direction, out float speed, out int up1Down2) {
+		direction = Vector3.zero;
+		speed = 1f;
+		up1Down2 = (int)TOUCHPAD_TYPE.NONE;
+		if (touchIndex < 0)
+			return false;
+		
+		// While the pad is active, a touch release hides the pad and returns true with NONE. This
+		// lets the caller stop movement even though no direction is produced.
+		if (c9e8ac5f89dcc156e4acb92cf57949615) {
+			if (_IsTouchUp (touchIndex)) {
+				HideTouchPad (false);
+				up1Down2 = (int)TOUCHPAD_TYPE.NONE;
+				return true;
+			}
+		}
+		//確認觸控占面中的觸控位置
+		Vector3 touchPoint = _GetTouchPoint(touchIndex);
+		// This is the Manhattan distance, |dx| + |dy|, from the touch to the pad centre. It is
+		// measured before the pad can be moved on touch-down, so it always uses the previous
+		// centre.
+		float differFromCenter = Mathf.Abs(touchPoint.x - cd0bbe5c3a3307dde326810b9bae1dbc2.x) + Mathf.Abs(touchPoint.y - cd0bbe5c3a3307dde326810b9bae1dbc2.y);
+		
+		//依解析度計算方向
+		Vector3 pos = Vector3.zero;
+
+		float width = Screen.width;
+		float height = Screen.height;
+		float[] res = new float[2];
+		res[0] = width / 480f;
+		res[1] = height / 320f;
+		// Touch offsets are scaled to a 480x320 reference layout. When the screen is relatively
+		// wider than 480:320, or its aspect ratio is 1.5 or less, both axes are divided by the
+		// width; otherwise both are divided by the height. Using one divisor for both axes keeps
+		// the offset's proportions. For example, on a 960x640 screen a touch 96 px right of centre
+		// gives 96/960*480 = 48.
+		if (res[0] > res[1] || width / height <= 1.5f) {
+			//寬大於高，以寬計算
+			pos = new Vector3((touchPoint.x - Screen.width / 2f) / Screen.width * 480, (touchPoint.y - Screen.height / 2f) / Screen.width * 480, 0);
+		} 
+		else {
+			//高大於寬，以高計算
+			pos = new Vector3((touchPoint.x - Screen.width / 2f) / Screen.height * 480, (touchPoint.y - Screen.height / 2f) / Screen.height * 480, 0);
+		}
+		
+		if (_IsTouchDown(touchIndex)) {
+			//按下時，判斷是否為第一按下
+			bool onComsumed = false;
+				
+			//確定目前落點是案在觸控面板範圍內～
+
+			if (IsInTouchPadArea(touchPoint)) {
+				c6da9b2f385d527d802e41af4cabf240f = true;
+				up1Down2 = (int)TOUCHPAD_TYPE.DOWN;
+				c9e8ac5f89dcc156e4acb92cf57949615 = true;
+
+				// In touch-action mode 1 the pad stays at its fixed position and is invisible.
+				// Movement is computed on this same frame, and only this branch reports the touch
+				// as consumed. In the other mode the pad jumps to the touch point and fades out
+				// while the ring fades in, and the method returns false.
+				if (AbstractSingleton<Preference>.Instance.getTouchAction() == 1) {
+					ceeec8b7de5b4fe9cc15bb9c9495c2156 = GetTouchPadPosition();
+					c399eea4637a4c23ff1c54ceeb6646f32.cachedTransform.localPosition = ceeec8b7de5b4fe9cc15bb9c9495c2156;
+					c399eea4637a4c23ff1c54ceeb6646f32.alpha = 0f;
+					cd0bbe5c3a3307dde326810b9bae1dbc2 = c399eea4637a4c23ff1c54ceeb6646f32.cachedTransform.localPosition;
+					CheckTouchPadMove(differFromCenter, ref touchPoint, ref pos, out direction, out speed, true);
+					onComsumed = true;
+				} else {
+					ceeec8b7de5b4fe9cc15bb9c9495c2156 = pos;
+					c399eea4637a4c23ff1c54ceeb6646f32.cachedTransform.localPosition = pos;
+					ce1bd5526af957e726fcfd4a7f386aad4.cachedTransform.localPosition = pos;
+					
+					//觸控面
+					TweenAlpha ta = c399eea4637a4c23ff1c54ceeb6646f32.GetComponent<TweenAlpha>();
+					// The tween may have been disabled when it finished. It is re-enabled before
+					// Reset/Play so that the fade restarts.
+					if (!ta.enabled) {
+						ta.enabled = true;
+					}
+					ta.alpha = 1f;
+					ta.from = 1f;
+					ta.to = 0f;
+					ta.style = UITweener.Style.Once;
+					ta.Reset();
+					ta.Play();
+					
+					//觸控圈
+					TweenAlpha ta2 = ce1bd5526af957e726fcfd4a7f386aad4.GetComponent<TweenAlpha>();
+					ta2.alpha = 0f;
+					ta2.from = 0f;
+					ta2.to = 1f;
+					ta2.style = UITweener.Style.Once;
+					ta2.Reset();
+					ta2.Play();
+				}
+			}
+			
+			// A touch-down outside the pad area returns false without activating the pad.
+			return onComsumed;
+		} else if (c9e8ac5f89dcc156e4acb92cf57949615) {
+			// After a down, only a held touch keeps driving movement. Any other state returns
+			// false and leaves the pad flags unchanged.
+			if (_IsTouching(touchIndex)) {
+				return CheckTouchPadMove(differFromCenter, ref touchPoint, ref pos, out direction, out speed, false);
+			} else {
+				return false;
+			}
+		}
+		
+		return false;
+	}
+	
+	/// <summary>
+	/// This returns the experience span of one level: the cumulative threshold at this level minus
+	/// the one at level - 1. Below level 2 the lower bound is a default PC_Exp, so the span is the
+	/// whole threshold. For example, thresholds of 100 at level 1 and 250 at level 2 give 150 for
+	/// level 2.
+	/// </summary>
+	public static int GetPlayerLevelUpNeedExp(bool player, int level) {
+		GameDB.PC_Exp nextExp;
+		AbstractSingleton<GameDB>.Instance.GetPCEXP(level, out nextExp);
+		
+		GameDB.PC_Exp nowExp;
+		if (level > 1) {
+			AbstractSingleton<GameDB>.Instance.GetPCEXP(level - 1, out nowExp);
+		} else {
+			nowExp = new GameDB.PC_Exp();
+		}
+		
+		if (player) {
+			return nextExp.GainExp - nowExp.GainExp;
+		} else {
+			return nextExp.PartnerGainExp - nowExp.PartnerGainExp;
+		}
+	}
+	
+	/// <summary>
+	/// This returns experience gained inside the current level: total exp minus the previous
+	/// level's cumulative threshold. The result can be negative if exp is below that threshold.
+	/// </summary>
+	public static int GetPlayerLevelUpNextNeedExp(bool player, int level, int exp) {
+		GameDB.PC_Exp needExp;
+		if (level > 1) {
+			AbstractSingleton<GameDB>.Instance.GetPCEXP(level - 1, out needExp);
+		} else {
+			needExp = new GameDB.PC_Exp();
+		}
+		
+		if (player) {
+			return exp - needExp.GainExp;
+		} else {
+			return exp - needExp.PartnerGainExp;
+		}
+	}
+	
+	/// <summary>
+	/// The fraction is clamped to [0, 1]. For example, with exp 175 between thresholds 100 and 250,
+	/// the result is 75/150 = 0.5.
+	/// </summary>
+	public static float GetPlayerLevelUpPercent(bool player, int level, int exp) {
+		GameDB.PC_Exp nextExp;
+		AbstractSingleton<GameDB>.Instance.GetPCEXP(level, out nextExp);
+		
+		GameDB.PC_Exp needExp;
+		if (level > 1) {
+			AbstractSingleton<GameDB>.Instance.GetPCEXP(level - 1, out needExp);
+		} else {
+			needExp = new GameDB.PC_Exp();
+		}
+		
+		float percent = 0f;
+		if (player) {
+			percent = (float)(exp - needExp.GainExp) / (float)(nextExp.GainExp - needExp.GainExp);
+		} else {
+			percent = (float)(exp - needExp.PartnerGainExp) / (float)(nextExp.PartnerGainExp - needExp.PartnerGainExp);
+		}
+		return Mathf.Max(0f, Mathf.Min(1f, percent));
+	}
+	
+	/// <summary>
+	/// Pre-stage level, exp, fusion and ticket values are stored here before the finish request is
+	/// sent. The result screen then animates from these values to the ones the server returns.
+	/// </summary>
+	public void ChangeResultScene(bool win) {
+		c53435aaf7d40bc5cc5c1fcd964fbfaa0 = win;
+		AbstractLogic player = cc65088133ed4b2a85ec60f38e3984f1d.GetMyPlayer();
+		
+		player.SetInCombat(false);
+		SetAutoPlay(c190126772efd92b1141d87b9c97ebeec);
+		player.InvincibleMode(false);
+		
+		MovableObject movableObject = player.GetComponent<MovableObject>();
+		if(movableObject) {
+			movableObject.enabled = false;
+		}
+
+		//儲存結算計算資料
+		Player myself = Network.Instance.GetMyInfo();
+		
+		c402def661fa5ea0d61a6c92fdcec56d4 = myself.level;
+		c16c4cfccdb20373f817629967f51f9af = myself.exp;
+		cfc51095e794067d48a4d70f56893fe64 = 0;
+		c644f3535decb9749f62aaedb62071407 = myself.fusion_id;
+		c4c99747dda883772d374454263a31b60 = myself.fusion_exp;
+		c767c77243511cabb961d5920c0921d5f = myself.ticket;
+		
+		//儲存進入關卡前的partner資訊
+		long[] combatPartnerIds = null;
+		if(cc65088133ed4b2a85ec60f38e3984f1d != null && cc65088133ed4b2a85ec60f38e3984f1d.GetStageStartResult() != null) {
+			combatPartnerIds = cc65088133ed4b2a85ec60f38e3984f1d.GetStageStartResult().joinPartnerIDs;
+		}
+		
+		if(combatPartnerIds != null) {
+			c5b32423e2374974e91a4613425553591 = new List<Player>();
+			// Only partners listed in joinPartnerIDs are copied, as snapshots with class, id,
+			// level and exp. A duplicate id in that list adds the partner twice.
+			foreach(Player p in myself.partners) {
+				foreach(long l in cc65088133ed4b2a85ec60f38e3984f1d.GetStageStartResult().joinPartnerIDs) {
+					if(p.uuiddb == l) {
+						Player partner = new Player();
+						partner.byClass = p.byClass;
+						partner.uuiddb = p.uuiddb;
+						partner.level = p.level;
+						partner.exp = p.exp;
+						c5b32423e2374974e91a4613425553591.Add(partner);
+					}
+				}
+			}
+		}
+
+		LobbyAreaStageListCommand.StageScoreData scoreData;
+		if(Network.Instance.GetStageScoreData(cc65088133ed4b2a85ec60f38e3984f1d.mapID, out scoreData)) {
+			cfc51095e794067d48a4d70f56893fe64 = scoreData.clearRate;
+		}
+		
+		//需紀錄戰鬥前英雄們的資訊，不考慮離隊成員(暫不提供離隊按鈕)
+		if(myself.partners != null) {
+			foreach(Player p in myself.partners) {
+				// Status 1 marks a combat member.
+				if(p.status == 1) { //作戰成員
+					c931fe7d0caaefcbbaa42fc57b01bee41[p.uuiddb] = new PartnerLvExp(p.level, GetPlayerLevelUpPercent(Definitions.IsPlayerClass(p.byClass), p.level, p.exp));
+				}
+			}
+		}
+		
+		AbstractSingleton<Logger>.Instance.WriteLog("lastLv: " + c402def661fa5ea0d61a6c92fdcec56d4 + " - lastExp: " + c16c4cfccdb20373f817629967f51f9af + " - lastDoctorLv: " + cfc51095e794067d48a4d70f56893fe64);
+		
+		// The achievement callback is registered before SendStageFinish, so rewards sent in reply
+		// are not missed.
+		CallbackHandler ch = new CallbackHandler(gameObject, "ReceiveAchievementReward", false);
+		Network.Instance.SetPacketCallback(PROTOCOL.INF_STG_ACHIEVEMENT_REWARD, ch);
+		
+		//成功時，上傳戰鬥資訊，失敗時不傳任何戰鬥資訊，並詢問retry or not?
+		if(win) {
+			if(cc65088133ed4b2a85ec60f38e3984f1d.IsTutorialLastMap()) {
+				Network.Instance.SendTutorialRequest((byte)TUTORIAL_FLAG.COMPLETE, null);
+			}
+			
+			// The PEB reported to the server is capped at the stage's maxPEB.
+			int total = Mathf.Min(cc65088133ed4b2a85ec60f38e3984f1d.GetStageStartResult().maxPEB, cc65088133ed4b2a85ec60f38e3984f1d.CalculatePEB());
+			Network.Instance.SendStageFinish((int)GAME_RESULT.WIN, cc65088133ed4b2a85ec60f38e3984f1d.CalculateHPRate(), cc65088133ed4b2a85ec60f38e3984f1d.GetPlayTime(), cc65088133ed4b2a85ec60f38e3984f1d.GetScore(), cc65088133ed4b2a85ec60f38e3984f1d.GetFinalRank(), total, cc65088133ed4b2a85ec60f38e3984f1d.GetMissionsCode().ToArray(), cc65088133ed4b2a85ec60f38e3984f1d.GetOrderGearIdList(), cc65088133ed4b2a85ec60f38e3984f1d.CalculateGCConsumed(), null);
+		} else {
+			// On a loss, only the LOSE code is sent, with zeroed or null stats.
+			Network.Instance.SendStageFinish((int)GAME_RESULT.LOSE, 0, 0, 0, null, 0, null, false, 0, null);
+		}
+
+		//轉換場景
+		StartCoroutine(ToResultView(win));
+	}
+	
+	void ReceiveAchievementReward(object data) {
+		AchievementRewardCommand.AchievementRewardCommandResult completeData = (AchievementRewardCommand.AchievementRewardCommandResult)data;
+		if (completeData.result == 0) {
+			// If the result panel is not shown yet, the reward is queued. ShowResultGUI replays
+			// the queue later.
+			GameObject gameObject = c215b1f09b19459e0a9adafbd9624095a[(int)Objects.RESULT];
+			if(gameObject.activeInHierarchy) {
+				gameObject.GetComponent<InGameResultUIControl>().AddAchievementReward(completeData);
+			} else {
+				ca4cca13d8c8e01e26f46a6647c52a49d.Add(completeData);
+			}
+		}
+	}
+	//天魔王
+	public void ShowDungeonUnlimitedResultGUI(object data){
+		AbstractSingleton<Logger>.Instance.WriteLog("InGameUIControl::ShowDungeonUnlimitedResultGUI");
+		ShowResult(true);
+		GameObject uiObj = c215b1f09b19459e0a9adafbd9624095a[(int)Objects.RESULT];
+		uiObj.GetComponent<InGameResultUIControl>().SetDungeonUnlimitedResultData(data);
+	}
+	//競技場
+	public void ShowArenaBattleResultGUI(object data){
+		ShowResult(true);
+		GameObject uiObj = c215b1f09b19459e0a9adafbd9624095a[(int)Objects.RESULT];
+		uiObj.GetComponent<InGameResultUIControl>().SetArenaBattleResultData(data);
+	}
+	public bool ResultReceived() {
+		return (ce448ac9766f50d8f6d5027f1ff54084e != null) ? true : false;
+	}
+	
+	public void ShowResultGUI(StageFinishResult result) {
+		AbstractSingleton<Logger>.Instance.WriteLog("InGameUIControl...ShowResultGUI");
+
+		// The result is kept even when display is not ready yet. ResultReceived reports it, and
+		// showing it can wait.
+		ce448ac9766f50d8f6d5027f1ff54084e = result;
+		if (!c3e359697403f583f71c72e3067ef29fa) {
+			return;
+		}
+
+		if(ce448ac9766f50d8f6d5027f1ff54084e == null) {
+			return;
+		}
+		AbstractLogic player = cc65088133ed4b2a85ec60f38e3984f1d.GetMyPlayer();
+		ShowResult(true);
+		GameObject uiObj = c215b1f09b19459e0a9adafbd9624095a[(int)Objects.RESULT];
+		PlayerLogic pLogic = player.GetComponent<PlayerLogic>();
+		AbstractSingleton<Logger>.Instance.WriteLog("_player.GetPlayerCardGetExpPercent()..." + pLogic.GetPlayerCardGetExpPercent());
+		Player myself = Network.Instance.GetMyInfo();
+		int fromLv = myself.level;
+		int fromExp = myself.exp;
+		
+		//若伙伴，有超過2個，則代表新獲得同伴
+		if(ce448ac9766f50d8f6d5027f1ff54084e.partnerList != null) {
+			// More than two partners in the result marks a newly gained partner.
+			if(ce448ac9766f50d8f6d5027f1ff54084e.partnerList.Count > 2) {
+				myself.gainNewPartner = true;
+			}
+		}
+		
+		var list = myself.GetJoinCombatPartners();
+		
+		bool relationExist = (list.Length > 0) ? true : false;
+		int oldHP = (int)cc65088133ed4b2a85ec60f38e3984f1d.GetCarrierHP();
+
+		// c5b32423e2374974e91a4613425553591 is only filled in ChangeResultScene when
+		// joinPartnerIDs exist. Otherwise it may be null here.
+		uiObj.GetComponent<InGameResultUIControl>().SetResultData(fromLv, c402def661fa5ea0d61a6c92fdcec56d4, myself.fusion_id, c644f3535decb9749f62aaedb62071407, myself.fusion_exp, c4c99747dda883772d374454263a31b60, fromExp, c16c4cfccdb20373f817629967f51f9af, c5b32423e2374974e91a4613425553591.ToArray(), c767c77243511cabb961d5920c0921d5f, result, pLogic.GetPlayerCardGetExpPercent(), relationExist, cdd5e8a2caf96bea9acb608296f320344, ce448ac9766f50d8f6d5027f1ff54084e.PEB, ce448ac9766f50d8f6d5027f1ff54084e.doctorID, c29427dbd9a38141f19b43487e016fb6e == UI_STATE.STATE_REVIVE, cfc51095e794067d48a4d70f56893fe64, oldHP);
+
+		//獲得戰鬥中成就獎勵
+		foreach(AchievementRewardCommand.AchievementRewardCommandResult completeData in ca4cca13d8c8e01e26f46a6647c52a49d) {
+			uiObj.GetComponent<InGameResultUIControl>().AddAchievementReward(completeData);
+		}
+		// The queue is cleared so that the same rewards are not added again on a later show.
+		ca4cca13d8c8e01e26f46a6647c52a49d.Clear();
+	}
+}

@@ -1,0 +1,463 @@
+using UnityEngine;
+using System;
+
+/// <summary>
+/// In game UI manager.
+/// </summary>
+public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
+{
+	// Public methods...	
+	/// <summary>
+	/// Inits the in-game user interface.
+	/// </summary>
+	public void Init()
+	{
+		// The title, description and condition panel is filled and faded in only for stages that
+		// are not battle, tutorial or out-game battle.
+		if (!cc65088133ed4b2a85ec60f38e3984f1d.IsBattleStage() && !cc65088133ed4b2a85ec60f38e3984f1d.IsTutorialStage() && !cc65088133ed4b2a85ec60f38e3984f1d.IsOutGameBattle()) {
+			c43899ac19a31c761443a7069bbca48f8.localPosition = Vector3.zero;
+			
+			int stageType = cc65088133ed4b2a85ec60f38e3984f1d.GetMainMissionType();
+			// The modulo strips the ground multiple from mapID, so only the per-ground stage id is
+			// logged.
+			int dbid = cc65088133ed4b2a85ec60f38e3984f1d.mapID % StageHelper.MULTIPLE_GROUND;
+			AbstractSingleton<Logger>.Instance.ShowLogMessage( "mainMissionType: " + stageType +
+															  ", stageID:" + dbid );
+			
+			string[] tbl_mission = AbstractSingleton<GameDB>.Instance.GetMissionData( cc65088133ed4b2a85ec60f38e3984f1d.mapID );
+			
+			// The guard admits a row of length 3, yet indices 3 and 5 are read below, so the row
+			// needs at least six entries for the description and condition lines to work.
+			if( null != tbl_mission && tbl_mission.Length >= 3 ) {
+				c43899ac19a31c761443a7069bbca48f8.FindChild( "Text_title" ).GetComponent<UILabel>().text = tbl_mission[2];
+				c43899ac19a31c761443a7069bbca48f8.FindChild( "Text_Description" ).GetComponent<UILabel>().text = tbl_mission[3];
+				
+				string condition_format = null;
+				if ( cc65088133ed4b2a85ec60f38e3984f1d.IsBattleStage() ) {
+					condition_format = StageHelper.CONDITION_COUNT_16;
+				} else {
+					condition_format = StageHelper.CONDITION_COUNT_24;
+				}
+				int time = 0;
+				// When the time cell does not parse, time stays 0 and the condition text is
+				// formatted with 0.
+				bool conversion_ok = Int32.TryParse( tbl_mission[5], out time ); 
+				c43899ac19a31c761443a7069bbca48f8.FindChild( "Text_Condition" ).GetComponent<UILabel>().text = string.Format( condition_format, time );
+			}
+			
+			// The panel fades in after the same start delay used for the opening animation, so
+			// both begin together.
+			SetFadeInOut( c43899ac19a31c761443a7069bbca48f8.gameObject, 
+							IN_GAME_UI_ANI_TIME, 
+							IN_GAME_UI_ANI_START_DELAY, 
+							IN_GAME_UI_ANI_SCALE_MAX, 
+							false );
+		}
+
+		propMessagePopupManager.Init();
+		// The mission popup is shown on tutorial and other mission stages but never on battle or
+		// out-game battle stages.
+		if ( !cc65088133ed4b2a85ec60f38e3984f1d.IsBattleStage() && !cc65088133ed4b2a85ec60f38e3984f1d.IsOutGameBattle() ) {
+			ShowMissionPropPopup();
+		}
+		
+		cd44f4437f24651a035f7ba9145fa782d.gameObject.SetActive( cc65088133ed4b2a85ec60f38e3984f1d.IsBattleStage() );
+		// This is the same test as the line above, so both objects are shown only on battle
+		// stages.
+		c2262a411906a7ace080aad6acdc222eb.gameObject.SetActive( (cc65088133ed4b2a85ec60f38e3984f1d.IsBattleStage()?true:false) == true );
+		
+		PlayUIFirstShowAnimation( 
+								true, 
+								IN_GAME_UI_ANI_START_DELAY );
+
+		// The pad is positioned only after the start delay, once the opening animation has begun;
+		// InputPadPosAtFirst returns early when its flag is already set.
+		Invoke( "InputPadPosAtFirst", IN_GAME_UI_ANI_START_DELAY );
+
+		SettingStarPreView();
+		System.GC.Collect();
+	}
+
+	void InputPadPosAtFirst(){
+
+		if( c9e8ac5f89dcc156e4acb92cf57949615 ) return;
+
+		InitPad();
+	}
+
+	public void InitPad()
+	{
+		// The pad is moved to the hide position at full alpha, and its alpha tween is stopped so
+		// that it cannot fade the pad again.
+		c399eea4637a4c23ff1c54ceeb6646f32.transform.localPosition = UI_HIDE_POS;
+		c399eea4637a4c23ff1c54ceeb6646f32.alpha = 1f;
+		TweenAlpha tween = c399eea4637a4c23ff1c54ceeb6646f32.GetComponent<TweenAlpha>();
+		tween.enabled = false;
+	}
+
+	/// <summary>
+	/// The given alpha is applied to both pad widgets, and their alpha tweens are stopped so that
+	/// the value stays in place.
+	/// </summary>
+	public void HidePad( float alpha )
+	{
+		c399eea4637a4c23ff1c54ceeb6646f32.alpha = alpha;
+		TweenAlpha tween = c399eea4637a4c23ff1c54ceeb6646f32.GetComponent<TweenAlpha>();
+		tween.enabled = false;
+
+		ce1bd5526af957e726fcfd4a7f386aad4.alpha = alpha;
+		TweenAlpha tween2 = ce1bd5526af957e726fcfd4a7f386aad4.GetComponent<TweenAlpha>();
+		tween2.enabled = false;
+	}
+	
+	/// <summary>
+	/// Shows the mission prop popup.
+	/// </summary>
+	public void ShowMissionPropPopup()
+	{
+		// The popup waits a fixed 2 seconds before it appears.
+		float delay = 2f;
+		propMessagePopupManager.ShowPropPopup(
+			PROP_TYPE.MAIN_MISSION,
+			AbstractSingleton<GameDB>.Instance.GetMissionName( cc65088133ed4b2a85ec60f38e3984f1d.mapID ),
+			string.Empty,
+			delay,
+			IN_GAME_UI_ANI_TIME);
+	}
+	
+	/// <summary>
+	/// Plaies the user interface animation when show is true.
+	/// </summary>
+	/// <param name='show'>
+	/// Show.
+	/// </param>
+	/// <param name='delay'>
+	/// Delay.
+	/// </param>
+	public void PlayUIFirstShowAnimation( bool show, float delay = 0f )
+	{
+		// Each element gets a delay that grows step by step, so elements enter one after another.
+		// For example, with a start delay d the HP bar starts at d+0.25, the first talk item at
+		// d+0.325, and each later element 0.075 after the one before it.
+		if ( show == true ) {
+			// The flag is set before any tweens start, so other code can tell that the intro is
+			// running.
+			c66345cdc3116ef927ff1fa61c2a61eec = true;
+			
+			ShowInputPad( false, true );
+
+			float fade_ani_time = 0.5f;
+			float fade_delay = 0.65f;
+			const float CORRECT_DELAY = 0.075f;
+			
+			// Player maximum HP bar or HP bar
+			if ( cc65088133ed4b2a85ec60f38e3984f1d.IsOutGameBattle() && null != c960081273863f260b1c408ab452df061 ) {
+				if( cea656e8160e8b287346ae6eeb11bbda5.gameObject.activeInHierarchy ) {
+					cea656e8160e8b287346ae6eeb11bbda5.gameObject.SetActive( false );
+				}
+				delay += 0.25f;
+				SetTweenPosition( c960081273863f260b1c408ab452df061.gameObject, 
+							   new Vector3( IN_GAME_UI_X_INIT_VALUE,
+											IN_GAME_UI_Y_INIT_VALUE,
+											IN_GAME_UI_DEPTH_VALUE ),
+							  new Vector3( IN_GAME_UI_X_HERE_VALUE,
+											IN_GAME_UI_Y_HERE_VALUE,
+											IN_GAME_UI_DEPTH_VALUE ),
+							   fade_ani_time, delay );
+				SetFadeInOut( c960081273863f260b1c408ab452df061.gameObject, 
+							   fade_delay, 
+							   delay, 
+							   IN_GAME_UI_FADE_ALPHA_INIT_VALUE, 
+							   false );
+			} else {
+				cea656e8160e8b287346ae6eeb11bbda5.gameObject.SetActive( false );
+				delay += 0.25f;
+				SetTweenPosition( cea656e8160e8b287346ae6eeb11bbda5.gameObject, 
+							 new Vector3( IN_GAME_UI_X_INIT_VALUE,
+											IN_GAME_UI_Y_INIT_VALUE,
+											IN_GAME_UI_DEPTH_VALUE ),
+							 new Vector3( IN_GAME_UI_X_HERE_VALUE,
+										  IN_GAME_UI_Y_HERE_VALUE,
+										  IN_GAME_UI_DEPTH_VALUE ),
+							fade_ani_time, delay );
+				SetFadeInOut( cea656e8160e8b287346ae6eeb11bbda5.gameObject, 
+							   fade_delay, 
+							   delay, 
+							   IN_GAME_UI_FADE_ALPHA_INIT_VALUE, 
+							   false );
+			}
+
+			if( null != ca5443780aab4b7010280a4ed2056168e ){
+				foreach (GameObject talk in ca5443780aab4b7010280a4ed2056168e) {
+					delay += CORRECT_DELAY;
+					Vector3 hPos = talk.transform.localPosition;
+					// Each talk item slides in from 50 units left of its current position and
+					// stops there, so its layout position is kept.
+					Vector3 initPos = new Vector3(hPos.x-50, hPos.y, hPos.z);
+
+					SetTweenPosition( talk,
+									  initPos,
+									  hPos,
+									  fade_ani_time,
+									  delay);
+
+					SetFadeInOut( talk, 
+					              fade_delay, 
+					              delay, 
+					              fade_delay, 
+					              false );
+					
+				}
+			}
+		
+			if ( cc65088133ed4b2a85ec60f38e3984f1d.IsOutGameBattle() ) {
+				// Hide Boss HP Bar
+				c76fa2c04ff5b8d9ec52a39e00b7d96f4.localPosition = UI_HIDE_POS;
+
+			} else if ( cc65088133ed4b2a85ec60f38e3984f1d.IsPVEStage() ) {
+				// On boss stages the label is moved 30 units lower every time this runs, so
+				// calling the intro twice shifts it twice.
+				if ( cc65088133ed4b2a85ec60f38e3984f1d.IsBossStage() ) {
+					// Boss Name UI
+					delay += CORRECT_DELAY;
+					GameObject boss_hp = c76fa2c04ff5b8d9ec52a39e00b7d96f4.gameObject;
+					
+					SetTweenPosition( boss_hp, 
+									 new Vector3( IN_GAME_UI_X_INIT_VALUE, 
+												  IN_GAME_UI_Y_INIT_VALUE,
+												  IN_GAME_UI_DEPTH_VALUE ),
+									 new Vector3( IN_GAME_UI_X_HERE_VALUE,
+												  IN_GAME_UI_Y_HERE_VALUE,
+												  IN_GAME_UI_DEPTH_VALUE ),
+									fade_ani_time, delay );
+					SetFadeInOut( boss_hp, fade_delay, delay, fade_delay, false );
+					
+					Vector3 labelPos = c2262a411906a7ace080aad6acdc222eb.transform.localPosition;
+					c2262a411906a7ace080aad6acdc222eb.transform.localPosition = new Vector3( labelPos.x, labelPos.y - 30f, labelPos.z );
+					
+					// BOSS HP bar
+					c76fa2c04ff5b8d9ec52a39e00b7d96f4.FindChild("Hpbar").GetComponent<UISprite>().spriteName = "minigauge002";
+				} else {
+					// On non-boss PvE stages the boss bar is hidden unless IsWTFGameType is true.
+					if ( !cc65088133ed4b2a85ec60f38e3984f1d.IsWTFGameType() ) {
+						c76fa2c04ff5b8d9ec52a39e00b7d96f4.localPosition = UI_HIDE_POS;
+					}
+				}
+			}
+			
+			// The skill intro motion uses the delay as it stands here, so it starts together with
+			// the boss or HP bar and before the timer.
+			SkillManager.PlayIngameIntroMotion( delay );
+
+			// Time
+			delay += CORRECT_DELAY;
+			GameObject gameTimer = transform.FindChild("Top_System/Top_System/Remaining_Time").gameObject;
+			SetTweenPosition( gameTimer, 
+							new Vector3( IN_GAME_UI_X_INIT_VALUE,
+										 IN_GAME_UI_Y_INIT_VALUE,
+										 IN_GAME_UI_DEPTH_VALUE ),
+							new Vector3( IN_GAME_UI_X_HERE_VALUE,
+										 IN_GAME_UI_Y_HERE_VALUE,
+										 IN_GAME_UI_DEPTH_VALUE ),
+							fade_ani_time, delay );
+			SetFadeInOut( gameTimer, fade_delay, delay, fade_delay, false );
+			
+			// Back Button
+			bool isGstarMenberShip = AbstractSingleton<MainManager>.Instance.isGstar;
+			if( cc65088133ed4b2a85ec60f38e3984f1d.IsOutGameBattle() ) {
+				cc644906fc8a6fc2f2e7fe77a4ce9161b.transform.localPosition = UI_HIDE_POS;
+			} else {
+				delay += CORRECT_DELAY;
+				
+				// The back button's x position depends on isGstar: 273 when it is set, 159 when it
+				// is not. The button always slides down from y 517 to y 335.
+				float pos_x = ( isGstarMenberShip == true ) ? 
+								273f : 159f;
+				
+				SetTweenPosition( cc644906fc8a6fc2f2e7fe77a4ce9161b, 
+								 new Vector3( pos_x, 517, IN_GAME_UI_DEPTH_VALUE ),
+								 new Vector3( pos_x, 335, IN_GAME_UI_DEPTH_VALUE ),
+								fade_ani_time, delay );
+				SetFadeInOut( cc644906fc8a6fc2f2e7fe77a4ce9161b, fade_delay, delay, fade_delay, false );
+			}
+
+			// Star preview
+			if( cc65088133ed4b2a85ec60f38e3984f1d.CanShowStarPreivew() ) {
+				delay += CORRECT_DELAY;
+				SetTweenPosition( cc2316cb54839f592140a3cddfb0240dd.gameObject, 
+				                 new Vector3( IN_GAME_UI_X_INIT_VALUE, 
+											  IN_GAME_UI_Y_INIT_VALUE, 
+											  IN_GAME_UI_DEPTH_VALUE ), 
+				                 new Vector3( IN_GAME_UI_X_HERE_VALUE, 
+											  IN_GAME_UI_Y_HERE_VALUE, 
+											  IN_GAME_UI_DEPTH_VALUE ), 
+				                 fade_ani_time, delay );
+				SetFadeInOut( cc2316cb54839f592140a3cddfb0240dd.gameObject, fade_delay, delay, fade_delay, false );
+			}
+
+#region SET FADE-OUT AT ARENA START MESSAGE
+			// The arena start message starts 0.35 after the last element and is removed when its
+			// tween finishes.
+			delay += 0.35f;
+			SetFadeInOut( cd3fe68d206bc43c584b617c17f705893.gameObject, fade_delay, delay, 1.2f, true );
+#endregion
+			
+#region INIT BUFF & ITEMS BUTTON
+			// Prop
+			PlayPropMotion( PROP_TYPE.BUFF, false );
+			
+			// Items
+			PlayPropMotion( PROP_TYPE.ITEM, false );
+#endregion
+			
+			SetArenaStage();
+		}
+	}
+	
+	/// <summary>
+	/// Tweenes the alpha.
+	/// </summary>
+	/// <param name='target'>
+	/// Target.
+	/// </param>
+	/// <param name='duration'>
+	/// Duration.
+	/// </param>
+	/// <param name='delay'>
+	/// Delay.
+	/// </param>
+	/// <param name='alpha'>
+	/// Alpha.
+	/// </param>
+	/// <param name='autoDestroyOnFinished'>
+	/// Auto destroy on finished.
+	/// </param>
+	public void SetFadeInOut( GameObject target, 
+							float duration = 0.5f, 
+							float delay = 0.5f, 
+							float alpha = -1f, 
+							bool autoDestroyOnFinished = false )
+	{
+		UI_TweenAlpha tween = target.GetComponent<UI_TweenAlpha>();
+		if( null == tween ) {
+			tween = target.AddComponent<UI_TweenAlpha>();
+		}
+		
+		// The fade always runs from the init alpha to the max alpha. The alpha parameter is passed
+		// on only as the fade-out delay.
+		tween.from = IN_GAME_UI_FADE_ALPHA_INIT_VALUE;
+		tween.to = IN_GAME_UI_FADE_ALPHA_MAX_VALUE;
+		tween.duration = duration;
+		tween.startDelay = delay;
+		tween.initFadeOutDelay = alpha;
+		tween.Restart( true, autoDestroyOnFinished);
+	}
+	
+	/// <summary>
+	/// Sets the tween position.
+	/// </summary>
+	/// <param name='target'>
+	/// Target.
+	/// </param>
+	/// <param name='from'>
+	/// From.
+	/// </param>
+	/// <param name='to'>
+	/// To.
+	/// </param>
+	/// <param name='duration'>
+	/// Duration.
+	/// </param>
+	/// <param name='delay'>
+	/// Delay.
+	/// </param>
+	public void SetTweenPosition( GameObject  target, 
+								Vector3 from, 
+								Vector3 to,
+								float duration = 0.5f,
+								float delay = 0f )
+	{
+		TweenPosition tween = target.GetComponent<TweenPosition>();
+		if ( null == tween ) {
+			tween = target.AddComponent<TweenPosition>();
+		}
+		
+		// The tween is reset and the object is placed at from before the tween plays, so no frame
+		// shows it at its old position while the delay runs.
+		tween.Reset();
+		target.transform.localPosition = from;
+		tween.from = from;
+		tween.to = to;
+		tween.duration = duration;
+		tween.delay = delay;
+		tween.Play();
+	}
+	
+	/// <summary>
+	/// Sets the scaling effect.
+	/// </summary>
+	/// <param name='target'>
+	/// Target.
+	/// </param>
+	/// <param name='isLargely'>
+	/// Is largely.
+	/// </param>
+	/// <param name='isAutoRestore'>
+	/// Is auto restore.
+	/// </param>
+	/// <param name='duration'>
+	/// Duration.
+	/// </param>
+	/// <param name='forCreation'>
+	/// For creation.
+	/// </param>
+	public void SetScalingEffect( GameObject target, 
+								bool isLargely = true, 
+								bool isAutoRestore = false, 
+								float duration = 0.15f, 
+								bool forCreation = false )
+	{
+		Vector3 maxValue = new Vector3(
+									 IN_GAME_UI_SCALE_MAX, 
+									 IN_GAME_UI_SCALE_MAX, 
+									 IN_GAME_UI_SCALE_MAX );
+		
+		TweenScale tween = target.GetComponent<TweenScale>();
+		if( null == tween ) {
+			tween = target.AddComponent<TweenScale>();
+		} else {
+			tween.enabled = true;
+		}
+		
+		// The callback is cleared on every call, so a restore callback from an earlier grow tween
+		// does not fire again.
+		tween.callWhenFinished = string.Empty;
+		tween.eventReceiver = null;
+		
+		if (forCreation) {
+			// With forCreation, the tween is only added or disabled and nothing plays.
+			tween.enabled = false;
+		} else {
+			if ( isLargely ) {
+				tween.scale = Vector3.one;
+				tween.from = Vector3.one;
+				tween.to = maxValue;
+				if ( isAutoRestore ) {
+					// With auto restore, the finish callback calls SetScalingEffect on this
+					// object's receiver with default arguments, which scales up again instead of
+					// shrinking.
+					tween.callWhenFinished = "SetScalingEffect";
+					tween.eventReceiver = gameObject;
+				}
+			} else {
+				tween.scale = maxValue;
+				tween.from = maxValue;
+				tween.to = Vector3.one;
+			}
+			
+			tween.duration = duration;
+			tween.Reset();
+			tween.Play();
+		}
+	}
+}

@@ -1,0 +1,31 @@
+using ZepetoEnum;
+
+public class LanguageChangeCommand : Command
+{
+    public LanguageChangeCommand()
+        : base()
+    {
+    }
+
+    public override void Request(ZPacketOut _data)
+    {
+        _data.StartPacket(true);
+    }
+
+    public override void Received(ZPacketIn _data)
+    {
+        int result = 0;
+        result = _data.ReadInt();
+
+        if (result == (int)eNET_ERROR.ERROR_NONE)
+        {
+            // The returned value is only logged. Nothing local changes on success or failure.
+            byte language = _data.ReadByte();       // 국가코드
+            AbstractSingleton<Logger>.Instance.Trace(ToString() + " result " + language);
+        }
+        else
+        {
+            AbstractSingleton<Logger>.Instance.Error(ToString() + " result " + result);
+        }
+    }
+}

@@ -1,0 +1,347 @@
+using UnityEngine;
+using CallbackDefs;
+
+public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
+{
+	public void ShowSaleEventPopup()
+	{
+		if (AbstractSingleton<GameDB>.Instance.GetMyGameDB().useRENRELIAEvent)
+		{
+			AbstractSingleton<MainManager>.Instance.platform.LinkToEvent();
+			return;
+		}
+		
+		c2f60b6d8000435442a0b818aca158ed2 = true;
+		c26e2c9f9692f24b287f3ed452a8992ef = true;
+		c704f8005c39a64e6bde4353b15cd9f28 = true;
+		cc3b9f1392da616107cecc29f60e8cee0 = true;
+		
+		StartCheckPopup();
+		CheckPopup();
+	}
+	
+	public void ShowLimitedSaleEventPopup()
+	{
+		c2f60b6d8000435442a0b818aca158ed2 = true;
+		StartCheckPopup();
+		CheckPopup();
+	}
+	
+	public void ShowPackageSaleEventPopup()
+	{
+		c26e2c9f9692f24b287f3ed452a8992ef = true;
+		StartCheckPopup();
+		CheckPopup();
+	}
+	
+	public void CheckPopupBody()
+	{
+		if (c2f60b6d8000435442a0b818aca158ed2)
+		{
+			ShowLimitedSalePopup(true, false);
+			return;
+		}
+		
+		if (c26e2c9f9692f24b287f3ed452a8992ef)
+		{
+			ShowPackageSalePopup(true, false);
+			return;
+		}
+		if (c267f507e7059aaf08ebbbd58e9690efc)
+		{
+			ShowAttendanceUIBody(true);
+			return;
+		}
+        
+       if (c6d7327b93e6b06bed0a715c6353aefd0 != null && c6d7327b93e6b06bed0a715c6353aefd0.Count > 0)
+        {
+            CheckEventPopup(null);
+            return;
+        }
+        
+        if (c5609b625ec0af32c9e1cf11f42195c6e == false && Network.Instance.GetMyInfo().partnerGachaData != null && Network.Instance.GetMyInfo().partnerGachaData.Length > 0)
+        {
+			AbstractSingleton<MainManager>.Instance.CheckMaskLayer().ShowMessagePopupForJustText(AbstractSingleton<GameDB>.Instance.GetStringData2("gacha_remain_dr_hospital_containing"), AbstractSingleton<GameDB>.Instance.GetStringData2("gacha_remain_dr_title"), false, gameObject, "ShowUnFinishedPartnerGacha", UIWidget.Pivot.Center, AbstractSingleton<GameDB>.Instance.GetStringData2("gacha_remain_dr_button"), string.Empty, null, false);
+			return;
+        }
+		
+		bool shouldShowMainBuilding = false;
+		
+		if (c44fbe630d2df4b8f74fbba5596412656 != null && c44fbe630d2df4b8f74fbba5596412656.uuiddb == Network.Instance.GetMyInfo().uuiddb)
+		{
+			if (null != cafd6ba0a3079a3abe02e744842db0c65)
+			{
+				if (c44fbe630d2df4b8f74fbba5596412656.IsNoneClearFirstStage() || c987b237245b6e10b29f8a156a92d9224)
+				{
+					cafd6ba0a3079a3abe02e744842db0c65.ShowNewDrTutorial(c987b237245b6e10b29f8a156a92d9224 == true);
+					shouldShowMainBuilding = true;
+					c987b237245b6e10b29f8a156a92d9224 = false;
+				}
+			}
+		}
+		
+		if(MainManager.LastStageResult.Win == AbstractSingleton<MainManager>.Instance.stageResultWin)
+		{
+			if(!AbstractSingleton<MainManager>.Instance.CheckMaskLayer().IsMaskLayerShown())
+			{
+				AbstractSingleton<MainManager>.Instance.stageResultWin = MainManager.LastStageResult.None;
+				
+#if UNITY_ANDROID || UNITY_IPHONE
+				if (StageFailGuidePopupUI.CanShowGuidePopup(Network.Instance.GetMyInfo()))
+					ShowStageFailGuidePopup(true);
+#endif
+				return;
+			}
+		}
+		
+		if (Network.Instance.GetMyInfo().partnerGachaData == null || Network.Instance.GetMyInfo().partnerGachaData.Length <= 0)
+		{
+			if (AbstractSingleton<MainManager>.Instance.CheckMaskLayer().IsAnyGUIShown() == false)
+			{
+				if (isFriendLobby == false)
+				{
+					if (DoctorAfter.CheckDrAfterFirstCure(true))
+					{
+						SceneDialogue.InitDialogue(0);
+						return;
+					}
+					if (SceneDialogue.ShouldShowOnRegameFirstCure())
+					{
+						SceneDialogue.InitDialogue(1);
+						return;
+					}
+					if (SceneDialogue.CheckPlayForMainBuilding(Network.Instance.GetMyInfo().lastStage, null, 0) ||
+							 SceneDialogue.CheckPlayByMapForPartner(null) ||
+							 SceneDialogue.CheckPlayForMainGate(c2e2f9dc1f44f838c0f2114bdb3a67d41, shouldShowMainBuilding) ||
+							 SceneDialogue.CheckPlayForStageReady(Network.Instance.GetMyInfo().lastStage))
+					{
+						NowCutScene(true);
+					}
+					else if (c918ac91af415dfcb03a3e3bc7bc87a77)	//패키지 파트너 가챠 결제하고 로비로 온 경우
+					{
+						UpsightControl.DoTracking("75e0be15", true);
+						c918ac91af415dfcb03a3e3bc7bc87a77 = false;
+					}
+				}
+
+				
+				c2e2f9dc1f44f838c0f2114bdb3a67d41 = 0;
+				return;
+			}
+		}
+	}
+	
+	public void CheckEventPopup(object data)
+	{
+		if (c6d7327b93e6b06bed0a715c6353aefd0 == null || c6d7327b93e6b06bed0a715c6353aefd0.Count <= 0)
+		{
+            if (null != cc56d035af32dd3482636ba9008a570a0)
+            {
+                if (cc56d035af32dd3482636ba9008a570a0.gameObject.activeInHierarchy)
+                    cc56d035af32dd3482636ba9008a570a0.gameObject.SetActive(false);
+            }
+            c704f8005c39a64e6bde4353b15cd9f28 = false;
+            CheckPopupBody();
+			return;
+		}
+		ShowEventPopup();
+	}
+	
+	public void ShowEventPopup()
+	{	
+		if (null == cc56d035af32dd3482636ba9008a570a0)
+		{
+			GameObject popupGO = Instantiate(AbstractSingleton<ResourceManager>.Instance.GetRes(CONSTANTS.PREFAB_EVENT_POPUP, typeof(GameObject), false, null)) as GameObject;
+			popupGO.transform.parent = transform;
+			popupGO.transform.localScale = Vector3.one;
+			popupGO.transform.localPosition = new Vector3(0.0f, 0.0f, -200.0f);
+			popupGO.SetActive(false);
+			
+			cc56d035af32dd3482636ba9008a570a0 = popupGO.GetComponent<EventPopupUIControl>();
+			cc56d035af32dd3482636ba9008a570a0.SetCloseCallback(new CallbackHandler(gameObject, "CheckEventPopup", true));
+		}
+		
+        if (!cc56d035af32dd3482636ba9008a570a0.gameObject.activeInHierarchy)
+        {
+        	cc56d035af32dd3482636ba9008a570a0.gameObject.SetActive(true);
+        }
+            
+		if (c6d7327b93e6b06bed0a715c6353aefd0[0].CanShowViewType())
+		{
+			if (c704f8005c39a64e6bde4353b15cd9f28 || Preference.CanShowEventPopup(c6d7327b93e6b06bed0a715c6353aefd0[0].eventNo) == true)
+			{
+				cc56d035af32dd3482636ba9008a570a0.SetEvent(c6d7327b93e6b06bed0a715c6353aefd0[0].eventNo, c6d7327b93e6b06bed0a715c6353aefd0[0].title, c6d7327b93e6b06bed0a715c6353aefd0[0].contents1, c6d7327b93e6b06bed0a715c6353aefd0[0].endDate, 
+					c6d7327b93e6b06bed0a715c6353aefd0[0].imagePath1, c6d7327b93e6b06bed0a715c6353aefd0[0].url1);
+				c6d7327b93e6b06bed0a715c6353aefd0.RemoveAt(0);
+			}
+			else
+			{
+				c6d7327b93e6b06bed0a715c6353aefd0.RemoveAt(0);
+				CheckEventPopup(null);
+			}
+		}
+		else
+		{
+			c6d7327b93e6b06bed0a715c6353aefd0.RemoveAt(0);
+			CheckEventPopup(null);
+		}
+	}
+	
+	public void ShowLimitedSalePopup(bool show, bool closeAndShowShop = false)
+	{
+		c2f60b6d8000435442a0b818aca158ed2 = false;
+		if (show)
+		{
+			if (null == ce15f7c93639593b44d4a9b4bf1052b52)
+			{
+				GameObject limitedSalePopup = Instantiate(AbstractSingleton<ResourceManager>.Instance.GetRes(CONSTANTS.PREFAB_LIMITED_SALE_POPUP, typeof(GameObject), false, null)) as GameObject;
+				limitedSalePopup.transform.parent = transform;
+				limitedSalePopup.transform.localScale = Vector3.one;
+				limitedSalePopup.transform.localPosition = new Vector3(0.0f, 0.0f, -200.0f);
+				limitedSalePopup.SetActive(false);
+				
+				ce15f7c93639593b44d4a9b4bf1052b52 = limitedSalePopup.GetComponent<LimitedSalePopupUIControl>();
+			}
+			
+			ce15f7c93639593b44d4a9b4bf1052b52.SetProductList(c2d7dcb26d446bb9759a938a3faf46516);
+			ce15f7c93639593b44d4a9b4bf1052b52.gameObject.SetActive(true);
+		}
+		else
+		{
+			if (ce15f7c93639593b44d4a9b4bf1052b52 != null)
+			{
+				Destroy(ce15f7c93639593b44d4a9b4bf1052b52.gameObject);
+			}
+			
+			ce15f7c93639593b44d4a9b4bf1052b52 = null;
+			
+			if (closeAndShowShop)
+			{
+				AbstractSingleton<MainManager>.Instance.CheckMaskLayer().ShowMenu(false, 1);
+			}
+			else
+			{
+				CheckPopupBody();				
+			}
+		}
+	}
+	
+	public void ShowPackageSalePopup(bool show, bool closeAndShowShop = false)
+	{
+		AbstractSingleton<Logger>.Instance.debugError("####DORRILIO#### ShowPackageSalePopup Called");
+		c26e2c9f9692f24b287f3ed452a8992ef = false;
+		if (show)
+		{
+			if (null == cf18564da06f28a904ab17d9fcc6ec7db)
+			{
+				GameObject packageSalePopup = Instantiate(AbstractSingleton<ResourceManager>.Instance.GetRes(CONSTANTS.PREFAB_PACKAGE_SALE_POPUP, typeof(GameObject), false, null)) as GameObject;
+				packageSalePopup.transform.parent = transform;
+				packageSalePopup.transform.localScale = Vector3.one;
+				packageSalePopup.transform.localPosition = new Vector3(0.0f, 0.0f, -200.0f);
+				packageSalePopup.SetActive(false);
+				
+				cf18564da06f28a904ab17d9fcc6ec7db = packageSalePopup.GetComponent<PackageSalePopupUIControl>();
+			}
+			
+			cf18564da06f28a904ab17d9fcc6ec7db.SetProductList(c6f7ba7d0ea2c3b1831992fa578ed9ddc);
+			cf18564da06f28a904ab17d9fcc6ec7db.gameObject.SetActive(true);
+		}
+		else
+		{
+			if (cf18564da06f28a904ab17d9fcc6ec7db != null)
+			{
+				Destroy(cf18564da06f28a904ab17d9fcc6ec7db.gameObject);
+			}
+			
+			cf18564da06f28a904ab17d9fcc6ec7db = null;
+			
+			if (closeAndShowShop)
+			{
+				AbstractSingleton<MainManager>.Instance.CheckMaskLayer().ShowMenu(false, 1);
+			}
+			else
+			{
+				CheckPopupBody();				
+			}
+		}
+	}
+	
+	public void ShowUnFinishedPartnerGacha()
+	{
+		c5609b625ec0af32c9e1cf11f42195c6e = true;
+		AbstractSingleton<MainManager>.Instance.CheckMaskLayer().ShowPartnerGachaUI(true, Network.Instance.GetMyInfo().partnerGachaData, 0, 0);
+	}
+	
+	public void ShowAttendanceUIBody(bool show)
+	{
+		c267f507e7059aaf08ebbbd58e9690efc = false;
+		if (null == c913ed8a7e0c5bb0e757c9d89f3c7cc9b)
+		{
+			GameObject attendanceUIGO = Instantiate(AbstractSingleton<ResourceManager>.Instance.GetRes(CONSTANTS.PREFAB_ATTENDANCE_UI, typeof(GameObject), false, null)) as GameObject;
+			attendanceUIGO.transform.parent = transform;
+			attendanceUIGO.transform.localScale = Vector3.one;
+			attendanceUIGO.transform.localPosition = new Vector3(0.0f, 0.0f, -200.0f);
+			attendanceUIGO.SetActive(false);
+			
+			c913ed8a7e0c5bb0e757c9d89f3c7cc9b = attendanceUIGO.GetComponent<AttendanceUIControl>();
+		}
+		
+		if (show && c8ab9433194d0782e0141c0158679d214 != null)
+		{
+			c913ed8a7e0c5bb0e757c9d89f3c7cc9b.gameObject.SetActive(true);
+			c913ed8a7e0c5bb0e757c9d89f3c7cc9b.SetAttendanceInfo(c8ab9433194d0782e0141c0158679d214);
+		}
+		
+		if (show == false)
+		{
+			Destroy(c913ed8a7e0c5bb0e757c9d89f3c7cc9b.gameObject);
+			c913ed8a7e0c5bb0e757c9d89f3c7cc9b = null;
+			CheckPopupBody();
+		}
+	}
+	
+	public void GoToLabSceneAfterLoading(int labInitDoctorID = 0, CommonItem targetItem = null, bool forTutorial = false)
+	{
+		GoToSceneAfterLoading(true, labInitDoctorID, targetItem, forTutorial);
+	}
+	
+	public void GoToSceneAfterLoading(bool moveToRandom, int labInitDoctorID = 0, CommonItem targetItem = null, bool forTutorial = false)
+	{
+		if ((SceneType.Home == cefbb214ce76235d6dc8c189574025465) || (SceneType.Laboratory == cefbb214ce76235d6dc8c189574025465))
+		{
+			c1f5540729e264e6df2721bfc2181281f = cefbb214ce76235d6dc8c189574025465;
+		}
+		else
+		{
+			c1f5540729e264e6df2721bfc2181281f = SceneType.Home;
+		}
+		cf067f7fb5be2c9e55d5b73f977cd2ca1 = labInitDoctorID;
+		c7696b7a07945a70bbff63322b3a043d3 = targetItem;
+		c5e634b0812320626ce047e97b5b84a8c = forTutorial;
+		
+		ChangeSceneAfterLoading(SceneType.Laboratory, moveToRandom, false);
+	}
+	
+	public void NowCutScene(bool on)
+	{
+		nowCutScene = on;
+		AbstractGlobalInstance<PlasmaFusion>.GetInstance().EnableTouch(on == false);
+		if (on == false && SceneType.CutScene == cefbb214ce76235d6dc8c189574025465)
+		{
+			c98e10a7def6adac529cd151ed4c3b488.gameObject.SetActive(false);
+		}
+	}
+	
+	public void ShowTopBar(bool show = true)
+	{
+		AbstractGlobalInstance<CommonUITopBar>.GetInstance().ShowTopBar(show);
+	}
+	
+	private void ChangeLabCutScene()
+	{
+		c98e10a7def6adac529cd151ed4c3b488.gameObject.SetActive(true);
+		ChangeSceneAfterLoading(SceneType.Laboratory, true, true);
+		
+		NowCutScene(true);
+	}
+}

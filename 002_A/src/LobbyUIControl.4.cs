@@ -1,0 +1,375 @@
+using UnityEngine;
+using System.Collections.Generic;
+using GlobalDefine;
+using UTIL;
+
+public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
+	
+	public	void				GoLabCallback()
+	{
+		ProcGoLab((Constants.MENU_BUTTON_SE != 0));
+		
+		c9072cc4be2da4db647de3fca22a594b5 = (_checkSeq != 0);
+		if ( c4f1fb10a09acf2585dee2ebe4d1abfb5 != null )
+		{		
+			// The old banner object is removed before SetEndBanner runs.
+			Destroy(c4f1fb10a09acf2585dee2ebe4d1abfb5.gameObject);
+			SetEndBanner((_bbyumUpdate != 0));
+		}
+		if ( !isFriendLobby )
+		{
+			// A pending intro cutscene wins over every other return path. The early return skips
+			// the bottom UI and doctor setup below.
+			if ( IntroLabObject.CheckToPlayIntroLab() == true || FirstFusionLabObject.CheckToPlayIntroLab() == true )
+			{
+				NowCutScene(SceneType.FUSION, (_useMainScreen != 0), (_useMainScreen != 0));	// lab을 재생한다.
+				NowCutScene((_inboxScene != 0));
+				return;
+			}
+			if ( c5e634b0812320626ce047e97b5b84a8c == true && cf067f7fb5be2c9e55d5b73f977cd2ca1 != _any && cf067f7fb5be2c9e55d5b73f977cd2ca1 != 0 )
+			{
+				if ( DoctorAfter.CheckPlay( cf067f7fb5be2c9e55d5b73f977cd2ca1 ) )
+				{
+					// The pending doctor state is reset before the cutscene starts, so returning
+					// to the lab later does not trigger it again.
+					c7696b7a07945a70bbff63322b3a043d3 = null;
+					cf067f7fb5be2c9e55d5b73f977cd2ca1 	= _1;
+					c5e634b0812320626ce047e97b5b84a8c 		= (_falset != 0);
+					ChangeLabCutScene();
+					return;
+				}
+			}
+			if(SceneDialogue.CheckSpecialEvent(Network.Instance.lastWinBattleStage) || 
+				SceneDialogue.CheckSpecialEvent(Network.Instance.lastWinBattleStage, (int)Constants.SDE.GROW_PET) || // 특정 펫이 성체가 되면 실행하게
+				SceneDialogue.CheckSpecialEvent(Network.Instance.lastWinBattleStage, (int)Constants.SDE.AFTER_BATTLE)) // 필드에 따른 사후 이벤트 실행되게
+			{
+				NowCutScene((_useMainScreen != 0));
+				return;
+			}
+			else if ( DoctorAfter.CheckPlayLast((Constants.USE_MAIN_SCREEN != 0)) )
+			{
+				ChangeLabCutScene();
+				return;
+			}
+		}
+
+		// Touch is enabled only when the lobby flag equals MENU_BUTTON_SE.
+		PlasmaFusion.Instance.EnableTouch((isFriendLobby ? 1 : 0) == (int)Constants.MENU_BUTTON_SE);
+		PlasmaFusion.Instance.ProcActiveBottomUI(isFriendLobby);
+		CommonUIBottomBtn.Instance.ProcChangeBottomUI((_isInbox != 0), (_isBattle != 0), (_isBotTomUI != 0), (_isTopAndBotTomUI != 0));
+		c98e10a7def6adac529cd151ed4c3b488.gameObject.SetActive(Constants.MENU_BUTTON_SE != 0);
+	
+		// A value of 0 or _any means no doctor is pending.
+		if ( (cf067f7fb5be2c9e55d5b73f977cd2ca1 != 0) && (cf067f7fb5be2c9e55d5b73f977cd2ca1 != _any) )
+		{				
+			c98e10a7def6adac529cd151ed4c3b488.UseMainScreen(Constants.MENU_BUTTON_CHANGEGO == Constants.MENU_BUTTON_CHANGEGO);
+			AbstractSingleton<Logger>.Instance.LogWarning ("[F] LobbyUIControl::GoLabCallback() doctor : " + cf067f7fb5be2c9e55d5b73f977cd2ca1 + ", _bDoctorUI : " + c5e634b0812320626ce047e97b5b84a8c);
+			
+			// FindDoctor's result is used without a null check, so the id must belong to a doctor
+			// that exists.
+			Doctor doc = PlasmaFusion.Instance.FindDoctor(cf067f7fb5be2c9e55d5b73f977cd2ca1);
+			PlasmaFusion.Instance.HideDoctorNameTag();
+			
+			doc.Touch(c7696b7a07945a70bbff63322b3a043d3, (Constants.USE_MAIN_SCREEN != 0));
+			
+			c7696b7a07945a70bbff63322b3a043d3 = null;
+			// The id is reset to _any after the touch, so it is handled only once.
+			cf067f7fb5be2c9e55d5b73f977cd2ca1 = _any;
+			CommonUITopBar.Instance.UpdateTopUI((_TopHpMpUI != 0));
+		}
+		else
+		{
+			c98e10a7def6adac529cd151ed4c3b488.UseMainScreen(Constants.MENU_BUTTON_CHANGEGO == Constants.MENU_BUTTON_CHANGEGO);
+			PlasmaFusion.Instance.ShowDoctorNameTag();
+		}
+	}
+	
+	public void				SetupLabCutScene()
+	{
+		if ( cefbb214ce76235d6dc8c189574025465 == SceneType.FIELD_MAP )
+		{
+			NowCutScene(SceneType.FUSION, (_useMainScreen != 0), (_isInbox != 0));
+		}
+		else if ( cefbb214ce76235d6dc8c189574025465 == SceneType.FUSION )
+		{
+			NowCutScene(SceneType.FUSION, (_useMainScreen != 0), (_useMainScreen != 0));
+		}
+		
+		// Characters from the previous setup are destroyed first so that repeated calls do not
+		// stack duplicates on the stands.
+		if ( c5be84ea95506a130170fc510b5ead0a8 != null )
+		{
+			foreach (GameObject t in c5be84ea95506a130170fc510b5ead0a8)
+			{
+				Destroy(t);
+			}
+			c5be84ea95506a130170fc510b5ead0a8.Clear();
+		}
+		
+		// The initializer lists five values, so this compiles only while DOCTOR_SEQ_MAX is 5.
+		bool[] bActived = new bool[Constants.DOCTOR_SEQ_MAX]{false,false,false,false,false};
+		List<Player> myCharacters = Network.Instance.GetMyCharacters();
+		// i_1 is the next free stand slot and is shared by both loops. Placeholders continue after
+		// the owned characters, so the two slot arrays need one entry per placed character.
+		int i_1 = 0;
+		foreach ( Player pp in myCharacters )
+		{
+			// byClass is used as a 1-based index, so every character's class must be between 1 and
+			// DOCTOR_SEQ_MAX, or this throws. A duplicate class only sets the same flag again.
+			bActived[pp.byClass-1] = true;
+			// The player's own class is marked active but takes no slot, because that character is
+			// not spawned here.
+			if ( pp.byClass == Network.Instance.GetMyInfo().byClass )
+				continue;
+			
+			GameObject player = MainManager.CreateOtherPlayer(pp, false, false, true, true); 
+			player.transform.parent			= cd6c277767c9c2764ffbff4f6feb0f5d5[i_1].transform;
+			player.transform.localPosition	= Vector3.zero;
+			player.transform.localRotation	= Quaternion.identity;
+			
+			Transform t				= c1baad15634e4aacdac6979e955334bbb[i_1];
+			if ( t != null )
+			{
+				t.gameObject.SetActive( Constants.USE_MAIN_SCREEN == Constants.USE_MAIN_SCREEN );
+			}
+			
+			c5be84ea95506a130170fc510b5ead0a8.Add(player);
+			i_1++;
+		}
+		
+		for ( int i=0; i < (int)Constants.DOCTOR_SEQ_MAX; i++ )
+		{
+			if ( bActived[i] == false )
+			{
+				// seq turns the 0-based flag index back into the 1-based class number that
+				// GetAnyPlayerInfo and DOCTOR_SEQ expect.
+				int seq = i+1;				
+				if ( seq == (int)Constants.DOCTOR_SEQ.CJM && AbstractSingleton<GameDB>.Instance.GetConfig().useScientist == false)
+					continue;
+				Player pp = MainManager.GetAnyPlayerInfo(i+1, (byte)Constants.GRADE.GRADE_1, Constants.RETURN_0, Constants.RETURN_0, true);
+				// The slot stores the 0-based index, not the stand position i_1.
+				pp.slot = (byte)i;
+				GameObject player = MainManager.CreateOtherPlayer(pp, false, false, true, true); 
+				player.transform.parent			= cd6c277767c9c2764ffbff4f6feb0f5d5[i_1].transform;
+				player.transform.localPosition	= Vector3.zero;
+				player.transform.localRotation	= Quaternion.identity;
+				
+				Transform t				= c1baad15634e4aacdac6979e955334bbb[i_1];
+				if ( t != null )
+				{
+					t.gameObject.SetActive( Constants.USE_MAIN_SCREEN == Constants.USE_MAIN_SCREEN );
+				}
+				
+				c5be84ea95506a130170fc510b5ead0a8.Add(player);
+				i_1++;
+			}
+		}
+	}
+
+	public void					RefreshPartnerPetSpace()
+	{
+		if ( c0d7c727476fb51bcc264031b6c4d9273 != null )
+		{
+			foreach ( GameObject pet in c0d7c727476fb51bcc264031b6c4d9273 )
+			{
+				Destroy(pet);
+			}
+			
+			c0d7c727476fb51bcc264031b6c4d9273.Clear();
+		}
+		
+		if ( c44fbe630d2df4b8f74fbba5596412656.partners != null && c44fbe630d2df4b8f74fbba5596412656.partners.Length > 0 )
+		{
+			// A new list is made only when partners exist. Otherwise the old list stays cleared,
+			// or stays null if it never existed.
+			c0d7c727476fb51bcc264031b6c4d9273 = new List<GameObject>();
+			int i=0;
+			float fAngle = 0, fdistance;
+			
+			foreach ( Player ppp in c44fbe630d2df4b8f74fbba5596412656.partners )
+			{
+				if ( ppp.status == (int)Constants.PARTNER_STATE.SPAWN )
+				{
+					GameObject createPrefab = MainManager.LoadPrefabObject(Prefabs.PartnerPetSpawn, ppp, true, false);
+					// Without the anchor the pet is still created and tracked, but it keeps the
+					// prefab's own placement.
+					if ( c274da50eb581e3c0ffaf49328c11e4c5 != null )
+					{
+						fAngle				= Defines.HALF_HALF;
+						// The lateral offset is measured from fAngle, so pets spread on either
+						// side of that point. The spacing is scaled twice by __DOUBLE__.
+						fdistance			= (i - fAngle) * Defines.__DOUBLE__ * Defines.__DOUBLE__;
+						Vector3 vMinusX		= (cbd154610ad420e104a39b5abb4b680f9 * Vector3.forward) * Defines.__DOUBLE__;
+						Vector3 vRight		= (cbd154610ad420e104a39b5abb4b680f9 * Vector3.right) * fdistance;					
+						createPrefab.transform.parent		= c274da50eb581e3c0ffaf49328c11e4c5.transform.parent;
+						createPrefab.transform.position		= c274da50eb581e3c0ffaf49328c11e4c5.transform.position + vMinusX + vRight;
+						createPrefab.transform.rotation		= cbd154610ad420e104a39b5abb4b680f9;
+					}
+					
+					c0d7c727476fb51bcc264031b6c4d9273.Add(createPrefab);
+					
+					// Only spawned pets advance i, so non-spawned partners leave no gaps in the
+					// row.
+					++i;
+				}
+			}
+			
+		}
+		
+		if ( c714c588980a0b7c3fd56ede201300b88 != null )
+		{
+			AbstractLogic logic		= c714c588980a0b7c3fd56ede201300b88.GetComponent<AbstractLogic>();
+			if ( logic != null )
+			{
+				logic.SetRenderAfterShow((_false != 0));
+			}
+		}
+		
+		RefreshPlayerInfo();
+		
+		// Only the player's own lobby refreshes the inventory controller.
+		if ( !isFriendLobby )// 자신의 로비
+		{
+			InventoryUIControl ctrl = AbstractGlobalInstance<InventoryUIControl>.Instance;
+			if ( null != ctrl )
+			{
+				ctrl.RefreshPlayerInfo();
+			}
+		}
+	}
+	
+	public 	void				RefreshPlayerInfo()
+	{
+		if(cefbb214ce76235d6dc8c189574025465 == SceneType.FIELD_MAP)
+		{	
+			cafd6ba0a3079a3abe02e744842db0c65.SetPlayerInfoUI(c44fbe630d2df4b8f74fbba5596412656, c3b18d91defb74f9c7ed1cbf8f436f8a8);
+		}
+		
+	}
+	
+	public void				RefreshPlayerNewContentsData()
+	{
+		if (!isFriendLobby)
+		{
+			Player current = Network.Instance.GetMyInfo();
+			if (current.partners != null && c44fbe630d2df4b8f74fbba5596412656.partners != null)
+			{
+				// Local spawn and standby entries replace the matching network entries. The search
+				// stops at the first uuiddb match, and partners that are not found keep the
+				// network data.
+				for (int i = 0; i < current.partners.Length; ++i)
+				{
+					for (int j = 0; j < c44fbe630d2df4b8f74fbba5596412656.partners.Length; ++j)
+					{
+						if (current.partners[i].uuiddb == c44fbe630d2df4b8f74fbba5596412656.partners[j].uuiddb)
+						{
+							if (current.partners[i].status == (int)Constants.PARTNER_STATE.SPAWN
+								|| current.partners[i].status == (int)Constants.PARTNER_STATE.STANDBY)
+							{
+								current.partners[i] = c44fbe630d2df4b8f74fbba5596412656.partners[j];
+							}
+							break;
+						}
+					}
+				}
+			}
+			
+			// The field is rebound to the network player after the merge, so everything below
+			// reads and writes the network copy.
+			c44fbe630d2df4b8f74fbba5596412656 = Network.Instance.GetMyInfo();
+			Player mine = c44fbe630d2df4b8f74fbba5596412656;
+			
+			// new info
+			if (mine.items != null)
+			{
+				if (mine.oldItems == null)
+				{
+					// On the first call everything is snapshotted and nothing counts as new.
+					// Array.Copy copies only references, so the snapshot shares the item objects.
+					mine.oldItems = new CommonItem[mine.items.Length];
+					System.Array.Copy(mine.items, mine.oldItems, mine.items.Length);
+					
+					foreach (CommonItem item in mine.items)
+					{
+						item.isNewItem = (_false != 0);
+					}
+				}
+				else
+				{
+					foreach (CommonItem item in mine.items)
+					{
+						foreach (CommonItem old in mine.oldItems)
+						{
+							// An item stays new unless an old entry matches on both uuid and
+							// itemid.
+							if (item.uuid == old.uuid
+								&& item.itemid == old.itemid)
+							{
+								item.isNewItem = (_false != 0);
+								break;
+							}
+						}
+					}
+				}
+			}
+			if (mine.partners != null)
+			{
+				if (mine.oldPartners == null)
+				{
+					mine.oldPartners = new Player[mine.partners.Length];
+					System.Array.Copy(mine.partners, mine.oldPartners, mine.partners.Length);
+					
+					foreach (Player partner in mine.partners)
+					{
+						partner.isNewPartner = (_false != 0);
+					}
+				}
+				else
+				{
+					foreach (Player partner in mine.partners)
+					{
+						foreach (Player old in mine.oldPartners)
+						{
+							// Partners are matched by uuiddb alone.
+							if (partner.uuiddb == old.uuiddb)
+							{
+								partner.isNewPartner = (_false != 0);
+								break;
+							}
+						}
+					}
+				}
+			}
+			
+			// friend/partner button enable by last stage & friend/partner count
+			if (mine.lastStage >= AbstractSingleton<GameDB>.Instance.GetConfig().showFriendButtonStage
+				|| Network.Instance.GetFriendCount() > _mnLT)
+			{
+				cafd6ba0a3079a3abe02e744842db0c65.ProcMenuButton(HomeUIControl.MENU_BUTTON_TYPE.FRIENDS, (_true != 0));
+			}
+			if (mine.lastStage >= AbstractSingleton<GameDB>.Instance.GetConfig().showPartnerButtonStage
+				|| (mine.partners != null && mine.partners.Length > _mnLT))
+			{
+				cafd6ba0a3079a3abe02e744842db0c65.ProcMenuButton(HomeUIControl.MENU_BUTTON_TYPE.MY_PET, (_true != 0));
+			}
+			
+			RefreshNewContentsUI();
+			
+			if (cebee44fa3053c3f197c505ac92b931d7 != null
+				&& cebee44fa3053c3f197c505ac92b931d7.gameObject.activeInHierarchy)
+			{
+				cebee44fa3053c3f197c505ac92b931d7.NotifyInventoryItem();
+			}
+		}
+		// This runs in a friend lobby as well, and then binds whatever player the field already
+		// holds.
+		if (null != c867da0c936b8da939991b0ecb7b4879f)
+		{
+			c867da0c936b8da939991b0ecb7b4879f.SetOwnerPlayer(c44fbe630d2df4b8f74fbba5596412656);
+			if (c867da0c936b8da939991b0ecb7b4879f.gameObject.activeInHierarchy)
+			{
+				c867da0c936b8da939991b0ecb7b4879f.ReloadPartner();
+			}
+		}
+	}
+}

@@ -1,0 +1,388 @@
+using UnityEngine;
+using System;
+using System.Collections.Generic;
+
+public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
+{
+	//진입 방
+	public void EnterLobby()
+	{
+		//try to find lobby grid node and login
+		if(c274da50eb581e3c0ffaf49328c11e4c5 != null && Network.Instance.loginResult == true) {
+
+				RefreshTopBarContents(true);
+
+				// The previous avatar is destroyed before a new one is made, so only one lobby
+				// avatar ever sits under the grid node.
+				if(c714c588980a0b7c3fd56ede201300b88 != null){
+					Destroy(c714c588980a0b7c3fd56ede201300b88);
+				}
+				
+				//create my player
+				if(isFriendLobby == false){
+					c714c588980a0b7c3fd56ede201300b88 = MainManager.CreateMyPlayer(false);
+
+					RefreshPlayerNewContentsData ();
+				}
+				else {
+					c714c588980a0b7c3fd56ede201300b88 = MainManager.CreateOtherPlayer(c44fbe630d2df4b8f74fbba5596412656, false, false, false, false);
+				}
+				// The lobby avatar is marked as not mine, even when it was made from the local
+				// player's own data.
+				c714c588980a0b7c3fd56ede201300b88.GetComponent<NetworkObject>().GetLogic().setIsMine( false );
+				
+				// Parenting to the grid node and resetting the local transform places the avatar
+				// exactly on the node, whatever transform it was spawned with.
+				c714c588980a0b7c3fd56ede201300b88.transform.parent = c274da50eb581e3c0ffaf49328c11e4c5.transform;
+				c714c588980a0b7c3fd56ede201300b88.transform.localPosition = Vector3.zero;
+				c714c588980a0b7c3fd56ede201300b88.transform.localRotation = Quaternion.identity;
+				c714c588980a0b7c3fd56ede201300b88.transform.localScale = Vector3.one;
+				
+				c3b18d91defb74f9c7ed1cbf8f436f8a8 = c714c588980a0b7c3fd56ede201300b88.GetComponent<Parameter>();
+				
+				RefreshPlayerInfo();
+
+				InitEarth ();
+
+				if( isFriendLobby == false ) {
+					ChangeAvatar ();
+				}
+		}
+		else {
+			//error
+			AbstractGlobalInstance<CommonUITopBar>.GetInstance().ShowTopBarCurrency(0, 0, 0, 0);
+			// Without a login or a grid node, the top bar shows zeros instead of stale values.
+			AbstractGlobalInstance<CommonUITopBar>.GetInstance().SetTopBarTicket(0);
+		}
+	}
+	
+	public GameObject GetMyLobbyPlayer()
+	{
+		return c714c588980a0b7c3fd56ede201300b88;
+	}
+	
+	public void SetGroundCollider()
+	{
+		if(c714c588980a0b7c3fd56ede201300b88 != null){
+			if(c274da50eb581e3c0ffaf49328c11e4c5 != null) {
+				c714c588980a0b7c3fd56ede201300b88.transform.parent = c274da50eb581e3c0ffaf49328c11e4c5.transform;
+				c714c588980a0b7c3fd56ede201300b88.transform.localPosition = Vector3.zero;
+				c714c588980a0b7c3fd56ede201300b88.transform.localRotation = Quaternion.identity;
+				c714c588980a0b7c3fd56ede201300b88.transform.localScale = Vector3.one;
+				c714c588980a0b7c3fd56ede201300b88.collider.enabled = true;
+			}
+		}	
+	}
+	
+	public void RefreshLobbyPlayerData()
+	{
+		GameObject player = GetPlayer();
+		if(player){
+			// This cast assumes the logic on "OtherPlayer" is a PlayerLogic. If it is not, the
+			// call below throws on null.
+			PlayerLogic logic = player.GetComponent<NetworkObject>().GetLogic() as PlayerLogic;			
+			logic.SetPlayerData(c44fbe630d2df4b8f74fbba5596412656, false, false, false);
+		}
+	}
+	
+	public void RefreshTopBarContents(bool withTicket)
+	{
+		// header
+		Player player = Network.Instance.GetMyInfo();
+		AbstractGlobalInstance<CommonUITopBar>.GetInstance().ShowTopBarCurrency(player.gold, player.cash, player.heart, player.PEB);
+		// The ticket count is updated only when asked for, so callers can refresh currency without
+		// touching the ticket display.
+		if( withTicket == true ) AbstractGlobalInstance<CommonUITopBar>.GetInstance().SetTopBarTicket(player.ticket);
+	}
+	
+	private GameObject GetPlayer()
+	{
+		// The "OtherPlayer" object is looked up by name once and then cached. If it does not
+		// exist, the lookup runs again on each call and may return null.
+		if(c804c1b5c2486f56dfdf4a6b82c354170==null)
+		{
+			c804c1b5c2486f56dfdf4a6b82c354170 = GameObject.Find("OtherPlayer");
+		}
+		return c804c1b5c2486f56dfdf4a6b82c354170;
+	}
+	
+	public void TouchMenuButton(GameObject sender)
+	{
+		if(!IsTouchable())
+		{
+			AbstractSingleton<Logger>.Instance.Warning("TouchMenuButton try fail : busy");
+			return;
+		}
+		
+		GameObject player = GetPlayer();
+		AbstractSingleton<Logger>.Instance.Log("TouchMenuButton try : " + sender.name);
+		
+		switch(sender.name)
+		{
+			case "Btn_StickerShop":
+			{
+			break;
+			}
+			case "MenuInfoButton":
+			{
+			ShowFriendList(true, null);
+			break;
+			}
+			case "InventoryButton":
+			{
+				if(isFriendLobby == true)
+				{
+					AbstractSingleton<MainManager>.Instance.GetUIManager().ShowFriendInfoUIBody(c44fbe630d2df4b8f74fbba5596412656, true);
+				}
+				else
+				{
+					ShowInventory(true, false);
+				}
+			break;
+			}
+			case "ShopButton":
+			{
+			ShowShop(true, 0, null, true);
+			break;
+			}
+			case "BookshelfButton":			
+			{
+			ShowBookshelf(true);
+			break;			
+			}
+			case "betButton":
+			{
+			ShowPrivateRoomList(true);
+			break;
+			}
+			case "GachaButton":
+			{
+			AbstractSingleton<MainManager>.Instance.LoadGachaInfo(true, 0);
+			break;
+			}
+			case "battleButton":
+			{
+			ChangeChannelType(true);
+			break;
+			}
+			case "OtherUserBattleButton":
+			{
+			AbstractSingleton<MainManager>.Instance.platform.LinkToEvent();
+			ShowSaleEventPopup();
+			}
+			break;
+		}
+		
+		// SetCurrentMenu runs for every button name, including ones with no matching case.
+		AbstractSingleton<MainManager>.Instance.SetCurrentMenu(sender.name);
+	}
+	
+	private void RefreshSoundButtonRotation()
+	{
+		if(c1a6f6166a7f6b8cb1b617060f9f359ab)
+		{
+			Transform target = c1a6f6166a7f6b8cb1b617060f9f359ab.transform;
+			float x = 0.0f;
+			float y = 0.0f;
+			int z;
+			if(AbstractSingleton<Sound>.Instance.IsSoundOn())
+			{
+				z = 0;
+			}
+			else
+			{
+				// Turning the sound button by 180 degrees is how the muted state is shown.
+				z = 180;
+			}
+			target.localEulerAngles = new Vector3(x, y, (float)z);
+		}
+	}
+	
+	public void TouchBattleModeButton(GameObject sender)
+	{
+		// Battle modes cannot be chosen while visiting a friend's lobby.
+		if (isFriendLobby == true) return;
+
+		if(!IsTouchable())
+		{
+			AbstractSingleton<Logger>.Instance.Warning("TouchBattleModeButton try fail : busy");
+			return;
+		}
+
+		AbstractSingleton<Logger>.Instance.Log("TouchBattleModeButton try : " + sender.name);
+		
+		GameObject player = GetPlayer();
+
+		// Any inventory held by the other-player object is cleared before a mode is chosen.
+		if(null != c804c1b5c2486f56dfdf4a6b82c354170 && c804c1b5c2486f56dfdf4a6b82c354170.GetComponent<InventoryBox>()) c804c1b5c2486f56dfdf4a6b82c354170.GetComponent<InventoryBox>().Clear ();
+			
+		c7130fb8b67fb64b3cd3e84f1c92cd7cc = sender.name;
+
+		// stageType is reset on every tap, and only an arena start sets it to ARENA again.
+		AbstractSingleton<MainManager>.Instance.stageType = 0;
+
+		switch(c7130fb8b67fb64b3cd3e84f1c92cd7cc)
+		{
+		case "NormalButton":
+			AbstractSingleton<MainManager>.Instance.gameMode = GameMode.PVE;
+		break;
+		
+		case "EventButton":
+			AbstractSingleton<MainManager>.Instance.gameMode = GameMode.PVE_EVENT;
+			break;
+
+		case "WorldButton":
+		{
+				int limitLevel = GameDB.Formula.GetWorldPlayLimitedLevel();
+				// A player whose level equals the limit may enter. The limit is also passed into
+				// the locale text for the refusal popup.
+				if(limitLevel <= Network.Instance.GetMyInfo().level)
+				{			
+					Preference.IsWorldOffPlayAll = false;
+					
+					if (null != cafd6ba0a3079a3abe02e744842db0c65)
+					{
+						cafd6ba0a3079a3abe02e744842db0c65.InitMoveDungeonButtons();
+					}	
+					
+					Network.Instance.SendDungeonUnlimitedReady( new CallbackHandler(this.gameObject, "SendWorldReadyCallback", true) );
+				}
+				else
+				{
+					string message = string.Format(AbstractSingleton<GameDB>.Instance.getLocaleString ("[New_UI]world_limit_text"), limitLevel);
+					AbstractSingleton<MainManager>.Instance.GetUIManager().ShowMessagePopupForJustText(string.Empty, message, true, null, null,
+																						UIWidget.Pivot.Center, string.Empty, string.Empty);
+				}
+		}
+		// World returns here rather than breaking, so the stage list load and SetCurrentMenu at
+		// the end of this method are skipped. The screen change happens in SendWorldReadyCallback.
+		return;
+
+		case "ArenaButton":
+		{
+			int limitLevel = GameDB.Formula.GetArenaPlayLimitedLevel();
+			if(limitLevel <= Network.Instance.GetMyInfo().level)
+			{			
+				Preference.IsWorldOffPlayAll = false;
+				
+				if (null != cafd6ba0a3079a3abe02e744842db0c65)
+				{
+					cafd6ba0a3079a3abe02e744842db0c65.InitMoveDungeonButtons();
+				}				
+				
+				// The callback is found by its method name as a string, so renaming
+				// SendArenaReadyCallback silently breaks the arena chain. The same holds for every
+				// CallbackHandler target in this file.
+				Network.Instance.SendArenaReady( new CallbackHandler(this.gameObject, "SendArenaReadyCallback", true) );
+			}
+			else
+			{
+				string message = string.Format(AbstractSingleton<GameDB>.Instance.getLocaleString ("[New_UI]arena_limit_text"), limitLevel);
+				AbstractSingleton<MainManager>.Instance.GetUIManager().ShowMessagePopupForJustText(string.Empty, message, true, null, null,
+																					UIWidget.Pivot.Center, string.Empty, string.Empty);
+			}
+		}
+		// Arena also returns early. Play continues through SendArenaReadyCallback, then
+		// SendArenaOpponentCallback, then TouchArenaStart.
+		return;
+		}
+
+
+		{
+			// Only EventButton reaches this request. NormalButton skips it, and World and Arena
+			// have already returned.
+			if ( c7130fb8b67fb64b3cd3e84f1c92cd7cc != "NormalButton" )
+			{
+			Network.Instance.LoadStageList( new CallbackHandler(this.gameObject, "StageViewCallback", true) );
+			}
+		}
+
+		AbstractSingleton<MainManager>.Instance.SetCurrentMenu(sender.name);
+	}
+
+	private void SendArenaReadyCallback(object data)
+	{
+		int result = (int)(data);
+		if(result == 1)
+		{		
+			SendArenaOpponent(true);
+		}
+	}
+	
+	private void SendArenaOpponentCallback(object data)
+	{
+		int result = (int)(data);
+		if(result == 1)
+		{
+			TouchArenaStart();
+		}
+	}
+	
+	//아레나 티켓 수 제한 체크
+	private void TouchArenaStart()
+	{
+		int max = GameDB.Formula.GetArenaMaxTicket();
+		// Play is allowed only while today's arena play count is strictly below the ticket
+		// maximum. For example, with a maximum of 5, counts 0 to 4 may play and 5 shows the
+		// insufficient-tickets popup.
+		if(max > Network.Instance.GetMyInfo().arenaPlayCount)
+		{
+			List<Player> lsArenaPlayer = Network.Instance.GetArenaOpponent();
+			// The opponent list must hold at least three entries, because the request below always
+			// takes the entry at index 2. With fewer, only an error is logged and no match starts.
+			if( 3 <= lsArenaPlayer.Count)
+			{
+				int myLevel = 2;
+				// The index held in myLevel is fixed at 2, so the third opponent in the list is
+				// always the one sent to the server.
+				Network.Instance.SendArenaStart(lsArenaPlayer[myLevel].uuiddb,  new CallbackHandler(this.gameObject, "SendArenaStartCallback", true));
+			}
+			else
+			{
+				//상대를 찾을수 없다.
+				AbstractSingleton<Logger>.Instance.Error("TouchArenaStart Opponent Error");
+			}
+		}
+		else
+		{
+			AbstractSingleton<MainManager>.Instance.GetUIManager().ShowMessagePopupForJustText(string.Empty, AbstractSingleton<GameDB>.Instance.getLocaleString("[New_UI]arena_insufficient_tickets"), true, null, null,
+																				UIWidget.Pivot.Center, string.Empty, string.Empty);
+		}
+	}
+	
+	private void SendArenaStartCallback(object data)
+	{
+		StageObject.StageStartResult cbMessage = (StageObject.StageStartResult)(data);
+		// The ready and opponent callbacks treat 1 as success, but this start result treats 0 as
+		// success.
+		if(0 == cbMessage.result)
+		{
+			Player target = Network.Instance.FindArenaOpponentPlayer(cbMessage.targetuuid);
+			if (target != null)
+			{
+				AbstractSingleton<MainManager>.Instance.PvPTarget = target;
+				AbstractSingleton<MainManager>.Instance.stageType = (int)(GameDB.StageType.ARENA);				
+				AbstractSingleton<MainManager>.Instance.enteringStage = "EnemyIndexOrder";
+				AbstractSingleton<MainManager>.Instance.EnterStage(GameMode.PVP);
+			}
+			else
+			{
+				AbstractSingleton<Logger>.Instance.Error("SendArenaStartCallback Fail");
+			}
+		}
+	}
+	
+	
+	public void GoToEarthScene(object mapData)
+	{
+		// While this flag is set, repeat calls are ignored, so a double tap cannot start the scene
+		// switch twice.
+		if (c2f549e3dc4c0d2aeacbaf1ddc910ee4d) return;
+		c37b8f88fba5d26474cf925887bd1e849 = mapData;
+		
+		AbstractSingleton<MainManager>.Instance.GetUIManager().ShowSystemMessageBox_Processing (true, "put_startAni_earth_scene");
+		
+		SceneType sceneType = SceneType.STAGE;
+		SwitchScene(sceneType, true, false);
+	}
+}

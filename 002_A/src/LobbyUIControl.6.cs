@@ -1,0 +1,286 @@
+using UnityEngine;
+
+public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
+
+	private void GoEarthCallback()
+	{
+		// The float casts keep the aspect ratio fractional. Integer division would turn 1920/1080
+		// into 1, but as floats it is about 1.78, which is then compared with
+		// UI_BORDER_ASPECT_RATIO.
+		CommonUIBottomBtn.Instance.ShowUpButton( Network.Instance.IsNowPushNotiChance(),
+		                                         Network.Instance.AfterBattleToBeDone,
+		                                         (float)Screen.width / (float)Screen.height > PlasmaFusion.UI_BORDER_ASPECT_RATIO,
+		                                         nowCutScene ) ;
+
+		// Set this before the fade, GoToLastStage and PlayBGM, because all three read it. While it
+		// is true, IsOnFocus and CheckCanSwipeScene both return false, so input stays blocked.
+		c9072cc4be2da4db647de3fca22a594b5 = true ;
+
+		// The earth UI is instantiated only once. Later calls reuse it and just reactivate it
+		// below.
+		if ( c696fa31210aa652bc75c3abf629db48f == null )
+		{
+			c696fa31210aa652bc75c3abf629db48f = GameObject.Instantiate( ResourceManager.Instance.GetResource( CONSTANTS.PREFAB_EARTH_UI, typeof(GameObject), false ) ) as GameObject ;	// Dont need to unload, whatever it is
+			c696fa31210aa652bc75c3abf629db48f.transform.parent = this.transform ;
+			c696fa31210aa652bc75c3abf629db48f.transform.position = new Vector3( 0, 0, -20 ) ;
+			c696fa31210aa652bc75c3abf629db48f.transform.localScale = Vector3.one ;
+		}
+
+		// first, fade out
+		FadeOutDimLayerForInvoke();
+
+		if ( c696fa31210aa652bc75c3abf629db48f != null )
+			c696fa31210aa652bc75c3abf629db48f.SetActive( true ) ;
+
+		if ( null == cc93d7323aee1369c0cecd7a55451b1ec )
+		{
+			cc93d7323aee1369c0cecd7a55451b1ec = c696fa31210aa652bc75c3abf629db48f.GetComponentInChildren<EarthUIControl>() ;
+		}
+
+		// The first open looks up the map component. Later opens already have it, so they only
+		// refresh its party members.
+		if ( c4b18d3fed82e20cc2155f2536239663c == null )
+		{
+			c4b18d3fed82e20cc2155f2536239663c = c696fa31210aa652bc75c3abf629db48f.GetComponentInChildren<NewEarthMap>() ;
+		}
+		else
+		{
+			c4b18d3fed82e20cc2155f2536239663c.ReflectPartyMembers() ;
+		}
+
+		cce6d92279c53c174924e8202161bf514.gameObject.SetActive( false ) ;
+
+		c4b18d3fed82e20cc2155f2536239663c.GoToLastStage( CONSTANTS.SHOW_COMPLETED_STAGE_NUM, c9072cc4be2da4db647de3fca22a594b5 ) ;
+
+		AbstractSingleton<MainManager>.Instance.GetSceneCommonUI().PlayBGM( c9072cc4be2da4db647de3fca22a594b5  ) ;
+	}
+
+
+	public void FadeOutDimLayerForInvoke()
+	{
+		AbstractSingleton<MainManager>.Instance.GetSceneCommonUI().FadeDimLayer( c9072cc4be2da4db647de3fca22a594b5, 1.0f ) ;
+	}
+
+	public void TouchAreaButton( GameObject sender )
+	{
+		// Taps are ignored while the banner or cut-scene flag is set or a swipe is in progress.
+		if ( IsOnFocus() == false )
+		{
+			// 스테이지 리스트에 들어가기 전에 블락당합니다.
+			AbstractSingleton<Logger>.Instance.Log( " >> NO INPUT . TouchAreaBtn failed" ) ;
+			return;
+		}
+
+		if ( null == c4b18d3fed82e20cc2155f2536239663c )
+		{
+			c4b18d3fed82e20cc2155f2536239663c = c696fa31210aa652bc75c3abf629db48f.GetComponentInChildren<NewEarthMap>() ;
+		}
+
+		AbstractSingleton<Logger>.Instance.Log( " >> TouchAreaBtn: " + sender.name ) ;
+		// A sender name not listed below leaves the index at 0.
+		int showingAreaIndex = 0 ;
+
+		switch ( sender.name )
+		{
+		case "Area_FIXED1":
+			showingAreaIndex = 1 ;
+			break ;
+		case "Area_FIXED2":
+			showingAreaIndex = 2 ;
+			break ;
+		case "Area_FIXED3":
+			showingAreaIndex = 3 ;
+			break ;
+		}
+
+		bool isSuccess = c4b18d3fed82e20cc2155f2536239663c.ShowStageListWithGotoButton( showingAreaIndex ) ;
+	}
+
+
+	public void GoToStageListScene( int showingAreaIndex )
+	{
+		c56fc9bad988d941446a4d2e7a407a448 = showingAreaIndex ;
+		GoToScene( SceneType.STAGE_SELECT ) ;
+	}
+
+	private int CalculateAreaIndexForEarthMap()
+	{
+		// Reset first, so the hard level stays 0 when no map data is found. The area then falls
+		// back to 1.
+		AbstractSingleton<MainManager>.Instance.stageHardLevel = 0 ;
+		int showingAreaIndex = 1 ;
+		Player p = Network.Instance.GetMyInfo() ;
+
+		// A nonzero last battle stage takes priority over the player's progress.
+		if ( Network.Instance.lastBattleStage != 0 )
+		{
+			GameDB.Maps m ;
+
+			if ( AbstractSingleton<GameDB>.Instance.HasMapData( Network.Instance.lastBattleStage, out m ) )
+			{
+					showingAreaIndex = NewEarthMap.ConvertMapNoToAreaIndex( ref m ) ;
+					AbstractSingleton<MainManager>.Instance.stageHardLevel = m.HardLevel ;
+			}
+		}
+		else
+		{
+			// 깬 스테이지가 없다면, 얻은 stage 보다 하나 앞쪽 버전부터 보여준다.
+			GameDB.Maps currentMapData ;
+			
+			if ( AbstractSingleton<GameDB>.Instance.HasMapData( p.lastStage, out currentMapData ) )
+			{
+				GameDB.Maps nextMapData ;
+				
+				// Prefer the area of the stage after the player's last stage. When there is no
+				// next map entry, show the last stage's own area.
+				if ( AbstractSingleton<GameDB>.Instance.HasMapData( currentMapData.NextID, out nextMapData ) )
+				{
+					showingAreaIndex = NewEarthMap.ConvertMapNoToAreaIndex( ref nextMapData ) ;
+					AbstractSingleton<MainManager>.Instance.stageHardLevel = nextMapData.HardLevel ;
+				}
+				else
+				{
+					showingAreaIndex = NewEarthMap.ConvertMapNoToAreaIndex( ref currentMapData ) ;
+					AbstractSingleton<MainManager>.Instance.stageHardLevel = currentMapData.HardLevel ;
+				}
+			}
+		}
+
+		return showingAreaIndex ;
+	}
+
+	public void GoToStageListSceneAfterLoading( object mapData )
+	{
+		int showingAreaIndex = CalculateAreaIndexForEarthMap() ;
+		GoToStageListScene( showingAreaIndex ) ;
+	}
+
+
+	private bool CheckCanSwipeScene()
+	{
+		// banner is showing
+		if ( c9072cc4be2da4db647de3fca22a594b5 || nowCutScene ) return false ;
+
+		// ui shown
+		if ( AbstractSingleton<MainManager>.Instance.GetSceneCommonUI().IsAnyGUIShown() ) return false ;
+		
+		// On the title scene, only the two checks above apply.
+		if ( Application.loadedLevelName == "TitleScene" ) return true ;
+
+		PlasmaFusion pm = AbstractGlobalInstance<PlasmaFusion>.Instance ;
+
+		if ( pm != null && pm.currentScene == PlasmaFusion.Scene.LOBBY_SCENE )
+		{
+			PlasmaFusionUIControl pf = AbstractGlobalInstance<PlasmaFusionUIControl>.Instance ;
+
+			if ( pf != null )
+				return pf.IsAnyGUIShown() == false ;
+			else
+				return true ;		// Lobby Scene 에 왔지만, UI 가 아직 준비가 안되었을 때
+		}
+		else if ( pm != null && pm.currentScene == PlasmaFusion.Scene.BATTLE_SCENE )
+		{
+			// Any of the following flags, visible objects or shown popups blocks the swipe in the
+			// battle scene.
+			if ( c2f549e3dc4c0d2aeacbaf1ddc910ee4d ) return false ;
+
+			// inventory, partner etc
+			if ( null != cebee44fa3053c3f197c505ac92b931d7 )
+			{
+				if ( cebee44fa3053c3f197c505ac92b931d7.gameObject.activeInHierarchy ) return false ;
+			}
+			if ( null != c867da0c936b8da939991b0ecb7b4879f )
+			{
+				if ( c867da0c936b8da939991b0ecb7b4879f.gameObject.activeInHierarchy ) return false ;
+			}
+			if ( null != c87129be78cee314182f06239a6426e8a )
+			{
+				if ( c87129be78cee314182f06239a6426e8a.gameObject.activeInHierarchy ) return false ;
+			}
+			if ( null != c3f348d5e7a9c4efe86ab1cc4944ebf24 )
+			{
+				if ( c3f348d5e7a9c4efe86ab1cc4944ebf24.gameObject.activeInHierarchy ) return false ;
+			}
+
+			// check by script
+			if ( null != c617736bf2eb61d33311616b558d4a358 )
+			{
+				if ( c617736bf2eb61d33311616b558d4a358.activeInHierarchy ) return false ;
+			}
+			if ( null != c06f81be740df1421ee4be92556557282 )
+			{
+				if ( c06f81be740df1421ee4be92556557282.gameObject.activeInHierarchy ) return false ;
+			}
+			if ( null != c34865430629995a49cf1a0509636291e )
+			{
+				if ( c34865430629995a49cf1a0509636291e.gameObject.activeInHierarchy ) return false ;
+			}
+
+			// maybe other popup
+			if ( null != ce15f7c93639593b44d4a9b4bf1052b52 )
+			{
+				if ( ce15f7c93639593b44d4a9b4bf1052b52.IsShown() ) return false ;
+			}
+			if ( null != cf18564da06f28a904ab17d9fcc6ec7db )
+			{
+				if ( cf18564da06f28a904ab17d9fcc6ec7db.IsShown() ) return false ;
+			}
+			if ( null != cc56d035af32dd3482636ba9008a570a0 )
+			{
+				if ( cc56d035af32dd3482636ba9008a570a0.IsShown() ) return false ;
+			}
+			if ( null != cfec69ce3b7252089c2e6f5405330bff6 )
+			{
+				if ( cfec69ce3b7252089c2e6f5405330bff6.IsShown() ) return false ;
+			}
+
+			return true ;
+		}
+
+		// 최소 플니에서 저 안에꺼 들어가면 위에 LOBBY_SCENE 에 걸릴텐데, 로그가 찍히면 잘못 들어온건가.. 체크하자
+		if ( pm == null )
+			NCrazerReporter.CrazeTest( "Why plasma is empty ? " + Application.loadedLevelName, this ) ;
+
+		// Any other scene, or no PlasmaFusion instance, disallows swiping.
+		return false ;
+	}
+
+	float CalculateShowingWidthRatio()
+	{
+		// The drag distance from the swipe start point is taken as a fraction of two thirds of the
+		// screen width and clamped to 0..1. Example: on a 1200 px screen the menu width is 800, so
+		// a 400 px drag to the right gives 0.5.
+		float menuWidth = Screen.width * ( 2f / 3f ) ;
+		float ratio = Mathf.Max( 0f, Mathf.Min( 1f, ( Input.mousePosition.x - cf4dde9374ab7f1aac33694293539f8c5.x ) / menuWidth ) ) ;
+	
+		return ratio ;
+	}
+
+	float CalculateShowingWidthRatioForMenu()
+	{
+		float menuWidth = Screen.width * ( 2f / 3f ) ;
+		// This mirrors the method above for leftward drags, so a rightward drag yields 0.
+		float ratio = Mathf.Max( 0f, Mathf.Min( 1f, ( cf4dde9374ab7f1aac33694293539f8c5.x - Input.mousePosition.x ) / menuWidth ) ) ;
+		
+		return ratio ;
+	}
+
+
+	public bool IsOnFocus()
+	{
+		// banner is showing
+		if ( c9072cc4be2da4db647de3fca22a594b5 || nowCutScene ) return false ;
+
+		// An active swipe blocks area taps so a drag does not also select an area.
+		if ( c3c99530f24fec48f527d975dc7b63066 == SwipeState.SWIPING ) return false ;
+
+		return true ;
+	}
+
+	void ClearSwipe()
+	{
+		c3c99530f24fec48f527d975dc7b63066 = SwipeState.NONE ;
+		// Resetting the start point makes the next ratio count from the current pointer position.
+		cf4dde9374ab7f1aac33694293539f8c5 = Input.mousePosition ;
+	}
+}

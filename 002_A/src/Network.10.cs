@@ -1,0 +1,421 @@
+using UnityEngine;
+using System;
+using System.Collections.Generic;
+
+public partial class Network : ZTCPPacket
+{
+	public bool SendComponentSkill(ComponentType type, int uuid, Vector3 pos, int skillnum, List<int> targetid, List<HitType> hits)
+	{
+		if (IsSingleMode())
+			return false;
+
+		ZPacket packet = new ZPacket();
+		packet.StartPacket((int)PROTOCOL.BATTLE_COMPONENT_SKILL);
+		packet.PushInt((int)type);
+		packet.PushInt(uuid);
+		packet.PushFloat(pos.x);
+		packet.PushFloat(pos.y);
+		packet.PushFloat(pos.z);
+		packet.PushInt(skillnum);
+		// The target list sets the entry count and each entry pairs an id with hits[i], so hits
+		// needs at least as many entries as targetid or indexing throws.
+		int targetcount = targetid.Count;
+		packet.PushInt(targetcount);
+		// Each entry is an int id followed by one hit byte, and the receiver reads exactly
+		// targetcount entries after the count.
+		for (int i = 0; i < targetcount; ++i)
+		{
+			packet.PushInt(targetid[i]);
+			packet.PushByte((byte)hits[i]);
+		}
+		packet.EndPacket(true);
+
+		return SendPacket(packet, true, true);
+	}
+
+	public bool SendRelayPacket(ComponentType type, int uuid, int intdata, string strdata)
+	{
+		if (IsSingleMode())
+			return false;
+
+		ZPacket packet = new ZPacket();
+		packet.StartPacket((int)PROTOCOL.BATTLE_RELAY);
+		packet.PushInt((int)type);
+		// The sender's own uuid goes ahead of the target uuid, so the packet always carries the
+		// source and the target.
+		packet.PushInt(this.c5e91d8e8d98583252067f5d9cefaa18f.uuid);
+		packet.PushInt(uuid);
+		packet.PushInt(intdata);
+		packet.PushString(strdata);
+		packet.EndPacket(true);
+
+		return SendPacket(packet, true, true);
+	}
+
+	public void CreateCharacter(byte slot, string charname, byte classType, byte face, byte hair, CallbackHandler handler = null)
+	{
+		// Set before the pending-login check, so it changes even when the request is rejected.
+		this.cb07a4bdf539e4f055bc0ee3ca8a4bdd7 = true;
+
+		string charnameF = charname.Replace(" ", string.Empty);
+
+		// Only one login-type request may be in flight; a second call while the flag is set is
+		// only logged and nothing is sent.
+		if (!this.ccd83db76c93efb831f57b1ed329c568e)
+		{
+			// The result starts as FAIL so that a missing or failed reply never reads as success.
+			this.loginResult = (int)PACKETRESULT.FAIL;
+
+			// The reply is awaited on the LOGIN callback, not CHARACTER_CREATE, so this handler
+			// replaces any handler already registered for login.
+			this.c7bb742fc0694be1fbc2119669e23e84c[PROTOCOL.LOGIN] = handler;
+
+			ZPacket packet = new ZPacket();
+			packet.StartPacket((int)PROTOCOL.CHARACTER_CREATE);
+			packet.PushByte(slot);
+			// The unspaced copy above is not what is sent; the name goes out with its spaces.
+			packet.PushString(charname);
+			packet.PushByte(classType);
+			packet.PushByte(face);
+			packet.PushByte(hair);
+			packet.EndPacket(true); // mark as login packet
+			// The holder's finish state is reset before sending so that an earlier stage does not
+			// carry over to this login.
+			if (this.ccaafb585d2d6010dd221bf65de423ee8 != null)
+				this.ccaafb585d2d6010dd221bf65de423ee8.ResetStageFinishPacket();
+			if (this.SendPacket(packet, true, false))
+				TryLogin(packet);
+			// The holder is created on first use and always receives the packet, even when the
+			// send fails.
+			if (this.ccaafb585d2d6010dd221bf65de423ee8 == null)
+				this.ccaafb585d2d6010dd221bf65de423ee8 = new Network.LoginPacketHolder(base.gameObject, "LoginPacket");
+			this.ccaafb585d2d6010dd221bf65de423ee8.SetPacket(packet);
+		}
+		else
+		{
+			Logger.Instance.Log("Do not send 2 or more login packets at the same time");
+		}
+	}
+
+	public void DeleteCharacter(byte slot, CallbackHandler handler = null)
+	{
+		Logger.Instance.Log("Try to delete : " + slot);
+
+		PROTOCOL protocol = PROTOCOL.CHARACTER_DELETE;
+		c7bb742fc0694be1fbc2119669e23e84c[protocol] = handler;
+
+		ZPacket packet = new ZPacket();
+		packet.StartPacket((int)protocol);
+		packet.PushByte(slot);
+		packet.EndPacket(true);
+
+		bool res = SendPacket(packet, false, true);
+	}
+
+	public void SelectCharacter(byte slot, CallbackHandler handler = null)
+	{
+		Logger.Instance.Log("Try to login to your character : " + slot);
+
+		if (!this.ccd83db76c93efb831f57b1ed329c568e)
+		{
+			this.loginResult = (int)PACKETRESULT.FAIL;
+
+			// The handler registered here for LOGIN replaces any earlier one, the same way
+			// character creation does.
+			this.c7bb742fc0694be1fbc2119669e23e84c[PROTOCOL.LOGIN] = handler;
+			ZPacket packet = new ZPacket();
+			packet.StartPacket((int)PROTOCOL.LOGIN);
+			packet.PushString(userID);
+			packet.PushByte(slot);
+			packet.EndPacket(true); // mark as login packet
+			if (this.ccaafb585d2d6010dd221bf65de423ee8 != null)
+				this.ccaafb585d2d6010dd221bf65de423ee8.ResetStageFinishPacket();
+			if (this.SendPacket(packet, true, false))
+			{
+				TryLogin(packet);
+                // The stage records are cleared only when the send succeeds.
+                this.lastWinBattleStage = 0;
+                this.lastBattleStage = 0;
+			}
+			if (this.ccaafb585d2d6010dd221bf65de423ee8 == null)
+				this.ccaafb585d2d6010dd221bf65de423ee8 = new Network.LoginPacketHolder(base.gameObject, "LoginPacket");
+			this.ccaafb585d2d6010dd221bf65de423ee8.SetPacket(packet);
+		}
+		else
+		{
+			Logger.Instance.Log("Do not send 2 or more login packets at the same time");
+		}
+	}
+
+	public void GetCharacterList(CallbackHandler handler)
+	{
+		this.c29c2cb1f15a897e8245f0566e6d9c8a4 = true;
+
+		this.c7bb742fc0694be1fbc2119669e23e84c[PROTOCOL.CHARACTER_LIST] = handler;
+
+		ZPacket packet = new ZPacket();
+		packet.StartPacket((int)PROTOCOL.CHARACTER_LIST);
+		packet.PushString(userID);
+		packet.EndPacket(true); // mark as login packet
+
+		bool res = SendPacket(packet, true, true);
+	}
+
+	public void ChangeHost() // signal to change host on server side
+	{
+		// isHost is set locally before the server confirms, and this early return keeps a repeated
+		// call from sending the request twice.
+		if (isHost || IsSingleMode()) // client local change
+			return;
+
+		isHost = true; // client local change
+
+		ZPacket packet = new ZPacket();
+		packet.StartPacket((int)PROTOCOL.HOST_CHANGE);
+		packet.EndPacket(true);
+
+		bool res = SendPacket(packet, true, true);
+	}
+
+	public void SendInventoryRefresh()
+	{
+		ZPacket packet = new ZPacket();
+		packet.StartPacket((int)PROTOCOL.INVENTORY);
+
+		packet.EndPacket(true);
+
+		bool res = SendPacket(packet, true, true);
+	}
+
+	public void SendVersionInfo()
+	{
+		ZPacket packet = new ZPacket();
+		packet.StartPacket((int)PROTOCOL.VERSION);
+		packet.PushString("10.16"); // version
+
+		packet.EndPacket(true);
+
+		bool res = SendPacket(packet, true, true);
+	}
+
+	public void CallbackServerResponse(PROTOCOL protocol, object value)
+	{
+		CallbackHandler handler;
+		// A protocol with no entry or a null handler drops the reply without any error.
+		if (c7bb742fc0694be1fbc2119669e23e84c.TryGetValue(protocol, out handler)) // found callback
+		{
+			if (handler != null)
+				handler.Callback(value);
+		}
+	}
+
+	public void SendItemSell(List<CommonItem> itemList)
+	{
+		ZPacket packet = new ZPacket();
+		packet.StartPacket((int)PROTOCOL.ITEM_SELL);
+		if (itemList != null)
+		foreach (CommonItem item in itemList)
+		{
+			packet.PushByte(item.slot);
+			packet.PushUshort(item.count);
+		}
+		// A trailing zero slot byte ends the list, so an empty or null list still sends a valid
+		// packet with only the terminator.
+		packet.PushByte((byte)0);
+		packet.EndPacket(true);
+
+		bool res = SendPacket(packet, true, true);
+	}
+
+	public void SendItemEquip(CommonItem item)
+	{
+		ZPacket packet = new ZPacket();
+		packet.StartPacket((int)PROTOCOL.ITEM_EQUIP);
+		packet.PushByte(item.slot);
+		packet.EndPacket(true);
+
+		bool res = SendPacket(packet, true, true);
+	}
+
+	public void SendSkillUpgrade(ushort skillid, CallbackHandler handler = null)
+	{
+		PROTOCOL protocol = PROTOCOL.SKILL_UPGRADE;
+		this.c7bb742fc0694be1fbc2119669e23e84c[protocol] = handler;
+
+		ZPacket packet = new ZPacket();
+		packet.StartPacket((int)protocol);
+		packet.PushUshort(skillid);
+		packet.EndPacket(true);
+
+		bool res = SendPacket(packet, true, true);
+	}
+
+	public void SendWeaponParts(byte targetslot, byte sourceslot, byte parts)
+	{
+		ZPacket packet = new ZPacket();
+		packet.StartPacket ((int)PROTOCOL.ITEM_WEAPON_PARTS);
+		packet.PushByte (targetslot);
+		packet.PushByte (sourceslot);
+		packet.PushByte (parts);
+		packet.EndPacket (true);
+
+		bool res = SendPacket(packet, true, true);
+	}
+
+	public void SendPartnerListRefresh()
+	{
+		ZPacket packet = new ZPacket();
+		packet.StartPacket((int)PROTOCOL.PARTNER);
+
+		packet.EndPacket(true);
+
+		bool res = SendPacket(packet, true, true);
+	}
+
+	public void SendPartnerTeam(List<Player> list)
+	{
+		ZPacket packet = new ZPacket();
+		packet.StartPacket((int)PROTOCOL.PARTNER_TEAM);
+		if (list != null)
+		{
+			foreach (Player p in list)
+			{
+				packet.PushInt(p.uuiddb);
+				packet.PushByte(p.status);
+
+				// A dispatched partner gets slot 0xFF for now, and the reply packet fills in its
+				// real slot, as the Korean comment says.
+				if (p.status == (byte)1) // dispatch
+					p.battleslot = (byte)0xFF; // 후방으로 잠시 보냈다가, 응답패킷으로 다시 채움
+				packet.PushByte (p.battleslot);
+
+				Logger.Instance.Log("SendPartnerTeam: " + p.uuiddb + "/" + p.status + "/" + p.battleslot);
+			}
+		}
+		// An int 0 ends the list, so no partner may have uuiddb 0 or the list would end early.
+		packet.PushInt (0); // end mark
+
+		packet.EndPacket(true);
+
+		bool res = SendPacket(packet, true, true);
+	}
+
+	public void SendStageInfoList(int area, CallbackHandler handler = null)
+	{
+		PROTOCOL protocol = PROTOCOL.STAGE_INFOS;
+		this.c7bb742fc0694be1fbc2119669e23e84c[protocol] = handler;
+
+		ZPacket packet = new ZPacket();
+		packet.StartPacket((int)protocol);
+		packet.PushInt(area);
+		packet.EndPacket(true);
+
+		bool res = SendPacket(packet, true, true);
+	}
+
+	public void ReceiveChatMessage(ChatMessageCommand.ChatMessageCommandResult msg)
+	{
+		this.cb825bbb316485da0ff98ee0f551ec954.Add(msg); // 채팅 기록에 추가
+
+		// The history keeps only the newest 10 entries; an overflow of 3 removes the 3 oldest from
+		// the front.
+		if (this.cb825bbb316485da0ff98ee0f551ec954.Count > 10) // 채팅 기록의 최대 허용치 10개
+		{
+			this.cb825bbb316485da0ff98ee0f551ec954.RemoveRange(0, this.cb825bbb316485da0ff98ee0f551ec954.Count - 10); // 초과분량 제거
+		}
+
+		// The message is stored before the handler runs, so the handler already sees it in the
+		// list.
+		this.CallbackServerResponse(PROTOCOL.CHAT_MESSAGE, msg); // server data delegation acceptor
+	}
+
+	public List<ChatMessageCommand.ChatMessageCommandResult> GetChatList()
+	{
+		// The live list is returned, so callers' changes go straight into the stored history.
+		return this.cb825bbb316485da0ff98ee0f551ec954;
+	}
+
+	// set call back
+	public void SetPacketCallback(PROTOCOL protocol, CallbackHandler handler)
+	{
+		this.c7bb742fc0694be1fbc2119669e23e84c[protocol] = handler;
+	}
+
+	// send chatting
+	public void SendChatMessage(byte type = (byte)ChatChannel.WORLD, string msg = "", string receiver = "")
+	{
+		// With every space removed, a message made only of spaces is rejected; the original msg,
+		// spaces included, is what gets sent.
+		string msgF = msg.Replace(" ", string.Empty);
+		if (string.IsNullOrEmpty(msgF))
+		{
+			Logger.Instance.Log("reject blank message ");
+			return;
+		}
+
+		PROTOCOL protocol = PROTOCOL.CHAT_MESSAGE;
+
+		ZPacket packet = new ZPacket();
+		packet.StartPacket((int)protocol);
+		packet.PushByte(type);
+		packet.PushString(msg);
+		// The receiver field is written only for PERSONAL, so the reader has to branch on the type
+		// byte.
+		if (type == (byte)ChatChannel.PERSONAL)
+			packet.PushString(receiver);
+		packet.EndPacket(true);
+
+		bool res = SendPacket(packet, true, true);
+	}
+
+	// send chatting channel change
+	public void SendChatChangeChannel (int newchannel, CallbackHandler handler = null)
+	{
+		PROTOCOL protocol = PROTOCOL.CHAT_CHANGE_CHANNEL;
+		this.c7bb742fc0694be1fbc2119669e23e84c[protocol] = handler;
+
+		ZPacket packet = new ZPacket();
+		packet.StartPacket((int)protocol);
+		packet.PushInt (newchannel);
+		packet.EndPacket(true);
+
+		bool res = SendPacket(packet, false, true);
+	}
+
+	public void SetChatChannel (int channel)
+	{
+		string msg = string.Format("{0} {1}", MultiLanguage.Instance.GetTextUIRaw ("UI_WORLD_CHANNEL_NO") /*"채널 : "*/, channel);
+		ChatMessageCommand.ChatMessageCommandResult msgdata = new ChatMessageCommand.ChatMessageCommandResult (
+			(byte)ChatChannel.CHANNEL_CHANGE, string.Empty, msg, 0, byte.MaxValue, 0, 0, null);
+		// The channel notice goes through the normal receive path, so it is stored in the 10-entry
+		// history and sent to the CHAT_MESSAGE callback.
+		ReceiveChatMessage (msgdata); // 채팅화면에 채널공지
+
+		// This writes to the shared Instance rather than this object.
+		Network.Instance.chatChannelID = channel;
+	}
+
+	// send Plasma Fusion packet
+	public void SendPlasmaFusionInfo ()
+	{
+		ZPacket packet = new ZPacket();
+		packet.StartPacket((int)PROTOCOL.PLASMA_FUSION);
+		// The int is unused, but the packet still carries it so that its layout stays fixed.
+		packet.PushInt (0); // unused dummy data
+		packet.EndPacket(true);
+		
+		bool res = SendPacket(packet, true, true);
+	}
+
+	// 퓨전 장비 강화 용 OK - 스캔 결과와 함께 호출함
+	public bool CanUpgradeFusion()
+	{
+		return this.cebaa3301c0ed04694e99059560f4a351;
+	}
+
+	// 스캔 이벤트를 지우기 위해 사용 - 회피용
+	public void ResetUpgradeFusion()
+	{
+		this.cebaa3301c0ed04694e99059560f4a351 = false;
+	}
+}

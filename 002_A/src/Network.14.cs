@@ -1,0 +1,412 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+public partial class Network : ZTCPPacket
+{
+    public class _TempTargetDistanceData
+    {
+        /// <summary>
+        /// Holds a target with its distance and priority so the set can be sorted by Compare.
+        /// </summary>
+        public _TempTargetDistanceData(NetworkObject t, float dist, int priority)
+        {
+            target = t;
+            distance = dist;
+            this.priority = priority;
+        }
+
+        /// <summary>
+        /// Orders by ascending priority first, then by ascending distance; equal priority and
+        /// distance compare as 0.
+        /// </summary>
+        public static int Compare(_TempTargetDistanceData s1, _TempTargetDistanceData s2)
+        {
+            if (s1.priority > s2.priority)
+                return 1;
+            else if (s1.priority < s2.priority)
+                return -1;
+
+            if (s1.distance < s2.distance)
+                return -1;
+            else if (s1.distance > s2.distance)
+                return 1;
+
+            return 0;
+        }
+
+        public NetworkObject target;
+        public float distance;
+        public int priority;
+    }
+
+    private sealed partial class _RetryForStageFinish
+    {
+        public ZPacket retryStageFinishPacket;
+        public float timeStageFinishPacket;
+        public int retryStageFinishCount;
+        public bool retryMsgBoxShown;
+        public GameObject gameObject;
+        public string callbackMethod;
+
+        public _RetryForStageFinish(GameObject target, string callbackMethod)
+        {
+            retryStageFinishPacket = null;
+            timeStageFinishPacket = 0.0f;
+            retryStageFinishCount = 0;
+            retryMsgBoxShown = false;
+            gameObject = target;
+            this.callbackMethod = callbackMethod;
+        }
+
+        /// <summary>
+        /// Storing a packet also restarts its timer from the current time.
+        /// </summary>
+        public void SetPacket(ZPacket packet)
+        {
+            retryStageFinishPacket = packet;
+            timeStageFinishPacket = MainManager.Instance.GetNowTime();
+            Logger.Instance.LogWarning("Retry packet set");
+        }
+
+        public void ResetStageFinishPacket()
+        {
+            retryStageFinishPacket = null;
+            timeStageFinishPacket = 0.0f;
+            retryStageFinishCount = 0;
+            retryMsgBoxShown = false;
+            Logger.Instance.LogWarning("Retry packet reset");
+        }
+    }
+
+    public void SendPushChange(byte pushon, CallbackHandler handler = null)
+    {
+        PROTOCOL protocol = PROTOCOL.PUSH_CHANGE;
+        c7bb742fc0694be1fbc2119669e23e84c[protocol] = handler;
+
+        ZPacket packet = new ZPacket();
+        packet.StartPacket((int)protocol);
+        packet.AddByte(pushon);
+        packet.AddBool(Common._Features.KakaoPlatform);
+
+        // Unlike the other sends, this one goes through _SendPacket with false passed as the
+        // second argument.
+        bool ret = _SendPacket(packet, false);
+    }
+
+    public void CallbackForArenaReady(int result)
+    {
+        CallbackServerResponse(PROTOCOL.ARENA_READY, result);
+        // Set after the response is dispatched; SendArenaReady reads this flag to decide whether a
+        // new request may be sent.
+        c4f880c1e652eae2f3635ceb24b51d556 = true;
+    }
+
+    public void SendArenaReady(CallbackHandler handler = null)
+    {
+        Logger.Instance.LogWarning("SendArenaReady in Netowork.cs");
+        if (c4f880c1e652eae2f3635ceb24b51d556)
+        {
+            // While a previous ARENA_READY is still marked pending, a resend is dropped until
+            // ArenaReadyTimeout seconds have passed since the last send; after that the pending
+            // mark is cleared and the request goes out again.
+            if (MainManager.Instance.GetNowTime() - cf559898854cca359040f6a207a90f623 > Common._Features.ArenaReadyTimeout)
+            {
+                c4f880c1e652eae2f3635ceb24b51d556 = false;
+                Logger.Instance.Log("ARENA_READY : reset knockback");
+            }
+            else
+            {
+                Logger.Instance.LogWarning("ARENA_READY : retry");
+                return;
+            }
+        }
+
+        PROTOCOL protocol = PROTOCOL.ARENA_READY;
+        c7bb742fc0694be1fbc2119669e23e84c[protocol] = handler;
+
+        // A second call within one second of the last send skips the network and reports success
+        // at once through CallbackForArenaReady, which also sets the pending mark again.
+        if (cf559898854cca359040f6a207a90f623 > 0.0f && MainManager.Instance.GetNowTime() - cf559898854cca359040f6a207a90f623 < 1.0f)
+        {
+            CallbackForArenaReady(CacheProtocol.TRUE);
+            return;
+        }
+        // The send time is stamped before the packet leaves, so both the one-second check and the
+        // timeout check measure from this call.
+        cf559898854cca359040f6a207a90f623 = MainManager.Instance.GetNowTime();
+
+        c4f880c1e652eae2f3635ceb24b51d556 = false;
+
+        ZPacket packet = new ZPacket();
+        packet.StartPacket((int)protocol);
+        packet.AddInt(0);
+        packet.AddBool(Common._Features.KakaoPlatform);
+
+        bool ret = SendPacket(packet);
+    }
+
+    public void SendArenaStart(long uuid, CallbackHandler handler = null)
+    {
+        Logger.Instance.LogWarning("SendArenaStart in Network.cs");
+        PROTOCOL protocol = PROTOCOL.ARENA_START;
+        c7bb742fc0694be1fbc2119669e23e84c[protocol] = handler;
+
+        // This field holds a wait length here, but SendArenaOpponent stores a time of day in it.
+        ca0595886a8ee8de734c021e006ea424b = Common._FeatureFloat.StageStartWaitSeconds;
+
+        ZPacket packet = new ZPacket();
+        packet.StartPacket((int)protocol);
+        packet.AddLong(uuid);
+        List<int> squad = MainManager.Instance.GetArenaSquad();
+        // A squad of zero or one member writes no slot entries, and the packet carries only the
+        // terminator byte.
+        if(squad != null &&squad.Count > 1)
+        {
+            for(int i = 0; i < squad.Count; i++)
+            {
+                // Each entry is a one-based slot byte followed by the member value, so a squad of
+                // 3 writes slots 1, 2, 3 and then the 0 terminator.
+                packet.AddByte((byte)(i + 1));
+                // The member value is cast to byte before it is widened to int, so only its low 8
+                // bits are sent.
+                packet.AddInt((byte)squad[i]);
+            }
+        }
+        MainManager.Instance.SetArenaSquad();
+        // The zero byte ends the slot list; slot numbers start at 1 so they never collide with it.
+        packet.AddByte((byte)0); // terminate
+        packet.AddBool(Common._Features.KakaoPlatform);
+
+        // Any earlier retry state is cleared before the send so that a stale packet, count or
+        // message-box flag is not carried into this stage.
+        if (c2aa4c449267bc7e37b4cb487a8e07239 != null)
+            c2aa4c449267bc7e37b4cb487a8e07239.ResetStageFinishPacket();
+
+        bool ret = SendPacket(packet, true);
+
+        // The retry holder is created once and reused; the packet is stored after the send so it
+        // can be resent later with "StartSuccess" as the callback method.
+        if (c2aa4c449267bc7e37b4cb487a8e07239 == null)
+            c2aa4c449267bc7e37b4cb487a8e07239 = new _RetryForStageFinish(gameObject, "StartSuccess");
+        c2aa4c449267bc7e37b4cb487a8e07239.SetPacket(packet);
+    }
+
+    public void SendArenaFinish(byte victory = 2, CallbackHandler handler = null)
+    {
+        // Nothing is sent unless both the string and the id from the running stage are present; a
+        // zero id means there is no stage to finish.
+        if (c8b57f852f6b563e76708689fc7ec8ff7 == null)
+            return;
+        if (c17122c4e6f05f0a56fbe5b8c0e90e525 == 0)
+            return;
+        Logger.Instance.LogWarning("SendArenaFinish to " + c17122c4e6f05f0a56fbe5b8c0e90e525 + ", victory = " + victory);
+        PROTOCOL protocol = PROTOCOL.ARENA_FINISH;
+        c7bb742fc0694be1fbc2119669e23e84c[protocol] = handler;
+
+        ZPacket packet = new ZPacket();
+        packet.StartPacket((int)protocol);
+        packet.AddLong(c17122c4e6f05f0a56fbe5b8c0e90e525);
+        packet.AddString(c8b57f852f6b563e76708689fc7ec8ff7);
+        packet.AddByte(victory);
+
+        packet.AddBool(Common._Features.KakaoPlatform);
+
+        if (cf51305de1c8dce71e491aa7d5b087200 != null)
+            cf51305de1c8dce71e491aa7d5b087200.ResetStageFinishPacket();
+
+        // Both values are written into the packet above, so ResetStageData at the end of this
+        // method does not change what is sent or kept for retry.
+        bool ret = SendPacket(packet, true);
+
+        if (cf51305de1c8dce71e491aa7d5b087200 == null)
+            cf51305de1c8dce71e491aa7d5b087200 = new _RetryForStageFinish(gameObject, "FinishSuccess");
+        // The finish packet is kept for retry with "FinishSuccess" as the callback method.
+        cf51305de1c8dce71e491aa7d5b087200.SetPacket(packet);
+
+        ResetStageData();
+    }
+
+    public void ResetWaitForArenaRanking()
+    {
+        cee76e50167981bc2a1484dc0974a878b = false;
+    }
+
+    public void SendArenaRanking(int start, int end, byte _class, int listType, CallbackHandler handler = null)
+    {
+        // Only one ranking request may be in flight at a time; ResetWaitForArenaRanking must be
+        // called to allow the next one.
+        if(cee76e50167981bc2a1484dc0974a878b)
+        {
+            // 이전에 보낸 Protocol의 응답을 받지 못했을 경우 무시.
+            Logger.Instance.LogWarning("isWaitingForArenaRanking");
+            return;
+        }
+        cee76e50167981bc2a1484dc0974a878b = true;
+
+        PROTOCOL protocol = PROTOCOL.ARENA_RANKING;
+        c7bb742fc0694be1fbc2119669e23e84c[protocol] = handler;
+
+        ZPacket packet = new ZPacket();
+        packet.StartPacket((int)protocol);
+        packet.AddInt(start);
+        packet.AddInt(end);
+        packet.AddByte(_class);
+        packet.AddByte((byte)listType);
+        packet.AddBool(Common._Features.KakaoPlatform);
+
+        bool ret = SendPacket(packet);
+    }
+
+    public void SendArenaReward(CallbackHandler handler = null)
+    {
+        // Calls less than one second after the previous send are dropped silently, and the handler
+        // passed in is not registered.
+        if (c86da7e7d8730c8c4a21f7b2d6de2d5bb > 0.0f && MainManager.Instance.GetNowTime() - c86da7e7d8730c8c4a21f7b2d6de2d5bb < 1.0f)
+        {
+            return;
+        }
+        c86da7e7d8730c8c4a21f7b2d6de2d5bb = MainManager.Instance.GetNowTime();
+
+        PROTOCOL protocol = PROTOCOL.ARENA_REWARD;
+        c7bb742fc0694be1fbc2119669e23e84c[protocol] = handler;
+
+        ZPacket packet = new ZPacket();
+        packet.StartPacket((int)protocol);
+        packet.AddBool(Common._Features.KakaoPlatform);
+
+        bool ret = SendPacket(packet);
+    }
+
+    public void SendArenaOpponent(CallbackHandler handler = null)
+    {
+        // The time is stamped and the opponent list replaced with an empty one before sending.
+        ca0595886a8ee8de734c021e006ea424b = MainManager.Instance.GetNowTime();
+        c5d30a6b1d68cdf43572c0eb00aae4883 = new List<Player>();
+
+        PROTOCOL protocol = PROTOCOL.ARENA_OPPONENT;
+        c7bb742fc0694be1fbc2119669e23e84c[protocol] = handler;
+
+        ZPacket packet = new ZPacket();
+        packet.StartPacket((int)protocol);
+        packet.AddBool(Common._Features.KakaoPlatform);
+
+        bool ret = SendPacket(packet);
+    }
+
+    public void SendRetentionFinish(short doctorid, CallbackHandler handler = null)
+    {
+        // DoctorID 에 대한 콜백을 따로 둔다, 변형 처리를 위해
+        if (c650f6edead6c6238952cb8302a435f53 == null)
+            c650f6edead6c6238952cb8302a435f53 = new Dictionary<short, CallbackHandler>();
+        // Handlers are keyed by doctor id, so a second request for the same id replaces the first
+        // handler.
+        if (c650f6edead6c6238952cb8302a435f53.ContainsKey(doctorid))
+            c650f6edead6c6238952cb8302a435f53[doctorid] = handler;
+        else
+            c650f6edead6c6238952cb8302a435f53.Add(doctorid, handler);
+
+        PROTOCOL protocol = PROTOCOL.RETENTIONFINISH;
+        // The protocol handler always points to RetentionFinishCallback, which then looks up the
+        // handler for the id.
+        if (c5699591988b12959b7d5adcbeb0d54fb == null)
+            c5699591988b12959b7d5adcbeb0d54fb = new CallbackHandler(gameObject, "RetentionFinishCallback");
+        c7bb742fc0694be1fbc2119669e23e84c[protocol] = c5699591988b12959b7d5adcbeb0d54fb;
+
+        ZPacket packet = new ZPacket();
+        packet.StartPacket((int)protocol);
+        packet.AddShort(doctorid);
+        packet.AddBool(Common._Features.KakaoPlatform);
+
+        bool ret = SendPacket(packet);
+    }
+    /// <summary>
+    /// The data must be a RetentionFinishResult; the handler for that id runs only when the result
+    /// is TRUE, and the entry stays in the dictionary afterwards.
+    /// </summary>
+    public void RetentionFinishCallback(object data)
+    {
+        RetentionFinishCommand.RetentionFinishResult retentionFinishResult = (RetentionFinishCommand.RetentionFinishResult)data;
+        if (retentionFinishResult.result == CacheProtocol.TRUE)
+        {
+            CallbackHandler handler;
+            if (c650f6edead6c6238952cb8302a435f53.TryGetValue(retentionFinishResult.doctorID, out handler))
+                handler.Callback(data);
+        }
+
+    }
+
+    public void SendPartnerSkillUpgrade(long partner_uuid, ushort skillid, byte type = 1, byte skilltype = 1, CallbackHandler handler = null)
+    {
+        PROTOCOL protocol = PROTOCOL.PARTNERSKILLUPGRADE;
+        c7bb742fc0694be1fbc2119669e23e84c[protocol] = handler;
+
+        ZPacket packet = new ZPacket();
+        packet.StartPacket((int)protocol);
+        packet.AddByte(type);
+        packet.AddLong(partner_uuid);
+        packet.AddByte(skilltype);
+        packet.AddUshort(skillid);
+        packet.AddBool(Common._Features.KakaoPlatform);
+
+        bool ret = SendPacket(packet);
+    }
+
+    public void SendPartnerGradeUpgrade(long partner_uuid, byte type = 1, CallbackHandler handler = null)
+    {
+        PROTOCOL protocol = PROTOCOL.PARTNERGRADEUPGRADE;
+        c7bb742fc0694be1fbc2119669e23e84c[protocol] = handler;
+
+        ZPacket packet = new ZPacket();
+        packet.StartPacket((int)protocol);
+        packet.AddByte(type);
+        packet.AddLong(partner_uuid);
+        packet.AddBool(Common._Features.KakaoPlatform);
+
+        bool ret = SendPacket(packet);
+    }
+
+    public void SendPartnerEnchant(long target_uuid, long source_uuid, byte type = 1, CallbackHandler handler = null)
+    {
+        PROTOCOL protocol = PROTOCOL.PARTNERENCHANT;
+        c7bb742fc0694be1fbc2119669e23e84c[protocol] = handler;
+
+        ZPacket packet = new ZPacket();
+        packet.StartPacket((int)protocol);
+        packet.AddByte(type);
+        packet.AddLong(target_uuid);
+        packet.AddLong(source_uuid);
+        packet.AddBool(Common._Features.KakaoPlatform);
+
+        bool ret = SendPacket(packet);
+    }
+
+    public void SendSkillSlotChange(byte skill_type, byte skill_slot, byte skill_uuid, CallbackHandler handler = null)
+    {
+        PROTOCOL protocol = PROTOCOL.SKILLSLOTCHANGE;
+        c7bb742fc0694be1fbc2119669e23e84c[protocol] = handler;
+
+        ZPacket packet = new ZPacket();
+        packet.StartPacket((int)protocol);
+        packet.AddByte(skill_type);
+        packet.AddByte(skill_slot);
+        packet.AddByte(skill_uuid);
+        packet.AddBool(Common._Features.KakaoPlatform);
+
+        bool ret = SendPacket(packet);
+    }
+
+    public void SendCampaignCheckMission(byte target, string mission, CallbackHandler handler = null)
+    {
+        PROTOCOL protocol = PROTOCOL.CAMPAIGN_CHECK_MISSION;
+        c7bb742fc0694be1fbc2119669e23e84c[protocol] = handler;
+
+        ZPacket packet = new ZPacket();
+        packet.StartPacket((int)protocol);
+
+        packet.AddByte(target);
+        packet.AddString(mission);
+        packet.AddBool(Common._Features.KakaoPlatform);
+
+        SendPacket(packet);
+    }
+}

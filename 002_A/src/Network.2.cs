@@ -1,0 +1,368 @@
+/// <summary>
+/// Script registering functions that communicate with the Server.
+/// </summary>
+
+using System.Collections.Generic;
+using System.Collections;
+using System.Security.Cryptography;
+using UnityEngine;
+using IFacebook;
+using Common.Util;
+using LitJson;
+
+/// <summary>
+/// Handles the networking processes of the client.
+/// </summary>
+public partial class Network : ZTCPPacket
+{
+	private void ConnectServer(bool getVersion = true)
+	{
+		ConnectTo(IP, port, PROTOCOL.GetData());
+		AbstractSingleton<Logger>.Instance.Log("connecting to.. "+ IP +":"+ port +"/"+ getVersion);
+		
+		// The version request waits in a coroutine that polls once per second until the socket
+		// reports it is connected.
+		if(getVersion) StartCoroutine(GetVersionAfterConnected());
+	}
+	
+	IEnumerator GetVersionAfterConnected()
+	{	
+		while (false == Connected) yield return new WaitForSeconds(1);
+
+		GetVersion();
+	}
+	
+	/// <summary>
+	/// Called when the object is destroyed.
+	/// </summary>
+	void OnDestroy()
+	{
+		DisconnectSocket();
+		AbstractSingleton<Logger>.Instance.Log("disconnect sock");
+	}
+	
+	void Update()
+	{
+		// Packets are read only while connected; the server-address flag is reset on every frame
+		// without a connection.
+		if(Connected){
+			ProcessNewPacket();
+		} else { 
+			if(m_bGetServerAddress == true)
+				m_bGetServerAddress = false;
+		}
+		
+		// check for resend after restoring connection
+		if (cf8347f2011354038984539bb108b1d6b != null) cf8347f2011354038984539bb108b1d6b.CheckRetryStageFinishPacket();
+		// Each stage-finish retry check runs every frame whether connected or not, so each check
+		// has to decide on its own when to resend.
+		if (ccaafb585d2d6010dd221bf65de423ee8 != null) ccaafb585d2d6010dd221bf65de423ee8.CheckRetryStageFinishPacket();
+		if (c16c9cf3ec0397c7d114ae7fc4ba3efc6 != null) c16c9cf3ec0397c7d114ae7fc4ba3efc6.CheckRetryStageFinishPacket();
+		if (c539bb6f2029885d7904e6781b4a905b4 != null) c539bb6f2029885d7904e6781b4a905b4.CheckRetryStageFinishPacket();
+		if (ca393298b91ace756d3c9963a4dc8dec2 != null) ca393298b91ace756d3c9963a4dc8dec2.CheckRetryStageFinishPacket();
+		if (cb31fdf86e95b514824dc116326196adc != null) cb31fdf86e95b514824dc116326196adc.CheckRetryStageFinishPacket();
+		if (cf51305de1c8dce71e491aa7d5b087200 != null) cf51305de1c8dce71e491aa7d5b087200.CheckRetryStageFinishPacket();
+		if (c2aa4c449267bc7e37b4cb487a8e07239 != null) c2aa4c449267bc7e37b4cb487a8e07239.CheckRetryStageFinishPacket();
+	}
+	
+	private void LoginSuccededForClientOnly()
+	{
+		var info = MainManager.GetAnyPlayerInfo(c854b2145ce976f301f3c701233bb2aea, "TestCharForClientOnly", "", Util.RandomRangeWithException(0, 3), false);
+		
+		GameDB.PC_Status status;
+		var ret = AbstractSingleton<GameDB>.Instance.GetPCInfoByClassID(info.byClass, out status);
+			
+		// The client-only login clears fusion, doctor and PEB data before the login result is set,
+		// so later code does not see values left over from the generated player.
+		info.fusion_id = 0;
+		info.fusion_exp = 0;
+		info.doctor_ids = null;
+		info.doctor_exps = null;
+		info.PEB = 0;
+			
+		isHost = false;
+		
+		SetLoginResult(SERVER_RETURN.LOGIN, info);
+	}
+	
+	/// <summary>
+	/// Sets the login information.
+	/// </summary>
+	/// <param name="info"> The login infomation. </param>
+	public void SetLoginInfo(Player info)
+	{
+		AbstractSingleton<Logger>.Instance.Log("SetLoginInfo - ID : "+ info.fusion_id);
+		
+		c5e91d8e8d98583252067f5d9cefaa18f = info;
+		
+		// The player is always stored, but the character list and the main manager are refreshed
+		// only after the initial patch has finished.
+		if(AbstractSingleton<ResourceManager>.Instance.IsInitPatchFinished() == true)
+		{
+			// The list is cleared before adding, so it holds exactly this one player afterwards.
+			ClearMyCharacterList();
+			AddMyCharacter(c5e91d8e8d98583252067f5d9cefaa18f);
+			
+			AbstractSingleton<MainManager>.Instance.OnUpdatePlayerInfo(info);
+		}
+	}
+	
+	public bool IsCharacterListReceived()
+	{
+		return c29c2cb1f15a897e8245f0566e6d9c8a4;
+	}
+	
+	public void ClearMyCharacterList()
+	{
+		c29c2cb1f15a897e8245f0566e6d9c8a4 = false;
+		c5be84ea95506a130170fc510b5ead0a8.Clear();
+	}
+	
+	public void AddMyCharacter(Player info)
+	{
+		c5be84ea95506a130170fc510b5ead0a8.Add(info);
+	}
+	
+	public List<Player> GetMyCharacters()
+	{
+		return c5be84ea95506a130170fc510b5ead0a8;
+	}
+	
+	public bool HasCharacter(int classID){		
+		// Linear scan over the owned characters; an empty list returns false.
+		foreach(Player info in c5be84ea95506a130170fc510b5ead0a8){
+			if(info.byClass == classID){
+				return true;
+			}
+		}
+		return false;
+	}
+	
+	public void SetDungeonUnlimitedData(byte playcount, int bestscore, int ranking, int totalranking, long endtime = 0, byte reward = 0xFF)
+	{
+		c5e91d8e8d98583252067f5d9cefaa18f.dungeonUnlimitedPlayCount = playcount;
+		c5e91d8e8d98583252067f5d9cefaa18f.dungeonUnlimitedBestScore = bestscore;
+		// A zero ranking, total ranking or end time is treated as "not sent" and keeps the stored
+		// value, so a real zero can never be written through this method.
+		if(ranking != 0)		c5e91d8e8d98583252067f5d9cefaa18f.dungeonUnlimitedRanking = ranking;
+		if(totalranking != 0)	c5e91d8e8d98583252067f5d9cefaa18f.dungeonUnlimitedTotalRanking = totalranking;
+		if(endtime != 0)		c5e91d8e8d98583252067f5d9cefaa18f.dungeonUnlimitedEndTime = endtime;
+		
+		// Only 0 and 1 change the reward flag; the default 0xFF, or any other value, leaves the
+		// stored flag as it was.
+		if(reward == 0 || reward == 1)
+			c5e91d8e8d98583252067f5d9cefaa18f.dungeonUnlimitedCanReward = (1 == reward);
+		
+		// The end time is saved to preferences only when both a positive ranking and a positive
+		// end time arrive together; for example, ranking 12 with end time 0 updates the profile
+		// but saves nothing.
+		if(ranking > 0 && endtime > 0)
+		{
+			AbstractSingleton<Logger>.Instance.Log("Save Dungeon Endtime");
+			Preference.SetDungeonEndTime(endtime);
+		}
+	}
+	
+	public void SetDungeonUnlimitedPlayCount(byte playcount)
+	{
+		c5e91d8e8d98583252067f5d9cefaa18f.dungeonUnlimitedPlayCount = playcount;
+	}
+	
+	public void SetDungeonUnlimitedResetPlayCount(int resetPlayCount)
+	{
+		c5e91d8e8d98583252067f5d9cefaa18f.dungeonUnlimitedResetPlayCount = resetPlayCount;
+	}
+	
+	public void SetDungeonUnlimitedTotalRanking(int totalranking)
+	{
+		c5e91d8e8d98583252067f5d9cefaa18f.dungeonUnlimitedTotalRanking = totalranking;
+	}
+	
+	public void SetArenaData(byte playcount, int bestscore, int ranking, int totalranking, long endtime = 0, byte reward = 0xFF)
+	{
+		c5e91d8e8d98583252067f5d9cefaa18f.arenaPlayCount = playcount;
+		c5e91d8e8d98583252067f5d9cefaa18f.arenaBestScore = bestscore;
+		// A zero ranking, total ranking or end time keeps the previous arena value instead of
+		// clearing it.
+		if(ranking != 0)		c5e91d8e8d98583252067f5d9cefaa18f.arenaRanking = ranking;
+		if(totalranking != 0)	c5e91d8e8d98583252067f5d9cefaa18f.arenaTotalRanking = totalranking;
+		if(endtime != 0)		c5e91d8e8d98583252067f5d9cefaa18f.arenaEndTime = endtime;
+		
+		// Same rule as the dungeon data: only 0 or 1 change the arena reward flag, and the default
+		// 0xFF leaves it untouched.
+		if(reward == 0 || reward == 1)
+			c5e91d8e8d98583252067f5d9cefaa18f.arenaCanReward = (1 == reward);
+		
+		// The arena end time reaches preferences only when ranking and end time are both above
+		// zero.
+		if(ranking > 0 && endtime > 0)
+		{
+			AbstractSingleton<Logger>.Instance.Log("Save Arena Endtime");
+			Preference.SetArenaEndTime(endtime);
+		}
+	}
+	
+	public void SetArenaPlayCount(byte playcount)
+	{
+		c5e91d8e8d98583252067f5d9cefaa18f.arenaPlayCount = playcount;
+	}
+		
+	public void SetArenaResetPlayCount(int resetPlayCount)
+	{
+		c5e91d8e8d98583252067f5d9cefaa18f.arenaResetPlayCount = resetPlayCount;
+	}
+	
+	public void SetArenaTotalRanking(int totalranking)
+	{
+		c5e91d8e8d98583252067f5d9cefaa18f.arenaTotalRanking = totalranking;
+	}
+	
+	public void SetPlayerData(int exp, int level, int gold, int lastStage = 0)
+	{
+		c5e91d8e8d98583252067f5d9cefaa18f.exp = exp; 
+		c5e91d8e8d98583252067f5d9cefaa18f.level = level; 
+		c5e91d8e8d98583252067f5d9cefaa18f.gold = gold;
+		// A last stage of 0 means "not sent" and keeps the stored stage.
+		if(lastStage != 0) c5e91d8e8d98583252067f5d9cefaa18f.lastStage = lastStage;
+		
+		var ui = AbstractGlobalInstance<CommonUITopBar>.Instance();
+		if(null != ui) ui.RefreshTopbarUI(true);
+	}
+	
+	public void SetPlayerTicketData(int ticket, long lastTime, bool refresh = true)
+	{
+		c5e91d8e8d98583252067f5d9cefaa18f.ticket = ticket;
+		int nTicket_5Min = 0;
+		// Only the maximum is used here; the count written to the out parameter is ignored.
+		int nTicketMax = GameDB.Formula.GetMaxTicket(out nTicket_5Min);
+		
+		// A full ticket count clears the last-use time, so no refill countdown is kept; below the
+		// maximum, the time is replaced only when a positive one is sent, otherwise the old
+		// countdown stays.
+		if(ticket >= nTicketMax) c5e91d8e8d98583252067f5d9cefaa18f.lastusedate = 0;
+		else if(lastTime > 0) c5e91d8e8d98583252067f5d9cefaa18f.lastusedate = lastTime;
+		
+		AbstractSingleton<Logger>.Instance.Log("ticket: "+ ticket +"/"+ lastTime +"/"+ c5e91d8e8d98583252067f5d9cefaa18f.lastusedate);
+		
+		if(refresh)
+		{
+			var ui = AbstractGlobalInstance<CommonUITopBar>.Instance();
+			if(null != ui) ui.RefreshTopbarUI(true);
+			
+			var scs = AbstractGlobalInstance<StageReadyUIControl>.Instance();
+			if(null != scs) scs.RefreshTicketNum();
+			var unlimitedDungeonReady = AbstractGlobalInstance<DungeonUnlimitedReadyUIControl>.Instance();
+			if(null != unlimitedDungeonReady)	unlimitedDungeonReady.RefreshTicketNum();
+		}
+	}
+	
+	public void SetPlayerPEB(int PEB, bool refresh = true)
+	{
+		c5e91d8e8d98583252067f5d9cefaa18f.PEB = PEB;
+	
+		AbstractSingleton<Logger>.Instance.Log("PEB value: "+ PEB);
+		
+		if(refresh)
+		{
+			var ui = AbstractGlobalInstance<CommonUITopBar>.Instance();
+			if(null != ui) ui.RefreshTopbarUI(true);
+			
+			var fusionCtrl = AbstractGlobalInstance<PlasmaFusionUIControl>.Instance();
+			if(null != fusionCtrl) fusionCtrl.Refresh();
+			
+			var InventoryCtrl = AbstractGlobalInstance<InventoryUIControl>.Instance();
+			if(null != InventoryCtrl) InventoryCtrl.Refresh();
+		}
+	}
+	
+	public void SetPlayerPromoteValue(int value, bool refresh = true)
+	{
+		c5e91d8e8d98583252067f5d9cefaa18f.promotevalue = value;
+		
+		AbstractSingleton<Logger>.Instance.Log("Promote value: " + value);
+	}
+	
+	public void SetPlayerFP(int FP, bool refresh = true){
+		c5e91d8e8d98583252067f5d9cefaa18f.heart = FP;
+	
+		AbstractSingleton<Logger>.Instance.Log("FP value: "+ FP);
+		
+		if(refresh){
+			var ui = AbstractGlobalInstance<CommonUITopBar>.Instance();
+			if(null != ui) ui.RefreshTopbarUI(true);
+		}
+	}
+	
+	public void SetPlayerCash(int cash, bool refresh = true, bool playSound = true){
+		c5e91d8e8d98583252067f5d9cefaa18f.cash = cash;
+	
+		AbstractSingleton<Logger>.Instance.Log("Cash value: "+ cash);
+		
+		if(refresh)
+		{
+			var ui = AbstractGlobalInstance<CommonUITopBar>.Instance();
+			if(null != ui) ui.RefreshTopbarUI(true);
+		}
+		
+		// The gold sound plays even when refresh is false; pass playSound false to silence it.
+		if(playSound) AbstractSingleton<Sound>.Instance.PlayEffectSound(null, CONSTANTS.SOUND_GOLD);
+	}
+	
+	public void SetPlayerPartnerGachaLevel(byte level){
+		c5e91d8e8d98583252067f5d9cefaa18f.partnerGachaLevel = level;
+	}
+	
+	public void SetPlayerPartnerGachaData(string[] data){
+		if(null == data) {
+			AbstractSingleton<Logger>.Instance.Log("Invalid data to received player pp-gacha-data");
+		}
+		else {
+			AbstractSingleton<Logger>.Instance.Log("set pp-gacha-*: "+ data.ToString() +"/"+ data.Length);
+		}
+		
+		// A null array is still stored after the warning is logged, so readers of this field must
+		// handle null.
+		c5e91d8e8d98583252067f5d9cefaa18f.partnerGachaData = data;
+	}
+	
+	public void UpdatePlayerFusionData(int fusionID, int fusionEXP)
+	{
+		c5e91d8e8d98583252067f5d9cefaa18f.fusion_id = fusionID;
+		c5e91d8e8d98583252067f5d9cefaa18f.fusion_exp = fusionEXP;
+		AbstractSingleton<Logger>.Instance.Log("Fusion : "+ fusionID +"/"+ fusionEXP);
+	}
+	
+	public void UpdatePlayerDoctorData(int doctorID, int doctorEXP, int newDoctorID, long cooltime)
+	{
+		var isDataExist = false;
+		
+		// Without a doctor id array nothing is updated and the call only logs a warning.
+		if (null != c5e91d8e8d98583252067f5d9cefaa18f.doctor_ids)
+		{
+			for(int i=0; i<c5e91d8e8d98583252067f5d9cefaa18f.doctor_ids.Length; ++i )
+			{
+				if(c5e91d8e8d98583252067f5d9cefaa18f.doctor_ids[i] == doctorID)
+				{
+					// The slot is found by the old id and reused in place for the new id, so
+					// position i must line up across the id, exp and cooltime arrays.
+					c5e91d8e8d98583252067f5d9cefaa18f.doctor_ids[i] = newDoctorID;
+					c5e91d8e8d98583252067f5d9cefaa18f.doctor_exps[i] = doctorEXP;
+					c5e91d8e8d98583252067f5d9cefaa18f.doctor_cooltimes[i] = cooltime;
+					isDataExist = true;
+					// Only the first slot that matches is updated; any later duplicate ids keep
+					// their old data.
+					break;
+				}
+			}
+		}
+		
+		if(isDataExist)
+		{
+			AbstractSingleton<Logger>.Instance.Log("Doctor("+ doctorID +"/"+ doctorEXP +") => "+ newDoctorID);
+		}
+		else
+		{
+			AbstractSingleton<Logger>.Instance.LogWarning("Invalid Doctor Data : "+ doctorID);
+		}
+	}
+}

@@ -1,0 +1,368 @@
+using UnityEngine;
+using System.Net.Sockets;
+using System.Collections.Generic;
+
+
+using System.Text;
+
+public partial class Network : ZTCPPacket {
+	/// <summary>
+	/// A positive refresh time marks the partner NORMAL; a negative one marks it REST and is stored
+	/// as 0; zero leaves the status unchanged. Only the first partner with a matching uuiddb is
+	/// updated.
+	/// </summary>
+	public void SetPartnerAP(long partnerUUID, int partnerAP, long refreshTime){
+		if( c5e91d8e8d98583252067f5d9cefaa18f.partners != null ){
+			foreach(Player partner in c5e91d8e8d98583252067f5d9cefaa18f.partners ){
+				if( partner.uuiddb == partnerUUID ){
+					partner.partnerAP = partnerAP;
+					partner.RefreshTime = refreshTime;
+					if(partner.RefreshTime > 0){
+						partner.status = State.NORMAL;
+					}else if(partner.RefreshTime < 0){
+						partner.status = State.REST;
+						partner.RefreshTime = 0;
+					}
+					break;
+				}
+			}
+		}
+	}
+	public void ChargePlayerPartner(long uuid){
+		if( c5e91d8e8d98583252067f5d9cefaa18f.partners != null ){
+			foreach(Player partner in c5e91d8e8d98583252067f5d9cefaa18f.partners ){
+				if( partner.uuiddb == uuid ){
+					partner.partnerAP = 0;
+					partner.RefreshTime = 0;
+					partner.status = State.NORMAL;
+					// Battle slot is taken from the player's level at the moment of charging, so a
+					// later level-up does not move a partner charged earlier.
+					partner.battleslot = (byte)Utility.GetMaxPartnerSlot(c5e91d8e8d98583252067f5d9cefaa18f.GetLevel());
+					break;
+				}
+			}
+		}
+	}
+	public void SetPlayerGold(int gold, bool playSound = true, bool refresh = true){
+		c5e91d8e8d98583252067f5d9cefaa18f.gold = gold;
+		if( refresh ){
+			CommonUITopBar topDialogue = AbstractGlobalInstance<CommonUITopBar>.GetGlobal(false);
+			if( null != topDialogue ){
+				// The second argument is false only when gold is exactly 0.
+				topDialogue.SetGoldLabel(gold, (gold != 0));
+			}
+			// The sound plays only when refresh is true, so refresh=false also silences it
+			// whatever playSound is.
+			if( playSound ){
+				Sound.Instance.PlayEffectSound(null, CONSTANTS.SOUND_GOLD);
+			}
+		}
+	}
+
+	public void SetFriendPromoteTime(long uuid, long time){
+		CommonFriend friend;
+		if( c0794dc5387b7665a090eee15f5624b6c.TryGetValue(uuid, out friend) ){
+			friend.lastpromotetime = time;
+		} else {
+			Logger.Instance.Log("no exist friend uuid:"+uuid);
+		}
+	}
+
+#region Friend
+	/// <summary>
+	/// The passed dictionary is stored by reference, not copied; later changes by the caller show
+	/// up here and the reverse.
+	/// </summary>
+	public void SetFriendList(Dictionary<long, CommonFriend> friends, bool callback = true){
+		c0794dc5387b7665a090eee15f5624b6c = friends;
+		if( callback ){
+			CallbackForFriendList();
+		}
+	}
+	public void SetFriendRequestList(Dictionary<long, CommonFriend> friends, bool callback = true){
+		c4cc62b70c9be00311a34ac9e20cad027 = friends;
+		if( callback ){
+			CallbackForFriendRequestList();
+		}
+	}
+
+	public void SetFriendRecommendedList(Dictionary<long, CommonFriend> friends, bool callback = true){
+		cba276ef868c004bebded38f43951c105 = friends;
+		if( callback ){
+			CallbackForFriendRecommendedList();
+		}
+	}
+
+	/// <summary>
+	/// Remove on a missing uuid does nothing; the same dictionary instance is returned so callers
+	/// can rebind UI to it.
+	/// </summary>
+	public Dictionary<long, CommonFriend> RemoveFriendRequest(long uuid) {
+		c4cc62b70c9be00311a34ac9e20cad027.Remove(uuid);
+		return c4cc62b70c9be00311a34ac9e20cad027;
+	}
+
+	public Dictionary<long, CommonFriend> RemoveFriendRecommended(long uuid) {
+		cba276ef868c004bebded38f43951c105.Remove(uuid);
+		return cba276ef868c004bebded38f43951c105;
+	}
+
+	public Dictionary<long, CommonFriend> AddFriend(CommonFriend friend) {
+		// A uuid of 0 is not stored, but the list is still returned unchanged.
+		if( friend.uuid != 0 ){
+			c0794dc5387b7665a090eee15f5624b6c[friend.uuid] = friend;
+		}
+		return c0794dc5387b7665a090eee15f5624b6c;
+	}
+
+	public Dictionary<long, CommonFriend> GetFriendList() {
+		return c0794dc5387b7665a090eee15f5624b6c;
+	}
+
+	public int GetFriendCount() {
+		return c0794dc5387b7665a090eee15f5624b6c.Count;
+	}
+
+	public Dictionary<long, CommonFriend> RemoveFriend(long uuid) {
+		c0794dc5387b7665a090eee15f5624b6c.Remove(uuid);
+		return c0794dc5387b7665a090eee15f5624b6c;
+	}
+
+	public void ModifyFriendPromoteTime(long uuid, long time) {
+		CommonFriend friend;
+		if( c0794dc5387b7665a090eee15f5624b6c.TryGetValue(uuid, out friend) ){
+			friend.lastpromotetime = time;
+		} else {
+			Logger.Instance.Log("[Error : Promote Failed] Friend not exist uuid : "+uuid);
+		}
+	}
+
+	public void ModifyFriendPresentTime(long uuid, long time) {
+		CommonFriend friend;
+		if( c0794dc5387b7665a090eee15f5624b6c.TryGetValue(uuid, out friend) ){
+			friend.lastsendtime = time;
+		} else {
+			Logger.Instance.Log("[Error : Send Failed] Friend not exist uuid : "+uuid);
+		}
+	}
+#endregion
+
+#region mail
+	public void SetMailList(List<CommonMail> mails, bool callback = true){
+		c3f28974029b38cd1e51055cac5719e82 = mails;
+		if( callback ){
+			CallbackForMailList();
+		}
+	}
+	public CommonMail FindMail(long uuid){
+		// Zero is never a valid mail id here; this returns null without searching.
+		if( uuid == 0 ){
+			return null;
+		}
+		return c3f28974029b38cd1e51055cac5719e82.Find(delegate(CommonMail mail) {
+			return( mail.uuiddb == uuid );
+		});
+	}
+	public List<CommonMail> RemoveMail(long uuid){
+		// In this method, uuid 0 means remove all mail, not remove the mail with id 0.
+		if( uuid == 0 ){
+			c3f28974029b38cd1e51055cac5719e82.Clear();
+		} else {
+			c3f28974029b38cd1e51055cac5719e82.RemoveAll(delegate(CommonMail mail) {
+				return( mail.uuiddb == uuid );
+			});
+		}
+		return c3f28974029b38cd1e51055cac5719e82;
+	}
+
+	/// <summary>
+	/// A null list leaves the mail list untouched; each id removes every mail with that uuiddb.
+	/// </summary>
+	public List<CommonMail> RemoveMail(List<long> uuidList){
+		if( null != uuidList ){
+			foreach(var uuid in uuidList)	c3f28974029b38cd1e51055cac5719e82.RemoveAll(delegate(CommonMail mail) {
+				return( mail.uuiddb == uuid );
+			});
+		}
+		return c3f28974029b38cd1e51055cac5719e82;
+	}
+
+#endregion
+
+	public void SetLoginResult(int result, Player info, ZPacketOut _data = null){
+		Logger.Instance.Log(" SetLoginResult : result == " + result );
+		this.loginResult = result;
+		this.ccd83db76c93efb831f57b1ed329c568e = true;
+		this.c72b074b47100f6c888fcedbe87a9648a = _data;
+		// The timestamp is always set here; the assignment inside the following if sets the same
+		// value again.
+		this.cf908942570f3631dc27ff1af6cc340c7 = Definitions.MilliSecondsLocal();
+		if( null != c72b074b47100f6c888fcedbe87a9648a ) {
+			this.cf908942570f3631dc27ff1af6cc340c7 = Definitions.MilliSecondsLocal();
+		}
+			
+		if (result == LoginResult.SUCCESS) {
+			// SetLoginInfo must run before anything below reads the player, the character list
+			// request and the network ID reset included.
+			SetLoginInfo(info); // keep first.
+			SendPlasmaFusionInfo();
+
+			if( AbstractSingleton<ResourceManager>.Instance.IsInitPatchFinished() ) { // initialPatch, we update all resource patches in InitialResourcePatchScene
+				if( AbstractSingleton<MainManager>.Instance.clientOnly == false ){
+					Network.Instance.GetCharacterList(new CallbackHandler(gameObject, "GetCharacterListResultWithReset", true)); // getcharacterlist before got login info, as we need not to parse login packets, but parse character list packets
+				}//else saved pvp match.dat won't be applied.
+			}
+
+			//We have to reset our own networkID, because On login with re-entering server, networkID can be different with before server connection.
+			if( AbstractSingleton<MainManager>.Instance.stageObject != null && AbstractSingleton<MainManager>.Instance.stageObject.GetMyPlayer() != null && AbstractSingleton<MainManager>.Instance.stageObject.GetMyPlayer().GetNetworkObject() != null ) {
+				// The network ID is rebuilt from the uuid in the login info, so it matches the
+				// current server connection rather than a previous one.
+				AbstractSingleton<MainManager>.Instance.stageObject.GetMyPlayer().GetNetworkObject().networkID = NUID.MakeNetworkUID(info.uuid);
+			}
+		}
+
+		// Sent for every result, failures included, so listeners for kLogin always hear back.
+		CallbackServerResponse(PROTOCOL.kLogin, result);
+		
+	}
+
+	public void ParseLoginPacket(){ // will be delayted until all network packet data in onRecv are dispatched to all other objects in the current scene.
+		if( null != c72b074b47100f6c888fcedbe87a9648a ) {
+			Logger.Instance.Log(" ParseLoginPacket()");
+			// LoginCommand.BeginLoginComplete can overwrite lastStage; the value saved here is put
+			// back afterwards so the client keeps the one it had before parsing.
+			int prevLastStage = c5e91d8e8d98583252067f5d9cefaa18f.lastStage; // out scene application will also set last stage while BeginLoginCompete, we need to prevent this.
+			LoginCommand.BeginLoginComplete(c72b074b47100f6c888fcedbe87a9648a);
+			// Cleared before lastStage is restored so the packet is parsed at most once; a second
+			// call does nothing.
+			c72b074b47100f6c888fcedbe87a9648a = null;
+			c5e91d8e8d98583252067f5d9cefaa18f.lastStage = prevLastStage; // this is server effect, should not be applied here by client
+		}
+	}
+
+	public void GetCharacterListResult(object data){
+		// Set before the lobby check so the flag is recorded even when no lobby UI exists.
+		c29c2cb1f15a897e8245f0566e6d9c8a4 = true;
+
+		var lobbyUI = AbstractGlobalInstance<LobbyUIControl>.GetGlobal(false);
+		if( lobbyUI != null ) {
+			lobbyUI.StateReload();
+		}
+	}
+	
+
+#region Buy Currency validator
+	public bool CanBuy(Currency currency, int price, bool showPopup = true) {
+		// Recorded before the switch so GoToShopFromPopup can pick a shop menu from the last
+		// currency checked, even when no popup is shown.
+		currentCurrency = currency;
+		
+		switch(currency) {
+		case Currency.GOLD:
+			if (c5e91d8e8d98583252067f5d9cefaa18f.gold >= price)
+				return true;
+			
+			if(showPopup){
+				MainManager mainMan = AbstractSingleton<MainManager>.Instance;
+				mainMan.ShowMessagePopupForJustText(
+					AbstractSingleton<GameDB>.Instance.GetString("POPUP_TEXT_STATIC_2")
+					, string.Format(AbstractSingleton<GameDB>.Instance.GetString("POPUP_TEXT_DYNAMIC_2"), Definitions.GetCurrencyName((int)currency))
+					, true
+					, gameObject
+					, "GoToGoldShopFromPopup"
+					, UIWidget.Pivot.TopLeft
+					);
+			}
+			return false;
+		case Currency.HEART:
+			if(c5e91d8e8d98583252067f5d9cefaa18f.heart >= price)
+				return true;
+			
+			if(showPopup){
+				MainManager mainMan = AbstractSingleton<MainManager>.Instance;
+				mainMan.ShowMessagePopupForJustText(
+					AbstractSingleton<GameDB>.Instance.GetString("POPUP_TEXT_STATIC_2")
+					, string.Format(AbstractSingleton<GameDB>.Instance.GetString("POPUP_TEXT_DYNAMIC_3"), Definitions.GetCurrencyName((int)currency))
+					, true
+					, gameObject
+					, "GoToGoldShopFromPopup"
+					, UIWidget.Pivot.TopLeft
+					);
+			}
+			return false;
+		case Currency.CASH:
+			// Cash counts as spendable only after subtracting GetBlingIAPCount(); with 100 cash
+			// and 30 from that count, a 70 price passes and 71 fails.
+			if(c5e91d8e8d98583252067f5d9cefaa18f.cash - AbstractSingleton<MainManager>.Instance.GetBlingIAPCount() >= price)
+				return true;
+			
+			if(showPopup){
+				string messageTip = "\n" + AbstractSingleton<GameDB>.Instance.GetString("SHOP_NOTICE") + "\n";
+				messageTip += AbstractSingleton<GameDB>.Instance.GetString("SHOP_TIP_1") + "\n";
+				AbstractSingleton<MainManager>.Instance.ShowMessagePopupForJustText(
+					AbstractSingleton<GameDB>.Instance.GetString("POPUP_TEXT_STATIC_2")
+					, string.Format(AbstractSingleton<GameDB>.Instance.GetString("POPUP_TEXT_DYNAMIC_1"), Definitions.GetCurrencyName((int)currency)) + messageTip
+					, true
+					, gameObject
+					, "GoToGoldShopFromPopup"
+					, UIWidget.Pivot.TopLeft
+					);
+			}
+			return false;
+		case Currency.CLAN_POINT:
+			// PEB is reduced by GetBlingCLPCount() the same way before comparing with the price,
+			// so the shown balance can exceed what is spendable.
+			if(c5e91d8e8d98583252067f5d9cefaa18f.PEB - AbstractSingleton<MainManager>.Instance.GetBlingCLPCount() >= price)
+				return true;
+			
+			if(showPopup){
+				MainManager mainMan = AbstractSingleton<MainManager>.Instance;
+				mainMan.ShowMessagePopupForJustText(
+					AbstractSingleton<GameDB>.Instance.GetString("POPUP_TEXT_STATIC_2")
+					, string.Format(AbstractSingleton<GameDB>.Instance.GetString("POPUP_TEXT_DYNAMIC_5"), Definitions.GetCurrencyName((int)currency))
+					, true
+					, gameObject
+					, "GoToGoldShopFromPopup"
+					, UIWidget.Pivot.TopLeft
+					);
+			}
+			return false;
+		}
+		// An unmatched currency is logged but returns true, so the purchase goes ahead without a
+		// balance check.
+		Logger.Instance.Error("not supported currency "+currency);
+		return true;
+	}
+	public void GoToGemShopFromPopup(bool result){
+		if(true == result){
+			AbstractSingleton<MainManager>.Instance.GoToHome(true, MAIN_UI_GROUP.SHOP_UI);
+		}
+	} 
+	public void GoToPEBShopFromPopup(bool result){
+		if(true == result){
+			AbstractSingleton<MainManager>.Instance.GoToHome(true, MAIN_UI_GROUP.SHOP_UI);
+		}
+	} 
+	public void GoToGoldShopFromPopup(bool result){
+		if(true == result){
+			AbstractSingleton<MainManager>.Instance.GoToHome(true, MAIN_UI_GROUP.SHOP_UI);
+		}
+	}
+	public void GoToShopFromPopup(bool result){
+		Logger.Instance.Log("GoToShopFromPopup result : " + result);
+		if(true == result){
+			// The chosen menu state is never passed on; every branch opens the same SHOP_UI group.
+			MenuState k = MenuState.MenuShop;
+			if(currentCurrency == Currency.CASH) {
+				k = MenuState.MenuShopBling;
+			}else if(currentCurrency == Currency.GOLD) {
+				k = MenuState.MenuGoldShop;
+			}else if(currentCurrency == Currency.CLAN_POINT) {
+				k = MenuState.MenuPEBShop;
+			}
+			AbstractSingleton<MainManager>.Instance.GoToHome(true, MAIN_UI_GROUP.SHOP_UI);
+		}
+	} 
+	
+	#endregion Buy Currency validator
+}

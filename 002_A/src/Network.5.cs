@@ -1,0 +1,222 @@
+using UnityEngine;
+using System.Collections.Generic;
+using System;
+using LitJson;
+using Facebook.MiniJSON;
+
+/// <summary>
+/// サーバとのネットワーク通信管理クラス.
+/// </summary>
+public partial class Network : ZTCPPacket
+{
+    // ネットワーク接続中にエラーが起きた時の表示
+    public static bool ShowNetworkErrorMessage(int result, bool afterLoadLevels = false)
+    {
+        if (result == (int)NetworkResult.DATA_CORRUPT) {
+            MainManager.Instance.HeaderMenu.ShowMessageBox(GameDB.Instance.GetText("Network:ErrorDataCorrupt"), afterLoadLevels, CommonGUIControl.MessageBox.Ok_Only);
+        } else if (result == (int)NetworkResult.SERVICE_STOP) {
+            MainManager.Instance.HeaderMenu.ShowMessageBox(GameDB.Instance.GetText("Network:ServiceStop"), afterLoadLevels, CommonGUIControl.MessageBox.Ok_Only);
+        } else if (result == (int)NetworkResult.API_LEVEL_UP) {
+            MainManager.Instance.HeaderMenu.ShowMessageBox(GameDB.Instance.GetText("Network:ApiLevelUp"), afterLoadLevels, CommonGUIControl.MessageBox.Ok_Only);
+        } else if (result == (int)NetworkResult.TITLE_VERSION) {
+            MainManager.Instance.HeaderMenu.ShowMessageBox(GameDB.Instance.GetText("Network:TitleVersion"), afterLoadLevels, CommonGUIControl.MessageBox.Ok_Only);
+        } else if (result == (int)NetworkResult.OPERATION_FAILED) {
+            MainManager.Instance.HeaderMenu.ShowMessageBox(GameDB.Instance.GetText("Network:OperationFailed"), afterLoadLevels, CommonGUIControl.MessageBox.Ok_Only);
+        } else if (result == (int)NetworkResult.OPERATION_FINISHED) {
+            MainManager.Instance.HeaderMenu.ShowMessageBox(GameDB.Instance.GetText("Network:OperationFinished"), afterLoadLevels, CommonGUIControl.MessageBox.Ok_Only);
+        } else if (result == (int)NetworkResult.INVALID_RIVAL_STAGE) {
+            MainManager.Instance.HeaderMenu.ShowMessageBox(GameDB.Instance.GetText("Network:InvalidRivalStage"), afterLoadLevels, CommonGUIControl.MessageBox.Ok_Only);
+        } else if (result == (int)NetworkResult.ALREADY_FINISHED_STAGE) {
+            MainManager.Instance.HeaderMenu.ShowMessageBox(GameDB.Instance.GetText("Network:AlreadyFinishedStage"), afterLoadLevels, CommonGUIControl.MessageBox.Ok_Only);
+        } else if (result == (int)NetworkResult.RIVAL_ERROR) {
+            MainManager.Instance.HeaderMenu.ShowMessageBox(GameDB.Instance.GetText("Network:RivalError"), afterLoadLevels, CommonGUIControl.MessageBox.Ok_Only);
+        } else if (result == (int)NetworkResult.BATTLE_SERIAL_ERROR) {
+            MainManager.Instance.HeaderMenu.ShowMessageBox(GameDB.Instance.GetText("Network:BattleSerialError"), afterLoadLevels, CommonGUIControl.MessageBox.Ok_Only);
+        } else if (result == (int)NetworkResult.SERIAL_ERROR) {
+            MainManager.Instance.HeaderMenu.ShowMessageBox(GameDB.Instance.GetText("Network:SerialError"), afterLoadLevels, CommonGUIControl.MessageBox.Ok_Only);
+        } else if (result == (int)NetworkResult.BATTLE_PROGRESSING) {
+            MainManager.Instance.HeaderMenu.ShowMessageBox(GameDB.Instance.GetText("Network:BattleProgressing"), afterLoadLevels, CommonGUIControl.MessageBox.Ok_Only);
+        } else if (result == (int)NetworkResult.ENERGY_LACK) {
+            MainManager.Instance.HeaderMenu.ShowMessageBox(GameDB.Instance.GetText("Network:ErrorLackEnegy"), afterLoadLevels, CommonGUIControl.MessageBox.Ok_Only);
+        } else if (result == (int)NetworkResult.COIN_LACK) {
+            MainManager.Instance.HeaderMenu.ShowMessageBox(GameDB.Instance.GetText("Network:LackCoin"), afterLoadLevels, CommonGUIControl.MessageBox.Ok_Only);
+        } else if (result == (int)NetworkResult.ITEM_LACK) {
+            MainManager.Instance.HeaderMenu.ShowMessageBox(GameDB.Instance.GetText("Network:ErrorItemLack"), afterLoadLevels, CommonGUIControl.MessageBox.Ok_Only);
+        } else if (result == (int)NetworkResult.ITEM_FULL) {
+            MainManager.Instance.HeaderMenu.ShowMessageBox(GameDB.Instance.GetText("Network:ErrorItemFull"), afterLoadLevels, CommonGUIControl.MessageBox.Ok_Only);
+        } else if (result == (int)NetworkResult.EVIL_SOUL_LACK) {
+            MainManager.Instance.HeaderMenu.ShowMessageBox(GameDB.Instance.GetText("Network:LackEvilSoul"), afterLoadLevels, CommonGUIControl.MessageBox.Ok_Only);
+        } else if (result == (int)NetworkResult.CHARACTER_LIST_FULL || result == (int)NetworkResult.CHARACTER_LIST_FULL_2) {
+            MainManager.Instance.HeaderMenu.ShowMessageBox(GameDB.Instance.GetText("Network:CharacterListFull") + "(" + result + ")", afterLoadLevels, CommonGUIControl.MessageBox.Ok_Only);
+        } else if (result == (int)NetworkResult.CHARACTER_CANT_BE_SOLD) {
+            MainManager.Instance.HeaderMenu.ShowMessageBox(GameDB.Instance.GetText("Network:CantBeSoldCharacter"), afterLoadLevels, CommonGUIControl.MessageBox.Ok_Only);
+        } else if (result == (int)NetworkResult.CHARACTER_NOT_EXIST) {
+            MainManager.Instance.HeaderMenu.ShowMessageBox(GameDB.Instance.GetText("Network:NotExistCharacter"), afterLoadLevels, CommonGUIControl.MessageBox.Ok_Only);
+        } else if (result == (int)NetworkResult.ENERGY_MAX) {
+            MainManager.Instance.HeaderMenu.ShowMessageBox(GameDB.Instance.GetText("Network:MaximumEnergy"), afterLoadLevels, CommonGUIControl.MessageBox.Ok_Only);
+        } else if (result == (int)NetworkResult.ENERGY_CHARGING) {
+            MainManager.Instance.HeaderMenu.ShowMessageBox(GameDB.Instance.GetText("Network:EnergyNoFull"), afterLoadLevels, CommonGUIControl.MessageBox.Ok_Only);
+        } else if (result == (int)NetworkResult.EVILSOUL_MAX) {
+            MainManager.Instance.HeaderMenu.ShowMessageBox(GameDB.Instance.GetText("Network:MaximumEvilSoul"), afterLoadLevels, CommonGUIControl.MessageBox.Ok_Only);
+        } else if (result == (int)NetworkResult.EVILSOUL_CHARGING) {
+            MainManager.Instance.HeaderMenu.ShowMessageBox(GameDB.Instance.GetText("Network:EvilSoulNoFull"), afterLoadLevels, CommonGUIControl.MessageBox.Ok_Only);
+        } else if (result == (int)NetworkResult.TOO_MANY_ITEMS) {
+            MainManager.Instance.HeaderMenu.ShowMessageBox(GameDB.Instance.GetText("Network:TooManyItem"), afterLoadLevels, CommonGUIControl.MessageBox.Ok_Only);
+        } else if (result == (int)NetworkResult.GACHA_NOT_AVAILABLE) {
+            MainManager.Instance.HeaderMenu.ShowMessageBox(GameDB.Instance.GetText("Network:GachaNoAvailable"), afterLoadLevels, CommonGUIControl.MessageBox.Ok_Only);
+        } else if (result == (int)NetworkResult.GACHA_COOLTIME) {
+            MainManager.Instance.HeaderMenu.ShowMessageBox(GameDB.Instance.GetText("Network:GachaCooltime"), afterLoadLevels, CommonGUIControl.MessageBox.Ok_Only);
+        } else if (result == (int)NetworkResult.NOT_AVAILABLE_IN_BETA) {
+            MainManager.Instance.HeaderMenu.ShowMessageBox(GameDB.Instance.GetText("Network:NotAvailableInBeta"), afterLoadLevels, CommonGUIControl.MessageBox.Ok_Only);
+        } else if (result == (int)NetworkResult.NO_MORE_CONTINUE) {
+            MainManager.Instance.HeaderMenu.ShowMessageBox(GameDB.Instance.GetText("Network:NoMoreContinue"), afterLoadLevels, CommonGUIControl.MessageBox.Ok_Only);
+        } else if (result == (int)NetworkResult.DECK_MAX) {
+            MainManager.Instance.HeaderMenu.ShowMessageBox(GameDB.Instance.GetText("Network:DeckIsOver"), afterLoadLevels, CommonGUIControl.MessageBox.Ok_Only);
+        } else if (result == (int)NetworkResult.PLAYER_LIST_FULL) {
+            MainManager.Instance.HeaderMenu.ShowMessageBox(GameDB.Instance.GetText("Network:PlayerListFull"), afterLoadLevels, CommonGUIControl.MessageBox.Ok_Only);
+        } else if (result == (int)NetworkResult.INSTANCE_FULL) {
+            MainManager.Instance.HeaderMenu.ShowMessageBox(GameDB.Instance.GetText("Network:InstanceFull"), afterLoadLevels, CommonGUIControl.MessageBox.Ok_Only);
+        } else {
+            // Unknown codes fall through to the default text with the raw code appended, so a code
+            // with no branch of its own still shows something traceable.
+            MainManager.Instance.HeaderMenu.ShowMessageBox(GameDB.Instance.GetText("Network:ErrorDefault") + "(" + result + ")", afterLoadLevels, CommonGUIControl.MessageBox.Ok_Only);
+        }
+
+        // Every code, including SUCCESS, reaches a message box first, so callers should pass
+        // SUCCESS here only if a box is wanted; the return value is true for any non-success code.
+        return (result != (int)NetworkResult.SUCCESS);
+    }
+
+    // ステージ情報を更新して通知
+    private void CallbackForStageList()
+    {
+        if (ca00c113957cb67b5f983f9ef09a2091b != null)
+        {
+            ca00c113957cb67b5f983f9ef09a2091b.Callback(c8da4c4fad0908ca37e132dfbd1053219);
+        }
+    }
+
+	public void StageListChanged( int stage )
+	{
+		// Stage ids that GameDB does not accept are ignored, so no area is ever flagged for them.
+		GameDB.Maps tData;
+		if( !GameDB.Instance.IsValidStageID( stage, out tData ) )
+			return;
+
+		// While a load is running, a changed area goes to the deferred set; writing to the request
+		// set now would let the reply handler remove it before it was refetched.
+		if( c3d5292eb076b9f90c710f9c2efbb2bb3 > 0 )
+		{
+			c55ea5795ebad7f746327fcdf78ad5f4c[tData.AreaNumber] = true;
+			Logger.Instance.Debug( "StageListChanged Begin:" + tData.AreaNumber );
+		}
+		else{
+			ca257c18d31db6def26a3384ad7613350[tData.AreaNumber] = true;
+			Logger.Instance.Debug( "StageListChanged Request:" + tData.AreaNumber );
+		}
+	}
+
+    // ステージリスト読み込み
+    public void LoadStageList(CallbackHandler callback)
+    {
+		// A null callback keeps the previously stored listener, so a repeat call can start a load
+		// without replacing who gets notified.
+		if( callback != null )
+			ca00c113957cb67b5f983f9ef09a2091b = callback;
+
+        // A nonzero pending count means a round is already in flight; a second round would double
+        // the count and mix its replies with the first.
+        if (c3d5292eb076b9f90c710f9c2efbb2bb3 > 0) {
+            Logger.Instance.Debug("[LoadStageList] Only One!!");
+            return;
+        }
+
+		CallbackHandler tCallback = new CallbackHandler( gameObject, "NetworkStageInfoListResult", true );
+
+		// With nothing to refresh, the listener is notified through Invoke with zero delay, so it
+		// runs on a later frame and never re-enters the caller.
+		if( ca257c18d31db6def26a3384ad7613350.Count == 0 )
+		{
+			Logger.Instance.Debug( "LoadStageList invoke" );
+			Invoke( "CallbackForStageList", (float)0 );
+			return;
+		}
+
+		// The pending count is set before any request is sent, so a reply handled early cannot
+		// push it to zero or below while sends are still going out.
+		c3d5292eb076b9f90c710f9c2efbb2bb3 = ca257c18d31db6def26a3384ad7613350.Count;
+
+		// The loop runs over a copy because the reply handler removes keys from the request set,
+		// and changing a dictionary during foreach throws.
+		Dictionary<int,bool> copy = new Dictionary<int, bool>(ca257c18d31db6def26a3384ad7613350);
+		foreach( KeyValuePair<int,bool> pair in copy ){
+			SendStageInfoList( pair.Key, tCallback );
+			Logger.Instance.Debug( "LoadStageList : " + pair.Key );
+		}
+    }
+
+
+    // ステージリスト取得結果
+    public void NetworkStageInfoListResult(object value)
+    {
+		// Each reply lowers the pending count by one; the listener fires only when it reaches
+		// zero, so every request sent must produce exactly one reply here or the callback never
+		// runs.
+		c3d5292eb076b9f90c710f9c2efbb2bb3 -= 1;
+        LobbyAreaStageListCommand.LobbyAreaStageListResult tResult = (LobbyAreaStageListCommand.LobbyAreaStageListResult)value;
+
+		foreach (LobbyAreaStageListCommand.StageScoreData tScore in tResult.scoreList)
+		{
+			// Scores are keyed by stage id, so a later reply overwrites an earlier entry for the
+			// same stage rather than adding a duplicate.
+			c8da4c4fad0908ca37e132dfbd1053219[tScore.stageid] = tScore;
+		}
+
+		Logger.Instance.Debug( "Stage :: " + c3d5292eb076b9f90c710f9c2efbb2bb3 +
+		                      ", area : " + tResult.area +
+		                      " count : " + tResult.scoreList.Count );
+
+		// The area is removed only after its scores are merged; an area that was never requested
+		// has no entry, and Remove then does nothing.
+		ca257c18d31db6def26a3384ad7613350.Remove( tResult.area );
+
+		// Areas flagged while requests were in flight are moved into the request set only now,
+		// after this area's removal, so a change that arrives mid-load is reloaded on the next
+		// LoadStageList instead of being lost.
+		if( c55ea5795ebad7f746327fcdf78ad5f4c.Count > 0 ){
+			foreach( KeyValuePair<int,bool> pair in c55ea5795ebad7f746327fcdf78ad5f4c ){
+				ca257c18d31db6def26a3384ad7613350[pair.Key] = pair.Value;
+			}
+			c55ea5795ebad7f746327fcdf78ad5f4c.Clear();
+		}
+
+        // At zero, every area requested in this round has answered.
+        if (c3d5292eb076b9f90c710f9c2efbb2bb3 == 0) {
+            if (ca00c113957cb67b5f983f9ef09a2091b != null)
+            {
+                ca00c113957cb67b5f983f9ef09a2091b.Callback(c8da4c4fad0908ca37e132dfbd1053219);
+            }
+        }
+    }
+
+    // 方向と射程で攻撃可能かどうかチェック
+    private bool CanAttackable(Vector3 dir, float range, out float distance, bool checkHeight = true)
+    {
+        distance = dir.magnitude;
+        if (checkHeight)
+        {
+            float y = Mathf.Abs(dir.y);
+            // When the distance is zero the ratio is forced to the maximum float, which fails the
+            // height test and avoids dividing by zero.
+            float ratio = (distance > 0) ? (y / distance) : (float.MaxValue);    // 距離がゼロの場合
+            // The ratio is the sine of the elevation angle, and 0.707 is about sin 45 degrees. For
+            // dir (3, 4, 0) the distance is 5 and the ratio is 0.8, so the target is too steep
+            // even inside range.
+            return (ratio < 0.707f) && (distance < range);
+        }
+        else {
+            // Both range tests are strict, so a target exactly at range is not attackable.
+            return (distance < range);
+        }
+    }
+}

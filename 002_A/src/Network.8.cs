@@ -1,0 +1,346 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+public partial class Network : ZTCPPacket
+{	
+	/// <summary>
+	/// Shows the loading box only after the send attempt, and shows it even when the send returns
+	/// false; the caller gets the send result unchanged.
+	/// </summary>
+	bool SendPacket(ZPacket packet, bool showLoading = true, bool mustRetry = true)
+	{
+		bool result = false;
+		result = SendPacketGame(packet, mustRetry);
+		if(showLoading)
+		{
+			MainManager.Instance.OpenLoadingBox(MainManager.PAYMENT == 0, Localization.Get("20222"));
+		}
+		return result;
+	}
+	
+	// 로그인 세션 갱신
+	public void SetAuthToken(string authToken)
+	{
+		ZPacket.sessionAuthToken = authToken;	
+		AbstractSingleton<Logger>.Instance.LogInfo("Net  Update AuthToken");
+	}
+	
+	void TryLogin(ZPacket packet)
+	{		
+		// Runs only when the send succeeds, and sets the flag tested in SendLogin, so further
+		// SendLogin calls skip sending unless the flag is cleared elsewhere.
+		ccd83db76c93efb831f57b1ed329c568e = PRODUCTION_MODE == false;
+		ResetDataForCharacter();
+	}
+	
+	// 한대만접속(동일폰에)
+	public void SendLogin(string userid, CallbackHandler handler = null, string authToken = null, GamePlatform.AccountType accountinfo = GamePlatform.AccountType.NONE)
+	{				
+		userID = userid;
+		byte partyPoint = 20;		
+		// The 20 above is always overwritten, so the session key and the packet both carry zero
+		// here.
+		partyPoint = (byte)0;
+		Debug.Log("Send Login language : " + GameDB.lang);
+		ZPacket.SetSessionKey(userid, accountinfo.ToString(), partyPoint, (byte)GameDB.lang);
+		ZPacket.sessionAuthToken = authToken;
+		sessionKey = ZPacket.sessionKey;
+		
+		// 앱연결끊어짐경우 보완
+		if (ccd83db76c93efb831f57b1ed329c568e == false)
+		{		
+			c7bb742fc0694be1fbc2119669e23e84c[PROTOCOL.LOGIN_S] = handler;
+			
+			ZPacket packet = new ZPacket();
+			packet.StartPacket((int)PROTOCOL.LOGIN_S);
+			packet.EncString(userid);
+			
+			// A missing or empty token is sent as the literal text "null", so the field is always
+			// present and the server reads a fixed number of fields.
+			if( !string.IsNullOrEmpty(authToken) )
+			{
+				packet.EncString(authToken);
+			}
+			else
+			{
+				packet.EncString("null");
+			}
+
+			packet.EncString(accountinfo.ToString());
+			packet.EncUInt8((byte)GameDB.lang);
+			packet.EncUInt8((byte)partyPoint);
+			
+			AbstractSingleton<Logger>.Instance.LogInfo("SendLogin : uid:" + userid + " accountype:" + accountinfo.ToString());
+			packet.encryption = PRODUCTION_MODE;
+				
+			// Clears any held login packet before the new one is sent, so only the latest login
+			// can be resent.
+			if(ccaafb585d2d6010dd221bf65de423ee8 != null)	{	ccaafb585d2d6010dd221bf65de423ee8.ResetStageFinishPacket();	}
+			if (SendPacket(packet))
+			{
+				TryLogin(packet);
+			}
+			if(ccaafb585d2d6010dd221bf65de423ee8 == null)
+				ccaafb585d2d6010dd221bf65de423ee8 = new cbb46b4e1fa4e0872f39aa50204a483ad(gameObject, "MSG_LOGIN_S");
+			
+			// The holder is created on first login and reused afterwards; it keeps this login
+			// packet for resending whether or not the send succeeded.
+			ccaafb585d2d6010dd221bf65de423ee8.SetPacket(packet);
+		}
+		// 앱연결은 되어 있지만 알림 프로세스가 작동하지 않은 경우
+		else
+		{
+			AbstractSingleton<Logger>.Instance.LogFormatInfo("{0}, UID : {1} Change Account", "Game already has project. but new account is signed in.", userid, PROTOCOL.LOGIN_S);
+		}
+	}
+	void NetworkRetryToSendLoginPacket(bool result)
+	{
+		if(ccaafb585d2d6010dd221bf65de423ee8 != null)
+		{ 
+			ccaafb585d2d6010dd221bf65de423ee8.NetworkRetryToSendStageFinishPacket(result);
+		}
+	}
+	
+	/// <summary>
+	/// 스테이지 스타트
+	/// </summary>
+	public void SendStageStart(short mapID, int startType, int stageType, CallbackHandler handler, int ticketBooster = 0)
+	{
+		PROTOCOL protocol = PROTOCOL.MSG_STAGE_START_S;
+		this.c7bb742fc0694be1fbc2119669e23e84c[protocol] = handler;
+
+		ZPacket packet = new ZPacket ();
+
+		packet.StartPacket((int)protocol);
+		packet.EncUInt16((ushort)mapID);						// 어떠한 스테이지인지
+		packet.EncUInt8((byte)startType); 						// 시작 타입
+		packet.EncUInt8((byte)stageType);						// 스테이지 타입
+		
+		cd88878e035db957b7f4b8184898a3a0f.Clear();
+		
+		if (c5e91d8e8d98583252067f5d9cefaa18f.partners != null) 
+		{
+			if (c5e91d8e8d98583252067f5d9cefaa18f.partners.Length > 0) 
+			{
+				foreach (Player playersetting in c5e91d8e8d98583252067f5d9cefaa18f.partners)
+				{
+					if (playersetting.status == 1)
+					{
+						packet.EncUID(playersetting.uuiddb);
+						packet.EncUInt8((byte)playersetting.battleslot);
+						AbstractSingleton<Logger>.Instance.LogFormatInfo("Debug party {0} {1} {2}", "partySlot : ", playersetting.uuiddb, playersetting.battleslot);
+
+						// Keeps the partners that were sent, with status 1, so the analytics loop
+						// below reports only the party that went into this stage.
+						cd88878e035db957b7f4b8184898a3a0f.Add(playersetting);
+					}
+				}
+			}
+		}
+		
+		// A zero UID always fills the support friend field, so the field order stays the same
+		// whether or not a support friend is chosen.
+		packet.EncUID(0);	//	보조친구 아지.
+		
+		// 결제 아이템을 사용한 사실을 서버에 알림
+		// 에너지 회복
+		if(c5e91d8e8d98583252067f5d9cefaa18f.usingPotions != null)
+		{
+			byte sendItemUseCnt = 0;
+			foreach(CommonItem itemInfo in c5e91d8e8d98583252067f5d9cefaa18f.usingPotions)
+			{
+				byte usingSlot = (byte)(itemInfo == null ? 0 : itemInfo.slot);
+				
+				AbstractSingleton<Logger>.Instance.LogFormatInfo("Send Header Potion:{0}, merchandiseno:{1}.", sendItemUseCnt, usingSlot);
+				// Each potion is sent as a running index, starting at 0, and then its slot; a null
+				// entry is still counted and sent with slot 0. The byte index wraps after 255
+				// entries.
+				packet.EncUInt8(sendItemUseCnt++);
+				packet.EncUInt8(usingSlot);
+	        }
+		}
+		// 결제 아이템을 사용한 사실을 서버에 알림을 끝냄
+		packet.EncUInt8(UPACKAGE.NONE);		// 번들 패키지 타입		
+		packet.EncUInt8((byte)ticketBooster);
+		
+		// 선택한 보조장비
+		List<int> selectedAssis = MainManager.Instance.GetSelectAssissoryEquipPackets();
+		if (selectedAssis != null)
+		{
+			if (selectedAssis.Count > 0)
+			{
+				// Only even positions of the list are read, and each is paired with a running
+				// number; for example a list of four values sends pairs (1, list[0]) and (3,
+				// list[2]). An odd final value is still read.
+				for (int i = 0; i < selectedAssis.Count; i+= 2)
+				{
+					packet.EncUInt8((byte)(i+1));
+					packet.EncUInt8((byte)selectedAssis[i]);
+				}
+			}
+		}
+		
+		// The selected gear is cleared after encoding, so the next stage start sends none unless
+		// it is picked again.
+		MainManager.Instance.SelectAssissoryEquipPacketsEmpty();
+		
+		packet.EncUInt8(END_OF_PACKET);
+		packet.encryption = PRODUCTION_MODE;
+		
+		// Clears the previously held stage start packet before sending, so a resend after
+		// reconnecting cannot repeat an older stage start.
+		if (c16c9cf3ec0397c7d114ae7fc4ba3efc6 != null) { c16c9cf3ec0397c7d114ae7fc4ba3efc6.ResetStageFinishPacket(); }
+				
+		// The packet is handed to the retry holder even if this send fails, so a dropped
+		// connection can resend the exact same bytes.
+		bool boolSend = SendPacket(packet, true, mustRetryToSendPacket);
+		
+		if (c16c9cf3ec0397c7d114ae7fc4ba3efc6 == null)
+			c16c9cf3ec0397c7d114ae7fc4ba3efc6 = new cbb46b4e1fa4e0872f39aa50204a483ad(gameObject, "MSG_STAGE_START_S");
+		
+		c16c9cf3ec0397c7d114ae7fc4ba3efc6.SetPacket(packet);
+		
+		lastBattleStage = (int)mapID;
+		
+		AbstractSingleton<Logger>.Instance.LogFormatInfo("<b>Sned StageStart</b> MD:{0}[{1}] BOOST:{2}[{3}] START:{4}[{5}] TICKET:{6}[{7}]][{8}]"
+		                                                 , "stageId", (int)mapID
+		                                                 , "bundleEnergyRecovery", 0
+		                                                 , "startType", startType
+		                                                 , "ticketBooster", ticketBooster
+		                                                 , boolSend);
+		
+		GameDB.PC_Status pc_Stat;
+		// Reports one stage start per sent partner whose class is found; partners with no status
+		// entry are skipped without a report.
+		foreach(Player prevPlayer in cd88878e035db957b7f4b8184898a3a0f)
+		{
+			if(GameDB.Instance.SearchPC_Status(prevPlayer.byClass, out pc_Stat))
+			{
+				UpsightControl.StartStagePC(pc_Stat.Class, (int)mapID, pc_Stat.Grade);				
+			}
+		}
+		
+		cecf0c8ca8d90f43580b75f6e43ec9167.Clear();
+		ce953f14566ddc6262ec125eb7902e6d3.Clear();
+	}
+	
+	void NetworkRetryToSendStageStartPacket(bool result)
+	{
+		if(c16c9cf3ec0397c7d114ae7fc4ba3efc6 != null)
+		{ 
+			c16c9cf3ec0397c7d114ae7fc4ba3efc6.NetworkRetryToSendStageFinishPacket(result);
+		}
+	}
+	
+	void NetworkRetryToSendDungeonStartPacket(bool result)
+	{
+		if(ca393298b91ace756d3c9963a4dc8dec2 != null)
+		{ 
+			ca393298b91ace756d3c9963a4dc8dec2.NetworkRetryToSendStageFinishPacket(result);
+		}
+	}
+	
+	void NetworkRetryToSendDungeonCheckPacket(bool result)
+	{
+		if(cb31fdf86e95b514824dc116326196adc != null)
+		{ 
+			cb31fdf86e95b514824dc116326196adc.NetworkRetryToSendStageFinishPacket(result);
+		}
+	}
+	
+	void NetworkRetryToSendDungeonFinishPacket(bool result)
+	{
+		if(c539bb6f2029885d7904e6781b4a905b4 != null)
+		{ 
+			c539bb6f2029885d7904e6781b4a905b4.NetworkRetryToSendStageFinishPacket(result);
+		}
+	}
+	
+	void NetworkRetryToSendArenaStartPacket(bool result)
+	{
+		if(c2aa4c449267bc7e37b4cb487a8e07239 != null)
+		{ 
+			c2aa4c449267bc7e37b4cb487a8e07239.NetworkRetryToSendStageFinishPacket(result);
+		}
+	}
+	
+	void NetworkRetryToSendArenaFinishPacket(bool result)
+	{
+		if(cf51305de1c8dce71e491aa7d5b087200 != null)
+		{ 
+			cf51305de1c8dce71e491aa7d5b087200.NetworkRetryToSendStageFinishPacket(result);
+		}
+	}
+
+	/// <summary>
+	/// These protocols each have a held packet that can be resent or reset after reconnecting;
+	/// ResetRetryPacket covers the same set.
+	/// </summary>
+	public static bool IsRetryPacket(PROTOCOL p)
+	{
+		return (p == PROTOCOL.MSG_STAGE_START_S 
+				|| p == PROTOCOL.MSG_ARENA_START_S 
+				|| p == PROTOCOL.MSG_DUNGEON_START_S 
+				|| p == PROTOCOL.MSG_DUNGEON_CHECK_S 
+				|| p == PROTOCOL.MSG_DUNGEON_FINISH_S 
+				|| p == PROTOCOL.LOGIN_S 
+				|| p == PROTOCOL.MSG_ARENA_FINISH_S 
+				|| p == PROTOCOL.MSG_STAGE_FINISH_S);
+	}
+	
+	void NetworkRetryToSendStageFinishPacket(bool result)
+	{
+		if(cf8347f2011354038984539bb108b1d6b != null)
+		{ 
+			cf8347f2011354038984539bb108b1d6b.NetworkRetryToSendStageFinishPacket(result);
+		}
+	}
+	
+	// 스테이지 결과 자료를 리셋함
+	
+	public void ResetRetryPacket(PROTOCOL p)
+	{
+		AbstractSingleton<Logger>.Instance.LogInfo("Reset Packet " + p);
+		if(p == PROTOCOL.MSG_STAGE_FINISH_S)
+		{
+			if(cf8347f2011354038984539bb108b1d6b != null) { cf8347f2011354038984539bb108b1d6b.ResetStageFinishPacket(); }
+		}
+		else if(p == PROTOCOL.LOGIN_S)
+		{
+			if(ccaafb585d2d6010dd221bf65de423ee8 != null) { ccaafb585d2d6010dd221bf65de423ee8.ResetStageFinishPacket(); }
+		}
+		else if(p == PROTOCOL.MSG_STAGE_START_S)
+		{
+			if(c16c9cf3ec0397c7d114ae7fc4ba3efc6 != null) { c16c9cf3ec0397c7d114ae7fc4ba3efc6.ResetStageFinishPacket(); }
+		}
+		else if(p == PROTOCOL.MSG_DUNGEON_START_S)
+		{
+			if(ca393298b91ace756d3c9963a4dc8dec2 != null) { ca393298b91ace756d3c9963a4dc8dec2.ResetStageFinishPacket(); }
+		}
+		else if(p == PROTOCOL.MSG_DUNGEON_FINISH_S)
+		{
+			if(c539bb6f2029885d7904e6781b4a905b4 != null) { c539bb6f2029885d7904e6781b4a905b4.ResetStageFinishPacket(); }
+		}
+		else if(p == PROTOCOL.MSG_DUNGEON_CHECK_S)
+		{
+			if(cb31fdf86e95b514824dc116326196adc != null) { cb31fdf86e95b514824dc116326196adc.ResetStageFinishPacket(); }
+		}
+		else if(p == PROTOCOL.MSG_ARENA_START_S)
+		{
+			if(c2aa4c449267bc7e37b4cb487a8e07239 != null) { c2aa4c449267bc7e37b4cb487a8e07239.ResetStageFinishPacket(); }
+		}
+		else if(p == PROTOCOL.MSG_ARENA_FINISH_S)
+		{
+			if(cf51305de1c8dce71e491aa7d5b087200 != null) { cf51305de1c8dce71e491aa7d5b087200.ResetStageFinishPacket(); }
+		}
+	}
+	
+	protected override void ShutdownBody()
+	{
+		ResetUpgradeFusion();
+		ResetWaitForDungeonUnlimitedRanking();
+		cfa72cea45be1e76d3945d6037b5ad847 = false;
+		ResetAllStageInfo();
+		AbstractSingleton<Logger>.Instance.LogInfo("Bye!!!!");
+	}
+}

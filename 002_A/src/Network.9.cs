@@ -1,0 +1,386 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+public partial class Network : ZTCPPacket
+{
+	/// <summary>
+	/// Sends the stage result only while the stage key field is set; when it is null nothing is
+	/// sent, the handler is not registered and stage data is not reset.
+	/// </summary>
+	public void SendStageFinish(int success = 0, int score = 0, int cleartime = 0, int gold_extra = 0, List<CommonItem> addedItems = null, int PEB = 0, int[] partner_ids = null, bool subMissionSuccess = false, int doctor_id = -1, CallbackHandler handler = null)
+	{
+		if (this.c84bca51f16c5375bd85513ee607163c1 == null)
+		{
+		}
+		else
+		{
+			PROTOCOL key = PROTOCOL.STAGE_FINISH2;
+			this.c7bb742fc0694be1fbc2119669e23e84c[key] = handler;
+			ZPacket zPacket = new ZPacket();
+			zPacket.StartPacket((int)key);
+			zPacket.PackByte((byte)success);
+			zPacket.PackAsciiString(this.c84bca51f16c5375bd85513ee607163c1);
+			zPacket.Pack(score);
+			zPacket.Pack(gold_extra);
+			int num = 0;
+			if (addedItems != null)
+			{
+				num = addedItems.Count;
+				using (List<CommonItem>.Enumerator enumerator = addedItems.GetEnumerator())
+				{
+					while (enumerator.MoveNext())
+					{
+						CommonItem current = enumerator.Current;
+						zPacket.PackByte(current.slot);
+						zPacket.Pack(current.itemid);
+						zPacket.Pack(current.count);
+					}
+				}
+			}
+			// A zero byte ends the added-item list; each entry starts with a slot byte, so the
+			// reader stops at the first zero slot. The item count in num is only logged, never
+			// packed.
+			zPacket.PackByte(0);
+			// Cleared first so a stage without a player or without used items leaves no list from
+			// an earlier stage.
+			this.usedItems = null;
+			StageObject instance = StageObject.GetInstance();
+			if (instance != null)
+			{
+				if (instance.GetMyPlayer() != null)
+				{
+					this.usedItems = instance.GetMyPlayer().GetUsedItem();
+					if (this.usedItems != null)
+					{
+						foreach (KeyValuePair<ActionIndex, AbstractLogic.UsedItemData> current2 in this.usedItems)
+						{
+							// Items with a zero or negative count are skipped and are neither sent
+							// nor tracked.
+							if (current2.Value.count > 0)
+							{
+								AbstractSingleton<Logger>.Instance.Debug(string.Concat(new object[]
+								{
+									"StageParameter.cs/SetStageResult() itemid=",
+									current2.Value.item.itemid,
+									" count=",
+									current2.Value.count,
+									" potionSlot=",
+									current2.Value.potionSlot,
+									" slot=",
+									current2.Value.item.slot
+								}));
+								zPacket.PackByte((byte)current2.Value.potionSlot);
+								zPacket.PackByte(current2.Value.item.slot);
+								zPacket.Pack(current2.Value.item.itemid);
+								zPacket.Pack(current2.Value.count);
+								UpsightControl.TrackEventPotionUse(current2.Value.item.itemid, current2.Value.count);
+							}
+						}
+					}
+				}
+			}
+			// A zero byte ends the used-item list; each entry starts with the potion slot cast to
+			// a byte, so a potion slot of zero would read as the end of the list.
+			zPacket.PackByte(0);
+			zPacket.Pack(PEB);
+			if (partner_ids != null)
+			{
+				int[] array = partner_ids;
+				for (int i = 0; i < array.Length; i++)
+				{
+					int num2 = array[i];
+					// Each partner id is cast to a byte, so only the low eight bits are sent (300
+					// goes out as 44), and an id of 0 would read as the terminator below.
+					zPacket.PackByte((byte)num2);
+					AbstractSingleton<Logger>.Instance.Debug("StageParameter.cs/SetStageResult() partner_id=" + num2);
+				}
+			}
+			zPacket.PackByte(0);
+			zPacket.PackByte((!subMissionSuccess) ? (byte)0 : (byte)1);
+			AbstractSingleton<Logger>.Instance.Debug("SubMissionSuccess = " + subMissionSuccess);
+			// Any negative doctor_id goes out as -1; values above 32767 wrap when cast to short.
+			if (doctor_id > -1)
+			{
+				zPacket.PackShort((short)doctor_id);
+			}
+			else
+			{
+				zPacket.PackShort(-1);
+			}
+			AbstractSingleton<Logger>.Instance.Debug("Doctor_id = " + doctor_id);
+			zPacket.Pack(cleartime);
+			zPacket.SetEncrypt(true);
+			// The previous stage-finish packet is reset before this one is sent, and the new
+			// packet is stored after sending so a timeout can report this send.
+			if (this.cf8347f2011354038984539bb108b1d6b != null)
+			{
+				this.cf8347f2011354038984539bb108b1d6b.ResetStageFinishPacket();
+			}
+			bool success2 = this.SendPacket(zPacket, true, true);
+			if (this.cf8347f2011354038984539bb108b1d6b == null)
+			{
+				// Created once and reused; timeouts are delivered as the "OnStageFinishTimeout"
+				// message on this game object.
+				this.cf8347f2011354038984539bb108b1d6b = new Network.SendPacketHandler(base.gameObject, "OnStageFinishTimeout");
+			}
+			this.cf8347f2011354038984539bb108b1d6b.SetPacket(zPacket);
+			// Runs after the packet is built and stored, because it nulls the stage key that was
+			// packed above; a second call then sends nothing until the key is set again.
+			this.ResetStageData();
+			AbstractSingleton<Logger>.Instance.Debug(string.Concat(new object[]
+			{
+				"Send Stage Finish success=",
+				success,
+				" score=",
+				score,
+				" gold_extra=",
+				gold_extra,
+				" itemcount=",
+				num
+			}));
+		}
+	}
+	private void ResetStageData()
+	{
+		this.c8b57f852f6b563e76708689fc7ec8ff7 = null;
+		this.c17122c4e6f05f0a56fbe5b8c0e90e525 = 0L;
+		this.c443069ae80de9fbc4453ab5915858fc2 = null;
+		this.cc44c313257646c79bde3e6ffda4395a2.Clear();
+		this.c84bca51f16c5375bd85513ee607163c1 = null;
+		this.c0a8c5e7feadfcf94fefc7cc278ca0691 = null;
+		this.cecf0c8ca8d90f43580b75f6e43ec9167.Clear();
+		this.c2914d5057076aa29b3e0332957e0875b.Clear();
+		this.ce953f14566ddc6262ec125eb7902e6d3.Clear();
+	}
+	public void SetMyPlayerIn(NetworkObject net)
+	{
+		// Keyed by networkID, so a repeated entry for the same id replaces the earlier object.
+		this.cecf0c8ca8d90f43580b75f6e43ec9167[net.networkID] = net;
+		this.ce953f14566ddc6262ec125eb7902e6d3[net.networkID] = net;
+	}
+	public void SendPlayerIn(Vector3 pos, Vector3 rotation, NetworkObject net = null)
+	{
+		// Uses Unity's object test, so a destroyed NetworkObject counts as absent and is not
+		// registered.
+		if (net)
+		{
+			this.SetMyPlayerIn(net);
+		}
+		ZPacket zPacket = new ZPacket();
+		zPacket.StartPacket(65542);
+		zPacket.Pack(pos.x);
+		zPacket.Pack(pos.y);
+		zPacket.Pack(pos.z);
+		zPacket.Pack(rotation.x);
+		zPacket.Pack(rotation.y);
+		zPacket.Pack(rotation.z);
+		zPacket.SetEncrypt(true);
+		bool success = this.SendGamePacket(zPacket, true);
+	}
+	public bool SendPlayerMove(Vector3 cur, Vector3 pos, float speed)
+	{
+		// In single mode nothing is sent and false is returned, so callers can tell no sync
+		// happened.
+		if (this.IsSingleMode())
+		{
+			return false;
+		}
+		ZPacket zPacket = new ZPacket();
+		zPacket.StartPacket(65543);
+		zPacket.Pack(pos.x);
+		zPacket.Pack(pos.y);
+		zPacket.Pack(pos.z);
+		zPacket.Pack(cur.x);
+		zPacket.Pack(cur.y);
+		zPacket.Pack(cur.z);
+		zPacket.Pack(speed);
+		zPacket.SetEncrypt(true);
+		return this.SendGamePacket(zPacket, false);
+	}
+	public bool SendPlayerStop(Vector3 cur)
+	{
+		if (this.IsSingleMode())
+		{
+			return false;
+		}
+		ZPacket zPacket = new ZPacket();
+		zPacket.StartPacket(65544);
+		zPacket.Pack(cur.x);
+		zPacket.Pack(cur.y);
+		zPacket.Pack(cur.z);
+		zPacket.SetEncrypt(true);
+		return this.SendGamePacket(zPacket, false);
+	}
+	public void SendSkill(Vector3 pos, Vector3 rotation, int skillnum, int targetid)
+	{
+		ZPacket zPacket = new ZPacket();
+		zPacket.StartPacket(65546);
+		zPacket.Pack(pos.x);
+		zPacket.Pack(pos.y);
+		zPacket.Pack(pos.z);
+		zPacket.Pack(rotation.x);
+		zPacket.Pack(rotation.y);
+		zPacket.Pack(rotation.z);
+		zPacket.Pack(skillnum);
+		// The single-target form always sends a target count of 1, giving the same layout as the
+		// array form.
+		int num = 1;
+		zPacket.Pack(num);
+		zPacket.Pack(targetid);
+		zPacket.SetEncrypt(true);
+		bool success = this.SendGamePacket(zPacket, false);
+	}
+	public void SendSkill(Vector3 pos, Vector3 rotation, int skillnum, int count, int[] targetid)
+	{
+		ZPacket zPacket = new ZPacket();
+		zPacket.StartPacket(65546);
+		zPacket.Pack(pos.x);
+		zPacket.Pack(pos.y);
+		zPacket.Pack(pos.z);
+		zPacket.Pack(rotation.x);
+		zPacket.Pack(rotation.y);
+		zPacket.Pack(rotation.z);
+		zPacket.Pack(skillnum);
+		zPacket.Pack(count);
+		// Sends count ids from targetid; the array must hold at least count entries or indexing
+		// throws after part of the packet is built.
+		for (int i = 0; i < count; i++)
+		{
+			zPacket.Pack(targetid[i]);
+		}
+		zPacket.SetEncrypt(true);
+		bool success = this.SendGamePacket(zPacket, false);
+	}
+	public void SendPlayerOut()
+	{
+		ZPacket zPacket = new ZPacket();
+		zPacket.StartPacket(65545);
+		zPacket.SetEncrypt(true);
+		bool success = this.SendGamePacket(zPacket, false);
+	}
+	public bool SendComponentStop(ComponentType type, int uuid, Vector3 cur)
+	{
+		// Only the host syncs monsters, and never for the object whose id matches its own stored
+		// NUID value.
+		if (!this.isHost)
+		{
+			return false;
+		}
+		if (NUID.GetValue(this.cba15fea94bdb2bce870087d2d012ee6d) == uuid)
+		{
+			return false;
+		}
+		if (this.IsSingleMode())
+		{
+			return false;
+		}
+		ZPacket zPacket = new ZPacket();
+		zPacket.StartPacket(65549);
+		zPacket.Pack((int)type);
+		zPacket.Pack(uuid);
+		zPacket.Pack(cur.x);
+		zPacket.Pack(cur.y);
+		zPacket.Pack(cur.z);
+		zPacket.SetEncrypt(true);
+		return this.SendGamePacket(zPacket, false);
+	}
+	public bool SendComponentMove(ComponentType type, int uuid, Vector3 cur, Vector3 pos, int run)
+	{
+		if (!this.isHost)
+		{
+			return false;
+		}
+		if (NUID.GetValue(this.cba15fea94bdb2bce870087d2d012ee6d) == uuid)
+		{
+			return false;
+		}
+		if (this.IsSingleMode())
+		{
+			return false;
+		}
+		ZPacket zPacket = new ZPacket();
+		zPacket.StartPacket(65548);
+		zPacket.Pack((int)type);
+		zPacket.Pack(uuid);
+		zPacket.Pack(pos.x);
+		zPacket.Pack(pos.y);
+		zPacket.Pack(pos.z);
+		zPacket.Pack(cur.x);
+		zPacket.Pack(cur.y);
+		zPacket.Pack(cur.z);
+		zPacket.Pack(run);
+		zPacket.SetEncrypt(true);
+		return this.SendGamePacket(zPacket, false);
+	}
+	public void SendComponentIn(ComponentType type, int uuid, GameObject obj, int state = 0, int monType = 0, int HP = 0)
+	{
+		if (!this.isHost)
+		{
+			return;
+		}
+		if (this.IsSingleMode())
+		{
+			return;
+		}
+		ZPacket zPacket = new ZPacket();
+		zPacket.StartPacket(65550);
+		zPacket.Pack((int)type);
+		zPacket.Pack(uuid);
+		zPacket.Pack(state);
+		Transform transform = obj.transform;
+		zPacket.Pack(transform.position.x);
+		zPacket.Pack(transform.position.y);
+		zPacket.Pack(transform.position.z);
+		// Rotation goes out as Euler angles in degrees, each in the range 0 to 360.
+		zPacket.Pack(transform.rotation.eulerAngles.x);
+		zPacket.Pack(transform.rotation.eulerAngles.y);
+		zPacket.Pack(transform.rotation.eulerAngles.z);
+		zPacket.Pack(monType);
+		zPacket.Pack(HP);
+		zPacket.SetEncrypt(true);
+		bool success = this.SendGamePacket(zPacket, false);
+	}
+	public void SendComponentOut(ComponentType type, int uuid)
+	{
+		if (!this.isHost)
+		{
+			return;
+		}
+		if (this.IsSingleMode())
+		{
+			return;
+		}
+		ZPacket zPacket = new ZPacket();
+		zPacket.StartPacket(65551);
+		zPacket.Pack((int)type);
+		zPacket.Pack(uuid);
+		zPacket.SetEncrypt(true);
+		bool success = this.SendGamePacket(zPacket, false);
+	}
+	public bool SendComponentDamage(ComponentType type, int uuid, Vector3 pos, int dir, int attackerid, int skill, int damage, int hp, int state)
+	{
+		if (!this.isHost)
+		{
+			return false;
+		}
+		if (this.IsSingleMode())
+		{
+			return false;
+		}
+		ZPacket zPacket = new ZPacket();
+		zPacket.StartPacket(65552);
+		zPacket.Pack((int)type);
+		zPacket.Pack(uuid);
+		zPacket.Pack(pos.x);
+		zPacket.Pack(pos.y);
+		zPacket.Pack(pos.z);
+		zPacket.Pack(dir);
+		zPacket.Pack(attackerid);
+		zPacket.Pack(skill);
+		zPacket.Pack(damage);
+		zPacket.Pack(hp);
+		zPacket.Pack(state);
+		zPacket.SetEncrypt(true);
+		return this.SendGamePacket(zPacket, false);
+	}
+}

@@ -1,0 +1,49 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class PartnerChargeAPCommand : Command
+{
+	public override void Request(ZPacketOut _data)
+	{
+		_data.StartPacket(true);
+	}
+
+	public override void Response(int result, ZPacketIn _data)
+	{
+		switch(result)
+		{
+		case ResultCode.SUCCESS:
+			goto case ResultCode.NONE;
+			
+		case ResultCode.NONE:
+			{
+				long chargeAP 		= _data.ReadLong();
+				
+				// The purchase type is read before the currency fields, matching the reply layout.
+				byte	itemType	= _data.ReadByte();
+				
+				int myPEB			= _data.ReadInt();
+				int myCash			= _data.ReadInt();
+				
+				AbstractSingleton<Logger>.Instance.LogWarning(ToString() + "> " + chargeAP);
+
+				Network.Instance.SetPlayerCash(myCash, true, false);
+				// Analytics is recorded only after the new cash total is applied.
+				UpsightControl.TrackAPPurchase(itemType);
+
+				// chargeAP is handed over as received; any range checks happen in
+				// ChargePlayerPartner.
+				Network.Instance.ChargePlayerPartner(chargeAP);				
+
+				Network.Instance.CallbackServerResponse((PROTOCOL)_data.Protocol, result);
+			}
+			break;
+			
+		default:
+			AbstractSingleton<Logger>.Instance.LogError("Error result> " + result);
+			
+			Network.ShowNetworkErrorMessage(result);
+			break;
+		}
+	}
+}

@@ -1,0 +1,49 @@
+using UnityEngine;
+
+/// <summary>
+/// Handles the server reply to a companion skill upgrade; fields are read in wire order, so any
+/// reorder breaks the rest of the packet.
+/// </summary>
+public class PartnerSkillUpgradeCommand : Command 
+{
+	public override void Request(ZPacketOut _data)
+	{
+		_data.StartPacket(true);
+		int nresult = _data.ReadInt();
+		if(nresult == (int)PROTOCOL.PROTOCOL_OK)
+		{
+			byte coin_type = _data.ReadByte();
+			long bypl_id = _data.ReadLong();
+			byte skill_idx = _data.ReadByte();
+			ushort skill_level = _data.ReadUShort();
+			int nmtotal = _data.ReadInt();
+			int ncash = _data.ReadInt();
+            
+			// Only CASH and PEB update a balance; any other coin type still applies the new skill
+			// level.
+			if(coin_type == (int)PaymentCommand.PaymentTypeCustom.CASH)
+			{
+				Network.Instance.SetPlayerCash(ncash);
+                UpsightControl.SendPartnerEvolutionSuccessEvent(1, nmtotal);
+			}
+			else if(coin_type == (int)PaymentCommand.PaymentTypeCustom.PEB)
+			{
+				Network.Instance.SetPlayerPEB(ncash);
+                UpsightControl.SendPartnerEvolutionSuccessEvent(2, nmtotal);
+			}
+
+			Network.Instance.SetPlayerPartnerSkill(bypl_id, skill_idx, skill_level);
+
+			Logger.Log("Data: " + bypl_id + ", " + skill_level + ", " + coin_type + ", " + ncash);
+		}
+		else
+		{
+			Logger.LogWarning(ToString() + " failed. result=" + nresult);
+
+			Network.ShowNetworkErrorMessage(nresult);
+		}
+
+		// Runs on success and failure so waiting screens always get the result code.
+		Network.Instance.CallbackServerResponse((PROTOCOL)_data.Protocol, nresult);	
+	}
+}

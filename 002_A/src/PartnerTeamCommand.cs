@@ -1,0 +1,32 @@
+using UnityEngine;
+
+/// <summary>
+/// Reads the team slot change reply; the success fields are read but not applied here.
+/// </summary>
+public class PartnerTeamCommand : Command 
+{
+	public override void Request(ZPacketOut _data)
+	{
+		_data.StartPacket(true);
+		int nresult = _data.ReadInt();
+		
+		if(nresult == (int)PROTOCOL.PROTOCOL_OK)
+		{
+			long from_byopl_id = _data.ReadLong();
+			byte from_deck_idx = _data.ReadByte();
+			byte to_deck_idx = _data.ReadByte();
+		}
+		else
+		{
+			// Failure shows a message only; no server response callback is raised.
+			AbstractSingleton<MainManager>.Instance.GetCommonControl().ShowMessageBox
+			(
+				"Failed: " + AbstractSingleton<GameDB>.Instance.GetTranslation(nresult) + "(" + nresult + ")\n" + 
+				"Try again.",
+				true,
+				CommonGUIControl.MessageBox.BG_CLICK_CLOSE,
+				null
+			);
+		}
+	}
+}

@@ -1,0 +1,85 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// Handles the parts smelt response; waiting screens get the item, the target option and the new
+/// option list, or nulls with PART_INACTIVE on failure.
+/// </summary>
+public class PlasmaFusionPartsSmeltCommand : Command
+{
+	public class PlasmaFusionPartsSmeltCommandResult {
+		public int result;
+		public CommonItem targetItem;
+		public byte targetOption;
+		public List<short> optionList;
+		
+		public PlasmaFusionPartsSmeltCommandResult(int result, CommonItem targetItem, byte targetOption, List<short> optionList) {
+			this.result = result;
+			this.targetItem = targetItem;
+			this.targetOption = targetOption;
+			this.optionList = optionList;
+		}
+	}
+
+	public PlasmaFusionPartsSmeltCommand ()
+	{
+	}
+	
+	public override void Request (ZPacketOut _data)
+	{
+		_data.StartPacket (true);
+	}
+	
+	public override void Response (ZPacketIn _data)
+	{
+		int result = (int)_data.Read_Int16();
+		if (result == RESULT_OK) {
+			byte slot = _data.Read_Int8();
+			byte targetOption = _data.Read_Int8();
+			List<short> optionList = new List<short>();
+									
+			// Option ids are read until ShortInvalidValue; an immediate marker yields an empty
+			// list.
+			short option = _data.Read_Int16();
+			while (option != ShortInvalidValue) {
+				optionList.Add(option);
+				option = _data.Read_Int16();
+			}			
+
+			// Both values come after the option list, so they can only be read once the list has
+			// been consumed.
+			int playVaule = _data.Read_Int32();
+			int playerPEB = _data.Read_Int32();
+			
+			Logger.Log(_data.Protocol +
+   " playValue : " + playVaule +
+   " peb : " + playerPEB );
+			
+			Network.Instance.SetPlayerPEB( playerPEB, true );
+			
+			CommonItem modifiedItem = Network.Instance.GetMyInfo().GetItemBySlot(slot);
+			
+			// Unlike the make and promote handlers, this one does not update inventory; screens
+			// receive the item as currently stored in that slot.
+			Network.Instance.CallbackServerResponse ((PROTOCOL)_data.Protocol, new PlasmaFusionPartsSmeltCommandResult(result, modifiedItem, targetOption, optionList));		
+			
+			UpsightControl.SendPartsSmeltByPlasmaEvent(playVaule, Network.Instance.GetMyInfo().lastStage);
+
+		} else {
+			Logger.Log( _data.Protocol + "응답 오류 발생 : " + result );
+
+			int resultString = STRING_INDEX.MAIN_ERROR_T;
+			
+			if (result == RESULT_ERROR_ITEM_NOT_ENOUGH) {
+				resultString = STRING_INDEX.RESULT_ERROR_ITEM_NOT_ENOUGH;
+			} else if (result == RESULT_ERROR_NOT_ENOUGH_CASH) {
+				resultString = STRING_INDEX.RESULT_ERROR_NOT_ENOUGH_CASH;
+			} else if (result == RESULT_ERROR_NOT_ENOUGH_MONEY) {
+				resultString = STRING_INDEX.RESULT_ERROR_NOT_ENOUGH_MONEY;
+			}
+						
+			MainManager.Instance.CommonControl.ShowMessageBox(GameDB.Instance.GetUIText(resultString) + " (" + result + ")", false);
+			
+			Network.Instance.CallbackServerResponse ((PROTOCOL)_data.Protocol, new PlasmaFusionPartsSmeltCommandResult(result, null, PART_INACTIVE, null));
+		}		
+	}
+}

@@ -1,0 +1,78 @@
+using UnityEngine;
+
+/// <summary>
+/// Handles the reply to creating a character, building a local Player with one character-slot item.
+/// </summary>
+public class PlayerCreateClassCommand : Command {
+
+	public PlayerCreateClassCommand() : base ()
+	{
+	}
+	
+	public override void Request(ZPacketOut _data) {
+		_data.StartPacket((int)Command.PUSH_FLAG.DISABLE);
+
+		int result = _data.PopInt ();
+		
+		if (result ==
+			(int)Command.NET_ERROR.SUCCESS)
+		{
+			Player player = new Player();
+			
+			player.slot = _data.PopByte ();
+			player.byClass = _data.PopByte ();
+			player.level = _data.PopInt ();
+			player.exp = _data.PopInt ();
+			player.face = _data.PopByte ();
+			player.hair = _data.PopByte ();
+			// Read order is fixed by the packet layout: item id, cost type, then the remaining
+			// count.
+			int itemID = _data.PopInt ();
+			byte spendType = _data.PopByte ();
+			int remainNumber = _data.PopInt ();
+
+			// A trailing balance is read only for cash or PEB costs; any other cost type reads
+			// nothing more and records no count.
+			if (spendType == GameDB.COSTTYPE.CASH)
+			{
+				int remainCash = _data.PopInt ();
+				Network.Instance.SetPlayerCash(remainCash);
+				
+				UpsightControl.AddCountNewCharacter(player.byClass, remainNumber);
+			}
+			else if (spendType == GameDB.COSTTYPE.PEB)
+			{
+				int remainPEB = _data.PopInt ();
+				Network.Instance.SetPlayerPEB(remainPEB);
+								
+				UpsightControl.AddCountExCharacter(player.byClass, remainNumber);
+			}
+
+			System.Collections.Generic.List<CommonItem>  itemList 
+				= new System.Collections.Generic.List<CommonItem>();
+			// The new character starts with exactly one item, placed in the character slot.
+			CommonItem tmpItem = new CommonItem();
+			{
+				tmpItem.itemid = itemID;
+				tmpItem.slot = CommonItem.SLOT.CHARACTER;
+			}
+			itemList.Add(tmpItem);
+			
+			player.items = itemList.ToArray();
+			
+			Network.Instance.AddMyCharacter (player);
+			AbstractSingleton<Logger>.Instance.debug("Class : "+player.byClass+"/"+"face : "+player.face+"/"+"hair : "+player.hair);
+		
+			// The caller is notified before the character list result is refreshed.
+			Network.Instance.CallbackServerResponse((PROTOCOL)_data.Protocol, result);
+
+			Network.Instance.GetCharacterListResult(result);
+		}
+		else
+		{
+			AbstractSingleton<Logger>.Instance.debug(_data.Protocol+"ERROR=> "+result);
+			
+			bool msgResult = Network.ShowNetworkErrorMessage(result);
+		}
+	}
+}

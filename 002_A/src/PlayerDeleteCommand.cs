@@ -1,0 +1,35 @@
+using UnityEngine;
+
+public class PlayerDeleteCommand : Command {
+
+	public struct SPlayerDeleteData
+	{
+		public int result;
+		public byte slot;
+	}
+
+	public PlayerDeleteCommand() : base ()
+	{
+	}
+	
+	/// <summary>
+	/// Result and slot are always read, and the callback fires on both success and failure, so
+	/// listeners must check result.
+	/// </summary>
+	public override void Request(ZPacketOut _data) {
+		_data.StartPacket((int)Command.PUSH_FLAG.DISABLE);
+		
+		SPlayerDeleteData loginData;
+		loginData = new SPlayerDeleteData();
+		loginData.result= _data.PopInt ();
+		loginData.slot = _data.PopByte ();
+		
+		if(loginData.result == (int)Command.NET_ERROR.SUCCESS) {
+			
+		} else {
+			AbstractSingleton<Logger>.Instance.debug("LOGIN ERROMSG => "+loginData.result);
+		}
+
+		Network.Instance.CallbackServerResponse((PROTOCOL)_data.Protocol, loginData);
+	}
+}

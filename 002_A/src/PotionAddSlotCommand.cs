@@ -1,0 +1,33 @@
+/// <summary>
+/// On success the server sends the new cash total and the slot that was added.
+/// </summary>
+public class PotionAddSlotCommand : Command
+{
+    public override void Request (ZPacketOut _data)
+    {
+        _data.StartPacket (true);
+        int result = _data.ReadInt();
+        if (result == Network.RESULT_OK)
+        {
+            // The count and code are read only to move past them in the packet.
+            byte obj_count = _data.ReadByte();
+            byte slot = _data.ReadByte();
+            int code = _data.ReadInt();
+            int cash = _data.ReadInt();
+
+            AbstractSingleton<Logger>.Instance.Log(ToString() + " code: " + slot + " / cash: " + cash);
+            Network.Instance.SetPlayerCash(cash, true, true);
+
+            Network.Instance.SetPlayerPotionSlot(slot);
+
+            Network.Instance.CallbackServerResponse ((PROTOCOL)_data.Protocol, result);
+        }else
+        {
+            AbstractSingleton<Logger>.Instance.LogWarning(ToString() + " Result Error. " + result);
+
+            // On failure no response callback is made, so callers hear only through the error
+            // message.
+            bool isLog = Network.ShowNetworkErrorMessage(result, true);
+        }
+    }
+}

@@ -1,0 +1,23 @@
+using UnityEngine;
+using System;
+
+/// <summary>
+/// Only logs the result; nothing is stored and no response callback is made.
+/// </summary>
+public class PushChangeCommand : Command
+{
+    public override void Request (ZPacketOut _data)
+    {
+        _data.StartPacket (true);
+        int result = _data.ReadInt();
+        if (result == Network.RESULT_OK)
+        {
+            // The push type is read only on success and is only logged.
+            byte push_type = _data.ReadByte();
+            AbstractSingleton<Logger>.Instance.Log(ToString() + " Push Type: " + push_type);
+        }else
+        {
+            AbstractSingleton<Logger>.Instance.LogWarning(ToString() + " Result Error. " + result);
+        }
+    }
+}

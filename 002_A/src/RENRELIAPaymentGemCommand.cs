@@ -1,0 +1,135 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+public class RENRELIAPaymentGemCommand : Command
+{
+    public class RENRELIAPaymentGemCommandResult
+    {
+        public int result;
+        public List<RENRELIAPaymentGemRewardData> rewardList = null;
+        public long transactionId;
+        public List<long> sequences;
+
+        public RENRELIAPaymentGemCommandResult(int result, List<RENRELIAPaymentGemRewardData> rewardList = null, long transactionId = 0, List<long> sequences = null)
+        {
+            this.result = result;
+            this.rewardList = rewardList;
+            this.transactionId = transactionId;
+            this.sequences = sequences;
+        }
+    }
+
+    public struct RENRELIAPaymentGemRewardData
+    {
+        public int rewardType;
+        public int amount;
+
+        public RENRELIAPaymentGemRewardData(int _rewardType, int _amount)
+        {
+            rewardType = _rewardType;
+            amount = _amount;
+        }
+    }
+
+    public RENRELIAPaymentGemCommand()
+    { }
+
+    public override void Request(ZPacketOut _data)
+    {
+        _data.StartPacket();
+
+        int Result = _data.ReadByte();
+        if (Result != 0)
+        {
+            Logger.LogError(ToString() + " result = " + Result);
+
+            Network.ShowNetworkErrorMessage(Result);
+            Network.Instance.CallbackServerResponse((PROTOCOL)_data.Protocol, new RENRELIAPaymentGemCommandResult(Result));
+            return;
+        }
+
+        long transactionId = 0;
+        List<RENRELIAPaymentGemRewardData> rewardList = new List<RENRELIAPaymentGemRewardData>();
+
+        // The transaction id is read only after a zero result; failed replies carry just the
+        // result byte, so it stays unread on that path.
+        transactionId = _data.ReadLong();
+
+        byte Count = _data.ReadByte();
+        // Each reward entry is a type byte and an int amount; gold, PEB and cash entries are
+        // followed by a second type byte and int giving the new balance, and item entries by a
+        // full item record.
+        for (; Count > 0; --Count)
+        {
+            int type = _data.ReadByte();
+            int v = _data.ReadInt();
+
+            switch (type)
+            {
+                case GameDB.REWARD_GOLD:
+                    {
+                        // This overwrites type with the trailing byte, so the reward data added
+                        // below records that byte rather than the leading one.
+                        type = _data.ReadByte();
+                        int gold = _data.ReadInt();
+
+                        Logger.Log(ToString() + ", " + type + "=" + v + ", " + GameDB.REWARD_GOLD + "=" + gold + ", transactionId=" + transactionId);
+                        Network.Instance.SetPlayerGold(gold);
+                        Logger.Log(Logger.RED + "충전후 골드 => " + gold);
+                    }
+                    break;
+                case GameDB.REWARD_PEB:
+                    {
+                        type = _data.ReadByte();
+                        int peb = _data.ReadInt();
+
+                        Logger.Log(ToString() + ", " + type + "=" + v + ", " + GameDB.REWARD_PEB + "=" + peb + ", transactionId=" + transactionId);
+                        Network.Instance.SetPlayerPEB(peb);
+                        Logger.Log(Logger.RED + "충전후 PEB => " + peb);
+                    }
+                    break;
+                case GameDB.REWARD_CASH:
+                    {
+                        type = _data.ReadByte();
+                        int cash = _data.ReadInt();
+
+                        Logger.Log(ToString() + ", " + type + "=" + v + ", " + GameDB.REWARD_CASH + "=" + cash + ", transactionId=" + transactionId);
+                        Network.Instance.SetPlayerCash(cash);
+                        Logger.Log(Logger.RED + "충전후 캐쉬 => " + cash);
+                    }
+                    break;
+                case GameDB.REWARD_ITEM:
+                    {
+                        // An item that fails to parse is still added to the reward list, but the
+                        // player's items are not updated.
+                        CommonItem item = new CommonItem();
+                        byte NOT_USED = _data.ReadByte();
+                        if (InvenRefreshCommand.ReadCommonItem(_data, item, NOT_USED))
+                        {
+                            Network.Instance.UpdatePlayerItems(new CommonItem[] { item });
+                        }
+
+                        Logger.Log(ToString() + " item => " + item.itemid);
+                    }
+                    break;
+            }
+
+            RENRELIAPaymentGemRewardData rewardData = new RENRELIAPaymentGemRewardData(type, v);
+            rewardList.Add(rewardData);
+        }
+
+        // 보유재화
+        List<long> sequences = new List<long>();
+        // Purchase records are read as longs until a -1 terminator; an immediate -1 gives an empty
+        // list.
+        for (long remainGemByPurchase = _data.ReadLong(); remainGemByPurchase != -1; remainGemByPurchase = _data.ReadLong())
+        {
+            sequences.Add(remainGemByPurchase);
+            Logger.Log(ToString() + " ==> remain Gem By Purchase=" + remainGemByPurchase);
+        }
+
+        // Success reports the original zero result together with the rewards, transaction id and
+        // records.
+        Network.Instance.CallbackServerResponse((PROTOCOL)_data.Protocol, new RENRELIAPaymentGemCommandResult(Result, rewardList, transactionId, sequences));
+    }
+}

@@ -1,0 +1,47 @@
+using System.Collections.Generic;
+
+public class ShopOpenCommand : Command {
+	public class ShopOpenResult
+	{
+		public int id; //shopid;
+		public int buyCount; //shopid에 해당되는 this_game_play_number_today_buy_count에 해당되는 옵션
+		public ShopOpenResult(int id, int buyCount){
+			this.id = id; 
+			this.buyCount = buyCount;
+		}
+	}
+
+	public override void Request(ZPacketOut _data)
+	{
+		_data.StartPacket(ZPacketDefine.GPC_SHOP_OPEN_REQ);
+
+		int send_result = _data.GetInt32 ();
+		var shopSkyBuy = new List<ShopOpenResult>();
+		if (send_result == (int)E_SERVER_RESULT.SUCC) {
+			
+	       {
+				// Each entry is a marker followed by a shop id and a count. Reading stops at the
+				// INDEX_END marker, so a reply with no entries yields an empty list.
+				for (int td = _data.GetInt32(); td != (int)E_INDEX.INDEX_END; td = _data.GetInt32() ) {
+
+						int shop_id = _data.GetInt32();	
+						int this_game_play_number_today_buy_count = _data.GetInt32();
+						Logger.Log("ShopOpenCommand::Request shop_id : " + shop_id + ", this_game_play_number_today_buy_count : " + this_game_play_number_today_buy_count);
+
+						shopSkyBuy.Add(new ShopOpenResult(shop_id, this_game_play_number_today_buy_count));
+					}
+			}
+			// Sets the list only on success; a failed reply leaves the previous shop list in
+			// place.
+			Network.Instance.SetShopOpenList(shopSkyBuy);
+		}
+		
+		else
+		{
+			Logger.LogError(ToString() + " send_result : " + send_result);
+			Network.ShowNetworkErrorMessage(send_result);
+		}
+		
+
+	}
+}

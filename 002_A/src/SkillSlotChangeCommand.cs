@@ -1,0 +1,55 @@
+using System.Collections.Generic;
+
+public class SkillSlotChangeCommand : Command {
+	public override void Request(ZPacketOut _data)
+	{
+		_data.StartPacket(ZPacketDefine.GPC_SKILL_SLOT_CHANGE_REQ);
+
+		int res = _data.GetInt32 ();
+		
+		if (res == (int)E_SERVER_RESULT.SUCC)
+		{
+			byte indexVal = _data.GetByte();
+			// The first block is read only to move past it. Its values are dropped, and it ends at
+			// the INDEX_BEGIN marker.
+			while (indexVal != (byte)E_INDEX.INDEX_BEGIN) {
+				
+				byte database_index = _data.GetByte();
+				
+
+				
+				byte usingSkillIdxs = _data.GetByte();
+
+				indexVal = _data.GetByte();
+			}
+			
+			
+			indexVal = _data.GetByte();
+			
+			var x = new List<int>();
+			
+			// Each marker is followed by one slot byte until INDEX_END. The collected bytes
+			// replace the whole equipped slot array.
+			while (indexVal != (byte)E_INDEX.INDEX_END) {
+				
+				byte _data2 = _data.GetByte();
+				
+				x.Add (_data2);
+				
+				indexVal = _data.GetByte();
+			}
+			
+			
+			
+			Network.Instance.GetMyInfo().usingSkillIdxs = x.ToArray ();
+			
+		}
+		else
+		{
+			Logger.LogError(ToString() + " send_result : " + res);
+		}
+		
+		
+		Network.Instance.CallbackServerResponse((PROTOCOL)_data.Protocol, res);
+	}
+}

@@ -1,0 +1,320 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUIControl> {
+
+	public void TouchPartnerSetButton()
+	{
+		// Get bottom btn
+		CommonUIBottomBtn bottomBtnControl = AbstractGlobalInstance<CommonUIBottomBtn>.Instance;
+
+		if(null != bottomBtnControl)
+		{
+			// All bottom buttons are disabled while the partner panel is open; ClosedPartnerUI
+			// turns them back on.
+			bottomBtnControl.SetBtnStatus(false, false, false, false);
+		}
+
+		if(null == c867da0c936b8da939991b0ecb7b4879f)
+		{
+			// The panel is created once and kept as a child of this screen; later calls only
+			// reactivate it. It starts inactive so it is not shown before its owner player is set.
+			GameObject go = Instantiate(AbstractSingleton<ResourceManager>.Instance.LoadResource(CONSTANTS.PREFAB_PARTNER_UI, typeof(GameObject), false, null)) as GameObject;
+			go.transform.parent = transform;
+			go.transform.localScale = Vector3.one;
+			go.transform.localPosition = new Vector3(0, 0, -20);
+			go.SetActive(false);
+
+			c867da0c936b8da939991b0ecb7b4879f = go.GetComponent<PartnerUIControl>();
+			c867da0c936b8da939991b0ecb7b4879f.SetOwnerPlayer(Network.Instance.GetMyInfo());
+
+			bool do_update = Network.Instance.GetMyInfo().AdjustPartnerBattleSlot();
+		}
+		c867da0c936b8da939991b0ecb7b4879f.gameObject.SetActive(true);
+
+		c867da0c936b8da939991b0ecb7b4879f.UpdateUI(true);
+		// The close callback is re-registered on every open, so ClosedPartnerUI is called by name
+		// on this object when the panel closes.
+		c867da0c936b8da939991b0ecb7b4879f.SetCloseCallbackHandler(new CallbackHandler(gameObject, "ClosedPartnerUI", false));
+
+		ShowDimLayerForPopup(true);
+	}
+
+	public void ClosedPartnerUI(object data)
+	{
+		// Open bottom btn
+		CommonUIBottomBtn bottomBtnControl = AbstractGlobalInstance<CommonUIBottomBtn>.Instance;
+		
+		if(null != bottomBtnControl)
+		{
+			// The third button follows the ce4c585b5f72875be0648b513636c5c6e flag; the second and
+			// fourth stay off.
+			bottomBtnControl.SetBtnStatus(true, false, (ce4c585b5f72875be0648b513636c5c6e ? true : false), false);
+		}
+
+		ShowFriendButtonGuide();
+
+		ShowDimLayerForPopup(false);
+	}
+
+	public void TouchCharacterSet(GameObject sender)
+	{
+		// While the c8d8156c99097b38204db3dd271aacb3d guide flag is set, the guide is moved off
+		// c531745bc3480acfba491d37480ca5d56 before the inventory opens.
+		if(c8d8156c99097b38204db3dd271aacb3d)
+		{
+			if(null != c531745bc3480acfba491d37480ca5d56)
+			{
+				GameObject go = AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowGuide(false, c531745bc3480acfba491d37480ca5d56.transform, false);
+			}
+		}
+
+		// Toggle bottom btn
+		CommonUIBottomBtn bottomBtnControl = AbstractGlobalInstance<CommonUIBottomBtn>.Instance;
+		
+		if(null != bottomBtnControl)
+		{
+			bottomBtnControl.SetBtnStatus(true, false, (ce4c585b5f72875be0648b513636c5c6e ? true : false), false);
+		}
+		
+		if(null == cebee44fa3053c3f197c505ac92b931d7)
+		{
+			GameObject go = Instantiate(AbstractSingleton<ResourceManager>.Instance.LoadResource(CONSTANTS.PREFAB_INVENTORY_UI, typeof(GameObject), false, null)) as GameObject;
+			go.transform.parent = transform;
+			go.transform.localScale = Vector3.one;
+			// The inventory sits at z -10 and the partner panel at z -20, so the partner panel is
+			// drawn nearer the camera if both are shown.
+			go.transform.localPosition = new Vector3(0, 0, -10);
+			
+			cebee44fa3053c3f197c505ac92b931d7 = go.GetComponent<InventoryUIControl>();
+		}
+		
+		if (!cebee44fa3053c3f197c505ac92b931d7.gameObject.activeSelf) 
+		{
+			cebee44fa3053c3f197c505ac92b931d7.gameObject.SetActive(true);
+		}
+
+		cebee44fa3053c3f197c505ac92b931d7.UpdateUI(false);
+		cebee44fa3053c3f197c505ac92b931d7.InventoryShown();
+		cebee44fa3053c3f197c505ac92b931d7.SetCloseCallbackHandler(new CallbackHandler(gameObject, "ClosedInventory", false));
+
+		ShowDimLayerForPopup(true);
+	}
+
+	/// <summary>
+	/// Returns false while either panel is active or c273fe075b9e49a31d9fcd004a6ac8a66 is set. A
+	/// touch on the dim layer that only closes an open item detail popup still returns true.
+	/// </summary>
+	public bool CanTouchDimLayer()
+	{
+		if(c273fe075b9e49a31d9fcd004a6ac8a66)
+		{
+			return false;
+		}
+		else if((null != cebee44fa3053c3f197c505ac92b931d7 && cebee44fa3053c3f197c505ac92b931d7.gameObject.activeInHierarchy) ||
+		        (null != c867da0c936b8da939991b0ecb7b4879f && c867da0c936b8da939991b0ecb7b4879f.gameObject.activeInHierarchy))
+		{
+			return false;
+		}
+		else if(null != c02b842e0a658a0c8a7bd563f1ee50d88)
+		{
+			if(c02b842e0a658a0c8a7bd563f1ee50d88.gameObject.activeInHierarchy)
+			{
+				CloseItemDetailPopup(null);
+				return true;
+			}
+		}
+
+		return true;
+	}
+
+	public void ClosedInventory(object data)
+	{
+		// Open bottom btn
+		CommonUIBottomBtn bottomBtnControl = AbstractGlobalInstance<CommonUIBottomBtn>.Instance;
+		
+		if(null != bottomBtnControl)
+		{
+			bottomBtnControl.SetBtnStatus(true, false, (ce4c585b5f72875be0648b513636c5c6e ? true : false), false);
+		}
+
+		ShowDimLayerForPopup(false);
+
+		if(c8d8156c99097b38204db3dd271aacb3d)
+		{
+			ShowGuideOnStartButton();
+		}
+		
+		HideGuideForPartnerSet();
+		HideGuideForFriendShip();
+	}
+
+	void ShowDimLayerForInGame(bool show)
+	{
+		AbstractSingleton<Logger>.Instance.Log(" ~~~ " + cace5d76a4c3ef1527f6534dfb8696ceb + " ~~~ " + "show : " + show);
+		
+		if(cace5d76a4c3ef1527f6534dfb8696ceb)
+		{
+			// The dim layer is never deactivated; it is hidden by moving it to
+			// InGameUIControl.UI_HIDE_POS, and only when cace5d76a4c3ef1527f6534dfb8696ceb is set.
+			cd11ef498d77f1d8f2442e2cc96e1506a.localPosition = (show ? Vector3.zero : InGameUIControl.UI_HIDE_POS);
+		}
+	}
+
+	void ShowDimLayerForPopup(bool show)
+	{
+		AbstractSingleton<Logger>.Instance.Log(" ~~~ show : " + show);
+		
+		c7ea1ef020697600461f66c60c1a8365c.SetActive(show);
+	}
+
+	void ShowUI(eHowToShowUI howTo)
+	{
+		c6685277f8b6d4d86750088d1b5ec4838 = howTo;
+		
+		cce666af9c8ca975e8c00931760f52096.SetActive(false);
+		ShowDimLayerForInGame(false);
+		c3c95b88e5f2eefb15716f2b62cf59cdf.EnableTouch(false);
+		
+		if(howTo == eHowToShowUI.STAGE_READY_TO_GAME)
+		{
+			c12e827588072441ccb0d1412633007e7.text = AbstractSingleton<GameDB>.Instance.GetLocalizedText(0);
+			c3768f2b588e8a86e2a92960822336012.SendMessage("InitGrid", true, SendMessageOptions.DontRequireReceiver);
+			c0c9f65d0f9bf5410ad810cb12895300a.SendMessage("InitGrid", true, SendMessageOptions.DontRequireReceiver);
+		}
+	}
+
+	public bool CloseScrollView(GameObject sender)
+	{
+		bool result = false;
+
+		// Only the GAME_TO_STAGE_READY mode with an active list can be closed here. Closing resets
+		// the mode to STAGE_READY_TO_GAME, so a second call returns false.
+		if(c6685277f8b6d4d86750088d1b5ec4838 == eHowToShowUI.GAME_TO_STAGE_READY)
+		{
+			if(c3768f2b588e8a86e2a92960822336012.gameObject.activeInHierarchy)
+			{
+				result = true;
+				c3768f2b588e8a86e2a92960822336012.SendMessage("InitGrid", false, SendMessageOptions.DontRequireReceiver);
+				c0c9f65d0f9bf5410ad810cb12895300a.SendMessage("InitGrid", false, SendMessageOptions.DontRequireReceiver);
+			}
+		}
+
+		if(result)
+		{
+			cce666af9c8ca975e8c00931760f52096.SetActive(false);
+
+			c6685277f8b6d4d86750088d1b5ec4838 = eHowToShowUI.STAGE_READY_TO_GAME;
+			
+			c3c95b88e5f2eefb15716f2b62cf59cdf.EnableTouch(false);
+			
+			ShowDimLayerForInGame(false);
+		}
+
+		AbstractSingleton<Logger>.Instance.Log(" ~~~ CloseScrollView : " + result);
+
+		return result;
+	}
+
+	public void CloseInGameMenu()
+	{
+		AbstractSingleton<Logger>.Instance.Log("CloseInGameMenu");
+
+		if(null != cebee44fa3053c3f197c505ac92b931d7)
+		{
+			AbstractSingleton<Logger>.Instance.Log("I can Clsoe Inventory Menu");
+			
+			cebee44fa3053c3f197c505ac92b931d7.CloseInGameMenu();
+			cebee44fa3053c3f197c505ac92b931d7.gameObject.SetActive(false);
+			
+			// Each open panel is hidden along with the popup dim layer; calling this with neither
+			// panel created changes nothing.
+			ShowDimLayerForPopup(false);
+		}
+		
+		if(null != c867da0c936b8da939991b0ecb7b4879f)
+		{
+			c867da0c936b8da939991b0ecb7b4879f.gameObject.SetActive(false);
+			
+			ShowDimLayerForPopup(false);
+		}
+	}
+	
+	void ShowRoundUIDropItemList(List<GameDB.MapItemDrop> choiceDropList, List<GameDB.MapItemDrop> roundDropList)
+	{
+		c0c9f65d0f9bf5410ad810cb12895300a.DeleteAllItemSlots();
+		
+		List<GameDB.MapItemDrop> arrangedItemList = new List<GameDB.MapItemDrop>();
+		
+		// Choice drops come first and keep one entry per groupID; the first drop of each group
+		// wins.
+		foreach(GameDB.MapItemDrop choiceDrop in choiceDropList)
+		{
+			GameDB.MapItemDrop roundDrop = arrangedItemList.Find((GameDB.MapItemDrop t)=>{return t.groupID == choiceDrop.groupID;});
+			
+			if(roundDrop == null)
+			{
+				arrangedItemList.Add(choiceDrop);
+			}
+		}
+		
+		// Round drops are added only for groups no choice drop covers, so each group appears once.
+		// For example choice groups {1,1,2} and round groups {2,3} give groups 1, 2, 3, and the
+		// group 2 entry is the choice drop.
+		foreach(GameDB.MapItemDrop roundDrop in roundDropList)
+		{
+			GameDB.MapItemDrop choicDrop = arrangedItemList.Find((GameDB.MapItemDrop t)=>{return t.groupID == roundDrop.groupID;});
+			
+			if(choicDrop == null)
+			{
+				// 기타
+				arrangedItemList.Add(roundDrop);
+			}
+		}
+		
+		foreach(GameDB.MapItemDrop drop in arrangedItemList)
+		{
+			c0c9f65d0f9bf5410ad810cb12895300a.MakeOneItemSlot(drop);
+		}
+
+		// The total passed is always 2, whatever the number of slots made.
+		c0c9f65d0f9bf5410ad810cb12895300a.SetTotalItemNum(2);
+	}
+
+	public void TouchDropItemSlot(GameObject sender)
+	{
+		CommonUIItemSlot itemSlot = sender.GetComponent<CommonUIItemSlot>();
+
+		// A slot with a non-zero partnerID opens the partner popup. Otherwise only an item with a
+		// non-zero ID opens the item popup, so an empty slot does nothing.
+		if(itemSlot.partnerID != 0)
+		{
+			MainManager.Instance.GetCommonGUIControl().ShowPartnerDetailPopup(new int[]{itemSlot.partnerID}, false, false, string.Empty, false, false);
+		}
+		else
+		{
+			GameDB.Items item = itemSlot.GetItemInfo();
+			
+			if(item.ID != 0)
+			{
+				ShowItemDetailPopup(item);
+			}
+		}
+	}
+	
+	public void TouchDropPartnerSlotInList(GameObject sender)
+	{
+		int id = sender.GetComponent<CommonUIPartnerIcon>().GetPartnerID();
+		MainManager.Instance.GetCommonGUIControl().ShowPartnerDetailPopup(new int[]{id}, false, false, string.Empty, false, false);
+	}
+
+	public GameObject CreatePopup(GameObject popupPrefab)
+	{
+		GameObject popup = Instantiate(popupPrefab, Vector3.zero, Quaternion.identity) as GameObject;
+		// The popup is parented to the "popupParent" child. The scale is reset after parenting so
+		// the parent's scale does not change the popup's size.
+		popup.transform.parent = transform.FindChild("popupParent");
+		popup.transform.localScale = Vector3.one;
+		return popup;
+	}
+}

@@ -1,0 +1,42 @@
+using UnityEngine;
+
+/// <summary>
+/// Handles the reply to a full ticket recharge.
+/// </summary>
+public class TicketChargeAllCommand : Command
+{
+	public TicketChargeAllCommand() : base()
+	{
+	}
+	
+	public override void Request(ZPacketOut _data)
+	{
+		_data.StartPacket(true);
+		
+		int result = _data.GetNextInt();
+		
+		switch (result)
+		{
+		case Protocol.RESULT_SUCCESS:			
+			// All three ints are read in wire order even though cash is not used afterwards.
+			int ticketCount = _data.GetNextInt();
+			int cash = _data.GetNextInt();
+			int revivalTicket = _data.GetNextInt();
+			
+			Logger.Instance.Log(ToString() + " : ticketCount : " + ticketCount);
+			
+			Network.Instance.SetPlayerCash(revivalTicket, true, false);
+			Network.Instance.SetPlayerTicketData(ticketCount);
+			// The callback fires only on success. On an error the message is shown, but no
+			// callback follows.
+			Network.Instance.CallbackServerResponse((PROTOCOL)_data.Protocol, result);
+			break;
+		default:
+			Logger.Instance.LogError(ToString() + " : result : " + result);
+			bool networkError = Network.ShowNetworkErrorMessage(result, true);
+			break;
+		}
+		
+		
+	}	
+}

@@ -1,0 +1,70 @@
+public class TutorialRequestCommand : Command
+{
+    public TutorialRequestCommand()
+    {
+    }
+
+	public override void Request(ZPacketOut _data)
+	{
+		_data.StartPacket(true);
+
+		int errorCode = _data.ReadInt();
+		switch (errorCode)
+		{
+		case (int)ErrCode.NONE_ERROR:
+			{
+				byte playerId = _data.ReadByte();
+
+				CommonItem mainSlot = null;
+
+				CommonItem newItem = new CommonItem();
+				byte addedItemSlotId = _data.ReadByte();
+				// A slot id of byte.MaxValue means no item follows, so nothing more is read for
+				// it.
+				if(addedItemSlotId != byte.MaxValue)
+				{
+					// The item counts as the main slot only when ReadItemData returns true.
+					if(InvenRefreshCommand.ReadItemData(_data, newItem,addedItemSlotId))
+					{
+						newItem.isForTutorial = true;
+						mainSlot = newItem;
+					}
+                    Logger.Instance.Log("slottype : " + newItem.itemid);
+				}
+
+				byte AuxiliarySlotId;
+				AuxiliarySlotId = _data.ReadByte();
+				if(AuxiliarySlotId != byte.MaxValue)
+				{
+					long AuxiliarySlotUuid = _data.ReadLong();
+					CommonItem Slot = new CommonItem();
+					Slot.Initialize();
+					Slot.slot = AuxiliarySlotId;
+					Slot.uuid = AuxiliarySlotUuid;
+
+                    Logger.Instance.Log("slot type : " + AuxiliarySlotId + " itemNumber : " + AuxiliarySlotUuid);
+
+					// The last argument is true only when no main item was read in this reply.
+					Network.Instance.AddPlayerItemSlot(playerId, Slot, mainSlot == null);
+				}
+				Logger.Instance.Log("slot type : " + AuxiliarySlotId);
+
+				// Inventory is refreshed only after the auxiliary slot is added.
+				if(mainSlot != null)
+				{
+					Network.Instance.UpdatePlayerItems(new CommonItem[] { mainSlot });
+				}
+				// The server response callback runs after all slot updates.
+				Network.Instance.CallbackServerResponse((PROTOCOL)_data.Protocol, errorCode);
+			}
+			break;
+
+		default:
+			{
+				Logger.Instance.LogError("Login request error code : " + errorCode);
+				Network.ShowNetworkErrorMessage(errorCode);
+			}
+			break;
+		}
+	}
+}
