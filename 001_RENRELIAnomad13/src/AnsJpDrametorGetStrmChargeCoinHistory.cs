@@ -4,8 +4,6 @@ using System.Net;
 using System.Collections.Generic;
 using RENRELIA.XDR;
 using RENRELIA.XDR.Translator;
-using Common.MessageUtil;
-using LOCAL.MessageUtil;
 
 namespace RENRELIA.nomad_1_3
 {

@@ -2,8 +2,6 @@ using System.IO;
 using System.Net;
 using RENRELIA.XDR;
 using RENRELIA.XDR.Translator;
-using Common.MessageUtil;
-using LOCAL.MessageUtil;
 
 namespace RENRELIA.nomad_1_3
 {

@@ -509,6 +509,9 @@ namespace RENRELIA.XDR.Translator
 		        Message.SetSubMessageFlag(mFlag); // restore message flag
 	        }
         }
+        public static void SaveMessage<T>(BinaryWriter stream, T Message) where T : IMessage {
+            SaveMessage(stream, (IMessage)Message);
+        }
         public static void SaveMessage(BinaryWriter stream, IMessage[] Message) {
             for (int i = 0; i < Message.Length; ++i) {
                 SaveMessage(stream, Message[i]);
@@ -527,6 +530,9 @@ namespace RENRELIA.XDR.Translator
 	        } finally {
 		        Message.SetSubMessageFlag(mFlag); // restore message flag
 	        }
+        }
+        public static void LoadMessage<T>(BinaryReader stream, T Message) where T : IMessage {
+            LoadMessage(stream, (IMessage)Message);
         }
         /// <summary>
         /// Every element must be created before this is called, because it fills existing objects

@@ -1,0 +1,92 @@
+// Stand-in for the Unity engine: Component, Behaviour and MonoBehaviour (coroutines, Invoke, messages).
+using System;
+using System.Collections;
+using UnityEngine.StandIn;
+
+namespace UnityEngine
+{
+    public class Component : Object
+    {
+        internal bool awoken, started;
+
+        public GameObject gameObject { get; internal set; }
+
+        public Transform transform { get { return gameObject.transform; } }
+
+        public override string name
+        {
+            get { return gameObject.name; }
+            set { gameObject.name = value; }
+        }
+
+        public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
+
+        public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
+
+        public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
+
+        public T GetComponentInChildren<T>() { return gameObject.GetComponentInChildren<T>(); }
+
+        public T[] GetComponentsInChildren<T>() { return gameObject.GetComponentsInChildren<T>(); }
+
+        public T[] GetComponentsInChildren<T>(bool includeInactive) { return gameObject.GetComponentsInChildren<T>(includeInactive); }
+
+        public T[] GetComponents<T>() { return gameObject.GetComponents<T>(); }
+
+        public void SendMessage(string methodName) { gameObject.SendMessage(methodName); }
+
+        public void SendMessage(string methodName, object value) { gameObject.SendMessage(methodName, value); }
+
+        public void SendMessage(string methodName, object value, SendMessageOptions options) { gameObject.SendMessage(methodName, value, options); }
+    }
+
+    public class Behaviour : Component
+    {
+        bool enabledValue = true;
+
+        public bool enabled
+        {
+            get { return enabledValue; }
+            set
+            {
+                if (enabledValue == value) return;
+                enabledValue = value;
+                if (gameObject != null && gameObject.activeInHierarchy) Lifecycle.EnabledChanged(this, value);
+            }
+        }
+    }
+
+    public class MonoBehaviour : Behaviour
+    {
+        public Coroutine StartCoroutine(IEnumerator routine) { return Coroutines.Start(this, routine, null); }
+
+        public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
+
+        public Coroutine StartCoroutine(string methodName, object value)
+        {
+            var routine = Messages.Invoke(this, methodName, value, true) as IEnumerator;
+            if (routine == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
+            return Coroutines.Start(this, routine, methodName);
+        }
+
+        public void StopCoroutine(string methodName) { Coroutines.Stop(this, c => c.methodName == methodName); }
+
+        public void StopCoroutine(IEnumerator routine) { Coroutines.Stop(this, c => c.Runs(routine)); }
+
+        public void StopCoroutine(Coroutine routine) { Coroutines.Stop(this, c => c == routine); }
+
+        public void StopAllCoroutines() { Coroutines.Stop(this, c => true); }
+
+        public void Invoke(string methodName, float time) { Invokes.Add(this, methodName, time, -1f); }
+
+        public void InvokeRepeating(string methodName, float time, float repeatRate) { Invokes.Add(this, methodName, time, repeatRate); }
+
+        public void CancelInvoke() { Invokes.Cancel(this, null); }
+
+        public void CancelInvoke(string methodName) { Invokes.Cancel(this, methodName); }
+
+        public bool IsInvoking(string methodName) { return Invokes.IsInvoking(this, methodName); }
+
+        public static void print(object message) { Debug.Log(message); }
+    }
+}

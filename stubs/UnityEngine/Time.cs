@@ -1,0 +1,34 @@
+// Stand-in for the Unity engine: Time, advanced by the frame loop by a fixed step.
+namespace UnityEngine
+{
+    public static class Time
+    {
+        static float levelLoadTime;
+
+        public static float time { get; private set; }
+        public static float deltaTime { get; private set; }
+        public static float unscaledDeltaTime { get; private set; }
+        public static float realtimeSinceStartup { get; private set; }
+        public static int frameCount { get; private set; }
+        public static float timeScale { get; set; } = 1f;
+        public static float timeSinceLevelLoad { get { return time - levelLoadTime; } }
+
+        internal static void Advance(float step)
+        {
+            frameCount++;
+            unscaledDeltaTime = step;
+            deltaTime = step * timeScale;
+            time += deltaTime;
+            realtimeSinceStartup += step;
+        }
+
+        internal static void LevelLoaded() { levelLoadTime = time; }
+
+        internal static void Reset()
+        {
+            time = deltaTime = unscaledDeltaTime = realtimeSinceStartup = levelLoadTime = 0f;
+            frameCount = 0;
+            timeScale = 1f;
+        }
+    }
+}
