@@ -376,9 +376,9 @@ public class AIStateChaseTarget : AIState
 			// timer and still moves.
 			if ( work == 0f )
 			{
-				myLogic.SetMindObject( "MovingSpeed", MainManager.Instance.GetGameTime() );
+				myLogic.SetMindObject( "MovingSpeed", MainManager.Instance.GetTime() );
 			}
-			else if ( work + MovableObject.SPEED_TO_NEXT_POSITION >= MainManager.Instance.GetGameTime() )
+			else if ( work + MovableObject.SPEED_TO_NEXT_POSITION >= MainManager.Instance.GetTime() )
 			{
 				sqrMag	= ( currentPosition - destination ).sqrMagnitude;
 				
@@ -392,7 +392,7 @@ public class AIStateChaseTarget : AIState
 					}
 				}
 			}
-			else if ( work + MovableObject.SPEED_TO_NEXT_POSITION < MainManager.Instance.GetGameTime() )
+			else if ( work + MovableObject.SPEED_TO_NEXT_POSITION < MainManager.Instance.GetTime() )
 			{
 				if ( myLogic.GetComponent<MovableObject>().stopByStuck )
 				{
@@ -409,7 +409,7 @@ public class AIStateChaseTarget : AIState
 					}
 				}
 				
-				myLogic.SetMindObject( "MovingSpeed", MainManager.Instance.GetGameTime() );
+				myLogic.SetMindObject( "MovingSpeed", MainManager.Instance.GetTime() );
 			}
 			
 			currentPosition			= destination;

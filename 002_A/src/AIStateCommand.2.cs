@@ -44,11 +44,11 @@ public class AIStateCommandResetAttackTime : AIStateCommand
             {
                 // Backdates the last attack time by the attack delay, then pushes it forward by
                 // the gap. For example, at time 10 with delay 2 and gap 0.5 this stores 8.5.
-                _owner.SetValue(SLOT.attack_time, MainManager.Instance.CurrentTime - _changeAttackSpeedTime + _timeGap);
+                _owner.SetValue(SLOT.attack_time, MainManager.Instance.GetTime() - _changeAttackSpeedTime + _timeGap);
             }
             else
             {
-                _owner.SetValue(SLOT.attack_time, MainManager.Instance.CurrentTime);
+                _owner.SetValue(SLOT.attack_time, MainManager.Instance.GetTime());
             }
         }
     }
@@ -68,7 +68,7 @@ public class AIStateCommandAttackTimeAdjust : AIStateCommand
 	{
         // Backdating the last attack time by the given amount makes the next attack come that much
         // sooner.
-        _owner.SetValue(SLOT.attack_time, MainManager.Instance.CurrentTime - _changeAttackSpeedTime);
+        _owner.SetValue(SLOT.attack_time, MainManager.Instance.GetTime() - _changeAttackSpeedTime);
     }
 }
 
@@ -352,7 +352,7 @@ public class AIStateCommandCheckMovingSkillAttack : AIStateCommand
 		// command's copy, not the caller's data.
 		_fullSkillData = fullSkillData;
 		_effectedTargets = new Dictionary<NUID, AbstractLogic>();
-		_startTime = MainManager.Instance.CurrentTime;
+		_startTime = MainManager.Instance.GetTime();
 		_duration = fullSkillData.skillData.Duration;
 		_repeatCount = fullSkillData.skillData.RepeatCount;
 	}
@@ -361,7 +361,7 @@ public class AIStateCommandCheckMovingSkillAttack : AIStateCommand
 	{
 		// Elapsed time is measured from construction, not from the first Do call, so a command
 		// built well before it runs starts with part of its duration already spent.
-		float passedTime = MainManager.Instance.CurrentTime;
+		float passedTime = MainManager.Instance.GetTime();
 		float remainTime = _duration - (passedTime - _startTime);
 
 		// Once the skill duration has run out, Do does nothing, so late calls never apply effects.

@@ -29,7 +29,7 @@ public class AIStateTransitionCheckArrivedToUnlock : AIStateTransition
 	/// </summary>
 	protected override bool CanTransition()
 	{
-		float time = MainManager.Instance.GetTimeFromStartup();
+		float time = MainManager.Instance.GetTime();
 		if( checkInterval < ( time - lastCheckTime ) ) {
 			lastCheckTime = time;
 

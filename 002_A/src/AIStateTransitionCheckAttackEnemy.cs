@@ -79,7 +79,7 @@ public class AIStateTransitionCheckAttackEnemy : AIStateTransition
     ///</returns>
     protected override bool CanTransition()
 	{
-		float curTime = MainManager.Instance.NetworkTime;
+		float curTime = MainManager.Instance.GetTime();
 		// A zero last-check time forces an evaluation on the first call regardless of the period.
 		if ((m_fLastCheckedTime == 0) || (curTime - m_fLastCheckedTime > m_fCheckPeriod))
 		{

@@ -33,7 +33,7 @@ public class AIStateTransitionCheckCanMoveHole : AIStateTransition
 
 		if( _rPrevMoveToHole > 0.0f )
 		{
-			float rDelta = MainManager.Instance.GetGameTime() - _rPrevMoveToHole;
+			float rDelta = MainManager.Instance.GetTime() - _rPrevMoveToHole;
 			// Fires only after the configured delay has passed since the stored hole time, e.g.
 			// stored 10.0 with delay 2.5 first passes at 12.5.
 			if( rDelta >= _rVirtualMoveHole )

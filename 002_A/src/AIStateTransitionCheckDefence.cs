@@ -24,7 +24,7 @@ public class AIStateTransitionCheckDefence : AIStateTransition
 	/// </summary>
 	protected override bool CanTransition()
 	{
-		float time = MainManager.Instance.GetTimeFromStartup();
+		float time = MainManager.Instance.GetTime();
 		if( checkInterval < ( time - lastCheckTime ) ) {
 			lastCheckTime = time;
 

@@ -52,7 +52,7 @@ public class AIStateTransitionCheckDefencePC : AIStateTransition
 	///</returns>
 	protected override bool CanTransition()
 	{
-		float curTime = MainManager.Instance.NetworkTime;
+		float curTime = MainManager.Instance.GetTime();
 		// Throttles the check: at most one evaluation per m_fCheckPeriod of network time; calls
 		// inside the period return false.
 		if (curTime - m_fLastCheckedTime > m_fCheckPeriod)

@@ -64,7 +64,7 @@ public class AIStateTransitionCheckDetectJail : AIStateTransition {
 	}
 
 	protected override bool CanTransition() {
-		float curTime = MainManager.Instance.GetTimeClocking();
+		float curTime = MainManager.Instance.GetTime();
 		// The strict comparison means a check runs only once more than checkInterval has passed;
 		// otherwise the result is false without searching.
 		if (curTime - lastCheckTime > checkInterval) {

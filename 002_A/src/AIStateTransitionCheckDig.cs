@@ -47,7 +47,7 @@ public class AIStateTransitionCheckDig : AIStateTransition
 	///</returns>
 	protected override bool CanTransition()
 	{
-		float curTime = MainManager.Instance.NetworkTime;
+		float curTime = MainManager.Instance.GetTime();
 		// No zero-time shortcut here: the first check waits until network time exceeds the period.
 		if ((curTime - m_fLastCheckedTime > m_fCheckPeriod))
 		{

@@ -29,7 +29,7 @@ public class AIStateTransitionCheckHealPC : AIStateTransition
 
 	protected override bool CanTransition ()
 	{
-		float rCheckTime = MainManager.Instance.GetGameTime ();
+		float rCheckTime = MainManager.Instance.GetTime();
 		// Rechecks at most once per rCheckCoolTime and returns false in between, whatever the
 		// health.
 		if (rCheckTime - _rPrevCheckTime > _rCheckCoolTime) 

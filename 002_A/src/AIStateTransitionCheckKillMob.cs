@@ -58,7 +58,7 @@ public class AIStateTransitionCheckKillMob : AIStateTransition {
 
 
 	protected override bool CanTransition() {
-		float curTime = MainManager.Instance.GetTimeClocking();
+		float curTime = MainManager.Instance.GetTime();
 		// Time is only sampled here; between intervals this returns false even if a monster has
 		// appeared.
 		if (curTime - lastCheckTime > checkInterval) {

@@ -43,7 +43,7 @@ public class AIStateTransitionCheckMobSkill : AIStateTransition
 			{
 				if( this.Parent.Parent.GetStateVariable(AISharedVariableName.KNOCKDOWN_TIME) == null )
 				{
-					float rCurTime = MainManager.Instance.GetGameTime();
+					float rCurTime = MainManager.Instance.GetTime();
 					float rActionTime = Parent.Parent.GetActionTime(_nSkillID);
 
 					float rTransitionActionTime = this.Parent.Parent.GetActionTime(ActionIndex.Transition);
@@ -90,7 +90,7 @@ public class AIStateTransitionCheckMobSkill : AIStateTransition
 
 	protected override bool CanTransition ()
 	{
-		float rCheckTime = MainManager.Instance.GetGameTime ();
+		float rCheckTime = MainManager.Instance.GetTime();
 		if (rCheckTime - _rPrevCheckTime > _rCheckCoolTime) 
 		{
 			_rPrevCheckTime = rCheckTime;

@@ -60,7 +60,7 @@ public class AIStateTransitionCheckRescue : AIStateTransition {
 	}
 		
 	protected override bool CanTransition() {
-		float curTime = MainManager.Instance.GetTimeClocking();
+		float curTime = MainManager.Instance.GetTime();
 		// With lastCheckTime set from Util.ToTimeFactor(0), the first check needs more than
 		// checkInterval of clock past that value.
 		if (curTime - lastCheckTime > checkInterval) {

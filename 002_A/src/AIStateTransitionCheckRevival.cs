@@ -47,7 +47,7 @@ public class AIStateTransitionCheckRevival : AIStateTransition
 	/// </summary>
 	protected override bool CanTransition()
 	{
-		float time = MainManager.Instance.GetTimeFromStartup();
+		float time = MainManager.Instance.GetTime();
 		if( checkInterval < ( time - lastCheckTime ) ) {
 			lastCheckTime = time;
 			// The AI controller is the item holder, and partnerLogic is the one tested as downed.

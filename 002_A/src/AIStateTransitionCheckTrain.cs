@@ -71,7 +71,7 @@ public class AIStateTransitionCheckTrain : AIStateTransition
 	/// </summary>
 	protected override bool CanTransition()
 	{
-		float time = MainManager.Instance.GetTimeFromStartup();
+		float time = MainManager.Instance.GetTime();
 		if( checkInterval < ( time - lastCheckTime ) ) {
 			lastCheckTime = time;
 			// Find takes the AI controller as check and partnerLogic as the partner whose carried

@@ -107,7 +107,7 @@ public class AIStateTransitionCheckUnlock : AIStateTransition
 	/// </summary>
 	protected override bool CanTransition()
 	{
-		float time = MainManager.Instance.GetTimeFromStartup();
+		float time = MainManager.Instance.GetTime();
 		// Searches run at most once per checkInterval; lastCheckTime starts at 0, so the first
 		// check waits until startup time passes the interval.
 		if( checkInterval < ( time - lastCheckTime ) ) {

@@ -53,7 +53,7 @@ public class AIStateTransitionCheckUnlockProp : AIStateTransition {
 	}
 
 	protected override bool CanTransition() {
-		float curTime = MainManager.Instance.GetTimeClocking();
+		float curTime = MainManager.Instance.GetTime();
 		// Runs the search at most once per interval; lastCheckTime moves forward even when nothing
 		// is found.
 		if (curTime - lastCheckTime > checkInterval) {

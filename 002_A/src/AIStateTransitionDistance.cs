@@ -132,7 +132,7 @@ public class AIStateTransitionDistance : AIStateTransition {
 			if (variable != null)
 			{
 				float owner_AttackableBackupTime = (float)variable;
-				float num = MainManager.Instance.GetCurUTCTimer() - owner_AttackableBackupTime;
+				float num = MainManager.Instance.GetTime() - owner_AttackableBackupTime;
 				if (checkInterval > num)
 				{
 					return true;
@@ -169,7 +169,7 @@ public class AIStateTransitionDistance : AIStateTransition {
 		{
 			this.RefreshTimer();
 		}
-		else if (MainManager.Instance.GetCurUTCTimer() - this.checkTimer > (float)MacroDefine.CHECK_ATTACK_TIMER_MAX)
+		else if (MainManager.Instance.GetTime() - this.checkTimer > (float)MacroDefine.CHECK_ATTACK_TIMER_MAX)
 		{
 			return true;
 		}
@@ -179,12 +179,12 @@ public class AIStateTransitionDistance : AIStateTransition {
 	private void RefreshTimer()
 	{
 		this.destitanceSqrVector = base.parentState.GetOwner().GetTransform().position;
-		this.checkTimer = MainManager.Instance.GetCurUTCTimer();
+		this.checkTimer = MainManager.Instance.GetTime();
 	}
 
 	protected override bool CanTransition()
 	{
-		float curUTCTimer = MainManager.Instance.GetCurUTCTimer();
+		float curUTCTimer = MainManager.Instance.GetTime();
 		// Between checks this always returns false, so a transition can be delayed by up to
 		// checkTime.
 		if (curUTCTimer - this.lastCheckTime > this.checkTime)

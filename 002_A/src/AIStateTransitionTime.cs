@@ -19,12 +19,12 @@ public class AIStateTransitionTime : AIStateTransition {
 	public override void Start()
 	{
 		base.Start();
-		this.time = MainManager.Instance.GetCurUTCTimer();
+		this.time = MainManager.Instance.GetTime();
 	}
 
 	protected override bool CanTransition()
 	{
-		float curUTCTimer = MainManager.Instance.GetCurUTCTimer();
+		float curUTCTimer = MainManager.Instance.GetTime();
 		if (curUTCTimer - this.time > this.checkInterval)
 		{
 			// Resetting here spaces firings by at least checkInterval.

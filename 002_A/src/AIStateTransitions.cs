@@ -44,7 +44,7 @@ public class AIStateTransitionProperAttackPosition : AIStateTransition
 
 	protected override bool CanTransition()
 	{
-		float currentTime = MainManager.Instance.GetCurrentTime();
+		float currentTime = MainManager.Instance.GetTime();
 		// Throttles the crowd query to once per interval; lastTime is reset in Initialize so the
 		// first check can run right away.
 		if((currentTime - lastTime) > interval) {
@@ -158,7 +158,7 @@ public class AIStateTransitionCheckEnemy : AIStateTransition
 
 	protected override bool CanTransition()
 	{
-		float currentTime = MainManager.Instance.GetCurrentTime();
+		float currentTime = MainManager.Instance.GetTime();
 		if((currentTime - lastTime) > interval) {
 			lastTime = currentTime;
 			AbstractLogic target = GetParent().GetParent().GetPublicVariable(StringManager.TARGET_VAR_NAME) as AbstractLogic;

@@ -18,6 +18,6 @@ public class AbstractGlobalInstance<Type> : MonoBehaviour
 	/// </summary>
 	protected bool CheckDontExecFunction()
 	{
-		return AbstractSingleton<MainManager>.Instance.EndUIs().ClosePopupShown();
+		return AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ClosePopupShown();
 	}
 }

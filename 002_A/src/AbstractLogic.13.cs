@@ -314,7 +314,7 @@ public partial class AbstractLogic : MonoBehaviour
                                 // Window time left = canCancelTime - time elapsed since the attack
                                 // began, so 0.5 - 0.3 gives 0.2 and the retry is scheduled after
                                 // 0.2 s.
-                                checkPerTime = (float)c4cfda184071c08b286d13e4a8e506d7a.attackData.canCancelTime - (AbstractSingleton<MainManager>.Instance.GetPlayTime() - c7a97b0160d6e232936877c6039d14f14);
+                                checkPerTime = (float)c4cfda184071c08b286d13e4a8e506d7a.attackData.canCancelTime - (AbstractSingleton<MainManager>.Instance.GetTime() - c7a97b0160d6e232936877c6039d14f14);
                             }
 
 

@@ -132,7 +132,7 @@ public partial class AbstractLogic : MonoBehaviour
                 // Check Skill Availble
                 if (currentActionIndexByActionObject != actionObject.GetCurrentActionIndex())
                 {
-                    var attackVolumn = MainManager.Instance.GetCurrentTime();
+                    var attackVolumn = MainManager.Instance.GetTime();
                     var continuousPeriod = prm.continuousAttackPeriod;
                     // If the continuous period is not shorter than AS, no pink window exists and
                     // nothing is adjusted.
@@ -191,7 +191,7 @@ public partial class AbstractLogic : MonoBehaviour
     /// </summary>
     private void UpdateLongTouchAttackMode()
     {
-        float currentTime = MainManager.Instance.GetCurrentTime();
+        float currentTime = MainManager.Instance.GetTime();
         if ((currentTime - lastTouchDownTime) >= LongTouchTime)
         {
             if (AbstractLogic.AttackButtonMode.Long == mode)
@@ -214,7 +214,7 @@ public partial class AbstractLogic : MonoBehaviour
     // TouchUp은 Next Action을 
     public void PressAttackButton(bool isDown)
     {
-        var currentTime = MainManager.Instance.GetCurrentTime();
+        var currentTime = MainManager.Instance.GetTime();
         // Every press or release cancels a pending reset, so a quick re-press keeps the attack
         // sequence alive.
         CancelInvoke("ResetNowAttacking");
@@ -485,9 +485,9 @@ public partial class AbstractLogic : MonoBehaviour
         {
             // The area search runs at most once per MIN_SEARCH_INTERVAL and only when in-game UI
             // control is set.
-            if (MainManager.Instance.GetCurrentTime() - lastTargetSelectTime > MIN_SEARCH_INTERVAL)
+            if (MainManager.Instance.GetTime() - lastTargetSelectTime > MIN_SEARCH_INTERVAL)
             {
-                lastTargetSelectTime = MainManager.Instance.GetCurrentTime();
+                lastTargetSelectTime = MainManager.Instance.GetTime();
                 NetworkObject target = Network.Instance.GetAttackableByPlayer(GetCenterPosition().position, attackSearchRange,
                     this.networkObject);
                 if (target)

@@ -137,7 +137,7 @@ public partial class AbstractLogic : MonoBehaviour {
 				if(mShootingSkillData.attackData.canCancelTime > 0)
 				{
 					// Cancel is allowed only after canCancelTime has elapsed since mSetTime.
-					return (MainManager.Instance.GetTotalElapsedTime() - mSetTime) > mShootingSkillData.attackData.canCancelTime;
+					return (MainManager.Instance.GetTime() - mSetTime) > mShootingSkillData.attackData.canCancelTime;
 				}
 			}
 			else

@@ -87,13 +87,13 @@ public partial class AbstractLogic : MonoBehaviour
 		Color destColor = effect.destColor;
 		float time = effect.duration;
 		float StartTime = 0f;
-		float lastTime = AbstractSingleton<MainManager>.Instance.getTime();
+		float lastTime = AbstractSingleton<MainManager>.Instance.GetTime();
 		for (;;)
 		{
 			// Yields before the first update, so the first colour is applied one frame after the
 			// start.
 			yield return null;
-			float currentTime = AbstractSingleton<MainManager>.Instance.getTime();
+			float currentTime = AbstractSingleton<MainManager>.Instance.GetTime();
 			StartTime += currentTime - lastTime;
 			lastTime = currentTime;
 			// Clamped to 1 so the final frame lands exactly on destColor, even when the last frame
@@ -140,11 +140,11 @@ public partial class AbstractLogic : MonoBehaviour
 		// second, so alpha goes from 1 to 0 in one second.
 		float speed = maxAlpha * 0.5f / time;
 		float alpha = 1f;
-		float lastTime = AbstractSingleton<MainManager>.Instance.getTime();
+		float lastTime = AbstractSingleton<MainManager>.Instance.GetTime();
 		for (;;)
 		{
 			yield return null;
-			float currentTime = AbstractSingleton<MainManager>.Instance.getTime();
+			float currentTime = AbstractSingleton<MainManager>.Instance.GetTime();
 			float delta = currentTime - lastTime;
 			lastTime = currentTime;
 

@@ -189,12 +189,12 @@ public partial class AbstractLogic : MonoBehaviour
 		
 		// A stored 0 makes getCoolTime return the same value as an action that was never
 		// registered.
-		c68f2f1984307ac6e099eb02030b25993[actionIndex] = runAtSkill ? 0f : MainManager.Instance.getTimeStamp();
+		c68f2f1984307ac6e099eb02030b25993[actionIndex] = runAtSkill ? 0f : MainManager.Instance.GetTime();
 		
 		if(isRun) {
 			// With isRun set, ACTION_01 receives the same stamp, so one action also starts
 			// ACTION_01's cooldown.
-			c68f2f1984307ac6e099eb02030b25993[ActionIndex.ACTION_01] = runAtSkill ? 0f : MainManager.Instance.getTimeStamp();
+			c68f2f1984307ac6e099eb02030b25993[ActionIndex.ACTION_01] = runAtSkill ? 0f : MainManager.Instance.GetTime();
 		}
 	}
 

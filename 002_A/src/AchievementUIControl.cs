@@ -310,7 +310,7 @@ public class AchievementUIControl : AbstractGlobalInstance<AchievementUIControl>
             
             if (ingameRewardType != (int)GameDefine.REWARD_TYPE.INVALID_REWARD_TYPE)
             {
-                MainManager.Instance.GetPopupControl().ShowGainItemPopup(ingameRewardType,
+                MainManager.Instance.GetCommonGUIControl().ShowGainItemPopup(ingameRewardType,
                     rewardResult.amount,
                     rewardResult.itemGot, 
                     GameDB.Instance.GetServerText("TEXT_UI_BTN_OK"),

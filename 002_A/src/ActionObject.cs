@@ -865,7 +865,7 @@ public partial class ActionObject : MonoBehaviour {
 		// The aim point is taken at launch, so later target movement does not shift it.
 		Vector3 firstPos = argu.effectData.linkTarget != null ? argu.effectData.linkTarget.transform.position : GetActionObjectTransform().position;
 		float playbackSpeed = argu.effectData.GetPlaybackSpeed();
-		float lastTime = AbstractSingleton<MainManager>.Instance.GetGameTime();
+		float lastTime = AbstractSingleton<MainManager>.Instance.GetTime();
 		float waitTime = (float)argu.effectData.bulletStartTime;
 		// Waits in 0.05 s steps of game time, scaled by the animation's speed relative to the
 		// playback speed, so bullets stay in step when the clip slows, speeds up or pauses.
@@ -876,7 +876,7 @@ public partial class ActionObject : MonoBehaviour {
 				// A playbackSpeed of zero makes speedScale infinite or NaN.
 				speedScale = currentState.speed / playbackSpeed;
 			}
-			float now = AbstractSingleton<MainManager>.Instance.GetGameTime();
+			float now = AbstractSingleton<MainManager>.Instance.GetTime();
 			waitTime -= (now - lastTime) * speedScale;
 			lastTime = now;
 			if (waitTime <= 0f)
@@ -933,7 +933,7 @@ public partial class ActionObject : MonoBehaviour {
 		if (!string.IsNullOrEmpty(argu.effectData.bulletEffectResource)) {
 			StartCoroutine(RunBullet(argu));
 		}
-		float lastTime = AbstractSingleton<MainManager>.Instance.GetGameTime();
+		float lastTime = AbstractSingleton<MainManager>.Instance.GetTime();
 		float waitTime = (float)argu.effectData.startTime;
 		while (true) {
 			yield return new WaitForSeconds(0.05f);
@@ -941,7 +941,7 @@ public partial class ActionObject : MonoBehaviour {
 			if (argu.effectData.currentActionIndex == (int)GetCurrentAction() && currentState != null) {
 				speedScale = currentState.speed / playbackSpeed;
 			}
-			float now = AbstractSingleton<MainManager>.Instance.GetGameTime();
+			float now = AbstractSingleton<MainManager>.Instance.GetTime();
 			waitTime -= (now - lastTime) * speedScale;
 			lastTime = now;
 			if (waitTime <= 0f)

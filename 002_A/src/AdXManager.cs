@@ -35,7 +35,7 @@ public class AdXManager : MonoBehaviour {
 	void Start () {
 		// startTime is the reference point for the play-time buckets in reportAcieved; calling
 		// that method before Start has run measures from zero.
-		startTime = AbstractSingleton<MainManager>.Instance.getUnBiasedRealTime();
+		startTime = AbstractSingleton<MainManager>.Instance.GetTime();
 
 		TnkAd.Plugin.Instance.applicationStarted();
 
@@ -166,7 +166,7 @@ public class AdXManager : MonoBehaviour {
 		// Elapsed seconds since Start captured startTime, on the same unbiased clock, so a change
 		// to the device clock mid-session does not skew it. For example, Start at 1000.0 and this
 		// call at 1095.5 gives 95.5, which lands in the two-minute bucket.
-		float timeOfPlay = AbstractSingleton<MainManager>.Instance.getUnBiasedRealTime () - startTime;
+		float timeOfPlay = AbstractSingleton<MainManager>.Instance.GetTime() - startTime;
 		Logger.Instance.LogInfo ("This is time " + timeOfPlay);
 		// Buckets are upper-inclusive and checked in ascending order, so exactly 60 seconds counts
 		// as the first minute and exactly 1500 as the 25-minute bucket. Anything above 1500 falls

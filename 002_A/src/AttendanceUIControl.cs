@@ -232,7 +232,7 @@ public class AttendanceUIControl : MonoBehaviour
 
                 string bonusDesc = string.Format(AbstractSingleton<GameDB>.Instance.GetString((int)GameDB.E_Language.af_018), bonus);
                 // 축하합니다.
-                AbstractSingleton<MainManager>.Instance.ShowMessagePopupForJustText(AbstractSingleton<GameDB>.Instance.GetString((int)GameDB.E_Language.af_019), 
+                AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(AbstractSingleton<GameDB>.Instance.GetString((int)GameDB.E_Language.af_019), 
                                                                                     bonusDesc, 
                                                                                     true, null, null, UIWidget.Pivot.Center, string.Empty, string.Empty, null, false);
             }

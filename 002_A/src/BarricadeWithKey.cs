@@ -328,7 +328,7 @@ public class BarricadeWithKey : Barricade
       if(player != null)
       {
          AbstractSingleton<Logger>.Instance.Log("プレイヤーがTriggerの範囲に入りました");
-         _checkTimer = AbstractSingleton<MainManager>.Instance.GetTimerSeconds();
+         _checkTimer = AbstractSingleton<MainManager>.Instance.GetTime();
          _noticedLogic = other.GetComponent<AbstractLogic>();
       }
    }
@@ -417,7 +417,7 @@ public class BarricadeWithKey : Barricade
          if(_noticedLogic != null)
          {
             // ロジックがあるとき
-            if((AbstractSingleton<MainManager>.Instance.GetTimerSeconds() - _checkTimer) > noticeCheckTime)
+            if((AbstractSingleton<MainManager>.Instance.GetTime() - _checkTimer) > noticeCheckTime)
             {
                // 一定時間以上とどまっている
                if(GetStageState() != STAGE_STATE.STAGE_COMPLETE)

@@ -1020,4 +1020,33 @@ public partial class CONSTANTS
     public static readonly string TEXTURE_EVENT_BANNER_LAST2;
     public static readonly string PREFAB_SKILL_SETTING_UI;
     public static readonly string PREFAB_FONT_72_EXBOLD;
+
+    // The start path: the intro title's view, the background level the intro adds, the common GUI's timings.
+    public static readonly string PREFAB_INTRO_JACK2D_UI = "CommonGUI/IntroJack2D";
+    public const string SCENE_LIVE_DEPOT_GFX_2013 = "LiveDepot_GFX_2013";
+    public const int MIN_LOADING_TIP_TIME = 3;
+    public const int GUIDE_EFFECT_ANIMATION_SPEED = 10;
+    public const int FIRST_ACHIEVEMENT_TAG_OFFSET = 0;
+    public const float VIEW_X_SIZE = 1280f;
+    public const float VIEW_Y_SIZE = 720f;
+
+    // Patch: the data-save mode that downloads only the core images, and the init scene's root bundles.
+    public const int DATA_SAVE_MODE_ONLY_CORE = 2;
+    public const string INIT_SCENE_PATCH_ROOT_BUNDLE_NAME = "InitScene";
+    public const string INIT_SCENE_PATCH_ROOT_BUNDLE_NAME_ONLY_CORE_IMAGES = "InitSceneOnlyCoreImages";
+
+    public enum ResourceGroup { NONE, INIT_SCENE, FONT }
+
+    /// <summary>A resource the patch knows by name; ALL_RESOURCES lists the weapons, which are in no group.</summary>
+    public class ResourceData
+    {
+        public string name;
+        public ResourceGroup group = ResourceGroup.NONE;
+        public bool isBoldFont = false;
+
+        public ResourceData(string name, ItemPart part, int count, int option, int classType, int id, int grade)
+        {
+            this.name = name;
+        }
+    }
 }

@@ -379,9 +379,9 @@ public class CameraSmoothRotate : MonoBehaviour
         {
             // Intensity drops by decay about every 0.033 s of game time, not per frame. This makes
             // the fade rate roughly independent of frame rate.
-            if (MainManager.Instance.getCurrentGameTime() - tickCounter >= 0.033f)
+            if (MainManager.Instance.GetTime() - tickCounter >= 0.033f)
             {
-                tickCounter = MainManager.Instance.getCurrentGameTime();
+                tickCounter = MainManager.Instance.GetTime();
                 _duration -= decay;
             }
             Vector3 pos = transform.position;

@@ -332,7 +332,7 @@ public class ChattingUIControl : AbstractGlobalInstance< ChattingUIControl >
         long classID = 0;
         if ( long.TryParse( sender.name, out classID ) )
         {
-            AbstractSingleton<MainManager>.Instance.GetGUIManager().RequestCharacterInfo( classID, true ); 
+            AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().RequestCharacterInfo( classID, true ); 
         }
     }
     
@@ -394,7 +394,7 @@ public class ChattingUIControl : AbstractGlobalInstance< ChattingUIControl >
                 Network.Instance.SendChatChangeChannel( channel, new CallbackHandler( this.gameObject, "NetworkChangeChannerResult" ) );
             }
             else
-                AbstractSingleton<MainManager>.Instance.GetGUIManager().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetMassage("MSG_CHAT_NOT_EXIST_CHANNEL"));
+                AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetMassage("MSG_CHAT_NOT_EXIST_CHANNEL"));
         }
         
         changeChannelInput.value            = string.Empty;        
@@ -415,15 +415,15 @@ public class ChattingUIControl : AbstractGlobalInstance< ChattingUIControl >
         }
         else if( result == 909 )
         {
-            AbstractSingleton<MainManager>.Instance.GetGUIManager().ShowMessageBox( AbstractSingleton<GameDB>.Instance.GetMassage("MSG_CHAT_CHANGE_CHANNEL_SETALLOWED"));    
+            AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox( AbstractSingleton<GameDB>.Instance.GetMassage("MSG_CHAT_CHANGE_CHANNEL_SETALLOWED"));    
         }
         else if( result == 908 )
         {
-            AbstractSingleton<MainManager>.Instance.GetGUIManager().ShowMessageBox( AbstractSingleton<GameDB>.Instance.GetMassage("MSG_CHAT_CHANGE_CHANNEL_EMPTY"));    
+            AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox( AbstractSingleton<GameDB>.Instance.GetMassage("MSG_CHAT_CHANGE_CHANNEL_EMPTY"));    
         }        
         else
         {
-            AbstractSingleton<MainManager>.Instance.GetGUIManager().ShowMessageBox( AbstractSingleton<GameDB>.Instance.GetMassage("MSG_CHAT_NOT_EXIST_CHANNEL"));
+            AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox( AbstractSingleton<GameDB>.Instance.GetMassage("MSG_CHAT_NOT_EXIST_CHANNEL"));
         }
     }
     

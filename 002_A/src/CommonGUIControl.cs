@@ -1448,7 +1448,7 @@ public class CommonGUIControl : UnityEngine.MonoBehaviour
         if (null != introJack2DUI)
         {
             // Gives the intro UI a freshly drawn random tip. LoadingComplete clears it again.
-            introJack2DUI.SetLoadingTip(GetLoadingTip());
+            introJack2DUI.SetMissionHint(GetLoadingTip());
         }
     }
 
@@ -1456,7 +1456,7 @@ public class CommonGUIControl : UnityEngine.MonoBehaviour
     {
         if (null != introJack2DUI)
         {
-            introJack2DUI.SetLoadingTip(string.Empty);
+            introJack2DUI.SetMissionHint(string.Empty);
         }
     }
 
@@ -2269,5 +2269,18 @@ public class CommonGUIControl : UnityEngine.MonoBehaviour
 
         guiFlags &= ~FLAG_PARTNER_INFO_UI;
         CheckPopupBody();
+    }
+
+    // The main camera's fixed zoom, which the intro sets while it loads.
+    private bool mainCameraFixed = false;
+    private Define.CameraZoomType mainCameraZoomType = Define.CameraZoomType.INTRO;
+
+    /// <summary>
+    /// Fixes (or frees) the main camera at a zoom type while a loading screen covers the scene.
+    /// </summary>
+    public void CameraMainFixed(bool isFixed, Define.CameraZoomType zoomType)
+    {
+        mainCameraFixed = isFixed;
+        mainCameraZoomType = zoomType;
     }
 }

@@ -199,8 +199,8 @@ public class CommonUIIntroDialogue : MonoBehaviour {
 	/// </summary>
 	public void TouchNext(GameObject sender) {
 		// A tap while any popup is open only closes that popup and does not advance the dialogue.
-		if (AbstractSingleton<MainManager>.Instance.GetGuiManager().IsAnyGUIShown()) {
-			AbstractSingleton<MainManager>.Instance.GetGuiManager().ClosePopupShown();
+		if (AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().IsAnyGUIShown()) {
+			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ClosePopupShown();
 			return;
 		}
 		if (null != _Dialogue && _Dialogue.canTouch) {

@@ -204,7 +204,7 @@ public class DoctorAfter : MonoBehaviour {
 					itemUpgradeScene.isTutorialPlaying = true;
 					itemUpgradeScene.SetSelectOnlyItem(tmpItems, new CallbackHandler( gameObject, "TaskItemSelect", false ));
 
-					AbstractSingleton<MainManager>.Instance.GetCommonUI(  ).GetTouchGuide(  ).SetTouchable(  );
+					AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().GetTouchGuide(  ).SetTouchable(  );
 					talkData = new TalkSystem.TalkData( 98762 );
 					mTalkSystem.StartTalk( talkData );
 
@@ -233,7 +233,7 @@ public class DoctorAfter : MonoBehaviour {
 					{
 						if(AbstractSingleton<MainManager>.Instance.GetTime()  - beforeCount > 0.4f)
 						{
-							AbstractSingleton<MainManager>.Instance.GetCommonUI(  ).ShowMessagePopupForJustText(string.Empty, AbstractSingleton<GameDB>.Instance.GetText(TextForConstKey.TUTORIAL_DONATION_ADD_MSG), true,
+							AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(string.Empty, AbstractSingleton<GameDB>.Instance.GetText(TextForConstKey.TUTORIAL_DONATION_ADD_MSG), true,
 							                                                                               null, null,
 							                                                                               UIWidget.Pivot.Center, string.Empty, string.Empty);
 							isCheckTutorialUpdateLevelUpUI = false;
@@ -280,7 +280,7 @@ public class DoctorAfter : MonoBehaviour {
 						// The single-item restriction is lifted before the final step so the
 						// upgrade UI accepts the finishing touch.
 						itemUpgradeScene.ResetSelectOnlyItem();
-						AbstractSingleton<MainManager>.Instance.GetCommonUI(  ).GetTouchGuide(  ).SetTouchable(  );
+						AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().GetTouchGuide(  ).SetTouchable(  );
 						talkData = new TalkSystem.TalkData( 98789 );
 						mTalkSystem.StartTalk( talkData );
 
@@ -345,7 +345,7 @@ public class DoctorAfter : MonoBehaviour {
 					{
 						if(AbstractSingleton<MainManager>.Instance.GetTime()  - beforeCount > 0.4f)
 						{
-							AbstractSingleton<MainManager>.Instance.GetCommonUI(  ).ShowMessagePopupForJustText(string.Empty, AbstractSingleton<GameDB>.Instance.GetText(TextForConstKey.TUTORIAL_DONATION_ADD_MSG), true,
+							AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(string.Empty, AbstractSingleton<GameDB>.Instance.GetText(TextForConstKey.TUTORIAL_DONATION_ADD_MSG), true,
 							                                                                               null, null,
 							                                                                               UIWidget.Pivot.Center, string.Empty, string.Empty);
 							isCheckTutorialUpdateLevelUpUI = false;
@@ -370,7 +370,7 @@ public class DoctorAfter : MonoBehaviour {
 						// item.
 						itemProduceUIControl.SetSelectOnlyItem(( 0 ), new CallbackHandler( gameObject, "ProduceItemSelect", false ));
 
-						AbstractSingleton<MainManager>.Instance.GetCommonUI().GetTouchGuide().SetTouchable();
+						AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().GetTouchGuide().SetTouchable();
 						talkData = new TalkSystem.TalkData(98770);
 						mTalkSystem.StartTalk( talkData );
 
@@ -422,7 +422,7 @@ public class DoctorAfter : MonoBehaviour {
 					{
 						if(AbstractSingleton<MainManager>.Instance.GetTime()  - beforeCount > 0.4f)
 						{
-							AbstractSingleton<MainManager>.Instance.GetCommonUI(  ).ShowMessagePopupForJustText(string.Empty, AbstractSingleton<GameDB>.Instance.GetText(TextForConstKey.TUTORIAL_DONATION_ADD_MSG), true,
+							AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(string.Empty, AbstractSingleton<GameDB>.Instance.GetText(TextForConstKey.TUTORIAL_DONATION_ADD_MSG), true,
 							                                                                               null, null,
 							                                                                               UIWidget.Pivot.Center, string.Empty, string.Empty);
 							isCheckTutorialUpdateLevelUpUI = false;
@@ -461,7 +461,7 @@ public class DoctorAfter : MonoBehaviour {
 						itemSmeltUIControl.isTutorialPlaying = true;
 						itemSmeltUIControl.SetSelectOnlyItem(tutorialItem, new CallbackHandler( gameObject, "SmeltItemSelect", false ));
 
-						AbstractSingleton<MainManager>.Instance.GetCommonUI().GetTouchGuide().SetTouchable();
+						AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().GetTouchGuide().SetTouchable();
 						talkData = new TalkSystem.TalkData(98818);
 						mTalkSystem.StartTalk( talkData );
 
@@ -475,7 +475,7 @@ public class DoctorAfter : MonoBehaviour {
 						// The smelt step moves on only when SmeltResult sets SMELT_OK.
 						itemSmeltUIControl.ActiveTutorialUpdateLevelUpUI(PlasmaSmeltUIControl.TutorialState.TUTORIAL_SMELT, new CallbackHandler( gameObject, "SmeltResult", false ));
 
-						AbstractSingleton<MainManager>.Instance.GetCommonUI().GetTouchGuide().SetTouchable();
+						AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().GetTouchGuide().SetTouchable();
 						talkData = new TalkSystem.TalkData(98819);
 						mTalkSystem.StartTalk( talkData );
 
@@ -489,7 +489,7 @@ public class DoctorAfter : MonoBehaviour {
 
 						itemSmeltUIControl.ActiveTutorialUpdateLevelUpUI(PlasmaSmeltUIControl.TutorialState.TUTORIAL_FINAL, new CallbackHandler( gameObject, "ProduceItemSelect", false ));
 
-						AbstractSingleton<MainManager>.Instance.GetCommonUI().GetTouchGuide().SetTouchable();
+						AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().GetTouchGuide().SetTouchable();
 						talkData = new TalkSystem.TalkData(98848 );
 						mTalkSystem.StartTalk( talkData );
 
@@ -545,7 +545,7 @@ public class DoctorAfter : MonoBehaviour {
 					{
 						if(AbstractSingleton<MainManager>.Instance.GetTime()  - beforeCount > 0.4f)
 						{
-							AbstractSingleton<MainManager>.Instance.GetCommonUI(  ).ShowMessagePopupForJustText(string.Empty, AbstractSingleton<GameDB>.Instance.GetText(TextForConstKey.TUTORIAL_DONATION_ADD_MSG), true,
+							AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(string.Empty, AbstractSingleton<GameDB>.Instance.GetText(TextForConstKey.TUTORIAL_DONATION_ADD_MSG), true,
 							                                                                               null, null,
 							                                                                               UIWidget.Pivot.Center, string.Empty, string.Empty);
 							isCheckTutorialUpdateLevelUpUI = false;
@@ -586,7 +586,7 @@ public class DoctorAfter : MonoBehaviour {
 						itemUpgradeScene.isTutorialPlaying = true;
 						itemUpgradeScene.SetSelectOnlyItem(tmpItems2, new CallbackHandler( gameObject, "TaskItemSelect", false ));
 
-						AbstractSingleton<MainManager>.Instance.GetCommonUI(  ).GetTouchGuide(  ).SetTouchable(  );
+						AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().GetTouchGuide(  ).SetTouchable(  );
 						talkData = new TalkSystem.TalkData( 99001);
 						mTalkSystem.StartTalk( talkData ); 
 
@@ -649,7 +649,7 @@ public class DoctorAfter : MonoBehaviour {
 					{
 						if(AbstractSingleton<MainManager>.Instance.GetTime()  - beforeCountABC > 0.4f)
 						{
-							AbstractSingleton<MainManager>.Instance.GetCommonUI(  ).ShowMessagePopupForJustText(string.Empty, AbstractSingleton<GameDB>.Instance.GetText(TextForConstKey.TUTORIAL_DONATION_ADD_MSG), true,
+							AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(string.Empty, AbstractSingleton<GameDB>.Instance.GetText(TextForConstKey.TUTORIAL_DONATION_ADD_MSG), true,
 							                                                                               null, null,
 							                                                                               UIWidget.Pivot.Center, string.Empty, string.Empty);
 							isCheckTutorialUpdateLevelUpUIABC = false;
@@ -689,7 +689,7 @@ public class DoctorAfter : MonoBehaviour {
 
 						itemGachaUIControl.SetSelectOnlyItem(tutorialItemInstCd, new CallbackHandler( gameObject, "TaskItemSelect", false ));
 
-						AbstractSingleton<MainManager>.Instance.GetCommonUI(  ).GetTouchGuide(  ).SetTouchable(  );
+						AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().GetTouchGuide(  ).SetTouchable(  );
 						talkData = new TalkSystem.TalkData( 99009);
 						mTalkSystem.StartTalk( talkData ); 
 
@@ -794,14 +794,14 @@ public class DoctorAfter : MonoBehaviour {
 	void FinalResult( object data)
 	{
 		doctorState = DoctorState.TUTORIAL_OK;
-		if( null != AbstractSingleton<MainManager>.Instance.GetCommonUI().GetCommonPopupControl() )
+		if( null != AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().GetCommonPopupControl() )
 		{
-			AbstractSingleton<MainManager>.Instance.GetCommonUI().GetCommonPopupControl().SetTouchable();
+			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().GetCommonPopupControl().SetTouchable();
 		}
 
-		if(AbstractSingleton<MainManager>.Instance.GetCommonUI().GetCommonCompletePopupControl() != null)
+		if(AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().GetCommonCompletePopupControl() != null)
 		{
-			AbstractSingleton<MainManager>.Instance.GetCommonUI().GetCommonCompletePopupControl().SetTouchable();
+			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().GetCommonCompletePopupControl().SetTouchable();
 		}
 	}
 	/// <summary>

@@ -377,7 +377,7 @@ public class DungeonUnlimitedReadyUIControl : AbstractGlobalInstance< DungeonUnl
 			// A type of zero means the reward has no matching gain popup, so nothing is shown.
 			if( gainItemPopupItemType != 0 )
 			{
-				MainManager.Instance.GetInGameUIMain().ShowGainItemPopup( gainItemPopupItemType, commandResult.amount, commandResult.itemGot,
+				MainManager.Instance.GetCommonGUIControl().ShowGainItemPopup( gainItemPopupItemType, commandResult.amount, commandResult.itemGot,
 					GameDB.Instance.GetText( 315 ), null, 0, 0, null );
 			}
 		}
@@ -410,7 +410,7 @@ public class DungeonUnlimitedReadyUIControl : AbstractGlobalInstance< DungeonUnl
 				};
 				desc = string.Format( desc, format );
 
-				MainManager.Instance.GetInGameUIMain().ShowMessagePopupForJustText( GameDB.Instance.GetText( 318 ), desc, false, gameObject, "BuyPlayNumConfirm",
+				MainManager.Instance.GetCommonGUIControl().ShowMessagePopupForJustText( GameDB.Instance.GetText( 318 ), desc, false, gameObject, "BuyPlayNumConfirm",
 															UIWidget.Pivot.Center, string.Empty, string.Empty, null, false );
 			}
 		}
@@ -418,12 +418,12 @@ public class DungeonUnlimitedReadyUIControl : AbstractGlobalInstance< DungeonUnl
 
 	public void TouchBuyPlayForRemainPlayNum( GameObject sender )
 	{
-		MainManager.Instance.GetInGameUIMain().ShowMessageBox( GameDB.Instance.GetText( 880 ), false, CommonGUIControl.MessageBox.DEFAULT, null );
+		MainManager.Instance.GetCommonGUIControl().ShowMessageBox( GameDB.Instance.GetText( 880 ), false, CommonGUIControl.MessageBox.DEFAULT, null );
 	}
 
 	public void TouchBuyPlayForOverResetPlayNum( GameObject sender )
 	{
-		MainManager.Instance.GetInGameUIMain().ShowMessageBox( string.Format( GameDB.Instance.GetText( 881 ), GameDB.Formula.GetArenaBattleCanResetPlayNum() ), false, CommonGUIControl.MessageBox.DEFAULT, null );
+		MainManager.Instance.GetCommonGUIControl().ShowMessageBox( string.Format( GameDB.Instance.GetText( 881 ), GameDB.Formula.GetArenaBattleCanResetPlayNum() ), false, CommonGUIControl.MessageBox.DEFAULT, null );
 	}
 
 	public void BuyPlayNumConfirm( bool result )

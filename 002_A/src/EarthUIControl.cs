@@ -237,8 +237,8 @@ public class EarthUIControl : MonoBehaviour
     {
         if ( null != newOpenedTabTransform )
         {
-            AbstractSingleton < MainManager > .Instance.getLobbyUI().HideMaskRect();
-            var effectObj = AbstractSingleton < MainManager > .Instance.getLobbyUI().ShowNewCommonEffectNGUI(false, newOpenedTabTransform, false);
+            AbstractSingleton < MainManager > .Instance.GetCommonGUIControl().HideMaskRect();
+            var effectObj = AbstractSingleton < MainManager > .Instance.GetCommonGUIControl().ShowNewCommonEffectNGUI(false, newOpenedTabTransform, false);
         }
 
         int tabNum = 0;
@@ -267,7 +267,7 @@ public class EarthUIControl : MonoBehaviour
         // string is 17 + 2 - 1 = 18.
         if ( maxHardLevel < tabNum )
         {
-            AbstractSingleton < MainManager > .Instance.getLobbyUI().ShowMessagePopupForJustText(GameDB.Instance.GetString(20), string.Format(GameDB.Instance.GetString(18), GameDB.Instance.GetString(17 + tabNum - 1))); 
+            AbstractSingleton < MainManager > .Instance.GetCommonGUIControl().ShowMessagePopupForJustText(GameDB.Instance.GetString(20), string.Format(GameDB.Instance.GetString(18), GameDB.Instance.GetString(17 + tabNum - 1))); 
         }
         else
         {
@@ -434,7 +434,7 @@ public class EarthUIControl : MonoBehaviour
                 if ( AbstractSingleton < MainManager > .Instance.stageHardLevel != nextMaps.HardLevel )
                 {
                     newOpenedTabTransform = tabButtonDic[nextMaps.HardLevel];
-                    var effectObj = AbstractSingleton < MainManager > .Instance.getLobbyUI().ShowNewCommonEffectNGUI(true, newOpenedTabTransform, true);
+                    var effectObj = AbstractSingleton < MainManager > .Instance.GetCommonGUIControl().ShowNewCommonEffectNGUI(true, newOpenedTabTransform, true);
                 }
             }
         }
@@ -875,8 +875,8 @@ public class EarthUIControl : MonoBehaviour
 
             if ( Network.Instance.GetMyInfo().IsNoneClearFirstStage() )
             {
-                AbstractSingleton < MainManager > .Instance.getLobbyUI().ShowCommonEffectNGUI(new Rect(-387.0f, -216.0f, 774.0f, 398.0f), UIWidget.Pivot.Bottom);
-                var effectNGUIObj = AbstractSingleton < MainManager > .Instance.getLobbyUI().ShowNewCommonEffectNGUI(true, worldButtonDic[0].transform, true);
+                AbstractSingleton < MainManager > .Instance.GetCommonGUIControl().ShowCommonEffectNGUI(new Rect(-387.0f, -216.0f, 774.0f, 398.0f), UIWidget.Pivot.Bottom);
+                var effectNGUIObj = AbstractSingleton < MainManager > .Instance.GetCommonGUIControl().ShowNewCommonEffectNGUI(true, worldButtonDic[0].transform, true);
             }
         }
         else if ( STATE.SHOW_STAGE == uiState )
@@ -1181,9 +1181,9 @@ public class EarthUIControl : MonoBehaviour
             btn.FindChild("banner_next_eye").gameObject.SetActive(true);
             if ( Network.Instance.GetMyInfo().IsNoneClearFirstStage() )
             {
-                AbstractSingleton < MainManager > .Instance.getLobbyUI().ShowCommonEffectNGUI(new Rect(-387.0f, -216.0f, 774.0f, 398.0f), UIWidget.Pivot.Bottom);
+                AbstractSingleton < MainManager > .Instance.GetCommonGUIControl().ShowCommonEffectNGUI(new Rect(-387.0f, -216.0f, 774.0f, 398.0f), UIWidget.Pivot.Bottom);
                 
-                var effectNGUIObj    = AbstractSingleton < MainManager > .Instance.getLobbyUI().ShowNewCommonEffectNGUI(true, btn, true);
+                var effectNGUIObj    = AbstractSingleton < MainManager > .Instance.GetCommonGUIControl().ShowNewCommonEffectNGUI(true, btn, true);
                 // Turning the effect off and on again restarts it when an existing effect object
                 // was handed back.
                 effectNGUIObj.SetActive(false);

@@ -84,7 +84,7 @@ public class EffectMove : MonoBehaviour
         // The flight path is measured from where the object is now, so call this after placing it.
         currentPos = transform.position;
         updateLater = true;
-        flyStartTime = MainManager.Instance.GetGameTime();
+        flyStartTime = MainManager.Instance.GetTime();
     }
 
 
@@ -175,7 +175,7 @@ public class EffectMove : MonoBehaviour
         }
         else if (flyToTarget)
         {
-            float updateTime = MainManager.Instance.GetGameTime() - flyStartTime;
+            float updateTime = MainManager.Instance.GetTime() - flyStartTime;
             // Progress is elapsed game time over finalTime; with finalTime 0.5, after 0.25 s each
             // curve is evaluated at 0.5. A finalTime of zero gives a NaN or infinite input.
             float forward = curveForward.Evaluate(updateTime / finalTime);

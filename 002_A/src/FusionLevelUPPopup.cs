@@ -182,7 +182,7 @@ public class FusionLevelUPPopup : MonoBehaviour
     public void TouchOK()
     {
         // The fusion control is told first, then the caller's handler runs, then the popup hides.
-        MainManager.Instance.GetFusionControl().ClosedFusionLevelUpPopup();
+        MainManager.Instance.GetCommonGUIControl().ClosedFusionLevelUpPopup();
 
         if (null != closedHandler)
         {

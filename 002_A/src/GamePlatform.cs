@@ -1215,7 +1215,7 @@ public class GamePlatform : MonoBehaviour
             // Prices are cached for 180 seconds of game time. A call inside that window answers
             // the callback at once without a platform request. A zero time means prices have never
             // been loaded, or a forced refresh was asked for.
-            if (iLastGetPriceTime > 0f && (MainManager.Instance.GetGameTime() - iLastGetPriceTime) < 180f)
+            if (iLastGetPriceTime > 0f && (MainManager.Instance.GetTime() - iLastGetPriceTime) < 180f)
             {
                 CallbackForGetProductInfos();
                 return;
@@ -1223,7 +1223,7 @@ public class GamePlatform : MonoBehaviour
 
             // The timestamp is set before the request completes. A failed load therefore still
             // suppresses reloads for the cache window unless the refresh is forced.
-            iLastGetPriceTime = MainManager.Instance.GetGameTime();
+            iLastGetPriceTime = MainManager.Instance.GetTime();
             RENRELIAPayment.LoadProductInfos(new erdLoadProductInfos(this));
         }
         else

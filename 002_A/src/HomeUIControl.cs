@@ -506,11 +506,11 @@ public class HomeUIControl : MonoBehaviour
                 {
                     // With the buttons open, the guide mask grows to 185 px high to include them.
                     // The closed state uses 120 px, in ShowBattleButtonGuide.
-                    AbstractSingleton<MainManager>.Instance.GetContourMask().SetMaskVectorPosition(
+                    AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().SetMaskVectorPosition(
                         new Rect(0.0f, 0.0f, 170.0f, 185.0f), UIWidget.Pivot.TopLeft);
                 }
 
-                GameObject button = AbstractSingleton<MainManager>.Instance.GetContourMask().GetContourTarget(true, this.transform.FindChild("TopMenu/InfoBoards/btn_character_info/btns"), false);
+                GameObject button = AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().GetContourTarget(true, this.transform.FindChild("TopMenu/InfoBoards/btn_character_info/btns"), false);
             }
         }
         else
@@ -564,8 +564,8 @@ public class HomeUIControl : MonoBehaviour
         {
             if ( isGuideActive )
             {
-                AbstractSingleton<MainManager>.Instance.GetContourMask().HideMaskRect();
-                GameObject button = AbstractSingleton<MainManager>.Instance.GetContourMask().GetContourTarget(false, null, false);
+                AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().HideMaskRect();
+                GameObject button = AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().GetContourTarget(false, null, false);
             }
         }
 
@@ -852,19 +852,19 @@ public class HomeUIControl : MonoBehaviour
         {
             if (showMask)
             {
-                AbstractSingleton<MainManager>.Instance.GetContourMask().SetMaskVectorPosition(
+                AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().SetMaskVectorPosition(
                     new Rect(0.0f, 0.0f, 170.0f, 120.0f), UIWidget.Pivot.TopLeft);
             }
-            GameObject button = AbstractSingleton<MainManager>.Instance.GetContourMask().GetContourTarget(true, this.transform.FindChild("TopMenu/InfoBoards/btn_character_info/btn_character"), false);
+            GameObject button = AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().GetContourTarget(true, this.transform.FindChild("TopMenu/InfoBoards/btn_character_info/btn_character"), false);
         }
         else
         {
             if (showMask)
             {
-                AbstractSingleton<MainManager>.Instance.GetContourMask().SetMaskVectorPosition(
+                AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().SetMaskVectorPosition(
                     new Rect(0.0f, 0.0f, 170.0f, 185.0f), UIWidget.Pivot.TopLeft);
             }
-            GameObject button = AbstractSingleton<MainManager>.Instance.GetContourMask().GetContourTarget(true, this.transform.FindChild("TopMenu/InfoBoards/btn_character_info/btns"), false);
+            GameObject button = AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().GetContourTarget(true, this.transform.FindChild("TopMenu/InfoBoards/btn_character_info/btns"), false);
         }
     }
 
@@ -874,7 +874,7 @@ public class HomeUIControl : MonoBehaviour
         // Types that are not in menus, such as ALL, are ignored.
         if (menus.TryGetValue(menu_type, out menuButton))
         {
-            GameObject button = AbstractSingleton<MainManager>.Instance.GetContourMask().GetContourTarget(true, menuButton.transform, false);
+            GameObject button = AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().GetContourTarget(true, menuButton.transform, false);
         }
     }
 

@@ -8,7 +8,7 @@ public partial class InGameResultUIControl : MonoBehaviour {
         // nothing.
         if (this.c32c5574e9bce9972c800ebaead5e51ef != this.c644f3535decb9749f62aaedb62071407)
         {
-            MainManager.Instance.GetMainBoard().ShowFusionLevelUpPopup(this.c644f3535decb9749f62aaedb62071407, this.c32c5574e9bce9972c800ebaead5e51ef, this.c767c77243511cabb961d5920c0921d5f, null);
+            MainManager.Instance.GetCommonGUIControl().ShowFusionLevelUpPopup(this.c644f3535decb9749f62aaedb62071407, this.c32c5574e9bce9972c800ebaead5e51ef, this.c767c77243511cabb961d5920c0921d5f, null);
         }
     }
 
@@ -113,7 +113,7 @@ public partial class InGameResultUIControl : MonoBehaviour {
     {
         // Returns true when the doctor popup opened, in which case its close callback continues
         // with the partner chain; on false the chain continues at once.
-        if (MainManager.Instance.GetMainBoard().ShowGainPartnerPopup(doctorID, true, new CallbackHandler(base.gameObject, delegate(object result)
+        if (MainManager.Instance.GetCommonGUIControl().ShowGainPartnerPopup(doctorID, true, new CallbackHandler(base.gameObject, delegate(object result)
         {
             this.ShowGainPartnerPopup();
         }, false), true, true, 0, 0, null, true))
@@ -133,7 +133,7 @@ public partial class InGameResultUIControl : MonoBehaviour {
         // popup.
         if (this.cc5afb0c26cb76dd17dfa2b9df10d5943 == null || (this.cc5afb0c26cb76dd17dfa2b9df10d5943 != null && this.c0b0a0e2cc17b9e97ca894c68c638848f >= this.cc5afb0c26cb76dd17dfa2b9df10d5943.Count))
         {
-            MainManager.Instance.GetMainBoard().HideGainPartnerPopup();
+            MainManager.Instance.GetCommonGUIControl().HideGainPartnerPopup();
             this.ShowRewardPopup();
             return;
         }
@@ -141,7 +141,7 @@ public partial class InGameResultUIControl : MonoBehaviour {
         // Each popup's close callback re-enters this method, so partners are shown one at a time
         // in list order; if the popup does not open, the state stays unchanged and the chain stops
         // here.
-        if (MainManager.Instance.GetMainBoard().ShowGainPartnerPopup(player.byClass, false, new CallbackHandler(base.gameObject, delegate(object result)
+        if (MainManager.Instance.GetCommonGUIControl().ShowGainPartnerPopup(player.byClass, false, new CallbackHandler(base.gameObject, delegate(object result)
         {
             this.ShowGainPartnerPopup();
         }, false), true, true, 0, 0, null, true))
@@ -162,7 +162,7 @@ public partial class InGameResultUIControl : MonoBehaviour {
                 Logger.Instance.Log("DungeonCleared Scene" + this.c8286b682026fd3d66777998f21da0c43.Count);
                 this.c8863188482cb6d26100af413821d94b3 = InGameResultUIControl.UIState.P_ONEPOPUPDISPLAY;
                 string skillName = GameDB.Instance.GetString(this.c8286b682026fd3d66777998f21da0c43[0].NameID);
-                MainManager.Instance.GetMainBoard().ShowMessagePopupForJustText(GameDB.Instance.GetString(5017), GameDB.Instance.GetString(5018) + skillName + ".", true, base.gameObject, delegate
+                MainManager.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(GameDB.Instance.GetString(5017), GameDB.Instance.GetString(5018) + skillName + ".", true, base.gameObject, delegate
                 {
                     this.ShowRewardPopup();
                 }, UIWidget.Pivot.Left, string.Empty, string.Empty, null, true);
@@ -207,7 +207,7 @@ public partial class InGameResultUIControl : MonoBehaviour {
             {
                 this.c8863188482cb6d26100af413821d94b3 = InGameResultUIControl.UIState.P_ONEPOPUPDISPLAY;
             }
-            MainManager.Instance.GetMainBoard().ShowMessagePopupForJustText(GameDB.Instance.GetString(5017), this.c6b5261385873772273633751bb94a983, true, base.gameObject, delegate
+            MainManager.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(GameDB.Instance.GetString(5017), this.c6b5261385873772273633751bb94a983, true, base.gameObject, delegate
             {
                 this.ShowGainPartnerPopupCallback(true);
             }, UIWidget.Pivot.Left, string.Empty, string.Empty, null, true);

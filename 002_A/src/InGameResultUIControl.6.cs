@@ -52,7 +52,7 @@ public partial class InGameResultUIControl : MonoBehaviour {
 					int nextLevel = 1;
 					string message = string.Format(AbstractSingleton<GameDB>.Instance.GetMessageOrErrorString(11126), 
 					                               AbstractSingleton<GameDB>.Instance.GetMessageOrErrorString(nextLevel + nextMap.HardLevel));
-					AbstractSingleton<MainManager>.Instance.GetMainUIControl().ShowMessagePopupForJustText(AbstractSingleton<GameDB>.Instance.GetMessageOrErrorString(11116,null,null),message,false,null,null);		
+					AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(AbstractSingleton<GameDB>.Instance.GetMessageOrErrorString(11116,null,null),message,false,null,null);		
 				}
 			}
 		}
@@ -84,7 +84,7 @@ public partial class InGameResultUIControl : MonoBehaviour {
 	{
 		if ( !cd52a43ff87652405e22f4e9a2d57d46f) return;
 
-		AbstractSingleton<MainManager>.Instance.GetMainUIControl().ShowPlasmaCapsule(true, sender.transform, false);
+		AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowPlasmaCapsule(true, sender.transform, false);
 		// The lab is told to apply the penguin result only when the flag is false and some
 		// penguins remain.
 		bool isApply = cdd5e8a2caf96bea9acb608296f320344 ? false : (remainPenguin != 0);
@@ -95,7 +95,7 @@ public partial class InGameResultUIControl : MonoBehaviour {
 	{		
 		if ( !cd52a43ff87652405e22f4e9a2d57d46f) return;
 
-		AbstractSingleton<MainManager>.Instance.GetMainUIControl().ShowPlasmaCapsule(true, sender.transform, false);
+		AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowPlasmaCapsule(true, sender.transform, false);
 		AbstractSingleton<MainManager>.Instance.LoadCommandCenter(false, c2e2f9dc1f44f838c0f2114bdb3a67d41);
 	}
 

@@ -376,12 +376,12 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 			if(Application.loadedLevelName == LOADING_SCENE._INGAME)
 			{
 				pMessage = AbstractSingleton<GameDB>.Instance.GetGameString((int)STRING_INDEX.IDS_TIMEANDCHAR_12);
-				AbstractSingleton<MainManager>.Instance.GetMessageBoxManager().ShowMessagePopupForJustText(AbstractSingleton<GameDB>.Instance.GetGameString((int)STRING_INDEX.IDS_TIMEANDCHAR_14),
+				AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(AbstractSingleton<GameDB>.Instance.GetGameString((int)STRING_INDEX.IDS_TIMEANDCHAR_14),
 				pMessage, true, this.gameObject, "ConfirmAskingGameExit", UIWidget.Pivot.Center, string.Empty,string.Empty,null,true);
 			}
 			else
 			{
-				AbstractSingleton<MainManager>.Instance.GetMessageBoxManager().ShowMessagePopupForJustText(AbstractSingleton<GameDB>.Instance.GetGameString((int)STRING_INDEX.IDS_TIMEANDCHAR_13),
+				AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(AbstractSingleton<GameDB>.Instance.GetGameString((int)STRING_INDEX.IDS_TIMEANDCHAR_13),
 				pMessage, true, this.gameObject, "ConfirmAskingGameExit", UIWidget.Pivot.Center, string.Empty,string.Empty,null,true);
 			}
 			

@@ -469,9 +469,9 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
             // A move is reported only when forced, when the finger jumped more than a screen
             // width, or after FIXED_TIME_UNIT of real time, which throttles how often movement is
             // sent.
-            if (force || diffPoint > Screen.width || AbstractSingleton<MainManager>.Instance.GetRealTime() - cba1d46faeffa94cfa89d726f79127b20 > FIXED_TIME_UNIT)
+            if (force || diffPoint > Screen.width || AbstractSingleton<MainManager>.Instance.GetTime() - cba1d46faeffa94cfa89d726f79127b20 > FIXED_TIME_UNIT)
             {
-                cba1d46faeffa94cfa89d726f79127b20 = AbstractSingleton<MainManager>.Instance.GetRealTime();
+                cba1d46faeffa94cfa89d726f79127b20 = AbstractSingleton<MainManager>.Instance.GetTime();
 
                 cd0bbe5c3a3307dde326810b9bae1dbc2 = point;               
 

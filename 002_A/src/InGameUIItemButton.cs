@@ -125,7 +125,7 @@ public class InGameUIItemButton : MonoBehaviour
 
             is_nonstop = true;
 
-            lastupdatetime = MainManager.Instance.GetRealTime();
+            lastupdatetime = MainManager.Instance.GetTime();
 
             if (cooltime_left > 0)
             {
@@ -202,7 +202,7 @@ public class InGameUIItemButton : MonoBehaviour
             {
                 if (cooltime_left > 0.0f)
                 {
-                    float curtime =  MainManager.Instance.GetRealTime();
+                    float curtime =  MainManager.Instance.GetTime();
                     float duration = curtime - lastupdatetime;
 
                     // Work is done at most every 0.05 seconds of real time; shorter frames leave

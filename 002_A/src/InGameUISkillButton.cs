@@ -294,7 +294,7 @@ public class InGameUISkillButton : MonoBehaviour
 
 		// A zero cool time skips the overlay entirely, but a use is still counted.
 		remainTime = skillCoolTime;
-		lastUpdateTime = MainManager.Instance.GetCurrentBattleTime();
+		lastUpdateTime = MainManager.Instance.GetTime();
 
 		if (remainTime > 0)
 		{
@@ -401,7 +401,7 @@ public class InGameUISkillButton : MonoBehaviour
 
 		if (remainTime > 0.0f)
 		{
-			float currentTime = MainManager.Instance.GetCurrentBattleTime();
+			float currentTime = MainManager.Instance.GetTime();
 			float diff = currentTime - lastUpdateTime;
 
 			// The countdown only advances once more than UpdatingTime of battle time has passed.

@@ -326,7 +326,7 @@ public class IntroJack2DUIControl : MonoBehaviour
     public void EndScalingJackBI()
     {
         // 타이틀 애니메이션 종료 후 씬 종료
-        SceneIntro scene = SceneIntro.GetInstance();
+        SceneIntro scene = SceneIntro.GetGlobalInstance();
         if (null != scene)
         {
             scene.RunPreload();

@@ -108,7 +108,7 @@ public class InventoryPartnerListManager : MonoBehaviour
 	void Update()
 	{
 		// 0.1초 단위로 캐릭터의 로딩을 체크합니다.
-		float now = AbstractSingleton<MainManager>.Instance.GetRealTimeSinceStartup();
+		float now = AbstractSingleton<MainManager>.Instance.GetTime();
 		
 		// Checks at most every 0.1 seconds of real time, so pausing or scaling game time does not
 		// stall loading.

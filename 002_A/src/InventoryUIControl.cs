@@ -843,7 +843,7 @@ public class InventoryUIControl : AbstractGlobalInstance<InventoryUIControl>
             string priceText = Definitions.GetPriceText(currency, itemShop.Price);
             string messageText = string.Format(AbstractSingleton<GameDB>.Instance.GetString(CONSTANTS.TEXT_INVENTORY_EXTEND_COUNT_BODY), itemShop.ItemValue);
 
-            AbstractSingleton<MainManager>.Instance.GetAlertPopupUIControl().ShowMessagePopupForJustTextGem(
+            AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessagePopupForJustTextGem(
                     AbstractSingleton<GameDB>.Instance.GetString(CONSTANTS.TEXT_BUY_ITEM), messageText, CONSTANTS.TRUE,
                     this.gameObject, "AddInvenSlotConfirm", UIWidget.Pivot.Center,
                     priceText, currency);
@@ -946,7 +946,7 @@ public class InventoryUIControl : AbstractGlobalInstance<InventoryUIControl>
         // total.
         string finalMessage = string.Format(messageFormat, sellList.Count, appendTextToSell);
 
-        AbstractSingleton<MainManager>.Instance.GetAlertPopupUIControl().ShowMessagePopupForJustText(
+        AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(
                 AbstractSingleton<GameDB>.Instance.GetString(
                     CONSTANTS.TEXT_SALE
                 ),

@@ -1025,62 +1025,62 @@ public class ItemDetailPopupUIControl : MonoBehaviour
     
     public void ShowMessageLowPartLevel(GameObject sender)
     {
-        AbstractSingleton<MainManager>.Instance.GetMessageView().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetStringItemData(554), false, CommonGUIControl.MessageBox.Ok, null);
+        AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetStringItemData(554), false, CommonGUIControl.MessageBox.Ok, null);
     }
 
     public void ShowMessageLowUserLevel(GameObject sender)
     {
-        AbstractSingleton<MainManager>.Instance.GetMessageView().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetStringItemData(555), false, CommonGUIControl.MessageBox.Ok, null);
+        AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetStringItemData(555), false, CommonGUIControl.MessageBox.Ok, null);
     }
 
     public void ShowMessageNotAvailable(GameObject sender)
     {
-        AbstractSingleton<MainManager>.Instance.GetMessageView().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetStringItemData(1258), false, CommonGUIControl.MessageBox.Ok, null);
+        AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetStringItemData(1258), false, CommonGUIControl.MessageBox.Ok, null);
     }
 
     public void ShowMessageNoUpgradeDoctor(GameObject sender)
     {
-        AbstractSingleton<MainManager>.Instance.GetMessageView().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetStringItemData(1948), false, CommonGUIControl.MessageBox.Ok, null);
+        AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetStringItemData(1948), false, CommonGUIControl.MessageBox.Ok, null);
     }
 
     public void ShowMessageCanNotUpgrade(GameObject sender)
     {
-        AbstractSingleton<MainManager>.Instance.GetMessageView().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetStringItemData(2229), false, CommonGUIControl.MessageBox.Ok, null);
+        AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetStringItemData(2229), false, CommonGUIControl.MessageBox.Ok, null);
     }
 
     public void ShowMessageNoPromotionDoctor(GameObject sender)
     {
-        AbstractSingleton<MainManager>.Instance.GetMessageView().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetStringItemData(1903), false, CommonGUIControl.MessageBox.Ok, null);
+        AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetStringItemData(1903), false, CommonGUIControl.MessageBox.Ok, null);
     }
 
     public void ShowMessageMaxGrade(GameObject sender)
     {
-        AbstractSingleton<MainManager>.Instance.GetMessageView().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetStringItemData(1810), false, CommonGUIControl.MessageBox.Ok, null);
+        AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetStringItemData(1810), false, CommonGUIControl.MessageBox.Ok, null);
     }
 
     public void ShowMessageCanNotPromotion(GameObject sender)
     {
-        AbstractSingleton<MainManager>.Instance.GetMessageView().ShowMessageBox(string.Format(AbstractSingleton<GameDB>.Instance.GetStringItemData(1578), 5), false, CommonGUIControl.MessageBox.Ok, null);
+        AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(string.Format(AbstractSingleton<GameDB>.Instance.GetStringItemData(1578), 5), false, CommonGUIControl.MessageBox.Ok, null);
     }
 
     public void ShowMessageNoSmeltDoctor(GameObject sender)
     {
-        AbstractSingleton<MainManager>.Instance.GetMessageView().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetStringItemData(1947), false, CommonGUIControl.MessageBox.Ok, null);
+        AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetStringItemData(1947), false, CommonGUIControl.MessageBox.Ok, null);
     }
 
     public void ShowMessageNoGachaDoctor(GameObject sender)
     {
-        AbstractSingleton<MainManager>.Instance.GetMessageView().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetStringItemData(1946), false, CommonGUIControl.MessageBox.Ok, null);
+        AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetStringItemData(1946), false, CommonGUIControl.MessageBox.Ok, null);
     }
 
     public void ShowMessageCanNotSell(GameObject sender)
     {
-        AbstractSingleton<MainManager>.Instance.GetMessageView().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetStringItemData(2288), false, CommonGUIControl.MessageBox.Ok, null);
+        AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetStringItemData(2288), false, CommonGUIControl.MessageBox.Ok, null);
     }
 
     public void ShowMessageCanNotTakeOff(GameObject sender)
     {
-        AbstractSingleton<MainManager>.Instance.GetMessageView().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetStringItemData(2231), false, CommonGUIControl.MessageBox.Ok, null);
+        AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetStringItemData(2231), false, CommonGUIControl.MessageBox.Ok, null);
     }
     
     public void ShowMessageCanNotSmelt(GameObject sender)
@@ -1096,7 +1096,7 @@ public class ItemDetailPopupUIControl : MonoBehaviour
         int gradeOfEquipableItem = plasmaDoctorInfo.GetGradeAvailableUpTo(currentItemData.I_Grade);
         string message = string.Format(AbstractSingleton<GameDB>.Instance.GetStringItemData(2289), gradeOfEquipableItem);
 
-        AbstractSingleton<MainManager>.Instance.GetMessageView().ShowMessageBox(message, false, CommonGUIControl.MessageBox.Ok, null);
+        AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(message, false, CommonGUIControl.MessageBox.Ok, null);
     }
 
     public void ShowMessageCanNotGacha(GameObject sender)
@@ -1110,7 +1110,7 @@ public class ItemDetailPopupUIControl : MonoBehaviour
         int gradeOfEquipableItem = plasmaDoctorInfo.GetGradeAvailableForGacha(currentItemData.I_Grade);
         string message = string.Format(AbstractSingleton<GameDB>.Instance.GetStringItemData(3163), gradeOfEquipableItem);
 
-        AbstractSingleton<MainManager>.Instance.GetMessageView().ShowMessageBox(message, false, CommonGUIControl.MessageBox.Ok, null);
+        AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(message, false, CommonGUIControl.MessageBox.Ok, null);
     }
 
     public void TouchSmelt(GameObject sender)
@@ -1212,7 +1212,7 @@ public class ItemDetailPopupUIControl : MonoBehaviour
 
         string popupMessage = AbstractSingleton<GameDB>.Instance.GetStringItemData(2644);
 
-        AbstractSingleton<MainManager>.Instance.GetMessageView().ShowMessagePopupForJustText(AbstractSingleton<GameDB>.Instance.GetStringItemData(2287), string.Format(popupMessage, colorCodedItemName, colorCodedMoney), true, this.gameObject, "ItemSellConfirm", UIWidget.Pivot.Left, string.Empty, string.Empty, null, false);
+        AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(AbstractSingleton<GameDB>.Instance.GetStringItemData(2287), string.Format(popupMessage, colorCodedItemName, colorCodedMoney), true, this.gameObject, "ItemSellConfirm", UIWidget.Pivot.Left, string.Empty, string.Empty, null, false);
     }
 
     public void ItemSellConfirm(bool result)

@@ -106,7 +106,7 @@ public class ItemEnchantCommand : Command
             else if (result == (int)eNET_ERROR.ERROR_MAX_LEVEL)
                 id = GameDB.STRING_MAX_ENCHANT;
 
-            AbstractSingleton<MainManager>.Instance.GetCommonGUIScene().
+            AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().
                 ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetString(id) + "\n\n ErrorCode : " + result, true, CommonGUIControl.MessageBox.OK, null);
         }
 

@@ -81,7 +81,7 @@ public class ItemOrPartnerInfoUI : AbstractGlobalInstance<ItemOrPartnerInfoUI>
 			SetAnchor(m_windowAnchor, false);
 			SetAnchor(m_anchorBackButton, false);
 
-			MainManager.Instance.GetUIRoot().CloseItemOrPartnerList();
+			MainManager.Instance.GetCommonGUIControl().CloseItemOrPartnerList();
 		}
 	}
 
@@ -179,7 +179,7 @@ public class ItemOrPartnerInfoUI : AbstractGlobalInstance<ItemOrPartnerInfoUI>
 		m_isItemList = false;
 		m_isFromList = isForList;
 		Player player = MainManager.GetAnyPlayerInfo(classID, 1, 0, 0, true);
-		MainManager.Instance.GetUIRoot().ShowPartnerInfoPopup(player, new CallbackHandler(this.gameObject, "ClosePartnerInfoPopup", false));
+		MainManager.Instance.GetCommonGUIControl().ShowPartnerInfoPopup(player, new CallbackHandler(this.gameObject, "ClosePartnerInfoPopup", false));
 	}
 
 

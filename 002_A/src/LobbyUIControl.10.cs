@@ -76,7 +76,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 			// more qualify.
 			if ( player != null && player.level >= 50) {
 				if( Random.Range( 1, 101 ) == 0 ){
-					MainManager.Instance.commonPopup.ShowMessagePopupForJustText(GameDB.Instance.GetText(0x0045), GameDB.Instance.GetText(0x0048), false, gameObject,
+					MainManager.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(GameDB.Instance.GetText(0x0045), GameDB.Instance.GetText(0x0048), false, gameObject,
 						"None", UIWidget.Pivot.Center, GameDB.Instance.GetText(0x0039), string.Empty, null, false );
 				}
 			}
@@ -100,7 +100,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 	// ロード表示と画面の準備を待ってからポップアップを確認するコルーチン
 	private System.Collections.IEnumerator WaitAndCheckPopup() {
 		// ロード中表示が消えるまで待つ.
-		while ( MainManager.Instance.commonPopup.LoadingTipIsShown () ) {
+		while ( MainManager.Instance.GetCommonGUIControl().LoadingTipIsShown () ) {
 			yield return null;
 		}
 

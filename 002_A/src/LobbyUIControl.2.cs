@@ -175,7 +175,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
 			// TIMING_3 + 5 == TIMING_3 and so never holds; otherwise reviewCount is stored as is.
 			int newString = (int) reviewCount == (int) CONSTANTS.APP_REVIEW_TIMING_3 ? 3 : reviewCount;
 			Preference.SetShowAppReviewPopup(newString);
-			AbstractSingleton<MainManager>.Instance.GetPopupControl().ShowAppReviewPopup();
+			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowAppReviewPopup();
 			return true;
 		}
 
@@ -300,7 +300,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
 			// empty the flag stays set for later refreshes.
 			if(c2d7dcb26d446bb9759a938a3faf46516 == null || c2d7dcb26d446bb9759a938a3faf46516.Count <= 0) c2f60b6d8000435442a0b818aca158ed2 = true;
 			if(c6f7ba7d0ea2c3b1831992fa578ed9ddc == null || c6f7ba7d0ea2c3b1831992fa578ed9ddc.Count <= 0) c26e2c9f9692f24b287f3ed452a8992ef = true;
-			AbstractSingleton<MainManager>.Instance.GetPopupControl().LobbyCallBackHandle(true);
+			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().LobbyCallBackHandle(true);
 			
 			c448521735c867684dcfff577a2dbaf0d = false;
 		

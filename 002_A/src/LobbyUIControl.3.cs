@@ -61,7 +61,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
         
         if (c5609b625ec0af32c9e1cf11f42195c6e == false && Network.Instance.GetMyInfo().partnerGachaData != null && Network.Instance.GetMyInfo().partnerGachaData.Length > 0)
         {
-			AbstractSingleton<MainManager>.Instance.CheckMaskLayer().ShowMessagePopupForJustText(AbstractSingleton<GameDB>.Instance.GetStringData2("gacha_remain_dr_hospital_containing"), AbstractSingleton<GameDB>.Instance.GetStringData2("gacha_remain_dr_title"), false, gameObject, "ShowUnFinishedPartnerGacha", UIWidget.Pivot.Center, AbstractSingleton<GameDB>.Instance.GetStringData2("gacha_remain_dr_button"), string.Empty, null, false);
+			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(AbstractSingleton<GameDB>.Instance.GetStringData2("gacha_remain_dr_hospital_containing"), AbstractSingleton<GameDB>.Instance.GetStringData2("gacha_remain_dr_title"), false, gameObject, "ShowUnFinishedPartnerGacha", UIWidget.Pivot.Center, AbstractSingleton<GameDB>.Instance.GetStringData2("gacha_remain_dr_button"), string.Empty, null, false);
 			return;
         }
 		
@@ -82,7 +82,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 		
 		if(MainManager.LastStageResult.Win == AbstractSingleton<MainManager>.Instance.stageResultWin)
 		{
-			if(!AbstractSingleton<MainManager>.Instance.CheckMaskLayer().IsMaskLayerShown())
+			if(!AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().IsMaskLayerShown())
 			{
 				AbstractSingleton<MainManager>.Instance.stageResultWin = MainManager.LastStageResult.None;
 				
@@ -96,7 +96,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 		
 		if (Network.Instance.GetMyInfo().partnerGachaData == null || Network.Instance.GetMyInfo().partnerGachaData.Length <= 0)
 		{
-			if (AbstractSingleton<MainManager>.Instance.CheckMaskLayer().IsAnyGUIShown() == false)
+			if (AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().IsAnyGUIShown() == false)
 			{
 				if (isFriendLobby == false)
 				{
@@ -217,7 +217,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 			
 			if (closeAndShowShop)
 			{
-				AbstractSingleton<MainManager>.Instance.CheckMaskLayer().ShowMenu(false, 1);
+				AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMenu(false, 1);
 			}
 			else
 			{
@@ -257,7 +257,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 			
 			if (closeAndShowShop)
 			{
-				AbstractSingleton<MainManager>.Instance.CheckMaskLayer().ShowMenu(false, 1);
+				AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMenu(false, 1);
 			}
 			else
 			{
@@ -269,7 +269,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 	public void ShowUnFinishedPartnerGacha()
 	{
 		c5609b625ec0af32c9e1cf11f42195c6e = true;
-		AbstractSingleton<MainManager>.Instance.CheckMaskLayer().ShowPartnerGachaUI(true, Network.Instance.GetMyInfo().partnerGachaData, 0, 0);
+		AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowPartnerGachaUI(true, Network.Instance.GetMyInfo().partnerGachaData, 0, 0);
 	}
 	
 	public void ShowAttendanceUIBody(bool show)

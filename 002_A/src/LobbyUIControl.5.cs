@@ -132,7 +132,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 			{
 				if(isFriendLobby == true)
 				{
-					AbstractSingleton<MainManager>.Instance.GetUIManager().ShowFriendInfoUIBody(c44fbe630d2df4b8f74fbba5596412656, true);
+					AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowFriendInfoUIBody(c44fbe630d2df4b8f74fbba5596412656, true);
 				}
 				else
 				{
@@ -250,7 +250,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 				else
 				{
 					string message = string.Format(AbstractSingleton<GameDB>.Instance.getLocaleString ("[New_UI]world_limit_text"), limitLevel);
-					AbstractSingleton<MainManager>.Instance.GetUIManager().ShowMessagePopupForJustText(string.Empty, message, true, null, null,
+					AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(string.Empty, message, true, null, null,
 																						UIWidget.Pivot.Center, string.Empty, string.Empty);
 				}
 		}
@@ -278,7 +278,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 			else
 			{
 				string message = string.Format(AbstractSingleton<GameDB>.Instance.getLocaleString ("[New_UI]arena_limit_text"), limitLevel);
-				AbstractSingleton<MainManager>.Instance.GetUIManager().ShowMessagePopupForJustText(string.Empty, message, true, null, null,
+				AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(string.Empty, message, true, null, null,
 																					UIWidget.Pivot.Center, string.Empty, string.Empty);
 			}
 		}
@@ -345,7 +345,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 		}
 		else
 		{
-			AbstractSingleton<MainManager>.Instance.GetUIManager().ShowMessagePopupForJustText(string.Empty, AbstractSingleton<GameDB>.Instance.getLocaleString("[New_UI]arena_insufficient_tickets"), true, null, null,
+			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(string.Empty, AbstractSingleton<GameDB>.Instance.getLocaleString("[New_UI]arena_insufficient_tickets"), true, null, null,
 																				UIWidget.Pivot.Center, string.Empty, string.Empty);
 		}
 	}
@@ -380,7 +380,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 		if (c2f549e3dc4c0d2aeacbaf1ddc910ee4d) return;
 		c37b8f88fba5d26474cf925887bd1e849 = mapData;
 		
-		AbstractSingleton<MainManager>.Instance.GetUIManager().ShowSystemMessageBox_Processing (true, "put_startAni_earth_scene");
+		AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowSystemMessageBox_Processing (true, "put_startAni_earth_scene");
 		
 		SceneType sceneType = SceneType.STAGE;
 		SwitchScene(sceneType, true, false);

@@ -52,13 +52,13 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
 
 		c4b18d3fed82e20cc2155f2536239663c.GoToLastStage( CONSTANTS.SHOW_COMPLETED_STAGE_NUM, c9072cc4be2da4db647de3fca22a594b5 ) ;
 
-		AbstractSingleton<MainManager>.Instance.GetSceneCommonUI().PlayBGM( c9072cc4be2da4db647de3fca22a594b5  ) ;
+		AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().PlayBGM( c9072cc4be2da4db647de3fca22a594b5  ) ;
 	}
 
 
 	public void FadeOutDimLayerForInvoke()
 	{
-		AbstractSingleton<MainManager>.Instance.GetSceneCommonUI().FadeDimLayer( c9072cc4be2da4db647de3fca22a594b5, 1.0f ) ;
+		AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().FadeDimLayer( c9072cc4be2da4db647de3fca22a594b5, 1.0f ) ;
 	}
 
 	public void TouchAreaButton( GameObject sender )
@@ -162,7 +162,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
 		if ( c9072cc4be2da4db647de3fca22a594b5 || nowCutScene ) return false ;
 
 		// ui shown
-		if ( AbstractSingleton<MainManager>.Instance.GetSceneCommonUI().IsAnyGUIShown() ) return false ;
+		if ( AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().IsAnyGUIShown() ) return false ;
 		
 		// On the title scene, only the two checks above apply.
 		if ( Application.loadedLevelName == "TitleScene" ) return true ;

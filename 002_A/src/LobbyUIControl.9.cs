@@ -364,7 +364,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 			return;
 		}
 		
-		if ( AbstractSingleton<MainManager>.Instance.GetGUIManager().IsAnyGUIShown() )
+		if ( AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().IsAnyGUIShown() )
 		{
 			RefreshSelf();
 			return;

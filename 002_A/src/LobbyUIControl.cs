@@ -230,13 +230,13 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
         CheckInitRequestUserData();
         //로드 데이타를 초기화 시켜준다 ( 여기서..)
 
-        AbstractSingleton<MainManager>.Instance.GetCommonPopupUIControl().HideMessageBox(CommonGUIControl.MessageBox.Upper, false);
+        AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().HideMessageBox(CommonGUIControl.MessageBox.Upper, false);
         CheckNotifyMessage();
 
         //기간 만료된 팝업 처리
         if (MainManager.Instance.CheckCommonItemPopup())
         {
-            AbstractSingleton<MainManager>.Instance.GetCommonPopupUIControl().CheckCommonItemPopup();
+            AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().CheckCommonItemPopup();
         }
     }
     /// <summary>
@@ -389,7 +389,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
         }
         else
         {
-        	AbstractSingleton<MainManager>.Instance.GetCommonPopupUIControl().ShowMessagePopupForJustText (AbstractSingleton<GameDB>.Instance.GetNoticeJustString (21), AbstractSingleton<GameDB>.Instance.GetNoticeJustString (22), false, gameObject);
+        	AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessagePopupForJustText (AbstractSingleton<GameDB>.Instance.GetNoticeJustString (21), AbstractSingleton<GameDB>.Instance.GetNoticeJustString (22), false, gameObject);
         }
     }
 

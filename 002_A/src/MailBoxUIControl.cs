@@ -198,14 +198,14 @@ public class MailBoxUIControl : AbstractGlobalInstance<MailBoxUIControl>
             }
             else
             {
-                MainManager.Instance.GetCurrentMainUI().ShowMessagePopupForJustText(GameDB.Instance.GetString(1004),
+                MainManager.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(GameDB.Instance.GetString(1004),
                                                                                     GameDB.Instance.GetString(8001));
             }
         }
         else if (result.mailuuidList.Count > 1)
         {
             string message = GameDB.Instance.GetString(8003);
-            MainManager.Instance.GetCurrentMainUI().ShowMessagePopupForJustText(GameDB.Instance.GetString(1004),
+            MainManager.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(GameDB.Instance.GetString(1004),
                                                                                 message);
         }
 
@@ -253,7 +253,7 @@ public class MailBoxUIControl : AbstractGlobalInstance<MailBoxUIControl>
     {
         Logger.Instance.DebugLog("MailBoxUIControl::ShowRoutine");
 
-        MainManager.Instance.GetCurrentMainUI().HideGainPartnerPopup();
+        MainManager.Instance.GetCommonGUIControl().HideGainPartnerPopup();
 
         // 동료 획득 팝업
         if (null != mailAttachItem_Player_pc)
@@ -263,7 +263,7 @@ public class MailBoxUIControl : AbstractGlobalInstance<MailBoxUIControl>
             // falls through to the items.
             if (GameDB.Instance.FindPC_Status(mailAttachItem_Player_pc.byClass, out pcStat, false))
             {
-                bool isOpen = MainManager.Instance.GetCurrentMainUI().ShowGainPartnerPopup(
+                bool isOpen = MainManager.Instance.GetCommonGUIControl().ShowGainPartnerPopup(
                     pcStat.ID,
                     false,
                     new CallbackHandler(gameObject, "ClosedGainPartnerPopup", false),
@@ -289,7 +289,7 @@ public class MailBoxUIControl : AbstractGlobalInstance<MailBoxUIControl>
             mailMainItem.slot = mailAttachItem_Item[0].slot;
             mailMainItem.rank = mailAttachItem_Item[0].rank;
 
-            MainManager.Instance.GetCurrentMainUI().ShowGainItemPopup(
+            MainManager.Instance.GetCommonGUIControl().ShowGainItemPopup(
                         PopupType.GAIN_ITEM,
                         0,
                         mailMainItem,
@@ -305,7 +305,7 @@ public class MailBoxUIControl : AbstractGlobalInstance<MailBoxUIControl>
 
         if (0 < mailAttachItem_Coin_coin)
         {
-            MainManager.Instance.GetCurrentMainUI().ShowGainItemPopup(
+            MainManager.Instance.GetCommonGUIControl().ShowGainItemPopup(
                         PopupType.GAIN_COIN,
                         mailAttachItem_Coin_coin,
                         null,
@@ -318,7 +318,7 @@ public class MailBoxUIControl : AbstractGlobalInstance<MailBoxUIControl>
         }
         if (0 < mailAttachItem_Glory_glory)
         {
-            MainManager.Instance.GetCurrentMainUI().ShowGainItemPopup(
+            MainManager.Instance.GetCommonGUIControl().ShowGainItemPopup(
                         PopupType.GAIN_POTION,
                         mailAttachItem_Glory_glory,
                         null,
@@ -331,7 +331,7 @@ public class MailBoxUIControl : AbstractGlobalInstance<MailBoxUIControl>
         }
         if (0 < mailAttachItem_Chip_chip)
         {
-            MainManager.Instance.GetCurrentMainUI().ShowGainItemPopup(
+            MainManager.Instance.GetCommonGUIControl().ShowGainItemPopup(
                         PopupType.GAIN_SEED_COIN,
                         mailAttachItem_Chip_chip,
                         null,

@@ -110,11 +110,11 @@ public class MaterialController : MonoBehaviour
     IEnumerator FadeBody( FadeArgs argu )
     {
         var currentTransition = 0f;
-        var elapsedTime       = AbstractSingleton<MainManager>.Instance.CalculateElapsedTime();
+        var elapsedTime       = AbstractSingleton<MainManager>.Instance.GetTime();
 
         while ( true )
         {
-            var currentRealtime = AbstractSingleton<MainManager>.Instance.CalculateElapsedTime();
+            var currentRealtime = AbstractSingleton<MainManager>.Instance.GetTime();
             var deltaTime = currentRealtime - elapsedTime;
             elapsedTime = currentRealtime;
 
@@ -171,7 +171,7 @@ public class MaterialController : MonoBehaviour
         // Blends from whatever colour is showing now, so an interrupted blend continues smoothly.
         var originalColor = GetCurrentColor();
         var currentTransition = 0f;
-        var elapsedTime   = AbstractSingleton<MainManager>.Instance.CalculateElapsedTime();
+        var elapsedTime   = AbstractSingleton<MainManager>.Instance.GetTime();
 
         // While true, a colour blend is running, and PressDown skips capturing a new previous
         // colour.
@@ -179,7 +179,7 @@ public class MaterialController : MonoBehaviour
 
         while(true)
         {
-            var currentRealtime = AbstractSingleton<MainManager>.Instance.CalculateElapsedTime();
+            var currentRealtime = AbstractSingleton<MainManager>.Instance.GetTime();
             var deltaTime = currentRealtime - elapsedTime;
             elapsedTime = currentRealtime;
 
@@ -216,11 +216,11 @@ public class MaterialController : MonoBehaviour
         // period 0.5, alpha moves 0.1 per 0.05 s.
         var multiplier = 1f / period;
 
-        var elapsedTime = AbstractSingleton<MainManager>.Instance.CalculateElapsedTime();
+        var elapsedTime = AbstractSingleton<MainManager>.Instance.GetTime();
 
         while(true)
         {
-            var currentRealtime = AbstractSingleton<MainManager>.Instance.CalculateElapsedTime();
+            var currentRealtime = AbstractSingleton<MainManager>.Instance.GetTime();
             var deltaTime = currentRealtime - elapsedTime;
             elapsedTime = currentRealtime;
 

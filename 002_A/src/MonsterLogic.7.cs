@@ -109,7 +109,7 @@ public partial class MonsterLogic : AbstractLogic
 
 	float GetTargetDistance()
 	{
-		float curTime = AbstractSingleton< MainManager >.Instance.GetGameTime();
+		float curTime = AbstractSingleton< MainManager >.Instance.GetTime();
 		// Recomputes at most once per 0.5 s of game time; between updates the cached mPlayerState
 		// is returned unchanged.
 		if( curTime - mSearchTargetUpdateTime > 0.5f )
@@ -162,7 +162,7 @@ public partial class MonsterLogic : AbstractLogic
 		// near.
 		float maxNoTargetTime = GetTargetDistance();
 
-		float gameTime = AbstractSingleton< MainManager >.Instance.GetGameTime();
+		float gameTime = AbstractSingleton< MainManager >.Instance.GetTime();
 		if( gameTime - mPlayerStateTime > maxNoTargetTime )
 		{
 			mPlayerStateTime = gameTime;

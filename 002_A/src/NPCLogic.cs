@@ -320,7 +320,7 @@ public class NPCLogic : AbstractLogic
 			{
 				const float DETECT_RANGE = 3.0f;
 				
-				float currentTime = MainManager.Instance.GetNetworkTime ();
+				float currentTime = MainManager.Instance.GetTime();
 				// Attacks are rate limited by network time, so host and clients use the same
 				// clock. The first wait is 1.7 s and every later one is 1.0 s.
 				if (currentTime - chaseStart > attackCoolTime) 

@@ -160,7 +160,7 @@ public partial class Network : ZTCPPacket
         // the server.
         if (c19647ffeca5b6cb070e5bb8857c12d72 > ConstantValue.Zero)
         {
-            if (MainManager.Instance.time - c19647ffeca5b6cb070e5bb8857c12d72 < ConstantValue.Two)
+            if (MainManager.Instance.GetTime() - c19647ffeca5b6cb070e5bb8857c12d72 < ConstantValue.Two)
             {
                 Invoke("CallbackForFriendList", ConstantValue.Half);
                 return;
@@ -169,7 +169,7 @@ public partial class Network : ZTCPPacket
 
         // The timestamp is set before the packet is built, so a failed send still suppresses real
         // sends for the next two units.
-        c19647ffeca5b6cb070e5bb8857c12d72 = MainManager.Instance.time;
+        c19647ffeca5b6cb070e5bb8857c12d72 = MainManager.Instance.GetTime();
 
         var sendPacket = new ZPacket();
         sendPacket.StartPacket((int)protocol);
@@ -199,14 +199,14 @@ public partial class Network : ZTCPPacket
 
         if (c0049ec74cdd5d13401b73305e1a2abe2 > ConstantValue.Zero)
         {
-            if (MainManager.Instance.time - c0049ec74cdd5d13401b73305e1a2abe2 < ConstantValue.Two)
+            if (MainManager.Instance.GetTime() - c0049ec74cdd5d13401b73305e1a2abe2 < ConstantValue.Two)
             {
                 Invoke("CallbackForFriendRequestList", ConstantValue.Half);
                 return;
             }
         }
 
-        c0049ec74cdd5d13401b73305e1a2abe2 = MainManager.Instance.time;
+        c0049ec74cdd5d13401b73305e1a2abe2 = MainManager.Instance.GetTime();
 
         var sendPacket = new ZPacket();
         sendPacket.StartPacket((int)protocol);
@@ -236,14 +236,14 @@ public partial class Network : ZTCPPacket
 
         if (c49a8437b1e7b2f0f539bbad4ca7e658b > ConstantValue.Zero)
         {
-            if (MainManager.Instance.time - c49a8437b1e7b2f0f539bbad4ca7e658b < ConstantValue.Two)
+            if (MainManager.Instance.GetTime() - c49a8437b1e7b2f0f539bbad4ca7e658b < ConstantValue.Two)
             {
                 Invoke("CallbackForFriendRecommendedList", ConstantValue.Half);
                 return;
             }
         }
 
-        c49a8437b1e7b2f0f539bbad4ca7e658b = MainManager.Instance.time;
+        c49a8437b1e7b2f0f539bbad4ca7e658b = MainManager.Instance.GetTime();
 
         var sendPacket = new ZPacket();
         sendPacket.StartPacket((int)protocol);
@@ -449,14 +449,14 @@ public partial class Network : ZTCPPacket
 
         if (c441b6aaf75dbddaa6c46e2aabe8812b7 > ConstantValue.Zero)
         {
-            if (MainManager.Instance.time - c441b6aaf75dbddaa6c46e2aabe8812b7 < ConstantValue.Two)
+            if (MainManager.Instance.GetTime() - c441b6aaf75dbddaa6c46e2aabe8812b7 < ConstantValue.Two)
             {
                 Invoke("CallbackForMailList", ConstantValue.Half);
                 return;
             }
         }
 
-        c441b6aaf75dbddaa6c46e2aabe8812b7 = MainManager.Instance.time;
+        c441b6aaf75dbddaa6c46e2aabe8812b7 = MainManager.Instance.GetTime();
 
         var sendPacket = new ZPacket();
 

@@ -339,7 +339,7 @@ public partial class Network : ZTCPPacket
 		// requested at 1000 and asked again at 2500, which is 1500 elapsed, so the cache is used.
 		if(m_pingTimeout_s > 0)
 		{
-			if(MainManager.Instance.getElapsedTime() - m_pingTimeout_s < (60*30))
+			if(MainManager.Instance.GetTime() - m_pingTimeout_s < (60*30))
 			{
 				CallbackForShopOpen();
 				return;
@@ -348,7 +348,7 @@ public partial class Network : ZTCPPacket
 		
 		// The stamp is set before the send, so a second call made before the reply arrives takes
 		// the cache branch with whatever shopOpenList still holds.
-		m_pingTimeout_s = MainManager.Instance.getElapsedTime();
+		m_pingTimeout_s = MainManager.Instance.GetTime();
 		
         ZPacket sp = new ZPacket();
         sp.StartPacket((int)pid);

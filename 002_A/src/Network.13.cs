@@ -39,7 +39,7 @@ public partial class Network : ZTCPPacket
 		// seconds of game time is released so a lost reply cannot block the mode forever.
 		if (cfa72cea45be1e76d3945d6037b5ad847)
 		{
-			if (MainManager.Instance.GetGameRuningTimer() - c6aafc8b64e9f9d3bda270a20cb0442a0 > 30f)
+			if (MainManager.Instance.GetTime() - c6aafc8b64e9f9d3bda270a20cb0442a0 > 30f)
 			{
 				cfa72cea45be1e76d3945d6037b5ad847 = false;
 
@@ -63,7 +63,7 @@ public partial class Network : ZTCPPacket
 		// 120, so result 2 is returned.
 		if (c6aafc8b64e9f9d3bda270a20cb0442a0 > 0f)
 		{
-			if (MainManager.Instance.GetGameRuningTimer() - c6aafc8b64e9f9d3bda270a20cb0442a0 < 120f)
+			if (MainManager.Instance.GetTime() - c6aafc8b64e9f9d3bda270a20cb0442a0 < 120f)
 			{
 				CallbackForDungeonUnlimitedReady(2);
 				return;
@@ -72,7 +72,7 @@ public partial class Network : ZTCPPacket
 
 		// The timestamp and lock are set only on the path that actually sends, so the throttle and
 		// the 30-second force unlock both measure from the last real send.
-		c6aafc8b64e9f9d3bda270a20cb0442a0 = MainManager.Instance.GetGameRuningTimer();
+		c6aafc8b64e9f9d3bda270a20cb0442a0 = MainManager.Instance.GetTime();
 
 		cfa72cea45be1e76d3945d6037b5ad847 = true;
 
@@ -421,14 +421,14 @@ public partial class Network : ZTCPPacket
 		// the cached list is used.
 		if (c9f908043dbf8a45417eb71e82a8296b4 > 0f)
 		{
-			if (MainManager.Instance.GetGameRuningTimer() - c9f908043dbf8a45417eb71e82a8296b4 < 30f)
+			if (MainManager.Instance.GetTime() - c9f908043dbf8a45417eb71e82a8296b4 < 30f)
 			{
 				CallbackForActiveEvent();
 				return;
 			}
 		}
 
-		c9f908043dbf8a45417eb71e82a8296b4 = MainManager.Instance.GetGameRuningTimer();
+		c9f908043dbf8a45417eb71e82a8296b4 = MainManager.Instance.GetTime();
 
 		ZPacket packet = new ZPacket();
 		packet.StartPacket((int)protocol);

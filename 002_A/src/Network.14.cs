@@ -64,7 +64,7 @@ public partial class Network : ZTCPPacket
         public void SetPacket(ZPacket packet)
         {
             retryStageFinishPacket = packet;
-            timeStageFinishPacket = MainManager.Instance.GetNowTime();
+            timeStageFinishPacket = MainManager.Instance.GetTime();
             Logger.Instance.LogWarning("Retry packet set");
         }
 
@@ -109,7 +109,7 @@ public partial class Network : ZTCPPacket
             // While a previous ARENA_READY is still marked pending, a resend is dropped until
             // ArenaReadyTimeout seconds have passed since the last send; after that the pending
             // mark is cleared and the request goes out again.
-            if (MainManager.Instance.GetNowTime() - cf559898854cca359040f6a207a90f623 > Common._Features.ArenaReadyTimeout)
+            if (MainManager.Instance.GetTime() - cf559898854cca359040f6a207a90f623 > Common._Features.ArenaReadyTimeout)
             {
                 c4f880c1e652eae2f3635ceb24b51d556 = false;
                 Logger.Instance.Log("ARENA_READY : reset knockback");
@@ -126,14 +126,14 @@ public partial class Network : ZTCPPacket
 
         // A second call within one second of the last send skips the network and reports success
         // at once through CallbackForArenaReady, which also sets the pending mark again.
-        if (cf559898854cca359040f6a207a90f623 > 0.0f && MainManager.Instance.GetNowTime() - cf559898854cca359040f6a207a90f623 < 1.0f)
+        if (cf559898854cca359040f6a207a90f623 > 0.0f && MainManager.Instance.GetTime() - cf559898854cca359040f6a207a90f623 < 1.0f)
         {
             CallbackForArenaReady(CacheProtocol.TRUE);
             return;
         }
         // The send time is stamped before the packet leaves, so both the one-second check and the
         // timeout check measure from this call.
-        cf559898854cca359040f6a207a90f623 = MainManager.Instance.GetNowTime();
+        cf559898854cca359040f6a207a90f623 = MainManager.Instance.GetTime();
 
         c4f880c1e652eae2f3635ceb24b51d556 = false;
 
@@ -261,11 +261,11 @@ public partial class Network : ZTCPPacket
     {
         // Calls less than one second after the previous send are dropped silently, and the handler
         // passed in is not registered.
-        if (c86da7e7d8730c8c4a21f7b2d6de2d5bb > 0.0f && MainManager.Instance.GetNowTime() - c86da7e7d8730c8c4a21f7b2d6de2d5bb < 1.0f)
+        if (c86da7e7d8730c8c4a21f7b2d6de2d5bb > 0.0f && MainManager.Instance.GetTime() - c86da7e7d8730c8c4a21f7b2d6de2d5bb < 1.0f)
         {
             return;
         }
-        c86da7e7d8730c8c4a21f7b2d6de2d5bb = MainManager.Instance.GetNowTime();
+        c86da7e7d8730c8c4a21f7b2d6de2d5bb = MainManager.Instance.GetTime();
 
         PROTOCOL protocol = PROTOCOL.ARENA_REWARD;
         c7bb742fc0694be1fbc2119669e23e84c[protocol] = handler;
@@ -280,7 +280,7 @@ public partial class Network : ZTCPPacket
     public void SendArenaOpponent(CallbackHandler handler = null)
     {
         // The time is stamped and the opponent list replaced with an empty one before sending.
-        ca0595886a8ee8de734c021e006ea424b = MainManager.Instance.GetNowTime();
+        ca0595886a8ee8de734c021e006ea424b = MainManager.Instance.GetTime();
         c5d30a6b1d68cdf43572c0eb00aae4883 = new List<Player>();
 
         PROTOCOL protocol = PROTOCOL.ARENA_OPPONENT;

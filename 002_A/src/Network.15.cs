@@ -16,7 +16,7 @@ public partial class Network : ZTCPPacket
                 // At most two automatic resends before falling back to the player prompt.
                 if (this.retryStageFinishCount < 2)
                 {
-                    float fCurrentTime = MainManager.Instance.GetExactTime();
+                    float fCurrentTime = MainManager.Instance.GetTime();
 
                     // Resends are spaced more than 0.3 seconds apart, measured from the last send.
                     if (fCurrentTime - this.timeStageFinishPacket > 0.3f)
@@ -36,7 +36,7 @@ public partial class Network : ZTCPPacket
                     if (this.retryMsgBoxShown == false)
                     {
                         this.retryMsgBoxShown = true;
-                        MainManager.Instance.GetInGameHUDRoot().ShowMessagePopupForJustText(string.Empty, GameDB.Instance.GetMessage("DISCONNECTED_DUE_TO_UNSTABLE_NETWORK"), true, this.gameObject, this.callbackMethod,
+                        MainManager.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(string.Empty, GameDB.Instance.GetMessage("DISCONNECTED_DUE_TO_UNSTABLE_NETWORK"), true, this.gameObject, this.callbackMethod,
                                                                                              UIWidget.Pivot.Center, GameDB.Instance.GetMessage("RETRY"), string.Empty, null, true);
 
                         // Play stays paused until the popup answer reaches
@@ -58,7 +58,7 @@ public partial class Network : ZTCPPacket
             {
                 if (this.retryStageFinishPacket != null)
                 {
-                    this.timeStageFinishPacket = MainManager.Instance.GetExactTime();
+                    this.timeStageFinishPacket = MainManager.Instance.GetTime();
                     this.retryStageFinishCount = 0;
                     bool success = Network.Instance.SendPacket(this.retryStageFinishPacket, true);
                 }

@@ -82,7 +82,7 @@ public partial class Network : ZTCPPacket
 			
 		isHost = false;
 		
-		SetLoginResult(SERVER_RETURN.LOGIN, info);
+		SetLoginResult(LoginResult.SUCCESS, info);
 	}
 	
 	/// <summary>

@@ -299,7 +299,7 @@ public partial class Network : ZTCPPacket {
 			if(showPopup){
 				string messageTip = "\n" + AbstractSingleton<GameDB>.Instance.GetString("SHOP_NOTICE") + "\n";
 				messageTip += AbstractSingleton<GameDB>.Instance.GetString("SHOP_TIP_1") + "\n";
-				AbstractSingleton<MainManager>.Instance.ShowMessagePopupForJustText(
+				AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(
 					AbstractSingleton<GameDB>.Instance.GetString("POPUP_TEXT_STATIC_2")
 					, string.Format(AbstractSingleton<GameDB>.Instance.GetString("POPUP_TEXT_DYNAMIC_1"), Definitions.GetCurrencyName((int)currency)) + messageTip
 					, true

@@ -1126,7 +1126,7 @@ public class NewEarthMap : AbstractGlobalInstance<NewEarthMap>
         else if (STATUS.MOVED_TO_AREA == eStatus || STATUS.FREE == eStatus)
         {
             if (false == enableTouch
-                || AbstractSingleton<MainManager>.Instance.GetPopupManager().IsAnyGUIShown())
+                || AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().IsAnyGUIShown())
             {
                 return;
             }
@@ -1873,7 +1873,7 @@ public class NewEarthMap : AbstractGlobalInstance<NewEarthMap>
         pendingSettingForMapID = mapID;
         pendingStatusChange = new CallbackHandler(gameObject, "EnterStageFadeInButActuallyJustPlay", true);
 
-        AbstractSingleton<MainManager>.Instance.GetPopupManager().FadeDimLayer(true, 0.7f, pendingStatusChange);
+        AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().FadeDimLayer(true, 0.7f, pendingStatusChange);
 
     }
 
@@ -1968,7 +1968,7 @@ public class NewEarthMap : AbstractGlobalInstance<NewEarthMap>
             resourceName = targetMap.Resource_Name;
             if (targetMap.Plasma_Level > current.P_Level)
             {
-                AbstractSingleton<MainManager>.Instance.GetPopupManager().ShowMessagePopupForJustText(
+                AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(
                     AbstractSingleton<GameDB>.Instance.GetWord("Stage_Click_Info_7"),
                     string.Format(AbstractSingleton<GameDB>.Instance.GetWord("Stage_Click_Info_6"), targetMap.Plasma_Level),
                     true);

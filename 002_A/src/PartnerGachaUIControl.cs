@@ -213,8 +213,8 @@ public class PartnerGachaUIControl : MonoBehaviour
 	{
 		isShown = false;
 		
-		AbstractSingleton<MainManager>.Instance.GetUIManager().ShowPartnerGachaUI(false);
-		AbstractSingleton<MainManager>.Instance.GetUIManager().ShowBlockLayer(false);
+		AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowPartnerGachaUI(false);
+		AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowBlockLayer(false);
 	}
 	
 	private void UpdateQuestUIControl()
@@ -296,7 +296,7 @@ public class PartnerGachaUIControl : MonoBehaviour
 				string pickMsg = string.Format(AbstractSingleton<GameDB>.Instance.GetString(TextForUI.PARTNER_REMOVE_TEXT_COST), pickCard.partnerName,
 						Definitions.GetPriceString((Currency)removeInfo.PriceType, removeInfo.Price));
 				
-				AbstractSingleton<MainManager>.Instance.GetUIManager().ShowMessagePopupForJustText(AbstractSingleton<GameDB>.Instance.GetString(TextForUI.COMMON_NOTICE), pickMsg, true, gameObject, TextForCallback.CONFIRM_REMOVE_CARD, UIWidget.Pivot.Center, string.Empty, string.Empty, null, false);
+				AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(AbstractSingleton<GameDB>.Instance.GetString(TextForUI.COMMON_NOTICE), pickMsg, true, gameObject, TextForCallback.CONFIRM_REMOVE_CARD, UIWidget.Pivot.Center, string.Empty, string.Empty, null, false);
 			break;
 		}
 	}
@@ -642,7 +642,7 @@ public class PartnerGachaUIControl : MonoBehaviour
 			// Only the first entry of partnerList is read.
 			bool getPartnerName = AbstractSingleton<GameDB>.Instance.GetPCStatus(gachaResult.partnerList[0].byClass, out slotPick, true);
 			
-			bool showPopup = AbstractSingleton<MainManager>.Instance.GetUIManager().ShowGainPartnerPopup(gachaResult.partnerList[0].byClass, false, 
+			bool showPopup = AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowGainPartnerPopup(gachaResult.partnerList[0].byClass, false, 
 					new CallbackHandler(gameObject, TextForCallback.ON_CLICK_GAIN_PARTNER_GACHA_POPUP_OK_BUTTON, false), false, false,
 					standardSlot, standardCard, new CallbackHandler(gameObject, TextForCallback.ON_CLICK_GAIN_PARTNER_GACHA_POPUP_RETRY_BUTTON, false), false);
 			
@@ -659,7 +659,7 @@ public class PartnerGachaUIControl : MonoBehaviour
 	private void InvokeBuyRetry()
 	{
 		AbstractSingleton<Logger>.Instance.Log("InvokeBuyRetry");
-		AbstractSingleton<MainManager>.Instance.GetUIManager().HideGainPartnerPopup();
+		AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().HideGainPartnerPopup();
 		
 		// A purchase ID of 0 sends no retry request, and the popup is still hidden.
 		if(standardCard != 0)
@@ -685,13 +685,13 @@ public class PartnerGachaUIControl : MonoBehaviour
 		GameDB.SShopData shopInfo;
 		if(AbstractSingleton<GameDB>.Instance.GetShopData(standardCard, out shopInfo))
 		{
-			AbstractSingleton<MainManager>.Instance.GetUIManager().ShowPartnerGachaUI(true, strData.ToArray(), shopInfo.ID, shopInfo.NextDiscountID);
+			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowPartnerGachaUI(true, strData.ToArray(), shopInfo.ID, shopInfo.NextDiscountID);
 		}
 	}
 	
 	public void CloseGainPartnerPopup(object data)
 	{
-		AbstractSingleton<MainManager>.Instance.GetUIManager().HideGainPartnerPopup();
+		AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().HideGainPartnerPopup();
 		
 		var partnerUI = AbstractGlobalInstance<PartnerUIControl>.GetInstance();
 		if(null != partnerUI)

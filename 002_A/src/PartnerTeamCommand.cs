@@ -19,7 +19,7 @@ public class PartnerTeamCommand : Command
 		else
 		{
 			// Failure shows a message only; no server response callback is raised.
-			AbstractSingleton<MainManager>.Instance.GetCommonControl().ShowMessageBox
+			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox
 			(
 				"Failed: " + AbstractSingleton<GameDB>.Instance.GetTranslation(nresult) + "(" + nresult + ")\n" + 
 				"Try again.",

@@ -1001,7 +1001,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 	/// <param name="sender">Sender.</param>
 	public void TouchDictionaryButton(GameObject sender)
 	{
-		MainManager.Instance.GetCommonUIControl().CreatePartnerDictionaryPopup
+		MainManager.Instance.GetCommonGUIControl().CreatePartnerDictionaryPopup
 			(
 				GameDB.Instance.GetGameSpeedData().partnerDictionaryIDs, 
 				false, true,
@@ -1017,7 +1017,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 	/// <param name="sender">Sender.</param>
 	public void TouchRecruitButton(GameObject sender)
 	{
-		MainManager.Instance.GetCommonUIControl().CreatePartnerRecruitPopup(false, 0);
+		MainManager.Instance.GetCommonGUIControl().CreatePartnerRecruitPopup(false, 0);
 	}
 	
 	/// <summary>
@@ -1090,7 +1090,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 			if(!pcStatus.CanGradeUp(m_selectedPartnerInfo))
 				return;
 
-			MainManager.Instance.GetCommonUIControl().ShowChargingPopup(
+			MainManager.Instance.GetCommonGUIControl().ShowChargingPopup(
 				GameDB.Instance.GetString(64008),
 				GameDB.Instance.GetString(64009),
 				pcStatus.NeedPEB,
@@ -1140,7 +1140,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 		
 		if(newPartnerClass > 0)
 		{
-			MainManager.Instance.GetCommonUIControl().ShowGainPartnerPopup(newPartnerClass, true, null, true, true, PartnerPopupPannel.PANNEL_LABEL_CLASS_CONVERSION, PartnerPopupPannel.PANNEL_COMMENT_CLASS_CONVERSION, null, false);
+			MainManager.Instance.GetCommonGUIControl().ShowGainPartnerPopup(newPartnerClass, true, null, true, true, PartnerPopupPannel.PANNEL_LABEL_CLASS_CONVERSION, PartnerPopupPannel.PANNEL_COMMENT_CLASS_CONVERSION, null, false);
 		}
 	}
 	
@@ -1316,7 +1316,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 			// Without a normal price, the points cost is shown as zero so only gems can pay.
 			needPEBForSkillUp			= isPartnerSkillUp ? needPEBForSkillUp : 0;
 			
-			MainManager.Instance.GetCommonUIControl().ShowChargingPopup(
+			MainManager.Instance.GetCommonGUIControl().ShowChargingPopup(
 				GameDB.Instance.GetString(2006),
 				GameDB.Instance.GetString(2007),
 				needPEBForSkillUp,
@@ -1452,7 +1452,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 			GameDB.Skills skillInfo;
 			if (GameDB.Instance.GetSkillInfoAt(m_joinedSkillIndex02, out skillInfo))
 			{
-				MainManager.Instance.GetCommonUIControl().ShowMessageBox(skillInfo.GetSkillDescription(), false, CommonGUIControl.MessageBox.MSG_BOX_YES, null);
+				MainManager.Instance.GetCommonGUIControl().ShowMessageBox(skillInfo.GetSkillDescription(), false, CommonGUIControl.MessageBox.MSG_BOX_YES, null);
 			}
 		}
 	}
@@ -1495,7 +1495,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 		partnerModel.transform.localRotation	= Quaternion.identity;
 		partnerModel.transform.localScale		= Vector3.one * 0.8f;
 		
-		MainManager.Instance.GetCommonUIControl().ShowMessagePopup(
+		MainManager.Instance.GetCommonGUIControl().ShowMessagePopup(
 			GameDB.Instance.GetString(83030),
 			0, dispatchPopup.transform, this.gameObject,
 			"DispatchPopupCallback", 
@@ -1541,7 +1541,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 		Transform partnerIconTransform = m_partnerIconManager.GetVisibleIconPositionByPartnerDbID(partnerDbID);
 		if(null != partnerIconTransform)
 		{
-			MainManager.Instance.GetCommonUIControl().ShowTutorialReadyFingerGuideEffect(true, partnerIconTransform, true);
+			MainManager.Instance.GetCommonGUIControl().ShowTutorialReadyFingerGuideEffect(true, partnerIconTransform, true);
 			return true;
 		}
 		return false;
@@ -1551,7 +1551,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 	{
 		if(null != m_infoUIJoinCombatButton)
 		{
-			MainManager.Instance.GetCommonUIControl().ShowTutorialReadyFingerGuideEffect(true, m_infoUIJoinCombatButton.transform, true);
+			MainManager.Instance.GetCommonGUIControl().ShowTutorialReadyFingerGuideEffect(true, m_infoUIJoinCombatButton.transform, true);
 			return true;
 		}
 		return false;

@@ -490,22 +490,22 @@ public class PartnerUIInfoPopupControl : MonoBehaviour {
 
 	public void ShowMessageAlreadyUpgrading( GameObject sender )
 	{
-		MainManager.Instance.GetMessageBox().ShowMessageBox( AbstractSingleton<GameDB>.Instance.GetString( Script_String.STR_PARTNER_ALREADY_UPGRADING ), false, CommonGUIControl.MessageBox.OK, null );
+		MainManager.Instance.GetCommonGUIControl().ShowMessageBox( AbstractSingleton<GameDB>.Instance.GetString( Script_String.STR_PARTNER_ALREADY_UPGRADING ), false, CommonGUIControl.MessageBox.OK, null );
 	}
 
 	public void ShowMessageMaxSkillLevel( GameObject sender )
 	{
-		MainManager.Instance.GetMessageBox().ShowMessageBox( AbstractSingleton<GameDB>.Instance.GetString( Script_String.STR_PARTNER_MAX_SKILL_LEVEL ), false, CommonGUIControl.MessageBox.OK, null );
+		MainManager.Instance.GetCommonGUIControl().ShowMessageBox( AbstractSingleton<GameDB>.Instance.GetString( Script_String.STR_PARTNER_MAX_SKILL_LEVEL ), false, CommonGUIControl.MessageBox.OK, null );
 	}
 
 	public void ShowMessageCanNotJoinCombat( GameObject sender )
 	{
-		MainManager.Instance.GetMessageBox().ShowMessageBox( AbstractSingleton<GameDB>.Instance.GetString( Script_String.STR_PARTNER_CAN_NOT_JOIN_COMBAT ), false, CommonGUIControl.MessageBox.OK, null );
+		MainManager.Instance.GetCommonGUIControl().ShowMessageBox( AbstractSingleton<GameDB>.Instance.GetString( Script_String.STR_PARTNER_CAN_NOT_JOIN_COMBAT ), false, CommonGUIControl.MessageBox.OK, null );
 	}
 
 	public void ShowMessageIsCharging( GameObject sender )
 	{
-		MainManager.Instance.GetMessageBox().ShowMessageBox( AbstractSingleton<GameDB>.Instance.GetString( Script_String.STR_PARTNER_CHARGING ), false, CommonGUIControl.MessageBox.OK, null );
+		MainManager.Instance.GetCommonGUIControl().ShowMessageBox( AbstractSingleton<GameDB>.Instance.GetString( Script_String.STR_PARTNER_CHARGING ), false, CommonGUIControl.MessageBox.OK, null );
 	}
 
 	// UI에서 X버튼(닫기)
@@ -638,6 +638,6 @@ public class PartnerUIInfoPopupControl : MonoBehaviour {
 
 	public void ShowFingerGuideJoinCombat()
 	{
-		GameObject guide = AbstractSingleton<MainManager>.Instance.GetMessageBox().ShowFingerGuide_UnderArrow( true,  m_cBtnJoinCombat.transform, false );
+		GameObject guide = AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowFingerGuide_UnderArrow( true,  m_cBtnJoinCombat.transform, false );
 	}
 }

@@ -181,7 +181,7 @@ public class PartnerUIScrollIconListManager : MonoBehaviour
                 string getValue = Definitions.GetCurrencyTypeName(currency, AddSlotInfo.Price);
                 // The popup answers by calling AskForPartnerSlot on this GameObject by name, so
                 // that method must keep its name.
-                MainManager.Instance.MiniPopupManager().ShowMessagePopupForJustTextGem(GameDB.Instance.GetMessageText("TXT08036"), GameDB.Instance.GetMessageText("TXT08001"), true, gameObject, "AskForPartnerSlot", UIWidget.Pivot.Center, getValue, currency);
+                MainManager.Instance.GetCommonGUIControl().ShowMessagePopupForJustTextGem(GameDB.Instance.GetMessageText("TXT08036"), GameDB.Instance.GetMessageText("TXT08001"), true, gameObject, "AskForPartnerSlot", UIWidget.Pivot.Center, getValue, currency);
             }
         }
     }

@@ -771,7 +771,7 @@ public class PlasmaFusion : AbstractGlobalInstance<PlasmaFusion>
 		if(currentScene != SceneType.HOME)
 			return;
 
-		if (MainManager.Instance.GetPopupManager().IsAnyGUIShown())
+		if (MainManager.Instance.GetCommonGUIControl().IsAnyGUIShown())
 			return;
 
 		if (Input.GetMouseButtonDown(A._52(133000)))
@@ -914,14 +914,14 @@ public class PlasmaFusion : AbstractGlobalInstance<PlasmaFusion>
 
 		// Each step advances by the game time since the previous step, so a stalled or paused game
 		// clock also stalls the blur.
-		float last_game_time = MainManager.Instance.GetGameTime();
+		float last_game_time = MainManager.Instance.GetTime();
 
 		bool running = A._52(184410) != 0;
 		while (running)
 		{
 			yield return null;
 
-			float game_time = MainManager.Instance.GetGameTime();
+			float game_time = MainManager.Instance.GetTime();
 			float sync_diff = game_time - last_game_time;
 			last_game_time = game_time;
 

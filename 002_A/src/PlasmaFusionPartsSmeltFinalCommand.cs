@@ -73,7 +73,7 @@ public class PlasmaFusionPartsSmeltFinalCommand : Command {
 			}
 
 
-			MainManager.Instance.GetGUIControl().ShowMessageBox(
+			MainManager.Instance.GetCommonGUIControl().ShowMessageBox(
 																AbstractSingleton<GameDB>.Instance.GetString(messageIndex)+
 																"\n"+"ERROR=> "+
 																result+"\n"+

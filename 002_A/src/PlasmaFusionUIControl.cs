@@ -446,27 +446,27 @@ public partial class PlasmaFusionUIControl : AbstractGlobalInstance <PlasmaFusio
 	public void ShowProduceCompletePopup( CommonItem item )
 	{
 		AbstractSingleton<Logger>.Instance.DebugLog( "DoctorUpgrade : " + item.itemid.ToString() );
-		AbstractSingleton<MainManager>.Instance.GetMainManagerStatus().ShowProduceCompletePopup( item );
+		AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowProduceCompletePopup( item );
 	}
 	
 	public void ShowSmeltCompletePopup( CommonItem item, string smeltBeforeDesc = "" )
 	{
-		AbstractSingleton<MainManager>.Instance.GetMainManagerStatus().ShowSmeltCompletePopup( item, smeltBeforeDesc );
+		AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowSmeltCompletePopup( item, smeltBeforeDesc );
 	}
 	
 	public void ShowPromotionResultPopup( CommonItem item, string promotionBeforeDesc )
 	{
-		AbstractSingleton<MainManager>.Instance.GetMainManagerStatus().ShowPromotionResultPopup( item, promotionBeforeDesc );
+		AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowPromotionResultPopup( item, promotionBeforeDesc );
 	}
 	
 	public void ShowUpgradeResultPopup( CommonItem item, string upgradeBeforeDesc, bool isSuccess )
 	{
-		AbstractSingleton<MainManager>.Instance.GetMainManagerStatus().ShowUpgradeResultPopup( item, upgradeBeforeDesc, isSuccess );
+		AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowUpgradeResultPopup( item, upgradeBeforeDesc, isSuccess );
 	}
 	
 	public void ShowGachaBoxOpenResultPopup( int rewardType, int amount = 0, CommonItem item = null )
 	{
-		AbstractSingleton<MainManager>.Instance.GetMainManagerStatus().ShowGachaBoxOpenResultPopup( rewardType, amount, item );
+		AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowGachaBoxOpenResultPopup( rewardType, amount, item );
 	}
 	
 	public void TouchBackButton( GameObject sender)
@@ -601,7 +601,7 @@ public partial class PlasmaFusionUIControl : AbstractGlobalInstance <PlasmaFusio
 	
 	public void ClosePopup()
 	{
-		AbstractSingleton<MainManager>.Instance.GetMainManagerStatus().CloseCompletePopup();
+		AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().CloseCompletePopup();
 	}
 	
 	public void toggleLastLine( bool isShow, string doctorName = "" )

@@ -142,7 +142,7 @@ public class PlasmaFusionUpgradeCommand : Command {
 				messageIndex = GameDB.GAMEBDID.STRTBL_NET_INSUFFICIENT_DOCTOR_POINT;
 			}
 
-			MainManager.Instance.GetGUIControl().ShowMessageBox(
+			MainManager.Instance.GetCommonGUIControl().ShowMessageBox(
 																AbstractSingleton<GameDB>.Instance.GetString(messageIndex)+
 																"\n"+"ERROR=> "+
 																result+"\n"+

@@ -367,13 +367,13 @@ public class PlasmaItemUpgradeUIContorl : AbstractGlobalInstance<PlasmaItemUpgra
 				AbstractSingleton<MainManager>.Instance.SetTouchableButton( selectedItem[i].slotParent.gameObject, true );
 			}
 			
-			GameObject dummy = AbstractSingleton<MainManager>.Instance.getMessagePopupInstance().makeEffectTargetAnyUIWithoutTween( true, selectedItem[0].slotParent, true );
+			GameObject dummy = AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().makeEffectTargetAnyUIWithoutTween( true, selectedItem[0].slotParent, true );
 			
 		} break;
 		case TutorialState.ENCHANT :
 		{
 			AbstractSingleton<MainManager>.Instance.SetTouchableButton( buyStoneButton.gameObject, true );
-			GameObject dummy = AbstractSingleton<MainManager>.Instance.getMessagePopupInstance().makeEffectTargetAnyUIWithoutTween( true, buyStoneButton.transform, true );
+			GameObject dummy = AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().makeEffectTargetAnyUIWithoutTween( true, buyStoneButton.transform, true );
 		} break;
 		}
 	}
@@ -697,7 +697,7 @@ public class PlasmaItemUpgradeUIContorl : AbstractGlobalInstance<PlasmaItemUpgra
 					{
 						if( id != 0 )
 						{
-							AbstractSingleton<MainManager>.Instance.getMessagePopupInstance().ShowMessagePopupForJustText(
+							AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(
 											AbstractSingleton<GameDB>.Instance.GetLocalString( "TXT_MAKE_ITEM" ), 
 											AbstractSingleton<GameDB>.Instance.GetLocalString( "TXT_MAKE_ITEM2" ), 
 											true,
@@ -1222,7 +1222,7 @@ public class PlasmaItemUpgradeUIContorl : AbstractGlobalInstance<PlasmaItemUpgra
 	
 	private void TouchBuyStoneButton( GameObject sender )
 	{
-		AbstractSingleton<MainManager>.Instance.getMessagePopupInstance().ShowDetailUIItemEnchant( true, 0 );
+		AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowDetailUIItemEnchant( true, 0 );
 	}
 
 	/// <summary>
@@ -1263,7 +1263,7 @@ public class PlasmaItemUpgradeUIContorl : AbstractGlobalInstance<PlasmaItemUpgra
 		
 		if( usedItem.Count == 0 )
 		{
-			AbstractSingleton<MainManager>.Instance.getMessagePopupInstance().ShowMessageBox( AbstractSingleton<GameDB>.Instance.GetLocalString( "WARRING_MSG_01" ), false, CommonGUIControl.MessageBox.OK );
+			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox( AbstractSingleton<GameDB>.Instance.GetLocalString( "WARRING_MSG_01" ), false, CommonGUIControl.MessageBox.OK );
 		}
 		else
 		{
@@ -1566,7 +1566,7 @@ public class PlasmaItemUpgradeUIContorl : AbstractGlobalInstance<PlasmaItemUpgra
 		float delay			= 0.01f;
 		int startRank		= currentItemRank;
 		float startRatio	= ratio;
-		float startTime		= AbstractSingleton<MainManager>.Instance.GetCurrentTime();
+		float startTime		= AbstractSingleton<MainManager>.Instance.GetTime();
 		
 		AbstractSingleton<Logger>.Instance.OutPut( "PlayUpgradeProgressBarEffect start rank : " + currentItemRank + " resultRank : " + enchantResultItem.rank + " ratio : " + ratio + " targetRatio : " + frontProgressBarRatio );
 		
@@ -1656,7 +1656,7 @@ public class PlasmaItemUpgradeUIContorl : AbstractGlobalInstance<PlasmaItemUpgra
 			
 			// Exits after 10 seconds so the result popup still appears if the ratios never
 			// converge, for example a target above 1 when needExp does not divide the exp.
-			if( AbstractSingleton<MainManager>.Instance.GetCurrentTime() - startTime > 10f )
+			if( AbstractSingleton<MainManager>.Instance.GetTime() - startTime > 10f )
 			{
 				AbstractSingleton<Logger>.Instance.OutPutWarning( "PlayUpgradeProgressBarEffect timeout : " + enchantResultItem.itemid + ", " + startRank + ", " + startRatio + ", " + enchantResultItem.rank + ", " + enchantResultItem.exp + ", " + currentItemRank + ", " + ratio + ", " + frontProgressBarRatio );
 				break;
@@ -1677,7 +1677,7 @@ public class PlasmaItemUpgradeUIContorl : AbstractGlobalInstance<PlasmaItemUpgra
 	
 	private void ShowResultPopup( string beforeDesc )
 	{
-		AbstractSingleton<MainManager>.Instance.getMessagePopupInstance().ShowUpgradeResultPopup( enchantResultItem, beforeDesc );
+		AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowUpgradeResultPopup( enchantResultItem, beforeDesc );
 	}
 	
 	/// <summary>

@@ -198,14 +198,14 @@ public class PlasmaSmeltUIScrollPartManager : MonoBehaviour
 						Logger.Log( "[PlasmaSmeltUIScrollPartManager.SetData] button = " + slotObj.GetInstanceID() );
 						MainManager.Instance.SetTouchableButton( slotObj, true );
 						
-						GameObject blinkGO = MainManager.Instance.GetMainUI().MakeBlinkMark( true, slotObj.transform, true );
+						GameObject blinkGO = MainManager.Instance.GetCommonGUIControl().MakeBlinkMark( true, slotObj.transform, true );
 					}
 					else
 					{
 						Logger.Log( "[PlasmaSmeltUIScrollPartManager.SetData] button = " + slotObj.GetInstanceID() );
 						MainManager.Instance.SetTouchableButton( slotObj, false );
 
-						GameObject blinkGO = MainManager.Instance.GetMainUI().MakeBlinkMark( false, slotObj.transform, true );
+						GameObject blinkGO = MainManager.Instance.GetCommonGUIControl().MakeBlinkMark( false, slotObj.transform, true );
 					}
 				}
 			}

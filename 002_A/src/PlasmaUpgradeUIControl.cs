@@ -364,14 +364,14 @@ public class PlasmaUpgradeUIControl : AbstractGlobalInstance<PlasmaUpgradeUICont
 		// ConstIncreaseTime seconds of holding, e.g. nextLvPlasma 870 gives 1000 per second, so a
 		// 0.13 s step adds 130.
 		float cooltimeTurnoff = nextLvPlasma / ConstIncreaseTime;
-		float lastUpdateTime = AbstractSingleton<MainManager>.Instance.GetFrameTimeAfterStart();
+		float lastUpdateTime = AbstractSingleton<MainManager>.Instance.GetTime();
 		AbstractSingleton<Logger>.Instance.Log("cooltimes(" + m_myPlasma + "):" + currentPlasma + "=" + nextLvPlasma +
 		                             ", " + cooltimeTurnoff);
 		// Ends when the player runs out of plasma or the button is released, since
 		// StopInjectionPlasma clears m_bIsCoolTimePressing.
 		while (0 < m_myPlasma && m_bIsCoolTimePressing)
 		{
-			float now = AbstractSingleton<MainManager>.Instance.GetFrameTimeAfterStart();
+			float now = AbstractSingleton<MainManager>.Instance.GetTime();
 			float delta = now - lastUpdateTime;
 			lastUpdateTime = now;
 			int remainPlasma = nextLvPlasma - currentPlasma;

@@ -760,9 +760,9 @@ public partial class PlayerLogic : CharacterLogic
             {
                 // Enemy search in manual mode is throttled to once per second with a 40 unit
                 // range.
-                if (AbstractSingleton<MainManager>.Instance.GetCurTime() - lastAlarmUpdated > 1f)
+                if (AbstractSingleton<MainManager>.Instance.GetTime() - lastAlarmUpdated > 1f)
                 {
-                    lastAlarmUpdated = AbstractSingleton<MainManager>.Instance.GetCurTime();
+                    lastAlarmUpdated = AbstractSingleton<MainManager>.Instance.GetTime();
                     const float detectRange = 40f;
                     NetworkObject target = AIStateFindEnemyForPlayer.GetTarget(netObject, detectRange, null, null, 0, false, false);
 
@@ -1082,7 +1082,7 @@ public partial class PlayerLogic : CharacterLogic
             if ( curHp <= maximumHP)
             {
                 int vibrationTimeInMilliSec = AbstractSingleton<GameDB>.Instance.GetAdditionalGamePlayData().vibrationTimeInMilliSec;
-                float cur = AbstractSingleton<MainManager>.Instance.GetCurTime();
+                float cur = AbstractSingleton<MainManager>.Instance.GetTime();
                 // Vibrations are spaced at least one vibration length apart, so they do not
                 // overlap.
                 if (cur - lastVibrateTime > vibrationTimeInMilliSec / 1000f)
@@ -2091,7 +2091,7 @@ public partial class PlayerLogic : CharacterLogic
 
     public void CheckTargetsDirection()
     {
-        lastUpdateMobArrowTime = AbstractSingleton<MainManager>.Instance.GetCurTime();
+        lastUpdateMobArrowTime = AbstractSingleton<MainManager>.Instance.GetTime();
         CheckTargetsDirectionBody(ComponentType.CT_OVERLAP, 20, 5);
     }
 
@@ -2104,7 +2104,7 @@ public partial class PlayerLogic : CharacterLogic
 
         // Arrows stay shown for 1/15 s after each CheckTargetsDirection; after that all are reset
         // until the next check.
-        if (AbstractSingleton<MainManager>.Instance.GetCurTime() - lastUpdateMobArrowTime < 1/15f)
+        if (AbstractSingleton<MainManager>.Instance.GetTime() - lastUpdateMobArrowTime < 1/15f)
         {
             int mobArrowIndex = 0;
             foreach (var pair in mobArrowTargets)

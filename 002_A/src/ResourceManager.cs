@@ -284,7 +284,7 @@ public class ResourceManager : AbstractSingleton<ResourceManager>
             {
                 _skipDownloadConfirm = true;
                 
-                AbstractSingleton<MainManager>.Instance.GetCommonPopup().ShowMessagePopupForJustText(
+                AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(
                     string.Empty, GameDB.GetTerm(Term.DSAVE_POPUP_COMMENT), false, 
                     this.gameObject,  "PrepareInitScenePatchCallback", UIWidget.Pivot.Center, GameDB.GetTerm(Term.COMMON_OK),
                     GameDB.GetTerm(Term.COMMON_CANCEL), null, true);
@@ -473,7 +473,7 @@ public class ResourceManager : AbstractSingleton<ResourceManager>
         int ratio = (int)data;
         if(ratio == ResourceManager.PREPARE_ERROR)
         {
-            AbstractSingleton<MainManager>.Instance.GetCommonPopup().ShowMessagePopupForJustText(
+            AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(
                 string.Empty, GameDB.GetTerm(Term.MSG_LOAD_ERROR), true, 
                 this.gameObject,  "CallbackPathError", UIWidget.Pivot.Center, 
                 string.Empty, string.Empty, null, true);
@@ -532,13 +532,13 @@ public class ResourceManager : AbstractSingleton<ResourceManager>
             
             AbstractSingleton<MainManager>.Instance.platform.SetLoadingProgressRatio(ratio);
 
-            float elapsedSeconds = AbstractSingleton<MainManager>.Instance.GetElapsedSecondsDeltaTime();
+            float elapsedSeconds = AbstractSingleton<MainManager>.Instance.GetTime();
             
             if(_startDownloadTime == 0f ||  elapsedSeconds - _startDownloadTime > 1f)
             {
                 _startDownloadTime = elapsedSeconds;
                 
-                AbstractSingleton<MainManager>.Instance.GetCommonPopup().UpdateLoadingPopup();    
+                AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().UpdateLoadingPopup();    
             }
         }
         else if(ratio == ResourceManager.PREPARE_ERROR + 100)
@@ -556,7 +556,7 @@ public class ResourceManager : AbstractSingleton<ResourceManager>
     {
         www.Dispose();
     
-        AbstractSingleton<MainManager>.Instance.GetCommonPopup().ShowMessagePopupForJustText(
+        AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(
             string.Empty, GameDB.GetTerm(Term.MSG_LOAD_ERROR), true, 
             null, null, UIWidget.Pivot.Center, string.Empty, 
             string.Empty, null, true);
@@ -800,7 +800,7 @@ public class ResourceManager : AbstractSingleton<ResourceManager>
                     
                     if(progress.retryCount > MAX_DOWNLOAD_TRY_COUNT)
                     {
-                        AbstractSingleton<MainManager>.Instance.GetCommonPopup().ShowMessagePopupForJustText(
+                        AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(
                             string.Empty, GameDB.GetTerm(Term.MSG_LOAD_ERROR_RETRY), false,
                             null, null, UIWidget.Pivot.Center, string.Empty, string.Empty, null, true);
     
@@ -838,7 +838,7 @@ public class ResourceManager : AbstractSingleton<ResourceManager>
         AbstractSingleton<Logger>.Instance.Log("PrepareLevelflow is started. levelName = " + levelName 
             + ", usePatch = " + AbstractSingleton<MainManager>.Instance.usePatch );
         
-        AbstractSingleton<MainManager>.Instance.GetCommonPopup().ResetAssetBundleProgress();
+        AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ResetAssetBundleProgress();
         
         StopCoroutine(LOAD_ASYNC_BODY);
         
@@ -863,7 +863,7 @@ public class ResourceManager : AbstractSingleton<ResourceManager>
         {
             if(levelName != CONSTANTS.INIT_SCENE_PATCH_ROOT_BUNDLE_NAME_ONLY_CORE_IMAGES)
             {
-                AbstractSingleton<MainManager>.Instance.GetCommonPopup().SetLoadingIndicator(true, 0);
+                AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().SetLoadingIndicator(true, 0);
             }
         }
         
@@ -877,7 +877,7 @@ public class ResourceManager : AbstractSingleton<ResourceManager>
     
         if(AbstractSingleton<MainManager>.Instance.usePatch)
         {
-            AbstractSingleton<MainManager>.Instance.GetCommonPopup().SetLoadingIndicator(true, 0);
+            AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().SetLoadingIndicator(true, 0);
         
             foreach(KeyValuePair<string, BundleLoadInfo> keyValue in reserveBundleWhenChanged)
             {
@@ -1252,7 +1252,7 @@ public class ResourceManager : AbstractSingleton<ResourceManager>
                     }
                     else
                     {
-                        AbstractSingleton<MainManager>.Instance.GetCommonPopup().ShowMessagePopupForJustText(
+                        AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(
                             string.Empty, GameDB.GetTerm(Term.COMMON_IMAGE_GET_MSG_01) + "\n" + msg + "\n", true,
                             this.gameObject, "ContinueToDownload", UIWidget.Pivot.Center, string.Empty, string.Empty, null, true);
                     }
@@ -1471,7 +1471,7 @@ public class ResourceManager : AbstractSingleton<ResourceManager>
                             {
                                 AbstractSingleton<Logger>.Instance.Log("ret firstLoading asset:" + resourceFileName);
                                 
-                                AbstractSingleton<MainManager>.Instance.GetCommonPopup().SetLoadingIndicator(true, 1);
+                                AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().SetLoadingIndicator(true, 1);
                                 
                                 callbackList = new List<CallbackHandler>();
                                 callbackList.Add(callback);
@@ -1576,7 +1576,7 @@ public class ResourceManager : AbstractSingleton<ResourceManager>
                 + data.resourceName + ", bundle = " + data.bundleName);
         }
 
-        AbstractSingleton<MainManager>.Instance.GetCommonPopup().SetLoadingIndicator(false, 1);
+        AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().SetLoadingIndicator(false, 1);
 
         List<CallbackHandler> callbackList;
         

@@ -15,7 +15,7 @@ public class SceneGstarMain : MonoBehaviour
     public void Start()
     {
         Sound.Instance.PlayBGM(CONSTANTS.SOUND_BGM, 0, true, false, true);
-        MainManager.Instance.CreateUILayer().CameraMainFixed(true, Define.CameraZoomType.INTRO);
+        MainManager.Instance.GetCommonGUIControl().CameraMainFixed(true, Define.CameraZoomType.INTRO);
     }
 
     public void SetSelectedClass(int classID)

@@ -37,7 +37,7 @@ public class SceneIntro : AbstractGlobalInstance<SceneIntro>
     {
         loadingMsg = msg;
         if (introJack2DUIControl != null)
-            introJack2DUIControl.SetLoadingMessage(msg);
+            introJack2DUIControl.ShowJackMent(msg);
     }
 
     public void SetLoadingProgressRatio(int ratio)
@@ -48,10 +48,10 @@ public class SceneIntro : AbstractGlobalInstance<SceneIntro>
 
     public void RestoreLoadingText()
     {
-        introJack2DUIControl = MainManager.Instance.CreateUILayer().GetIntroInstance();
+        introJack2DUIControl = MainManager.Instance.GetCommonGUIControl().ShowIntroJack2DUI(true);
 
         if (introJack2DUIControl != null)
-            introJack2DUIControl.SetLoadingMessage(loadingMsg);
+            introJack2DUIControl.ShowJackMent(loadingMsg);
     }
 
     public void StartIntro()
@@ -118,8 +118,19 @@ public class SceneIntro : AbstractGlobalInstance<SceneIntro>
         if (isShow)
         {
             if (null == introJack2DUIControl)
-                introJack2DUIControl = MainManager.Instance.CreateUILayer().GetIntroInstance();
+                introJack2DUIControl = MainManager.Instance.GetCommonGUIControl().ShowIntroJack2DUI(true);
         }
+    }
+
+    /// <summary>
+    /// The title was tapped (IntroJack2DUIControl.EndScalingJackBI): loading starts from here,
+    /// whether or not StartIntro has shown the title yet.
+    /// </summary>
+    public void RunPreload()
+    {
+        Debug.Log("RunPreload");
+        intro = E_Intro.SHOW_TITLE;
+        UpdateNextIntro();
     }
 
     public void LogoShowFinished()
@@ -156,17 +167,17 @@ public class SceneIntro : AbstractGlobalInstance<SceneIntro>
         ShowLoadingUIControl(true);
         introJack2DUIControl.ShowTouchScreen(true);
         introJack2DUIControl.SetEnableTouch(true);
-        introJack2DUIControl.SetLoadingMessage(loadingMsg);
+        introJack2DUIControl.ShowJackMent(loadingMsg);
     }
 
     private void StartLoading()
     {
-        IntroJack2DUIControl iJ2UC = MainManager.Instance.CreateUILayer().GetIntroInstance();
+        IntroJack2DUIControl iJ2UC = MainManager.Instance.GetCommonGUIControl().ShowIntroJack2DUI(true);
 
-        MainManager.Instance.CreateUILayer().FadeDimLayer(true, 0.6f);
-        MainManager.Instance.CreateUILayer().ShowLoadingUIControl(true, true);
+        MainManager.Instance.GetCommonGUIControl().FadeDimLayer(true, 0.6f);
+        MainManager.Instance.GetCommonGUIControl().ShowLoadingTip(true, true);
 
-        MainManager.Instance.CreateUILayer().CameraMainFixed(true, Define.CameraZoomType.INTRO);
+        MainManager.Instance.GetCommonGUIControl().CameraMainFixed(true, Define.CameraZoomType.INTRO);
         isNetworkConnected = true;
     }
 
@@ -177,13 +188,13 @@ public class SceneIntro : AbstractGlobalInstance<SceneIntro>
         {
             if (isNetworkConnected)
             {
-                // Runs once after loading starts: only client-only mode or a successful login
-                // fades to the next scene; any other result only sets the flag.
-                if (MainManager.Instance.clientOnly || Network.Instance.loginResult != LoginGame.S2C_SUCCESS)
+                // Runs once after loading starts and a login result is in: only client-only mode or
+                // a successful login fades to the next scene; any other result only sets the flag.
+                if (MainManager.Instance.clientOnly || Network.Instance.loginResult != 0)
                 {
                     needUpdateConnectImg = true;
 
-                    if (MainManager.Instance.clientOnly || Network.Instance.loginResult == LoginGame.S2C_SUCCESS)
+                    if (MainManager.Instance.clientOnly || Network.Instance.loginResult == LoginResult.SUCCESS)
                         MainManager.Instance.FadeChangeScene(true);
                 }
             }

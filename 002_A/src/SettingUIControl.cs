@@ -414,7 +414,7 @@ public class SettingUIControl : AbstractGlobalInstance<SettingUIControl>
             if (_accountType != GamePlatform.AccountType.NONE)
             {
                 //	연동보유자가 연동할 수 없도록 처리
-                AbstractSingleton<MainManager>.Instance.popupManager.ShowMessagePopupForJustText(
+                AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(
                     AbstractSingleton<GameDB>.Instance.GetString(STRING_INDEX.OPTION_CONNECT_ALREADY_TITLE),
                     AbstractSingleton<GameDB>.Instance.GetString(STRING_INDEX.OPTION_CONNECT_ALREADY_MESSAGE),
                     true, gameObject, "CancelAccountLink", UIWidget.Pivot.Center,
@@ -434,7 +434,7 @@ public class SettingUIControl : AbstractGlobalInstance<SettingUIControl>
         {
             if (_accountType != GamePlatform.AccountType.NONE)
             {
-                AbstractSingleton<MainManager>.Instance.popupManager.ShowMessagePopupForJustText(
+                AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(
                     AbstractSingleton<GameDB>.Instance.GetString(STRING_INDEX.OPTION_CONNECT_ALREADY_TITLE),
                     AbstractSingleton<GameDB>.Instance.GetString(STRING_INDEX.OPTION_CONNECT_ALREADY_MESSAGE),
                     true, gameObject, "CancelAccountLink", UIWidget.Pivot.Center,
@@ -455,7 +455,7 @@ public class SettingUIControl : AbstractGlobalInstance<SettingUIControl>
             if (_accountType != GamePlatform.AccountType.NONE)
             {
                 //	연동보유자가 연동할 수 없도록 처리
-                AbstractSingleton<MainManager>.Instance.popupManager.ShowMessagePopupForJustText(
+                AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(
                     AbstractSingleton<GameDB>.Instance.GetString(STRING_INDEX.OPTION_CONNECT_ALREADY_TITLE),
                     AbstractSingleton<GameDB>.Instance.GetString(STRING_INDEX.OPTION_CONNECT_ALREADY_MESSAGE),
                     true, gameObject, "CancelAccountLink", UIWidget.Pivot.Center,
@@ -507,7 +507,7 @@ public class SettingUIControl : AbstractGlobalInstance<SettingUIControl>
             if (accountType != AbstractSingleton<MainManager>.Instance.platform.GetAccountType())
             {
                 Debug.Log("different");
-                AbstractSingleton<MainManager>.Instance.popupManager.ClosePopup(false);
+                AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ClosePopup(false);
                 result = AbstractSingleton<MainManager>.Instance.platform.LinkAccount(
                     accountType, true, new CallbackHandler(gameObject, "AskForReMappingResult"));
             }
@@ -550,19 +550,19 @@ public class SettingUIControl : AbstractGlobalInstance<SettingUIControl>
         // Restores the toggle visuals from the platform state, because the touched toggle may
         // already have flipped itself.
         AbstractSingleton<MainManager>.Instance.platform.CancelLinkAccountToggle(false);
-        AbstractSingleton<MainManager>.Instance.popupManager.ClosePopup(false);
+        AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ClosePopup(false);
         RefreshContent();
     }
 
     public void TouchCancel(GameObject sender)
     {
-        AbstractSingleton<MainManager>.Instance.popupManager.ClosePopup(false);
+        AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ClosePopup(false);
         Close(true);
     }
 
     public void TouchOK(GameObject sender)
     {
-        AbstractSingleton<MainManager>.Instance.popupManager.ClosePopup(false);
+        AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ClosePopup(false);
         bool resetContent = false;
 
         //	언어가 바뀌었으므로 컨텐츠의 텍스트를 돌려줌
@@ -575,7 +575,7 @@ public class SettingUIControl : AbstractGlobalInstance<SettingUIControl>
             Preference.SetGameLanguage(_language);
             GameDB.ResetLanguageData();
             ResourceManager.ClearUnusedAssets();
-            AbstractSingleton<MainManager>.Instance.popupManager.ReloadPopupTextFromOption();
+            AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ReloadPopupTextFromOption();
             // The byte cast assumes Language values fit in 0..255.
             Network.Instance.SendLanguageChange((byte)_language);
         }
@@ -591,7 +591,7 @@ public class SettingUIControl : AbstractGlobalInstance<SettingUIControl>
         // runs after the push change has been sent.
         if (resetContent)
         {
-            AbstractSingleton<MainManager>.Instance.popupManager.ResetLanguageData();
+            AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ResetLanguageData();
             AbstractSingleton<MainManager>.Instance.SetIngameState(IngameState.State.TITLE);
         }
         Close(true);
@@ -764,7 +764,7 @@ public class SettingUIControl : AbstractGlobalInstance<SettingUIControl>
         // then is the progress popup shown.
         if (resultPatch > ResourceManager.LOADING_RESULT_FALSE)
         {
-            AbstractSingleton<MainManager>.Instance.popupManager.ShowPatchProgress(true, false, null, true);
+            AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowPatchProgress(true, false, null, true);
         }
     }
 
@@ -809,7 +809,7 @@ public class SettingUIControl : AbstractGlobalInstance<SettingUIControl>
 
     private void ClosePatchProgress()
     {
-        AbstractSingleton<MainManager>.Instance.popupManager.ShowPatchProgress(false, false, null, false);
+        AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowPatchProgress(false, false, null, false);
     }
 
     /// <summary>

@@ -160,7 +160,7 @@ public partial class ShopUIControl : AbstractGlobalInstance<ShopUIControl>
     {
         categoryProducts.Clear();
 
-        MainManager.Instance.GetCommonGUI().ShowLoading(true, MainManager.ELoadingType.NETWORK);
+        MainManager.Instance.GetCommonGUIControl().ShowLoading(true, MainManager.ELoadingType.NETWORK);
 
         productDataFromServer = null;
         // Only one completion is counted here, even though two requests follow.
@@ -379,7 +379,7 @@ public partial class ShopUIControl : AbstractGlobalInstance<ShopUIControl>
             // nothing.
             RefreshProductList();
 
-            MainManager.Instance.GetCommonGUI().ShowLoading(false, MainManager.ELoadingType.NETWORK);
+            MainManager.Instance.GetCommonGUIControl().ShowLoading(false, MainManager.ELoadingType.NETWORK);
 
             CheckShowNewItemIcon();
         }
@@ -575,7 +575,7 @@ public partial class ShopUIControl : AbstractGlobalInstance<ShopUIControl>
             {
                 if (me.partnerGachaData.Length > 0)
                 {
-                    MainManager.Instance.GetCommonGUI().ShowPartnerGachaUI(true, Network.Instance.GetMyInfo().partnerGachaData, 0, 0);
+                    MainManager.Instance.GetCommonGUIControl().ShowPartnerGachaUI(true, Network.Instance.GetMyInfo().partnerGachaData, 0, 0);
                     return;
                 }
             }
@@ -680,7 +680,7 @@ public partial class ShopUIControl : AbstractGlobalInstance<ShopUIControl>
     {
         isMoving = false;
 
-        MainManager.Instance.GetCommonGUI().ShowShopUI(false, 0);
+        MainManager.Instance.GetCommonGUIControl().ShowShopUI(false, 0);
     }
 
     public bool IsShown()
@@ -717,7 +717,7 @@ public partial class ShopUIControl : AbstractGlobalInstance<ShopUIControl>
         {
             if (productData.remainBuyNum <= 0)
             {
-                MainManager.Instance.GetCommonGUI().ShowMessagePopupForJustText(GameDB.Instance.GetString(AlertText.ITEM_PURCHASE_FAIL),
+                MainManager.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(GameDB.Instance.GetString(AlertText.ITEM_PURCHASE_FAIL),
                                                                     GameDB.Instance.GetString(201908),
                                                                     true);
                 return;
@@ -781,7 +781,7 @@ public partial class ShopUIControl : AbstractGlobalInstance<ShopUIControl>
                 string priceText = Definitions.GetPriceText((Currency)productData.PriceType, productData.Price);
                 string detailMsg = description + "\n\n" + String.Format(GameDB.Instance.GetString(AlertText.SHOP_CERTAIN_GUIDANCE_GACHA), priceText, bonusMsg);
 
-                MainManager.Instance.GetCommonGUI().ShowMessagePopupForJustText(GameDB.Instance.GetString(AlertText.SHOP_BUY_TITLE),
+                MainManager.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(GameDB.Instance.GetString(AlertText.SHOP_BUY_TITLE),
                                                                       detailMsg,
                                                                       true,
                                                                       gameObject,
@@ -807,7 +807,7 @@ public partial class ShopUIControl : AbstractGlobalInstance<ShopUIControl>
                     }
                 }
 
-                MainManager.Instance.GetCommonGUI().ShowMessagePopupForJustText(GameDB.Instance.GetString(AlertText.SHOP_BUY_TITLE),
+                MainManager.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(GameDB.Instance.GetString(AlertText.SHOP_BUY_TITLE),
                                                                       description + bonusStr,
                                                                       true,
                                                                       gameObject,
@@ -821,7 +821,7 @@ public partial class ShopUIControl : AbstractGlobalInstance<ShopUIControl>
         {
             // The guide callback takes the player to the tab where the missing currency can be
             // bought.
-            MainManager.Instance.GetCommonGUI().ShowMessagePopupForJustText(GameDB.Instance.GetString(AlertText.ITEM_PURCHASE_FAIL),
+            MainManager.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(GameDB.Instance.GetString(AlertText.ITEM_PURCHASE_FAIL),
                                                                   guideMessage,
                                                                   true,
                                                                   gameObject,
@@ -937,7 +937,7 @@ public partial class ShopUIControl : AbstractGlobalInstance<ShopUIControl>
                     errorMessageId = AlertText.ERROR_ALREADY_PURCHASE_GIFT;
                 }
 
-                MainManager.Instance.GetCommonGUI().ShowMessagePopupForJustText(GameDB.Instance.GetString(AlertText.ITEM_PURCHASE_FAIL),
+                MainManager.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(GameDB.Instance.GetString(AlertText.ITEM_PURCHASE_FAIL),
                                                                     GameDB.Instance.GetString(errorMessageId),
                                                                     true);
             }
@@ -988,7 +988,7 @@ public partial class ShopUIControl : AbstractGlobalInstance<ShopUIControl>
                     // also pops the lobby speech bubble.
                     if (itemValue == 0)
                     {
-                        MainManager.Instance.GetCommonGUI().ShowMessagePopupForJustText(GameDB.Instance.GetString(AlertText.SHOP_BUY_TITLE),
+                        MainManager.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(GameDB.Instance.GetString(AlertText.SHOP_BUY_TITLE),
                                                                             GameDB.Instance.GetString(AlertText.SHOP_BUY_MSG_SUCCEED),
                                                                             true,
                                                                             gameObject,
@@ -1002,7 +1002,7 @@ public partial class ShopUIControl : AbstractGlobalInstance<ShopUIControl>
                     }
                     else
                     {
-                        MainManager.Instance.GetCommonGUI().ShowGainItemPopup(addedItemTableId,
+                        MainManager.Instance.GetCommonGUIControl().ShowGainItemPopup(addedItemTableId,
                                                                     itemValue,
                                                                     null,
                                                                     GameDB.Instance.GetString(AlertText.SHOP_BUY_TITLE),
@@ -1054,7 +1054,7 @@ public partial class ShopUIControl : AbstractGlobalInstance<ShopUIControl>
                 Network.Instance.GetMyInfo().gainNewPartner = true;
                 // Only the first partner in the result is shown. An empty partnerList would throw
                 // here.
-                MainManager.Instance.GetCommonGUI().ShowGainPartnerPopup(dataFromServer.partnerList[0].byClass,
+                MainManager.Instance.GetCommonGUIControl().ShowGainPartnerPopup(dataFromServer.partnerList[0].byClass,
                                                                    true,
                                                                    null,
                                                                    false,
@@ -1123,7 +1123,7 @@ public partial class ShopUIControl : AbstractGlobalInstance<ShopUIControl>
                             }
                         }
                         Network.Instance.GetMyInfo().gainNewPartner = true;
-                        MainManager.Instance.GetCommonGUI().ShowGainPartnerPopup(productData.ItemID,
+                        MainManager.Instance.GetCommonGUIControl().ShowGainPartnerPopup(productData.ItemID,
                                                                     false,
                                                                     null,
                                                                     false,
@@ -1135,7 +1135,7 @@ public partial class ShopUIControl : AbstractGlobalInstance<ShopUIControl>
                     }
                     else if (addedItemTableId != 0)
                     {
-                        MainManager.Instance.GetCommonGUI().ShowGainItemPopup(addedItemTableId,
+                        MainManager.Instance.GetCommonGUIControl().ShowGainItemPopup(addedItemTableId,
                                                                     addedItemTableValue,
                                                                     gainItem,
                                                                     GameDB.Instance.GetString(1001),
@@ -1169,7 +1169,7 @@ public partial class ShopUIControl : AbstractGlobalInstance<ShopUIControl>
 
         List<string> partnerResult = (List<string>)data;
 
-        MainManager.Instance.GetCommonGUI().ShowPartnerGachaUI(true, partnerResult.ToArray(), selectedProductData.ID, selectedProductData.NextDiscountID);
+        MainManager.Instance.GetCommonGUIControl().ShowPartnerGachaUI(true, partnerResult.ToArray(), selectedProductData.ID, selectedProductData.NextDiscountID);
     }
 
     /// <summary>
@@ -1206,7 +1206,7 @@ public partial class ShopUIControl : AbstractGlobalInstance<ShopUIControl>
             if (itemGachaResult.Count > 0)
             {
                 AchievementManager.VisitShopForGachaItem(itemGachaResult[0]);
-                MainManager.Instance.GetCommonGUI().ShowGainItemPopup(Definitions.SIZE_ITEM_LOOTING_ITEM,
+                MainManager.Instance.GetCommonGUIControl().ShowGainItemPopup(Definitions.SIZE_ITEM_LOOTING_ITEM,
                                                             Definitions.ITEM_VALUE_EQUIPMENT,
                                                             itemGachaResult[0],
                                                             GameDB.Instance.GetString(1001),
@@ -1228,13 +1228,13 @@ public partial class ShopUIControl : AbstractGlobalInstance<ShopUIControl>
     {
         // The detail popup takes an array, so the single ID is wrapped.
         int[] dummy = { itemID };
-        MainManager.Instance.GetCommonGUI().RequestItemDetailPopup(dummy, true, false);
+        MainManager.Instance.GetCommonGUIControl().RequestItemDetailPopup(dummy, true, false);
     }
 
     public void ShowPartnerInfoPopup(int classID)
     {
         int[] dummy = { classID };
-        MainManager.Instance.GetCommonGUI().RequestItemDetailPopup(dummy, false, false);
+        MainManager.Instance.GetCommonGUIControl().RequestItemDetailPopup(dummy, false, false);
     }
 
     /// <summary>
@@ -1252,12 +1252,12 @@ public partial class ShopUIControl : AbstractGlobalInstance<ShopUIControl>
             popupTitle = title;
         }
 
-        MainManager.Instance.GetCommonGUI().RequestItemDetailPopup(itemIDs, true, false, popupTitle);
+        MainManager.Instance.GetCommonGUIControl().RequestItemDetailPopup(itemIDs, true, false, popupTitle);
     }
 
     public void ShowPackagePopup(List<GameDB.ShopPackage> packageList)
     {
-        MainManager.Instance.GetCommonGUI().ShowShopPackagePopup(packageList, GameDB.Instance.GetString(201836), true);
+        MainManager.Instance.GetCommonGUIControl().ShowShopPackagePopup(packageList, GameDB.Instance.GetString(201836), true);
     }
 
     public void ShowPartnerListPopup(int[] classIDs, string title = "")
@@ -1272,6 +1272,6 @@ public partial class ShopUIControl : AbstractGlobalInstance<ShopUIControl>
             popupTitle = title;
         }
 
-        MainManager.Instance.GetCommonGUI().RequestItemDetailPopup(classIDs, false, false, popupTitle);
+        MainManager.Instance.GetCommonGUIControl().RequestItemDetailPopup(classIDs, false, false, popupTitle);
     }
 }

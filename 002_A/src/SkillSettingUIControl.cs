@@ -575,7 +575,7 @@ public class SkillSettingUIControl : AbstractGlobalInstance<SkillSettingUIContro
         }
         else
         {
-            AbstractSingleton<MainManager>.Instance.GetWindowManager().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetWordText(1000055),
+            AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetWordText(1000055),
                 true, CommonGUIControl.MessageBox.MB_YES, null);
         }
     }
@@ -642,7 +642,7 @@ public class SkillSettingUIControl : AbstractGlobalInstance<SkillSettingUIContro
 
     public void ShowMessageLackGold()
     {
-        AbstractSingleton<MainManager>.Instance.GetWindowManager().ShowMessageBox(
+        AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(
                             AbstractSingleton<GameDB>.Instance.GetWordText(1000057),
                             true,
                             CommonGUIControl.MessageBox.MB_YESNO,
@@ -688,13 +688,13 @@ public class SkillSettingUIControl : AbstractGlobalInstance<SkillSettingUIContro
 
     public void TouchNoTip(GameObject sender)
     {
-        AbstractSingleton<MainManager>.Instance.GetWindowManager().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetWordText(1000151),
+        AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetWordText(1000151),
             true, CommonGUIControl.MessageBox.MB_YES, null);
     }
 
     public void TouchLevelLimit(GameObject sender)
     {
-        AbstractSingleton<MainManager>.Instance.GetWindowManager().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetWordText(1000152),
+        AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetWordText(1000152),
             true, CommonGUIControl.MessageBox.MB_YES, null);
     }
 

@@ -111,7 +111,7 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
             else
             {
                 // 警報中なら移動経路を描画する
-                float lStartTime = AbstractSingleton<MainManager>.Instance.getGameTime();
+                float lStartTime = AbstractSingleton<MainManager>.Instance.GetTime();
                 // Redraw the marker every frame for at most 1 s of game time, stopping early if
                 // the alarm closes, then go back to the slower 0.5 s polling.
                 do
@@ -126,7 +126,7 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
                         this.wayMessage.SetHelpMeDirection(lDiff, null, false);
                     }
                     yield return null;
-                } while (AbstractSingleton<MainManager>.Instance.getGameTime() - lStartTime < 1.0f &&
+                } while (AbstractSingleton<MainManager>.Instance.GetTime() - lStartTime < 1.0f &&
                          this.wayMessage.IsHelpMeAlarmShown());
             }
 
@@ -209,7 +209,7 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
             else
             {
                 // 警報中なら移動経路を描画する
-                float lStartTime = AbstractSingleton<MainManager>.Instance.getGameTime();
+                float lStartTime = AbstractSingleton<MainManager>.Instance.GetTime();
                 do
                 {
                     // 敵がいる場所を更新
@@ -220,7 +220,7 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
                         this.wayMessage.SetMonsterAlarmDirection(lDiff, null, false);
                     }
                     yield return null;
-                } while (AbstractSingleton<MainManager>.Instance.getGameTime() - lStartTime < 1.0f &&
+                } while (AbstractSingleton<MainManager>.Instance.GetTime() - lStartTime < 1.0f &&
                          this.wayMessage.IsMonsterAlarmShown());
             }
 

@@ -307,7 +307,7 @@ public class Thief : AbstractLogic
 				break;
 			}
 			
-			AbstractSingleton<MainManager>.Instance.getMainUi().ShowGainItemPopup(result.rewardType, result.amount, result.itemGot, null, null, Varargs.ZERO_INT, Varargs.ZERO_INT, null);
+			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowGainItemPopup(result.rewardType, result.amount, result.itemGot, null, null, Varargs.ZERO_INT, Varargs.ZERO_INT, null);
 		}
 	}
 }

@@ -94,11 +94,11 @@ public class TransparentObject : MonoBehaviour {
             step = - step;
         }
 
-        float prevTime = AbstractSingleton<MainManager>.Instance.GetCurTimeSec();
+        float prevTime = AbstractSingleton<MainManager>.Instance.GetTime();
 
         while(true){
 
-            float curTime = AbstractSingleton<MainManager>.Instance.GetCurTimeSec();
+            float curTime = AbstractSingleton<MainManager>.Instance.GetTime();
 
             // Uses the elapsed time measured by MainManager rather than the wait length, so the
             // fade rate holds even if the wait runs long.

@@ -94,7 +94,7 @@ public class WPWeaponListManager : MonoBehaviour {
 
     void Update(){
        
-        float time = AbstractSingleton< MainManager >.Instance.GetTickTime();
+        float time = AbstractSingleton< MainManager >.Instance.GetTime();
         // Loads at most one model per LAZY_TERM of tick time, so 20 weapons take about 2 seconds.
         if( time - timer > LAZY_TERM ){
             timer = time;

@@ -155,7 +155,7 @@ public class ZTCPPacket : MonoBehaviour
 			}
 			else if (this.retryCount == 0)
 			{
-				AbstractSingleton<MainManager>.Instance.GetMessagePopup().ShowMessagePopupForJustText(
+				AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(
 					string.Empty,
 					GameDB.GetString(101),
 					true,
@@ -467,7 +467,7 @@ public class ZTCPPacket : MonoBehaviour
 			AbstractSingleton<Logger>.Instance.RLog("AddRetryPacket " + (PROTOCOL)packet.Protocol + " " + retryPackets.Count);
 			// The popup calls NetworkRetryToConnect by name on this gameObject, so renaming that
 			// method breaks the retry button.
-			AbstractSingleton<MainManager>.Instance.GetMessagePopup().ShowMessagePopupForJustText(
+			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(
 				string.Empty,
 				GameDB.GetString(100),
 				true,

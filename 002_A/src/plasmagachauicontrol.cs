@@ -235,7 +235,7 @@ public class PlasmaGachaUIControl : AbstractGlobalInstance<PlasmaGachaUIControl>
         {
             MainManager.Instance.SetTouchableButton(this.buttonOpenBox.gameObject, true);
 
-            GameObject obj = MainManager.Instance.commonUIRootAccessor.CreateArrow(true, this.buttonOpenBox.transform, false);
+            GameObject obj = MainManager.Instance.GetCommonGUIControl().CreateArrow(true, this.buttonOpenBox.transform, false);
         }
     }
 
@@ -344,7 +344,7 @@ public class PlasmaGachaUIControl : AbstractGlobalInstance<PlasmaGachaUIControl>
                         AbstractSingleton<GameDB>.Instance.GetString("PLASMA_SMELT_RANGE_OVER"),
                         this.plasmaDoctor.GetDoctorRepairRangeString()
                     );
-                    MainManager.Instance.commonUIRootAccessor.ShowMessageBox(
+                    MainManager.Instance.GetCommonGUIControl().ShowMessageBox(
                         message,
                         false,
                         CommonGUIControl.MessageBox.INFORMATION,
@@ -481,7 +481,7 @@ public class PlasmaGachaUIControl : AbstractGlobalInstance<PlasmaGachaUIControl>
         // touch only shows a message.
         if (State.SELECTED_TARGET_ITEM != this.stateType)
         {
-            MainManager.Instance.commonUIRootAccessor.ShowMessageBox(
+            MainManager.Instance.GetCommonGUIControl().ShowMessageBox(
                 AbstractSingleton<GameDB>.Instance.GetString("COMMON_UI_ERROR_852"),
                 false,
                 CommonGUIControl.MessageBox.INFORMATION,
@@ -644,7 +644,7 @@ public class PlasmaGachaUIControl : AbstractGlobalInstance<PlasmaGachaUIControl>
         }
 
         // Hide progress & Show result popup.
-        MainManager.Instance.commonUIRootAccessor.HideMessageBox(CommonGUIControl.MessageBox.PROGRESS, true);
+        MainManager.Instance.GetCommonGUIControl().HideMessageBox(CommonGUIControl.MessageBox.PROGRESS, true);
 
         AbstractSingleton<Sound>.Instance.PlayEffectSound(null, CONSTANTS.SOUND_POP, 1.0f, 1.0f);
 

@@ -1,0 +1,10 @@
+/// <summary>
+/// Shared game definitions: the main camera's zoom settings that the intro fixes.
+/// </summary>
+public static class Define
+{
+    public enum CameraZoomType
+    {
+        INTRO
+    }
+}
