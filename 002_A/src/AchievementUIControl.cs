@@ -284,7 +284,7 @@ public class AchievementUIControl : AbstractGlobalInstance<AchievementUIControl>
 	{
 		showedMenu = false;	
 		
-		LobbyUIControl uiControl = AbstractGlobalInstance<LobbyUIControl>.GetSingleton();
+		LobbyUIControl uiControl = AbstractGlobalInstance<LobbyUIControl>.GetGlobalInstance();
 		
 		if (uiControl)
 			uiControl.AchievementUIShown(false);

@@ -53,7 +53,7 @@ public class AchievementUIScrollManager : MonoBehaviour
     
     public void TouchGetButton(GameDB.Achievement achievementData)
     {
-        AchievementUIControl ctrl = AbstractGlobalInstance<AchievementUIControl>.GetSingleton();
+        AchievementUIControl ctrl = AbstractGlobalInstance<AchievementUIControl>.GetGlobalInstance();
         if (null != ctrl)
         {
             ctrl.TouchGetButton(achievementData);

@@ -449,7 +449,7 @@ public class ArenaBattleReadyUIControl : MonoBehaviour
         // the object is destroyed.
         if (null == myParameter)
         {
-            LobbyUIControl lobbyUI = AbstractGlobalInstance<LobbyUIControl>.GetInstance();
+            LobbyUIControl lobbyUI = AbstractGlobalInstance<LobbyUIControl>.GetGlobalInstance();
             if (null != lobbyUI)
             {
                 myParameter = lobbyUI.GetAvatar().GetComponent<Parameter>();
@@ -1048,7 +1048,7 @@ public class ArenaBattleReadyUIControl : MonoBehaviour
 	{
         movingBG = false;
 
-		LobbyUIControl lobbyUI = AbstractGlobalInstance<LobbyUIControl>.GetInstance();
+		LobbyUIControl lobbyUI = AbstractGlobalInstance<LobbyUIControl>.GetGlobalInstance();
 		if(lobbyUI)
 		{
 			lobbyUI.ShowFloorName(false);

@@ -244,7 +244,7 @@ public class AttendanceUIControl : MonoBehaviour
 
     public void TouchClose(GameObject sender)
     {
-        LobbyUIControl lobbyUIControl = AbstractGlobalInstance<LobbyUIControl>.Instance;
+        LobbyUIControl lobbyUIControl = AbstractGlobalInstance<LobbyUIControl>.GetGlobalInstance();
         if (null != lobbyUIControl)
             lobbyUIControl.ShowAttendanceUIBody(false);
     }

@@ -40,9 +40,9 @@ public partial class CharacterLogic : AbstractLogic
 			InGameSkillManager inGameSkillManager;
 			// Only the local character's UI skill buttons are reset and filled. A simulated create
 			// or load, or a character that isn't ours, leaves the UI untouched.
-			if (!simulationHowToCreateOrLoad && this.characterInfo.IsMyCharacter() && AbstractGlobalInstance<InGameUIControl>.instance != null)
+			if (!simulationHowToCreateOrLoad && this.characterInfo.IsMyCharacter() && AbstractGlobalInstance<InGameUIControl>.GetGlobalInstance() != null)
 			{
-				inGameSkillManager = AbstractGlobalInstance<InGameUIControl>.instance.SkillManager;
+				inGameSkillManager = AbstractGlobalInstance<InGameUIControl>.GetGlobalInstance().SkillManager;
 			}
 			else
 			{
@@ -208,7 +208,7 @@ public partial class CharacterLogic : AbstractLogic
 			{
 				this._player.level = base.parameter.Level;
 				this.AfterCharacterCreated(this._player.byClass, false, false);
-				(AbstractGlobalInstance<InGameUIControl>.instance as InGameUIControl).SetPlayerLevel((int)this._player.level);
+				(AbstractGlobalInstance<InGameUIControl>.GetGlobalInstance() as InGameUIControl).SetPlayerLevel((int)this._player.level);
 			}
 			this.inventoryBox.UpdateEquipmentSlot();
 		}

@@ -26,7 +26,7 @@ public class CheckMissionCommand : Command
 			Network.Instance.CallbackServerResponse( ( PROTOCOL )_data.Protocol, errorCode );
 			
 			// 로비 UI 리팩토링 추가 부분
-			LobbyUIControl lobbyControl = LobbyUIControl.GetInstance( );
+			LobbyUIControl lobbyControl = LobbyUIControl.GetGlobalInstance();
 			// The lobby may not exist, for example outside the lobby scene, so the refresh is
 			// skipped then.
 			if( null != lobbyControl )

@@ -1351,7 +1351,7 @@ public class CommonGUIControl : UnityEngine.MonoBehaviour
             shopUI = shopObj.GetComponent<ShopUIControl>();
         }
 
-        LobbyUIControl lobbyUI = AbstractGlobalInstance<LobbyUIControl>.GetInstance();
+        LobbyUIControl lobbyUI = AbstractGlobalInstance<LobbyUIControl>.GetGlobalInstance();
 
         if (show)
         {
@@ -1375,7 +1375,7 @@ public class CommonGUIControl : UnityEngine.MonoBehaviour
 
         shopUI.gameObject.SetActive(show);
 
-        PlasmaFusion plasmaFusion = AbstractGlobalInstance<PlasmaFusion>.GetInstance();
+        PlasmaFusion plasmaFusion = AbstractGlobalInstance<PlasmaFusion>.GetGlobalInstance();
         if (plasmaFusion != null)
         {
             // Touch is always enabled again on hide, even if something else had disabled it.
@@ -1410,7 +1410,7 @@ public class CommonGUIControl : UnityEngine.MonoBehaviour
 
         if (show)
         {
-            LobbyUIControl lobbyUI = AbstractGlobalInstance<LobbyUIControl>.GetInstance();
+            LobbyUIControl lobbyUI = AbstractGlobalInstance<LobbyUIControl>.GetGlobalInstance();
             if (null != lobbyUI)
                 lobbyUI.HidePatchNote();
 
@@ -1435,7 +1435,7 @@ public class CommonGUIControl : UnityEngine.MonoBehaviour
             partnerGachaUI.ShowPreparedRewardPartner(show);
         }
 
-        PlasmaFusion plasmaFusion = AbstractGlobalInstance<PlasmaFusion>.GetInstance();
+        PlasmaFusion plasmaFusion = AbstractGlobalInstance<PlasmaFusion>.GetGlobalInstance();
         if (plasmaFusion != null)
         {
             // This runs after ShowCommonShopUI has also set touch, and gives the same result.
@@ -1854,7 +1854,7 @@ public class CommonGUIControl : UnityEngine.MonoBehaviour
         }
         appReviewPopup = null;
 
-        LobbyUIControl lobbyUI = AbstractGlobalInstance<LobbyUIControl>.GetInstance();
+        LobbyUIControl lobbyUI = AbstractGlobalInstance<LobbyUIControl>.GetGlobalInstance();
         if (null != lobbyUI)
         {
             lobbyUI.ShowPatchNote();
@@ -2093,7 +2093,7 @@ public class CommonGUIControl : UnityEngine.MonoBehaviour
     /// </summary>
     public void HideLobbyPatchNote()
     {
-        LobbyUIControl lobbyUIControl = AbstractGlobalInstance<LobbyUIControl>.GetInstance();
+        LobbyUIControl lobbyUIControl = AbstractGlobalInstance<LobbyUIControl>.GetGlobalInstance();
 
         if (null != lobbyUIControl)
         {

@@ -27,7 +27,7 @@ public class CommonUIBottomBtn : AbstractGlobalInstance<CommonUIBottomBtn>
 
 	public void TouchBackButton(GameObject sender)
 	{
-		LobbyUIControl x = AbstractGlobalInstance<LobbyUIControl>.GetActiveInstance();
+		LobbyUIControl x = AbstractGlobalInstance<LobbyUIControl>.GetGlobalInstance();
 		if (null != x)
 		{
 			// Navigation is refused while another lobby panel sits above the top one, so an open
@@ -43,7 +43,7 @@ public class CommonUIBottomBtn : AbstractGlobalInstance<CommonUIBottomBtn>
 
 	public void TouchHomeButton(GameObject sender)
 	{
-		LobbyUIControl x = AbstractGlobalInstance<LobbyUIControl>.GetActiveInstance();
+		LobbyUIControl x = AbstractGlobalInstance<LobbyUIControl>.GetGlobalInstance();
 		if (null != x)
 		{
 			if (!x.IsTopUIPanel())
@@ -54,7 +54,7 @@ public class CommonUIBottomBtn : AbstractGlobalInstance<CommonUIBottomBtn>
 			// Returns the lobby to its player panel before the move to the lobby is requested.
 			x.BackToMyPcPanel();
 		}
-		PlasmaFusionUIControl plasmaFusionUIControl = AbstractGlobalInstance<PlasmaFusionUIControl>.GetActiveInstance();
+		PlasmaFusionUIControl plasmaFusionUIControl = AbstractGlobalInstance<PlasmaFusionUIControl>.GetGlobalInstance();
 		if (null != plasmaFusionUIControl)
 		{
 			// A false result from HideAllUI stops the home action entirely.

@@ -139,7 +139,7 @@ public partial class ControllableObject : MonoBehaviour
 	
 	void Awake()
 	{
-		inGameUi = InGameUIControl.GetInstance();
+		inGameUi = InGameUIControl.GetGlobalInstance();
 		
 		Vector3 center = new Vector3(0f, 0.75f, 0f);
 		float radius = 0.25f;

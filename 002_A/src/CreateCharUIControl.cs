@@ -216,7 +216,7 @@ public class CreateCharUIControl : AbstractTweenGUI<CreateCharUIControl>
 	// 타이틀 이동
 	public void TouchCancleButton(GameObject sender)
 	{
-        AbstractGlobalInstance<CreateCharScene>.GetInstance().RequestChangeScene(GameConstants.TOWN_SCENE_NAME, null);
+        AbstractGlobalInstance<CreateCharScene>.GetGlobalInstance().RequestChangeScene(GameConstants.TOWN_SCENE_NAME, null);
     }
 	
 	// 캐릭터 생성 전송(결과는 NetworkCreateCharacterResult에).

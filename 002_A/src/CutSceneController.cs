@@ -58,7 +58,7 @@ public class CutSceneController : MonoBehaviour
 			yield return new WaitForSeconds(_waitTime);
 		}
 
-		StageObject _stageObject = StageObject.GetInstance();					
+		StageObject _stageObject = StageObject.GetGlobalInstance();					
 		_stageObject.CanvasEnable(false);
 		//cut scene 카메라 활성화 & 카메라 변경.
 		sceneCamera.SetActive (true);
@@ -127,14 +127,14 @@ public class CutSceneController : MonoBehaviour
 		StopCoroutine("PlayBody");
 		Coroutine cor = StartCoroutine("PlayBody");
 		
-		StageObject.GetInstance().NowCutScene(true);
+		StageObject.GetGlobalInstance().NowCutScene(true);
 	}
 
 	private void NotifyFinished()
 	{
 		Logger.Log("CUT END 00");		
 		sceneCamera.SetActive (false);
-		StageObject _stageObject = StageObject.GetInstance();
+		StageObject _stageObject = StageObject.GetGlobalInstance();
 		
 		_stageObject.CanvasEnable(true);
 		if(effectList != null)

@@ -51,7 +51,7 @@ public class Doctor : AbstractLogic
 
 		gameObject.layer = GameDB.Plasma_Doctor.Layer;
 
-		plasmaFusionUIControl = AbstractGlobalInstance<PlasmaFusionUIControl>.GetInstance();
+		plasmaFusionUIControl = AbstractGlobalInstance<PlasmaFusionUIControl>.GetGlobalInstance();
 	}
 
 	void _Awake()
@@ -304,7 +304,7 @@ public class Doctor : AbstractLogic
 		{
 			if (null == plasmaFusionUIControl)
 			{
-				plasmaFusionUIControl = AbstractGlobalInstance<PlasmaFusionUIControl>.GetInstance();
+				plasmaFusionUIControl = AbstractGlobalInstance<PlasmaFusionUIControl>.GetGlobalInstance();
 			}
 
 			plasmaFusionUIControl.SetRequestInfo( plasma_doctor.Position);
@@ -348,7 +348,7 @@ public class Doctor : AbstractLogic
 
 			if (null == plasmaFusionUIControl)
 			{
-				plasmaFusionUIControl = AbstractGlobalInstance<PlasmaFusionUIControl>.GetInstance();
+				plasmaFusionUIControl = AbstractGlobalInstance<PlasmaFusionUIControl>.GetGlobalInstance();
 			}
 
 			plasmaFusionUIControl.SetActiveGUI(a_nClassID.classID, this, ci, fusion);

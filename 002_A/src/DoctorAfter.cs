@@ -114,7 +114,7 @@ public class DoctorAfter : MonoBehaviour {
 	IEnumerator PlayBody()
 	{
 		//이미 열려 있을 수 있는 UI는 우선 닫아 준다.
-		var ui_fusion = AbstractGlobalInstance<PlasmaFusionUIControl>.GetInstance ();
+		var ui_fusion = AbstractGlobalInstance<PlasmaFusionUIControl>.GetGlobalInstance();
 		if( null != ui_fusion )
 		{
 			if(ui_fusion.IsAnyGUIShown())
@@ -129,7 +129,7 @@ public class DoctorAfter : MonoBehaviour {
 			// Set before the first yield so CheckPlays sees this runner as busy for the whole
 			// sequence. It is cleared only at the end of the coroutine.
 			wasTutorialPlayCanceled = true;
-			var bottomBtn = AbstractGlobalInstance<CommonUIBottomBtn>.GetInstance();
+			var bottomBtn = AbstractGlobalInstance<CommonUIBottomBtn>.GetGlobalInstance();
 			if( null != bottomBtn )
 			{
 				// Bottom buttons stay untouchable until the lobby restore at the end. Every branch
@@ -137,7 +137,7 @@ public class DoctorAfter : MonoBehaviour {
 				bottomBtn.SetButtonsTouchable( false );
 			}
 
-			Doctor doctor = AbstractGlobalInstance<PlasmaFusion>.GetInstance().GetDoctor( doctorPosition );
+			Doctor doctor = AbstractGlobalInstance<PlasmaFusion>.GetGlobalInstance().GetDoctor( doctorPosition );
 			if( null != doctor )
 			{
 				doctor.Focus();
@@ -200,7 +200,7 @@ public class DoctorAfter : MonoBehaviour {
 
 					doctor.SetOnlyOnePlayerTurn( null, false );
 
-					var itemUpgradeScene = AbstractGlobalInstance<PlasmaItemUpgradeUIContorl>.GetInstance();
+					var itemUpgradeScene = AbstractGlobalInstance<PlasmaItemUpgradeUIContorl>.GetGlobalInstance();
 					itemUpgradeScene.isTutorialPlaying = true;
 					itemUpgradeScene.SetSelectOnlyItem(tmpItems, new CallbackHandler( gameObject, "TaskItemSelect", false ));
 
@@ -315,7 +315,7 @@ public class DoctorAfter : MonoBehaviour {
 					itemUpgradeScene.ClearTutorial();
 
 					//마지막으로 합성/강화 UI 닫기.
-					AbstractGlobalInstance<PlasmaFusionUIControl>.GetInstance().ClosePopup();
+					AbstractGlobalInstance<PlasmaFusionUIControl>.GetGlobalInstance().ClosePopup();
 					itemUpgradeScene.isTutorialPlaying = false;
 					var ibui_close = itemUpgradeScene.CloseRootUI( false, false, false );
 					// Marks the end of the tagged tutorial section that began at the start of the
@@ -364,7 +364,7 @@ public class DoctorAfter : MonoBehaviour {
 					{
 						doctor.SetOnlyOnePlayerTurn( null, false );
 
-						itemProduceUIControl = AbstractGlobalInstance<PlasmaProduceUIControl>.GetInstance();
+						itemProduceUIControl = AbstractGlobalInstance<PlasmaProduceUIControl>.GetGlobalInstance();
 						itemProduceUIControl.isTutorialPlaying = true;
 						// The produce UI is restricted to its entry at index 0, not to a specific
 						// item.
@@ -394,7 +394,7 @@ public class DoctorAfter : MonoBehaviour {
 					}
 
 					//마지막으로 합성/강화 UI 닫기.
-					AbstractGlobalInstance<PlasmaFusionUIControl>.GetInstance().ClosePopup();
+					AbstractGlobalInstance<PlasmaFusionUIControl>.GetGlobalInstance().ClosePopup();
 					if( null != itemProduceUIControl )
 					{
 						itemProduceUIControl.isTutorialPlaying = false;
@@ -457,7 +457,7 @@ public class DoctorAfter : MonoBehaviour {
 					{
 						doctor.SetOnlyOnePlayerTurn( null, false );
 
-						itemSmeltUIControl = AbstractGlobalInstance<PlasmaSmeltUIControl>.GetInstance();
+						itemSmeltUIControl = AbstractGlobalInstance<PlasmaSmeltUIControl>.GetGlobalInstance();
 						itemSmeltUIControl.isTutorialPlaying = true;
 						itemSmeltUIControl.SetSelectOnlyItem(tutorialItem, new CallbackHandler( gameObject, "SmeltItemSelect", false ));
 
@@ -517,7 +517,7 @@ public class DoctorAfter : MonoBehaviour {
 					}
 
 					//마지막으로 합성/강화/분해 UI 닫기.
-					AbstractGlobalInstance<PlasmaFusionUIControl>.GetInstance().ClosePopup();
+					AbstractGlobalInstance<PlasmaFusionUIControl>.GetGlobalInstance().ClosePopup();
 					if( null != itemSmeltUIControl )
 					{
 						itemSmeltUIControl.isTutorialPlaying = false;
@@ -582,7 +582,7 @@ public class DoctorAfter : MonoBehaviour {
 					{
 						doctor.SetOnlyOnePlayerTurn( null, false );
 
-						itemUpgradeScene = AbstractGlobalInstance<PlasmaPromotionUIControl>.GetInstance();
+						itemUpgradeScene = AbstractGlobalInstance<PlasmaPromotionUIControl>.GetGlobalInstance();
 						itemUpgradeScene.isTutorialPlaying = true;
 						itemUpgradeScene.SetSelectOnlyItem(tmpItems2, new CallbackHandler( gameObject, "TaskItemSelect", false ));
 
@@ -618,7 +618,7 @@ public class DoctorAfter : MonoBehaviour {
 					}
 
 					//마지막으로 합성/강화 UI 닫기.
-					AbstractGlobalInstance<PlasmaFusionUIControl>.GetInstance().ClosePopup();
+					AbstractGlobalInstance<PlasmaFusionUIControl>.GetGlobalInstance().ClosePopup();
 					if( null != itemUpgradeScene )
 					{
 						itemUpgradeScene.isTutorialPlaying = false;
@@ -684,7 +684,7 @@ public class DoctorAfter : MonoBehaviour {
 					{
 						doctor.SetOnlyOnePlayerTurn( null, false );
 
-						itemGachaUIControl = AbstractGlobalInstance<PlasmaGachaUIControl>.GetInstance();
+						itemGachaUIControl = AbstractGlobalInstance<PlasmaGachaUIControl>.GetGlobalInstance();
 						itemGachaUIControl.isTutorialPlaying = true;
 
 						itemGachaUIControl.SetSelectOnlyItem(tutorialItemInstCd, new CallbackHandler( gameObject, "TaskItemSelect", false ));
@@ -722,7 +722,7 @@ public class DoctorAfter : MonoBehaviour {
 					}
 
 					//마지막으로 합성/강화 UI 닫기.
-					AbstractGlobalInstance<PlasmaFusionUIControl>.GetInstance().ClosePopup();
+					AbstractGlobalInstance<PlasmaFusionUIControl>.GetGlobalInstance().ClosePopup();
 					if( null != itemGachaUIControl )
 					{
 						itemGachaUIControl.isTutorialPlaying = false;
@@ -739,7 +739,7 @@ public class DoctorAfter : MonoBehaviour {
 				AbstractSingleton<Logger>.Instance.errorLog(">>>>>>>>>>>>>>>>> can't found doctor data :: " + doctorPosition);
 			}
 
-			var lobbyUIControl = AbstractGlobalInstance<LobbyUIControl>.GetInstance( );
+			var lobbyUIControl = AbstractGlobalInstance<LobbyUIControl>.GetGlobalInstance();
 
 			// The cut-scene state, tutorial objects, skip button and bottom buttons are restored
 			// whether or not the doctor existed.
@@ -747,7 +747,7 @@ public class DoctorAfter : MonoBehaviour {
 			lobbyUIControl.showTutorialUIObjects( false, 0, null, false );
 			lobbyUIControl.RefreshButtonColors(  );
 
-			AbstractGlobalInstance<CommonUITopBar>.GetInstance( ).SetSkippable( false );
+			AbstractGlobalInstance<CommonUITopBar>.GetGlobalInstance().SetSkippable( false );
 
 			if( null != bottomBtn )
 			{

@@ -280,7 +280,7 @@ public class EarthMap : MonoBehaviour
 		if (currentArea == index)
 		{
 			// 동일한 인덱스 선택이면 리스트씬 가서 다른 곳을 선택. 
-			LobbyUIControl lobbyUiController = AbstractGlobalInstance<LobbyUIControl>.GetInstance();
+			LobbyUIControl lobbyUiController = AbstractGlobalInstance<LobbyUIControl>.GetGlobalInstance();
 
 			if (null != lobbyUiController)
 			{

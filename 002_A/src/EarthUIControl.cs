@@ -113,7 +113,7 @@ public class EarthUIControl : MonoBehaviour
                 = this.transform.FindChild("Anchor_return/world").gameObject;
         worldParentButtonObj.SetActive(false);
         
-        newEartMap = AbstractGlobalInstance<NewEarthMap>.getInstance();
+        newEartMap = AbstractGlobalInstance<NewEarthMap>.GetGlobalInstance();
         
         var worldButtonPrefab = ResourceManager.Instance.LoadFromLobbyAssetBundle(CONSTANTS.PREFAB_EARTH_UI_WORLD_BTN, typeof(GameObject), true) as GameObject;
         var worldButtonParent = this.transform.FindChild("Anchor_return/world/List");

@@ -22,12 +22,12 @@ public class FirstFusionLabObject : MonoBehaviour
     {
         if (CheckToPlayIntroLabAfterLogin() == true)
         { // freezing
-            FirstFusionLabObject fflo = AbstractGlobalInstance<PlasmaFusion>.instance.GetComponent<FirstFusionLabObject>();
+            FirstFusionLabObject fflo = AbstractGlobalInstance<PlasmaFusion>.GetGlobalInstance().GetComponent<FirstFusionLabObject>();
 
             if(fflo == null) {
                 // Adds the component on first use so StartScene later finds it;
                 // CheckToPlayIntroLab does not add it and needs this call to have run first.
-                fflo = AbstractGlobalInstance<PlasmaFusion>.instance.gameObject.AddComponent<FirstFusionLabObject>();
+                fflo = AbstractGlobalInstance<PlasmaFusion>.GetGlobalInstance().gameObject.AddComponent<FirstFusionLabObject>();
             }
 
             fflo.Freezing();
@@ -42,7 +42,7 @@ public class FirstFusionLabObject : MonoBehaviour
 	{
 		if(CheckToPlayIntroLabAfterLogin() == true)
 		{
-			FirstFusionLabObject fflo = AbstractGlobalInstance<PlasmaFusion>.instance.GetComponent<FirstFusionLabObject>();
+			FirstFusionLabObject fflo = AbstractGlobalInstance<PlasmaFusion>.GetGlobalInstance().GetComponent<FirstFusionLabObject>();
 			fflo.StartScene();
 			
 			return true;
@@ -68,7 +68,7 @@ public class FirstFusionLabObject : MonoBehaviour
     
     public void Freezing()
     {
-        AbstractGlobalInstance<PlasmaFusion>.instance.SetFreezing(true);
+        AbstractGlobalInstance<PlasmaFusion>.GetGlobalInstance().SetFreezing(true);
     }
 
     public void StartScene()
@@ -79,9 +79,9 @@ public class FirstFusionLabObject : MonoBehaviour
     IEnumerator PlayScene()
     {
         //미니팝업 숨기기
-		AbstractGlobalInstance<CommonUITopBar>.instance.SetActiveMiniPopupAll(false);
-        AbstractGlobalInstance<CommonUITopBar>.instance.SetVisibleTopBarBackButton(false);
-        AbstractGlobalInstance<CommonUIBottomBtn>.instance.SetVisibleLabbitManual(false, false, false, true);
+		AbstractGlobalInstance<CommonUITopBar>.GetGlobalInstance().SetActiveMiniPopupAll(false);
+        AbstractGlobalInstance<CommonUITopBar>.GetGlobalInstance().SetVisibleTopBarBackButton(false);
+        AbstractGlobalInstance<CommonUIBottomBtn>.GetGlobalInstance().SetVisibleLabbitManual(false, false, false, true);
 
         //가데이터
         Player myPlayer = MainManager.GetAnyPlayerInfo(0, Network.Instance.GetMyInfo().uin, Network.Instance.GetMyInfo().nickName, MainManager.GetRaceIndex(Network.Instance.GetMyInfo().race), Network.Instance.GetMyInfo().sex == 1, false);
@@ -140,7 +140,7 @@ public class FirstFusionLabObject : MonoBehaviour
 
         // Freezes fusion input for the rest of the intro; ToLobby does not unfreeze it, so the
         // scene change is left to do so.
-        PlasmaFusion @PF = AbstractGlobalInstance<PlasmaFusion>.instance;
+        PlasmaFusion @PF = AbstractGlobalInstance<PlasmaFusion>.GetGlobalInstance();
         PF.SetFreezing(true);
 
         yield return new WaitForSeconds(3.0f);

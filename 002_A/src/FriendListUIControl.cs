@@ -336,7 +336,7 @@ public class FriendListUIControl : AbstractGlobalInstance< FriendListUIControl >
 			if( result.gachaBox != 0 )
 			{
 				// 관계 메시지와 동시에 가차 다음 데이터 요청.
-				LobbyUIControl.GetInstance().TouchItemRegister();
+				LobbyUIControl.GetGlobalInstance().TouchItemRegister();
 			}			
 		}
 			
@@ -665,7 +665,7 @@ public class FriendListUIControl : AbstractGlobalInstance< FriendListUIControl >
 	public void EndMovingBGForHide()
 	{
 		isPlayingTweenAnimation = false;
-		var lobby = LobbyUIControl.GetInstance();
+		var lobby = LobbyUIControl.GetGlobalInstance();
 		if( lobby ) lobby.ShowFriendList( true );
 	}
 	

@@ -103,7 +103,7 @@ public class GamePlatform : MonoBehaviour
 
 	public void SetLoadingProgress(string progress)
 	{
-		var sceneIntro = AbstractGlobalInstance<SceneIntro>.GetInstance();
+		var sceneIntro = AbstractGlobalInstance<SceneIntro>.GetGlobalInstance();
 
 		if (sceneIntro != null)
 		{
@@ -117,7 +117,7 @@ public class GamePlatform : MonoBehaviour
 
 	public void SetLoadingProgressRatio(int ratio)
 	{
-		var sceneIntro = AbstractGlobalInstance<SceneIntro>.GetInstance();
+		var sceneIntro = AbstractGlobalInstance<SceneIntro>.GetGlobalInstance();
 
 		if (sceneIntro != null)
 		{
@@ -365,7 +365,7 @@ public class GamePlatform : MonoBehaviour
         // Stage info is reset before the intro or lobby is entered, so a re-login starts from
         // fresh server state.
         Network.Instance.ResetAllStageInfo(true);
-        var sceneIntro = AbstractGlobalInstance<SceneIntro>.GetInstance();
+        var sceneIntro = AbstractGlobalInstance<SceneIntro>.GetGlobalInstance();
 
         if (sceneIntro != null)
         {
@@ -423,7 +423,7 @@ public class GamePlatform : MonoBehaviour
         {
             // On failure, the intro scene reloads the first stage. Elsewhere the failure is only
             // reported.
-            var sceneIntro = AbstractGlobalInstance<SceneIntro>.GetInstance();
+            var sceneIntro = AbstractGlobalInstance<SceneIntro>.GetGlobalInstance();
             if (sceneIntro != null)
             {
                 MainManager.Instance.LoadFirstStage();
@@ -883,7 +883,7 @@ public class GamePlatform : MonoBehaviour
                                                              false
                                                             );
 
-                SettingUIControl settingUIControl = AbstractGlobalInstance<SettingUIControl>.GetInstance();
+                SettingUIControl settingUIControl = AbstractGlobalInstance<SettingUIControl>.GetGlobalInstance();
                 if (settingUIControl != null)
                 {
                     // Link failure resets the settings UI, which may not exist if the popup was
@@ -1124,7 +1124,7 @@ public class GamePlatform : MonoBehaviour
         }
         else
         {
-            AbstractGlobalInstance<SettingUIControl>.GetInstance().CancelAccountLink();
+            AbstractGlobalInstance<SettingUIControl>.GetGlobalInstance().CancelAccountLink();
         }
     }
 

@@ -632,7 +632,7 @@ public class HomeUIControl : MonoBehaviour
 
     public void TouchChatButton(GameObject sender)
     {
-        AbstractGlobalInstance<LobbyUIControl>.GetInstance().OpenChatUIControl(true);
+        AbstractGlobalInstance<LobbyUIControl>.GetGlobalInstance().OpenChatUIControl(true);
     }
 
     public void SetOneLineChat(string one_line_chat, int chat_master_id, string gamedb_s_class = "")

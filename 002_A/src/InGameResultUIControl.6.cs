@@ -23,7 +23,7 @@ public partial class InGameResultUIControl : MonoBehaviour {
 		else			
 		{
 			c273fe075b9e49a31d9fcd004a6ac8a66 = true;
-			AbstractGlobalInstance<InGameUIControl>.Instance.CloseStage(cdd5e8a2caf96bea9acb608296f320344);
+			AbstractGlobalInstance<InGameUIControl>.GetGlobalInstance().CloseStage(cdd5e8a2caf96bea9acb608296f320344);
 		}
 	}
 

@@ -149,7 +149,7 @@ public partial class InGameResultUIControl : MonoBehaviour
 					if(go != null)
 					{
 						var cameraComponent = GameObject.Find(CONSTANTS.SCENE_CAMERA_WORLD).GetComponent<Camera>();
-						var uiCameraComponent = InGameUIControl.Instance.transform.FindChild(CONSTANTS.OBJECT_ROOT_CAMERA_UI_NGUI).GetComponent<Camera>();
+						var uiCameraComponent = InGameUIControl.GetGlobalInstance().transform.FindChild(CONSTANTS.OBJECT_ROOT_CAMERA_UI_NGUI).GetComponent<Camera>();
 
 						// https://docs.unity3d.com/ScriptReference/Camera.WorldToViewportPoint.html
 						// world에서 viewport로 반환

@@ -182,9 +182,9 @@ public partial class InGameResultUIControl : MonoBehaviour
 		
 		// 특수 장면 출력 체크
 		if (	
-			SceneDialogue.CanShowSpecialEvent(StageObject.GetInstance().mapID, 1) ||
-			SceneDialogue.CanShowSpecialEvent(StageObject.GetInstance().mapID, 2) ||
-			SceneDialogue.CanShowSpecialEvent(StageObject.GetInstance().mapID, 3)
+			SceneDialogue.CanShowSpecialEvent(StageObject.GetGlobalInstance().mapID, 1) ||
+			SceneDialogue.CanShowSpecialEvent(StageObject.GetGlobalInstance().mapID, 2) ||
+			SceneDialogue.CanShowSpecialEvent(StageObject.GetGlobalInstance().mapID, 3)
 		)
 		{
 			IsGainDoctor			= true;
@@ -249,7 +249,7 @@ public partial class InGameResultUIControl : MonoBehaviour
 			Dictionary<string, int> datas = new Dictionary<string, int>();
 			bool findResult;
 			GameDB.Maps mapData;
-			findResult = AbstractSingleton<GameDB>.Instance.MapList(StageObject.GetInstance().mapID, out mapData);
+			findResult = AbstractSingleton<GameDB>.Instance.MapList(StageObject.GetGlobalInstance().mapID, out mapData);
 			_goldValues = new string[3];
 			//보상 S 점수 계산
 			for (int index = 0; index < _goldValues.Length; index++)

@@ -8,7 +8,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
         Logger.Instance.AddLog("InGameUIControl.Init:" + "");
 
         // ステージオブジェクトを取得する
-        stageObject = StageObject.Instance;
+        stageObject = StageObject.GetGlobalInstance();
         // コンポーネント取得
         SkillManager = GetComponentInChildren<InGameSkillManager>();
         propMessagePopupManager = GetComponentInChildren<InGameUIPropMessagePopupManager>();

@@ -45,7 +45,7 @@ public class IntroFusionStageObject : ScenarioStage
 
     public override bool StartStage()
     {
-        InGameUIControl.GetInstance().ChangeUIStateIfAvailable(
+        InGameUIControl.GetGlobalInstance().ChangeUIStateIfAvailable(
             (InGameUIControl.UI_STATE)SCENARIO.INTRO_FUSION_INIT_UI_STATE);
 
         // The return value tells the caller whether required items must be verified.
@@ -150,9 +150,9 @@ public class IntroFusionStageObject : ScenarioStage
 
     private IEnumerator IntroSceneJackMoving()
     {
-        StageObject       stage_obj          = StageObject.GetInstance();
+        StageObject       stage_obj          = StageObject.GetGlobalInstance();
         AbstractLogic     my_logic           = stage_obj.GetMyPlayer();
-        InGameUIControl   ingame_ui_control  = InGameUIControl.GetInstance();
+        InGameUIControl   ingame_ui_control  = InGameUIControl.GetGlobalInstance();
 
         InventoryBox.LoadInventoryBox(my_logic.gameObject, SCENARIO.INTRO_FUSION_LOAD_INVENTORY_INDEX,
                                       SCENARIO.INTRO_FUSION_LOAD_INVENTORY_MAX_SLOT,

@@ -24,10 +24,10 @@ public class IntroLabObject : MonoBehaviour
 			{
 				// The component is reused if it is already attached, so repeated calls do not
 				// stack copies of IntroLabObject.
-				IntroLabObject introLabObj = PlasmaFusion.Instance.GetComponent<IntroLabObject>();
+				IntroLabObject introLabObj = PlasmaFusion.GetGlobalInstance().GetComponent<IntroLabObject>();
 				if( introLabObj == null )
 				{
-					introLabObj = PlasmaFusion.Instance.gameObject.AddComponent<IntroLabObject>();
+					introLabObj = PlasmaFusion.GetGlobalInstance().gameObject.AddComponent<IntroLabObject>();
 				}
 
 				introLabObj.Init();
@@ -52,12 +52,12 @@ public class IntroLabObject : MonoBehaviour
 		{
 			if( CheckToPlayIntroLabAfterLogin() == true )
 			{
-				PlasmaFusion inst = PlasmaFusion.Instance;
+				PlasmaFusion inst = PlasmaFusion.GetGlobalInstance();
 				if( inst != null )
 				{
 					// This only starts the scene when Create has already attached the component.
 					// If it is missing, this returns false without creating one.
-					IntroLabObject introLabObj = PlasmaFusion.Instance.GetComponent<IntroLabObject>();
+					IntroLabObject introLabObj = PlasmaFusion.GetGlobalInstance().GetComponent<IntroLabObject>();
 					if( introLabObj != null )
 					{
 						introLabObj.StartScene();
@@ -90,7 +90,7 @@ public class IntroLabObject : MonoBehaviour
 	//------------------------------------------------------------------------------
 	public void Init()
 	{
-		PlasmaFusion.Instance.SetIntroStageObject( true );
+		PlasmaFusion.GetGlobalInstance().SetIntroStageObject( true );
 	}
 
 
@@ -108,7 +108,7 @@ public class IntroLabObject : MonoBehaviour
 		CommonUITopBar.Instance.Show( false );
 		CommonUITopBar.Instance.ShowBackBtn( false );
 
-		CommonUIBottomBtn.Instance.Show( false,
+		CommonUIBottomBtn.GetGlobalInstance().Show( false,
 										 false,
 										 false,
 										 false );
@@ -247,7 +247,7 @@ public class IntroLabObject : MonoBehaviour
 			loadingChar.SetActive(false);
 			joinChar.SetActive(false);
 
-			AbstractGlobalInstance<LobbyUIControl>.Instance.ShowScene(LobbyUIControl.SceneType.LOBBY_CHARACTER_EDIT, false, false);
+			AbstractGlobalInstance<LobbyUIControl>.GetGlobalInstance().ShowScene(LobbyUIControl.SceneType.LOBBY_CHARACTER_EDIT, false, false);
 			firstCharSelectUIControl.ShowClassSelection(false, m_ObjEarthMasterRoot, m_Chars);
 			firstCharSelectUIControl.IntroSetData(loadPlayer, joinChar, true, true);
 
@@ -274,7 +274,7 @@ public class IntroLabObject : MonoBehaviour
 			// intro layers again for the closing walk.
 			InventoryBox.SetLayer(joinChar, LayerMask.NameToLayer("Intro"), LayerMask.NameToLayer("Intro_Front"), LayerMask.NameToLayer("IntroShadow"), LayerMask.NameToLayer("IntroHalo"));
 
-			AbstractGlobalInstance<LobbyUIControl>.Instance.ShowScene(LobbyUIControl.SceneType.LOBBY_MAIN, true, true);
+			AbstractGlobalInstance<LobbyUIControl>.GetGlobalInstance().ShowScene(LobbyUIControl.SceneType.LOBBY_MAIN, true, true);
 		}
 
         ActionObject.SetActionResult ret3 = loadingChar.GetComponent<ActionObject>().SetAction(ActionIndex.WALK,

@@ -140,7 +140,7 @@ public class IntroStageObject : ScenarioStage {
         }
 
         //ここでUIタイプを決定します
-        AbstractGlobalInstance<InGameUIControl>.Instance.SetUIState
+        AbstractGlobalInstance<InGameUIControl>.GetGlobalInstance().SetUIState
         (
             InGameUIControl.UI_STATE.STORY
         );
@@ -248,7 +248,7 @@ public class IntroStageObject : ScenarioStage {
 
         NetworkObject targetNetworkObject = Network.Instance.FindObject(NUID.Create((int)NPCID.Guard));
 
-        InGameUIControl inGameUIControl = AbstractGlobalInstance<InGameUIControl>.Instance;
+        InGameUIControl inGameUIControl = AbstractGlobalInstance<InGameUIControl>.GetGlobalInstance();
 
         inGameUIControl.SetUIState(InGameUIControl.UI_STATE.STORY);
 

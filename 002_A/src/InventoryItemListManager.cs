@@ -276,7 +276,7 @@ public class InventoryItemListManager : MonoBehaviour {
 
 		if (itemParent.isAddSlot)
 		{
-			AbstractGlobalInstance<InventoryUIControl>.GetInstance().TouchInventoryAddSlot();
+			AbstractGlobalInstance<InventoryUIControl>.GetGlobalInstance().TouchInventoryAddSlot();
 			return;
 		}
 
@@ -284,7 +284,7 @@ public class InventoryItemListManager : MonoBehaviour {
 		if (commonItem == null) {
 			return;
 		}
-		AbstractGlobalInstance<InventoryUIControl>.GetInstance().TouchInventoryItem(commonItem, sender);
+		AbstractGlobalInstance<InventoryUIControl>.GetGlobalInstance().TouchInventoryItem(commonItem, sender);
 	}
 	
 	

@@ -94,7 +94,7 @@ public class InventoryPartnerSlot : MonoBehaviour {
 			//client code
 			((Component)spStatus).gameObject.SetActive((pPlayerInfo.status == PartnerStatus.INITIAL_PARTNER_BUSY)?(true):(false));
 
-			LobbyUIControl lobbyControl = AbstractGlobalInstance<LobbyUIControl>.GetInstance();
+			LobbyUIControl lobbyControl = AbstractGlobalInstance<LobbyUIControl>.GetGlobalInstance();
 			if( lobbyControl )
 				lobbyControl.RefreshFreindList();
 		}

@@ -329,7 +329,7 @@ public class InventoryPopupSkillInfoUI : MonoBehaviour {
 	}
 
 	public void TouchClose(GameObject sender) {
-		bool isClose = InventoryUIControl.GetInstance().CloseRightPopup();
+		bool isClose = InventoryUIControl.GetGlobalInstance().CloseRightPopup();
 
 		if(TargetPlayer != null) {
 			// Clears the learning list on close, which feeds the new-skill markers.
@@ -344,7 +344,7 @@ public class InventoryPopupSkillInfoUI : MonoBehaviour {
 	/// </summary>
 	void RestoreCharacterAnimation() {
 		StopCoroutine("PlaySkillAnimation");
-		InventoryUIControl instance = InventoryUIControl.GetInstance ();
+		InventoryUIControl instance = InventoryUIControl.GetGlobalInstance();
 		if (instance != null) {
 			GameObject myPlayer = instance.MyPlayer;
 			if (myPlayer != null) {
@@ -375,11 +375,11 @@ public class InventoryPopupSkillInfoUI : MonoBehaviour {
 
 	void RefreshSkillData(object value = null) {
 		SetData(TargetPlayer);
-		InventoryUIControl.GetInstance().RefreshGoldStone(true);
+		InventoryUIControl.GetGlobalInstance().RefreshGoldStone(true);
 	}
 
 	IEnumerator PlaySkillAnimation(int skillID) {
-		GameObject targetPlayer = InventoryUIControl.GetInstance().MyPlayer;
+		GameObject targetPlayer = InventoryUIControl.GetGlobalInstance().MyPlayer;
 		if(null != targetPlayer && targetPlayer.activeInHierarchy) {
 			targetPlayer.GetComponent<AbstractLogic>().SetActivateOverrideAnimation(true);
 			ActionIndex action = targetPlayer.GetComponent<ActionObject>().GetActionIndex(skillID);

@@ -170,7 +170,7 @@ public class InventoryUIControl : AbstractGlobalInstance<InventoryUIControl>
 
         itemListManager = this.transform.FindChild("ItemList").GetComponent<InventoryItemListManager>();
 
-        lobbyUIControl = AbstractGlobalInstance<LobbyUIControl>.GetInstance();
+        lobbyUIControl = AbstractGlobalInstance<LobbyUIControl>.GetGlobalInstance();
     }
 
     void CreateEquipmentItemSlots()

@@ -164,7 +164,7 @@ public class ItemDetailPopupUIControl : MonoBehaviour
     /// <param name="sender">GameObject of Sender(param(output))</param>
     public void TouchClose(GameObject sender)
     {
-        var invenUI = AbstractGlobalInstance<InventoryUIControl>.GetInstance();
+        var invenUI = AbstractGlobalInstance<InventoryUIControl>.GetGlobalInstance();
         if (null != invenUI)
         {
             if (invenUI.gameObject.activeInHierarchy)
@@ -185,7 +185,7 @@ public class ItemDetailPopupUIControl : MonoBehaviour
         // moved, so the popup closes instead of redrawing.
         if (equipItem.itemid == 0)
         {
-            AbstractGlobalInstance<InventoryUIControl>.GetInstance().TouchEquipmentDetailCloseButton(closeButton.gameObject);
+            AbstractGlobalInstance<InventoryUIControl>.GetGlobalInstance().TouchEquipmentDetailCloseButton(closeButton.gameObject);
             return;
         }
 
@@ -1115,7 +1115,7 @@ public class ItemDetailPopupUIControl : MonoBehaviour
 
     public void TouchSmelt(GameObject sender)
     {
-        LobbyUIControl lobbyUI = AbstractGlobalInstance<LobbyUIControl>.GetInstance();
+        LobbyUIControl lobbyUI = AbstractGlobalInstance<LobbyUIControl>.GetGlobalInstance();
         if (null != lobbyUI)
         {
             lobbyUI.EnterPlasmaEnhanceUI(true, doctorID, equipmentItem);
@@ -1128,7 +1128,7 @@ public class ItemDetailPopupUIControl : MonoBehaviour
 
     public void TouchGacha(GameObject sender)
     {
-        LobbyUIControl lobbyUI = AbstractGlobalInstance<LobbyUIControl>.GetInstance();
+        LobbyUIControl lobbyUI = AbstractGlobalInstance<LobbyUIControl>.GetGlobalInstance();
         if (null != lobbyUI)
         {
             lobbyUI.EnterPlasmaEnhanceUI(true, doctorID, equipmentItem, true);
@@ -1141,7 +1141,7 @@ public class ItemDetailPopupUIControl : MonoBehaviour
 
     public void TouchUpgrade(GameObject sender)
     {
-        LobbyUIControl lobbyUI = AbstractGlobalInstance<LobbyUIControl>.GetInstance();
+        LobbyUIControl lobbyUI = AbstractGlobalInstance<LobbyUIControl>.GetGlobalInstance();
         if (null != lobbyUI)
         {
             lobbyUI.EnterPlasmaEnhanceUI(false, doctorID, equipmentItem);
@@ -1154,7 +1154,7 @@ public class ItemDetailPopupUIControl : MonoBehaviour
 
     public void TouchPromotion(GameObject sender)
     {
-        LobbyUIControl lobbyUI = AbstractGlobalInstance<LobbyUIControl>.GetInstance();
+        LobbyUIControl lobbyUI = AbstractGlobalInstance<LobbyUIControl>.GetGlobalInstance();
         if (null != lobbyUI)
         {
             lobbyUI.EnterPlasmaEnhanceUI(false, doctorID, equipmentItem, true);
@@ -1171,7 +1171,7 @@ public class ItemDetailPopupUIControl : MonoBehaviour
 
         AbstractSingleton<Sound>.Instance.PlayEffectSound(null, CONSTANTS.SOUND_UNEQUIP, 1.0f, Sound.CROSS_FADE_TIME_FOR_EFFECT);
 
-        AbstractGlobalInstance<InventoryUIControl>.GetInstance().TouchEquipmentDetailCloseButton(closeButton.gameObject);
+        AbstractGlobalInstance<InventoryUIControl>.GetGlobalInstance().TouchEquipmentDetailCloseButton(closeButton.gameObject);
     }
 
     public void TouchPutOnButton(GameObject sender)
@@ -1179,7 +1179,7 @@ public class ItemDetailPopupUIControl : MonoBehaviour
         if(currentItemData.I_Type2 == (int)GameDB.ITEM_TYPE_2.EQUIP || currentItemData.I_Type2 == ( int )GameDB.ITEM_TYPE_2.RELATED)
         {
             Player myInfo = Network.Instance.GetMyInfo();
-            CommonItem armorItem = AbstractGlobalInstance<InventoryUIControl>.GetInstance().equipmentItemSlot[ ( int )ItemConstants.PC_EQUIPMENT_POSITION.ARMOR ].GetData();
+            CommonItem armorItem = AbstractGlobalInstance<InventoryUIControl>.GetGlobalInstance().equipmentItemSlot[ ( int )ItemConstants.PC_EQUIPMENT_POSITION.ARMOR ].GetData();
 
             byte robotWeaponSlot = armorItem.slot;
 
@@ -1196,11 +1196,11 @@ public class ItemDetailPopupUIControl : MonoBehaviour
             Network.Instance.SendItemEquip(equipmentItem);
 
             closeButton.name = "BackgroundButton";
-            AbstractGlobalInstance<InventoryUIControl>.GetInstance().TouchEquipmentDetailCloseButton(closeButton.gameObject);
+            AbstractGlobalInstance<InventoryUIControl>.GetGlobalInstance().TouchEquipmentDetailCloseButton(closeButton.gameObject);
         }
         
         AbstractSingleton<Sound>.Instance.PlayEffectSound(null, CONSTANTS.SOUND_EQUIP, 1.0f, Sound.CROSS_FADE_TIME_FOR_EFFECT);
-        AbstractGlobalInstance<InventoryUIControl>.GetInstance().ItemPopupRefresh();
+        AbstractGlobalInstance<InventoryUIControl>.GetGlobalInstance().ItemPopupRefresh();
     }
 
     public void TouchSellButton(GameObject sender)
@@ -1224,7 +1224,7 @@ public class ItemDetailPopupUIControl : MonoBehaviour
 
             Network.Instance.SendItemSell(sellingList);
 
-            AbstractGlobalInstance<InventoryUIControl>.GetInstance().TouchEquipmentDetailCloseButton(closeButton.gameObject);
+            AbstractGlobalInstance<InventoryUIControl>.GetGlobalInstance().TouchEquipmentDetailCloseButton(closeButton.gameObject);
         }
     }
 

@@ -153,7 +153,7 @@ public class ItemOrPartnerScrollLine : MonoBehaviour
 			return;
 		}
 
-		ItemOrPartnerInfoUI popup = AbstractGlobalInstance<ItemOrPartnerInfoUI>.Get();
+		ItemOrPartnerInfoUI popup = AbstractGlobalInstance<ItemOrPartnerInfoUI>.GetGlobalInstance();
 		if (null != popup) {
 			if (isShop) {
 				GameDB.ShopPackage data = shopItemData [slot];

@@ -64,7 +64,7 @@ public class LimitedSalePopupUIControl : MonoBehaviour
 	{
 		Debug.Log("LimitedSalePopupControl:TouchProduct");
 		
-		LobbyUIControl ctl = AbstractGlobalInstance<LobbyUIControl>.GetInstance();
+		LobbyUIControl ctl = AbstractGlobalInstance<LobbyUIControl>.GetGlobalInstance();
 		if(null != ctl)
 		{
 			ctl.ShowLimitedSalePopup(false,false);
@@ -73,7 +73,7 @@ public class LimitedSalePopupUIControl : MonoBehaviour
 
 	public void TouchCloseButton()
 	{
-		LobbyUIControl ctl = AbstractGlobalInstance<LobbyUIControl>.GetInstance();
+		LobbyUIControl ctl = AbstractGlobalInstance<LobbyUIControl>.GetGlobalInstance();
 		if(null != ctl)
 		{
 			ctl.ShowLimitedSalePopup(false,false);

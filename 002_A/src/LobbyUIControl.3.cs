@@ -325,7 +325,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 	public void NowCutScene(bool on)
 	{
 		nowCutScene = on;
-		AbstractGlobalInstance<PlasmaFusion>.GetInstance().EnableTouch(on == false);
+		AbstractGlobalInstance<PlasmaFusion>.GetGlobalInstance().EnableTouch(on == false);
 		if (on == false && SceneType.CutScene == cefbb214ce76235d6dc8c189574025465)
 		{
 			c98e10a7def6adac529cd151ed4c3b488.gameObject.SetActive(false);
@@ -334,7 +334,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 	
 	public void ShowTopBar(bool show = true)
 	{
-		AbstractGlobalInstance<CommonUITopBar>.GetInstance().ShowTopBar(show);
+		AbstractGlobalInstance<CommonUITopBar>.GetGlobalInstance().ShowTopBar(show);
 	}
 	
 	private void ChangeLabCutScene()

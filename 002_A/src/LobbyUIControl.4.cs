@@ -54,9 +54,9 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
 		}
 
 		// Touch is enabled only when the lobby flag equals MENU_BUTTON_SE.
-		PlasmaFusion.Instance.EnableTouch((isFriendLobby ? 1 : 0) == (int)Constants.MENU_BUTTON_SE);
-		PlasmaFusion.Instance.ProcActiveBottomUI(isFriendLobby);
-		CommonUIBottomBtn.Instance.ProcChangeBottomUI((_isInbox != 0), (_isBattle != 0), (_isBotTomUI != 0), (_isTopAndBotTomUI != 0));
+		PlasmaFusion.GetGlobalInstance().EnableTouch((isFriendLobby ? 1 : 0) == (int)Constants.MENU_BUTTON_SE);
+		PlasmaFusion.GetGlobalInstance().ProcActiveBottomUI(isFriendLobby);
+		CommonUIBottomBtn.GetGlobalInstance().ProcChangeBottomUI((_isInbox != 0), (_isBattle != 0), (_isBotTomUI != 0), (_isTopAndBotTomUI != 0));
 		c98e10a7def6adac529cd151ed4c3b488.gameObject.SetActive(Constants.MENU_BUTTON_SE != 0);
 	
 		// A value of 0 or _any means no doctor is pending.
@@ -67,8 +67,8 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
 			
 			// FindDoctor's result is used without a null check, so the id must belong to a doctor
 			// that exists.
-			Doctor doc = PlasmaFusion.Instance.FindDoctor(cf067f7fb5be2c9e55d5b73f977cd2ca1);
-			PlasmaFusion.Instance.HideDoctorNameTag();
+			Doctor doc = PlasmaFusion.GetGlobalInstance().FindDoctor(cf067f7fb5be2c9e55d5b73f977cd2ca1);
+			PlasmaFusion.GetGlobalInstance().HideDoctorNameTag();
 			
 			doc.Touch(c7696b7a07945a70bbff63322b3a043d3, (Constants.USE_MAIN_SCREEN != 0));
 			
@@ -80,7 +80,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
 		else
 		{
 			c98e10a7def6adac529cd151ed4c3b488.UseMainScreen(Constants.MENU_BUTTON_CHANGEGO == Constants.MENU_BUTTON_CHANGEGO);
-			PlasmaFusion.Instance.ShowDoctorNameTag();
+			PlasmaFusion.GetGlobalInstance().ShowDoctorNameTag();
 		}
 	}
 	
@@ -230,7 +230,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
 		// Only the player's own lobby refreshes the inventory controller.
 		if ( !isFriendLobby )// 자신의 로비
 		{
-			InventoryUIControl ctrl = AbstractGlobalInstance<InventoryUIControl>.Instance;
+			InventoryUIControl ctrl = AbstractGlobalInstance<InventoryUIControl>.GetGlobalInstance();
 			if ( null != ctrl )
 			{
 				ctrl.RefreshPlayerInfo();

@@ -50,9 +50,9 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 		}
 		else {
 			//error
-			AbstractGlobalInstance<CommonUITopBar>.GetInstance().ShowTopBarCurrency(0, 0, 0, 0);
+			AbstractGlobalInstance<CommonUITopBar>.GetGlobalInstance().ShowTopBarCurrency(0, 0, 0, 0);
 			// Without a login or a grid node, the top bar shows zeros instead of stale values.
-			AbstractGlobalInstance<CommonUITopBar>.GetInstance().SetTopBarTicket(0);
+			AbstractGlobalInstance<CommonUITopBar>.GetGlobalInstance().SetTopBarTicket(0);
 		}
 	}
 	
@@ -89,10 +89,10 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 	{
 		// header
 		Player player = Network.Instance.GetMyInfo();
-		AbstractGlobalInstance<CommonUITopBar>.GetInstance().ShowTopBarCurrency(player.gold, player.cash, player.heart, player.PEB);
+		AbstractGlobalInstance<CommonUITopBar>.GetGlobalInstance().ShowTopBarCurrency(player.gold, player.cash, player.heart, player.PEB);
 		// The ticket count is updated only when asked for, so callers can refresh currency without
 		// touching the ticket display.
-		if( withTicket == true ) AbstractGlobalInstance<CommonUITopBar>.GetInstance().SetTopBarTicket(player.ticket);
+		if( withTicket == true ) AbstractGlobalInstance<CommonUITopBar>.GetGlobalInstance().SetTopBarTicket(player.ticket);
 	}
 	
 	private GameObject GetPlayer()

@@ -7,7 +7,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
 		// The float casts keep the aspect ratio fractional. Integer division would turn 1920/1080
 		// into 1, but as floats it is about 1.78, which is then compared with
 		// UI_BORDER_ASPECT_RATIO.
-		CommonUIBottomBtn.Instance.ShowUpButton( Network.Instance.IsNowPushNotiChance(),
+		CommonUIBottomBtn.GetGlobalInstance().ShowUpButton( Network.Instance.IsNowPushNotiChance(),
 		                                         Network.Instance.AfterBattleToBeDone,
 		                                         (float)Screen.width / (float)Screen.height > PlasmaFusion.UI_BORDER_ASPECT_RATIO,
 		                                         nowCutScene ) ;
@@ -167,11 +167,11 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
 		// On the title scene, only the two checks above apply.
 		if ( Application.loadedLevelName == "TitleScene" ) return true ;
 
-		PlasmaFusion pm = AbstractGlobalInstance<PlasmaFusion>.Instance ;
+		PlasmaFusion pm = AbstractGlobalInstance<PlasmaFusion>.GetGlobalInstance() ;
 
 		if ( pm != null && pm.currentScene == PlasmaFusion.Scene.LOBBY_SCENE )
 		{
-			PlasmaFusionUIControl pf = AbstractGlobalInstance<PlasmaFusionUIControl>.Instance ;
+			PlasmaFusionUIControl pf = AbstractGlobalInstance<PlasmaFusionUIControl>.GetGlobalInstance() ;
 
 			if ( pf != null )
 				return pf.IsAnyGUIShown() == false ;

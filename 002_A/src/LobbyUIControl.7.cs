@@ -40,16 +40,16 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
 				// vertical; for example dx 40 with dy 10 qualifies, dy 14 does not.
 				if (vector2.x - this.cf4dde9374ab7f1aac33694293539f8c5.x > currentPos && Mathf.Abs(vector2.x - this.cf4dde9374ab7f1aac33694293539f8c5.x) > Mathf.Abs(vector2.y - this.cf4dde9374ab7f1aac33694293539f8c5.y) * 3f) {
 					this.c3c99530f24fec48f527d975dc7b63066 = LobbyUIControl.ScreenState.LEAVING;
-					this.c5ac3c23d403b7426bc647a3f9bd7d2a4 = AbstractGlobalInstance<PlasmaFusion>.Instance;
+					this.c5ac3c23d403b7426bc647a3f9bd7d2a4 = AbstractGlobalInstance<PlasmaFusion>.GetGlobalInstance();
 					this.c5ac3c23d403b7426bc647a3f9bd7d2a4.AdVelocityForMax(PlasmaFusion.SceneType.BATTLE);
 				}
 			} else if (this.cefbb214ce76235d6dc8c189574025465 == LobbyUIControl.SceneType.MONITOR && this.cf4dde9374ab7f1aac33694293539f8c5.x - vector2.x > currentPos && Mathf.Abs(vector2.x - this.cf4dde9374ab7f1aac33694293539f8c5.x) > Mathf.Abs(vector2.y - this.cf4dde9374ab7f1aac33694293539f8c5.y) * 3f) {
 				this.c3c99530f24fec48f527d975dc7b63066 = LobbyUIControl.ScreenState.LEAVING;
-				this.c5ac3c23d403b7426bc647a3f9bd7d2a4 = AbstractGlobalInstance<PlasmaFusion>.Instance;
+				this.c5ac3c23d403b7426bc647a3f9bd7d2a4 = AbstractGlobalInstance<PlasmaFusion>.GetGlobalInstance();
 				this.c5ac3c23d403b7426bc647a3f9bd7d2a4.AdVelocityForMax(PlasmaFusion.SceneType.PREP);
 				// This branch is only entered for MONITOR, so this test is never true here.
 				if (this.cefbb214ce76235d6dc8c189574025465 == LobbyUIControl.SceneType.BATTLE) {
-					AbstractGlobalInstance<PlasmaFusion>.Instance.HideDoctorNameTag();
+					AbstractGlobalInstance<PlasmaFusion>.GetGlobalInstance().HideDoctorNameTag();
 				}
 			}
 		} else if (this.c3c99530f24fec48f527d975dc7b63066 == LobbyUIControl.ScreenState.ON_TARGET) {
@@ -177,7 +177,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
 			}
 			// This branch is only entered for MONITOR, so this test is never true here.
 			if (this.cefbb214ce76235d6dc8c189574025465 == LobbyUIControl.SceneType.BATTLE) {
-				AbstractGlobalInstance<PlasmaFusion>.Instance.ShowDoctorNameTag();
+				AbstractGlobalInstance<PlasmaFusion>.GetGlobalInstance().ShowDoctorNameTag();
 			}
 		}
 		// Reached when a release triggers no action; false is passed here, while true is passed

@@ -67,11 +67,11 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 
 		// While the fusion scene is active in the lobby the key is always consumed here, even when
 		// its UI instance is null, so later panels never see it.
-		PlasmaFusion plasmaFusion = PlasmaFusion.instance;
+		PlasmaFusion plasmaFusion = PlasmaFusion.GetGlobalInstance();
 		if( null != plasmaFusion &&
 			PlasmaFusion.Scene.LOBBY == plasmaFusion.currentScene )
 		{
-			PlasmaFusionUIControl ui = PlasmaFusionUIControl.instance;
+			PlasmaFusionUIControl ui = PlasmaFusionUIControl.GetGlobalInstance();
 			if( null != ui )
 			{
                 // The return value is not used; the key counts as handled either way.

@@ -302,7 +302,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
         // refreshed on every call.
         if (!isFirstSetOwnerPlayer)
         {
-            var plasmaFusion = AbstractGlobalInstance<PlasmaFusion>.Instance;
+            var plasmaFusion = AbstractGlobalInstance<PlasmaFusion>.GetGlobalInstance();
             if (plasmaFusion != null)
             {
                 // The shared PlasmaFusion instance may not exist yet, so it is checked for null
@@ -312,7 +312,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
         }
         isFirstSetOwnerPlayer = false;
 
-        var topBar = AbstractGlobalInstance<CommonUITopBar>.Instance;
+        var topBar = AbstractGlobalInstance<CommonUITopBar>.GetGlobalInstance();
         if (topBar != null)
         {
             topBar.UpdateLobbyTopBarInfo(playerInfo);
@@ -412,6 +412,6 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
         nowCutScene = true;
         charImage_sphereCollider.enabled = true;
 
-        AbstractGlobalInstance<CommonUIBottomBtn>.Instance.chageModeBottom(false, false, false, false);
+        AbstractGlobalInstance<CommonUIBottomBtn>.GetGlobalInstance().chageModeBottom(false, false, false, false);
     }
 }

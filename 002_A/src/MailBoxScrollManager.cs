@@ -44,7 +44,7 @@ public class MailBoxScrollManager : MonoBehaviour
 						var scrollItem = itemData.item.GetComponent<MailBoxScrollItem>();
 						scrollItem.SetData(mailList[itemData.index],this);
 						if (itemData.index >= mailList.Count - 3)
-								AbstractGlobalInstance<MailBoxUIControl>.Instance.RequestNextMailList();
+								AbstractGlobalInstance<MailBoxUIControl>.GetGlobalInstance().RequestNextMailList();
 				}
 		}
 
@@ -65,7 +65,7 @@ public class MailBoxScrollManager : MonoBehaviour
     public void TouchGetButton(CommonMail mail)
     {
         StorePos(true);
-        AbstractGlobalInstance<MailBoxUIControl>.Instance.TouchGetButton(mail);
+        AbstractGlobalInstance<MailBoxUIControl>.GetGlobalInstance().TouchGetButton(mail);
     }
 
 }

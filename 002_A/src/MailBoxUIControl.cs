@@ -424,7 +424,7 @@ public class MailBoxUIControl : AbstractGlobalInstance<MailBoxUIControl>
         _isMoving = false;
 
         // refresh aWhale
-        LobbyUIControl lobbyUI = AbstractGlobalInstance<LobbyUIControl>.GetExistInstance();
+        LobbyUIControl lobbyUI = AbstractGlobalInstance<LobbyUIControl>.GetGlobalInstance();
         if (lobbyUI)
             lobbyUI.UpdateAWhale(false);
     }

@@ -51,7 +51,7 @@ public partial class Network : ZTCPPacket
 		player.doctor_cooltimes = doctor_cooltimes;
 		Logger.Instance.Debug("Network.SetPlayerFusionData(" + fusionID + "," + fusionEXP + ")");
 
-		PlasmaFusion plasmaFusion = PlasmaFusion.GetInstanceNonCreate();
+		PlasmaFusion plasmaFusion = PlasmaFusion.GetGlobalInstance();
 
 		if (plasmaFusion != null)
 			plasmaFusion.RefreshGridboxes(new CFusionData(player), player.status == (byte)PlayerLocation.FUSION);

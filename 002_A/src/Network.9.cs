@@ -44,7 +44,7 @@ public partial class Network : ZTCPPacket
 			// Cleared first so a stage without a player or without used items leaves no list from
 			// an earlier stage.
 			this.usedItems = null;
-			StageObject instance = StageObject.GetInstance();
+			StageObject instance = StageObject.GetGlobalInstance();
 			if (instance != null)
 			{
 				if (instance.GetMyPlayer() != null)

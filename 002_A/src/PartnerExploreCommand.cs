@@ -28,7 +28,7 @@ public class PartnerExploreCommand : Command
 			// OK
 			Network.Instance.CallbackServerResponse((PROTOCOL)_data.Protocol, result);
 
-			LobbyUIControl ctrlLobby = AbstractGlobalInstance<LobbyUIControl>.GetInstance();
+			LobbyUIControl ctrlLobby = AbstractGlobalInstance<LobbyUIControl>.GetGlobalInstance();
 			// The lobby may not exist outside the lobby scene, so the refresh is skipped there.
 			if(ctrlLobby != null)
 			{

@@ -693,7 +693,7 @@ public class PartnerGachaUIControl : MonoBehaviour
 	{
 		AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().HideGainPartnerPopup();
 		
-		var partnerUI = AbstractGlobalInstance<PartnerUIControl>.GetInstance();
+		var partnerUI = AbstractGlobalInstance<PartnerUIControl>.GetGlobalInstance();
 		if(null != partnerUI)
 		{
 			partnerUI.UpdatePartnerUICont();
@@ -704,7 +704,7 @@ public class PartnerGachaUIControl : MonoBehaviour
 		
 		Network.Instance.GetMyInfo().gainNewPartner = false;
 		
-		var lobbyUI = AbstractGlobalInstance<LobbyUIControl>.GetInstance();
+		var lobbyUI = AbstractGlobalInstance<LobbyUIControl>.GetGlobalInstance();
 		if(null != lobbyUI)
 		{
 			lobbyUI.UpdateLobbyUIControl();

@@ -310,7 +310,7 @@ public partial class PartnerLogic : CharacterLogic
 		// S_Level is clamped into the background table: level 0 or below picks entry 0, and levels
 		// past the end pick the last entry.
 		string skillTextureID = CONSTANTS.ACTIVE_SKILL_BACKGROUND[UnityEngine.Mathf.Min( UnityEngine.Mathf.Max( skillData.S_Level - 1, 0 ), CONSTANTS.ACTIVE_SKILL_BACKGROUND.Length - 1 )];
-		InGameSkillManager skillManager = InGameUIControl.GetInstance().SkillManager;
+		InGameSkillManager skillManager = InGameUIControl.GetGlobalInstance().SkillManager;
 		skillManager.AddSkillButton( this, this.gameDB_ID, skillData.CoolTime, actionIndex, inputIndex, true );
 	}
 

@@ -217,7 +217,7 @@ public class PartnerSkillSenderUIControl : MonoBehaviour
 
 	public void TouchClose(GameObject sender)
 	{
-		PartnerUIControl.GetInstance().CloseSkillSenderList();
+		PartnerUIControl.GetGlobalInstance().CloseSkillSenderList();
 	}
 
 	public void TouchPEBButton(GameObject sender)
@@ -232,7 +232,7 @@ public class PartnerSkillSenderUIControl : MonoBehaviour
 		{
 			// The trade popup opens before this screen closes, and it receives the selected
 			// sender, not the receiver.
-			PartnerUIControl.GetInstance().ShowTradePopup(hSelectedPartnerMark.partnerInfo, Global.SKILL_TRANS_CASH);
+			PartnerUIControl.GetGlobalInstance().ShowTradePopup(hSelectedPartnerMark.partnerInfo, Global.SKILL_TRANS_CASH);
 			TouchClose (null);
 		}
 	}
@@ -245,7 +245,7 @@ public class PartnerSkillSenderUIControl : MonoBehaviour
 		}
 		else
 		{
-			PartnerUIControl.GetInstance().ShowTradePopup(hSelectedPartnerMark.partnerInfo, Global.SKILL_TRANS_GEM);
+			PartnerUIControl.GetGlobalInstance().ShowTradePopup(hSelectedPartnerMark.partnerInfo, Global.SKILL_TRANS_GEM);
 			TouchClose (null);
 		}
 	}

@@ -1434,7 +1434,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 		ResetAllUI();
 		
 		m_cbhJoinOrDetachCallback			= callback;
-		LobbyUIControl lobbyUIControl	= AbstractGlobalInstance<LobbyUIControl>.GetInstance();
+		LobbyUIControl lobbyUIControl	= AbstractGlobalInstance<LobbyUIControl>.GetGlobalInstance();
 		if((bool)lobbyUIControl)
 		{
 			lobbyUIControl.SetPartnerOnHomeFilld();
@@ -1653,7 +1653,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 			System.Array.Copy(myPlayer.partners, myPlayer.oldPartners, myPlayer.partners.Length);
 		}
 
-		LobbyUIControl lobbyUIControl		= AbstractGlobalInstance<LobbyUIControl>.GetInstance();
+		LobbyUIControl lobbyUIControl		= AbstractGlobalInstance<LobbyUIControl>.GetGlobalInstance();
 		if(lobbyUIControl)
 		{
 			if(lobbyUIControl.gameObject.activeInHierarchy)

@@ -381,7 +381,7 @@ public class PartnerUIInfoPopupControl : MonoBehaviour {
 			}
 		}
 
-		LobbyUIControl lobbyUIControl = AbstractGlobalInstance<LobbyUIControl>.Instance;
+		LobbyUIControl lobbyUIControl = AbstractGlobalInstance<LobbyUIControl>.GetGlobalInstance();
 
 		// In a friend's lobby, or when the caller turned buttons off, every action button is
 		// hidden whatever the status branches set above.
@@ -528,7 +528,7 @@ public class PartnerUIInfoPopupControl : MonoBehaviour {
 	{
 		CallbackHandler localCallback = new CallbackHandler(this.gameObject, "JoinCombatCallback", false);
 
-		AbstractGlobalInstance<PartnerUIControl>.Instance.JoinCombatPartner( m_PartnerInfo, localCallback, (byte)Constant.PARTNER_JOIN_COMBAT );
+		AbstractGlobalInstance<PartnerUIControl>.GetGlobalInstance().JoinCombatPartner( m_PartnerInfo, localCallback, (byte)Constant.PARTNER_JOIN_COMBAT );
 
 	}
 
@@ -542,7 +542,7 @@ public class PartnerUIInfoPopupControl : MonoBehaviour {
 	{
 		CallbackHandler localCallback = new CallbackHandler(this.gameObject, "DispatchCallback", false);
 
-		AbstractGlobalInstance<PartnerUIControl>.Instance.OpenPopupPartnerDispatch( m_PartnerInfo, localCallback );
+		AbstractGlobalInstance<PartnerUIControl>.GetGlobalInstance().OpenPopupPartnerDispatch( m_PartnerInfo, localCallback );
 
 		// Hides this popup while the dispatch popup is open; DispatchCallback closes it on success
 		// or shows it again otherwise.
@@ -590,7 +590,7 @@ public class PartnerUIInfoPopupControl : MonoBehaviour {
 	{
 		CallbackHandler localCallback = new CallbackHandler(this.gameObject, "SkillReceiveCallback", false);
 
-		AbstractGlobalInstance<PartnerUIControl>.Instance.OpenPopupSkillReceive( m_PartnerInfo, localCallback );
+		AbstractGlobalInstance<PartnerUIControl>.GetGlobalInstance().OpenPopupSkillReceive( m_PartnerInfo, localCallback );
 
 		ShowAllUI( false );
 	}
@@ -614,7 +614,7 @@ public class PartnerUIInfoPopupControl : MonoBehaviour {
 		// Rebuilds the whole popup, model included, from the refreshed data.
 		SetPartnerData(m_PartnerInfo);
 		
-		PartnerUIControl partnerUIControl = AbstractGlobalInstance<PartnerUIControl>.Instance;
+		PartnerUIControl partnerUIControl = AbstractGlobalInstance<PartnerUIControl>.GetGlobalInstance();
 		
 		if(null != partnerUIControl)
 		{		

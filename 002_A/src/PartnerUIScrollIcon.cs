@@ -94,7 +94,7 @@ public class PartnerUIScrollIcon : MonoBehaviour
         }
         bool showBothEndStar = false;
         // With no PartnerUIControl instance, the end stars stay hidden.
-        PartnerUIControl partnerUIControl = AbstractGlobalInstance<PartnerUIControl>.GetInstance();
+        PartnerUIControl partnerUIControl = AbstractGlobalInstance<PartnerUIControl>.GetGlobalInstance();
         if (null != partnerUIControl)
         {
             showBothEndStar = partnerUIControl.GetSeletedFace();

@@ -59,7 +59,7 @@ public partial class PlasmaFusionUIControl : AbstractGlobalInstance <PlasmaFusio
 	/// </summary>
 	public void MainUIShow( bool isShow )
 	{
-		if( LobbyUIControl.GetInstance().isFriendLobby)
+		if( LobbyUIControl.GetGlobalInstance().isFriendLobby)
 		{
 			thisBackground.SetActive( false );
 		}
@@ -164,7 +164,7 @@ public partial class PlasmaFusionUIControl : AbstractGlobalInstance <PlasmaFusio
 			}
 		}
 		
-		PlasmaFusion.GetInstance().HideAllBackground();
+		PlasmaFusion.GetGlobalInstance().HideAllBackground();
 		
 		if( thisBackground.activeInHierarchy )
 		{
@@ -259,7 +259,7 @@ public partial class PlasmaFusionUIControl : AbstractGlobalInstance <PlasmaFusio
 			}
 		}
 		
-		PlasmaFusion.GetInstance().HideAllBackground();
+		PlasmaFusion.GetGlobalInstance().HideAllBackground();
 		
 		fusionUIShown = true;
 		string lastLineText = string.Empty;
@@ -413,12 +413,12 @@ public partial class PlasmaFusionUIControl : AbstractGlobalInstance <PlasmaFusio
 	/// </summary>
 	public void ToggleAllDoctorGUI( bool isShow = true, int upgradedDoctorIndex = 0 )
 	{
-		if( LobbyUIControl.GetInstance().isFriendLobby)
+		if( LobbyUIControl.GetGlobalInstance().isFriendLobby)
 		{
 			return;
 		}
 
-		PlasmaFusion.GetInstance().HideAllBackground();
+		PlasmaFusion.GetGlobalInstance().HideAllBackground();
 		fusionUIShown = isShow;
 		if( null == cachedUpgradeUIControl )
 		{
@@ -430,13 +430,13 @@ public partial class PlasmaFusionUIControl : AbstractGlobalInstance <PlasmaFusio
 			UpgradeButton.SetActive( true );
 			cachedUpgradeUIControl.gameObject.SetActive( true );
 			cachedUpgradeUIControl.LoadPlasmaGUI( true, upgradedDoctorIndex );
-			PlasmaFusion.GetInstance().GUIShown( true );
+			PlasmaFusion.GetGlobalInstance().GUIShown( true );
 		}
 		else
 		{
 			UpgradeButton.SetActive( false );
 			cachedUpgradeUIControl.LoadPlasmaGUI( false );
-			PlasmaFusion.GetInstance().UpgradeEffectShow( false );
+			PlasmaFusion.GetGlobalInstance().UpgradeEffectShow( false );
 		}
 	}
 	
@@ -720,9 +720,9 @@ public partial class PlasmaFusionUIControl : AbstractGlobalInstance <PlasmaFusio
 			return true;
 		}
 		
-		PlasmaFusion.GetInstance().HideAllBackground();
+		PlasmaFusion.GetGlobalInstance().HideAllBackground();
 		
-		LobbyUIControl lobbyUI = LobbyUIControl.GetInstance();
+		LobbyUIControl lobbyUI = LobbyUIControl.GetGlobalInstance();
 		if( null != cachedProduceUIControl )
 		{
 			if( cachedProduceUIControl.IsShown() )

@@ -91,7 +91,7 @@ public class PlasmaItemUpgradeScrollManager : MonoBehaviour
 			}
 
 
-			PlasmaItemUpgradeUIContorl keisyoControl = AbstractGlobalInstance<PlasmaItemUpgradeUIContorl>.GetInstance();
+			PlasmaItemUpgradeUIContorl keisyoControl = AbstractGlobalInstance<PlasmaItemUpgradeUIContorl>.GetGlobalInstance();
 			
 			// Without the upgrade screen, no slot is shown as selected material.
 			if(null != keisyoControl)
@@ -127,7 +127,7 @@ public class PlasmaItemUpgradeScrollManager : MonoBehaviour
 
 		// Requires a PlasmaItemUpgradeUIContorl instance to exist, since the result is used
 		// without a null check.
-		AbstractGlobalInstance<PlasmaItemUpgradeUIContorl>.GetInstance().TouchItemList(sender.GetComponent<CommonUIItemSlot>().GetCommonItem() , sender);
+		AbstractGlobalInstance<PlasmaItemUpgradeUIContorl>.GetGlobalInstance().TouchItemList(sender.GetComponent<CommonUIItemSlot>().GetCommonItem() , sender);
 		if(null != pmSingleCallbackHandler)
 		{
 			pmSingleCallbackHandler.Callback(true);

@@ -234,7 +234,7 @@ public class PlasmaItemUpgradeUIContorl : AbstractGlobalInstance<PlasmaItemUpgra
 	{
 		if( null == _PlasmaFusionUIControl )
 		{
-			_PlasmaFusionUIControl = AbstractGlobalInstance<PlasmaFusionUIControl>.Instance;
+			_PlasmaFusionUIControl = AbstractGlobalInstance<PlasmaFusionUIControl>.GetGlobalInstance();
 		}
 		
 		return _PlasmaFusionUIControl;
@@ -563,7 +563,7 @@ public class PlasmaItemUpgradeUIContorl : AbstractGlobalInstance<PlasmaItemUpgra
 		
 		if( goHome )
 		{
-			LobbyUIControl lobbyUI = AbstractGlobalInstance<LobbyUIControl>.Instance;
+			LobbyUIControl lobbyUI = AbstractGlobalInstance<LobbyUIControl>.GetGlobalInstance();
 			
 			if( null != lobbyUI )
 			{
@@ -575,7 +575,7 @@ public class PlasmaItemUpgradeUIContorl : AbstractGlobalInstance<PlasmaItemUpgra
 			}
 		}
 		
-		AbstractGlobalInstance<PlasmaFusion>.Instance.ShowCameraAndLight( false );
+		AbstractGlobalInstance<PlasmaFusion>.GetGlobalInstance().ShowCameraAndLight( false );
 		
 		return false;
 	}

@@ -42,7 +42,7 @@ public class PlasmaProduceUIControl : AbstractGlobalInstance<PlasmaProduceUICont
         {
             if (fusionUI == null)
             {
-                fusionUI = PlasmaFusionUIControl.Instance;
+                fusionUI = PlasmaFusionUIControl.GetGlobalInstance();
             }
 
             return fusionUI;
@@ -226,7 +226,7 @@ public class PlasmaProduceUIControl : AbstractGlobalInstance<PlasmaProduceUICont
                 fusionUI.CloseDoctorUI();
             }
         }
-        PlasmaFusion.Instance.ResetDoctorCamera(false);
+        PlasmaFusion.GetGlobalInstance().ResetDoctorCamera(false);
         // Starts the fade-out; with isRightNow the object is also deactivated at once instead of
         // waiting for EndMovingBGForHide.
         ShowRootUI(true);

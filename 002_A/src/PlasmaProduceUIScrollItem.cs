@@ -58,7 +58,7 @@ public class PlasmaProduceUIScrollItem : MonoBehaviour
         {
             if (fusionUI == null)
             {
-                fusionUI = PlasmaFusionUIControl.Instance;
+                fusionUI = PlasmaFusionUIControl.GetGlobalInstance();
             }
 
             return fusionUI;

@@ -112,7 +112,7 @@ public class PlasmaPromotionFriendListManager : MonoBehaviour
         {
             m_currentPoint += slot.Value.promotevalue;
         }
-        AbstractGlobalInstance<PlasmaPromotionUIControl>.GetInstance().UpdateCurPromotePoint(m_currentPoint);
+        AbstractGlobalInstance<PlasmaPromotionUIControl>.GetGlobalInstance().UpdateCurPromotePoint(m_currentPoint);
     }
 
     /// <summary>

@@ -175,7 +175,7 @@ public class PlasmaPromotionUIControl : AbstractGlobalInstance<PlasmaPromotionUI
 	{
 		if (this.plasmaFusionUIController == null)
 		{
-			this.plasmaFusionUIController = AbstractGlobalInstance<PlasmaFusionUIControl>.GetInstance();
+			this.plasmaFusionUIController = AbstractGlobalInstance<PlasmaFusionUIControl>.GetGlobalInstance();
 		}
 		return this.plasmaFusionUIController;
 	}
@@ -672,7 +672,7 @@ public class PlasmaPromotionUIControl : AbstractGlobalInstance<PlasmaPromotionUI
 			AbstractSingleton<Logger>.Instance.Log("SUCCESS TYPE: " + this.commandResult.item.itemid);
 			this.ShowPromotionEffectBar(true);
 			this.ShowProcessEffect(true);
-			AbstractGlobalInstance<CommonUITopBar>.GetInstance().RefreshCommonCurrencyInformation(false);
+			AbstractGlobalInstance<CommonUITopBar>.GetGlobalInstance().RefreshCommonCurrencyInformation(false);
 			AbstractSingleton<MainManager>.Instance.achievementManager.Progress(AchievementMission.Definition.Plasma_Doctor_Promotion, AchievementMissionActType.Add, 1);
 			AchievementManager.CheckEquipGradeOfAllPlasmaDoctorMissionInItem(this.commandResult.item);
 		}
@@ -725,7 +725,7 @@ public class PlasmaPromotionUIControl : AbstractGlobalInstance<PlasmaPromotionUI
 		}
 		if (goHome)
 		{
-			LobbyUIControl instance2 = AbstractGlobalInstance<LobbyUIControl>.GetInstance();
+			LobbyUIControl instance2 = AbstractGlobalInstance<LobbyUIControl>.GetGlobalInstance();
 			if (instance2 != null)
 			{
 				if (instance2.IsCommonBuildingType())
@@ -735,7 +735,7 @@ public class PlasmaPromotionUIControl : AbstractGlobalInstance<PlasmaPromotionUI
 				}
 			}
 		}
-		AbstractGlobalInstance<PlasmaFusion>.GetInstance().OnClose(false);
+		AbstractGlobalInstance<PlasmaFusion>.GetGlobalInstance().OnClose(false);
 		return false;
 	}
 

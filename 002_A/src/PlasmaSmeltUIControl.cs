@@ -217,7 +217,7 @@ public class PlasmaSmeltUIControl : AbstractGlobalInstance<PlasmaSmeltUIControl>
 	{
 		if( fusionUIControl == null )
 		{
-			fusionUIControl = AbstractGlobalInstance<PlasmaFusionUIControl>.GetInstance();
+			fusionUIControl = AbstractGlobalInstance<PlasmaFusionUIControl>.GetGlobalInstance();
 		}
 		return fusionUIControl;
 	}
@@ -1373,7 +1373,7 @@ public class PlasmaSmeltUIControl : AbstractGlobalInstance<PlasmaSmeltUIControl>
 		
 		if( goHome )
 		{
-			LobbyUIControl lobbyUI = AbstractGlobalInstance<LobbyUIControl>.GetInstance();
+			LobbyUIControl lobbyUI = AbstractGlobalInstance<LobbyUIControl>.GetGlobalInstance();
 			if( lobbyUI != null )
 			{
 				if( lobbyUI.FreeUsingPlasmaFusion() )
@@ -1385,7 +1385,7 @@ public class PlasmaSmeltUIControl : AbstractGlobalInstance<PlasmaSmeltUIControl>
 			
 		}
 		
-		AbstractGlobalInstance<PlasmaFusion>.GetInstance().CloseLobbyForUseFusionDoctor(true);
+		AbstractGlobalInstance<PlasmaFusion>.GetGlobalInstance().CloseLobbyForUseFusionDoctor(true);
 		
 		return true;
 	}

@@ -118,10 +118,10 @@ public class PlasmaUpgradeUIControl : AbstractGlobalInstance<PlasmaUpgradeUICont
 	public void CloseRootUI(bool isRightNow = false)
 	{
 		PlasmaFusionUIControl localPlasmaFusionUIControl = 
-			AbstractGlobalInstance<PlasmaFusionUIControl>.getInstance();
+			AbstractGlobalInstance<PlasmaFusionUIControl>.GetGlobalInstance();
 		if (localPlasmaFusionUIControl != null ) {localPlasmaFusionUIControl.CloseDoctorUI();}
 		
-		AbstractGlobalInstance<PlasmaFusion>.getInstance().SetUpgradeUIOpened(false);
+		AbstractGlobalInstance<PlasmaFusion>.GetGlobalInstance().SetUpgradeUIOpened(false);
 		
 		ShowRootUI(false, 0);
 		
@@ -207,7 +207,7 @@ public class PlasmaUpgradeUIControl : AbstractGlobalInstance<PlasmaUpgradeUICont
 	public void EndMovingRootUIForHide()
 	{
 		gameObject.SetActive(false);
-		PlasmaFusion localPlasmaFusion = AbstractGlobalInstance<PlasmaFusion>.getInstance();
+		PlasmaFusion localPlasmaFusion = AbstractGlobalInstance<PlasmaFusion>.GetGlobalInstance();
 		if (null != localPlasmaFusion)
 		{
 			localPlasmaFusion.EnableTouch(false);
@@ -359,7 +359,7 @@ public class PlasmaUpgradeUIControl : AbstractGlobalInstance<PlasmaUpgradeUICont
 	{
 		int currentPlasma = argu.currentPlasma;
 		int nextLvPlasma = argu.nextLvPlasma;
-		CommonUITopBar commonUITopBar = AbstractGlobalInstance<CommonUITopBar>.getInstance();
+		CommonUITopBar commonUITopBar = AbstractGlobalInstance<CommonUITopBar>.GetGlobalInstance();
 		// Rate in plasma per second chosen so a full level's worth fills in about
 		// ConstIncreaseTime seconds of holding, e.g. nextLvPlasma 870 gives 1000 per second, so a
 		// 0.13 s step adds 130.
@@ -528,7 +528,7 @@ public class PlasmaUpgradeUIControl : AbstractGlobalInstance<PlasmaUpgradeUICont
 			
 			if (result_data.isDoctor)
 			{
-				AbstractGlobalInstance<PlasmaFusion>.getInstance().SetDoctorId(
+				AbstractGlobalInstance<PlasmaFusion>.GetGlobalInstance().SetDoctorId(
 					result_data.doctorID, result_data.newDoctorID, result_data.cooltime);
 			}
 			

@@ -565,9 +565,9 @@ public partial class PlayerLogic : CharacterLogic
         }
 
         InGameSkillManager skillManager;
-        if (netObject.IsMyCharacter() && AbstractGlobalInstance<InGameUIControl>.GetInstance() != null)
+        if (netObject.IsMyCharacter() && AbstractGlobalInstance<InGameUIControl>.GetGlobalInstance() != null)
         {
-            skillManager = AbstractGlobalInstance<InGameUIControl>.GetInstance().SkillManager;
+            skillManager = AbstractGlobalInstance<InGameUIControl>.GetGlobalInstance().SkillManager;
         }
         else
         {
@@ -659,7 +659,7 @@ public partial class PlayerLogic : CharacterLogic
             if (AbstractSingleton<MainManager>.Instance.stageType != MainManager.STAGE_TYPE.OFFLINE
                 )
             {
-                InGameUIControl uiControl = AbstractGlobalInstance<InGameUIControl>.GetInstance();
+                InGameUIControl uiControl = AbstractGlobalInstance<InGameUIControl>.GetGlobalInstance();
                 uiControl.ShowMessageBox(playerInfo.playername + AbstractSingleton<GameDB>.Instance.GetString(CONSTANTS.STR_ENTERED) );
             }
         }
@@ -864,12 +864,12 @@ public partial class PlayerLogic : CharacterLogic
             AbstractSingleton<Logger>.Instance.Log("Received HELP_ME:" + strData);
 
             Vector3 toTarget = GetTransform().position - AbstractGlobalInstanceWithMission<StageObject>.GetInstance().GetMyPlayer().GetTransform().position;
-            AbstractGlobalInstance<InGameUIControl>.GetInstance().ShowAlarm(toTarget, null, true);
+            AbstractGlobalInstance<InGameUIControl>.GetGlobalInstance().ShowAlarm(toTarget, null, true);
         }
         else if(intData == (int)NetworkIntData.MESSAGE)
         {
             AbstractSingleton<Logger>.Instance.Log("Received Message:" + strData);
-            AbstractGlobalInstance<InGameUIControl>.GetInstance().ShowMessageBox(strData);
+            AbstractGlobalInstance<InGameUIControl>.GetGlobalInstance().ShowMessageBox(strData);
         }
     }
 
@@ -1182,7 +1182,7 @@ public partial class PlayerLogic : CharacterLogic
             cameraTarget = GetTransform().FindChild(CONSTANTS.CameraTarget);
         }
 
-        AbstractGlobalInstance<InGameUIControl>.GetInstance().SetFPSCameraTemporary(on);
+        AbstractGlobalInstance<InGameUIControl>.GetGlobalInstance().SetFPSCameraTemporary(on);
         // The FPS view swaps the main camera for the child camera target; both are looked up once
         // and cached.
         mainCamera.SetActive(on == false);
@@ -1191,7 +1191,7 @@ public partial class PlayerLogic : CharacterLogic
         CameraSmoothRotate ssr = mainCamera.GetComponent<CameraSmoothRotate>();
         ssr.Enabled = on == false;
 
-        AbstractGlobalInstance<InGameUIControl>.GetInstance().WhenToggleToMoveSkillSlots(on);
+        AbstractGlobalInstance<InGameUIControl>.GetGlobalInstance().WhenToggleToMoveSkillSlots(on);
         animCtrl.SetEnableObjects(on == false);
     }
 
@@ -1210,7 +1210,7 @@ public partial class PlayerLogic : CharacterLogic
 
     public override void OutFromServer()
     {
-        InGameUIControl uiControl = AbstractGlobalInstance<InGameUIControl>.GetInstance();
+        InGameUIControl uiControl = AbstractGlobalInstance<InGameUIControl>.GetGlobalInstance();
         uiControl.ShowMessageBox(playerInfo.playername + AbstractSingleton<GameDB>.Instance.GetString(CONSTANTS.STR_LEFT));
 
         if (petlist != null)

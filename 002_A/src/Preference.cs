@@ -522,7 +522,7 @@ public class Preference : AbstractSingleton<Preference>
 				PlayerPrefs.SetInt(_PREFERENCE_PREFIX + _KEY_CAMERA_FOV, _cameraFov);
 				// The stage object may not exist outside a stage; the saved value is then picked
 				// up when one is created.
-				var stageObjectManager = StageObject.Instance;
+				var stageObjectManager = StageObject.GetGlobalInstance();
 				if (stageObjectManager != null) {
 					stageObjectManager.ChangeCameraFov();
 				}

@@ -599,7 +599,7 @@ public class SceneDialogue : MonoBehaviour
             {
                 this._resultUI.EnableButtons(true);
             }
-            LobbyUIControl instance = AbstractGlobalInstance<LobbyUIControl>.GetInstance();
+            LobbyUIControl instance = AbstractGlobalInstance<LobbyUIControl>.GetGlobalInstance();
             if (instance != null)
             {
                 // Clears the lobby cut-scene state, which this method never set. It does this only
@@ -638,7 +638,7 @@ public class SceneDialogue : MonoBehaviour
             {
                 this._resultUI.EnableButtons(true);
             }
-            LobbyUIControl instance = AbstractGlobalInstance<LobbyUIControl>.GetInstance();
+            LobbyUIControl instance = AbstractGlobalInstance<LobbyUIControl>.GetGlobalInstance();
             if (instance != null)
             {
                 instance.NowCutScene(false);
@@ -678,7 +678,7 @@ public class SceneDialogue : MonoBehaviour
                 // talks continue into whatever the result screen queues next.
                 this._resultUI.NextShowDialogue();
             }
-            LobbyUIControl instance = AbstractGlobalInstance<LobbyUIControl>.GetInstance();
+            LobbyUIControl instance = AbstractGlobalInstance<LobbyUIControl>.GetGlobalInstance();
             if (instance != null)
             {
                 instance.NowCutScene(false);
@@ -731,7 +731,7 @@ public class SceneDialogue : MonoBehaviour
             if (sceneType == 11 && this.mapID == 1065)
             {
                 stageObject.NowCutScene(true, true);
-                InGameUIControl inGameUIControl = AbstractGlobalInstance<InGameUIControl>.GetInstance();
+                InGameUIControl inGameUIControl = AbstractGlobalInstance<InGameUIControl>.GetGlobalInstance();
                 if (null != inGameUIControl)
                 {
                     GameObject gameObject =
@@ -764,7 +764,7 @@ public class SceneDialogue : MonoBehaviour
             if (sceneType == 24 && this.mapID == 1050)
             {
                 stageObject.NowCutScene(true, true);
-                InGameUIControl inGameUIControl = AbstractGlobalInstance<InGameUIControl>.GetInstance();
+                InGameUIControl inGameUIControl = AbstractGlobalInstance<InGameUIControl>.GetGlobalInstance();
                 if (null != inGameUIControl)
                 {
                     Transform inputRoot =
@@ -788,7 +788,7 @@ public class SceneDialogue : MonoBehaviour
             if (sceneType == 1 && this.mapID == 1200)
             {
                 stageObject.NowCutScene(true, true);
-                InGameUIControl inGameUIControl = AbstractGlobalInstance<InGameUIControl>.GetInstance();
+                InGameUIControl inGameUIControl = AbstractGlobalInstance<InGameUIControl>.GetGlobalInstance();
                 if (null != inGameUIControl)
                 {
                     Transform transform = inGameUIControl.getItemSpecial();
@@ -875,7 +875,7 @@ public class SceneDialogue : MonoBehaviour
     {
         if (scene != 0)
         {
-            LobbyUIControl instance = AbstractGlobalInstance<LobbyUIControl>.GetInstance();
+            LobbyUIControl instance = AbstractGlobalInstance<LobbyUIControl>.GetGlobalInstance();
             if (null != instance)
             {
                 instance.NowCutScene(true);
@@ -1017,7 +1017,7 @@ public class SceneDialogue : MonoBehaviour
             // cleared only when no further guide starts.
             if (!SceneDialogue.CheckStageFinishLobbyGuide(lastMapID))
             {
-                LobbyUIControl instance = AbstractGlobalInstance<LobbyUIControl>.GetInstance();
+                LobbyUIControl instance = AbstractGlobalInstance<LobbyUIControl>.GetGlobalInstance();
                 if (instance != null)
                 {
                     instance.NowCutScene(false);
@@ -1058,7 +1058,7 @@ public class SceneDialogue : MonoBehaviour
             {
                 this._resultUI.EnableButtons(true);
             }
-            LobbyUIControl instance = AbstractGlobalInstance<LobbyUIControl>.GetInstance();
+            LobbyUIControl instance = AbstractGlobalInstance<LobbyUIControl>.GetGlobalInstance();
             if (instance != null)
             {
                 instance.NowCutScene(false);
@@ -1089,7 +1089,7 @@ public class SceneDialogue : MonoBehaviour
                 {
                     this.PlayNormalGuide(guideScene, this._resultUI, 0, false);
                 }
-                PlasmaFusion plasmaFusion = AbstractGlobalInstance<PlasmaFusion>.GetInstance();
+                PlasmaFusion plasmaFusion = AbstractGlobalInstance<PlasmaFusion>.GetGlobalInstance();
                 if (plasmaFusion != null)
                 {
                     Doctor doctor = plasmaFusion.GetMyDoctor(0);
@@ -1145,7 +1145,7 @@ public class SceneDialogue : MonoBehaviour
             itc_Skill.transform.localPosition = Vector3.zero;
             itc_Skill.transform.localRotation = Quaternion.identity;
             yield return new WaitForSeconds(0.5f);
-            AbstractGlobalInstance<LobbyUIControl>.GetInstance()
+            AbstractGlobalInstance<LobbyUIControl>.GetGlobalInstance()
                 .SwitchCutSceneLayer(LobbyUIControl.SceneType.NEW_CHARACTER, true, true);
             GameObject cretePrefab =
                 AbstractSingleton<ResourceManager>.Instance.GetPrefab(CONSTANTS.PREFAB_CREATE_CHAR_UI,
@@ -1160,7 +1160,7 @@ public class SceneDialogue : MonoBehaviour
                 yield return new WaitForSeconds(1f);
             }
             UnityEngine.Object.Destroy(UI_Skill);
-            AbstractGlobalInstance<LobbyUIControl>.GetInstance()
+            AbstractGlobalInstance<LobbyUIControl>.GetGlobalInstance()
                 .SwitchCutSceneLayer(LobbyUIControl.SceneType.NEW_CHARACTER, false, false);
             // The result talk is stored 5000 ids above the intro scene. For example, scene 300 is
             // followed by scene 5300.
@@ -1170,9 +1170,9 @@ public class SceneDialogue : MonoBehaviour
             {
                 yield return new WaitForSeconds(0f);
             }
-            AbstractGlobalInstance<LobbyUIControl>.GetInstance().NowCutScene(false);
-            AbstractGlobalInstance<LobbyUIControl>.GetInstance().ExitLab(true, 0, null, false);
-            AbstractGlobalInstance<CommonUITopBar>.GetInstance().EnableButtons(false);
+            AbstractGlobalInstance<LobbyUIControl>.GetGlobalInstance().NowCutScene(false);
+            AbstractGlobalInstance<LobbyUIControl>.GetGlobalInstance().ExitLab(true, 0, null, false);
+            AbstractGlobalInstance<CommonUITopBar>.GetGlobalInstance().EnableButtons(false);
             AbstractLogic logic = itc_Skill.GetComponent<AbstractLogic>();
             logic.EnableActorInput(true);
             float localScale = 1f;

@@ -554,7 +554,7 @@ public class SelectClassUIControl : AbstractTweenGUI<SelectClassUIControl>
 		}
 		else	// 캐릭터 선택 씬
 		{
-			AbstractGlobalInstance<CreateCharScene>.GetInstance().StartGame("PartsMainRoom", players[selectedIndex]);
+			AbstractGlobalInstance<CreateCharScene>.GetGlobalInstance().StartGame("PartsMainRoom", players[selectedIndex]);
 		}
 	}
 
@@ -644,7 +644,7 @@ public class SelectClassUIControl : AbstractTweenGUI<SelectClassUIControl>
 		if (result == 0)
 		{
 			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().HideMessageBox(CommonGUIControl.MessageBox.Loading, true);
-			AbstractGlobalInstance<CreateCharScene>.GetInstance().StartGame("PartsMainRoom", null);
+			AbstractGlobalInstance<CreateCharScene>.GetGlobalInstance().StartGame("PartsMainRoom", null);
 		}
 		else
 		{

@@ -432,7 +432,7 @@ public class SelectStageUIControl : MonoBehaviour
 	public void TouchBackButton(GameObject sender)
 	{
 		Debug.Log("TouchBackButton");
-		AbstractGlobalInstance<LobbyUIControl>.GetInstance().SwitchScene(LobbyUIControl.SceneType.SCENE_STAGE_LIST, true, false);
+		AbstractGlobalInstance<LobbyUIControl>.GetGlobalInstance().SwitchScene(LobbyUIControl.SceneType.SCENE_STAGE_LIST, true, false);
 	}
 
 	private void GoToLab(bool result)

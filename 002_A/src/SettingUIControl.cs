@@ -636,7 +636,7 @@ public class SettingUIControl : AbstractGlobalInstance<SettingUIControl>
     public void EndMovingBGForHide()
     {
         _isMovingBG = false;
-        LobbyUIControl control = AbstractGlobalInstance<LobbyUIControl>.GetInstance();
+        LobbyUIControl control = AbstractGlobalInstance<LobbyUIControl>.GetGlobalInstance();
         if (control && control.gameObject.activeInHierarchy)
         {
             control.ShowBannerAndRadar(true);

@@ -666,7 +666,7 @@ public partial class ShopUIControl : AbstractGlobalInstance<ShopUIControl>
             tabTitle[currentCategory].color = SELECTED_TAB_TEXT_COLOR;
         }
 
-        PlasmaUpgradeUIControl upgradeControl = AbstractGlobalInstance<PlasmaUpgradeUIControl>.GetInstance();
+        PlasmaUpgradeUIControl upgradeControl = AbstractGlobalInstance<PlasmaUpgradeUIControl>.GetGlobalInstance();
         if (null != upgradeControl)
         {
             upgradeControl.RefreshText(true, 0, 0);
@@ -994,7 +994,7 @@ public partial class ShopUIControl : AbstractGlobalInstance<ShopUIControl>
                                                                             gameObject,
                                                                             "ShowNextRewardItemPopup");
 
-                        LobbyUIControl lobbyUIControl = AbstractGlobalInstance<LobbyUIControl>.GetInstance();
+                        LobbyUIControl lobbyUIControl = AbstractGlobalInstance<LobbyUIControl>.GetGlobalInstance();
                         if (null != lobbyUIControl)
                         {
                             lobbyUIControl.PopSpeechBubble(true);
@@ -1043,7 +1043,7 @@ public partial class ShopUIControl : AbstractGlobalInstance<ShopUIControl>
             ShopGachaRequestCommand.ShopGachaRequestCommandResult dataFromServer = (ShopGachaRequestCommand.ShopGachaRequestCommandResult)data;
             if (dataFromServer.result == Network.NET_RESULT_SUCCESS)
             {
-                PartnerUIControl partnerUIControl = AbstractGlobalInstance<PartnerUIControl>.GetInstance();
+                PartnerUIControl partnerUIControl = AbstractGlobalInstance<PartnerUIControl>.GetGlobalInstance();
                 if (null != partnerUIControl)
                 {
                     if (partnerUIControl.gameObject.activeSelf)
@@ -1114,7 +1114,7 @@ public partial class ShopUIControl : AbstractGlobalInstance<ShopUIControl>
                     // refresh.
                     if (addedItemTableId == Definitions.SIZE_ITEM_BAG)
                     {
-                        PartnerUIControl partnerUIControl = AbstractGlobalInstance<PartnerUIControl>.GetInstance();
+                        PartnerUIControl partnerUIControl = AbstractGlobalInstance<PartnerUIControl>.GetGlobalInstance();
                         if (null != partnerUIControl)
                         {
                             if (partnerUIControl.gameObject.activeSelf)
@@ -1148,7 +1148,7 @@ public partial class ShopUIControl : AbstractGlobalInstance<ShopUIControl>
             }
         }
 
-        LobbyUIControl lobbyUIControl = AbstractGlobalInstance<LobbyUIControl>.GetInstance();
+        LobbyUIControl lobbyUIControl = AbstractGlobalInstance<LobbyUIControl>.GetGlobalInstance();
         if (null != lobbyUIControl)
         {
             lobbyUIControl.PopSpeechBubbleForProductBuy();

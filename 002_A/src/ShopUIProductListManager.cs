@@ -48,7 +48,7 @@ public class ShopUIProductListManager : MonoBehaviour {
     }
 
     public void TouchProduct(SShopData productData) {
-        ShopUIControl shopUIControl = AbstractGlobalInstance<ShopUIControl>.GetInstance(); 
+        ShopUIControl shopUIControl = AbstractGlobalInstance<ShopUIControl>.GetGlobalInstance(); 
         if(null != shopUIControl) {
             shopUIControl.TouchProduct(productData);
         }

@@ -149,7 +149,7 @@ public class SkillSettingUIControl : AbstractGlobalInstance<SkillSettingUIContro
         RefreshSkillList();
         RefreshSkillListView();
 
-        InventoryUIControl.Instance.ShowOurInventory(false);
+        InventoryUIControl.GetGlobalInstance().ShowOurInventory(false);
     }
 
     /// <summary>

@@ -121,7 +121,7 @@ public class SkillSettingUIScrollSkillIcon : MonoBehaviour
 
 	public void Touch( GameObject sender)
 	{
-		SkillSettingUIControl skillSettingControl = AbstractGlobalInstance<SkillSettingUIControl>.Instance;
+		SkillSettingUIControl skillSettingControl = AbstractGlobalInstance<SkillSettingUIControl>.GetGlobalInstance();
 		
 		if( null != skillSettingControl) {
 			skillSettingControl.TouchBottomSkillSlot( this );

@@ -199,7 +199,7 @@ public class StageFailGuidePopupUI : MonoBehaviour
 	{
 		if (null == this.lobbyUICtrl)
 		{
-			this.lobbyUICtrl = AbstractGlobalInstance<LobbyUIControl>.GetInstance();
+			this.lobbyUICtrl = AbstractGlobalInstance<LobbyUIControl>.GetGlobalInstance();
 		}
 		return null != this.lobbyUICtrl;
 	}

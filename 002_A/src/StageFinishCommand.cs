@@ -14,7 +14,7 @@ public class StageFinishCommand : Command
         int errorCode = _data.ReadInt();
 
         // 네트워크 에러시에도 인벤토리 리프래시가 필요하다..
-        InGameUIControl inGameUI = InGameUIControl.Instance;
+        InGameUIControl inGameUI = InGameUIControl.GetGlobalInstance();
         // The byte-to-bool casts here and below turn into true exactly when the enum member's byte
         // value is nonzero, so the named member matters only through whether its value is zero.
         bool isNeedInventoryError = (byte)StageFinishACK.SendType.REQUIRE_GUID != 0;

@@ -263,7 +263,7 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
 			return;
 
 		c5b73e20de3603ffbee95004e9bc75ff2 = new List<EffectMove>();
-		var prefab = AbstractGlobalInstance<SceneResources>.GetInstance().resources[(int)SceneResources.Prefab.targetArrowEffect];
+		var prefab = AbstractGlobalInstance<SceneResources>.GetGlobalInstance().resources[(int)SceneResources.Prefab.targetArrowEffect];
 		// The 50 arrows are created up front and parked far away instead of being spawned during
 		// play.
 		for (int i = 0; i < 50; i++)
@@ -315,7 +315,7 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
 		}
 		else
 		{
-			var prefab = AbstractGlobalInstance<SceneResources>.GetInstance().resources[(int)SceneResources.Prefab.targetArrowEffect];
+			var prefab = AbstractGlobalInstance<SceneResources>.GetGlobalInstance().resources[(int)SceneResources.Prefab.targetArrowEffect];
 			var obj = UnityEngine.Object.Instantiate(prefab) as GameObject;
 			effOffset = obj.AddComponent<EffectMove>();
 			effOffset.hideIfDead = true;

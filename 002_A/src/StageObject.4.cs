@@ -425,8 +425,8 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
                     // with effects, and they are queued before StartPreload runs.
                     if (owner.currentInfo.portalsWithEffect != null && owner.currentInfo.portalsWithEffect.Length > EncryptedValues.GetInt(186610))
                     {
-                        AbstractGlobalInstance<SceneResources>.GetInstance().InsertNewEffectForPreload(CONSTANTS.PREFAB_PORTAL, null, EncryptedValues.GetInt(186614));
-                        AbstractGlobalInstance<SceneResources>.GetInstance().InsertNewEffectForPreload(CONSTANTS.PREFAB_PORTAL_EFFECT, null, EncryptedValues.GetInt(186618));
+                        AbstractGlobalInstance<SceneResources>.GetGlobalInstance().InsertNewEffectForPreload(CONSTANTS.PREFAB_PORTAL, null, EncryptedValues.GetInt(186614));
+                        AbstractGlobalInstance<SceneResources>.GetGlobalInstance().InsertNewEffectForPreload(CONSTANTS.PREFAB_PORTAL_EFFECT, null, EncryptedValues.GetInt(186618));
                         portals = owner.currentInfo.portalsWithEffect;
                         portalIndex = EncryptedValues.GetInt(186622);
                         while (portalIndex < portals.Length)
@@ -436,7 +436,7 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
                             portalIndex = portalIndex + EncryptedValues.GetInt(186626);
                         }
                     }
-                    AbstractGlobalInstance<SceneResources>.GetInstance().StartPreload();
+                    AbstractGlobalInstance<SceneResources>.GetGlobalInstance().StartPreload();
                     owner.OnStageReady();
                     // isStageLoaded is set only after OnStageReady returns.
                     owner.isStageLoaded = EncryptedValues.GetInt(186630) != 0;

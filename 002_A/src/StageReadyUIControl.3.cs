@@ -131,7 +131,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 
 	public void OnEnable()
 	{
-		CommonUIBottomBtn bottomUIInstance = AbstractGlobalInstance<CommonUIBottomBtn>.Instance;
+		CommonUIBottomBtn bottomUIInstance = AbstractGlobalInstance<CommonUIBottomBtn>.GetGlobalInstance();
 		if (null != bottomUIInstance)
 		{
 			bool enable = true;

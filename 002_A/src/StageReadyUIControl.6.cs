@@ -6,7 +6,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 	public void TouchPartnerSetButton()
 	{
 		// Get bottom btn
-		CommonUIBottomBtn bottomBtnControl = AbstractGlobalInstance<CommonUIBottomBtn>.Instance;
+		CommonUIBottomBtn bottomBtnControl = AbstractGlobalInstance<CommonUIBottomBtn>.GetGlobalInstance();
 
 		if(null != bottomBtnControl)
 		{
@@ -43,7 +43,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 	public void ClosedPartnerUI(object data)
 	{
 		// Open bottom btn
-		CommonUIBottomBtn bottomBtnControl = AbstractGlobalInstance<CommonUIBottomBtn>.Instance;
+		CommonUIBottomBtn bottomBtnControl = AbstractGlobalInstance<CommonUIBottomBtn>.GetGlobalInstance();
 		
 		if(null != bottomBtnControl)
 		{
@@ -70,7 +70,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 		}
 
 		// Toggle bottom btn
-		CommonUIBottomBtn bottomBtnControl = AbstractGlobalInstance<CommonUIBottomBtn>.Instance;
+		CommonUIBottomBtn bottomBtnControl = AbstractGlobalInstance<CommonUIBottomBtn>.GetGlobalInstance();
 		
 		if(null != bottomBtnControl)
 		{
@@ -131,7 +131,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 	public void ClosedInventory(object data)
 	{
 		// Open bottom btn
-		CommonUIBottomBtn bottomBtnControl = AbstractGlobalInstance<CommonUIBottomBtn>.Instance;
+		CommonUIBottomBtn bottomBtnControl = AbstractGlobalInstance<CommonUIBottomBtn>.GetGlobalInstance();
 		
 		if(null != bottomBtnControl)
 		{

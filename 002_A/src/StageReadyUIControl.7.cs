@@ -335,7 +335,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 		{
 			CloseScrollView();
 
-			LobbyUIControl instance = AbstractGlobalInstance<LobbyUIControl>.GetInstance();
+			LobbyUIControl instance = AbstractGlobalInstance<LobbyUIControl>.GetGlobalInstance();
 
 			if( null != instance )
 			{

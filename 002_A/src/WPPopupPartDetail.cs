@@ -152,7 +152,7 @@ public class WPPopupPartDetail : MonoBehaviour
 
 
             GameDB.Items data2;
-            bool get = GameDB.Instance.GetItemDataFromID(AbstractGlobalInstance<WeaponProductionUIControl>.instance.currentSelectWeapon.itemid, out data2);
+            bool get = GameDB.Instance.GetItemDataFromID(AbstractGlobalInstance<WeaponProductionUIControl>.GetGlobalInstance().currentSelectWeapon.itemid, out data2);
             // The class labels show only when the selected weapon and this part require the same
             // class.
             c_ClassLabels.gameObject.SetActive(data2.Req_Class == itemData.Req_Class);
@@ -236,12 +236,12 @@ public class WPPopupPartDetail : MonoBehaviour
         Network.Instance.SendItemSell(items);
 
         // The popup closes as soon as the request is sent, without waiting for a server reply.
-        AbstractGlobalInstance<WeaponProductionUIControl>.instance.CloseRightPopup();
+        AbstractGlobalInstance<WeaponProductionUIControl>.GetGlobalInstance().CloseRightPopup();
     }
 
     public void TouchEquipButton(GameObject sender)
     {
-        byte weaponslot = AbstractGlobalInstance<WeaponProductionUIControl>.instance.currentSelectWeapon.slot;
+        byte weaponslot = AbstractGlobalInstance<WeaponProductionUIControl>.GetGlobalInstance().currentSelectWeapon.slot;
         Debug.Log("TouchEquipButton : " + "WeaponSlot = " + weaponslot + ", SubSlot = " + currentSlot);
 
         // The part position is the item's Type2 minus PartsCore. The ItemSlotType part values must
@@ -249,6 +249,6 @@ public class WPPopupPartDetail : MonoBehaviour
         // sends 2, while PartsCore itself sends 0.
         Network.Instance.SendWeaponParts(weaponslot, (byte)currentSlot, (byte)(currentItemSlotType - (int)CONSTANTS.ItemSlotType.PartsCore));
 
-        AbstractGlobalInstance<WeaponProductionUIControl>.instance.CloseRightPopup();
+        AbstractGlobalInstance<WeaponProductionUIControl>.GetGlobalInstance().CloseRightPopup();
     }
 }

@@ -325,7 +325,7 @@ public class WeaponProductionUIControl : AbstractGlobalInstance<WeaponProduction
 	
 	public void EndMovingWPBGForHide()
 	{
-		LobbyUIControl lc = AbstractGlobalInstance<LobbyUIControl>.GetInstance();
+		LobbyUIControl lc = AbstractGlobalInstance<LobbyUIControl>.GetGlobalInstance();
 	}
 	
 	public void SetAlphaTweenForChildren(bool isShow, GameObject target)

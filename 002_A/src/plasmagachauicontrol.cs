@@ -125,7 +125,7 @@ public class PlasmaGachaUIControl : AbstractGlobalInstance<PlasmaGachaUIControl>
     {
         if (this.plasmaFusionUI == null)
         {
-            this.plasmaFusionUI = AbstractGlobalInstance<PlasmaFusionUIControl>.GetInstance();
+            this.plasmaFusionUI = AbstractGlobalInstance<PlasmaFusionUIControl>.GetGlobalInstance();
         }
 
         return this.plasmaFusionUI;
@@ -725,7 +725,7 @@ public class PlasmaGachaUIControl : AbstractGlobalInstance<PlasmaGachaUIControl>
         // If Lobby is on, Lobby UI make action.
         if (goHome)
         {
-            LobbyUIControl control = AbstractGlobalInstance<LobbyUIControl>.GetInstance();
+            LobbyUIControl control = AbstractGlobalInstance<LobbyUIControl>.GetGlobalInstance();
             if (null != control)
             {
                 // Returns true only when the lobby was already shown and is brought back. Every
@@ -738,7 +738,7 @@ public class PlasmaGachaUIControl : AbstractGlobalInstance<PlasmaGachaUIControl>
             }
         }
 
-        AbstractGlobalInstance<PlasmaFusion>.GetInstance().CloseUIForGacha(true);
+        AbstractGlobalInstance<PlasmaFusion>.GetGlobalInstance().CloseUIForGacha(true);
 
         return false;
     }
