@@ -53,7 +53,7 @@ public class AIState
 	{
 		if(transitionList.Count > 1)
 		{
-			Logger.Instance.Log("mixType/" + mixType.ToString() + "/specialTransitionID/" + specialTransitionID);
+			Logger.Instance.DE_LOG("mixType/" + mixType.ToString() + "/specialTransitionID/" + specialTransitionID);
 			switch(mixType) 
 			{
 				case MixType.ROTATION:
@@ -85,7 +85,7 @@ public class AIState
 					break;
 					
 				default:
-					Logger.Instance.Error("undefined mix type : " + mixType);
+					Logger.Instance.LOG_ERROR("undefined mix type : " + mixType);
 					break;
 			}
 		}
@@ -157,7 +157,7 @@ public class AIState
 		}
 		else
 		{
-			Logger.Instance.Error("state move failed. name/" + name + "/before/" + doState_);
+			Logger.Instance.LOG_ERROR("state move failed. name/" + name + "/before/" + doState_);
 		}
 	}
 	
@@ -191,7 +191,7 @@ public class AIState
 		}
 		else
 		{
-			Logger.Instance.Error("state finish failed. name/" + name + "/before/" + doState_);
+			Logger.Instance.LOG_ERROR("state finish failed. name/" + name + "/before/" + doState_);
 		}
 	}
 	

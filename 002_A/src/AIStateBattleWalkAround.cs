@@ -30,7 +30,7 @@ public class AIStateBattleWalkAround : AIState
         }
         else
         {
-            Logger.Instance.Error("no target!!");
+            Logger.Instance.LOG_ERROR("no target!!");
         }
     }
 }

@@ -92,7 +92,7 @@ public class AIStateChaseTarget : AIState
 		if (!hasDestination)
 		{
 			if(Logger.ENABLE_LOG)
-				Logger.Instance.Log("can't set destination:" + destination + " original destination:" + originalDestination);
+				Logger.Instance.DE_LOG("can't set destination:" + destination + " original destination:" + originalDestination);
 			return false;
 		}
 		return true;

@@ -248,7 +248,7 @@ public class AIStateCommandSetSkillPos : AIStateCommand
 			}
 			break;
 		default:
-			Logger.Instance.EditorLog("CheckSkillPosType: " + _skillPosType);
+			Logger.Instance.DE_LOG("CheckSkillPosType: " + _skillPosType);
 			break;
 		}
 	}

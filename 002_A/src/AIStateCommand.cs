@@ -150,7 +150,7 @@ public class AIStateCommandAppearHole : AIStateCommand
 		}
 		else
 		{
-			AbstractSingleton<Logger>.Instance.Error( "[AIStateCommandAppearHole] Invalid hole point["+ _appearCounter + ":" + index+ "]  Please check appearHole Point.");
+			AbstractSingleton<Logger>.Instance.LOG_ERROR( "[AIStateCommandAppearHole] Invalid hole point["+ _appearCounter + ":" + index+ "]  Please check appearHole Point.");
 		}
 				
 	}
@@ -269,7 +269,7 @@ public class AIStateCommandLookAt : AIStateCommand
 		{
 		// An unknown mode only logs an error; the owner's facing is left unchanged.
 		default :
-			AbstractSingleton<Logger>.Instance.Error("[AIStateCommandLookAt]  Not Implemented Mode :" + _mode);
+			AbstractSingleton<Logger>.Instance.LOG_ERROR("[AIStateCommandLookAt]  Not Implemented Mode :" + _mode);
 		break;
 		case LookAtMode.TARGET :
 		var target_t = _owner.GetVariable(_varname);

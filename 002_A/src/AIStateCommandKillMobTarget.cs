@@ -39,7 +39,7 @@ public class AIStateCommandKillMobTarget : AIStateCommand {
 					// targetLogic's stats.
 					monsterLogic.SetKnockback(me, finalDamage);
 				} else {
-					AbstractSingleton<Logger>.Instance.DetailLog("No burn : " + mob.name);
+					AbstractSingleton<Logger>.Instance.DE_LOG("No burn : " + mob.name);
 				}
 			}
 		}

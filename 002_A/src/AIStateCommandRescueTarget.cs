@@ -21,7 +21,7 @@ public class AIStateCommandRescueTarget : AIStateCommand {
 					// Objects without JailLogic are skipped without any log entry.
 					jailLogic.DoRescue(me);
 				} else {
-					AbstractSingleton<Logger>.Instance.DetailLog("Already broken : " + jail.name);
+					AbstractSingleton<Logger>.Instance.DE_LOG("Already broken : " + jail.name);
 				}
 			}
 		}

@@ -32,7 +32,7 @@ public class AIStateCommandSetDetectTarget : AIStateCommand {
 			// jail.
 			me.SetDictionaryObjectWithComparison(prisonDirection, jail);
 		} else {
-			AbstractSingleton<Logger>.Instance.DebugLog("Cant find any prison" + me.name);
+			AbstractSingleton<Logger>.Instance.DE_LOG("Cant find any prison" + me.name);
 		}
 	}
 }

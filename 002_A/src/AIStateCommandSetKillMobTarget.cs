@@ -26,7 +26,7 @@ public class AIStateCommandSetKillMobTarget : AIStateCommand {
 		if(findMobInfo != null) {
 			me.SetDictionaryObjectWithComparison(comparisonTarget, findMobInfo);
 		} else {
-			AbstractSingleton<Logger>.Instance.DebugLog("Cant find any mob" + me.name);
+			AbstractSingleton<Logger>.Instance.DE_LOG("Cant find any mob" + me.name);
 		}
 	}
 }

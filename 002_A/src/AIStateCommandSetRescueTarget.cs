@@ -21,7 +21,7 @@ public class AIStateCommandSetRescueTarget : AIStateCommand {
 		if( findJailInfo != null ) {
 			me.SetDictionaryObjectWithComparison(comparisonTarget, findJailInfo);
 		} else {
-			AbstractSingleton<Logger>.Instance.DebugLog("Cant find any jail" + me.name);
+			AbstractSingleton<Logger>.Instance.DE_LOG("Cant find any jail" + me.name);
 		}
 	}
 }

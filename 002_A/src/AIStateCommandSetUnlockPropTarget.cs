@@ -22,7 +22,7 @@ public class AIStateCommandSetUnlockPropTarget : AIStateCommand {
 		if(findPropInfo != null ) {
 			me.SetDictionaryObjectWithComparison(comparisonTarget, findPropInfo);
 		} else {
-			AbstractSingleton<Logger>.Instance.DebugLog("Cant find any prop" + me.name);
+			AbstractSingleton<Logger>.Instance.DE_LOG("Cant find any prop" + me.name);
 		}
 	}
 }

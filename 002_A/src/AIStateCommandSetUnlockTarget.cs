@@ -39,7 +39,7 @@ public class AIStateCommandSetUnlockTarget : AIStateCommand {
 				me.SetDictionaryObjectWithComparison(additionalComparisonTarget, key.trigger);
 			}
 		} else {
-			AbstractSingleton<Logger>.Instance.DebugLog("Cant find any barricade" + me.name);
+			AbstractSingleton<Logger>.Instance.DE_LOG("Cant find any barricade" + me.name);
 		}
 	}
 }

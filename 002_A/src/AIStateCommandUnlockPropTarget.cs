@@ -22,7 +22,7 @@ public class AIStateCommandUnlockPropTarget : AIStateCommand {
 					// here without any call.
 					propLogic.OpenDrawer(me);
 				} else {
-					AbstractSingleton<Logger>.Instance.DetailLog("Already broken : " + prop.name);
+					AbstractSingleton<Logger>.Instance.DE_LOG("Already broken : " + prop.name);
 				}
 			}
 		}

@@ -24,7 +24,7 @@ public class AIStateCommandUnlockTarget : AIStateCommand {
 				if(barricadeLogic.IsHavingStatus() == false) {
 					barricadeLogic.DoUnlock(me, itemType);
 				} else {
-					AbstractSingleton<Logger>.Instance.DetailLog("Already broken : " + barricade.name);
+					AbstractSingleton<Logger>.Instance.DE_LOG("Already broken : " + barricade.name);
 				}
 			}
 		}

@@ -127,7 +127,7 @@ public class AIStateFindAttackPosition : AIState
 						}
 					}
 				} else {
-					Logger.Instance.info(StringManager.AI_FAN_CENTER_NOT_FOUND_OR_NO_ACTION_FOUND);
+					Logger.Instance.DE_LOG(StringManager.AI_FAN_CENTER_NOT_FOUND_OR_NO_ACTION_FOUND);
 				}
 			}
 		}

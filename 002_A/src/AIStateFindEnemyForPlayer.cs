@@ -192,7 +192,7 @@ public class AIStateFindEnemyForPlayer : AIState
                 {
                     if (Logger.ENABLE_LOG)
                     {
-                        Logger.Instance.LogError("Can't find path:" + ((Component)self).name + " target : " + target.name + " @" + target.position + " dest:" + dest + "dist:" + localTargetDistance + "destNew:" + newTargetDest);
+                        Logger.Instance.LOG_ERROR("Can't find path:" + ((Component)self).name + " target : " + target.name + " @" + target.position + " dest:" + dest + "dist:" + localTargetDistance + "destNew:" + newTargetDest);
                     }
                 }
             }
@@ -324,7 +324,7 @@ public class AIStateFindEnemyForPlayer : AIState
                     {
                         if (Logger.ENABLE_LOG)
                         {
-                            Logger.Instance.Log("blocker closer");
+                            Logger.Instance.DE_LOG("blocker closer");
                         }
                         // A closer barricade makes the enemy ignored this tick, so the barricade
                         // branch below runs.
@@ -376,7 +376,7 @@ public class AIStateFindEnemyForPlayer : AIState
                     {
                         if (Logger.ENABLE_LOG)
                         {
-                            Logger.Instance.Log("unreachable " + ((Component)GetLogic()).name + " >>>> " + closest.name);
+                            Logger.Instance.DE_LOG("unreachable " + ((Component)GetLogic()).name + " >>>> " + closest.name);
                         }
                     }
 
@@ -392,7 +392,7 @@ public class AIStateFindEnemyForPlayer : AIState
                 {
                     if (Logger.ENABLE_LOG)
                     {
-                        Logger.Instance.Log("not go" + ((Component)GetLogic()).name + " >>>> " + closest.name);
+                        Logger.Instance.DE_LOG("not go" + ((Component)GetLogic()).name + " >>>> " + closest.name);
                     }
                 }
                 if (isselected)
@@ -433,7 +433,7 @@ public class AIStateFindEnemyForPlayer : AIState
             {
                         if (Logger.ENABLE_LOG)
                         {
-                            Logger.Instance.Log("Barricade:" + barricadeBlocker.name);
+                            Logger.Instance.DE_LOG("Barricade:" + barricadeBlocker.name);
                         }
                         BarricadeWithKey b = barricadeBlocker.GetComponent<BarricadeWithKey>();
                         Vector3 destLook = barricadeBlocker.GetTransform().position;

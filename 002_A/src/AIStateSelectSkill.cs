@@ -124,7 +124,7 @@ public class AIStateSelectSkill : AIState
         }
         else
         {
-            Logger.Instance.Warning("no target!!");
+            Logger.Instance.LOG_WARNING("no target!!");
         }
     }
 }

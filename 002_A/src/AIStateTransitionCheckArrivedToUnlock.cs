@@ -70,7 +70,7 @@ public class AIStateTransitionCheckArrivedToUnlock : AIStateTransition
 			}
 			else
 			{
-				AbstractSingleton<Logger>.Instance.ErrorEx("IA no such state value. ");
+				AbstractSingleton<Logger>.Instance.LOG_ERROR("IA no such state value. ");
 				// 状態遷移しない
 				return false;
 			}

@@ -43,7 +43,7 @@ public class AIStateTransitionCheckCanMoveHole : AIStateTransition
 				{
 					if( this.Parent.Parent.CheckLogicState(AbstractLogic.LogicState.BLOCK_ATTACK) == true )
 					{
-						Logger.Instance.LogWarning( "Debug del out" + rDelta );
+						Logger.Instance.LOG_WARNING( "Debug del out" + rDelta );
 						return true;
 					}
 				}

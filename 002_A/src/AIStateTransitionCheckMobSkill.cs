@@ -74,7 +74,7 @@ public class AIStateTransitionCheckMobSkill : AIStateTransition
 
                                 if (Logger.ENABLE_LOG)
                                 {
-                                    Logger.Instance.Log("Debug del get out", _nSkillID, " Rand number: ", rRate, " - CounterAttackProp: ",
+                                    Logger.Instance.DE_LOG("Debug del get out", _nSkillID, " Rand number: ", rRate, " - CounterAttackProp: ",
                                                         _rCounterAttackProp, " success: ", bResult,
                                                         " - Time from transition: ", (rCurTime - rTransitionActionTime),
                                                         " - time from skill: ", (rCurTime - rActionTime));

@@ -107,7 +107,7 @@ public class AIStateTransitionDistance : AIStateTransition {
 
 	public void ChangeCheckInterval(float checkInterval)
 	{
-		Logger.Instance.Log(string.Concat(new object[]
+		Logger.Instance.DE_LOG(string.Concat(new object[]
 		{
 			"AIStateTransitionDistance: Parent - ",
 			base.parentState.GetOwner().name,

@@ -31,7 +31,7 @@ public class AIStateTransitionProperAttackPosition : AIStateTransition
 
 	public void SetLastAttackerDistance(float lastAttackDistance) {
 		if(Logger.ENABLE_LOG) {
-			Logger.Instance.info(StringManager.AI_STATE_TRANSITION_LAST_ATTACK_DISTANCE_SET + GetParent().GetParent().name + StringManager.SPACE + this.lastAttackDistance + StringManager.AI_STATE_TRANSITION_LAST_ATTACK_DISTANCE_SET_TO + lastAttackDistance);
+			Logger.Instance.DE_LOG(StringManager.AI_STATE_TRANSITION_LAST_ATTACK_DISTANCE_SET + GetParent().GetParent().name + StringManager.SPACE + this.lastAttackDistance + StringManager.AI_STATE_TRANSITION_LAST_ATTACK_DISTANCE_SET_TO + lastAttackDistance);
 		}
 		this.lastAttackDistance = lastAttackDistance;
 	}
@@ -176,7 +176,7 @@ public class AIStateTransitionCheckEnemy : AIStateTransition
 			// none is found.
 			bool transition = hasEnemy == isEnemy;
 			if(transition) {
-				Logger.Instance.info(StringManager.AI_STATE_TRANSITION_FOUND_TARGET, "red");
+				Logger.Instance.DE_LOG(StringManager.AI_STATE_TRANSITION_FOUND_TARGET, "red");
 			}
 			return transition;
 		}

@@ -83,7 +83,7 @@ public partial class AbstractLogic : MonoBehaviour
 
 			if(Logger.ENABLE_LOG)
 			{
-				AbstractSingleton<Logger>.Instance.LogInfo("Cancel Skill in "+name+" action="+attackAction);
+				AbstractSingleton<Logger>.Instance.DE_LOG("Cancel Skill in "+name+" action="+attackAction);
 			}
 			return true;
 		}
@@ -94,7 +94,7 @@ public partial class AbstractLogic : MonoBehaviour
 	{
 		if(Logger.ENABLE_LOG)
 		{
-			AbstractSingleton<Logger>.Instance.LogInfo("ApplyProp in "+name+" res="+fullSkillData.attackData.effectResource);
+			AbstractSingleton<Logger>.Instance.DE_LOG("ApplyProp in "+name+" res="+fullSkillData.attackData.effectResource);
 		}
 
 		// ヒットアクション
@@ -123,7 +123,7 @@ public partial class AbstractLogic : MonoBehaviour
 	{
 		if(Logger.ENABLE_LOG)
 		{
-			AbstractSingleton<Logger>.Instance.LogInfo("ApplyMovingSkillEffect in "+name+" target="+targetObject.name);
+			AbstractSingleton<Logger>.Instance.DE_LOG("ApplyMovingSkillEffect in "+name+" target="+targetObject.name);
 		}
 		StartCoroutine(MultipleHitExec(targetObject, ActionIndex.NONE, ref fullSkillData, HitType.MovingHited, null, null));
 	}
@@ -132,7 +132,7 @@ public partial class AbstractLogic : MonoBehaviour
 	{
 		if (Logger.ENABLE_LOG)
 		{
-			AbstractSingleton<Logger>.Instance.LogInfo("ApplyGlobalEffect " + effectType + " in " + name + ", Effect = " + fullSkillData.attackData.effectResource);
+			AbstractSingleton<Logger>.Instance.DE_LOG("ApplyGlobalEffect " + effectType + " in " + name + ", Effect = " + fullSkillData.attackData.effectResource);
 		}
 		if (m_GlobalEffects == null) m_GlobalEffects = new Dictionary<GlobalEffect, GlobalEffectData>();
 		// Only one global effect per type; an existing one is removed first so its skill effect
@@ -154,7 +154,7 @@ public partial class AbstractLogic : MonoBehaviour
 	{
 		if (Logger.ENABLE_LOG)
 		{
-			AbstractSingleton<Logger>.Instance.LogInfo("RemoveGlobalEffect " + effectType + " in " + name);
+			AbstractSingleton<Logger>.Instance.DE_LOG("RemoveGlobalEffect " + effectType + " in " + name);
 		}
 		GlobalEffectData globalEffectData = null;
 		// Removing a type that is not registered is a no-op apart from the log; m_GlobalEffects
@@ -381,7 +381,7 @@ public partial class AbstractLogic : MonoBehaviour
 
 		if(Logger.ENABLE_LOG)
 		{
-			AbstractSingleton<Logger>.Instance.LogInfo("ShowGroundEffect in "+name+" res="+fullSkillData.attackData.groundTargetEffectResource+" time="+duration);
+			AbstractSingleton<Logger>.Instance.DE_LOG("ShowGroundEffect in "+name+" res="+fullSkillData.attackData.groundTargetEffectResource+" time="+duration);
 		}
 
 		SAttackResource attackData = fullSkillData.attackData.GetGroundTargetEffect(duration);

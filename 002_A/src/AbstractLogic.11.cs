@@ -19,7 +19,7 @@ public partial class AbstractLogic : MonoBehaviour {
 			{
 				if( Logger.ENABLE_LOG )
 				{
-					AbstractSingleton<Logger>.Instance.Info("Not fix target pos. name = " + this.name 
+					AbstractSingleton<Logger>.Instance.DE_LOG("Not fix target pos. name = " + this.name 
 												+ ", range = " + aimDistance + ", distance = " + distance);
 				}
 				return false;
@@ -415,7 +415,7 @@ public partial class AbstractLogic : MonoBehaviour {
 					
 					if( Logger.ENABLE_LOG )
 					{
-						AbstractSingleton<Logger>.Instance.Info("JobStart!! : " + this.name 
+						AbstractSingleton<Logger>.Instance.DE_LOG("JobStart!! : " + this.name 
 							+ ", Time : " + timeChange);
 					}
 				}

@@ -30,7 +30,7 @@ public partial class AbstractLogic : MonoBehaviour
         
         if ( Logger.ENABLE_LOG )
         {
-            Logger.Instance.LogInFile( "name : " + parameter.heroName + " HP : " + resultHP + " / damage : " + damage );
+            Logger.Instance.DE_LOG( "name : " + parameter.heroName + " HP : " + resultHP + " / damage : " + damage );
         }
 
         // HP is set before the number is shown and before the death check, so BeDead sees the new
@@ -111,7 +111,7 @@ public partial class AbstractLogic : MonoBehaviour
 
         if ( Logger.ENABLE_LOG )
         {
-            Logger.Instance.LogInFile( "Recovery HP : "+ recoveryHP );
+            Logger.Instance.DE_LOG( "Recovery HP : "+ recoveryHP );
         }
     }
 
@@ -134,7 +134,7 @@ public partial class AbstractLogic : MonoBehaviour
         {
             if ( intData == Network.AUTHORITY_TRANSFER )
             {
-                Logger.Instance.LogInFile( "GetOwnership " + networkObject.networkID );
+                Logger.Instance.DE_LOG( "GetOwnership " + networkObject.networkID );
 
                 // strData must hold the new owner's uuid as a decimal integer; int.Parse throws
                 // otherwise.
@@ -152,7 +152,7 @@ public partial class AbstractLogic : MonoBehaviour
             }
             else if ( intData == Network.ACTION )
             {
-                Logger.Instance.LogInFile( "receive action " + networkObject.networkID );
+                Logger.Instance.DE_LOG( "receive action " + networkObject.networkID );
 
                 ActionIndex action = ( ActionIndex )int.Parse( strData );
 
@@ -176,7 +176,7 @@ public partial class AbstractLogic : MonoBehaviour
                     targetUuid = tokens[ 1 ];
                 }
 
-                Logger.Instance.LogInFile( name + ", [" + stateString + "] received" + "target id : " + targetUuid );
+                Logger.Instance.DE_LOG( name + ", [" + stateString + "] received" + "target id : " + targetUuid );
 
                 // Only hit and death states are taken from remote logic messages; other states are
                 // ignored.
@@ -324,7 +324,7 @@ public partial class AbstractLogic : MonoBehaviour
         {
             if ( Logger.ENABLE_LOG )
             {
-                Logger.Instance.LogInFile( "Remain next action " + name );
+                Logger.Instance.DE_LOG( "Remain next action " + name );
             }
 
             bool b = SetAttackActionAndUpdateLastAction( false );

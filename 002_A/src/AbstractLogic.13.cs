@@ -10,7 +10,7 @@ public partial class AbstractLogic : MonoBehaviour
     protected void AfterAttack()
     {
         if (Logger.ENABLE_LOG)
-            AbstractSingleton<Logger>.Instance.Log(string.Concat("AfterAttack state=", name, " ", state));
+            AbstractSingleton<Logger>.Instance.DE_LOG(string.Concat("AfterAttack state=", name, " ", state));
 
         // Holds the target only while its object is still active; later range and attackability
         // checks use this copy, not attackTarget.
@@ -75,7 +75,7 @@ public partial class AbstractLogic : MonoBehaviour
             // rather than replayed.
             c212c969a726c22987394d4dd9f49f95a = 0;
             if (Logger.ENABLE_LOG)
-                AbstractSingleton<Logger>.Instance.Log(string.Concat("AfterAttack : no attack || state == ATTACK_READY ", name));
+                AbstractSingleton<Logger>.Instance.DE_LOG(string.Concat("AfterAttack : no attack || state == ATTACK_READY ", name));
 
             return;
         }
@@ -83,7 +83,7 @@ public partial class AbstractLogic : MonoBehaviour
         {
             c212c969a726c22987394d4dd9f49f95a = 0;
             if (Logger.ENABLE_LOG)
-                AbstractSingleton<Logger>.Instance.Log(string.Concat("AfterAttack : no attack || state == ATTACKING ", name));
+                AbstractSingleton<Logger>.Instance.DE_LOG(string.Concat("AfterAttack : no attack || state == ATTACKING ", name));
 
             return;
         }
@@ -97,7 +97,7 @@ public partial class AbstractLogic : MonoBehaviour
         else if (c212c969a726c22987394d4dd9f49f95a > 0)
         {
             if (Logger.ENABLE_LOG)
-                AbstractSingleton<Logger>.Instance.Log(string.Concat(new object[] { "AfterAttack : restore triedAttack ", name, " ", c212c969a726c22987394d4dd9f49f95a, " ", c5ffdd3cd0124d930c51e7e29bee2e275 }));
+                AbstractSingleton<Logger>.Instance.DE_LOG(string.Concat(new object[] { "AfterAttack : restore triedAttack ", name, " ", c212c969a726c22987394d4dd9f49f95a, " ", c5ffdd3cd0124d930c51e7e29bee2e275 }));
 
             // Retries remain, so the queue is reduced to just the last action and it is tried
             // again before anything else.
@@ -146,7 +146,7 @@ public partial class AbstractLogic : MonoBehaviour
                     c24f5840894b819b0221c61feef13c2b7.MoveTo(cf72630b0173348f60966489843be33c1, true);
 
                 if (Logger.ENABLE_LOG)
-                    AbstractSingleton<Logger>.Instance.Log(string.Concat("AfterAttack : MoveTo : ", name));
+                    AbstractSingleton<Logger>.Instance.DE_LOG(string.Concat("AfterAttack : MoveTo : ", name));
             }
 
             EnableMove_AttackDistanceForSkill(true, false);
@@ -158,7 +158,7 @@ public partial class AbstractLogic : MonoBehaviour
             MoveToAttackPosition(cf72630b0173348f60966489843be33c1, true, 0f, false);
 
             if (Logger.ENABLE_LOG)
-                AbstractSingleton<Logger>.Instance.Log(string.Concat("AfterAttack : isForceSelectedToSkill => MoveTo : ", name, " ", cf72630b0173348f60966489843be33c1));
+                AbstractSingleton<Logger>.Instance.DE_LOG(string.Concat("AfterAttack : isForceSelectedToSkill => MoveTo : ", name, " ", cf72630b0173348f60966489843be33c1));
 
             return;
         }
@@ -176,7 +176,7 @@ public partial class AbstractLogic : MonoBehaviour
             else
             {
                 if (Logger.ENABLE_LOG)
-                    AbstractSingleton<Logger>.Instance.Log("AfterAttack : OutOfRangeAfterAttack");
+                    AbstractSingleton<Logger>.Instance.DE_LOG("AfterAttack : OutOfRangeAfterAttack");
 
                 OutOfRangeAfterAttack(attackTargetTemp);
             }
@@ -221,7 +221,7 @@ public partial class AbstractLogic : MonoBehaviour
                     c6eaa798a44cc7286af09702e42e304d8 = true;
                     if (Logger.ENABLE_LOG)
                     {
-                        AbstractSingleton<Logger>.Instance.Log(string.Concat("하드캔슬 가능 시간 업데이트됨 ", name));
+                        AbstractSingleton<Logger>.Instance.DE_LOG(string.Concat("하드캔슬 가능 시간 업데이트됨 ", name));
                     }
                 }
 
@@ -286,7 +286,7 @@ public partial class AbstractLogic : MonoBehaviour
         }
 
         if (Logger.ENABLE_LOG)
-            AbstractSingleton<Logger>.Instance.Log(string.Concat(new object[] { " SetActionFromInput ", input, " ", targetSelected, " ", skillDataIsMine, " ", c6ba301bd633055491be485cc8f827aac }));
+            AbstractSingleton<Logger>.Instance.DE_LOG(string.Concat(new object[] { " SetActionFromInput ", input, " ", targetSelected, " ", skillDataIsMine, " ", c6ba301bd633055491be485cc8f827aac }));
 
         // The forced flag c6ba301bd633055491be485cc8f827aac lets the skill run without selected
         // targets, and it is always cleared at the end of the method.
@@ -319,7 +319,7 @@ public partial class AbstractLogic : MonoBehaviour
 
 
                             if (Logger.ENABLE_LOG)
-                                AbstractSingleton<Logger>.Instance.Log(string.Concat("SetActionFromInput used old time=", checkPerTime, " ", input));
+                                AbstractSingleton<Logger>.Instance.DE_LOG(string.Concat("SetActionFromInput used old time=", checkPerTime, " ", input));
 
 
                             // 끝 지점에 입력을 했다
@@ -349,7 +349,7 @@ public partial class AbstractLogic : MonoBehaviour
                     c2389e33828d75ab38af9f7c8b64ca73f = false;
 
                     if (Logger.ENABLE_LOG)
-                        AbstractSingleton<Logger>.Instance.Log(string.Concat(new object[] { " hard cancel enabled!!! = state = ", name, " ", state, " ", input }));
+                        AbstractSingleton<Logger>.Instance.DE_LOG(string.Concat(new object[] { " hard cancel enabled!!! = state = ", name, " ", state, " ", input }));
                 }
             }
 
@@ -375,7 +375,7 @@ public partial class AbstractLogic : MonoBehaviour
     private void InvokePriorSkill()
     {
         if (Logger.ENABLE_LOG)
-            AbstractSingleton<Logger>.Instance.Log("InvokePriorSkill");
+            AbstractSingleton<Logger>.Instance.DE_LOG("InvokePriorSkill");
 
         ActionIndex idx = GetCurrentAction();
 
@@ -393,7 +393,7 @@ public partial class AbstractLogic : MonoBehaviour
         gameObject.SetActive(false);
 
         if (Logger.ENABLE_LOG)
-            AbstractSingleton<Logger>.Instance.Log(string.Concat("HidePermanent ", name));
+            AbstractSingleton<Logger>.Instance.DE_LOG(string.Concat("HidePermanent ", name));
 
     }
 

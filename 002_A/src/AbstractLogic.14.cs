@@ -226,7 +226,7 @@ public partial class AbstractLogic : MonoBehaviour
             {
                 if (Logger.ENABLE_LOG)
                 {
-                    Logger.Instance.Log("PressAttackButton can't CancelByInput! : " + state);
+                    Logger.Instance.DE_LOG("PressAttackButton can't CancelByInput! : " + state);
                 }
                 // Skill Cast 불가 상태
                 return;
@@ -251,7 +251,7 @@ public partial class AbstractLogic : MonoBehaviour
                         {
                             if (Logger.ENABLE_LOG)
                             {
-                                Logger.Instance.Error("PressAbutton Skip by SelectTargetDelay" + (currentTime - attackVolumn));
+                                Logger.Instance.LOG_ERROR("PressAbutton Skip by SelectTargetDelay" + (currentTime - attackVolumn));
                             }
                             return;
                         }
@@ -363,7 +363,7 @@ public partial class AbstractLogic : MonoBehaviour
 
         if (Logger.ENABLE_LOG)
         {
-            Logger.Instance.Log("CommandAttackEnemy called by " + this.name);
+            Logger.Instance.DE_LOG("CommandAttackEnemy called by " + this.name);
         }
 
         float searchRange = attackSearchRange;
@@ -381,7 +381,7 @@ public partial class AbstractLogic : MonoBehaviour
             {
                 if (Logger.ENABLE_LOG)
                 {
-                    Logger.Instance.Log("Command " + attackTarget + "->" + newtarget.name);
+                    Logger.Instance.DE_LOG("Command " + attackTarget + "->" + newtarget.name);
                 }
                 SelectTargetObject(newtarget.GetLogic());
             }
@@ -478,7 +478,7 @@ public partial class AbstractLogic : MonoBehaviour
     {
         if (Logger.ENABLE_LOG)
         {
-            Logger.Instance.Log("AttackAroundBody called by " + this.name);
+            Logger.Instance.DE_LOG("AttackAroundBody called by " + this.name);
         }
 
         if (inGameUIControl)

@@ -4,7 +4,7 @@ public partial class AbstractLogic : MonoBehaviour {
 	#region Main Methods
 	public void UpdateLogic() {
 		if( Logger.ENABLE_LOG )
-			AbstractSingleton<Logger>.Instance.LogInfo("Updating logic of " + name);
+			AbstractSingleton<Logger>.Instance.DE_LOG("Updating logic of " + name);
 		
 		if( c24f5840894b819b0221c61feef13c2b7 )
 			c24f5840894b819b0221c61feef13c2b7.UpdateAutoMoving(
@@ -15,7 +15,7 @@ public partial class AbstractLogic : MonoBehaviour {
 			);
 		
 		if( state != LogicState.NORMAL ) {
-			AbstractSingleton<Logger>.Instance.LogWarning(
+			AbstractSingleton<Logger>.Instance.LOG_WARNING(
 				"Updating logic of " + name +
 				"from " + state
 			);
@@ -72,7 +72,7 @@ public partial class AbstractLogic : MonoBehaviour {
 			{
 				if (Logger.ENABLE_LOG)
 				{
-					AbstractSingleton<Logger>.Instance.LogInfo(
+					AbstractSingleton<Logger>.Instance.DE_LOG(
 						"Nothing to do while not standing on while colliding teleportgate OffLink: " + name
 					);
 				}
@@ -86,7 +86,7 @@ public partial class AbstractLogic : MonoBehaviour {
 			
 			if( !c24f5840894b819b0221c61feef13c2b7.IsStandingOnWalkableGround() ) {
 				if( Logger.ENABLE_LOG ) {
-					AbstractSingleton<Logger>.Instance.LogInfo(
+					AbstractSingleton<Logger>.Instance.DE_LOG(
 						"Nothing to do while not standing on walkable ground: " + name
 					);
 				}
@@ -99,7 +99,7 @@ public partial class AbstractLogic : MonoBehaviour {
 				{
 					if (Logger.ENABLE_LOG)
 					{
-						AbstractSingleton<Logger>.Instance.LogInfo(
+						AbstractSingleton<Logger>.Instance.DE_LOG(
 							"Nothing to do while the character is moving away: " + name);
 					}
 					
@@ -339,7 +339,7 @@ public partial class AbstractLogic : MonoBehaviour {
 						}
 					}
 					else {
-						AbstractSingleton<Logger>.Instance.LogInfo("Off-link is not triggered and target position is not set");
+						AbstractSingleton<Logger>.Instance.DE_LOG("Off-link is not triggered and target position is not set");
 					}
 				}
 			}

@@ -46,7 +46,7 @@ public partial class AbstractLogic : MonoBehaviour {
 			skillEffectFlag &= ~originalFlag;
 			if (Logger.ENABLE_LOG)
 			{
-				AbstractSingleton<Logger>.Instance.DebugLog(CONSTANTS.SKILL_EFFECT_NAME + originalFlag + " > ignored name: " + base.name);
+				AbstractSingleton<Logger>.Instance.DE_LOG(CONSTANTS.SKILL_EFFECT_NAME + originalFlag + " > ignored name: " + base.name);
 			}
 		}
 	}

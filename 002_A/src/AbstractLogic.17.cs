@@ -77,7 +77,7 @@ public partial class AbstractLogic : MonoBehaviour {
 			// this object's table.
 			if (c5a0242e52d7661b2229ac0a1b72a457d.classType == NetworkObject.CLASS_TYPE.Player)
 			{
-				AbstractSingleton<Logger>.Instance.LogWarning("AddInstanceItem to parent : " + this.name);
+				AbstractSingleton<Logger>.Instance.LOG_WARNING("AddInstanceItem to parent : " + this.name);
 				this.stageObject.GetMyPlayer().AddInstanceItem(t, count, missionItemNameID);
 			}
 			else
@@ -173,7 +173,7 @@ public partial class AbstractLogic : MonoBehaviour {
 		BoxEffect.SFinishEventResult eventArgu = (BoxEffect.SFinishEventResult)data;
 		var Box = int.Parse(eventArgu.data);
 		if(Logger.ENABLE_LOG)
-			AbstractSingleton<Logger>.Instance.Log("EventCurrencyAcquired : "+Box);
+			AbstractSingleton<Logger>.Instance.DE_LOG("EventCurrencyAcquired : "+Box);
 
 		switch(Box)
 		{
@@ -320,7 +320,7 @@ public partial class AbstractLogic : MonoBehaviour {
 			if(c5f2b4296bf94021ac503dad544fd8684 != OverlapState.OVERLAP)
 				return;
 			if(Logger.ENABLE_LOG)
-				AbstractSingleton<Logger>.Instance.Log("SetDamageEffect : stop overlap effect");
+				AbstractSingleton<Logger>.Instance.DE_LOG("SetDamageEffect : stop overlap effect");
 			StopCoroutine("RunOverlapEffect");
 		}
 		else if(!on && c5f2b4296bf94021ac503dad544fd8684 == OverlapState.NONE)

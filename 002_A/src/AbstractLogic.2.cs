@@ -32,7 +32,7 @@ public partial class AbstractLogic : MonoBehaviour {
 		{
 			if(Logger.ENABLE_LOG)
 			{
-				Logger.Instance.Log(time.Current + " " + name + " Transit failed : " + state + " -> " + eState);
+				Logger.Instance.DE_LOG(time.Current + " " + name + " Transit failed : " + state + " -> " + eState);
 			}
 			return false;
 		}

@@ -26,7 +26,7 @@ public partial class AbstractLogic : MonoBehaviour
 			if (!stageObject.isAutoAttack) {
 				if (CanCancelSkill () && CanCancelNormalAttack ()) {
 					if (Logger.ENABLE_LOG) {
-						AbstractSingleton<Logger>.Instance.Log (string.Concat (Strings.Get (101377), c4cfda184071c08b286d13e4a8e506d7a.attackData.canCancelTime));
+						AbstractSingleton<Logger>.Instance.DE_LOG (string.Concat (Strings.Get (101377), c4cfda184071c08b286d13e4a8e506d7a.attackData.canCancelTime));
 					}
 					cf8669574d13a541a47b408d198f20b48 = c5ffdd3cd0124d930c51e7e29bee2e275;
 					ResetAttack ();
@@ -106,7 +106,7 @@ public partial class AbstractLogic : MonoBehaviour
 	public virtual void Revive (float HPRatio = 1f, int skillID = 0)
 	{
 		if (Logger.ENABLE_LOG) {
-			AbstractSingleton<Logger>.Instance.Log (string.Concat (Strings.Get (101434), name));
+			AbstractSingleton<Logger>.Instance.DE_LOG (string.Concat (Strings.Get (101434), name));
 		}
 		// The coroutine that BeDead starts by this same name is stopped first, so a revive does
 		// not race a pending death sequence.
@@ -208,7 +208,7 @@ public partial class AbstractLogic : MonoBehaviour
 			}
 			return Constants.Int (70607) != 0;
 		}
-		AbstractSingleton<Logger>.Instance.Log (string.Concat (Strings.Get (101474), state));
+		AbstractSingleton<Logger>.Instance.DE_LOG (string.Concat (Strings.Get (101474), state));
 		return Constants.Int (70611) != 0;
 	}
 
@@ -294,11 +294,11 @@ public partial class AbstractLogic : MonoBehaviour
 		}
 		ResetAttack ();
 		if (Logger.ENABLE_LOG) {
-			AbstractSingleton<Logger>.Instance.Log (string.Concat (Strings.Get (101535), name));
+			AbstractSingleton<Logger>.Instance.DE_LOG (string.Concat (Strings.Get (101535), name));
 		}
 		if (c6eaa798a44cc7286af09702e42e304d8) {
 			if (Logger.ENABLE_LOG) {
-				AbstractSingleton<Logger>.Instance.Log (string.Concat (Strings.Get (101610), name));
+				AbstractSingleton<Logger>.Instance.DE_LOG (string.Concat (Strings.Get (101610), name));
 			}
 			// The flag is cleared before the action runs, so the same reserved action is not run a
 			// second time.
@@ -306,7 +306,7 @@ public partial class AbstractLogic : MonoBehaviour
 			ExecuteReservedAction (Constants.Int (70735) != 0, null);
 		} else if (cec64dcfc3ea8d9e624f001b5db832252) {
 			if (Logger.ENABLE_LOG) {
-				AbstractSingleton<Logger>.Instance.Log (string.Concat (Strings.Get (101715), name));
+				AbstractSingleton<Logger>.Instance.DE_LOG (string.Concat (Strings.Get (101715), name));
 			}
 			PressAttackButton (Constants.Int (70739) != 0);
 		}

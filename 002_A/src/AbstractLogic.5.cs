@@ -22,7 +22,7 @@ public partial class AbstractLogic : MonoBehaviour
 		{
 			if( Logger.ENABLE_LOG == true )
 			{
-				AbstractSingleton< Logger >.Instance.Log("[effect flag changed : " + flag + "], currentFlag = " + skillEffectFlag );
+				AbstractSingleton< Logger >.Instance.DE_LOG("[effect flag changed : " + flag + "], currentFlag = " + skillEffectFlag );
 			}
 			
 			// Icon offsets scale with half of the character height, so icons sit at the same
@@ -147,7 +147,7 @@ public partial class AbstractLogic : MonoBehaviour
 		{
 			if( Logger.ENABLE_LOG == true )
 			{
-				AbstractSingleton< Logger >.Instance.Log("[effect flag restored : " + flag + "], currentFlag = " + skillEffectFlag );
+				AbstractSingleton< Logger >.Instance.DE_LOG("[effect flag restored : " + flag + "], currentFlag = " + skillEffectFlag );
 			}
 			
 			int skillEffectType = SKILL_EFFECT_POISONED.FLAG;

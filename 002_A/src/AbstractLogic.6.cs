@@ -78,7 +78,7 @@ public partial class AbstractLogic : MonoBehaviour
 
             if(Logger.ENABLE_LOG)
             {
-                Logger.Instance.d("Add SkillEffect " + skillEffects.Count + " -> " + skillData.ID + " -> " + skillData.Duration);
+                Logger.Instance.DE_LOG("Add SkillEffect " + skillEffects.Count + " -> " + skillData.ID + " -> " + skillData.Duration);
             }
 
             ApplyDisplaySkillEffect(beforeValue, skillData.Duration);
@@ -151,7 +151,7 @@ public partial class AbstractLogic : MonoBehaviour
             {
                 if(Logger.ENABLE_LOG)
                 {
-                    Logger.Instance.d("Remove SkillEffect " + removeNum);
+                    Logger.Instance.DE_LOG("Remove SkillEffect " + removeNum);
                 }
                 int beforeValue = hp;
                 RecalcAllSkillEffectParameter(true);
@@ -359,7 +359,7 @@ public partial class AbstractLogic : MonoBehaviour
     {
         if (obj == null)
         {
-            Logger.Instance.e("AbstractLogic.SetAttackTarget:アタックターゲットが存在しません");
+            Logger.Instance.LOG_ERROR("AbstractLogic.SetAttackTarget:アタックターゲットが存在しません");
             return;
         }
 
@@ -387,7 +387,7 @@ public partial class AbstractLogic : MonoBehaviour
 
             if (Logger.ENABLE_LOG)
             {
-                Logger.Instance.d("SelectTarget " + name + " -> " + attackTarget.name);
+                Logger.Instance.DE_LOG("SelectTarget " + name + " -> " + attackTarget.name);
             }
             if( applyVar )
             {
@@ -453,7 +453,7 @@ public partial class AbstractLogic : MonoBehaviour
     {
         if (obj == null)
         {
-            Logger.Instance.w("AbstractLogic.SetAttackTarget:PreAtkターゲットが存在しません");
+            Logger.Instance.LOG_WARNING("AbstractLogic.SetAttackTarget:PreAtkターゲットが存在しません");
             return;
         }
 

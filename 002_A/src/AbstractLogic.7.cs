@@ -12,7 +12,7 @@ public partial class AbstractLogic : MonoBehaviour
 	public void callLoop4HostAndSelf() 
 	{
 		if(Logger.ENABLE_LOG)
-			Logger.Instance.log("AbstractLogic[callLoop4HostAndSelf] " + this.name + " state:" + state);
+			Logger.Instance.DE_LOG("AbstractLogic[callLoop4HostAndSelf] " + this.name + " state:" + state);
 
 		// Nothing runs until the logic is Ready, including the stuck check and the AI.
 		if(checkLogicState(LogicState.Ready) == false)

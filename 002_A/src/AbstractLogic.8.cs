@@ -29,7 +29,7 @@ public partial class AbstractLogic : MonoBehaviour
 			{
 				if (Logger.ENABLE_LOG)
 				{
-					AbstractSingleton<Logger>.Instance.FixedLocal("[INFO] The Logic reset the target. " + base.name + "'s Target. -> " + attackTarget.name);
+					AbstractSingleton<Logger>.Instance.DE_LOG("[INFO] The Logic reset the target. " + base.name + "'s Target. -> " + attackTarget.name);
 				}
 				ResetAttackTarget(false);
 			}
@@ -129,7 +129,7 @@ public partial class AbstractLogic : MonoBehaviour
 								null
 							};
 							obj[7] = skill.AttackProb;
-							instance.FixedLocal(string.Concat(obj));
+							instance.DE_LOG(string.Concat(obj));
 						}
 					}
 					// A defense result overrides a miss as well as a hit.
@@ -172,7 +172,7 @@ public partial class AbstractLogic : MonoBehaviour
 							null
 						};
 						obj2[7] = kD_Prob;
-						instance2.FixedLocal(string.Concat(obj2));
+						instance2.DE_LOG(string.Concat(obj2));
 					}
 				}
 				else if (hitType == HitType.DEFAULT && skill.KnockBack)
@@ -198,7 +198,7 @@ public partial class AbstractLogic : MonoBehaviour
 							null
 						};
 						obj3[7] = kB_Prob;
-						instance3.FixedLocal(string.Concat(obj3));
+						instance3.DE_LOG(string.Concat(obj3));
 					}
 				}
 				// A successful stun roll promotes the hit instead of replacing it; MISS and the
@@ -237,7 +237,7 @@ public partial class AbstractLogic : MonoBehaviour
 							null
 						};
 						obj4[7] = stun_Prob;
-						instance4.FixedLocal(string.Concat(obj4));
+						instance4.DE_LOG(string.Concat(obj4));
 					}
 				}
 				else if (hitType != HitType.DEFENSE && (skill.skillEffectFlags & 0x10) != 0)
@@ -265,7 +265,7 @@ public partial class AbstractLogic : MonoBehaviour
 							null
 						};
 						obj5[7] = taming_Prob;
-						instance5.FixedLocal(string.Concat(obj5));
+						instance5.DE_LOG(string.Concat(obj5));
 					}
 				}
 				else if (hitType != HitType.DEFENSE && (skill.skillEffectFlags & 0x20) != 0)
@@ -291,7 +291,7 @@ public partial class AbstractLogic : MonoBehaviour
 							null
 						};
 						obj6[7] = fear_Prob;
-						instance6.FixedLocal(string.Concat(obj6));
+						instance6.DE_LOG(string.Concat(obj6));
 					}
 				}
 				else if (hitType != HitType.DEFENSE && skill.hasFlags(GameDB.Skills.FlagTarget.slow))
@@ -317,7 +317,7 @@ public partial class AbstractLogic : MonoBehaviour
 							null
 						};
 						obj7[7] = slow_Prob;
-						instance7.FixedLocal(string.Concat(obj7));
+						instance7.DE_LOG(string.Concat(obj7));
 					}
 				}
 				else if (hitType != HitType.DEFENSE && skill.hasFlags(GameDB.Skills.FlagTarget.stun))
@@ -343,7 +343,7 @@ public partial class AbstractLogic : MonoBehaviour
 							null
 						};
 						obj8[7] = stun_Prob2;
-						instance8.FixedLocal(string.Concat(obj8));
+						instance8.DE_LOG(string.Concat(obj8));
 					}
 				}
 				newHitTypeList.Add(hitType);

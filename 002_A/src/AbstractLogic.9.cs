@@ -89,13 +89,13 @@ public partial class AbstractLogic : MonoBehaviour
     {
         if( Logger.ENABLE_LOG )
         {
-            AbstractSingleton<Logger>.Instance.Log( "Call - ReceiveAttack - " + name ) ;
+            AbstractSingleton<Logger>.Instance.DE_LOG( "Call - ReceiveAttack - " + name ) ;
         }   
         
         //에러로그
         if(true == IsDie())
         {
-            AbstractSingleton<Logger>.Instance.Log( "Invalid ReceiveAttack you are Die - " + name );
+            AbstractSingleton<Logger>.Instance.DE_LOG( "Invalid ReceiveAttack you are Die - " + name );
             return;
         }
 
@@ -207,7 +207,7 @@ public partial class AbstractLogic : MonoBehaviour
 
             if( Logger.ENABLE_LOG )
             {
-                AbstractSingleton<Logger>.Instance.Log( "SKILL - " + name + " - " + actionIndex + 
+                AbstractSingleton<Logger>.Instance.DE_LOG( "SKILL - " + name + " - " + actionIndex + 
                                                         " - " + c212c969a726c22987394d4dd9f49f95a +
                                                         " - " + c72229457c87dd10d2a4795511c578c5b );
             }
@@ -356,7 +356,7 @@ public partial class AbstractLogic : MonoBehaviour
         {    
             if(Logger.ENABLE_LOG)
             {
-                AbstractSingleton<Logger>.Instance.Log( "Call CheckAttackRepeatCount (DelayTime) - " + name + " - " + delay );
+                AbstractSingleton<Logger>.Instance.DE_LOG( "Call CheckAttackRepeatCount (DelayTime) - " + name + " - " + delay );
             }
 
             Invoke( PreGlobal.FUNCTION_NAME_LOGIC_CHECKATTACKREPEATCOUNT, delay );

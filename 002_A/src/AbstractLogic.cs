@@ -319,7 +319,7 @@ public partial class AbstractLogic : MonoBehaviour
         }
         if (Logger.ENABLE_LOG)
         {
-            Logger.Instance.Log("[AbstractLogic][CreateFireLevelEffect] " + base.name + " level=" + level);
+            Logger.Instance.DE_LOG("[AbstractLogic][CreateFireLevelEffect] " + base.name + " level=" + level);
         }
     }
 }

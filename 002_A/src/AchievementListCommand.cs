@@ -34,7 +34,7 @@ public class AchievementListCommand : Command {
                 }
 
                 if (status == 2) {
-                    AbstractSingleton<Logger>.Instance.LogError("ACHIVE STATUS " + achievementId + " ==  ERASE; value :" + value + ";; " + status);
+                    AbstractSingleton<Logger>.Instance.LOG_ERROR("ACHIVE STATUS " + achievementId + " ==  ERASE; value :" + value + ";; " + status);
                 }
 
                 var achievement = new Achievement();
@@ -45,7 +45,7 @@ public class AchievementListCommand : Command {
                 achievementId = _data.ReadUShort();
             }
         } else {
-            AbstractSingleton<Logger>.Instance.LogError("Request is Failed: /result=>" + result);
+            AbstractSingleton<Logger>.Instance.LOG_ERROR("Request is Failed: /result=>" + result);
         }
 
         Network.Instance.CallbackServerResponse((PROTOCOL)_data.Protocol, new AchievementListResult(result, achievementList));

@@ -31,7 +31,7 @@ public class AchievementProgressCommand : Command {
                 var value = _data.ReadInt();
                 var status = _data.ReadByte();
                 if (status == 2) {
-                    AbstractSingleton<Logger>.Instance.LogError("ACHIVE STATUS " + achievementId + " ==  ERASE; value :" + previousValue + ";; " + status);
+                    AbstractSingleton<Logger>.Instance.LOG_ERROR("ACHIVE STATUS " + achievementId + " ==  ERASE; value :" + previousValue + ";; " + status);
                 }
 
                 var achievement = new Achievement();
@@ -42,7 +42,7 @@ public class AchievementProgressCommand : Command {
                 achievementId = _data.ReadUShort();
             }
         } else {
-            AbstractSingleton<Logger>.Instance.LogError("Request is Failed: /result=>" + result);
+            AbstractSingleton<Logger>.Instance.LOG_ERROR("Request is Failed: /result=>" + result);
         }
 
         Network.Instance.CallbackServerResponse((PROTOCOL)_data.Protocol, new AchievementProgressResult(result, achievementList));

@@ -59,27 +59,27 @@ public class AchievementRewardCommand : Command {
                 case 1:
                     Network.Instance.SetPlayerGold(total, false, false);
                     UpsightControl.RequestAchievementGoldReward(achievementId, amount);
-                    AbstractSingleton<Logger>.Instance.LogDebug("set gold ;; " + total);
+                    AbstractSingleton<Logger>.Instance.DE_LOG("set gold ;; " + total);
                     break;
                 case 2:
                     Network.Instance.SetPlayerPEB(total, false);
                     UpsightControl.RequestAchievementPebReward(achievementId, amount);
-                    AbstractSingleton<Logger>.Instance.LogDebug("set peb ;; " + total);
+                    AbstractSingleton<Logger>.Instance.DE_LOG("set peb ;; " + total);
                     break;
                 case 5:
                     Network.Instance.SetPlayerFP(total, false);
-                    AbstractSingleton<Logger>.Instance.LogDebug("set fp ;; " + total);
+                    AbstractSingleton<Logger>.Instance.DE_LOG("set fp ;; " + total);
                     break;
                 case 3:
                     // Only the ticket count changes; the current last-use date is passed back
                     // unchanged.
                     Network.Instance.SetPlayerTicketData(total, Network.Instance.GetMyInfo().lastusedate, false);
-                    AbstractSingleton<Logger>.Instance.LogDebug("set ticket ;; " + total);
+                    AbstractSingleton<Logger>.Instance.DE_LOG("set ticket ;; " + total);
                     break;
                 case 4:
                     Network.Instance.SetPlayerCash(total, false, false);
                     UpsightControl.RequestAchievementCashReward(achievementId, amount);
-                    AbstractSingleton<Logger>.Instance.LogDebug("set cash ;; " + total);
+                    AbstractSingleton<Logger>.Instance.DE_LOG("set cash ;; " + total);
                     break;
                 case 0:
                     var item = new CommonItem();
@@ -94,14 +94,14 @@ public class AchievementRewardCommand : Command {
                         Network.Instance.UpdatePlayerItems(items);
                     }
 
-                    AbstractSingleton<Logger>.Instance.LogDebug("DISCARD ITEM ;; " + item.itemid);
+                    AbstractSingleton<Logger>.Instance.DE_LOG("DISCARD ITEM ;; " + item.itemid);
                     break;
             }
 
-            AbstractSingleton<Logger>.Instance.LogDebug("rec achivement reward: /achie=>" + achievementId + "/amount+>" + amount);
+            AbstractSingleton<Logger>.Instance.DE_LOG("rec achivement reward: /achie=>" + achievementId + "/amount+>" + amount);
             Network.Instance.CallbackServerResponse((PROTOCOL)_data.Protocol, new AchievementRewardCommandResult(result, achievementId, rewardType, amount, itemGot));
         } else if (result != 3) {
-            AbstractSingleton<Logger>.Instance.LogError("Request is Failed: /result=>" + result);
+            AbstractSingleton<Logger>.Instance.LOG_ERROR("Request is Failed: /result=>" + result);
         }
     }
 }

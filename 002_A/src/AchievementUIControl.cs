@@ -152,7 +152,7 @@ public class AchievementUIControl : AbstractGlobalInstance<AchievementUIControl>
 		
 		cachedRewardStarNumLabel.text = starCnt.ToString();
 
-		AbstractSingleton<Logger>.Instance.Info("Star achievement count : " + starCnt);
+		AbstractSingleton<Logger>.Instance.DE_LOG("Star achievement count : " + starCnt);
 		
 		// The badge appears only when at least one reward is waiting, so a count of zero hides it.
 		cachedRewardStarNumLabel.gameObject.SetActive((starCnt > (int)GameDefine.IN_GAME_VALUE.ZERO));
@@ -169,7 +169,7 @@ public class AchievementUIControl : AbstractGlobalInstance<AchievementUIControl>
 		
 		cachedRewardGemNumLabel.text = gemCnt.ToString();
 		
-		AbstractSingleton<Logger>.Instance.Info("Gem achievement count : " + gemCnt);
+		AbstractSingleton<Logger>.Instance.DE_LOG("Gem achievement count : " + gemCnt);
 	
 		cachedRewardGemNumLabel.gameObject.SetActive((gemCnt > (int)GameDefine.IN_GAME_VALUE.ZERO));
 	}

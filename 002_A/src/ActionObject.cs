@@ -255,7 +255,7 @@ public partial class ActionObject : MonoBehaviour {
 	/// Cross-fades to the Action_Idle clip without changing currentAction or the finish flags.
 	/// </summary>
 	void PlayDefaultAnimation() {
-		AbstractSingleton<Logger>.Instance.PrintConsoleLog("play default animation");
+		AbstractSingleton<Logger>.Instance.DE_LOG("play default animation");
 		ActionInfo actionInfo;
 		if (actionDatas.TryGetValue(ActionIndex.Action_Idle, out actionInfo)) {
 			GetAnimation();
@@ -292,7 +292,7 @@ public partial class ActionObject : MonoBehaviour {
 	/// method. A looping action is restarted instead of finished.
 	/// </summary>
 	void CheckActionFinishedByTimer() {
-		AbstractSingleton<Logger>.Instance.PrintConsoleLog("check action finished by timer " + name);
+		AbstractSingleton<Logger>.Instance.DE_LOG("check action finished by timer " + name);
 		hasCheckAction = false;
 		if (currentAction != ActionIndex.Action_Idle && currentState != null && currentActionData.loop) {
 			// The arguments are passed positionally to SetAction, so their order must match its
@@ -306,7 +306,7 @@ public partial class ActionObject : MonoBehaviour {
 	void CancelActionFinishedByTimer() {
 		if (hasCheckAction) {
 			if (Logger.ENABLE_LOG) {
-				AbstractSingleton<Logger>.Instance.PrintConsoleLog("cancel check action finish " + name);
+				AbstractSingleton<Logger>.Instance.DE_LOG("cancel check action finish " + name);
 			}
 			hasCheckAction = false;
 			CancelInvoke(methodCheckActionFinishedByTimer);
@@ -377,7 +377,7 @@ public partial class ActionObject : MonoBehaviour {
 
 		AnimationState state = _animation[animName];
 		if (state == null) {
-			AbstractSingleton<Logger>.Instance.PrintConsoleError(string.Concat("Play user anim missing ", name, " ", animName));
+			AbstractSingleton<Logger>.Instance.LOG_ERROR(string.Concat("Play user anim missing ", name, " ", animName));
 			return false;
 		}
 
@@ -398,7 +398,7 @@ public partial class ActionObject : MonoBehaviour {
 						animNodes.Add(nodeTransform);
 						state.AddMixingTransform(nodeTransform);
 					} else {
-						AbstractSingleton<Logger>.Instance.PrintConsoleError(string.Concat("missing mix node in mecanim:", name, " ", node));
+						AbstractSingleton<Logger>.Instance.LOG_ERROR(string.Concat("missing mix node in mecanim:", name, " ", node));
 					}
 				}
 			}
@@ -481,7 +481,7 @@ public partial class ActionObject : MonoBehaviour {
 			return 0f;
 		ActionInfo info;
 		if (!actionDatas.TryGetValue(actionIndex, out info)) {
-			AbstractSingleton<Logger>.Instance.PrintConsoleMessage("Play acition missing!" + actionIndex);
+			AbstractSingleton<Logger>.Instance.DE_LOG("Play acition missing!" + actionIndex);
 			return 0f;
 		}
 		GetAnimation();
@@ -506,7 +506,7 @@ public partial class ActionObject : MonoBehaviour {
 
 	public void ChangeAnimationSpeed(float speed) {
 		if (isActionPaused) {
-			AbstractSingleton<Logger>.Instance.PrintConsoleLog("not allowed to change pause speed " + gameObject.name);
+			AbstractSingleton<Logger>.Instance.DE_LOG("not allowed to change pause speed " + gameObject.name);
 			return;
 		}
 
@@ -626,7 +626,7 @@ public partial class ActionObject : MonoBehaviour {
 			int prefabIndex = (int)prefabs[show];
 			GameObject prefab = scene.resources[prefabIndex];
 			if (prefab == null) {
-				AbstractSingleton<Logger>.Instance.PrintConsoleError("Can't find prefab: " + prefabs[show]);
+				AbstractSingleton<Logger>.Instance.LOG_ERROR("Can't find prefab: " + prefabs[show]);
 				return null;
 			}
 			Vector3 effectOffset = Vector3.zero;
@@ -666,7 +666,7 @@ public partial class ActionObject : MonoBehaviour {
 	public bool SetActionResource(ActionIndex actionIndex, GameDB.SAttackResource attackResource) {
 		ActionInfo actionInfo;
 		if (!actionDatas.TryGetValue(actionIndex, out actionInfo)) {
-			AbstractSingleton<Logger>.Instance.PrintConsoleMessage("the action is not in the animation list for this actor, actionIndex: " + actionIndex);
+			AbstractSingleton<Logger>.Instance.DE_LOG("the action is not in the animation list for this actor, actionIndex: " + actionIndex);
 			return false;
 		}
 		// Any earlier resource for this action is replaced; only one entry is kept.
@@ -753,7 +753,7 @@ public partial class ActionObject : MonoBehaviour {
 		float acionFinishTimer = 0f) {
 		ActionInfo actionInfo;
 		if (!actionDatas.TryGetValue(actionIndex, out actionInfo)) {
-			AbstractSingleton<Logger>.Instance.PrintConsoleMessage("the action is not in the animation list for this actor, actionIndex: " + actionIndex);
+			AbstractSingleton<Logger>.Instance.DE_LOG("the action is not in the animation list for this actor, actionIndex: " + actionIndex);
 			return;
 		}
 		actionInfo.checkEffectDuration = checkEffectDuration;
@@ -792,7 +792,7 @@ public partial class ActionObject : MonoBehaviour {
 	public bool GetAttackResource(ActionIndex actionIndex, ref GameDB.SAttackResource data, float speed = 1f) {
 		ActionInfo actionInfo;
 		if (!actionDatas.TryGetValue(actionIndex, out actionInfo)) {
-			AbstractSingleton<Logger>.Instance.PrintConsoleMessage("the action is not in the animation list for this actor, actionIndex: " + actionIndex);
+			AbstractSingleton<Logger>.Instance.DE_LOG("the action is not in the animation list for this actor, actionIndex: " + actionIndex);
 			return false;
 		}
 		if (actionInfo.attackResource == null) {
@@ -1024,7 +1024,7 @@ public partial class ActionObject : MonoBehaviour {
 		if (string.IsNullOrEmpty(effectName)) {
 			return null;
 		}
-		AbstractSingleton<Logger>.Instance.PrintConsoleLog("load effect not preloaded: " + effectName);
+		AbstractSingleton<Logger>.Instance.DE_LOG("load effect not preloaded: " + effectName);
 		// A failed load stores null, so that name is never retried.
 		if (!cachedEffect.ContainsKey(effectName)) {
 			GameObject obj = AbstractSingleton<ResourceManager>.Instance.LoadResource(effectName, typeof(GameObject), false, null) as GameObject;

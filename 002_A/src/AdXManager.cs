@@ -18,7 +18,7 @@ public class AdXManager : MonoBehaviour {
 	/// </summary>
 	void Awake()
 	{
-		Logger.Instance.LogInfo ("11-03 AF D1 19-11");
+		Logger.Instance.DE_LOG ("11-03 AF D1 19-11");
 		AdXTracking.reportAppOpen(CLIENTID, APPLEITUNESID);
 	}
 
@@ -47,7 +47,7 @@ public class AdXManager : MonoBehaviour {
 
 
 
-			Logger.Instance.LogInfo ("First easy quiz played event_GA");
+			Logger.Instance.DE_LOG ("First easy quiz played event_GA");
 			AdXTracking.SendAdXEvent(CLIENTID, AdXEventConstants.FirstEasyQuizPlayed, string.Empty, string.Empty);
 
 
@@ -68,7 +68,7 @@ public class AdXManager : MonoBehaviour {
 
 	public void reportIsoAdX()
 	{
-		Logger.Instance.LogInfo ("First ISO played event_AdX");
+		Logger.Instance.DE_LOG ("First ISO played event_AdX");
 		AdXTracking.SendAdXEvent(CLIENTID, AdXEventConstants.FirstISOPlayed, string.Empty, string.Empty);
 
 		UpsightEvent.ReportCustomEvent(AdXEventConstants.UpsightFirstIsoPlayedEvent, TrackingConstants.AppsFlyer.AppsFlyerEventKey1, TrackingConstants.AppsFlyer.AppsFlyerEventValue1,TrackingConstants.AppsFlyer.AppsFlyerEventKey2);
@@ -80,7 +80,7 @@ public class AdXManager : MonoBehaviour {
 
 	public void reportCrossPromoAt1minAdX()
 	{
-		Logger.Instance.LogInfo ("cross promo at 1 min played event_AdX");
+		Logger.Instance.DE_LOG ("cross promo at 1 min played event_AdX");
 		AdXTracking.SendAdXEvent(CLIENTID, AdXEventConstants.CrossPromoAt1min, string.Empty, string.Empty);
 
 		UpsightEvent.ReportCustomEvent(AdXEventConstants.UpsightCrossPromoAt1minEvent, TrackingConstants.AppsFlyer.AppsFlyerEventKey1, TrackingConstants.AppsFlyer.AppsFlyerEventValue1,TrackingConstants.AppsFlyer.AppsFlyerEventKey2);
@@ -93,7 +93,7 @@ public class AdXManager : MonoBehaviour {
 
 	public void reportCrossPromoMoreGames()
 	{
-		Logger.Instance.LogInfo ("cross promo more games event_AdX");
+		Logger.Instance.DE_LOG ("cross promo more games event_AdX");
 		AdXTracking.SendAdXEvent(CLIENTID, AdXEventConstants.CrossPromoMoreGames, string.Empty, string.Empty);
 
 		UpsightEvent.ReportCustomEvent(AdXEventConstants.UpsightCrossPromoMoreGamesEvent, TrackingConstants.AppsFlyer.AppsFlyerEventKey1, TrackingConstants.AppsFlyer.AppsFlyerEventValue1,TrackingConstants.AppsFlyer.AppsFlyerEventKey2);
@@ -131,7 +131,7 @@ public class AdXManager : MonoBehaviour {
 			{
 				eventName = checkIOS(eventName);
 			}
-			Logger.Instance.LogInfo(AdXEventConstants.Event + eventName);
+			Logger.Instance.DE_LOG(AdXEventConstants.Event + eventName);
 			AdXTracking.SendAdXEvent(CLIENTID, eventName, string.Empty, string.Empty);
 
 			UpsightEvent.ReportCustomEvent(AdXEventConstants.UpsightEventPrefix + eventName,TrackingConstants.AppsFlyer.AppsFlyerEventKey1, TrackingConstants.AppsFlyer.AppsFlyerEventValue1,TrackingConstants.AppsFlyer.AppsFlyerEventKey2);
@@ -146,7 +146,7 @@ public class AdXManager : MonoBehaviour {
 	{
 		if (!string.IsNullOrEmpty(eventName))
 		{
-			Logger.Instance.LogInfo(AdXEventConstants.VideoComplete + eventName);
+			Logger.Instance.DE_LOG(AdXEventConstants.VideoComplete + eventName);
 
 			UpsightEvent.ReportCustomEvent(AdXEventConstants.UpsightEventPrefix + eventName,TrackingConstants.AppsFlyer.AppsFlyerEventKey1, TrackingConstants.AppsFlyer.AppsFlyerEventValue1,TrackingConstants.AppsFlyer.AppsFlyerEventKey2);
 			logComplete(eventName);
@@ -160,14 +160,14 @@ public class AdXManager : MonoBehaviour {
 		// The platform suffix is always appended here, unlike reportEvent where it is optional, so
 		// the same event name is used for the tracker, the analytics event and the session log.
 		string eventName = checkIOS (AdXEventConstants.Achieved);
-		Logger.Instance.LogInfo ("This is time " + eventName);
+		Logger.Instance.DE_LOG ("This is time " + eventName);
 		AdXTracking.SendAdXEvent(CLIENTID, eventName, string.Empty, string.Empty);
 		UpsightEvent.ReportCustomEvent(AdXEventConstants.UpsightEventPrefix + eventName,TrackingConstants.AppsFlyer.AppsFlyerEventKey1, TrackingConstants.AppsFlyer.AppsFlyerEventValue1,TrackingConstants.AppsFlyer.AppsFlyerEventKey2);
 		// Elapsed seconds since Start captured startTime, on the same unbiased clock, so a change
 		// to the device clock mid-session does not skew it. For example, Start at 1000.0 and this
 		// call at 1095.5 gives 95.5, which lands in the two-minute bucket.
 		float timeOfPlay = AbstractSingleton<MainManager>.Instance.GetTime() - startTime;
-		Logger.Instance.LogInfo ("This is time " + timeOfPlay);
+		Logger.Instance.DE_LOG ("This is time " + timeOfPlay);
 		// Buckets are upper-inclusive and checked in ascending order, so exactly 60 seconds counts
 		// as the first minute and exactly 1500 as the 25-minute bucket. Anything above 1500 falls
 		// to the 25-plus event. Exactly one bucket event is sent per call.
@@ -214,7 +214,7 @@ public class AdXManager : MonoBehaviour {
 
 	}
 	public void reportLowAchievementHomeScreenShown(){
-		Logger.Instance.LogInfo ("Low Achievement HomeScreen shown");
+		Logger.Instance.DE_LOG ("Low Achievement HomeScreen shown");
 		AdXTracking.SendAdXEvent(CLIENTID, AdXEventConstants.LowAchievementHomeScreenView, string.Empty, string.Empty);
 		UpsightEvent.ReportCustomEvent(AdXEventConstants.UpsightLowAchievementHomeScreenViewEvent, TrackingConstants.AppsFlyer.AppsFlyerEventKey1, TrackingConstants.AppsFlyer.AppsFlyerEventValue1,TrackingConstants.AppsFlyer.AppsFlyerEventKey2);
 		logComplete(AdXEventConstants.LowAchievementHomeScreenView);
@@ -222,7 +222,7 @@ public class AdXManager : MonoBehaviour {
 
 	public void reportAdMobInterstitialShowSuccessful()
 	{
-		Logger.Instance.LogInfo ("Adx: Admob Int Show success");
+		Logger.Instance.DE_LOG ("Adx: Admob Int Show success");
 		AbstractSingleton<MainManager>.Instance.osFunctions.ReportEvent(TrackingConstants.Country.ShowedIntAdmob);
 		// All three AdMob ad kinds share one counter key and are told apart only by the second
 		// argument.
@@ -231,14 +231,14 @@ public class AdXManager : MonoBehaviour {
 
 	public void reportAdMobVideoShowSuccessful()
 	{
-		Logger.Instance.LogInfo ("Adx: Admob Video Show success");
+		Logger.Instance.DE_LOG ("Adx: Admob Video Show success");
 		AbstractSingleton<MainManager>.Instance.osFunctions.ReportEvent(TrackingConstants.Country.ShowedVidAdmob);
 		AbstractSingleton<MainManager>.Instance.osFunctions.IncrementName(TrackingConstants.Country.ShowedAdmobKey, TrackingConstants.Country.AdmobVid, string.Empty);
 	}
 
 	public void reportAdMobRewardedShowSuccessful()
 	{
-		Logger.Instance.LogInfo ("Adx: Admob Rewarded Show success");
+		Logger.Instance.DE_LOG ("Adx: Admob Rewarded Show success");
 		AbstractSingleton<MainManager>.Instance.osFunctions.ReportEvent(TrackingConstants.Country.ShowedRwdAdmob);
 		AbstractSingleton<MainManager>.Instance.osFunctions.IncrementName(TrackingConstants.Country.ShowedAdmobKey, TrackingConstants.Country.AdmobRwd, string.Empty);
 	}
@@ -248,13 +248,13 @@ public class AdXManager : MonoBehaviour {
 	/// </summary>
 	public void reportGalaxySKReached()
 	{
-		Logger.Instance.LogInfo ("reportGalaxySKReached _Adx");
+		Logger.Instance.DE_LOG ("reportGalaxySKReached _Adx");
 		AdXTracking.SendAdXEvent(CLIENTID, AdXEventConstants.galaxySKLevel, string.Empty, string.Empty);
 	}
 
 	public void reportamazonSKReached()
 	{
-		Logger.Instance.LogInfo ("reportamazonSKReached _Adx");
+		Logger.Instance.DE_LOG ("reportamazonSKReached _Adx");
 		AdXTracking.SendAdXEvent(CLIENTID, AdXEventConstants.amazonSKLevel, string.Empty, string.Empty);
 	}
 
@@ -265,7 +265,7 @@ public class AdXManager : MonoBehaviour {
 		// end of this method instead receives loadingTime.ToString(), which keeps the full
 		// unrounded default formatting.
 		string formattedPreloadTime = string.Format ("{0:0.000}", loadingTime); //to 3 decimal places
-		Logger.Instance.LogInfo ("reportGAEvents :" + formattedPreloadTime);
+		Logger.Instance.DE_LOG ("reportGAEvents :" + formattedPreloadTime);
 		// Only this path and reportCustomValue pass a value to the tracker; every other call sends
 		// empty value and unit strings.
 		AdXTracking.SendAdXEvent(CLIENTID, AdXEventConstants.loadTime, formattedPreloadTime, AdXEventConstants.loadTimeUnit);
@@ -276,7 +276,7 @@ public class AdXManager : MonoBehaviour {
 
 	public void reportCustomValue(string value)
 	{
-		Logger.Instance.LogInfo ("reportCustomValue :" + value);
+		Logger.Instance.DE_LOG ("reportCustomValue :" + value);
 		AdXTracking.SendAdXEvent(CLIENTID, AdXEventConstants.CustomValue, value, string.Empty);
 	}
 }

@@ -14,7 +14,7 @@ public class AdminItemMakeCommand : Command
 		int result = _data.ReadInt();
 		if (result != 0)
 		{
-			Logger.Instance.WriteError("[ERROR] Unhandled packet result: " + result);
+			Logger.Instance.LOG_ERROR("[ERROR] Unhandled packet result: " + result);
 			return;
 		}
 		// Items arrive as slot-prefixed records; a slot byte of 255 ends the list, so an empty
@@ -24,7 +24,7 @@ public class AdminItemMakeCommand : Command
 		{
 			CommonItem commonItem = new CommonItem();
 			InvenRefreshCommand.ReadItem(_data, commonItem, slot);
-			Logger.Instance.WriteLine(_data.Protocol + ":" + "itemid:" + commonItem.itemid + ":" + "count:" + commonItem.count + ":" + "slot:" + commonItem.slot);
+			Logger.Instance.DE_LOG(_data.Protocol + ":" + "itemid:" + commonItem.itemid + ":" + "count:" + commonItem.count + ":" + "slot:" + commonItem.slot);
 			slot = _data.ReadByte();
 		}
 	}

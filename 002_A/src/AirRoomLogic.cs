@@ -186,7 +186,7 @@ public partial class AirRoomLogic : AbstractLogic
     /// </summary>
     void ShowSelfMessage()
     {
-        AbstractSingleton<Logger>.Instance.ProductionTest("ShowMessage: " + chargeType);
+        AbstractSingleton<Logger>.Instance.DE_LOG("ShowMessage: " + chargeType);
         PlayerLogic character = chargingCharacter.GetComponent<PlayerLogic>();
         NetworkObject characterNetwork = chargingCharacter.GetComponent<NetworkObject>();
         if (characterNetwork.IsMyCharacter())
@@ -207,7 +207,7 @@ public partial class AirRoomLogic : AbstractLogic
 
     public void ShowOtherMessage()
     {
-        AbstractSingleton<Logger>.Instance.ProductionTest("ShowMessage: " + chargeType);
+        AbstractSingleton<Logger>.Instance.DE_LOG("ShowMessage: " + chargeType);
         if (chargingCharacter != null)
         {
             PlayerLogic character = chargingCharacter.GetComponent<PlayerLogic>();
@@ -223,7 +223,7 @@ public partial class AirRoomLogic : AbstractLogic
         }
         else
         {
-            AbstractSingleton<Logger>.Instance.ASSERT("AirRoom:ShowOtherMessage - Character is null");
+            AbstractSingleton<Logger>.Instance.LOG_ERROR("AirRoom:ShowOtherMessage - Character is null");
         }
     }
 
@@ -253,13 +253,13 @@ public partial class AirRoomLogic : AbstractLogic
         {
             if (networkObject.IsMyCharacter())
             {
-                AbstractSingleton<Logger>.Instance.ProductionTest("OnTriggerEnter");
+                AbstractSingleton<Logger>.Instance.DE_LOG("OnTriggerEnter");
                 // Re-entering within a second of leaving stops the pending delayed cancel, so the
                 // charge carries on.
                 CancelInvoke(CANCEL_CHARGE_METHOD);
                 if (CanStartCharge())
                 {
-                    AbstractSingleton<Logger>.Instance.ProductionTest("StartToCharge:" + name);
+                    AbstractSingleton<Logger>.Instance.DE_LOG("StartToCharge:" + name);
                     StartToCharge(networkObject.GetLogic());
                 }
             }
@@ -273,7 +273,7 @@ public partial class AirRoomLogic : AbstractLogic
         {
             if (networkObject.IsMyCharacter())
             {
-                AbstractSingleton<Logger>.Instance.ProductionTest("OnTriggerExit");
+                AbstractSingleton<Logger>.Instance.DE_LOG("OnTriggerExit");
                 // Stored so the delayed cancel knows which character to clear.
                 chargingCharacter = networkObject.GetLogic();
                 // Cancels after 1 second, which lets a brief step outside be undone by
@@ -289,7 +289,7 @@ public partial class AirRoomLogic : AbstractLogic
     /// </summary>
     void CancelChargeMethod()
     {
-        AbstractSingleton<Logger>.Instance.ProductionTest("Cancel to charge:" + chargingCharacter);
+        AbstractSingleton<Logger>.Instance.DE_LOG("Cancel to charge:" + chargingCharacter);
         if (chargingCharacter != null)
         {
             NetworkObject netObj = chargingCharacter.GetNetworkObject();

@@ -13,9 +13,9 @@ public class AndroidCodes
 	{
 		// Does nothing until addSomeAJO has completed every step of its setup.
 		if (activityAJO != null) {
-			AbstractSingleton<Logger>.Instance.ProductionTest ("[AJO]My method was called.");
+			AbstractSingleton<Logger>.Instance.DE_LOG ("[AJO]My method was called.");
 			activityAJO.Call("test_method_no_args", 0);
-			AbstractSingleton<Logger>.Instance.ProductionTest ("[AJO] test call ended.");
+			AbstractSingleton<Logger>.Instance.DE_LOG ("[AJO] test call ended.");
 		}
 	}
 	
@@ -26,7 +26,7 @@ public class AndroidCodes
 			return;
 		}
 			
-		AbstractSingleton<Logger>.Instance.ProductionTest ("in addSomeAJO");
+		AbstractSingleton<Logger>.Instance.DE_LOG ("in addSomeAJO");
 
 		// The using block disposes only the UnityPlayer class handle; the objects fetched from it
 		// stay in the static fields.
@@ -35,24 +35,24 @@ public class AndroidCodes
 			// Each null check ends setup early and leaves the later fields null, which
 			// MethodCallFromAJO checks for.
 			if (fetchClassAJO == null) {
-				AbstractSingleton<Logger>.Instance.ASSERT ("[AJO] current activity null...");
+				AbstractSingleton<Logger>.Instance.LOG_ERROR ("[AJO] current activity null...");
 				return;
 			}
 			activityContext = fetchClassAJO.Call<AndroidJavaObject>( "getApplicationContext");
 			if (activityContext == null) {
-				AbstractSingleton<Logger>.Instance.ASSERT ("[AJO] context null...");
+				AbstractSingleton<Logger>.Instance.LOG_ERROR ("[AJO] context null...");
 				return;
 			}
 			activityAJO = activityContext.Call<AndroidJavaObject>( "getThreadPoolManager");
 			if (activityAJO == null) {
-				AbstractSingleton<Logger>.Instance.ASSERT ("[AJO] activityAJO null...");
+				AbstractSingleton<Logger>.Instance.LOG_ERROR ("[AJO] activityAJO null...");
 				return;
 			}
 				
 			// Runs MethodCallFromAJO on the activity's UI thread instead of Unity's thread.
 			AndroidJavaRunnable jRunnable = new AndroidJavaRunnable (MethodCallFromAJO);
 			fetchClassAJO.Call ("runOnUiThread", jRunnable);
-			AbstractSingleton<Logger>.Instance.ProductionTest ("[AJO] activity setup ended.");
+			AbstractSingleton<Logger>.Instance.DE_LOG ("[AJO] activity setup ended.");
 		}
 	}
 }

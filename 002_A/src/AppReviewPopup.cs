@@ -24,13 +24,13 @@ private CallbackHandler _closedCallback;
 
 	public void TouchClose(GameObject sender)
 	{
-		Logger.Instance.Log("TouchClose");
+		Logger.Instance.DE_LOG("TouchClose");
 		ClosePopup();
 	}
 
 	public void TouchNo(GameObject sender)
 	{
-		Logger.Instance.Log("TouchNo");
+		Logger.Instance.DE_LOG("TouchNo");
 		ClosePopup();
 	}
 
@@ -39,7 +39,7 @@ private CallbackHandler _closedCallback;
 		// The preference is written before leaving for the review page.
 		Preference.SetShowAppReviewPopup(true);
 
-		Logger.Instance.Log("TouchYes");
+		Logger.Instance.DE_LOG("TouchYes");
 
 		MainManager.Instance.MoveToWriteAppReivewPage();
 

@@ -108,7 +108,7 @@ public partial class AppearanceObject : MonoBehaviour {
       }
       
       if (Logger.ENABLE_LOG) {
-         AbstractSingleton<Logger>.Instance.Log(string.Concat(new object[] { "", name, "", hpPercent, "", selectedIndex }));
+         AbstractSingleton<Logger>.Instance.DE_LOG(string.Concat(new object[] { "", name, "", hpPercent, "", selectedIndex }));
       }
       ChangeAppearance(selectedIndex);
    }

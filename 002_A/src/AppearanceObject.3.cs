@@ -33,7 +33,7 @@ public partial class AppearanceObject : MonoBehaviour {
 				// is swapped, not just the first.
 				if ( smr.material.mainTexture.name == origin )
 				{
-					Logger.Instance.Log( "[AppearanceObject] resource body name =" + origin + ", change texture to: " + change );
+					Logger.Instance.DE_LOG( "[AppearanceObject] resource body name =" + origin + ", change texture to: " + change );
 					Texture texture = ResourceManager.Instance.Get( change , typeof(Texture) , true ) as Texture;
 					// Reading smr.material gives each renderer its own material instance, so the
 					// swap does not touch other objects sharing the asset.

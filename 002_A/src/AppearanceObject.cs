@@ -446,7 +446,7 @@ public partial class AppearanceObject : MonoBehaviour
 					{
 						if (data.partName == partName)
 						{
-							Logger.Instance.LogWarning("Refresh : " + partName);
+							Logger.Instance.LOG_WARNING("Refresh : " + partName);
 
 							// When the part belongs to the current appearance, it is applied again
 							// from its data and the old objects are not cleared here.
@@ -528,7 +528,7 @@ public partial class AppearanceObject : MonoBehaviour
 			bones[i] = _FindBone(source.bones[i].name);
 			if (bones[i] == null)
 			{
-				Logger.Instance.LogError("bone not found : " + source.name + " / " + source.bones[i].name);
+				Logger.Instance.LOG_ERROR("bone not found : " + source.name + " / " + source.bones[i].name);
 			}
 		}
 

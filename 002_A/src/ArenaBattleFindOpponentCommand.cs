@@ -16,7 +16,7 @@ public class ArenaBattleFindOpponentCommand : Command
 		int result = _data.ReadInt();
 		if (result != 0)
 		{
-			Logger.Instance.WriteError("[ERROR] Unhandled packet result: " + result);
+			Logger.Instance.LOG_ERROR("[ERROR] Unhandled packet result: " + result);
 			Network.ShowNetworkErrorMessage(result, false);
 		}
 		else
@@ -36,7 +36,7 @@ public class ArenaBattleFindOpponentCommand : Command
 				player.byClass = _data.ReadByte();
 				player.face = _data.ReadByte();
 				player.hair = _data.ReadByte();
-				Logger.Instance.WriteLine("accountname:" + player.accountname + ":playername:" + player.playername + ":level:" + player.level + ":byclass:" + player.byClass + ":face" + player.face + ":hair:" + player.hair);
+				Logger.Instance.DE_LOG("accountname:" + player.accountname + ":playername:" + player.playername + ":level:" + player.level + ":byclass:" + player.byClass + ":face" + player.face + ":hair:" + player.hair);
 				List<CommonItem> items = new List<CommonItem>();
 				// Steps by two, so at most four equipment records are read per opponent; a 255
 				// slot ends them sooner.
@@ -49,7 +49,7 @@ public class ArenaBattleFindOpponentCommand : Command
 					}
 					CommonItem commonItem = new CommonItem();
 					InvenRefreshCommand.ReadItem(_data, commonItem, slot);
-					Logger.Instance.WriteLine("slot:" + slot + ":" + " : " + "itemid:" + commonItem.itemid);
+					Logger.Instance.DE_LOG("slot:" + slot + ":" + " : " + "itemid:" + commonItem.itemid);
 					items.Add(commonItem);
 				}
 				player.items = items.ToArray();

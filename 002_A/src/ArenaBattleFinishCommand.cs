@@ -28,7 +28,7 @@ public class ArenaBattleFinishCommand : Command
 			}
 			// The labels for victory and opponent uuid are swapped in this log line relative to
 			// the values.
-			Logger.Instance.WriteLine("victory:" + opponentUuid + ":" + "opponent_uuid:" + victory + ":" + "this_score:" + thisScore + ":" + "score:" + score + ":" + "playcount:" + playCount + ":" + "ranking:" + ranking + ":" + "totalranking:" + totalRanking + ":" + "itemid:" + itemId);
+			Logger.Instance.DE_LOG("victory:" + opponentUuid + ":" + "opponent_uuid:" + victory + ":" + "this_score:" + thisScore + ":" + "score:" + score + ":" + "playcount:" + playCount + ":" + "ranking:" + ranking + ":" + "totalranking:" + totalRanking + ":" + "itemid:" + itemId);
 			// Stores play count, score and rankings as the current arena state before notifying
 			// listeners.
 			Network.Instance.SetArenaData(playCount, score, ranking, totalRanking, 0, 74);
@@ -37,7 +37,7 @@ public class ArenaBattleFinishCommand : Command
 		}
 		else
 		{
-			Logger.Instance.WriteError("[ERROR] Unhandled packet result: " + result);
+			Logger.Instance.LOG_ERROR("[ERROR] Unhandled packet result: " + result);
 			Network.ShowNetworkErrorMessage(result, false);
 			// Failure result carries only the code; all other fields stay at their defaults.
 			Network.Instance.CallbackServerResponse((PROTOCOL)_data.Protocol, new ArenaBattleFinishCommandResult(result));

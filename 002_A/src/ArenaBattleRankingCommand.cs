@@ -19,7 +19,7 @@ public class ArenaBattleRankingCommand : Command
 			byte rankingType = _data.ReadByte();
 			int total = _data.ReadInt();
 			// The value read as total is logged as the player's own rank.
-			Logger.Instance.WriteLine(string.Format("myRank:{0}  start:{1}  end:{2}", total, start, end));
+			Logger.Instance.DE_LOG(string.Format("myRank:{0}  start:{1}  end:{2}", total, start, end));
 			List<ArenaBattleRankingCommand.ArenaBattleRanking> list = new List<ArenaBattleRankingCommand.ArenaBattleRanking>();
 			int rank = _data.ReadInt();
 			// A rank of zero ends the list, so ranks start at one; an empty ranking is a lone
@@ -40,7 +40,7 @@ public class ArenaBattleRankingCommand : Command
 				// Score appears under the FairyClimb label in this log line.
 				array[3] = score;
 				array[4] = classid;
-				instance.WriteLine(string.Format(format, array));
+				instance.DE_LOG(string.Format(format, array));
 				list.Add(new ArenaBattleRankingCommand.ArenaBattleRanking(rank, uuid, name, level, classid, score));
 				rank = _data.ReadInt();
 			}
@@ -48,7 +48,7 @@ public class ArenaBattleRankingCommand : Command
 		}
 		else
 		{
-			Logger.Instance.WriteError("[ERROR] Unhandled packet result: " + result);
+			Logger.Instance.LOG_ERROR("[ERROR] Unhandled packet result: " + result);
 			Network.ShowNetworkErrorMessage(result, false);
 			Network.Instance.CallbackServerResponse((PROTOCOL)_data.Protocol, new ArenaBattleRankingCommand.ArenaBattleRankingCommandResult(result));
 		}

@@ -107,7 +107,7 @@ public class ArenaBattleRankingScrollManager : MonoBehaviour
 
 	private void InvokeEndOfList(object data)
 	{
-		Logger.Instance.Log("invokeendoflist");
+		Logger.Instance.DE_LOG("invokeendoflist");
 
 		if( _BattleReadyUIControl != null )
 		{

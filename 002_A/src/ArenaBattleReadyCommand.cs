@@ -27,7 +27,7 @@ public class ArenaBattleReadyCommand : Command
 
             int playCount = _data.ReadInt32();
 
-            Logger.GetInstance ().LogInfo (ToString () + "===> resultcode = " + resultcode
+            Logger.Instance.DE_LOG (ToString () + "===> resultcode = " + resultcode
 				+" chapterIndex = " + chapterIndex
 				+ " chapterLevel = " + chapterLevel
 				+ " season = " + season
@@ -41,7 +41,7 @@ public class ArenaBattleReadyCommand : Command
 
             Network.Instance.SetArenaResetPlayCount(playCount);
         } else {
-			Logger.GetInstance ().LogError ("ArenaBattleReady error resultcode : " + resultcode);
+			Logger.Instance.LOG_ERROR ("ArenaBattleReady error resultcode : " + resultcode);
 
 			Network.ShowNetworkErrorMessage (resultcode);
 		}

@@ -342,7 +342,7 @@ public class ArenaBattleReadyUIControl : MonoBehaviour
                 Network.Instance.SendArenaRanking(playerRanking_Crew.Count + 1, playerRanking_Crew.Count + TOTAL_COUNT_PER_PAGE, (byte)playerClassNumber, rankingLevel, new CallbackHandler(gameObject, "RankingResult"));
             else
             {
-                AbstractSingleton<Logger>.Instance.Log("retry : 20171 count = " + totalRankingCount_Crew + " / " + playerRanking_Crew.Count);
+                AbstractSingleton<Logger>.Instance.DE_LOG("retry : 20171 count = " + totalRankingCount_Crew + " / " + playerRanking_Crew.Count);
             }
         }
         else
@@ -351,7 +351,7 @@ public class ArenaBattleReadyUIControl : MonoBehaviour
                 Network.Instance.SendArenaRanking(playerRanking_Day.Count + 1, playerRanking_Day.Count + TOTAL_COUNT_PER_PAGE, (byte)playerClassNumber, rankingLevel, new CallbackHandler(gameObject, "RankingResult"));
             else
             {
-                AbstractSingleton<Logger>.Instance.Log("retry : 20171 count = " + totalRankingCount_Day + " / " + playerRanking_Day.Count);
+                AbstractSingleton<Logger>.Instance.DE_LOG("retry : 20171 count = " + totalRankingCount_Day + " / " + playerRanking_Day.Count);
             }
         }
 	}
@@ -377,7 +377,7 @@ public class ArenaBattleReadyUIControl : MonoBehaviour
 				}
 				else
 				{
-					AbstractSingleton<Logger>.Instance.LogError("이상함!!, Count : " + playerRanking_Day.Count + " / " + rankingResult.start);
+					AbstractSingleton<Logger>.Instance.LOG_ERROR("이상함!!, Count : " + playerRanking_Day.Count + " / " + rankingResult.start);
 				}
 			}
 			else if(selectedRankLevel == Definitions.ARENA_RANKING_CREW)
@@ -391,7 +391,7 @@ public class ArenaBattleReadyUIControl : MonoBehaviour
 				}
 				else
 				{
-					AbstractSingleton<Logger>.Instance.LogError("이상함!!, Count : " + playerRanking_Crew.Count + " / " + rankingResult.start);
+					AbstractSingleton<Logger>.Instance.LOG_ERROR("이상함!!, Count : " + playerRanking_Crew.Count + " / " + rankingResult.start);
 				}
 			}
 		}
@@ -650,7 +650,7 @@ public class ArenaBattleReadyUIControl : MonoBehaviour
         // earlier call is logged and ignored.
         if (Network.Instance.GetMyInfo().arenaPlayCount < GameDB.Formula.GetArenaMaxTicket())
         {
-            AbstractSingleton<Logger>.Instance.LogError("GetArenaMaxTicket() = " + Network.Instance.GetMyInfo().arenaPlayCount + " ! < " + GameDB.Formula.GetArenaMaxTicket() + string.Empty);
+            AbstractSingleton<Logger>.Instance.LOG_ERROR("GetArenaMaxTicket() = " + Network.Instance.GetMyInfo().arenaPlayCount + " ! < " + GameDB.Formula.GetArenaMaxTicket() + string.Empty);
             return;
         }
 
@@ -784,7 +784,7 @@ public class ArenaBattleReadyUIControl : MonoBehaviour
     {
         if (arenaOpponent == null || arenaOpponent.Count <= 0)
         {
-            AbstractSingleton<Logger>.Instance.LogError("중복 전투 버튼!!!");
+            AbstractSingleton<Logger>.Instance.LOG_ERROR("중복 전투 버튼!!!");
             return;
         }
 
@@ -844,7 +844,7 @@ public class ArenaBattleReadyUIControl : MonoBehaviour
             }
             else
             {
-                AbstractSingleton<Logger>.Instance.LogError("Find UUID F~!!");
+                AbstractSingleton<Logger>.Instance.LOG_ERROR("Find UUID F~!!");
             }
         }
     }

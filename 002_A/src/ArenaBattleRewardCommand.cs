@@ -55,24 +55,24 @@ public class ArenaBattleRewardCommand : Command
 					Network.Instance.UpdatePlayerItems (items);
 				}
 
-				Logger.GetInstance ().LogInfo (ToString () + "===> Arena Reward itemid = " + itemGot.itemid);
+				Logger.Instance.DE_LOG (ToString () + "===> Arena Reward itemid = " + itemGot.itemid);
 				break;
 			case 2:
 				// peb
 				Network.Instance.SetPlayerPEB(totalAmount, true);
 				UpsightControl.LogEarnCurrencySoft( variationAmount );
-				Logger.GetInstance ().LogInfo (ToString () + "===> Arena Reward peb = " + totalAmount);
+				Logger.Instance.DE_LOG (ToString () + "===> Arena Reward peb = " + totalAmount);
 				break;
 			case 3:
 				// ticket
 				Network.Instance.SetPlayerTicketData(totalAmount, variationAmount, true);
-				Logger.GetInstance ().LogInfo (ToString () + "===> Arena Reward ticket = " + totalAmount);
+				Logger.Instance.DE_LOG (ToString () + "===> Arena Reward ticket = " + totalAmount);
 				break;
 			case 4:
 				// hardcurrency
 				Network.Instance.SetPlayerCash (totalAmount, true, true);
 				UpsightControl.LogEarnCurrencyHard( variationAmount );
-				Logger.GetInstance ().LogInfo (ToString () + "===> Arena Reward gold = " + totalAmount);
+				Logger.Instance.DE_LOG (ToString () + "===> Arena Reward gold = " + totalAmount);
 				break;
 
 			}
@@ -85,7 +85,7 @@ public class ArenaBattleRewardCommand : Command
 
 			Network.Instance.CallbackServerResponse(protocol, new ArenaBattleRewardCommandResult( resultcode, rewardType, variationAmount, item ));
 		} else {
-			Logger.GetInstance ().LogError (ToString () + "===> Arena Reward error = " + resultcode);
+			Logger.Instance.LOG_ERROR (ToString () + "===> Arena Reward error = " + resultcode);
 
 			Network.ShowNetworkErrorMessage (resultcode);
 			Network.Instance.CallbackServerResponse(protocol, new ArenaBattleRewardCommandResult( resultcode, 0,0,null));

@@ -33,7 +33,7 @@ public class ArenaBattleStartCommand : Command
 				_boss.Add(bossID);
 			}
 
-			Logger.GetInstance ().LogInfo (ToString () + "===> resultcode = " + resultcode
+			Logger.Instance.DE_LOG (ToString () + "===> resultcode = " + resultcode
 				+ " arenaID = " + arenaID
 				+ " chapter = " + chapter
 				+ " level = " + level
@@ -53,7 +53,7 @@ public class ArenaBattleStartCommand : Command
 
 
         } else {
-			Logger.GetInstance ().LogError (ToString () + "===> error = " + resultcode);
+			Logger.Instance.LOG_ERROR (ToString () + "===> error = " + resultcode);
 
 			bool showerror = true;
 			// Lack of gold gets its own message box instead of the generic network error.

@@ -182,7 +182,7 @@ public class AttendanceUIControl : MonoBehaviour
             
             AbstractSingleton<Sound>.Instance.PlayEffectSound(null, CONSTANTS.SOUND_ITEM_UPGRADE_END, false, 1.0f);
                        
-            AbstractSingleton<Logger> .Instance.StopSignatureLog (Logger.ERROR_TYPE.Attendance_closed);
+            AbstractSingleton<Logger> .Instance.DE_LOG(Logger.ERROR_TYPE.Attendance_closed.ToString());
             
             DayBonus dayBonus;
             // The popup is skipped when no bonus entry exists for attendCount. An item whose data

@@ -103,7 +103,7 @@ public class Barricade : AbstractLogic {
         bool isHPChanged = (logic.currentHP != preHP);
         if (Logger.ENABLE_LOG)
         {
-            Logger.Instance.Log("[Barricade][Support OE HP] " + this.name + ", " + preHP + ", HP:" + hp);
+            Logger.Instance.DE_LOG("[Barricade][Support OE HP] " + this.name + ", " + preHP + ", HP:" + hp);
         }
         if (resource)
         {
@@ -143,7 +143,7 @@ public class Barricade : AbstractLogic {
     
     public override void SetNetworkState(int state, int hp)
     {
-        Logger.Instance.Log("[Barricade][SetNetworkState] " + this.name + ", " + hp + ", " + state);
+        Logger.Instance.DE_LOG("[Barricade][SetNetworkState] " + this.name + ", " + hp + ", " + state);
         // share is false so a state received from the network is not sent out again.
         SetHP(hp, false);
     }
@@ -177,7 +177,7 @@ public class Barricade : AbstractLogic {
                 var nextZoneID = stageObject.GetNextZoneID(objectInfo.zoneID);
                 if (Logger.ENABLE_LOG)
                 {
-                    Logger.Instance.Log("[Barricade][OnCompleted] nextZoneID = " + nextZoneID);
+                    Logger.Instance.DE_LOG("[Barricade][OnCompleted] nextZoneID = " + nextZoneID);
                 }
                 if (nextZoneID == 0 )
                 {
@@ -225,7 +225,7 @@ public class Barricade : AbstractLogic {
     {
         if (logic.currentHP == 0)
         {
-            Logger.Instance.Log("[Barricade] Change To Destroy Mobs Failed, mobs had already been destroyed: " + name);
+            Logger.Instance.DE_LOG("[Barricade] Change To Destroy Mobs Failed, mobs had already been destroyed: " + name);
             return;
         }
         if (this.collider)
@@ -238,7 +238,7 @@ public class Barricade : AbstractLogic {
         SetHP(DESTROYED, true);
         // Set after SetHP so the DAMAGED state replaces whatever state the HP change left behind.
         this.state = LogicState.DAMAGED;
-        Logger.Instance.Log("[Barricade] Change To Destroy Mobs Success: " + name);
+        Logger.Instance.DE_LOG("[Barricade] Change To Destroy Mobs Success: " + name);
     }
 
     public void CreatePathFindNodes()

@@ -241,7 +241,7 @@ public class BarricadeWithKey : Barricade
       PlayerLogic player = other.GetComponent<PlayerLogic>();
       if(player != null)
       {
-         AbstractSingleton<Logger>.Instance.Log("プレイヤーがcloseBoxの範囲に入りました ");
+         AbstractSingleton<Logger>.Instance.DE_LOG("プレイヤーがcloseBoxの範囲に入りました ");
          if(_openDic == null)
          {
             _openDic = new Dictionary<AbstractLogic,bool>();
@@ -266,7 +266,7 @@ public class BarricadeWithKey : Barricade
             }
             // パーティの登録が終わったら通知の味方辞書はいらない
             _partnerDic = null;
-            AbstractSingleton<Logger>.Instance.Log("残りの味方数 " + _openDic.Count.ToString());
+            AbstractSingleton<Logger>.Instance.DE_LOG("残りの味方数 " + _openDic.Count.ToString());
          }
       }
       PartnerLogic partner = other.GetComponent<PartnerLogic>();
@@ -282,14 +282,14 @@ public class BarricadeWithKey : Barricade
                _partnerDic = new Dictionary<AbstractLogic,bool>();
             }
             _partnerDic[partner] = true;
-            AbstractSingleton<Logger>.Instance.Log("最初から入っていた仲間 でした 残り" + _partnerDic.Count.ToString());
+            AbstractSingleton<Logger>.Instance.DE_LOG("最初から入っていた仲間 でした 残り" + _partnerDic.Count.ToString());
          }
          else
          {
             // Remove returns false for a partner that is not in the party or was already counted,
             // so duplicates do not lower the count twice.
             var sucess =_openDic.Remove(partner);
-            AbstractSingleton<Logger>.Instance.Log("味方の数は " + _openDic.Count.ToString());
+            AbstractSingleton<Logger>.Instance.DE_LOG("味方の数は " + _openDic.Count.ToString());
          }
       }
 
@@ -318,7 +318,7 @@ public class BarricadeWithKey : Barricade
       PlayerLogic player = other.GetComponent<PlayerLogic>();
       if(player != null)
       {
-         AbstractSingleton<Logger>.Instance.Log("プレイヤーがcloseBoxの範囲から出ていきました");
+         AbstractSingleton<Logger>.Instance.DE_LOG("プレイヤーがcloseBoxの範囲から出ていきました");
       }
    }
 
@@ -327,7 +327,7 @@ public class BarricadeWithKey : Barricade
       PlayerLogic player = other.GetComponent<PlayerLogic>();
       if(player != null)
       {
-         AbstractSingleton<Logger>.Instance.Log("プレイヤーがTriggerの範囲に入りました");
+         AbstractSingleton<Logger>.Instance.DE_LOG("プレイヤーがTriggerの範囲に入りました");
          _checkTimer = AbstractSingleton<MainManager>.Instance.GetTime();
          _noticedLogic = other.GetComponent<AbstractLogic>();
       }
@@ -338,7 +338,7 @@ public class BarricadeWithKey : Barricade
       PlayerLogic player = other.GetComponent<PlayerLogic>();
       if(player != null)
       {
-         AbstractSingleton<Logger>.Instance.Log("プレイヤーがTriggerの範囲から出た");
+         AbstractSingleton<Logger>.Instance.DE_LOG("プレイヤーがTriggerの範囲から出た");
          _checkTimer = 0;
          _noticedLogic = null;
          _isNoticeCloseClosed = false;
@@ -378,7 +378,7 @@ public class BarricadeWithKey : Barricade
 
    public void NotifyMessageBoxHidden(System.Object o)
    {
-      AbstractSingleton<Logger>.Instance.Log("ダイアログ消します");
+      AbstractSingleton<Logger>.Instance.DE_LOG("ダイアログ消します");
    }
 
 
@@ -428,7 +428,7 @@ public class BarricadeWithKey : Barricade
                   {
                      if(ContainsBarricadeKey(_noticedLogic,itemType))
                      {
-                        AbstractSingleton<Logger>.Instance.Log("アイテムを持っているキャラ名は" + name + " / " + itemType);
+                        AbstractSingleton<Logger>.Instance.DE_LOG("アイテムを持っているキャラ名は" + name + " / " + itemType);
                         AbstractSingleton<Sound>.Instance.PlayEffectSound(
                            _noticedLogic.gameObject,CONSTANTS.SOUND_POP,0.1f,-1f);
                         // The key item is consumed before HP is set to 0, so the same key cannot
@@ -469,7 +469,7 @@ public class BarricadeWithKey : Barricade
                         }
                         else
                         {
-                           AbstractSingleton<Logger>.Instance.Log("（チュートリアルなので通知を行います）キャラ名は" + name + " / " + itemType + " / " + skillLevel);
+                           AbstractSingleton<Logger>.Instance.DE_LOG("（チュートリアルなので通知を行います）キャラ名は" + name + " / " + itemType + " / " + skillLevel);
                            // チュートリアルでは違うテキストを使う
                            _noticedLogic = null;
                            _checkTimer = -1f;
@@ -520,7 +520,7 @@ public class BarricadeWithKey : Barricade
       // is.
       if(!ContainsBarricadeKey(ability,itemType)) 
       {
-         AbstractSingleton<Logger>.Instance.Log("AppearanceLoadLogicによるバリケードで " + ability.name + " / " + itemType + " / " + skillLevel);
+         AbstractSingleton<Logger>.Instance.DE_LOG("AppearanceLoadLogicによるバリケードで " + ability.name + " / " + itemType + " / " + skillLevel);
          ActionObject actionObject = ability.GetComponent<ActionObject>();
          if(actionObject)
          {
@@ -532,7 +532,7 @@ public class BarricadeWithKey : Barricade
       // -1 lets the dwell-time check pass at once for this direct call.
       _checkTimer = -1f;
       CheckItemStatement(74,75);
-      AbstractSingleton<Logger>.Instance.Log(" AppearanceLoadLogicによるバリケードの所有アイテム名は  " + ability.name + " / " + itemType);
+      AbstractSingleton<Logger>.Instance.DE_LOG(" AppearanceLoadLogicによるバリケードの所有アイテム名は  " + ability.name + " / " + itemType);
       // The noticed logic is cleared so Update does not reuse this character.
       _noticedLogic = null;
    }
@@ -556,7 +556,7 @@ public class BarricadeWithKey : Barricade
             // once, without consuming the item.
             if(stageObject.GetMyPlayer().GetStatus(itemType) > 0)
             {
-               AbstractSingleton<Logger>.Instance.Log("Keybox localPlayerが所有しているので破壊可能になる " + name + " / " + itemType);
+               AbstractSingleton<Logger>.Instance.DE_LOG("Keybox localPlayerが所有しているので破壊可能になる " + name + " / " + itemType);
                SetHP(0);
             }
          }

@@ -19,7 +19,7 @@ public class BlockLogic : AbstractLogic {
 	}
 	
 	public override void SetNetworkState(int state, int hp) {
-		Logger.Instance.Debug(holder.OID + "->" + name + ".SetState=" + state + ",damage=" + hp);
+		Logger.Instance.DE_LOG(holder.OID + "->" + name + ".SetState=" + state + ",damage=" + hp);
 		parameter.SetHP(hp);
 		psPool.Stop();
 	}

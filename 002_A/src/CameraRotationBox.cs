@@ -73,7 +73,7 @@ public class CameraRotationBox : MonoBehaviour
     {
         if (other.GetComponent<PlayerLogic>() != null)
         {
-            Logger.Instance.DebugLog("RotateCameraBox: OnTriggerEnter: " + name);
+            Logger.Instance.DE_LOG("RotateCameraBox: OnTriggerEnter: " + name);
             // Leaving within 0.15 s cancels this, so a brief crossing leaves the camera unchanged.
             Invoke(strRotateCameraFunc, secondsToRotateCamera);
         }
@@ -83,7 +83,7 @@ public class CameraRotationBox : MonoBehaviour
     {
         if (other.GetComponent<PlayerLogic>() != null)
         {
-            Logger.Instance.DebugLog("RotateCameraBox: OnTriggerExit: " + name);
+            Logger.Instance.DE_LOG("RotateCameraBox: OnTriggerExit: " + name);
             CancelInvoke(strRotateCameraFunc);
         }
     }

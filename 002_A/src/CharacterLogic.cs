@@ -70,7 +70,7 @@ public partial class CharacterLogic : AbstractLogic
 				GameDB.Skills skillData;
 				if (AbstractSingleton<GameDB>.Instance.GetSkillData((ushort)num, out skillData))
 				{
-					AbstractSingleton<Logger>.Instance.ItemLog("AfterCharacterCreated character.name : " + base.name + " slotNumber: " + num + " skillInfo.ReqLevel : " + skillData.Req_Level);
+					AbstractSingleton<Logger>.Instance.DE_LOG("AfterCharacterCreated character.name : " + base.name + " slotNumber: " + num + " skillInfo.ReqLevel : " + skillData.Req_Level);
 					string text = null;
 					// A skill counts as a chain when it has the CHAIN_TARGET flag or repeats its
 					// attack more than once. Such skills get the "skill_index_Chain" resource
@@ -248,7 +248,7 @@ public partial class CharacterLogic : AbstractLogic
 
 	public void EventDashAnimationFinished()
 	{
-		AbstractSingleton<Logger>.Instance.ItemLog("CharacterLogic.EventDashAnimationFinished");
+		AbstractSingleton<Logger>.Instance.DE_LOG("CharacterLogic.EventDashAnimationFinished");
 		if (this.movableObject.IsMoving())
 		{
 			this.actionObject.SetActionIfSuccess(ActionIndex.RUN, true, false, 0f, false, 1f, null, 0.1f, ActionChannel.ANIMATION, false, null);
@@ -318,7 +318,7 @@ public partial class CharacterLogic : AbstractLogic
 				{
 					if (Logger.ENABLE_LOG)
 					{
-						AbstractSingleton<Logger>.Instance.ItemLog("DequeueAction : " + targets.Count);
+						AbstractSingleton<Logger>.Instance.DE_LOG("DequeueAction : " + targets.Count);
 					}
 					// A queued attack that finds targets drops any remaining combo input and
 					// queues RUN to follow.
@@ -372,7 +372,7 @@ public partial class CharacterLogic : AbstractLogic
 			{
 				if (Logger.ENABLE_LOG)
 				{
-					AbstractSingleton<Logger>.Instance.ItemLog("DequeueAction : " + targets.Count);
+					AbstractSingleton<Logger>.Instance.DE_LOG("DequeueAction : " + targets.Count);
 				}
 				this.actionQueue.Enqueue(this.GetActionByComboInput(actionIndex));
 				return actionIndex;

@@ -16,18 +16,18 @@ public class ChatChangeChannelCommand : Command
 
 		if (resultcode == 0) {			
 			int channelIndex = _data.ReadInt32();
-			Logger.GetInstance().LogInfo(" Result : "+  resultcode +" 채널 변경 성공 : " + channelIndex +"\n");
+			Logger.Instance.DE_LOG(" Result : "+  resultcode +" 채널 변경 성공 : " + channelIndex +"\n");
 
 			Network.Instance.SetChatChannel(channelIndex);
 		} else if( resultcode == 1 ) {
-			Logger.GetInstance().LogInfo(" 채널 입장 제한 Level");
+			Logger.Instance.DE_LOG(" 채널 입장 제한 Level");
 		} else if( resultcode == 2) {
-			Logger.GetInstance().LogInfo(" 채팅 기능이 잠시 제한된 상태");
+			Logger.Instance.DE_LOG(" 채팅 기능이 잠시 제한된 상태");
 		} else if( resultcode == 3) {
 			// Code 3 also carries a channel index, which is applied so the client follows the
 			// server's channel.
 			int channelIndex = _data.ReadInt32();
-			Logger.GetInstance().LogInfo(" 채널 변경 실패 기존 채널에서 다시로그인 : " + channelIndex + " \n");
+			Logger.Instance.DE_LOG(" 채널 변경 실패 기존 채널에서 다시로그인 : " + channelIndex + " \n");
 			Network.Instance.SetChatChannel(channelIndex);
 		}
 

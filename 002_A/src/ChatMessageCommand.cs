@@ -29,7 +29,7 @@ public class ChatMessageCommand : Command
 				// Read even when unused so the following byte lines up with the sender class.
 				long senderuuiddb = _data.ReadLong();//나중에 유저 장착정보 받으려고 넣어놓음.	
 				byte senderclass = _data.ReadByte();
-				AbstractSingleton<Logger>.Instance.Debug( "sender = " + sender + ", msg = " + msg +
+				AbstractSingleton<Logger>.Instance.DE_LOG( "sender = " + sender + ", msg = " + msg +
 				                                          ", " + senderuuiddb + ", " + senderclass );
                 Network.Instance.ReceiveChatMessage( new ChatMessageCommandResult( chatType, sender, msg, senderuuiddb, senderclass ) );
 				break;
@@ -38,7 +38,7 @@ public class ChatMessageCommand : Command
 			{	
 				string notic = _data.ReadString( );	
 				string servername = _data.ReadString();
-				AbstractSingleton<Logger>.Instance.Debug( "servername = " + servername + ", msg = " + notic );
+				AbstractSingleton<Logger>.Instance.DE_LOG( "servername = " + servername + ", msg = " + notic );
                 Network.Instance.ReceiveChatMessage( new ChatMessageCommandResult( chatType, servername, notic ) );
 				break;
 			}
@@ -52,7 +52,7 @@ public class ChatMessageCommand : Command
 				byte senderclass = _data.ReadByte();
 				int fromType = _data.ReadInteger( );
 				int fromTypeID = _data.ReadInteger( );
-				AbstractSingleton<Logger>.Instance.Debug( "sender = " + sender + ", " + fromType.ToString( ) + ", partnerid=" + partnerid
+				AbstractSingleton<Logger>.Instance.DE_LOG( "sender = " + sender + ", " + fromType.ToString( ) + ", partnerid=" + partnerid
 				                                          + ", " + senderuuiddb + ", " + senderclass );
                 Network.Instance.ReceiveChatMessage( new ChatMessageCommandResult( chatType, sender, partnerid, senderuuiddb, senderclass, fromType, fromTypeID, null ) );
 				break;
@@ -69,10 +69,10 @@ public class ChatMessageCommand : Command
 				// The item layout depends on gainItemType, so the type byte must be read first and
 				// passed along.
 				InvenRefreshCommand.GetItem( _data, gainItem, gainItemType );
-				AbstractSingleton<Logger>.Instance.Debug( "sender = " + sender + ", " + fromType.ToString( )
+				AbstractSingleton<Logger>.Instance.DE_LOG( "sender = " + sender + ", " + fromType.ToString( )
 				                                          + ", itemid = " + gainItem.itemid + ", " + senderuuiddb + ", " + senderclass );
 				string msg = string.Format( "{0}, {1}", gainItem.itemid, fromType );
-				AbstractSingleton<Logger>.Instance.Debug( "gainItem.senderName = " + msg );
+				AbstractSingleton<Logger>.Instance.DE_LOG( "gainItem.senderName = " + msg );
                 // The item id is passed as the message text, and the item itself travels in
                 // gainItem.
                 Network.Instance.ReceiveChatMessage( new ChatMessageCommandResult( chatType,
@@ -91,7 +91,7 @@ public class ChatMessageCommand : Command
 				int fromTypeID = _data.ReadInteger( );
 				// Example: name "Kim" with fromTypeID 7 gives "Kim : 7".
 				string msg = string.Format( "{0} : {1}", fromPlayerName, fromTypeID );
-				AbstractSingleton<Logger>.Instance.Debug( "fromPlayerName = " + fromPlayerName 
+				AbstractSingleton<Logger>.Instance.DE_LOG( "fromPlayerName = " + fromPlayerName 
 				                                          + ", msg = " + msg + ", " + senderuuiddb + ", " + senderclass );
                 // Sent on as a normal chat, so receivers never see the guild event type.
                 Network.Instance.ReceiveChatMessage( new ChatMessageCommandResult( ZChat.CHAT_NORMAL, fromPlayerName, msg, 
@@ -106,7 +106,7 @@ public class ChatMessageCommand : Command
 				// Consumed only to keep the read position aligned.
 				string extraInfo = _data.ReadString( );
 				string msg = string.Format( "{0}", playerName );
-				AbstractSingleton<Logger>.Instance.Debug( "playerName = " + playerName 
+				AbstractSingleton<Logger>.Instance.DE_LOG( "playerName = " + playerName 
 				                                          + ", msg = " + msg + ", " + senderuuiddb + ", " + senderclass );
                 Network.Instance.ReceiveChatMessage( new ChatMessageCommandResult( ZChat.CHAT_NORMAL, playerName, msg, senderuuiddb, senderclass ) );
 				break;
@@ -115,7 +115,7 @@ public class ChatMessageCommand : Command
 		}
 		else
 		{
-			AbstractSingleton<Logger>.Instance.Debug( ToString( ) + ", Fail to chat that is packet wrong, result = " + result );
+			AbstractSingleton<Logger>.Instance.DE_LOG( ToString( ) + ", Fail to chat that is packet wrong, result = " + result );
 		}
 	}
 	

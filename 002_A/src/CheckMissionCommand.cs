@@ -38,7 +38,7 @@ public class CheckMissionCommand : Command
 		}
 		else
 		{
-			AbstractSingleton<Logger>.Instance.Normal( ToString( ) + ", Fail to check mission, result = " + errorCode );
+			AbstractSingleton<Logger>.Instance.DE_LOG( ToString( ) + ", Fail to check mission, result = " + errorCode );
 			bool dontShowErrorMessage = Network.ShowNetworkErrorMessage( errorCode, true );
 		}
 	}

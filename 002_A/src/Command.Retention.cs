@@ -84,12 +84,12 @@ public class RetentionFinishCommand : Command
                     // Slot 255 marks this item as not yet placed in the inventory.
                     rewardItem.slot = 255;
                     items.Add(rewardItem);
-                    AbstractSingleton<Logger>.Instance.Log("RetentionFinish reward item : " + itemID);
+                    AbstractSingleton<Logger>.Instance.DE_LOG("RetentionFinish reward item : " + itemID);
                     break;
             }
 
             Network.Instance.UpdatePlayerDoctorRetentionCoolTime(doctorID, cooltime);
-            AbstractSingleton<Logger>.Instance.Log(string.Concat("RetentionFinish doctorID : ", doctorID, " cooltime : ", cooltime));
+            AbstractSingleton<Logger>.Instance.DE_LOG(string.Concat("RetentionFinish doctorID : ", doctorID, " cooltime : ", cooltime));
             Network.Instance.CallbackServerResponse((PROTOCOL)_data.Protocol, new RetentionFinishResult(result, rewardType, amount, doctorID, cooltime, items.ToArray()));
         }
         else
@@ -100,7 +100,7 @@ public class RetentionFinishCommand : Command
             {
                 if (result != 2)
                 {
-                    AbstractSingleton<Logger>.Instance.LogError(ToString() + " error : " + result);
+                    AbstractSingleton<Logger>.Instance.LOG_ERROR(ToString() + " error : " + result);
                 }
                 Network.ShowNetworkErrorMessage(result, true);
             }

@@ -22,13 +22,13 @@ public class CommandManager : AbstractSingleton<CommandManager>
 		var command = (Command)Assembly.GetExecutingAssembly().CreateInstance(commandName);
 		// A missing handler is logged and skipped, so that protocol stays absent from the lookup
 		// and Init carries on with the rest.
-		if (command == null) { Logger.Instance.LogError("[CommandManager] "+protocolID+" : protocol to [" + commandName + " :] not found"); return;}
+		if (command == null) { Logger.Instance.LOG_ERROR("[CommandManager] "+protocolID+" : protocol to [" + commandName + " :] not found"); return;}
 		// The first registration for an ID wins; a later call with the same protocol is silently
 		// ignored, keeping the earlier handler.
 		if(!commands.ContainsKey(protocolID))
 		{
 			commands.Add(protocolID, command);
-			Logger.Instance.Log("[CommandManager] added command {0} to {1}", protocolID, command.ToString());
+			Logger.Instance.DE_LOG("[CommandManager] added command {0} to {1}", protocolID, command.ToString());
 		}
 	}
 	
@@ -87,7 +87,7 @@ public class CommandManager : AbstractSingleton<CommandManager>
 	
 	void Awake()
 	{
-		Logger.Instance.Log("Start CommandManager");
+		Logger.Instance.DE_LOG("Start CommandManager");
 		// Keeps the registry alive across scene loads so handlers are not rebuilt or lost.
 		DontDestroyOnLoad(gameObject);
 		Init();

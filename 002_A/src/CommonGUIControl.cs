@@ -405,7 +405,7 @@ public class CommonGUIControl : UnityEngine.MonoBehaviour
     public void FadeDimLayer(bool isIn,
         float duration = 1.0f, CallbackHandler fadeDimLayerCallback = null)
     {
-        AbstractSingleton<Logger>.Instance.Log("commonGUIControl's FadeDimLayer() is called.");
+        AbstractSingleton<Logger>.Instance.DE_LOG("commonGUIControl's FadeDimLayer() is called.");
 
         if (commonDimLayer != null)
         {
@@ -674,7 +674,7 @@ public class CommonGUIControl : UnityEngine.MonoBehaviour
         {
             if (Logger.ENABLE_LOG)
             {
-                AbstractSingleton<Logger>.Instance.Log("The sum number of the current guide point is larger than the input guide point." +
+                AbstractSingleton<Logger>.Instance.DE_LOG("The sum number of the current guide point is larger than the input guide point." +
                     "\n" + minGuideCount + "\n" + count);
             }
             return;
@@ -708,7 +708,7 @@ public class CommonGUIControl : UnityEngine.MonoBehaviour
         // True only while the layer is active and the fade has fully reached opaque. A fade that
         // is partly done counts as not shown.
         bool isShown = commonDimLayer.gameObject.activeInHierarchy ? commonDimLayer.alpha == 1.0f : false;
-        AbstractSingleton<Logger>.Instance.Log("IsFadeLayerShown alpha: " + commonDimLayer.alpha.ToString() +
+        AbstractSingleton<Logger>.Instance.DE_LOG("IsFadeLayerShown alpha: " + commonDimLayer.alpha.ToString() +
             ", shown: " + isShown.ToString());
 
         return commonDimLayer.gameObject.activeInHierarchy ? commonDimLayer.alpha == 1.0f : false;
@@ -747,7 +747,7 @@ public class CommonGUIControl : UnityEngine.MonoBehaviour
         string okBtnText = "", string cancelBtnText = "", CallbackHandler closeHandler = null, bool canTouchBackground = true)
     {
         HideLobbyPatchNote();
-        AbstractSingleton<Logger>.Instance.Log("ShowMessagePopup: " + titleText);
+        AbstractSingleton<Logger>.Instance.DE_LOG("ShowMessagePopup: " + titleText);
         ActivateCommonGUI();
         guiFlags |= FLAG_POPUP;
 
@@ -768,7 +768,7 @@ public class CommonGUIControl : UnityEngine.MonoBehaviour
         CallbackHandler centerButtonHandler = null)
     {
         HideLobbyPatchNote();
-        AbstractSingleton<Logger>.Instance.Log("ShowMessagePopupFor3Buttons: " + titleText);
+        AbstractSingleton<Logger>.Instance.DE_LOG("ShowMessagePopupFor3Buttons: " + titleText);
         ActivateCommonGUI();
         guiFlags |= FLAG_POPUP;
 
@@ -787,7 +787,7 @@ public class CommonGUIControl : UnityEngine.MonoBehaviour
         string gemBtnString = "", Currency currency = default(Currency))
     {
         HideLobbyPatchNote();
-        AbstractSingleton<Logger>.Instance.Log("ShowMessagePopup: " + titleText);
+        AbstractSingleton<Logger>.Instance.DE_LOG("ShowMessagePopup: " + titleText);
         ActivateCommonGUI();
         guiFlags |= FLAG_POPUP;
 
@@ -803,7 +803,7 @@ public class CommonGUIControl : UnityEngine.MonoBehaviour
         string callbackMethod = null, bool isOnlyOK = false, string gemBtnString = "", Currency currency = default(Currency))
     {
         HideLobbyPatchNote();
-        AbstractSingleton<Logger>.Instance.Log("ShowMessagePopup with contents: " + titleText);
+        AbstractSingleton<Logger>.Instance.DE_LOG("ShowMessagePopup with contents: " + titleText);
         ActivateCommonGUI();
         guiFlags |= FLAG_POPUP;
 
@@ -965,7 +965,7 @@ public class CommonGUIControl : UnityEngine.MonoBehaviour
         }
         catch (System.Exception e)
         {
-            AbstractSingleton<Logger>.Instance.LogError("SetMessageBoxGameObject failed. step:" + step + "\n" + e.ToString());
+            AbstractSingleton<Logger>.Instance.LOG_ERROR("SetMessageBoxGameObject failed. step:" + step + "\n" + e.ToString());
         }
     }
 
@@ -992,7 +992,7 @@ public class CommonGUIControl : UnityEngine.MonoBehaviour
         {
             // Queued boxes always show later as TOP_CENTER. The msgType of this call is not kept.
             hiddenMessageBoxMessage = text;
-            AbstractSingleton<Logger>.Instance.Log("ShowMessageBox after load levels: " + text);
+            AbstractSingleton<Logger>.Instance.DE_LOG("ShowMessageBox after load levels: " + text);
         }
         else if (messageBoxLabels[index] != null && messageBoxObjects[index] != null)
         {
@@ -1192,7 +1192,7 @@ public class CommonGUIControl : UnityEngine.MonoBehaviour
         {
             if (commonIntroDialogue != null)
             {
-                AbstractSingleton<Logger>.Instance.Log("Destroy the intro dialogue.");
+                AbstractSingleton<Logger>.Instance.DE_LOG("Destroy the intro dialogue.");
                 Destroy(commonIntroDialogue.gameObject);
                 commonIntroDialogue = null;
             }
@@ -1204,7 +1204,7 @@ public class CommonGUIControl : UnityEngine.MonoBehaviour
         {
             if (commonCompletePopup != null)
             {
-                AbstractSingleton<Logger>.Instance.Log("Destroy the complete popup.");
+                AbstractSingleton<Logger>.Instance.DE_LOG("Destroy the complete popup.");
                 Destroy(commonCompletePopup.gameObject);
                 commonCompletePopup = null;
             }
@@ -1473,7 +1473,7 @@ public class CommonGUIControl : UnityEngine.MonoBehaviour
             // the layer is still activated.
             if (null == introJack2DUI || null == introJack2DUI.gameObject)
             {
-                AbstractSingleton<Logger>.Instance.LogError("The introJack2DUI is not prepared.\nShow function is failed.");
+                AbstractSingleton<Logger>.Instance.LOG_ERROR("The introJack2DUI is not prepared.\nShow function is failed.");
             }
             else
             {

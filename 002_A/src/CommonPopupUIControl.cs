@@ -311,7 +311,7 @@ public class CommonPopupUIControl : MonoBehaviour
 			ButtonPrice.gameObject.SetActive(false);
 		}
 
-		AbstractSingleton<Logger>.Instance.debug("<color=red>button enable=true : SetPopupForJustText</color>");
+		AbstractSingleton<Logger>.Instance.DE_LOG("<color=red>button enable=true : SetPopupForJustText</color>");
 
 		titleLabel.text = titleText;
 		contentsLabel.pivot = pivot;
@@ -352,7 +352,7 @@ public class CommonPopupUIControl : MonoBehaviour
 			// then the sizes are measured again.
 			if(okBtnText.Length > 7)
 			{
-				AbstractSingleton<Logger>.Instance.debug("<color=red>button enable=true : SetPopupForJustText</color>" + okBtnText);
+				AbstractSingleton<Logger>.Instance.DE_LOG("<color=red>button enable=true : SetPopupForJustText</color>" + okBtnText);
 				Vector3 pos = ButtonNO.localPosition;
 				pos.x = -71.0f;
 				ButtonNO.localPosition = pos;
@@ -386,7 +386,7 @@ public class CommonPopupUIControl : MonoBehaviour
 			ButtonPrice.gameObject.SetActive(false);
 		}
 
-		AbstractSingleton<Logger>.Instance.debug("<color=red>button enable=true : 3button</color>");
+		AbstractSingleton<Logger>.Instance.DE_LOG("<color=red>button enable=true : 3button</color>");
 
 		titleLabel.text = titleText;
 		contentsLabel.pivot = pivot;
@@ -437,7 +437,7 @@ public class CommonPopupUIControl : MonoBehaviour
 		closeButtonCallback = null;
 		centerButtonCallback = null;
 
-		AbstractSingleton<Logger>.Instance.debug("<color=red>button enable=true : SetPopupForJustText</color>");
+		AbstractSingleton<Logger>.Instance.DE_LOG("<color=red>button enable=true : SetPopupForJustText</color>");
 
 		titleLabel.text = titleText;
 		contentsLabel.pivot = pivot;
@@ -507,7 +507,7 @@ public class CommonPopupUIControl : MonoBehaviour
 			popupBgSprite.height = Mathf.Max(height + 170, 240);
 			contentsCaseSprite.height = Mathf.Max((int)localSize.y + 70, contentsLeft);
 
-			AbstractSingleton<Logger>.Instance.debug("<color=yellow>SetPopupHeight : localSize.y[" + localSize.y + "] popupBgSprite.height["+popupBgSprite.height+"] contentsCaseSprite.height["+contentsCaseSprite.height + "] height["+height+"] contentsTop["+this.contentsTop);
+			AbstractSingleton<Logger>.Instance.DE_LOG("<color=yellow>SetPopupHeight : localSize.y[" + localSize.y + "] popupBgSprite.height["+popupBgSprite.height+"] contentsCaseSprite.height["+contentsCaseSprite.height + "] height["+height+"] contentsTop["+this.contentsTop);
 
 			RefreshPopupPos();
 		}

@@ -34,7 +34,7 @@ public class CommonUIBottomBtn : AbstractGlobalInstance<CommonUIBottomBtn>
 			// popup is not left behind by a scene change.
 			if (!x.IsTopUIPanel())
 			{
-				AbstractSingleton<Logger>.Instance.ErrorLog("[CommonUIBottomBtn] UI Stack is not empty!");
+				AbstractSingleton<Logger>.Instance.LOG_ERROR("[CommonUIBottomBtn] UI Stack is not empty!");
 				return;
 			}
 		}
@@ -48,7 +48,7 @@ public class CommonUIBottomBtn : AbstractGlobalInstance<CommonUIBottomBtn>
 		{
 			if (!x.IsTopUIPanel())
 			{
-				AbstractSingleton<Logger>.Instance.ErrorLog("[CommonUIBottomBtn] UI Stack is not empty!");
+				AbstractSingleton<Logger>.Instance.LOG_ERROR("[CommonUIBottomBtn] UI Stack is not empty!");
 				return;
 			}
 			// Returns the lobby to its player panel before the move to the lobby is requested.
@@ -75,7 +75,7 @@ public class CommonUIBottomBtn : AbstractGlobalInstance<CommonUIBottomBtn>
 		if (flag)
 		{
 			Logger instance = AbstractSingleton<Logger>.Instance;
-			instance.DebugLog(string.Concat(new object[]
+			instance.DE_LOG(string.Concat(new object[]
 			{
 				"[CommonUIBottomBtn] The visibility of the button is the same. isVisible :",
 				isVisible,
@@ -88,7 +88,7 @@ public class CommonUIBottomBtn : AbstractGlobalInstance<CommonUIBottomBtn>
 			this.m_scalingHomeBtn.gameObject.SetActive(isHomeBtn);
 			this.m_scalingBackBtn.gameObject.SetActive(isBackBtn);
 			this.m_visible = isVisible;
-			AbstractSingleton<Logger>.Instance.DebugLog(string.Concat(new object[]
+			AbstractSingleton<Logger>.Instance.DE_LOG(string.Concat(new object[]
 			{
 				"[CommonUIBottomBtn] isVisible : ",
 				isVisible,

@@ -265,7 +265,7 @@ public class CommonUIIntroDialogue : MonoBehaviour {
 			_CharTP.duration = 0.1f;
 			_CharTP.Toggle(show, null, string.Empty);
 		} else {
-			AbstractSingleton<Logger>.Instance.Log(@"??? show: " + show);
+			AbstractSingleton<Logger>.Instance.DE_LOG(@"??? show: " + show);
 		}
 		if (null == _CharTween) {
 			_CharTween = _CharImage.gameObject.AddComponent<TweenAlpha>();

@@ -196,7 +196,7 @@ public class CommonUIPartnerIcon : MonoBehaviour {
         else if (partner.status == (sbyte)(PARTNER_STATUS.USE_PARTNERS_BATTLE) && partner.RefreshTime > 0) {
             receiveSkillBG.spriteName = Definitions.SPRITE_NAME.PARTNER_LIST_RECHARGE_TEXT_01;
             transTime = (partner.RefreshTime - (Definitions.GetCurrentUTCTime () + mp.offsetservertime)) / 1000;
-            AbstractSingleton<Logger>.Instance.LogWarning("[" +  partner.uuiddb + "] - RefreshTime : " + partner.RefreshTime + " - isTransTime : " + transTime);
+            AbstractSingleton<Logger>.Instance.LOG_WARNING("[" +  partner.uuiddb + "] - RefreshTime : " + partner.RefreshTime + " - isTransTime : " + transTime);
         }
         else if (partner.status == (sbyte)(PARTNER_STATUS.TRAINING)) {
             // Training has no end time. int.MaxValue keeps transTime positive, so the countdown

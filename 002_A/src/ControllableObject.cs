@@ -120,7 +120,7 @@ public partial class ControllableObject : MonoBehaviour
 		
 		if (Logger.ENABLE_LOG)
 		{
-			AbstractSingleton<Logger>.Instance.Log("入力設定変更:"+enable+" => "+next);
+			AbstractSingleton<Logger>.Instance.DE_LOG("入力設定変更:"+enable+" => "+next);
 		}
 			
 		// Checked after the pad update so the attack is cancelled only on the frame input actually

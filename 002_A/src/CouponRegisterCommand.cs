@@ -59,7 +59,7 @@ public class CouponRegisterCommand : Command
 			case UpsightPublisherRewardID.Item:
 				// Must be read here so the trailing int stays aligned.
 				int itemid = _data.PopInt();
-				AbstractSingleton<Logger>.Instance.DebugLog(this.ToString() + " replaced item is " + itemid);
+				AbstractSingleton<Logger>.Instance.DE_LOG(this.ToString() + " replaced item is " + itemid);
 				break;
 			default:
 				break;
@@ -81,7 +81,7 @@ public class CouponRegisterCommand : Command
 		}
 		else
 		{
-			AbstractSingleton<Logger>.Instance.ErrorLog(this.ToString() + " /wrong answer = " + result);
+			AbstractSingleton<Logger>.Instance.LOG_ERROR(this.ToString() + " /wrong answer = " + result);
 			bool blocktouch = Network.ShowNetworkErrorMessage(result,  true);
 			// Failures still report to the caller, with zero reward type and amount.
 			Network.Instance.CallbackServerResponse(_data.Protocol, new CouponRegisterResult(result, 0, 0));

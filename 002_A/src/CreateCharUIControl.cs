@@ -45,7 +45,7 @@ public class CreateCharUIControl : AbstractTweenGUI<CreateCharUIControl>
         MakeFace();
         this.RestartTweenEffect();
 
-        AbstractSingleton<Logger>.Instance.Log("Activate Create Character scene.");
+        AbstractSingleton<Logger>.Instance.DE_LOG("Activate Create Character scene.");
     }
 	protected override void Awake()
 	{
@@ -235,7 +235,7 @@ public class CreateCharUIControl : AbstractTweenGUI<CreateCharUIControl>
 		{
 			if( !this.isCreateCharacter )
 			{
-		        AbstractSingleton<Logger>.Instance.Log("Send create character. index: " + Network.manualSlotIndex +
+		        AbstractSingleton<Logger>.Instance.DE_LOG("Send create character. index: " + Network.manualSlotIndex +
 			                        " name: " + mNickNameLabel.text +
 			                        " Class: " + mAccountInfo.byClass +
 			                        " Face: " + mFaceList[mFaceIndex] +
@@ -272,7 +272,7 @@ public class CreateCharUIControl : AbstractTweenGUI<CreateCharUIControl>
             // Clearing the flag only on failure lets the player retry; on success it stays set so
             // no second create request goes out.
             this.isCreateCharacter = false;
-            AbstractSingleton<Logger>.Instance.LogError("NetworkCreateCharacterResult_error result code : " + result);
+            AbstractSingleton<Logger>.Instance.LOG_ERROR("NetworkCreateCharacterResult_error result code : " + result);
             // The message box stays up in place of the loading box until the player confirms.
             AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox( AbstractSingleton<GameDB>.Instance.GetString(194853) + " : " + result + "]", false, CommonGUIControl.MessageBox.eOK, null );
 		}

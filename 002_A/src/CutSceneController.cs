@@ -116,12 +116,12 @@ public class CutSceneController : MonoBehaviour
 		if(mainCamera.activeInHierarchy == false)
 		{			
 			// 메인 카메라가 컷씬 연출의 전제 조건.
-			Logger.Log("cutscene skip");
+			Logger.Instance.DE_LOG("cutscene skip");
 			return;
 		}
 		callback = finishHandler;
 		
-		Logger.Log("CUT START 00");
+		Logger.Instance.DE_LOG("CUT START 00");
 		// Stopping by name only works because the coroutine is started by name; a replay cancels a
 		// pending wait.
 		StopCoroutine("PlayBody");
@@ -132,7 +132,7 @@ public class CutSceneController : MonoBehaviour
 
 	private void NotifyFinished()
 	{
-		Logger.Log("CUT END 00");		
+		Logger.Instance.DE_LOG("CUT END 00");		
 		sceneCamera.SetActive (false);
 		StageObject _stageObject = StageObject.GetGlobalInstance();
 		

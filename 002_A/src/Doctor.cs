@@ -155,7 +155,7 @@ public class Doctor : AbstractLogic
 		}
 		else
 		{
-			AbstractSingleton<Logger>.Instance.Alert("PostBuild null entity: " + classID);
+			AbstractSingleton<Logger>.Instance.LOG_ERROR("PostBuild null entity: " + classID);
 		}
 	}
 
@@ -291,7 +291,7 @@ public class Doctor : AbstractLogic
 			resName = CONSTANTS.PREFAB_PLASMA_GACHA_UI;
 			break;
 		default:
-			AbstractSingleton<Logger>.Instance.Alert("invalid parameter " + a_nPosition);
+			AbstractSingleton<Logger>.Instance.LOG_ERROR("invalid parameter " + a_nPosition);
 			break;
 		}
 

@@ -74,7 +74,7 @@ public class DoctorAfter : MonoBehaviour {
 							// returned without starting a second one.
 							if(afterScript.wasTutorialPlayCanceled)
 							{
-								AbstractSingleton<Logger>.Instance.debugLog("DoctorAfter already playing. pos: " + plasamDoctorData.Position);
+								AbstractSingleton<Logger>.Instance.DE_LOG("DoctorAfter already playing. pos: " + plasamDoctorData.Position);
 								return true;
 							}
 						}
@@ -191,7 +191,7 @@ public class DoctorAfter : MonoBehaviour {
 					// the error.
 					if(tmpItems == null)
 					{
-						AbstractSingleton<Logger>.Instance.errorLog("doctor 98752 tutorial failure : can't found proper item");
+						AbstractSingleton<Logger>.Instance.LOG_ERROR("doctor 98752 tutorial failure : can't found proper item");
 					}
 
 					// The item UI can only be driven once the doctor's GUI has loaded.
@@ -268,7 +268,7 @@ public class DoctorAfter : MonoBehaviour {
 						}
 						if(selectedItem == null)
 						{
-							AbstractSingleton<Logger>.Instance.errorLog("upgrade tutorial item : not found!!!");
+							AbstractSingleton<Logger>.Instance.LOG_ERROR("upgrade tutorial item : not found!!!");
 						}
 						itemUpgradeScene.SetSelectOnlyItem(selectedItem, new CallbackHandler(gameObject, "SmeltItemSelect", false));
 
@@ -446,7 +446,7 @@ public class DoctorAfter : MonoBehaviour {
 					}
 					if(tutorialItem == null)
 					{
-						AbstractSingleton<Logger>.Instance.errorLog("smelt tutorial item : not found!!!");
+						AbstractSingleton<Logger>.Instance.LOG_ERROR("smelt tutorial item : not found!!!");
 					}
 
 					while( !doctor.guiLoaded ) // 닥터 액션 대기
@@ -569,7 +569,7 @@ public class DoctorAfter : MonoBehaviour {
 					}
 					if(tmpItems2 == null)
 					{
-						AbstractSingleton<Logger>.Instance.errorLog("promotion tutorial item : not found!!!");
+						AbstractSingleton<Logger>.Instance.LOG_ERROR("promotion tutorial item : not found!!!");
 					}
 
 					while( !doctor.guiLoaded ) // 닥터 액션 대기
@@ -673,7 +673,7 @@ public class DoctorAfter : MonoBehaviour {
 					}
 					if(tutorialItemInstCd == null)
 					{
-						AbstractSingleton<Logger>.Instance.errorLog("tutorial item : not found!!!");
+						AbstractSingleton<Logger>.Instance.LOG_ERROR("tutorial item : not found!!!");
 					}
 
 					while( !doctor.guiLoaded ) // 닥터 액션 대기
@@ -736,7 +736,7 @@ public class DoctorAfter : MonoBehaviour {
 			else
 			{
 				// Even when the doctor is missing, the lobby restore below still runs.
-				AbstractSingleton<Logger>.Instance.errorLog(">>>>>>>>>>>>>>>>> can't found doctor data :: " + doctorPosition);
+				AbstractSingleton<Logger>.Instance.LOG_ERROR(">>>>>>>>>>>>>>>>> can't found doctor data :: " + doctorPosition);
 			}
 
 			var lobbyUIControl = AbstractGlobalInstance<LobbyUIControl>.GetGlobalInstance();

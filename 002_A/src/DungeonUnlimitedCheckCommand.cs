@@ -19,14 +19,14 @@ public class DungeonUnlimitedCheckCommand : Command
 		if( result == SUCCESS )
 		{
 			short lastStage = _data.PopShort();
-			AbstractSingleton<Logger>.Instance.DebugLog(" Result Dungeon Unlimited Check last stage " + lastStage);
+			AbstractSingleton<Logger>.Instance.DE_LOG(" Result Dungeon Unlimited Check last stage " + lastStage);
 
 			Network.Instance.lastDungeonStage = lastStage;
 			Network.Instance.DungeonNext( lastStage );
 		}
 		else
 		{
-			AbstractSingleton<Logger>.Instance.ErrorLog(" wrong answer = " + result);
+			AbstractSingleton<Logger>.Instance.LOG_ERROR(" wrong answer = " + result);
 
 			// Touch is blocked under the error message only during the tutorial.
 			bool blocktouch = MainManager.Instance.IsTutorial();

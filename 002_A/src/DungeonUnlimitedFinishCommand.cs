@@ -54,7 +54,7 @@ public class DungeonUnlimitedFinishCommand : Command
 		int _result = _data.readInt();
 		if (_result != ERROR_CODE.SUCCESS)
 		{
-			AbstractSingleton<Logger>.Instance.LogWarning("DUNGEON_UNLIMITED_PLAY fail. result[" + _result);
+			AbstractSingleton<Logger>.Instance.LOG_WARNING("DUNGEON_UNLIMITED_PLAY fail. result[" + _result);
 			bool _errorPopupForceQuit = Network.ShowNetworkErrorMessage(_result, true);
 			// On failure only the result code is filled in, and every other field stays zero.
 			Network.Instance.CallbackServerResponse((PROTOCOL)_data.Protocol, new DungeonUnlimitedFinishCommandResult(_result));
@@ -70,7 +70,7 @@ public class DungeonUnlimitedFinishCommand : Command
 		int uLastStageScore = _data.readInt();
 		int uLastGameDifficule = _data.readInt();
 
-		AbstractSingleton<Logger>.Instance.Log("stageId[" + uStageId + "] score[" + uStageScore + "] peb[" + 
+		AbstractSingleton<Logger>.Instance.DE_LOG("stageId[" + uStageId + "] score[" + uStageScore + "] peb[" + 
 		                   ePebGot + "] bonus[" + ePebBonus + "] result[" + 
 		                   uLastGameResultType + "] stagescore[" + uLastStageScore + "] level[" + uLastGameDifficule);
 
@@ -84,7 +84,7 @@ public class DungeonUnlimitedFinishCommand : Command
 			int _level = _data.readInt();
 			byte _classId = _data.readByte();
 			int _score = _data.readInt();
-			AbstractSingleton<Logger>.Instance.Log("rank[{0}] name[{1}] level[{2}] score[{3}] classid[{4}]", _rankingCount, _name, _level, _score, _classId);
+			AbstractSingleton<Logger>.Instance.DE_LOG("rank[{0}] name[{1}] level[{2}] score[{3}] classid[{4}]", _rankingCount, _name, _level, _score, _classId);
 
 			_rankingCount = _data.readInt();
 		}

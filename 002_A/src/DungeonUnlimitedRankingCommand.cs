@@ -75,7 +75,7 @@ public class DungeonUnlimitedRankingCommand : Command
 		int _result = _data.readInt();
 		if (_result != ERROR_CODE.SUCCESS)
 		{
-			AbstractSingleton<Logger>.Instance.LogWarning("DUNGEON_UNLIMITED_RANKING fail. result[" + _result);
+			AbstractSingleton<Logger>.Instance.LOG_WARNING("DUNGEON_UNLIMITED_RANKING fail. result[" + _result);
 			bool _errorPopupForceQuit = Network.ShowNetworkErrorMessage(_result, true);
 			// With the single-argument constructor the list is null, not empty, so callers must
 			// check the result before using it.
@@ -93,7 +93,7 @@ public class DungeonUnlimitedRankingCommand : Command
 
 		// The argument order is total, start, end, but the format prints start, end and then
 		// total. Example: start 1, end 20, total 500 prints "1 - 20 (total 500)".
-		AbstractSingleton<Logger>.Instance.Log(string.Format("{1} - {2} (total {0})", _total, _start, _end));
+		AbstractSingleton<Logger>.Instance.DE_LOG(string.Format("{1} - {2} (total {0})", _total, _start, _end));
 
 		List<DungeonUnlimitedRanking> _rankList = new List<DungeonUnlimitedRanking>();
 
@@ -107,7 +107,7 @@ public class DungeonUnlimitedRankingCommand : Command
 			int _level = _data.readInt();
 			byte _classId = _data.readByte();
 			int _score = _data.readInt();
-			AbstractSingleton<Logger>.Instance.Log(string.Format("rank[{0}] name[{1}] level[{2}] score[{3}] classid[{4}]", _rankingCount, _name, _level, _score, _classId));
+			AbstractSingleton<Logger>.Instance.DE_LOG(string.Format("rank[{0}] name[{1}] level[{2}] score[{3}] classid[{4}]", _rankingCount, _name, _level, _score, _classId));
 
 			_rankList.Add(new DungeonUnlimitedRanking(_rankingCount, _userId, _name, _level, _classId, _score));
 

@@ -16,7 +16,7 @@ public class DungeonUnlimitedReadyCommand : Command
 		int _result = _data.readInt();
 		if (_result != ERROR_CODE.SUCCESS)
 		{
-			AbstractSingleton<Logger>.Instance.LogWarning("DUNGEON_UNLIMITED_READY_INFO fail. result[" + _result);
+			AbstractSingleton<Logger>.Instance.LOG_WARNING("DUNGEON_UNLIMITED_READY_INFO fail. result[" + _result);
 			bool _errorPopupForceQuit = Network.ShowNetworkErrorMessage(_result, true);
 			// Errors go through the same ready callback as success, and the caller tells them
 			// apart by the result code.
@@ -29,7 +29,7 @@ public class DungeonUnlimitedReadyCommand : Command
 		int uLastStageScore = _data.readInt();
 		int uLastGameDifficule = _data.readInt();
 
-		AbstractSingleton<Logger>.Instance.Log("resulttype[" + uLastGameResultType + "] tutolastclear[" + uLastRewardStage + "] stagescore[" + 
+		AbstractSingleton<Logger>.Instance.DE_LOG("resulttype[" + uLastGameResultType + "] tutolastclear[" + uLastRewardStage + "] stagescore[" + 
 		                   uLastStageScore + "] level[" + uLastGameDifficule);
 
 		int rankCount = _data.readInt();
@@ -42,7 +42,7 @@ public class DungeonUnlimitedReadyCommand : Command
 			int _level = _data.readInt();
 			byte _classId = _data.readByte();
 			int _score = _data.readInt();
-			AbstractSingleton<Logger>.Instance.Log(string.Format("rank[{0}] name[{1}] level[{2}] score[{3}] classid[{4}]", rankCount, _name, _level, _score, _classId));
+			AbstractSingleton<Logger>.Instance.DE_LOG(string.Format("rank[{0}] name[{1}] level[{2}] score[{3}] classid[{4}]", rankCount, _name, _level, _score, _classId));
 
 			rankCount = _data.readInt();
 		}
@@ -51,7 +51,7 @@ public class DungeonUnlimitedReadyCommand : Command
 		byte uTodayGameResultType = _data.readByte();
 		// Sent as one byte, so the value is between 0 and 255.
 		int _resetPlayCount = _data.readByte();
-		AbstractSingleton<Logger>.Instance.Log("userinfo " + uUserId + " - " + uTodayGameResultType + " reset " + _resetPlayCount);
+		AbstractSingleton<Logger>.Instance.DE_LOG("userinfo " + uUserId + " - " + uTodayGameResultType + " reset " + _resetPlayCount);
 
 		Network.Instance.SetDungeonUnlimitedData(uLastGameResultType, uLastRewardStage, uLastStageScore, uLastGameDifficule, uUserId, uTodayGameResultType);
 		Network.Instance.SetDungeonUnlimitedResetPlayCount(_resetPlayCount);

@@ -389,7 +389,7 @@ public class DungeonUnlimitedReadyUIControl : AbstractGlobalInstance< DungeonUnl
 		// error.
 		if( Network.Instance.GetMyInfo().dungeonUnlimitedPlayCount < GameDB.Formula.GetDungeonUnlimitedPlayNum() )
 		{
-			Logger.Instance.LogError( "Not yet playcount. NowPlayedCount : " + Network.Instance.GetMyInfo().dungeonUnlimitedPlayCount + ", CanPlayCount : " + GameDB.Formula.GetDungeonUnlimitedPlayNum() );
+			Logger.Instance.LOG_ERROR( "Not yet playcount. NowPlayedCount : " + Network.Instance.GetMyInfo().dungeonUnlimitedPlayCount + ", CanPlayCount : " + GameDB.Formula.GetDungeonUnlimitedPlayNum() );
 		}
 		else
 		{
@@ -492,7 +492,7 @@ public class DungeonUnlimitedReadyUIControl : AbstractGlobalInstance< DungeonUnl
 		// Blocks a second start request while one is waiting for its answer.
 		if( isRequestedStartStage == true )
 		{
-			Logger.Instance.Log( "This instance is already managing event of request start stage." );
+			Logger.Instance.DE_LOG( "This instance is already managing event of request start stage." );
 			return;
 		}
 
@@ -543,7 +543,7 @@ public class DungeonUnlimitedReadyUIControl : AbstractGlobalInstance< DungeonUnl
 
 		if( stageStartResult.result == ResultType.SUCCESS )
 		{
-			Logger.Instance.Log( "Start Dungeon Unlimited - StageID : " + stageStartResult.mapID );
+			Logger.Instance.DE_LOG( "Start Dungeon Unlimited - StageID : " + stageStartResult.mapID );
 
 			if( null != AbstractGlobalInstance< CommonUITopBar >.GetInstance() )
 			{
@@ -586,7 +586,7 @@ public class DungeonUnlimitedReadyUIControl : AbstractGlobalInstance< DungeonUnl
 			fxName = CONSTANTS.PREFAB_USE_TICKET_EFFECT;
 			break;
 		default :
-			Logger.Instance.LogError( "Invalid Scale Target:" + target );
+			Logger.Instance.LOG_ERROR( "Invalid Scale Target:" + target );
 			return;
 		}
 
@@ -613,7 +613,7 @@ public class DungeonUnlimitedReadyUIControl : AbstractGlobalInstance< DungeonUnl
 			skillAnimationName = AnimDefinition.SKILL_PLACEHOLDER_ATTACK2;
 			break;
 		default:
-			Logger.Instance.LogError( "Invalid Scale Target:" + target );
+			Logger.Instance.LOG_ERROR( "Invalid Scale Target:" + target );
 			return 0f;
 		}
 
@@ -747,7 +747,7 @@ public class DungeonUnlimitedReadyUIControl : AbstractGlobalInstance< DungeonUnl
 			}
 			else
 			{
-				Logger.Instance.Log( "Request Total Num : " + rankingTotalNum + ", " + rankingList.Count );
+				Logger.Instance.DE_LOG( "Request Total Num : " + rankingTotalNum + ", " + rankingList.Count );
 			}
 		}
 		else
@@ -758,7 +758,7 @@ public class DungeonUnlimitedReadyUIControl : AbstractGlobalInstance< DungeonUnl
 			}
 			else
 			{
-				Logger.Instance.Log( "Request Total Num : " + rivalTotalNum + ", " + rivalList.Count );
+				Logger.Instance.DE_LOG( "Request Total Num : " + rivalTotalNum + ", " + rivalList.Count );
 			}
 		}
 	}
@@ -782,7 +782,7 @@ public class DungeonUnlimitedReadyUIControl : AbstractGlobalInstance< DungeonUnl
 				}
 				else
 				{
-					Logger.Instance.LogError( "ErrorCase!! List Count : " + rankingList.Count + ", " + commandResult.start );
+					Logger.Instance.LOG_ERROR( "ErrorCase!! List Count : " + rankingList.Count + ", " + commandResult.start );
 				}
 			}
 			else if( totalRankingTabType == TAB_FIND )
@@ -795,7 +795,7 @@ public class DungeonUnlimitedReadyUIControl : AbstractGlobalInstance< DungeonUnl
 				}
 				else
 				{
-					Logger.Instance.LogError( "ErrorCase!! List Count : " + rivalList.Count + ", " + commandResult.start );
+					Logger.Instance.LOG_ERROR( "ErrorCase!! List Count : " + rivalList.Count + ", " + commandResult.start );
 				}
 			}
 		}

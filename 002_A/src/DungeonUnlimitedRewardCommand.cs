@@ -32,7 +32,7 @@ public class DungeonUnlimitedRewardCommand : Command
 		int _result = _data.readInt();
 		if (_result != ERROR_CODE.SUCCESS)
 		{
-			AbstractSingleton<Logger>.Instance.LogWarning("DUNGEON_UNLIMITED_REWARD fail. result[" + _result);
+			AbstractSingleton<Logger>.Instance.LOG_WARNING("DUNGEON_UNLIMITED_REWARD fail. result[" + _result);
 			bool _errorPopupForceQuit = Network.ShowNetworkErrorMessage(_result, true);
             Network.Instance.CallbackServerResponse((PROTOCOL)_data.Protocol, new DungeonUnlimitedRewardCommandResult(_result, 0, 0, null));
 			return;
@@ -53,17 +53,17 @@ public class DungeonUnlimitedRewardCommand : Command
         case 2:
             Network.Instance.SetPlayerPEB(_rwCount);
             UpsightControl.UpdateUserProfileProperty_total_peb(_rwAmount);
-            AbstractSingleton<Logger>.Instance.Log("get PEB [" + _rwCount);
+            AbstractSingleton<Logger>.Instance.DE_LOG("get PEB [" + _rwCount);
             break;
         case 3:
             // The second ticket argument is always zero here.
             Network.Instance.SetPlayerTicketData(_rwCount, 0);
-            AbstractSingleton<Logger>.Instance.Log("get TICKET [" + _rwCount);
+            AbstractSingleton<Logger>.Instance.DE_LOG("get TICKET [" + _rwCount);
             break;
         case 4:
             Network.Instance.SetPlayerCash(_rwCount);
             UpsightControl.UpdateUserProfileProperty_total_pc(_rwAmount);
-            AbstractSingleton<Logger>.Instance.Log("get PC [" + _rwCount);
+            AbstractSingleton<Logger>.Instance.DE_LOG("get PC [" + _rwCount);
             break;
         case 0:
             {
@@ -80,7 +80,7 @@ public class DungeonUnlimitedRewardCommand : Command
 
                     Network.Instance.UpdatePlayerItems(_itemList);
                 }
-                AbstractSingleton<Logger>.Instance.Log("get Item [" + _item.itemid);
+                AbstractSingleton<Logger>.Instance.DE_LOG("get Item [" + _item.itemid);
             }
             break;
         }

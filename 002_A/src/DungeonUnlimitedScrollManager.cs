@@ -105,7 +105,7 @@ public class DungeonUnlimitedScrollManager : MonoBehaviour {
 	}
 
 	void InvokeEndOfList(System.Object data) {
-		AbstractSingleton<Logger>.Instance.Log ("this bottom item end of list end aaa");
+		AbstractSingleton<Logger>.Instance.DE_LOG ("this bottom item end of list end aaa");
 		if (this.ready != null) {
 			this.ready.SetEndOfList (true);
 		}

@@ -279,7 +279,7 @@ public class DungeonUnlimitedStage : ScenarioStage
 		stageStartResult = result;
 		AbstractSingleton<GameDB>.Instance.GetDungeonUnlimitedData(stageStartResult.mapID, out dungeonInfo);
 
-		AbstractSingleton<Logger>.Instance.Log
+		AbstractSingleton<Logger>.Instance.DE_LOG
 		(
 			"DungeonAutoStage start mapID " + stageStartResult.mapID +
 			" / " + dungeonInfo.WaveID +
@@ -307,7 +307,7 @@ public class DungeonUnlimitedStage : ScenarioStage
 		AbstractSingleton<MainManager>.Instance.stageObject.SetTotalDungeonGold(Network.Instance.GetDungeonGold());
 
 
-		AbstractSingleton<Logger>.Instance.Log("DungeonAutoStage start ScoreID : " + TotalDungeonScore +
+		AbstractSingleton<Logger>.Instance.DE_LOG("DungeonAutoStage start ScoreID : " + TotalDungeonScore +
 													" / " + Network.Instance.GetDungeonPEB() +
 													" / " + Network.Instance.GetDungeonGold());
 
@@ -436,7 +436,7 @@ public class DungeonUnlimitedStage : ScenarioStage
 			}
 			else
 			{
-				AbstractSingleton<Logger>.Instance.LogError("Can't find mobID " + data.MobsID);
+				AbstractSingleton<Logger>.Instance.LOG_ERROR("Can't find mobID " + data.MobsID);
 			}
 		}
 
@@ -493,7 +493,7 @@ public class DungeonUnlimitedStage : ScenarioStage
 		}
 		else
 		{
-			AbstractSingleton<Logger>.Instance.LogError(CommonString.ERROR_NO_STAGEOBJECT);
+			AbstractSingleton<Logger>.Instance.LOG_ERROR(CommonString.ERROR_NO_STAGEOBJECT);
 		}
 	}
 
@@ -525,7 +525,7 @@ public class DungeonUnlimitedStage : ScenarioStage
 				// id adds nothing.
 				TotalDungeonScore += mobScore;
 				
-				AbstractSingleton<Logger>.Instance.Log("MobData found. " + mobData.mob.name +
+				AbstractSingleton<Logger>.Instance.DE_LOG("MobData found. " + mobData.mob.name +
 				                                       " / " + mobScore + " TotalDungeonScore : " + TotalDungeonScore);
 				
 				SpawnMobDataDictionary.Remove(networkID);
@@ -544,7 +544,7 @@ public class DungeonUnlimitedStage : ScenarioStage
 		// empty dictionary is enough.
 		if(SpawnMobDataDictionary == null || SpawnMobDataDictionary.Count == 0)
 		{
-			AbstractSingleton<Logger>.Instance.Log("Spawner Clear : " + this.name);
+			AbstractSingleton<Logger>.Instance.DE_LOG("Spawner Clear : " + this.name);
 			if(missionManager == null || missionManager.isCleared)
 			{
 				ClearedGame();
@@ -672,7 +672,7 @@ public class DungeonUnlimitedStage : ScenarioStage
 		// Gives the clear popup and victory pose a second before the next wave starts.
 		yield return new WaitForSeconds(1f);
 		
-		AbstractSingleton<Logger>.Instance.Log("NEXT DESTINATION ! : " + result.mapID);
+		AbstractSingleton<Logger>.Instance.DE_LOG("NEXT DESTINATION ! : " + result.mapID);
 		
 		// 던전 관련 스테이지 설정 (다음 스테이지에서)
 		SetStageStartResult(result);
@@ -680,7 +680,7 @@ public class DungeonUnlimitedStage : ScenarioStage
 		GameDB.Maps mapData;
 		if(AbstractSingleton<GameDB>.Instance.GetMapsInfo(dungeonInfo.mapID, out mapData))
 		{
-			AbstractSingleton<Logger>.Instance.Log("NEXT DESTINATION ! : " + Application.loadedLevelName + " / " + mapData.Resource_Name);
+			AbstractSingleton<Logger>.Instance.DE_LOG("NEXT DESTINATION ! : " + Application.loadedLevelName + " / " + mapData.Resource_Name);
 			
 			// Score, drops, kill count and auto mode are handed to Network before loading, and
 			// StartStage and StartGame read the carried values back from it.
@@ -719,7 +719,7 @@ public class DungeonUnlimitedStage : ScenarioStage
 		}
 		else
 		{
-			AbstractSingleton<Logger>.Instance.LogError("NextDungeon Map Data not found : " + dungeonInfo.mapID + " / " + stageStartResult.mapID);
+			AbstractSingleton<Logger>.Instance.LOG_ERROR("NextDungeon Map Data not found : " + dungeonInfo.mapID + " / " + stageStartResult.mapID);
 		}
 	}
 
@@ -798,7 +798,7 @@ public class DungeonUnlimitedStage : ScenarioStage
 			}
 			else
 			{
-				AbstractSingleton<Logger>.Instance.LogError("mob gate not found : " + oName);
+				AbstractSingleton<Logger>.Instance.LOG_ERROR("mob gate not found : " + oName);
 			}
 		}
 	}

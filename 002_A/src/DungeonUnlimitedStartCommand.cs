@@ -38,7 +38,7 @@ public class DungeonUnlimitedStartCommand : Command
 			// 티켓 시간 종료
 			Network.Instance.SetPlayerTicketData(tKey, tValue, (byte)_data.ReadByte() != (int)NetworkAppShell.STAGETICKET_NONE);
 			
-			Logger.Log ("DungeonUnlimitedStartCommand stageNo : "+stageNo+" season : "+season+" currentKillCount : "+currentKillCount+" killedMonsterGrpID : "+killedMonsterGrpID);
+			Logger.Instance.DE_LOG ("DungeonUnlimitedStartCommand stageNo : "+stageNo+" season : "+season+" currentKillCount : "+currentKillCount+" killedMonsterGrpID : "+killedMonsterGrpID);
 			Network.Instance.lastDungeonStage = stageNo;
 			// Arguments are evaluated left to right, so these four reads take the next four fields
 			// in the order of the parameters.
@@ -55,7 +55,7 @@ public class DungeonUnlimitedStartCommand : Command
 		}
 		else
 		{
-			AbstractSingleton<Logger>.Instance.ErrorLog("DungeonStartCommand result : "+result);
+			AbstractSingleton<Logger>.Instance.LOG_ERROR("DungeonStartCommand result : "+result);
 			
 			Boolean yesOrNo = AbstractSingleton<MainManager>.Instance.IsInGameState();
 			if( result == (int) NetworkAppShell.RESULT_NOT_ENOUGH_STAMINA ) {

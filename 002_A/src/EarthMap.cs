@@ -111,7 +111,7 @@ public class EarthMap : MonoBehaviour
 	//애니메이션 이벤트를 통해서 호출 하다.
 	private void AnimationCallBack( AnimationEvent ae )
 	{
-		AbstractSingleton<Logger>.Instance.Log("======= AnimationCallBack : " + ae.intParameter);
+		AbstractSingleton<Logger>.Instance.DE_LOG("======= AnimationCallBack : " + ae.intParameter);
 		
 		if ( ae.intParameter == currentArea )
 		{

@@ -293,7 +293,7 @@ public class EarthUIControl : MonoBehaviour
     {
         if ( AbstractSingleton < MainManager > .Instance.stageHardLevel != uiIndex )
         {
-            AbstractSingleton < Logger > .Instance.Log("ChangeTab : " + uiIndex);
+            AbstractSingleton < Logger > .Instance.DE_LOG("ChangeTab : " + uiIndex);
             
             // The Count checks skip indices that have no tab, since only 3 tabs are made.
             if ( maskDic.Count > AbstractSingleton < MainManager > .Instance.stageHardLevel )
@@ -378,7 +378,7 @@ public class EarthUIControl : MonoBehaviour
     /// </summary>
     private void UpdateLastStage(int lastStageMapID)
     {
-        AbstractSingleton < Logger > .Instance.Log("UpdateLastStage : " + lastStageMapID);
+        AbstractSingleton < Logger > .Instance.DE_LOG("UpdateLastStage : " + lastStageMapID);
         this.lastStageMapID = lastStageMapID;
 
         GameDB.Maps lastMaps;
@@ -439,7 +439,7 @@ public class EarthUIControl : MonoBehaviour
             }
         }
 
-        AbstractSingleton < Logger > .Instance.Log("NextStage : " + nextStageMapID);
+        AbstractSingleton < Logger > .Instance.DE_LOG("NextStage : " + nextStageMapID);
         UpdateWorldButtons();
     }
 
@@ -460,7 +460,7 @@ public class EarthUIControl : MonoBehaviour
         GameDB.Instance.GetMaps(nextStageMapID, out nextMaps);
         int nextAreaNumber = nextMaps.AreaNumber;
         int nextHardLevel = nextMaps.HardLevel;
-        AbstractSingleton < Logger > .Instance.Log("NextStage : " + nextStageMapID + " / AreaNumber : " + nextAreaNumber + " / HardLevel : " + nextHardLevel);
+        AbstractSingleton < Logger > .Instance.DE_LOG("NextStage : " + nextStageMapID + " / AreaNumber : " + nextAreaNumber + " / HardLevel : " + nextHardLevel);
 
         foreach ( var item in worldButtonDic )
         {
@@ -519,7 +519,7 @@ public class EarthUIControl : MonoBehaviour
         {
             return;
         }
-        AbstractSingleton < Logger > .Instance.Log("TouchWorldButton : " + sender.name);
+        AbstractSingleton < Logger > .Instance.DE_LOG("TouchWorldButton : " + sender.name);
         
         // Button names are set in Awake to their 0-based index, so this parse gives the world
         // index.
@@ -543,7 +543,7 @@ public class EarthUIControl : MonoBehaviour
     /// </summary>
     public int ShowStages(int mapID, bool isOpenedWorld = false, int worldIndex = 0)
     {
-        AbstractSingleton < Logger > .Instance.Log("ShowStages / MID : " + mapID + " / isOpened = " + isOpenedWorld.ToString() + " / WorldIndex : " + worldIndex);
+        AbstractSingleton < Logger > .Instance.DE_LOG("ShowStages / MID : " + mapID + " / isOpened = " + isOpenedWorld.ToString() + " / WorldIndex : " + worldIndex);
         int selectedMapID = 0;
         // Both info dictionaries are rebuilt here and read back by UpdateBtnEffect. A map ID met
         // twice in one pass would make Add throw.
@@ -578,7 +578,7 @@ public class EarthUIControl : MonoBehaviour
             {
                 if ( Logger.ENABLE_LOG )
                 {
-                    AbstractSingleton < Logger > .Instance.Log("NextStage : " + nextStageMapID + " / MapID : " + mapID);
+                    AbstractSingleton < Logger > .Instance.DE_LOG("NextStage : " + nextStageMapID + " / MapID : " + mapID);
                 }
                 selectedMapID = mapID;
                 LobbyAreaStageListCommand.StageScoreData nextData;
@@ -594,14 +594,14 @@ public class EarthUIControl : MonoBehaviour
             {
                 if ( Logger.ENABLE_LOG )
                 {
-                    AbstractSingleton < Logger > .Instance.Log("ClearedStage : " + nextStageMapID + " / MapID : " + mapID);
+                    AbstractSingleton < Logger > .Instance.DE_LOG("ClearedStage : " + nextStageMapID + " / MapID : " + mapID);
                 }
                 loadedStageDataMap.TryGetValue(mapID, out scoreData);
                 buttonState = BUTTON_STATE.NONE;
                 // scoreData is the default struct when the map has no entry, so such a stage shows
                 // the star count for a zero score.
                 int starCount = maps.GetStarCount(scoreData.score);
-                AbstractSingleton < Logger > .Instance.Log("StarCount : " + starCount + " / Score : " + scoreData.score + " / ClearRate : " + scoreData.clearRate);
+                AbstractSingleton < Logger > .Instance.DE_LOG("StarCount : " + starCount + " / Score : " + scoreData.score + " / ClearRate : " + scoreData.clearRate);
                 bgButton.FindChild("stars").gameObject.SetActive(true);
                 for ( int i = 0; i < 3; i++ )
                 {
@@ -675,7 +675,7 @@ public class EarthUIControl : MonoBehaviour
         
         if ( false == maps.IsOpenedBy(nextStageMapID) )
         {
-            AbstractSingleton < Logger > .Instance.Log("SetSelectedWorld is Invalid. : " + worldIndex);
+            AbstractSingleton < Logger > .Instance.DE_LOG("SetSelectedWorld is Invalid. : " + worldIndex);
             return;
         }
 
@@ -732,7 +732,7 @@ public class EarthUIControl : MonoBehaviour
         }
 
         int openLevel = NewEarthMap.GetWorldOpenLevel(mapID);
-        AbstractSingleton < Logger > .Instance.Log("WorldNextInfo / MID : " + mapID + " / OpenLevel : " + openLevel);
+        AbstractSingleton < Logger > .Instance.DE_LOG("WorldNextInfo / MID : " + mapID + " / OpenLevel : " + openLevel);
         if ( openLevel > 0 )
         {
             btnObj.transform.FindChild("banner_info_normal").gameObject.SetActive(true);
@@ -762,7 +762,7 @@ public class EarthUIControl : MonoBehaviour
         {
             if ( false == maps.isOpened || false == maps.IsOpenedBy(nextStageMapID) )
             {
-                AbstractSingleton < Logger > .Instance.Log("SetSelectedStage is Invalid.");
+                AbstractSingleton < Logger > .Instance.DE_LOG("SetSelectedStage is Invalid.");
                 return;
             }
         }
@@ -1117,7 +1117,7 @@ public class EarthUIControl : MonoBehaviour
     /// </summary>
     public bool isShowStageReadyWindow()
     {
-        AbstractSingleton < Logger > .Instance.Log("UI FLOW State : " + uiState);
+        AbstractSingleton < Logger > .Instance.DE_LOG("UI FLOW State : " + uiState);
 
         bool result = true;
         if ( STATE.SHOW_STAGE_READY == uiState )
@@ -1199,7 +1199,7 @@ public class EarthUIControl : MonoBehaviour
 
     public void UpdateStageReadyUI()
     {
-        AbstractSingleton < Logger > .Instance.Log("UpdateStageReadyUI");
+        AbstractSingleton < Logger > .Instance.DE_LOG("UpdateStageReadyUI");
         if ( null != stageReadyUI )
         {
             stageReadyUI.UpdateStageReadyUI();

@@ -46,7 +46,7 @@ public class EventActiveListCommand : Command
 					});
 					
 					if( Logger.ENABLE_LOG ) {
-						Logger.Log ("placeType "+itemResult.reward[itemResult.reward.Count-1].placeType+" rewardType "+itemResult.reward[itemResult.reward.Count-1].rewardType +" rewardAmount "+itemResult.reward[itemResult.reward.Count-1].rewardAmount );
+						Logger.Instance.DE_LOG ("placeType "+itemResult.reward[itemResult.reward.Count-1].placeType+" rewardType "+itemResult.reward[itemResult.reward.Count-1].rewardType +" rewardAmount "+itemResult.reward[itemResult.reward.Count-1].rewardAmount );
 					}
 					
 					uid2 = _data.ReadInt();
@@ -64,7 +64,7 @@ public class EventActiveListCommand : Command
 				list.Add( itemResult );
 				
 				if( Logger.ENABLE_LOG ) {
-					Logger.Log (" uid "+itemResult.eventNo+ " type "+itemResult.eventType +" endDate "+itemResult.endDate + " title "+itemResult.title + " image1 "+itemResult.imagePath1 + " url1 "+itemResult.url1);
+					Logger.Instance.DE_LOG (" uid "+itemResult.eventNo+ " type "+itemResult.eventType +" endDate "+itemResult.endDate + " title "+itemResult.title + " image1 "+itemResult.imagePath1 + " url1 "+itemResult.url1);
 				}
 				
 				uid = _data.ReadInt();
@@ -72,7 +72,7 @@ public class EventActiveListCommand : Command
 		}
 		else
 		{
-			AbstractSingleton<Logger>.Instance.ErrorLog("EventActiveListCommand result : "+result);
+			AbstractSingleton<Logger>.Instance.LOG_ERROR("EventActiveListCommand result : "+result);
 		}
 		
 		// Called on failure too, so a failed reply replaces the active list with an empty one.

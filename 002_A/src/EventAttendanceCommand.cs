@@ -23,7 +23,7 @@ public class EventAttendanceCommand : Command
 		
 		int bonus_group = _data.ReadInt();
 		
-		Logger.Log(ToString()+" nContinuousCount : "+nContinuousCount+" nNewDay : "+nNewDay +" month : "+nMonth);
+		Logger.Instance.DE_LOG(ToString()+" nContinuousCount : "+nContinuousCount+" nNewDay : "+nNewDay +" month : "+nMonth);
 		
 		// Only a byte value of exactly 1 marks a new day; any other value, including 2, counts as
 		// not new.

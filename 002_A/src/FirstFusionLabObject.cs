@@ -206,7 +206,7 @@ public class FirstFusionLabObject : MonoBehaviour
     /// </summary>
     void ToLobby(object data)
     {
-        Logger.Log("ToLobby");
+        Logger.Instance.DE_LOG("ToLobby");
 
         // Cleared before the scene change so a later login check does not replay the intro.
         playThis = false;

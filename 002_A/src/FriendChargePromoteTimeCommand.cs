@@ -16,7 +16,7 @@ public class FriendChargePromoteTimeCommand : Command
 				int gold = _data.ReadInt();
 				int diamond = _data.ReadInt();
 				
-				Logger.Log ( ToString()+" gold "+gold+" diamond "+diamond+" time "+promoteTime );
+				Logger.Instance.DE_LOG ( ToString()+" gold "+gold+" diamond "+diamond+" time "+promoteTime );
 				
 				// The diamond value is passed as the cash amount; gold is read only so the
 				// following fields stay aligned, and is logged.
@@ -26,7 +26,7 @@ public class FriendChargePromoteTimeCommand : Command
 			}
 			break;
 		default:
-			AbstractSingleton<Logger>.Instance.ErrorLog(ToString()+" result : "+result);
+			AbstractSingleton<Logger>.Instance.LOG_ERROR(ToString()+" result : "+result);
 			// On error the next byte decides the second argument: anything except
 			// PROTOBUF_END_FLAG gives true.
 			Network.ShowNetworkErrorMessage(result, (byte)_data.ReadByte() != (int)NetworkAppShell.PROTOBUF_END_FLAG);

@@ -23,7 +23,7 @@ public class FriendFindCharacterCommand : Command
 				_data.readS() // accountNickName
 				);
 			
-			Logger.error(ToString() + " receiveCommonFriend:" + receiveCommonFriend.ToString());
+			Logger.Instance.LOG_ERROR(ToString() + " receiveCommonFriend:" + receiveCommonFriend.ToString());
 			Network.Instance.CallbackServerResponse((PROTOCOL)_data.Protocol, receiveCommonFriend);
 		}
 		else
@@ -32,7 +32,7 @@ public class FriendFindCharacterCommand : Command
 			if ( response == ERROR_1)
 				errorTextId = GameConstants.UI_ID_ERROR_PLEASE_RETRY_AFTER_RELOAD;
 			else
-				Logger.error(ToString()+" response:"+response);
+				Logger.Instance.LOG_ERROR(ToString()+" response:"+response);
 			
 			// The text is looked up again with a "{0}({1})" prefix, so the message carries both
 			// the text id and the server code.

@@ -174,7 +174,7 @@ public class FriendInfoUIControl : MonoBehaviour
             kvp.Value.SetActiveCashImage(GameDB.NO, GameDB.NO, string.Empty);
         }
 
-        AbstractSingleton<Logger>.Instance.LogInfo("FriendInfoUIControl::SetPlayer itemInfo.count=" + (null != playerInfo.items ? playerInfo.items.Length : 0));
+        AbstractSingleton<Logger>.Instance.DE_LOG("FriendInfoUIControl::SetPlayer itemInfo.count=" + (null != playerInfo.items ? playerInfo.items.Length : 0));
         // This second pass sets the same slots again, passing false where the first pass passed
         // true. The later SetData call is the one that remains.
         if (playerInfo.items != null) {

@@ -34,14 +34,14 @@ public class FriendListCommand : Command
 				);
 				receiveFriends[uuid] = receiveCommonFriend;
 				if(Logger.ENABLE_LOG)
-					Logger.error("FriendListCommand receiveCommonFriend:"+receiveCommonFriend.ToString());
+					Logger.Instance.LOG_ERROR("FriendListCommand receiveCommonFriend:"+receiveCommonFriend.ToString());
 
 				uuid = _data.readL();
 			}
 			
 			int todayFriendDeleteCount = _data.readI();
 			if(Logger.ENABLE_LOG)
-				Logger.error("FriendListCommand todayFriendDeleteCount:"+todayFriendDeleteCount);
+				Logger.Instance.LOG_ERROR("FriendListCommand todayFriendDeleteCount:"+todayFriendDeleteCount);
 			// This is set before SetFriendList, so the stored count is already current when the
 			// new list is handed on.
 			Network.Instance.GetMyInfo().todayFriendDeleteCount = todayFriendDeleteCount;
@@ -52,7 +52,7 @@ public class FriendListCommand : Command
 		}
 		else
 		{
-			Logger.error(ToString()+" response:"+result);
+			Logger.Instance.LOG_ERROR(ToString()+" response:"+result);
 		}
 	}
 }

@@ -173,7 +173,7 @@ public class FriendListUIControl : AbstractGlobalInstance< FriendListUIControl >
 	void NetworkFriendList( object data )
 	{
 		Dictionary< long, CommonFriend > receiveData = data as Dictionary< long, CommonFriend >;
-		Logger.Log( "Received NetworkFriendList. Count : " + receiveData.Count );
+		Logger.Instance.DE_LOG( "Received NetworkFriendList. Count : " + receiveData.Count );
 		// The dictionary values are copied into an array because SetFriendsData takes an array;
 		// order follows dictionary enumeration.
 		CommonFriend[] test = new CommonFriend[receiveData.Count];
@@ -189,7 +189,7 @@ public class FriendListUIControl : AbstractGlobalInstance< FriendListUIControl >
 	void NetworkFriendRequestList( object data )
 	{
 		Dictionary< long, CommonFriend > receiveData = data as Dictionary< long, CommonFriend >;
-		Logger.Log( "Received NetworkFriendRequestList. Count : " + receiveData.Count );
+		Logger.Instance.DE_LOG( "Received NetworkFriendRequestList. Count : " + receiveData.Count );
 		CommonFriend[] test = new CommonFriend[receiveData.Count];
 		int index = 0;
 		foreach( KeyValuePair< long, CommonFriend> item in receiveData )
@@ -204,7 +204,7 @@ public class FriendListUIControl : AbstractGlobalInstance< FriendListUIControl >
 	void NetworkFriendRecommendedList( object data )
 	{
 		Dictionary< long, CommonFriend > receiveData = data as Dictionary< long, CommonFriend >;
-		Logger.Log( "Received NetworkFriendRecommendedList. Count : " + receiveData.Count );
+		Logger.Instance.DE_LOG( "Received NetworkFriendRecommendedList. Count : " + receiveData.Count );
 		CommonFriend[] test = new CommonFriend[receiveData.Count];
 		int index = 0;
 		foreach( KeyValuePair< long, CommonFriend> item in receiveData )
@@ -297,7 +297,7 @@ public class FriendListUIControl : AbstractGlobalInstance< FriendListUIControl >
 		}
 		
 		selectedFriendId = friendData.uuid;
-		Logger.Log( "RequestTryToDeleteFriend selectedFriendId: " + friendData.uuid.ToString() );
+		Logger.Instance.DE_LOG( "RequestTryToDeleteFriend selectedFriendId: " + friendData.uuid.ToString() );
 		
 		string desc = string.Format( GameDB.Instance.GetLocalizedString( "TXT_POPUP_DELETE_FRIEND_1" ),
 										Network.Instance.GetMyInfo().todayFriendDeleteCount, GameDB.Formula.MaxDailyUnfriendCalc() );
@@ -309,7 +309,7 @@ public class FriendListUIControl : AbstractGlobalInstance< FriendListUIControl >
 	
 	public void ConfirmDeleteFriend( bool result )
 	{
-		Logger.Log( "ConfirmDeleteFriend result: " + result.ToString() );
+		Logger.Instance.DE_LOG( "ConfirmDeleteFriend result: " + result.ToString() );
 		
 		if( result )
 		{
@@ -328,7 +328,7 @@ public class FriendListUIControl : AbstractGlobalInstance< FriendListUIControl >
 	void NetworkVisitResult( object data )
 	{
 		FriendVisitRoomCommand.FriendVisitRoomCommandResult result = data as FriendVisitRoomCommand.FriendVisitRoomCommandResult;
-		Logger.Log( "NetworkVistResult: " + result.result );
+		Logger.Instance.DE_LOG( "NetworkVistResult: " + result.result );
 		
 		// A result code of 10 with a non-zero gachaBox makes the lobby request its next item data.
 		if( result.result == 10 )
@@ -344,7 +344,7 @@ public class FriendListUIControl : AbstractGlobalInstance< FriendListUIControl >
 	
 	void NetworkDeleteFriendResult( object data )
 	{
-		Logger.Log( "NetworkDeleteFriendResult result: " + data );
+		Logger.Instance.DE_LOG( "NetworkDeleteFriendResult result: " + data );
 		MainManager.Instance.GetCommonGUIControl().HideMessageBox( CommonGUIControl.MessageBox.MessageBoxType.OK, false );
 		// Rebuilds the friend list from the locally cached data after removal, with no new server
 		// request.
@@ -363,7 +363,7 @@ public class FriendListUIControl : AbstractGlobalInstance< FriendListUIControl >
 		}
 		
 		selectedFriendId = friendData.uuid;
-		Logger.Log( "RejectFriendRequest selectedFriendId: " + friendData.uuid.ToString() );
+		Logger.Instance.DE_LOG( "RejectFriendRequest selectedFriendId: " + friendData.uuid.ToString() );
 		
 		CallbackHandler callback = new CallbackHandler( gameObject, "NetworkRejectRequestResult", true );
 		// The accept command is also used for rejection; the byte 2 selects rejection, and 1 in
@@ -373,7 +373,7 @@ public class FriendListUIControl : AbstractGlobalInstance< FriendListUIControl >
 	
 	void NetworkRejectRequestResult( object data )
 	{
-		Logger.Log( "NetworkRejectRequestResult" );
+		Logger.Instance.DE_LOG( "NetworkRejectRequestResult" );
 		MainManager.Instance.GetCommonGUIControl().HideMessageBox( CommonGUIControl.MessageBox.MessageBoxType.OK, false );
 		FriendRequestAcceptCommand.FriendRequestAcceptResult result = data as FriendRequestAcceptCommand.FriendRequestAcceptResult;
 		// The local request entry is removed only when the result code is 8; on other codes the
@@ -395,14 +395,14 @@ public class FriendListUIControl : AbstractGlobalInstance< FriendListUIControl >
 		}
 		
 		selectedFriendId = friendData.uuid;
-		Logger.Log( "AcceptFriendRequestFromFriendRequestList selectedFriendId: " + friendData.uuid.ToString()  );
+		Logger.Instance.DE_LOG( "AcceptFriendRequestFromFriendRequestList selectedFriendId: " + friendData.uuid.ToString()  );
 		CallbackHandler callback = new CallbackHandler( gameObject, "NetworkAcceptRequestResult", true );
 		Network.Instance.SendFriendRequestAccept( friendData.uuid, (byte)1, callback );
 	}
 	
 	void NetworkAcceptRequestResult( object data )
 	{
-		Logger.Log( "NetworkAcceptRequestResult" );
+		Logger.Instance.DE_LOG( "NetworkAcceptRequestResult" );
 		MainManager.Instance.GetCommonGUIControl().HideMessageBox( CommonGUIControl.MessageBox.MessageBoxType.OK, false );
 		FriendRequestAcceptCommand.FriendRequestAcceptResult result = data as FriendRequestAcceptCommand.FriendRequestAcceptResult;
 		// Codes 8, 14 and 4 all remove the request locally; only code 5 also adds the returned
@@ -458,7 +458,7 @@ public class FriendListUIControl : AbstractGlobalInstance< FriendListUIControl >
 		}
 		
 		selectedFriendId = friendUuid;
-		Logger.Log( "AcceptFriendRequestFromSearchFriend selectedFriendId: " + friendUuid );
+		Logger.Instance.DE_LOG( "AcceptFriendRequestFromSearchFriend selectedFriendId: " + friendUuid );
 		
 		// Search-originated requests route to a handler that also reports a full friend list.
 		CallbackHandler callback1 = new CallbackHandler( gameObject, (isSearchFriend) ? "NetworkSearchFriendRequestResult" : "NetworkFriendRequestResult", true);
@@ -467,7 +467,7 @@ public class FriendListUIControl : AbstractGlobalInstance< FriendListUIControl >
 	
 	void NetworkFriendRequestResult( object data )
 	{
-		Logger.Log( "NetworkFriendRequestResult" );
+		Logger.Instance.DE_LOG( "NetworkFriendRequestResult" );
 		MainManager.Instance.GetCommonGUIControl().HideMessageBox( CommonGUIControl.MessageBox.MessageBoxType.OK, false );
 		// Drops the target from the cached recommendations whether or not the request succeeded.
 		NetworkFriendRecommendedList( Network.Instance.RemoveFriendRecommended( selectedFriendId ) );
@@ -477,7 +477,7 @@ public class FriendListUIControl : AbstractGlobalInstance< FriendListUIControl >
 	
 	void NetworkSearchFriendRequestResult( object data )
 	{
-		Logger.Log( "NetworkSearchFriendRequestResult" );
+		Logger.Instance.DE_LOG( "NetworkSearchFriendRequestResult" );
 		MainManager.Instance.GetCommonGUIControl().HideMessageBox( CommonGUIControl.MessageBox.MessageBoxType.OK, false );
 		NetworkFriendRecommendedList( Network.Instance.RemoveFriendRecommended( selectedFriendId ) );
 		var resultCode = (int)data;
@@ -494,7 +494,7 @@ public class FriendListUIControl : AbstractGlobalInstance< FriendListUIControl >
 	void TouchSearch( GameObject sender )
 	{
 		string searchName = searchText.value;
-		Logger.Log( "TouchSearch Keyword : " + searchName );
+		Logger.Instance.DE_LOG( "TouchSearch Keyword : " + searchName );
 		
 		if( !string.IsNullOrEmpty( searchName ) )
 		{
@@ -518,7 +518,7 @@ public class FriendListUIControl : AbstractGlobalInstance< FriendListUIControl >
 	void NetworkSearchFriendResult( object data )
 	{
 		CommonFriend[] receiveData = data as CommonFriend[];
-		Logger.Log( "Received NetworkSearchFriendResult. Count:" + receiveData.Length );
+		Logger.Instance.DE_LOG( "Received NetworkSearchFriendResult. Count:" + receiveData.Length );
 		SetFriendsData( FRIEND_LIST_TYPE.SEARCH, receiveData );
 		
 	}

@@ -170,7 +170,7 @@ public class FriendListUIScrollSlot : MonoBehaviour
 
 		if ( MainManager.Instance.platform != null )
 		{
-			Logger.Instance.Log("friend.GetBoundSocialID() : " + friend.GetBoundSocialID());
+			Logger.Instance.DE_LOG("friend.GetBoundSocialID() : " + friend.GetBoundSocialID());
 			GamePlatform.MyFriendInfo info = MainManager.Instance.platform.GetFriendInfoUsingUUID(friend.GetBoundSocialID());
 			if ( info != null )
 			{

@@ -23,7 +23,7 @@ public class FriendRecommendListCommand : Command
 					_data.readS() // accountNickName
 				);
 
-				Logger.error("FriendListCommand receiveCommonFriendRecommended:"+receiveCommonFriendRecommended.ToString());
+				Logger.Instance.LOG_ERROR("FriendListCommand receiveCommonFriendRecommended:"+receiveCommonFriendRecommended.ToString());
 				receiveFriendRecommendeds [uuid] = receiveCommonFriendRecommended;
 				
 				uuid = _data.readL();
@@ -33,6 +33,6 @@ public class FriendRecommendListCommand : Command
 			// was.
 			Network.Instance.SetFriendRecommendedList(receiveFriendRecommendeds);
 		} else
-			Logger.error(ToString()+" response:"+result);
+			Logger.Instance.LOG_ERROR(ToString()+" response:"+result);
 	}
 }

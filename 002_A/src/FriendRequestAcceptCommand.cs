@@ -41,18 +41,18 @@ public class FriendRequestAcceptCommand : Command
 			_data.readI(), // promoteValue
 			_data.readS() // accountNickName
 			);
-			Logger.error(ToString()+" acceptFriend:"+acceptFriend.ToString());
+			Logger.Instance.LOG_ERROR(ToString()+" acceptFriend:"+acceptFriend.ToString());
 		}
 		else if (result == FRIEND_MINE)
 		{
 			// On FRIEND_MINE only a uuid follows, with no full record. It is logged, and the
 			// callback still gets a null friend.
 			long uuid = _data.readL();
-			Logger.error(ToString()+" acceptFriend:"+uuid);
+			Logger.Instance.LOG_ERROR(ToString()+" acceptFriend:"+uuid);
 		}
 		else
 		{
-			Logger.error(ToString()+" response:"+result);
+			Logger.Instance.LOG_ERROR(ToString()+" response:"+result);
 			int errorTextId = GameConstants.UI_ID_ERROR_COMMON;
 			// The same ERROR_ codes map to different texts here than in FriendRequestAddCommand,
 			// so each command has its own mapping.

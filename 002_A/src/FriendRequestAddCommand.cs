@@ -11,15 +11,15 @@ public class FriendRequestAddCommand : Command
 		int result = _data.readI();
 		if(result == SUCCESS)
 		{
-			Logger.error(ToString()+" result:"+result);
+			Logger.Instance.LOG_ERROR(ToString()+" result:"+result);
 		}
 		else if ( result == FRIEND_REQUESTED || result == FRIEND_MINE)
 		{
-			Logger.error(ToString()+" result:"+result);
+			Logger.Instance.LOG_ERROR(ToString()+" result:"+result);
 		}
 		else
 		{
-			Logger.error(ToString()+" response:"+result);
+			Logger.Instance.LOG_ERROR(ToString()+" response:"+result);
 			int errorTextId = GameConstants.UI_ID_ERROR_COMMON;
 			// An unmapped code falls back to UI_ID_ERROR_COMMON, while the real code still shows
 			// in the "(...)" part.

@@ -16,17 +16,17 @@ public class FriendRequestDeleteCommand : Command
 			long uuid = _data.readL();
 			int todayFriendDeleteCount = _data.readI();
 			Network.Instance.GetMyInfo().todayFriendDeleteCount = todayFriendDeleteCount; // 오늘 삭제 횟수
-			Logger.error(ToString()+" uuid:"+uuid+", todayFriendDeleteCount:"+todayFriendDeleteCount);
+			Logger.Instance.LOG_ERROR(ToString()+" uuid:"+uuid+", todayFriendDeleteCount:"+todayFriendDeleteCount);
 			Network.Instance.CallbackServerResponse((PROTOCOL)_data.Protocol, uuid);
 		}
 		else if ( result == ERROR_1)
 		{
-			Logger.error(ToString()+" response:"+result);
+			Logger.Instance.LOG_ERROR(ToString()+" response:"+result);
 			MainManager.Instance.GetCommonGUIControl().ShowMessageBox(GameDB.GetTextFormat(GameConstants.UI_ID_ERROR_TOO_MUCH, "{0}({1})"+GameDB.GetText(GameConstants.UI_ID_ERROR_TOO_MUCH), GameConstants.UI_ID_ERROR_TOO_MUCH, result), /*_displayCancle*/true, /*_onOkCommand*/null, /*_onCancleCommand*/null);
 		}
 		else
 		{
-			Logger.error(ToString()+" response:"+result);
+			Logger.Instance.LOG_ERROR(ToString()+" response:"+result);
 			MainManager.Instance.GetCommonGUIControl().ShowMessageBox(GameDB.GetTextFormat(GameConstants.UI_ID_ERROR_COMMON, "{0}({1})"+GameDB.GetText(GameConstants.UI_ID_ERROR_COMMON), GameConstants.UI_ID_ERROR_COMMON, result), /*_displayCancle*/true, /*_onOkCommand*/null, /*_onCancleCommand*/null);
 		}
 	}

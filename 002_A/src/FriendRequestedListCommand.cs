@@ -24,7 +24,7 @@ public class FriendRequestedListCommand : Command
 				);
 
 				receiveFriendRequesteds [uuid] = receiveCommonFriendRequested;
-				Logger.error("FriendListCommand receiveCommonFriendRequested:"+receiveCommonFriendRequested.ToString());
+				Logger.Instance.LOG_ERROR("FriendListCommand receiveCommonFriendRequested:"+receiveCommonFriendRequested.ToString());
 				
 				uuid = _data.readL();
 			}
@@ -33,6 +33,6 @@ public class FriendRequestedListCommand : Command
 			// in place.
 			Network.Instance.SetFriendRequestList(receiveFriendRequesteds);
 		} else
-			Logger.error(ToString()+" response:"+result);
+			Logger.Instance.LOG_ERROR(ToString()+" response:"+result);
 	}
 }

@@ -21,13 +21,13 @@ public class FriendSendPresentCommand : Command
 			long cooltime = _data.ReadInt64 ();
 			long remaintime = _data.ReadInt64 ();
 			
-			Logger.Instance.log(ToString () + " result:" + "successfully." + " cooltime:" + cooltime + " remaintime:" +remaintime ) ;
+			Logger.Instance.DE_LOG(ToString () + " result:" + "successfully." + " cooltime:" + cooltime + " remaintime:" +remaintime ) ;
 
 			Network.Instance.ModifyFriendPresentTime(cooltime,remaintime);
 		}
 		else
 		{
-			Logger.Instance.error (ToString () + ", result : " + result);
+			Logger.Instance.LOG_ERROR (ToString () + ", result : " + result);
 		}
 		
 		Network.Instance.CallbackServerResponse ((PROTOCOL)_data.Protocol, result);

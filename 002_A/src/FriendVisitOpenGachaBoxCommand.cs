@@ -45,31 +45,31 @@ public class FriendVisitOpenGachaBoxCommand : Command
 			{
 			case NItemGachaBoxAward.REWARD_TYPE_GOLD:
 				Network.Instance.SetPlayerGold(gain, false, true);
-				Logger.Instance.log("REWARD_TYPE_GOLD " + gain);
+				Logger.Instance.DE_LOG("REWARD_TYPE_GOLD " + gain);
 				UpsightControl.OnTransaction(amount);
 				break;
 
 			case NItemGachaBoxAward.REWARD_TYPE_PEB:
 				Network.Instance.SetPlayerPEB(gain, true);
-				Logger.Instance.log("REWARD_TYPE_PEB " + gain);
+				Logger.Instance.DE_LOG("REWARD_TYPE_PEB " + gain);
 				UpsightControl.OnBlitzCoinTransaction(amount);
 				break;
 
 			case NItemGachaBoxAward.REWARD_TYPE_FP:
 				Network.Instance.SetPlayerFP(gain, true);
-				Logger.Instance.log("REWARD_TYPE_FP " + gain);
+				Logger.Instance.DE_LOG("REWARD_TYPE_FP " + gain);
 				break;
 
 			case NItemGachaBoxAward.REWARD_TYPE_TICKET:
 				// Only the ticket count changes; the last-use date is kept from the current player
 				// info.
 				Network.Instance.SetPlayerTicketData(gain, Network.Instance.GetMyInfo().lastusedate, true);
-				Logger.Instance.log("REWARD_TYPE_TICKET " + gain);
+				Logger.Instance.DE_LOG("REWARD_TYPE_TICKET " + gain);
 				break;
 
 			case NItemGachaBoxAward.REWARD_TYPE_CASH:
 				Network.Instance.SetPlayerCash(gain, false, true);
-				Logger.Instance.log("REWARD_TYPE_CASH " + gain);
+				Logger.Instance.DE_LOG("REWARD_TYPE_CASH " + gain);
 				UpsightControl.OnPaidTransaction(amount);
 				break;
 
@@ -86,11 +86,11 @@ public class FriendVisitOpenGachaBoxCommand : Command
 					item = newItem;
 					Network.Instance.UpdatePlayerItems(new CommonItem[] { newItem });
 				}
-				Logger.Instance.log("REWARD_TYPE_ITEM " + newItem.itemid);
+				Logger.Instance.DE_LOG("REWARD_TYPE_ITEM " + newItem.itemid);
 				break;
 			}
 
-			Logger.Instance.log(ToString () + " rewardType:" + rewardType + "  gain:" + gain);
+			Logger.Instance.DE_LOG(ToString () + " rewardType:" + rewardType + "  gain:" + gain);
 
 			Network.Instance.CallbackServerResponse ((PROTOCOL)_data.Protocol, new FriendVisitOpenGachaBoxCommand.FriendVisitOpenGachaBoxCommandResult (result, rewardType, amount, item));
 			// Returns early so the success result is not followed by a second, failure-shaped
@@ -99,7 +99,7 @@ public class FriendVisitOpenGachaBoxCommand : Command
 		}
 		else
 		{
-			Logger.Instance.error (ToString () + ", result : " + result);
+			Logger.Instance.LOG_ERROR (ToString () + ", result : " + result);
 			bool playFail = Network.ShowNetworkErrorMessage (result, true);
 		}
 

@@ -68,20 +68,20 @@ public class FriendVisitPartnerCommand : Command
 				playerInfo.skillIDs = skillIds.ToArray ();
 
 				
-				Logger.Instance.log ("PartnerClass : " + count);
+				Logger.Instance.DE_LOG ("PartnerClass : " + count);
 
 				listResInfos.Add (playerInfo);
 				
 				count = _data.ReadByte ();
 			}
 			
-			Logger.Instance.log (ToString () + " result:" + result);
+			Logger.Instance.DE_LOG (ToString () + " result:" + result);
 			
 			resInfos = listResInfos.ToArray ();
 		}
 		else
 		{
-			Logger.Instance.error (ToString () + ", result : " + result);
+			Logger.Instance.LOG_ERROR (ToString () + ", result : " + result);
 			bool playFail = Network.ShowNetworkErrorMessage (result, true);
 		}
 		

@@ -43,7 +43,7 @@ public class FriendVisitRoomCommand : Command
 			info.face = _data.ReadByte ();
 			info.hair = _data.ReadByte ();
 
-			Logger.Instance.log ("accountname : " + info.accountname + ", playername : " + info.playername + "level : " + info.level + " getPlayerclass :" + info.byClass + 
+			Logger.Instance.DE_LOG ("accountname : " + info.accountname + ", playername : " + info.playername + "level : " + info.level + " getPlayerclass :" + info.byClass + 
 			                     " face : " + info.face + ", hair : " + info.hair );
 
 
@@ -64,7 +64,7 @@ public class FriendVisitRoomCommand : Command
 				// filled in.
 				bool success = InvenRefreshCommand.InitCommonItemFromPacket( _data , commonitem , type );
 				
-				Logger.Instance.log( "type : " + type + " : " + commonitem.itemid );
+				Logger.Instance.DE_LOG( "type : " + type + " : " + commonitem.itemid );
 
 				listUserItems.Add( commonitem );
 			}
@@ -82,7 +82,7 @@ public class FriendVisitRoomCommand : Command
 			short doctor_id = _data.ReadInt16();
 			while( doctor_id != NPlayerInfo.NULL )
 			{
-				Logger.Instance.log( " _data.ReadInt16() " +  doctor_id );
+				Logger.Instance.DE_LOG( " _data.ReadInt16() " +  doctor_id );
 				listUserdoctor_ids.Add((int)doctor_id);
 				listUserdoctor_exps.Add(NPlayerInfo.NULL);
 				listUserdoctor_cooltimes.Add((long)NPlayerInfo.NULL);
@@ -96,7 +96,7 @@ public class FriendVisitRoomCommand : Command
 
 			gachaType = _data.ReadByte();
 		
-			Logger.Instance.log (ToString () + ", gachaType : " + gachaType );
+			Logger.Instance.DE_LOG (ToString () + ", gachaType : " + gachaType );
 
 			List<ushort> portraitList = new List<ushort>();
 
@@ -134,7 +134,7 @@ public class FriendVisitRoomCommand : Command
 		}
 		else
 		{
-			Logger.Instance.error (ToString () + ", result : " + result);
+			Logger.Instance.LOG_ERROR (ToString () + ", result : " + result);
 			bool playFail = Network.ShowNetworkErrorMessage (result, true);
 		}
 

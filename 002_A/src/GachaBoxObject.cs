@@ -22,7 +22,7 @@ public class GachaBoxObject : MonoBehaviour {
         else
         {
             // A missing clip is only logged, so the box stays in its current pose.
-            Logger.Instance.Log("animState is null " + gameObject.name + "-" + anim);
+            Logger.Instance.DE_LOG("animState is null " + gameObject.name + "-" + anim);
         }
     }
 

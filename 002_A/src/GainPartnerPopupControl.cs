@@ -186,7 +186,7 @@ public class GainPartnerPopupControl : MonoBehaviour
         }
         else
         {
-            AbstractSingleton<Logger>.Instance.Warning("GainPartner - not found partner[" + partnerClassID);
+            AbstractSingleton<Logger>.Instance.LOG_WARNING("GainPartner - not found partner[" + partnerClassID);
         }
 
         // The mark shows only on upgrade, but its sprite is set only when not upgrading, so an
@@ -228,7 +228,7 @@ public class GainPartnerPopupControl : MonoBehaviour
             }
             else
             {
-                AbstractSingleton<Logger>.Instance.Warning("GainPartner - not found doctor[" + doctorID);
+                AbstractSingleton<Logger>.Instance.LOG_WARNING("GainPartner - not found doctor[" + doctorID);
             }
         }
 

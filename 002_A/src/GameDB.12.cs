@@ -15,7 +15,7 @@ public partial class GameDB
             Items itemData;
             if (!Instance.GetItem(ingredient.itemid, out itemData, false))
             {
-                Logger.Instance.Warning("Can not find item id : " + ingredient.itemid);
+                Logger.Instance.LOG_WARNING("Can not find item id : " + ingredient.itemid);
                 return 0;
             }
             int evolveExp = 0;
@@ -37,7 +37,7 @@ public partial class GameDB
                 }
                 else
                 {
-                    Logger.Instance.Warning(string.Format("재료 아이템 보상 경험치 갯수 부족 : itemRank({0}), 정의된rank({1})", index, itemTypeExpTable.Count));
+                    Logger.Instance.LOG_WARNING(string.Format("재료 아이템 보상 경험치 갯수 부족 : itemRank({0}), 정의된rank({1})", index, itemTypeExpTable.Count));
                 }
             }
             #endregion
@@ -54,7 +54,7 @@ public partial class GameDB
             }
             else
             {
-                Logger.Instance.Warning(string.Format("재료 아이템 보상(근간훈련) 갯수 부족 : deltaLevel({0}), 추가된exp 정의({1})", deltaLevel, ingredientTypeAddedExpTable.Count));
+                Logger.Instance.LOG_WARNING(string.Format("재료 아이템 보상(근간훈련) 갯수 부족 : deltaLevel({0}), 추가된exp 정의({1})", deltaLevel, ingredientTypeAddedExpTable.Count));
             }
             #endregion
 

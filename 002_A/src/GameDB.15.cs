@@ -159,7 +159,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
 				switch(pcTable.Class)
 				{
 				default:
-					AbstractSingleton<Logger>.Instance.errorlog("ERROR! getItemDropType pcTable.Class is default : " + nIndex + " / Map ID : " + ID);
+					AbstractSingleton<Logger>.Instance.LOG_ERROR("ERROR! getItemDropType pcTable.Class is default : " + nIndex + " / Map ID : " + ID);
 					return 0;
 				case 1:
 					return DropItemDisplay1;

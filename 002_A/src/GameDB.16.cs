@@ -364,7 +364,7 @@ public partial class GameDB : AbstractSingleton<GameDB> {
                 modifiedPlaybackSpeed = scale;
             } else {
                 // A zero or negative scale logs an error and leaves every value as it was.
-                AbstractSingleton<Logger>.Instance.ErrorLog("Wrong scale factor applied.");
+                AbstractSingleton<Logger>.Instance.LOG_ERROR("Wrong scale factor applied.");
             }
         }
         // 使用第二个特效释放属性组织新的action

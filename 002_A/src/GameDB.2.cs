@@ -21,7 +21,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
         }
         else
         {
-            Logger.Instance.LogError( "뽑기에 해당 ID가 존재하지 않음 ID : " + _nGacha_Box_ID );
+            Logger.Instance.LOG_ERROR( "뽑기에 해당 ID가 존재하지 않음 ID : " + _nGacha_Box_ID );
         }
 
 		return bResult;
@@ -45,7 +45,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
             // _bFailExcept lets callers probe levels that may not exist without logging an error.
             if ( _bFailExcept == false )
             {
-                Logger.Instance.LogError( "플레이어 데이터에 해당 레벨이 존재하지 않음 레벨 : " + _nLevel );
+                Logger.Instance.LOG_ERROR( "플레이어 데이터에 해당 레벨이 존재하지 않음 레벨 : " + _nLevel );
             }
         }
 
@@ -68,7 +68,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
         }
         else
         {
-            Logger.Instance.LogError( "경험치가 정의되어 있지 않은 레벨 : " + _nLevel );
+            Logger.Instance.LOG_ERROR( "경험치가 정의되어 있지 않은 레벨 : " + _nLevel );
         }
 
         return nResult;
@@ -84,7 +84,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
         }
         else
         {
-            Logger.Instance.LogError( "레벨에 해당 경험치가 정의되어 있지 않음 레벨 : " + _nItemID );
+            Logger.Instance.LOG_ERROR( "레벨에 해당 경험치가 정의되어 있지 않음 레벨 : " + _nItemID );
         }
 
         return bResult;
@@ -105,7 +105,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
             // other misses.
             if ( _nItemID != 0 && _bFailExcept == false )
             {
-                Logger.Instance.LogError( "GameDB에 해당 아이템이 정의되어 있지 않음 ID : " + _nItemID );
+                Logger.Instance.LOG_ERROR( "GameDB에 해당 아이템이 정의되어 있지 않음 ID : " + _nItemID );
             }
         }
 
@@ -124,7 +124,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
         else
         {
             // Option ID 0 means "no option" and is not logged.
-            if ( _nItemOptionID != 0 ) Logger.Instance.LogError( "GameDB에 해당 아이템 옵션이 정의되어 있지 않음 ID : " + _nItemOptionID );
+            if ( _nItemOptionID != 0 ) Logger.Instance.LOG_ERROR( "GameDB에 해당 아이템 옵션이 정의되어 있지 않음 ID : " + _nItemOptionID );
         }
 
         return bResult;
@@ -155,7 +155,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
         // normal path returns a value around 50..150.
         if ( this.GetData( _nItemID , out dataItems ) == false )
         {
-            Logger.Instance.LogError( "아이템 ID가 GameDB에 정의되어 있지 않음 : " + _nItemID );
+            Logger.Instance.LOG_ERROR( "아이템 ID가 GameDB에 정의되어 있지 않음 : " + _nItemID );
 
             return 1f;
         }
@@ -168,7 +168,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
         // number placed inside the Grade_Mins/Grade_Maxs span below.
         if ( this.GetData( _nNetGrade , out dataCom ) == false )
         {
-            Logger.Instance.LogError( "Combine_Data에 없는 ID 값 : " + _nNetGrade );
+            Logger.Instance.LOG_ERROR( "Combine_Data에 없는 ID 값 : " + _nNetGrade );
 
             return 1f;
         }
@@ -178,7 +178,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
         // The enchant row is keyed by the Combine_Data Option, not by the item or net grade.
         if ( this.dicEnchant_Option.TryGetValue( dataCom.Option , out dataEnchant ) == false )
         {
-            Logger.Instance.LogError( "Item_Enchant에서 ID에 대한 정의가 존재하지 않음 : " + _nNetGrade );
+            Logger.Instance.LOG_ERROR( "Item_Enchant에서 ID에 대한 정의가 존재하지 않음 : " + _nNetGrade );
 
             return 1f;
         }
@@ -192,7 +192,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
         // This maps _nNetGrade from the grade's Grade_Mins..Grade_Maxs span onto 50..150. For
         // example, min 200, max 400 and net grade 300 give (100 / 200) * 100 + 50 = 100. A net
         // grade outside the span gives a result outside 50..150.
-        Logger.Instance.Log(
+        Logger.Instance.DE_LOG(
                 "장비 아이템 최소: " + dataEnchant.Grade_Mins[ nItemIndex ] + 
                 " 수치: " + _nNetGrade + 
                 " 장비 아이템 최대: " + dataEnchant.Grade_Maxs[ nItemIndex ] +
@@ -254,7 +254,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
         // 아이템 ID가 올바른지 확인
         if ( this.GetData( _baseItem.itemid , out dataItem ) == false )
         {
-            Logger.Instance.LogError( "아이템 테이블에 해당 아이템 ID를 가진 정보가 존재하지 않음 : " + _baseItem.itemid );
+            Logger.Instance.LOG_ERROR( "아이템 테이블에 해당 아이템 ID를 가진 정보가 존재하지 않음 : " + _baseItem.itemid );
 
             return null;
         }
@@ -265,7 +265,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
         // 콤바인 그룹을 얻어온다
         if ( this.dicCombineGroup.TryGetValue( dataItem.Comebine_Group , out listEnchantOption ) == false )
         {
-            Logger.Instance.LogError( "콤바인 그룹에 해당 값이 없음 : " + dataItem.Comebine_Group );
+            Logger.Instance.LOG_ERROR( "콤바인 그룹에 해당 값이 없음 : " + dataItem.Comebine_Group );
 
             return null;
         }
@@ -413,7 +413,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
         }
         else
         {
-            Logger.Instance.LogError( "Item_Enchant에 아이템 정보 없음 : " + _nItemId );
+            Logger.Instance.LOG_ERROR( "Item_Enchant에 아이템 정보 없음 : " + _nItemId );
         }
 
         return false;
@@ -443,7 +443,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
         }
         else
         {
-            Logger.Instance.LogError( "Partner_Enchant에 아이템 정보 없음 : " + _nItemId );
+            Logger.Instance.LOG_ERROR( "Partner_Enchant에 아이템 정보 없음 : " + _nItemId );
         }
 
         return false;
@@ -465,7 +465,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
         }
         else
         {
-            Logger.Instance.LogError( "Item_Promotion에 이펙트 주소 없음 : " + _nItemID );
+            Logger.Instance.LOG_ERROR( "Item_Promotion에 이펙트 주소 없음 : " + _nItemID );
         }
 
         return bResult;
@@ -480,7 +480,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
         }
         else
         {
-            Logger.Instance.LogError( "Item_Area에 아이템 ID가 존재하지 않음 : " + _nItemID );
+            Logger.Instance.LOG_ERROR( "Item_Area에 아이템 ID가 존재하지 않음 : " + _nItemID );
         }
 
         return bResult;
@@ -495,7 +495,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
         }
         else
         {
-            Logger.Instance.LogError( "MObs 데이터에 해당 ID가 존재하지 않음 : " + _nMobID );
+            Logger.Instance.LOG_ERROR( "MObs 데이터에 해당 ID가 존재하지 않음 : " + _nMobID );
         }
 
         return bResult;
@@ -510,7 +510,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
         }
         else
         {
-            Logger.Instance.LogError( "Mobs_Battle 데이터에 해당 ID가 존재하지 않음 : " + _nMobID );
+            Logger.Instance.LOG_ERROR( "Mobs_Battle 데이터에 해당 ID가 존재하지 않음 : " + _nMobID );
 
         }
 
@@ -526,7 +526,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
         }
         else
         {
-            Logger.Instance.LogError( "소품에 해당 ID가 존재하지 않음 ID : " + _nProps_ID );
+            Logger.Instance.LOG_ERROR( "소품에 해당 ID가 존재하지 않음 ID : " + _nProps_ID );
         }
 
         return bResult;
@@ -543,7 +543,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
         }
         else
         {
-            Logger.Instance.LogError( "Combine Data에 해당 아이디가 존재하지 않음 ID : " + _nCombineID );
+            Logger.Instance.LOG_ERROR( "Combine Data에 해당 아이디가 존재하지 않음 ID : " + _nCombineID );
         }
 
         return bResult;

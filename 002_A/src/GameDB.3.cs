@@ -16,7 +16,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
 	{
 		dicTextDatas.Clear ();
 
-		AbstractSingleton<Logger>.Instance.Log ("[TextData] - load text");
+		AbstractSingleton<Logger>.Instance.DE_LOG ("[TextData] - load text");
 
 		TextAsset data = asset;
 		if (data == null)
@@ -49,7 +49,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
 
 			// A duplicate ID is logged, but the Add below still throws on it.
 			if (dicTextDatas.ContainsKey (newData.ID)) {
-				AbstractSingleton<Logger>.Instance.LogError ("TextData same ID - id : " + newData.ID);
+				AbstractSingleton<Logger>.Instance.LOG_ERROR ("TextData same ID - id : " + newData.ID);
 			}
 
 			dicTextDatas.Add (newData.ID, newData);
@@ -59,7 +59,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
 		if (asset == null)
 			UnloadScriptAsset (data);
 
-		AbstractSingleton<Logger>.Instance.Log ("[TextData] - load text okay");
+		AbstractSingleton<Logger>.Instance.DE_LOG ("[TextData] - load text okay");
 	}
 
 	/// <summary>

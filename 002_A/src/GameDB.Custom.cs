@@ -232,7 +232,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
                 }
                 else
                 {
-                    AbstractSingleton<Logger>.Instance.Log("ERROR Item_Enchant::GetMeltExp Invalid enchantValue=" + enchantValue + " requiredMeltExpPerRank.size=" + requiredMeltExpList.Count);
+                    AbstractSingleton<Logger>.Instance.DE_LOG("ERROR Item_Enchant::GetMeltExp Invalid enchantValue=" + enchantValue + " requiredMeltExpPerRank.size=" + requiredMeltExpList.Count);
                 }
 
                 // Only the four listed grades produce experience; any other I_Grade falls through
@@ -259,7 +259,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
             }
             else
             {
-                AbstractSingleton<Logger>.Instance.Log("ERROR GameDB::GetItemEnchant == none I_Level=" + stItems.I_Level);
+                AbstractSingleton<Logger>.Instance.DE_LOG("ERROR GameDB::GetItemEnchant == none I_Level=" + stItems.I_Level);
             }
 
             return 0;
@@ -303,7 +303,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
             }
             else
             {
-                AbstractSingleton<Logger>.Instance.Log("ERROR GameDB::GetItemEnchant == none I_Level=" + stItems.I_Level);
+                AbstractSingleton<Logger>.Instance.DE_LOG("ERROR GameDB::GetItemEnchant == none I_Level=" + stItems.I_Level);
             }
 
             return 0;
@@ -334,7 +334,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
             }
 
             // The logged rank is the zero-based index, one less than the rank passed in.
-            AbstractSingleton<Logger>.Instance.Log("ERROR Item_Enchant::GetItemAbilityRate Invalid rank=" + abilityRateIndex + " requiredMeltPerRank.size=" + itemAbilityRatePerEnchantRank.Count);
+            AbstractSingleton<Logger>.Instance.DE_LOG("ERROR Item_Enchant::GetItemAbilityRate Invalid rank=" + abilityRateIndex + " requiredMeltPerRank.size=" + itemAbilityRatePerEnchantRank.Count);
 
             return 0.0f;
         }

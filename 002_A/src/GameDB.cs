@@ -87,7 +87,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
 	{
 		if( false == _tDialog.TryGetValue( nSceneID, out stTextData ) )
 		{
-			AbstractSingleton<Logger>.Instance.Log( "GameDB.GetDTalkText() - Not exist NPCTalk. NpcTalk.txt columnID : " + nSceneID );
+			AbstractSingleton<Logger>.Instance.DE_LOG( "GameDB.GetDTalkText() - Not exist NPCTalk. NpcTalk.txt columnID : " + nSceneID );
 			return false;
 		}
 
@@ -165,7 +165,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
 	{
 		if( false == _tAchievement.TryGetValue( nUID, out stAchievement ) )
 		{
-			AbstractSingleton<Logger>.Instance.Log ("Achievement - GetAchievement() Not Exist Achievement ID : " + nUID);
+			AbstractSingleton<Logger>.Instance.DE_LOG ("Achievement - GetAchievement() Not Exist Achievement ID : " + nUID);
 			return false;
 		}
 				
@@ -223,12 +223,12 @@ public partial class GameDB : AbstractSingleton<GameDB>
 					}
 				}
 			}
-			AbstractSingleton<Logger>.Instance.Warning (string.Concat ("[GameDB] GetAchievement nObjectType : ", nObjectType, ", ", nClass, ", ", nObjectCount));
+			AbstractSingleton<Logger>.Instance.LOG_WARNING (string.Concat ("[GameDB] GetAchievement nObjectType : ", nObjectType, ", ", nClass, ", ", nObjectCount));
 			return true;
 		}
 		else
 		{
-			AbstractSingleton<Logger>.Instance.Warning ("[GameDB] GetAchievement nObjectType : " + nObjectType);
+			AbstractSingleton<Logger>.Instance.LOG_WARNING ("[GameDB] GetAchievement nObjectType : " + nObjectType);
 			return false;
 		}
 	}
@@ -263,7 +263,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
 		// name as it stands, possibly only partly masked.
 		if( nIterateCount >= 1000 )
 		{
-			AbstractSingleton<Logger>.Instance.Log( "GameDB - IsExistbyFilter : BadIterate, NickName : " + strNickName );
+			AbstractSingleton<Logger>.Instance.DE_LOG( "GameDB - IsExistbyFilter : BadIterate, NickName : " + strNickName );
 			return true;
 		}
 
@@ -356,7 +356,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
 		Dictionary<int, DayBonus> dicDayBonus;
 		if( false == _tDayBonus.TryGetValue( nID, out dicDayBonus ) )
 		{
-			AbstractSingleton<Logger>.Instance.Log( "GameDB.GetDayBonus() - Not exist DayBonus. ID : " + nID );
+			AbstractSingleton<Logger>.Instance.DE_LOG( "GameDB.GetDayBonus() - Not exist DayBonus. ID : " + nID );
 		}
 		return dicDayBonus;
 	}
@@ -368,7 +368,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
 	{
 		if( false == _tShopPackage.TryGetValue( nPackageID, out lstShopPackage ) )
 		{
-			AbstractSingleton<Logger>.Instance.Log( "GameDB.GetShopPackage() - Not exist ShopPackage. ID : " + nPackageID );
+			AbstractSingleton<Logger>.Instance.DE_LOG( "GameDB.GetShopPackage() - Not exist ShopPackage. ID : " + nPackageID );
 			return false;
 		}
 

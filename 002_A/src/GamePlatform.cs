@@ -136,7 +136,7 @@ public class GamePlatform : MonoBehaviour
 
     public void SetInitCallback()
     {
-        AbstractSingleton<Logger>.Instance.DebugLog("FB Initialized");
+        AbstractSingleton<Logger>.Instance.DE_LOG("FB Initialized");
         // The activation event is sent three seconds after Facebook init completes.
         Invoke("SetInitCallbackInvoke", 3f);
     }
@@ -166,7 +166,7 @@ public class GamePlatform : MonoBehaviour
             isCheckConnect = true;
             Network.Instance.IP = "app.game.example";
             Network.Instance.port = 80;
-            AbstractSingleton<Logger>.Instance.DebugLog("203.0.113.191:" + Network.Instance.port);
+            AbstractSingleton<Logger>.Instance.DE_LOG("203.0.113.191:" + Network.Instance.port);
         }
     }
 
@@ -387,7 +387,7 @@ public class GamePlatform : MonoBehaviour
 
         if (!Application.genuine)
         {
-            AbstractSingleton<Logger>.Instance.ErrorLog("Application is not genuine.");
+            AbstractSingleton<Logger>.Instance.LOG_ERROR("Application is not genuine.");
         }
     }
 
@@ -401,7 +401,7 @@ public class GamePlatform : MonoBehaviour
     {
         MainManager.Instance.GetCommonGUIControl().SetProgressLoading(true, string.Empty);
         int result = (int)data;
-        AbstractSingleton<Logger>.Instance.DebugLog("LoginResult= " + result);
+        AbstractSingleton<Logger>.Instance.DE_LOG("LoginResult= " + result);
         UpsightControl.ConfigureUpsight("NHNPlugin LoginResult");
         MainManager.Instance.OnLoginResponse();
 
@@ -475,7 +475,7 @@ public class GamePlatform : MonoBehaviour
         {
             return RENRELIACore.RENRELIAMappingType.GOOGLE;
         }
-        AbstractSingleton<Logger>.Instance.ErrorLog("Unsupported mapping type= " + accountType);
+        AbstractSingleton<Logger>.Instance.LOG_ERROR("Unsupported mapping type= " + accountType);
         return RENRELIACore.RENRELIAMappingType.NONE;
     }
 
@@ -489,7 +489,7 @@ public class GamePlatform : MonoBehaviour
         {
             return RENRELIACore.HSPOAuthProviderType.GOOGLE;
         }
-        AbstractSingleton<Logger>.Instance.ErrorLog("Unsupported oauth type= " + accountType);
+        AbstractSingleton<Logger>.Instance.LOG_ERROR("Unsupported oauth type= " + accountType);
         return RENRELIACore.HSPOAuthProviderType.OAUTH_NONE;
     }
 
@@ -523,13 +523,13 @@ public class GamePlatform : MonoBehaviour
         // EndAccountLink.
         if (reloginAccountType != AccountType.NONE && !isForce)
         {
-            AbstractSingleton<Logger>.Instance.NetLog("Account link is already in progress= " + reloginAccountType);
+            AbstractSingleton<Logger>.Instance.DE_LOG("Account link is already in progress= " + reloginAccountType);
             return false;
         }
 
         if (accountType == AccountType.NONE)
         {
-            AbstractSingleton<Logger>.Instance.NetLog("Invalid account type= " + accountType);
+            AbstractSingleton<Logger>.Instance.DE_LOG("Invalid account type= " + accountType);
             return false;
         }
 
@@ -558,10 +558,10 @@ public class GamePlatform : MonoBehaviour
     {
         RENRELIACore.RENRELIALoginType loginType = GetLastLoginType();
 
-        AbstractSingleton<Logger>.Instance.DebugLog("RENRELIALogin by=" + loginType + " useRENRELIALobby=" + isPlayable);
+        AbstractSingleton<Logger>.Instance.DE_LOG("RENRELIALogin by=" + loginType + " useRENRELIALobby=" + isPlayable);
 
         RENRELIACore.HSPOAuthProviderType oauth = ToHSPOAuthProviderType(loginType);
-        AbstractSingleton<Logger>.Instance.DebugLog("RENRELIALogin3 OAuth= " + oauth);
+        AbstractSingleton<Logger>.Instance.DE_LOG("RENRELIALogin3 OAuth= " + oauth);
 
         if (isPlayable)
         {
@@ -599,7 +599,7 @@ public class GamePlatform : MonoBehaviour
 
         public void OnLogin(RENRELIAResult result, bool isPlayable)
         {
-            AbstractSingleton<Logger>.Instance.DebugLog("OnLogin " + result + " Code: " + result.GetCode());
+            AbstractSingleton<Logger>.Instance.DE_LOG("OnLogin " + result + " Code: " + result.GetCode());
 
 			bool isLoginError = false;
             // A cancel leaves member number and state untouched and does not retry or show an
@@ -617,10 +617,10 @@ public class GamePlatform : MonoBehaviour
             {
 				isLoginError = false;
 
-				AbstractSingleton<Logger>.Instance.DebugLog("Login Success " + RENRELIACore.GetInstance().GetMemberNo());
-                AbstractSingleton<Logger>.Instance.DebugLog("Login Type " + RENRELIACore.GetInstance().GetLoginType());
-                AbstractSingleton<Logger>.Instance.DebugLog("Login Ticket " + !string.IsNullOrEmpty(RENRELIACore.GetInstance().GetTicket()));
-                AbstractSingleton<Logger>.Instance.DebugLog("Login System State " + RENRELIACore.GetInstance().GetState());
+				AbstractSingleton<Logger>.Instance.DE_LOG("Login Success " + RENRELIACore.GetInstance().GetMemberNo());
+                AbstractSingleton<Logger>.Instance.DE_LOG("Login Type " + RENRELIACore.GetInstance().GetLoginType());
+                AbstractSingleton<Logger>.Instance.DE_LOG("Login Ticket " + !string.IsNullOrEmpty(RENRELIACore.GetInstance().GetTicket()));
+                AbstractSingleton<Logger>.Instance.DE_LOG("Login System State " + RENRELIACore.GetInstance().GetState());
 
 				// The login type is stored so the next start logs in with the same provider
 				// through GetLastLoginType.
@@ -651,7 +651,7 @@ public class GamePlatform : MonoBehaviour
 				isLoginError = true;
 
                 RENRELIACore.RENRELIALoginType loginType = _gp.GetLastLoginType();
-                AbstractSingleton<Logger>.Instance.DebugLog("Retry GetLastLoginType= " + loginType);
+                AbstractSingleton<Logger>.Instance.DE_LOG("Retry GetLastLoginType= " + loginType);
                 // When the last login had no social provider, the retry goes through Facebook.
                 if (loginType == RENRELIACore.RENRELIALoginType.NONE || loginType == RENRELIACore.RENRELIALoginType.GUEST)
                 {
@@ -660,7 +660,7 @@ public class GamePlatform : MonoBehaviour
 
                 RENRELIACore.HSPOAuthProviderType oauth = _gp.ToHSPOAuthProviderType(loginType);
 
-                AbstractSingleton<Logger>.Instance.DebugLog("RENRELIALogin1 OAuth= " + oauth + " resultCode= " + result.GetCode());
+                AbstractSingleton<Logger>.Instance.DE_LOG("RENRELIALogin1 OAuth= " + oauth + " resultCode= " + result.GetCode());
                 _retryCount += 1;
 
                 LoginRENRELIABody(oauth, this);
@@ -671,7 +671,7 @@ public class GamePlatform : MonoBehaviour
 			if ( isLoginError )
 			{
 				MainManager.Instance.GetCommonGUIControl().SetProgressLoading(true, string.Empty);
-				AbstractSingleton<Logger>.Instance.ErrorLog( "OnLogin " + result );
+				AbstractSingleton<Logger>.Instance.LOG_ERROR( "OnLogin " + result );
 				MainManager.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(string.Empty, GameDB.GetLocalizedString("NET_DISCONNECTED_ERROR"), true,
 																					   null, null, UIWidget.Pivot.Center,
 																					   string.Empty, string.Empty, null, false);
@@ -694,7 +694,7 @@ public class GamePlatform : MonoBehaviour
 
         public void OnLogin(RENRELIAResult result, bool isPlayable)
         {
-            AbstractSingleton<Logger>.Instance.DebugLog("OnLogin No User" + result + " Code: " + result.GetCode());
+            AbstractSingleton<Logger>.Instance.DE_LOG("OnLogin No User" + result + " Code: " + result.GetCode());
 
             if (result.GetCode() == (int)RENRELIACore.RENRELIALoginType.CANCEL)
             {
@@ -703,10 +703,10 @@ public class GamePlatform : MonoBehaviour
 
             if (result.IsSuccess())
             {
-                AbstractSingleton<Logger>.Instance.DebugLog("Login Success= " + RENRELIACore.GetInstance().GetMemberNo());
-                AbstractSingleton<Logger>.Instance.DebugLog("Login Type= " + RENRELIACore.GetInstance().GetLoginType());
-                AbstractSingleton<Logger>.Instance.DebugLog("Login Ticket= " + !string.IsNullOrEmpty(RENRELIACore.GetInstance().GetTicket()));
-                AbstractSingleton<Logger>.Instance.DebugLog("Login State= " + RENRELIACore.GetInstance().GetState());
+                AbstractSingleton<Logger>.Instance.DE_LOG("Login Success= " + RENRELIACore.GetInstance().GetMemberNo());
+                AbstractSingleton<Logger>.Instance.DE_LOG("Login Type= " + RENRELIACore.GetInstance().GetLoginType());
+                AbstractSingleton<Logger>.Instance.DE_LOG("Login Ticket= " + !string.IsNullOrEmpty(RENRELIACore.GetInstance().GetTicket()));
+                AbstractSingleton<Logger>.Instance.DE_LOG("Login State= " + RENRELIACore.GetInstance().GetState());
 
                 SetAgreeToAstTermsKey(GamePlatform.LOGIN_TYPE_KEY, (int)GamePlatform.ToAccountType(RENRELIACore.GetInstance().GetLoginType()));
 
@@ -724,7 +724,7 @@ public class GamePlatform : MonoBehaviour
             }
             else
             {
-                AbstractSingleton<Logger>.Instance.ErrorLog("OnLogin No User" + result + " Code: " + result.GetCode());
+                AbstractSingleton<Logger>.Instance.LOG_ERROR("OnLogin No User" + result + " Code: " + result.GetCode());
             }
             result.Dispose();
         }
@@ -742,7 +742,7 @@ public class GamePlatform : MonoBehaviour
 
         public void OnLogin(RENRELIAResult result, bool isPlayable)
         {
-            AbstractSingleton<Logger>.Instance.ErrorLog("OnLogin Replace" + result + " Code: " + result.GetCode() + " Detail: " + result.GetDetail());
+            AbstractSingleton<Logger>.Instance.LOG_ERROR("OnLogin Replace" + result + " Code: " + result.GetCode() + " Detail: " + result.GetDetail());
 
             int code = result.GetCode();
             // Only network, timeout and server errors produce a popup that offers to quit. Other
@@ -781,11 +781,11 @@ public class GamePlatform : MonoBehaviour
 
         public void OnLogout(RENRELIAResult result)
         {
-            AbstractSingleton<Logger>.Instance.DebugLog("Exit callback= " + result + " code= " + result.GetCode());
+            AbstractSingleton<Logger>.Instance.DE_LOG("Exit callback= " + result + " code= " + result.GetCode());
 
             if (result.IsSuccess())
             {
-                AbstractSingleton<Logger>.Instance.DebugLog("Login System State " + RENRELIACore.GetInstance().GetState());
+                AbstractSingleton<Logger>.Instance.DE_LOG("Login System State " + RENRELIACore.GetInstance().GetState());
                 _gp.MemberNo = null;
 
                 if (cb != null)
@@ -799,7 +799,7 @@ public class GamePlatform : MonoBehaviour
             {
                 MainManager.Instance.GetCommonGUIControl().SetProgressLoading(true, string.Empty);
 
-                AbstractSingleton<Logger>.Instance.ErrorLog("Exit callback= " + result.ToString() + " code= " + result.GetCode());
+                AbstractSingleton<Logger>.Instance.LOG_ERROR("Exit callback= " + result.ToString() + " code= " + result.GetCode());
                 if (cb != null)
                 {
                     cb.Callback(false);
@@ -823,13 +823,13 @@ public class GamePlatform : MonoBehaviour
 
         public void OnIdpIDMap(RENRELIAResult result, long prevMemberNo)
         {
-            AbstractSingleton<Logger>.Instance.DebugLog("OnIdpIDMap " + result + " prevMemberNo= " + prevMemberNo + " Code: " + result.GetCode());
+            AbstractSingleton<Logger>.Instance.DE_LOG("OnIdpIDMap " + result + " prevMemberNo= " + prevMemberNo + " Code: " + result.GetCode());
             MainManager.Instance.GetCommonGUIControl().SetProgressLoading(true, string.Empty);
 
             if (result.IsSuccess())
             {
-                AbstractSingleton<Logger>.Instance.DebugLog("Login System State " + RENRELIACore.GetInstance().GetState());
-                AbstractSingleton<Logger>.Instance.DebugLog("Login Success " + RENRELIACore.GetInstance().GetMemberNo());
+                AbstractSingleton<Logger>.Instance.DE_LOG("Login System State " + RENRELIACore.GetInstance().GetState());
+                AbstractSingleton<Logger>.Instance.DE_LOG("Login Success " + RENRELIACore.GetInstance().GetMemberNo());
 
                 _gp.MemberNo = RENRELIACore.GetInstance().GetMemberNo().ToString();
                 _gp.EndAccountLink(true);
@@ -868,7 +868,7 @@ public class GamePlatform : MonoBehaviour
             }
             else
             {
-                AbstractSingleton<Logger>.Instance.NetLog("OnIdpIDMap " + result.ToString() + " Code: " + result.GetCode());
+                AbstractSingleton<Logger>.Instance.DE_LOG("OnIdpIDMap " + result.ToString() + " Code: " + result.GetCode());
 
                 CommonGUIControl commonGUIControl = MainManager.Instance.GetCommonGUIControl();
                 commonGUIControl.ShowMessagePopupForJustText(GameDB.GetLocalizedString("ACCOUNT_LINK_TITLE"),
@@ -906,7 +906,7 @@ public class GamePlatform : MonoBehaviour
 
         public void onCheckResult(bool agreeTrueFalse)
         {
-            AbstractSingleton<Logger>.Instance.DebugLog("Toast Terms Check " + agreeTrueFalse);
+            AbstractSingleton<Logger>.Instance.DE_LOG("Toast Terms Check " + agreeTrueFalse);
             // The answer is saved, so an agreed user skips the terms dialog on later starts, as
             // checked in Login.
             SetAgreeToAstTermsKey(AGREE_TO_AST_KEY, agreeTrueFalse ? term_Y : term_N);
@@ -929,7 +929,7 @@ public class GamePlatform : MonoBehaviour
                                                                                        false
                                                                                       );
             }
-            AbstractSingleton<Logger>.Instance.DebugLog("Check Finished " + agreeTrueFalse);
+            AbstractSingleton<Logger>.Instance.DE_LOG("Check Finished " + agreeTrueFalse);
         }
     }
 
@@ -942,7 +942,7 @@ public class GamePlatform : MonoBehaviour
             if (result.IsSuccess())
             {
                 RENRELIAServiceProperties.RENRELIALaunchingState state = RENRELIACore.GetInstance().GetServiceProperties().GetLaunchingState();
-                AbstractSingleton<Logger>.Instance.DebugLog("Launching Status = " + state);
+                AbstractSingleton<Logger>.Instance.DE_LOG("Launching Status = " + state);
 
                 bool isAvailable = true;
                 int errorCode = 0;
@@ -1003,7 +1003,7 @@ public class GamePlatform : MonoBehaviour
 
                 if (errorCode > 0)
                 {
-                    AbstractSingleton<Logger>.Instance.ErrorLog("Launching State Error!!!= " + state);
+                    AbstractSingleton<Logger>.Instance.LOG_ERROR("Launching State Error!!!= " + state);
                 }
 
                 string serverAddress = RENRELIACore.GetInstance().GetServiceProperties().GetServerAddress(RENRELIAServiceProperties.RENRELIAServerName.GAME_WORLD);
@@ -1024,7 +1024,7 @@ public class GamePlatform : MonoBehaviour
                         Network.Instance.IP = serverData[4];
                         Network.Instance.port = int.Parse(serverData[5]);
 
-                        AbstractSingleton<Logger>.Instance.DebugLog("Replaced Server IP: " + Network.Instance.IP + " Port: " + Network.Instance.port);
+                        AbstractSingleton<Logger>.Instance.DE_LOG("Replaced Server IP: " + Network.Instance.IP + " Port: " + Network.Instance.port);
 
                         // From position 6 onward come the patch base url, the patch version, the
                         // patch key, and an optional patch type at position 9 that defaults to 0.
@@ -1044,7 +1044,7 @@ public class GamePlatform : MonoBehaviour
                                 patchType = int.Parse(serverData[9]);
                             }
                             AbstractSingleton<ResourceManager>.Instance.SetPatchType(patchType);
-                            AbstractSingleton<Logger>.Instance.DebugLog("Serv= " + AbstractSingleton<ResourceManager>.Instance.patchURL + "," + AbstractSingleton<ResourceManager>.Instance.patchVersion + "," + patchType);
+                            AbstractSingleton<Logger>.Instance.DE_LOG("Serv= " + AbstractSingleton<ResourceManager>.Instance.patchURL + "," + AbstractSingleton<ResourceManager>.Instance.patchVersion + "," + patchType);
                         }
                         else
                         {
@@ -1064,7 +1064,7 @@ public class GamePlatform : MonoBehaviour
                     Network.Instance.port = 9090;
                 }
 
-                AbstractSingleton<Logger>.Instance.DebugLog("ST switch before instance IP " + serverAddress);
+                AbstractSingleton<Logger>.Instance.DE_LOG("ST switch before instance IP " + serverAddress);
 
                 // If the service is available, networking starts. Otherwise login is retried.
                 if (isAvailable)
@@ -1078,7 +1078,7 @@ public class GamePlatform : MonoBehaviour
             }
             else
             {
-                AbstractSingleton<Logger>.Instance.ErrorLog("Service Error= " + result + " Code: " + result.GetCode());
+                AbstractSingleton<Logger>.Instance.LOG_ERROR("Service Error= " + result + " Code: " + result.GetCode());
                 CommonGUIControl commonGUIControl = MainManager.Instance.GetCommonGUIControl();
                 commonGUIControl.ShowMessagePopupForJustText(string.Empty,
                                                              GameDB.GetLocalizedString("NET_DISCONNECTED") + " (" + result.GetCode() + ")",
@@ -1098,7 +1098,7 @@ public class GamePlatform : MonoBehaviour
         if (result)
         {
             CallbackHandler cb = new CallbackHandler(gameObject, "RENRELIAMappingAfterLogOut");
-            AbstractSingleton<Logger>.Instance.DebugLog("RENRELIALogout intialState= " + RENRELIACore.GetInstance().GetState());
+            AbstractSingleton<Logger>.Instance.DE_LOG("RENRELIALogout intialState= " + RENRELIACore.GetInstance().GetState());
             RENRELIACore.GetInstance().Logout(new ExitCallbackImpl(this, cb));
         }
         else
@@ -1110,8 +1110,8 @@ public class GamePlatform : MonoBehaviour
     private void RENRELIAMappingAfterLogOut(System.Object data)
     {
         bool isSuccess = (bool)data;
-        AbstractSingleton<Logger>.Instance.DebugLog("RENRELIALogout systemState= " + RENRELIACore.GetInstance().GetState());
-        AbstractSingleton<Logger>.Instance.DebugLog(" isSuccess=" + isSuccess);
+        AbstractSingleton<Logger>.Instance.DE_LOG("RENRELIALogout systemState= " + RENRELIACore.GetInstance().GetState());
+        AbstractSingleton<Logger>.Instance.DE_LOG(" isSuccess=" + isSuccess);
 
         if (isSuccess)
         {
@@ -1155,7 +1155,7 @@ public class GamePlatform : MonoBehaviour
 		bool isResume = (isPause == false);
 		if ((int)platform == (int)PlatformType.NHN)
 		{
-			AbstractSingleton<Logger>.Instance.DebugLog("RENRELIALogin OnApplicationPause=" + isResume);
+			AbstractSingleton<Logger>.Instance.DE_LOG("RENRELIALogin OnApplicationPause=" + isResume);
 			if (isResume)
 			{
 				// On resume, login is refreshed only for a session that is already logged in with
@@ -1165,11 +1165,11 @@ public class GamePlatform : MonoBehaviour
 					RENRELIACore.IsLoggedIn &&
 					string.IsNullOrEmpty (MemberNo) == false)
 				{
-					AbstractSingleton<Logger>.Instance.DebugLog("RENRELIALogin OnApplicationPause=" + isResume + " reTry State= " + RENRELIACore.GetInstance().GetState());
+					AbstractSingleton<Logger>.Instance.DE_LOG("RENRELIALogin OnApplicationPause=" + isResume + " reTry State= " + RENRELIACore.GetInstance().GetState());
 					RENRELIALoginRetry(true, true);
 				}
 			}
-            AbstractSingleton<Logger>.Instance.DebugLog("RENRELIALogin OnApplicationPause End");
+            AbstractSingleton<Logger>.Instance.DE_LOG("RENRELIALogin OnApplicationPause End");
 		}
 	}
 
@@ -1180,7 +1180,7 @@ public class GamePlatform : MonoBehaviour
         dicStoreProductInfo = new Dictionary<string, MyStoreProductInfo>();
         foreach (MyStoreProductInfo productInfo in productInfos) 
         {
-            AbstractSingleton<Logger>.Instance.DebugLog("productID: " + productInfo.productID + ", priceText: " + productInfo.priceText + ", priceForLog: " + productInfo.priceForLog + ", currencyForLog: " + productInfo.currencyForLog);
+            AbstractSingleton<Logger>.Instance.DE_LOG("productID: " + productInfo.productID + ", priceText: " + productInfo.priceText + ", priceForLog: " + productInfo.priceForLog + ", currencyForLog: " + productInfo.currencyForLog);
             
             AbstractSingleton<GameDB>.Instance.RegistLocalizedPriceString(productInfo.productID, productInfo.priceText);
             
@@ -1261,14 +1261,14 @@ public class GamePlatform : MonoBehaviour
             myFriendInfoBySNO[myInfo.sno] = myInfo;
             if (Logger.ENABLE_LOG)
             {
-                AbstractSingleton<Logger>.Instance.DebugLog("FFFF: " + socialID + " <=> " + myInfo.sno);
+                AbstractSingleton<Logger>.Instance.DE_LOG("FFFF: " + socialID + " <=> " + myInfo.sno);
             }
         }
         else
         {
             if (Logger.ENABLE_LOG)
             {
-                AbstractSingleton<Logger>.Instance.DebugLog("Friend SocialID Not Found: " + socialID + ".");
+                AbstractSingleton<Logger>.Instance.DE_LOG("Friend SocialID Not Found: " + socialID + ".");
             }
         }
     }
@@ -1341,7 +1341,7 @@ public class GamePlatform : MonoBehaviour
         }
         else
         {
-            AbstractSingleton<Logger>.Instance.NetLog("GetFriendList is already in progress.");
+            AbstractSingleton<Logger>.Instance.DE_LOG("GetFriendList is already in progress.");
         }
     }
 
@@ -1361,7 +1361,7 @@ public class GamePlatform : MonoBehaviour
         }
         else
         {
-            AbstractSingleton<Logger>.Instance.NetLog("CheckAndApplyCoupon is already in progress.");
+            AbstractSingleton<Logger>.Instance.DE_LOG("CheckAndApplyCoupon is already in progress.");
         }
     }
 
@@ -1377,7 +1377,7 @@ public class GamePlatform : MonoBehaviour
         // callback therefore does not block a second one.
         if (_purchase_callback != null)
         {
-            AbstractSingleton<Logger>.Instance.ErrorLog("Purchase is already in progress.");
+            AbstractSingleton<Logger>.Instance.LOG_ERROR("Purchase is already in progress.");
             return false;
         }
 
@@ -1395,14 +1395,14 @@ public class GamePlatform : MonoBehaviour
         }
         else
         {
-            AbstractSingleton<Logger>.Instance.NetLog("Purchase Simulation= " + productId);
+            AbstractSingleton<Logger>.Instance.DE_LOG("Purchase Simulation= " + productId);
         }
         return true;
     }
 
     private void PurchaseCallback(RENRELIAPaymentGemCommand.RENRELIAPaymentGemCommandResult result)
     {
-        AbstractSingleton<Logger>.Instance.DebugLog("Purchase Callback= " + result.result + " _purchase_callback=" + _purchase_callback);
+        AbstractSingleton<Logger>.Instance.DE_LOG("Purchase Callback= " + result.result + " _purchase_callback=" + _purchase_callback);
 
         // The callback is cleared after one use, so a delivery that is not tied to a purchase,
         // such as a coupon at login, finds nothing to notify.
@@ -1419,7 +1419,7 @@ public class GamePlatform : MonoBehaviour
         List<long> sequences = new List<long>();
         foreach (RENRELIAItemDelivery.RENRELIAItemInfo info in itemInfo)
         {
-            AbstractSingleton<Logger>.Instance.DebugLog("Item Info= " + info.ToString());
+            AbstractSingleton<Logger>.Instance.DE_LOG("Item Info= " + info.ToString());
             long seq = info.GetItemSequence();
             // Sequences already sent to the game server and still awaiting a reply are skipped.
             // This stops a second delivery callback from crediting the same item twice while the
@@ -1442,14 +1442,14 @@ public class GamePlatform : MonoBehaviour
         }
         else
         {
-            AbstractSingleton<Logger>.Instance.NetLog("Unable to handle coupon goods!!!.");
+            AbstractSingleton<Logger>.Instance.DE_LOG("Unable to handle coupon goods!!!.");
         }
     }
 
     private void NetworkPurchaseResult(System.Object data)
     {
         RENRELIAPaymentGemCommand.RENRELIAPaymentGemCommandResult result = (RENRELIAPaymentGemCommand.RENRELIAPaymentGemCommandResult)data;
-        AbstractSingleton<Logger>.Instance.DebugLog("Network Purchase Result= " + result.result);
+        AbstractSingleton<Logger>.Instance.DE_LOG("Network Purchase Result= " + result.result);
 
         // The dedupe set is emptied on every server reply, success or failure. A sequence that was
         // sent can therefore be sent again by a later delivery request once this reply has
@@ -1484,7 +1484,7 @@ public class GamePlatform : MonoBehaviour
 
     private void GetProductInfosForLogPurchase(System.Object data)
     {
-        AbstractSingleton<Logger>.Instance.DebugLog("All called : GetProductInfo Result");
+        AbstractSingleton<Logger>.Instance.DE_LOG("All called : GetProductInfo Result");
         bool isLogged = GetItemInfoListForIAPs();
     }
 
@@ -1499,7 +1499,7 @@ public class GamePlatform : MonoBehaviour
                 MyStoreProductInfo storeProductInfo;
 				if (dicStoreProductInfo.TryGetValue(info.GetItemId(), out storeProductInfo))
                 {
-					AbstractSingleton<Logger>.Instance.DebugLog("ConsumeCount===" + info.GetItemId());
+					AbstractSingleton<Logger>.Instance.DE_LOG("ConsumeCount===" + info.GetItemId());
                     UpsightControl.ContentOnConsume(info.GetItemId(), storeProductInfo.priceForLog, recentTransactionId.ToString());
                     AbstractSingleton<MainManager>.Instance.OnPurchaseByIAP(storeProductInfo.priceForLog, info.GetItemId());
 
@@ -1515,7 +1515,7 @@ public class GamePlatform : MonoBehaviour
                 }
                 else 
                 {
-                    AbstractSingleton<Logger>.Instance.ErrorLog("Billing Error for IAP Price<ProductId not found> - productID: " + info.GetItemId());
+                    AbstractSingleton<Logger>.Instance.LOG_ERROR("Billing Error for IAP Price<ProductId not found> - productID: " + info.GetItemId());
                 }
             }
             return true;
@@ -1528,7 +1528,7 @@ public class GamePlatform : MonoBehaviour
         // A failure is reported to the purchase caller with empty sequences and a zero transaction
         // id, so callers should read only the result code.
         PurchaseCallback(new RENRELIAPaymentGemCommand.RENRELIAPaymentGemCommandResult(result, null, 0, null));
-        AbstractSingleton<Logger>.Instance.ErrorLog("Network Purchase Error= " + result);
+        AbstractSingleton<Logger>.Instance.LOG_ERROR("Network Purchase Error= " + result);
 
     }   // End of NetworkCouponPurchaseResultFail
     #endregion
@@ -1548,7 +1548,7 @@ public class GamePlatform : MonoBehaviour
             {
                 if (productInfos != null)
                 {
-                    AbstractSingleton<Logger>.Instance.DebugLog("##### Load Store InAppPurchase Item from NHN PlatForm <RENRELIAPaymentProductInfo> Data Count = " + productInfos.Count);
+                    AbstractSingleton<Logger>.Instance.DE_LOG("##### Load Store InAppPurchase Item from NHN PlatForm <RENRELIAPaymentProductInfo> Data Count = " + productInfos.Count);
 
                     List<string> purchaseProuducts = new List<string>();
                     Dictionary<string, RENRELIAPaymentProductInfo> hPInfos = new Dictionary<string, RENRELIAPaymentProductInfo>();
@@ -1566,7 +1566,7 @@ public class GamePlatform : MonoBehaviour
             }
             else
             {
-                AbstractSingleton<Logger>.Instance.ErrorLog("Fail Load Store InAppPurchase Item from NHN PlatForm <RENRELIAPaymentProductInfo> Data ResultCode:" + result.GetCode() );
+                AbstractSingleton<Logger>.Instance.LOG_ERROR("Fail Load Store InAppPurchase Item from NHN PlatForm <RENRELIAPaymentProductInfo> Data ResultCode:" + result.GetCode() );
             }
         }
     }
@@ -1586,7 +1586,7 @@ public class GamePlatform : MonoBehaviour
             // Get the Real Price data : string to show through the Google Iab platform 
             if (googleProductInfoList != null)
             {
-                AbstractSingleton<Logger>.Instance.DebugLog("##### Load Store InAppPurchase Item Price from Google Iab Server <GoogleProductInfo> Data Count = " + googleProductInfoList.Count);
+                AbstractSingleton<Logger>.Instance.DE_LOG("##### Load Store InAppPurchase Item Price from Google Iab Server <GoogleProductInfo> Data Count = " + googleProductInfoList.Count);
 
                 List<MyStoreProductInfo> productInfos = new List<MyStoreProductInfo>();
                 foreach (GoogleProductInfo gInfo in googleProductInfoList)
@@ -1596,7 +1596,7 @@ public class GamePlatform : MonoBehaviour
                     // price. Store-only ids are dropped.
                     if (!dicRenreliaPaymentProductInfo.TryGetValue(gInfo.mProductId, out renreliaInfo))
                     {
-                        AbstractSingleton<Logger>.Instance.DebugLog("##### not found productID at RENRELIAPaymentProductInfo" + gInfo.mProductId);
+                        AbstractSingleton<Logger>.Instance.DE_LOG("##### not found productID at RENRELIAPaymentProductInfo" + gInfo.mProductId);
                         continue;
                     }
                     // The shown text is the store currency code, a space, and the store price, for
@@ -1620,15 +1620,15 @@ public class GamePlatform : MonoBehaviour
 
         public void OnPurchase(RENRELIAResult result)
         {
-            AbstractSingleton<Logger>.Instance.DebugLog(" erdPurchaseCB ");
-            AbstractSingleton<Logger>.Instance.DebugLog(result.ToString());
+            AbstractSingleton<Logger>.Instance.DE_LOG(" erdPurchaseCB ");
+            AbstractSingleton<Logger>.Instance.DE_LOG(result.ToString());
 
             if (result == null)
                 return;
 
             if (result.IsSuccess())
             {
-                AbstractSingleton<Logger>.Instance.DebugLog(" results ");
+                AbstractSingleton<Logger>.Instance.DE_LOG(" results ");
                 // A successful store purchase does not grant anything by itself. It triggers an
                 // item-delivery request, and that request credits the goods.
                 if (_gp != null) _gp.CheckAndApplyCouponFromLogin();
@@ -1636,7 +1636,7 @@ public class GamePlatform : MonoBehaviour
             }
             else
             {
-                AbstractSingleton<Logger>.Instance.DebugLog(" resultf ");
+                AbstractSingleton<Logger>.Instance.DE_LOG(" resultf ");
                 if (_gp != null)
                 {
 
@@ -1653,7 +1653,7 @@ public class GamePlatform : MonoBehaviour
                 }
             }
             result.Dispose();
-            AbstractSingleton<Logger>.Instance.DebugLog(" erdPurchaseCB END");
+            AbstractSingleton<Logger>.Instance.DE_LOG(" erdPurchaseCB END");
 
         }
 
@@ -1670,7 +1670,7 @@ public class GamePlatform : MonoBehaviour
 
         public void onCompletion(List<SocialFriendProfile> friendProfileList, RENRELIAResult result)
         {
-            AbstractSingleton<Logger>.Instance.DebugLog("RENRELIALoadFriends");
+            AbstractSingleton<Logger>.Instance.DE_LOG("RENRELIALoadFriends");
             if (result.IsSuccess())
             {
                 if (_gp != null)
@@ -1687,7 +1687,7 @@ public class GamePlatform : MonoBehaviour
 						socialIDList.Add(socialID);
 						if(Logger.ENABLE_LOG)
 						{
-							AbstractSingleton<Logger>.Instance.DebugLog("RENRELIALoadFriends Idx=" + i + ", SocialId=" + socialID + ", SocialNickname=" + friendProfileList[i].GetSocialNickname() + ", SocialPhotoUrl" + friendProfileList[i].GetSocialPhotoUrl());   
+							AbstractSingleton<Logger>.Instance.DE_LOG("RENRELIALoadFriends Idx=" + i + ", SocialId=" + socialID + ", SocialNickname=" + friendProfileList[i].GetSocialNickname() + ", SocialPhotoUrl" + friendProfileList[i].GetSocialPhotoUrl());   
 						}
                     }
                     
@@ -1696,7 +1696,7 @@ public class GamePlatform : MonoBehaviour
             }
             else
             {
-                AbstractSingleton<Logger>.Instance.NetLog("RENRELIALoadFriends Fail= " + result.ToString());
+                AbstractSingleton<Logger>.Instance.DE_LOG("RENRELIALoadFriends Fail= " + result.ToString());
 
                 if (_gp != null)
                 {
@@ -1718,7 +1718,7 @@ public class GamePlatform : MonoBehaviour
 
         public void onRENRELIAMemberNosReceive(Dictionary<string, long> memberNoMap, RENRELIAResult result)
         {
-            AbstractSingleton<Logger>.Instance.DebugLog("RENRELIAQueryRENRELIAMemberNos");
+            AbstractSingleton<Logger>.Instance.DE_LOG("RENRELIAQueryRENRELIAMemberNos");
             // The load is marked finished before checking the result, so a failed member-number
             // query still allows a later reload.
             _gp.SocialLoadFriendsEnd();
@@ -1732,7 +1732,7 @@ public class GamePlatform : MonoBehaviour
             }
             else
             {
-                AbstractSingleton<Logger>.Instance.NetLog("RENRELIAQueryRENRELIAMemberNos Fail= " + result.ToString());
+                AbstractSingleton<Logger>.Instance.DE_LOG("RENRELIAQueryRENRELIAMemberNos Fail= " + result.ToString());
             }
         }
 
@@ -1749,8 +1749,8 @@ public class GamePlatform : MonoBehaviour
 
         public void OnRequestItemDelivery(RENRELIAResult result, long transactionId, List<RENRELIAItemDelivery.RENRELIAItemInfo> itemInfoList, string receipt)
         {
-            AbstractSingleton<Logger>.Instance.DebugLog("RENRELIARequestItemDelivery");
-            AbstractSingleton<Logger>.Instance.DebugLog(result.ToString());
+            AbstractSingleton<Logger>.Instance.DE_LOG("RENRELIARequestItemDelivery");
+            AbstractSingleton<Logger>.Instance.DE_LOG(result.ToString());
 
             if (_gp != null)
             {
@@ -1765,7 +1765,7 @@ public class GamePlatform : MonoBehaviour
                 // nothing is waiting to be delivered.
                 if (itemInfoList.Count > 0)
                 {
-                    AbstractSingleton<Logger>.Instance.DebugLog("ItemCount = " + itemInfoList.Count + " TransactionId = " + transactionId + " receipt = " + receipt);
+                    AbstractSingleton<Logger>.Instance.DE_LOG("ItemCount = " + itemInfoList.Count + " TransactionId = " + transactionId + " receipt = " + receipt);
 
                     if (_gp != null)
                     {
@@ -1774,22 +1774,22 @@ public class GamePlatform : MonoBehaviour
                 }
                 else
                 {
-                    AbstractSingleton<Logger>.Instance.DebugLog("Not Exist Coupon");
+                    AbstractSingleton<Logger>.Instance.DE_LOG("Not Exist Coupon");
                 }
             }
             else
             {
-                AbstractSingleton<Logger>.Instance.ErrorLog("USER_INACTIVE: " + result + " code: " + result.GetCode());
+                AbstractSingleton<Logger>.Instance.LOG_ERROR("USER_INACTIVE: " + result + " code: " + result.GetCode());
             }
             result.Dispose();
-            AbstractSingleton<Logger>.Instance.DebugLog("RENRELIARequestItemDelivery end");
+            AbstractSingleton<Logger>.Instance.DE_LOG("RENRELIARequestItemDelivery end");
         }
 
     }
 
     public void LaunchGoogleMarket()
     {
-        AbstractSingleton<Logger>.Instance.DebugLog("LaunchGoogleMarket");
+        AbstractSingleton<Logger>.Instance.DE_LOG("LaunchGoogleMarket");
         if ((int)platform == (int)PlatformType.NHN)
         {
             RENRELIAUiUri uri = RENRELIAUiFactory.GetUiUri(Constants.HSPUIUri_NOTICE);
@@ -1799,7 +1799,7 @@ public class GamePlatform : MonoBehaviour
 
     public void LaunchGoogleMarketCafe()
     {
-        AbstractSingleton<Logger>.Instance.DebugLog("LaunchGoogleMarketCafe");
+        AbstractSingleton<Logger>.Instance.DE_LOG("LaunchGoogleMarketCafe");
         if (MainManager.Instance.couponActive)
         {
             // Korean users go to the configured Korean url when one is set. Otherwise the platform
@@ -1824,7 +1824,7 @@ public class GamePlatform : MonoBehaviour
 
     public void LinkToEvent()
     {
-        AbstractSingleton<Logger>.Instance.DebugLog("LinkToEvent");
+        AbstractSingleton<Logger>.Instance.DE_LOG("LinkToEvent");
         if ((int)platform == (int)PlatformType.NHN)
         {
             if (MainManager.Instance.couponActive)
@@ -1937,7 +1937,7 @@ public class GamePlatform : MonoBehaviour
         {
             if (result.IsSuccess())
             {
-                AbstractSingleton<Logger>.Instance.DebugLog("Load Profile IDList.Count : " + IDList.Count + ", result imageUrls.Count : " + imageUrls.Count);
+                AbstractSingleton<Logger>.Instance.DE_LOG("Load Profile IDList.Count : " + IDList.Count + ", result imageUrls.Count : " + imageUrls.Count);
 
                 for (int Idx = 0; Idx < IDList.Count; Idx++)
                 {
@@ -1945,7 +1945,7 @@ public class GamePlatform : MonoBehaviour
                     // sent, the trailing ids stay uncached and will be requested again next time.
                     if (imageUrls.Count > Idx)
                     {
-                        AbstractSingleton<Logger>.Instance.DebugLog("SocialIdOfFrnds ID: " + IDList[Idx] + ", url= " + imageUrls[Idx]);
+                        AbstractSingleton<Logger>.Instance.DE_LOG("SocialIdOfFrnds ID: " + IDList[Idx] + ", url= " + imageUrls[Idx]);
 
                         // The cache maps member number to the profile image url returned by the
                         // platform.
@@ -1960,7 +1960,7 @@ public class GamePlatform : MonoBehaviour
             }
             else
             {
-                AbstractSingleton<Logger>.Instance.ErrorLog("RENRELIARequestProile Fail= " + result);
+                AbstractSingleton<Logger>.Instance.LOG_ERROR("RENRELIARequestProile Fail= " + result);
             }
             result.Dispose();
 

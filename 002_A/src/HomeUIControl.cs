@@ -289,7 +289,7 @@ public class HomeUIControl : MonoBehaviour
             // banner. The string-named Start/Stop pair is needed for StopCoroutine to find it.
             StopCoroutine("DownloadPromotionImageInvoke");
             string url = ToastAnalyticsObject.GetPromotionImageUrl();
-            AbstractSingleton<Logger>.Instance.LogWarning("Promotion image url : " + url);
+            AbstractSingleton<Logger>.Instance.LOG_WARNING("Promotion image url : " + url);
             if (!string.IsNullOrEmpty(url))
             {
                 Coroutine coroutine = StartCoroutine("DownloadPromotionImageInvoke", url);
@@ -368,7 +368,7 @@ public class HomeUIControl : MonoBehaviour
 
     public void ToggleHUD(bool toggle)
     {
-        AbstractSingleton<Logger>.Instance.Log("ToggleHUD : " + toggle);
+        AbstractSingleton<Logger>.Instance.DE_LOG("ToggleHUD : " + toggle);
         if (toggle)
         {
             // On show, the panel alpha is restored before the tweens start; on hide, the alpha
@@ -685,7 +685,7 @@ public class HomeUIControl : MonoBehaviour
 
     public void ToggleMenuButton( MENU_BUTTON_TYPE menu_type, bool makeValid )
     {
-        AbstractSingleton<Logger>.Instance.Log("Class HomeUIControl Function MenuMakeValid " + menu_type + ", makevalid" + makeValid);
+        AbstractSingleton<Logger>.Instance.DE_LOG("Class HomeUIControl Function MenuMakeValid " + menu_type + ", makevalid" + makeValid);
 
         switch ( menu_type )
         {

@@ -152,14 +152,14 @@ public partial class InGameResultUIControl : MonoBehaviour {
 
     public void ShowSkillLearnedPopup()
     {
-        Logger.Instance.Log("DungeonCleared Scene");
+        Logger.Instance.DE_LOG("DungeonCleared Scene");
         // Only the first learned skill is named in the message; a null or empty list skips
         // straight to the fusion check.
         if (this.c8286b682026fd3d66777998f21da0c43 != null)
         {
             if (this.c8286b682026fd3d66777998f21da0c43.Count > 0)
             {
-                Logger.Instance.Log("DungeonCleared Scene" + this.c8286b682026fd3d66777998f21da0c43.Count);
+                Logger.Instance.DE_LOG("DungeonCleared Scene" + this.c8286b682026fd3d66777998f21da0c43.Count);
                 this.c8863188482cb6d26100af413821d94b3 = InGameResultUIControl.UIState.P_ONEPOPUPDISPLAY;
                 string skillName = GameDB.Instance.GetString(this.c8286b682026fd3d66777998f21da0c43[0].NameID);
                 MainManager.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(GameDB.Instance.GetString(5017), GameDB.Instance.GetString(5018) + skillName + ".", true, base.gameObject, delegate

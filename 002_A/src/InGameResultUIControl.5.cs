@@ -21,7 +21,7 @@ public partial class InGameResultUIControl : MonoBehaviour {
 		float duration = 0.25f;
 
 
-		AbstractSingleton<Logger>.Instance.Log("[InGameResultUIControl.PopupTransition] From : " + from + " / Y : " + fY );
+		AbstractSingleton<Logger>.Instance.DE_LOG("[InGameResultUIControl.PopupTransition] From : " + from + " / Y : " + fY );
 		
 		// The popup is placed at the start point before the tween plays, so it does not flash at
 		// its old spot for a frame.
@@ -216,7 +216,7 @@ public partial class InGameResultUIControl : MonoBehaviour {
 			return;
 		}
 	
-		AbstractSingleton<Logger>.Instance.Log("[InGameResultUIControl.TouchNextStage] _isUnusebleInput : " + c273fe075b9e49a31d9fcd004a6ac8a66 );
+		AbstractSingleton<Logger>.Instance.DE_LOG("[InGameResultUIControl.TouchNextStage] _isUnusebleInput : " + c273fe075b9e49a31d9fcd004a6ac8a66 );
 			
 		if( true == c273fe075b9e49a31d9fcd004a6ac8a66 ) 
 			return;		
@@ -238,7 +238,7 @@ public partial class InGameResultUIControl : MonoBehaviour {
 			
 			ShowStageReadyUI();
 			
-			AbstractSingleton<Logger>.Instance.Log("[InGameResultUIControl.TouchNextStage] enterMapName : " + enterMapName + " / gmaeMode : " +  MainManager.Instance.gameMode );
+			AbstractSingleton<Logger>.Instance.DE_LOG("[InGameResultUIControl.TouchNextStage] enterMapName : " + enterMapName + " / gmaeMode : " +  MainManager.Instance.gameMode );
 									
 			// Item guidance applies only up to MAX_STAGE_INDEX, and only on a first clear that has
 			// reward items.
@@ -313,12 +313,12 @@ public partial class InGameResultUIControl : MonoBehaviour {
 	/// </summary>		
 	IEnumerator InvenGuideInvoke()
 	{		
-		AbstractSingleton<Logger>.Instance.Log("[InGameResultUIControl.InvenGuideInvoke] ");
+		AbstractSingleton<Logger>.Instance.DE_LOG("[InGameResultUIControl.InvenGuideInvoke] ");
 		
 		// The loop starts one frame later, after the caller's current frame has finished.
 		yield return null;
 		
-		AbstractSingleton<Logger>.Instance.Log("[InGameResultUIControl.InvenGuideInvoke] Disable DuringMission !! ");
+		AbstractSingleton<Logger>.Instance.DE_LOG("[InGameResultUIControl.InvenGuideInvoke] Disable DuringMission !! ");
 		MainManager.Instance.DisableDuringMission();
 
 		Vector3 fromPos = new Vector3(0, -30f, 0f);
@@ -548,7 +548,7 @@ public partial class InGameResultUIControl : MonoBehaviour {
 	/// </summary>
 	private void GoToLab( bool result )
 	{
-		AbstractSingleton<Logger>.Instance.Log("[InGameResultUIControl.GoToLab] result : " + result );
+		AbstractSingleton<Logger>.Instance.DE_LOG("[InGameResultUIControl.GoToLab] result : " + result );
 		
 		// The lab map loads only when the result is true. False does nothing.
 		if( true == result )

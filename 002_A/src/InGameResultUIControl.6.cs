@@ -103,7 +103,7 @@ public partial class InGameResultUIControl : MonoBehaviour {
 	{
 		if ( !cd52a43ff87652405e22f4e9a2d57d46f) return;
 
-		AbstractSingleton<Logger>.Instance.ErrorLog("Test!!");
+		AbstractSingleton<Logger>.Instance.LOG_ERROR("Test!!");
 		c273fe075b9e49a31d9fcd004a6ac8a66 = false;
 		if(null != ca2ed02dd376799c86bebec6b918c9016)
 		{

@@ -99,7 +99,7 @@ public partial class InGameResultUIControl : MonoBehaviour
 		// This is the same span formula as the fusion bar, over 0.5 instead of 0.8. The bar climbs
 		// from currPartner's state to prevPartner's.
 		float addLevelTick = (prevPartner.level - currPartner.level + oldPartnerGauge - currPartnerGauge)/0.5f;
-		AbstractSingleton<Logger>.Instance.Log("addLevelTick : " + (prevPartner.level-currPartner.level) + "," + oldPartnerGauge + "," + currPartnerGauge );
+		AbstractSingleton<Logger>.Instance.DE_LOG("addLevelTick : " + (prevPartner.level-currPartner.level) + "," + oldPartnerGauge + "," + currPartnerGauge );
 		float partnerBarValue = currPartnerGauge;
 		spritePartnerBar.fillAmount = partnerBarValue;
 		

@@ -27,7 +27,7 @@ public partial class InGameResultUIControl : MonoBehaviour
         // Total distance in bar widths (whole levels plus the partial change) divided by the tick
         // length, used as the fill added per tick.
         float interval = (((float)m_afterLevel - m_beforeLevel) + afterRate - beforRate) / CONSTANTS.GUILD_SCORE_RESULT_EXP_BAR_MOVE_FPS;
-        AbstractSingleton<Logger>.Instance.Log(
+        AbstractSingleton<Logger>.Instance.DE_LOG(
             "레벨/비율 " + m_afterLevel + ", " + m_beforeLevel + ", " + afterRate + ", " + beforRate + ", " + interval + " exp " + m_afterExp);
 
         float chagedRate = beforRate;
@@ -113,7 +113,7 @@ public partial class InGameResultUIControl : MonoBehaviour
         bool isShowArrow
         )
     {
-        AbstractSingleton<Logger>.Instance.Log(
+        AbstractSingleton<Logger>.Instance.DE_LOG(
             "start " + nowValue + " end " + targetValue + " comma " + isComma.ToString());
 
         int diff = targetValue - nowValue;

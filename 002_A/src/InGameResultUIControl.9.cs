@@ -62,7 +62,7 @@ public partial class InGameResultUIControl : MonoBehaviour
 
 	}
     IEnumerator DEMO2(){
-        AbstractSingleton<Logger>.Instance.ShowLog("Render " + nGetStar);
+        AbstractSingleton<Logger>.Instance.DE_LOG("Render " + nGetStar);
         int i0 = nGetStar;
 
         var stars = new UnityEngine.GameObject[CONSTANTS.STAR_MAX];

@@ -102,7 +102,7 @@ public class InGameSkillManager : UnityEngine.MonoBehaviour {
     /// first, so calling it again does not leave duplicates.
     /// </summary>
     public void Initialize() {
-        AbstractSingleton<Logger>.Instance.Log("InGameSkillManager::Initialize");
+        AbstractSingleton<Logger>.Instance.DE_LOG("InGameSkillManager::Initialize");
         foreach (UnityEngine.GameObject button in buttons)
             UnityEngine.Object.Destroy(button);
         foreach (UnityEngine.GameObject button in partnerButtons)
@@ -149,7 +149,7 @@ public class InGameSkillManager : UnityEngine.MonoBehaviour {
             }
         }
         if (Logger.ENABLE_LOG) {
-            AbstractSingleton<Logger>.Instance.Log("InGameSkillManager::Initialize - Position Count = " + buttonPositions.Count + " SkillPositionCount = " + partnerButtons.Count + " ItemPositionCount = " + buttons.Count);
+            AbstractSingleton<Logger>.Instance.DE_LOG("InGameSkillManager::Initialize - Position Count = " + buttonPositions.Count + " SkillPositionCount = " + partnerButtons.Count + " ItemPositionCount = " + buttons.Count);
         }
         // The two fixed slot buttons below take positions 2 and 3. On a special stage buttons
         // holds only two entries, so ShowSkillButton logs these positions and skips them.
@@ -352,7 +352,7 @@ public class InGameSkillManager : UnityEngine.MonoBehaviour {
             positionIndex = 1;
         }
         if (positionIndex >= buttons.Count) {
-            AbstractSingleton<Logger>.Instance.Log("InGameSkillManager::ShowSkillButton - Invalid PositionIndex Total = " + buttons.Count + " Target = " + positionIndex);
+            AbstractSingleton<Logger>.Instance.DE_LOG("InGameSkillManager::ShowSkillButton - Invalid PositionIndex Total = " + buttons.Count + " Target = " + positionIndex);
             return;
         }
         actionButtonIndices[actionIndex] = positionIndex;
@@ -377,7 +377,7 @@ public class InGameSkillManager : UnityEngine.MonoBehaviour {
             frameName = "gui_ingame_btn_skill_frame1";
         }
         if (positionIndex >= buttons.Count) {
-            AbstractSingleton<Logger>.Instance.Log("InGameSkillManager::ShowSkillButton - Invalid PositionIndex Total = " + buttons.Count + " Target = " + positionIndex);
+            AbstractSingleton<Logger>.Instance.DE_LOG("InGameSkillManager::ShowSkillButton - Invalid PositionIndex Total = " + buttons.Count + " Target = " + positionIndex);
             return;
         }
         actionButtonIndices[actionIndex] = positionIndex;

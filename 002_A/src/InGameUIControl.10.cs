@@ -210,7 +210,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 		}
 		else
 		{
-			AbstractSingleton<Logger>.Instance.debugLog("target invalid." + scaleTarget);
+			AbstractSingleton<Logger>.Instance.DE_LOG("target invalid." + scaleTarget);
 			return;
 		}
 
@@ -246,7 +246,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 		}
 		else
 		{
-			AbstractSingleton<Logger>.Instance.debugLog("target invalid." + target);
+			AbstractSingleton<Logger>.Instance.DE_LOG("target invalid." + target);
 			return;
 		}
 
@@ -409,7 +409,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 		}
 		else
 		{
-			AbstractSingleton<Logger>.Instance.debugLog("ready caution ui is null");
+			AbstractSingleton<Logger>.Instance.DE_LOG("ready caution ui is null");
 		}
 	}
 

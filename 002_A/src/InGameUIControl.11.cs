@@ -24,7 +24,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 		}
 		if (isTutorial)
 		{
-			AbstractSingleton<Logger>.Instance.Log("View tutorial ui " + isRecording);
+			AbstractSingleton<Logger>.Instance.DE_LOG("View tutorial ui " + isRecording);
 			this.ShowTutorialCountDownMatchScene(true, isRecording);
 		}
 		else
@@ -68,7 +68,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 	public void NetworkRetry(bool isIntro)
 	{
 		UpsightControl.SendStageRetry(this.cc65088133ed4b2a85ec60f38e3984f1d.mapID);
-		AbstractSingleton<Logger>.Instance.Log("NetworkRetry");
+		AbstractSingleton<Logger>.Instance.DE_LOG("NetworkRetry");
 		if (!isIntro)
 		{
 			this.cc65088133ed4b2a85ec60f38e3984f1d.ContinuePopupResult(false);
@@ -83,7 +83,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 	private void FinishedAndReplay(object data)
 	{
 		int index = (int)data;
-		AbstractSingleton<Logger>.Instance.Log("FinishedAndReplay " + index);
+		AbstractSingleton<Logger>.Instance.DE_LOG("FinishedAndReplay " + index);
 		AbstractSingleton<MainManager>.Instance.EnterStage(AbstractSingleton<MainManager>.Instance.gameMode);
 	}
 
@@ -106,7 +106,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 
 	public void TouchReplayButton(GameObject sender)
 	{
-		AbstractSingleton<Logger>.Instance.Log("TouchReplayButton");
+		AbstractSingleton<Logger>.Instance.DE_LOG("TouchReplayButton");
 		if (this.c273fe075b9e49a31d9fcd004a6ac8a66)
 		{
 			return;
@@ -135,7 +135,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 		// PerRevival reports the current revival count and, through flag, whether this revival is
 		// free; the count also selects the shop item priced below.
 		int num = this.cc65088133ed4b2a85ec60f38e3984f1d.PerRevival(out flag);
-		AbstractSingleton<Logger>.Instance.Log(string.Concat(new object[]
+		AbstractSingleton<Logger>.Instance.DE_LOG(string.Concat(new object[]
 		{
 			"Current revival count : ",
 			num,
@@ -151,7 +151,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 		// An ID of 0 means no shop entry exists for this revival count, so the revival is aborted.
 		if (sshopData.ID == 0)
 		{
-			AbstractSingleton<Logger>.Instance.ErrorLog("Revival item is not found :: " + num);
+			AbstractSingleton<Logger>.Instance.LOG_ERROR("Revival item is not found :: " + num);
 			return;
 		}
 		Currency priceType = (Currency)sshopData.PriceType;

@@ -81,10 +81,10 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 		if( null == this.cc65088133ed4b2a85ec60f38e3984f1d )						return;
 		if( false == this.cc65088133ed4b2a85ec60f38e3984f1d.IsInitializeEnd() )	return;
 
-        AbstractSingleton<Logger>.Instance.Log( "ReceiveChat=====>:" );
+        AbstractSingleton<Logger>.Instance.DE_LOG( "ReceiveChat=====>:" );
 		ChatMessageCommand.ChatMessageCommandResult receiveData = (ChatMessageCommand.ChatMessageCommandResult)data;
 
-		AbstractSingleton<Logger>.Instance.Log(
+		AbstractSingleton<Logger>.Instance.DE_LOG(
 				"ReceiveChat=====>:" + receiveData.type + "; \ndata.msg=" + receiveData.msg );
 
 		// While the full chat window is open it takes every message, so no one-line popup is shown

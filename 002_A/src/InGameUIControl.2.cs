@@ -5,7 +5,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
     // 初期化
     public void Init() {
         // 開始ログ
-        Logger.Instance.AddLog("InGameUIControl.Init:" + "");
+        Logger.Instance.DE_LOG("InGameUIControl.Init:" + "");
 
         // ステージオブジェクトを取得する
         stageObject = StageObject.GetGlobalInstance();

@@ -20,7 +20,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 		// shop data.
 		int price = cc65088133ed4b2a85ec60f38e3984f1d.CalculateRevivalPrice(out targeting);
 		
-		AbstractSingleton<Logger>.Instance.Log("==============================reset revival cost, revivalcost : " + price + " targeting : " + targeting);
+		AbstractSingleton<Logger>.Instance.DE_LOG("==============================reset revival cost, revivalcost : " + price + " targeting : " + targeting);
 		
 		string priceValue = string.Empty;
 		
@@ -172,7 +172,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 	
 	public void SetShowDebugMenu( bool isShow )
 	{
-		AbstractSingleton<Logger>.Instance.Log(" 여기까지 들어오나 : " +isShow);
+		AbstractSingleton<Logger>.Instance.DE_LOG(" 여기까지 들어오나 : " +isShow);
 	}
 	
 	public void ShowResult( bool show )
@@ -450,7 +450,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 		// value.
 		AbstractSingleton<Preference>.Instance.AutoPlayOn(c190126772efd92b1141d87b9c97ebeec == true);
 		
-		AbstractSingleton<Logger>.Instance.Log("isAutoPlay " + (c190126772efd92b1141d87b9c97ebeec == true));
+		AbstractSingleton<Logger>.Instance.DE_LOG("isAutoPlay " + (c190126772efd92b1141d87b9c97ebeec == true));
 		
 		SetAutoPlay( c190126772efd92b1141d87b9c97ebeec == true );
     }

@@ -44,7 +44,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
     }
 
     public void TouchResultRetry(GameObject sender) {
-        Logger.Instance.LogWarning("OnClick in Final UI: " + sender.name);
+        Logger.Instance.LOG_WARNING("OnClick in Final UI: " + sender.name);
         MainManager.Instance.EnterStage(MainManager.Instance.gameMode);
     }
 
@@ -94,7 +94,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
     }
 
     public void TouchResultOK(GameObject sender) {
-        Logger.Instance.LogWarning("OnClick in Final UI: " + sender.name);
+        Logger.Instance.LOG_WARNING("OnClick in Final UI: " + sender.name);
         MainManager.Instance.ResolveFinalSuccess();
     }
 
@@ -347,7 +347,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 
     public void ShowMessageBox(string text)
     {
-        Logger.Instance.LogWarning("[Touch] ShowMessageBox : " + text);
+        Logger.Instance.LOG_WARNING("[Touch] ShowMessageBox : " + text);
         callbackMsg.text = text;
         callbackMsgBox.SetActive(true);
         // Reset before Play replays the slide-in on every message, even while the box is already
@@ -357,13 +357,13 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
     }
 
     public void TouchExit(GameObject sender) {
-        Logger.Instance.LogWarning("OnClick in Final UI: " + sender.name);
+        Logger.Instance.LOG_WARNING("OnClick in Final UI: " + sender.name);
         MainManager.Instance.ResolveFinalSuccess();
     }
 
     public void TouchHelp(GameObject sender)
     {
-        Logger.Instance.LogWarning("[Touch] Help me! Popup touched : " + sender.name);
+        Logger.Instance.LOG_WARNING("[Touch] Help me! Popup touched : " + sender.name);
         MainManager.Instance.GetMyPlayer().GetComponent<PlayerLogic>().ShoutHelpMe();
     }
 

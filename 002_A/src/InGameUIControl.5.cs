@@ -270,7 +270,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 
         if(Logger.ENABLE_LOG)
         {
-            AbstractSingleton<Logger>.Instance.Log("OnSkill ActionIndex  : " + actionIndex);
+            AbstractSingleton<Logger>.Instance.DE_LOG("OnSkill ActionIndex  : " + actionIndex);
         }
 
         cc65088133ed4b2a85ec60f38e3984f1d.GetMyPlayer().PressSkillButton(actionIndex, btnData.pressed);
@@ -279,7 +279,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
     public void OnPartnerSkill(System.Object data)
     {
         InGameSkillManager.PartnerSkillBtn partnerSkillBtn = (InGameSkillManager.PartnerSkillBtn)data;
-        AbstractSingleton<Logger>.Instance.Log("OnPartnerSkill ActionIndex  : " + partnerSkillBtn.actionIndex.ToString() + "partnerSkillBtn.logic : " + partnerSkillBtn.logic);
+        AbstractSingleton<Logger>.Instance.DE_LOG("OnPartnerSkill ActionIndex  : " + partnerSkillBtn.actionIndex.ToString() + "partnerSkillBtn.logic : " + partnerSkillBtn.logic);
 
         if (partnerSkillBtn.logic != null)
         {

@@ -247,7 +247,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 			}
 		}
 		
-		AbstractSingleton<Logger>.Instance.WriteLog("lastLv: " + c402def661fa5ea0d61a6c92fdcec56d4 + " - lastExp: " + c16c4cfccdb20373f817629967f51f9af + " - lastDoctorLv: " + cfc51095e794067d48a4d70f56893fe64);
+		AbstractSingleton<Logger>.Instance.DE_LOG("lastLv: " + c402def661fa5ea0d61a6c92fdcec56d4 + " - lastExp: " + c16c4cfccdb20373f817629967f51f9af + " - lastDoctorLv: " + cfc51095e794067d48a4d70f56893fe64);
 		
 		// The achievement callback is registered before SendStageFinish, so rewards sent in reply
 		// are not missed.
@@ -287,7 +287,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 	}
 	//天魔王
 	public void ShowDungeonUnlimitedResultGUI(object data){
-		AbstractSingleton<Logger>.Instance.WriteLog("InGameUIControl::ShowDungeonUnlimitedResultGUI");
+		AbstractSingleton<Logger>.Instance.DE_LOG("InGameUIControl::ShowDungeonUnlimitedResultGUI");
 		ShowResult(true);
 		GameObject uiObj = c215b1f09b19459e0a9adafbd9624095a[(int)Objects.RESULT];
 		uiObj.GetComponent<InGameResultUIControl>().SetDungeonUnlimitedResultData(data);
@@ -303,7 +303,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 	}
 	
 	public void ShowResultGUI(StageFinishResult result) {
-		AbstractSingleton<Logger>.Instance.WriteLog("InGameUIControl...ShowResultGUI");
+		AbstractSingleton<Logger>.Instance.DE_LOG("InGameUIControl...ShowResultGUI");
 
 		// The result is kept even when display is not ready yet. ResultReceived reports it, and
 		// showing it can wait.
@@ -319,7 +319,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 		ShowResult(true);
 		GameObject uiObj = c215b1f09b19459e0a9adafbd9624095a[(int)Objects.RESULT];
 		PlayerLogic pLogic = player.GetComponent<PlayerLogic>();
-		AbstractSingleton<Logger>.Instance.WriteLog("_player.GetPlayerCardGetExpPercent()..." + pLogic.GetPlayerCardGetExpPercent());
+		AbstractSingleton<Logger>.Instance.DE_LOG("_player.GetPlayerCardGetExpPercent()..." + pLogic.GetPlayerCardGetExpPercent());
 		Player myself = Network.Instance.GetMyInfo();
 		int fromLv = myself.level;
 		int fromExp = myself.exp;

@@ -46,7 +46,7 @@ public partial class InGameUIControl : AbstractGlobalInstance< InGameUIControl >
 		rightRay.Sort( RaySt.Comparison );
 		if(rightRay.Count > 0 )
 		{
-			AbstractSingleton< Logger >.Instance.Log( "Debug" + rightRay[0].target.x + " ~ " + rightRay[0].target.y );
+			AbstractSingleton< Logger >.Instance.DE_LOG( "Debug" + rightRay[0].target.x + " ~ " + rightRay[0].target.y );
 			// Aims at the middle of the run, e.g. a run from 40 to 100 gives 70 degrees.
 			float angle = ( rightRay[0].target.x + rightRay[0].target.y) * 0.5f;
 			Vector3 targetPos = center + Quaternion.AngleAxis( angle, Vector3.up ) * Vector3.forward * radius;
@@ -56,7 +56,7 @@ public partial class InGameUIControl : AbstractGlobalInstance< InGameUIControl >
 		// Reached only when no ray was clear, so every entry is a NavMesh hit and the first after
 		// sorting is returned.
 		rayToPoint.Sort( RaySt.Comparison );
-		AbstractSingleton< Logger >.Instance.Log( "Debug" + rayToPoint[0].target + " " + rayToPoint[0].distance );
+		AbstractSingleton< Logger >.Instance.DE_LOG( "Debug" + rayToPoint[0].target + " " + rayToPoint[0].distance );
 
 		return rayToPoint[0].target;
 	}
@@ -119,14 +119,14 @@ public partial class InGameUIControl : AbstractGlobalInstance< InGameUIControl >
 				GameObject gObj = AbstractSingleton<ResourceManager>.Instance.LoadResource(CONSTANTS.PREFAB_PROP_ICON, typeof(GameObject)) as GameObject;
 				if(gObj == null)
 				{
-					AbstractSingleton<Logger>.Instance.LogError("No existed Prefab : " + type);
+					AbstractSingleton<Logger>.Instance.LOG_ERROR("No existed Prefab : " + type);
 					return;
 				}
 				
 				propUnit = Instantiate(gObj, Vector3.zero, Quaternion.identity) as GameObject;
 				if(propUnit == null)
 				{
-					AbstractSingleton<Logger>.Instance.LogError("instance error and cannot create. : " + type);
+					AbstractSingleton<Logger>.Instance.LOG_ERROR("instance error and cannot create. : " + type);
 					return;
 				}
 				
@@ -176,7 +176,7 @@ public partial class InGameUIControl : AbstractGlobalInstance< InGameUIControl >
 		}
 		catch( System.Exception e )
 		{
-			AbstractSingleton< Logger >.Instance.LogError( "HasException Add : " + type + ", singleLayer = " + singleLayer + " : " + e.ToString() );
+			AbstractSingleton< Logger >.Instance.LOG_ERROR( "HasException Add : " + type + ", singleLayer = " + singleLayer + " : " + e.ToString() );
 		}
 	}
 
@@ -185,14 +185,14 @@ public partial class InGameUIControl : AbstractGlobalInstance< InGameUIControl >
 		GameObject propUnit;
 		if(!c45b5d07d0a5eae0641a2cf0e5ae6d80b.TryGetValue( type, out propUnit))
 		{
-			AbstractSingleton< Logger >.Instance.Log( "Existed Prop Remove : " + type );
+			AbstractSingleton< Logger >.Instance.DE_LOG( "Existed Prop Remove : " + type );
 			return;
 		}
 
 		// Stops here so the count never goes below zero; the icon stays even at zero.
 		if(cb911f90db204ff51ab91891e69f60514[type] <= 0)
 		{
-			AbstractSingleton< Logger >.Instance.Log( "Remove None Exist : " + type );
+			AbstractSingleton< Logger >.Instance.DE_LOG( "Remove None Exist : " + type );
 			return;
 		}
 

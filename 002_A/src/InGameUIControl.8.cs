@@ -212,7 +212,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 		RefreshBuffIconPositions();
 	}
 	public void RefreshBuffIconPositions() {
-		AbstractSingleton<Logger>.Instance.info("RefreshBuffIconPositions " + c64e5ef6a99eed4c041542e36a3ab27d3.Count);
+		AbstractSingleton<Logger>.Instance.DE_LOG("RefreshBuffIconPositions " + c64e5ef6a99eed4c041542e36a3ab27d3.Count);
 		// Slots follow list order, with each slot DEFAULT.CROSSPROMO_GRID_TO_GRID apart along x.
 		for(int i = 0; i < c64e5ef6a99eed4c041542e36a3ab27d3.Count; i += 1) {
 			c64e5ef6a99eed4c041542e36a3ab27d3[i].transform.localPosition = new Vector3(DEFAULT.CROSSPROMO_GRID_TO_GRID * i, 0.0f, 0.0f);

@@ -21,7 +21,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 			// The modulo strips the ground multiple from mapID, so only the per-ground stage id is
 			// logged.
 			int dbid = cc65088133ed4b2a85ec60f38e3984f1d.mapID % StageHelper.MULTIPLE_GROUND;
-			AbstractSingleton<Logger>.Instance.ShowLogMessage( "mainMissionType: " + stageType +
+			AbstractSingleton<Logger>.Instance.DE_LOG( "mainMissionType: " + stageType +
 															  ", stageID:" + dbid );
 			
 			string[] tbl_mission = AbstractSingleton<GameDB>.Instance.GetMissionData( cc65088133ed4b2a85ec60f38e3984f1d.mapID );

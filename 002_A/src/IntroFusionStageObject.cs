@@ -400,7 +400,7 @@ public class IntroFusionStageObject : ScenarioStage
         // The unboxing cast requires d to be a boxed int. Any other type, including null, throws
         // InvalidCastException.
         fusionResult = (int)d;
-        Logger.Instance.Clog("fusion result : " + fusionResult);
+        Logger.Instance.DE_LOG("fusion result : " + fusionResult);
     }
 
     private IEnumerator DisappearNPC(int networkID)

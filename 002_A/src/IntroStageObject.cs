@@ -408,7 +408,7 @@ public class IntroStageObject : ScenarioStage {
             if(player.GetLogicState() != AbstractLogic.LogicState.Attack
             && player.GetLogicState() != AbstractLogic.LogicState.Damage)
             {
-                AbstractSingleton<Logger>.Instance.Log("IntroSceneJackMoving state:" + player.GetLogicState() + " position:" + player.transform.position);
+                AbstractSingleton<Logger>.Instance.DE_LOG("IntroSceneJackMoving state:" + player.GetLogicState() + " position:" + player.transform.position);
 
                 player.transform.position = movePosition;
                 player.Attack();

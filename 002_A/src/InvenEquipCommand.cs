@@ -16,7 +16,7 @@ public class InvenEquipCommand : Command
             byte slot1 = _data.ReadByte();
             byte slot2 = _data.ReadByte();
 
-            Logger.Log(Logger.GOLD + "from " + slot1 + " to " + slot2);
+            Logger.Instance.DE_LOG(Logger.GOLD + "from " + slot1 + " to " + slot2);
             Player me = Network.Instance.GetMyInfo();
 
             // Items are keyed by slot; if two items share a slot, only the last one read is kept.

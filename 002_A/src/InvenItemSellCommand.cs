@@ -38,11 +38,11 @@ public class InvenItemSellCommand : Command
                     }
                     else if (i.count < 0)
                     {
-                        Logger.LogError("slot=" + slot + " id=" + i.itemid + " v=" + v);
+                        Logger.Instance.LOG_ERROR("slot=" + slot + " id=" + i.itemid + " v=" + v);
                     }
                 }
                 else
-                    Logger.LogError("Error slot=" + slot + " v=" + v);
+                    Logger.Instance.LOG_ERROR("Error slot=" + slot + " v=" + v);
             }
 
             int PEB = _data.ReadInt();

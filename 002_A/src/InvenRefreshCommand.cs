@@ -44,7 +44,7 @@ public class InvenRefreshCommand : Command
             GameDB.Items itemData;
             if (AbstractSingleton<GameDB>.Instance.GetItem(item.itemid, out itemData) == false)
             {
-                AbstractSingleton<Logger>.Instance.Error("Item Not Found id : " + item.itemid);
+                AbstractSingleton<Logger>.Instance.LOG_ERROR("Item Not Found id : " + item.itemid);
                 // On a lookup miss the item is reset to an empty care item with zero count and
                 // rank, and the caller gets false.
                 item.itemid = (int)ITEM.CARE_ITEM;
@@ -81,7 +81,7 @@ public class InvenRefreshCommand : Command
                 CommonItem item = new CommonItem();
                 InvenRefreshCommand.GetItemBySlot(_data, item, b);
                 listItems.Add(item);
-                AbstractSingleton<Logger>.Instance.Trace("Slot " + b + "item.itemid : " + item.itemid +
+                AbstractSingleton<Logger>.Instance.DE_LOG("Slot " + b + "item.itemid : " + item.itemid +
                     "  part_option 1 :" + item.part_option1_id[0] +
                     "  part_option 2 :" + item.part_option2_id[0] +
                     "  part_option 3 :" + item.part_option3_id[0] +

@@ -24,7 +24,7 @@ public class InvenWeaponPartsCommand : Command
             byte src_slot = _data.ReadByte();
             byte dest_slot = _data.ReadByte();
 
-            AbstractSingleton<Logger>.Instance.Trace("InvenWeaponPartsCommand.Received src_slot " + src_slot + " dest_slot " + dest_slot);
+            AbstractSingleton<Logger>.Instance.DE_LOG("InvenWeaponPartsCommand.Received src_slot " + src_slot + " dest_slot " + dest_slot);
 
             Player myplayer = Network.Instance.GetMyInfo();
             CommonItem src_item = null;
@@ -61,11 +61,11 @@ public class InvenWeaponPartsCommand : Command
                     src_item.part_option2_id[i] = _data.ReadShort();
                     src_item.part_option3_id[i] = _data.ReadShort();
 
-                    AbstractSingleton<Logger>.Instance.Trace("      part " + i + " part_id " + src_item.part_id[i]);
+                    AbstractSingleton<Logger>.Instance.DE_LOG("      part " + i + " part_id " + src_item.part_id[i]);
                 }
             }
             else
-                AbstractSingleton<Logger>.Instance.Error("Cannot find src_slot item from my item list " + src_slot);
+                AbstractSingleton<Logger>.Instance.LOG_ERROR("Cannot find src_slot item from my item list " + src_slot);
 
             // 정상적으로 받았을 경우 아이템 리스트 갱신
             if (dest_item != null)
@@ -84,7 +84,7 @@ public class InvenWeaponPartsCommand : Command
         else
         {
             if (result != 0)
-                AbstractSingleton<Logger>.Instance.Error("InvenWeaponPartsCommand.Received result " + result);
+                AbstractSingleton<Logger>.Instance.LOG_ERROR("InvenWeaponPartsCommand.Received result " + result);
             // Every failure result goes to the shared network error display.
             bool qwe = Network.ShowNetworkErrorMessage(result, true);
         }

@@ -44,7 +44,7 @@ public class InventoryItemLine : MonoBehaviour {
 		items[index].GetComponent<InventoryItemSlot>().SetData(item, isNewItem, isAddSlot, isBlankSlot);
 	}
 	public void TouchItem(GameObject sender){
-		AbstractSingleton<Logger>.Instance.SystemLog("Touch item :" + sender.name);
+		AbstractSingleton<Logger>.Instance.DE_LOG("Touch item :" + sender.name);
 		itemListManager.TouchItem(sender);
 	}
 

@@ -369,7 +369,7 @@ public class InventoryPopupSkillInfoUI : MonoBehaviour {
 		CallbackHandler callback = new CallbackHandler(gameObject, "RefreshSkillData", true);
 		Network.Instance.SendSkillUpgrade( (UInt16)SelectedSkillData.ID, callback);
 		// 임시로 로그메세지.
-		AbstractSingleton<Logger>.Instance.AddLogMessageBox( "TouchLevelUP" );
+		AbstractSingleton<Logger>.Instance.DE_LOG( "TouchLevelUP" );
 		AbstractSingleton<Sound>.Instance.PlayEffectSound(null, CONSTANTS.SOUND_SKILL_LEVEL_UP, 1.0f, 1.0f);
 	}
 

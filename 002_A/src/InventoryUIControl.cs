@@ -797,7 +797,7 @@ public class InventoryUIControl : AbstractGlobalInstance<InventoryUIControl>
                 }     
                 else
                 {
-                    AbstractSingleton<Logger>.Instance.DebugLog("NOT exist item in itemtable is uid is : " + item.itemid);
+                    AbstractSingleton<Logger>.Instance.DE_LOG("NOT exist item in itemtable is uid is : " + item.itemid);
                 }
             }
         }
@@ -1379,7 +1379,7 @@ public class InventoryUIControl : AbstractGlobalInstance<InventoryUIControl>
 		}
         else
         {
-            AbstractSingleton<Logger>.Instance.Log("Inventory Close event NONE");
+            AbstractSingleton<Logger>.Instance.DE_LOG("Inventory Close event NONE");
         }
 
         return base.OnCloseButtonEventHandler();

@@ -59,11 +59,11 @@ public class ItemEnchantCommand : Command
                 CommonItem item;
                 if (map.TryGetValue(remain, out item))
                 {
-                    AbstractSingleton<Logger>.Instance.Trace("ItemEnchantCommand " + _data.Protocol + " remain " + remain + " itemid " + item.itemid);
+                    AbstractSingleton<Logger>.Instance.DE_LOG("ItemEnchantCommand " + _data.Protocol + " remain " + remain + " itemid " + item.itemid);
                     item.ParsePartOption1();
                 }
                 else
-                    AbstractSingleton<Logger>.Instance.Error("ItemEnchantCommand cannot find slot " + remain);
+                    AbstractSingleton<Logger>.Instance.LOG_ERROR("ItemEnchantCommand cannot find slot " + remain);
             }
 
             // These fields follow the remain list, so that list must be read to its terminator
@@ -76,7 +76,7 @@ public class ItemEnchantCommand : Command
             // Rank and exp are absolute values from the server, not increments.
             enchantItem.rank = rank;
             enchantItem.exp = exp;
-            AbstractSingleton<Logger>.Instance.Trace("ItemEnchantCommand " + _data.Protocol + " money " + money + " peb " + peb + " rank " + rank);
+            AbstractSingleton<Logger>.Instance.DE_LOG("ItemEnchantCommand " + _data.Protocol + " money " + money + " peb " + peb + " rank " + rank);
             // Sets the currency to the server total rather than subtracting the cost locally.
             Network.Instance.SetPlayerPEB(peb);
             Network.Instance.UpdatePlayerItems(enchantItem);
@@ -89,11 +89,11 @@ public class ItemEnchantCommand : Command
 
         if (result == 0)
         {
-            AbstractSingleton<Logger>.Instance.Trace(_data.Protocol + " result " + result);
+            AbstractSingleton<Logger>.Instance.DE_LOG(_data.Protocol + " result " + result);
         }
         else
         {
-            AbstractSingleton<Logger>.Instance.Trace(_data.Protocol + " result " + result);
+            AbstractSingleton<Logger>.Instance.DE_LOG(_data.Protocol + " result " + result);
 
             // Uses a generic message unless the code maps to a specific string. The raw code is
             // appended so the exact failure can still be told apart.

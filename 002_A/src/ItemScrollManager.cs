@@ -190,7 +190,7 @@ public class ItemScrollManager : MonoBehaviour {
 			NoUsedItemList.RemoveAt(NGUIConst.NULL_ITEM);
 			return cell;
 		} else {
-			AbstractSingleton<Logger>.Instance.Assert("ItemScrollView can't get a new item.");
+			AbstractSingleton<Logger>.Instance.LOG_ERROR("ItemScrollView can't get a new item.");
 		}
 		return null;
 	}

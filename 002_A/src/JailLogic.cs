@@ -134,7 +134,7 @@ public partial class JailLogic : AbstractLogic {
 		}
 
 		if (isForDoctor) {
-			Logger.Instance.Log ("IS FOR PLASMA DOCTOR");
+			Logger.Instance.DE_LOG ("IS FOR PLASMA DOCTOR");
 			GameDB.Plasma_Doctor plasmaDoctor = new GameDB.Plasma_Doctor ();
 			bool canInstall = true;
 			// 현재 맵
@@ -154,7 +154,7 @@ public partial class JailLogic : AbstractLogic {
 							GameDB.Plasma_Doctor info;
 							// 장착하고 있는 같은 위치의 부활의사가 있으면 이 감옥에 부활의사를 장비하지 않는다
 							if (GameDB.Instance.GetPlasmaDoctorData (doctor_id, out info) && info.Position == plasmaDoctor.Position) {
-								Logger.Instance.Log ("DON'T INSTALL - THIS JAIL HAS ALREADY HAVE DOCTOR." + doctor_id);
+								Logger.Instance.DE_LOG ("DON'T INSTALL - THIS JAIL HAS ALREADY HAVE DOCTOR." + doctor_id);
 								canInstall = false;
 								break;
 							}
@@ -167,7 +167,7 @@ public partial class JailLogic : AbstractLogic {
 				canInstall = false;
 			}
 
-			Logger.Instance.Log ("CAN INSTALL DOCTOR = " + canInstall);
+			Logger.Instance.DE_LOG ("CAN INSTALL DOCTOR = " + canInstall);
 			if (canInstall == false) {
 				gameObject.SetActive (false);
 			} else if (prisonerList != null && prisonerList.Length > 0 && plasmaDoctor.DoctorDescID != 0) {
@@ -348,11 +348,11 @@ public partial class JailLogic : AbstractLogic {
 		// Doctor jails are set up locally in Awake from map data, so network type info is ignored
 		// for them.
 		if (isForDoctor) {
-			Logger.Instance.LogWarning("THIS JAIL IS FOR DOCTOR. DON'T APPLY >>> NAME : " + name + " " + jailInfo.jailType + " " + jailInfo.jailValue);
+			Logger.Instance.LOG_WARNING("THIS JAIL IS FOR DOCTOR. DON'T APPLY >>> NAME : " + name + " " + jailInfo.jailType + " " + jailInfo.jailValue);
 			return;
 		}
 
-		Logger.Instance.Log("JAIL TYPE CHANGED >>> NAME : " + name + " " + jailInfo.jailType + " " + jailInfo.jailValue);
+		Logger.Instance.DE_LOG("JAIL TYPE CHANGED >>> NAME : " + name + " " + jailInfo.jailType + " " + jailInfo.jailValue);
 
 		// 죄수가 있는 감옥
 		if (jailInfo.jailType == (int)JailType.FOR_PARTNER) {
@@ -444,11 +444,11 @@ public partial class JailLogic : AbstractLogic {
 	public void SetPrisoner (GameObject newPrisoner) {
 		// 죄수가 없으면 바꿀 수 없습니다.
 		if (prisonerList == null || prisonerList.Length == 0) {
-			Logger.Instance.Log("THIS JAIL DOES NOT HAVE PRISONER YET >>> " + name);
+			Logger.Instance.DE_LOG("THIS JAIL DOES NOT HAVE PRISONER YET >>> " + name);
 			return;
 		}
 
-		Logger.Instance.Log("PrisonerList for hide in SetPrisoner >>> " + this.transform.position + " " + prisonerList.Length);
+		Logger.Instance.DE_LOG("PrisonerList for hide in SetPrisoner >>> " + this.transform.position + " " + prisonerList.Length);
 
 		// The old prisoners are kept so they can be hidden. Each is assumed to carry an NPCLogic.
 		this.prisonerListForHide = prisonerList;
@@ -457,7 +457,7 @@ public partial class JailLogic : AbstractLogic {
 
 		foreach (GameObject gameObject in this.prisonerListForHide) {
 			// 연출용 죄수를 전부 숨김
-			Logger.Instance.Log("PrisonerList for hide in SetPrisoner >>> " + gameObject.name);
+			Logger.Instance.DE_LOG("PrisonerList for hide in SetPrisoner >>> " + gameObject.name);
 
 			gameObject.GetComponent<NPCLogic> ().HidePermanent ();
 
@@ -495,7 +495,7 @@ public partial class JailLogic : AbstractLogic {
 		bool hpChanged = health.GetCurrentHP () != prevHP;
 
 		if (Logger.ENABLE_LOG) {
-			Logger.Instance.Log ("<color=green><b>[JailLogic.SetHP]</b></color> " + name + " " + prevHP + " -> " + hp);
+			Logger.Instance.DE_LOG ("<color=green><b>[JailLogic.SetHP]</b></color> " + name + " " + prevHP + " -> " + hp);
 		}
 
 		// While HP sits on the summon value, attacking is blocked. The hp == 0 branch is only
@@ -530,7 +530,7 @@ public partial class JailLogic : AbstractLogic {
 	}
 
 	public override void SetNetworkState (int state, int hp) {
-		Logger.Instance.Log ("<color=cyan><b>[JailLogic.SetNetworkState]</b></color> " + name + " " + hp + " " + state);
+		Logger.Instance.DE_LOG ("<color=cyan><b>[JailLogic.SetNetworkState]</b></color> " + name + " " + hp + " " + state);
 
 		SetHP (hp, false);
 	}
@@ -607,7 +607,7 @@ public partial class JailLogic : AbstractLogic {
 						margin = obstacle.radius + CONSTANTS.STAGE_JAIL_BARRICADE_MARGIN;
 					}
 					attacker.transform.position = direction * (barricadeDistance - margin) + transform.position;
-					Logger.Instance.LogError ("MOVE ATTACKER INTO BARRICADE >>> " + (barricadeDistance - margin));
+					Logger.Instance.LOG_ERROR ("MOVE ATTACKER INTO BARRICADE >>> " + (barricadeDistance - margin));
 				}
 				barricade.ChangeToDestroyMobs();
 			}
@@ -629,7 +629,7 @@ public partial class JailLogic : AbstractLogic {
 			// group jails use for lastHP.
 			if (health.GetCurrentHP () == health.MAX_HP - CONSTANTS.STAGE_JAIL_DAMAGE_TO_GET_MONSTER) {
 				if (Logger.ENABLE_LOG) {
-					Logger.Instance.Log ("get monster from jail stage " + name);
+					Logger.Instance.DE_LOG ("get monster from jail stage " + name);
 				}
 				PropLogic.CreateProps (this, attacker, prop);
 			}
@@ -726,7 +726,7 @@ public partial class JailLogic : AbstractLogic {
 	}
 
 	public override void MakeCollisionForHideAndSeek () {
-		Logger.Instance.Log ("<b>[JailLogic.MakeCollisionForHideAndSeek] name = " + name);
+		Logger.Instance.DE_LOG ("<b>[JailLogic.MakeCollisionForHideAndSeek] name = " + name);
 		
 		// A missing health component is reported as 0 HP.
 		int hp = health != null ? health.GetCurrentHP () : 0;
@@ -749,7 +749,7 @@ public partial class JailLogic : AbstractLogic {
 
 		if (groupMobs == null || groupMobs.Count == 0) {
 			if (Logger.ENABLE_LOG) {
-				Logger.Instance.Log ("ALL GROUP MOBS DESTROYED >>> " + name + " " + health.GetCurrentHP ());
+				Logger.Instance.DE_LOG ("ALL GROUP MOBS DESTROYED >>> " + name + " " + health.GetCurrentHP ());
 			}
 
 			// HP is restored to lastHP only when there is no mission or the mission is cleared.
@@ -757,7 +757,7 @@ public partial class JailLogic : AbstractLogic {
 			if (missionManager == null || missionManager.isCleared) {
 				SetHP (lastHP, true);
 			} else {
-				Logger.Instance.Log ("MISSION IS NOT CLEARED YET >>> " + name);
+				Logger.Instance.DE_LOG ("MISSION IS NOT CLEARED YET >>> " + name);
 			}
 		}
 	}
@@ -803,7 +803,7 @@ public partial class JailLogic : AbstractLogic {
 		// 게임 맵이 가진 BGM을 다시 재생하기
 		stageObject.PlayBGM ();
 
-		Logger.Instance.Log ("win " + name + " " + win);
+		Logger.Instance.DE_LOG ("win " + name + " " + win);
 		if (prisonerList != null) {
 			foreach (GameObject prisoner in prisonerList) {
 				ActionObject actionObject = prisoner.GetComponent<ActionObject> ();

@@ -21,11 +21,11 @@ public class LanguageChangeCommand : Command
         {
             // The returned value is only logged. Nothing local changes on success or failure.
             byte language = _data.ReadByte();       // 국가코드
-            AbstractSingleton<Logger>.Instance.Trace(ToString() + " result " + language);
+            AbstractSingleton<Logger>.Instance.DE_LOG(ToString() + " result " + language);
         }
         else
         {
-            AbstractSingleton<Logger>.Instance.Error(ToString() + " result " + result);
+            AbstractSingleton<Logger>.Instance.LOG_ERROR(ToString() + " result " + result);
         }
     }
 }

@@ -56,7 +56,7 @@ public class LobbyAreaStageListCommand : Command
 			int score = _data.ReadInt();
 			int clearRate = _data.ReadInt();
 			int clearTime = _data.ReadInt();
-			Logger.Instance.Log("stageid:" + stageid + " score:" + score + " clearRate:" + clearRate + "clearTime:" + clearTime + "\r\n");
+			Logger.Instance.DE_LOG("stageid:" + stageid + " score:" + score + " clearRate:" + clearRate + "clearTime:" + clearTime + "\r\n");
 			stageList.Add(new StageScoreData(stageid, score, clearRate, clearTime));
 		}
 		Network.Instance.CallbackServerResponse((PROTOCOL)_data.Protocol, new LobbyAreaStageListResult(result, stageList));

@@ -68,7 +68,7 @@ public class LobbyCheatInfoCommand : Command
 
 		byte fusionkindIndex = _data.ReadByte();
 		int fusionLevel = _data.ReadInt();
-		Logger.Instance.Log("parsing fusion level size :" + fusionkindIndex + " level :" + fusionLevel + "\r\n");
+		Logger.Instance.DE_LOG("parsing fusion level size :" + fusionkindIndex + " level :" + fusionLevel + "\r\n");
 
 		List<int> fusionTypes = new List<int>();
 		List<int> fusionLevels = new List<int>();
@@ -79,7 +79,7 @@ public class LobbyCheatInfoCommand : Command
 			int level2 = _data.ReadInt();
 			long exp2 = _data.ReadLong();
 
-			Logger.Instance.Log("parsing fusion type :" + fusionType + " level :" + level2 + "\r\n");
+			Logger.Instance.DE_LOG("parsing fusion type :" + fusionType + " level :" + level2 + "\r\n");
 			fusionTypes.Add(fusionType);
 			fusionLevels.Add(level2);
 			fusionExps.Add(exp2);
@@ -95,7 +95,7 @@ public class LobbyCheatInfoCommand : Command
 			pd.Init();
 
 			PartnerRefreshListCommand.Parsing(_data, pd, charType);
-			Logger.Instance.Log("charType:" + charType + " class:" + pd.byClass + " level:" + pd.level);
+			Logger.Instance.DE_LOG("charType:" + charType + " class:" + pd.byClass + " level:" + pd.level);
 			players.Add(pd);
 		}
 		Network.Instance.SetPlayerPartners(players.ToArray());

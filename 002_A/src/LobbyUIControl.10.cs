@@ -59,7 +59,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 	/// 初期表示ウィンドウ設定
 	/// </summary>
 	public void SetInitWindow( int initWindow ) {
-		Logger.Instance.Log( "SetInitWindow : " + initWindow );
+		Logger.Instance.DE_LOG( "SetInitWindow : " + initWindow );
 		// This is stored as a raw int, so the value is not checked against INIT_WINDOW.
 		this.initWindow = initWindow;
 	}
@@ -134,7 +134,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 	public void TouchMonitorLeft()
 	{
 		// ログ出力
-		Logger.Instance.Log("TouchMonitorLeft");
+		Logger.Instance.DE_LOG("TouchMonitorLeft");
 		// タップログを送信
 		UpsightControl.Action( "ev_TouchMonitorLeft" );
 		
@@ -148,7 +148,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 	public void TouchMonitorRight()
 	{
 		// ログ出力
-		Logger.Instance.Log("TouchMonitorRight");
+		Logger.Instance.DE_LOG("TouchMonitorRight");
 		// タップログを送信
 		UpsightControl.Action( "ev_TouchMonitorRight" );
 		

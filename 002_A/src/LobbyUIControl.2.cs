@@ -73,7 +73,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
 	}
 
 	public void InitBaseRoot() {
-		AbstractSingleton<Logger>.Instance.DebugLog("1. InitBaseRoot()");
+		AbstractSingleton<Logger>.Instance.DE_LOG("1. InitBaseRoot()");
 
 		// 기지 준비
 		c2f549e3dc4c0d2aeacbaf1ddc910ee4d = true;
@@ -85,7 +85,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
 		}
 
 		if (null != cc93d7323aee1369c0cecd7a55451b1ec) {
-			AbstractSingleton<Logger>.Instance.DebugLog("2. InitBaseRoot()");
+			AbstractSingleton<Logger>.Instance.DE_LOG("2. InitBaseRoot()");
 			cc93d7323aee1369c0cecd7a55451b1ec.InitBaseRoot();
 		}
 	}
@@ -203,18 +203,18 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
 	}
 
 	private void StoreShopDataResult(object data) {
-		AbstractSingleton<Logger>.Instance.DebugLog("StoreShopDataResult Before >>" + data);
+		AbstractSingleton<Logger>.Instance.DE_LOG("StoreShopDataResult Before >>" + data);
 		CheckShopDataAndEventInfoReceive();
 	}
 
 	public void NetworkShopDataResult(List<ShopOpenCommand.ShopOpenResult> productDataFromServer) {
 		this.productDataFromServer = productDataFromServer;
-		AbstractSingleton<Logger>.Instance.DebugLog("NetworkShopDataResult Before_" + this.productDataFromServer.Count);
+		AbstractSingleton<Logger>.Instance.DE_LOG("NetworkShopDataResult Before_" + this.productDataFromServer.Count);
 		CheckShopDataAndEventInfoReceive();
 	}
 
 	private void NetworkActiveEventResult(object data) {
-		AbstractSingleton<Logger>.Instance.DebugLog("NetworkActiveEventResult Before");
+		AbstractSingleton<Logger>.Instance.DE_LOG("NetworkActiveEventResult Before");
 		if (null != cafd6ba0a3079a3abe02e744842db0c65) cafd6ba0a3079a3abe02e744842db0c65.CheckEventButtonShow();
 
 		CheckShopDataAndEventInfoReceive();
@@ -227,7 +227,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
 		// reply. A reply arriving twice, or one never arriving, changes when (or whether) the
 		// merge runs.
 		ccd8b54b8eff0874775ce639ffc1cbfcf -= 1;
-		AbstractSingleton<Logger>.Instance.DebugLog("CheckShopDataAndEventInfoReceive>>>" + ccd8b54b8eff0874775ce639ffc1cbfcf);
+		AbstractSingleton<Logger>.Instance.DE_LOG("CheckShopDataAndEventInfoReceive>>>" + ccd8b54b8eff0874775ce639ffc1cbfcf);
 
 		if (ccd8b54b8eff0874775ce639ffc1cbfcf > 0) return;
 
@@ -343,7 +343,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
 		Network.Instance.GetMyInfo().attendCount = c8ab9433194d0782e0141c0158679d214.attendCount;
 		Network.Instance.GetMyInfo().attendanceEndTime = c8ab9433194d0782e0141c0158679d214.endTime;
 
-		AbstractSingleton<Logger>.Instance.DebugLog(
+		AbstractSingleton<Logger>.Instance.DE_LOG(
 			"#출석 정보 업데이트# 데이터 출석 상태 : " + c8ab9433194d0782e0141c0158679d214.attendCount 
 			+ " 새로운 날 : " + c8ab9433194d0782e0141c0158679d214.isNewDay 
 			+ " 이벤트 끝나는 시간 : " + c8ab9433194d0782e0141c0158679d214.endTime 

@@ -228,7 +228,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 	
 	public void ShowPackageSalePopup(bool show, bool closeAndShowShop = false)
 	{
-		AbstractSingleton<Logger>.Instance.debugError("####DORRILIO#### ShowPackageSalePopup Called");
+		AbstractSingleton<Logger>.Instance.LOG_ERROR("####DORRILIO#### ShowPackageSalePopup Called");
 		c26e2c9f9692f24b287f3ed452a8992ef = false;
 		if (show)
 		{

@@ -63,7 +63,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
 		if ( (cf067f7fb5be2c9e55d5b73f977cd2ca1 != 0) && (cf067f7fb5be2c9e55d5b73f977cd2ca1 != _any) )
 		{				
 			c98e10a7def6adac529cd151ed4c3b488.UseMainScreen(Constants.MENU_BUTTON_CHANGEGO == Constants.MENU_BUTTON_CHANGEGO);
-			AbstractSingleton<Logger>.Instance.LogWarning ("[F] LobbyUIControl::GoLabCallback() doctor : " + cf067f7fb5be2c9e55d5b73f977cd2ca1 + ", _bDoctorUI : " + c5e634b0812320626ce047e97b5b84a8c);
+			AbstractSingleton<Logger>.Instance.LOG_WARNING ("[F] LobbyUIControl::GoLabCallback() doctor : " + cf067f7fb5be2c9e55d5b73f977cd2ca1 + ", _bDoctorUI : " + c5e634b0812320626ce047e97b5b84a8c);
 			
 			// FindDoctor's result is used without a null check, so the id must belong to a doctor
 			// that exists.

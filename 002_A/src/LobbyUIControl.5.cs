@@ -110,12 +110,12 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 	{
 		if(!IsTouchable())
 		{
-			AbstractSingleton<Logger>.Instance.Warning("TouchMenuButton try fail : busy");
+			AbstractSingleton<Logger>.Instance.LOG_WARNING("TouchMenuButton try fail : busy");
 			return;
 		}
 		
 		GameObject player = GetPlayer();
-		AbstractSingleton<Logger>.Instance.Log("TouchMenuButton try : " + sender.name);
+		AbstractSingleton<Logger>.Instance.DE_LOG("TouchMenuButton try : " + sender.name);
 		
 		switch(sender.name)
 		{
@@ -205,11 +205,11 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 
 		if(!IsTouchable())
 		{
-			AbstractSingleton<Logger>.Instance.Warning("TouchBattleModeButton try fail : busy");
+			AbstractSingleton<Logger>.Instance.LOG_WARNING("TouchBattleModeButton try fail : busy");
 			return;
 		}
 
-		AbstractSingleton<Logger>.Instance.Log("TouchBattleModeButton try : " + sender.name);
+		AbstractSingleton<Logger>.Instance.DE_LOG("TouchBattleModeButton try : " + sender.name);
 		
 		GameObject player = GetPlayer();
 
@@ -340,7 +340,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 			else
 			{
 				//상대를 찾을수 없다.
-				AbstractSingleton<Logger>.Instance.Error("TouchArenaStart Opponent Error");
+				AbstractSingleton<Logger>.Instance.LOG_ERROR("TouchArenaStart Opponent Error");
 			}
 		}
 		else
@@ -367,7 +367,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 			}
 			else
 			{
-				AbstractSingleton<Logger>.Instance.Error("SendArenaStartCallback Fail");
+				AbstractSingleton<Logger>.Instance.LOG_ERROR("SendArenaStartCallback Fail");
 			}
 		}
 	}

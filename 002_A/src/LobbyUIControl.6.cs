@@ -67,7 +67,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
 		if ( IsOnFocus() == false )
 		{
 			// 스테이지 리스트에 들어가기 전에 블락당합니다.
-			AbstractSingleton<Logger>.Instance.Log( " >> NO INPUT . TouchAreaBtn failed" ) ;
+			AbstractSingleton<Logger>.Instance.DE_LOG( " >> NO INPUT . TouchAreaBtn failed" ) ;
 			return;
 		}
 
@@ -76,7 +76,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
 			c4b18d3fed82e20cc2155f2536239663c = c696fa31210aa652bc75c3abf629db48f.GetComponentInChildren<NewEarthMap>() ;
 		}
 
-		AbstractSingleton<Logger>.Instance.Log( " >> TouchAreaBtn: " + sender.name ) ;
+		AbstractSingleton<Logger>.Instance.DE_LOG( " >> TouchAreaBtn: " + sender.name ) ;
 		// A sender name not listed below leaves the index at 0.
 		int showingAreaIndex = 0 ;
 

@@ -279,7 +279,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
         // The callback data must be a boxed int slot, or the unboxing throws.
         int slot = (int)(data);
 
-        Logger.Instance.Verbose("DONE ASK FOR CHARACTER SELECTION SLOT: " + slot);
+        Logger.Instance.DE_LOG("DONE ASK FOR CHARACTER SELECTION SLOT: " + slot);
 
         // -1 and CAN_NOT_RESELECT both count as failure; only a real slot moves on toward battle.
         if (slot != -1 &&

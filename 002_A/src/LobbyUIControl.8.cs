@@ -91,7 +91,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 		{
 			if( this.inventoryUiControl.gameObject.activeInHierarchy )
 			{
-				AbstractSingleton<Logger>.Instance.DebugLog( "BACKKEY_OVERRIDE" );
+				AbstractSingleton<Logger>.Instance.DE_LOG( "BACKKEY_OVERRIDE" );
 
 				// The panel's own handler gets the first chance to close an inner layer; the whole
 				// panel is hidden only when it reports nothing was handled.
@@ -108,7 +108,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 		{
 			if( this.partnerUiControl.gameObject.activeInHierarchy )
 			{
-				AbstractSingleton<Logger>.Instance.DebugLog( "BACKKEY_OVERRIDE" );
+				AbstractSingleton<Logger>.Instance.DE_LOG( "BACKKEY_OVERRIDE" );
 				if( !this.partnerUiControl.OnBackkeyPressed() )
 				{
 					this.partnerUiControl.TouchRootUICloseButton();
@@ -122,7 +122,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 		{
 			if( this.friendListUiControl.gameObject.activeInHierarchy )
 			{
-				AbstractSingleton<Logger>.Instance.DebugLog( "BACKKEY_OVERRIDE" );
+				AbstractSingleton<Logger>.Instance.DE_LOG( "BACKKEY_OVERRIDE" );
 				if( !this.friendListUiControl.OnBackkeyPressed() )
 				{
 					this.friendListUiControl.TouchCloseButton();
@@ -136,7 +136,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 		{
 			if( this.mailBoxUiControl.gameObject.activeInHierarchy )
 			{
-				AbstractSingleton<Logger>.Instance.DebugLog( "BACKKEY_OVERRIDE" );
+				AbstractSingleton<Logger>.Instance.DE_LOG( "BACKKEY_OVERRIDE" );
 				if( !this.mailBoxUiControl.OnBackkeyPressed() )
 				{
 					this.mailBoxUiControl.TouchCloseButton();
@@ -235,7 +235,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
             }
             
         }
-		AbstractSingleton<Logger>.Instance.DebugLog( "BACKKEY_OVERRIDE IGNORE" );
+		AbstractSingleton<Logger>.Instance.DE_LOG( "BACKKEY_OVERRIDE IGNORE" );
 		return base.OnBackkeyPressed();
 	}
 
@@ -496,7 +496,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 		}
 
 		this.currentlyMainGUIShown = show;
-		AbstractSingleton<Logger>.Instance.DebugLog( "FriendList :" + show );
+		AbstractSingleton<Logger>.Instance.DE_LOG( "FriendList :" + show );
 
 		if( null == this.friendListUiControl )
 		{

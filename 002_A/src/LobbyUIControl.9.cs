@@ -19,7 +19,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 		// just the one being hidden.
 		c2f549e3dc4c0d2aeacbaf1ddc910ee4d			= isShow;
 		
-		AbstractSingleton<Logger>.Instance.AddLog("ShowMailListUI : " + isShow);
+		AbstractSingleton<Logger>.Instance.DE_LOG("ShowMailListUI : " + isShow);
 
 		if ( null == c3f348d5e7a9c4efe86ab1cc4944ebf24 )
 		{
@@ -233,7 +233,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 		if(cefbb214ce76235d6dc8c189574025465 != SceneType.Title && isShow == true )
 			return;
 		
-		AbstractSingleton<Logger>.Instance.AddLog("ShowHomeBar : " + isShow);
+		AbstractSingleton<Logger>.Instance.DE_LOG("ShowHomeBar : " + isShow);
 		
 		// Pass false when the top bar is refreshed elsewhere, which avoids a second RefreshUI.
 		if ( true == isRefreshTopBar )
@@ -314,7 +314,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 		// The friend badge is set later, when the reply reaches NetworkFriendRequestList.
 		Network.Instance.SendFriendRequestedList( true, l_callback );
 		
-		AbstractSingleton<Logger>.Instance.AddLog("ShowHomeMainMenu : " + l_my.gainNewPartner + ", " + isNewItem);
+		AbstractSingleton<Logger>.Instance.DE_LOG("ShowHomeMainMenu : " + l_my.gainNewPartner + ", " + isNewItem);
 	}
 	
 	public void NetworkFriendRequestList( System.Object data )
@@ -335,7 +335,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 	{
 		List<CommonMail> mails = (List<CommonMail>)data;
 		
-		AbstractSingleton<Logger>.Instance.AddLog("RefreshMailCountResult : " + mails.Count);
+		AbstractSingleton<Logger>.Instance.DE_LOG("RefreshMailCountResult : " + mails.Count);
 		// The badge shows the number of mails returned by the list request.
 		cafd6ba0a3079a3abe02e744842db0c65.RefreshUnreadMailNum(mails.Count);
 
@@ -396,7 +396,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 
 	public void Callback(bool result)
 	{
-		AbstractSingleton<Logger>.Instance.AddLog("Callback : " + result.ToString());
+		AbstractSingleton<Logger>.Instance.DE_LOG("Callback : " + result.ToString());
 	}
 
 	public void MountMonsterCageRegardUI()
@@ -416,7 +416,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 		} 
 		else
 		{
-			AbstractSingleton<Logger>.Instance.Debug("??? 던전 ???");
+			AbstractSingleton<Logger>.Instance.DE_LOG("??? 던전 ???");
 		}
 	}
 }

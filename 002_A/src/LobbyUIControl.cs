@@ -184,7 +184,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
             UnityEngine.Object tex = ResourceManager.Instance.GetResource(CONSTANTS.PREFAB_ICON_ATLAS, typeof(Texture), false);
             if (tex == null)
             {
-                Logger.Instance.Error("Can not load icon atlas.");
+                Logger.Instance.LOG_ERROR("Can not load icon atlas.");
             }
         }
 
@@ -246,7 +246,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
     {
         ChatMessageCommand.ChatMessageCommandResult result = (ChatMessageCommand.ChatMessageCommandResult)data;
 
-        Logger.Instance.Debug("Receive chat type=" + result.type + ",msg=" + result.msg + ",senderclass =" + result.senderclass);
+        Logger.Instance.DE_LOG("Receive chat type=" + result.type + ",msg=" + result.msg + ",senderclass =" + result.senderclass);
 
         //텍스트 슬롯 매시지 응답처리 로비 or 라이브러리 or 채팅
         if (chattingUIControl != null && chattingUIControl.gameObject.activeInHierarchy)
@@ -362,7 +362,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
     public void NetworkVisitResult(object data)
     {
         visiRoomResult = (FriendVisitRoomCommand.FriendVisitRoomCommandResult)data;
-        AbstractSingleton<Logger>.Instance.Debug("UnLock Result : " + visiRoomResult.result);
+        AbstractSingleton<Logger>.Instance.DE_LOG("UnLock Result : " + visiRoomResult.result);
 
         // Any result other than SUCCESS shows notice strings 21 and 22 as a plain text popup.
         if (visiRoomResult.result == Protocol.Result.SUCCESS)

@@ -1,4 +1,3 @@
-using Common.Managers;
 using UnityEngine;
 using System;
 
@@ -59,5 +58,20 @@ public class Logger : AbstractSingleton<Logger>
     // Update is called once per frame
     void Update()
     {
+    }
+
+    // Rich-text colour tags that callers put before a message.
+    public const string RED = "<color=red>";
+    public const string GOLD = "<color=#ffd700>";
+
+    /// <summary>Why a screen stopped, logged by name.</summary>
+    public enum ERROR_TYPE
+    {
+        Attendance_closed
+    }
+
+    public void c9741b063c4ab30200ade4ca0f5093b77(string msg)
+    {
+        DE_LOG(msg);
     }
 }

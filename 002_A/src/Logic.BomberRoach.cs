@@ -57,7 +57,7 @@ public partial class MonsterLogic : AbstractLogic
 		if (stageObject.IsStoryDungeon() &&
 		    skill.summonMobID != 0)
 		{
-			AbstractSingleton<Logger>.Instance.Log("Not Use 'SpecialMoveSkill' : " + name);
+			AbstractSingleton<Logger>.Instance.DE_LOG("Not Use 'SpecialMoveSkill' : " + name);
 			return;
 		}
 
@@ -83,7 +83,7 @@ public partial class MonsterLogic : AbstractLogic
 			attackRange = 80.0f;
 		}
 
-		Logger.Instance.Log("[Skill Name : " + name + "] " + "Skill ID : " +
+		Logger.Instance.DE_LOG("[Skill Name : " + name + "] " + "Skill ID : " +
 		                    skillActionIndex + ", " + currentMobAttack + ", " +
 		                    currentMobCount + ", " + attackRange);
 

@@ -87,7 +87,7 @@ public class LoginCommand : Command
 				player.items = new CommonItem[ObfuscatedValues.GetInt(62623)];
 				player.partners = new Player[ObfuscatedValues.GetInt(62627)];
 				player.tutorialList = new byte[ObfuscatedValues.GetInt(62631)];
-				AbstractSingleton<Logger>.Instance.PrintLog("FileKeyManager Before InitPatch");
+				AbstractSingleton<Logger>.Instance.DE_LOG("FileKeyManager Before InitPatch");
 				Network.Instance.SetLoginResult(num, player, zPacketOut);
 				return;
 			}
@@ -111,7 +111,7 @@ public class LoginCommand : Command
 				array[1] = b;
 				array[2] = " ";
 				array[3] = commonItem.itemid;
-				instance.PrintLog(string.Concat(array));
+				instance.DE_LOG(string.Concat(array));
 			}
 			player.items = list4.ToArray();
 			Logger instance2 = AbstractSingleton<Logger>.Instance;
@@ -120,7 +120,7 @@ public class LoginCommand : Command
 			array2[1] = player.invensize;
 			array2[2] = " ";
 			array2[3] = player.items.Length;
-			instance2.PrintLog(string.Concat(array2));
+			instance2.DE_LOG(string.Concat(array2));
 			List<Player> list5 = new List<Player>();
 			// Each partner is preceded by a long id. The end-marker value ends the list, and the
 			// next id is read before the current partner is added.
@@ -146,7 +146,7 @@ public class LoginCommand : Command
 					array3[9] = player2.status;
 					array3[10] = " AP:";
 					array3[11] = player2.partnerAP;
-					instance3.PrintLog(string.Concat(array3));
+					instance3.DE_LOG(string.Concat(array3));
 				}
 				num2 = _data.GetLong();
 				list5.Add(player2);
@@ -233,7 +233,7 @@ public class LoginCommand : Command
 				array4[11] = string2;
 				array4[12] = " InvenSize:";
 				array4[13] = player.invensize;
-				instance4.PrintLog(string.Concat(array4));
+				instance4.DE_LOG(string.Concat(array4));
 				Logger instance5 = AbstractSingleton<Logger>.Instance;
 				object[] array5 = new object[8];
 				array5[0] = "Ticket:";
@@ -244,22 +244,22 @@ public class LoginCommand : Command
 				array5[5] = player.offsetservertime;
 				array5[6] = " promotevalue:";
 				array5[7] = player.promotevalue;
-				instance5.PrintLog(string.Concat(array5));
-				AbstractSingleton<Logger>.Instance.PrintLog("partnerLastStatusUpdateTimeStampUTC:" + num3.ToString() + " serverTimeStampUTC:" + num4.ToString());
+				instance5.DE_LOG(string.Concat(array5));
+				AbstractSingleton<Logger>.Instance.DE_LOG("partnerLastStatusUpdateTimeStampUTC:" + num3.ToString() + " serverTimeStampUTC:" + num4.ToString());
 				Logger instance6 = AbstractSingleton<Logger>.Instance;
 				object[] array6 = new object[4];
 				array6[0] = "partnerSlotLevel:";
 				array6[1] = b3;
 				array6[2] = " inventorySlotLevel:";
 				array6[3] = b4;
-				instance6.PrintLog(string.Concat(array6));
+				instance6.DE_LOG(string.Concat(array6));
 				Logger instance7 = AbstractSingleton<Logger>.Instance;
 				object[] array7 = new object[4];
 				array7[0] = " partnerGachaLevel:";
 				array7[1] = b5;
 				array7[2] = " partnerGachaData:";
 				array7[3] = player.partnerGachaData.ToString();
-				instance7.PrintLog(string.Concat(array7));
+				instance7.DE_LOG(string.Concat(array7));
 			}
 		}
 		else

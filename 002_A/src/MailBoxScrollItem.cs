@@ -336,7 +336,7 @@ public class MailBoxScrollItem : MonoBehaviour
 		int		remainSec = Mathf.FloorToInt( (float)( ( remainTime - ( oneHour * remainHour ) - ( remainMin * oneMinute ) ) / 1 ) );
 		
 		// Logs every formatted time through the error log channel.
-		AbstractSingleton<Logger>.Instance.ErrorLog( "Time:" + remainTime );
+		AbstractSingleton<Logger>.Instance.LOG_ERROR( "Time:" + remainTime );
 		
 		if( remainHour > 0 )
 		{

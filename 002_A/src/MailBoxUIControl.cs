@@ -123,7 +123,7 @@ public class MailBoxUIControl : AbstractGlobalInstance<MailBoxUIControl>
     void NetworkGetItemInMailResult(object data)
     {
         MailGetAttachItemCommand.MailGetAttachItemResult result = (MailGetAttachItemCommand.MailGetAttachItemResult)data;
-        Logger.Instance.DebugLog("MailBoxUIControl::NetworkGetItemInMailResult, result:" + result.result +
+        Logger.Instance.DE_LOG("MailBoxUIControl::NetworkGetItemInMailResult, result:" + result.result +
                                             ", mail uuid list count:" + result.mailuuidList.Count);
 
         // clear current values.
@@ -251,7 +251,7 @@ public class MailBoxUIControl : AbstractGlobalInstance<MailBoxUIControl>
     /// </summary>
     public void ShowRoutine(object resultObj)
     {
-        Logger.Instance.DebugLog("MailBoxUIControl::ShowRoutine");
+        Logger.Instance.DE_LOG("MailBoxUIControl::ShowRoutine");
 
         MainManager.Instance.GetCommonGUIControl().HideGainPartnerPopup();
 
@@ -346,7 +346,7 @@ public class MailBoxUIControl : AbstractGlobalInstance<MailBoxUIControl>
 
     public void GetItemIcon()
     {
-        Logger.Instance.DebugLog("MailBoxUIControl::GetItemIcon");
+        Logger.Instance.DE_LOG("MailBoxUIControl::GetItemIcon");
     }
 
     public void MailListShown()
@@ -411,7 +411,7 @@ public class MailBoxUIControl : AbstractGlobalInstance<MailBoxUIControl>
     {
         List<CommonMail> msgList = (List<CommonMail>)data;
 
-        Logger.Instance.DebugLog(" this~ " + msgList.Count);
+        Logger.Instance.DE_LOG(" this~ " + msgList.Count);
         UpdateList(msgList.ToArray());
     }
 

@@ -83,7 +83,7 @@ public class MailGetAttachItemCommand : Command
 						mail.amount = amount;
 					}
 					else {
-						AbstractSingleton<Logger>.Instance.LogError ("[MailGetAttachItemCommand] mail is null");	
+						AbstractSingleton<Logger>.Instance.LOG_ERROR ("[MailGetAttachItemCommand] mail is null");	
 					}
 					
 					// Each branch reads a different number of extra bytes, so an attach type not
@@ -108,7 +108,7 @@ public class MailGetAttachItemCommand : Command
 								get.final_amount = Mathf.Max(get.final_amount, finalAmount);
 							}
 							attachGain[(int)attachtype] = get;
-							AbstractSingleton<Logger>.Instance.Log("[MailGetAttachItemCommand][AttachItem Gain]:"+attachtype +", amount:"+amount+", FinalAmount:"+finalAmount);
+							AbstractSingleton<Logger>.Instance.DE_LOG("[MailGetAttachItemCommand][AttachItem Gain]:"+attachtype +", amount:"+amount+", FinalAmount:"+finalAmount);
 						}
 						break;
 						case CommonMail.AttachType.ATTACH_ITEM:
@@ -118,7 +118,7 @@ public class MailGetAttachItemCommand : Command
 							// nothing is read or added then.
 							if(invenslot != InvalidSlotNumber)
 							{
-								AbstractSingleton<Logger>.Instance.Log("Attach Item invenslot =  "+invenslot);
+								AbstractSingleton<Logger>.Instance.DE_LOG("Attach Item invenslot =  "+invenslot);
 								
 								CommonItem item = Network.Instance.GetMyInfo().GetItemBySlot(invenslot);	
 								item.isNewItem = false;							
@@ -141,13 +141,13 @@ public class MailGetAttachItemCommand : Command
 								
 								if (mail != null) mail.gainPartner = gainPlayer;
 
-                                AbstractSingleton<Logger>.Instance.Log(ToString() + ": mailget: player is " + gainPlayer.byClass);
+                                AbstractSingleton<Logger>.Instance.DE_LOG(ToString() + ": mailget: player is " + gainPlayer.byClass);
 								MainManager.Instance.UpdateGacha(); // 트윈으로 스카우트 퍼센트 갱신
 							}
 							break;
 					} // switch
 					
-					AbstractSingleton<Logger>.Instance.Log("[MailGetAttachItemCommand] mail UUID = " + mailuuid);					
+					AbstractSingleton<Logger>.Instance.DE_LOG("[MailGetAttachItemCommand] mail UUID = " + mailuuid);					
 
 					// attachItems accumulates over the whole loop, so each mail gets a copy of all
 					// items gained so far, not only its own.
@@ -164,27 +164,27 @@ public class MailGetAttachItemCommand : Command
 					{
 						case CommonMail.AttachType.ATTACH_GOLD:
 							Network.Instance.SetPlayerGold(kv.Value.final_amount, true, false);
-							AbstractSingleton<Logger>.Instance.Log("[MailGetAttachItemCommand.SetPlayerGold]"+kv.Value.final_amount);
+							AbstractSingleton<Logger>.Instance.DE_LOG("[MailGetAttachItemCommand.SetPlayerGold]"+kv.Value.final_amount);
 							UpsightControl.LogGainGoldFromMail(kv.Value.amount);
 							break;
 						case CommonMail.AttachType.ATTACH_CASH:
 							Network.Instance.SetPlayerCash(kv.Value.final_amount, true, false);
-							AbstractSingleton<Logger>.Instance.Log("[MailGetAttachItemCommand.SetPlayerCash]"+kv.Value.final_amount);
+							AbstractSingleton<Logger>.Instance.DE_LOG("[MailGetAttachItemCommand.SetPlayerCash]"+kv.Value.final_amount);
 							UpsightControl.LogGainGemFromMail(kv.Value.amount);
 							break;
 						case CommonMail.AttachType.ATTACH_FP:
 							Network.Instance.SetPlayerFP(kv.Value.final_amount, true); 
-							AbstractSingleton<Logger>.Instance.Log("[MailGetAttachItemCommand.SetPlayerFP]"+kv.Value.final_amount);
+							AbstractSingleton<Logger>.Instance.DE_LOG("[MailGetAttachItemCommand.SetPlayerFP]"+kv.Value.final_amount);
 							break;
 						case CommonMail.AttachType.ATTACH_PEB:
 							Network.Instance.SetPlayerPEB(kv.Value.final_amount, true); 
-							AbstractSingleton<Logger>.Instance.Log("[MailGetAttachItemCommand.SetPlayerPEB]"+kv.Value.final_amount);
+							AbstractSingleton<Logger>.Instance.DE_LOG("[MailGetAttachItemCommand.SetPlayerPEB]"+kv.Value.final_amount);
 							
 							UpsightControl.LogGainPebFromMail(kv.Value.amount);
 							break;
 						case CommonMail.AttachType.ATTACH_TICKET:
 							Network.Instance.SetPlayerTicketData(kv.Value.final_amount);
-							AbstractSingleton<Logger>.Instance.Log("[MailGetAttachItemCommand.SetPlayerTicket]"+kv.Value.final_amount);
+							AbstractSingleton<Logger>.Instance.DE_LOG("[MailGetAttachItemCommand.SetPlayerTicket]"+kv.Value.final_amount);
 							UpsightControl.LogGainTicketFromMail(kv.Value.amount);
 							break;
 					}
@@ -194,7 +194,7 @@ public class MailGetAttachItemCommand : Command
 				{
 					Network.Instance.UpdatePlayerItems(attachItems.ToArray());
 
-                    AbstractSingleton<Logger>.Instance.Log("[MailGetAttachItemCommand.UpdateAttachItems]" + attachItems.Count);
+                    AbstractSingleton<Logger>.Instance.DE_LOG("[MailGetAttachItemCommand.UpdateAttachItems]" + attachItems.Count);
 				}
 				
 				// Callers are notified before the trailing error code is read; that code comes
@@ -258,7 +258,7 @@ public class MailGetAttachItemCommand : Command
 							
 							mail.gainPartner = gainPlayer;
 
-                            AbstractSingleton<Logger>.Instance.Log(ToString() + ": mailget: player is " + gainPlayer.byClass);
+                            AbstractSingleton<Logger>.Instance.DE_LOG(ToString() + ": mailget: player is " + gainPlayer.byClass);
 						}
 						break;
 					case CommonMail.AttachType.ATTACH_ITEM:
@@ -287,14 +287,14 @@ public class MailGetAttachItemCommand : Command
 							item.slot = Player.InvalidSlot;
 							updatedItems.Add(item);
 
-                            AbstractSingleton<Logger>.Instance.Log("Attach Item.doctorId =  " + doctorId);
+                            AbstractSingleton<Logger>.Instance.DE_LOG("Attach Item.doctorId =  " + doctorId);
 						}
 						break;
 				} // switch
 							
 				mail.gainItems = updatedItems.ToArray();
 
-                AbstractSingleton<Logger>.Instance.Log("[MailGetAttachItemCommand] mail UUID = " + retMailUUID);				
+                AbstractSingleton<Logger>.Instance.DE_LOG("[MailGetAttachItemCommand] mail UUID = " + retMailUUID);				
 
 				Network.Instance.CallbackServerResponse((PROTOCOL)_data.Protocol, new MailGetAttachItemResult(result, retMailUUID));
 			}
@@ -305,7 +305,7 @@ public class MailGetAttachItemCommand : Command
 			// but every failure still goes to the error message display.
 			if(result != NetworkResult.STAGE_LOSE && result != NetworkResult.ERROR_PLAYER_SLOT)
 			{
-	            AbstractSingleton<Logger>.Instance.LogError(ToString() + ": result is " + result);
+	            AbstractSingleton<Logger>.Instance.LOG_ERROR(ToString() + ": result is " + result);
 			}
 
 			bool show = Network.ShowNetworkErrorMessage(result, false);

@@ -52,7 +52,7 @@ public class MailGetListCommand : Command
 		else
 		{
             // On failure the current mail list is left unchanged.
-            AbstractSingleton<Logger>.Instance.LogError(ToString() + ": result is " + result);
+            AbstractSingleton<Logger>.Instance.LOG_ERROR(ToString() + ": result is " + result);
 		}		
 	} // function
 } // class

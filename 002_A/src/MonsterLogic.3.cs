@@ -29,7 +29,7 @@ public partial class MonsterLogic : AbstractLogic
 		spawnOrderList.Add(1);
 		spawnOrderList.Add(3);
 
-                Logger.Instance.Info("spawnHoles.Count = " + ccd28c3bd28252df09a29186278830294.Count );
+                Logger.Instance.DE_LOG("spawnHoles.Count = " + ccd28c3bd28252df09a29186278830294.Count );
 
 		// Convert.ToInt32("0") != 0 is false, so overpowered is always false here; the same
 		// pattern is used below as a plain false or true.
@@ -207,7 +207,7 @@ public partial class MonsterLogic : AbstractLogic
 						}
 						else
 						{
-							Logger.Instance.Error( "[Skill Data Not found !]" + name + " : " + id );
+							Logger.Instance.LOG_ERROR( "[Skill Data Not found !]" + name + " : " + id );
 						}
 					}
 				}

@@ -25,7 +25,7 @@ partial class MonsterLogic : AbstractLogic
 			disangular_value = ( float )TRANSITION_PRIORITY.STATE ;
 		else
 			disangular_value = ( float )TRANSITION_PRIORITY.SKILL ;
-		Logger.Instance.Debug( "ENV.CHECK_MONSTER_ILLUSION_SKILL" + " TRANSITION_PRIORITY : " + this.name + " ACTION_INDEX : " + skillAction + " CoolTime : " + skillData.CoolTime ) ;
+		Logger.Instance.DE_LOG( "ENV.CHECK_MONSTER_ILLUSION_SKILL" + " TRANSITION_PRIORITY : " + this.name + " ACTION_INDEX : " + skillAction + " CoolTime : " + skillData.CoolTime ) ;
 		// The check combines cooldown, the skill's HP condition and rate; on success it enters the
 		// illusion group at the caller's priority.
 		var checkSkillTransition = new AIStateTransitionCheckMobIllusionSkill( skillAction , skillData.CoolTime , disangular_value , skillData.M_Skill_HP , skillData.

@@ -242,7 +242,7 @@ public partial class MonsterLogic : AbstractLogic
       // flag merge and out of registration.
       if (!AbstractSingleton<GameDB>.Instance.ReadSkillData(sk, out sd)) 
       {
-        AbstractSingleton<Logger>.Instance.DebugLog(StringTable.Get(157866) + name + StringTable.Get(913) + sk);
+        AbstractSingleton<Logger>.Instance.DE_LOG(StringTable.Get(157866) + name + StringTable.Get(913) + sk);
         continue; 
       }
       skillDataList.Add(new SkillData(action, ref sd));

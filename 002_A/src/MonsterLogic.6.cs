@@ -243,7 +243,7 @@ public partial class MonsterLogic : AbstractLogic
 			}
 			else
 			{
-				AbstractSingleton<Logger>.Instance.LogError("ITEM not dropped - randint : " + rand + " prob : " + itemDropProb);
+				AbstractSingleton<Logger>.Instance.LOG_ERROR("ITEM not dropped - randint : " + rand + " prob : " + itemDropProb);
 			}
 		}
 		
@@ -432,7 +432,7 @@ public partial class MonsterLogic : AbstractLogic
 			{
 				if (Logger.ENABLE_LOG)
 				{
-					AbstractSingleton<Logger>.Instance.LogError("assign target to monster : " + name);
+					AbstractSingleton<Logger>.Instance.LOG_ERROR("assign target to monster : " + name);
 				}
 				
 				cfc553762861cb2f7a87c715f2a398765 = originalAttackTarget;

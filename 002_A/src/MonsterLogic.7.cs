@@ -32,7 +32,7 @@ public partial class MonsterLogic : AbstractLogic
 	{
 		if(  mSummonPositions == null )
 		{
-			AbstractSingleton< Logger >.Instance.Error( "Not Found Summon Position : " + name );
+			AbstractSingleton< Logger >.Instance.LOG_ERROR( "Not Found Summon Position : " + name );
 			return;
 		}
 
@@ -76,11 +76,11 @@ public partial class MonsterLogic : AbstractLogic
 
 		if( mSummonPoints != null )
 		{
-			AbstractSingleton< Logger >.Instance.Log( "Summon Monster : " + name + " Count : " + mSummonPoints.Count );
+			AbstractSingleton< Logger >.Instance.DE_LOG( "Summon Monster : " + name + " Count : " + mSummonPoints.Count );
 		}
 		else
 		{
-			AbstractSingleton< Logger >.Instance.Error( "Not Found Summon Point : " + name );
+			AbstractSingleton< Logger >.Instance.LOG_ERROR( "Not Found Summon Point : " + name );
 		}
 	}
 
@@ -91,7 +91,7 @@ public partial class MonsterLogic : AbstractLogic
 		if( IsKeyMonster() )
 		if( mSummonPoints == null || mSummonPoints.Count == 0 )
 		{
-			AbstractSingleton< Logger >.Instance.Log( "Not Found Summon Position " + name );
+			AbstractSingleton< Logger >.Instance.DE_LOG( "Not Found Summon Position " + name );
 			DestroyMon( 0 );
 		}
 	}

@@ -256,7 +256,7 @@ public partial class MonsterLogic : AbstractLogic
 
     public void TrySuddenAttack()
     {
-        if (Logger.ENABLE_LOG) AbstractSingleton<Logger>.Instance.Log("몹의 선제 공격 시도 중 > " + name);
+        if (Logger.ENABLE_LOG) AbstractSingleton<Logger>.Instance.DE_LOG("몹의 선제 공격 시도 중 > " + name);
 
         var attacked = false;
 
@@ -272,7 +272,7 @@ public partial class MonsterLogic : AbstractLogic
                 Skills skill;
                 if (TryGetSkill(ActionIndex.SKILL, suddenAttackSkillID, ref resourceData, out skill))
                 {
-                    AbstractSingleton<Logger>.Instance.Log(string.Concat(new object[] { "몹의 선제 공격 시도 중 > ", name, " / ", suddenAttackSkillID }));
+                    AbstractSingleton<Logger>.Instance.DE_LOG(string.Concat(new object[] { "몹의 선제 공격 시도 중 > ", name, " / ", suddenAttackSkillID }));
 
                     attacked = true;
 
@@ -327,7 +327,7 @@ public partial class MonsterLogic : AbstractLogic
             // stays inactive.
             int accessCount = stageObject.GetZoneAccessCount(appearConditionZoneID);
 
-            if (Logger.ENABLE_LOG) AbstractSingleton<Logger>.Instance.Log(string.Concat(new object[] { "몹의 출현 가능 조건 존에 대한 접근 유무 > 몹 : ", name, " / ", accessCount }));
+            if (Logger.ENABLE_LOG) AbstractSingleton<Logger>.Instance.DE_LOG(string.Concat(new object[] { "몹의 출현 가능 조건 존에 대한 접근 유무 > 몹 : ", name, " / ", accessCount }));
 
             // 출현 장소에 접근하지 못했다면 비활성화 시킨다.
             if (accessCount == 0)

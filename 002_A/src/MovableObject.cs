@@ -571,10 +571,10 @@ public partial class MovableObject : MonoBehaviour {
 				{
 					Vector3 nextPos = transform.position + velocity;
 					bool canMove = navMeshAgent.Warp(nextPos);
-					AbstractSingleton<Logger>.Instance.Log("Input velocity??" + name + ":" + setDest + ":" + navMeshAgent.remainingDistance + ":" + transform.position);
+					AbstractSingleton<Logger>.Instance.DE_LOG("Input velocity??" + name + ":" + setDest + ":" + navMeshAgent.remainingDistance + ":" + transform.position);
 					if (Vector3.Distance(nextPos, transform.position) > capsuleRadius)
 					{
-						AbstractSingleton<Logger>.Instance.LogError("hmm?? strange" + name + ":" + nextPos + ":" + transform.position);
+						AbstractSingleton<Logger>.Instance.LOG_ERROR("hmm?? strange" + name + ":" + nextPos + ":" + transform.position);
 					}
 				}
 				else
@@ -801,7 +801,7 @@ public partial class MovableObject : MonoBehaviour {
 
 			return true;
 		} else {
-			AbstractSingleton<Logger>.Instance.Log("no wall cast");
+			AbstractSingleton<Logger>.Instance.DE_LOG("no wall cast");
 		}
 
 		return false;
@@ -1280,7 +1280,7 @@ public partial class MovableObject : MonoBehaviour {
 	{
 		if (doCancel)
 		{
-			AbstractSingleton<Logger>.Instance.LogWarning("" + name);
+			AbstractSingleton<Logger>.Instance.LOG_WARNING("" + name);
 			return;
 		}
 
@@ -1294,7 +1294,7 @@ public partial class MovableObject : MonoBehaviour {
 				{
 					if (Logger.ENABLE_LOG)
 					{
-						AbstractSingleton<Logger>.Instance.Log("" + name);
+						AbstractSingleton<Logger>.Instance.DE_LOG("" + name);
 					}
 					return;
 				}
@@ -1307,7 +1307,7 @@ public partial class MovableObject : MonoBehaviour {
 		{
 			if (Logger.ENABLE_LOG)
 			{
-				AbstractSingleton<Logger>.Instance.Log("" + name);
+				AbstractSingleton<Logger>.Instance.DE_LOG("" + name);
 			}
 			return;
 		}

@@ -42,14 +42,14 @@ public class NPCLogic : AbstractLogic
 	
 	public void SetExpGold(int expReward, int goldReward)
 	{
-		Logger.Instance.Log("expReward = " + this.name + " " + expReward + " " + goldReward);
+		Logger.Instance.DE_LOG("expReward = " + this.name + " " + expReward + " " + goldReward);
 		this.gainExp = expReward;
 		this.gainGold = goldReward;
 	}
 	
 	public void AddItem(CommonItem newItem)
 	{
-		Logger.Instance.Log("itemId = " + this.name + " " + newItem.itemid);
+		Logger.Instance.DE_LOG("itemId = " + this.name + " " + newItem.itemid);
 		if(this.itemList == null)
 		{
 			itemList = new System.Collections.Generic.List<CommonItem>();
@@ -187,14 +187,14 @@ public class NPCLogic : AbstractLogic
 		GameDB.PC_Status data;
 		if(AbstractSingleton<GameDB>.Instance.TryGetPC_StatusData(npcID, out data, true) == false)
 		{
-			Logger.Instance.LogError("ERROR: NPC is wrong id:" + npcID);
+			Logger.Instance.LOG_ERROR("ERROR: NPC is wrong id:" + npcID);
 			return;
 		}
 		this.npcID = npcID;
 		BrandishModel(data.Resource, false);
 		InitPartnerLogicAfterGain();
 		unlockCommentID = data.PartnerDescID;
-		Logger.Instance.Log("hahaha " + this.npcID + " " + this.name);
+		Logger.Instance.DE_LOG("hahaha " + this.npcID + " " + this.name);
 	}
 	
 	public void LoadDoctorData(ref GameDB.Plasma_Doctor data)
@@ -205,7 +205,7 @@ public class NPCLogic : AbstractLogic
 		resourceName = data.Resource;
 		RefreshModel();
 		transform.localScale = Vector3.one * 0.8f;
-		Logger.Instance.Log("doctorID" + doctorID + " " + this.name);
+		Logger.Instance.DE_LOG("doctorID" + doctorID + " " + this.name);
 	}
 	
 	public void InitPartnerLogicAfterGain()
@@ -294,7 +294,7 @@ public class NPCLogic : AbstractLogic
 			}
 			if(jailLogicComponent == null)
 			{
-				Logger.Instance.Log("WARNING:Did you add jailLogic? doctor->" + this.name);
+				Logger.Instance.DE_LOG("WARNING:Did you add jailLogic? doctor->" + this.name);
 			}
 		}
 	}
@@ -306,7 +306,7 @@ public class NPCLogic : AbstractLogic
 			pendingApplyActive = false;
 			
 			MovableObject.ApplyActive(this.gameObject, pendingLobbyOnly, false);
-			Logger.Instance.Log("Some problem unlocking inactive state of gameobject " + this.name);
+			Logger.Instance.DE_LOG("Some problem unlocking inactive state of gameobject " + this.name);
 		}
 	}
 	
@@ -475,7 +475,7 @@ public class NPCLogic : AbstractLogic
 	{
 		if (Logger.ENABLE_LOG)
 		{
-			Logger.Instance.Log("Lock : " + isLock);
+			Logger.Instance.DE_LOG("Lock : " + isLock);
 		}
 		
 		base.Lock(isLock, actor);
@@ -643,7 +643,7 @@ public class NPCLogic : AbstractLogic
 		// position.
 		if(randomIndex == 20)
 		{
-			Logger.Instance.LogWarning("dead body!!!!" + this.name);
+			Logger.Instance.LOG_WARNING("dead body!!!!" + this.name);
 			return this.transform.position;
 		}
 		
@@ -767,7 +767,7 @@ public class NPCLogic : AbstractLogic
 		// Only state 0 or below is accepted, and it is applied as a lock.
 		if (state > 0)
 		{
-			Logger.Instance.Log("Invalid state : " + this.name);
+			Logger.Instance.DE_LOG("Invalid state : " + this.name);
 			return;
 		}
 		

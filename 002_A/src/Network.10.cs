@@ -93,13 +93,13 @@ public partial class Network : ZTCPPacket
 		}
 		else
 		{
-			Logger.Instance.Log("Do not send 2 or more login packets at the same time");
+			Logger.Instance.DE_LOG("Do not send 2 or more login packets at the same time");
 		}
 	}
 
 	public void DeleteCharacter(byte slot, CallbackHandler handler = null)
 	{
-		Logger.Instance.Log("Try to delete : " + slot);
+		Logger.Instance.DE_LOG("Try to delete : " + slot);
 
 		PROTOCOL protocol = PROTOCOL.CHARACTER_DELETE;
 		c7bb742fc0694be1fbc2119669e23e84c[protocol] = handler;
@@ -114,7 +114,7 @@ public partial class Network : ZTCPPacket
 
 	public void SelectCharacter(byte slot, CallbackHandler handler = null)
 	{
-		Logger.Instance.Log("Try to login to your character : " + slot);
+		Logger.Instance.DE_LOG("Try to login to your character : " + slot);
 
 		if (!this.ccd83db76c93efb831f57b1ed329c568e)
 		{
@@ -143,7 +143,7 @@ public partial class Network : ZTCPPacket
 		}
 		else
 		{
-			Logger.Instance.Log("Do not send 2 or more login packets at the same time");
+			Logger.Instance.DE_LOG("Do not send 2 or more login packets at the same time");
 		}
 	}
 
@@ -289,7 +289,7 @@ public partial class Network : ZTCPPacket
 					p.battleslot = (byte)0xFF; // 후방으로 잠시 보냈다가, 응답패킷으로 다시 채움
 				packet.PushByte (p.battleslot);
 
-				Logger.Instance.Log("SendPartnerTeam: " + p.uuiddb + "/" + p.status + "/" + p.battleslot);
+				Logger.Instance.DE_LOG("SendPartnerTeam: " + p.uuiddb + "/" + p.status + "/" + p.battleslot);
 			}
 		}
 		// An int 0 ends the list, so no partner may have uuiddb 0 or the list would end early.
@@ -349,7 +349,7 @@ public partial class Network : ZTCPPacket
 		string msgF = msg.Replace(" ", string.Empty);
 		if (string.IsNullOrEmpty(msgF))
 		{
-			Logger.Instance.Log("reject blank message ");
+			Logger.Instance.DE_LOG("reject blank message ");
 			return;
 		}
 

@@ -16,7 +16,7 @@ public partial class Network : ZTCPPacket
         // is cleared only after a send that reports success.
         if (cebaa3301c0ed04694e99059560f4a351 == true)
         {
-            Logger.Instance.DebugLog("Used skill replace by changable skill");
+            Logger.Instance.DE_LOG("Used skill replace by changable skill");
             return ConstantValue.True == ConstantValue.True;
         }
 
@@ -386,7 +386,7 @@ public partial class Network : ZTCPPacket
     {
         if(sources == null || sources.Length == ConstantValue.Zero)
         {
-            Logger.Instance.ErrorLog("Enchant Item: Select source items");
+            Logger.Instance.LOG_ERROR("Enchant Item: Select source items");
             return;
         }
 
@@ -409,7 +409,7 @@ public partial class Network : ZTCPPacket
         // The send result is stored but not checked. The debug log below runs whether or not the
         // send succeeded.
         var success = SendPacket(sendPacket, ConstantValue.True == ConstantValue.True, ConstantValue.False == ConstantValue.True);
-        Logger.Instance.DebugLog("Enchant Log Inven : " + invenslot + " SlotCount : " + sources.Length);
+        Logger.Instance.DE_LOG("Enchant Log Inven : " + invenslot + " SlotCount : " + sources.Length);
     }
     #endregion    
 

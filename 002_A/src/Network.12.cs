@@ -308,7 +308,7 @@ public partial class Network : ZTCPPacket
         // passes false.
         SendPacket(sp, true, (doctor_position == 0));
 
-		Logger.Log("Enter Network::SendTutorialRequest(PROTOCOL::ReqTutorial) slot : "+doctor_position);
+		Logger.Instance.DE_LOG("Enter Network::SendTutorialRequest(PROTOCOL::ReqTutorial) slot : "+doctor_position);
     }
 	
 	public void SetShopOpenList(List<ShopOpenCommand.ShopOpenResult> list, bool callback = true)
@@ -385,7 +385,7 @@ public partial class Network : ZTCPPacket
 	//## 캐릭터 생성
 	public void CreateCharacterClass(byte slot, byte classType, byte face, byte hair, byte sendType, CallbackHandler handler = null)
 	{
-		Logger.Log("Enter CreateCharacterClass slot="+slot+" type="+classType);
+		Logger.Instance.DE_LOG("Enter CreateCharacterClass slot="+slot+" type="+classType);
 		
 		PROTOCOL pid = PROTOCOL.ReqCreateCharacter;
 		m_dicHandler[pid] = handler;

@@ -18,7 +18,7 @@ public partial class Network : ZTCPPacket
 		packet.StartPacket((int)protocol);
 		packet.PutString(accountinfo.ToString());
 
-		Logger.Instance.Debug("SendAccountInfoChange : " + accountinfo.ToString());
+		Logger.Instance.DE_LOG("SendAccountInfoChange : " + accountinfo.ToString());
 
 		packet.PutBoolean(true);
 		bool same_ip = SetupPacket(packet, true);
@@ -33,7 +33,7 @@ public partial class Network : ZTCPPacket
 
 	public void SendDungeonUnlimitedReady(CallbackHandler handler = null)
 	{
-		Logger.Instance.Debug("SendDungeonUnlimitedReady");
+		Logger.Instance.DE_LOG("SendDungeonUnlimitedReady");
 
 		// A ready request still awaiting its reply blocks new ones, but a lock older than 30
 		// seconds of game time is released so a lost reply cannot block the mode forever.
@@ -43,11 +43,11 @@ public partial class Network : ZTCPPacket
 			{
 				cfa72cea45be1e76d3945d6037b5ad847 = false;
 
-				Logger.Instance.Info("SendDungeonUnlimitedReady Force Unlock by 30 second.");
+				Logger.Instance.DE_LOG("SendDungeonUnlimitedReady Force Unlock by 30 second.");
 			}
 			else
 			{
-				Logger.Instance.Debug("SendDungeonUnlimitedReady Lock");
+				Logger.Instance.DE_LOG("SendDungeonUnlimitedReady Lock");
 				return;
 			}
 		}
@@ -85,7 +85,7 @@ public partial class Network : ZTCPPacket
 	}
 	public void SendDungeonUnlimitedStart(CallbackHandler handler = null)
 	{
-		Logger.Instance.Debug("SendDungeonUnlimitedStart");
+		Logger.Instance.DE_LOG("SendDungeonUnlimitedStart");
 
 		PROTOCOL protocol = PROTOCOL.CS_DUNGEONUNLIMITED_START;
 
@@ -140,11 +140,11 @@ public partial class Network : ZTCPPacket
 		// handler is registered.
 		if (c443069ae80de9fbc4453ab5915858fc2 == null)
 		{
-			Logger.Instance.Error("SendDungeonUnlimitedCheck : uuid == nulll");
+			Logger.Instance.LOG_ERROR("SendDungeonUnlimitedCheck : uuid == nulll");
 			return;
 		}
 
-		Logger.Instance.Debug("SendDungeonUnlimitedCheck : " + c443069ae80de9fbc4453ab5915858fc2 + "," + stageid + "," + score + "," + peb + "," + attackCount);
+		Logger.Instance.DE_LOG("SendDungeonUnlimitedCheck : " + c443069ae80de9fbc4453ab5915858fc2 + "," + stageid + "," + score + "," + peb + "," + attackCount);
 		PROTOCOL protocol = PROTOCOL.CS_DUNGEONUNLIMITED_CHECK;
 
 		c7bb742fc0694be1fbc2119669e23e84c[protocol] = handler;
@@ -180,7 +180,7 @@ public partial class Network : ZTCPPacket
 		{
 			return;
 		}
-		Logger.Instance.Debug("SendDungeonUnlimitedFinish : " + stageid + "," + score + "," + peb + "," + victory + "," + attackCount);
+		Logger.Instance.DE_LOG("SendDungeonUnlimitedFinish : " + stageid + "," + score + "," + peb + "," + victory + "," + attackCount);
 		PROTOCOL protocol = PROTOCOL.CS_DUNGEONUNLIMITED_FINISH;
 
 		c7bb742fc0694be1fbc2119669e23e84c[protocol] = handler;
@@ -227,7 +227,7 @@ public partial class Network : ZTCPPacket
 	{
 		if (cc03e939142561910c966c680c4098d00 == true)
 		{
-			Logger.Instance.Info("Not received yet for SC_DUNGEONUNLIMITED_RANKING_LIST");
+			Logger.Instance.DE_LOG("Not received yet for SC_DUNGEONUNLIMITED_RANKING_LIST");
 			return;
 		}
 		cc03e939142561910c966c680c4098d00 = true;

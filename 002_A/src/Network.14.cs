@@ -65,7 +65,7 @@ public partial class Network : ZTCPPacket
         {
             retryStageFinishPacket = packet;
             timeStageFinishPacket = MainManager.Instance.GetTime();
-            Logger.Instance.LogWarning("Retry packet set");
+            Logger.Instance.LOG_WARNING("Retry packet set");
         }
 
         public void ResetStageFinishPacket()
@@ -74,7 +74,7 @@ public partial class Network : ZTCPPacket
             timeStageFinishPacket = 0.0f;
             retryStageFinishCount = 0;
             retryMsgBoxShown = false;
-            Logger.Instance.LogWarning("Retry packet reset");
+            Logger.Instance.LOG_WARNING("Retry packet reset");
         }
     }
 
@@ -103,7 +103,7 @@ public partial class Network : ZTCPPacket
 
     public void SendArenaReady(CallbackHandler handler = null)
     {
-        Logger.Instance.LogWarning("SendArenaReady in Netowork.cs");
+        Logger.Instance.LOG_WARNING("SendArenaReady in Netowork.cs");
         if (c4f880c1e652eae2f3635ceb24b51d556)
         {
             // While a previous ARENA_READY is still marked pending, a resend is dropped until
@@ -112,11 +112,11 @@ public partial class Network : ZTCPPacket
             if (MainManager.Instance.GetTime() - cf559898854cca359040f6a207a90f623 > Common._Features.ArenaReadyTimeout)
             {
                 c4f880c1e652eae2f3635ceb24b51d556 = false;
-                Logger.Instance.Log("ARENA_READY : reset knockback");
+                Logger.Instance.DE_LOG("ARENA_READY : reset knockback");
             }
             else
             {
-                Logger.Instance.LogWarning("ARENA_READY : retry");
+                Logger.Instance.LOG_WARNING("ARENA_READY : retry");
                 return;
             }
         }
@@ -147,7 +147,7 @@ public partial class Network : ZTCPPacket
 
     public void SendArenaStart(long uuid, CallbackHandler handler = null)
     {
-        Logger.Instance.LogWarning("SendArenaStart in Network.cs");
+        Logger.Instance.LOG_WARNING("SendArenaStart in Network.cs");
         PROTOCOL protocol = PROTOCOL.ARENA_START;
         c7bb742fc0694be1fbc2119669e23e84c[protocol] = handler;
 
@@ -199,7 +199,7 @@ public partial class Network : ZTCPPacket
             return;
         if (c17122c4e6f05f0a56fbe5b8c0e90e525 == 0)
             return;
-        Logger.Instance.LogWarning("SendArenaFinish to " + c17122c4e6f05f0a56fbe5b8c0e90e525 + ", victory = " + victory);
+        Logger.Instance.LOG_WARNING("SendArenaFinish to " + c17122c4e6f05f0a56fbe5b8c0e90e525 + ", victory = " + victory);
         PROTOCOL protocol = PROTOCOL.ARENA_FINISH;
         c7bb742fc0694be1fbc2119669e23e84c[protocol] = handler;
 
@@ -238,7 +238,7 @@ public partial class Network : ZTCPPacket
         if(cee76e50167981bc2a1484dc0974a878b)
         {
             // 이전에 보낸 Protocol의 응답을 받지 못했을 경우 무시.
-            Logger.Instance.LogWarning("isWaitingForArenaRanking");
+            Logger.Instance.LOG_WARNING("isWaitingForArenaRanking");
             return;
         }
         cee76e50167981bc2a1484dc0974a878b = true;

@@ -23,7 +23,7 @@ public partial class Network : ZTCPPacket
                     {
                         this.retryStageFinishCount++;
                         this.timeStageFinishPacket = fCurrentTime;
-                        Logger.Instance.Log("retry SendPacket:" + this.retryStageFinishCount);
+                        Logger.Instance.DE_LOG("retry SendPacket:" + this.retryStageFinishCount);
 
                         bool success = Network.Instance.SendPacket(this.retryStageFinishPacket, true);
                     }
@@ -51,7 +51,7 @@ public partial class Network : ZTCPPacket
         public void NetworkRetryToSendStageFinishPacket(bool result)
         {
             this.retryMsgBoxShown = false;
-            Logger.Instance.Log("NetworkRetryToSendStageFinishPacket:" + result);
+            Logger.Instance.DE_LOG("NetworkRetryToSendStageFinishPacket:" + result);
             // On retry the count restarts at zero, so the player gets two more automatic resends
             // before being asked again.
             if (result)

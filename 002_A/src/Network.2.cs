@@ -18,7 +18,7 @@ public partial class Network : ZTCPPacket
 	private void ConnectServer(bool getVersion = true)
 	{
 		ConnectTo(IP, port, PROTOCOL.GetData());
-		AbstractSingleton<Logger>.Instance.Log("connecting to.. "+ IP +":"+ port +"/"+ getVersion);
+		AbstractSingleton<Logger>.Instance.DE_LOG("connecting to.. "+ IP +":"+ port +"/"+ getVersion);
 		
 		// The version request waits in a coroutine that polls once per second until the socket
 		// reports it is connected.
@@ -38,7 +38,7 @@ public partial class Network : ZTCPPacket
 	void OnDestroy()
 	{
 		DisconnectSocket();
-		AbstractSingleton<Logger>.Instance.Log("disconnect sock");
+		AbstractSingleton<Logger>.Instance.DE_LOG("disconnect sock");
 	}
 	
 	void Update()
@@ -91,7 +91,7 @@ public partial class Network : ZTCPPacket
 	/// <param name="info"> The login infomation. </param>
 	public void SetLoginInfo(Player info)
 	{
-		AbstractSingleton<Logger>.Instance.Log("SetLoginInfo - ID : "+ info.fusion_id);
+		AbstractSingleton<Logger>.Instance.DE_LOG("SetLoginInfo - ID : "+ info.fusion_id);
 		
 		c5e91d8e8d98583252067f5d9cefaa18f = info;
 		
@@ -158,7 +158,7 @@ public partial class Network : ZTCPPacket
 		// but saves nothing.
 		if(ranking > 0 && endtime > 0)
 		{
-			AbstractSingleton<Logger>.Instance.Log("Save Dungeon Endtime");
+			AbstractSingleton<Logger>.Instance.DE_LOG("Save Dungeon Endtime");
 			Preference.SetDungeonEndTime(endtime);
 		}
 	}
@@ -197,7 +197,7 @@ public partial class Network : ZTCPPacket
 		// zero.
 		if(ranking > 0 && endtime > 0)
 		{
-			AbstractSingleton<Logger>.Instance.Log("Save Arena Endtime");
+			AbstractSingleton<Logger>.Instance.DE_LOG("Save Arena Endtime");
 			Preference.SetArenaEndTime(endtime);
 		}
 	}
@@ -242,7 +242,7 @@ public partial class Network : ZTCPPacket
 		if(ticket >= nTicketMax) c5e91d8e8d98583252067f5d9cefaa18f.lastusedate = 0;
 		else if(lastTime > 0) c5e91d8e8d98583252067f5d9cefaa18f.lastusedate = lastTime;
 		
-		AbstractSingleton<Logger>.Instance.Log("ticket: "+ ticket +"/"+ lastTime +"/"+ c5e91d8e8d98583252067f5d9cefaa18f.lastusedate);
+		AbstractSingleton<Logger>.Instance.DE_LOG("ticket: "+ ticket +"/"+ lastTime +"/"+ c5e91d8e8d98583252067f5d9cefaa18f.lastusedate);
 		
 		if(refresh)
 		{
@@ -260,7 +260,7 @@ public partial class Network : ZTCPPacket
 	{
 		c5e91d8e8d98583252067f5d9cefaa18f.PEB = PEB;
 	
-		AbstractSingleton<Logger>.Instance.Log("PEB value: "+ PEB);
+		AbstractSingleton<Logger>.Instance.DE_LOG("PEB value: "+ PEB);
 		
 		if(refresh)
 		{
@@ -279,13 +279,13 @@ public partial class Network : ZTCPPacket
 	{
 		c5e91d8e8d98583252067f5d9cefaa18f.promotevalue = value;
 		
-		AbstractSingleton<Logger>.Instance.Log("Promote value: " + value);
+		AbstractSingleton<Logger>.Instance.DE_LOG("Promote value: " + value);
 	}
 	
 	public void SetPlayerFP(int FP, bool refresh = true){
 		c5e91d8e8d98583252067f5d9cefaa18f.heart = FP;
 	
-		AbstractSingleton<Logger>.Instance.Log("FP value: "+ FP);
+		AbstractSingleton<Logger>.Instance.DE_LOG("FP value: "+ FP);
 		
 		if(refresh){
 			var ui = AbstractGlobalInstance<CommonUITopBar>.Instance();
@@ -296,7 +296,7 @@ public partial class Network : ZTCPPacket
 	public void SetPlayerCash(int cash, bool refresh = true, bool playSound = true){
 		c5e91d8e8d98583252067f5d9cefaa18f.cash = cash;
 	
-		AbstractSingleton<Logger>.Instance.Log("Cash value: "+ cash);
+		AbstractSingleton<Logger>.Instance.DE_LOG("Cash value: "+ cash);
 		
 		if(refresh)
 		{
@@ -314,10 +314,10 @@ public partial class Network : ZTCPPacket
 	
 	public void SetPlayerPartnerGachaData(string[] data){
 		if(null == data) {
-			AbstractSingleton<Logger>.Instance.Log("Invalid data to received player pp-gacha-data");
+			AbstractSingleton<Logger>.Instance.DE_LOG("Invalid data to received player pp-gacha-data");
 		}
 		else {
-			AbstractSingleton<Logger>.Instance.Log("set pp-gacha-*: "+ data.ToString() +"/"+ data.Length);
+			AbstractSingleton<Logger>.Instance.DE_LOG("set pp-gacha-*: "+ data.ToString() +"/"+ data.Length);
 		}
 		
 		// A null array is still stored after the warning is logged, so readers of this field must
@@ -329,7 +329,7 @@ public partial class Network : ZTCPPacket
 	{
 		c5e91d8e8d98583252067f5d9cefaa18f.fusion_id = fusionID;
 		c5e91d8e8d98583252067f5d9cefaa18f.fusion_exp = fusionEXP;
-		AbstractSingleton<Logger>.Instance.Log("Fusion : "+ fusionID +"/"+ fusionEXP);
+		AbstractSingleton<Logger>.Instance.DE_LOG("Fusion : "+ fusionID +"/"+ fusionEXP);
 	}
 	
 	public void UpdatePlayerDoctorData(int doctorID, int doctorEXP, int newDoctorID, long cooltime)
@@ -358,11 +358,11 @@ public partial class Network : ZTCPPacket
 		
 		if(isDataExist)
 		{
-			AbstractSingleton<Logger>.Instance.Log("Doctor("+ doctorID +"/"+ doctorEXP +") => "+ newDoctorID);
+			AbstractSingleton<Logger>.Instance.DE_LOG("Doctor("+ doctorID +"/"+ doctorEXP +") => "+ newDoctorID);
 		}
 		else
 		{
-			AbstractSingleton<Logger>.Instance.LogWarning("Invalid Doctor Data : "+ doctorID);
+			AbstractSingleton<Logger>.Instance.LOG_WARNING("Invalid Doctor Data : "+ doctorID);
 		}
 	}
 }

@@ -32,9 +32,9 @@ public partial class Network : ZTCPPacket
 		}
 
         if (isSuccess)
-            Logger.Instance.Debug("Network.UpdatePlayerDoctorRetentionCoolTime(" + doctorID + "," + cooltime);
+            Logger.Instance.DE_LOG("Network.UpdatePlayerDoctorRetentionCoolTime(" + doctorID + "," + cooltime);
         else
-            Logger.Instance.Error("Network.UpdatePlayerDoctorRetentionCoolTime() is Failed. doctorID : " + doctorID);
+            Logger.Instance.LOG_ERROR("Network.UpdatePlayerDoctorRetentionCoolTime() is Failed. doctorID : " + doctorID);
 	}
 
 	/// <summary>
@@ -49,7 +49,7 @@ public partial class Network : ZTCPPacket
 		player.doctor_ids = doctorIDs;
 		player.doctor_exps = doctorEXPs;
 		player.doctor_cooltimes = doctor_cooltimes;
-		Logger.Instance.Debug("Network.SetPlayerFusionData(" + fusionID + "," + fusionEXP + ")");
+		Logger.Instance.DE_LOG("Network.SetPlayerFusionData(" + fusionID + "," + fusionEXP + ")");
 
 		PlasmaFusion plasmaFusion = PlasmaFusion.GetGlobalInstance();
 
@@ -62,7 +62,7 @@ public partial class Network : ZTCPPacket
         // Zero is rejected as a doctor ID, so a zero never enters doctor_ids.
         if (0 == doctorID)
         {
-            Logger.Instance.Error(" ERROR : Invalid doctorID.");
+            Logger.Instance.LOG_ERROR(" ERROR : Invalid doctorID.");
             return;
         }
 
@@ -118,7 +118,7 @@ public partial class Network : ZTCPPacket
         // Only the first new slot is filled; with diff above 1 the remaining new entries stay
         // null.
         player.items[items.Length] = newSlot;
-        Logger.Instance.Debug("Network.AddPlayerItemSlot(" + newSlot.slot + "," + maxSlot + ","+ diff + ")");
+        Logger.Instance.DE_LOG("Network.AddPlayerItemSlot(" + newSlot.slot + "," + maxSlot + ","+ diff + ")");
 
         player.invensize = maxSlot;
         if (refresh)
@@ -189,7 +189,7 @@ public partial class Network : ZTCPPacket
                 {
                     // An unknown skill type changes no skill, but skillIDs is still rebuilt and
                     // the partner list refreshed.
-                    Logger.Instance.Error("SetPlayerPartnerSkill Error : Invalid Skilltype - " + skilltype);
+                    Logger.Instance.LOG_ERROR("SetPlayerPartnerSkill Error : Invalid Skilltype - " + skilltype);
                 }
 
                 // skillIDs is rebuilt from the active and passive skills, leaving out zeros, so it
@@ -252,7 +252,7 @@ public partial class Network : ZTCPPacket
         // leaves the list unchanged but still refreshes the screens.
         if (player.partners == null || player.partners.Length == 0)
         {
-            Logger.Instance.Error("Network.RemovePlayerPartner(" + uuid + ") remove failed.");
+            Logger.Instance.LOG_ERROR("Network.RemovePlayerPartner(" + uuid + ") remove failed.");
             return;
         }
 
@@ -270,7 +270,7 @@ public partial class Network : ZTCPPacket
     {
         if (player.partners == null || player.partners.Length == 0)
         {
-            Logger.Instance.Error("Network.ReplacePlayerPartner() remove failed.");
+            Logger.Instance.LOG_ERROR("Network.ReplacePlayerPartner() remove failed.");
             return;
         }
 

@@ -64,7 +64,7 @@ public partial class Network : ZTCPPacket {
 		if( c0794dc5387b7665a090eee15f5624b6c.TryGetValue(uuid, out friend) ){
 			friend.lastpromotetime = time;
 		} else {
-			Logger.Instance.Log("no exist friend uuid:"+uuid);
+			Logger.Instance.DE_LOG("no exist friend uuid:"+uuid);
 		}
 	}
 
@@ -133,7 +133,7 @@ public partial class Network : ZTCPPacket {
 		if( c0794dc5387b7665a090eee15f5624b6c.TryGetValue(uuid, out friend) ){
 			friend.lastpromotetime = time;
 		} else {
-			Logger.Instance.Log("[Error : Promote Failed] Friend not exist uuid : "+uuid);
+			Logger.Instance.DE_LOG("[Error : Promote Failed] Friend not exist uuid : "+uuid);
 		}
 	}
 
@@ -142,7 +142,7 @@ public partial class Network : ZTCPPacket {
 		if( c0794dc5387b7665a090eee15f5624b6c.TryGetValue(uuid, out friend) ){
 			friend.lastsendtime = time;
 		} else {
-			Logger.Instance.Log("[Error : Send Failed] Friend not exist uuid : "+uuid);
+			Logger.Instance.DE_LOG("[Error : Send Failed] Friend not exist uuid : "+uuid);
 		}
 	}
 #endregion
@@ -190,7 +190,7 @@ public partial class Network : ZTCPPacket {
 #endregion
 
 	public void SetLoginResult(int result, Player info, ZPacketOut _data = null){
-		Logger.Instance.Log(" SetLoginResult : result == " + result );
+		Logger.Instance.DE_LOG(" SetLoginResult : result == " + result );
 		this.loginResult = result;
 		this.ccd83db76c93efb831f57b1ed329c568e = true;
 		this.c72b074b47100f6c888fcedbe87a9648a = _data;
@@ -228,7 +228,7 @@ public partial class Network : ZTCPPacket {
 
 	public void ParseLoginPacket(){ // will be delayted until all network packet data in onRecv are dispatched to all other objects in the current scene.
 		if( null != c72b074b47100f6c888fcedbe87a9648a ) {
-			Logger.Instance.Log(" ParseLoginPacket()");
+			Logger.Instance.DE_LOG(" ParseLoginPacket()");
 			// LoginCommand.BeginLoginComplete can overwrite lastStage; the value saved here is put
 			// back afterwards so the client keeps the one it had before parsing.
 			int prevLastStage = c5e91d8e8d98583252067f5d9cefaa18f.lastStage; // out scene application will also set last stage while BeginLoginCompete, we need to prevent this.
@@ -330,7 +330,7 @@ public partial class Network : ZTCPPacket {
 		}
 		// An unmatched currency is logged but returns true, so the purchase goes ahead without a
 		// balance check.
-		Logger.Instance.Error("not supported currency "+currency);
+		Logger.Instance.LOG_ERROR("not supported currency "+currency);
 		return true;
 	}
 	public void GoToGemShopFromPopup(bool result){
@@ -349,7 +349,7 @@ public partial class Network : ZTCPPacket {
 		}
 	}
 	public void GoToShopFromPopup(bool result){
-		Logger.Instance.Log("GoToShopFromPopup result : " + result);
+		Logger.Instance.DE_LOG("GoToShopFromPopup result : " + result);
 		if(true == result){
 			// The chosen menu state is never passed on; every branch opens the same SHOP_UI group.
 			MenuState k = MenuState.MenuShop;

@@ -108,11 +108,11 @@ public partial class Network : ZTCPPacket
 		if( c3d5292eb076b9f90c710f9c2efbb2bb3 > 0 )
 		{
 			c55ea5795ebad7f746327fcdf78ad5f4c[tData.AreaNumber] = true;
-			Logger.Instance.Debug( "StageListChanged Begin:" + tData.AreaNumber );
+			Logger.Instance.DE_LOG( "StageListChanged Begin:" + tData.AreaNumber );
 		}
 		else{
 			ca257c18d31db6def26a3384ad7613350[tData.AreaNumber] = true;
-			Logger.Instance.Debug( "StageListChanged Request:" + tData.AreaNumber );
+			Logger.Instance.DE_LOG( "StageListChanged Request:" + tData.AreaNumber );
 		}
 	}
 
@@ -127,7 +127,7 @@ public partial class Network : ZTCPPacket
         // A nonzero pending count means a round is already in flight; a second round would double
         // the count and mix its replies with the first.
         if (c3d5292eb076b9f90c710f9c2efbb2bb3 > 0) {
-            Logger.Instance.Debug("[LoadStageList] Only One!!");
+            Logger.Instance.DE_LOG("[LoadStageList] Only One!!");
             return;
         }
 
@@ -137,7 +137,7 @@ public partial class Network : ZTCPPacket
 		// runs on a later frame and never re-enters the caller.
 		if( ca257c18d31db6def26a3384ad7613350.Count == 0 )
 		{
-			Logger.Instance.Debug( "LoadStageList invoke" );
+			Logger.Instance.DE_LOG( "LoadStageList invoke" );
 			Invoke( "CallbackForStageList", (float)0 );
 			return;
 		}
@@ -151,7 +151,7 @@ public partial class Network : ZTCPPacket
 		Dictionary<int,bool> copy = new Dictionary<int, bool>(ca257c18d31db6def26a3384ad7613350);
 		foreach( KeyValuePair<int,bool> pair in copy ){
 			SendStageInfoList( pair.Key, tCallback );
-			Logger.Instance.Debug( "LoadStageList : " + pair.Key );
+			Logger.Instance.DE_LOG( "LoadStageList : " + pair.Key );
 		}
     }
 
@@ -172,7 +172,7 @@ public partial class Network : ZTCPPacket
 			c8da4c4fad0908ca37e132dfbd1053219[tScore.stageid] = tScore;
 		}
 
-		Logger.Instance.Debug( "Stage :: " + c3d5292eb076b9f90c710f9c2efbb2bb3 +
+		Logger.Instance.DE_LOG( "Stage :: " + c3d5292eb076b9f90c710f9c2efbb2bb3 +
 		                      ", area : " + tResult.area +
 		                      " count : " + tResult.scoreList.Count );
 

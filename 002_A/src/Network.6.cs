@@ -137,7 +137,7 @@ public partial class Network : ZTCPPacket {
             }
 
             if (ce3ac698c576d85c6ccaa63f544f18aa4.Count > skillData.TargetEffectMax) {
-                AbstractSingleton<Logger>.Instance.Event("Target Cached Count = " + ce3ac698c576d85c6ccaa63f544f18aa4.Count + ", Max Target count = " + skillData.TargetEffectMax);
+                AbstractSingleton<Logger>.Instance.DE_LOG("Target Cached Count = " + ce3ac698c576d85c6ccaa63f544f18aa4.Count + ", Max Target count = " + skillData.TargetEffectMax);
 
                 c11a8d99a8e4d9998feacf1d30589ad4c.Sort(_TempTargetDistanceData.Compare);
                 ce3ac698c576d85c6ccaa63f544f18aa4.Clear();
@@ -181,7 +181,7 @@ public partial class Network : ZTCPPacket {
                 }
 
                 if (ce3ac698c576d85c6ccaa63f544f18aa4.Count > skillData.TargetEffectMax) {
-                    AbstractSingleton<Logger>.Instance.Event("Target Cached Count = " + ce3ac698c576d85c6ccaa63f544f18aa4.Count + ", Max Target count = " + skillData.TargetEffectMax);
+                    AbstractSingleton<Logger>.Instance.DE_LOG("Target Cached Count = " + ce3ac698c576d85c6ccaa63f544f18aa4.Count + ", Max Target count = " + skillData.TargetEffectMax);
 
                     c11a8d99a8e4d9998feacf1d30589ad4c.Sort(_TempTargetDistanceData.Compare);
                     ce3ac698c576d85c6ccaa63f544f18aa4.Clear();
@@ -198,14 +198,14 @@ public partial class Network : ZTCPPacket {
             }
             break;
         default:
-            AbstractSingleton<Logger>.Instance.Error ("Not-Declared TargetEffect = " + skillData.TargetEffect);
+            AbstractSingleton<Logger>.Instance.LOG_ERROR ("Not-Declared TargetEffect = " + skillData.TargetEffect);
             break;
         }    
 
         if (ce3ac698c576d85c6ccaa63f544f18aa4.Count > 0)
             return ce3ac698c576d85c6ccaa63f544f18aa4;
 
-        AbstractSingleton<Logger>.Instance.Event("Not-Found TargetEffect = " + skillData.TargetEffect);
+        AbstractSingleton<Logger>.Instance.DE_LOG("Not-Found TargetEffect = " + skillData.TargetEffect);
         
         return null;
     }

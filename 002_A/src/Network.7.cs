@@ -44,7 +44,7 @@ public class Network : ZTCPPacket
                     // Host status depends only on whether the uuid in the login reply equals this
                     // client's own uuid.
                     isHost = (Network.uuid == uuid);
-                    AbstractSingleton<Logger>.Instance.Log("바보1 내 uuid : " + uuid + " 내가 호스트냐 : " + isHost);
+                    AbstractSingleton<Logger>.Instance.DE_LOG("바보1 내 uuid : " + uuid + " 내가 호스트냐 : " + isHost);
                 }
                 break;
 
@@ -56,7 +56,7 @@ public class Network : ZTCPPacket
                     Player player = new Player();
 
                     int n = packetIn.GetInt();
-                    AbstractSingleton<Logger>.Instance.Log("바보2 0. 접속자 인원 : " + n);
+                    AbstractSingleton<Logger>.Instance.DE_LOG("바보2 0. 접속자 인원 : " + n);
                     // The list has no count up front. Each entry starts with a uuid, and the list
                     // ends when that int equals R_CHARACTER_LIST_ACK_OK, so a uuid with that value
                     // would end the list early.
@@ -64,7 +64,7 @@ public class Network : ZTCPPacket
                     {
                         //2. 그들의 정보는 어떠한가
                         player.uuid = n;
-                        AbstractSingleton<Logger>.Instance.Log("바보2 1. 접속자 uuid : " + n);
+                        AbstractSingleton<Logger>.Instance.DE_LOG("바보2 1. 접속자 uuid : " + n);
 
                         player.userid = packetIn.GetString();
                         player.playername = packetIn.GetString();
@@ -79,7 +79,7 @@ public class Network : ZTCPPacket
                         player.items[0] = new CommonItem();
                         player.items[0].itemid = itemid;
                         player.items[0].slot = (byte)ZNET.M_OFF;
-                        AbstractSingleton<Logger>.Instance.Log("바보2 2. 접속자가 끼고 있는 아이템 : " + itemid);
+                        AbstractSingleton<Logger>.Instance.DE_LOG("바보2 2. 접속자가 끼고 있는 아이템 : " + itemid);
                         
                         Vector3 position = Vector3.zero;
                         Vector3 rotationEuler = Vector3.zero;
@@ -98,7 +98,7 @@ public class Network : ZTCPPacket
 
                         int stage = packetIn.GetInt();
                         int state = packetIn.GetInt();
-                        AbstractSingleton<Logger>.Instance.Log("바보2 3. 접속자 현재 층 스테이지 : " + stage);
+                        AbstractSingleton<Logger>.Instance.DE_LOG("바보2 3. 접속자 현재 층 스테이지 : " + stage);
 
                         // Here uuid is the member holding this client's own id, since no local of
                         // that name exists in this case. The fields of this client's own entry are
@@ -118,7 +118,7 @@ public class Network : ZTCPPacket
                                 // 내가 Host가 아니라면 일단 멀티 못함
                                 player.gameMode = GameMode.Multi_Disable;
                             }
-                            AbstractSingleton<Logger>.Instance.Log("바보2 4. 접속자 허용된 모드 : " + player.gameMode);
+                            AbstractSingleton<Logger>.Instance.DE_LOG("바보2 4. 접속자 허용된 모드 : " + player.gameMode);
                             
 
                             // 필요시 캐릭터 생성
@@ -127,7 +127,7 @@ public class Network : ZTCPPacket
                             // position, state and stage from this entry go unused.
                             if (networkObjects.TryGetValue(NUID.Key(player.uuid), out networkObjectExist))
                             {
-                                AbstractSingleton<Logger>.Instance.LogErrorFormat("바보2 5. {0}는 이미 만들어진 캐릭터라서 생성하지 않습니다.", player.uuid);
+                                AbstractSingleton<Logger>.Instance.LOG_ERROR(string.Format("바보2 5. {0}는 이미 만들어진 캐릭터라서 생성하지 않습니다.", player.uuid));
                             }
                             else
                             {
@@ -136,7 +136,7 @@ public class Network : ZTCPPacket
                                 go.transform.rotation = rotation;
 
                                 NetworkObject networkObject = go.GetComponent<NetworkObject>();
-                                AbstractSingleton<Logger>.Instance.Log("바보2 5. 접속자 캐릭터 생성 : " + player.uuid + " presser는 " + player.playername);
+                                AbstractSingleton<Logger>.Instance.DE_LOG("바보2 5. 접속자 캐릭터 생성 : " + player.uuid + " presser는 " + player.playername);
 
                                 // A new character is added to both networkObjects and
                                 // networkObjectActives under the same key before its state and
@@ -176,7 +176,7 @@ public class Network : ZTCPPacket
                         int count = networkObjectActives.Count - 1;
                         if (isHost == false && count == 0)
                         {
-                            AbstractSingleton<Logger>.Instance.Log("9. 남은 인원은 나혼자 입니다. 호스트로 자동 승격합니다. 아마 BossRaid일겁니다. 게속 하세요");
+                            AbstractSingleton<Logger>.Instance.DE_LOG("9. 남은 인원은 나혼자 입니다. 호스트로 자동 승격합니다. 아마 BossRaid일겁니다. 게속 하세요");
                             isHost = true;
                         }
                     }
@@ -224,7 +224,7 @@ public class Network : ZTCPPacket
                 break;
 
             case (int)ZNET.S_MOVE: // 나를 리시브 하지 않으므로 Sleep 이 없다
-                AbstractSingleton<Logger>.Instance.Log("send 8 < size :  " + packetIn.Size);
+                AbstractSingleton<Logger>.Instance.DE_LOG("send 8 < size :  " + packetIn.Size);
                 packetIn.StartPacket();
                 {
                     int uuid = packetIn.GetInt();
@@ -258,7 +258,7 @@ public class Network : ZTCPPacket
                                 // reactivates them.
                                 if (networkObject.GetLogic().IsHiddenPermanently())
                                 {
-                                    AbstractSingleton<Logger>.Instance.LogWarningFormat("S_MOVE] {0}는 죽어가는 사람이라 무시합니다.", networkObject.name);
+                                    AbstractSingleton<Logger>.Instance.LOG_WARNING(string.Format("S_MOVE] {0}는 죽어가는 사람이라 무시합니다.", networkObject.name));
                                 }
                                 else
                                 {
@@ -270,12 +270,12 @@ public class Network : ZTCPPacket
                                     networkObject.GetLogic().OnBecameVisible();
                                     networkObject.GetLogic().SetNetworkState(state, stage);
                                     AbstractGlobalInstanceWithMission<StageObject>.Instance.StepInPlayer(networkObject, true, false);
-                                    AbstractSingleton<Logger>.Instance.Log("S_MOVE] 정보 갱신 " + networkObject.name);
+                                    AbstractSingleton<Logger>.Instance.DE_LOG("S_MOVE] 정보 갱신 " + networkObject.name);
                                 }
                             }
                             else
                             {
-                                AbstractSingleton<Logger>.Instance.LogErrorFormat("===============> bug <================= uuid {0} 리시브한 classType {1} 내가 가진 classType {2}", uuid, classType, networkObject.classType);
+                                AbstractSingleton<Logger>.Instance.LOG_ERROR(string.Format("===============> bug <================= uuid {0} 리시브한 classType {1} 내가 가진 classType {2}", uuid, classType, networkObject.classType));
                             }
                         }
                         uuid = packetIn.GetInt();
@@ -301,7 +301,7 @@ public class Network : ZTCPPacket
                         }
                         else
                         {
-                            AbstractSingleton<Logger>.Instance.LogErrorFormat("===============> bug <================= uuid {0} 리시브한 classType {1} 내가 가진 classType {2}", uuid, classType, networkObject.classType);
+                            AbstractSingleton<Logger>.Instance.LOG_ERROR(string.Format("===============> bug <================= uuid {0} 리시브한 classType {1} 내가 가진 classType {2}", uuid, classType, networkObject.classType));
                         }
                     }
                 }
@@ -333,7 +333,7 @@ public class Network : ZTCPPacket
                         }
                         else
                         {
-                            AbstractSingleton<Logger>.Instance.LogErrorFormat("===============> bug <================= uuid {0} 리시브한 classType {1} 내가 가진 classType {2}", uuid, classType, networkObject.classType);
+                            AbstractSingleton<Logger>.Instance.LOG_ERROR(string.Format("===============> bug <================= uuid {0} 리시브한 classType {1} 내가 가진 classType {2}", uuid, classType, networkObject.classType));
                         }
                     }
                 }
@@ -373,7 +373,7 @@ public class Network : ZTCPPacket
                         }
                         else
                         {
-                            AbstractSingleton<Logger>.Instance.LogErrorFormat("===============> bug <================= uuid {0} 리시브한 classType {1} 내가 가진 classType {2}", uuid, classType, networkObject.classType);
+                            AbstractSingleton<Logger>.Instance.LOG_ERROR(string.Format("===============> bug <================= uuid {0} 리시브한 classType {1} 내가 가진 classType {2}", uuid, classType, networkObject.classType));
                         }
                     }
                 }
@@ -450,14 +450,14 @@ public class Network : ZTCPPacket
                         }
                         else
                         {
-                            AbstractSingleton<Logger>.Instance.LogErrorFormat("===============> bug <================= uuid {0} 리시브한 classType {1} 내가 가진 classType {2}", uuid, classType, networkObject.classType);
+                            AbstractSingleton<Logger>.Instance.LOG_ERROR(string.Format("===============> bug <================= uuid {0} 리시브한 classType {1} 내가 가진 classType {2}", uuid, classType, networkObject.classType));
                         }
                     }
                     else
                     {
                         // A missing uuid is logged as an error here, while the other monster
                         // handlers drop unknown uuids silently.
-                        AbstractSingleton<Logger>.Instance.LogErrorFormat("===============> bug <================= uuid {0} 리시브한 classType {1} 찾기 실패", uuid, classType);
+                        AbstractSingleton<Logger>.Instance.LOG_ERROR(string.Format("===============> bug <================= uuid {0} 리시브한 classType {1} 찾기 실패", uuid, classType));
                     }
                 }
 
@@ -477,7 +477,7 @@ public class Network : ZTCPPacket
                     int uuid = packetIn.GetInt();
                     int missionId = packetIn.GetInt();
                     string str = packetIn.GetString();
-                    AbstractSingleton<Logger>.Instance.Log("(3/5) R_START_PHASE phaseId=" + phaseId + ", uuid=" + uuid + ", missionId=" + missionId + ", str=" + str);
+                    AbstractSingleton<Logger>.Instance.DE_LOG("(3/5) R_START_PHASE phaseId=" + phaseId + ", uuid=" + uuid + ", missionId=" + missionId + ", str=" + str);
                     NetworkObject networkObject = null;
                     if (networkObjects.TryGetValue(NUID.Key(uuid), out networkObject))
                     {

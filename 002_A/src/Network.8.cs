@@ -22,7 +22,7 @@ public partial class Network : ZTCPPacket
 	public void SetAuthToken(string authToken)
 	{
 		ZPacket.sessionAuthToken = authToken;	
-		AbstractSingleton<Logger>.Instance.LogInfo("Net  Update AuthToken");
+		AbstractSingleton<Logger>.Instance.DE_LOG("Net  Update AuthToken");
 	}
 	
 	void TryLogin(ZPacket packet)
@@ -70,7 +70,7 @@ public partial class Network : ZTCPPacket
 			packet.EncUInt8((byte)GameDB.lang);
 			packet.EncUInt8((byte)partyPoint);
 			
-			AbstractSingleton<Logger>.Instance.LogInfo("SendLogin : uid:" + userid + " accountype:" + accountinfo.ToString());
+			AbstractSingleton<Logger>.Instance.DE_LOG("SendLogin : uid:" + userid + " accountype:" + accountinfo.ToString());
 			packet.encryption = PRODUCTION_MODE;
 				
 			// Clears any held login packet before the new one is sent, so only the latest login
@@ -90,7 +90,7 @@ public partial class Network : ZTCPPacket
 		// 앱연결은 되어 있지만 알림 프로세스가 작동하지 않은 경우
 		else
 		{
-			AbstractSingleton<Logger>.Instance.LogFormatInfo("{0}, UID : {1} Change Account", "Game already has project. but new account is signed in.", userid, PROTOCOL.LOGIN_S);
+			AbstractSingleton<Logger>.Instance.DE_LOG("{0}, UID : {1} Change Account", "Game already has project. but new account is signed in.", userid, PROTOCOL.LOGIN_S);
 		}
 	}
 	void NetworkRetryToSendLoginPacket(bool result)
@@ -128,7 +128,7 @@ public partial class Network : ZTCPPacket
 					{
 						packet.EncUID(playersetting.uuiddb);
 						packet.EncUInt8((byte)playersetting.battleslot);
-						AbstractSingleton<Logger>.Instance.LogFormatInfo("Debug party {0} {1} {2}", "partySlot : ", playersetting.uuiddb, playersetting.battleslot);
+						AbstractSingleton<Logger>.Instance.DE_LOG("Debug party {0} {1} {2}", "partySlot : ", playersetting.uuiddb, playersetting.battleslot);
 
 						// Keeps the partners that were sent, with status 1, so the analytics loop
 						// below reports only the party that went into this stage.
@@ -151,7 +151,7 @@ public partial class Network : ZTCPPacket
 			{
 				byte usingSlot = (byte)(itemInfo == null ? 0 : itemInfo.slot);
 				
-				AbstractSingleton<Logger>.Instance.LogFormatInfo("Send Header Potion:{0}, merchandiseno:{1}.", sendItemUseCnt, usingSlot);
+				AbstractSingleton<Logger>.Instance.DE_LOG("Send Header Potion:{0}, merchandiseno:{1}.", sendItemUseCnt, usingSlot);
 				// Each potion is sent as a running index, starting at 0, and then its slot; a null
 				// entry is still counted and sent with slot 0. The byte index wraps after 255
 				// entries.
@@ -202,7 +202,7 @@ public partial class Network : ZTCPPacket
 		
 		lastBattleStage = (int)mapID;
 		
-		AbstractSingleton<Logger>.Instance.LogFormatInfo("<b>Sned StageStart</b> MD:{0}[{1}] BOOST:{2}[{3}] START:{4}[{5}] TICKET:{6}[{7}]][{8}]"
+		AbstractSingleton<Logger>.Instance.DE_LOG("<b>Sned StageStart</b> MD:{0}[{1}] BOOST:{2}[{3}] START:{4}[{5}] TICKET:{6}[{7}]][{8}]"
 		                                                 , "stageId", (int)mapID
 		                                                 , "bundleEnergyRecovery", 0
 		                                                 , "startType", startType
@@ -300,7 +300,7 @@ public partial class Network : ZTCPPacket
 	
 	public void ResetRetryPacket(PROTOCOL p)
 	{
-		AbstractSingleton<Logger>.Instance.LogInfo("Reset Packet " + p);
+		AbstractSingleton<Logger>.Instance.DE_LOG("Reset Packet " + p);
 		if(p == PROTOCOL.MSG_STAGE_FINISH_S)
 		{
 			if(cf8347f2011354038984539bb108b1d6b != null) { cf8347f2011354038984539bb108b1d6b.ResetStageFinishPacket(); }
@@ -341,6 +341,6 @@ public partial class Network : ZTCPPacket
 		ResetWaitForDungeonUnlimitedRanking();
 		cfa72cea45be1e76d3945d6037b5ad847 = false;
 		ResetAllStageInfo();
-		AbstractSingleton<Logger>.Instance.LogInfo("Bye!!!!");
+		AbstractSingleton<Logger>.Instance.DE_LOG("Bye!!!!");
 	}
 }

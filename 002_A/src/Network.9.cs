@@ -58,7 +58,7 @@ public partial class Network : ZTCPPacket
 							// nor tracked.
 							if (current2.Value.count > 0)
 							{
-								AbstractSingleton<Logger>.Instance.Debug(string.Concat(new object[]
+								AbstractSingleton<Logger>.Instance.DE_LOG(string.Concat(new object[]
 								{
 									"StageParameter.cs/SetStageResult() itemid=",
 									current2.Value.item.itemid,
@@ -92,12 +92,12 @@ public partial class Network : ZTCPPacket
 					// Each partner id is cast to a byte, so only the low eight bits are sent (300
 					// goes out as 44), and an id of 0 would read as the terminator below.
 					zPacket.PackByte((byte)num2);
-					AbstractSingleton<Logger>.Instance.Debug("StageParameter.cs/SetStageResult() partner_id=" + num2);
+					AbstractSingleton<Logger>.Instance.DE_LOG("StageParameter.cs/SetStageResult() partner_id=" + num2);
 				}
 			}
 			zPacket.PackByte(0);
 			zPacket.PackByte((!subMissionSuccess) ? (byte)0 : (byte)1);
-			AbstractSingleton<Logger>.Instance.Debug("SubMissionSuccess = " + subMissionSuccess);
+			AbstractSingleton<Logger>.Instance.DE_LOG("SubMissionSuccess = " + subMissionSuccess);
 			// Any negative doctor_id goes out as -1; values above 32767 wrap when cast to short.
 			if (doctor_id > -1)
 			{
@@ -107,7 +107,7 @@ public partial class Network : ZTCPPacket
 			{
 				zPacket.PackShort(-1);
 			}
-			AbstractSingleton<Logger>.Instance.Debug("Doctor_id = " + doctor_id);
+			AbstractSingleton<Logger>.Instance.DE_LOG("Doctor_id = " + doctor_id);
 			zPacket.Pack(cleartime);
 			zPacket.SetEncrypt(true);
 			// The previous stage-finish packet is reset before this one is sent, and the new
@@ -127,7 +127,7 @@ public partial class Network : ZTCPPacket
 			// Runs after the packet is built and stored, because it nulls the stage key that was
 			// packed above; a second call then sends nothing until the key is set again.
 			this.ResetStageData();
-			AbstractSingleton<Logger>.Instance.Debug(string.Concat(new object[]
+			AbstractSingleton<Logger>.Instance.DE_LOG(string.Concat(new object[]
 			{
 				"Send Stage Finish success=",
 				success,

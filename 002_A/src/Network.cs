@@ -407,7 +407,7 @@ public partial class Network : ZTCPPacket
             if (AbstractSingleton<GameDB>.Instance.TryGetMap(_myPlayer.lastStage, out map) && map.HardLevel == 0)
             {
                 lastArea = map.AreaNumber;
-                AbstractSingleton<Logger>.Instance.Log("Last area number : " + lastArea);
+                AbstractSingleton<Logger>.Instance.DE_LOG("Last area number : " + lastArea);
             }
         }
 

@@ -63,7 +63,7 @@ public class NetworkObject : MonoBehaviour {
         switch (classType)
         {
             default:
-                Logger.Instance.Log("NetworkObject.Init error:"+classType);
+                Logger.Instance.DE_LOG("NetworkObject.Init error:"+classType);
                 break;
             case ComponentType.PLAYER:
                 {

@@ -63,7 +63,7 @@ public partial class NewCreateCharUIControl : AbstractTweenGUI<NewCreateCharUICo
 		player = _player;
 		isCharNaming = _isCharNaming;
 		isCloseMe    = _isCloseMe;
-		AbstractSingleton<Logger>.Instance.DebugLog( "?? " + _isCloseMe );
+		AbstractSingleton<Logger>.Instance.DE_LOG( "?? " + _isCloseMe );
 		fakeGO = go;
 		fakeGO.AddComponent<InventoryCharRotate>().mainCamera = Camera.main;
 		
@@ -97,7 +97,7 @@ public partial class NewCreateCharUIControl : AbstractTweenGUI<NewCreateCharUICo
 		// Runs after the field may have been filled, so the label state matches its contents.
 		ChangedInputField(true);
 		
-		AbstractSingleton<Logger>.Instance.DebugLog("Create character init done!");
+		AbstractSingleton<Logger>.Instance.DE_LOG("Create character init done!");
 	}
 	
 	
@@ -353,7 +353,7 @@ public partial class NewCreateCharUIControl : AbstractTweenGUI<NewCreateCharUICo
 	
 	public void TouchGenderButton( GameObject sender )
 	{
-		AbstractSingleton<Logger>.Instance.DebugLog("TouchGenderButton");
+		AbstractSingleton<Logger>.Instance.DE_LOG("TouchGenderButton");
 		
 		// Left from the first entry wraps to the last and right from the last wraps to the first,
 		// e.g. with two backgrounds index 0 going left becomes 1.
@@ -375,7 +375,7 @@ public partial class NewCreateCharUIControl : AbstractTweenGUI<NewCreateCharUICo
 	
 	public void TouchFaceButton( GameObject sender )
 	{
-		AbstractSingleton<Logger>.Instance.DebugLog("TouchFaceButton");
+		AbstractSingleton<Logger>.Instance.DE_LOG("TouchFaceButton");
 		
 		string indexStr = sender.name.Substring(sender.name.Length-1, 1);
 	
@@ -396,7 +396,7 @@ public partial class NewCreateCharUIControl : AbstractTweenGUI<NewCreateCharUICo
 	
 	public void TouchHairButton( GameObject sender )
 	{
-		AbstractSingleton<Logger>.Instance.DebugLog("TouchHairButton");
+		AbstractSingleton<Logger>.Instance.DE_LOG("TouchHairButton");
 		
 		string indexStr = sender.name.Substring(sender.name.Length-1, 1);
 	
@@ -559,7 +559,7 @@ public partial class NewCreateCharUIControl : AbstractTweenGUI<NewCreateCharUICo
 		// request is pending.
 		if (!isSend)
 		{
-			AbstractSingleton<Logger>.Instance.DebugLog("Create Char Name : "+ labelNickname.text);
+			AbstractSingleton<Logger>.Instance.DE_LOG("Create Char Name : "+ labelNickname.text);
 
 			isSend = true;
 			serverResult = -1;
@@ -580,11 +580,11 @@ public partial class NewCreateCharUIControl : AbstractTweenGUI<NewCreateCharUICo
 		serverResult = (int)value;
 		if (serverResult == (int)CONSTANTS.ERROR_INFO.SUCCESS)
 		{
-			AbstractSingleton<Logger>.Instance.DebugLog("ch " + serverResult);
+			AbstractSingleton<Logger>.Instance.DE_LOG("ch " + serverResult);
 		}
 		else
 		{
-			AbstractSingleton<Logger>.Instance.WriteLog("create char result " + serverResult);
+			AbstractSingleton<Logger>.Instance.DE_LOG("create char result " + serverResult);
 			// A result of 0 gets its own message; any other error shows its code in the text.
 			if( serverResult == 0 )
 			{

@@ -729,7 +729,7 @@ public class NewEarthMap : AbstractGlobalInstance<NewEarthMap>
                 }
                 else
                 {
-                    Logger.Instance.Error("can't find: " + mapID + ", " + nStage);
+                    Logger.Instance.LOG_ERROR("can't find: " + mapID + ", " + nStage);
                 }
 
                 if (null != selection)
@@ -892,7 +892,7 @@ public class NewEarthMap : AbstractGlobalInstance<NewEarthMap>
                     neverShow = false;
                     reservedShowingArea = -1;
                     Preference.ClearWorldFirstView();
-                    Logger.Instance.Info("HasWorldFirstView");
+                    Logger.Instance.DE_LOG("HasWorldFirstView");
 
                     int currentAreaNumber = ToAreaNumber(ref currentMap);
                     SettingWorld(currentAreaNumber);
@@ -923,7 +923,7 @@ public class NewEarthMap : AbstractGlobalInstance<NewEarthMap>
                     reservedShowingArea = -1;
 
                     Preference.ActiveWorldFirstView(charType, nextMap.AreaNumber, nextMap.HardLevel);
-                    Logger.Instance.Info("ActiveWorldFirstView Ret: " + nextMap.AreaNumber + ", " + nextMap.HardLevel);
+                    Logger.Instance.DE_LOG("ActiveWorldFirstView Ret: " + nextMap.AreaNumber + ", " + nextMap.HardLevel);
 
                     int nextAreaNumber = ToAreaNumber(ref nextMap);
                     SettingWorld(nextAreaNumber);
@@ -1048,7 +1048,7 @@ public class NewEarthMap : AbstractGlobalInstance<NewEarthMap>
 
             default:
                 {
-                    Logger.Instance.Error("Invalid AreaNumber: " + areaNumber);
+                    Logger.Instance.LOG_ERROR("Invalid AreaNumber: " + areaNumber);
                     return false;
                 }
         }
@@ -1183,7 +1183,7 @@ public class NewEarthMap : AbstractGlobalInstance<NewEarthMap>
                         {
                             if (null != rayCastHitObj.collider)
                             {
-                                Logger.Instance.Info("Collider Object: " + rayCastHitObj.collider.name
+                                Logger.Instance.DE_LOG("Collider Object: " + rayCastHitObj.collider.name
                                                      + ", " + this.eStatus);
                                 if (STATUS.FREE == this.eStatus
                                     && true == isTouchAvailable)
@@ -1278,7 +1278,7 @@ public class NewEarthMap : AbstractGlobalInstance<NewEarthMap>
                             {
                                 if (null != rayCastHitObj.collider)
                                 {
-                                    Logger.Instance.Info("Collider Object: " + rayCastHitObj.collider.name
+                                    Logger.Instance.DE_LOG("Collider Object: " + rayCastHitObj.collider.name
                                                          + ", " + this.eStatus);
                                     if (STATUS.FREE == this.eStatus)
                                     {
@@ -1295,7 +1295,7 @@ public class NewEarthMap : AbstractGlobalInstance<NewEarthMap>
                                                 {
                                                     // 클릭하면 Popup 체크.
                                                     int stageID = AbstractSingleton<GameDB>.Instance.GetMapID(currentArea + 1, stageNumber + 1, AbstractSingleton<MainManager>.Instance.stageHardLevel);
-                                                    Logger.Instance.Info("click stageId" + stageID);
+                                                    Logger.Instance.DE_LOG("click stageId" + stageID);
                                                     
                                                     uiControl.SetSelectedStage(stageID);
                                                     handled = true;
@@ -1311,7 +1311,7 @@ public class NewEarthMap : AbstractGlobalInstance<NewEarthMap>
                                                 {
                                                     // 클릭하면 Popup 체크.
                                                     int stageID = AbstractSingleton<GameDB>.Instance.GetStageID(currentArea + 1, AbstractSingleton<MainManager>.Instance.stageHardLevel);
-                                                    Logger.Instance.Info("click stageId" + stageID);
+                                                    Logger.Instance.DE_LOG("click stageId" + stageID);
                                                     lastStageId = stageID;
                                                     
                                                     uiControl.SetSelectedStage(stageID);
@@ -1512,7 +1512,7 @@ public class NewEarthMap : AbstractGlobalInstance<NewEarthMap>
         var isTouch = currentCloudHeight > 0.5f;
         if (isTouchAvailable != isTouch)
         {
-            Logger.Instance.Info("TouchableHeight Changed=" + isTouchAvailable + " -> " + isTouch + ", " + currentCloudHeight);
+            Logger.Instance.DE_LOG("TouchableHeight Changed=" + isTouchAvailable + " -> " + isTouch + ", " + currentCloudHeight);
             isTouchAvailable = isTouch;
 
             if (isTouchAvailable)
@@ -1732,7 +1732,7 @@ public class NewEarthMap : AbstractGlobalInstance<NewEarthMap>
             return;
         }
 
-        Logger.Instance.Info("AreaChanged=" + currentArea + " -> " + area);
+        Logger.Instance.DE_LOG("AreaChanged=" + currentArea + " -> " + area);
 
         if (true == isTouchAvailable)
         {
@@ -1866,7 +1866,7 @@ public class NewEarthMap : AbstractGlobalInstance<NewEarthMap>
 
         if (false == enabledMaps.ContainsKey(mapID))
         {
-            Logger.Instance.Info("Current Calling MapID: " + mapID);
+            Logger.Instance.DE_LOG("Current Calling MapID: " + mapID);
             return;
         }
 
@@ -1886,7 +1886,7 @@ public class NewEarthMap : AbstractGlobalInstance<NewEarthMap>
 
         if (false == enabledMaps.ContainsKey(mapID))
         {
-            Logger.Instance.Info("Current Calling MapID: " + mapID);
+            Logger.Instance.DE_LOG("Current Calling MapID: " + mapID);
             return;
         }
 
@@ -1911,7 +1911,7 @@ public class NewEarthMap : AbstractGlobalInstance<NewEarthMap>
             // 던전 스테이지 입장.
             AbstractSingleton<MainManager>.Instance.enteringStage = mapName;
             AbstractSingleton<MainManager>.Instance.EnterStage(AbstractSingleton<MainManager>.Instance.gameMode);
-            Logger.Instance.Info("Enter Area Name:" + mapName + ", " + AbstractSingleton<MainManager>.Instance.gameMode);
+            Logger.Instance.DE_LOG("Enter Area Name:" + mapName + ", " + AbstractSingleton<MainManager>.Instance.gameMode);
         }
     }
 
@@ -1934,7 +1934,7 @@ public class NewEarthMap : AbstractGlobalInstance<NewEarthMap>
                 return true;
             }
 
-            Logger.Instance.Error("lastMapName: " + resourceName + ", " + AbstractSingleton<MainManager>.Instance.gameMode);
+            Logger.Instance.LOG_ERROR("lastMapName: " + resourceName + ", " + AbstractSingleton<MainManager>.Instance.gameMode);
         }
 
         return false;

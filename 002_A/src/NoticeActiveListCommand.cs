@@ -56,7 +56,7 @@ public class NoticeActiveListCommand : Command
 					string title	= _data.ReadString();
 					string msg		= _data.ReadString();
 
-					AbstractSingleton<Logger>.Instance.Log("Get NoticeActiveListResult ["	+
+					AbstractSingleton<Logger>.Instance.DE_LOG("Get NoticeActiveListResult ["	+
 														   " ID:"			+ nID			+ 
 														   " Interval:"		+ interval		+ 
 														   " Count:"		+ count			+ 

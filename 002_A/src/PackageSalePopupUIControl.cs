@@ -63,7 +63,7 @@ public class PackageSalePopupUIControl : MonoBehaviour {
     
 	public void TouchProduct( object data )
 	{
-		AbstractSingleton<Logger>.Instance.DebugLog("call PackageSalePopupUIControl.TouchProduct");
+		AbstractSingleton<Logger>.Instance.DE_LOG("call PackageSalePopupUIControl.TouchProduct");
 		
 		LobbyUIControl lobbyUI = AbstractGlobalInstance<LobbyUIControl>.Instance();
 		if(null != lobbyUI)

@@ -1371,7 +1371,7 @@ public class Parameter : MonoBehaviour
             // range at which the target can still be hurt.
             if (distance >= pTarget.ignoreRangedAttackDistance)
             {
-                AbstractSingleton<Logger>.Instance.Log("Is In Ranged Skill Range, Do Not Damage" + pTarget.name);
+                AbstractSingleton<Logger>.Instance.DE_LOG("Is In Ranged Skill Range, Do Not Damage" + pTarget.name);
                 return 0;
             }
         }
@@ -1380,7 +1380,7 @@ public class Parameter : MonoBehaviour
             float distance = Vector3.Distance(base.transform.position, pTarget.transform.position);
             if (distance <= pTarget.ignoreMeleeAttackDistance)
             {
-                AbstractSingleton<Logger>.Instance.Log("Is In Melee Skill Range, Do Not Damage" + pTarget.name);
+                AbstractSingleton<Logger>.Instance.DE_LOG("Is In Melee Skill Range, Do Not Damage" + pTarget.name);
                 return 0;
             }
         }
@@ -1436,7 +1436,7 @@ public class Parameter : MonoBehaviour
         }
         if (Logger.ENABLE_LOG)
         {
-            AbstractSingleton<Logger>.Instance.Log(string.Concat(new object[] { "[Attack Name : ", base.name, " DEF : ", defRatio, " MinDMG : ", MaxDMG, " HalfDmg : ", halfDmg, " NetDmg : ", netDmg, " HitType : ", hitType, " Attribute : ", resist }));
+            AbstractSingleton<Logger>.Instance.DE_LOG(string.Concat(new object[] { "[Attack Name : ", base.name, " DEF : ", defRatio, " MinDMG : ", MaxDMG, " HalfDmg : ", halfDmg, " NetDmg : ", netDmg, " HitType : ", hitType, " Attribute : ", resist }));
         }
         return (int)netDmg;
     }
@@ -1516,7 +1516,7 @@ public class Parameter : MonoBehaviour
             // Unknown ids are logged and treated as no resistance, so the damage still goes
             // through.
             default:
-                AbstractSingleton<Logger>.Instance.Error("Unknown Attribute !!!! " + pAttribute);
+                AbstractSingleton<Logger>.Instance.LOG_ERROR("Unknown Attribute !!!! " + pAttribute);
                 return 0f;
         }
     }

@@ -25,7 +25,7 @@ public class PartnerAddSlotCommand : Command
 			int myPEB 			= _data.ReadInt();
 			int myCash 			= _data.ReadInt();
 
-			AbstractSingleton<Logger>.Instance.LogWarning(ToString() + "byType " + byType + ", mySlotCount " + mySlotCount + ", myCash " + myCash);
+			AbstractSingleton<Logger>.Instance.LOG_WARNING(ToString() + "byType " + byType + ", mySlotCount " + mySlotCount + ", myCash " + myCash);
 
 			// Cash and slot count come back from the server as totals, so they replace the local
 			// values instead of being added.
@@ -37,7 +37,7 @@ public class PartnerAddSlotCommand : Command
 			break;
 			
 		default:
-			AbstractSingleton<Logger>.Instance.LogError(ToString() + " Error " + result);
+			AbstractSingleton<Logger>.Instance.LOG_ERROR(ToString() + " Error " + result);
 
 			Network.ShowNetworkErrorMessage(result);
 

@@ -25,7 +25,7 @@ public class PartnerChargeAPCommand : Command
 				int myPEB			= _data.ReadInt();
 				int myCash			= _data.ReadInt();
 				
-				AbstractSingleton<Logger>.Instance.LogWarning(ToString() + "> " + chargeAP);
+				AbstractSingleton<Logger>.Instance.LOG_WARNING(ToString() + "> " + chargeAP);
 
 				Network.Instance.SetPlayerCash(myCash, true, false);
 				// Analytics is recorded only after the new cash total is applied.
@@ -40,7 +40,7 @@ public class PartnerChargeAPCommand : Command
 			break;
 			
 		default:
-			AbstractSingleton<Logger>.Instance.LogError("Error result> " + result);
+			AbstractSingleton<Logger>.Instance.LOG_ERROR("Error result> " + result);
 			
 			Network.ShowNetworkErrorMessage(result);
 			break;

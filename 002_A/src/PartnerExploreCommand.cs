@@ -19,7 +19,7 @@ public class PartnerExploreCommand : Command
 			// 패킷처리
 			long uuiddb	= _data.ReadLong();
 			
-			AbstractSingleton<Logger>.Instance.LogWarning(ToString() + "uuiddb " + uuiddb);
+			AbstractSingleton<Logger>.Instance.LOG_WARNING(ToString() + "uuiddb " + uuiddb);
 
 			// The companion that went exploring leaves the local list before listeners are
 			// notified and the lobby redraws.
@@ -38,7 +38,7 @@ public class PartnerExploreCommand : Command
 			break;
 			
 		default:
-			AbstractSingleton<Logger>.Instance.LogError(ToString() + " Error " + result);
+			AbstractSingleton<Logger>.Instance.LOG_ERROR(ToString() + " Error " + result);
 
 			// 메시지 박스 
 			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(

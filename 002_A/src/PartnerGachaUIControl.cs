@@ -220,7 +220,7 @@ public class PartnerGachaUIControl : MonoBehaviour
 	private void UpdateQuestUIControl()
 	{
 		Transform parent = transform.FindChild("card_root");
-		AbstractSingleton<Logger>.Instance.Log("card_root.position : " + parent.position + ", localposition : " + parent.localPosition);
+		AbstractSingleton<Logger>.Instance.DE_LOG("card_root.position : " + parent.position + ", localposition : " + parent.localPosition);
 		
 		if(null != objAnimationObj)
 		{
@@ -250,7 +250,7 @@ public class PartnerGachaUIControl : MonoBehaviour
 			}
 			
 			Transform animTr = listCardObj[0].frontObj.transform;
-			AbstractSingleton<Logger>.Instance.Log("anim.position : " + animTr.position + ", localposition : " + animTr.localPosition);
+			AbstractSingleton<Logger>.Instance.DE_LOG("anim.position : " + animTr.position + ", localposition : " + animTr.localPosition);
 		}
 		
 		// Slots past the end of the supplied list are set to ID 0, which shows the card face down.
@@ -474,7 +474,7 @@ public class PartnerGachaUIControl : MonoBehaviour
 	
 	private void SetCardAnimation(ECardAnim cardAnim)
 	{
-		AbstractSingleton<Logger>.Instance.Log("value : ");
+		AbstractSingleton<Logger>.Instance.DE_LOG("value : ");
 		
 		showECardAnim = cardAnim;
 		if(ECardAnim.NONE == cardAnim)
@@ -545,7 +545,7 @@ public class PartnerGachaUIControl : MonoBehaviour
 			state.wrapMode = useLoop ? WrapMode.Loop : WrapMode.ClampForever;
 			state.time = 0;
 			bool play = objAnimationObj.animation.Play(dicAnimStateName[cardAnim]);
-			AbstractSingleton<Logger>.Instance.Log("objAnimation.Play(" + cardAnim);
+			AbstractSingleton<Logger>.Instance.DE_LOG("objAnimation.Play(" + cardAnim);
 		}
 	}
 	
@@ -658,7 +658,7 @@ public class PartnerGachaUIControl : MonoBehaviour
 	
 	private void InvokeBuyRetry()
 	{
-		AbstractSingleton<Logger>.Instance.Log("InvokeBuyRetry");
+		AbstractSingleton<Logger>.Instance.DE_LOG("InvokeBuyRetry");
 		AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().HideGainPartnerPopup();
 		
 		// A purchase ID of 0 sends no retry request, and the popup is still hidden.

@@ -46,7 +46,7 @@ public class PartnerGradeUpgradeCommand : Command
 
 				PartnerRefreshListCommand.ReadPacket(_data, newPlayerInfo, uuiddb);
 
-				AbstractSingleton<Logger>.Instance.LogWarning(ToString() + "UUIDDB " + uuiddb
+				AbstractSingleton<Logger>.Instance.LOG_WARNING(ToString() + "UUIDDB " + uuiddb
 															  + ", FormerClass " + newPlayerInfo.byClass
 															  + ", UpgradeType " + upgradeType
 															  + ", myUserPeb " + myUserPeb);
@@ -60,7 +60,7 @@ public class PartnerGradeUpgradeCommand : Command
 			break;
 			
 		default:
-			AbstractSingleton<Logger>.Instance.LogError(ToString() + " Error " + result);
+			AbstractSingleton<Logger>.Instance.LOG_ERROR(ToString() + " Error " + result);
 			
 			Network.ShowNetworkErrorMessage(result);
 			break;

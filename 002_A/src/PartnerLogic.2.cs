@@ -8,7 +8,7 @@ public partial class PartnerLogic : CharacterLogic
 	/// </summary>
 	void CreateKillMobState (AIStateGroup parentGroup,MonsterLogic.MobType monsterType, float searchRange = 1f)
 	{
-			AbstractSingleton<Logger>.Instance.Debug ("Create Kill Mob State:"+name);
+			AbstractSingleton<Logger>.Instance.DE_LOG ("Create Kill Mob State:"+name);
 			AIStateGroup chase_clear = new AIStateGroup(this,"Group_ChaseKillMob");
 			AIStateTransitionCheckKillMob check_mob = new AIStateTransitionCheckKillMob(_player,"KillMobState",monsterType);
 			// The boolean and colour passed to AddState are kept as given; the colours only vary
@@ -69,7 +69,7 @@ public partial class PartnerLogic : CharacterLogic
 		// The action comes from the skill, so the skill must map to an action index that the
 		// character's attributes know.
 		ActionIndex action = _attrib.GetActionIndex (skill.ID);
-			AbstractSingleton<Logger>.Instance.Debug ("Create Unlock State:"+name+" --- "+action);
+			AbstractSingleton<Logger>.Instance.DE_LOG ("Create Unlock State:"+name+" --- "+action);
 			AIStateGroup state =new AIStateGroup(this,PARTNER.STATE_UNLOCK_COMMAND);
                               
       AIStateTransitionCheckUnlock.CheckOther otherCheck = AIStateTransitionCheckUnlock.CheckOther.NONE;
@@ -140,7 +140,7 @@ public partial class PartnerLogic : CharacterLogic
 	void CreateTrainState (AIStateGroup parentGroup, ref GameDB.Skills skill)
 	{
 		ActionIndex action = _attrib.GetActionIndex (skill.ID);
-			AbstractSingleton<Logger>.Instance.Debug ("Create Train State:"+name+" --- "+action);
+			AbstractSingleton<Logger>.Instance.DE_LOG ("Create Train State:"+name+" --- "+action);
 			AIStateGroup state =new AIStateGroup(this,PARTNER.STATE_PROCESS_TRAIN);
 			AIStateTransitionCheckTrain check_parent = new AIStateTransitionCheckTrain(_player,PARTNER.PARAM_TRAIN_TARGET);
 			check_parent.AddState(state,true);

@@ -11,7 +11,7 @@ public partial class PartnerLogic : CharacterLogic
     void CreateAI_Chase_WithRevival(AIStateGroup _CurrentAIGroup, ref GameDB.Skills _skill, float _movingTime, int _oldAnimation_Run)
     {
         ActionIndex actionIndex = CheckAction(_skill.ID);
-        Logger.Instance.Log("CreateAI_Chase_WithRevival ActionIndex : " + actionIndex + " Character : " + gameObject.name);
+        Logger.Instance.DE_LOG("CreateAI_Chase_WithRevival ActionIndex : " + actionIndex + " Character : " + gameObject.name);
 
         AIStateGroup stateCheckRevival = new AIStateGroup(this, "CheckRevival");
         {
@@ -97,7 +97,7 @@ public partial class PartnerLogic : CharacterLogic
     void CreateAI_RetreatToOwner(ref GameDB.Skills _skill)
     {
         ActionIndex actionIndex = CheckAction(_skill.ID);
-        Logger.Instance.Log("CreateAI_RetreatToOwner ActionIndex : " + actionIndex + " Character : " + gameObject.name);
+        Logger.Instance.DE_LOG("CreateAI_RetreatToOwner ActionIndex : " + actionIndex + " Character : " + gameObject.name);
 
 
         // Visual scripting

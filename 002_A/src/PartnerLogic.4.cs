@@ -10,7 +10,7 @@ public partial class PartnerLogic : CharacterLogic
 	void CreateAttackAIWithSelection(ref GameDB.Skills skillData, int skillEffectFlagForSelection)
 	{
 		ActionIndex actionIndex = ActionIndexUtility.ConvertFromSkillID(skillData.ID);
-		AbstractSingleton<Logger>.Instance.AddLog("CreateAttackAIWithSelection: " + this.name + " starts with actionIndex: " + actionIndex + " flag: " + skillEffectFlagForSelection);
+		AbstractSingleton<Logger>.Instance.DE_LOG("CreateAttackAIWithSelection: " + this.name + " starts with actionIndex: " + actionIndex + " flag: " + skillEffectFlagForSelection);
 		
 		AIStateGroup mainGroup = new AIStateGroup(this, "AI state root");
 		
@@ -111,7 +111,7 @@ public partial class PartnerLogic : CharacterLogic
 	void	CreateAttackAIWithNewAIStates(ref GameDB.Skills skillData)
 	{
 		ActionIndex actionIndex = ActionIndexUtility.ConvertFromSkillID(skillData.ID);
-		AbstractSingleton<Logger>.Instance.AddLog("CreateAttackAIWithNewAIStates: " + this.name + " starts with actionIndex: " + actionIndex);
+		AbstractSingleton<Logger>.Instance.DE_LOG("CreateAttackAIWithNewAIStates: " + this.name + " starts with actionIndex: " + actionIndex);
 		
 		AIStateGroup mainGroup = new AIStateGroup(this, "AI state root");
 		

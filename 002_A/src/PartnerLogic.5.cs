@@ -143,7 +143,7 @@ public partial class PartnerLogic : CharacterLogic
 					}
 				}
 				else
-					Logger.Instance.Assert( "Cannot get passive data: skillIndex = " + usValue );
+					Logger.Instance.LOG_ERROR( "Cannot get passive data: skillIndex = " + usValue );
 
 		// The owner gets the partner before the attack parameters and AI are built, so anything
 		// the owner does on AddPartner sees a partner without them.
@@ -343,7 +343,7 @@ public partial class PartnerLogic : CharacterLogic
 			}
 			else if ( cd37e75db7726ec7f0e1c90fc6422dc37 )
 			{
-				Logger.Instance.Log("Good O destroyed：" + this.name);
+				Logger.Instance.DE_LOG("Good O destroyed：" + this.name);
 				StopCoroutine("CKeepAlive");
 				SetVisible( false );
 				// UI_OFF(false) skips DestroyHandler, which already ran just above.
@@ -359,7 +359,7 @@ public partial class PartnerLogic : CharacterLogic
 	/// </summary>
 	public void	UI_OFF( bool removeUI = true )
 	{
-		Logger.Instance.Log("PartnerLogic UI_OFF : " + name);
+		Logger.Instance.DE_LOG("PartnerLogic UI_OFF : " + name);
 
 		if ( removeUI )
 		{

@@ -131,7 +131,7 @@ public partial class PartnerLogic : CharacterLogic
 
 			if (actionTargets != null)
 			{
-				Logger.Instance.Log("############## CanProcessAction skill targets : " + actionTargets.Count);
+				Logger.Instance.DE_LOG("############## CanProcessAction skill targets : " + actionTargets.Count);
 				return actionIndex;
 			}
 		}
@@ -205,7 +205,7 @@ public partial class PartnerLogic : CharacterLogic
 	// 백업된 AI를 스킬로 인해 교체하고 싶을때
 	public void SetBackupAI(ActionIndex actionIndex, bool checkForceSelection = false)
 	{
-		Logger.Instance.Log("SetBackupAI : " + actionIndex + " to " + name);
+		Logger.Instance.DE_LOG("SetBackupAI : " + actionIndex + " to " + name);
 
 		// Clears any pending selection first so a stale action cannot be applied if the lookup
 		// below fails.
@@ -230,7 +230,7 @@ public partial class PartnerLogic : CharacterLogic
 		}
 		else
 		{
-			Logger.Instance.LogWarning("BackupAIData not exist in dictionary : " + actionIndex + " to " + name);
+			Logger.Instance.LOG_WARNING("BackupAIData not exist in dictionary : " + actionIndex + " to " + name);
 		}
 	}
 
@@ -238,7 +238,7 @@ public partial class PartnerLogic : CharacterLogic
 	{
 		if(ca20cc873acc2a4f825d1c199a0f155d9 == null) ca20cc873acc2a4f825d1c199a0f155d9 = new Dictionary<GameObject, NetworkObject>();
 
-		Logger.Instance.Log("ShowSelection:" + skillEffectFlagForSelection);
+		Logger.Instance.DE_LOG("ShowSelection:" + skillEffectFlagForSelection);
 
 		// Range is only checked in single play; other modes gather every object at infinite range.
 		bool checkRange = MainManager.Instance.gameMode == MainManager.GameMode.SinglePlay;
@@ -303,7 +303,7 @@ public partial class PartnerLogic : CharacterLogic
 						}
 						else
 						{
-							Logger.Instance.LogWarning("There's a no finding object : " + name + ":" + raycastHit.collider.name);
+							Logger.Instance.LOG_WARNING("There's a no finding object : " + name + ":" + raycastHit.collider.name);
 						}
 					}
 

@@ -13,7 +13,7 @@ public partial class PartnerLogic : CharacterLogic
     {
 		// actionIndex is only used in the log line below; the built states never read it.
 		ActionIndex actionIndex = SkillLogic.GetActionIndexFromSkillDB(skillDefinition.ID);
-		Logger.Instance.Log("PartnerLogic:SetupAI attackRange:" + skillDefinition.ID + " actionIndex:" + actionIndex + " logic:" + base.name);
+		Logger.Instance.DE_LOG("PartnerLogic:SetupAI attackRange:" + skillDefinition.ID + " actionIndex:" + actionIndex + " logic:" + base.name);
         AIStateGroup foundTargetState = new AIStateGroup(this, "Chase Target");
 
         // The same "is_chasing" name is handed to SetDetectTarget below, so the transition and the
@@ -59,7 +59,7 @@ public partial class PartnerLogic : CharacterLogic
     private void SetupRescueLogic(AIStateGroup parentState, ref GameDB.Skills skillDefinition)
     {
 		ActionIndex actionIndex = SkillLogic.GetActionIndexFromSkillDB(skillDefinition.ID);
-		Logger.Instance.Log("PartnerLogic:SetupAI attackRange:" + skillDefinition.ID + " actionIndex:" + actionIndex + " logic:" + base.name);
+		Logger.Instance.DE_LOG("PartnerLogic:SetupAI attackRange:" + skillDefinition.ID + " actionIndex:" + actionIndex + " logic:" + base.name);
         AIStateGroup foundTargetState = new AIStateGroup(this, "Chase Rescue Target");
 
         // Unlike detection, this check takes no chase-flag name. It only uses the player and the
@@ -116,7 +116,7 @@ public partial class PartnerLogic : CharacterLogic
     private void SetupUnlockLogic(AIStateGroup parentState, ref GameDB.Skills skillDefinition)
     {
 		ActionIndex actionIndex = SkillLogic.GetActionIndexFromSkillDB(skillDefinition.ID);
-		Logger.Instance.Log("PartnerLogic:SetupAI attackRange:" + skillDefinition.ID + " actionIndex:" + actionIndex + " logic:" + base.name);
+		Logger.Instance.DE_LOG("PartnerLogic:SetupAI attackRange:" + skillDefinition.ID + " actionIndex:" + actionIndex + " logic:" + base.name);
         AIStateGroup foundTargetState = new AIStateGroup(this, "Chase Prop");
 
         AIStateTransitionCheckUnlockProp checkUnlockProp = new AIStateTransitionCheckUnlockProp(mPlayerLogic, skillDefinition.AtkRange);

@@ -42,7 +42,7 @@ public class PartnerRefreshListCommand : Command
 		// 전투 슬롯 정보
 		newPlayer.battleslot	= _data.ReadByte();
 
-		AbstractSingleton<Logger>.Instance.LogWarning("PlayerPartnerSkillTransCompleteTime "
+		AbstractSingleton<Logger>.Instance.LOG_WARNING("PlayerPartnerSkillTransCompleteTime "
 													  + newPlayer.uuiddb + ":" + newPlayer.skillTransCompleteTime);
 	}
 
@@ -72,7 +72,7 @@ public class PartnerRefreshListCommand : Command
 
 					ReadPacket(_data, newPlayer, uuiddb);
 					
-					AbstractSingleton<Logger>.Instance.Log("Get Partner Info " + uuiddb 
+					AbstractSingleton<Logger>.Instance.DE_LOG("Get Partner Info " + uuiddb 
 														   + ", Class " + newPlayer.byClass
 														   + ", Level " + newPlayer.level);
 					playerList.Add(newPlayer);
@@ -83,7 +83,7 @@ public class PartnerRefreshListCommand : Command
 			break;
 
 		default:
-			AbstractSingleton<Logger>.Instance.LogError("Error result> " + result);
+			AbstractSingleton<Logger>.Instance.LOG_ERROR("Error result> " + result);
 			break;
 		}
 	}

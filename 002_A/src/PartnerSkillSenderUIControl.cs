@@ -72,9 +72,9 @@ public class PartnerSkillSenderUIControl : MonoBehaviour
 		// The receiver is excluded from the list, as are partners whose status is looting or out
 		// on force duty, so only waiting partners can be senders.
 		List<Player> list = CalcSkillSenderList (receivePartner);
-		AbstractSingleton<Logger>.Instance.Log ("[PartnerSkillSenderUIControl] SetSkillReceiver - Count : " + list.Count.ToString());
+		AbstractSingleton<Logger>.Instance.DE_LOG ("[PartnerSkillSenderUIControl] SetSkillReceiver - Count : " + list.Count.ToString());
 
-		AbstractSingleton<Logger>.Instance.Log ("[PartnerSkillSenderUIControl] SetSkillReceiver - No Item 1 : ");
+		AbstractSingleton<Logger>.Instance.DE_LOG ("[PartnerSkillSenderUIControl] SetSkillReceiver - No Item 1 : ");
 
 		hPEB.SetActive(Global.DummyParameter2 != 0);
 

@@ -35,7 +35,7 @@ public class PartnerSkillTransCommand : Command
 
 			long transDate = _data.ReadLong();
 			
-			AbstractSingleton<Logger>.Instance.LogWarning(ToString() + "SkillID" + mySkillID + ", transDate " + transDate);
+			AbstractSingleton<Logger>.Instance.LOG_WARNING(ToString() + "SkillID" + mySkillID + ", transDate " + transDate);
 
 			// Only the balance that was charged is updated; any other billing type changes neither
 			// balance.
@@ -65,7 +65,7 @@ public class PartnerSkillTransCommand : Command
 			break;
 
 		default:
-			AbstractSingleton<Logger>.Instance.LogError(ToString() + " Error " + result);
+			AbstractSingleton<Logger>.Instance.LOG_ERROR(ToString() + " Error " + result);
 			
 			Network.ShowNetworkErrorMessage(result);
 			

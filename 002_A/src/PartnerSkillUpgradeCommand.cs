@@ -34,11 +34,11 @@ public class PartnerSkillUpgradeCommand : Command
 
 			Network.Instance.SetPlayerPartnerSkill(bypl_id, skill_idx, skill_level);
 
-			Logger.Log("Data: " + bypl_id + ", " + skill_level + ", " + coin_type + ", " + ncash);
+			Logger.Instance.DE_LOG("Data: " + bypl_id + ", " + skill_level + ", " + coin_type + ", " + ncash);
 		}
 		else
 		{
-			Logger.LogWarning(ToString() + " failed. result=" + nresult);
+			Logger.Instance.LOG_WARNING(ToString() + " failed. result=" + nresult);
 
 			Network.ShowNetworkErrorMessage(nresult);
 		}

@@ -36,13 +36,13 @@ public class PartnerTransferExpCommand : Command
 			long _playerId = _data.ReadLong();
 			PartnerRefreshListCommand.GetPartnerInfoFromPacket(_data, pl, _playerId);
 
-			Logger.Log("Data: " + _playerId + ", " + pl.level + ", " + pl.exp + ", " + coin_type + ", " + ncash + ", " + from_byopl_id);
+			Logger.Instance.DE_LOG("Data: " + _playerId + ", " + pl.level + ", " + pl.exp + ", " + coin_type + ", " + ncash + ", " + from_byopl_id);
 
 			Network.Instance.ReplacePlayerPartner(pl, from_byopl_id);	
 		}
 		else
 		{
-			Logger.LogWarning(ToString() + " failed. result=" + nresult);
+			Logger.Instance.LOG_WARNING(ToString() + " failed. result=" + nresult);
 
 			Network.ShowNetworkErrorMessage(nresult);
 		}

@@ -1411,7 +1411,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 	{
 		if(null == selectedPartner)
 		{
-			AbstractSingleton<Logger>.Instance.Log("No partner for show partner skill popup.");
+			AbstractSingleton<Logger>.Instance.DE_LOG("No partner for show partner skill popup.");
 			return;
 		}
 		
@@ -1506,7 +1506,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 
 	public void DispatchPopupCallback(bool result)
 	{
-		AbstractSingleton<Logger>.Instance.Log("DispatchPopupCallback result : " + result.ToString());
+		AbstractSingleton<Logger>.Instance.DE_LOG("DispatchPopupCallback result : " + result.ToString());
 		if(result)
 		{
 			ResetAllUI();
@@ -1533,7 +1533,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 	void NetworkPartnerExploreResult(object data)
 	{
 		int isResultOK		=  (int)data;
-		AbstractSingleton<Logger>.Instance.Log("isResultOK : " + isResultOK);
+		AbstractSingleton<Logger>.Instance.DE_LOG("isResultOK : " + isResultOK);
 	}
 
 	public bool ShowFingerGuidePartnerIcon(int partnerDbID)
@@ -1820,7 +1820,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 			{
 				if(tempPlayerInfo.uuiddb != partner.uuiddb && tempPlayerInfo.battleslot == partner.battleslot)
 				{
-					AbstractSingleton<Logger>.Instance.LogError("Partner : " + partner.battleslot + "/" + tempPlayerInfo.uuiddb);
+					AbstractSingleton<Logger>.Instance.LOG_ERROR("Partner : " + partner.battleslot + "/" + tempPlayerInfo.uuiddb);
 					if(tempPlayerInfo.status == CONSTANTS.PARTNER_STATUS_BATTLE_JOIN)
 					{
 						tempPlayerInfo.status		= CONSTANTS.PARTNER_STATUS_FREE;
@@ -1935,7 +1935,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 			}
 		}
 
-		AbstractSingleton<Logger>.Instance.Log("Close partner UI by root object touch.");
+		AbstractSingleton<Logger>.Instance.DE_LOG("Close partner UI by root object touch.");
 		
 		return base.RootObjectClosingTouch();
 	}

@@ -78,7 +78,7 @@ public class PartnerUIScrollIconListManager : MonoBehaviour
     {
         m_empty_num = num;
         this.showAdd = showAdd;
-        AbstractSingleton<Logger>.Instance.DebugLog("SetEmptyItemNum = " + m_empty_num );
+        AbstractSingleton<Logger>.Instance.DE_LOG("SetEmptyItemNum = " + m_empty_num );
     }
 
     public void SetViewCenterPosition(Vector3 center_pos)
@@ -157,7 +157,7 @@ public class PartnerUIScrollIconListManager : MonoBehaviour
 
     public void TouchAddSlotButton()
     {
-        AbstractSingleton<Logger>.Instance.DebugLog("push add partner button");
+        AbstractSingleton<Logger>.Instance.DE_LOG("push add partner button");
 
         Player info = Network.Instance.GetMyInfo();
         // The shop row is chosen by slot level plus 4, so each purchase moves to the next slot's
@@ -208,7 +208,7 @@ public class PartnerUIScrollIconListManager : MonoBehaviour
 
     private void PartnerSlotResult(object data)
     {
-        AbstractSingleton<Logger>.Instance.DebugLog("add slot ok-------");
+        AbstractSingleton<Logger>.Instance.DE_LOG("add slot ok-------");
         // Blocks a second purchase with the same shop row until TouchAddSlotButton looks it up
         // again.
         AddSlotInfo.ID = 0;

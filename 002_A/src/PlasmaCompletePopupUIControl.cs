@@ -478,7 +478,7 @@ public class PlasmaCompletePopupUIControl : MonoBehaviour
     //! 보상 획득후 나타나는 팝업.
     public void ShowGainItemPopup(int rewardType, int amount, CommonItem item, string title = null, CallbackHandler handler = null, int originalID = 0, int NextDiscountID = 0, CallbackHandler nextBuyHandler = null)
     {
-        AbstractSingleton<Logger>.Instance.Info(string.Concat("*********** ShowGainItemPopup Type:", rewardType, " , Amount:", amount, ", Title:", title));
+        AbstractSingleton<Logger>.Instance.DE_LOG(string.Concat("*********** ShowGainItemPopup Type:", rewardType, " , Amount:", amount, ", Title:", title));
 
         // Both listeners are replaced on every call, so a null argument clears a handler left by
         // an earlier popup.

@@ -204,7 +204,7 @@ public class PlasmaFusion : AbstractGlobalInstance<PlasmaFusion>
 	//Scene攻略 MovedCallback
 	private void CallbackSceneMoved()
 	{
-		AbstractSingleton<Logger>.Instance.Log(Bleu._10(172614));
+		AbstractSingleton<Logger>.Instance.DE_LOG(Bleu._10(172614));
 		if (m_SceneMovedCallback != null)
 		{
 			m_SceneMovedCallback.Callback(A._52(132700) != 0);
@@ -229,7 +229,7 @@ public class PlasmaFusion : AbstractGlobalInstance<PlasmaFusion>
 		case SceneType.EARTH: 			animName = Bleu._10(172709); break;
 		case SceneType.PC_CREATION: 	animName = Bleu._10(172898); break;
 		default:
-			AbstractSingleton<Logger>.Instance.LogError(Bleu._10(172917) + e);
+			AbstractSingleton<Logger>.Instance.LOG_ERROR(Bleu._10(172917) + e);
 			return null;
 		}
 
@@ -292,7 +292,7 @@ public class PlasmaFusion : AbstractGlobalInstance<PlasmaFusion>
 	{
 		if (m_SceneAnimState != null)
 		{
-			AbstractSingleton<Logger>.Instance.LogError(Bleu._10(172972));
+			AbstractSingleton<Logger>.Instance.LOG_ERROR(Bleu._10(172972));
 			return A._52(132724) != 0;
 		}
 
@@ -430,7 +430,7 @@ public class PlasmaFusion : AbstractGlobalInstance<PlasmaFusion>
 	/// </summary>
 	public void CheckFusionIDAndDibs2(int receive_id,int before_id,long reset_FCTime)
 	{
-		AbstractSingleton<Logger>.Instance.Log(Bleu._10(173167) + receive_id + Bleu._10(90512) + before_id);
+		AbstractSingleton<Logger>.Instance.DE_LOG(Bleu._10(173167) + receive_id + Bleu._10(90512) + before_id);
 
 		GameDB.Plasma_Doctor doctor_data;
 		if (AbstractSingleton<GameDB>.Instance.TryGetPlasmaDoctor(before_id, out doctor_data) == false)
@@ -452,7 +452,7 @@ public class PlasmaFusion : AbstractGlobalInstance<PlasmaFusion>
 		}
 		else
 		{
-			AbstractSingleton<Logger>.Instance.LogError(Bleu._10(173198) + before_id);
+			AbstractSingleton<Logger>.Instance.LOG_ERROR(Bleu._10(173198) + before_id);
 			return;
 		}
 	}
@@ -653,12 +653,12 @@ public class PlasmaFusion : AbstractGlobalInstance<PlasmaFusion>
 						}
 						else
 						{
-							AbstractSingleton<Logger>.Instance.LogError(Bleu._10(173305) + data.doctorID);
+							AbstractSingleton<Logger>.Instance.LOG_ERROR(Bleu._10(173305) + data.doctorID);
 						}
 					}
 					else
 					{
-						AbstractSingleton<Logger>.Instance.LogError(Bleu._10(173398) + data.doctorID);
+						AbstractSingleton<Logger>.Instance.LOG_ERROR(Bleu._10(173398) + data.doctorID);
 					}
 				}
 			}
@@ -808,7 +808,7 @@ public class PlasmaFusion : AbstractGlobalInstance<PlasmaFusion>
 							}
 						}
 
-						AbstractSingleton<Logger>.Instance.Log(Bleu._10(173508) + item_doctor.name);
+						AbstractSingleton<Logger>.Instance.DE_LOG(Bleu._10(173508) + item_doctor.name);
 
 						ResetAllDoctorLoadShowGUIAction();
 
@@ -832,7 +832,7 @@ public class PlasmaFusion : AbstractGlobalInstance<PlasmaFusion>
 						PlasmaFusion plasma = hit.collider.GetComponent<PlasmaFusion>();
 						if (plasma && success)	//퓨전도 터치해도 도닥이들 라이프 타임 리미트 보상 받기 버튼이 사라지지 않으면 무시함.
 						{
-							AbstractSingleton<Logger>.Instance.Log(Bleu._10(173553) + plasma.name);
+							AbstractSingleton<Logger>.Instance.DE_LOG(Bleu._10(173553) + plasma.name);
 							ShowFusionGUI();
 						}
 					}

@@ -16,7 +16,7 @@ public class PlasmaFusionInfoCommand : Command
             byte itemSlot = _data.ReadByte();
             int lastSuccessProb = _data.ReadInt();
 
-            Logger.Log("Data: itemSlot=" + itemSlot+ ", lastSuccessProb=" + lastSuccessProb);
+            Logger.Instance.DE_LOG("Data: itemSlot=" + itemSlot+ ", lastSuccessProb=" + lastSuccessProb);
 
             List<int> slotList = new List<int>();
             List<int> probList = new List<int>();
@@ -28,7 +28,7 @@ public class PlasmaFusionInfoCommand : Command
             {
                 int prob = _data.ReadInt();
                 long date = _data.ReadLong();
-                Logger.Log("Data: idx=" + idx + ", prob=" + prob + ", date=" + date);
+                Logger.Instance.DE_LOG("Data: idx=" + idx + ", prob=" + prob + ", date=" + date);
 
                 // The three lists stay index-aligned, so entry n of each describes the same slot.
                 slotList.Add((int)idx);
@@ -41,7 +41,7 @@ public class PlasmaFusionInfoCommand : Command
         else
         {
             // Failure only logs; no message and no server response callback.
-            Logger.LogWarning(_data.Protocol + " failed. result=" + nresult);
+            Logger.Instance.LOG_WARNING(_data.Protocol + " failed. result=" + nresult);
         }
     }
 }

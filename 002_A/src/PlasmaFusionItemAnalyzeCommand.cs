@@ -36,7 +36,7 @@ public class PlasmaFusionItemAnalyzeCommand : Command
             int probNum = _data.ReadInt();
             int rewardTotal = _data.ReadInt();
 
-            Logger.Log("Data: probNum=" + probNum + ", rewardTotal=" + rewardTotal);
+            Logger.Instance.DE_LOG("Data: probNum=" + probNum + ", rewardTotal=" + rewardTotal);
 
 			// rewardTotal is applied as the new PEB balance before the reward, so a PEB reward
 			// below overwrites it.
@@ -57,27 +57,27 @@ public class PlasmaFusionItemAnalyzeCommand : Command
             {
                 case PlasmaFusionReward.GOLD:
                     Network.Instance.SetPlayerGold(rewardAmount);
-                    Logger.Log("FusionReward - Gold : " + rewardAmount);
+                    Logger.Instance.DE_LOG("FusionReward - Gold : " + rewardAmount);
                     UpsightControl.SendPlasmaFusionRewardEvent(rewardMaterialID);
                     break;
                 case PlasmaFusionReward.PEB:
                     Network.Instance.SetPlayerPEB(rewardAmount);
-                    Logger.Log("FusionReward - PEB : " + rewardAmount);
+                    Logger.Instance.DE_LOG("FusionReward - PEB : " + rewardAmount);
                     UpsightControl.SendPlasmaFusionRewardPEBEvent(rewardMaterialID);
                     break;
                 case PlasmaFusionReward.FP:
                     Network.Instance.SetPlayerFP(rewardAmount);
-                    Logger.Log("FusionReward - PP : " + rewardAmount);
+                    Logger.Instance.DE_LOG("FusionReward - PP : " + rewardAmount);
                     break;
                 // Only the ticket count changes; the existing last use date is passed back
                 // unchanged.
                 case PlasmaFusionReward.BATTERY:
                     Network.Instance.SetPlayerTicketData(rewardAmount, Network.Instance.GetMyInfo().lastusedate);
-                    Logger.Log("FusionReward - BATTERY : " + rewardAmount);
+                    Logger.Instance.DE_LOG("FusionReward - BATTERY : " + rewardAmount);
                     break;
                 case PlasmaFusionReward.CASH:
                     Network.Instance.SetPlayerCash(rewardAmount);
-                    Logger.Log("FusionReward - CASH : " + rewardAmount);
+                    Logger.Instance.DE_LOG("FusionReward - CASH : " + rewardAmount);
                     UpsightControl.SendPlasmaFusionRewardCashEvent(rewardMaterialID);
                     break;
                 // Only this reward carries extra bytes: a slot byte, then item data.
@@ -94,7 +94,7 @@ public class PlasmaFusionItemAnalyzeCommand : Command
                         Network.Instance.UpdatePlayerItems(newMatList);
                     }
                     // Logs even when parsing failed, showing the default item id.
-                    Logger.Log("FusionReward - Getting Material : " + newMaterial.itemid);
+                    Logger.Instance.DE_LOG("FusionReward - Getting Material : " + newMaterial.itemid);
                     // Unknown reward types fall through with no balance change, but the success
                     // message and callback still follow.
                     break;
@@ -107,7 +107,7 @@ public class PlasmaFusionItemAnalyzeCommand : Command
         }
         else
         {
-            Logger.Log(_data.Protocol + " failed. result=" + nresult);
+            Logger.Instance.DE_LOG(_data.Protocol + " failed. result=" + nresult);
 
             // Fixed translation id for the fusion failure text; the server result code is appended
             // in parentheses.

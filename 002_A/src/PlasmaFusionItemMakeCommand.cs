@@ -47,7 +47,7 @@ public class PlasmaFusionItemMakeCommand : Command
 				
 				changedItemList.Add(item);
 
-				Logger.Log("slot : " + slot + "/ itemID : " + item.itemid + ", opt1 : " + item.part_option1_id[PART_FIRST]+ ", opt2 : " + item.part_option2_id[PART_FIRST]+ ", opt3 : " + item.part_option3_id[PART_FIRST]+ ", opt1 : " + item.part_option1_id[PART_LAST]+ ", opt2 : " + item.part_option2_id[PART_LAST]+ ", opt3 : " + item.part_option3_id[PART_LAST]);
+				Logger.Instance.DE_LOG("slot : " + slot + "/ itemID : " + item.itemid + ", opt1 : " + item.part_option1_id[PART_FIRST]+ ", opt2 : " + item.part_option2_id[PART_FIRST]+ ", opt3 : " + item.part_option3_id[PART_FIRST]+ ", opt1 : " + item.part_option1_id[PART_LAST]+ ", opt2 : " + item.part_option2_id[PART_LAST]+ ", opt3 : " + item.part_option3_id[PART_LAST]);
 				
 				slot = _data.Read_Int8();						
 			}		
@@ -55,13 +55,13 @@ public class PlasmaFusionItemMakeCommand : Command
 			// Only PLATINUM and GOLD update a balance; any other currency kind leaves both
 			// untouched.
 			if (currencyKind == (int)CURRENCY.PLATINUM) {
-				Logger.Log(_data.Protocol +
+				Logger.Instance.DE_LOG(_data.Protocol +
 				           ", price : " + price +
 				           ", amount : " + balance);
 				
 				Network.Instance.SetPlayerPEB(balance, true);
 			} else if (currencyKind == (int)CURRENCY.GOLD) {
-				Logger.Log(_data.Protocol +
+				Logger.Instance.DE_LOG(_data.Protocol +
 				           ", price : " + price +
 				           ", amount : " + balance);
 				
@@ -79,7 +79,7 @@ public class PlasmaFusionItemMakeCommand : Command
 				
 			}
 		} else {
-			Logger.Log(_data.Protocol + "응답 오류 발생 : " + result);
+			Logger.Instance.DE_LOG(_data.Protocol + "응답 오류 발생 : " + result);
 
 			int resultString = STRING_INDEX.MAIN_ERROR_T;
 			

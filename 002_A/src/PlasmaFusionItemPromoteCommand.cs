@@ -37,7 +37,7 @@ public class PlasmaFusionItemPromoteCommand : Command
 			int promoteValue = _data.Read_Int32();
 			int playerPEB = _data.Read_Int32();
 			
-			Logger.Log(_data.Protocol +
+			Logger.Instance.DE_LOG(_data.Protocol +
         ", promoteValue : " + promoteValue +
         ", peb : " + playerPEB );
 			
@@ -83,7 +83,7 @@ public class PlasmaFusionItemPromoteCommand : Command
 			
 			break;
 		default:
-			Logger.Log( _data.Protocol + "응답 오류 발생 : " + result );
+			Logger.Instance.DE_LOG( _data.Protocol + "응답 오류 발생 : " + result );
 
 			Network.ShowNetworkErrorMessage(result);
 			break;

@@ -50,7 +50,7 @@ public class PlasmaFusionPartsSmeltCommand : Command
 			int playVaule = _data.Read_Int32();
 			int playerPEB = _data.Read_Int32();
 			
-			Logger.Log(_data.Protocol +
+			Logger.Instance.DE_LOG(_data.Protocol +
    " playValue : " + playVaule +
    " peb : " + playerPEB );
 			
@@ -65,7 +65,7 @@ public class PlasmaFusionPartsSmeltCommand : Command
 			UpsightControl.SendPartsSmeltByPlasmaEvent(playVaule, Network.Instance.GetMyInfo().lastStage);
 
 		} else {
-			Logger.Log( _data.Protocol + "응답 오류 발생 : " + result );
+			Logger.Instance.DE_LOG( _data.Protocol + "응답 오류 발생 : " + result );
 
 			int resultString = STRING_INDEX.MAIN_ERROR_T;
 			

@@ -55,7 +55,7 @@ public class PlasmaFusionPartsSmeltFinalCommand : Command {
 		}
 		else
 		{
-			AbstractSingleton<Logger>.Instance.debug(_data.Protocol + "ERROR=> " + result);
+			AbstractSingleton<Logger>.Instance.DE_LOG(_data.Protocol + "ERROR=> " + result);
 			
 			int messageIndex = GameDB.GAMEBDID.STRTBL_NET_UNDEFINED_ERROR;
 			

@@ -85,7 +85,7 @@ public partial class PlasmaFusionUIControl : AbstractGlobalInstance <PlasmaFusio
 	
 	public void MainUIHidden()
 	{
-		AbstractSingleton<Logger>.Instance.DebugLog( "MainUIHidden " + thisBackground.activeInHierarchy.ToString() );
+		AbstractSingleton<Logger>.Instance.DE_LOG( "MainUIHidden " + thisBackground.activeInHierarchy.ToString() );
 		if(thisBackground.activeInHierarchy )
 		{
 			thisBackground.SetActive( false );	
@@ -99,7 +99,7 @@ public partial class PlasmaFusionUIControl : AbstractGlobalInstance <PlasmaFusio
 	/// </summary>
 	public bool HideAllUI()
 	{
-		AbstractSingleton<Logger>.Instance.DebugLog( "Hide All" );
+		AbstractSingleton<Logger>.Instance.DE_LOG( "Hide All" );
 		
 		if( null != cachedProduceUIControl )
 		{
@@ -242,7 +242,7 @@ public partial class PlasmaFusionUIControl : AbstractGlobalInstance <PlasmaFusio
 			break;
 
 			default:
-			AbstractSingleton<Logger>.Instance.ErrorLog( "Invalid doctor position: " + positionID );
+			AbstractSingleton<Logger>.Instance.LOG_ERROR( "Invalid doctor position: " + positionID );
 			break;
 		}
 	}
@@ -353,7 +353,7 @@ public partial class PlasmaFusionUIControl : AbstractGlobalInstance <PlasmaFusio
 				break;
 
 				default:
-				AbstractSingleton<Logger>.Instance.ErrorLog( "Invalid doctor position: " + t.Position );
+				AbstractSingleton<Logger>.Instance.LOG_ERROR( "Invalid doctor position: " + t.Position );
 				break;
 			}
 			
@@ -382,7 +382,7 @@ public partial class PlasmaFusionUIControl : AbstractGlobalInstance <PlasmaFusio
 		else
 		{
 			// Error: not found id
-			AbstractSingleton<Logger>.Instance.ErrorLog( "No Data: " + useDoctorId );
+			AbstractSingleton<Logger>.Instance.LOG_ERROR( "No Data: " + useDoctorId );
 		}
 		
 		
@@ -445,7 +445,7 @@ public partial class PlasmaFusionUIControl : AbstractGlobalInstance <PlasmaFusio
 	///
 	public void ShowProduceCompletePopup( CommonItem item )
 	{
-		AbstractSingleton<Logger>.Instance.DebugLog( "DoctorUpgrade : " + item.itemid.ToString() );
+		AbstractSingleton<Logger>.Instance.DE_LOG( "DoctorUpgrade : " + item.itemid.ToString() );
 		AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowProduceCompletePopup( item );
 	}
 	
@@ -480,7 +480,7 @@ public partial class PlasmaFusionUIControl : AbstractGlobalInstance <PlasmaFusio
 	/// </summary>
 	public void TouchUpgrade( GameObject sender )
 	{
-		AbstractSingleton<Logger>.Instance.DebugLog( "TouchUpgrade" );
+		AbstractSingleton<Logger>.Instance.DE_LOG( "TouchUpgrade" );
 		
 		if( null != cachedProduceUIControl )
 		{

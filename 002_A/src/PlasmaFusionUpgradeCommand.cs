@@ -67,7 +67,7 @@ public class PlasmaFusionUpgradeCommand : Command {
 			if (kind == GameDB.RESULT_TYPE.SASABI)
 			{
 
-				AbstractSingleton<Logger>.Instance.debug("Sasabi Result Overclocking Plasma["+doctor_id+"->"+new_id
+				AbstractSingleton<Logger>.Instance.DE_LOG("Sasabi Result Overclocking Plasma["+doctor_id+"->"+new_id
 						                                 +"] / exp_gain_count["+exp+"] / source_register_id["+source_register_id+"]");
 
 
@@ -91,7 +91,7 @@ public class PlasmaFusionUpgradeCommand : Command {
 					cooltime = GameDB.GAMECONFIGID.FUSION_DEFAULT_COOLTIME;
 				}
 
-				AbstractSingleton<Logger>.Instance.debug("Doctor Result Overclocking Doctor["+doctor_id+"->"+new_id
+				AbstractSingleton<Logger>.Instance.DE_LOG("Doctor Result Overclocking Doctor["+doctor_id+"->"+new_id
 						                                 +"] / exp_gain_count["+exp+"] / source_register_id["+source_register_id+"]  / cooltime["+cooltime+"]");
 
 				Network.Instance.UpdatePlayerDoctorData(doctor_id, exp, new_id, cooltime);
@@ -126,7 +126,7 @@ public class PlasmaFusionUpgradeCommand : Command {
 			int source_register_id = _data.PopInt (); 
 			Network.Instance.SetPlayerPEB(source_register_id);
 
-			AbstractSingleton<Logger>.Instance.debug(_data.Protocol+"ERROR=> "+result);
+			AbstractSingleton<Logger>.Instance.DE_LOG(_data.Protocol+"ERROR=> "+result);
 			
 			int messageIndex = GameDB.GAMEBDID.STRTBL_NET_UNDEFINED_ERROR;
 			

@@ -75,7 +75,7 @@ public class PlasmaItemUpgradeScrollManager : MonoBehaviour
 				{
 					if(pmslectOnlyItem.uuid == itemElement.uuid)
 					{
-						AbstractSingleton<Logger>.Instance.Log("電光を切り替える" + itemSlot.gameObject.GetInstanceID());
+						AbstractSingleton<Logger>.Instance.DE_LOG("電光を切り替える" + itemSlot.gameObject.GetInstanceID());
 						AbstractSingleton<MainManager>.Instance.SetTouchableButton(itemSlot.gameObject ,true);
 
 						GameObject				effectItem = AbstractSingleton<MainManager>.Instance.GetAnimationCache().CreateItemLinght(true , itemSlot.transform , true );
@@ -84,7 +84,7 @@ public class PlasmaItemUpgradeScrollManager : MonoBehaviour
 			}
 			else
 			{
-				AbstractSingleton<Logger>.Instance.Log("電光を消す" + itemSlot.gameObject.GetInstanceID());
+				AbstractSingleton<Logger>.Instance.DE_LOG("電光を消す" + itemSlot.gameObject.GetInstanceID());
 
 				AbstractSingleton<MainManager>.Instance.SetTouchableButton(itemSlot.gameObject ,false);
 				GameObject				effectItem = AbstractSingleton<MainManager>.Instance.GetAnimationCache().CreateItemLinght(false , itemSlot.transform , true );
@@ -108,7 +108,7 @@ public class PlasmaItemUpgradeScrollManager : MonoBehaviour
 
 	public void	TouchItem(GameObject sender)
 	{
-		AbstractSingleton<Logger>.Instance.Log("タッチ--->"  + sender.name);
+		AbstractSingleton<Logger>.Instance.DE_LOG("タッチ--->"  + sender.name);
 
 		if(null != pmslectOnlyItem)
 		{
@@ -118,7 +118,7 @@ public class PlasmaItemUpgradeScrollManager : MonoBehaviour
 				// the upgrade screen nor the callback sees them.
 				if(sender.GetComponent<CommonUIItemSlot>().GetCommonItem().uuid != pmslectOnlyItem.uuid)
 				{
-					AbstractSingleton<Logger>.Instance.Log("１タッチ--->" + pmslectOnlyItem.uuid);
+					AbstractSingleton<Logger>.Instance.DE_LOG("１タッチ--->" + pmslectOnlyItem.uuid);
 					return;
 				}
 			}

@@ -242,7 +242,7 @@ public class PlasmaItemUpgradeUIContorl : AbstractGlobalInstance<PlasmaItemUpgra
 
 	public void StartPlasmaItemUpgradeUI( int usingDoctorID, CommonItem item = null, bool isForTutorialMode = false )
 	{
-		AbstractSingleton<Logger>.Instance.OutPut( "StartPlasmaItemUpgradeUI " + item );
+		AbstractSingleton<Logger>.Instance.DE_LOG( "StartPlasmaItemUpgradeUI " + item );
 		
 		this.isForTutorialMode = isForTutorialMode;
 		enchantItem = item;
@@ -783,7 +783,7 @@ public class PlasmaItemUpgradeUIContorl : AbstractGlobalInstance<PlasmaItemUpgra
 			return;
 		}
 		
-		AbstractSingleton<Logger>.Instance.OutPut( "UpdatePriceNeedEnchant" );
+		AbstractSingleton<Logger>.Instance.DE_LOG( "UpdatePriceNeedEnchant" );
 		
 		int cost = 0;
 		int i;
@@ -791,7 +791,7 @@ public class PlasmaItemUpgradeUIContorl : AbstractGlobalInstance<PlasmaItemUpgra
 		{
 			if( selectedItem[i].item != null )
 			{
-				AbstractSingleton<Logger>.Instance.OutPut( "get cost : " + i + " itemInfo " + selectedItem[i].item );
+				AbstractSingleton<Logger>.Instance.DE_LOG( "get cost : " + i + " itemInfo " + selectedItem[i].item );
 				// Each ingredient adds at least 1 exp, even when the enchant table returns 0 or
 				// less for it.
 				int addCost = Mathf.Max( 1, GameDB.Item_Enchant.GetPowerRatePer( selectedItem[i].item, currentUsingDoctorData.D_Level ) );
@@ -986,7 +986,7 @@ public class PlasmaItemUpgradeUIContorl : AbstractGlobalInstance<PlasmaItemUpgra
 						if( !GameDB.Item_Enchant.IsEnchantHPItem( ref additionalItem ) && option.AddMaxHP > 0 && itemOptions.Length > index )
 						{
 							itemOptions[ index ].SetActive( true );
-							AbstractSingleton<Logger>.Instance.OutPut( "option index : " + index + " AddMaxHP : " + option.AddMaxHP );
+							AbstractSingleton<Logger>.Instance.DE_LOG( "option index : " + index + " AddMaxHP : " + option.AddMaxHP );
 							itemOptionLabels[ index ].text = string.Format( "{0} {1}", AbstractSingleton<GameDB>.Instance.GetLocalString( "TXT_ITEM_HP" ), option.AddMaxHP );
 							index += 1;
 						}
@@ -1047,7 +1047,7 @@ public class PlasmaItemUpgradeUIContorl : AbstractGlobalInstance<PlasmaItemUpgra
 	/// </summary>
 	private void ChangeBaseInfoState( BaseInfoState state )
 	{
-		AbstractSingleton<Logger>.Instance.OutPut( "ChangeBaseInfoState To : " + state );
+		AbstractSingleton<Logger>.Instance.DE_LOG( "ChangeBaseInfoState To : " + state );
 		
 		// Re-entering the current state is ignored. RefreshBaseInfoState passes through NONE to
 		// force a full re-run.
@@ -1183,7 +1183,7 @@ public class PlasmaItemUpgradeUIContorl : AbstractGlobalInstance<PlasmaItemUpgra
 	// 터치된 슬롯 갯수에 따라 가격 및 버튼의 상태를 업데이트한다.
 	public void UpdatePlasmaItemPrice()
 	{
-		AbstractSingleton<Logger>.Instance.OutPut( "UpdatePlasmaItemPrice" );
+		AbstractSingleton<Logger>.Instance.DE_LOG( "UpdatePlasmaItemPrice" );
 		
 		bool check = true;
 		for( int i = 0; i < selectedItem.Length; ++i )
@@ -1197,7 +1197,7 @@ public class PlasmaItemUpgradeUIContorl : AbstractGlobalInstance<PlasmaItemUpgra
 		
 		if( isShowScrollUI )
 		{
-			AbstractSingleton<Logger>.Instance.OutPut( "isShowScrollUI True" );
+			AbstractSingleton<Logger>.Instance.DE_LOG( "isShowScrollUI True" );
 			
 			buyStoneButton.SetDimmed( false );
 			buyStoneButton.EnableScaling( true , false );
@@ -1420,7 +1420,7 @@ public class PlasmaItemUpgradeUIContorl : AbstractGlobalInstance<PlasmaItemUpgra
 				byte bonus = result.bonus;
 				enchantResultItem = result.enchantItem;
 	
-				AbstractSingleton<Logger>.Instance.OutPut( "EnchantItem -> itemid : " + result.enchantItem.itemid + " part_data : " + currentItemRank + " enchantSlot : " + result.enchantItem.rank + " bonus : " + bonus.ToString() );				
+				AbstractSingleton<Logger>.Instance.DE_LOG( "EnchantItem -> itemid : " + result.enchantItem.itemid + " part_data : " + currentItemRank + " enchantSlot : " + result.enchantItem.rank + " bonus : " + bonus.ToString() );				
 				
 				ShowProcessEffect( true );
 				ShowResultEffect( false );
@@ -1568,13 +1568,13 @@ public class PlasmaItemUpgradeUIContorl : AbstractGlobalInstance<PlasmaItemUpgra
 		float startRatio	= ratio;
 		float startTime		= AbstractSingleton<MainManager>.Instance.GetTime();
 		
-		AbstractSingleton<Logger>.Instance.OutPut( "PlayUpgradeProgressBarEffect start rank : " + currentItemRank + " resultRank : " + enchantResultItem.rank + " ratio : " + ratio + " targetRatio : " + frontProgressBarRatio );
+		AbstractSingleton<Logger>.Instance.DE_LOG( "PlayUpgradeProgressBarEffect start rank : " + currentItemRank + " resultRank : " + enchantResultItem.rank + " ratio : " + ratio + " targetRatio : " + frontProgressBarRatio );
 		
 		// Animates from the rank shown before the request up to the server's result rank. Ranks
 		// below the result fill to 1; only the final rank uses the real exp / needExp target.
 		while( currentItemRank <= enchantResultItem.rank )
 		{
-			AbstractSingleton<Logger>.Instance.OutPut( "PlayUpgradeProgressBarEffect rank : " + currentItemRank + " resultRank : " + enchantResultItem.rank + " ratio : " + ratio + " targetRatio : " + frontProgressBarRatio );
+			AbstractSingleton<Logger>.Instance.DE_LOG( "PlayUpgradeProgressBarEffect rank : " + currentItemRank + " resultRank : " + enchantResultItem.rank + " ratio : " + ratio + " targetRatio : " + frontProgressBarRatio );
 			
 			if( currentItemRank < enchantResultItem.rank )
 			{
@@ -1658,14 +1658,14 @@ public class PlasmaItemUpgradeUIContorl : AbstractGlobalInstance<PlasmaItemUpgra
 			// converge, for example a target above 1 when needExp does not divide the exp.
 			if( AbstractSingleton<MainManager>.Instance.GetTime() - startTime > 10f )
 			{
-				AbstractSingleton<Logger>.Instance.OutPutWarning( "PlayUpgradeProgressBarEffect timeout : " + enchantResultItem.itemid + ", " + startRank + ", " + startRatio + ", " + enchantResultItem.rank + ", " + enchantResultItem.exp + ", " + currentItemRank + ", " + ratio + ", " + frontProgressBarRatio );
+				AbstractSingleton<Logger>.Instance.LOG_WARNING( "PlayUpgradeProgressBarEffect timeout : " + enchantResultItem.itemid + ", " + startRank + ", " + startRatio + ", " + enchantResultItem.rank + ", " + enchantResultItem.exp + ", " + currentItemRank + ", " + ratio + ", " + frontProgressBarRatio );
 				break;
 			}
 		}
 		
 		yield return new WaitForSeconds( 0.5f );
 		
-		AbstractSingleton<Logger>.Instance.OutPut( "PlayUpgradeProgressBarEffect end" );
+		AbstractSingleton<Logger>.Instance.DE_LOG( "PlayUpgradeProgressBarEffect end" );
 		AbstractSingleton<Sound>.Instance.StopEffectSoundLoop( base.gameObject, CONSTANTS.SOUND_ITEM_UPGRADE_LOOP );
 		ShowProcessEffect( false );
 		rotator.angleSpeed = 120f;
@@ -1805,7 +1805,7 @@ public class PlasmaItemUpgradeUIContorl : AbstractGlobalInstance<PlasmaItemUpgra
 			return false;
 		}
 		
-		AbstractSingleton<Logger>.Instance.OutPut( "baseInfoState = " + baseInfoState );
+		AbstractSingleton<Logger>.Instance.DE_LOG( "baseInfoState = " + baseInfoState );
 		
 		if( baseInfoState != BaseInfoState.NONE && baseInfoState != BaseInfoState.UPGRADING )
 		{

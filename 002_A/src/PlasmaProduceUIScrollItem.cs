@@ -109,7 +109,7 @@ public class PlasmaProduceUIScrollItem : MonoBehaviour
         {
             if (checkTouchParent.CanTouchItem(ref itemInfo) == false)
             {
-                AbstractSingleton<Logger>.Instance.SendLog("Produce Fail & Select Item ListID : " + itemInfo.ListID);
+                AbstractSingleton<Logger>.Instance.DE_LOG("Produce Fail & Select Item ListID : " + itemInfo.ListID);
                 return;
             }
         }
@@ -160,7 +160,7 @@ public class PlasmaProduceUIScrollItem : MonoBehaviour
             item.itemid = itemMakeResult.itemID;
             item.count = (short)itemInfo.Item_Value;
 			
-			AbstractSingleton<Logger>.Instance.SendLog("Produce Success : [" + item.itemid.ToString());
+			AbstractSingleton<Logger>.Instance.DE_LOG("Produce Success : [" + item.itemid.ToString());
 			
             PlasmaFusionUIControl ui = CachedPlasmaFusionUIControl;
             if (fusionUI != null)
@@ -220,7 +220,7 @@ public class PlasmaProduceUIScrollItem : MonoBehaviour
 
         isReceivedResult = true;
         itemMakeResult = (PlasmaFusionItemMakeCommand.PlasmaFusionItemMakeResult)data;
-        AbstractSingleton<Logger>.Instance.SendLog("Produce Success : [" + itemMakeResult.itemID);
+        AbstractSingleton<Logger>.Instance.DE_LOG("Produce Success : [" + itemMakeResult.itemID);
 
         Network.Instance.GetMyInfo().RefreshUsingPotions();
 

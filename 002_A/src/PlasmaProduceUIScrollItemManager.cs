@@ -52,13 +52,13 @@ public class PlasmaProduceUIScrollItemManager : MonoBehaviour
         {
             if (sharedDivideItemId == data.ListID)
             {
-                AbstractSingleton<Logger>.Instance.Debug("SetData button : item" + item.ProduceBtnComp.gameObject.GetInstanceID());
+                AbstractSingleton<Logger>.Instance.DE_LOG("SetData button : item" + item.ProduceBtnComp.gameObject.GetInstanceID());
                 MainManager.Instance.SetTouchableButton(item.ProduceBtnComp.gameObject, false);
                 var tux = MainManager.Instance.GetCommonGUIControl().AddBalloonMessageImage(true, item.ProduceBtnComp.transform, false);
             }
             else
             {
-                AbstractSingleton<Logger>.Instance.Debug("SetData button : item" + item.ProduceBtnComp.gameObject.GetInstanceID());
+                AbstractSingleton<Logger>.Instance.DE_LOG("SetData button : item" + item.ProduceBtnComp.gameObject.GetInstanceID());
                 MainManager.Instance.SetTouchableButton(item.ProduceBtnComp.gameObject, true);
                 var tux = MainManager.Instance.GetCommonGUIControl().AddBalloonMessageImage(false, item.ProduceBtnComp.transform, false);
             }

@@ -140,7 +140,7 @@ public class PlasmaPromotionFriendListSlot : MonoBehaviour
 
     public void TouchReleaseLockPromote(GameObject sender)
     {        
-        Logger.Instance.Log("PlasmaPromotionFriendListSlot::TouchReleaseLockPromote");
+        Logger.Instance.DE_LOG("PlasmaPromotionFriendListSlot::TouchReleaseLockPromote");
         GameDB.SShopData priceData = GameDB.Instance.GetShopItem(152475, 152479, 152483);
         // An ID of 0 means no shop entry was found, so no request is sent.
         if(priceData.ID != 0)
@@ -158,7 +158,7 @@ public class PlasmaPromotionFriendListSlot : MonoBehaviour
     private void ReleaseLockResult(object data)
     {
         int result = (int)data;
-        Logger.Instance.Log("PlasmaPromotionFriendListSlot::ReleaseLockResult == UUID " + result);
+        Logger.Instance.DE_LOG("PlasmaPromotionFriendListSlot::ReleaseLockResult == UUID " + result);
         // Any nonzero result counts as unlocked and ends the countdown at once. A zero result
         // leaves the lock in place.
         if (result != 0)

@@ -334,7 +334,7 @@ public class PlasmaPromotionUIControl : AbstractGlobalInstance<PlasmaPromotionUI
 		this.scrollList.RemoveAll();
 		List<CommonItem> availableItemsByDoctor = this.myOwnInfo.GetAvailableItemsByDoctor(this.showingDoctorId, ItemPart.Tool, false);
 		availableItemsByDoctor.Sort(new Comparison<CommonItem>(PlasmaItemUpgradeUIContorl.SortF));
-		AbstractSingleton<Logger>.Instance.Log("item count: " + availableItemsByDoctor.Count);
+		AbstractSingleton<Logger>.Instance.DE_LOG("item count: " + availableItemsByDoctor.Count);
 		foreach (CommonItem information in availableItemsByDoctor)
 		{
 			this.scrollList.AddNewInformation(information, false);
@@ -669,7 +669,7 @@ public class PlasmaPromotionUIControl : AbstractGlobalInstance<PlasmaPromotionUI
 		this.commandResult = (PlasmaFusionItemPromoteCommand.PlasmaFusionItemPromoteCommandResult)data;
 		if (this.commandResult.result == 0)
 		{
-			AbstractSingleton<Logger>.Instance.Log("SUCCESS TYPE: " + this.commandResult.item.itemid);
+			AbstractSingleton<Logger>.Instance.DE_LOG("SUCCESS TYPE: " + this.commandResult.item.itemid);
 			this.ShowPromotionEffectBar(true);
 			this.ShowProcessEffect(true);
 			AbstractGlobalInstance<CommonUITopBar>.GetGlobalInstance().RefreshCommonCurrencyInformation(false);
@@ -678,7 +678,7 @@ public class PlasmaPromotionUIControl : AbstractGlobalInstance<PlasmaPromotionUI
 		}
 		else
 		{
-			AbstractSingleton<Logger>.Instance.Log("FAIL : " + this.commandResult.result);
+			AbstractSingleton<Logger>.Instance.DE_LOG("FAIL : " + this.commandResult.result);
 			this.ChangeUIState(PlasmaPromotionUIControl.UIState.SELECTED_TARGET_ITEM);
 			this.commandResult = null;
 		}

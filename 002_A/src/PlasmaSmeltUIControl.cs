@@ -228,7 +228,7 @@ public class PlasmaSmeltUIControl : AbstractGlobalInstance<PlasmaSmeltUIControl>
 	/// </summary>
 	private void ChangeState( SmeltState state )
 	{ 
-		AbstractSingleton<Logger>.Instance.Log( "[UI]Change State to " + state );
+		AbstractSingleton<Logger>.Instance.DE_LOG( "[UI]Change State to " + state );
 		if( optionHelpPopup.gameObject.activeInHierarchy )
 		{
 			CloseOptionHelp();
@@ -597,14 +597,14 @@ public class PlasmaSmeltUIControl : AbstractGlobalInstance<PlasmaSmeltUIControl>
 			}			
 		}
 		
-		AbstractSingleton<Logger>.Instance.Log( "[UI]SelectPartItem " );
+		AbstractSingleton<Logger>.Instance.DE_LOG( "[UI]SelectPartItem " );
 		
 		if( serverState == SmeltState.SMELTING )
 		{
 			return false;
 		}
 		
-		AbstractSingleton<Logger>.Instance.Log( "[UI]SelectPartItem try" );
+		AbstractSingleton<Logger>.Instance.DE_LOG( "[UI]SelectPartItem try" );
 		
 		selectedItem = item;
 		ChangeState( SmeltState.SELECT_PART );	// 장비 선택
@@ -953,7 +953,7 @@ public class PlasmaSmeltUIControl : AbstractGlobalInstance<PlasmaSmeltUIControl>
 		if( smeltResult.result == 2 )
 		{
 			selectedItem = smeltResult.targetItem;
-			AbstractSingleton<Logger>.Instance.Log( "[UI]NetworkSmeltResult : " + selectedItem.itemid + ", "
+			AbstractSingleton<Logger>.Instance.DE_LOG( "[UI]NetworkSmeltResult : " + selectedItem.itemid + ", "
 				+ smeltResult.targetOption + ", " + smeltResult.optionList.Count );
 			
 			ShowSmeltEffectBar( true );
@@ -962,7 +962,7 @@ public class PlasmaSmeltUIControl : AbstractGlobalInstance<PlasmaSmeltUIControl>
 		else		// 1인 경우 / 그 외의 경우 error
 		{
 			//제련 관련 처리 하지 못함, 별도의 처리 필요
-			AbstractSingleton<Logger>.Instance.Log("[UI]NetworkSmeltResult : not found. 엥..." + smeltResult.result );
+			AbstractSingleton<Logger>.Instance.DE_LOG("[UI]NetworkSmeltResult : not found. 엥..." + smeltResult.result );
 			
 			ChangeState(SmeltState.NONE);
 			smeltResult = null;
@@ -1125,7 +1125,7 @@ public class PlasmaSmeltUIControl : AbstractGlobalInstance<PlasmaSmeltUIControl>
 		resultOptionSlots[0].rootObj.SetActive(true);
 		
 		ShowMovingBottom(true);
-		AbstractSingleton<Logger>.Instance.Log( "[UI]CheckOptionListResult : " + selectedOptionIdx
+		AbstractSingleton<Logger>.Instance.DE_LOG( "[UI]CheckOptionListResult : " + selectedOptionIdx
 					    + ", targetOption" + targetOption
 					    + "/" + GetPartNameString( selectedItem ) );
 		resultOptionSlots[0].nameLabel.text = GetPartNameStringByOptionType( selectedItem, selectedOptionIdx + 1 );
@@ -1234,7 +1234,7 @@ public class PlasmaSmeltUIControl : AbstractGlobalInstance<PlasmaSmeltUIControl>
 			
 			byte targetOption = smeltResult.targetOption;	// 최종 결과
 			
-			AbstractSingleton<Logger>.Instance.Log( "[UI]TouchChangeOptionLabel : " + optionIdx + ", " + selectedOption
+			AbstractSingleton<Logger>.Instance.DE_LOG( "[UI]TouchChangeOptionLabel : " + optionIdx + ", " + selectedOption
 			    + ", " + targetOption );
 			
 			optionState = OptionState.WAIT_FOR_FINAL_RESULT;
@@ -1247,7 +1247,7 @@ public class PlasmaSmeltUIControl : AbstractGlobalInstance<PlasmaSmeltUIControl>
 			return;
 		}
 		
-		AbstractSingleton<Logger>.Instance.LogError("[UI]TouchChangeOptionLabel - Error : " + optionIdx );
+		AbstractSingleton<Logger>.Instance.LOG_ERROR("[UI]TouchChangeOptionLabel - Error : " + optionIdx );
 	}
 	
 	/// <summary>
@@ -1261,7 +1261,7 @@ public class PlasmaSmeltUIControl : AbstractGlobalInstance<PlasmaSmeltUIControl>
 		if( result.result == 2 )
 		{
 			selectedItem = result.resultItem;
-			AbstractSingleton<Logger>.Instance.Log( "[UI]NetworkSmeltFinalResult : " + selectedItem.itemid );
+			AbstractSingleton<Logger>.Instance.DE_LOG( "[UI]NetworkSmeltFinalResult : " + selectedItem.itemid );
 			
 			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().HideMessageBox( CommonGUIControl.MessageBox.CANCEL | 
 			CommonGUIControl.MessageBox.LEFT_BUTTON );
@@ -1292,7 +1292,7 @@ public class PlasmaSmeltUIControl : AbstractGlobalInstance<PlasmaSmeltUIControl>
 		else
 		{
 			//제련 관련 결과 처리 못함, 별도의 처리 필요
-			AbstractSingleton<Logger>.Instance.Log("[UI]NetworkSmeltFinalResult : not found. " + result.result );
+			AbstractSingleton<Logger>.Instance.DE_LOG("[UI]NetworkSmeltFinalResult : not found. " + result.result );
 		}
 		
 		// Runs after the success branch too, so the screen always leaves SMELTING once the final

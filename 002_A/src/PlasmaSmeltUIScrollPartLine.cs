@@ -71,7 +71,7 @@ public class PlasmaSmeltUIScrollPartLine : MonoBehaviour
 		m_itemInfo[index] 					= item;
 		var itemSlot 						= m_itemObj[index].GetComponent<CommonUIItemSlot>();
 		
-		if (null != item) Logger.Log( "[PlasmaSmeltUIScrollPartLine.setData] item id=" + item.itemid + "\t isDimmed=" + isDimmed ); 
+		if (null != item) Logger.Instance.DE_LOG( "[PlasmaSmeltUIScrollPartLine.setData] item id=" + item.itemid + "\t isDimmed=" + isDimmed ); 
 		
 		if (null != item)
 		{
@@ -87,7 +87,7 @@ public class PlasmaSmeltUIScrollPartLine : MonoBehaviour
 
 	public void TouchPartItem( GameObject sender )
 	{
-		Logger.Log( "[PlasmaSmeltUIScrollPartLine.TouchPartItem] target name=" + sender.name );
+		Logger.Instance.DE_LOG( "[PlasmaSmeltUIScrollPartLine.TouchPartItem] target name=" + sender.name );
 
 		//	상위 Manager 의 핸들러 함수 호출
 		if (null != m_plasmaSmeltUIScrollPartManager)

@@ -119,7 +119,7 @@ public class PlasmaSmeltUIScrollPartManager : MonoBehaviour
 		// lines, 3 items give 4.
 		m_slotTotalLine = Mathf.CeilToInt((float)num / (float)m_slotNumInLine);
 		
-		Logger.Log( "[PlasmaSmeltUIScrollPartManager.SetTotalItemNum] line total=" + m_slotTotalLine ); 
+		Logger.Instance.DE_LOG( "[PlasmaSmeltUIScrollPartManager.SetTotalItemNum] line total=" + m_slotTotalLine ); 
 		
 		if (null != m_itemScrollManager)
 		{
@@ -195,14 +195,14 @@ public class PlasmaSmeltUIScrollPartManager : MonoBehaviour
 
 					if (m_selectOnlyItem.uuid == item.uuid)
 					{
-						Logger.Log( "[PlasmaSmeltUIScrollPartManager.SetData] button = " + slotObj.GetInstanceID() );
+						Logger.Instance.DE_LOG( "[PlasmaSmeltUIScrollPartManager.SetData] button = " + slotObj.GetInstanceID() );
 						MainManager.Instance.SetTouchableButton( slotObj, true );
 						
 						GameObject blinkGO = MainManager.Instance.GetCommonGUIControl().MakeBlinkMark( true, slotObj.transform, true );
 					}
 					else
 					{
-						Logger.Log( "[PlasmaSmeltUIScrollPartManager.SetData] button = " + slotObj.GetInstanceID() );
+						Logger.Instance.DE_LOG( "[PlasmaSmeltUIScrollPartManager.SetData] button = " + slotObj.GetInstanceID() );
 						MainManager.Instance.SetTouchableButton( slotObj, false );
 
 						GameObject blinkGO = MainManager.Instance.GetCommonGUIControl().MakeBlinkMark( false, slotObj.transform, true );
@@ -245,7 +245,7 @@ public class PlasmaSmeltUIScrollPartManager : MonoBehaviour
 			// While a select-only item is set, picks of any other item are ignored.
 			if (null != m_selectOnlyItem && item.uuid != m_selectOnlyItem.uuid)
 			{
-				Logger.Log( "[PlasmaSmeltUIScrollPartManager.TouchPartItem] just able to select one : " + m_selectOnlyItem.itemid );
+				Logger.Instance.DE_LOG( "[PlasmaSmeltUIScrollPartManager.TouchPartItem] just able to select one : " + m_selectOnlyItem.itemid );
 				return;
 			}
 			
@@ -280,7 +280,7 @@ public class PlasmaSmeltUIScrollPartManager : MonoBehaviour
 
 	public void SetSelectionMarkPos( Transform parent )
 	{
-		Logger.Log( "[PlasmaSmeltUIScrollPartManager.SetSelectionMarkPos] selected object's name=" + parent.name );
+		Logger.Instance.DE_LOG( "[PlasmaSmeltUIScrollPartManager.SetSelectionMarkPos] selected object's name=" + parent.name );
 
 		// One selection mark is created lazily and then re-parented to whichever slot is selected.
 		if (null == m_selectedObj)

@@ -61,7 +61,7 @@ public class PlasmaUpgradeUIControl : AbstractGlobalInstance<PlasmaUpgradeUICont
 		ScrollViewBorder.SetActive(false);
 		
 		m_myPlasma = Network.Instance.GetMyInfo().PEB;
-		AbstractSingleton<Logger>.Instance.Log("m_CurrentPlasma:" + m_myPlasma);
+		AbstractSingleton<Logger>.Instance.DE_LOG("m_CurrentPlasma:" + m_myPlasma);
 		m_PlasmaSoundObject = base.gameObject.AddComponent<AudioSource>();
 		// Set to the increase time, so it matches the length of the gauge fill.
 		m_PlasmaSoundObject.minDistance = ConstIncreaseTime;
@@ -111,7 +111,7 @@ public class PlasmaUpgradeUIControl : AbstractGlobalInstance<PlasmaUpgradeUICont
 		// becomes 0.391.
 		inFillAmount = 0.87f*inFillAmount + 0.13f;
 		PlasmaGauge.fillAmount = inFillAmount;
-		AbstractSingleton<Logger>.Instance.Log("PlasmaUpgradeUIControl: nextLvPlasma:"+ m_nextPlasma +
+		AbstractSingleton<Logger>.Instance.DE_LOG("PlasmaUpgradeUIControl: nextLvPlasma:"+ m_nextPlasma +
 		                             ", " + m_currentPlasma + ", " + inFillAmount);
 	}
 	
@@ -301,16 +301,16 @@ public class PlasmaUpgradeUIControl : AbstractGlobalInstance<PlasmaUpgradeUICont
 		}
 		if (Network.Instance.GetMyInfo().PEB == 0)
 		{
-			AbstractSingleton<Logger>.Instance.Log("MouseDownInjectionButton-(m_currentPlasma == 0)");
+			AbstractSingleton<Logger>.Instance.DE_LOG("MouseDownInjectionButton-(m_currentPlasma == 0)");
 			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetString("fusion_uppgrade_mess3"));
 			return;
 		}
 		if (Network.Instance.CanUpgradeFusion())
 		{
-			AbstractSingleton<Logger>.Instance.Log("MouseDownInjectionButton-(Network.Instance.CanUpgradeFusion())");
+			AbstractSingleton<Logger>.Instance.DE_LOG("MouseDownInjectionButton-(Network.Instance.CanUpgradeFusion())");
 			if (m_bInjectionPlasma)
 			{
-				AbstractSingleton<Logger>.Instance.Log("MouseDownInjectionButton-m_bInjectionPlasma");
+				AbstractSingleton<Logger>.Instance.DE_LOG("MouseDownInjectionButton-m_bInjectionPlasma");
 				m_bIsCoolTimePressing = true;
 				
 				if (AbstractSingleton<Preference>.Instance.IsEffectSoundOn)
@@ -365,7 +365,7 @@ public class PlasmaUpgradeUIControl : AbstractGlobalInstance<PlasmaUpgradeUICont
 		// 0.13 s step adds 130.
 		float cooltimeTurnoff = nextLvPlasma / ConstIncreaseTime;
 		float lastUpdateTime = AbstractSingleton<MainManager>.Instance.GetTime();
-		AbstractSingleton<Logger>.Instance.Log("cooltimes(" + m_myPlasma + "):" + currentPlasma + "=" + nextLvPlasma +
+		AbstractSingleton<Logger>.Instance.DE_LOG("cooltimes(" + m_myPlasma + "):" + currentPlasma + "=" + nextLvPlasma +
 		                             ", " + cooltimeTurnoff);
 		// Ends when the player runs out of plasma or the button is released, since
 		// StopInjectionPlasma clears m_bIsCoolTimePressing.
@@ -423,7 +423,7 @@ public class PlasmaUpgradeUIControl : AbstractGlobalInstance<PlasmaUpgradeUICont
 				}
 				if (!correctLv2Upgrade)
 				{
-					AbstractSingleton<Logger>.Instance.Log("InjectionPlasma-m_bDoctor:" + m_bDoctor + ", " + m_nFusionId);
+					AbstractSingleton<Logger>.Instance.DE_LOG("InjectionPlasma-m_bDoctor:" + m_bDoctor + ", " + m_nFusionId);
 					
 					// When the next level is not allowed, the gauge stops one short of full so the
 					// level-up is never reached; with one or fewer left there is nothing to add
@@ -451,7 +451,7 @@ public class PlasmaUpgradeUIControl : AbstractGlobalInstance<PlasmaUpgradeUICont
 			// at once rather than when the screen closes or the focus changes.
 			if (remainPlasma <= 0)
 			{
-				AbstractSingleton<Logger>.Instance.Log("InjectionPlasma-currentPlasma:" + m_bDoctor +
+				AbstractSingleton<Logger>.Instance.DE_LOG("InjectionPlasma-currentPlasma:" + m_bDoctor +
 				                             ", " + m_nFusionId);
 				SendPlasmaFusionUpgradeMessage(m_bDoctor, m_nFusionId, m_nFusionPlasmaData);
 				break;
@@ -483,7 +483,7 @@ public class PlasmaUpgradeUIControl : AbstractGlobalInstance<PlasmaUpgradeUICont
 		
 		if (m_nFusionId != 0 && m_nFusionPlasmaData > 0)
 		{
-			AbstractSingleton<Logger>.Instance.Log("SendPlasmaFusionUpgradeMessage-m_bDoctor:" + m_bDoctor +
+			AbstractSingleton<Logger>.Instance.DE_LOG("SendPlasmaFusionUpgradeMessage-m_bDoctor:" + m_bDoctor +
 			                             ", " + m_nFusionId + ", " + m_nFusionPlasmaData);
 			
 			if (AbstractSingleton<MainManager>.Instance.clientOnly)
@@ -544,7 +544,7 @@ public class PlasmaUpgradeUIControl : AbstractGlobalInstance<PlasmaUpgradeUICont
 			}
 			else
 			{
-				AbstractSingleton<Logger>.Instance.LogWarning("NetworkResult-removed by focus changing" + result_data.result);
+				AbstractSingleton<Logger>.Instance.LOG_WARNING("NetworkResult-removed by focus changing" + result_data.result);
 			}
 		}
 		else if (result_data.result == (int)CLIENT_RESULT.SUCCESS_ON_COOLDOWN)
@@ -556,13 +556,13 @@ public class PlasmaUpgradeUIControl : AbstractGlobalInstance<PlasmaUpgradeUICont
 				m_currentPlasma = result_data.exp;
 			}
 		}
-		AbstractSingleton<Logger>.Instance.Log("PlasmaUpgradeUIControl::NetworkFusionUpgradeResult:" + result_data.result);
+		AbstractSingleton<Logger>.Instance.DE_LOG("PlasmaUpgradeUIControl::NetworkFusionUpgradeResult:" + result_data.result);
 	}
 	
 	public void SetPlasmaData()
 	{
 		m_myPlasma = Network.Instance.GetMyInfo().PEB;
-		AbstractSingleton<Logger>.Instance.Log("SetPlasmaData:m_CurrentPlasma:" + m_myPlasma);
+		AbstractSingleton<Logger>.Instance.DE_LOG("SetPlasmaData:m_CurrentPlasma:" + m_myPlasma);
 	}
 	
 	/// <summary>
@@ -578,7 +578,7 @@ public class PlasmaUpgradeUIControl : AbstractGlobalInstance<PlasmaUpgradeUICont
 		m_nFusionId = fusionDoctorData;
 		
 		m_nFusionPlasmaData = 0;
-		AbstractSingleton<Logger>.Instance.Log("UpdateFusionValueForInvoke-isDoctor:" +  m_bDoctor + 
+		AbstractSingleton<Logger>.Instance.DE_LOG("UpdateFusionValueForInvoke-isDoctor:" +  m_bDoctor + 
 		                             ", " + m_nFusionId);
 		
 		if (isDoctor)

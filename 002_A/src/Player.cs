@@ -366,7 +366,7 @@ public class Player {
             return null;
         }
 
-        AbstractSingleton<Logger>.Instance.Log("GetPotionBySlot : wrong index : " + index);
+        AbstractSingleton<Logger>.Instance.DE_LOG("GetPotionBySlot : wrong index : " + index);
 
         return null;
     }
@@ -380,7 +380,7 @@ public class Player {
 
             if(itemData.isPotion() == false)
             {
-                AbstractSingleton<Logger>.Instance.Log("SetPotionBySlot : not potion item, itemID : " + item.itemid);
+                AbstractSingleton<Logger>.Instance.DE_LOG("SetPotionBySlot : not potion item, itemID : " + item.itemid);
                 return false;
             }
 
@@ -388,7 +388,7 @@ public class Player {
             // never alters potion_invenslot.
             if(item.count == 0)
             {
-                AbstractSingleton<Logger>.Instance.Log("SetPotionBySlot : invalid item count, itemID : " + item.itemid);
+                AbstractSingleton<Logger>.Instance.DE_LOG("SetPotionBySlot : invalid item count, itemID : " + item.itemid);
                 return false;
             }
         }
@@ -406,7 +406,7 @@ public class Player {
 
         bool result = (potion_invenslot == null);
 
-        AbstractSingleton<Logger>.Instance.Log
+        AbstractSingleton<Logger>.Instance.DE_LOG
             (
                 "SetPotionBySlot : wrong index : " + index + "<->" + potionMaxSlot + "<->" + result.ToString()
             );
@@ -549,7 +549,7 @@ public class Player {
                     // keeps it and the earlier one is cleared.
                     if (map.TryGetValue(partner.battleslot, out before))
                     {
-                        AbstractSingleton<Logger>.Instance.LogError("*** duplicated partner battle slot : " + partner.battleslot + "<->" + before.uuiddb + "<->" + partner.uuiddb);
+                        AbstractSingleton<Logger>.Instance.LOG_ERROR("*** duplicated partner battle slot : " + partner.battleslot + "<->" + before.uuiddb + "<->" + partner.uuiddb);
 
                         if (partner.status == Const.SELECT_PARTNER)
                         {
@@ -590,7 +590,7 @@ public class Player {
                         Player before;
                         if (map.TryGetValue(slot, out before))
                         {
-                            AbstractSingleton<Logger>.Instance.LogError("*** duplicated partner battle slot : " + partner.battleslot + "<->" + before.uuiddb + "<->" + partner.uuiddb);
+                            AbstractSingleton<Logger>.Instance.LOG_ERROR("*** duplicated partner battle slot : " + partner.battleslot + "<->" + before.uuiddb + "<->" + partner.uuiddb);
                             before.battleslot = Const.BATTLE_SLOT_NONE;
                         }
 
@@ -673,7 +673,7 @@ public class Player {
 
         if(myStatus.Class != guruStatus.Class)
         {
-            AbstractSingleton<Logger>.Instance.Log("different job type:" + this.byClass + "<->" + guruInfo.byClass);
+            AbstractSingleton<Logger>.Instance.DE_LOG("different job type:" + this.byClass + "<->" + guruInfo.byClass);
             return SkillTransResult.DiffType;
         }
 
@@ -962,7 +962,7 @@ public class Player {
     {
         if (items == null)
         {
-			AbstractSingleton<Logger>.Instance.Log("SetItemData : items is null");
+			AbstractSingleton<Logger>.Instance.DE_LOG("SetItemData : items is null");
             return;
         }
 
@@ -974,7 +974,7 @@ public class Player {
 			}
         }
 
-		AbstractSingleton<Logger>.Instance.Log("SetItemData : no find slot in player inven : " + item.slot);
+		AbstractSingleton<Logger>.Instance.DE_LOG("SetItemData : no find slot in player inven : " + item.slot);
     }
 
     /// <summary>

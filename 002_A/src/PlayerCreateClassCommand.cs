@@ -61,7 +61,7 @@ public class PlayerCreateClassCommand : Command {
 			player.items = itemList.ToArray();
 			
 			Network.Instance.AddMyCharacter (player);
-			AbstractSingleton<Logger>.Instance.debug("Class : "+player.byClass+"/"+"face : "+player.face+"/"+"hair : "+player.hair);
+			AbstractSingleton<Logger>.Instance.DE_LOG("Class : "+player.byClass+"/"+"face : "+player.face+"/"+"hair : "+player.hair);
 		
 			// The caller is notified before the character list result is refreshed.
 			Network.Instance.CallbackServerResponse((PROTOCOL)_data.Protocol, result);
@@ -70,7 +70,7 @@ public class PlayerCreateClassCommand : Command {
 		}
 		else
 		{
-			AbstractSingleton<Logger>.Instance.debug(_data.Protocol+"ERROR=> "+result);
+			AbstractSingleton<Logger>.Instance.DE_LOG(_data.Protocol+"ERROR=> "+result);
 			
 			bool msgResult = Network.ShowNetworkErrorMessage(result);
 		}

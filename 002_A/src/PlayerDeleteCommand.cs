@@ -27,7 +27,7 @@ public class PlayerDeleteCommand : Command {
 		if(loginData.result == (int)Command.NET_ERROR.SUCCESS) {
 			
 		} else {
-			AbstractSingleton<Logger>.Instance.debug("LOGIN ERROMSG => "+loginData.result);
+			AbstractSingleton<Logger>.Instance.DE_LOG("LOGIN ERROMSG => "+loginData.result);
 		}
 
 		Network.Instance.CallbackServerResponse((PROTOCOL)_data.Protocol, loginData);

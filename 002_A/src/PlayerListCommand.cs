@@ -55,7 +55,7 @@ public class PlayerListCommand : Command
                     }
 
                     itemList.Add (item);
-                    AbstractSingleton<Logger>.Instance.Log("item.itemid[" + itemSlot + "]: " + item.itemid);
+                    AbstractSingleton<Logger>.Instance.DE_LOG("item.itemid[" + itemSlot + "]: " + item.itemid);
                     itemSlot = _data.ReadByte ();
                 }
                 player.items = itemList.ToArray ();
@@ -69,7 +69,7 @@ public class PlayerListCommand : Command
                 else
                     playerDatas.Add (player);
 
-                AbstractSingleton<Logger>.Instance.Log("AddChar.uuid: "+player.uuid + " SLOT: " + player.slot);
+                AbstractSingleton<Logger>.Instance.DE_LOG("AddChar.uuid: "+player.uuid + " SLOT: " + player.slot);
                 Network.Instance.AddMyCharacter (player);
                 // The next slot byte is read last, since the loop stops on the empty marker.
                 slot = _data.ReadByte ();

@@ -181,7 +181,7 @@ public partial class PlayerLogic : CharacterLogic
                                         GameDB.Skills gds;
                                         if (AbstractSingleton<GameDB>.Instance.GetSkillData(gdi.I_Skill1ID, out gds))
                                         {
-                                            AbstractSingleton<Logger>.Instance.Log("apply buff item's skill id=" + gdi.I_Skill1ID);
+                                            AbstractSingleton<Logger>.Instance.DE_LOG("apply buff item's skill id=" + gdi.I_Skill1ID);
                                             cmnVars.SetSkillData(ref gds, GameDB.Skills.FlagTarget.WHOLE_PARTY);
                                         }
                                     }
@@ -232,7 +232,7 @@ public partial class PlayerLogic : CharacterLogic
 
         if (Logger.ENABLE_LOG)
         {
-            AbstractSingleton<Logger>.Instance.Log("AddPartner called, for " + logic.name + ", layer=" + layer + " dictionary size:" + partnerLists.Count + " partner size:" + list.Count + " class=" + logic.GetPlayerData().byClass + " type=" + cd.Class);
+            AbstractSingleton<Logger>.Instance.DE_LOG("AddPartner called, for " + logic.name + ", layer=" + layer + " dictionary size:" + partnerLists.Count + " partner size:" + list.Count + " class=" + logic.GetPlayerData().byClass + " type=" + cd.Class);
         }
 
         RecalcSomeEffect();
@@ -242,7 +242,7 @@ public partial class PlayerLogic : CharacterLogic
     {
         if (partnerLists == null)
         {
-            AbstractSingleton<Logger>.Instance.LogError("RemovePartner called but no partner list!!!");
+            AbstractSingleton<Logger>.Instance.LOG_ERROR("RemovePartner called but no partner list!!!");
             return;
         }
 
@@ -266,17 +266,17 @@ public partial class PlayerLogic : CharacterLogic
 
                 if (Logger.ENABLE_LOG)
                 {
-                    AbstractSingleton<Logger>.Instance.Log("RemovePartner called, for " + logic.name + " dictionary size:" + partnerLists.Count + " partner size:" + list.Count + " type=" + cd.Class);
+                    AbstractSingleton<Logger>.Instance.DE_LOG("RemovePartner called, for " + logic.name + " dictionary size:" + partnerLists.Count + " partner size:" + list.Count + " type=" + cd.Class);
                 }
             }
             else
             {
-                AbstractSingleton<Logger>.Instance.LogError("RemovePartner called, but no partner!!");
+                AbstractSingleton<Logger>.Instance.LOG_ERROR("RemovePartner called, but no partner!!");
             }
         }
         else
         {
-            AbstractSingleton<Logger>.Instance.LogError("RemovePartner called, but no partner at layer " + layer + ". dictionary size:" + partnerLists.Count);
+            AbstractSingleton<Logger>.Instance.LOG_ERROR("RemovePartner called, but no partner at layer " + layer + ". dictionary size:" + partnerLists.Count);
         }
 
         // Throws if partnerNID was never created; it is only created in AddPartner.
@@ -324,7 +324,7 @@ public partial class PlayerLogic : CharacterLogic
         {
             // The labels are swapped relative to the values: "BUFF" prints the skill rate and
             // "SKILL" the buff rate.
-            AbstractSingleton<Logger>.Instance.Log("RecalcSomeEffect for " + base.name
+            AbstractSingleton<Logger>.Instance.DE_LOG("RecalcSomeEffect for " + base.name
                 + " BUFF Reward ratio=" + POTION_AVAILABLE_SKILL_RATE
                 + " SKILL Reward ration=" + POTION_AVAILABLE_BUFF_RATE + ".");
         }
@@ -432,12 +432,12 @@ public partial class PlayerLogic : CharacterLogic
             }
             else
             {
-                AbstractSingleton<Logger>.Instance.LogError("Partner Removed from Scene??");
+                AbstractSingleton<Logger>.Instance.LOG_ERROR("Partner Removed from Scene??");
             }
         }
         else
         {
-            AbstractSingleton<Logger>.Instance.LogError("Partner formation is broken!!!");
+            AbstractSingleton<Logger>.Instance.LOG_ERROR("Partner formation is broken!!!");
         }
 
         Vector3 correctionVec = new Vector3(0, 0, 1);
@@ -497,7 +497,7 @@ public partial class PlayerLogic : CharacterLogic
                         // uses are logged and not counted.
                         if (uid.availableCount <= uid.count)
                         {
-                            AbstractSingleton<Logger>.Instance.LogError("No more potion:" + uid.count + "/" + uid.availableCount);
+                            AbstractSingleton<Logger>.Instance.LOG_ERROR("No more potion:" + uid.count + "/" + uid.availableCount);
                         }
                         else
                         {
@@ -512,7 +512,7 @@ public partial class PlayerLogic : CharacterLogic
                             }
 
                             if(Logger.ENABLE_LOG)
-                            AbstractSingleton<Logger>.Instance.Log("potion count go up! slot=" + uid.item.slot + " item id=" + uid.item.itemid + " count=" + uid.count);
+                            AbstractSingleton<Logger>.Instance.DE_LOG("potion count go up! slot=" + uid.item.slot + " item id=" + uid.item.itemid + " count=" + uid.count);
                         }
                     }
                 }
@@ -584,7 +584,7 @@ public partial class PlayerLogic : CharacterLogic
             {
                 if(Logger.ENABLE_LOG)
                 {
-                    AbstractSingleton<Logger>.Instance.Log("SkillID = " + up.skillID + ", Effect count = " + up.count + ", holds icon = " + up.potionIcon + " , use action = " + up.action);
+                    AbstractSingleton<Logger>.Instance.DE_LOG("SkillID = " + up.skillID + ", Effect count = " + up.count + ", holds icon = " + up.potionIcon + " , use action = " + up.action);
                 }
 
                 GameDB.SAttackResource attackResource = new GameDB.SAttackResource();
@@ -803,7 +803,7 @@ public partial class PlayerLogic : CharacterLogic
         logic.GetTransform().position = GetPartnerPosition(logic);
         if (Logger.ENABLE_LOG)
         {
-            AbstractSingleton<Logger>.Instance.Log("T position:" + logic.GetTransform().position);
+            AbstractSingleton<Logger>.Instance.DE_LOG("T position:" + logic.GetTransform().position);
         }
         logic.GetTransform().rotation = GetTransform().rotation;
         logic.partnerIndex = index;
@@ -829,7 +829,7 @@ public partial class PlayerLogic : CharacterLogic
 
         if(intData == (int)NetworkIntData.DEATH)
         {
-            AbstractSingleton<Logger>.Instance.Log("Received death");
+            AbstractSingleton<Logger>.Instance.DE_LOG("Received death");
             // A remote death makes this client give up host status; the dying client sets itself
             // host in AfterDeath after relaying DEATH.
             Network.Instance.isHost = false;
@@ -837,7 +837,7 @@ public partial class PlayerLogic : CharacterLogic
         }
         else if(intData == (int)NetworkIntData.HP)
         {
-            AbstractSingleton<Logger>.Instance.Log("Received String HP:" + strData);
+            AbstractSingleton<Logger>.Instance.DE_LOG("Received String HP:" + strData);
             // Throws on a non-numeric payload; the sender always sends GetCurrentHP().ToString().
             int hp = int.Parse(strData);
             // Positive delta means HP dropped. Example: local copy 500, received 430, so a 70
@@ -861,14 +861,14 @@ public partial class PlayerLogic : CharacterLogic
         }
         else if(intData == (int)NetworkIntData.HELP_ME)
         {
-            AbstractSingleton<Logger>.Instance.Log("Received HELP_ME:" + strData);
+            AbstractSingleton<Logger>.Instance.DE_LOG("Received HELP_ME:" + strData);
 
             Vector3 toTarget = GetTransform().position - AbstractGlobalInstanceWithMission<StageObject>.GetInstance().GetMyPlayer().GetTransform().position;
             AbstractGlobalInstance<InGameUIControl>.GetGlobalInstance().ShowAlarm(toTarget, null, true);
         }
         else if(intData == (int)NetworkIntData.MESSAGE)
         {
-            AbstractSingleton<Logger>.Instance.Log("Received Message:" + strData);
+            AbstractSingleton<Logger>.Instance.DE_LOG("Received Message:" + strData);
             AbstractGlobalInstance<InGameUIControl>.GetGlobalInstance().ShowMessageBox(strData);
         }
     }
@@ -890,7 +890,7 @@ public partial class PlayerLogic : CharacterLogic
 
                 if (Logger.ENABLE_LOG)
                 {
-                    AbstractSingleton<Logger>.Instance.Log("revive2 start");
+                    AbstractSingleton<Logger>.Instance.DE_LOG("revive2 start");
                 }
 
                 // Pausing the mission here keeps it from ending while the revive is pending.
@@ -916,7 +916,7 @@ public partial class PlayerLogic : CharacterLogic
 
         if(Logger.ENABLE_LOG)
         {
-            AbstractSingleton<Logger>.Instance.Log("player's AfterDeath called");
+            AbstractSingleton<Logger>.Instance.DE_LOG("player's AfterDeath called");
         }
 
         if (netObject != null && netObject.IsMyCharacter() == true)
@@ -1154,7 +1154,7 @@ public partial class PlayerLogic : CharacterLogic
     {
         if(Logger.ENABLE_LOG)
         {
-            AbstractSingleton<Logger>.Instance.Log("Lock status is " + isLock);
+            AbstractSingleton<Logger>.Instance.DE_LOG("Lock status is " + isLock);
         }
 
         if (netObject.IsMyCharacter() == true)
@@ -1169,7 +1169,7 @@ public partial class PlayerLogic : CharacterLogic
     {
         if(Logger.ENABLE_LOG)
         {
-            AbstractSingleton<Logger>.Instance.Log("ChangeFPSCamera use FPSCameraV2 " + on);
+            AbstractSingleton<Logger>.Instance.DE_LOG("ChangeFPSCamera use FPSCameraV2 " + on);
         }
 
         if (mainCamera == null)
@@ -1362,7 +1362,7 @@ public partial class PlayerLogic : CharacterLogic
 
         const float minDistance = 1.2f;
 
-        AbstractSingleton<Logger>.Instance.Log("CreateOtherSkillAI for " + name + " skillIndex=" + skillIndex + " use time=" + skillData.CoolTime);
+        AbstractSingleton<Logger>.Instance.DE_LOG("CreateOtherSkillAI for " + name + " skillIndex=" + skillIndex + " use time=" + skillData.CoolTime);
 
         AIStateTransition checkNSkill = null;
         
@@ -1473,7 +1473,7 @@ public partial class PlayerLogic : CharacterLogic
     {
         if(Logger.ENABLE_LOG)
         {
-            AbstractSingleton<Logger>.Instance.Log("Knock back will be cancled:" + name);
+            AbstractSingleton<Logger>.Instance.DE_LOG("Knock back will be cancled:" + name);
         }
         PopAndClearPressButtonStack();
         SetSemiAutoAI(true);
@@ -1495,7 +1495,7 @@ public partial class PlayerLogic : CharacterLogic
                         {
                             if (Logger.ENABLE_LOG)
                             {
-                                AbstractSingleton<Logger>.Instance.Log(name + "'s CancelByInput! will be react:" + actionIndex + " now state is " + state);
+                                AbstractSingleton<Logger>.Instance.DE_LOG(name + "'s CancelByInput! will be react:" + actionIndex + " now state is " + state);
                             }
 
                             if ((int)state == (int)AbstractLogic.LogicState.PREPARE_ATTACK || (int)state == (int)AbstractLogic.LogicState.ATTACKING)
@@ -1527,7 +1527,7 @@ public partial class PlayerLogic : CharacterLogic
                     {
                         if (Logger.ENABLE_LOG)
                         {
-                            AbstractSingleton<Logger>.Instance.Log("currentSkillIndex will be cleared:" + name + ", " + actionIndex);
+                            AbstractSingleton<Logger>.Instance.DE_LOG("currentSkillIndex will be cleared:" + name + ", " + actionIndex);
                         }
                         SetActionWithoutEnteringState(actionIndex, false);
                     }
@@ -1549,7 +1549,7 @@ public partial class PlayerLogic : CharacterLogic
             {
                 if(Logger.ENABLE_LOG)
                 {
-                    AbstractSingleton<Logger>.Instance.Log("AIManual Start");
+                    AbstractSingleton<Logger>.Instance.DE_LOG("AIManual Start");
                 }
                 SetAIStateMachine(manualAI);
                 manualAI = null;
@@ -1571,7 +1571,7 @@ public partial class PlayerLogic : CharacterLogic
         GameDB.Skills skillData;
         if(!GetSkillData(skillID, out skillData))
         {
-            AbstractSingleton<Logger>.Instance.LogWarning("Can not find skill data!");
+            AbstractSingleton<Logger>.Instance.LOG_WARNING("Can not find skill data!");
             return;
         }
 
@@ -1583,14 +1583,14 @@ public partial class PlayerLogic : CharacterLogic
             manualAI = null;
             if (Logger.ENABLE_LOG)
             {
-                AbstractSingleton<Logger>.Instance.Log("Auto AI applied.");
+                AbstractSingleton<Logger>.Instance.DE_LOG("Auto AI applied.");
             }
         }
 
         currentSkillIndex = clickAction;
         if (Logger.ENABLE_LOG)
         {
-            AbstractSingleton<Logger>.Instance.Log("currentSkill=" + clickAction);
+            AbstractSingleton<Logger>.Instance.DE_LOG("currentSkill=" + clickAction);
         }
 
         autoAIHasBeenApplied = true;
@@ -1616,7 +1616,7 @@ public partial class PlayerLogic : CharacterLogic
                 if (CanGiveTargetEffect(attackTarget.GetComponent<NetworkObject>(), skillData.TargetEffect) == 0)
                 {
                     CheckAIFlagCalledShoutToCounterpart(false);
-                    AbstractSingleton<Logger>.Instance.Log("Change attack target because AI Cur=" + currentSkillIndex + ", my=" + clickAction);
+                    AbstractSingleton<Logger>.Instance.DE_LOG("Change attack target because AI Cur=" + currentSkillIndex + ", my=" + clickAction);
                 }
             }
             
@@ -1625,7 +1625,7 @@ public partial class PlayerLogic : CharacterLogic
                 if (CanGiveTargetEffect(runTarget.GetComponent<NetworkObject>(), skillData.TargetEffect) == 0)
                 {
                     RemoveTarget();
-                    AbstractSingleton<Logger>.Instance.Log("Change run target because AI Cur=" + currentSkillIndex + ", my=" + clickAction);
+                    AbstractSingleton<Logger>.Instance.DE_LOG("Change run target because AI Cur=" + currentSkillIndex + ", my=" + clickAction);
                 }
             }
         }
@@ -1691,7 +1691,7 @@ public partial class PlayerLogic : CharacterLogic
     {
         if(Logger.ENABLE_LOG)
         {
-            AbstractSingleton<Logger>.Instance.Log("Use skill around!!!!! " + name);
+            AbstractSingleton<Logger>.Instance.DE_LOG("Use skill around!!!!! " + name);
         }
 
         SetSemiAutoAI(false);
@@ -1710,7 +1710,7 @@ public partial class PlayerLogic : CharacterLogic
         // machine.
         if(isAutoAttack == auto)
         {
-            AbstractSingleton<Logger>.Instance.Log("return because same state=" + isAutoAttack);
+            AbstractSingleton<Logger>.Instance.DE_LOG("return because same state=" + isAutoAttack);
             return;
         }
 
@@ -1720,7 +1720,7 @@ public partial class PlayerLogic : CharacterLogic
 
         if(Logger.ENABLE_LOG)
         {
-            AbstractSingleton<Logger>.Instance.Log("change auto attack to " + auto);
+            AbstractSingleton<Logger>.Instance.DE_LOG("change auto attack to " + auto);
         }
 
         SetSemiAutoAI(false);
@@ -2148,13 +2148,13 @@ public partial class PlayerLogic : CharacterLogic
                 blockedTargetObject.GetComponent<TransparentObject>().StartTransparent(0, 0, true);
                 if(Logger.ENABLE_LOG)
                 {
-                    AbstractSingleton<Logger>.Instance.Log("Restore blocked1 :" + blockedTargetObject);
+                    AbstractSingleton<Logger>.Instance.DE_LOG("Restore blocked1 :" + blockedTargetObject);
                 }
             }
 
             if(Logger.ENABLE_LOG)
             {
-                AbstractSingleton<Logger>.Instance.Log("Set blocked1 :" + obj);
+                AbstractSingleton<Logger>.Instance.DE_LOG("Set blocked1 :" + obj);
             }
             blockedTargetObject = obj;
             if (blockedTargetObject != null)

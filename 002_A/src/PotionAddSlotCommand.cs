@@ -15,7 +15,7 @@ public class PotionAddSlotCommand : Command
             int code = _data.ReadInt();
             int cash = _data.ReadInt();
 
-            AbstractSingleton<Logger>.Instance.Log(ToString() + " code: " + slot + " / cash: " + cash);
+            AbstractSingleton<Logger>.Instance.DE_LOG(ToString() + " code: " + slot + " / cash: " + cash);
             Network.Instance.SetPlayerCash(cash, true, true);
 
             Network.Instance.SetPlayerPotionSlot(slot);
@@ -23,7 +23,7 @@ public class PotionAddSlotCommand : Command
             Network.Instance.CallbackServerResponse ((PROTOCOL)_data.Protocol, result);
         }else
         {
-            AbstractSingleton<Logger>.Instance.LogWarning(ToString() + " Result Error. " + result);
+            AbstractSingleton<Logger>.Instance.LOG_WARNING(ToString() + " Result Error. " + result);
 
             // On failure no response callback is made, so callers hear only through the error
             // message.

@@ -425,7 +425,7 @@ public class Preference : AbstractSingleton<Preference>
 	public void BGMSoundOn(bool on)
 	{
 		_BGMSound = on ? (Int32)Boolean.True : (Int32)Boolean.False;
-		AbstractSingleton<Logger>.Instance.SystemLogLocal("BGM 사운드 설정 on:" + _BGMSound + "  on1/off0:" + on);
+		AbstractSingleton<Logger>.Instance.DE_LOG("BGM 사운드 설정 on:" + _BGMSound + "  on1/off0:" + on);
 		PlayerPrefs.SetInt(_PREFERENCE_PREFIX + _KEY_BGM_SOUND, _BGMSound);
 		AbstractSingleton<Sound>.Instance.RefreshBGMusic();
 	}
@@ -433,7 +433,7 @@ public class Preference : AbstractSingleton<Preference>
 	public void EffectSoundOn(bool on)
 	{
 		_EffectSound = on ? (Int32)Boolean.True : (Int32)Boolean.False;
-		AbstractSingleton<Logger>.Instance.SystemLogLocal("EFFECT 사운드 설정 on:" + _EffectSound + "  on1/off0:" + on);
+		AbstractSingleton<Logger>.Instance.DE_LOG("EFFECT 사운드 설정 on:" + _EffectSound + "  on1/off0:" + on);
 		PlayerPrefs.SetInt(_PREFERENCE_PREFIX + _KEY_EFFECT_SOUND, _EffectSound);
 		AbstractSingleton<Sound>.Instance.RefreshEffectSound();
 	}
@@ -497,7 +497,7 @@ public class Preference : AbstractSingleton<Preference>
 		// avoid spam
 		if (QualitySettings.GetQualityLevel() != newQuality) {
 			QualitySettings.SetQualityLevel(newQuality, /* applyExpensiveChanges */true);
-			AbstractSingleton<Logger>.Instance.SystemLogLocal("Quality state: " + newQuality);
+			AbstractSingleton<Logger>.Instance.DE_LOG("Quality state: " + newQuality);
 		}
 	}
 
@@ -537,7 +537,7 @@ public class Preference : AbstractSingleton<Preference>
 	/// </summary>
 	public bool isTimeLimited_i()
 	{
-		AbstractSingleton<Logger>.Instance.SystemLogLocal("[TUTORIAL] switch enable:" + _limitProductShowTime + ", value:" +
+		AbstractSingleton<Logger>.Instance.DE_LOG("[TUTORIAL] switch enable:" + _limitProductShowTime + ", value:" +
 			System.DateTime.Now.Ticks);
 		var showTime = String.IsNullOrEmpty(_limitProductShowTime) ? 0 : Int64.Parse(_limitProductShowTime);
 		return (showTime > System.DateTime.Now.Ticks ? (Int32)Boolean.True : (Int32)Boolean.False)
@@ -546,7 +546,7 @@ public class Preference : AbstractSingleton<Preference>
 
 	public bool isSpecialPackage_i()
 	{
-		AbstractSingleton<Logger>.Instance.SystemLogLocal("[TUTORIAL] switch enable:" + _specialPackageShowTime + ", value:" +
+		AbstractSingleton<Logger>.Instance.DE_LOG("[TUTORIAL] switch enable:" + _specialPackageShowTime + ", value:" +
 			System.DateTime.Now.Ticks);
 		var showTime = String.IsNullOrEmpty(_specialPackageShowTime) ? 0 : Int64.Parse(_specialPackageShowTime);
 		return (showTime > System.DateTime.Now.Ticks ? (Int32)Boolean.True : (Int32)Boolean.False)
@@ -601,7 +601,7 @@ public class Preference : AbstractSingleton<Preference>
 	/// </summary>
 	public static void SetLanguageType(Language language)
 	{
-		AbstractSingleton<Logger>.Instance.SystemLogLocal("SetLanguageType" + language);
+		AbstractSingleton<Logger>.Instance.DE_LOG("SetLanguageType" + language);
 		Preference._language = language;
 		PlayerPrefs.SetInt(_PREFERENCE_PREFIX + _KEY_LANGUAGE, (Int32)Preference._language);
 	}

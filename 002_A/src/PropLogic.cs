@@ -113,7 +113,7 @@ public class PropLogic : AbstractLogic {
 		
         if( other.GetComponent< PlayerLogic >() != null ) {
 			if(Logger.ENABLE_LOG)
-				AbstractSingleton<Logger>.Instance.Log("AUTO OPEN PROP_TYPE.TreasureBox : "+name);
+				AbstractSingleton<Logger>.Instance.DE_LOG("AUTO OPEN PROP_TYPE.TreasureBox : "+name);
 			// Touch by a player drives HP straight to HP_VAL_DEAD, opening the prop in one step
 			// instead of by repeated hits.
 			BeAttackedBody( other.GetComponent< PlayerLogic >(), (int)RUNTIME_CONSTANTS.HP_VAL_DEAD );
@@ -154,7 +154,7 @@ public class PropLogic : AbstractLogic {
 	
 	public void SetItem(CommonItem item) {
 		if(item != null)
-			AbstractSingleton<Logger>.Instance.Log("PropLogic set ItemID : "+name+" : "+item.itemid);
+			AbstractSingleton<Logger>.Instance.DE_LOG("PropLogic set ItemID : "+name+" : "+item.itemid);
 		m_item	= item;
 		// Rerun after the item changes, for the same reason as after InitPropData.
 		CheckResetRemoveAfterDeath();
@@ -195,7 +195,7 @@ public class PropLogic : AbstractLogic {
 
 			return true;
 		}
-		AbstractSingleton<Logger>.Instance.LogWarning("Prop DB not found : "+nID);
+		AbstractSingleton<Logger>.Instance.LOG_WARNING("Prop DB not found : "+nID);
 
 		return false;
 	}
@@ -260,7 +260,7 @@ public class PropLogic : AbstractLogic {
 	}
 	
 	public static void InitPropData(string namedStaticHash, ref GameDB.Props propData, int nCurrency, int nRareCurrency, int nCurrency2, int nRareCurrency2, bool isNotable = false) {
-		AbstractSingleton<Logger>.Instance.Log("InitPropData : "+namedStaticHash+" : "+nCurrency+" : "+nRareCurrency+" : "+nCurrency2+" : "+nRareCurrency2+" : "+isNotable.ToString());
+		AbstractSingleton<Logger>.Instance.DE_LOG("InitPropData : "+namedStaticHash+" : "+nCurrency+" : "+nRareCurrency+" : "+nCurrency2+" : "+nRareCurrency2+" : "+isNotable.ToString());
 		
 		// Items are cleared, so a prop set up this way grants only the currency built below.
 		propData.ItemID	= RUNTIME_CONSTANTS.ZERO;

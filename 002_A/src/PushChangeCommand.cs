@@ -14,10 +14,10 @@ public class PushChangeCommand : Command
         {
             // The push type is read only on success and is only logged.
             byte push_type = _data.ReadByte();
-            AbstractSingleton<Logger>.Instance.Log(ToString() + " Push Type: " + push_type);
+            AbstractSingleton<Logger>.Instance.DE_LOG(ToString() + " Push Type: " + push_type);
         }else
         {
-            AbstractSingleton<Logger>.Instance.LogWarning(ToString() + " Result Error. " + result);
+            AbstractSingleton<Logger>.Instance.LOG_WARNING(ToString() + " Result Error. " + result);
         }
     }
 }

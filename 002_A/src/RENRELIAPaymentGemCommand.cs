@@ -41,7 +41,7 @@ public class RENRELIAPaymentGemCommand : Command
         int Result = _data.ReadByte();
         if (Result != 0)
         {
-            Logger.LogError(ToString() + " result = " + Result);
+            Logger.Instance.LOG_ERROR(ToString() + " result = " + Result);
 
             Network.ShowNetworkErrorMessage(Result);
             Network.Instance.CallbackServerResponse((PROTOCOL)_data.Protocol, new RENRELIAPaymentGemCommandResult(Result));
@@ -73,9 +73,9 @@ public class RENRELIAPaymentGemCommand : Command
                         type = _data.ReadByte();
                         int gold = _data.ReadInt();
 
-                        Logger.Log(ToString() + ", " + type + "=" + v + ", " + GameDB.REWARD_GOLD + "=" + gold + ", transactionId=" + transactionId);
+                        Logger.Instance.DE_LOG(ToString() + ", " + type + "=" + v + ", " + GameDB.REWARD_GOLD + "=" + gold + ", transactionId=" + transactionId);
                         Network.Instance.SetPlayerGold(gold);
-                        Logger.Log(Logger.RED + "충전후 골드 => " + gold);
+                        Logger.Instance.DE_LOG(Logger.RED + "충전후 골드 => " + gold);
                     }
                     break;
                 case GameDB.REWARD_PEB:
@@ -83,9 +83,9 @@ public class RENRELIAPaymentGemCommand : Command
                         type = _data.ReadByte();
                         int peb = _data.ReadInt();
 
-                        Logger.Log(ToString() + ", " + type + "=" + v + ", " + GameDB.REWARD_PEB + "=" + peb + ", transactionId=" + transactionId);
+                        Logger.Instance.DE_LOG(ToString() + ", " + type + "=" + v + ", " + GameDB.REWARD_PEB + "=" + peb + ", transactionId=" + transactionId);
                         Network.Instance.SetPlayerPEB(peb);
-                        Logger.Log(Logger.RED + "충전후 PEB => " + peb);
+                        Logger.Instance.DE_LOG(Logger.RED + "충전후 PEB => " + peb);
                     }
                     break;
                 case GameDB.REWARD_CASH:
@@ -93,9 +93,9 @@ public class RENRELIAPaymentGemCommand : Command
                         type = _data.ReadByte();
                         int cash = _data.ReadInt();
 
-                        Logger.Log(ToString() + ", " + type + "=" + v + ", " + GameDB.REWARD_CASH + "=" + cash + ", transactionId=" + transactionId);
+                        Logger.Instance.DE_LOG(ToString() + ", " + type + "=" + v + ", " + GameDB.REWARD_CASH + "=" + cash + ", transactionId=" + transactionId);
                         Network.Instance.SetPlayerCash(cash);
-                        Logger.Log(Logger.RED + "충전후 캐쉬 => " + cash);
+                        Logger.Instance.DE_LOG(Logger.RED + "충전후 캐쉬 => " + cash);
                     }
                     break;
                 case GameDB.REWARD_ITEM:
@@ -109,7 +109,7 @@ public class RENRELIAPaymentGemCommand : Command
                             Network.Instance.UpdatePlayerItems(new CommonItem[] { item });
                         }
 
-                        Logger.Log(ToString() + " item => " + item.itemid);
+                        Logger.Instance.DE_LOG(ToString() + " item => " + item.itemid);
                     }
                     break;
             }
@@ -125,7 +125,7 @@ public class RENRELIAPaymentGemCommand : Command
         for (long remainGemByPurchase = _data.ReadLong(); remainGemByPurchase != -1; remainGemByPurchase = _data.ReadLong())
         {
             sequences.Add(remainGemByPurchase);
-            Logger.Log(ToString() + " ==> remain Gem By Purchase=" + remainGemByPurchase);
+            Logger.Instance.DE_LOG(ToString() + " ==> remain Gem By Purchase=" + remainGemByPurchase);
         }
 
         // Success reports the original zero result together with the rewards, transaction id and

@@ -75,7 +75,7 @@ public class RecordingUIControl : MonoBehaviour {
     }
 
     public void SetState(STATE state) {
-        Logger.Instance.AddLog("SetState : " + state);
+        Logger.Instance.DE_LOG("SetState : " + state);
 
         // Every state starts as not recording; only REC sets it back, so Update advances the timer
         // only in REC and the time freezes in PAUSE and STOP.
@@ -112,7 +112,7 @@ public class RecordingUIControl : MonoBehaviour {
         // matters if TouchREC is reached some other way; it keeps a second StartRecording from
         // being issued.
         if (Kamcord.IsRecording()) {
-            Logger.Instance.AddLog("If recording has completed return.");
+            Logger.Instance.DE_LOG("If recording has completed return.");
             return;
         }
 
@@ -137,7 +137,7 @@ public class RecordingUIControl : MonoBehaviour {
         // This local shadows the field: the local reflects Kamcord's own state, while
         // this.isRecording reflects the panel's state, and each gates a different action.
         bool isRecording = Kamcord.IsRecording();
-        Logger.Instance.AddLog("IsRecording : " + isRecording);
+        Logger.Instance.DE_LOG("IsRecording : " + isRecording);
 
         if (this.isRecording) {
             SetState(STATE.PAUSE);
@@ -269,66 +269,66 @@ public class RecordingUIControl : MonoBehaviour {
     /* callback function definitions */
 
     void MyKamcordViewDidAppear() {
-        Logger.Instance.AddLog("The Kamcord Sharing view did appear");
+        Logger.Instance.DE_LOG("The Kamcord Sharing view did appear");
     }
 
     void MyKamcordViewWillDisappear() {
-        Logger.Instance.AddLog("The Kamcord Sharing view will disappear");
+        Logger.Instance.DE_LOG("The Kamcord Sharing view will disappear");
     }
 
     void MyKamcordViewDidDisappear() {
-        Logger.Instance.AddLog("The Kamcord Sharing view did disappear");
+        Logger.Instance.DE_LOG("The Kamcord Sharing view did disappear");
     }
 
     void MyKamcordWatchViewDidAppear() {
-        Logger.Instance.AddLog("The Kamcord Watch view did appear");
+        Logger.Instance.DE_LOG("The Kamcord Watch view did appear");
     }
 
     void MyKamcordWatchViewWillDisappear() {
-        Logger.Instance.AddLog("The Kamcord Watch view will disappear");
+        Logger.Instance.DE_LOG("The Kamcord Watch view will disappear");
     }
 
     void MyKamcordWatchViewDidDisappear() {
-        Logger.Instance.AddLog("The Kamcord Watch view did disappear");
+        Logger.Instance.DE_LOG("The Kamcord Watch view did disappear");
     }
 
     void MyVideoThumbnailReadyAtFilePath(string file) {
-        Logger.Instance.AddLog("The filepath of the video's thumbnail: " + file);
+        Logger.Instance.DE_LOG("The filepath of the video's thumbnail: " + file);
     }
 
     void MyShareButtonPressed() {
-        Logger.Instance.AddLog("The Kamcord Share button was pressed");
+        Logger.Instance.DE_LOG("The Kamcord Share button was pressed");
     }
 
     void MyVideoWillBeginUploading(string videoID, string title) {
-        Logger.Instance.AddLog("The video with ID " + videoID + " and title " + title);
+        Logger.Instance.DE_LOG("The video with ID " + videoID + " and title " + title);
     }
 
     void MyVideoUploadProgressed(string videoID, float progress) {
-        Logger.Instance.AddLog("The video with ID " + videoID + " upload has progressed to " + progress);
+        Logger.Instance.DE_LOG("The video with ID " + videoID + " upload has progressed to " + progress);
     }
 
     void MyVideoFinishedUploading(string videoID, bool success) {
-        Logger.Instance.AddLog("The video with ID " + videoID + " has finished uploading, and " + success);
+        Logger.Instance.DE_LOG("The video with ID " + videoID + " has finished uploading, and " + success);
     }
 
     void MyVideoSharedToFacebook(string videoID, bool success) {
-        Logger.Instance.AddLog("The video has been shared to Facebook, ID: " + videoID);
+        Logger.Instance.DE_LOG("The video has been shared to Facebook, ID: " + videoID);
     }
 
     void MyVideoSharedToTwitter(string videoID, bool success) {
-        Logger.Instance.AddLog("The video has been shared to Twitter, ID: " + videoID);
+        Logger.Instance.DE_LOG("The video has been shared to Twitter, ID: " + videoID);
     }
     void MyVideoSharedToYoutube(string videoID, bool success) {
-        Logger.Instance.AddLog("The video has been shared to Youtube, ID: " + videoID);
+        Logger.Instance.DE_LOG("The video has been shared to Youtube, ID: " + videoID);
     }
 
     void MySnapshotReadyAtFilePath(string file) {
-        Logger.Instance.AddLog("The snapshot is ready at filepath: " + file);
+        Logger.Instance.DE_LOG("The snapshot is ready at filepath: " + file);
     }
 
     void MyPushNotifCallToActionButtonPressed() {
-        Logger.Instance.AddLog("The Kamcord push notification's \"Watch\" button was pressed");
+        Logger.Instance.DE_LOG("The Kamcord push notification's \"Watch\" button was pressed");
     }
 
     void MyAdjustAndroidWhitelist() {
@@ -337,6 +337,6 @@ public class RecordingUIControl : MonoBehaviour {
     }
 
     void MyAndroidWhitelistFinalized() {
-        Logger.Instance.AddLog("The Android whitelist has been finalized");
+        Logger.Instance.DE_LOG("The Android whitelist has been finalized");
     }
 }

@@ -23,7 +23,7 @@ public class RequestPlayerInfoCommand : Command
             player.face = _data.ReadByte ();
             player.hair = _data.ReadByte ();
 
-            AbstractSingleton<Logger>.Instance.Log(" accountname: " + player.accountname 
+            AbstractSingleton<Logger>.Instance.DE_LOG(" accountname: " + player.accountname 
                 + " playername: " + player.playername 
                 + " level: " + player.level 
                 + " class: " + player.byClass 
@@ -45,7 +45,7 @@ public class RequestPlayerInfoCommand : Command
                 // on for this item.
                 bool isSet = InvenRefreshCommand.SetPlayerInvenInfoData(_data, item, slot);
 
-                AbstractSingleton<Logger>.Instance.Log(" slot: " + slot + " itemcode: " + item.itemid);
+                AbstractSingleton<Logger>.Instance.DE_LOG(" slot: " + slot + " itemcode: " + item.itemid);
                 itemList.Add (item);
             }
             player.items = itemList.ToArray ();
@@ -58,7 +58,7 @@ public class RequestPlayerInfoCommand : Command
             // Doctor ids end at the empty skill marker; each gets the same marker as its exp,
             // since no exp is sent.
             while (doctorSlot != Network.SKILL_SLOT_EMPTY) {
-                AbstractSingleton<Logger>.Instance.Log(" doctorslot: " + doctorSlot);
+                AbstractSingleton<Logger>.Instance.DE_LOG(" doctorslot: " + doctorSlot);
                 doctorList.Add(doctorSlot);
                 docExpList.Add(Network.SKILL_SLOT_EMPTY);
                 doctorSlot = _data.ReadShort ();
@@ -87,7 +87,7 @@ public class RequestPlayerInfoCommand : Command
             player.promotevalue = _data.ReadInt();
         }else
         {
-            AbstractSingleton<Logger>.Instance.LogWarning(ToString() + " Result Error. " + result);
+            AbstractSingleton<Logger>.Instance.LOG_WARNING(ToString() + " Result Error. " + result);
 
             bool isLog = Network.ShowNetworkErrorMessage(result, true);
         }

@@ -50,17 +50,17 @@ public class RequestPlayerPartnerCommand : Command
 
                 data.skillIDs = list2.ToArray();
 
-                AbstractSingleton<Logger>.Instance.Log("Partner class: " + partnerClass);
+                AbstractSingleton<Logger>.Instance.DE_LOG("Partner class: " + partnerClass);
 
                 list.Add(data);
                 partnerClass = _data.ReadByte();
             }
             // This logs the result code, not the number of partners read.
-            AbstractSingleton<Logger>.Instance.Log(ToString() + " partnerCount: " + result);
+            AbstractSingleton<Logger>.Instance.DE_LOG(ToString() + " partnerCount: " + result);
             partnerList = list.ToArray ();
         }else
         {
-            AbstractSingleton<Logger>.Instance.LogWarning(ToString() + " Result Error. " + result);
+            AbstractSingleton<Logger>.Instance.LOG_WARNING(ToString() + " Result Error. " + result);
 
             bool isLog = Network.ShowNetworkErrorMessage(result, true);
         }

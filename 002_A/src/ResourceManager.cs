@@ -257,7 +257,7 @@ public class ResourceManager : AbstractSingleton<ResourceManager>
     
     public void StartPatch( CallbackHandler handler )
     {
-        AbstractSingleton<Logger>.Instance.Log("Start Patch. PatchURL = " + patchURL);
+        AbstractSingleton<Logger>.Instance.DE_LOG("Start Patch. PatchURL = " + patchURL);
 
         Coroutine c = StartCoroutine(DownloadPatchInfo(patchVersion, patchURL, handler));
     }
@@ -266,7 +266,7 @@ public class ResourceManager : AbstractSingleton<ResourceManager>
     {
         AbstractSingleton<MainManager>.Instance.platform.SetLoadingText(GameDB.GetTerm(Term.LOADING));
     
-        AbstractSingleton<Logger>.Instance.Log( "_isPatchAvailable = " + _isPatchAvailable );
+        AbstractSingleton<Logger>.Instance.DE_LOG( "_isPatchAvailable = " + _isPatchAvailable );
 
         _initPatchHandler = handler;
         
@@ -310,7 +310,7 @@ public class ResourceManager : AbstractSingleton<ResourceManager>
 
     public void CheckInitScenePatchFinished(CallbackHandler handler)
     {
-        AbstractSingleton<Logger>.Instance.Log("isInitSceneCompleted = " + _isInitSceneCompleted );
+        AbstractSingleton<Logger>.Instance.DE_LOG("isInitSceneCompleted = " + _isInitSceneCompleted );
         _initSceneProgressHandler = handler;
         
         if(_isInitSceneCompleted)
@@ -323,7 +323,7 @@ public class ResourceManager : AbstractSingleton<ResourceManager>
 
     public static void ReloadLocalizationConfig()
     {
-        AbstractSingleton<Logger>.Instance.Log("Language Changed = " + GameDB.lang.ToString());
+        AbstractSingleton<Logger>.Instance.DE_LOG("Language Changed = " + GameDB.lang.ToString());
         
         List<string> fontList = new List<string>();
         List<string> boldFontList = new List<string>();
@@ -425,7 +425,7 @@ public class ResourceManager : AbstractSingleton<ResourceManager>
         }
         
         double sumTime = DateTime.Now.Subtract(nowTime).TotalMilliseconds;
-        AbstractSingleton<Logger>.Instance.Log("InitScenePatchCompletedBody create GameObject total = " 
+        AbstractSingleton<Logger>.Instance.DE_LOG("InitScenePatchCompletedBody create GameObject total = " 
             + sumTime + "ms semaphore = " + _semaphore);
     
         ReloadLocalizationConfig();
@@ -436,7 +436,7 @@ public class ResourceManager : AbstractSingleton<ResourceManager>
     private void ScriptLoadedCallback(UnityEngine.Object resource)
     {
         _semaphore--;
-        AbstractSingleton<Logger>.Instance.Log("Script loading success. semaphore = " 
+        AbstractSingleton<Logger>.Instance.DE_LOG("Script loading success. semaphore = " 
                 + _semaphore + ", name = " + resource.name);
     
         CheckScriptLoadingCompleted();
@@ -599,7 +599,7 @@ public class ResourceManager : AbstractSingleton<ResourceManager>
             TimeSpan span = sumTime.Subtract (curTime);
             double totaltime = span.TotalMilliseconds;
             
-            AbstractSingleton<Logger>.Instance.Log("DecompressBytes total time = " + totaltime);
+            AbstractSingleton<Logger>.Instance.DE_LOG("DecompressBytes total time = " + totaltime);
 
             memoryStream.Close();
             cryptStream.Close();
@@ -609,7 +609,7 @@ public class ResourceManager : AbstractSingleton<ResourceManager>
         }
         catch (Exception ex)
         {
-            AbstractSingleton<Logger>.Instance.LogError("Failed to decompress bundle : " + ex.ToString());
+            AbstractSingleton<Logger>.Instance.LOG_ERROR("Failed to decompress bundle : " + ex.ToString());
             return null;
         }
     }
@@ -632,7 +632,7 @@ public class ResourceManager : AbstractSingleton<ResourceManager>
             {
                 if(info_www.error != null)
                 {
-                    AbstractSingleton<Logger>.Instance.LogError( "PatchInfoWWW.Error. url = " + infoUrl + info_www.error.ToString() );
+                    AbstractSingleton<Logger>.Instance.LOG_ERROR( "PatchInfoWWW.Error. url = " + infoUrl + info_www.error.ToString() );
                     bSelect = true;
                     break;
                 }
@@ -648,7 +648,7 @@ public class ResourceManager : AbstractSingleton<ResourceManager>
                     {
                         if (RealTime.time - lastDownloadTime > DOWNLOAD_PATCH_INFO_TIMEOUT)
                         {
-                            AbstractSingleton<Logger>.Instance.LogError("WWW Error: Timeout try to download patchinfo");
+                            AbstractSingleton<Logger>.Instance.LOG_ERROR("WWW Error: Timeout try to download patchinfo");
                             bSelect = true;
                             break;
                         }
@@ -669,7 +669,7 @@ public class ResourceManager : AbstractSingleton<ResourceManager>
                 {
                     progress.error = true;
                     
-                    AbstractSingleton<Logger>.Instance.LogError("Abnormal error since loading pachinfo is Error : error message = " + info_www.error.ToString());
+                    AbstractSingleton<Logger>.Instance.LOG_ERROR("Abnormal error since loading pachinfo is Error : error message = " + info_www.error.ToString());
                     info_www.Dispose();
                     break;
                 }
@@ -682,7 +682,7 @@ public class ResourceManager : AbstractSingleton<ResourceManager>
             
             if(encryptedConfigText == null)
             {
-                AbstractSingleton<Logger>.Instance.LogError( "PatchInfoAssetBundle Load Error" );
+                AbstractSingleton<Logger>.Instance.LOG_ERROR( "PatchInfoAssetBundle Load Error" );
                 progress.error = true;
                 info_www.Dispose();
                 break;
@@ -691,7 +691,7 @@ public class ResourceManager : AbstractSingleton<ResourceManager>
             byte[] decryptBytes = DecompressBytes(encryptedConfigText.bytes, patchKey);
             if(decryptBytes == null)
             {
-                AbstractSingleton<Logger>.Instance.LogError( "ConfigAssetBundle decrypt Error" );
+                AbstractSingleton<Logger>.Instance.LOG_ERROR( "ConfigAssetBundle decrypt Error" );
                 progress.error = true;
                 info_www.Dispose();
                 break;
@@ -711,11 +711,11 @@ public class ResourceManager : AbstractSingleton<ResourceManager>
             {
                 patchInfoList = JsonMapper.ToObject<Dictionary<string, AssetBundlePatchInfo>>(configTextAsset.text);
                 
-                AbstractSingleton<Logger>.Instance.Log("patch info from patch server [" + patchInfoList.Count + "]");
+                AbstractSingleton<Logger>.Instance.DE_LOG("patch info from patch server [" + patchInfoList.Count + "]");
             }
             else
             {
-                AbstractSingleton<Logger>.Instance.LogError("Config Text load error");
+                AbstractSingleton<Logger>.Instance.LOG_ERROR("Config Text load error");
                 progress.error = true;
                 info_www.Dispose();
                 break;
@@ -727,11 +727,11 @@ public class ResourceManager : AbstractSingleton<ResourceManager>
             {
                 assetInfoList = JsonMapper.ToObject<Dictionary<string, AssetInfo>>(configTextAsset.text);
                 
-                AbstractSingleton<Logger>.Instance.Log("patch assetList from patch server [" + assetInfoList.Count + "]");
+                AbstractSingleton<Logger>.Instance.DE_LOG("patch assetList from patch server [" + assetInfoList.Count + "]");
             }
             else
             {   
-                AbstractSingleton<Logger>.Instance.LogError("AssetList Config Text load error");
+                AbstractSingleton<Logger>.Instance.LOG_ERROR("AssetList Config Text load error");
                 progress.error = true;
                 info_www.Dispose();
                 break;
@@ -743,11 +743,11 @@ public class ResourceManager : AbstractSingleton<ResourceManager>
             {
                 sceneBundleInfoList = JsonMapper.ToObject<Dictionary<string, SceneBundleInfo>>(configTextAsset.text);
                 
-                AbstractSingleton<Logger>.Instance.Log("patch sceneList from patch server [" + sceneBundleInfoList.Count + "]");
+                AbstractSingleton<Logger>.Instance.DE_LOG("patch sceneList from patch server [" + sceneBundleInfoList.Count + "]");
             }
             else
             {
-                AbstractSingleton<Logger>.Instance.LogError("SceneList Config Text load error");
+                AbstractSingleton<Logger>.Instance.LOG_ERROR("SceneList Config Text load error");
                 progress.error = true;
                 info_www.Dispose();
                 break;
@@ -759,14 +759,14 @@ public class ResourceManager : AbstractSingleton<ResourceManager>
 
             info_www.Dispose();    
             
-            AbstractSingleton<Logger>.Instance.Log("success DownloadPatchInfoBody");
+            AbstractSingleton<Logger>.Instance.DE_LOG("success DownloadPatchInfoBody");
             break;
         }
     }
     
     private IEnumerator DownloadPatchInfo(int version, string infoUrl, CallbackHandler handler)
     {
-        AbstractSingleton<Logger>.Instance.Log( "DownloadPatchInfo with version = " + version + ", " + infoUrl );
+        AbstractSingleton<Logger>.Instance.DE_LOG( "DownloadPatchInfo with version = " + version + ", " + infoUrl );
         
         if(AbstractSingleton<MainManager>.Instance.usePatch && string.IsNullOrEmpty(infoUrl) == false)
         {
@@ -777,7 +777,7 @@ public class ResourceManager : AbstractSingleton<ResourceManager>
             int endIndex0 = infoUrl0.LastIndexOf('/');
             _patchBaseUrl = infoUrl0.Substring(0, endIndex0);
     
-            AbstractSingleton<Logger>.Instance.Log("Patch URL ENCRYPTION_KEY = " + _patchBaseUrl);
+            AbstractSingleton<Logger>.Instance.DE_LOG("Patch URL ENCRYPTION_KEY = " + _patchBaseUrl);
             
             while(Caching.ready == false)
             {
@@ -796,7 +796,7 @@ public class ResourceManager : AbstractSingleton<ResourceManager>
                 
                 if(progress.error == true)
                 {
-                    AbstractSingleton<Logger>.Instance.LogWarning( "DownloadPatchInfoBody failed. url = " + infoUrl + ", progress.retryCount = " + progress.retryCount);
+                    AbstractSingleton<Logger>.Instance.LOG_WARNING( "DownloadPatchInfoBody failed. url = " + infoUrl + ", progress.retryCount = " + progress.retryCount);
                     
                     if(progress.retryCount > MAX_DOWNLOAD_TRY_COUNT)
                     {
@@ -819,7 +819,7 @@ public class ResourceManager : AbstractSingleton<ResourceManager>
         }
    
         _isPatchAvailable = true; 
-        AbstractSingleton<Logger>.Instance.Log("Patch File loaded from Remote & Decoded - Server Version = " + version);            
+        AbstractSingleton<Logger>.Instance.DE_LOG("Patch File loaded from Remote & Decoded - Server Version = " + version);            
         AbstractSingleton<MainManager>.Instance.SetServerPatchVersion("DownloadPatchInfo", true);
         
         if(handler != null)
@@ -835,7 +835,7 @@ public class ResourceManager : AbstractSingleton<ResourceManager>
 
     public void PrepareLevel(string levelName, CallbackHandler progressHandler)
     {
-        AbstractSingleton<Logger>.Instance.Log("PrepareLevelflow is started. levelName = " + levelName 
+        AbstractSingleton<Logger>.Instance.DE_LOG("PrepareLevelflow is started. levelName = " + levelName 
             + ", usePatch = " + AbstractSingleton<MainManager>.Instance.usePatch );
         
         AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ResetAssetBundleProgress();
@@ -852,12 +852,12 @@ public class ResourceManager : AbstractSingleton<ResourceManager>
             reserveBundleWhenChanged.Remove(bundle.Key);
         }
         
-        AbstractSingleton<Logger>.Instance.Log("loadedBundleList count = " + unloadBundleWhenChanged.Count 
+        AbstractSingleton<Logger>.Instance.DE_LOG("loadedBundleList count = " + unloadBundleWhenChanged.Count 
             + ", reserveBundleWhenChanged count = " + reserveBundleWhenChanged.Count);
         
         unloadBundleWhenChanged.Clear();
 
-        AbstractSingleton<Logger>.Instance.Log("and then Call Patch");
+        AbstractSingleton<Logger>.Instance.DE_LOG("and then Call Patch");
     
         if(AbstractSingleton<MainManager>.Instance.usePatch)
         {
@@ -868,12 +868,12 @@ public class ResourceManager : AbstractSingleton<ResourceManager>
         }
         
         Coroutine routine = StartCoroutine(PrepareLevelBody(levelName, progressHandler));
-        AbstractSingleton<Logger>.Instance.Log( "Call PrepareLevel" );
+        AbstractSingleton<Logger>.Instance.DE_LOG( "Call PrepareLevel" );
     }
 
     public void UnloadBundleRetainingScene(string levelName)
     {
-        AbstractSingleton<Logger>.Instance.Log("UnloadReservedBundleWhenChanged. levelName = " + levelName);
+        AbstractSingleton<Logger>.Instance.DE_LOG("UnloadReservedBundleWhenChanged. levelName = " + levelName);
     
         if(AbstractSingleton<MainManager>.Instance.usePatch)
         {
@@ -888,11 +888,11 @@ public class ResourceManager : AbstractSingleton<ResourceManager>
                         if(keyValue.Value.bundle != null)
                         {
                             keyValue.Value.bundle.Unload(false);
-                            AbstractSingleton<Logger>.Instance.Log("unload bundle = " + keyValue.Key);
+                            AbstractSingleton<Logger>.Instance.DE_LOG("unload bundle = " + keyValue.Key);
                         }
                         else
                         {
-                            AbstractSingleton<Logger>.Instance.LogError("already unloaded bundle [" + keyValue.Key + "]");
+                            AbstractSingleton<Logger>.Instance.LOG_ERROR("already unloaded bundle [" + keyValue.Key + "]");
                         }
                         
                         loadedBundleList.Remove(keyValue.Key);
@@ -939,7 +939,7 @@ public class ResourceManager : AbstractSingleton<ResourceManager>
             SceneBundleInfo sceneBundleInfo = null;
             if(sceneBundleInfoList.TryGetValue(levelName, out sceneBundleInfo))
             {
-                AbstractSingleton<Logger>.Instance.Log("Found scene = " + levelName);
+                AbstractSingleton<Logger>.Instance.DE_LOG("Found scene = " + levelName);
                 
                 Dictionary<string, BundleData> bundleList = GetBundlesByScene(levelName);
                 
@@ -950,7 +950,7 @@ public class ResourceManager : AbstractSingleton<ResourceManager>
                     AssetBundlePatchInfo patchInfo = null;
                     if(patchInfoList.TryGetValue(bundleInfoPair.Key, out patchInfo) == false)
                     {
-                        AbstractSingleton<Logger>.Instance.LogError("not found bundle info with bundle name = " + bundleInfoPair.Key);
+                        AbstractSingleton<Logger>.Instance.LOG_ERROR("not found bundle info with bundle name = " + bundleInfoPair.Key);
                         continue;    
                     }
                 
@@ -1006,7 +1006,7 @@ public class ResourceManager : AbstractSingleton<ResourceManager>
     {
         if(_isPatchAvailable == false)
         {
-            AbstractSingleton<Logger>.Instance.LogError("The Patch is not available!");
+            AbstractSingleton<Logger>.Instance.LOG_ERROR("The Patch is not available!");
             return 0;
         }
     
@@ -1054,7 +1054,7 @@ public class ResourceManager : AbstractSingleton<ResourceManager>
             
             if(www.error != null)
             {
-                AbstractSingleton<Logger>.Instance.LogWarning(" WWW Download had an error:" + bundleName.url 
+                AbstractSingleton<Logger>.Instance.LOG_WARNING(" WWW Download had an error:" + bundleName.url 
                     + ", patchVersion = " + bundleName.patchVersion + ", message = " + www.error.ToString());
                     
                 failed = true;
@@ -1068,7 +1068,7 @@ public class ResourceManager : AbstractSingleton<ResourceManager>
             {
                 if (RealTime.time - webProgress > 30f)
                 {
-                    AbstractSingleton<Logger>.Instance.LogError("WWW Error: Timeout try to download patch(url = " + url);
+                    AbstractSingleton<Logger>.Instance.LOG_ERROR("WWW Error: Timeout try to download patch(url = " + url);
                     failed = true;
                     break;
                 }
@@ -1088,7 +1088,7 @@ public class ResourceManager : AbstractSingleton<ResourceManager>
 
         if(www.error != null)
         {
-            AbstractSingleton<Logger>.Instance.LogWarning(" WWW Download had an error:" + bundleName.url 
+            AbstractSingleton<Logger>.Instance.LOG_WARNING(" WWW Download had an error:" + bundleName.url 
                 + ", patchVersion = " + bundleName.patchVersion + ", message = " + www.error.ToString());
             www.Dispose();
             dbd.error = true;
@@ -1106,7 +1106,7 @@ public class ResourceManager : AbstractSingleton<ResourceManager>
                 TextAsset encryptedConfigText = encryptedAssetBundle.mainAsset as TextAsset;
                 if(encryptedConfigText == null)
                 {
-                    AbstractSingleton<Logger>.Instance.LogError( "Bundle asset null. url = " + bundleName.url + ", patchVersion = " + bundleName.patchVersion );
+                    AbstractSingleton<Logger>.Instance.LOG_ERROR( "Bundle asset null. url = " + bundleName.url + ", patchVersion = " + bundleName.patchVersion );
                     PrepareLevelBodyFailed(www, progressHandler);
                     yield break;
                 }
@@ -1114,7 +1114,7 @@ public class ResourceManager : AbstractSingleton<ResourceManager>
                 byte[] decryptBytes = DecompressBytes(encryptedConfigText.bytes, this.patchKey);
                 if(decryptBytes == null)
                 {
-                    AbstractSingleton<Logger>.Instance.LogError( "Decrypt error. url = " + bundleName.url + ", patchVersion = " + bundleName.patchVersion );
+                    AbstractSingleton<Logger>.Instance.LOG_ERROR( "Decrypt error. url = " + bundleName.url + ", patchVersion = " + bundleName.patchVersion );
                     PrepareLevelBodyFailed(www, progressHandler);
                     yield break;
                 }
@@ -1124,7 +1124,7 @@ public class ResourceManager : AbstractSingleton<ResourceManager>
                 yield return request;
                 
                 float totalTime = RealTime.time - startTime;
-                AbstractSingleton<Logger>.Instance.Log("requestTime = " + totalTime);
+                AbstractSingleton<Logger>.Instance.DE_LOG("requestTime = " + totalTime);
                 
                 encryptedAssetBundle.Unload(true);
                 
@@ -1136,7 +1136,7 @@ public class ResourceManager : AbstractSingleton<ResourceManager>
             }
         }
 
-        AbstractSingleton<Logger>.Instance.Log( "Success downloaded url = " + bundleName.url + ", patchInfo.fileSize = " + bundleName.fileSize 
+        AbstractSingleton<Logger>.Instance.DE_LOG( "Success downloaded url = " + bundleName.url + ", patchInfo.fileSize = " + bundleName.fileSize 
         + ", www.progress = " + www.progress + ", bundleData.needToLoad = " + dbd.bundleData.needToLoad );
         
         dbd.loadedBytes = bundleName.fileSize;
@@ -1168,7 +1168,7 @@ public class ResourceManager : AbstractSingleton<ResourceManager>
 
             string url = Definitions.GetPath(_patchBaseUrl, patchInfo.patchVersion) + patchInfo.bundleName;
 
-            AbstractSingleton<Logger>.Instance.Log("Start download url = " + url + ", " + patchInfo.patchVersion 
+            AbstractSingleton<Logger>.Instance.DE_LOG("Start download url = " + url + ", " + patchInfo.patchVersion 
                 + ", count = " + list.Count);
 
             Coroutine routine = StartCoroutine(DownloadOneRoutine(tryCount, url, progressHandler));
@@ -1183,7 +1183,7 @@ public class ResourceManager : AbstractSingleton<ResourceManager>
 
                 if(tryCount.error)
                 {
-                    AbstractSingleton<Logger>.Instance.LogWarning("Download failed. url = " + patchInfo.url 
+                    AbstractSingleton<Logger>.Instance.LOG_WARNING("Download failed. url = " + patchInfo.url 
                         + ", retryCount = " + tryCount.retryCount);
 
                     if(tryCount.IsRetryCountExceeded())
@@ -1213,7 +1213,7 @@ public class ResourceManager : AbstractSingleton<ResourceManager>
 
         group.success = true;
         
-        AbstractSingleton<Logger>.Instance.Log("DownloadBundle done taskGroup = " + taskGroup);
+        AbstractSingleton<Logger>.Instance.DE_LOG("DownloadBundle done taskGroup = " + taskGroup);
     }
 
     public long GetPatchSize()
@@ -1240,7 +1240,7 @@ public class ResourceManager : AbstractSingleton<ResourceManager>
                 {
                     _isDownloadingPatchBundle = false;
                 
-                    AbstractSingleton<Logger>.Instance.Log( "Found Bundles to be loaded - error file size = " + _patchSize );
+                    AbstractSingleton<Logger>.Instance.DE_LOG( "Found Bundles to be loaded - error file size = " + _patchSize );
                 
                     float requireMB = (float)(_patchSize / 1024 / 1024);
                     string msg = String.Format("{0:f1}MB", requireMB);
@@ -1311,7 +1311,7 @@ public class ResourceManager : AbstractSingleton<ResourceManager>
                     {
                         skippedSize += patchInfo.fileSize;
                         
-                        AbstractSingleton<Logger>.Instance.Log( "file download canceled. url = " + patchInfo.url + ", fileSize = " 
+                        AbstractSingleton<Logger>.Instance.DE_LOG( "file download canceled. url = " + patchInfo.url + ", fileSize = " 
                             + patchInfo.fileSize );
                     }
                     else
@@ -1328,7 +1328,7 @@ public class ResourceManager : AbstractSingleton<ResourceManager>
                     
                     for(int i = 0; i < progressRatio; ++i)
                     {
-                        AbstractSingleton<Logger>.Instance.Log("downloadList count = " + backGround[i].list.Count);
+                        AbstractSingleton<Logger>.Instance.DE_LOG("downloadList count = " + backGround[i].list.Count);
                     
                         Coroutine c = StartCoroutine(DownloadRoutineBody(i, backGround[i], progressHandler));
                         _downloadCount += backGround[i].list.Count;
@@ -1379,7 +1379,7 @@ public class ResourceManager : AbstractSingleton<ResourceManager>
                 float endLoadingTime = RealTime.time;
                 float sumLoadingTime = endLoadingTime - startLoadingTime;
                 
-                AbstractSingleton<Logger>.Instance.Log("patchBundle load limitTerm = " + sumLoadingTime);
+                AbstractSingleton<Logger>.Instance.DE_LOG("patchBundle load limitTerm = " + sumLoadingTime);
             
                 if(progressHandler != null) 
                 {
@@ -1390,7 +1390,7 @@ public class ResourceManager : AbstractSingleton<ResourceManager>
         
         yield return null;
     
-        AbstractSingleton<Logger>.Instance.Log("PrepareLevel Call LoadAssets levelName = " + levelName);
+        AbstractSingleton<Logger>.Instance.DE_LOG("PrepareLevel Call LoadAssets levelName = " + levelName);
         
         if(progressHandler != null)
         {
@@ -1435,7 +1435,7 @@ public class ResourceManager : AbstractSingleton<ResourceManager>
             }
             else
             {
-                AbstractSingleton<Logger>.Instance.Log( "Local bundle had not Object. name = " + assetbundleFileName);
+                AbstractSingleton<Logger>.Instance.DE_LOG( "Local bundle had not Object. name = " + assetbundleFileName);
                 return null;
             }
         }
@@ -1465,11 +1465,11 @@ public class ResourceManager : AbstractSingleton<ResourceManager>
                             {
                                 callbackList.Add(callback);
                                 
-                                AbstractSingleton<Logger>.Instance.Log("already async loading asset:" + resourceFileName + ", " + callbackList.Count);
+                                AbstractSingleton<Logger>.Instance.DE_LOG("already async loading asset:" + resourceFileName + ", " + callbackList.Count);
                             }
                             else
                             {
-                                AbstractSingleton<Logger>.Instance.Log("ret firstLoading asset:" + resourceFileName);
+                                AbstractSingleton<Logger>.Instance.DE_LOG("ret firstLoading asset:" + resourceFileName);
                                 
                                 AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().SetLoadingIndicator(true, 1);
                                 
@@ -1500,7 +1500,7 @@ public class ResourceManager : AbstractSingleton<ResourceManager>
                             }
                             else
                             {
-                                AbstractSingleton<Logger>.Instance.LogError( "Is there no asset " + resourceName + " in Asset Bundle=" + assetInfo.bundleName);
+                                AbstractSingleton<Logger>.Instance.LOG_ERROR( "Is there no asset " + resourceName + " in Asset Bundle=" + assetInfo.bundleName);
                             }
                         }
                         
@@ -1509,12 +1509,12 @@ public class ResourceManager : AbstractSingleton<ResourceManager>
                 }
                 else
                 {
-                    AbstractSingleton<Logger>.Instance.LogError("not found url resource into loadedBundleList = " + resourceName + ", " + assetInfo.bundleName);
+                    AbstractSingleton<Logger>.Instance.LOG_ERROR("not found url resource into loadedBundleList = " + resourceName + ", " + assetInfo.bundleName);
                 }
             }
             else
             {
-                AbstractSingleton<Logger>.Instance.LogError("not found url resource into assetInfoList = " + resourceName);
+                AbstractSingleton<Logger>.Instance.LOG_ERROR("not found url resource into assetInfoList = " + resourceName);
             }
 
             return null;
@@ -1556,7 +1556,7 @@ public class ResourceManager : AbstractSingleton<ResourceManager>
         
         if(success)
         {
-            AbstractSingleton<Logger>.Instance.Log("ret secondLoading asset:" 
+            AbstractSingleton<Logger>.Instance.DE_LOG("ret secondLoading asset:" 
                 + data.resourceName + ", bundle = " + data.bundleName);
             
             BundleLoadInfo info;
@@ -1572,7 +1572,7 @@ public class ResourceManager : AbstractSingleton<ResourceManager>
         }
         else
         {
-            AbstractSingleton<Logger>.Instance.LogError("else ret secondLoading asset:" 
+            AbstractSingleton<Logger>.Instance.LOG_ERROR("else ret secondLoading asset:" 
                 + data.resourceName + ", bundle = " + data.bundleName);
         }
 

@@ -54,7 +54,7 @@ public class ResourceRepository : AbstractGlobalInstance<ResourceRepository>
     {
         if (obj == null)
         {
-            AbstractSingleton<Logger>.Instance.LogError("ResourceRepository.AddResourceIfNeeded : object is null");
+            AbstractSingleton<Logger>.Instance.LOG_ERROR("ResourceRepository.AddResourceIfNeeded : object is null");
             return;
         }
 

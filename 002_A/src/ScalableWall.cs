@@ -27,7 +27,7 @@ public partial class ScalableWall : BarricadeWithKey
         // goes on.
         if (startPillar.Length != endPillar.Length || startPillar.Length != wall.Length || startPillar.Length != wallLengthRatio.Length)
         {
-            AbstractSingleton<Logger>.Instance.LogError("ScalableWall suppose to have the same array length " + name);
+            AbstractSingleton<Logger>.Instance.LOG_ERROR("ScalableWall suppose to have the same array length " + name);
         }
 
         if (wall.Length > 0)

@@ -278,7 +278,7 @@ public class SceneDialogue : MonoBehaviour
         // Scene type 7 is the first step of the stage-entry chain. Types 9, 10 and 11 follow in
         // the overloads below.
         int sceneIDAtStagePlayByMap = SceneDialogue.GetSceneIDAtStagePlayByMap(mapID, 7);
-        AbstractSingleton<Logger>.Instance.Log(string.Concat(new object[]
+        AbstractSingleton<Logger>.Instance.DE_LOG(string.Concat(new object[]
         {
             "CheckStagePlayByMap MapID:",
             mapID,
@@ -296,7 +296,7 @@ public class SceneDialogue : MonoBehaviour
     public bool CheckStagePlayByMap2(int mapID)
     {
         int sceneIDAtStagePlayByMap = SceneDialogue.GetSceneIDAtStagePlayByMap(mapID, 9);
-        AbstractSingleton<Logger>.Instance.Log(string.Concat(new object[]
+        AbstractSingleton<Logger>.Instance.DE_LOG(string.Concat(new object[]
         {
             "CheckStagePlayByMap2 MapID:",
             mapID,
@@ -314,7 +314,7 @@ public class SceneDialogue : MonoBehaviour
     public bool CheckStagePlayByMap3(int mapID)
     {
         int sceneIDAtStagePlayByMap = SceneDialogue.GetSceneIDAtStagePlayByMap(mapID, 10);
-        AbstractSingleton<Logger>.Instance.Log(string.Concat(new object[]
+        AbstractSingleton<Logger>.Instance.DE_LOG(string.Concat(new object[]
         {
             "CheckStagePlayByMap3 MapID:",
             mapID,
@@ -332,7 +332,7 @@ public class SceneDialogue : MonoBehaviour
     public bool CheckStagePlayByMap4(int mapID)
     {
         int sceneIDAtStagePlayByMap = SceneDialogue.GetSceneIDAtStagePlayByMap(mapID, 11);
-        AbstractSingleton<Logger>.Instance.Log(string.Concat(new object[]
+        AbstractSingleton<Logger>.Instance.DE_LOG(string.Concat(new object[]
         {
             "CheckStagePlayByMap4 MapID:",
             mapID,
@@ -568,7 +568,7 @@ public class SceneDialogue : MonoBehaviour
 
     public void Play(int doctorPosition, InGameResultUIControl resultUI, int scene)
     {
-        AbstractSingleton<Logger>.Instance.Log("SceneDialogue Play " + doctorPosition);
+        AbstractSingleton<Logger>.Instance.DE_LOG("SceneDialogue Play " + doctorPosition);
         this.doctorPosition = doctorPosition;
         this._resultUI = resultUI;
         SceneDialogue._shownPartnerTalk[doctorPosition] = true;
@@ -612,7 +612,7 @@ public class SceneDialogue : MonoBehaviour
 
     public void PlayForPartner(int classType, InGameResultUIControl resultUI, int scene)
     {
-        AbstractSingleton<Logger>.Instance.Log("SceneDialogue PlayForPartner " + classType);
+        AbstractSingleton<Logger>.Instance.DE_LOG("SceneDialogue PlayForPartner " + classType);
         this.partnerClassType = classType;
         this._resultUI = resultUI;
         SceneDialogue._shownPartnerTalkInMission[this.partnerClassType] = true;
@@ -649,7 +649,7 @@ public class SceneDialogue : MonoBehaviour
 
     public void PlayAfterForPartner(int classType, InGameResultUIControl resultUI, int scene)
     {
-        AbstractSingleton<Logger>.Instance.Log("SceneDialogue PlayAfterForPartner " + classType);
+        AbstractSingleton<Logger>.Instance.DE_LOG("SceneDialogue PlayAfterForPartner " + classType);
         this.partnerClassType = classType;
         this._resultUI = resultUI;
         SceneDialogue._shownPartnerTalkAfterMission[this.partnerClassType] = true;
@@ -689,7 +689,7 @@ public class SceneDialogue : MonoBehaviour
 
     public void PlayEnterStage(int mapID, int scene, int sceneType)
     {
-        AbstractSingleton<Logger>.Instance.Log("SceneDialogue PlayEnterStage " + mapID);
+        AbstractSingleton<Logger>.Instance.DE_LOG("SceneDialogue PlayEnterStage " + mapID);
         this.mapID = mapID;
         // The scene is marked played before the coroutine starts. Because of that, the next pass
         // of the chain skips this type and moves on to the next one.
@@ -813,7 +813,7 @@ public class SceneDialogue : MonoBehaviour
 
     public void PlayPartnerGuide(int partnerClassType, int scene)
     {
-        AbstractSingleton<Logger>.Instance.Log("SceneDialogue PlayPartnerGuide " + partnerClassType);
+        AbstractSingleton<Logger>.Instance.DE_LOG("SceneDialogue PlayPartnerGuide " + partnerClassType);
         this.partnerClassType = partnerClassType;
         // The flag is saved before the talk starts, so the guide is not replayed if the talk is
         // interrupted.
@@ -861,7 +861,7 @@ public class SceneDialogue : MonoBehaviour
 
     public void PlayPartnerCommandCenterGuide(int partnerClassID, int scene, bool showGuidePointOnBattle)
     {
-        AbstractSingleton<Logger>.Instance.Log("SceneDialogue PlayPartnerCommandCenterGuide " + partnerClassID);
+        AbstractSingleton<Logger>.Instance.DE_LOG("SceneDialogue PlayPartnerCommandCenterGuide " + partnerClassID);
         Coroutine coroutine =
             base.StartCoroutine(this.PlayPartnerCommandCenterGuideBody(scene, partnerClassID, showGuidePointOnBattle));
     }
@@ -966,7 +966,7 @@ public class SceneDialogue : MonoBehaviour
             if (this._pendingPlayers.Count > 0)
             {
                 int classID = this._pendingPlayers[0].byClass;
-                AbstractSingleton<Logger>.Instance.Log(string.Concat(new object[]
+                AbstractSingleton<Logger>.Instance.DE_LOG(string.Concat(new object[]
                 {
                     "PlayNewByMap byClass: ",
                     classID,
@@ -989,7 +989,7 @@ public class SceneDialogue : MonoBehaviour
         // This assignment changes nothing, so _resultUI keeps any earlier value and is usually
         // null on a new object.
         this._resultUI = this._resultUI;
-        AbstractSingleton<Logger>.Instance.Log("SceneDialogue PlayStageFinishLobbyGuide " + scene + " lastMapID:" +
+        AbstractSingleton<Logger>.Instance.DE_LOG("SceneDialogue PlayStageFinishLobbyGuide " + scene + " lastMapID:" +
                                                lastMapID);
         Coroutine coroutine = base.StartCoroutine(this.PlayStageFinishLobbyGuideBody(scene, lastMapID));
     }
@@ -1031,7 +1031,7 @@ public class SceneDialogue : MonoBehaviour
         bool toLabAfterFinished = false)
     {
         this._resultUI = resultUI;
-        AbstractSingleton<Logger>.Instance.Log("SceneDialogue PlayNormalGuide " + scene + " SceneType:" + sceneType);
+        AbstractSingleton<Logger>.Instance.DE_LOG("SceneDialogue PlayNormalGuide " + scene + " SceneType:" + sceneType);
         Coroutine coroutine = base.StartCoroutine(this.PlayNormalGuideBody(scene, sceneType, toLabAfterFinished));
     }
 
@@ -1105,7 +1105,7 @@ public class SceneDialogue : MonoBehaviour
 
     public void PlayNewCharacter(int scene, int sceneType)
     {
-        AbstractSingleton<Logger>.Instance.Log("SceneDialogue PlayNewCharacter " + scene + " SceneType:" + sceneType);
+        AbstractSingleton<Logger>.Instance.DE_LOG("SceneDialogue PlayNewCharacter " + scene + " SceneType:" + sceneType);
         Coroutine coroutine = base.StartCoroutine(this.PlayNewCharacterBody(scene, sceneType));
     }
 

@@ -59,7 +59,7 @@ public class SceneIntro : AbstractGlobalInstance<SceneIntro>
         // The intro can only begin from the first state; later calls are logged and ignored.
         if (intro != E_Intro.SHOW_LOGO)
         {
-            Logger.Instance.Error("duplicated call intro = " + (int)intro);
+            Logger.Instance.LOG_ERROR("duplicated call intro = " + (int)intro);
             return;
         }
 

@@ -128,7 +128,7 @@ public partial class SceneResources : AbstractGlobalInstance<SceneResources>
         // Misses are cached too, so a path that fails to load stores null and is not tried again.
         if (dicGameObjectResources.TryGetValue(path, out ret) == false)
         {
-            AbstractSingleton<Logger>.Instance.ForScene("---- lazyLoading : " + path);
+            AbstractSingleton<Logger>.Instance.DE_LOG("---- lazyLoading : " + path);
             ret = AbstractSingleton<ResourceManager>.Instance.Load(path, typeof(GameObject)) as GameObject;
             dicGameObjectResources[path] = ret;
         }
@@ -138,7 +138,7 @@ public partial class SceneResources : AbstractGlobalInstance<SceneResources>
 
     public void Preload()
     {
-        AbstractSingleton<Logger>.Instance.ForScene("---- SceneDependantResources Load Start");
+        AbstractSingleton<Logger>.Instance.DE_LOG("---- SceneDependantResources Load Start");
         // Must be set before the resources loop, because every insert call is ignored while the
         // flag is off.
         bPreloadEnabled = true;
@@ -328,7 +328,7 @@ public partial class SceneResources : AbstractGlobalInstance<SceneResources>
 
     public void LoadModelDone()
     {
-        AbstractSingleton<Logger>.Instance.ForScene("---- SceneDependantResources dicPreloadEffects.Count : " + dicPreloadEffects.Count);
+        AbstractSingleton<Logger>.Instance.DE_LOG("---- SceneDependantResources dicPreloadEffects.Count : " + dicPreloadEffects.Count);
         // Each registered path is loaded, cached for GetResource, and instantiated once as a
         // warm-up copy. Failed loads are only logged.
         foreach (KeyValuePair<string, bool> kv in dicPreloadEffects)
@@ -374,7 +374,7 @@ public partial class SceneResources : AbstractGlobalInstance<SceneResources>
             }
             else
             {
-                AbstractSingleton<Logger>.Instance.ForScene("---- SceneDependantResources load failed : " + kv.Key);
+                AbstractSingleton<Logger>.Instance.DE_LOG("---- SceneDependantResources load failed : " + kv.Key);
             }
         }
 
@@ -433,7 +433,7 @@ public partial class SceneResources : AbstractGlobalInstance<SceneResources>
     {
         if (string.IsNullOrEmpty(resourceName))
         {
-            AbstractSingleton<Logger>.Instance.Warning("Try Create Pool But Name is Empty");
+            AbstractSingleton<Logger>.Instance.LOG_WARNING("Try Create Pool But Name is Empty");
             return;
         }
         // The key is reduced to the file name so it matches the lookup done in GetObjectFromPool.
@@ -446,7 +446,7 @@ public partial class SceneResources : AbstractGlobalInstance<SceneResources>
         // ignored.
         if (dicByPoolEffect.ContainsKey(name))
         {
-            AbstractSingleton<Logger>.Instance.ForScene("Already Has Pool : " + name);
+            AbstractSingleton<Logger>.Instance.DE_LOG("Already Has Pool : " + name);
             return;
         }
 
@@ -481,7 +481,7 @@ public partial class SceneResources : AbstractGlobalInstance<SceneResources>
         if (total > 0)
             dicByPoolEffect[name] = newPool;
         else
-            AbstractSingleton<Logger>.Instance.Warning("not editor pool properly " + name);
+            AbstractSingleton<Logger>.Instance.LOG_WARNING("not editor pool properly " + name);
     }
 
     public PoolObject GetObjectFromPool(string name, bool bObjActive = true)
@@ -501,7 +501,7 @@ public partial class SceneResources : AbstractGlobalInstance<SceneResources>
             PoolObject poolObject = pool.GetObject();
             if (poolObject == null || poolObject.obj == null)
             {
-                AbstractSingleton<Logger>.Instance.Error("Pool Null or obj null : " + fileName);
+                AbstractSingleton<Logger>.Instance.LOG_ERROR("Pool Null or obj null : " + fileName);
                 return null;
             }
             poolObject.obj.SetActive(bObjActive);

@@ -87,7 +87,7 @@ public class SelectClassUIControl : AbstractTweenGUI<SelectClassUIControl>
 			}
 			else
 			{
-				AbstractSingleton<Logger>.Instance.LogError("PlayerList is null.");
+				AbstractSingleton<Logger>.Instance.LOG_ERROR("PlayerList is null.");
 			}
 		}
 	}
@@ -123,7 +123,7 @@ public class SelectClassUIControl : AbstractTweenGUI<SelectClassUIControl>
 			}
 			else
 			{
-				AbstractSingleton<Logger>.Instance.LogError("Player data isn't exist. byClass=" + sourceID);
+				AbstractSingleton<Logger>.Instance.LOG_ERROR("Player data isn't exist. byClass=" + sourceID);
 			}
 		}
 		CreateClassButton();
@@ -535,7 +535,7 @@ public class SelectClassUIControl : AbstractTweenGUI<SelectClassUIControl>
 		// another. The result handlers clear the flag.
 		if (isNetworkRequesting)
 		{
-			AbstractSingleton<Logger>.Instance.Log("Network requesting.");
+			AbstractSingleton<Logger>.Instance.DE_LOG("Network requesting.");
 			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText(2001), true, CommonGUIControl.MessageBox.Ok, null);
 			return;
 		}
@@ -562,7 +562,7 @@ public class SelectClassUIControl : AbstractTweenGUI<SelectClassUIControl>
 	{
 		if (isNetworkRequesting)
 		{
-			AbstractSingleton<Logger>.Instance.Log("Network requesting.");
+			AbstractSingleton<Logger>.Instance.DE_LOG("Network requesting.");
 			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText(2000), true, CommonGUIControl.MessageBox.Ok, null);
 			return;
 		}
@@ -583,13 +583,13 @@ public class SelectClassUIControl : AbstractTweenGUI<SelectClassUIControl>
 				break;
 			}
 
-			AbstractSingleton<Logger>.Instance.Log("NewCharacter slot : " + slot);
+			AbstractSingleton<Logger>.Instance.DE_LOG("NewCharacter slot : " + slot);
 
 			AbstractSingleton<MainManager>.Instance.ShowCharacterCreation(MainManager.CreationSceneType.Create, slot);
 		}
 		else
 		{
-			AbstractSingleton<Logger>.Instance.LogError("slot length is max.");
+			AbstractSingleton<Logger>.Instance.LOG_ERROR("slot length is max.");
 		}
 	}
 
@@ -597,7 +597,7 @@ public class SelectClassUIControl : AbstractTweenGUI<SelectClassUIControl>
 	{
 		if (isNetworkRequesting)
 		{
-			AbstractSingleton<Logger>.Instance.Log("Network requesting.");
+			AbstractSingleton<Logger>.Instance.DE_LOG("Network requesting.");
 			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText(6003), true, CommonGUIControl.MessageBox.Ok, null);
 			return;
 		}
@@ -637,7 +637,7 @@ public class SelectClassUIControl : AbstractTweenGUI<SelectClassUIControl>
 	{
 		isNetworkRequesting = false;
 		int result = (int)value;
-		AbstractSingleton<Logger>.Instance.Log("SelectCharacterResult : " + result);
+		AbstractSingleton<Logger>.Instance.DE_LOG("SelectCharacterResult : " + result);
 
 		// A result of 0 means the server accepted the selected slot, and the game starts without
 		// passing a player.
@@ -648,7 +648,7 @@ public class SelectClassUIControl : AbstractTweenGUI<SelectClassUIControl>
 		}
 		else
 		{
-			AbstractSingleton<Logger>.Instance.LogError("SelectCharacterResult : " + result);
+			AbstractSingleton<Logger>.Instance.LOG_ERROR("SelectCharacterResult : " + result);
 			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText(6007) + "(" + result + ")", true, CommonGUIControl.MessageBox.Ok, null);
 		}
 	}
@@ -659,7 +659,7 @@ public class SelectClassUIControl : AbstractTweenGUI<SelectClassUIControl>
 		if( value.GetType() == typeof(int) ) // 에러 상황
 		{
 			int resultCode = (int)value;
-			AbstractSingleton<Logger>.Instance.LogError("NetworkGetCharacterListResult : " + resultCode);
+			AbstractSingleton<Logger>.Instance.LOG_ERROR("NetworkGetCharacterListResult : " + resultCode);
 			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText(6005) + "(" + resultCode + ")", true, CommonGUIControl.MessageBox.Ok, null);
 		}
 		else
@@ -687,7 +687,7 @@ public class SelectClassUIControl : AbstractTweenGUI<SelectClassUIControl>
 		}
 		else
 		{
-			AbstractSingleton<Logger>.Instance.LogError("No Character.");
+			AbstractSingleton<Logger>.Instance.LOG_ERROR("No Character.");
 		}
 
 		if (createButton != null)

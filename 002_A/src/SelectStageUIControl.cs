@@ -164,7 +164,7 @@ public class SelectStageUIControl : MonoBehaviour
 				GameDB.Maps maps;
 				bool flag = AbstractSingleton<GameDB>.Instance.TryGetMapData(lastBattleStage, out maps);
 				showingArea = maps.AreaNumber;
-				AbstractSingleton<Logger>.Instance.Info("lastBattleStage " + showingArea);
+				AbstractSingleton<Logger>.Instance.DE_LOG("lastBattleStage " + showingArea);
 			}
 		}
 		this.Init();
@@ -437,7 +437,7 @@ public class SelectStageUIControl : MonoBehaviour
 
 	private void GoToLab(bool result)
 	{
-		AbstractSingleton<Logger>.Instance.Info("OnPublishResult " + result);
+		AbstractSingleton<Logger>.Instance.DE_LOG("OnPublishResult " + result);
 		if (result)
 		{
 			AbstractSingleton<MainManager>.Instance.ChangeScene(2, null, true, true);

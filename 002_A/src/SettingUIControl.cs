@@ -406,7 +406,7 @@ public class SettingUIControl : AbstractGlobalInstance<SettingUIControl>
 
     public void TouchLinkGoogleAccount(GameObject sender)
     {
-        AbstractSingleton<Logger>.Instance.Debug(CONSTANTS.PREFIX_LOG + "Option - TouchLinkGoogleAccount");
+        AbstractSingleton<Logger>.Instance.DE_LOG(CONSTANTS.PREFIX_LOG + "Option - TouchLinkGoogleAccount");
         // Touching the provider that is already linked, or linking from NONE, goes on. Any other
         // existing link shows the already-linked popup, which routes to CancelAccountLink.
         if (_accountType != GamePlatform.AccountType.GOOGLE)
@@ -429,7 +429,7 @@ public class SettingUIControl : AbstractGlobalInstance<SettingUIControl>
 
     public void TouchLinkAppleAccount(GameObject sender)
     {
-        AbstractSingleton<Logger>.Instance.Debug(CONSTANTS.PREFIX_LOG + "Option - TouchLinkAppleAccount");
+        AbstractSingleton<Logger>.Instance.DE_LOG(CONSTANTS.PREFIX_LOG + "Option - TouchLinkAppleAccount");
         if (_accountType != GamePlatform.AccountType.APPLE)
         {
             if (_accountType != GamePlatform.AccountType.NONE)
@@ -449,7 +449,7 @@ public class SettingUIControl : AbstractGlobalInstance<SettingUIControl>
 
     public void TouchLinkFacebookAccount(GameObject sender)
     {
-        AbstractSingleton<Logger>.Instance.Debug(CONSTANTS.PREFIX_LOG + "Option - TouchLinkFacebookAccount");
+        AbstractSingleton<Logger>.Instance.DE_LOG(CONSTANTS.PREFIX_LOG + "Option - TouchLinkFacebookAccount");
         if (_accountType != GamePlatform.AccountType.FACEBOOK)
         {
             if (_accountType != GamePlatform.AccountType.NONE)
@@ -494,7 +494,7 @@ public class SettingUIControl : AbstractGlobalInstance<SettingUIControl>
 
     private void UpdateLinkAccount(GamePlatform.AccountType accountType, bool launchImmediate = false)
     {
-        AbstractSingleton<Logger>.Instance.Debug(CONSTANTS.PREFIX_LOG + "Option - UpdateLinkAccount previous account[" + _accountType
+        AbstractSingleton<Logger>.Instance.DE_LOG(CONSTANTS.PREFIX_LOG + "Option - UpdateLinkAccount previous account[" + _accountType
             + "] selected account[" + accountType);
 
         // With launchImmediate the body runs even when the type is unchanged.
@@ -545,7 +545,7 @@ public class SettingUIControl : AbstractGlobalInstance<SettingUIControl>
 
     public void CancelAccountLink()
     {
-        AbstractSingleton<Logger>.Instance.Debug(CONSTANTS.PREFIX_LOG + "Option - CancelAccountLink");
+        AbstractSingleton<Logger>.Instance.DE_LOG(CONSTANTS.PREFIX_LOG + "Option - CancelAccountLink");
 
         // Restores the toggle visuals from the platform state, because the touched toggle may
         // already have flipped itself.
@@ -568,7 +568,7 @@ public class SettingUIControl : AbstractGlobalInstance<SettingUIControl>
         //	언어가 바뀌었으므로 컨텐츠의 텍스트를 돌려줌
         if (_language != GetLocalizeLanguage())
         {
-            AbstractSingleton<Logger>.Instance.Debug(CONSTANTS.PREFIX_LOG + "Option - TouchOK for language");
+            AbstractSingleton<Logger>.Instance.DE_LOG(CONSTANTS.PREFIX_LOG + "Option - TouchOK for language");
             resetContent = true;
 
             //	언어 선택 처리
@@ -584,7 +584,7 @@ public class SettingUIControl : AbstractGlobalInstance<SettingUIControl>
         {
             _previousPushOn = _pushOn;
             Network.Instance.SendPushChange((byte)(_pushOn ? 1 : 0));
-            AbstractSingleton<Logger>.Instance.Debug(CONSTANTS.PREFIX_LOG + "Option - TouchOK for push[" + _pushOn);
+            AbstractSingleton<Logger>.Instance.DE_LOG(CONSTANTS.PREFIX_LOG + "Option - TouchOK for push[" + _pushOn);
         }
 
         // A language change sends the game back to TITLE so every screen rebuilds its text. This
@@ -782,7 +782,7 @@ public class SettingUIControl : AbstractGlobalInstance<SettingUIControl>
         }
         else if (progressResult == ResourceManager.PATCH_COMPLETED_RESTART)
         {
-            AbstractSingleton<Logger>.Instance.Debug(CONSTANTS.PREFIX_LOG + "PatchProgress: the end of the patch");
+            AbstractSingleton<Logger>.Instance.DE_LOG(CONSTANTS.PREFIX_LOG + "PatchProgress: the end of the patch");
             AbstractSingleton<MainManager>.Instance.platform.SetLoadingMessage(GameDB.GetString(STRING_INDEX.PATCH_COMPLETED_RESTART));
             // Keeps the restart message on screen for 5 seconds before closing. Invoke finds the
             // method by name, so renaming ClosePatchProgress breaks this.

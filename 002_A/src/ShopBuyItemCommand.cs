@@ -336,7 +336,7 @@ public class ShopBuyItemCommand : Command
 			// is still shown.
 			if (err != FLASH_ERR.ERR_FAIL_NOT_ENOUGHT_INVEN_SPACE)
 			{
-				Logger.LogError(this + " : failed" + ", stage(" + err + ")");
+				Logger.Instance.LOG_ERROR(this + " : failed" + ", stage(" + err + ")");
 			}
             // The byte is a flag. Any nonzero value counts as true.
             bool result = Network.ShowNetworkErrorMessage(err, int.Parse(_data.ReadByte().ToString()) != 0);

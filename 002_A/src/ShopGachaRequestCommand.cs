@@ -46,7 +46,7 @@ public class ShopGachaRequestCommand : Command {
 		}
 		else
 		{
-			Logger.LogError(ToString() + " send_result : " + send_result);
+			Logger.Instance.LOG_ERROR(ToString() + " send_result : " + send_result);
 			Network.ShowNetworkErrorMessage(send_result);
 		}
 		

@@ -26,7 +26,7 @@ public class ShopOpenCommand : Command {
 
 						int shop_id = _data.GetInt32();	
 						int this_game_play_number_today_buy_count = _data.GetInt32();
-						Logger.Log("ShopOpenCommand::Request shop_id : " + shop_id + ", this_game_play_number_today_buy_count : " + this_game_play_number_today_buy_count);
+						Logger.Instance.DE_LOG("ShopOpenCommand::Request shop_id : " + shop_id + ", this_game_play_number_today_buy_count : " + this_game_play_number_today_buy_count);
 
 						shopSkyBuy.Add(new ShopOpenResult(shop_id, this_game_play_number_today_buy_count));
 					}
@@ -38,7 +38,7 @@ public class ShopOpenCommand : Command {
 		
 		else
 		{
-			Logger.LogError(ToString() + " send_result : " + send_result);
+			Logger.Instance.LOG_ERROR(ToString() + " send_result : " + send_result);
 			Network.ShowNetworkErrorMessage(send_result);
 		}
 		

@@ -180,7 +180,7 @@ public partial class ShopUIControl : AbstractGlobalInstance<ShopUIControl>
     /// </summary>
     void StoreShopDataResult(object data)
     {
-        Logger.Instance.Log("Network Result Store Wating " + data);
+        Logger.Instance.DE_LOG("Network Result Store Wating " + data);
         FinishNetworkPending();
     }
 
@@ -192,7 +192,7 @@ public partial class ShopUIControl : AbstractGlobalInstance<ShopUIControl>
     {
         this.productDataFromServer = productDataFromServer;
 
-        Logger.Instance.Log("Network Result Shop Wating " + productDataFromServer.Count);
+        Logger.Instance.DE_LOG("Network Result Shop Wating " + productDataFromServer.Count);
         FinishNetworkPending();
     }
 
@@ -206,7 +206,7 @@ public partial class ShopUIControl : AbstractGlobalInstance<ShopUIControl>
     {
         --networkPendingCount;
 
-        Logger.Instance.Log("Network Result Wating" + networkPendingCount);
+        Logger.Instance.DE_LOG("Network Result Wating" + networkPendingCount);
 
         if (networkPendingCount <= 0 && productDataFromServer != null)
         {
@@ -255,7 +255,7 @@ public partial class ShopUIControl : AbstractGlobalInstance<ShopUIControl>
                             switch (gameDBShopTable.Category)
                             {
                                 case (int)EShopCategory.SPECIAL: // Special
-                                    Logger.Instance.Log("[" + gameDBShopTable.ID + "] Insert to SPECIAL category, Server: " + gameDBShopTable.ProductID + ", PriceType: " + gameDBShopTable.PriceType + ", PriceText: " + gameDBShopTable.PriceText);
+                                    Logger.Instance.DE_LOG("[" + gameDBShopTable.ID + "] Insert to SPECIAL category, Server: " + gameDBShopTable.ProductID + ", PriceType: " + gameDBShopTable.PriceType + ", PriceText: " + gameDBShopTable.PriceText);
                                     shopSpecialList.Add(gameDBShopTable);
                                     break;
                                 case (int)EShopCategory.ITEM: // Item
@@ -268,7 +268,7 @@ public partial class ShopUIControl : AbstractGlobalInstance<ShopUIControl>
                                     shopPartnerList.Add(gameDBShopTable);
                                     break;
                                 case (int)EShopCategory.GEM: // Gem
-                                    Logger.Instance.Log("[" + gameDBShopTable.ID + "] Insert to GEM category, Server: " + gameDBShopTable.ProductID + ", PriceType: " + gameDBShopTable.PriceType + ", PriceText: " + gameDBShopTable.PriceText);
+                                    Logger.Instance.DE_LOG("[" + gameDBShopTable.ID + "] Insert to GEM category, Server: " + gameDBShopTable.ProductID + ", PriceType: " + gameDBShopTable.PriceType + ", PriceText: " + gameDBShopTable.PriceText);
                                     shopGemList.Add(gameDBShopTable);
                                     break;
                                 case (int)EShopCategory.PEB: // Plasma Material
@@ -298,7 +298,7 @@ public partial class ShopUIControl : AbstractGlobalInstance<ShopUIControl>
                             switch (productData.Category)
                             {
                                 case (int)EShopCategory.SPECIAL: // Special
-                                    Logger.Instance.Log("[" + productData.ID + "] Insert to Event SPECIAL category, Server: " + productData.ProductID + ", PriceType: " + productData.PriceType + ", PriceText: " + productData.PriceText);
+                                    Logger.Instance.DE_LOG("[" + productData.ID + "] Insert to Event SPECIAL category, Server: " + productData.ProductID + ", PriceType: " + productData.PriceType + ", PriceText: " + productData.PriceText);
 
                                     // The gem bonus event is applied to special-category event
                                     // products only when the partner category event is on. The
@@ -332,7 +332,7 @@ public partial class ShopUIControl : AbstractGlobalInstance<ShopUIControl>
                                     shopPartnerList.Add(productData);
                                     break;
                                 case (int)EShopCategory.GEM: // Gem
-                                    Logger.Instance.Log("[" + productData.ID + "] Insert to Event GEM category, Server: " + productData.ProductID + ", PriceType: " + productData.PriceType + ", PriceText: " + productData.PriceText);
+                                    Logger.Instance.DE_LOG("[" + productData.ID + "] Insert to Event GEM category, Server: " + productData.ProductID + ", PriceType: " + productData.PriceType + ", PriceText: " + productData.PriceText);
                                     shopGemList.Add(productData);
                                     break;
                                 case (int)EShopCategory.PEB: // Plasma Material
@@ -373,7 +373,7 @@ public partial class ShopUIControl : AbstractGlobalInstance<ShopUIControl>
             categoryProducts.Add(EShopCategory.PEB, shopPEBList);
             categoryProducts.Add(EShopCategory.TICKET, shopTicketList);
 
-            Logger.Instance.Log("CategoryProducts Count " + categoryProducts.Count);
+            Logger.Instance.DE_LOG("CategoryProducts Count " + categoryProducts.Count);
 
             // Only the current category is redrawn. If no tab has been chosen yet, this does
             // nothing.
@@ -396,12 +396,12 @@ public partial class ShopUIControl : AbstractGlobalInstance<ShopUIControl>
 
         productListManager.ClearProductList();
 
-        Logger.Instance.Log("Refresh Product Category #" + currentCategory);
+        Logger.Instance.DE_LOG("Refresh Product Category #" + currentCategory);
 
         List<GameDB.SShopData> productList2;
         if (categoryProducts.TryGetValue(currentCategory, out productList2) == true)
         {
-            Logger.Instance.Log("ProductList Count " + productList2.Count);
+            Logger.Instance.DE_LOG("ProductList Count " + productList2.Count);
 
             foreach (GameDB.SShopData shopData in productList2)
             {
@@ -694,7 +694,7 @@ public partial class ShopUIControl : AbstractGlobalInstance<ShopUIControl>
     /// </summary>
     public void TouchCloseButton(GameObject sender)
     {
-        Logger.Instance.Log("Touch Shop Close Button");
+        Logger.Instance.DE_LOG("Touch Shop Close Button");
         CheckShowNewItemIcon();
         Show(false);
     }
@@ -892,7 +892,7 @@ public partial class ShopUIControl : AbstractGlobalInstance<ShopUIControl>
         GameDB.SShopData nextDiscountData;
         if (GameDB.Instance.GetShopData(selectedProductData.NextDiscountID, out nextDiscountData) == true)
         {
-            Logger.Instance.Log("Continue Discount Product " + selectedProductData.NextDiscountID);
+            Logger.Instance.DE_LOG("Continue Discount Product " + selectedProductData.NextDiscountID);
             selectedProductData = nextDiscountData;
             BuyProductConfirm(true);
         }

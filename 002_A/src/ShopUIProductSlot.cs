@@ -265,7 +265,7 @@ public class ShopUIProductSlot : MonoBehaviour
 				uiLabelDiscount.text = string.Format( AbstractSingleton<GameDB>.Instance.GetString(22125), _shopData.Discount);
 			}
 			if(null == uiLabelRemainBuy){
-				AbstractSingleton<Logger>.Instance.DebugLog("[DEBUG check]uiLabelBonusGrade null");
+				AbstractSingleton<Logger>.Instance.DE_LOG("[DEBUG check]uiLabelBonusGrade null");
 			}
 			uiLabelRemainBuy.text = string.Format(AbstractSingleton<GameDB>.Instance.GetString(21592), _shopData.remainBuyNum );
 		} else {
@@ -447,7 +447,7 @@ public class ShopUIProductSlot : MonoBehaviour
 			}
 			else
 			{
-				AbstractSingleton<Logger>.Instance.DebugLog("[ShopUIProductSlot] Invalid Price Type: " + _shopData.PriceType);
+				AbstractSingleton<Logger>.Instance.DE_LOG("[ShopUIProductSlot] Invalid Price Type: " + _shopData.PriceType);
 			}
 
 			uiLabelPriceExtra.text = _shopData.Price.ToString();

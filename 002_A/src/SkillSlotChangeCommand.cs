@@ -46,7 +46,7 @@ public class SkillSlotChangeCommand : Command {
 		}
 		else
 		{
-			Logger.LogError(ToString() + " send_result : " + res);
+			Logger.Instance.LOG_ERROR(ToString() + " send_result : " + res);
 		}
 		
 		

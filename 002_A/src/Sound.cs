@@ -343,7 +343,7 @@ public class Sound : AbstractSingleton<Sound>
     bool flag3 = this.beforBgm != null;
     if (!flag3)
     {
-      AbstractSingleton<Logger>.Instance.Error("PlayBGM is fail => " + path);
+      AbstractSingleton<Logger>.Instance.LOG_ERROR("PlayBGM is fail => " + path);
       return;
     }
 
@@ -452,7 +452,7 @@ public class Sound : AbstractSingleton<Sound>
           bool flag5 = Logger.ENABLE_LOG;
           if (flag5)
           {
-            AbstractSingleton<Logger>.Instance.Info("unload bgm: " + audioSource.clip.name);
+            AbstractSingleton<Logger>.Instance.DE_LOG("unload bgm: " + audioSource.clip.name);
           }
           bool flag6 = currentBGMMap.Remove(audioSource.clip.name);
           // When usePatch is set, the asset is not unloaded through Resources. The player's

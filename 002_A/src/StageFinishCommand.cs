@@ -100,12 +100,12 @@ public class StageFinishCommand : Command
                 int partnerHp = _data.ReadInt();
                 int partnerLevel = _data.ReadInt();
                 Network.Instance.SetPartnerLevel(partnerUUID, partnerHp, partnerLevel);
-                Logger.Instance.Info("partner_uuid-" + partnerUUID + ":" + "hp-" + partnerHp + " level-" + partnerLevel);
+                Logger.Instance.DE_LOG("partner_uuid-" + partnerUUID + ":" + "hp-" + partnerHp + " level-" + partnerLevel);
 
                 int partnerAp = _data.ReadInt();
                 long partnerAings = _data.ReadLong();
                 Network.Instance.SetPartnerAP(partnerUUID, partnerAp, partnerAings);
-                Logger.Instance.Info("partner_uuid-" + partnerUUID + ":" + "AP-" + partnerAp + " state-" + partnerAings);
+                Logger.Instance.DE_LOG("partner_uuid-" + partnerUUID + ":" + "AP-" + partnerAp + " state-" + partnerAings);
             }
 
             // 아이템 정보.
@@ -119,7 +119,7 @@ public class StageFinishCommand : Command
                 CommonItem item = new CommonItem();
                 bool bEquipItem = InvenRefreshCommand.ReadInvenDataToItem(_data, item, itemListType);
                 itemList.Add(item);
-                Logger.Instance.Info("item_" + item.itemid + ":" + item.count);
+                Logger.Instance.DE_LOG("item_" + item.itemid + ":" + item.count);
 
                 itemListType = _data.ReadByte();
             }
@@ -139,7 +139,7 @@ public class StageFinishCommand : Command
                 long makeUuid = _data.ReadLong();
                 PartnerRefreshListCommand.ReadPartnerPosition(_data, appearMonster, makeUuid);
 
-                Logger.Instance.Info("partner_uuid-" + appearMonster.uuiddb + "- class:" + appearMonster.byClass);
+                Logger.Instance.DE_LOG("partner_uuid-" + appearMonster.uuiddb + "- class:" + appearMonster.byClass);
                 appearMonsterInfos.Add(appearMonster);
 
                 Network.Instance.AddPlayerPartner(appearMonster, true);
@@ -172,7 +172,7 @@ public class StageFinishCommand : Command
             // This compares the old fusion id with the new one, so it must run before
             // UpdatePlayerFusionData overwrites it.
             bool bFusionMenual = (Network.Instance.GetMyInfo().fusion_id == iNewFusionUuid);
-            Logger.Instance.Info("fusionCheck: " + Network.Instance.GetMyInfo().fusion_id + "&" + iNewFusionUuid + "-" + nPlayerStepEffect);
+            Logger.Instance.DE_LOG("fusionCheck: " + Network.Instance.GetMyInfo().fusion_id + "&" + iNewFusionUuid + "-" + nPlayerStepEffect);
             Network.Instance.UpdatePlayerFusionData(iNewFusionUuid, nPlayerStepEffect);
             if (bFusionMenual == true)
             {
@@ -191,7 +191,7 @@ public class StageFinishCommand : Command
                 // 1 plus an offset of 10 would be read as 11.
                 bool bEquipItem = InvenRefreshCommand.ReadInvenDataToItem(_data, item, (byte)(extraItemListType + ProtocolItem.ITEM_UPDATE_AUTO_EQUIP));
                 extraItemList.Add(item);
-                Logger.Instance.Info("item_" + item.itemid + ":" + item.count);
+                Logger.Instance.DE_LOG("item_" + item.itemid + ":" + item.count);
 
                 extraItemListType = _data.ReadByte();
             }
@@ -201,10 +201,10 @@ public class StageFinishCommand : Command
             // A mismatch is only logged and does not stop the update.
             if (killPC + killCount != newLeverValue)
             {
-                Logger.Instance.LogError("killpc_Error");
+                Logger.Instance.LOG_ERROR("killpc_Error");
             }
 
-            Logger.Instance.Info(" s:" + errorCode + " KC:" + killCount + " PC:" + killPC + " GW:" + itemFindCount
+            Logger.Instance.DE_LOG(" s:" + errorCode + " KC:" + killCount + " PC:" + killPC + " GW:" + itemFindCount
                 + "gainEXP" + addExp + " nLeverValue" + leverValue + " nReExpire:" + expireTime + " terminaln: " + killCount
                 + " termPC: " + fusionTotalExpPEB + " zenyDocPF: " + fusionTotalZenyPF + " terminalPEB: " + fusionTotalPEB);
 
@@ -254,7 +254,7 @@ public class StageFinishCommand : Command
         }
         else if (errorCode == GlobalDefine.ServerErrorCheck.PROTOCOL_ERROR)
         {
-            Logger.Instance.Info("성의없는 100값 클리어.( 레벨업 포함우려)");
+            Logger.Instance.DE_LOG("성의없는 100값 클리어.( 레벨업 포함우려)");
 
             int killCount = _data.ReadInt();
             int killPC = _data.ReadInt();
@@ -284,7 +284,7 @@ public class StageFinishCommand : Command
                 // argument.
                 Network.Instance.SetPartnerAP(partnerUUID, partnerHp, partnerUUID);
                 bListRefresh = true;
-                Logger.Instance.Info("partner_uuid-" + partnerUUID + ":" + "AP-" + partnerHp + " state-" + partnerUUID);
+                Logger.Instance.DE_LOG("partner_uuid-" + partnerUUID + ":" + "AP-" + partnerHp + " state-" + partnerUUID);
             }
 
             // bListRefresh starts as true, so the partner list is refreshed even when no partner
@@ -294,7 +294,7 @@ public class StageFinishCommand : Command
         }
         else
         {
-            Logger.Instance.Info("에러코드" + errorCode);
+            Logger.Instance.DE_LOG("에러코드" + errorCode);
 
             // 네트워크 팝업 메시지
             bool haveToPopupQuit = Network.ShowNetworkErrorMessage(errorCode, (byte)StageFinishACK.SendType.ALL != 0);

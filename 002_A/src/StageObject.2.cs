@@ -277,7 +277,7 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
 			c5b73e20de3603ffbee95004e9bc75ff2.Add(effOffset);
 		}
 
-		Logger.Instance.Log("Prepared selected eff:" + c5b73e20de3603ffbee95004e9bc75ff2.Count);
+		Logger.Instance.DE_LOG("Prepared selected eff:" + c5b73e20de3603ffbee95004e9bc75ff2.Count);
 	}
 
 	/// <summary>
@@ -302,7 +302,7 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
 	{
 		if (c5b73e20de3603ffbee95004e9bc75ff2 == null)
 		{
-			Logger.Instance.Error("Need to init createdEffOffsets");
+			Logger.Instance.LOG_ERROR("Need to init createdEffOffsets");
 			return null;
 		}
 
@@ -320,7 +320,7 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
 			effOffset = obj.AddComponent<EffectMove>();
 			effOffset.hideIfDead = true;
 			c5b73e20de3603ffbee95004e9bc75ff2.Add(effOffset);
-			Logger.Instance.Debug("GameObject Create newly(index=" + index + " count:" + c5b73e20de3603ffbee95004e9bc75ff2.Count);
+			Logger.Instance.DE_LOG("GameObject Create newly(index=" + index + " count:" + c5b73e20de3603ffbee95004e9bc75ff2.Count);
 		}
 
 		effOffset.SetParticleOffset(mob.transform, 1f);

@@ -225,7 +225,7 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
                 cameraSmoothRotate.followTime = 15.0f;
             }
 
-            AbstractSingleton<Logger>.Instance.Log("ChangeCameraAngle:  : " + cameraSmoothRotate.wantedRotationAngle);
+            AbstractSingleton<Logger>.Instance.DE_LOG("ChangeCameraAngle:  : " + cameraSmoothRotate.wantedRotationAngle);
         }
     }
 }

@@ -102,7 +102,7 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
                             {
                                 mainMission = mainMissionEnumerator.Current;
                                 owner.AddMission(new MissionManager.MissionResult(mainMission));
-                                AbstractSingleton<Logger>.Instance.LogWarning(EncryptedStrings.Get(251626) + mainMission.missionType);
+                                AbstractSingleton<Logger>.Instance.LOG_WARNING(EncryptedStrings.Get(251626) + mainMission.missionType);
                             }
                         }
                         finally
@@ -123,7 +123,7 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
                                 {
                                     testMission = testMissionEnumerator.Current;
                                     owner.AddMission(new MissionManager.MissionResult(testMission));
-                                    AbstractSingleton<Logger>.Instance.LogWarning(EncryptedStrings.Get(251665) + testMission.missionType);
+                                    AbstractSingleton<Logger>.Instance.LOG_WARNING(EncryptedStrings.Get(251665) + testMission.missionType);
                                 }
                             }
                             finally
@@ -137,7 +137,7 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
                         if (owner.stageData.GetMission(enterInfo.subMission, out subMission))
                         {
                             owner.AddMission(new MissionManager.MissionResult(subMission));
-                            AbstractSingleton<Logger>.Instance.LogWarning(EncryptedStrings.Get(251665) + subMission.missionType);
+                            AbstractSingleton<Logger>.Instance.LOG_WARNING(EncryptedStrings.Get(251665) + subMission.missionType);
                         }
                     }
                     // The isGstar build forces the configured test level onto the real login info.
@@ -333,7 +333,7 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
                         {
                             owner.InitializeBlur();
                         }
-                        AbstractSingleton<Logger>.Instance.LogWarning(EncryptedStrings.Get(183405) + cameraRotate.wantedRotationAngle);
+                        AbstractSingleton<Logger>.Instance.LOG_WARNING(EncryptedStrings.Get(183405) + cameraRotate.wantedRotationAngle);
                     }
                     // The player spawns at the transform of the info object. Scale is reset to
                     // one, so a scaled spawn marker does not scale the player.

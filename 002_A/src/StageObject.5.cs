@@ -146,7 +146,7 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
 
     private IEnumerator OnMonsterGroupChanged()
     {
-        Logger.Instance.info("----- MonsterGroupChanged -----");
+        Logger.Instance.DE_LOG("----- MonsterGroupChanged -----");
 
         int lFollowThreshold = 5;
         List<Network._TempTargetDistanceData> lExceptForWaryData = new List<_TempTargetDistanceData>();

@@ -168,7 +168,7 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
                     {
                         if(mission.missionPartner == obj.gameObject)
                         {
-                            AbstractSingleton<Logger>.Instance.Log("Mission Fail by Not Find NPC");
+                            AbstractSingleton<Logger>.Instance.DE_LOG("Mission Fail by Not Find NPC");
                             FinishMission(true, MissionManager.FinishReason.by_die_partner, null);
                             break;
                         }
@@ -244,7 +244,7 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
 #region [Common TeleportObject]
     public void PlayTeleportOut()
     {
-        AbstractSingleton<Logger>.Instance.Log("Stage Teleport!!");
+        AbstractSingleton<Logger>.Instance.DE_LOG("Stage Teleport!!");
         if (teleportForHelpCutScene)
         {
             teleportForHelpCutScene.usage = TeleportObject.TeleportUsage.NONE;
@@ -316,7 +316,7 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
         m_completeZoneCount += 1;
         if (Logger.ENABLE_LOG)
         {
-            AbstractSingleton<Logger>.Instance.Log("NetworkApp::m_comlpeteZoneCount::" + m_completeZoneCount);
+            AbstractSingleton<Logger>.Instance.DE_LOG("NetworkApp::m_comlpeteZoneCount::" + m_completeZoneCount);
         }
     }
 #endregion
@@ -459,7 +459,7 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
         {
             return true;
         }
-        AbstractSingleton<Logger>.Instance.Log("[" + startPos + "->" + targetPos + "]" + target.name);
+        AbstractSingleton<Logger>.Instance.DE_LOG("[" + startPos + "->" + targetPos + "]" + target.name);
         return false;
     }
 

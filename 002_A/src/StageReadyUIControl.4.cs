@@ -302,7 +302,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 
     public void JoinCombatPartner(Player partner)
     {
-        AbstractSingleton<Logger>.Instance.SimpleLog("JoinCombatPartner");
+        AbstractSingleton<Logger>.Instance.DE_LOG("JoinCombatPartner");
         if (partner == null)
         {
             return;

@@ -53,7 +53,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 
     private void AddPotionSlotCallback(bool result)
     {
-        Cs.Logging.Logger.GetInstance().Info("AddPotionSlotCallbak result : " + result);
+        Cs.Logging.Logger.Instance.DE_LOG("AddPotionSlotCallbak result : " + result);
         if (result == true)
         {
             CallbackHandler callback = new CallbackHandler(this.gameObject, CALLBACK_POTION_SLOT_RESULT, false);
@@ -74,7 +74,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
     private void PotionSlotResult(object data)
     {
         int result = (int)data;
-        Cs.Logging.Logger.GetInstance().Info("SetPotionSlotResult() result: " + result);
+        Cs.Logging.Logger.Instance.DE_LOG("SetPotionSlotResult() result: " + result);
         // The list is redrawn only for a non-zero result.
         if (result != 0)
         {
@@ -85,7 +85,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 
     public void TouchPotionSlot(GameObject sender)
     {
-        Cs.Logging.Logger.GetInstance().Info("TouchPotionSlot()");
+        Cs.Logging.Logger.Instance.DE_LOG("TouchPotionSlot()");
 
         CommonItem item = sender.GetComponent<CommonUIItemSlot>().GetSlotData();
         Player player = Network.Instance.GetMyInfo();
@@ -205,7 +205,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
     {
         if (Network.Instance.GetMyInfo().IsInventorySlotFull())
         {
-            Cs.Logging.Logger.GetInstance().Info("InventorySlot is full!");
+            Cs.Logging.Logger.Instance.DE_LOG("InventorySlot is full!");
             MainManager.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(GameDB.Instance.GetString(ID.UI_INVENTORY_FULL_TITLE), GameDB.Instance.GetString(ID.POPUP_INVENTORY_SLOT_CHECK), true,
                                                                                 this.gameObject, CALLBACK_MESSAGE_CHECK_INVENTORY_SLOT, UIWidget.Pivot.Center);
             return;
@@ -308,7 +308,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
     {
         if (reservedQuit == true)
         {
-            Cs.Logging.Logger.GetInstance().Info("Already Called EnterStage !");
+            Cs.Logging.Logger.Instance.DE_LOG("Already Called EnterStage !");
             return;
         }
 
@@ -324,7 +324,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
     private void EnterStageResult(object data)
     {
         StageObject.StageStartResult result = (StageObject.StageStartResult)data;
-        Cs.Logging.Logger.GetInstance().Info("Reserve Quit Result : " + result.result);
+        Cs.Logging.Logger.Instance.DE_LOG("Reserve Quit Result : " + result.result);
 
         if (result.result == (int)PacketResult.SUCCESS)
         {
@@ -359,7 +359,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 
     private void ChangeSceneToEnter()
     {
-        Cs.Logging.Logger.GetInstance().Info("Next area name: " + enterStageName);
+        Cs.Logging.Logger.Instance.DE_LOG("Next area name: " + enterStageName);
         NewEarthMap.EnterStageBody(enterStageName, selectedStageID, null);
     }
 
@@ -372,7 +372,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
                 target = GameObject.Instantiate(ObjectPool.Instance.Spawn(CONSTANTS.PREFAB_USE_TICKET_EFFECT, true)) as GameObject;
                 break;
             default:
-                Cs.Logging.Logger.GetInstance().Error("Not suppoted target FXAnim:" + type);
+                Cs.Logging.Logger.Instance.LOG_ERROR("Not suppoted target FXAnim:" + type);
                 return;
         }
 
@@ -401,7 +401,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
                 motion = CONSTANTS.CASH_CHONG_REGULAR_MOTION;
                 break;
             default:
-                Cs.Logging.Logger.GetInstance().Error("Not suppoted target FXAnim:" + target);
+                Cs.Logging.Logger.Instance.LOG_ERROR("Not suppoted target FXAnim:" + target);
                 return FLOAT_VALUE_NONE;
         }
 

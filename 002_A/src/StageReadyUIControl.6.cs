@@ -151,7 +151,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 
 	void ShowDimLayerForInGame(bool show)
 	{
-		AbstractSingleton<Logger>.Instance.Log(" ~~~ " + cace5d76a4c3ef1527f6534dfb8696ceb + " ~~~ " + "show : " + show);
+		AbstractSingleton<Logger>.Instance.DE_LOG(" ~~~ " + cace5d76a4c3ef1527f6534dfb8696ceb + " ~~~ " + "show : " + show);
 		
 		if(cace5d76a4c3ef1527f6534dfb8696ceb)
 		{
@@ -163,7 +163,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 
 	void ShowDimLayerForPopup(bool show)
 	{
-		AbstractSingleton<Logger>.Instance.Log(" ~~~ show : " + show);
+		AbstractSingleton<Logger>.Instance.DE_LOG(" ~~~ show : " + show);
 		
 		c7ea1ef020697600461f66c60c1a8365c.SetActive(show);
 	}
@@ -211,18 +211,18 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 			ShowDimLayerForInGame(false);
 		}
 
-		AbstractSingleton<Logger>.Instance.Log(" ~~~ CloseScrollView : " + result);
+		AbstractSingleton<Logger>.Instance.DE_LOG(" ~~~ CloseScrollView : " + result);
 
 		return result;
 	}
 
 	public void CloseInGameMenu()
 	{
-		AbstractSingleton<Logger>.Instance.Log("CloseInGameMenu");
+		AbstractSingleton<Logger>.Instance.DE_LOG("CloseInGameMenu");
 
 		if(null != cebee44fa3053c3f197c505ac92b931d7)
 		{
-			AbstractSingleton<Logger>.Instance.Log("I can Clsoe Inventory Menu");
+			AbstractSingleton<Logger>.Instance.DE_LOG("I can Clsoe Inventory Menu");
 			
 			cebee44fa3053c3f197c505ac92b931d7.CloseInGameMenu();
 			cebee44fa3053c3f197c505ac92b931d7.gameObject.SetActive(false);

@@ -172,7 +172,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 	
 	public void SetStartButtonHandler( GameObject target, string functionName )
 	{
-		AbstractSingleton<Logger>.Instance.WriteError("===== SetStartButtonHandler ======");
+		AbstractSingleton<Logger>.Instance.LOG_ERROR("===== SetStartButtonHandler ======");
 
 		startHandlerTarget = target;
 		startHandlerFunctionName = functionName;

@@ -31,22 +31,22 @@ public class StageRevivalCommand : Command
 			if (type == StageObject.REVIVAL_TYPE_CASH)
 			{
 				Network.Instance.SetPlayerCash(ticketCount, true, false);
-				Logger.Instance.Log("StageRevivalCommand : REVIVAL_TYPE_CASH : " + ticketCount);
+				Logger.Instance.DE_LOG("StageRevivalCommand : REVIVAL_TYPE_CASH : " + ticketCount);
 			}
 			else if (type == StageObject.REVIVAL_TYPE_GOLD)
 			{
 				Network.Instance.SetPlayerGold(ticketCount, true, false);
-				Logger.Instance.Log("StageRevivalCommand : REVIVAL_TYPE_GOLD : " + ticketCount);
+				Logger.Instance.DE_LOG("StageRevivalCommand : REVIVAL_TYPE_GOLD : " + ticketCount);
 			}
 			else if (type == StageObject.REVIVAL_TYPE_PEB)
 			{
 				Network.Instance.SetPlayerPEB(ticketCount, true);
-				Logger.Instance.Log("StageRevivalCommand : REVIVAL_TYPE_PEB : " + ticketCount);
+				Logger.Instance.DE_LOG("StageRevivalCommand : REVIVAL_TYPE_PEB : " + ticketCount);
 			}
 			
 			break;
 		default:
-			Logger.Instance.LogError("StageRevivalCommand : result : " + result);
+			Logger.Instance.LOG_ERROR("StageRevivalCommand : result : " + result);
 			bool networkError = Network.ShowNetworkErrorMessage(result, true);
 			break;
 		}

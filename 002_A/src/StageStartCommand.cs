@@ -35,7 +35,7 @@ public class StageStartCommand : Command
 			
 			#region STAGE_ENEMY_LIST
 			
-			Logger.Instance.Log("STAGE_ENEMY_LIST : " + stageID);
+			Logger.Instance.DE_LOG("STAGE_ENEMY_LIST : " + stageID);
 			
 			Dictionary<int, byte> playerActiveSillLevelList = new Dictionary<int, byte>();
 			byte active_skill_slot = _data.GetNextByte();
@@ -46,15 +46,15 @@ public class StageStartCommand : Command
 				int active_skill_id = _data.GetNextInt();
 				playerActiveSillLevelList[active_skill_id] = active_skill_slot;
 				
-				Logger.Instance.Log("Player active skill slot : " + active_skill_slot + ", active_skill_id : " + active_skill_id);
+				Logger.Instance.DE_LOG("Player active skill slot : " + active_skill_slot + ", active_skill_id : " + active_skill_id);
 		        active_skill_slot = _data.GetNextByte();	
 			}
 			
 
-			Logger.Instance.Log("enemyCount : " + active_skill_slot);
+			Logger.Instance.DE_LOG("enemyCount : " + active_skill_slot);
 			
 			int gimmickCount = _data.GetNextInt();
-			Logger.Instance.Log("gimmickCount : " + gimmickCount);
+			Logger.Instance.DE_LOG("gimmickCount : " + gimmickCount);
 			
 			
 			
@@ -70,7 +70,7 @@ public class StageStartCommand : Command
 				item.itemid = _data.GetNextInt();
 				item.count = (short)_data.GetNextInt();
 				
-				Logger.Instance.Log("item.slot : " + item.slot + ", item.itemid : " + item.itemid + ", item.count : " + item.count);
+				Logger.Instance.DE_LOG("item.slot : " + item.slot + ", item.itemid : " + item.itemid + ", item.count : " + item.count);
 				
 				commonItemArray.Add(item);
 		        itemSlot = _data.GetNextByte();	
@@ -95,7 +95,7 @@ public class StageStartCommand : Command
 				Network.Instance.SetPartnerAP(partnerID, APValue, SellAPValue);
 				isRefreshChildInfo = true;
 				
-				Logger.Instance.Log("partnerID : " + partnerID + ", APValue : " + APValue + ", SellAPValue : " + SellAPValue);
+				Logger.Instance.DE_LOG("partnerID : " + partnerID + ", APValue : " + APValue + ", SellAPValue : " + SellAPValue);
 		        partnerID = _data.GetNextLong();	
 			}
 
@@ -116,7 +116,7 @@ public class StageStartCommand : Command
 				byte enemyTypeID = _data.GetNextByte();
 
 				responseClanSkill[enemy_index] = enemyTypeID;
-				Logger.Instance.Log("STAGE_ENEMY_LIST : enemy_index : " + enemy_index + ", enemyTypeID : " + enemyTypeID);
+				Logger.Instance.DE_LOG("STAGE_ENEMY_LIST : enemy_index : " + enemy_index + ", enemyTypeID : " + enemyTypeID);
 
 				enemy_index = _data.GetNextInt();
 			}
@@ -222,7 +222,7 @@ public class StageStartCommand : Command
 			
 			
 			
-			Logger.Instance.Log("STAGE_ENEMY_LIST : enemyArray.length : " + specialMapNodeCount + ", " + contentsMapNodeCount + ", " + enemyArray.Count + ", " + playerActiveSillLevelList.Count);
+			Logger.Instance.DE_LOG("STAGE_ENEMY_LIST : enemyArray.length : " + specialMapNodeCount + ", " + contentsMapNodeCount + ", " + enemyArray.Count + ", " + playerActiveSillLevelList.Count);
 			// Balances are stored before StageStart so the stage sees the updated values.
 			Network.Instance.SetPlayerTicketData(ticketCount, lastRevivalTicketRechargeTime, true);
 			Network.Instance.SetPlayerCash(playerCash, true, false);
@@ -233,7 +233,7 @@ public class StageStartCommand : Command
 		}
 		else
 		{
-			Logger.Instance.LogError("StageStartCommand : result : " + result);
+			Logger.Instance.LOG_ERROR("StageStartCommand : result : " + result);
 			// While the app is paused, the error is registered with MainManager to be handled
 			// later, rather than sent to the response callback.
 			bool networkError = Network.ShowNetworkErrorMessage(result, (MainManager.Instance.isPauseApp == true));

@@ -67,7 +67,7 @@ public class TeleportObject : MonoBehaviour
 
 	public void SetPlayer(AbstractLogic user)
 	{
-		AbstractSingleton<Logger>.Instance.Log("################################## Set player for teleport #######################");
+		AbstractSingleton<Logger>.Instance.DE_LOG("################################## Set player for teleport #######################");
 		collider.enabled = false;
 		playerLogic = user;
 		
@@ -158,7 +158,7 @@ public class TeleportObject : MonoBehaviour
 	{
 		if (effectState != null)
 		{
-			AbstractSingleton<Logger>.Instance.Log("########## Animation '" + effectState.name);
+			AbstractSingleton<Logger>.Instance.DE_LOG("########## Animation '" + effectState.name);
 		}
 		
 		if (usage == TeleportUsage.IN)

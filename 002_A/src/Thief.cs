@@ -125,7 +125,7 @@ public class Thief : AbstractLogic
 		}
 		else
 		{
-			AbstractSingleton<Logger>.Instance.error (AnimalUtil.NODE_NAME_BUBBLE);
+			AbstractSingleton<Logger>.Instance.LOG_ERROR (AnimalUtil.NODE_NAME_BUBBLE);
 		}
 		
 		// Show animation outline
@@ -262,7 +262,7 @@ public class Thief : AbstractLogic
 	{
 	    // This cast throws if the callback delivers any other type.
 	    FriendVisitOpenGachaBoxCommand.FriendVisitOpenGachaBoxCommandResult result = (FriendVisitOpenGachaBoxCommand.FriendVisitOpenGachaBoxCommandResult)data;
-	    AbstractSingleton<Logger>.Instance.log("save result=" + result.result);
+	    AbstractSingleton<Logger>.Instance.DE_LOG("save result=" + result.result);
 		
 		this.SetOutlineEffect(Varargs.ONE_INT != 0, Color.black,Color.black, Varargs.POS_INT, Varargs.POS_INT, Varargs.POS_INT);
 		

@@ -23,7 +23,7 @@ public class TicketChargeAllCommand : Command
 			int cash = _data.GetNextInt();
 			int revivalTicket = _data.GetNextInt();
 			
-			Logger.Instance.Log(ToString() + " : ticketCount : " + ticketCount);
+			Logger.Instance.DE_LOG(ToString() + " : ticketCount : " + ticketCount);
 			
 			Network.Instance.SetPlayerCash(revivalTicket, true, false);
 			Network.Instance.SetPlayerTicketData(ticketCount);
@@ -32,7 +32,7 @@ public class TicketChargeAllCommand : Command
 			Network.Instance.CallbackServerResponse((PROTOCOL)_data.Protocol, result);
 			break;
 		default:
-			Logger.Instance.LogError(ToString() + " : result : " + result);
+			Logger.Instance.LOG_ERROR(ToString() + " : result : " + result);
 			bool networkError = Network.ShowNetworkErrorMessage(result, true);
 			break;
 		}

@@ -27,7 +27,7 @@ public class ToastAnalyticsObject : MonoBehaviour
 		// rest of the session.
 		if( err != 0 ) {
 			// If err is non-zero, the SDK initialization has failed.
-            AbstractSingleton<Logger>.Instance.Log("Toast analytics initialize failed :" + err);
+            AbstractSingleton<Logger>.Instance.DE_LOG("Toast analytics initialize failed :" + err);
 			return;
 		}
 		// SDK initialization is completed
@@ -99,7 +99,7 @@ public class ToastAnalyticsObject : MonoBehaviour
 		int fusion_id = getFusionID();
         if (Logger.ENABLE_LOG)
 		{
-            AbstractSingleton<Logger>.Instance.Log("traceFiatPurchase=" + id + "," + price + "," + fusion_id );
+            AbstractSingleton<Logger>.Instance.DE_LOG("traceFiatPurchase=" + id + "," + price + "," + fusion_id );
 		}
         // The same price is sent in both amount fields, and the currency is always reported as
         // USD.
@@ -113,7 +113,7 @@ public class ToastAnalyticsObject : MonoBehaviour
 		int fusion_id = getFusionID();
         if (Logger.ENABLE_LOG)
 		{
-            AbstractSingleton<Logger>.Instance.Log("traceMoneyConsumption=POINT," + jewel + "," + reason );
+            AbstractSingleton<Logger>.Instance.DE_LOG("traceMoneyConsumption=POINT," + jewel + "," + reason );
 		}
 		// "POINT" and "JEWEL" keep the two in-game currencies apart in the consumption and
 		// acquisition reports.
@@ -125,7 +125,7 @@ public class ToastAnalyticsObject : MonoBehaviour
 		int fusion_id = getFusionID();
         if (Logger.ENABLE_LOG)
 		{
-            AbstractSingleton<Logger>.Instance.Log("traceMoneyConsumption=JEWEL," + jem + "," + reason );
+            AbstractSingleton<Logger>.Instance.DE_LOG("traceMoneyConsumption=JEWEL," + jem + "," + reason );
 		}
 		int err = GameAnalytics.traceMoneyConsumption( reason, "JEWEL", jem, fusion_id );
 	}
@@ -137,7 +137,7 @@ public class ToastAnalyticsObject : MonoBehaviour
 		int fusion_id = getFusionID();
         if (Logger.ENABLE_LOG)
 		{
-            AbstractSingleton<Logger>.Instance.Log("traceMoneyAcquisition=POINT," + jewel + "," + reason );
+            AbstractSingleton<Logger>.Instance.DE_LOG("traceMoneyAcquisition=POINT," + jewel + "," + reason );
 		}
 		int err = GameAnalytics.traceMoneyAcquisition( reason, "POINT", jewel, fusion_id );
 	}
@@ -149,7 +149,7 @@ public class ToastAnalyticsObject : MonoBehaviour
 		int fusion_id = getFusionID();
         if (Logger.ENABLE_LOG)
 		{
-            AbstractSingleton<Logger>.Instance.Log("traceMoneyAcquisition=JEWEL," + jem + "," + reason );
+            AbstractSingleton<Logger>.Instance.DE_LOG("traceMoneyAcquisition=JEWEL," + jem + "," + reason );
 		}
 		int err = GameAnalytics.traceMoneyAcquisition( reason, "JEWEL", jem, fusion_id );
 	}
@@ -161,7 +161,7 @@ public class ToastAnalyticsObject : MonoBehaviour
 
         if (Logger.ENABLE_LOG)
 		{
-            AbstractSingleton<Logger>.Instance.Log("LevelUp = " + level);
+            AbstractSingleton<Logger>.Instance.DE_LOG("LevelUp = " + level);
 		}
 		int err = GameAnalytics.traceLevelUp( level );
 	}
@@ -172,7 +172,7 @@ public class ToastAnalyticsObject : MonoBehaviour
 
         if (Logger.ENABLE_LOG)
 		{
-            AbstractSingleton<Logger>.Instance.Log("traceFriendCount = " + count);
+            AbstractSingleton<Logger>.Instance.DE_LOG("traceFriendCount = " + count);
 		}
 		int err = GameAnalytics.traceFriendCount( count );
 	}
@@ -199,7 +199,7 @@ public class ToastAnalyticsObject : MonoBehaviour
 		
 		if( Logger.ENABLE_LOG )
 		{
-            AbstractSingleton<Logger>.Instance.Log("LogEvent(" + eventType + "," + eventCode + "," + param1 + "," + param2 + "," + value + "," + level);
+            AbstractSingleton<Logger>.Instance.DE_LOG("LogEvent(" + eventType + "," + eventCode + "," + param1 + "," + param2 + "," + value + "," + level);
 		}
 
 		int err = GameAnalytics.traceEvent( eventType, eventCode, param1, param2, value, level );

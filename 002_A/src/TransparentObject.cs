@@ -57,7 +57,7 @@ public class TransparentObject : MonoBehaviour {
 	public void StartTransparent(float destAlpha, float period, bool destroyAfterFinished){
 
 		if (Logger.ENABLE_LOG) {
-			AbstractSingleton<Logger>.Instance.Log("[TransparentObject] is going to make "+name+" transparent");
+			AbstractSingleton<Logger>.Instance.DE_LOG("[TransparentObject] is going to make "+name+" transparent");
 		}
 
         // Stopping by name works only because the coroutine is started by name below, so a new
@@ -81,7 +81,7 @@ public class TransparentObject : MonoBehaviour {
         bool destroyAfterFinished = argu.destroyAfterFinished;
 
         if (Logger.ENABLE_LOG) {
-            AbstractSingleton<Logger>.Instance.Log("[TransparentObject] StartTransparent " + this.name + ", " + this.isTransparent + ", " + destAlpha + ", " + destroyAfterFinished);
+            AbstractSingleton<Logger>.Instance.DE_LOG("[TransparentObject] StartTransparent " + this.name + ", " + this.isTransparent + ", " + destAlpha + ", " + destroyAfterFinished);
         }
 
 
@@ -136,7 +136,7 @@ public class TransparentObject : MonoBehaviour {
         {
             if (Logger.ENABLE_LOG)
             {
-                AbstractSingleton<Logger>.Instance.Log("[TransparentObject] Destroy after finished transaprenting " + this.name);
+                AbstractSingleton<Logger>.Instance.DE_LOG("[TransparentObject] Destroy after finished transaprenting " + this.name);
             }
             // Removes only this component; the game object and its restored materials remain.
             Destroy(this);

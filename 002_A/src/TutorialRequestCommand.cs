@@ -29,7 +29,7 @@ public class TutorialRequestCommand : Command
 						newItem.isForTutorial = true;
 						mainSlot = newItem;
 					}
-                    Logger.Instance.Log("slottype : " + newItem.itemid);
+                    Logger.Instance.DE_LOG("slottype : " + newItem.itemid);
 				}
 
 				byte AuxiliarySlotId;
@@ -42,12 +42,12 @@ public class TutorialRequestCommand : Command
 					Slot.slot = AuxiliarySlotId;
 					Slot.uuid = AuxiliarySlotUuid;
 
-                    Logger.Instance.Log("slot type : " + AuxiliarySlotId + " itemNumber : " + AuxiliarySlotUuid);
+                    Logger.Instance.DE_LOG("slot type : " + AuxiliarySlotId + " itemNumber : " + AuxiliarySlotUuid);
 
 					// The last argument is true only when no main item was read in this reply.
 					Network.Instance.AddPlayerItemSlot(playerId, Slot, mainSlot == null);
 				}
-				Logger.Instance.Log("slot type : " + AuxiliarySlotId);
+				Logger.Instance.DE_LOG("slot type : " + AuxiliarySlotId);
 
 				// Inventory is refreshed only after the auxiliary slot is added.
 				if(mainSlot != null)
@@ -61,7 +61,7 @@ public class TutorialRequestCommand : Command
 
 		default:
 			{
-				Logger.Instance.LogError("Login request error code : " + errorCode);
+				Logger.Instance.LOG_ERROR("Login request error code : " + errorCode);
 				Network.ShowNetworkErrorMessage(errorCode);
 			}
 			break;

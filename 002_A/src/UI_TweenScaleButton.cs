@@ -272,7 +272,7 @@ public class UI_TweenScaleButton : MonoBehaviour
 		// Taps are dropped while MainManager refuses touches for this button.
 		if (!MainManager.Instance.CanTouchButton(gameObject))
 		{
-			Logger.Instance.LogUI("UI_TweenScaleButton.SendOnPress returned," + " sender = " + gameObject.name);
+			Logger.Instance.DE_LOG("UI_TweenScaleButton.SendOnPress returned," + " sender = " + gameObject.name);
 			return;
 		}
 

@@ -32,7 +32,7 @@ public partial class UpsightControl : MonoBehaviour
     /// </summary>
     void OnApplicationPause(bool pauseStatus)
     {
-        Logger.Instance.Log("Application paused event triggered. isPaused: " + pauseStatus);
+        Logger.Instance.DE_LOG("Application paused event triggered. isPaused: " + pauseStatus);
 
         if (pauseStatus)
         {
@@ -97,14 +97,14 @@ public partial class UpsightControl : MonoBehaviour
 
         KontagentBinding.revenueTracking(amount, iapMilestoneInfo);
 
-        Logger.Instance.Log("kitracker revenue std, amount: " + amount + ", productId: " + productId);
+        Logger.Instance.DE_LOG("kitracker revenue std, amount: " + amount + ", productId: " + productId);
     }
 
     #region Upsight
 
     private void contentPreloadSucceededEvent(string placement)
     {
-        Logger.Instance.Log("Pre-load event success. placement: " + placement);
+        Logger.Instance.DE_LOG("Pre-load event success. placement: " + placement);
 
         // Marks the placement as ready. A later failure for the same name sets it back to false.
         canShowPlacementMap[placement] =  true;
@@ -112,7 +112,7 @@ public partial class UpsightControl : MonoBehaviour
     
     private void contentPreloadFailedEvent(string placement, string error)
     {
-        Logger.Instance.Log(string.Format("Pre-load event failed. placement: {0} \nerror: {1}", placement, error));
+        Logger.Instance.DE_LOG(string.Format("Pre-load event failed. placement: {0} \nerror: {1}", placement, error));
 
         canShowPlacementMap[placement] = false;
     }

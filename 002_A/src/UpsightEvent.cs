@@ -53,7 +53,7 @@ public class UpsightEvent : MonoBehaviour {
 		for(int i = 4; i < eventNameSplit.Length; ++ i) {
 			logMsg += "["+"null"+"]";
 		}
-		Logger.Instance.Log("eventName"+":"+logMsg);
+		Logger.Instance.DE_LOG("eventName"+":"+logMsg);
 
 		if(GameDB.Instance.GetConst().useUpsightSDKForEvent) {
 			Dictionary<string, object> u = MiniJSON.Json.Deserialize(logMsg) as Dictionary<string, object>;
@@ -85,7 +85,7 @@ public class UpsightEvent : MonoBehaviour {
 		if(!string.IsNullOrEmpty(st2))		upsightLog["s2"] = st2;
 		if(!string.IsNullOrEmpty(st3))		upsightLog["s3"] = st3;
 		KontagentBinding.customEvent(eventName, upsightLog);
-		Logger.Instance.Log("SendEvent:"+eventName+";"+st1+";"+st2+";"+st3+";"+value+";"+upsightLog["level"]);
+		Logger.Instance.DE_LOG("SendEvent:"+eventName+";"+st1+";"+st2+";"+st3+";"+value+";"+upsightLog["level"]);
 	}
 
 	void OnDisable () {

@@ -28,7 +28,7 @@ public class UpsightPlacement : MonoBehaviour {
 		Dictionary<string, object> o = null;
 		// Dimension JSON is parsed only when non-empty; a non-object JSON yields null.
 		if(!string.IsNullOrEmpty(dimensionJson))		o = MiniJSON.Json.Deserialize(dimensionJson) as Dictionary<string, object>;
-		Logger.Instance.Log("ContentRequest:"+placementID+";"+dimensionJson);
+		Logger.Instance.DE_LOG("ContentRequest:"+placementID+";"+dimensionJson);
 	}
 
 	///<param name="showsOverlyImmediately">AD Show when call back(true/false)</param>
@@ -37,6 +37,6 @@ public class UpsightPlacement : MonoBehaviour {
 	public static void TriggerContentForPlacement(string placementID, bool showsOverlyImmediately, bool shouldAnimate = true, string dimensionJson = null) {
 		Dictionary<string, object> o = null;
 		if(!string.IsNullOrEmpty(dimensionJson))		o = MiniJSON.Json.Deserialize(dimensionJson) as Dictionary<string, object>;
-		Logger.Instance.Log("ContentRequest:"+placementID+";"+dimensionJson);
+		Logger.Instance.DE_LOG("ContentRequest:"+placementID+";"+dimensionJson);
 	}
 }

@@ -42,7 +42,7 @@ public class VersionInfoCommand : Command
 					ResourceManager.Instance.patchKey = Definitions.GetPatchKey("PATCH_KEY_PLACEHOLDER");
 				}
 
-				Logger.Instance.Log("획득한버전정보:" + info.patchversion);
+				Logger.Instance.DE_LOG("획득한버전정보:" + info.patchversion);
 
 				// The game starts whether or not this is a real device.
 				MainManager.Instance.StartApplication();
@@ -51,7 +51,7 @@ public class VersionInfoCommand : Command
 
 		default:
 			{
-				Logger.Instance.LogError("Login request error code : " + errorCode);
+				Logger.Instance.LOG_ERROR("Login request error code : " + errorCode);
 			}
 			break;
 		}

@@ -24,7 +24,7 @@ public class WebCamObject : MonoBehaviour
 					break;
 				}
 			}
-			AbstractSingleton<Logger>.Instance.LogMessage("WebCam List=" + camName);
+			AbstractSingleton<Logger>.Instance.DE_LOG("WebCam List=" + camName);
 		}
 
 		return camName;
@@ -48,7 +48,7 @@ public class WebCamObject : MonoBehaviour
 		}
 		else
 		{
-			AbstractSingleton<Logger>.Instance.LogMessage("云台型号没有配置, 生成默认相机对象出现错误.");
+			AbstractSingleton<Logger>.Instance.DE_LOG("云台型号没有配置, 生成默认相机对象出现错误.");
 		}
 		yield return null;
 	}
@@ -90,7 +90,7 @@ public class WebCamObject : MonoBehaviour
 	{
 		if (_currentCam != null)
 		{
-			AbstractSingleton<Logger>.Instance.LogMessage("_currentCam.Stop()" + name);
+			AbstractSingleton<Logger>.Instance.DE_LOG("_currentCam.Stop()" + name);
 			_currentCam.Stop();
 		}
 	}
@@ -104,7 +104,7 @@ public class WebCamObject : MonoBehaviour
 		{
 			if (_currentCam.isPlaying)
 			{
-				AbstractSingleton<Logger>.Instance.LogMessage("_currentCam.Pause()" + name);
+				AbstractSingleton<Logger>.Instance.DE_LOG("_currentCam.Pause()" + name);
 				_currentCam.Pause();
 			}
 		}
@@ -112,14 +112,14 @@ public class WebCamObject : MonoBehaviour
 
 	void OnBecameVisible()
 	{
-		AbstractSingleton<Logger>.Instance.LogMessage("OnBecameVisible " + name + " orientation =" + Screen.orientation + " input=" + Input.deviceOrientation); 
+		AbstractSingleton<Logger>.Instance.DE_LOG("OnBecameVisible " + name + " orientation =" + Screen.orientation + " input=" + Input.deviceOrientation); 
 		// Playback is retried on each visibility change, still gated on camera authorization.
 		Play();
 	}
 
 	void OnBecameInvisible()
 	{
-		AbstractSingleton<Logger>.Instance.LogMessage("OnBecameInvisible " + name);
+		AbstractSingleton<Logger>.Instance.DE_LOG("OnBecameInvisible " + name);
 		Pause();
 	}
 

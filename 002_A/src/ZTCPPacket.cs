@@ -61,7 +61,7 @@ public class ZTCPPacket : MonoBehaviour
 	{
 		if (Connected)
 		{
-			AbstractSingleton<Logger>.Instance.DLog("ZTCPPacket.Shutdown " + handler);
+			AbstractSingleton<Logger>.Instance.DE_LOG("ZTCPPacket.Shutdown " + handler);
 			if (handler != null)
 			{
 				handler.Close();
@@ -82,11 +82,11 @@ public class ZTCPPacket : MonoBehaviour
 	{
         if (isTryingConnect)
         {
-            AbstractSingleton<Logger>.Instance.RLog("ZTCPPacket.ConnectToServer already trying to connect");
+            AbstractSingleton<Logger>.Instance.DE_LOG("ZTCPPacket.ConnectToServer already trying to connect");
             return;
         }
 		Shutdown();
-		AbstractSingleton<Logger>.Instance.DLog("ZTCPPacket.ConnectToServer " + retryCount);
+		AbstractSingleton<Logger>.Instance.DE_LOG("ZTCPPacket.ConnectToServer " + retryCount);
 		handler = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.IP);
 		isTryingConnect = true;
 		this.retryCount = retryCount;
@@ -142,7 +142,7 @@ public class ZTCPPacket : MonoBehaviour
 			if (handler != null)
 			{
 				handler.Close();
-				AbstractSingleton<Logger>.Instance.ELog("Connecting Failed! socket is closed");
+				AbstractSingleton<Logger>.Instance.LOG_ERROR("Connecting Failed! socket is closed");
 				handler = null;
 			}
 
@@ -205,7 +205,7 @@ public class ZTCPPacket : MonoBehaviour
 		}
 		catch (Exception e)
 		{
-			AbstractSingleton<Logger>.Instance.ELog("ZTCPPacket.ReceiveLoop Exception " + e.Message);
+			AbstractSingleton<Logger>.Instance.LOG_ERROR("ZTCPPacket.ReceiveLoop Exception " + e.Message);
 			ShutdownSocket();
 		}
 	}
@@ -216,11 +216,11 @@ public class ZTCPPacket : MonoBehaviour
 		{
 			if (handler == null)
 			{
-				AbstractSingleton<Logger>.Instance.ELog("ReceiveComplete Error!...");
+				AbstractSingleton<Logger>.Instance.LOG_ERROR("ReceiveComplete Error!...");
 				return;
 			}
 			int offset = handler.EndReceive(result);
-			AbstractSingleton<Logger>.Instance.DLog("ZTCPPacket.ReceiveComplete result size " + offset);
+			AbstractSingleton<Logger>.Instance.DE_LOG("ZTCPPacket.ReceiveComplete result size " + offset);
 
 			// EndReceive returning 0 means the peer closed the connection.
 			if (offset == 0)
@@ -239,7 +239,7 @@ public class ZTCPPacket : MonoBehaviour
 			// Adjust in buffer length to contain new data
 			int dataLength = inBufferLength + offset;
 
-			AbstractSingleton<Logger>.Instance.DLog(
+			AbstractSingleton<Logger>.Instance.DE_LOG(
 				"offset " + offset +
 				", inBufferLength " + inBufferLength +
 				", dataLength " + dataLength);
@@ -303,7 +303,7 @@ public class ZTCPPacket : MonoBehaviour
 				lock (packetQueueLock)
 				{
 					packetQueue.Enqueue(pkc);
-					AbstractSingleton<Logger>.Instance.DLog(
+					AbstractSingleton<Logger>.Instance.DE_LOG(
 						"packet added protocol " + pkc.Protocol +
 						", size " + packetSize +
 						", curProcPos " + curProcPos);
@@ -326,7 +326,7 @@ public class ZTCPPacket : MonoBehaviour
 		}
 		catch (Exception ex)
 		{
-			AbstractSingleton<Logger>.Instance.ELog("ReceiveComplete Exception " + ex.Message);
+			AbstractSingleton<Logger>.Instance.LOG_ERROR("ReceiveComplete Exception " + ex.Message);
 			ShutdownSocket();
 		}
 	}
@@ -341,13 +341,13 @@ public class ZTCPPacket : MonoBehaviour
 		{
 			try
 			{
-				AbstractSingleton<Logger>.Instance.ELog("ZTCPPacket.ShutdownSocket");
+				AbstractSingleton<Logger>.Instance.LOG_ERROR("ZTCPPacket.ShutdownSocket");
 				handler.Shutdown(SocketShutdown.Both);
 				handler = null;
 			}
 			catch (Exception e)
 			{
-				AbstractSingleton<Logger>.Instance.ELog("ZTCPPacket.ShutdownSocket Exception " + e.Message);
+				AbstractSingleton<Logger>.Instance.LOG_ERROR("ZTCPPacket.ShutdownSocket Exception " + e.Message);
 				handler = null;
 			}
 		}
@@ -368,7 +368,7 @@ public class ZTCPPacket : MonoBehaviour
         // sends them once the connection is up, or leaves them held if it fails.
         if (isTryingConnect && !AbstractSingleton<MainManager>.Instance.clientOnly)
         {
-			AbstractSingleton<Logger>.Instance.RLog("SendPacket while connecting " + (PROTOCOL)packet.Protocol);
+			AbstractSingleton<Logger>.Instance.DE_LOG("SendPacket while connecting " + (PROTOCOL)packet.Protocol);
 			connectedPPP.Add(new POST_PROCESS_PACKET(packet, mustRetry));
 			return true;
         }
@@ -412,7 +412,7 @@ public class ZTCPPacket : MonoBehaviour
 			// resent.
 			if (Network.IsRetryPacket((PROTOCOL)sendDataByte.Protocol))
 			{
-				AbstractSingleton<Logger>.Instance.RLog("ConnectAndSendPacket " + (PROTOCOL)sendDataByte.Protocol);
+				AbstractSingleton<Logger>.Instance.DE_LOG("ConnectAndSendPacket " + (PROTOCOL)sendDataByte.Protocol);
 				yield break;
 			}
 		}
@@ -429,7 +429,7 @@ public class ZTCPPacket : MonoBehaviour
 				}
 				if (sendDataByte != null)
 				{
-					AbstractSingleton<Logger>.Instance.RLog("ConnectAndSendPacket " + connectLoop + " " + (PROTOCOL)sendDataByte.Protocol);
+					AbstractSingleton<Logger>.Instance.DE_LOG("ConnectAndSendPacket " + connectLoop + " " + (PROTOCOL)sendDataByte.Protocol);
 				}
 				if (Connected)
 				{
@@ -442,7 +442,7 @@ public class ZTCPPacket : MonoBehaviour
 			}
 			catch (Exception ex)
 			{
-				AbstractSingleton<Logger>.Instance.ELog("ConnectAndSendPacket Exception " + ex.Message);
+				AbstractSingleton<Logger>.Instance.LOG_ERROR("ConnectAndSendPacket Exception " + ex.Message);
 			}
 			float timer = RealTime.time;
 			while (RealTime.time - timer < 1f)
@@ -464,7 +464,7 @@ public class ZTCPPacket : MonoBehaviour
 		if (packet != null)
 		{
 			retryPackets.Add(packet);
-			AbstractSingleton<Logger>.Instance.RLog("AddRetryPacket " + (PROTOCOL)packet.Protocol + " " + retryPackets.Count);
+			AbstractSingleton<Logger>.Instance.DE_LOG("AddRetryPacket " + (PROTOCOL)packet.Protocol + " " + retryPackets.Count);
 			// The popup calls NetworkRetryToConnect by name on this gameObject, so renaming that
 			// method breaks the retry button.
 			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(
@@ -531,7 +531,7 @@ public class ZTCPPacket : MonoBehaviour
 		}
 		catch (Exception ex)
 		{
-			AbstractSingleton<Logger>.Instance.ELog("SendPacketBody Exception " + ex.Message);
+			AbstractSingleton<Logger>.Instance.LOG_ERROR("SendPacketBody Exception " + ex.Message);
 			ShutdownSocket();
 			bool result = TryConnect(packet, mustRetry);
 		}
@@ -552,7 +552,7 @@ public class ZTCPPacket : MonoBehaviour
 		}
 		catch (Exception e)
 		{
-			AbstractSingleton<Logger>.Instance.ELog("SendCallback Exception " + e.Message);
+			AbstractSingleton<Logger>.Instance.LOG_ERROR("SendCallback Exception " + e.Message);
 			ShutdownSocket();
 		}
 	}

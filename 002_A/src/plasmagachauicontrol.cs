@@ -557,11 +557,11 @@ public class PlasmaGachaUIControl : AbstractGlobalInstance<PlasmaGachaUIControl>
         // Check invoke data is valid.
         if (0 == this.networkData.result)
         {
-            AbstractSingleton<Logger>.Instance.debugLog("Succeed to receive items.. item id : " + this.selectedItem.itemid);
+            AbstractSingleton<Logger>.Instance.DE_LOG("Succeed to receive items.. item id : " + this.selectedItem.itemid);
         }
         else
         {
-            AbstractSingleton<Logger>.Instance.debugLog("Fail to receive items.. fail code : " + this.networkData.result);
+            AbstractSingleton<Logger>.Instance.DE_LOG("Fail to receive items.. fail code : " + this.networkData.result);
             this.SetState(State.NONE);
 
             this.networkData = null;
