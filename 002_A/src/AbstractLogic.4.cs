@@ -164,7 +164,7 @@ public partial class AbstractLogic : MonoBehaviour {
         }
         else {
             resource = AbstractSingleton<ResourceManager>.Instance.
-                GetPrefab(CONSTANTS.PREFAB_SPEECH_BUBBLE, typeof(GameObject), false) as GameObject;
+                Load(CONSTANTS.PREFAB_SPEECH_BUBBLE, typeof(GameObject), false) as GameObject;
         }
 
         GameObject go = Instantiate(resource, pivotPosition, Quaternion.identity) as GameObject;

@@ -1027,7 +1027,7 @@ public partial class ActionObject : MonoBehaviour {
 		AbstractSingleton<Logger>.Instance.DE_LOG("load effect not preloaded: " + effectName);
 		// A failed load stores null, so that name is never retried.
 		if (!cachedEffect.ContainsKey(effectName)) {
-			GameObject obj = AbstractSingleton<ResourceManager>.Instance.LoadResource(effectName, typeof(GameObject), false, null) as GameObject;
+			GameObject obj = AbstractSingleton<ResourceManager>.Instance.Load(effectName, typeof(GameObject), false, null) as GameObject;
 			cachedEffect.Add(effectName, obj);
 		}
 		return cachedEffect[effectName];

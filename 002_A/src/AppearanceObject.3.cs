@@ -34,7 +34,7 @@ public partial class AppearanceObject : MonoBehaviour {
 				if ( smr.material.mainTexture.name == origin )
 				{
 					Logger.Instance.DE_LOG( "[AppearanceObject] resource body name =" + origin + ", change texture to: " + change );
-					Texture texture = ResourceManager.Instance.Get( change , typeof(Texture) , true ) as Texture;
+					Texture texture = ResourceManager.Instance.Load( change , typeof(Texture) , true ) as Texture;
 					// Reading smr.material gives each renderer its own material instance, so the
 					// swap does not touch other objects sharing the asset.
 					smr.material.mainTexture = texture;

@@ -486,7 +486,7 @@ public partial class AppearanceObject : MonoBehaviour
 		}
 		else
 		{
-			return ResourceManager.Instance.GetResourceEx(path, typeof(GameObject)) as GameObject;
+			return ResourceManager.Instance.Load(path, typeof(GameObject)) as GameObject;
 		}
 	}
 

@@ -858,7 +858,7 @@ public class ArenaBattleReadyUIControl : MonoBehaviour
 	{
 		if(null == inventoryUI)
 		{
-			GameObject uiCommon = Instantiate(AbstractSingleton<ResourceManager>.Instance.LoadObject(CONSTANTS.PREFAB_INVENTORY_UI)) as GameObject;
+			GameObject uiCommon = Instantiate(AbstractSingleton<ResourceManager>.Instance.Load(CONSTANTS.PREFAB_INVENTORY_UI, typeof(GameObject))) as GameObject;
 			uiCommon.transform.parent = transform;
 			uiCommon.transform.localScale = Vector3.one;
 			uiCommon.transform.localPosition = new Vector3(0, 0, 0);
@@ -1133,7 +1133,7 @@ public class ArenaBattleReadyUIControl : MonoBehaviour
                 abilityIcon[i] = paramBody.FindChild(i.ToString()).GetComponent<UISprite>();
 			}
 			
-            GameObject UI = Instantiate(AbstractSingleton<ResourceManager>.Instance.LoadObject(CONSTANTS.PREFAB_COMMON_CLASS_ICON)) as GameObject;
+            GameObject UI = Instantiate(AbstractSingleton<ResourceManager>.Instance.Load(CONSTANTS.PREFAB_COMMON_CLASS_ICON, typeof(GameObject))) as GameObject;
             UI.transform.parent = rootTransform.FindChild("PlayerBody");
             UI.transform.localScale = Vector3.one;
             UI.transform.localPosition = Vector3.zero;

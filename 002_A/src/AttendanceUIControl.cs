@@ -36,8 +36,8 @@ public class AttendanceUIControl : MonoBehaviour
         Transform uiCalendar = uiAttendanceControl.FindChild (CONSTANTS.OBJ_ATTENDANCE_CALENDAR);
         Transform uiItem = uiAttendanceControl.FindChild (CONSTANTS.OBJ_ATTENDANCE_ITEM);
 
-        GameObject cellAsset = AbstractSingleton<ResourceManager>.Instance.GetAsset<GameObject> (CONSTANTS.PREFAB_ATTENDANCE_CALENDAR_SLOT, false);
-        GameObject itemSlotAsset = AbstractSingleton<ResourceManager>.Instance.GetAsset<GameObject> (CONSTANTS.PREFAB_ITEM_SLOT, false);
+        GameObject cellAsset = (AbstractSingleton<ResourceManager>.Instance.Load(CONSTANTS.PREFAB_ATTENDANCE_CALENDAR_SLOT, typeof(GameObject), false) as GameObject);
+        GameObject itemSlotAsset = (AbstractSingleton<ResourceManager>.Instance.Load(CONSTANTS.PREFAB_ITEM_SLOT, typeof(GameObject), false) as GameObject);
         attendanceBonusList = AbstractSingleton<GameDB> .Instance.GetBonusAllByGroup((GameDB.E_BonusGroup)result.bonus_group);
 
         for (int i = 0; i < ATTENDANCE_MAX; ++i) 
@@ -171,7 +171,7 @@ public class AttendanceUIControl : MonoBehaviour
         if(ATTENDANCE_MAX == incurseDay && c_param.isNewDay)
         {
             GameObject instAttendanceEffect = Instantiate(
-                AbstractSingleton<ResourceManager>.Instance.GetAsset<GameObject>(CONSTANTS.PREFAB_UPGRADE_RESULT_EFFECT, false), 
+                (AbstractSingleton<ResourceManager>.Instance.Load(CONSTANTS.PREFAB_UPGRADE_RESULT_EFFECT, typeof(GameObject), false) as GameObject), 
                 Vector3.zero, 
                 Quaternion.identity) as GameObject;
             // The effect is parented to the last slot, so its local position is relative to that

@@ -59,10 +59,10 @@ public class ChattingUIControl : AbstractGlobalInstance< ChattingUIControl >
         channelMap.Add( Definitions.LANGUAGE_TYPE_KOREAN,  "CHAT_BUDDYCHATKOREAN");
 
 
-        chatToMePrefab       = AbstractSingleton<ResourceManager>.Instance.LoadObject( CONSTANTS.PREFAB_SPEECH_BUBBLE_MINE, typeof( GameObject ), false, null ) as GameObject;
-        chatToOtherPrefab    = AbstractSingleton<ResourceManager>.Instance.LoadObject( CONSTANTS.PREFAB_SPEECH_BUBBLE_OTHER,typeof( GameObject ), false, null ) as GameObject;
-        classIconPrefab      = AbstractSingleton<ResourceManager>.Instance.LoadObject( CONSTANTS.PREFAB_COMMON_CLASS_ICON,  typeof( GameObject ), false, null ) as GameObject;
-        noticeLine           = AbstractSingleton<ResourceManager>.Instance.LoadObject( CONSTANTS.PREFAB_CHATTING_NOTICE_LINE,  typeof( GameObject ), false, null ) as GameObject;
+        chatToMePrefab       = AbstractSingleton<ResourceManager>.Instance.Load( CONSTANTS.PREFAB_SPEECH_BUBBLE_MINE, typeof( GameObject ), false, null ) as GameObject;
+        chatToOtherPrefab    = AbstractSingleton<ResourceManager>.Instance.Load( CONSTANTS.PREFAB_SPEECH_BUBBLE_OTHER,typeof( GameObject ), false, null ) as GameObject;
+        classIconPrefab      = AbstractSingleton<ResourceManager>.Instance.Load( CONSTANTS.PREFAB_COMMON_CLASS_ICON,  typeof( GameObject ), false, null ) as GameObject;
+        noticeLine           = AbstractSingleton<ResourceManager>.Instance.Load( CONSTANTS.PREFAB_CHATTING_NOTICE_LINE,  typeof( GameObject ), false, null ) as GameObject;
 
         bgSprite             = this.transform.FindChild( "ChattingSlotSprite" ).GetComponent<UISprite>();
         chatItemRoot         = this.transform.FindChild( "ChatPanel/UIDraggablePanel/ChatPanel/MassageList" );

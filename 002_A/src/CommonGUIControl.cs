@@ -288,7 +288,7 @@ public class CommonGUIControl : UnityEngine.MonoBehaviour
             // The dialogue is loaded and instantiated only when it is first needed, and
             // DestroyHiddenPopups can destroy it again.
             UnityEngine.GameObject dialoguePrefab =
-                (ResourceManager.Instance.GetResource(CONSTANTS.PREFAB_DIALOGUE_UI, typeof(GameObject), true) as UnityEngine.GameObject);
+                (ResourceManager.Instance.Load(CONSTANTS.PREFAB_DIALOGUE_UI, typeof(GameObject), true) as UnityEngine.GameObject);
             if (dialoguePrefab != null)
             {
                 UnityEngine.GameObject dialogueObj = UnityEngine.Object.Instantiate(dialoguePrefab) as UnityEngine.GameObject;
@@ -342,7 +342,7 @@ public class CommonGUIControl : UnityEngine.MonoBehaviour
         if (commonCompletePopup == null)
         {
             UnityEngine.GameObject popupObj =
-                (ResourceManager.Instance.GetResource(CONSTANTS.PREFAB_ITEM_POPUP_UI, typeof(GameObject), true) as UnityEngine.GameObject);
+                (ResourceManager.Instance.Load(CONSTANTS.PREFAB_ITEM_POPUP_UI, typeof(GameObject), true) as UnityEngine.GameObject);
             if (popupObj != null)
             {
                 UnityEngine.GameObject popup = UnityEngine.Object.Instantiate(popupObj) as UnityEngine.GameObject;
@@ -1295,7 +1295,7 @@ public class CommonGUIControl : UnityEngine.MonoBehaviour
             {
                 // The first show creates the point and it starts active, so only later shows need
                 // SetActive.
-                guidePoint = Instantiate(ResourceManager.Instance.GetResource(CONSTANTS.PREFAB_GUIDE_POINT, typeof(GameObject), true)) as GameObject;
+                guidePoint = Instantiate(ResourceManager.Instance.Load(CONSTANTS.PREFAB_GUIDE_POINT, typeof(GameObject), true)) as GameObject;
                 guidePoint.name = "GuidePoint";
             }
             else
@@ -1340,7 +1340,7 @@ public class CommonGUIControl : UnityEngine.MonoBehaviour
     {
         if (null == shopUI)
         {
-            Object prefab = ResourceManager.Instance.GetResource(CONSTANTS.PREFAB_SHOP_UI, typeof(GameObject), true);
+            Object prefab = ResourceManager.Instance.Load(CONSTANTS.PREFAB_SHOP_UI, typeof(GameObject), true);
             // If the prefab is missing, the method returns before any flag or touch change.
             if (null == prefab) return;
             GameObject shopObj = UnityEngine.Object.Instantiate(prefab) as UnityEngine.GameObject;
@@ -1390,7 +1390,7 @@ public class CommonGUIControl : UnityEngine.MonoBehaviour
     {
         if (null == partnerGachaUI)
         {
-            GameObject partnerGachaUIObj = Instantiate(ResourceManager.Instance.GetResource(CONSTANTS.PREFAB_PARTNER_GACHA_UI, typeof(GameObject), true)) as GameObject;
+            GameObject partnerGachaUIObj = Instantiate(ResourceManager.Instance.Load(CONSTANTS.PREFAB_PARTNER_GACHA_UI, typeof(GameObject), true)) as GameObject;
             partnerGachaUIObj.transform.parent = transform;
             partnerGachaUIObj.transform.localScale = Vector3.one;
             partnerGachaUIObj.transform.localPosition = new Vector3(0, 0, -30.0f);
@@ -1564,7 +1564,7 @@ public class CommonGUIControl : UnityEngine.MonoBehaviour
         {
             // A new tag is created only when no hidden tag can be reused. Every tag stays in the
             // list for reuse.
-            GameObject go = Instantiate(ResourceManager.Instance.GetResource(CONSTANTS.PREFAB_ACHIEVEMENT_NOTI_TAG, typeof(GameObject), true)) as GameObject;
+            GameObject go = Instantiate(ResourceManager.Instance.Load(CONSTANTS.PREFAB_ACHIEVEMENT_NOTI_TAG, typeof(GameObject), true)) as GameObject;
             go.transform.parent = this.transform.FindChild("AchievementNotiTagPanel");
             go.transform.localScale = Vector3.one;
             validTag = go.GetComponent<AchievementNotiTag>();
@@ -1605,7 +1605,7 @@ public class CommonGUIControl : UnityEngine.MonoBehaviour
     {
         if (null == fusionLevelUPPopup)
         {
-            GameObject popupObj = Instantiate(ResourceManager.Instance.GetResource(CONSTANTS.PREFAB_FUSION_LEVELUP_POPUP, typeof(GameObject), true)) as GameObject;
+            GameObject popupObj = Instantiate(ResourceManager.Instance.Load(CONSTANTS.PREFAB_FUSION_LEVELUP_POPUP, typeof(GameObject), true)) as GameObject;
             popupObj.transform.parent = transform;
 
             popupObj.transform.localScale = UnityEngine.Vector3.one;
@@ -1674,7 +1674,7 @@ public class CommonGUIControl : UnityEngine.MonoBehaviour
         if (null == gainPartnerPopup)
         {
             // 보유한 파트너 팝업 표시
-            GameObject popupObj = Instantiate(ResourceManager.Instance.GetResource(CONSTANTS.PREFAB_GAIN_PARTNER_POPUP, typeof(GameObject), true)) as GameObject;
+            GameObject popupObj = Instantiate(ResourceManager.Instance.Load(CONSTANTS.PREFAB_GAIN_PARTNER_POPUP, typeof(GameObject), true)) as GameObject;
             popupObj.transform.parent = transform;
             popupObj.transform.localScale = UnityEngine.Vector3.one;
             popupObj.transform.localPosition = new UnityEngine.Vector3(0, 0, -30);
@@ -1820,7 +1820,7 @@ public class CommonGUIControl : UnityEngine.MonoBehaviour
         }
 
         // 프리팹 로딩후 생성 및 표시
-        GameObject appReviewPopupPrefabObj = AbstractSingleton<ResourceManager>.Instance.GetResource(CONSTANTS.PREFAB_APP_REVIEW_POPUP, typeof(GameObject), true) as GameObject;
+        GameObject appReviewPopupPrefabObj = AbstractSingleton<ResourceManager>.Instance.Load(CONSTANTS.PREFAB_APP_REVIEW_POPUP, typeof(GameObject), true) as GameObject;
         if(null != appReviewPopupPrefabObj)
         {
             // A new popup is built on every show, because AppReviewPopupClosed destroys it.
@@ -1958,7 +1958,7 @@ public class CommonGUIControl : UnityEngine.MonoBehaviour
         // isItem picks both the cache slot and the prefab, so the first prefab always backs the
         // first slot and the second prefab the second slot.
         string PREFAB_NAME = (isItem) ? CONSTANTS.PREFAB_ITEM_OR_PARTNER_INFO_UI : CONSTANTS.PREFAB_ITEM_OR_PARTNER_INFO_UI2;
-        GameObject itemOrPartnerListUIObj = Instantiate(ResourceManager.Instance.GetResource(PREFAB_NAME, typeof(GameObject), true)) as GameObject;
+        GameObject itemOrPartnerListUIObj = Instantiate(ResourceManager.Instance.Load(PREFAB_NAME, typeof(GameObject), true)) as GameObject;
         itemOrPartnerListUIObj.transform.parent = transform;
         itemOrPartnerListUIObj.transform.localScale = UnityEngine.Vector3.one;
         itemOrPartnerListUIObj.transform.localPosition = new Vector3(0, 0, -30.0f);
@@ -2176,7 +2176,7 @@ public class CommonGUIControl : UnityEngine.MonoBehaviour
         if (null == friendInfoUI)
         {
             GameObject longRangeSendPacketPopupObj =
-                Instantiate(ResourceManager.Instance.GetResource(CONSTANTS.PREFAB_FRIEND_INFO_UI,
+                Instantiate(ResourceManager.Instance.Load(CONSTANTS.PREFAB_FRIEND_INFO_UI,
                 typeof(GameObject), true)) as GameObject;
             longRangeSendPacketPopupObj.transform.parent = transform;
             longRangeSendPacketPopupObj.transform.localScale = UnityEngine.Vector3.one;
@@ -2228,7 +2228,7 @@ public class CommonGUIControl : UnityEngine.MonoBehaviour
         if (null == partnerInfoUI)
         {
             GameObject partnerInfoPopupObj =
-                Instantiate(ResourceManager.Instance.GetResource(CONSTANTS.PREFAB_PARTNER_INFO_POPUP,
+                Instantiate(ResourceManager.Instance.Load(CONSTANTS.PREFAB_PARTNER_INFO_POPUP,
                 typeof(GameObject), true)) as GameObject;
             partnerInfoPopupObj.transform.parent = transform;
             partnerInfoPopupObj.transform.localScale = UnityEngine.Vector3.one;

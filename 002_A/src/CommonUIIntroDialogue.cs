@@ -60,7 +60,7 @@ public class CommonUIIntroDialogue : MonoBehaviour {
 	}
 	void initDialogueIcon () {
 		if (_IconPrefab == null) {
-			_IconPrefab = AbstractSingleton<ResourceManager>.Instance.LoadResource(CONSTANTS.PREFAB_DIALOGUE_ICON, typeof(GameObject)) as GameObject;
+			_IconPrefab = AbstractSingleton<ResourceManager>.Instance.Load(CONSTANTS.PREFAB_DIALOGUE_ICON, typeof(GameObject)) as GameObject;
 		}
 	}
 	/// <summary>

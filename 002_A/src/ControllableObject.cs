@@ -172,7 +172,7 @@ public partial class ControllableObject : MonoBehaviour
 		cc.height		= height;
 		cc.slopeLimit	= 45.0f;
 		cc.stepOffset	= height * 0.3f;
-		cc.material		= AbstractSingleton<ResourceManager>.Instance.GetResourceAssetLocal(CONSTANTS.DEFAULT_PHYSICS_MATERIAL, typeof(PhysicMaterial), false) as PhysicMaterial;
+		cc.material		= AbstractSingleton<ResourceManager>.Instance.Load(CONSTANTS.DEFAULT_PHYSICS_MATERIAL, typeof(PhysicMaterial), false) as PhysicMaterial;
 		
 		buttonMask = 0;
 		buttonMask |= (int)(1 << LayerMask.NameToLayer( "BestHide" ));

@@ -257,7 +257,7 @@ public class Doctor : AbstractLogic
 		if (!string.IsNullOrEmpty(resName))
 		{
 			// loadmanager에 리소스 로딩 요청을 한다. : dontdestroyonload 작동을 위해서
-			UnityEngine.Object loadedObject = AbstractSingleton<ResourceManager>.Instance.RequestLocalAssetLoading(resName, typeof(GameObject), false, new CallbackHandler(this.gameObject, "GUIResourceLoadCallback", false));
+			UnityEngine.Object loadedObject = AbstractSingleton<ResourceManager>.Instance.Load(resName, typeof(GameObject), false, new CallbackHandler(this.gameObject, "GUIResourceLoadCallback", false));
 
 			// A non-null result means the asset was already available, so the callback runs now
 			// instead of through the handler.

@@ -514,7 +514,7 @@ public class DungeonUnlimitedReadyUIControl : AbstractGlobalInstance< DungeonUnl
 	public void ShowInventory( bool show )
 	{
 		if (null == inventoryUIControl) {
-			GameObject inventoryObj = Instantiate(AbstractSingleton<ResourceManager>.Instance.GetAsset( CONSTANTS.PREFAB_INVENTORY_UI, typeof( GameObject ), false, null )) as GameObject;
+			GameObject inventoryObj = Instantiate(AbstractSingleton<ResourceManager>.Instance.Load( CONSTANTS.PREFAB_INVENTORY_UI, typeof( GameObject ), false, null )) as GameObject;
 			inventoryObj.transform.parent = transform;
 			inventoryObj.transform.localScale = Vector3.one;
 			inventoryObj.transform.localPosition = new Vector3( 0f, -64f, 0f );
@@ -590,7 +590,7 @@ public class DungeonUnlimitedReadyUIControl : AbstractGlobalInstance< DungeonUnl
 			return;
 		}
 
-		GameObject fxPrefab = Instantiate ( AbstractSingleton<ResourceManager>.Instance.GetAsset( fxName, typeof( GameObject ), false, null ) ) as GameObject;
+		GameObject fxPrefab = Instantiate ( AbstractSingleton<ResourceManager>.Instance.Load( fxName, typeof( GameObject ), false, null ) ) as GameObject;
 
 		GameObject topGUI = new GameObject();
 		topGUI.transform.rotation = Quaternion.identity;

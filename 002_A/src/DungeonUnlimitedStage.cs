@@ -96,7 +96,7 @@ public class DungeonUnlimitedStage : ScenarioStage
 			{
 				if(anim != null)
 				{
-					gateEffect = Object.Instantiate(AbstractSingleton<ResourceManager>.Instance.GetPrefab(effectName, typeof(GameObject))) as GameObject;
+					gateEffect = Object.Instantiate(AbstractSingleton<ResourceManager>.Instance.Load(effectName, typeof(GameObject))) as GameObject;
 					gateEffect.transform.parent = anim.transform;
 					gateEffect.transform.localPosition = Vector3.zero;
 					gateEffect.transform.localRotation = Quaternion.identity;

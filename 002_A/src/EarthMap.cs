@@ -335,7 +335,7 @@ public class EarthMap : MonoBehaviour
 			// areaIndex must be within 0 to 5, and the object must exist in the scene.
 			GameObject obj = GameObject.Find(AREA_OBJ_NAME_ARRAY[areaIndex]);
 			
-			obj.renderer.material = AbstractSingleton<ResourceManager>.Instance.LoadResourceFromResourceFolder(path, typeof(Material), false, null) as Material;
+			obj.renderer.material = AbstractSingleton<ResourceManager>.Instance.Load(path, typeof(Material), false, null) as Material;
 		}
 	}
 }

@@ -115,7 +115,7 @@ public class EarthUIControl : MonoBehaviour
         
         newEartMap = AbstractGlobalInstance<NewEarthMap>.GetGlobalInstance();
         
-        var worldButtonPrefab = ResourceManager.Instance.LoadFromLobbyAssetBundle(CONSTANTS.PREFAB_EARTH_UI_WORLD_BTN, typeof(GameObject), true) as GameObject;
+        var worldButtonPrefab = ResourceManager.Instance.Load(CONSTANTS.PREFAB_EARTH_UI_WORLD_BTN, typeof(GameObject), true) as GameObject;
         var worldButtonParent = this.transform.FindChild("Anchor_return/world/List");
         Vector3 pos = new Vector3(-377.0f, 152.0f, 0.0f);
         float worldSpacing = 155.0f;
@@ -139,7 +139,7 @@ public class EarthUIControl : MonoBehaviour
         }
         
         //-- Set Stage Parent Button
-        var stageButtonPrefab = ResourceManager.Instance.LoadFromLobbyAssetBundle(CONSTANTS.PREFAB_EARTH_UI_STAGE_BTN, typeof(GameObject), true) as GameObject;
+        var stageButtonPrefab = ResourceManager.Instance.Load(CONSTANTS.PREFAB_EARTH_UI_STAGE_BTN, typeof(GameObject), true) as GameObject;
         
         stageParentObj = this.transform.FindChild("Anchor_return/stage").gameObject;
         var stageParentAlpha = stageParentObj.GetComponent<ToggleTweenAlpha>();
@@ -188,7 +188,7 @@ public class EarthUIControl : MonoBehaviour
             tweenButton.SetOnClickFunction(gameObject, "TouchStageButton");
         }
 
-        var stageReadyUIObj = Instantiate(ResourceManager.Instance.LoadFromLobbyAssetBundle(CONSTANTS.PREFAB_STAGE_READY_UI, typeof(GameObject), true)) as GameObject;
+        var stageReadyUIObj = Instantiate(ResourceManager.Instance.Load(CONSTANTS.PREFAB_STAGE_READY_UI, typeof(GameObject), true)) as GameObject;
         stageReadyUIObj.transform.parent     = this.transform;
         stageReadyUIObj.transform.localScale = Vector3.one;
         stageReadyUIObj.transform.localPosition = new Vector3(0.0f, 0.0f, -10.0f);
@@ -1277,7 +1277,7 @@ public class EarthUIControl : MonoBehaviour
         var titleTransform = btnObj.transform.FindChild("bg_world_info/world_title_off");
         var titlePos = uiCamera.WorldToViewportPoint(titleTransform.position);
         titlePos.z = 0.0f;
-        var effectObj = Object.Instantiate(ResourceManager.Instance.LoadFromLobbyAssetBundle(CONSTANTS.PREFAB_EFFECT_WORLD_UNLOCK, typeof(GameObject), true)) as GameObject;
+        var effectObj = Object.Instantiate(ResourceManager.Instance.Load(CONSTANTS.PREFAB_EFFECT_WORLD_UNLOCK, typeof(GameObject), true)) as GameObject;
         effectObj.transform.position = fxCamera.ViewportToWorldPoint(titlePos);
 
         base.Invoke("ResetWorldButtonLockForInvoke", 8.0f);

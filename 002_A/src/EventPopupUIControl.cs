@@ -85,7 +85,7 @@ public class EventPopupUIControl : MonoBehaviour
 		if (string.IsNullOrEmpty(bannerImage) == false)
 		{
 			string itemPath = Definitions.PATH_EVENT_BANNER + bannerImage;
-			bannerTexture.mainTexture = AbstractSingleton<ResourceManager>.Instance.LoadFromBundle(itemPath, typeof(Texture)) as Texture;
+			bannerTexture.mainTexture = AbstractSingleton<ResourceManager>.Instance.Load(itemPath, typeof(Texture)) as Texture;
 		}
 		
 		if (null != goToLinkLayout)

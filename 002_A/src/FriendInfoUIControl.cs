@@ -94,7 +94,7 @@ public class FriendInfoUIControl : MonoBehaviour
             GameDB.GANGSTERITEM_TYPE,
         };
         
-        GameObject itemSlotPrefab = AbstractSingleton<ResourceManager>.Instance.GetResource(CONSTANTS.PREFAB_ITEM_SLOT, typeof(GameObject), false, null) as GameObject;
+        GameObject itemSlotPrefab = AbstractSingleton<ResourceManager>.Instance.Load(CONSTANTS.PREFAB_ITEM_SLOT, typeof(GameObject), false, null) as GameObject;
         Transform layerLeft = transform.FindChild("PanelEquipmentArrayLeft");
         Transform layerRight = transform.FindChild("PanelEquipmentArrayRight");
         Transform layerPartner = transform.FindChild("PanelEquipmentArrayPartner");
@@ -353,7 +353,7 @@ public class FriendInfoUIControl : MonoBehaviour
         
         // The popup is built once on first use and reused after that.
         if(null == this.mItemDetailPopupUIControl) {
-            GameObject itemDetailPopupObj = Instantiate(AbstractSingleton<ResourceManager>.Instance.GetResource(CONSTANTS.PREFAB_INVEN_ITEM_DETAIL_UI, typeof(GameObject), false, null)) as GameObject;
+            GameObject itemDetailPopupObj = Instantiate(AbstractSingleton<ResourceManager>.Instance.Load(CONSTANTS.PREFAB_INVEN_ITEM_DETAIL_UI, typeof(GameObject), false, null)) as GameObject;
 
             itemDetailPopupObj.transform.parent = transform.FindChild("TopPopup");
             itemDetailPopupObj.transform.localScale = Vector3.one;

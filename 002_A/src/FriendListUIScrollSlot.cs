@@ -56,7 +56,7 @@ public class FriendListUIScrollSlot : MonoBehaviour
 		// initialize the reference component here
 		background = this.gameObject.GetComponent<UISprite> ();
         // Inst
-        GameObject newClassIconInstance = GameObject.Instantiate(ResourceManager.Instance.GetResource(CONSTANTS.PREFAB_COMMON_CLASS_ICON, typeof(GameObject), false, null)) as GameObject;
+        GameObject newClassIconInstance = GameObject.Instantiate(ResourceManager.Instance.Load(CONSTANTS.PREFAB_COMMON_CLASS_ICON, typeof(GameObject), false, null)) as GameObject;
         newClassIconInstance.transform.parent = transform.FindChild(CONSTANTS.levelGroup);
         newClassIconInstance.transform.localScale = Vector3.one;
         newClassIconInstance.transform.localPosition = Vector3.zero;

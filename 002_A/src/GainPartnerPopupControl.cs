@@ -267,7 +267,7 @@ public class GainPartnerPopupControl : MonoBehaviour
         // SetData.
         if(null == _fireworkEffect)
         {
-            _fireworkEffect = UnityEngine.Object.Instantiate(AbstractSingleton<ResourceManager>.Instance.LoadResource(CONSTANTS.PREFAB_GAIN_PARTNER_EFFECT, typeof(GameObject), true, null)) as GameObject;
+            _fireworkEffect = UnityEngine.Object.Instantiate(AbstractSingleton<ResourceManager>.Instance.Load(CONSTANTS.PREFAB_GAIN_PARTNER_EFFECT, typeof(GameObject), true, null)) as GameObject;
             _fireworkEffect.transform.parent = effectSlot;
             _fireworkEffect.transform.localScale = Vector3.one;
             _fireworkEffect.transform.localPosition = Vector3.zero;
@@ -322,7 +322,7 @@ public class GainPartnerPopupControl : MonoBehaviour
             Destroy(_fireworkPrefab);
 
         AbstractSingleton<Sound>.Instance.PlayEffectSound(null, CONSTANTS.SOUND_ITEM_UPGRADE_END, 1.0f, 1.0f);
-        _fireworkPrefab = UnityEngine.Object.Instantiate(AbstractSingleton<ResourceManager>.Instance.LoadResource(CONSTANTS.PREFAB_OPEN_GACHA_EFFECT2, typeof(GameObject), true, null), Vector3.zero, Quaternion.identity) as GameObject;
+        _fireworkPrefab = UnityEngine.Object.Instantiate(AbstractSingleton<ResourceManager>.Instance.Load(CONSTANTS.PREFAB_OPEN_GACHA_EFFECT2, typeof(GameObject), true, null), Vector3.zero, Quaternion.identity) as GameObject;
         _fireworkPrefab.transform.parent = fireworkEffectSlot;
         _fireworkPrefab.transform.localPosition = Vector3.zero;
 

@@ -15,7 +15,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
     {
         dicTalk.Clear();
 
-        TextAsset textAsset = ResourceManager.Instance.LoadResource(CONSTANTS.SCRIPT_TALK, typeof(TextAsset)) as TextAsset;
+        TextAsset textAsset = ResourceManager.Instance.Load(CONSTANTS.SCRIPT_TALK, typeof(TextAsset)) as TextAsset;
         string[] split = textAsset.text.Split('\r');
 
         split_for_size = split[0].Split(',');
@@ -65,7 +65,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
         dicPlasma_Fusion.Clear();
         dicPlasma_Doctor.Clear();
 
-        TextAsset textAsset = ResourceManager.Instance.LoadResource(CONSTANTS.SCRIPT_PLASMA_FUSION, typeof(TextAsset)) as TextAsset;
+        TextAsset textAsset = ResourceManager.Instance.Load(CONSTANTS.SCRIPT_PLASMA_FUSION, typeof(TextAsset)) as TextAsset;
         string[] split = textAsset.text.Split('\r');
 
         split_for_size = split[0].Split(',');
@@ -116,7 +116,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
         }
 
         //doctor
-        textAsset = ResourceManager.Instance.LoadResource(CONSTANTS.SCRIPT_PLASMA_DOCTOR, typeof(TextAsset)) as TextAsset;
+        textAsset = ResourceManager.Instance.Load(CONSTANTS.SCRIPT_PLASMA_DOCTOR, typeof(TextAsset)) as TextAsset;
         split = textAsset.text.Split('\r');
         split_for_size = split[0].Split(',');
 
@@ -166,7 +166,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
 
         Dictionary<int, List<Plasma_Item>> tempdict = new Dictionary<int, List<Plasma_Item>>();
 
-        textAsset = ResourceManager.Instance.LoadResource(CONSTANTS.SCRIPT_PLASMA_ITEM, typeof(TextAsset)) as TextAsset;
+        textAsset = ResourceManager.Instance.Load(CONSTANTS.SCRIPT_PLASMA_ITEM, typeof(TextAsset)) as TextAsset;
         split = textAsset.text.Split('\r');
         split_for_size = split[0].Split(',');
 

@@ -101,7 +101,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
 
 	void LoadOtherData()
 	{
-		TextAsset assetOtherData = AbstractSingleton<ResourceManager>.Instance.LoadAsset (CONSTANTS.SCRIPT_OTHER_DATA, typeof(TextAsset), true) as TextAsset;
+		TextAsset assetOtherData = AbstractSingleton<ResourceManager>.Instance.Load(CONSTANTS.SCRIPT_OTHER_DATA, typeof(TextAsset), true) as TextAsset;
 		if (assetOtherData == null)
 			return;
 
@@ -113,7 +113,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
 	{
 		appearanceParts.Clear ();
 
-		TextAsset asset = AbstractSingleton<ResourceManager>.Instance.LoadAsset (APPEARANCE_PART, typeof (TextAsset), true) as TextAsset;
+		TextAsset asset = AbstractSingleton<ResourceManager>.Instance.Load(APPEARANCE_PART, typeof (TextAsset), true) as TextAsset;
 		if (asset == null)
 			return;
 
@@ -135,7 +135,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
 		LoadAppearances ();
 		characterResourceDatas.Clear ();
 
-		TextAsset asset = AbstractSingleton<ResourceManager>.Instance.LoadAsset (CHARACTER_ASSET, typeof (TextAsset), true) as TextAsset;
+		TextAsset asset = AbstractSingleton<ResourceManager>.Instance.Load(CHARACTER_ASSET, typeof (TextAsset), true) as TextAsset;
 		if (asset == null) {
 			return;
 		}

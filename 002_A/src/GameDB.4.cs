@@ -9,7 +9,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
         dicPC_Status_Info.Clear();
         dicClassNameIndexID.Clear();
         
-        TextAsset textAsset = ResourceManager.Instance.GetResource(CONSTANTS.SCRIPT_PC_STATUS, typeof(TextAsset), true) as TextAsset;
+        TextAsset textAsset = ResourceManager.Instance.Load(CONSTANTS.SCRIPT_PC_STATUS, typeof(TextAsset), true) as TextAsset;
         
         string[] sentences = textAsset.text.Split('\n');
         words = sentences[0].Split(CHAR_MARKER);
@@ -138,7 +138,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
 
         dicPartner_Enchant_Info.Clear();
 
-        TextAsset textAsset2 = ResourceManager.Instance.GetResource(CONSTANTS.SCRIPT_PARTNER_ENCHANT, typeof(TextAsset), true) as TextAsset;
+        TextAsset textAsset2 = ResourceManager.Instance.Load(CONSTANTS.SCRIPT_PARTNER_ENCHANT, typeof(TextAsset), true) as TextAsset;
         string[] sentences2 = textAsset2.text.Split('\n');
         words = sentences2[0].Split(CHAR_MARKER);
 
@@ -167,7 +167,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
     {
         dicPC_Exp_Info.Clear();
 
-        TextAsset textAsset = ResourceManager.Instance.GetResource(CONSTANTS.SCRIPT_PC_EXP, typeof(TextAsset), true) as TextAsset;
+        TextAsset textAsset = ResourceManager.Instance.Load(CONSTANTS.SCRIPT_PC_EXP, typeof(TextAsset), true) as TextAsset;
         string[] sentences = textAsset.text.Split('\n');
         words = sentences[0].Split(CHAR_MARKER);
 

@@ -20,7 +20,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
 		// map is kept only once.
 		var ItemPoolDrops = new Dictionary<int, Dictionary<int, bool>>();
 
-		TextAsset TableData = ResourceManager.Instance.GetResource(CONSTANTS.SCRIPT_MAP_DROP, typeof(TextAsset)) as TextAsset;
+		TextAsset TableData = ResourceManager.Instance.Load(CONSTANTS.SCRIPT_MAP_DROP, typeof(TextAsset)) as TextAsset;
 
 		string[] strLines = TableData.text.Split('\r');
 		strDelemiters = strLines[0].Split('\t');
@@ -96,7 +96,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
 
 		var Drops2Pools = new Dictionary<int, List<MapItemDrop>>();
 
-		TableData = ResourceManager.Instance.GetResource(CONSTANTS.SCRIPT_ITEM_DROP_POOL, typeof(TextAsset)) as TextAsset;
+		TableData = ResourceManager.Instance.Load(CONSTANTS.SCRIPT_ITEM_DROP_POOL, typeof(TextAsset)) as TextAsset;
 
 		strLines = TableData.text.Split('\r');
 		strDelemiters = strLines[0].Split('\t');
@@ -137,7 +137,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
 
 		var uniqDropedPools = new Dictionary<int, bool>();
 
-		TableData = ResourceManager.Instance.GetResource(CONSTANTS.SCRIPT_ITEM_DROP, typeof(TextAsset)) as TextAsset;
+		TableData = ResourceManager.Instance.Load(CONSTANTS.SCRIPT_ITEM_DROP, typeof(TextAsset)) as TextAsset;
 
 		strLines = TableData.text.Split('\r');
 		strDelemiters = strLines[0].Split('\t');
@@ -187,7 +187,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
 		VoidUnload(TableData);
 
 
-        TableData = ResourceManager.Instance.GetResource(CONSTANTS.SCRIPT_MAPS, typeof(TextAsset)) as TextAsset;
+        TableData = ResourceManager.Instance.Load(CONSTANTS.SCRIPT_MAPS, typeof(TextAsset)) as TextAsset;
 
 		strLines = TableData.text.Split('\r');
 		strDelemiters = strLines[0].Split('\t');
@@ -287,7 +287,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
 
 		VoidUnload(TableData);
 
-		TableData = ResourceManager.Instance.GetResource(CONSTANTS.SCRIPT_MAPS_MISSION, typeof(TextAsset)) as TextAsset;
+		TableData = ResourceManager.Instance.Load(CONSTANTS.SCRIPT_MAPS_MISSION, typeof(TextAsset)) as TextAsset;
 
 		// The mission table may be absent. In that case no map gets a missionList and it stays
 		// null.

@@ -15,7 +15,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
         // Clearing first means a second call replaces the table instead of adding to it.
         ScriptData.Clear();
 
-		var textAsset = ResourceManager.Instance.GetResource( CONSTANTS.SCRIPT_ITEMS, typeof(TextAsset), false ) as TextAsset;
+		var textAsset = ResourceManager.Instance.Load( CONSTANTS.SCRIPT_ITEMS, typeof(TextAsset), false ) as TextAsset;
 		// Rows are split on CR only.
 		var lineData = textAsset.text.Split( new char[1]{ CONSTANTS.CHAR_CR } );
         // ColumnName is shared by every reader in this class, so after loading it holds the header
@@ -79,7 +79,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
     {
         ScriptData1.Clear();
 
-		var textAsset = ResourceManager.Instance.GetResource( CONSTANTS.SCRIPT_ITEMOPTION, typeof(TextAsset), false ) as TextAsset;
+		var textAsset = ResourceManager.Instance.Load( CONSTANTS.SCRIPT_ITEMOPTION, typeof(TextAsset), false ) as TextAsset;
         var lineData = textAsset.text.Split( new char[1]{ CONSTANTS.CHAR_CR } );
         ColumnName = lineData[0].Split( CSV_SPLITE );
         for ( int i = 1; i < lineData.Length; i += 2 )
@@ -132,7 +132,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
         ScriptDataItemCombineByOption.Clear();
         ScriptDataCombines.Clear();
 
-		var textAsset = ResourceManager.Instance.GetResource( CONSTANTS.SCRIPT_ITEM_COMBINE, typeof(TextAsset), false ) as TextAsset;
+		var textAsset = ResourceManager.Instance.Load( CONSTANTS.SCRIPT_ITEM_COMBINE, typeof(TextAsset), false ) as TextAsset;
 		var lineData = textAsset.text.Split( new char[1]{ CONSTANTS.CHAR_CR } );
 		ColumnName = lineData[0].Split( CSV_SPLITE );
 		for ( int i = 1; i < lineData.Length; i += 2 )
@@ -194,7 +194,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
     {
         ScriptDataCombine.Clear();
 
-		var textAsset = ResourceManager.Instance.GetResource( CONSTANTS.SCRIPT_COMBINE_DATA, typeof(TextAsset), false ) as TextAsset;
+		var textAsset = ResourceManager.Instance.Load( CONSTANTS.SCRIPT_COMBINE_DATA, typeof(TextAsset), false ) as TextAsset;
         var lineData = textAsset.text.Split( new char[1]{ CONSTANTS.CHAR_CR } );
         ColumnName = lineData[0].Split( CSV_SPLITE );
         for ( int i = 1; i < lineData.Length; i += 2 )
@@ -230,7 +230,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
     {
         ScriptDataItemCombinePrice.Clear();
 
-        var textAsset = ResourceManager.Instance.GetResource( CONSTANTS.SCRIPT_COMBINE_PRICE, typeof(TextAsset), false ) as TextAsset;
+        var textAsset = ResourceManager.Instance.Load( CONSTANTS.SCRIPT_COMBINE_PRICE, typeof(TextAsset), false ) as TextAsset;
         var lineData = textAsset.text.Split( new char[1]{ CONSTANTS.CHAR_CR } );
         ColumnName = lineData[0].Split( CSV_SPLITE );
         for ( int i = 1; i < lineData.Length; i += 2 )
@@ -269,7 +269,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
     {
         ScriptDataEnchantItem.Clear();
 
-		var textAsset = ResourceManager.Instance.GetResource( CONSTANTS.SCRIPT_ITEM_ENCHANT, typeof(TextAsset), false ) as TextAsset;
+		var textAsset = ResourceManager.Instance.Load( CONSTANTS.SCRIPT_ITEM_ENCHANT, typeof(TextAsset), false ) as TextAsset;
 		var lineData = textAsset.text.Split( new char[1]{ CONSTANTS.CHAR_CR } );
 		ColumnName = lineData[0].Split( CSV_SPLITE );
 		for ( int i = 1; i < lineData.Length; i += 2 )
@@ -305,7 +305,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
     {
         ScriptDataItemPromotion.Clear();
 
-        var textAsset = ResourceManager.Instance.GetResource( CONSTANTS.SCRIPT_ITEM_PROMOTION, typeof(TextAsset), false ) as TextAsset;
+        var textAsset = ResourceManager.Instance.Load( CONSTANTS.SCRIPT_ITEM_PROMOTION, typeof(TextAsset), false ) as TextAsset;
         var lineData = textAsset.text.Split( new char[1]{ CONSTANTS.CHAR_CR } );
         ColumnName = lineData[0].Split( CSV_SPLITE );
         for ( int i = 1; i < lineData.Length; i += 2 )
@@ -341,7 +341,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
     {
         ScriptDataItemArea.Clear();
 
-		var textAsset = ResourceManager.Instance.GetResource( CONSTANTS.SCRIPT_ITEMS_AREA, typeof(TextAsset), false ) as TextAsset;
+		var textAsset = ResourceManager.Instance.Load( CONSTANTS.SCRIPT_ITEMS_AREA, typeof(TextAsset), false ) as TextAsset;
 		var lineData = textAsset.text.Split( new char[1]{ CONSTANTS.CHAR_CR } );
 		ColumnName = lineData[0].Split( CSV_SPLITE );
 		for ( int i = 1; i < lineData.Length; i += 2 )

@@ -107,7 +107,7 @@ public class GamePlatform : MonoBehaviour
 
 		if (sceneIntro != null)
 		{
-			sceneIntro.SetLoadingProgress(progress);
+			sceneIntro.SetLoadingMessage(progress);
 		}
 		else
 		{
@@ -229,7 +229,7 @@ public class GamePlatform : MonoBehaviour
     public void InitFacebookSDK()
     {
         //For Patch DeviceInfo
-        ResourceManager.Instance.InitPatchInfo(new CallbackHandler(gameObject, "InitPatchInfoFinishedCallback"));
+        ResourceManager.Instance.PrepareInitScenePatch(new CallbackHandler(gameObject, "InitPatchInfoFinishedCallback"));
         // Login continues only after the initial scene patch check ends. InitLoginPlatformBody is
         // the continuation.
         ResourceManager.Instance.CheckInitScenePatchFinished(new CallbackHandler(gameObject, "InitLoginPlatformBody", true));
@@ -399,7 +399,7 @@ public class GamePlatform : MonoBehaviour
 
     private void LoginResult(System.Object data)
     {
-        MainManager.Instance.GetCommonGUIControl().SetProgressLoading(true, string.Empty);
+        MainManager.Instance.GetCommonGUIControl().SetLoadingProgress(string.Empty);
         int result = (int)data;
         AbstractSingleton<Logger>.Instance.DE_LOG("LoginResult= " + result);
         UpsightControl.ConfigureUpsight("NHNPlugin LoginResult");
@@ -415,7 +415,7 @@ public class GamePlatform : MonoBehaviour
             }
             else
             {
-                MainManager.Instance.GetCommonGUIControl().SetPatchLoading(true, false, null, false);
+                MainManager.Instance.GetCommonGUIControl().ShowLoadingTip(true, false, null, false);
                 AbstractSingleton<ResourceManager>.Instance.CheckInitScenePatchFinished(new CallbackHandler(gameObject, "ToLobbyAfterPatch", true));
             }
         }
@@ -643,7 +643,7 @@ public class GamePlatform : MonoBehaviour
                 else
                 {
                     Network.Instance.SetAuthToken(RENRELIACore.GetInstance().GetTicket());
-                    MainManager.Instance.GetCommonGUIControl().SetProgressLoading(true, string.Empty);
+                    MainManager.Instance.GetCommonGUIControl().SetLoadingProgress(string.Empty);
                 }
             }
             else if (_retryCount == 0)
@@ -670,7 +670,7 @@ public class GamePlatform : MonoBehaviour
 			// a second failure is neither retried nor shown.
 			if ( isLoginError )
 			{
-				MainManager.Instance.GetCommonGUIControl().SetProgressLoading(true, string.Empty);
+				MainManager.Instance.GetCommonGUIControl().SetLoadingProgress(string.Empty);
 				AbstractSingleton<Logger>.Instance.LOG_ERROR( "OnLogin " + result );
 				MainManager.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(string.Empty, GameDB.GetLocalizedString("NET_DISCONNECTED_ERROR"), true,
 																					   null, null, UIWidget.Pivot.Center,
@@ -797,7 +797,7 @@ public class GamePlatform : MonoBehaviour
             }
             else
             {
-                MainManager.Instance.GetCommonGUIControl().SetProgressLoading(true, string.Empty);
+                MainManager.Instance.GetCommonGUIControl().SetLoadingProgress(string.Empty);
 
                 AbstractSingleton<Logger>.Instance.LOG_ERROR("Exit callback= " + result.ToString() + " code= " + result.GetCode());
                 if (cb != null)
@@ -824,7 +824,7 @@ public class GamePlatform : MonoBehaviour
         public void OnIdpIDMap(RENRELIAResult result, long prevMemberNo)
         {
             AbstractSingleton<Logger>.Instance.DE_LOG("OnIdpIDMap " + result + " prevMemberNo= " + prevMemberNo + " Code: " + result.GetCode());
-            MainManager.Instance.GetCommonGUIControl().SetProgressLoading(true, string.Empty);
+            MainManager.Instance.GetCommonGUIControl().SetLoadingProgress(string.Empty);
 
             if (result.IsSuccess())
             {
@@ -1091,7 +1091,7 @@ public class GamePlatform : MonoBehaviour
 
     private void AskForRENRELIAReMapping(bool result)
     {
-        MainManager.Instance.GetCommonGUIControl().SetProgressLoading(true, string.Empty);
+        MainManager.Instance.GetCommonGUIControl().SetLoadingProgress(string.Empty);
 
         // Yes logs out the current member, then re-links through RENRELIAMappingAfterLogOut. No
         // re-requests the link with force on the current member.

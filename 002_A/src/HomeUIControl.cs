@@ -189,7 +189,7 @@ public class HomeUIControl : MonoBehaviour
             myStat.name = i.ToString ();
         }
 
-        GameObject obj = (GameObject)GameObject.Instantiate(AbstractSingleton<ResourceManager>.Instance.GetResource(CONSTANTS.PREFAB_COMMON_CLASS_ICON, typeof(GameObject), false, null));
+        GameObject obj = (GameObject)GameObject.Instantiate(AbstractSingleton<ResourceManager>.Instance.Load(CONSTANTS.PREFAB_COMMON_CLASS_ICON, typeof(GameObject), false, null));
         obj.transform.parent = chatBG.transform.FindChild("ClassNormalIcon");
         obj.transform.localScale = Vector3.one;
         obj.transform.localPosition = Vector3.zero;
@@ -214,7 +214,7 @@ public class HomeUIControl : MonoBehaviour
 
         m_EventButton = this.transform.FindChild("btn_event").gameObject;
 
-        Object eventEffectPrefab = AbstractSingleton<ResourceManager>.Instance.GetResource(CONSTANTS.PREFAB_EFFECT_LOBBY_EVENT, typeof(GameObject), false, null);
+        Object eventEffectPrefab = AbstractSingleton<ResourceManager>.Instance.Load(CONSTANTS.PREFAB_EFFECT_LOBBY_EVENT, typeof(GameObject), false, null);
         if (eventEffectPrefab != null)
         {
             GameObject eventEffect = GameObject.Instantiate(eventEffectPrefab) as GameObject;

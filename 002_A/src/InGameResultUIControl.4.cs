@@ -372,7 +372,7 @@ public partial class InGameResultUIControl : MonoBehaviour
         if (c0a05707031abdcce5006e7831039c7ef == null || c0a05707031abdcce5006e7831039c7ef.Count <= 0)
             return;
 
-        GameObject itemPrefab = AbstractSingleton<ResourceManager>.Instance.LoadPrefab(CONSTANTS.PREFAB_ITEM_SLOT) as GameObject;
+        GameObject itemPrefab = AbstractSingleton<ResourceManager>.Instance.Load(CONSTANTS.PREFAB_ITEM_SLOT, typeof(GameObject)) as GameObject;
 
         Transform parent;
         // Puzzle stages place rewards under slot_reward2, and all other stages use slot_reward.
@@ -443,7 +443,7 @@ public partial class InGameResultUIControl : MonoBehaviour
         if (cData == null || cData.itemid == 0)
             return;
 
-        GameObject prefab = AbstractSingleton<ResourceManager>.Instance.LoadPrefab(CONSTANTS.PREFAB_INVEN_ITEM_DETAIL_UI) as GameObject;
+        GameObject prefab = AbstractSingleton<ResourceManager>.Instance.Load(CONSTANTS.PREFAB_INVEN_ITEM_DETAIL_UI, typeof(GameObject)) as GameObject;
         GameObject go = CreatePopup(prefab, true);
 
         ItemDetailPopupUIControl iControl = go.GetComponent<ItemDetailPopupUIControl>();

@@ -144,7 +144,7 @@ public partial class InGameResultUIControl : MonoBehaviour
 				{
 					AbstractSingleton<Sound>.Instance.PlayEffectSound(null, CONSTANTS.SOUND_EXP_LEVEL_UP);
 					GameObject go;
-					go = AbstractSingleton<ResourceManager>.Instance.GetResourceEX(CONSTANTS.EFFECT_INGAME_RESULT_PARTNER_LV_UP, typeof(GameObject), SceneManager.c_UseCaching) as GameObject;
+					go = AbstractSingleton<ResourceManager>.Instance.Load(CONSTANTS.EFFECT_INGAME_RESULT_PARTNER_LV_UP, typeof(GameObject), SceneManager.c_UseCaching) as GameObject;
 
 					if(go != null)
 					{

@@ -77,7 +77,7 @@ public partial class InGameResultUIControl : MonoBehaviour
                     if (null == m_levelUpEffect)
                     {
                         AbstractSingleton<Sound>.Instance.PlayEffectSound(null, CONSTANTS.SOUND_EXP_LEVEL_UP, 1.0f, 0.0f);
-                        GameObject box_effect_object = AbstractSingleton<ResourceManager>.Instance.LoadResource(
+                        GameObject box_effect_object = AbstractSingleton<ResourceManager>.Instance.Load(
                             CONSTANTS.PREFAB_FUSION_LEVEL_UP, typeof(GameObject), true, null
                             ) as GameObject;
 

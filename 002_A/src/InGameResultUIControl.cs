@@ -90,7 +90,7 @@ public partial class InGameResultUIControl : MonoBehaviour
 		};
 		for(int i = 0; i < fontRes.Length; ++i)
 		{
-			GameObject fontRsrc = ResourceManager.Instance.GetResource(fontRes[i]) as GameObject;
+			GameObject fontRsrc = ResourceManager.Instance.Load(fontRes[i]) as GameObject;
 			string[] splits = fontRes[i].Split('/');
 			uiPreloadFonts.Add(splits[splits.Length-1], fontRsrc.GetComponent<UIFont>());
 		}

@@ -112,9 +112,9 @@ public class InGameSkillManager : UnityEngine.MonoBehaviour {
         partnerButtons.Clear();
         partnerSkillBtns.Clear();
         buttonsByOrder.Clear();
-        UnityEngine.GameObject skillPrefab = AbstractSingleton<ResourceManager>.Instance.LoadResource(CONSTANTS.PREFAB_SKILL_BUTTON, typeof(UnityEngine.GameObject), false) as UnityEngine.GameObject;
-        UnityEngine.GameObject itemPrefab = AbstractSingleton<ResourceManager>.Instance.LoadResource(CONSTANTS.PREFAB_INGAME_ITEM_BUTTON, typeof(UnityEngine.GameObject), false) as UnityEngine.GameObject;
-        UnityEngine.GameObject partnerPrefab = AbstractSingleton<ResourceManager>.Instance.LoadResource(CONSTANTS.PREFAB_INGAME_PARTNER_BUTTON, typeof(UnityEngine.GameObject), false) as UnityEngine.GameObject;
+        UnityEngine.GameObject skillPrefab = AbstractSingleton<ResourceManager>.Instance.Load(CONSTANTS.PREFAB_SKILL_BUTTON, typeof(UnityEngine.GameObject), false) as UnityEngine.GameObject;
+        UnityEngine.GameObject itemPrefab = AbstractSingleton<ResourceManager>.Instance.Load(CONSTANTS.PREFAB_INGAME_ITEM_BUTTON, typeof(UnityEngine.GameObject), false) as UnityEngine.GameObject;
+        UnityEngine.GameObject partnerPrefab = AbstractSingleton<ResourceManager>.Instance.Load(CONSTANTS.PREFAB_INGAME_PARTNER_BUTTON, typeof(UnityEngine.GameObject), false) as UnityEngine.GameObject;
         bool isSpecialStage = StageObject.IsSpecialStage();
         // The item and costume checks must come before the partner flag check, because slots 5 and
         // 6 are non-partner slots that use the item prefab. On a special stage only the plain
@@ -417,7 +417,7 @@ public class InGameSkillManager : UnityEngine.MonoBehaviour {
         if (null == unlockEffect) {
             if (buttons.Count > actionIndex) {
                 UnityEngine.GameObject button = buttons[actionIndex];
-                UnityEngine.GameObject instance = UnityEngine.Object.Instantiate(AbstractSingleton<ResourceManager>.Instance.LoadResource(CONSTANTS.PREFAB_SKILL_UNLOCK_EFFECT, typeof(UnityEngine.GameObject), true)) as UnityEngine.GameObject;
+                UnityEngine.GameObject instance = UnityEngine.Object.Instantiate(AbstractSingleton<ResourceManager>.Instance.Load(CONSTANTS.PREFAB_SKILL_UNLOCK_EFFECT, typeof(UnityEngine.GameObject), true)) as UnityEngine.GameObject;
                 instance.transform.parent = button.transform;
                 instance.transform.localPosition = UnityEngine.Vector3.zero;
                 instance.transform.localScale = UnityEngine.Vector3.one;

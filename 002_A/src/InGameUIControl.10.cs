@@ -216,7 +216,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 
 		// The prefab sits under a new root scaled by 50 and starts inactive; the ActionObject on
 		// the root plays the spawn effect.
-		GameObject scaleObject = Instantiate(AbstractSingleton<ResourceManager>.Instance.GetResource(prefabName, typeof(GameObject), true)) as GameObject;
+		GameObject scaleObject = Instantiate(AbstractSingleton<ResourceManager>.Instance.Load(prefabName, typeof(GameObject), true)) as GameObject;
 
 		GameObject topGUIControl = new GameObject();
 		topGUIControl.transform.rotation = Quaternion.identity;
@@ -367,7 +367,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 	{
 		if (null == cd954ca34860df39291760c3b30f8c899)
 		{
-			cd954ca34860df39291760c3b30f8c899 = Instantiate(AbstractSingleton<ResourceManager>.Instance.GetResource(CONSTANTS.PREFAB_CAUTION_UI, typeof(GameObject), true), Vector3.zero, Quaternion.identity) as GameObject;
+			cd954ca34860df39291760c3b30f8c899 = Instantiate(AbstractSingleton<ResourceManager>.Instance.Load(CONSTANTS.PREFAB_CAUTION_UI, typeof(GameObject), true), Vector3.zero, Quaternion.identity) as GameObject;
 
 			if (null != cd954ca34860df39291760c3b30f8c899)
 			{
@@ -423,7 +423,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 		if (null == cf55b51407aa32f023fe9e995d6930fde)
 		{
 			// The timer HUD is created on first use and afterwards only toggled on or off.
-			GameObject timerHUD = Instantiate(AbstractSingleton<ResourceManager>.Instance.GetResource(CONSTANTS.PREFAB_TIMER_UI, typeof(GameObject), true), Vector3.zero, Quaternion.identity) as GameObject;
+			GameObject timerHUD = Instantiate(AbstractSingleton<ResourceManager>.Instance.Load(CONSTANTS.PREFAB_TIMER_UI, typeof(GameObject), true), Vector3.zero, Quaternion.identity) as GameObject;
 			timerHUD.transform.parent = c4db7839ff020aa8647a02b493759dc2e.transform;
 			timerHUD.transform.localScale = Vector3.one;
 			timerHUD.transform.localPosition = new Vector3(0f, -440.5f, 0f);

@@ -232,7 +232,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 		this.ChangeMainGUI(MainGUI.TutorialCountDownMatch, false);
 		this.SkillManager.transform.localPosition = InGameUIControl.UI_HIDE_POS;
 		this.c215b1f09b19459e0a9adafbd9624095a[0].transform.FindChild("start_bonus_button").gameObject.SetActive(false);
-		GameObject gameObject = UnityEngine.Object.Instantiate(AbstractSingleton<ResourceManager>.Instance.LoadResource("UI/Prefabs/InGame/GstarResult", typeof(GameObject), false, null)) as GameObject;
+		GameObject gameObject = UnityEngine.Object.Instantiate(AbstractSingleton<ResourceManager>.Instance.Load("UI/Prefabs/InGame/GstarResult", typeof(GameObject), false, null)) as GameObject;
 		gameObject.GetComponent<UIAnchor>().uiCamera = base.transform.FindChild("Player/Camera").GetComponent<Camera>();
 		gameObject.transform.parent = this.c215b1f09b19459e0a9adafbd9624095a[0].transform;
 		gameObject.transform.localScale = Vector3.one;

@@ -98,7 +98,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
                 Transform itemRoot = c57a61768cc2b1ae1d81f91a16b703303.transform.FindChild("itemRoot");
                 for (int i = 0; i < getItems.Count; ++i)
                 {
-                    GameObject itemSlot = Instantiate(ResourceManager.Instance.LoadObject(CONSTANTS.PREFAB_ITEM_SLOT, typeof(GameObject), false, null)) as GameObject;
+                    GameObject itemSlot = Instantiate(ResourceManager.Instance.Load(CONSTANTS.PREFAB_ITEM_SLOT, typeof(GameObject), false, null)) as GameObject;
                     itemSlot.transform.parent = itemRoot;
                     itemSlot.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
                     // Slot i is offset by a full slot plus gap, so with 3 items the x positions
@@ -214,7 +214,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
         if (null == c78d51e7756577e2fa4c0b985b0398052)
         {
             AbstractSingleton<Sound>.Instance.PlayEffectSound(null, CONSTANTS.SOUND_ITEM_UPGRADE_END, 1f, 0f);
-            c78d51e7756577e2fa4c0b985b0398052 = Instantiate(ResourceManager.Instance.LoadObject(CONSTANTS.PREFAB_SMELT_SUCCESS_EFFECT, typeof(GameObject), false, null), Vector3.zero, Quaternion.identity) as GameObject;
+            c78d51e7756577e2fa4c0b985b0398052 = Instantiate(ResourceManager.Instance.Load(CONSTANTS.PREFAB_SMELT_SUCCESS_EFFECT, typeof(GameObject), false, null), Vector3.zero, Quaternion.identity) as GameObject;
             c78d51e7756577e2fa4c0b985b0398052.transform.parent = c663373ea94a902fbfe0cac772879de11.transform.FindChild("box_light");
             c78d51e7756577e2fa4c0b985b0398052.transform.localPosition = Vector3.zero;
 

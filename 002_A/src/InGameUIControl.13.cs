@@ -132,7 +132,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 		if( null == this.c14d1e4f94e0b300a6590ba5ffd55d255 )
 		{
 			// 채팅 UI 준비.
-			UnityEngine.Object chatPrefab = ResourceManager.Instance.GetResource( CONSTANTS.PREFAB_CHATTING_UI, typeof(GameObject), true, null );
+			UnityEngine.Object chatPrefab = ResourceManager.Instance.Load( CONSTANTS.PREFAB_CHATTING_UI, typeof(GameObject), true, null );
 			if( null != chatPrefab )
 			{
 				GameObject go = Instantiate( chatPrefab ) as GameObject;
@@ -185,7 +185,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 			AbstractSingleton<MainManager>.Instance.kamcord.gameObject.SetActive (true);
 			
 			// 녹화가 시작되지 않았을 경우 시작 컨트롤러를 올릴 것.
-			this.c73f0c50eec48fd98a24be67c6a4f4ea8 = Instantiate( AbstractSingleton<ResourceManager>.Instance.GetResource( CONSTANTS.PREFAB_RECORDING_UI, typeof(GameObject), true, null ) ) as GameObject;
+			this.c73f0c50eec48fd98a24be67c6a4f4ea8 = Instantiate( AbstractSingleton<ResourceManager>.Instance.Load( CONSTANTS.PREFAB_RECORDING_UI, typeof(GameObject), true, null ) ) as GameObject;
 			// The controller first sits under the top UI root and is later moved to the recording
 			// root by MoveRecordingUILayer.
 			this.c73f0c50eec48fd98a24be67c6a4f4ea8.transform.parent		= this.transform.FindChild( CONSTANTS.MAINUI_TOPUIROOT_PREFAB );

@@ -134,7 +134,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 #region teleport effect for each pet
 			if ( petCount > 0 )
 			{
-				GameObject teleportPrefab = AbstractSingleton<ResourceManager>.Instance.LoadResource(CONSTANTS.PREFAB_BOOTH, typeof(GameObject), false, null) as GameObject;
+				GameObject teleportPrefab = AbstractSingleton<ResourceManager>.Instance.Load(CONSTANTS.PREFAB_BOOTH, typeof(GameObject), false, null) as GameObject;
 				for ( int i = 0; i < petCount; ++i )
 				{
 					// Centres the pet booths on the camera target, 2 units apart; with petCount 3,

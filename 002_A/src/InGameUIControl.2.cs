@@ -278,7 +278,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
         enemyOrderBarColor = enemyOrderBar.transform.localPosition;
         enemyOrderBar.transform.localPosition = UI_HIDE_POS;
         // クラスアイコン
-        GameObject friendClassIconPrefab = Instantiate(AbstractSingleton<ResourceManager>.Instance.GetLoadObject(CONSTANTS.PREFAB_COMMON_CLASS_ICON, typeof(GameObject), PlayerPrefs.GetInt("DlLoader_ResourceOnLoad") == 0, null)) as GameObject;
+        GameObject friendClassIconPrefab = Instantiate(AbstractSingleton<ResourceManager>.Instance.Load(CONSTANTS.PREFAB_COMMON_CLASS_ICON, typeof(GameObject), PlayerPrefs.GetInt("DlLoader_ResourceOnLoad") == 0, null)) as GameObject;
         // Parented under the order bar's icons node, then scale and position are reset so the icon
         // sits at the node origin whatever transform the prefab carried.
         friendClassIconPrefab.transform.parent = enemyOrderBar.transform.FindChild("icons");

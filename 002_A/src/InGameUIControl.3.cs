@@ -71,7 +71,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 			UnityEngine.GameObject Tmp;
 			// In arena mode the battle UI is created under UI_Position, pushed one unit forward on
 			// z, at unit scale.
-			Tmp = Instantiate(AbstractSingleton<ResourceManager>.Instance.LoadResource(CONSTANTS.PREFAB_INGAME_ARENABATTLE_UI, typeof(GameObject), true)) as UnityEngine.GameObject;
+			Tmp = Instantiate(AbstractSingleton<ResourceManager>.Instance.Load(CONSTANTS.PREFAB_INGAME_ARENABATTLE_UI, typeof(GameObject), true)) as UnityEngine.GameObject;
 			Tmp.transform.parent = this.transform.FindChild("UI_Position");
 			Tmp.transform.localPosition = new Vector3(0.0f,0.0f,1.0f);
 			Tmp.transform.localScale = Vector3.one;

@@ -116,7 +116,7 @@ public partial class InGameUIControl : AbstractGlobalInstance< InGameUIControl >
 			GameObject propUnit;
 			if(!c45b5d07d0a5eae0641a2cf0e5ae6d80b.TryGetValue( type, out propUnit))
 			{
-				GameObject gObj = AbstractSingleton<ResourceManager>.Instance.LoadResource(CONSTANTS.PREFAB_PROP_ICON, typeof(GameObject)) as GameObject;
+				GameObject gObj = AbstractSingleton<ResourceManager>.Instance.Load(CONSTANTS.PREFAB_PROP_ICON, typeof(GameObject)) as GameObject;
 				if(gObj == null)
 				{
 					AbstractSingleton<Logger>.Instance.LOG_ERROR("No existed Prefab : " + type);

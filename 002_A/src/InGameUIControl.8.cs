@@ -179,7 +179,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 		GameObject targetBuffIcon = null;
 		if(!c1e4eb2235d466303921817590b43c783.TryGetValue(type, out targetBuffIcon)) {
 			// 이미 존재하지 않으면
-			GameObject BuffCell = ResourceManager.Instance.GetGameObject(CONSTANTS.PREFAB_BUFF_ICON, typeof(GameObject), false, null) as GameObject;
+			GameObject BuffCell = ResourceManager.Instance.Load(CONSTANTS.PREFAB_BUFF_ICON, typeof(GameObject), false, null) as GameObject;
 			targetBuffIcon = Instantiate(BuffCell, Vector3.zero, Quaternion.identity) as GameObject;
 			targetBuffIcon.transform.parent = c09881f8befb1f93d2e989c76bcad05a6;
 			targetBuffIcon.transform.localScale = Vector3.one;
@@ -224,7 +224,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 		float from_y = MPConstants.MISSION_UI_Y;
 		float interval = MPConstants.MISSION_UI_INTERVAL;
 
-		GameObject missionUI = ResourceManager.Instance.GetGameObject(CONSTANTS.PREFAB_MISSION_UI, typeof(GameObject), false, null) as GameObject;
+		GameObject missionUI = ResourceManager.Instance.Load(CONSTANTS.PREFAB_MISSION_UI, typeof(GameObject), false, null) as GameObject;
 		GameObject NewMissionUI = Instantiate(missionUI, Vector3.zero, Quaternion.identity) as GameObject;
 		NewMissionUI.transform.parent = c94870837c9f5967f06d1d381013faff2.transform;
 		NewMissionUI.transform.localScale = Vector3.one;

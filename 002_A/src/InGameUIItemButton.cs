@@ -44,7 +44,7 @@ public class InGameUIItemButton : MonoBehaviour
     void Awake()
     {
         GameObject obj;
-        obj = (GameObject)GameObject.Instantiate(ResourceManager.Instance.GetResource(CONSTANTS.PREFAB_ITEM_SLOT, typeof(GameObject), false));
+        obj = (GameObject)GameObject.Instantiate(ResourceManager.Instance.Load(CONSTANTS.PREFAB_ITEM_SLOT, typeof(GameObject), false));
         obj.transform.parent = transform.FindChild("img_slot");
         obj.transform.localScale = Vector3.one;
         obj.transform.localPosition = Vector3.zero;

@@ -135,7 +135,7 @@ public class IntroLabObject : MonoBehaviour
 			loadPlayer = IntroStageObject.GetInitPlayer();
 			// Only the non-zero branch loads this prefab, and only that branch instantiates it. On
 			// loginResult 0, loadModel stays null and is never used.
-			loadModel = AbstractSingleton<ResourceManager>.Instance.LoadPrefabSync( CONSTANTS.PREFAB_CREATE_CHAR_UI, typeof(GameObject) ) as GameObject;
+			loadModel = AbstractSingleton<ResourceManager>.Instance.Load( CONSTANTS.PREFAB_CREATE_CHAR_UI, typeof(GameObject) ) as GameObject;
 		}
 
 		GameObject loadingChar = MainManager.CreateOtherPlayer( player,

@@ -74,7 +74,7 @@ public class InventoryPopupCharacterInfoUI : MonoBehaviour
 		int fontArraySize = fontPrefabName.Length;
 		for( int i = 0; i < fontArraySize; ++i )
 		{
-			GameObject fontPrefab = AbstractSingleton< ResourceManager >.Instance.GetResource( fontPrefabName[i], typeof(GameObject) ) as GameObject;
+			GameObject fontPrefab = AbstractSingleton< ResourceManager >.Instance.Load( fontPrefabName[i], typeof(GameObject) ) as GameObject;
 			
 			string [] fontNameSplitText = fontPrefabName[i].Split('/');
 			
@@ -187,7 +187,7 @@ public class InventoryPopupCharacterInfoUI : MonoBehaviour
 		// list count, so a stale count would push the new row to the right.
 		RemoveAllSkillButtons();
 
-		GameObject prefabSkillAtlas = AbstractSingleton< ResourceManager >.Instance.GetResource( CONSTANTS.PREFAB_SKILL_INFO_ATLAS, typeof(GameObject) ) as GameObject;
+		GameObject prefabSkillAtlas = AbstractSingleton< ResourceManager >.Instance.Load( CONSTANTS.PREFAB_SKILL_INFO_ATLAS, typeof(GameObject) ) as GameObject;
 		UIAtlas atlas = NGUITools.FindInParents<UIAtlas>(prefabSkillAtlas);
 
 		ushort[] SkillList = info.GetSkillList();

@@ -165,7 +165,7 @@ public class InventoryUIControl : AbstractGlobalInstance<InventoryUIControl>
         // empty gauge.
         SetUIControlButtonInfo(0, 0);
 
-        this.skillInfoPrefab = AbstractSingleton<ResourceManager>.Instance.GetResource(CONSTANTS.PREFAB_INVEN_ITEM_DETAIL_UI,
+        this.skillInfoPrefab = AbstractSingleton<ResourceManager>.Instance.Load(CONSTANTS.PREFAB_INVEN_ITEM_DETAIL_UI,
                     typeof(GameObject), CONSTANTS.TRUE, null) as GameObject;
 
         itemListManager = this.transform.FindChild("ItemList").GetComponent<InventoryItemListManager>();
@@ -197,7 +197,7 @@ public class InventoryUIControl : AbstractGlobalInstance<InventoryUIControl>
             CONSTANTS.TEXT_ITEM_KIND_CATEGORY_UNUSUAL_GEM, CONSTANTS.TEXT_ITEM_KIND_CATEGORY_UNUSUAL_GEM,
         };
 
-        GameObject itemSlotPrefab = AbstractSingleton<ResourceManager>.Instance.GetResource(CONSTANTS.PREFAB_ITEM_SLOT,
+        GameObject itemSlotPrefab = AbstractSingleton<ResourceManager>.Instance.Load(CONSTANTS.PREFAB_ITEM_SLOT,
                     typeof(GameObject), CONSTANTS.TRUE, null) as GameObject;
 
         Transform equipmentSlotAnchor   = transform.FindChild("EquipmentItemSlot");
@@ -891,7 +891,7 @@ public class InventoryUIControl : AbstractGlobalInstance<InventoryUIControl>
     {
         if (null == skillSettingUIControl)
         {
-            GameObject popup = Instantiate(AbstractSingleton<ResourceManager>.Instance.GetResource(CONSTANTS.PREFAB_SKILL_SETTING_UI,
+            GameObject popup = Instantiate(AbstractSingleton<ResourceManager>.Instance.Load(CONSTANTS.PREFAB_SKILL_SETTING_UI,
                 typeof(GameObject), CONSTANTS.TRUE, null)) as GameObject;
 
             popup.transform.parent = this.transform;

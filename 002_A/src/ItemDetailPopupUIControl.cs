@@ -94,7 +94,7 @@ public class ItemDetailPopupUIControl : MonoBehaviour
         closeButton.name = "BackgroundButton";
         closeButton.SetOnClickFunction(this.gameObject, "TouchClose");
 
-        GameObject itemSlotPrefab = ResourceManager.Instance.GetObjectFromNguiPrefabsFolder(CONSTANTS.PREFAB_ITEM_SLOT, typeof(GameObject), true) as GameObject;
+        GameObject itemSlotPrefab = ResourceManager.Instance.Load(CONSTANTS.PREFAB_ITEM_SLOT, typeof(GameObject), true) as GameObject;
         GameObject clone = GameObject.Instantiate(itemSlotPrefab, Vector3.zero, Quaternion.identity) as GameObject;
 
         clone.transform.parent = transform.FindChild("ResultInfoUI/ItemSlotDummy");

@@ -31,7 +31,7 @@ public class ItemOrPartnerScrollLine : MonoBehaviour
 	{
 		//화면에 보여질 슬롯오브젝트 생성 및 설정
 
-		GameObject ui = AbstractSingleton<ResourceManager>.Instance.LoadPrefabsFromManager(CONSTANTS.PREFAB_ITEM_SLOT, typeof(GameObject)) as GameObject;		// 전체아이템 슬롯을 생성하기 위한 기본 오브젝트 로드
+		GameObject ui = AbstractSingleton<ResourceManager>.Instance.Load(CONSTANTS.PREFAB_ITEM_SLOT, typeof(GameObject)) as GameObject;		// 전체아이템 슬롯을 생성하기 위한 기본 오브젝트 로드
 
 		selfItemObject = new GameObject[slotNum];
 		commonItemData = new int[slotNum];

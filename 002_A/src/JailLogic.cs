@@ -274,7 +274,7 @@ public partial class JailLogic : AbstractLogic {
 		if (jailCameraScene) {
 			Transform cameraBone = AppearanceObject.GetNode (ModelManager.BONE_CAMERA, appearance.GetResourceBody().transform);
 			if (cameraBone) {
-				GameObject cameraPrefab = AbstractSingleton<ResourceManager>.Instance.GetResource (CONSTANTS.PREFAB_JAIL_SCENE_CAMERA, typeof (GameObject), false, null) as GameObject;
+				GameObject cameraPrefab = AbstractSingleton<ResourceManager>.Instance.Load(CONSTANTS.PREFAB_JAIL_SCENE_CAMERA, typeof (GameObject), false, null) as GameObject;
 				GameObject cameraInstance = Instantiate(cameraPrefab) as GameObject;
 				cameraInstance.transform.parent = cameraBone;
 				cameraInstance.transform.localPosition = Vector3.zero;
@@ -829,9 +829,9 @@ public partial class JailLogic : AbstractLogic {
 			// share is false here, so the failure state is not rebroadcast through SetHP.
 			SetHP (0, false);
 
-			GameObject failPrefab = AbstractSingleton<ResourceManager>.Instance.GetResource (CONSTANTS.PREFAB_JAIL_FAILED, typeof (GameObject), false, null) as GameObject;
+			GameObject failPrefab = AbstractSingleton<ResourceManager>.Instance.Load(CONSTANTS.PREFAB_JAIL_FAILED, typeof (GameObject), false, null) as GameObject;
 			GameObject dustPrefab = ActionObject.ShowPrefabEffectBody (gameObject, failPrefab, true, Vector3.zero, CONSTANTS.STAGE_JAIL_FAILED_DELETE_TIME, true, CONSTANTS.STAGE_JAIL_XOR_SELF_FOLLOWING, 0f, null);
-			failPrefab = AbstractSingleton<ResourceManager>.Instance.GetResource (CONSTANTS.PREFAB_JAIL_FAILED_IDLE, typeof (GameObject), false, null) as GameObject;
+			failPrefab = AbstractSingleton<ResourceManager>.Instance.Load(CONSTANTS.PREFAB_JAIL_FAILED_IDLE, typeof (GameObject), false, null) as GameObject;
 			GameObject idlePrefab = ActionObject.ShowPrefabEffectBody (gameObject, failPrefab, true, Vector3.zero, CONSTANTS.STAGE_JAIL_FAILED_IDLE_DELETE_TIME, true, CONSTANTS.STAGE_JAIL_XOR_SELF_FOLLOWING, 0f, null);
 
 			SetRotationAnimation (CONSTANTS.STAGE_JAIL_ROTATION_TAG, CONSTANTS.STAGE_JAIL_ROTATION_DELTIME);

@@ -12,7 +12,7 @@ public class LimitedSalePopupUIControl : MonoBehaviour
 	{
 		// Builds four hidden slots once, at x = -816, -408, 0 and 408 relative to the table.
 		Transform parent = transform.FindChild("Table");
-		GameObject obj = AbstractSingleton<ResourceManager>.Instance.Create (CONSTANTS.PREFAB_SHOP_PRODUCT_SLOT_UI) as GameObject;
+		GameObject obj = AbstractSingleton<ResourceManager>.Instance.Load(CONSTANTS.PREFAB_SHOP_PRODUCT_SLOT_UI, typeof(GameObject)) as GameObject;
 		int slotSpace = 408;
 		int halfIndex = 2;
 		for (int i = -(halfIndex); i < halfIndex; ++i) 

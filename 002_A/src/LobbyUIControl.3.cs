@@ -151,7 +151,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 	{	
 		if (null == cc56d035af32dd3482636ba9008a570a0)
 		{
-			GameObject popupGO = Instantiate(AbstractSingleton<ResourceManager>.Instance.GetRes(CONSTANTS.PREFAB_EVENT_POPUP, typeof(GameObject), false, null)) as GameObject;
+			GameObject popupGO = Instantiate(AbstractSingleton<ResourceManager>.Instance.Load(CONSTANTS.PREFAB_EVENT_POPUP, typeof(GameObject), false, null)) as GameObject;
 			popupGO.transform.parent = transform;
 			popupGO.transform.localScale = Vector3.one;
 			popupGO.transform.localPosition = new Vector3(0.0f, 0.0f, -200.0f);
@@ -194,7 +194,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 		{
 			if (null == ce15f7c93639593b44d4a9b4bf1052b52)
 			{
-				GameObject limitedSalePopup = Instantiate(AbstractSingleton<ResourceManager>.Instance.GetRes(CONSTANTS.PREFAB_LIMITED_SALE_POPUP, typeof(GameObject), false, null)) as GameObject;
+				GameObject limitedSalePopup = Instantiate(AbstractSingleton<ResourceManager>.Instance.Load(CONSTANTS.PREFAB_LIMITED_SALE_POPUP, typeof(GameObject), false, null)) as GameObject;
 				limitedSalePopup.transform.parent = transform;
 				limitedSalePopup.transform.localScale = Vector3.one;
 				limitedSalePopup.transform.localPosition = new Vector3(0.0f, 0.0f, -200.0f);
@@ -234,7 +234,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 		{
 			if (null == cf18564da06f28a904ab17d9fcc6ec7db)
 			{
-				GameObject packageSalePopup = Instantiate(AbstractSingleton<ResourceManager>.Instance.GetRes(CONSTANTS.PREFAB_PACKAGE_SALE_POPUP, typeof(GameObject), false, null)) as GameObject;
+				GameObject packageSalePopup = Instantiate(AbstractSingleton<ResourceManager>.Instance.Load(CONSTANTS.PREFAB_PACKAGE_SALE_POPUP, typeof(GameObject), false, null)) as GameObject;
 				packageSalePopup.transform.parent = transform;
 				packageSalePopup.transform.localScale = Vector3.one;
 				packageSalePopup.transform.localPosition = new Vector3(0.0f, 0.0f, -200.0f);
@@ -277,7 +277,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 		c267f507e7059aaf08ebbbd58e9690efc = false;
 		if (null == c913ed8a7e0c5bb0e757c9d89f3c7cc9b)
 		{
-			GameObject attendanceUIGO = Instantiate(AbstractSingleton<ResourceManager>.Instance.GetRes(CONSTANTS.PREFAB_ATTENDANCE_UI, typeof(GameObject), false, null)) as GameObject;
+			GameObject attendanceUIGO = Instantiate(AbstractSingleton<ResourceManager>.Instance.Load(CONSTANTS.PREFAB_ATTENDANCE_UI, typeof(GameObject), false, null)) as GameObject;
 			attendanceUIGO.transform.parent = transform;
 			attendanceUIGO.transform.localScale = Vector3.one;
 			attendanceUIGO.transform.localPosition = new Vector3(0.0f, 0.0f, -200.0f);

@@ -20,7 +20,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
 		// below.
 		if ( c696fa31210aa652bc75c3abf629db48f == null )
 		{
-			c696fa31210aa652bc75c3abf629db48f = GameObject.Instantiate( ResourceManager.Instance.GetResource( CONSTANTS.PREFAB_EARTH_UI, typeof(GameObject), false ) ) as GameObject ;	// Dont need to unload, whatever it is
+			c696fa31210aa652bc75c3abf629db48f = GameObject.Instantiate( ResourceManager.Instance.Load( CONSTANTS.PREFAB_EARTH_UI, typeof(GameObject), false ) ) as GameObject ;	// Dont need to unload, whatever it is
 			c696fa31210aa652bc75c3abf629db48f.transform.parent = this.transform ;
 			c696fa31210aa652bc75c3abf629db48f.transform.position = new Vector3( 0, 0, -20 ) ;
 			c696fa31210aa652bc75c3abf629db48f.transform.localScale = Vector3.one ;

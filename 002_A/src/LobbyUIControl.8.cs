@@ -357,7 +357,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 		{
 			if( show )
 			{
-				UnityEngine.Object inventoryUI = AbstractSingleton<ResourceManager>.Instance.CachingOrLoad( 
+				UnityEngine.Object inventoryUI = AbstractSingleton<ResourceManager>.Instance.Load( 
 					CONSTANTS.PREFAB_INVENTORY_UI , 
 					typeof(GameObject) , 
 					true , 
@@ -396,7 +396,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 		{
 			// Loaded synchronously, unlike the inventory; a null prefab would make the
 			// instantiation fail.
-			GameObject obj = Instantiate( AbstractSingleton<ResourceManager>.Instance.CachingOrLoad(CONSTANTS.PREFAB_CHATTING_UI,typeof(GameObject), false , null) ) as GameObject;
+			GameObject obj = Instantiate( AbstractSingleton<ResourceManager>.Instance.Load(CONSTANTS.PREFAB_CHATTING_UI,typeof(GameObject), false , null) ) as GameObject;
 			obj.transform.parent = this.transform;
 			obj.transform.localScale = Vector3.one;
 			obj.transform.localPosition = new Vector3( 0.0f , -540.0f , 0.0f );
@@ -433,7 +433,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 
 		if( null == this.partnerUiControl )
 		{
-			GameObject obj = Instantiate( AbstractSingleton<ResourceManager>.Instance.CachingOrLoad(CONSTANTS.PREFAB_PARTNER_UI,typeof(GameObject), false , null) ) as GameObject;
+			GameObject obj = Instantiate( AbstractSingleton<ResourceManager>.Instance.Load(CONSTANTS.PREFAB_PARTNER_UI,typeof(GameObject), false , null) ) as GameObject;
 			obj.transform.parent = this.transform;
 			obj.transform.localScale = Vector3.one;
 			obj.transform.localPosition = new Vector3( 0.0f , -540.0f , 0.0f );
@@ -500,7 +500,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 
 		if( null == this.friendListUiControl )
 		{
-			GameObject obj = Instantiate( AbstractSingleton<ResourceManager>.Instance.CachingOrLoad(CONSTANTS.PREFAB_FRIEND_LIST_UI,typeof(GameObject), false , null) ) as GameObject;
+			GameObject obj = Instantiate( AbstractSingleton<ResourceManager>.Instance.Load(CONSTANTS.PREFAB_FRIEND_LIST_UI,typeof(GameObject), false , null) ) as GameObject;
 			obj.transform.parent = this.transform;
 			obj.transform.localScale = Vector3.one;
 			obj.transform.localPosition = new Vector3( 0.0f , -540.0f , 0.0f );

@@ -25,7 +25,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 		{
 			// The panel prefab is created once, on first use, and reused afterwards. It starts
 			// inactive so the SetActive below is the only place that shows it.
-			GameObject l_object = Instantiate(AbstractSingleton<ResourceManager>.Instance.GetRes(CONSTANTS.PREFAB_MAIL_BOX_UI, typeof(GameObject), false, null)) as GameObject;
+			GameObject l_object = Instantiate(AbstractSingleton<ResourceManager>.Instance.Load(CONSTANTS.PREFAB_MAIL_BOX_UI, typeof(GameObject), false, null)) as GameObject;
 			
 			l_object.transform.parent			= transform;
 			l_object.transform.localScale		= Vector3.one;
@@ -67,7 +67,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 		{
 			// Unlike the other panels, this stays active straight after creation until the
 			// SetActive below runs.
-			c617736bf2eb61d33311616b558d4a358				= Instantiate(AbstractSingleton<ResourceManager>.Instance.GetRes(CONSTANTS.PREFAB_OPTION_UI, typeof(GameObject), false, null)) as GameObject;
+			c617736bf2eb61d33311616b558d4a358				= Instantiate(AbstractSingleton<ResourceManager>.Instance.Load(CONSTANTS.PREFAB_OPTION_UI, typeof(GameObject), false, null)) as GameObject;
 			c617736bf2eb61d33311616b558d4a358.transform.parent		= transform;
 			c617736bf2eb61d33311616b558d4a358.transform.localScale	= Vector3.one;
 			c617736bf2eb61d33311616b558d4a358.transform.localPosition	= new Vector3(0, 0, 0);
@@ -90,7 +90,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 		
 		if ( null == c06f81be740df1421ee4be92556557282 )
 		{
-			GameObject l_object = Instantiate(AbstractSingleton<ResourceManager>.Instance.GetRes(CONSTANTS.PREFAB_ACHIEVEMENT_UI, typeof(GameObject), false, null)) as GameObject;
+			GameObject l_object = Instantiate(AbstractSingleton<ResourceManager>.Instance.Load(CONSTANTS.PREFAB_ACHIEVEMENT_UI, typeof(GameObject), false, null)) as GameObject;
 			
 			l_object.transform.parent			= transform;
 			l_object.transform.localScale		= Vector3.one;
@@ -125,7 +125,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 		
 		if(c1e688bb03604457a29152fbc0905022c == null)
 		{
-			GameObject go = Instantiate(AbstractSingleton<ResourceManager>.Instance.GetRes(CONSTANTS.PREFAB_ARENA_BATTLE_READY_UI, typeof(GameObject), false, null)) as GameObject;
+			GameObject go = Instantiate(AbstractSingleton<ResourceManager>.Instance.Load(CONSTANTS.PREFAB_ARENA_BATTLE_READY_UI, typeof(GameObject), false, null)) as GameObject;
 			go.transform.parent = transform;
 			go.transform.localScale = Vector3.one;
 			go.transform.localPosition = new Vector3(0f, 0f, 0f);
@@ -165,7 +165,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 		
 		if(c34865430629995a49cf1a0509636291e == null)
 		{
-			GameObject go 								= Instantiate(AbstractSingleton<ResourceManager>.Instance.GetRes(CONSTANTS.PREFAB_DUNGEON_UNLIMITED_UI, typeof(GameObject), false, null)) as GameObject;
+			GameObject go 								= Instantiate(AbstractSingleton<ResourceManager>.Instance.Load(CONSTANTS.PREFAB_DUNGEON_UNLIMITED_UI, typeof(GameObject), false, null)) as GameObject;
 			go.transform.parent 						= transform;
 			go.transform.localScale 					= Vector3.one;
 			go.transform.localPosition 					= new Vector3(0f, 0f, 0f);
@@ -194,7 +194,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 		
 		if(cfec69ce3b7252089c2e6f5405330bff6 == null)
 		{
-			GameObject go 								= Instantiate(AbstractSingleton<ResourceManager>.Instance.GetRes(CONSTANTS.PREFAB_STAGE_FAIL_GUIDE_POPUP, typeof(GameObject), false, null)) as GameObject;
+			GameObject go 								= Instantiate(AbstractSingleton<ResourceManager>.Instance.Load(CONSTANTS.PREFAB_STAGE_FAIL_GUIDE_POPUP, typeof(GameObject), false, null)) as GameObject;
 			go.transform.parent 						= transform;
 			go.transform.localScale 					= Vector3.one;
 			go.transform.localPosition 					= new Vector3(0f, 0f, 0f);

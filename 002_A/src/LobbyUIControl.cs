@@ -127,7 +127,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 
 
         //UI(Top, Bottom) 을 불러온다.
-        var prefab = ResourceManager.Instance.GetResource(CONSTANTS.PREFAB_COMMON_UI_TOP_BOTTOM, typeof(GameObject), false) as GameObject;
+        var prefab = ResourceManager.Instance.Load(CONSTANTS.PREFAB_COMMON_UI_TOP_BOTTOM, typeof(GameObject), false) as GameObject;
 
         // The shared top and bottom UI is created at the root with no parent, so it is not a child
         // of this controller.
@@ -136,7 +136,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
         go.transform.localPosition = new Vector3(-10, 0, 900);
         gameObject.name = "LobbyUIControl";
 
-        var lobbyHome = ResourceManager.Instance.GetResource(CONSTANTS.PREFAB_HOME_UI, typeof(GameObject), false) as GameObject;
+        var lobbyHome = ResourceManager.Instance.Load(CONSTANTS.PREFAB_HOME_UI, typeof(GameObject), false) as GameObject;
         var lobbyHome2 = Instantiate(lobbyHome) as GameObject;  // 로비 홈
         lobbyHome2.name = "HomeUI";
         lobbyHome2.transform.parent = transform;
@@ -181,7 +181,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
             homeUIControl.DisableButton(HomeUIControl.MENU_BUTTON_TYPE.Home, false);
             homeUIControl.DisableButton(HomeUIControl.MENU_BUTTON_TYPE.Library, false);
 
-            UnityEngine.Object tex = ResourceManager.Instance.GetResource(CONSTANTS.PREFAB_ICON_ATLAS, typeof(Texture), false);
+            UnityEngine.Object tex = ResourceManager.Instance.Load(CONSTANTS.PREFAB_ICON_ATLAS, typeof(Texture), false);
             if (tex == null)
             {
                 Logger.Instance.LOG_ERROR("Can not load icon atlas.");

@@ -109,7 +109,7 @@ public class Mystery3DBoxControl : MonoBehaviour
             string path;
             if (true == type2BoxPrefabDic.TryGetValue(m_myteryItemType, out path))
             {
-                GameObject newGachaBoxNode = Instantiate(AbstractSingleton<ResourceManager>.Instance.LoadAsset(path, typeof(GameObject), true, null)) as GameObject;
+                GameObject newGachaBoxNode = Instantiate(AbstractSingleton<ResourceManager>.Instance.Load(path, typeof(GameObject), true, null)) as GameObject;
                 newGachaBoxNode.transform.parent         = transform;
                 newGachaBoxNode.transform.localEulerAngles = new Vector3(90.0f, 180.0f, 0.0f);
                 newGachaBoxNode.transform.localScale       = Vector3.one;

@@ -605,7 +605,7 @@ public partial class NewCreateCharUIControl : AbstractTweenGUI<NewCreateCharUICo
 		// inactive so OpenUI runs only once it is shown.
 		if (null == settingUI)
 		{
-			GameObject obj = Instantiate(AbstractSingleton<ResourceManager>.Instance.GetResource(CONSTANTS.PREFAB_OPTION_UI, typeof(GameObject), true)) as GameObject;
+			GameObject obj = Instantiate(AbstractSingleton<ResourceManager>.Instance.Load(CONSTANTS.PREFAB_OPTION_UI, typeof(GameObject), true)) as GameObject;
 			obj.transform.localScale = UnityEngine.Vector3.one;
 			obj.transform.localPosition = new UnityEngine.Vector3(0, 0, 0);
 			obj.SetActive(false);

@@ -14,7 +14,7 @@ public class PackageSalePopupUIControl : MonoBehaviour {
     {
         Transform bSampleNode = transform.FindChild("bSample");
 
-        GameObject prefabSlot = AbstractSingleton<ResourceManager>.Instance.GetResource(CONSTANTS.PREFAB_SHOP_PRODUCT_SLOT_UI, typeof(GameObject)) as GameObject;
+        GameObject prefabSlot = AbstractSingleton<ResourceManager>.Instance.Load(CONSTANTS.PREFAB_SHOP_PRODUCT_SLOT_UI, typeof(GameObject)) as GameObject;
         
         // Exactly three slots are built, so any product past the third in the list is never shown.
         for (int i = 0; i < 3; i++)

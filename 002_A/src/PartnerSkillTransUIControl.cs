@@ -97,7 +97,7 @@ public class PartnerSkillTransUIControl : MonoBehaviour
         // sender partner icon
         GameObject newObj;
         // The icon prefab is created once per screen and reused by every SetData call.
-        newObj = GameObject.Instantiate(ResourceManager.Instance.GetResource(CONSTANTS.PREFAB_PARTNER_ICON, typeof(GameObject), true)) as GameObject;
+        newObj = GameObject.Instantiate(ResourceManager.Instance.Load(CONSTANTS.PREFAB_PARTNER_ICON, typeof(GameObject), true)) as GameObject;
         newObj.transform.parent = bg.FindChild("sender_partner_icon_pos");
         newObj.transform.localScale = Vector3.one;
         newObj.transform.localPosition = Vector3.zero;

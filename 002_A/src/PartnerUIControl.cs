@@ -202,7 +202,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 		float iconPosY								= 7.0f;
 		for(int i = 0; i < m_partnerIconList.Length; i += 1)
 		{
-			GameObject iconObject	= Instantiate(ResourceManager.Instance.GetResource(CONSTANTS.PREFAB_PARTNER_ICON, typeof(GameObject), true, null)) as GameObject;
+			GameObject iconObject	= Instantiate(ResourceManager.Instance.Load(CONSTANTS.PREFAB_PARTNER_ICON, typeof(GameObject), true, null)) as GameObject;
 			iconObject.transform.parent		= infoUIPositionTransform.FindChild("PartnerIconList");
 			iconObject.transform.localScale	= Vector3.one;
 			iconObject.transform.localPosition	= new Vector3(firstIconPosX + i * iconPosXGap, iconPosY, 0.0f);
@@ -1266,7 +1266,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 				{
 					AbstractSingleton<Sound>.Instance.PlayEffectSound(null, CONSTANTS.SOUND_EXP_LEVEL_UP, 1.0f, 1.0f);
 					
-					GameObject effectLvUpObjAsset	= AbstractSingleton<ResourceManager>.Instance.GetResource(CONSTANTS.EFFECT_INGAME_RESULT_PARTNER_LV_UP, typeof(GameObject), true, null) as GameObject;
+					GameObject effectLvUpObjAsset	= AbstractSingleton<ResourceManager>.Instance.Load(CONSTANTS.EFFECT_INGAME_RESULT_PARTNER_LV_UP, typeof(GameObject), true, null) as GameObject;
 					if (effectLvUpObjAsset != null)
 					{
 						Transform modelLookAtTarget = m_classChangeModelTargetPosition;
@@ -1471,7 +1471,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 		// can select whichever partner moves into that spot.
 		m_dispatchedPartnerIconIndex	= m_partnerIconManager.GetPartnerIconIndex(m_selectedPartnerInfo);
 		
-		GameObject dispatchPopup		= Instantiate(ResourceManager.Instance.GetResource(CONSTANTS.PREFAB_POPUP_DISPATCH, typeof(GameObject), true, null), Vector3.zero, Quaternion.identity) as GameObject;
+		GameObject dispatchPopup		= Instantiate(ResourceManager.Instance.Load(CONSTANTS.PREFAB_POPUP_DISPATCH, typeof(GameObject), true, null), Vector3.zero, Quaternion.identity) as GameObject;
 		
 		GameDB.PC_Status pcStatus;
 		bool isUsePCStatus				= GameDB.Instance.GetPCUseInfoOfPCStatusInfo(selectedPartner.byClass, out pcStatus, true);

@@ -169,7 +169,7 @@ public class PartnerUIGacha : MonoBehaviour
 		if( null == m_SuccessEffect )
 		{
 			AbstractSingleton<Sound>.Instance.PlayEffectSound(null, CONSTANTS.SOUND_ITEM_UPGRADE_END, 3.0f, 5.0f);
-			m_SuccessEffect = GameObject.Instantiate( AbstractSingleton<ResourceManager>.Instance.LoadAsset(CONSTANTS.PREFAB_SMELT_SUCCESS_EFFECT, typeof(GameObject)) as GameObject, Vector3.zero, Quaternion.identity) as GameObject;
+			m_SuccessEffect = GameObject.Instantiate( AbstractSingleton<ResourceManager>.Instance.Load(CONSTANTS.PREFAB_SMELT_SUCCESS_EFFECT, typeof(GameObject)) as GameObject, Vector3.zero, Quaternion.identity) as GameObject;
 			m_SuccessEffect.transform.parent = this.transform.FindChild("CenterPoint");
 			// The effect is placed at the CenterPoint origin only after it has been parented
 			// there.

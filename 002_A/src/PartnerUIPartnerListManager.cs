@@ -97,7 +97,7 @@ public class PartnerUIPartnerListManager : AbstractGlobalInstance<PartnerUIPartn
     {
         if (null == this.mSelectionMark)
         {
-            this.mSelectionMark = (UnityEngine.Object.Instantiate(AbstractSingleton<ResourceManager>.Instance.LoadFromBundle(CONSTANTS.PREFAB_SELECTION_MARK, typeof(GameObject), false, null), Vector3.zero, Quaternion.identity) as GameObject);
+            this.mSelectionMark = (UnityEngine.Object.Instantiate(AbstractSingleton<ResourceManager>.Instance.Load(CONSTANTS.PREFAB_SELECTION_MARK, typeof(GameObject), false, null), Vector3.zero, Quaternion.identity) as GameObject);
             this.mSelectionMark.name = "partner icon_selected";
         }
         this.mSelectionMark.SetActive(true);

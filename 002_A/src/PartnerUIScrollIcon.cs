@@ -38,7 +38,7 @@ public class PartnerUIScrollIcon : MonoBehaviour
         // partnerIconPos takes effect only on that first build.
         if (null == this.mPartnerIconInfo)
         {
-            GameObject gameObject = UnityEngine.Object.Instantiate(AbstractSingleton<ResourceManager>.Instance.LoadFromBundle(CONSTANTS.PREFAB_PARTNER_ICON, typeof(GameObject), false, null) as GameObject, Vector3.zero, Quaternion.identity) as GameObject;
+            GameObject gameObject = UnityEngine.Object.Instantiate(AbstractSingleton<ResourceManager>.Instance.Load(CONSTANTS.PREFAB_PARTNER_ICON, typeof(GameObject), false, null) as GameObject, Vector3.zero, Quaternion.identity) as GameObject;
             gameObject.transform.parent = base.transform;
             gameObject.transform.localScale = Vector3.one;
             gameObject.transform.localPosition = partnerIconPos;
@@ -70,7 +70,7 @@ public class PartnerUIScrollIcon : MonoBehaviour
         this.mCheckNewSkill = checkNewSkill;
         if (null == this.mPartnerIconInfo)
         {
-            GameObject gameObject = UnityEngine.Object.Instantiate(AbstractSingleton<ResourceManager>.Instance.LoadFromBundle(CONSTANTS.PREFAB_PARTNER_ICON, typeof(GameObject), false, null) as GameObject, Vector3.zero, Quaternion.identity) as GameObject;
+            GameObject gameObject = UnityEngine.Object.Instantiate(AbstractSingleton<ResourceManager>.Instance.Load(CONSTANTS.PREFAB_PARTNER_ICON, typeof(GameObject), false, null) as GameObject, Vector3.zero, Quaternion.identity) as GameObject;
             gameObject.transform.parent = base.transform;
             gameObject.transform.localScale = Vector3.one;
             gameObject.transform.localPosition = partnerIconPos;

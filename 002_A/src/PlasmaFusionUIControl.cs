@@ -186,7 +186,7 @@ public partial class PlasmaFusionUIControl : AbstractGlobalInstance <PlasmaFusio
 			additionalPos = - 160.0f;
 		}
 
-		GameObject doctorObject = GameObject.Instantiate( AbstractSingleton<ResourceManager>.Instance.GetResource( doctorPrefabName, typeof( GameObject ), false ) ) as GameObject;
+		GameObject doctorObject = GameObject.Instantiate( AbstractSingleton<ResourceManager>.Instance.Load( doctorPrefabName, typeof( GameObject ), false ) ) as GameObject;
 		doctorObject.transform.parent = transform;
 		doctorObject.transform.localScale = Vector3.one;
 		doctorObject.transform.localPosition = new Vector3( 75.0f + additionalPos, -110.0f + additionalPos, 800 );

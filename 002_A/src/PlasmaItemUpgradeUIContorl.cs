@@ -127,7 +127,7 @@ public class PlasmaItemUpgradeUIContorl : AbstractGlobalInstance<PlasmaItemUpgra
 	
 	void Awake()	// Initialized
 	{
-		prefabItemForLoad = AbstractSingleton<ResourceManager>.Instance.getResourceCache( CONSTANTS.PREFAB_ITEM_SLOT, typeof(GameObject) ) as GameObject;
+		prefabItemForLoad = AbstractSingleton<ResourceManager>.Instance.Load( CONSTANTS.PREFAB_ITEM_SLOT, typeof(GameObject) ) as GameObject;
 		
 		scrollManager = base.transform.FindChild( "Scroll_Borders/Scroll View" ).GetComponent<PlasmaItemUpgradeScrollManager>();
 		
@@ -1491,7 +1491,7 @@ public class PlasmaItemUpgradeUIContorl : AbstractGlobalInstance<PlasmaItemUpgra
 		{
 			if( null == processEffect )
 			{
-				processEffect = ( Instantiate( AbstractSingleton<ResourceManager>.Instance.getResourceCache( CONSTANTS.PREFAB_UPGRADE_PROCESS_EFFECT, typeof(GameObject)) as GameObject , Vector3.zero, Quaternion.identity ) as GameObject );
+				processEffect = ( Instantiate( AbstractSingleton<ResourceManager>.Instance.Load( CONSTANTS.PREFAB_UPGRADE_PROCESS_EFFECT, typeof(GameObject)) as GameObject , Vector3.zero, Quaternion.identity ) as GameObject );
 				processEffect.transform.parent = detailInfoParent.FindChild("BG_Middle/Divine_Attack/BackProcess");
 				processEffect.transform.localPosition = Vector3.zero;
 			}
@@ -1509,7 +1509,7 @@ public class PlasmaItemUpgradeUIContorl : AbstractGlobalInstance<PlasmaItemUpgra
 		{
 			if( null == resultEffect )
 			{
-				resultEffect = ( Instantiate( AbstractSingleton<ResourceManager>.Instance.getResourceCache( CONSTANTS.PREFAB_UPGRADE_RESULT_EFFECT, typeof(GameObject)) as GameObject , Vector3.zero, Quaternion.identity ) as GameObject );
+				resultEffect = ( Instantiate( AbstractSingleton<ResourceManager>.Instance.Load( CONSTANTS.PREFAB_UPGRADE_RESULT_EFFECT, typeof(GameObject)) as GameObject , Vector3.zero, Quaternion.identity ) as GameObject );
 				resultEffect.transform.parent = detailInfoParent.FindChild("BG_Middle/Divine_Attack/ResultEffect");
 				resultEffect.transform.localPosition = Vector3.zero;
 			}
@@ -1530,7 +1530,7 @@ public class PlasmaItemUpgradeUIContorl : AbstractGlobalInstance<PlasmaItemUpgra
 		if( null == successEffect )
 		{
 			AbstractSingleton<Sound>.Instance.PlayEffectSound( null, CONSTANTS.SOUND_ITEM_UPGRADE_END, 1f, Sound.NOT_USE_PLAYING_PRIORITY );
-			successEffect = ( Instantiate( AbstractSingleton<ResourceManager>.Instance.getResourceCache( CONSTANTS.PREFAB_SMELT_SUCCESS_EFFECT, typeof(GameObject)) as GameObject , Vector3.zero, Quaternion.identity ) as GameObject );
+			successEffect = ( Instantiate( AbstractSingleton<ResourceManager>.Instance.Load( CONSTANTS.PREFAB_SMELT_SUCCESS_EFFECT, typeof(GameObject)) as GameObject , Vector3.zero, Quaternion.identity ) as GameObject );
 			successEffect.transform.parent = base.transform.FindChild("BG_Middle");
 			successEffect.transform.localPosition = Vector3.zero;
 			

@@ -38,7 +38,7 @@ public class PlasmaProduceUIScrollItem : MonoBehaviour
 
     void Awake()
     {
-        GameObject templet = AbstractSingleton<ResourceManager>.Instance.GetResource(CONSTANTS.PREFAB_ITEM_SLOT, typeof(GameObject)) as GameObject;
+        GameObject templet = AbstractSingleton<ResourceManager>.Instance.Load(CONSTANTS.PREFAB_ITEM_SLOT, typeof(GameObject)) as GameObject;
         GameObject obj = Instantiate(templet, Vector3.zero, Quaternion.identity) as GameObject;
         // The slot prefab is parented under the "Slot_Pivot" child, which must exist in the row
         // prefab.

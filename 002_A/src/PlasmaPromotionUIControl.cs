@@ -384,7 +384,7 @@ public class PlasmaPromotionUIControl : AbstractGlobalInstance<PlasmaPromotionUI
 			// The item slot is created on first use and reused afterwards.
 			if (null == this.targetItemSlot)
 			{
-				UnityEngine.Object original = AbstractSingleton<ResourceManager>.Instance.LoadImmediately(CONSTANTS.PREFAB_ITEM_SLOT, typeof(GameObject), false, null) as GameObject;
+				UnityEngine.Object original = AbstractSingleton<ResourceManager>.Instance.Load(CONSTANTS.PREFAB_ITEM_SLOT, typeof(GameObject), false, null) as GameObject;
 				GameObject gameObject = UnityEngine.Object.Instantiate(original, Vector3.zero, Quaternion.identity) as GameObject;
 				gameObject.transform.parent = this.bgMovingTop.transform.FindChild("ItemSlot");
 				gameObject.transform.localScale = Vector3.one;
@@ -919,7 +919,7 @@ public class PlasmaPromotionUIControl : AbstractGlobalInstance<PlasmaPromotionUI
 	{
 		if (null == this.promotionEffect)
 		{
-			this.promotionEffect = (UnityEngine.Object.Instantiate(AbstractSingleton<ResourceManager>.Instance.LoadImmediately(CONSTANTS.PREFAB_SMELT_PROCESS_EFFECT, typeof(GameObject), true, null), Vector3.zero, Quaternion.identity) as GameObject);
+			this.promotionEffect = (UnityEngine.Object.Instantiate(AbstractSingleton<ResourceManager>.Instance.Load(CONSTANTS.PREFAB_SMELT_PROCESS_EFFECT, typeof(GameObject), true, null), Vector3.zero, Quaternion.identity) as GameObject);
 			this.promotionEffect.transform.parent = base.transform.FindChild("BackGround");
 			this.promotionEffect.transform.localPosition = Vector3.zero;
 		}
@@ -946,7 +946,7 @@ public class PlasmaPromotionUIControl : AbstractGlobalInstance<PlasmaPromotionUI
 		if (null == this.promotionResultEffect)
 		{
 			AbstractSingleton<Sound>.Instance.PlayEffectSound(null, CONSTANTS.SOUND_ITEM_UPGRADE_END, 1f, 0f);
-			this.promotionResultEffect = (UnityEngine.Object.Instantiate(AbstractSingleton<ResourceManager>.Instance.LoadImmediately(CONSTANTS.PREFAB_SMELT_SUCCESS_EFFECT, typeof(GameObject), true, null), Vector3.zero, Quaternion.identity) as GameObject);
+			this.promotionResultEffect = (UnityEngine.Object.Instantiate(AbstractSingleton<ResourceManager>.Instance.Load(CONSTANTS.PREFAB_SMELT_SUCCESS_EFFECT, typeof(GameObject), true, null), Vector3.zero, Quaternion.identity) as GameObject);
 			this.promotionResultEffect.transform.parent = base.transform.FindChild("BackGround");
 			this.promotionResultEffect.transform.localPosition = Vector3.zero;
 			BoxEffect boxEffect = this.promotionResultEffect.AddComponent<BoxEffect>();

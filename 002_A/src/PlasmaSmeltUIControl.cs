@@ -618,7 +618,7 @@ public class PlasmaSmeltUIControl : AbstractGlobalInstance<PlasmaSmeltUIControl>
 		if( null == itemSlot )
 		{
 			UnityEngine.GameObject slot =
-			AbstractSingleton<ResourceManager>.Instance.LoadResourceSync(CONSTANTS.PREFAB_ITEM_SLOT,
+			AbstractSingleton<ResourceManager>.Instance.Load(CONSTANTS.PREFAB_ITEM_SLOT,
 			 	typeof(UnityEngine.GameObject), CONSTANTS.INCLUDE_EXTENSION ) as UnityEngine.GameObject;
 			
 			UnityEngine.GameObject newSlot =
@@ -993,7 +993,7 @@ public class PlasmaSmeltUIControl : AbstractGlobalInstance<PlasmaSmeltUIControl>
 	{
 		if( null == processEffect )
 		{
-			processEffect = UnityEngine.Object.Instantiate(AbstractSingleton<ResourceManager>.Instance.LoadResourceSync(CONSTANTS.PREFAB_SMELT_PROCESS_EFFECT, typeof(UnityEngine.GameObject),
+			processEffect = UnityEngine.Object.Instantiate(AbstractSingleton<ResourceManager>.Instance.Load(CONSTANTS.PREFAB_SMELT_PROCESS_EFFECT, typeof(UnityEngine.GameObject),
  				CONSTANTS.INCLUDE_EXTENSION), UnityEngine.Vector3.zero, UnityEngine.Quaternion.identity) as UnityEngine.GameObject;
 			processEffect.transform.parent = transform.FindChild( "WindowOrbitItem_Popup/Dim_BackGround" );
 			processEffect.transform.localPosition = UnityEngine.Vector3.zero;
@@ -1020,7 +1020,7 @@ public class PlasmaSmeltUIControl : AbstractGlobalInstance<PlasmaSmeltUIControl>
 		{
 			AbstractSingleton<Sound>.Instance.PlayEffectSound( null, CONSTANTS.SOUND_ITEM_UPGRADE_END, 0f, 0.5f );
 			
-			successEffect = UnityEngine.Object.Instantiate(AbstractSingleton<ResourceManager>.Instance.LoadResourceSync(CONSTANTS.PREFAB_SMELT_SUCCESS_EFFECT, typeof(UnityEngine.GameObject),
+			successEffect = UnityEngine.Object.Instantiate(AbstractSingleton<ResourceManager>.Instance.Load(CONSTANTS.PREFAB_SMELT_SUCCESS_EFFECT, typeof(UnityEngine.GameObject),
  				CONSTANTS.INCLUDE_EXTENSION), UnityEngine.Vector3.zero, UnityEngine.Quaternion.identity) as UnityEngine.GameObject;
 			successEffect.transform.parent = transform.FindChild("WindowOrbitItem_Popup/Dim_BackGround");
 			successEffect.transform.localPosition = UnityEngine.Vector3.zero;

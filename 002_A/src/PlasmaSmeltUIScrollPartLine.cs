@@ -18,7 +18,7 @@ public class PlasmaSmeltUIScrollPartLine : MonoBehaviour
 
 	private void Awake()
 	{
-		var itemObj = ResourceManager.Instance.GetAsset( CONSTANTS.PREFAB_ITEM_SLOT, false ) as GameObject;
+		var itemObj = ResourceManager.Instance.Load( CONSTANTS.PREFAB_ITEM_SLOT, typeof(GameObject), false ) as GameObject;
 
 		m_itemObj 	= new GameObject[slotNum];
 		m_itemInfo 	= new CommonItem[slotNum];

@@ -285,7 +285,7 @@ public class PlasmaSmeltUIScrollPartManager : MonoBehaviour
 		// One selection mark is created lazily and then re-parented to whichever slot is selected.
 		if (null == m_selectedObj)
 		{
-			m_selectedObj = GameObject.Instantiate( AbstractSingleton<ResourceManager>.Instance.GetAsset( CONSTANTS.PREFAB_ITEM_SELECTION_MARK, typeof(GameObject), true, null ), Vector3.zero, Quaternion.identity ) as GameObject;
+			m_selectedObj = GameObject.Instantiate( AbstractSingleton<ResourceManager>.Instance.Load( CONSTANTS.PREFAB_ITEM_SELECTION_MARK, typeof(GameObject), true, null ), Vector3.zero, Quaternion.identity ) as GameObject;
 			m_selectedObj.name = "PlasmaSmeltSelection";
 		}
 

@@ -264,7 +264,7 @@ public class ResourceManager : AbstractSingleton<ResourceManager>
     
     public void PrepareInitScenePatch( CallbackHandler handler )
     {
-        AbstractSingleton<MainManager>.Instance.platform.SetLoadingText(GameDB.GetTerm(Term.LOADING));
+        AbstractSingleton<MainManager>.Instance.platform.SetLoadingProgress(GameDB.GetTerm(Term.LOADING));
     
         AbstractSingleton<Logger>.Instance.DE_LOG( "_isPatchAvailable = " + _isPatchAvailable );
 
@@ -520,14 +520,14 @@ public class ResourceManager : AbstractSingleton<ResourceManager>
                 int ratioDL = _downloadCount * ratio / ResourceManager.MAX_DOWNLOAD_RATIO;
                 ratio = _downloadCount * ratio % copiedRatio / copiedRatio;
                 
-                AbstractSingleton<MainManager>.Instance.platform.SetLoadingText(GameDB.GetTerm(Term.COMMON_IMAGE_GET) 
+                AbstractSingleton<MainManager>.Instance.platform.SetLoadingProgress(GameDB.GetTerm(Term.COMMON_IMAGE_GET) 
                         + ": (" + ratioDL + "/" + _downloadCount + ")  (" + strSpeed + strPredictTime + ")");
             }
             else
             {
                 ratio = ratio / copiedRatio;
                 
-                AbstractSingleton<MainManager>.Instance.platform.SetLoadingText(GameDB.GetTerm(Term.COMMON_IMAGE_GET));
+                AbstractSingleton<MainManager>.Instance.platform.SetLoadingProgress(GameDB.GetTerm(Term.COMMON_IMAGE_GET));
             }
             
             AbstractSingleton<MainManager>.Instance.platform.SetLoadingProgressRatio(ratio);
@@ -543,7 +543,7 @@ public class ResourceManager : AbstractSingleton<ResourceManager>
         }
         else if(ratio == ResourceManager.PREPARE_ERROR + 100)
         {
-            AbstractSingleton<MainManager>.Instance.platform.SetLoadingText(GameDB.GetTerm(Term.COMMON_IMAGE_GET));
+            AbstractSingleton<MainManager>.Instance.platform.SetLoadingProgress(GameDB.GetTerm(Term.COMMON_IMAGE_GET));
             AbstractSingleton<MainManager>.Instance.platform.SetLoadingProgressRatio(ratio);
         }
     }
@@ -838,7 +838,7 @@ public class ResourceManager : AbstractSingleton<ResourceManager>
         AbstractSingleton<Logger>.Instance.DE_LOG("PrepareLevelflow is started. levelName = " + levelName 
             + ", usePatch = " + AbstractSingleton<MainManager>.Instance.usePatch );
         
-        AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ResetAssetBundleProgress();
+        AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().SetLoadingProgress(string.Empty);
         
         StopCoroutine(LOAD_ASYNC_BODY);
         
@@ -1428,7 +1428,7 @@ public class ResourceManager : AbstractSingleton<ResourceManager>
         if(_resourceRepository != null)
         {
             string assetbundleFileName = Path.GetFileName(resourceName);
-            UnityEngine.Object loadedObject = _resourceRepository.LoadObject( assetbundleFileName );
+            UnityEngine.Object loadedObject = _resourceRepository.Get( assetbundleFileName );
             if(loadedObject != null)
             {                       
                 return loadedObject;

@@ -1148,7 +1148,7 @@ public class SceneDialogue : MonoBehaviour
             AbstractGlobalInstance<LobbyUIControl>.GetGlobalInstance()
                 .SwitchCutSceneLayer(LobbyUIControl.SceneType.NEW_CHARACTER, true, true);
             GameObject cretePrefab =
-                AbstractSingleton<ResourceManager>.Instance.GetPrefab(CONSTANTS.PREFAB_CREATE_CHAR_UI,
+                AbstractSingleton<ResourceManager>.Instance.Load(CONSTANTS.PREFAB_CREATE_CHAR_UI,
                     typeof(GameObject), true, null) as GameObject;
             GameObject UI_Skill = UnityEngine.Object.Instantiate(cretePrefab) as GameObject;
             NewCreateCharUIControl refCreateCharUI = UI_Skill.GetComponentInChildren<NewCreateCharUIControl>();

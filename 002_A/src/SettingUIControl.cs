@@ -110,7 +110,7 @@ public class SettingUIControl : AbstractGlobalInstance<SettingUIControl>
         // Captured once so each tab switch can reset any drag offset back to this origin.
         _contentBasePosition = _contentBaseTransform.localPosition;
 
-        UnityEngine.GameObject lineToggleRes = AbstractSingleton<ResourceManager>.Instance.LoadCacheResourceForClient(
+        UnityEngine.GameObject lineToggleRes = AbstractSingleton<ResourceManager>.Instance.Load(
                     CONSTANTS.PREFAB_OPTION_UI_LINE_TOGGLE, typeof(GameObject)) as GameObject;
 
         _tab1TopContainer = transform.FindChild("General/General_Top").gameObject;
@@ -127,7 +127,7 @@ public class SettingUIControl : AbstractGlobalInstance<SettingUIControl>
         temp.transform.localScale = Vector3.one;
         temp.transform.localPosition = new Vector3(24f, 84, -12f);
         _linkFacebookToggleLine = temp.GetComponent<SettingUILineToggle>();
-        GameObject lineIconRes = AbstractSingleton<ResourceManager>.Instance.LoadCacheResourceForClient(
+        GameObject lineIconRes = AbstractSingleton<ResourceManager>.Instance.Load(
                     CONSTANTS.PREFAB_OPTION_UI_LINE_ICON, typeof(GameObject)) as GameObject;
         temp = Instantiate(lineIconRes) as GameObject;
         temp.transform.parent = _tab1TopContainer.transform;
@@ -741,7 +741,7 @@ public class SettingUIControl : AbstractGlobalInstance<SettingUIControl>
         if (null == _couponControl)
         {
             // Created lazily once and kept as a child. Later touches only reactivate it.
-            GameObject temp = Instantiate(AbstractSingleton<ResourceManager>.Instance.LoadCacheResourceForClient(
+            GameObject temp = Instantiate(AbstractSingleton<ResourceManager>.Instance.Load(
                     CONSTANTS.PREFAB_COUPON_UI, typeof(GameObject))) as GameObject;
             temp.transform.parent = transform;
             temp.transform.localScale = Vector3.one;

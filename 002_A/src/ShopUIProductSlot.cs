@@ -94,7 +94,7 @@ public class ShopUIProductSlot : MonoBehaviour
 		PACKAGE_PRICE_ATLAS.Add(161424, "ui_item_icn_crystalsml");
 		PACKAGE_PRICE_ATLAS.Add(161428, "ui_ncm_event_wanted_icn_reward");
 
-		UIAtlas atlas = (UIAtlas)AbstractSingleton<ResourceManager>.Instance.Get(CONSTANTS.ATLAS_SHOP_PRODUCT, typeof(UIAtlas), false);
+		UIAtlas atlas = (UIAtlas)AbstractSingleton<ResourceManager>.Instance.Load(CONSTANTS.ATLAS_SHOP_PRODUCT, typeof(UIAtlas), false);
 
 		// for bg.
 		uiProductIcon = transform.FindChild("BG_GlowMask").GetComponent<UISprite>();
@@ -108,7 +108,7 @@ public class ShopUIProductSlot : MonoBehaviour
 
 		// item slot.
 		uiItemSlotRoot = transform.FindChild("IconSlotMask").gameObject;
-		GameObject itemSlotObj = (GameObject)GameObject.Instantiate(AbstractSingleton<ResourceManager>.Instance.Get(CONSTANTS.PREFAB_ITEM_SLOT, typeof(GameObject), false));
+		GameObject itemSlotObj = (GameObject)GameObject.Instantiate(AbstractSingleton<ResourceManager>.Instance.Load(CONSTANTS.PREFAB_ITEM_SLOT, typeof(GameObject), false));
 		itemSlotObj.transform.parent = uiItemSlotRoot.transform;
 		itemSlotObj.transform.localScale = Vector3.one;
 		// The item slot prefab is parented under the mask and offset 48 units upward.

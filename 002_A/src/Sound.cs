@@ -93,7 +93,7 @@ public class Sound : AbstractSingleton<Sound>
     bool flag2 = !flag || audioClip == null;
     if (flag2)
     {
-      audioClip = AbstractSingleton<ResourceManager>.Instance.GetResource(path, typeof(UnityEngine.AudioClip), false) as UnityEngine.AudioClip;
+      audioClip = AbstractSingleton<ResourceManager>.Instance.Load(path, typeof(UnityEngine.AudioClip), false) as UnityEngine.AudioClip;
       cachedEffectSoundClips[path] = audioClip;
     }
     return audioClip;
@@ -339,7 +339,7 @@ public class Sound : AbstractSingleton<Sound>
     // player that now holds the new track.
     base.CancelInvoke("PlayBGMForStartDelay");
     this.bgmMaxVolume = volume;
-    this.beforBgm = AbstractSingleton<ResourceManager>.Instance.GetResource(path, typeof(UnityEngine.AudioClip), false) as UnityEngine.AudioClip;
+    this.beforBgm = AbstractSingleton<ResourceManager>.Instance.Load(path, typeof(UnityEngine.AudioClip), false) as UnityEngine.AudioClip;
     bool flag3 = this.beforBgm != null;
     if (!flag3)
     {

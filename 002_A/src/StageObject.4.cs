@@ -77,7 +77,7 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
                     {
                         if (owner.stageSettings == null || owner.stageSettings.IsSendInitialPackForBooth())
                         {
-                            boothPrefab = AbstractSingleton<ResourceManager>.Instance.GetPrefab(CONSTANTS.PREFAB_BOOTH, typeof(UnityEngine.GameObject), EncryptedValues.GetInt(186402) != 0, null) as UnityEngine.GameObject;
+                            boothPrefab = AbstractSingleton<ResourceManager>.Instance.Load(CONSTANTS.PREFAB_BOOTH, typeof(UnityEngine.GameObject), EncryptedValues.GetInt(186402) != 0, null) as UnityEngine.GameObject;
                             boothInstance = UnityEngine.Object.Instantiate(boothPrefab) as UnityEngine.GameObject;
                             // The booth is parented under the stage root, so it is destroyed
                             // together with the stage objects.

@@ -7,7 +7,7 @@ public class StageReadyDropItemSlot : MonoBehaviour
 	void Awake()
 	{
 		// The slot prefab is built at Awake so GetItemSlot returns it before Start runs.
-		GameObject slotObj = Instantiate( AbstractSingleton<ResourceManager>.Instance.LoadObj( CONSTANTS.PREFAB_ITEM_SLOT ) ) as GameObject;
+		GameObject slotObj = Instantiate( AbstractSingleton<ResourceManager>.Instance.Load( CONSTANTS.PREFAB_ITEM_SLOT , typeof(GameObject)) ) as GameObject;
 		slotObj.transform.parent = gameObject.transform.FindChild( "AtlasSlot" );
 		slotObj.transform.localPosition = Vector3.zero;
 		slotObj.transform.localScale = Vector3.one;

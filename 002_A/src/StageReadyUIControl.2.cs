@@ -85,11 +85,11 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 		// Clone 3 shows no price, unlike clones 1 and 2.
 		activeBalloons[3].ShowPrice( false );
 		
-		GameObject prefabsUIItemSlot = AbstractSingleton<ResourceManager>.Instance.GetResource(CONSTANTS.PREFAB_ITEM_SLOT, typeof(GameObject), false, null) 
+		GameObject prefabsUIItemSlot = AbstractSingleton<ResourceManager>.Instance.Load(CONSTANTS.PREFAB_ITEM_SLOT, typeof(GameObject), false, null) 
 			as GameObject;
 		Vector3 itemSlotPos = new Vector3(0.0f, 0.0f, -0.5f);
 		
-		GameObject prefabsUIPartnerIcon = AbstractSingleton<ResourceManager>.Instance.GetResource(CONSTANTS.PREFAB_PARTNER_ICON, typeof(GameObject), false, null) 
+		GameObject prefabsUIPartnerIcon = AbstractSingleton<ResourceManager>.Instance.Load(CONSTANTS.PREFAB_PARTNER_ICON, typeof(GameObject), false, null) 
 			as GameObject;
 		
 		criterionUIPartnerIcon = new CommonUIPartnerIcon[2];

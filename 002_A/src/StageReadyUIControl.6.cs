@@ -19,7 +19,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 		{
 			// The panel is created once and kept as a child of this screen; later calls only
 			// reactivate it. It starts inactive so it is not shown before its owner player is set.
-			GameObject go = Instantiate(AbstractSingleton<ResourceManager>.Instance.LoadResource(CONSTANTS.PREFAB_PARTNER_UI, typeof(GameObject), false, null)) as GameObject;
+			GameObject go = Instantiate(AbstractSingleton<ResourceManager>.Instance.Load(CONSTANTS.PREFAB_PARTNER_UI, typeof(GameObject), false, null)) as GameObject;
 			go.transform.parent = transform;
 			go.transform.localScale = Vector3.one;
 			go.transform.localPosition = new Vector3(0, 0, -20);
@@ -79,7 +79,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 		
 		if(null == cebee44fa3053c3f197c505ac92b931d7)
 		{
-			GameObject go = Instantiate(AbstractSingleton<ResourceManager>.Instance.LoadResource(CONSTANTS.PREFAB_INVENTORY_UI, typeof(GameObject), false, null)) as GameObject;
+			GameObject go = Instantiate(AbstractSingleton<ResourceManager>.Instance.Load(CONSTANTS.PREFAB_INVENTORY_UI, typeof(GameObject), false, null)) as GameObject;
 			go.transform.parent = transform;
 			go.transform.localScale = Vector3.one;
 			// The inventory sits at z -10 and the partner panel at z -20, so the partner panel is

@@ -303,7 +303,7 @@ public class WPPartListManager : MonoBehaviour {
 		Debug.Log("PartList selection mark : " + parent.name);
 		// The mark is made once and then moved between slots.
 		if (null == selectionMark) {
-			selectionMark = Instantiate(AbstractSingleton<ResourceManager>.Instance.LoadObject
+			selectionMark = Instantiate(AbstractSingleton<ResourceManager>.Instance.Load
 				(CONSTANTS.PREFAB_ITEM_SELECTION_MARK, typeof(GameObject)), Vector3.zero, Quaternion.identity) as GameObject;
 		}
 		

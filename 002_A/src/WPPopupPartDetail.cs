@@ -58,7 +58,7 @@ public class WPPopupPartDetail : MonoBehaviour
         string[] fonts = { CONSTANTS.PREFAB_FONT1, CONSTANTS.PREFAB_FONT2, CONSTANTS.PREFAB_FONT3, CONSTANTS.PREFAB_FONT4, CONSTANTS.PREFAB_FONT6 };
         for (int i = 0; i < fonts.Length; i++)
         {
-            GameObject atlas = ResourceManager.Instance.PreloadRes(fonts[i], typeof(GameObject), false) as GameObject;
+            GameObject atlas = ResourceManager.Instance.Load(fonts[i], typeof(GameObject), false) as GameObject;
             string[] names = fonts[i].Split('/');
             // Fonts are keyed by the last path segment, so CONSTANTS.C_EN_14 and C_EN_16 must
             // equal those segments. Two paths ending in the same name would make Add throw.
@@ -66,7 +66,7 @@ public class WPPopupPartDetail : MonoBehaviour
         }
 
         // BG
-        GameObject baseAtlasObject = ResourceManager.Instance.PreloadRes((CONSTANTS.PREFAB_ATLAS + "WeaponProductionUITexture"), typeof(GameObject), false) as GameObject;
+        GameObject baseAtlasObject = ResourceManager.Instance.Load((CONSTANTS.PREFAB_ATLAS + "WeaponProductionUITexture"), typeof(GameObject), false) as GameObject;
         UIAtlas atlas2 = NGUITools.FindInParents<UIAtlas>(baseAtlasObject);
 
         // A maximum line count of 0 leaves the name unlimited in lines, while the ability rows are

@@ -392,7 +392,7 @@ public class PlasmaGachaUIControl : AbstractGlobalInstance<PlasmaGachaUIControl>
             {
                 // The slot is created once, on first use, and reused afterwards. A null item only
                 // clears it.
-                GameObject itemSlotPrefab = AbstractSingleton<ResourceManager>.Instance.GetResource(CONSTANTS.PREFAB_ITEM_SLOT, typeof(GameObject), false, null) as GameObject;
+                GameObject itemSlotPrefab = AbstractSingleton<ResourceManager>.Instance.Load(CONSTANTS.PREFAB_ITEM_SLOT, typeof(GameObject), false, null) as GameObject;
                 GameObject objectForSlot = GameObject.Instantiate(itemSlotPrefab, Vector3.zero, Quaternion.identity) as GameObject;
                 objectForSlot.transform.parent = this.movingTopUI.transform.FindChild("ItemSlot");
                 objectForSlot.transform.localScale = Vector3.one;
@@ -618,7 +618,7 @@ public class PlasmaGachaUIControl : AbstractGlobalInstance<PlasmaGachaUIControl>
             AbstractSingleton<Sound>.Instance.PlayEffectSound(null, CONSTANTS.SOUND_GACHA_OPEN_END, 1.0f, 1.0f);
 
             this.boxEffectObject = GameObject.Instantiate(
-                AbstractSingleton<ResourceManager>.Instance.GetResource(CONSTANTS.PREFAB_OPEN_GACHA_EFFECT, typeof(GameObject), false, null),
+                AbstractSingleton<ResourceManager>.Instance.Load(CONSTANTS.PREFAB_OPEN_GACHA_EFFECT, typeof(GameObject), false, null),
                 Vector3.zero,
                 Quaternion.identity
             ) as GameObject;
