@@ -242,7 +242,7 @@ public class CommonGUIControl : UnityEngine.MonoBehaviour
             // Resizes the tip window for the current language before any tip text is set.
             InitLoadingTipTextFont();
             loadingProgressText = transform.FindChild("LoadingProgress").GetComponent<UILabel>();
-            // Passed to loadingTip.Init when hiding, so the loading tip flag is cleared only after
+            // Passed to loadingTip.ChangeTo when hiding, so the loading tip flag is cleared only after
             // the fade-out finishes.
             loadingTipHideHandler = new CallbackHandler(gameObject, "LoadingTipHidden", true);
             loadingTipShowHandler = new CallbackHandler(gameObject, "DimLayerFadedHandler", true);
@@ -532,7 +532,7 @@ public class CommonGUIControl : UnityEngine.MonoBehaviour
                 loadingTipText.text = GetLoadingTip();
                 // Only a tip that was hidden gets new text and a fade-in. A repeat show keeps the
                 // current text.
-                loadingTip.Init(true, true, loadingTipShowHandler, false);
+                loadingTip.ChangeTo(true, true, loadingTipShowHandler, false);
 
                 loadingTip.gameObject.SetActive(true);
             }
@@ -575,7 +575,7 @@ public class CommonGUIControl : UnityEngine.MonoBehaviour
             if (duration >= CONSTANTS.MIN_LOADING_TIP_TIME ||
                 forceDimLayerHide)
             {
-                this.loadingTip.Init(false, true, loadingTipHideHandler, false);
+                this.loadingTip.ChangeTo(false, true, loadingTipHideHandler, false);
             }
             else
             {
@@ -1752,8 +1752,8 @@ public class CommonGUIControl : UnityEngine.MonoBehaviour
         // 표시 중이 아닐 때
         if (false == noticeTweenPos.IsShown())
         {
-            noticeTweenPos.Init(true, gameObject, "ShownNotice", true);
-            noticeTweenAlpha.Init(true, true, null, false);
+            noticeTweenPos.ChangeTo(true, gameObject, "ShownNotice", true);
+            noticeTweenAlpha.ChangeTo(true, true, null, false);
         }
         else
         {
@@ -1784,8 +1784,8 @@ public class CommonGUIControl : UnityEngine.MonoBehaviour
     public void HideNotice()
     {
         isNoticeShown = false;
-        noticeTweenPos.Init(false, gameObject, "HiddenNotice", true);
-        noticeTweenAlpha.Init(false, true, null, false);
+        noticeTweenPos.ChangeTo(false, gameObject, "HiddenNotice", true);
+        noticeTweenAlpha.ChangeTo(false, true, null, false);
 
         // The callback runs when the hide starts. The flag is cleared later, in HiddenNotice, when
         // the slide-out ends.
