@@ -20,5 +20,16 @@ namespace UnityEngine
         public static void LoadLevel(string name) { EngineLoop.RequestLevel(name); }
 
         public static void LoadLevel(int index) { LoadLevel(EngineLoop.Levels[index]); }
+
+        public static int levelCount { get { return EngineLoop.Levels.Count; } }
+
+        /// <summary>Adds a level's contents to the current one (nothing is destroyed).</summary>
+        public static void LoadLevelAdditive(string name)
+        {
+            if (EngineLoop.LevelContents.TryGetValue(name, out Action place)) place();
+        }
+
+        /// <summary>There is no player process to end: the quit is logged.</summary>
+        public static void Quit() { Debug.Log("Application.Quit"); }
     }
 }
