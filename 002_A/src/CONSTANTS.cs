@@ -1035,18 +1035,4 @@ public partial class CONSTANTS
     public const string INIT_SCENE_PATCH_ROOT_BUNDLE_NAME = "InitScene";
     public const string INIT_SCENE_PATCH_ROOT_BUNDLE_NAME_ONLY_CORE_IMAGES = "InitSceneOnlyCoreImages";
 
-    public enum ResourceGroup { NONE, INIT_SCENE, FONT }
-
-    /// <summary>A resource the patch knows by name; ALL_RESOURCES lists the weapons, which are in no group.</summary>
-    public class ResourceData
-    {
-        public string name;
-        public ResourceGroup group = ResourceGroup.NONE;
-        public bool isBoldFont = false;
-
-        public ResourceData(string name, ItemPart part, int count, int option, int classType, int id, int grade)
-        {
-            this.name = name;
-        }
-    }
 }

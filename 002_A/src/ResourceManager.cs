@@ -329,7 +329,7 @@ public class ResourceManager : AbstractSingleton<ResourceManager>
         List<string> boldFontList = new List<string>();
         for(int i = 0; i < CONSTANTS.ALL_RESOURCES.Length; ++i)
         {
-            if(CONSTANTS.ALL_RESOURCES[i].group == CONSTANTS.ResourceGroup.FONT)
+            if(CONSTANTS.ALL_RESOURCES[i].group == CONSTANTS.ResourceGroup.UI_FONT)
             {
                 if(CONSTANTS.ALL_RESOURCES[i].isBoldFont == true)
                 {
@@ -407,7 +407,7 @@ public class ResourceManager : AbstractSingleton<ResourceManager>
         for(int i = 0;i < CONSTANTS.ALL_RESOURCES.Length; ++i)
         {
             CONSTANTS.ResourceData data = CONSTANTS.ALL_RESOURCES[i];
-            if(data.group == CONSTANTS.ResourceGroup.INIT_SCENE)
+            if(data.group == CONSTANTS.ResourceGroup.SCRIPT)
             {
                 createCounts[data.name] = false;
             }
