@@ -18,19 +18,19 @@ public class AchievementListCommand : Command {
 
     public override void Request(ZPacketOut _data) {
         _data.StartPacket(true);
-        var result = _data.ReadInt();
+        var result = _data.popInt();
         var achievementList = new List<Achievement>();
         // On a nonzero result the list stays empty but is still sent to the callback.
         if (result == 0) {
-            var achievementId = _data.ReadUShort();
+            var achievementId = _data.popUShort();
             // An ID of 65535 (ushort.MaxValue) ends the list, so no achievement can use that ID.
             while (achievementId != 65535) {
-                var status = _data.ReadByte();
+                var status = _data.popByte();
                 var value = 0;
                 // A value field follows only when status is 0. Other statuses keep value 0, and
                 // reading it anyway would misalign the stream.
                 if (status == 0) {
-                    value = _data.ReadInt();
+                    value = _data.popInt();
                 }
 
                 if (status == 2) {
@@ -42,7 +42,7 @@ public class AchievementListCommand : Command {
                 achievement.value = value;
                 achievement.status = status;
                 achievementList.Add(achievement);
-                achievementId = _data.ReadUShort();
+                achievementId = _data.popUShort();
             }
         } else {
             AbstractSingleton<Logger>.Instance.LogError("Request is Failed: /result=>" + result);

@@ -18,18 +18,18 @@ public class AchievementProgressCommand : Command {
 
     public override void Request(ZPacketOut _data) {
         _data.StartPacket(true);
-        var result = _data.ReadInt();
+        var result = _data.popInt();
         var achievementList = new List<Achievement>();
         // On a nonzero result the list stays empty but is still sent to the callback.
         if (result == 0) {
-            var achievementId = _data.ReadUShort();
+            var achievementId = _data.popUShort();
             // An ID of 65535 (ushort.MaxValue) ends the list.
             while (achievementId != 65535) {
                 // Each record is previous value, new value, then status, and must be read in that
                 // order. Only the new value is stored.
-                var previousValue = _data.ReadInt();
-                var value = _data.ReadInt();
-                var status = _data.ReadByte();
+                var previousValue = _data.popInt();
+                var value = _data.popInt();
+                var status = _data.popByte();
                 if (status == 2) {
                     AbstractSingleton<Logger>.Instance.LogError("ACHIVE STATUS " + achievementId + " ==  ERASE; value :" + previousValue + ";; " + status);
                 }
@@ -39,7 +39,7 @@ public class AchievementProgressCommand : Command {
                 achievement.value = value;
                 achievement.status = status;
                 achievementList.Add(achievement);
-                achievementId = _data.ReadUShort();
+                achievementId = _data.popUShort();
             }
         } else {
             AbstractSingleton<Logger>.Instance.LogError("Request is Failed: /result=>" + result);

@@ -43,16 +43,16 @@ public class AchievementRewardCommand : Command {
 
     public override void Request(ZPacketOut _data) {
         _data.StartPacket(true);
-        var result = _data.ReadInt();
+        var result = _data.popInt();
         if (result == 0) {
-            var achievementId = _data.ReadUShort();
-            var flag = _data.ReadByte();
+            var achievementId = _data.popUShort();
+            var flag = _data.popByte();
             CommonItem itemGot = null;
             // total is the balance after the reward and goes to the player setters. amount is only
             // the increment and goes to the reports, e.g. amount 100 with total 1500.
-            var rewardType = _data.ReadInt();
-            var amount = _data.ReadInt();
-            var total = _data.ReadInt();
+            var rewardType = _data.popInt();
+            var amount = _data.popInt();
+            var total = _data.popInt();
             // 1 gold, 2 PEB, 3 tickets, 4 cash, 5 friend points, 0 item. Any other type changes
             // nothing but is still sent to the callback.
             switch (rewardType) {
@@ -86,8 +86,8 @@ public class AchievementRewardCommand : Command {
                     // Item rewards carry a flag byte and item data after total. If
                     // ReceiveInvenItem returns false, itemGot stays null and the inventory is not
                     // updated.
-                    var itemFlag = _data.ReadByte();
-                    if (InvenRefreshCommand.ReceiveInvenItem(_data, item, itemFlag)) {
+                    var itemFlag = _data.popByte();
+                    if (InvenRefreshCommand.GetItemBySlot(_data, item, itemFlag)) {
                         var items = new CommonItem[1];
                         items[0] = item;
                         itemGot = item;

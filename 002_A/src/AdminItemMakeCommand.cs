@@ -11,7 +11,7 @@ public class AdminItemMakeCommand : Command
 	public override void Request(ZPacketOut _data)
 	{
 		_data.StartPacket(false);
-		int result = _data.ReadInt();
+		int result = _data.popInt();
 		if (result != 0)
 		{
 			Logger.Instance.WriteError("[ERROR] Unhandled packet result: " + result);
@@ -19,13 +19,13 @@ public class AdminItemMakeCommand : Command
 		}
 		// Items arrive as slot-prefixed records; a slot byte of 255 ends the list, so an empty
 		// list is a lone 255.
-		byte slot = _data.ReadByte();
+		byte slot = _data.popByte();
 		while (slot != 255)
 		{
 			CommonItem commonItem = new CommonItem();
-			InvenRefreshCommand.ReadItem(_data, commonItem, slot);
+			InvenRefreshCommand.GetItemBySlot(_data, commonItem, slot);
 			Logger.Instance.WriteLine(_data.Protocol + ":" + "itemid:" + commonItem.itemid + ":" + "count:" + commonItem.count + ":" + "slot:" + commonItem.slot);
-			slot = _data.ReadByte();
+			slot = _data.popByte();
 		}
 	}
 }

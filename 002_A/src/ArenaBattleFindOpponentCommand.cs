@@ -13,7 +13,7 @@ public class ArenaBattleFindOpponentCommand : Command
 	public override void Request(ZPacketOut _data)
 	{
 		_data.StartPacket(false);
-		int result = _data.ReadInt();
+		int result = _data.popInt();
 		if (result != 0)
 		{
 			Logger.Instance.WriteError("[ERROR] Unhandled packet result: " + result);
@@ -22,33 +22,33 @@ public class ArenaBattleFindOpponentCommand : Command
 		else
 		{
 			List<Player> opponents = new List<Player>();
-			long uuid = _data.ReadLong();
+			long uuid = _data.popLong();
 			// A uuid of zero ends the opponent list, so no real opponent can have uuid 0.
 			while (uuid != 0L)
 			{
 				Player player = null;
 				player = new Player();
 				player.uuiddb = uuid;
-				player.accountname = _data.ReadString();
+				player.accountname = _data.popString();
 				// The reply carries only the account name, so it doubles as the display name.
 				player.playername = player.accountname;
-				player.level = _data.ReadInt();
-				player.byClass = _data.ReadByte();
-				player.face = _data.ReadByte();
-				player.hair = _data.ReadByte();
+				player.level = _data.popInt();
+				player.byClass = _data.popByte();
+				player.face = _data.popByte();
+				player.hair = _data.popByte();
 				Logger.Instance.WriteLine("accountname:" + player.accountname + ":playername:" + player.playername + ":level:" + player.level + ":byclass:" + player.byClass + ":face" + player.face + ":hair:" + player.hair);
 				List<CommonItem> items = new List<CommonItem>();
 				// Steps by two, so at most four equipment records are read per opponent; a 255
 				// slot ends them sooner.
 				for (int i = 0; i < 8; i += 2)
 				{
-					byte slot = _data.ReadByte();
+					byte slot = _data.popByte();
 					if (slot == 255)
 					{
 						break;
 					}
 					CommonItem commonItem = new CommonItem();
-					InvenRefreshCommand.ReadItem(_data, commonItem, slot);
+					InvenRefreshCommand.GetItemBySlot(_data, commonItem, slot);
 					Logger.Instance.WriteLine("slot:" + slot + ":" + " : " + "itemid:" + commonItem.itemid);
 					items.Add(commonItem);
 				}
@@ -58,7 +58,7 @@ public class ArenaBattleFindOpponentCommand : Command
 				List<ushort> skillIDs = new List<ushort>();
 				while (true)
 				{
-					ushort skillID = _data.ReadShort();
+					ushort skillID = _data.popShort();
 					if (skillID == 0)
 					{
 						break;
@@ -67,7 +67,7 @@ public class ArenaBattleFindOpponentCommand : Command
 				}
 				while (true)
 				{
-					ushort extraSkillID = _data.ReadShort();
+					ushort extraSkillID = _data.popShort();
 					if (extraSkillID == 0)
 					{
 						break;
@@ -76,11 +76,11 @@ public class ArenaBattleFindOpponentCommand : Command
 				}
 				player.skillIDs = skillIDs.ToArray();
 				opponents.Add(player);
-				uuid = _data.ReadLong();
+				uuid = _data.popLong();
 			}
 			// After the opponent terminator the reply carries one more uuid, stored alongside the
 			// list.
-			long targetPlayerId = _data.ReadLong();
+			long targetPlayerId = _data.popLong();
 			Network.Instance.SetArenaOpponent(opponents, targetPlayerId);
 		}
 		// Runs on success and failure alike so the waiting screen is always released.

@@ -10,17 +10,17 @@ public class ArenaBattleFinishCommand : Command
 		// Clears the pending retry before anything else, so a finish reply never triggers a resend
 		// even on error.
 		Network.Instance.ResetRetryPacket(PROTOCOL.ARENA_BATTLE_FINISH);
-		int result = _data.ReadInt();
+		int result = _data.popInt();
 		if (result == 0)
 		{
-			byte victory = _data.ReadByte();
-			long opponentUuid = _data.ReadLong();
-			int thisScore = _data.ReadInt();
-			int score = _data.ReadInt();
-			byte playCount = _data.ReadByte();
-			int ranking = _data.ReadInt();
-			int totalRanking = _data.ReadInt();
-			int itemId = _data.ReadInt();
+			byte victory = _data.popByte();
+			long opponentUuid = _data.popLong();
+			int thisScore = _data.popInt();
+			int score = _data.popInt();
+			byte playCount = _data.popByte();
+			int ranking = _data.popInt();
+			int totalRanking = _data.popInt();
+			int itemId = _data.popInt();
 			// A positive item id means a reward was mailed, so the mail list is refreshed.
 			if (itemId > 0)
 			{

@@ -11,26 +11,26 @@ public class ArenaBattleRankingCommand : Command
 		_data.StartPacket(false);
 		// Cleared first so a new ranking request can be sent even when this reply is an error.
 		Network.Instance.ResetWaitForArenaRanking();
-		int result = _data.ReadInt();
+		int result = _data.popInt();
 		if (result == 0)
 		{
-			int start = _data.ReadInt();
-			int end = _data.ReadInt();
-			byte rankingType = _data.ReadByte();
-			int total = _data.ReadInt();
+			int start = _data.popInt();
+			int end = _data.popInt();
+			byte rankingType = _data.popByte();
+			int total = _data.popInt();
 			// The value read as total is logged as the player's own rank.
 			Logger.Instance.WriteLine(string.Format("myRank:{0}  start:{1}  end:{2}", total, start, end));
 			List<ArenaBattleRankingCommand.ArenaBattleRanking> list = new List<ArenaBattleRankingCommand.ArenaBattleRanking>();
-			int rank = _data.ReadInt();
+			int rank = _data.popInt();
 			// A rank of zero ends the list, so ranks start at one; an empty ranking is a lone
 			// zero.
 			while (rank != 0)
 			{
-				long uuid = _data.ReadLong();
-				string name = _data.ReadString();
-				int level = _data.ReadInt();
-				byte classid = _data.ReadByte();
-				int score = _data.ReadInt();
+				long uuid = _data.popLong();
+				string name = _data.popString();
+				int level = _data.popInt();
+				byte classid = _data.popByte();
+				int score = _data.popInt();
 				Logger instance = Logger.Instance;
 				string format = "rank {0}   name {1}   level {2}  FairyClimb {3}  classid {4}";
 				object[] array = new object[5];
@@ -42,7 +42,7 @@ public class ArenaBattleRankingCommand : Command
 				array[4] = classid;
 				instance.WriteLine(string.Format(format, array));
 				list.Add(new ArenaBattleRankingCommand.ArenaBattleRanking(rank, uuid, name, level, classid, score));
-				rank = _data.ReadInt();
+				rank = _data.popInt();
 			}
 			Network.Instance.CallbackServerResponse((PROTOCOL)_data.Protocol, new ArenaBattleRankingCommand.ArenaBattleRankingCommandResult(result, start, end, total, list));
 		}

@@ -15,17 +15,17 @@ public class ArenaBattleReadyCommand : Command
         
         // Fields must be read in exactly the order the server wrote them; reordering any read
         // misaligns every later value.
-        int resultcode = _data.ReadInt32();
+        int resultcode = _data.popInt();
 
         if (resultcode == 1) {
-            byte chapterIndex = _data.ReadByte();
-            int chapterLevel = _data.ReadInt32();
-            int season = _data.ReadInt32();
-            int zone = _data.ReadInt32();
-            long arenaID = _data.ReadInt64();
-            byte result = _data.ReadByte();
+            byte chapterIndex = _data.popByte();
+            int chapterLevel = _data.popInt();
+            int season = _data.popInt();
+            int zone = _data.popInt();
+            long arenaID = _data.popLong();
+            byte result = _data.popByte();
 
-            int playCount = _data.ReadInt32();
+            int playCount = _data.popInt();
 
             Logger.GetInstance ().LogInfo (ToString () + "===> resultcode = " + resultcode
 				+" chapterIndex = " + chapterIndex

@@ -35,7 +35,7 @@ public class ArenaBattleRewardCommand : Command
 		if (resultcode == 1) {
 
 			CommonItem item = null;
-			int rewardType = _data.ReadInt32();
+			int rewardType = _data.popInt();
 			// variationAmount is the change just earned and totalAmount the new balance; balances
 			// are set from the total, analytics logs the change.
 			int variationAmount = _data.ReadInt32 ();
@@ -46,7 +46,7 @@ public class ArenaBattleRewardCommand : Command
 				var itemGot = new CommonItem();
 				// The item reward carries its own count byte before the item body.
 				byte count = _data.ReadByte ();
-				if ( InvenRefreshCommand.ReadCommonItem( _data, itemGot, count ) ) {
+				if ( InvenRefreshCommand.GetItemBySlot( _data, itemGot, count ) ) {
 					var items = new CommonItem[1];
 					items [0] = itemGot;
 					item = itemGot;

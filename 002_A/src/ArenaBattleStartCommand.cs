@@ -17,19 +17,19 @@ public class ArenaBattleStartCommand : Command
 		int resultcode = _data.ReadInt32 ();
 
 		if (resultcode == 1) {
-			long arenaID = _data.ReadInt64();
-			byte chapter = _data.ReadByte();
-			int level = _data.ReadInt32();
-			string script = _data.ReadString();
-			int peb = _data.ReadInt32();
-			int cash = _data.ReadInt32();
+			long arenaID = _data.popLong();
+			byte chapter = _data.popByte();
+			int level = _data.popInt();
+			string script = _data.popString();
+			int peb = _data.popInt();
+			int cash = _data.popInt();
 
 			List<int> _boss = new List<int>();
 			// The boss list ends at a zero index byte; each nonzero index is followed by one boss
 			// ID.
-			for( byte bossIndex = _data.ReadByte(); bossIndex != 0; bossIndex = _data.ReadByte() )
+			for( byte bossIndex = _data.popByte(); bossIndex != 0; bossIndex = _data.popByte() )
 			{
-				int bossID = _data.ReadInt32();
+				int bossID = _data.popInt();
 				_boss.Add(bossID);
 			}
 

@@ -15,7 +15,7 @@ public class ChatChangeChannelCommand : Command
 		int resultcode = _data.ReadInt32 ();
 
 		if (resultcode == 0) {			
-			int channelIndex = _data.ReadInt32();
+			int channelIndex = _data.popInt();
 			Logger.GetInstance().LogInfo(" Result : "+  resultcode +" 채널 변경 성공 : " + channelIndex +"\n");
 
 			Network.Instance.SetChatChannel(channelIndex);
@@ -26,7 +26,7 @@ public class ChatChangeChannelCommand : Command
 		} else if( resultcode == 3) {
 			// Code 3 also carries a channel index, which is applied so the client follows the
 			// server's channel.
-			int channelIndex = _data.ReadInt32();
+			int channelIndex = _data.popInt();
 			Logger.GetInstance().LogInfo(" 채널 변경 실패 기존 채널에서 다시로그인 : " + channelIndex + " \n");
 			Network.Instance.SetChatChannel(channelIndex);
 		}

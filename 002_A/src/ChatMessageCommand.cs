@@ -15,20 +15,20 @@ public class ChatMessageCommand : Command
 		_data.StartPacket( true );
 		
 		// Success here is -1, unlike the other handlers in this folder which treat 0 as success.
-		int result = _data.ReadInteger( );
+		int result = _data.popInt( );
 		if( result == -1 )
 		{
-			byte chatType = _data.ReadByte( );
+			byte chatType = _data.popByte( );
 			// An unlisted chat type reads nothing further and produces no message.
 			switch( chatType )
 			{
 			case ZChat.CHAT_NORMAL:
 			{
-				string msg = _data.ReadString( );
-				string sender = _data.ReadString();
+				string msg = _data.popString( );
+				string sender = _data.popString();
 				// Read even when unused so the following byte lines up with the sender class.
-				long senderuuiddb = _data.ReadLong();//나중에 유저 장착정보 받으려고 넣어놓음.	
-				byte senderclass = _data.ReadByte();
+				long senderuuiddb = _data.popLong();//나중에 유저 장착정보 받으려고 넣어놓음.	
+				byte senderclass = _data.popByte();
 				AbstractSingleton<Logger>.Instance.Debug( "sender = " + sender + ", msg = " + msg +
 				                                          ", " + senderuuiddb + ", " + senderclass );
                 Network.Instance.ReceiveChatMessage( new ChatMessageCommandResult( chatType, sender, msg, senderuuiddb, senderclass ) );
@@ -36,22 +36,22 @@ public class ChatMessageCommand : Command
 			}
 			case ZChat.CHAT_NOTICE_CHANNEL:
 			{	
-				string notic = _data.ReadString( );	
-				string servername = _data.ReadString();
+				string notic = _data.popString( );	
+				string servername = _data.popString();
 				AbstractSingleton<Logger>.Instance.Debug( "servername = " + servername + ", msg = " + notic );
                 Network.Instance.ReceiveChatMessage( new ChatMessageCommandResult( chatType, servername, notic ) );
 				break;
 			}
 			case ZChat.CHAT_PARTY:
 			{	
-				string sender = _data.ReadString( );
+				string sender = _data.popString( );
 				// Party messages carry no text; the second constructor leaves msg null, so display
 				// code must not assume it is set.
-				byte partnerid = _data.ReadByte();
-				long senderuuiddb = _data.ReadLong();
-				byte senderclass = _data.ReadByte();
-				int fromType = _data.ReadInteger( );
-				int fromTypeID = _data.ReadInteger( );
+				byte partnerid = _data.popByte();
+				long senderuuiddb = _data.popLong();
+				byte senderclass = _data.popByte();
+				int fromType = _data.popInt( );
+				int fromTypeID = _data.popInt( );
 				AbstractSingleton<Logger>.Instance.Debug( "sender = " + sender + ", " + fromType.ToString( ) + ", partnerid=" + partnerid
 				                                          + ", " + senderuuiddb + ", " + senderclass );
                 Network.Instance.ReceiveChatMessage( new ChatMessageCommandResult( chatType, sender, partnerid, senderuuiddb, senderclass, fromType, fromTypeID, null ) );
@@ -59,16 +59,16 @@ public class ChatMessageCommand : Command
 			}
 			case ZChat.CHAT_BUDDY_EVENT:
 			{
-				string sender = _data.ReadString( );
-				long senderuuiddb = _data.ReadLong();
-				byte senderclass = _data.ReadByte();
-				int fromType = _data.ReadInteger( );
-				int fromTypeID = _data.ReadInteger( );
-				byte gainItemType = _data.ReadByte();
+				string sender = _data.popString( );
+				long senderuuiddb = _data.popLong();
+				byte senderclass = _data.popByte();
+				int fromType = _data.popInt( );
+				int fromTypeID = _data.popInt( );
+				byte gainItemType = _data.popByte();
 				CommonItem gainItem = new CommonItem( );
 				// The item layout depends on gainItemType, so the type byte must be read first and
 				// passed along.
-				InvenRefreshCommand.GetItem( _data, gainItem, gainItemType );
+				InvenRefreshCommand.GetItemBySlot( _data, gainItem, gainItemType );
 				AbstractSingleton<Logger>.Instance.Debug( "sender = " + sender + ", " + fromType.ToString( )
 				                                          + ", itemid = " + gainItem.itemid + ", " + senderuuiddb + ", " + senderclass );
 				string msg = string.Format( "{0}, {1}", gainItem.itemid, fromType );
@@ -81,14 +81,14 @@ public class ChatMessageCommand : Command
 			}
 			case ZChat.CHAT_GUILD_EVENT:
 			{
-				string fromPlayerName = _data.ReadString( );
-				long senderuuiddb = _data.ReadLong();
-				byte senderclass = _data.ReadByte( );
+				string fromPlayerName = _data.popString( );
+				long senderuuiddb = _data.popLong();
+				byte senderclass = _data.popByte( );
 				// Read only to advance past it; dropping this read would shift fromType and
 				// fromTypeID.
-				string extraInfo = _data.ReadString( );
-				int fromType = _data.ReadInteger();
-				int fromTypeID = _data.ReadInteger( );
+				string extraInfo = _data.popString( );
+				int fromType = _data.popInt();
+				int fromTypeID = _data.popInt( );
 				// Example: name "Kim" with fromTypeID 7 gives "Kim : 7".
 				string msg = string.Format( "{0} : {1}", fromPlayerName, fromTypeID );
 				AbstractSingleton<Logger>.Instance.Debug( "fromPlayerName = " + fromPlayerName 
@@ -100,11 +100,11 @@ public class ChatMessageCommand : Command
 			}
 			case ZChat.CHAT_EVENT:
 			{
-				string playerName = _data.ReadString( );
-				long senderuuiddb = _data.ReadLong();
-				byte senderclass = _data.ReadByte( );
+				string playerName = _data.popString( );
+				long senderuuiddb = _data.popLong();
+				byte senderclass = _data.popByte( );
 				// Consumed only to keep the read position aligned.
-				string extraInfo = _data.ReadString( );
+				string extraInfo = _data.popString( );
 				string msg = string.Format( "{0}", playerName );
 				AbstractSingleton<Logger>.Instance.Debug( "playerName = " + playerName 
 				                                          + ", msg = " + msg + ", " + senderuuiddb + ", " + senderclass );

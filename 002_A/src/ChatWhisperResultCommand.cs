@@ -14,13 +14,13 @@ public class ChatWhisperResultCommand : Command
 		_data.StartPacket( );
 		
 		// 에러 코드 저장
-		int result = _data.ReadInteger( );
+		int result = _data.popInt( );
 		
 		// On a nonzero result nothing more is read and nothing is shown.
 		if( 0 == result )
 		{
-			string receiver = _data.ReadString( );		// 받는 사람
-			string msg    = _data.ReadString( );		// 귓말 내용
+			string receiver = _data.popString( );		// 받는 사람
+			string msg    = _data.popString( );		// 귓말 내용
 
 		}
 	}

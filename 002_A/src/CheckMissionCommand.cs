@@ -18,7 +18,7 @@ public class CheckMissionCommand : Command
 		_data.StartPacket( );
 		
 		// 에러 코드 읽어오기
-		int errorCode = _data.ReadInteger( );
+		int errorCode = _data.popInt( );
 		
 		// 성공시 처리
 		if( 0 == errorCode )

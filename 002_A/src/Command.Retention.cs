@@ -36,16 +36,16 @@ public class RetentionFinishCommand : Command
         // The reply is read field by field in wire order, so every read below must match the
         // server layout exactly.
         _data.StartPacket(true);
-        int result = _data.ReadInt();
+        int result = _data.popInt();
         if (result == 0)
         {
-            short doctorID = _data.ReadShort();
-            long cooltime = _data.ReadLong();
-            byte rewardType = _data.ReadByte();
-            int amount = _data.ReadInt();
+            short doctorID = _data.popShort();
+            long cooltime = _data.popLong();
+            byte rewardType = _data.popByte();
+            int amount = _data.popInt();
             // total is the new balance after the reward, while amount is only the gain used for
             // logging.
-            int total = _data.ReadInt();
+            int total = _data.popInt();
             List<CommonItem> items = new List<CommonItem>();
 
             // Reward types other than 1, 2, 4, 5 and 8 apply nothing but still update the cooldown
@@ -53,14 +53,14 @@ public class RetentionFinishCommand : Command
             switch (rewardType)
             {
                 case 1:
-                    byte slot = _data.ReadByte();
+                    byte slot = _data.popByte();
                     // A slot of 255 means no item data follows; only then is the item block
                     // skipped.
                     if (slot != 255)
                     {
                         CommonItem item = Network.Instance.GetMyInfo().GetItemBySlot(slot);
                         item.isNewItem = true;
-                        InvenRefreshCommand.ReadItemData(_data, item, slot);
+                        InvenRefreshCommand.GetItemBySlot(_data, item, slot);
                         items.Add(item);
                     }
                     Network.Instance.UpdatePlayerItems(items.ToArray());
@@ -78,7 +78,7 @@ public class RetentionFinishCommand : Command
                     UpsightControl.LogGainTicketFromDoctor(amount);
                     break;
                 case 8:
-                    int itemID = _data.ReadInt();
+                    int itemID = _data.popInt();
                     CommonItem rewardItem = new CommonItem();
                     rewardItem.itemid = itemID;
                     // Slot 255 marks this item as not yet placed in the inventory.

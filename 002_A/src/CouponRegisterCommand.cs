@@ -31,14 +31,14 @@ public class CouponRegisterCommand : Command
 		_data.StartPacket(true);
 		
 		//	parse packet datas
-		int result = 	_data.PopInt();
+		int result = 	_data.popInt();
 		
 		// Reply layout: result, then reward type, amount and a trailing int; Item adds an item id
 		// before that trailing int.
 		if(result == 0)
 		{
-			int rewardType = _data.PopInt();
-			int amount = _data.PopInt();
+			int rewardType = _data.popInt();
+			int amount = _data.popInt();
 			
 			switch(rewardType)
 			{
@@ -58,7 +58,7 @@ public class CouponRegisterCommand : Command
 				break;
 			case UpsightPublisherRewardID.Item:
 				// Must be read here so the trailing int stays aligned.
-				int itemid = _data.PopInt();
+				int itemid = _data.popInt();
 				AbstractSingleton<Logger>.Instance.DebugLog(this.ToString() + " replaced item is " + itemid);
 				break;
 			default:
@@ -71,7 +71,7 @@ public class CouponRegisterCommand : Command
 			// Keeps the reward type, since the variable is reused for the trailing field.
 			int tmp = rewardType;
 			
-			rewardType = _data.PopInt();
+			rewardType = _data.popInt();
 			
 			// The caller is notified only when the trailing field is zero.
 			if(rewardType == 0)

@@ -13,12 +13,12 @@ public class DungeonUnlimitedCheckCommand : Command
 		Network.Instance.ResetRetryPacket(PROTOCOL.DungeonUnlimitedCheckCommand);
 		
 		//	parse packet datas
-		int result = 	_data.PopInt();
+		int result = 	_data.popInt();
 		
 		// 성공
 		if( result == SUCCESS )
 		{
-			short lastStage = _data.PopShort();
+			short lastStage = _data.popShort();
 			AbstractSingleton<Logger>.Instance.DebugLog(" Result Dungeon Unlimited Check last stage " + lastStage);
 
 			Network.Instance.lastDungeonStage = lastStage;

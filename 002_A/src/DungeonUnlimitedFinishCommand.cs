@@ -51,7 +51,7 @@ public class DungeonUnlimitedFinishCommand : Command
 		// even when the reply is an error.
 		Network.Instance.ResetRetryPacket(PROTOCOL.DUNGEON_UNLIMITED_FINISH);
 
-		int _result = _data.readInt();
+		int _result = _data.popInt();
 		if (_result != ERROR_CODE.SUCCESS)
 		{
 			AbstractSingleton<Logger>.Instance.LogWarning("DUNGEON_UNLIMITED_PLAY fail. result[" + _result);
@@ -61,32 +61,32 @@ public class DungeonUnlimitedFinishCommand : Command
 			return;
 		}
 
-		short uStageId = _data.readShort();
-		int uStageScore = _data.readInt();
-		int ePebGot = _data.readInt();
-		int ePebBonus = _data.readInt();
-		int peb = _data.readInt();
-		byte uLastGameResultType = _data.readByte();
-		int uLastStageScore = _data.readInt();
-		int uLastGameDifficule = _data.readInt();
+		short uStageId = _data.popShort();
+		int uStageScore = _data.popInt();
+		int ePebGot = _data.popInt();
+		int ePebBonus = _data.popInt();
+		int peb = _data.popInt();
+		byte uLastGameResultType = _data.popByte();
+		int uLastStageScore = _data.popInt();
+		int uLastGameDifficule = _data.popInt();
 
 		AbstractSingleton<Logger>.Instance.Log("stageId[" + uStageId + "] score[" + uStageScore + "] peb[" + 
 		                   ePebGot + "] bonus[" + ePebBonus + "] result[" + 
 		                   uLastGameResultType + "] stagescore[" + uLastStageScore + "] level[" + uLastGameDifficule);
 
-		int _rankingCount = _data.readInt();
+		int _rankingCount = _data.popInt();
 		// Each entry starts with its rank, and a rank of zero ends the list. The entries must
 		// still be read to keep the packet cursor aligned, even though they are only logged here.
 		while (_rankingCount != 0)
 		{
-			long _userId = _data.readLong();
-			string _name = _data.readString();
-			int _level = _data.readInt();
-			byte _classId = _data.readByte();
-			int _score = _data.readInt();
+			long _userId = _data.popLong();
+			string _name = _data.popString();
+			int _level = _data.popInt();
+			byte _classId = _data.popByte();
+			int _score = _data.popInt();
 			AbstractSingleton<Logger>.Instance.Log("rank[{0}] name[{1}] level[{2}] score[{3}] classid[{4}]", _rankingCount, _name, _level, _score, _classId);
 
-			_rankingCount = _data.readInt();
+			_rankingCount = _data.popInt();
 		}
 
 		Network.Instance.lastDungeonStage = 0;

@@ -72,7 +72,7 @@ public class DungeonUnlimitedRankingCommand : Command
 		// Clears the wait flag before the result is checked, so a failed reply also releases it.
 		Network.Instance.ResetWaitForDungeonUnlimitedRanking();
 	
-		int _result = _data.readInt();
+		int _result = _data.popInt();
 		if (_result != ERROR_CODE.SUCCESS)
 		{
 			AbstractSingleton<Logger>.Instance.LogWarning("DUNGEON_UNLIMITED_RANKING fail. result[" + _result);
@@ -83,9 +83,9 @@ public class DungeonUnlimitedRankingCommand : Command
 			return;
 		}
 
-		int _start = _data.readInt();
-		int _end = _data.readInt();
-		int _total = _data.readInt();
+		int _start = _data.popInt();
+		int _end = _data.popInt();
+		int _total = _data.popInt();
 		
 		// The total is stored before the entries are read, so it is saved even if the list that
 		// follows is empty.
@@ -97,21 +97,21 @@ public class DungeonUnlimitedRankingCommand : Command
 
 		List<DungeonUnlimitedRanking> _rankList = new List<DungeonUnlimitedRanking>();
 
-		int _rankingCount = _data.readInt();
+		int _rankingCount = _data.popInt();
 		// A rank of zero ends the list, so an empty page is a single zero. Entries keep the
 		// server's order and rank.
 		while (_rankingCount != 0)
 		{
-			long _userId = _data.readLong();
-			string _name = _data.readString();
-			int _level = _data.readInt();
-			byte _classId = _data.readByte();
-			int _score = _data.readInt();
+			long _userId = _data.popLong();
+			string _name = _data.popString();
+			int _level = _data.popInt();
+			byte _classId = _data.popByte();
+			int _score = _data.popInt();
 			AbstractSingleton<Logger>.Instance.Log(string.Format("rank[{0}] name[{1}] level[{2}] score[{3}] classid[{4}]", _rankingCount, _name, _level, _score, _classId));
 
 			_rankList.Add(new DungeonUnlimitedRanking(_rankingCount, _userId, _name, _level, _classId, _score));
 
-			_rankingCount = _data.readInt();
+			_rankingCount = _data.popInt();
 		}
 
 		Network.Instance.CallbackServerResponse((PROTOCOL)_data.Protocol, new DungeonUnlimitedRankingCommandResult(_result, _start, _end, _total, _rankList));

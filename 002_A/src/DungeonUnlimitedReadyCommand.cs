@@ -13,7 +13,7 @@ public class DungeonUnlimitedReadyCommand : Command
     {
 		_data.StartPacket(true);
 
-		int _result = _data.readInt();
+		int _result = _data.popInt();
 		if (_result != ERROR_CODE.SUCCESS)
 		{
 			AbstractSingleton<Logger>.Instance.LogWarning("DUNGEON_UNLIMITED_READY_INFO fail. result[" + _result);
@@ -24,33 +24,33 @@ public class DungeonUnlimitedReadyCommand : Command
 			return;
 		}
 
-		byte uLastGameResultType = _data.readByte();
-		int uLastRewardStage = _data.readInt();
-		int uLastStageScore = _data.readInt();
-		int uLastGameDifficule = _data.readInt();
+		byte uLastGameResultType = _data.popByte();
+		int uLastRewardStage = _data.popInt();
+		int uLastStageScore = _data.popInt();
+		int uLastGameDifficule = _data.popInt();
 
 		AbstractSingleton<Logger>.Instance.Log("resulttype[" + uLastGameResultType + "] tutolastclear[" + uLastRewardStage + "] stagescore[" + 
 		                   uLastStageScore + "] level[" + uLastGameDifficule);
 
-		int rankCount = _data.readInt();
+		int rankCount = _data.popInt();
 		// These entries are read only to advance past them, and a zero rank ends the list. Their
 		// fields must be read in this order or the user info after them is misread.
 		while (rankCount != 0)
 		{
-			long _userId = _data.readLong();
-			string _name = _data.readString();
-			int _level = _data.readInt();
-			byte _classId = _data.readByte();
-			int _score = _data.readInt();
+			long _userId = _data.popLong();
+			string _name = _data.popString();
+			int _level = _data.popInt();
+			byte _classId = _data.popByte();
+			int _score = _data.popInt();
 			AbstractSingleton<Logger>.Instance.Log(string.Format("rank[{0}] name[{1}] level[{2}] score[{3}] classid[{4}]", rankCount, _name, _level, _score, _classId));
 
-			rankCount = _data.readInt();
+			rankCount = _data.popInt();
 		}
 
-		long uUserId = _data.readLong();
-		byte uTodayGameResultType = _data.readByte();
+		long uUserId = _data.popLong();
+		byte uTodayGameResultType = _data.popByte();
 		// Sent as one byte, so the value is between 0 and 255.
-		int _resetPlayCount = _data.readByte();
+		int _resetPlayCount = _data.popByte();
 		AbstractSingleton<Logger>.Instance.Log("userinfo " + uUserId + " - " + uTodayGameResultType + " reset " + _resetPlayCount);
 
 		Network.Instance.SetDungeonUnlimitedData(uLastGameResultType, uLastRewardStage, uLastStageScore, uLastGameDifficule, uUserId, uTodayGameResultType);

@@ -29,7 +29,7 @@ public class DungeonUnlimitedRewardCommand : Command
     {
 		_data.StartPacket(true);
 
-		int _result = _data.readInt();
+		int _result = _data.popInt();
 		if (_result != ERROR_CODE.SUCCESS)
 		{
 			AbstractSingleton<Logger>.Instance.LogWarning("DUNGEON_UNLIMITED_REWARD fail. result[" + _result);
@@ -42,9 +42,9 @@ public class DungeonUnlimitedRewardCommand : Command
 
         // The amount is passed to analytics and the caller, while the count is stored as the
         // player's new value for that currency.
-        int _rwType = _data.readInt();
-        int _rwAmount = _data.readInt();
-        int _rwCount = _data.readInt();
+        int _rwType = _data.popInt();
+        int _rwAmount = _data.popInt();
+        int _rwCount = _data.popInt();
 
         // Any other reward type reads nothing more and changes no stored value, but still clears
         // the reward flag below.
@@ -69,8 +69,8 @@ public class DungeonUnlimitedRewardCommand : Command
             {
                 CommonItem _item = new CommonItem();
                 // The item fields are only on the wire for type 0, so they are read only here.
-                byte hasItem = _data.readByte();
-                if (InvenRefreshCommand.Parsing(_data, _item, hasItem))
+                byte hasItem = _data.popByte();
+                if (InvenRefreshCommand.GetItemBySlot(_data, _item, hasItem))
                 {
                     var _itemList = new CommonItem[1];
                     _itemList[0] = _item;

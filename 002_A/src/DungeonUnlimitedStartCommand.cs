@@ -14,39 +14,39 @@ public class DungeonUnlimitedStartCommand : Command
 		
 		// The reply is read strictly in wire order, so every read here and inside the calls below
 		// must keep its position; moving or dropping one shifts all later fields.
-		int result = _data.ReadInt();
+		int result = _data.popInt();
 		
 		if( result == (int) NetworkAppShell.RESULT_OK )
 		{
-			short stageNo = _data.ReadShort();
-			byte season = _data.ReadByte();
-			int currentKillCount = _data.ReadInt();
-			string killedMonsterGrpID = _data.ReadString();
-			int tKey = _data.ReadInt();
-			long tValue = _data.ReadLong();
-			int gold = _data.ReadInt();
-			int PEB = _data.ReadInt();
+			short stageNo = _data.popShort();
+			byte season = _data.popByte();
+			int currentKillCount = _data.popInt();
+			string killedMonsterGrpID = _data.popString();
+			int tKey = _data.popInt();
+			long tValue = _data.popLong();
+			int gold = _data.popInt();
+			int PEB = _data.popInt();
 			List<int> firstKillMonsterGrpIDList = new List<int>();
 			// The byte before each entry is a continuation marker: entries are read until it
 			// equals PROTOBUF_END_FLAG, so an empty list is just the flag byte.
-			byte killMonsterGrpIDCount = _data.ReadByte();
+			byte killMonsterGrpIDCount = _data.popByte();
 			while( killMonsterGrpIDCount != (int)NetworkAppShell.PROTOBUF_END_FLAG ) {
-				int val = _data.ReadInt();
+				int val = _data.popInt();
 				firstKillMonsterGrpIDList.Add(val);
-				killMonsterGrpIDCount = _data.ReadByte();
+				killMonsterGrpIDCount = _data.popByte();
 			}
 			// 티켓 시간 종료
-			Network.Instance.SetPlayerTicketData(tKey, tValue, (byte)_data.ReadByte() != (int)NetworkAppShell.STAGETICKET_NONE);
+			Network.Instance.SetPlayerTicketData(tKey, tValue, (byte)_data.popByte() != (int)NetworkAppShell.STAGETICKET_NONE);
 			
 			Logger.Log ("DungeonUnlimitedStartCommand stageNo : "+stageNo+" season : "+season+" currentKillCount : "+currentKillCount+" killedMonsterGrpID : "+killedMonsterGrpID);
 			Network.Instance.lastDungeonStage = stageNo;
 			// Arguments are evaluated left to right, so these four reads take the next four fields
 			// in the order of the parameters.
-			Network.Instance.SetDungeonUnlimitedData(season, currentKillCount, (byte)_data.ReadByte(), _data.ReadInt(), _data.ReadInt(), (byte)_data.ReadByte());
+			Network.Instance.SetDungeonUnlimitedData(season, currentKillCount, (byte)_data.popByte(), _data.popInt(), _data.popInt(), (byte)_data.popByte());
 			// The gold amount was read earlier, but its two flag bytes come only after the
 			// unlimited-dungeon fields.
-			Network.Instance.SetPlayerCash(gold, (byte)_data.ReadByte() != (int)NetworkAppShell.gToneType_DiamondGold, (byte)_data.ReadByte() != (int)NetworkAppShell.PREV_CASH_NONE	);
-			Network.Instance.SetPlayerPEB(PEB, (byte)_data.ReadByte() != (int)NetworkAppShell.PREV_PEB_NONE	);
+			Network.Instance.SetPlayerCash(gold, (byte)_data.popByte() != (int)NetworkAppShell.gToneType_DiamondGold, (byte)_data.popByte() != (int)NetworkAppShell.PREV_CASH_NONE	);
+			Network.Instance.SetPlayerPEB(PEB, (byte)_data.popByte() != (int)NetworkAppShell.PREV_PEB_NONE	);
 
 			//DungeonUnlimitedCheckCommand와 동일하게 보냄.
 			Network.Instance.DungeonStart(stageNo, killedMonsterGrpID, firstKillMonsterGrpIDList);
@@ -69,7 +69,7 @@ public class DungeonUnlimitedStartCommand : Command
 			Network.Instance.CallbackServerResponse(_data.Protocol, new StageObject.StageStartResult(result));
 			
 			if( AbstractSingleton<MainManager>.Instance.IsInGameState() ) {
-				AbstractSingleton<MainManager>.Instance.InGameViewReset( (byte)_data.ReadByte() != (int)NetworkAppShell.PROTOBUF_END_FLAG, (int) _data.ReadInt() );
+				AbstractSingleton<MainManager>.Instance.InGameViewReset( (byte)_data.popByte() != (int)NetworkAppShell.PROTOBUF_END_FLAG, (int) _data.popInt() );
 			}
 		}
 	}

@@ -10,7 +10,7 @@ public class EventActiveListCommand : Command
 	{
 		_data.StartPacket(true);
 
-		int result = _data.ReadInt();
+		int result = _data.popInt();
 		
 		List<EventListResult> list = new List<EventListResult>();
 		
@@ -18,48 +18,48 @@ public class EventActiveListCommand : Command
 		{
 			// Events are a list ended by PROTOBUF_END_FLAG in place of the next event number, so
 			// an event number equal to the flag can never be sent.
-			int uid = _data.ReadInt();
+			int uid = _data.popInt();
 			while( uid != (int)NetworkAppShell.PROTOBUF_END_FLAG ) 
 			{
 				EventListResult itemResult = new EventListResult();
 				
 				itemResult.eventNo = uid;
-				itemResult.eventType = _data.ReadInt();
-				itemResult.regDate = _data.ReadLong();
-				itemResult.beginDate = _data.ReadLong();
-				itemResult.endDate = _data.ReadLong();
-				itemResult.viewType = _data.ReadByte();
-				itemResult.exposureType = _data.ReadByte();
+				itemResult.eventType = _data.popInt();
+				itemResult.regDate = _data.popLong();
+				itemResult.beginDate = _data.popLong();
+				itemResult.endDate = _data.popLong();
+				itemResult.viewType = _data.popByte();
+				itemResult.exposureType = _data.popByte();
 				
 				itemResult.reward = new List<EventRewardResult>();
 				
 				// Each reward starts with its placeType, and the same end flag closes the reward
 				// list, so an event with no rewards sends only the flag.
-				int uid2 = _data.ReadInt();
+				int uid2 = _data.popInt();
 				while( uid2 != (int)NetworkAppShell.PROTOBUF_END_FLAG ) {
 					itemResult.reward.Add( new EventRewardResult(){
 						placeType = uid2
-						, classID = (sbyte)_data.ReadByte()
-						, rewardType = _data.ReadInt()
-						, rewardID = _data.ReadLong()
-						, rewardAmount = _data.ReadInt()
+						, classID = (sbyte)_data.popByte()
+						, rewardType = _data.popInt()
+						, rewardID = _data.popLong()
+						, rewardAmount = _data.popInt()
 					});
 					
 					if( Logger.ENABLE_LOG ) {
 						Logger.Log ("placeType "+itemResult.reward[itemResult.reward.Count-1].placeType+" rewardType "+itemResult.reward[itemResult.reward.Count-1].rewardType +" rewardAmount "+itemResult.reward[itemResult.reward.Count-1].rewardAmount );
 					}
 					
-					uid2 = _data.ReadInt();
+					uid2 = _data.popInt();
 				}
 				
 				// These strings follow the reward list, so they are read only after its end flag.
-				itemResult.extData1 = _data.ReadString();
-				itemResult.extData2 = _data.ReadString();
-				itemResult.title = _data.ReadString();
-				itemResult.contents1 = _data.ReadString();
-				itemResult.contents2 = _data.ReadString();
-				itemResult.imagePath1 = _data.ReadString();
-				itemResult.url1 = _data.ReadString();
+				itemResult.extData1 = _data.popString();
+				itemResult.extData2 = _data.popString();
+				itemResult.title = _data.popString();
+				itemResult.contents1 = _data.popString();
+				itemResult.contents2 = _data.popString();
+				itemResult.imagePath1 = _data.popString();
+				itemResult.url1 = _data.popString();
 				
 				list.Add( itemResult );
 				
@@ -67,7 +67,7 @@ public class EventActiveListCommand : Command
 					Logger.Log (" uid "+itemResult.eventNo+ " type "+itemResult.eventType +" endDate "+itemResult.endDate + " title "+itemResult.title + " image1 "+itemResult.imagePath1 + " url1 "+itemResult.url1);
 				}
 				
-				uid = _data.ReadInt();
+				uid = _data.popInt();
 			}
 		}
 		else

@@ -12,16 +12,16 @@ public class EventAttendanceCommand : Command
 		
 		// The count is a byte, so it wraps past 255; by the rule above it restarts at 1 after a
 		// missed day.
-		byte nContinuousCount = _data.ReadByte();		//새로운 날짜에 로그인이 성공하면 카운트 증가, 하루건너 로그인하면 카운트는 1로 초기화
+		byte nContinuousCount = _data.popByte();		//새로운 날짜에 로그인이 성공하면 카운트 증가, 하루건너 로그인하면 카운트는 1로 초기화
 														//결과적으로 이번달 첫번째 로그인한 사람은 1이되는 형식.
 														
-		byte nNewDay = _data.ReadByte();				//음수면 안됨. 항상 양수,
+		byte nNewDay = _data.popByte();				//음수면 안됨. 항상 양수,
 		
-		long endTime = _data.ReadLong();				//출석 이벤트 종료 시간 . (Unix Time)
+		long endTime = _data.popLong();				//출석 이벤트 종료 시간 . (Unix Time)
 		
-		byte nMonth = _data.ReadByte();					//1 ~ 12월
+		byte nMonth = _data.popByte();					//1 ~ 12월
 		
-		int bonus_group = _data.ReadInt();
+		int bonus_group = _data.popInt();
 		
 		Logger.Log(ToString()+" nContinuousCount : "+nContinuousCount+" nNewDay : "+nNewDay +" month : "+nMonth);
 		

@@ -10,17 +10,17 @@ public class FriendFindCharacterCommand : Command
 		// order the constructor arguments list them.
 		_data.StartPacket(ZPacket.SEND_ENCRPYT);
 		
-		int response = _data.readI();
+		int response = _data.popInt();
 		if( response == SUCCESS)
 		{
 			CommonFriend receiveCommonFriend = new CommonFriend(
-				_data.readL(), // uuid
-				_data.readS(), // name
-				_data.readI(), // level
-				_data.readT(), // classid
-				_data.readL(), // lastLoginTime
-				_data.readI(), // promoteValue
-				_data.readS() // accountNickName
+				_data.popLong(), // uuid
+				_data.popShort(), // name
+				_data.popInt(), // level
+				_data.popByte(), // classid
+				_data.popLong(), // lastLoginTime
+				_data.popInt(), // promoteValue
+				_data.popShort() // accountNickName
 				);
 			
 			Logger.error(ToString() + " receiveCommonFriend:" + receiveCommonFriend.ToString());

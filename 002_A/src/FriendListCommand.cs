@@ -10,36 +10,36 @@ public class FriendListCommand : Command
 	{
 		_data.StartPacket(ZPacket.SEND_ENCRPYT);
 		
-		int result = _data.readI();
+		int result = _data.popInt();
 		if(result == SUCCESS)
 		{
 			// Keyed by uuid, so a repeated uuid in the reply keeps only its last entry.
 			Dictionary<long, CommonFriend> receiveFriends = new Dictionary<long, CommonFriend>();
 			
-			long uuid = _data.readL();
+			long uuid = _data.popLong();
 			// The list ends at a NONE uuid, and the delete count follows it, so every entry must
 			// be read in full for the count to line up.
 			while(uuid != NONE)
 			{
 				CommonFriend receiveCommonFriend = new CommonFriend(
 					uuid, // uuid
-					_data.readS(), // name
-					_data.readI(), // level
-					_data.readT(), // classid
-					_data.readL(), // lastLoginTime
-					_data.readL(), // lastSendTime
-					_data.readL(), // lastPromoteTime
-					_data.readI(), // promoteValue
-					_data.readS() // accountNickName
+					_data.popShort(), // name
+					_data.popInt(), // level
+					_data.popByte(), // classid
+					_data.popLong(), // lastLoginTime
+					_data.popLong(), // lastSendTime
+					_data.popLong(), // lastPromoteTime
+					_data.popInt(), // promoteValue
+					_data.popShort() // accountNickName
 				);
 				receiveFriends[uuid] = receiveCommonFriend;
 				if(Logger.ENABLE_LOG)
 					Logger.error("FriendListCommand receiveCommonFriend:"+receiveCommonFriend.ToString());
 
-				uuid = _data.readL();
+				uuid = _data.popLong();
 			}
 			
-			int todayFriendDeleteCount = _data.readI();
+			int todayFriendDeleteCount = _data.popInt();
 			if(Logger.ENABLE_LOG)
 				Logger.error("FriendListCommand todayFriendDeleteCount:"+todayFriendDeleteCount);
 			// This is set before SetFriendList, so the stored count is already current when the

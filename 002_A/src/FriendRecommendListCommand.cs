@@ -10,23 +10,23 @@ public class FriendRecommendListCommand : Command
 	{
 		_data.StartPacket(ZPacket.SEND_ENCRPYT);
 
-		int result = _data.readI();
+		int result = _data.popInt();
 		if (result == SUCCESS) {
 			Dictionary<long, CommonFriend> receiveFriendRecommendeds = new Dictionary<long, CommonFriend>();
 
-			long uuid = _data.readL();
+			long uuid = _data.popLong();
 			// A NONE uuid ends the list. Recommended entries carry seven fields, without the two
 			// send and promote times that friend-list entries have.
 			while (uuid != NONE) {
-				CommonFriend receiveCommonFriendRecommended = new CommonFriend(uuid, _data.readS(), _data.readI(), _data.readT(), _data.readL(), // lastLoginTime
-					_data.readI(), // promoteValue
-					_data.readS() // accountNickName
+				CommonFriend receiveCommonFriendRecommended = new CommonFriend(uuid, _data.popShort(), _data.popInt(), _data.popByte(), _data.popLong(), // lastLoginTime
+					_data.popInt(), // promoteValue
+					_data.popShort() // accountNickName
 				);
 
 				Logger.error("FriendListCommand receiveCommonFriendRecommended:"+receiveCommonFriendRecommended.ToString());
 				receiveFriendRecommendeds [uuid] = receiveCommonFriendRecommended;
 				
-				uuid = _data.readL();
+				uuid = _data.popLong();
 			}
 
 			// This is called only on SUCCESS. On failure the previous recommended list stays as it

@@ -27,19 +27,19 @@ public class FriendRequestAcceptCommand : Command
 		CommonFriend acceptFriend = null;
 		_data.StartPacket(ZPacket.SEND_ENCRPYT);
 		
-		int result = _data.readI();
+		int result = _data.popInt();
 		if(result == SUCCESS)
 		{
 			acceptFriend = new CommonFriend(
-			_data.readL(), // uuid
-			_data.readS(), // name
-			_data.readI(), // level
-			_data.readT(), // classid
-			_data.readL(), // lastLoginTime
-			_data.readL(), // lastSendTime
-			_data.readL(), // lastPromoteTime
-			_data.readI(), // promoteValue
-			_data.readS() // accountNickName
+			_data.popLong(), // uuid
+			_data.popShort(), // name
+			_data.popInt(), // level
+			_data.popByte(), // classid
+			_data.popLong(), // lastLoginTime
+			_data.popLong(), // lastSendTime
+			_data.popLong(), // lastPromoteTime
+			_data.popInt(), // promoteValue
+			_data.popShort() // accountNickName
 			);
 			Logger.error(ToString()+" acceptFriend:"+acceptFriend.ToString());
 		}
@@ -47,7 +47,7 @@ public class FriendRequestAcceptCommand : Command
 		{
 			// On FRIEND_MINE only a uuid follows, with no full record. It is logged, and the
 			// callback still gets a null friend.
-			long uuid = _data.readL();
+			long uuid = _data.popLong();
 			Logger.error(ToString()+" acceptFriend:"+uuid);
 		}
 		else

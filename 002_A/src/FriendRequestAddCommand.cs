@@ -8,7 +8,7 @@ public class FriendRequestAddCommand : Command
 	{
 		_data.StartPacket(ZPacket.SEND_ENCRPYT);
 		
-		int result = _data.readI();
+		int result = _data.popInt();
 		if(result == SUCCESS)
 		{
 			Logger.error(ToString()+" result:"+result);

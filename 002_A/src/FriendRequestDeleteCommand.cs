@@ -8,13 +8,13 @@ public class FriendRequestDeleteCommand : Command
 	{
 		_data.StartPacket(ZPacket.SEND_ENCRPYT);
 		
-		int result = _data.readI();
+		int result = _data.popInt();
 		if(result == SUCCESS)
 		{
 			// The uuid comes before the delete count. It is what receivers get, to identify which
 			// entry was removed.
-			long uuid = _data.readL();
-			int todayFriendDeleteCount = _data.readI();
+			long uuid = _data.popLong();
+			int todayFriendDeleteCount = _data.popInt();
 			Network.Instance.GetMyInfo().todayFriendDeleteCount = todayFriendDeleteCount; // 오늘 삭제 횟수
 			Logger.error(ToString()+" uuid:"+uuid+", todayFriendDeleteCount:"+todayFriendDeleteCount);
 			Network.Instance.CallbackServerResponse((PROTOCOL)_data.Protocol, uuid);

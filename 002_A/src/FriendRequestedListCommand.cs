@@ -10,23 +10,23 @@ public class FriendRequestedListCommand : Command
 	{
 		_data.StartPacket(ZPacket.SEND_ENCRPYT);
 	
-		int result = _data.readI();
+		int result = _data.popInt();
 		if (result == SUCCESS) {
 			Dictionary<long, CommonFriend> receiveFriendRequesteds = new Dictionary<long, CommonFriend>();
 
-			long uuid = _data.readL();
+			long uuid = _data.popLong();
 			// A NONE uuid ends the list. Entries use the seven-field layout, the same as
 			// recommended entries.
 			while (uuid != NONE) {
-				CommonFriend receiveCommonFriendRequested = new CommonFriend(uuid, _data.readS(), _data.readI(), _data.readT(), _data.readL(), // lastLoginTime
-					_data.readI(), // promoteValue
-					_data.readS() // accountNickName
+				CommonFriend receiveCommonFriendRequested = new CommonFriend(uuid, _data.popShort(), _data.popInt(), _data.popByte(), _data.popLong(), // lastLoginTime
+					_data.popInt(), // promoteValue
+					_data.popShort() // accountNickName
 				);
 
 				receiveFriendRequesteds [uuid] = receiveCommonFriendRequested;
 				Logger.error("FriendListCommand receiveCommonFriendRequested:"+receiveCommonFriendRequested.ToString());
 				
-				uuid = _data.readL();
+				uuid = _data.popLong();
 			}
 
 			// The stored request list is replaced only on SUCCESS. A failure leaves the old list

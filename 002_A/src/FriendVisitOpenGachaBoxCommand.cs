@@ -32,8 +32,8 @@ public class FriendVisitOpenGachaBoxCommand : Command
 		{
 			CommonItem item = null;
 
-			int rewardType = _data.ReadInt32();
-			int amount = _data.ReadInt32();
+			int rewardType = _data.popInt();
+			int amount = _data.popInt();
 			// Three ints in a fixed order: reward type, then amount, then gain; the gain is what
 			// gets passed to the player setters.
 			int gain = _data.ReadInt32 ();

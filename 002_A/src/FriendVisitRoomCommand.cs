@@ -52,7 +52,7 @@ public class FriendVisitRoomCommand : Command
 			// byte, whichever comes first.
 			for( int i =0 ; i < MemberItem.MEM_VISIT_COUNT ; i+= CommonItem.CHAR_COMMON_BUFFER_SIZE  )
 			{
-				byte type = _data.ReadByte();
+				byte type = _data.popByte();
 				if (type == CommonItem.INVALID_ITEM_TYPE) 
 				{
 					break;
@@ -62,7 +62,7 @@ public class FriendVisitRoomCommand : Command
 			
 				// A failed parse still adds the item, so the list can hold items that were not
 				// filled in.
-				bool success = InvenRefreshCommand.InitCommonItemFromPacket( _data , commonitem , type );
+				bool success = InvenRefreshCommand.GetItemBySlot( _data , commonitem , type );
 				
 				Logger.Instance.log( "type : " + type + " : " + commonitem.itemid );
 
@@ -71,7 +71,7 @@ public class FriendVisitRoomCommand : Command
 			
 			info.items = listUserItems.ToArray();
 
-			info.fusion_id = _data.ReadByte();
+			info.fusion_id = _data.popByte();
 
 			List<int> listUserdoctor_ids = new List<int>();
 			List<int> listUserdoctor_exps = new List<int>();
@@ -79,22 +79,22 @@ public class FriendVisitRoomCommand : Command
 
 			// The doctor list ends with NPlayerInfo.NULL; only ids are sent, so exp and cooltime
 			// get NULL placeholders to keep the three arrays the same length.
-			short doctor_id = _data.ReadInt16();
+			short doctor_id = _data.popShort();
 			while( doctor_id != NPlayerInfo.NULL )
 			{
-				Logger.Instance.log( " _data.ReadInt16() " +  doctor_id );
+				Logger.Instance.log( " _data.popShort() " +  doctor_id );
 				listUserdoctor_ids.Add((int)doctor_id);
 				listUserdoctor_exps.Add(NPlayerInfo.NULL);
 				listUserdoctor_cooltimes.Add((long)NPlayerInfo.NULL);
 				
-				doctor_id =	_data.ReadInt16();
+				doctor_id =	_data.popShort();
 			}
 
 			info.doctor_ids = listUserdoctor_ids.ToArray();
 			info.doctor_exps = listUserdoctor_exps.ToArray();
 			info.doctor_cooltimes = listUserdoctor_cooltimes.ToArray();
 
-			gachaType = _data.ReadByte();
+			gachaType = _data.popByte();
 		
 			Logger.Instance.log (ToString () + ", gachaType : " + gachaType );
 
@@ -105,7 +105,7 @@ public class FriendVisitRoomCommand : Command
 			while (true)
 			{
 				ushort currSkillId;
-				currSkillId = _data.ReadUInt16();
+				currSkillId = _data.popUShort();
 
 				if(currSkillId == NPortrait.BIND_SKILL_END)
 				{
@@ -118,7 +118,7 @@ public class FriendVisitRoomCommand : Command
 			while (true)
 			{
 				ushort currSkillId;				
-				currSkillId = _data.ReadUInt16();
+				currSkillId = _data.popUShort();
 
 				if(currSkillId == NPortrait.BIND_SKILL_END)
 				{

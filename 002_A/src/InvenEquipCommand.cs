@@ -10,11 +10,11 @@ public class InvenEquipCommand : Command
     {
         _data.StartPacket();
 
-        int rc = _data.ReadByte();
+        int rc = _data.popByte();
         if (rc == 0)
         {
-            byte slot1 = _data.ReadByte();
-            byte slot2 = _data.ReadByte();
+            byte slot1 = _data.popByte();
+            byte slot2 = _data.popByte();
 
             Logger.Log(Logger.GOLD + "from " + slot1 + " to " + slot2);
             Player me = Network.Instance.GetMyInfo();

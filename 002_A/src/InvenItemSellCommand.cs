@@ -10,7 +10,7 @@ public class InvenItemSellCommand : Command
     {
         _data.StartPacket();
 
-        int rc = _data.ReadByte();
+        int rc = _data.popByte();
         if (rc == 0)
         {
             // slot 별로 꺼내온다.
@@ -22,9 +22,9 @@ public class InvenItemSellCommand : Command
             }
 
             // 변경된 item 정보를 반영한다.
-            for (byte slot = _data.ReadByte(); slot != 255; slot = _data.ReadByte())
+            for (byte slot = _data.popByte(); slot != 255; slot = _data.popByte())
             {
-                short v = _data.ReadShort();
+                short v = _data.popShort();
                 CommonItem i = null;
 
                 if (itemList.TryGetValue(slot, out i))
@@ -45,7 +45,7 @@ public class InvenItemSellCommand : Command
                     Logger.LogError("Error slot=" + slot + " v=" + v);
             }
 
-            int PEB = _data.ReadInt();
+            int PEB = _data.popInt();
             // The change is taken before the new PEB is stored, since it is measured against the
             // old balance; for example 1500 after 1200 gives 300.
             int changeAmount = PEB - Network.Instance.GetMyInfo().PEB;

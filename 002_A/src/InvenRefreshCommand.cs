@@ -17,14 +17,14 @@ public class InvenRefreshCommand : Command
     public static bool GetItemBySlot(ZPacketOut _data, CommonItem item, byte b)
     {
         item.slot = b;
-        item.uuid = _data.ReadLong();
-        item.exp = _data.ReadInt();
-        item.itemid = _data.ReadInt();
+        item.uuid = _data.popLong();
+        item.exp = _data.popInt();
+        item.itemid = _data.popInt();
 
         if (item.itemid == (int)ZepetoEnum.ITEM.CARE_ITEM) //병원 아이템
         {
-            item.count = _data.ReadShort();
-            item.rank = _data.ReadByte();
+            item.count = _data.popShort();
+            item.rank = _data.popByte();
             item.part_id = new int[GameData.EVOLVE_COMMON_MAX];
             item.part_option1_id = new Int16[GameData.EVOLVE_COMMON_MAX];
             item.part_option2_id = new Int16[GameData.EVOLVE_COMMON_MAX];
@@ -34,11 +34,11 @@ public class InvenRefreshCommand : Command
             // server layout, or every later field in the packet shifts.
             for (int i = 0; i < GameData.EVOLVE_COMMON_MAX; ++i)
             {
-                item.part_id[i] = _data.ReadInt();
+                item.part_id[i] = _data.popInt();
 
-                item.part_option1_id[i] = _data.ReadShort();
-                item.part_option2_id[i] = _data.ReadShort();
-                item.part_option3_id[i] = _data.ReadShort();
+                item.part_option1_id[i] = _data.popShort();
+                item.part_option2_id[i] = _data.popShort();
+                item.part_option3_id[i] = _data.popShort();
             }
 
             GameDB.Items itemData;
@@ -65,18 +65,19 @@ public class InvenRefreshCommand : Command
     public override void Request(ZPacketOut _data)
     {
         _data.StartPacket(true);
+        Received(_data);
     }
 
-    public override void Received(ZPacketIn _data)
+    public override void Received(ZPacketOut _data)
     {
-        int result = _data.ReadInt();
+        int result = _data.popInt();
 
         if (result == (int)eNET_ERROR.ERROR_NONE)
         {
             List<CommonItem> listItems = new List<CommonItem>();
             // Slot bytes arrive until the byte.MaxValue terminator, so slot 255 is never used for
             // an item.
-            for (byte b = _data.ReadByte(); b != byte.MaxValue; b = _data.ReadByte())
+            for (byte b = _data.popByte(); b != byte.MaxValue; b = _data.popByte())
             {
                 CommonItem item = new CommonItem();
                 InvenRefreshCommand.GetItemBySlot(_data, item, b);

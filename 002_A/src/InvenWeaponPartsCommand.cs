@@ -11,18 +11,19 @@ public class InvenWeaponPartsCommand : Command
     public override void Request(ZPacketOut _data)
     {
         _data.StartPacket(true);
+        Received(_data);
     }
 
-    public override void Received(ZPacketIn _data)
+    public override void Received(ZPacketOut _data)
     {
-        int result = _data.ReadInt();
+        int result = _data.popInt();
 
         if (result == (int)eNET_ERROR.ERROR_NONE)
         {
             // Parts move from the src item to the dest item. Src then gets its full part table and
             // dest gets a new item id and its upgrade options.
-            byte src_slot = _data.ReadByte();
-            byte dest_slot = _data.ReadByte();
+            byte src_slot = _data.popByte();
+            byte dest_slot = _data.popByte();
 
             AbstractSingleton<Logger>.Instance.Trace("InvenWeaponPartsCommand.Received src_slot " + src_slot + " dest_slot " + dest_slot);
 
@@ -55,11 +56,11 @@ public class InvenWeaponPartsCommand : Command
                 // EVOLVE_COMMON_MAX entries.
                 for (int i = 0; i < GameData.EVOLVE_COMMON_MAX; ++i)
                 {
-                    src_item.part_id[i] = _data.ReadInt();
+                    src_item.part_id[i] = _data.popInt();
 
-                    src_item.part_option1_id[i] = _data.ReadShort();
-                    src_item.part_option2_id[i] = _data.ReadShort();
-                    src_item.part_option3_id[i] = _data.ReadShort();
+                    src_item.part_option1_id[i] = _data.popShort();
+                    src_item.part_option2_id[i] = _data.popShort();
+                    src_item.part_option3_id[i] = _data.popShort();
 
                     AbstractSingleton<Logger>.Instance.Trace("      part " + i + " part_id " + src_item.part_id[i]);
                 }
@@ -72,10 +73,10 @@ public class InvenWeaponPartsCommand : Command
             {
                 // Only the UPGRADE index of each option array is overwritten. The other entries
                 // keep their values.
-                dest_item.itemid = _data.ReadInt();
-                dest_item.part_option1_id[(byte)CommonItem.PART_OPTION_TYPE.UPGRADE] = _data.ReadShort();
-                dest_item.part_option2_id[(byte)CommonItem.PART_OPTION_TYPE.UPGRADE] = _data.ReadShort();
-                dest_item.part_option3_id[(byte)CommonItem.PART_OPTION_TYPE.UPGRADE] = _data.ReadShort();
+                dest_item.itemid = _data.popInt();
+                dest_item.part_option1_id[(byte)CommonItem.PART_OPTION_TYPE.UPGRADE] = _data.popShort();
+                dest_item.part_option2_id[(byte)CommonItem.PART_OPTION_TYPE.UPGRADE] = _data.popShort();
+                dest_item.part_option3_id[(byte)CommonItem.PART_OPTION_TYPE.UPGRADE] = _data.popShort();
             }
 
             // The list is pushed back even when one of the slots was not found.

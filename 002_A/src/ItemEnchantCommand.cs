@@ -30,18 +30,19 @@ public class ItemEnchantCommand : Command
     public override void Request(ZPacketOut _data)
     {
         _data.StartPacket(true);
+        Received(_data);
     }
 
-    public override void Received(ZPacketIn _data)
+    public override void Received(ZPacketOut _data)
     {
         int result = 0;
-        result = _data.ReadInt();
+        result = _data.popInt();
 
         if (result == (int)eNET_ERROR.ERROR_NONE)
         {
-            byte slot = _data.ReadByte();                       // 슬롯 정보
-            byte rank = _data.ReadByte();                       // 승급 랭크
-            int exp = _data.ReadInt();                          // 누적치 경험치
+            byte slot = _data.popByte();                       // 슬롯 정보
+            byte rank = _data.popByte();                       // 승급 랭크
+            int exp = _data.popInt();                          // 누적치 경험치
             byte remain;
             Player myplayer = Network.Instance.GetMyInfo();
             // Slot lookup table. If two items share a slot, the last one wins.
@@ -53,8 +54,8 @@ public class ItemEnchantCommand : Command
 
             // Slots of the items used up by the enchant, ending at byte.MaxValue. An unknown slot
             // is logged and skipped.
-            remain = _data.ReadByte();
-            for (; remain != byte.MaxValue; remain = _data.ReadByte())
+            remain = _data.popByte();
+            for (; remain != byte.MaxValue; remain = _data.popByte())
             {
                 CommonItem item;
                 if (map.TryGetValue(remain, out item))
@@ -68,9 +69,9 @@ public class ItemEnchantCommand : Command
 
             // These fields follow the remain list, so that list must be read to its terminator
             // first.
-            int money = _data.ReadInt();
-            int peb = _data.ReadInt();
-            byte bonus = _data.ReadByte();
+            int money = _data.popInt();
+            int peb = _data.popInt();
+            byte bonus = _data.popByte();
 
             CommonItem enchantItem = Network.Instance.GetMyInfo().GetItemBySlot(slot);
             // Rank and exp are absolute values from the server, not increments.

@@ -37,7 +37,7 @@ public class LobbyAreaStageListCommand : Command
 	public override void Request(ZPacketOut _data)
 	{
 		_data.StartPacket(true);
-		int result = _data.ReadInt();
+		int result = _data.popInt();
 		// On an error code a message box is shown and no callback is made, so the caller never
 		// receives a result for this request.
 		if (result != (int)eERROR.OK)
@@ -46,16 +46,16 @@ public class LobbyAreaStageListCommand : Command
 			return;
 		}
 		// The second int is the area number, passed as LobbyAreaStageListResult.area.
-		result = (int)_data.ReadInt();
+		result = (int)_data.popInt();
 		List<StageScoreData> stageList = new List<StageScoreData>();
 		short stageid;
 		// The list is terminated by a stage id equal to eSTAGE.MAX; each record before it carries
 		// three ints in the order score, clear rate, clear time.
-		while ((stageid = _data.ReadShort()) != (short)eSTAGE.MAX)
+		while ((stageid = _data.popShort()) != (short)eSTAGE.MAX)
 		{
-			int score = _data.ReadInt();
-			int clearRate = _data.ReadInt();
-			int clearTime = _data.ReadInt();
+			int score = _data.popInt();
+			int clearRate = _data.popInt();
+			int clearTime = _data.popInt();
 			Logger.Instance.Log("stageid:" + stageid + " score:" + score + " clearRate:" + clearRate + "clearTime:" + clearTime + "\r\n");
 			stageList.Add(new StageScoreData(stageid, score, clearRate, clearTime));
 		}

@@ -11,29 +11,29 @@ public class LobbyCheatInfoCommand : Command
 	{
 		_data.StartPacket(true);
 
-		int result = _data.ReadInt();
+		int result = _data.popInt();
 		// Unlike the stage list command, an error here returns silently with no message box.
 		if (result != (int)eERROR.OK)
 			return;
 
-		int gold = _data.ReadInt();
+		int gold = _data.popInt();
 		Network.Instance.SetPlayerGold(gold);
 
-		int peb = _data.ReadInt();
+		int peb = _data.popInt();
 		Network.Instance.SetPlayerPEB(peb);
 
-		int cash = _data.ReadInt();
+		int cash = _data.popInt();
 		Network.Instance.SetPlayerCash(cash);
 
-		int myExp = _data.ReadInt();
+		int myExp = _data.popInt();
 		Network.Instance.SetPlayerTicketData(myExp, eCharKind.None);
 
-		int fp = _data.ReadInt();
+		int fp = _data.popInt();
 		Network.Instance.SetPlayerFP(fp);
 
-		int level = _data.ReadInt();
-		int exp = _data.ReadInt();
-		short skillpoint = _data.ReadShort();
+		int level = _data.popInt();
+		int exp = _data.popInt();
+		short skillpoint = _data.popShort();
 
 		// Gold read at the start of the packet is passed again here together with level, exp and
 		// skill point.
@@ -44,11 +44,11 @@ public class LobbyCheatInfoCommand : Command
 		ushort skill;
 		// Skills arrive as two lists, each terminated by eCharKind.None, merged into one array in
 		// order.
-		while ((skill = _data.ReadUShort()) != (ushort)eCharKind.None)
+		while ((skill = _data.popUShort()) != (ushort)eCharKind.None)
 		{
 			skillList.Add(skill);
 		}
-		while ((skill = _data.ReadUShort()) != (ushort)eCharKind.None)
+		while ((skill = _data.popUShort()) != (ushort)eCharKind.None)
 		{
 			skillList.Add(skill);
 		}
@@ -58,26 +58,26 @@ public class LobbyCheatInfoCommand : Command
 		List<CommonItem> items = new List<CommonItem>();
 		byte slotindex;
 		// Items continue until a slot index equal to eWEAPON_TYPE.MAX.
-		while ((slotindex = _data.ReadByte()) != (byte)eWEAPON_TYPE.MAX)
+		while ((slotindex = _data.popByte()) != (byte)eWEAPON_TYPE.MAX)
 		{
 			CommonItem ci = new CommonItem();
-			bool equip = InvenRefreshCommand.Parsing(_data, ci, slotindex);
+			bool equip = InvenRefreshCommand.GetItemBySlot(_data, ci, slotindex);
 			items.Add(ci);
 		}
 		Network.Instance.UpdatePlayerItems(items.ToArray());
 
-		byte fusionkindIndex = _data.ReadByte();
-		int fusionLevel = _data.ReadInt();
+		byte fusionkindIndex = _data.popByte();
+		int fusionLevel = _data.popInt();
 		Logger.Instance.Log("parsing fusion level size :" + fusionkindIndex + " level :" + fusionLevel + "\r\n");
 
 		List<int> fusionTypes = new List<int>();
 		List<int> fusionLevels = new List<int>();
 		List<long> fusionExps = new List<long>();
 		short fusionType;
-		while ((fusionType = _data.ReadShort()) != (short)eCharKind.None)
+		while ((fusionType = _data.popShort()) != (short)eCharKind.None)
 		{
-			int level2 = _data.ReadInt();
-			long exp2 = _data.ReadLong();
+			int level2 = _data.popInt();
+			long exp2 = _data.popLong();
 
 			Logger.Instance.Log("parsing fusion type :" + fusionType + " level :" + level2 + "\r\n");
 			fusionTypes.Add(fusionType);
@@ -89,12 +89,12 @@ public class LobbyCheatInfoCommand : Command
 		List<Player> players = new List<Player>();
 		long charType;
 		// Partners continue until a long char type equal to eCharKind.None.
-		while ((charType = _data.ReadLong()) != (long)eCharKind.None)
+		while ((charType = _data.popLong()) != (long)eCharKind.None)
 		{
 			Player pd = new Player();
 			pd.Init();
 
-			PartnerRefreshListCommand.Parsing(_data, pd, charType);
+			PartnerRefreshListCommand.ReadPacket(_data, pd, charType);
 			Logger.Instance.Log("charType:" + charType + " class:" + pd.byClass + " level:" + pd.level);
 			players.Add(pd);
 		}

@@ -17,7 +17,7 @@ public class LoginCommand : Command
 		}
 		Network.Instance.ResetRetryPacket((PROTOCOL)ObfuscatedValues.GetInt(62603));
 		_data.StartPacket(ObfuscatedValues.GetInt(62607) != 0);
-		int num = _data.GetInt();
+		int num = _data.popInt();
 		if (num == ObfuscatedValues.GetInt(62611))
 		{
 			Player player = new Player();
@@ -34,22 +34,22 @@ public class LoginCommand : Command
 				player.todayFriendDeleteCount = myInfo.todayFriendDeleteCount;
 				player.dungeonUnlimitedBestScore = myInfo.dungeonUnlimitedBestScore;
 			}
-			player.uuid = _data.GetInt();
-			player.userid = _data.GetString();
-			player.playername = _data.GetString();
+			player.uuid = _data.popInt();
+			player.userid = _data.popString();
+			player.playername = _data.popString();
 			player.accountname = player.playername;
-			player.byClass = _data.GetByte();
-			player.level = _data.GetInt();
-			player.exp = _data.GetInt();
-			player.gold = _data.GetInt();
-			player.cash = _data.GetInt();
-			player.heart = _data.GetInt();
-			player.lastusedate = _data.GetLong();
-			player.ticket = _data.GetInt();
-			player.invensize = _data.GetByte();
-			player.lastStage = _data.GetUnsignedShort();
-			player.face = _data.GetByte();
-			player.hair = _data.GetByte();
+			player.byClass = _data.popByte();
+			player.level = _data.popInt();
+			player.exp = _data.popInt();
+			player.gold = _data.popInt();
+			player.cash = _data.popInt();
+			player.heart = _data.popInt();
+			player.lastusedate = _data.popLong();
+			player.ticket = _data.popInt();
+			player.invensize = _data.popByte();
+			player.lastStage = _data.popUShort();
+			player.face = _data.popByte();
+			player.hair = _data.popByte();
 			List<ushort> list = new List<ushort>();
 			List<ushort> list2 = new List<ushort>();
 			List<ushort> list3 = new List<ushort>();
@@ -58,7 +58,7 @@ public class LoginCommand : Command
 			// first.
 			while (true)
 			{
-				ushort unsignedShort = _data.GetUnsignedShort();
+				ushort unsignedShort = _data.popUShort();
 				if (unsignedShort == ObfuscatedValues.GetInt(62615))
 				{
 					break;
@@ -68,7 +68,7 @@ public class LoginCommand : Command
 			}
 			while (true)
 			{
-				ushort unsignedShort2 = _data.GetUnsignedShort();
+				ushort unsignedShort2 = _data.popUShort();
 				if (unsignedShort2 == ObfuscatedValues.GetInt(62619))
 				{
 					break;
@@ -97,13 +97,13 @@ public class LoginCommand : Command
 			// Each entry starts with its slot byte.
 			for (int i = ObfuscatedValues.GetInt(62635); i < player.invensize; i += ObfuscatedValues.GetInt(62663))
 			{
-				byte b = _data.GetByte();
+				byte b = _data.popByte();
 				if (b == ObfuscatedValues.GetInt(62639))
 				{
 					break;
 				}
 				CommonItem commonItem = new CommonItem();
-				InvenRefreshCommand.SetCommonItem(_data, commonItem, b);
+				InvenRefreshCommand.GetItemBySlot(_data, commonItem, b);
 				list4.Add(commonItem);
 				Logger instance = AbstractSingleton<Logger>.Instance;
 				object[] array = new object[4];
@@ -124,12 +124,12 @@ public class LoginCommand : Command
 			List<Player> list5 = new List<Player>();
 			// Each partner is preceded by a long id. The end-marker value ends the list, and the
 			// next id is read before the current partner is added.
-			long num2 = _data.GetLong();
+			long num2 = _data.popLong();
 			while (num2 != ObfuscatedValues.GetInt(62739))
 			{
 				Player player2 = new Player();
 				player2.Init();
-				PartnerRefreshListCommand.SetPartner(_data, player2, num2);
+				PartnerRefreshListCommand.ReadPacket(_data, player2, num2);
 				if (Logger.ENABLE_LOG)
 				{
 					Logger instance3 = AbstractSingleton<Logger>.Instance;
@@ -148,20 +148,20 @@ public class LoginCommand : Command
 					array3[11] = player2.partnerAP;
 					instance3.PrintLog(string.Concat(array3));
 				}
-				num2 = _data.GetLong();
+				num2 = _data.popLong();
 				list5.Add(player2);
 			}
 			player.partners = list5.ToArray();
 			// Runs only after the partners array is assigned, since it works on that list.
 			player.AdjustPartnerBattleSlot();
-			string string2 = _data.GetString();
-			player.PEB = _data.GetInt();
+			string string2 = _data.popString();
+			player.PEB = _data.popInt();
 			// The server time is stored relative to the first login timestamp, not as an absolute
 			// value.
-			player.offsetservertime = _data.GetLong() - Network.Instance.GetFirstLoginTimeStamp() + ObfuscatedValues.GetInt(62743);
-			player.promotevalue = _data.GetInt();
-			player.partnerMaxslot = _data.GetByte();
-			player.potionMaxSlot = _data.GetByte();
+			player.offsetservertime = _data.popLong() - Network.Instance.GetFirstLoginTimeStamp() + ObfuscatedValues.GetInt(62743);
+			player.promotevalue = _data.popInt();
+			player.partnerMaxslot = _data.popByte();
+			player.potionMaxSlot = _data.popByte();
 			// Potion arrays are rebuilt only above this count. Otherwise they keep the values a
 			// new Player has. Each slot is read as two bytes.
 			if (player.potionMaxSlot > ObfuscatedValues.GetInt(62747))
@@ -170,46 +170,46 @@ public class LoginCommand : Command
 				player.potion_invenslot = new byte[player.potionMaxSlot];
 				for (int j = ObfuscatedValues.GetInt(62751); j < player.potionMaxSlot; j += ObfuscatedValues.GetInt(62755))
 				{
-					player.potion_slot[j] = _data.GetByte();
-					player.potion_invenslot[j] = _data.GetByte();
+					player.potion_slot[j] = _data.popByte();
+					player.potion_invenslot[j] = _data.popByte();
 				}
 			}
 			player.RefreshUsingPotions();
 			List<byte> list6 = new List<byte>();
-			for (byte b2 = _data.GetByte(); b2 != ObfuscatedValues.GetInt(62759); b2 = _data.GetByte())
+			for (byte b2 = _data.popByte(); b2 != ObfuscatedValues.GetInt(62759); b2 = _data.popByte())
 			{
 				list6.Add(b2);
 			}
 			player.tutorialList = list6.ToArray();
-			byte b3 = _data.GetByte();
-			byte b4 = _data.GetByte();
+			byte b3 = _data.popByte();
+			byte b4 = _data.popByte();
 			player.inventorySlotLevel = b3;
 			player.partnerSlotLevel = b4;
-			byte b5 = _data.GetByte();
+			byte b5 = _data.popByte();
 			List<string> list7 = new List<string>();
 			// Each entry is a key byte followed by a value byte, stored as text. For example, 3
 			// and 5 become "3:5;".
-			for (byte b6 = _data.GetByte(); b6 != ObfuscatedValues.GetInt(62763); b6 = _data.GetByte())
+			for (byte b6 = _data.popByte(); b6 != ObfuscatedValues.GetInt(62763); b6 = _data.popByte())
 			{
-				byte b7 = _data.GetByte();
+				byte b7 = _data.popByte();
 				list7.Add(string.Format("{0}:{1};", b6, b7));
 			}
 			player.partnerGachaLevel = b5;
 			player.partnerGachaData = list7.ToArray();
-			long num3 = _data.GetLong();
-			long num4 = _data.GetLong();
+			long num3 = _data.popLong();
+			long num4 = _data.popLong();
 			// These pairs are read only to keep the stream aligned, and their values are
 			// discarded.
-			for (byte b8 = _data.GetByte(); b8 != ObfuscatedValues.GetInt(62767); b8 = _data.GetByte())
+			for (byte b8 = _data.popByte(); b8 != ObfuscatedValues.GetInt(62767); b8 = _data.popByte())
 			{
-				_data.GetByte();
+				_data.popByte();
 			}
 			List<int> list8 = new List<int>();
 			// The first byte of each pair only tests for the end marker. Only the second byte is
 			// kept.
-			for (byte b8 = _data.GetByte(); b8 != ObfuscatedValues.GetInt(62771); b8 = _data.GetByte())
+			for (byte b8 = _data.popByte(); b8 != ObfuscatedValues.GetInt(62771); b8 = _data.popByte())
 			{
-				byte b9 = _data.GetByte();
+				byte b9 = _data.popByte();
 				list8.Add(b9);
 			}
 			player.usingSkillIdxs = list8.ToArray();

@@ -47,12 +47,12 @@ public class MailGetAttachItemCommand : Command
 	public override void Request (ZPacketOut _data)
 	{
 		// StartPacket must run before any Read call so the reads start at the payload.
-		_data.StartPacket(PacketBufferType.RELIABLE && PacketBufferType.WITH_LENGTH);
+		_data.StartPacket(true);
 		
-		int result = _data.ReadInt();		
+		int result = _data.popInt();		
 		if (result == NetworkResult.SUCCESS)
 		{
-			long retMailUUID = _data.ReadLong();
+			long retMailUUID = _data.popLong();
 			// A reply mail uuid equal to InvalidMailUUID marks a claim-all reply; any other value
 			// is the single mail that was claimed.
 			if(retMailUUID == InvalidMailUUID)
@@ -62,14 +62,14 @@ public class MailGetAttachItemCommand : Command
 				List<CommonItem> attachItems = new List<CommonItem>();
 				List<long> mailuuidList = new List<long>();
 
-				long mailuuid = _data.ReadLong();
+				long mailuuid = _data.popLong();
 				// The list of claimed mails ends with InvalidMailUUID, so an empty claim-all reads
 				// one uuid and skips the loop.
 				while(mailuuid != InvalidMailUUID)
 				{
-					byte attachtype = _data.ReadByte();						
-					int amount = _data.ReadInt();
-					int finalAmount = _data.ReadInt();
+					byte attachtype = _data.popByte();						
+					int amount = _data.popInt();
+					int finalAmount = _data.popInt();
 					
 					// A mail the client does not know is only logged, but its attachment bytes are
 					// still consumed below so later fields stay aligned.
@@ -113,7 +113,7 @@ public class MailGetAttachItemCommand : Command
 						break;
 						case CommonMail.AttachType.ATTACH_ITEM:
 						{
-							byte invenslot = _data.ReadByte();
+							byte invenslot = _data.popByte();
 							// No inventory data follows when the slot is InvalidSlotNumber, so
 							// nothing is read or added then.
 							if(invenslot != InvalidSlotNumber)
@@ -122,7 +122,7 @@ public class MailGetAttachItemCommand : Command
 								
 								CommonItem item = Network.Instance.GetMyInfo().GetItemBySlot(invenslot);	
 								item.isNewItem = false;							
-								bool ret = InvenRefreshCommand.RefreshOneInfo(_data, item, invenslot );
+								bool ret = InvenRefreshCommand.GetItemBySlot(_data, item, invenslot );
 								attachItems.Add(item);
 							}
 							
@@ -131,8 +131,8 @@ public class MailGetAttachItemCommand : Command
 						case CommonMail.AttachType.ATTACH_GACHA:
 							{												
 								Player gainPlayer = new Player();
-								long uuid = _data.ReadLong();
-								PartnerRefreshListCommand.RefreshPlayerInfoBasic(_data, gainPlayer,  uuid);
+								long uuid = _data.popLong();
+								PartnerRefreshListCommand.ReadPacket(_data, gainPlayer,  uuid);
                                 				
 								Network.Instance.AddPlayerPartner(gainPlayer);
 								
@@ -153,7 +153,7 @@ public class MailGetAttachItemCommand : Command
 					// items gained so far, not only its own.
 					if (mail != null) mail.gainItems = new List<CommonItem>(attachItems).ToArray();
 				
-					mailuuid = _data.ReadLong();
+					mailuuid = _data.popLong();
 				}
 				
 				// Balances are set once per currency after the loop, using the summed amounts for
@@ -202,7 +202,7 @@ public class MailGetAttachItemCommand : Command
 				Network.Instance.CallbackServerResponse((PROTOCOL)_data.Protocol, new MailGetAttachItemResult(result, mailuuidList));
 				
 				// END OF ALL
-				int errCode = _data.ReadInt();
+				int errCode = _data.popInt();
 				// A trailing code other than InvalidResult reports a partial problem with the
 				// claim-all even though the result was SUCCESS.
 				if(errCode != InvalidResult)
@@ -216,9 +216,9 @@ public class MailGetAttachItemCommand : Command
 				CommonMail mail = Network.Instance.FindMail(retMailUUID);
 				List<CommonItem> updatedItems = new List<CommonItem>();
 				
-				byte attachtype = _data.ReadByte();						
-				int amount = _data.ReadInt();
-				int finalAmount = _data.ReadInt();
+				byte attachtype = _data.popByte();						
+				int amount = _data.popInt();
+				int finalAmount = _data.popInt();
 				
 				mail.isGachaMail = (mail.attachtype == CommonMail.AttachType.ATTACH_GACHA);
 				mail.attachtype = attachtype;													
@@ -248,8 +248,8 @@ public class MailGetAttachItemCommand : Command
 					case CommonMail.AttachType.ATTACH_GACHA:
 						{
 							Player gainPlayer = new Player();
-							long uuid = _data.ReadLong();
-							PartnerRefreshListCommand.RefreshPlayerInfoBasic(_data, gainPlayer,  uuid);	
+							long uuid = _data.popLong();
+							PartnerRefreshListCommand.ReadPacket(_data, gainPlayer,  uuid);	
 																		
 							Network.Instance.AddPlayerPartner(gainPlayer);
 							
@@ -263,12 +263,12 @@ public class MailGetAttachItemCommand : Command
 						break;
 					case CommonMail.AttachType.ATTACH_ITEM:
 						{
-							byte invenslot = _data.ReadByte();
+							byte invenslot = _data.popByte();
 							if(invenslot != InvalidSlotNumber)
 							{
 								CommonItem item = Network.Instance.GetMyInfo().GetItemBySlot(invenslot);	
 								item.isNewItem = false;							
-								bool ret = InvenRefreshCommand.RefreshOneInfo(_data, item, invenslot );
+								bool ret = InvenRefreshCommand.GetItemBySlot(_data, item, invenslot );
 								updatedItems.Add(item);
 							}
 							
@@ -280,7 +280,7 @@ public class MailGetAttachItemCommand : Command
 					// is given no inventory slot.
 					case CommonMail.AttachType.ATTACH_DOCTOR:
 						{
-							int doctorId = _data.ReadInt();
+							int doctorId = _data.popInt();
 							
 							CommonItem item = new CommonItem();
 							item.itemid = doctorId;

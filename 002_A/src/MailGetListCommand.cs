@@ -10,15 +10,15 @@ public class MailGetListCommand : Command
 	
 	public override void Request (ZPacketOut _data)
 	{
-		_data.StartPacket(PacketBufferType.RELIABLE && PacketBufferType.WITH_LENGTH);
-		int result = _data.ReadInt();
+		_data.StartPacket(true);
+		int result = _data.popInt();
 		
 		if (result == NetworkResult.SUCCESS)
 		{
 			List<CommonMail> mailList = new List<CommonMail>();
 			mailList.Clear();
 			
-			byte slot = _data.ReadByte();			
+			byte slot = _data.popByte();			
 			// Mail records repeat until a slot equal to Player.InvalidSlot, so an empty mailbox
 			// sets an empty list.
 			while (slot != Player.InvalidSlot)
@@ -28,23 +28,23 @@ public class MailGetListCommand : Command
 				CommonMail mail = new CommonMail();
 				
 				mail.slot = slot;
-				mail.uuid = _data.ReadLong();
-				mail.receiver =  _data.ReadLong();
-				mail.sender =  _data.ReadLong();
-				mail.message =  _data.ReadUnicode();
-				mail.mailtype = _data.ReadByte();
-				mail.attachtype = _data.ReadByte();
+				mail.uuid = _data.popLong();
+				mail.receiver =  _data.popLong();
+				mail.sender =  _data.popLong();
+				mail.message =  _data.popString();
+				mail.mailtype = _data.popByte();
+				mail.attachtype = _data.popByte();
 				
-				mail.amount = _data.ReadInt();
-				mail.itemid = _data.ReadInt();
+				mail.amount = _data.popInt();
+				mail.itemid = _data.popInt();
 				
-				mail.status = _data.ReadByte();
-                mail.sendername = _data.ReadUnicode();
-				mail.regdate = _data.ReadLong();
+				mail.status = _data.popByte();
+                mail.sendername = _data.popString();
+				mail.regdate = _data.popLong();
 				
 				mailList.Add(mail);
 				
-				slot = _data.ReadByte();
+				slot = _data.popByte();
 			}
 			
 			Network.Instance.SetMailList(mailList);

@@ -37,7 +37,7 @@ public partial class Network : ZTCPPacket
 
         // The return value is kept here, unlike in most senders, because clearing the flag depends
         // on it.
-        var result = base.SendPacket(sendPacket, ConstantValue.True == ConstantValue.True, ConstantValue.False == ConstantValue.True);
+        var result = SendPacket(sendPacket, ConstantValue.True == ConstantValue.True, ConstantValue.False == ConstantValue.True);
         // After a failed send the flag keeps its value, so the next call repeats the same check.
         if(result == true)
         {
@@ -64,7 +64,7 @@ public partial class Network : ZTCPPacket
         sendPacket.AddByte(targetoption);
         sendPacket.AddBool(ConstantValue.False == ConstantValue.False);
 
-        base.SendPacket(sendPacket, ConstantValue.True == ConstantValue.True, ConstantValue.False == ConstantValue.True);
+        SendPacket(sendPacket, ConstantValue.True == ConstantValue.True, ConstantValue.False == ConstantValue.True);
     }
 
     public void SendPartsSmeltFinal(short doctor_id, byte invenslot, byte targetoption, short option_id, CallbackHandler handler = null)
@@ -81,7 +81,7 @@ public partial class Network : ZTCPPacket
         sendPacket.AddShort(option_id);
         sendPacket.AddBool(ConstantValue.False == ConstantValue.False);
 
-        base.SendPacket(sendPacket, ConstantValue.True == ConstantValue.True, ConstantValue.False == ConstantValue.True);
+        SendPacket(sendPacket, ConstantValue.True == ConstantValue.True, ConstantValue.False == ConstantValue.True);
     }
 
     public void SendItemMake(short doctor_id, int item_id, short count, CallbackHandler handler = null)
@@ -96,7 +96,7 @@ public partial class Network : ZTCPPacket
         sendPacket.AddShort(count);
         sendPacket.AddBool(ConstantValue.False == ConstantValue.False);
 
-        base.SendPacket(sendPacket, ConstantValue.True == ConstantValue.True, ConstantValue.False == ConstantValue.True);
+        SendPacket(sendPacket, ConstantValue.True == ConstantValue.True, ConstantValue.False == ConstantValue.True);
     }
     
     public void SendPartnerSkillTrans(byte type, long uuid_sor, long uuid_des, CallbackHandler handler = null)
@@ -113,7 +113,7 @@ public partial class Network : ZTCPPacket
         sendPacket.AddULong(uuid_des);       
         sendPacket.AddBool(ConstantValue.False == ConstantValue.False);
 
-        base.SendPacket(sendPacket, ConstantValue.True == ConstantValue.True, ConstantValue.False == ConstantValue.True);
+        SendPacket(sendPacket, ConstantValue.True == ConstantValue.True, ConstantValue.False == ConstantValue.True);
     }
 
     public void SendPartnerExplore(long uuid, CallbackHandler handler = null)
@@ -126,7 +126,7 @@ public partial class Network : ZTCPPacket
         sendPacket.AddULong(uuid);
         sendPacket.AddBool(ConstantValue.False == ConstantValue.False);
 
-        base.SendPacket(sendPacket, ConstantValue.True == ConstantValue.True, ConstantValue.False == ConstantValue.True);
+        SendPacket(sendPacket, ConstantValue.True == ConstantValue.True, ConstantValue.False == ConstantValue.True);
     }
     #region Packet functions - Friend
 

@@ -21,7 +21,7 @@ public partial class Network : ZTCPPacket
 		Logger.Instance.Debug("SendAccountInfoChange : " + accountinfo.ToString());
 
 		packet.PutBoolean(true);
-		bool same_ip = SetupPacket(packet, true);
+		bool same_ip = SendPacket(packet, true);
 	}
 
 	public void CallbackForDungeonUnlimitedReady(int result)
@@ -272,7 +272,7 @@ public partial class Network : ZTCPPacket
 		packet.PutByte(language);
 		packet.PutBoolean(true);
 
-		bool same_ip = SetupPacket(packet, true);
+		bool same_ip = SendPacket(packet, true);
 	}
 	public void SendNoticeRequest(CallbackHandler handler = null)
 	{
@@ -284,7 +284,7 @@ public partial class Network : ZTCPPacket
 		packet.PutByte((byte)Localization.currentLanguage);
 		packet.PutBoolean(true);
 
-		bool same_ip = SetupPacket(packet, true);
+		bool same_ip = SendPacket(packet, true);
 	}
 
 	/// <summary>
@@ -436,6 +436,6 @@ public partial class Network : ZTCPPacket
 		packet.PutByte((byte)Localization.currentLanguage);
 		packet.PutBoolean(true);
 
-		bool same_ip = SetupPacket(packet, true);
+		bool same_ip = SendPacket(packet, true);
 	}
 }

@@ -90,7 +90,7 @@ public partial class Network : ZTCPPacket
 
         // Unlike the other sends, this one goes through _SendPacket with false passed as the
         // second argument.
-        bool ret = _SendPacket(packet, false);
+        bool ret = SendPacket(packet, false);
     }
 
     public void CallbackForArenaReady(int result)

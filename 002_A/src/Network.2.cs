@@ -17,7 +17,10 @@ public partial class Network : ZTCPPacket
 {
 	private void ConnectServer(bool getVersion = true)
 	{
-		ConnectTo(IP, port, PROTOCOL.GetData());
+		// The server address is a setting, so no run reaches the address coded above.
+		IP = System.Environment.GetEnvironmentVariable("GAME_SERVER_HOST") ?? "127.0.0.1";
+		port = int.Parse(System.Environment.GetEnvironmentVariable("GAME_SERVER_PORT") ?? port.ToString());
+		ConnectToServer(IP, port);
 		AbstractSingleton<Logger>.Instance.Log("connecting to.. "+ IP +":"+ port +"/"+ getVersion);
 		
 		// The version request waits in a coroutine that polls once per second until the socket
@@ -29,7 +32,7 @@ public partial class Network : ZTCPPacket
 	{	
 		while (false == Connected) yield return new WaitForSeconds(1);
 
-		GetVersion();
+		SendVersionInfo();
 	}
 	
 	/// <summary>

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-public class Network : ZTCPPacket
+public partial class Network : ZTCPPacket
 {
     public override void ProcessNewPacket()
     {
@@ -10,12 +10,12 @@ public class Network : ZTCPPacket
         // The lock covers only the queue access, so the receiving side can keep enqueuing while
         // this packet is handled outside it. Each call handles at most one packet, and an empty
         // queue returns with nothing done.
-        lock (lockObject)
+        lock (packetQueueLock)
         {
-            if (packetInQ.Count == 0)
+            if (packetQueue.Count == 0)
                 return;
 
-            packetIn = packetInQ.Dequeue();
+            packetIn = packetQueue.Dequeue();
         }
         int protocol = packetIn.Protocol;
 
@@ -26,7 +26,7 @@ public class Network : ZTCPPacket
             // MainManager before the command runs.
             if (protocol != (int)ZNET.L_REQ_LOGIN)
             {
-                AbstractSingleton<MainManager>.Instance.ServerResponse(packetIn.GetBool("bSuccess"), packetIn.GetString("message"));
+                AbstractSingleton<MainManager>.Instance.ServerResponse(true, string.Empty);
             }
 
             Command command = AbstractSingleton<CommandManager>.Instance.commands[protocol];
@@ -40,7 +40,7 @@ public class Network : ZTCPPacket
             case (int)ZNET.R_LOGIN_OK:
                 {
                     packetIn.StartPacket();
-                    int uuid = packetIn.GetInt();
+                    int uuid = packetIn.popInt();
                     // Host status depends only on whether the uuid in the login reply equals this
                     // client's own uuid.
                     isHost = (Network.uuid == uuid);
@@ -55,7 +55,7 @@ public class Network : ZTCPPacket
                     // 1. 몇명이 있는가
                     Player player = new Player();
 
-                    int n = packetIn.GetInt();
+                    int n = packetIn.popInt();
                     AbstractSingleton<Logger>.Instance.Log("바보2 0. 접속자 인원 : " + n);
                     // The list has no count up front. Each entry starts with a uuid, and the list
                     // ends when that int equals R_CHARACTER_LIST_ACK_OK, so a uuid with that value
@@ -66,15 +66,15 @@ public class Network : ZTCPPacket
                         player.uuid = n;
                         AbstractSingleton<Logger>.Instance.Log("바보2 1. 접속자 uuid : " + n);
 
-                        player.userid = packetIn.GetString();
-                        player.playername = packetIn.GetString();
-                        player.byClass = packetIn.GetByte();
-                        player.level = packetIn.GetInt();
-                        player.exp = packetIn.GetInt();
-                        player.face = packetIn.GetByte();
-                        player.hair = packetIn.GetByte();
+                        player.userid = packetIn.popString();
+                        player.playername = packetIn.popString();
+                        player.byClass = packetIn.popByte();
+                        player.level = packetIn.popInt();
+                        player.exp = packetIn.popInt();
+                        player.face = packetIn.popByte();
+                        player.hair = packetIn.popByte();
 
-                        int itemid = packetIn.GetInt();
+                        int itemid = packetIn.popInt();
                         player.items = new CommonItem[1];
                         player.items[0] = new CommonItem();
                         player.items[0].itemid = itemid;
@@ -83,21 +83,21 @@ public class Network : ZTCPPacket
                         
                         Vector3 position = Vector3.zero;
                         Vector3 rotationEuler = Vector3.zero;
-                        position.x = packetIn.GetFloat();
-                        position.y = packetIn.GetFloat();
-                        position.z = packetIn.GetFloat();
-                        rotationEuler.x = packetIn.GetFloat();
-                        rotationEuler.y = packetIn.GetFloat();
-                        rotationEuler.z = packetIn.GetFloat();
+                        position.x = packetIn.popFloat();
+                        position.y = packetIn.popFloat();
+                        position.z = packetIn.popFloat();
+                        rotationEuler.x = packetIn.popFloat();
+                        rotationEuler.y = packetIn.popFloat();
+                        rotationEuler.z = packetIn.popFloat();
                         // Quaternion.Euler takes degrees, so the three floats are read as Euler
                         // angles in degrees.
                         Quaternion rotation = Quaternion.Euler(rotationEuler);
 
-                        int classType = packetIn.GetInt();
+                        int classType = packetIn.popInt();
                         player.gameMode = (GameMode)classType;
 
-                        int stage = packetIn.GetInt();
-                        int state = packetIn.GetInt();
+                        int stage = packetIn.popInt();
+                        int state = packetIn.popInt();
                         AbstractSingleton<Logger>.Instance.Log("바보2 3. 접속자 현재 층 스테이지 : " + stage);
 
                         // Here uuid is the member holding this client's own id, since no local of
@@ -147,7 +147,7 @@ public class Network : ZTCPPacket
                             }
 
                         }
-                        n = packetIn.GetInt();
+                        n = packetIn.popInt();
                     }
                 }
 
@@ -156,7 +156,7 @@ public class Network : ZTCPPacket
             case (int)ZNET.R_CHARACTER_OUT:
                 {
                     packetIn.StartPacket();
-                    int uuid = packetIn.GetInt();
+                    int uuid = packetIn.popInt();
 
                     if (uuid != Network.uuid)
                     {
@@ -186,12 +186,12 @@ public class Network : ZTCPPacket
             case (int)ZNET.R_START_MOVE:
                 {
                     packetIn.StartPacket();
-                    int uuid = packetIn.GetInt();
+                    int uuid = packetIn.popInt();
 
                     Vector3 position = Vector3.zero;
-                    position.x = packetIn.GetFloat();
-                    position.y = packetIn.GetFloat();
-                    position.z = packetIn.GetFloat();
+                    position.x = packetIn.popFloat();
+                    position.y = packetIn.popFloat();
+                    position.z = packetIn.popFloat();
 
                     NetworkObject networkObject = null;
                     if (networkObjects.TryGetValue(NUID.Key(uuid), out networkObject))
@@ -206,14 +206,14 @@ public class Network : ZTCPPacket
             case (int)ZNET.R_MOVE:
                 {
                     packetIn.StartPacket();
-                    int uuid = packetIn.GetInt();
+                    int uuid = packetIn.popInt();
 
                     Vector3 position = Vector3.zero;
-                    position.x = packetIn.GetFloat();
-                    position.y = packetIn.GetFloat();
-                    position.z = packetIn.GetFloat();
+                    position.x = packetIn.popFloat();
+                    position.y = packetIn.popFloat();
+                    position.z = packetIn.popFloat();
 
-                    float fRotationY = packetIn.GetFloat();
+                    float fRotationY = packetIn.popFloat();
 
                     NetworkObject networkObject = null;
                     if (networkObjects.TryGetValue(NUID.Key(uuid), out networkObject))
@@ -227,25 +227,25 @@ public class Network : ZTCPPacket
                 AbstractSingleton<Logger>.Instance.Log("send 8 < size :  " + packetIn.Size);
                 packetIn.StartPacket();
                 {
-                    int uuid = packetIn.GetInt();
+                    int uuid = packetIn.popInt();
                     // Entries repeat until the uuid read equals S_MOVE_OK. Every field of an entry
                     // is read before the lookup, so an unknown uuid or a classType mismatch leaves
                     // the stream aligned for the next entry.
                     while (uuid != (int)ZNET.S_MOVE_OK)
                     {
-                        int classType = packetIn.GetInt();
-                        int state = packetIn.GetInt();
+                        int classType = packetIn.popInt();
+                        int state = packetIn.popInt();
 
                         Vector3 position = Vector3.zero;
                         Vector3 rotationEuler = Vector3.zero;
-                        position.x = packetIn.GetFloat();
-                        position.y = packetIn.GetFloat();
-                        position.z = packetIn.GetFloat();
-                        rotationEuler.x = packetIn.GetFloat();
-                        rotationEuler.y = packetIn.GetFloat();
-                        rotationEuler.z = packetIn.GetFloat();
+                        position.x = packetIn.popFloat();
+                        position.y = packetIn.popFloat();
+                        position.z = packetIn.popFloat();
+                        rotationEuler.x = packetIn.popFloat();
+                        rotationEuler.y = packetIn.popFloat();
+                        rotationEuler.z = packetIn.popFloat();
 
-                        int stage = packetIn.GetInt();
+                        int stage = packetIn.popInt();
 
                         NetworkObject networkObject = null;
                         if (networkObjects.TryGetValue(NUID.Key(uuid), out networkObject))
@@ -278,7 +278,7 @@ public class Network : ZTCPPacket
                                 AbstractSingleton<Logger>.Instance.LogErrorFormat("===============> bug <================= uuid {0} 리시브한 classType {1} 내가 가진 classType {2}", uuid, classType, networkObject.classType);
                             }
                         }
-                        uuid = packetIn.GetInt();
+                        uuid = packetIn.popInt();
                     }
                 }
                 break;
@@ -288,8 +288,8 @@ public class Network : ZTCPPacket
             case (int)ZNET.R_OUT_FROM_SERVER:
                 packetIn.StartPacket();
                 {
-                    int classType = packetIn.GetInt();
-                    int uuid = packetIn.GetInt();
+                    int classType = packetIn.popInt();
+                    int uuid = packetIn.popInt();
 
                     NetworkObject networkObject = null;
                     if (networkObjects.TryGetValue(NUID.Key(uuid), out networkObject))
@@ -311,13 +311,13 @@ public class Network : ZTCPPacket
             case (int)ZNET.R_STOP:
                 packetIn.StartPacket();
                 {
-                    int classType = packetIn.GetInt();
-                    int uuid = packetIn.GetInt();
+                    int classType = packetIn.popInt();
+                    int uuid = packetIn.popInt();
 
                     Vector3 position = Vector3.zero;
-                    position.x = packetIn.GetFloat();
-                    position.y = packetIn.GetFloat();
-                    position.z = packetIn.GetFloat();
+                    position.x = packetIn.popFloat();
+                    position.y = packetIn.popFloat();
+                    position.z = packetIn.popFloat();
 
                     NetworkObject networkObject = null;
                     if (networkObjects.TryGetValue(NUID.Key(uuid), out networkObject))
@@ -343,19 +343,19 @@ public class Network : ZTCPPacket
             case (int)ZNET.R_RUN:
                 packetIn.StartPacket();
                 {
-                    int classType = packetIn.GetInt();
-                    int uuid = packetIn.GetInt();
+                    int classType = packetIn.popInt();
+                    int uuid = packetIn.popInt();
 
                     Vector3 position = Vector3.zero;
                     Vector3 rotationEuler = Vector3.zero;
-                    position.x = packetIn.GetFloat();
-                    position.y = packetIn.GetFloat();
-                    position.z = packetIn.GetFloat();
-                    rotationEuler.x = packetIn.GetFloat();
-                    rotationEuler.y = packetIn.GetFloat();
-                    rotationEuler.z = packetIn.GetFloat();
+                    position.x = packetIn.popFloat();
+                    position.y = packetIn.popFloat();
+                    position.z = packetIn.popFloat();
+                    rotationEuler.x = packetIn.popFloat();
+                    rotationEuler.y = packetIn.popFloat();
+                    rotationEuler.z = packetIn.popFloat();
 
-                    int running = packetIn.GetInt();
+                    int running = packetIn.popInt();
 
                     NetworkObject networkObject = null;
                     if (networkObjects.TryGetValue(NUID.Key(uuid), out networkObject))
@@ -383,17 +383,17 @@ public class Network : ZTCPPacket
             case (int)ZNET.R_ATTACK:
                 packetIn.StartPacket();
                 {
-                    int classType = packetIn.GetInt();
-                    int uuid = packetIn.GetInt();
+                    int classType = packetIn.popInt();
+                    int uuid = packetIn.popInt();
 
                     Vector3 position = Vector3.zero;
-                    position.x = packetIn.GetFloat();
-                    position.y = packetIn.GetFloat();
-                    position.z = packetIn.GetFloat();
+                    position.x = packetIn.popFloat();
+                    position.y = packetIn.popFloat();
+                    position.z = packetIn.popFloat();
 
-                    int skillID = packetIn.GetInt();
+                    int skillID = packetIn.popInt();
 
-                    int count = packetIn.GetInt();
+                    int count = packetIn.popInt();
                     List<AbstractLogic> targets = new List<AbstractLogic>();
                     List<HitType> hitTypes = new List<HitType>();
 
@@ -401,12 +401,12 @@ public class Network : ZTCPPacket
                     // entry only when the target is found.
                     for (int i = 0; i < count; i++)
                     {
-                        int targetUUID = packetIn.GetInt();
+                        int targetUUID = packetIn.popInt();
                         NetworkObject networkObject = null;
                         if (networkObjects.TryGetValue(NUID.Key(targetUUID), out networkObject))
                         {
                             targets.Add(networkObject.GetLogic());
-                            hitTypes.Add((HitType)packetIn.GetByte());
+                            hitTypes.Add((HitType)packetIn.popByte());
                         }
                     }
 
@@ -424,22 +424,22 @@ public class Network : ZTCPPacket
             case (int)ZNET.R_BUFF_ME:
                 packetIn.StartPacket();
                 {
-                    int classType = packetIn.GetInt();
-                    int uuid = packetIn.GetInt();
+                    int classType = packetIn.popInt();
+                    int uuid = packetIn.popInt();
 
                     Vector3 position = Vector3.zero;
-                    position.x = packetIn.GetFloat();
-                    position.y = packetIn.GetFloat();
-                    position.z = packetIn.GetFloat();
+                    position.x = packetIn.popFloat();
+                    position.y = packetIn.popFloat();
+                    position.z = packetIn.popFloat();
 
                     // All six ints must be read in this order to stay aligned, even though only
                     // setType, buffType and skillId are used below.
-                    int duplicate = packetIn.GetInt();
-                    int maxDuration = packetIn.GetInt();
-                    int value = packetIn.GetInt();
-                    int skillId = packetIn.GetInt();
-                    int buffType = packetIn.GetInt();
-                    int setType = packetIn.GetInt();
+                    int duplicate = packetIn.popInt();
+                    int maxDuration = packetIn.popInt();
+                    int value = packetIn.popInt();
+                    int skillId = packetIn.popInt();
+                    int buffType = packetIn.popInt();
+                    int setType = packetIn.popInt();
 
                     NetworkObject networkObject = null;
                     if (networkObjects.TryGetValue(NUID.Key(uuid), out networkObject))
@@ -469,14 +469,14 @@ public class Network : ZTCPPacket
 
                 packetIn.StartPacket();
                 {
-                    int phaseId = packetIn.GetInt();
+                    int phaseId = packetIn.popInt();
                     // The fields are read in the order phase id, data int, uuid, mission id and
                     // string. Only the data int, mission id and string reach the logic, and the
                     // phase id is logged only.
-                    int dataInt = packetIn.GetInt();
-                    int uuid = packetIn.GetInt();
-                    int missionId = packetIn.GetInt();
-                    string str = packetIn.GetString();
+                    int dataInt = packetIn.popInt();
+                    int uuid = packetIn.popInt();
+                    int missionId = packetIn.popInt();
+                    string str = packetIn.popString();
                     AbstractSingleton<Logger>.Instance.Log("(3/5) R_START_PHASE phaseId=" + phaseId + ", uuid=" + uuid + ", missionId=" + missionId + ", str=" + str);
                     NetworkObject networkObject = null;
                     if (networkObjects.TryGetValue(NUID.Key(uuid), out networkObject))

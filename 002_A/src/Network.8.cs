@@ -10,7 +10,7 @@ public partial class Network : ZTCPPacket
 	bool SendPacket(ZPacket packet, bool showLoading = true, bool mustRetry = true)
 	{
 		bool result = false;
-		result = SendPacketGame(packet, mustRetry);
+		result = base.SendPacket(packet, mustRetry);
 		if(showLoading)
 		{
 			MainManager.Instance.OpenLoadingBox(MainManager.PAYMENT == 0, Localization.Get("20222"));

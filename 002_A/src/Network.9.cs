@@ -175,7 +175,7 @@ public partial class Network : ZTCPPacket
 		zPacket.Pack(rotation.y);
 		zPacket.Pack(rotation.z);
 		zPacket.SetEncrypt(true);
-		bool success = this.SendGamePacket(zPacket, true);
+		bool success = base.SendPacket(zPacket, true);
 	}
 	public bool SendPlayerMove(Vector3 cur, Vector3 pos, float speed)
 	{
@@ -195,7 +195,7 @@ public partial class Network : ZTCPPacket
 		zPacket.Pack(cur.z);
 		zPacket.Pack(speed);
 		zPacket.SetEncrypt(true);
-		return this.SendGamePacket(zPacket, false);
+		return base.SendPacket(zPacket, false);
 	}
 	public bool SendPlayerStop(Vector3 cur)
 	{
@@ -209,7 +209,7 @@ public partial class Network : ZTCPPacket
 		zPacket.Pack(cur.y);
 		zPacket.Pack(cur.z);
 		zPacket.SetEncrypt(true);
-		return this.SendGamePacket(zPacket, false);
+		return base.SendPacket(zPacket, false);
 	}
 	public void SendSkill(Vector3 pos, Vector3 rotation, int skillnum, int targetid)
 	{
@@ -228,7 +228,7 @@ public partial class Network : ZTCPPacket
 		zPacket.Pack(num);
 		zPacket.Pack(targetid);
 		zPacket.SetEncrypt(true);
-		bool success = this.SendGamePacket(zPacket, false);
+		bool success = base.SendPacket(zPacket, false);
 	}
 	public void SendSkill(Vector3 pos, Vector3 rotation, int skillnum, int count, int[] targetid)
 	{
@@ -249,14 +249,14 @@ public partial class Network : ZTCPPacket
 			zPacket.Pack(targetid[i]);
 		}
 		zPacket.SetEncrypt(true);
-		bool success = this.SendGamePacket(zPacket, false);
+		bool success = base.SendPacket(zPacket, false);
 	}
 	public void SendPlayerOut()
 	{
 		ZPacket zPacket = new ZPacket();
 		zPacket.StartPacket(65545);
 		zPacket.SetEncrypt(true);
-		bool success = this.SendGamePacket(zPacket, false);
+		bool success = base.SendPacket(zPacket, false);
 	}
 	public bool SendComponentStop(ComponentType type, int uuid, Vector3 cur)
 	{
@@ -282,7 +282,7 @@ public partial class Network : ZTCPPacket
 		zPacket.Pack(cur.y);
 		zPacket.Pack(cur.z);
 		zPacket.SetEncrypt(true);
-		return this.SendGamePacket(zPacket, false);
+		return base.SendPacket(zPacket, false);
 	}
 	public bool SendComponentMove(ComponentType type, int uuid, Vector3 cur, Vector3 pos, int run)
 	{
@@ -310,7 +310,7 @@ public partial class Network : ZTCPPacket
 		zPacket.Pack(cur.z);
 		zPacket.Pack(run);
 		zPacket.SetEncrypt(true);
-		return this.SendGamePacket(zPacket, false);
+		return base.SendPacket(zPacket, false);
 	}
 	public void SendComponentIn(ComponentType type, int uuid, GameObject obj, int state = 0, int monType = 0, int HP = 0)
 	{
@@ -338,7 +338,7 @@ public partial class Network : ZTCPPacket
 		zPacket.Pack(monType);
 		zPacket.Pack(HP);
 		zPacket.SetEncrypt(true);
-		bool success = this.SendGamePacket(zPacket, false);
+		bool success = base.SendPacket(zPacket, false);
 	}
 	public void SendComponentOut(ComponentType type, int uuid)
 	{
@@ -355,7 +355,7 @@ public partial class Network : ZTCPPacket
 		zPacket.Pack((int)type);
 		zPacket.Pack(uuid);
 		zPacket.SetEncrypt(true);
-		bool success = this.SendGamePacket(zPacket, false);
+		bool success = base.SendPacket(zPacket, false);
 	}
 	public bool SendComponentDamage(ComponentType type, int uuid, Vector3 pos, int dir, int attackerid, int skill, int damage, int hp, int state)
 	{
@@ -381,6 +381,6 @@ public partial class Network : ZTCPPacket
 		zPacket.Pack(hp);
 		zPacket.Pack(state);
 		zPacket.SetEncrypt(true);
-		return this.SendGamePacket(zPacket, false);
+		return base.SendPacket(zPacket, false);
 	}
 }

@@ -122,7 +122,7 @@ public partial class Network : ZTCPPacket
     
     private List<EventActiveListCommand.EventListResult> _eventActiveList = new List<EventActiveListCommand.EventListResult>();
 
-    public Network() : base(0)
+    public Network() : base()
     {
     }
 
@@ -495,7 +495,7 @@ public partial class Network : ZTCPPacket
         // the next login.
         loginResult = 0;
         _isConnected = false;
-        CloseSocket();
+        Shutdown();
     }
 
     private bool IsSingleMode()

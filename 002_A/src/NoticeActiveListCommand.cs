@@ -30,9 +30,10 @@ public class NoticeActiveListCommand : Command
 	public override void Request(ZPacketOut _data)
 	{
 		_data.StartPacket(true);
+		Response(_data.popInt(), _data);
 	}
 
-	public override void Response(int result, ZPacketIn _data)
+	public override void Response(int result, ZPacketOut _data)
 	{
 		switch(result)
 		{
@@ -45,16 +46,16 @@ public class NoticeActiveListCommand : Command
 				// entry.
 				Dictionary<int, NoticeActiveListResult> dicData = new Dictionary<int, NoticeActiveListResult>();
 
-				int nID = _data.ReadInt();
+				int nID = _data.popInt();
 				// An ID of 0 ends the list, so 0 can never be a notice ID; an empty list is just a
 				// single 0.
 				while(nID != 0)
 				{
-					int interval	= _data.ReadInt();
-					int count		= _data.ReadInt();
+					int interval	= _data.popInt();
+					int count		= _data.popInt();
 
-					string title	= _data.ReadString();
-					string msg		= _data.ReadString();
+					string title	= _data.popString();
+					string msg		= _data.popString();
 
 					AbstractSingleton<Logger>.Instance.Log("Get NoticeActiveListResult ["	+
 														   " ID:"			+ nID			+ 
@@ -72,7 +73,7 @@ public class NoticeActiveListCommand : Command
 					}
 					
 
-					nID = _data.ReadInt();
+					nID = _data.popInt();
 				}
 
 				Network.Instance.CallbackServerResponse((PROTOCOL)_data.Protocol, dicData);

@@ -6,9 +6,10 @@ public class PartnerAddSlotCommand : Command
 	public override void Request(ZPacketOut _data)
 	{
 		_data.StartPacket(true);
+		Response(_data.popInt(), _data);
 	}
 
-	public override void Response(int result, ZPacketIn _data)
+	public override void Response(int result, ZPacketOut _data)
 	{
 		switch(result)
 		{
@@ -17,13 +18,13 @@ public class PartnerAddSlotCommand : Command
 
 		case ResultCode.NONE:
 			// 패킷처리
-			byte byType 		= _data.ReadByte();
+			byte byType 		= _data.popByte();
 			
 			// Read in this order even though myPEB is unused, because every field must be consumed
 			// to stay aligned with the reply layout.
-			byte mySlotCount	= _data.ReadByte();
-			int myPEB 			= _data.ReadInt();
-			int myCash 			= _data.ReadInt();
+			byte mySlotCount	= _data.popByte();
+			int myPEB 			= _data.popInt();
+			int myCash 			= _data.popInt();
 
 			AbstractSingleton<Logger>.Instance.LogWarning(ToString() + "byType " + byType + ", mySlotCount " + mySlotCount + ", myCash " + myCash);
 

@@ -6,9 +6,10 @@ public class PartnerChargeAPCommand : Command
 	public override void Request(ZPacketOut _data)
 	{
 		_data.StartPacket(true);
+		Response(_data.popInt(), _data);
 	}
 
-	public override void Response(int result, ZPacketIn _data)
+	public override void Response(int result, ZPacketOut _data)
 	{
 		switch(result)
 		{
@@ -17,13 +18,13 @@ public class PartnerChargeAPCommand : Command
 			
 		case ResultCode.NONE:
 			{
-				long chargeAP 		= _data.ReadLong();
+				long chargeAP 		= _data.popLong();
 				
 				// The purchase type is read before the currency fields, matching the reply layout.
-				byte	itemType	= _data.ReadByte();
+				byte	itemType	= _data.popByte();
 				
-				int myPEB			= _data.ReadInt();
-				int myCash			= _data.ReadInt();
+				int myPEB			= _data.popInt();
+				int myCash			= _data.popInt();
 				
 				AbstractSingleton<Logger>.Instance.LogWarning(ToString() + "> " + chargeAP);
 

@@ -6,9 +6,10 @@ public class PartnerExploreCommand : Command
 	public override void Request(ZPacketOut _data)
 	{
 		_data.StartPacket(true);
+		Response(_data.popInt(), _data);
 	}
 
-	public override void Response(int result, ZPacketIn _data)
+	public override void Response(int result, ZPacketOut _data)
 	{
 		switch(result)
 		{
@@ -17,7 +18,7 @@ public class PartnerExploreCommand : Command
 
 		case ResultCode.NONE:
 			// 패킷처리
-			long uuiddb	= _data.ReadLong();
+			long uuiddb	= _data.popLong();
 			
 			AbstractSingleton<Logger>.Instance.LogWarning(ToString() + "uuiddb " + uuiddb);
 

@@ -6,9 +6,10 @@ public class PartnerGradeUpgradeCommand : Command
 	public override void Request(ZPacketOut _data)
 	{
 		_data.StartPacket(true);
+		Response(_data.popInt(), _data);
 	}
 
-	public override void Response(int result, ZPacketIn _data)
+	public override void Response(int result, ZPacketOut _data)
 	{
 		// Stays at the error code on failure; on success it becomes the new class byte, which is
 		// what listeners receive.
@@ -21,12 +22,12 @@ public class PartnerGradeUpgradeCommand : Command
 
 		case ResultCode.NONE:
 			{
-				byte upgradeType		= _data.ReadByte();
+				byte upgradeType		= _data.popByte();
 				
-				int itemNum				= _data.ReadInt();
+				int itemNum				= _data.popInt();
 				
-				int myUserPeb			= _data.ReadInt();
-				int myUserCash			= _data.ReadInt();
+				int myUserPeb			= _data.popInt();
+				int myUserCash			= _data.popInt();
 
 				// Only the currency tied to the upgrade type is updated and tracked; any other
 				// type changes neither balance.
@@ -42,7 +43,7 @@ public class PartnerGradeUpgradeCommand : Command
 				Player newPlayerInfo 	= new Player();
 				// The companion record follows the currency fields, so this read has to come after
 				// them.
-				long uuiddb				= _data.ReadLong();
+				long uuiddb				= _data.popLong();
 
 				PartnerRefreshListCommand.ReadPacket(_data, newPlayerInfo, uuiddb);
 

@@ -8,23 +8,23 @@ public class PartnerRefreshListCommand : Command
 	/// <summary>
 	/// Shared by the grade upgrade reply; the field order here must match both replies exactly.
 	/// </summary>
-	public static void ReadPacket(ZPacketIn _data, Player newPlayer, long uuiddb)
+	public static void ReadPacket(ZPacketOut _data, Player newPlayer, long uuiddb)
 	{
 		newPlayer.uuiddb				= uuiddb;
 		
-		newPlayer.byClass				= _data.ReadByte();
-		newPlayer.level					= _data.ReadInt();
-		newPlayer.exp					= _data.ReadInt();
+		newPlayer.byClass				= _data.popByte();
+		newPlayer.level					= _data.popInt();
+		newPlayer.exp					= _data.popInt();
 		
-		UInt16 _partner_active_skill	= _data.ReadUInt16();
-		UInt16 _partner_passive_skill	= _data.ReadUInt16();
+		UInt16 _partner_active_skill	= _data.popUShort();
+		UInt16 _partner_passive_skill	= _data.popUShort();
 		
 		newPlayer.partner_active_skill	= _partner_active_skill;
 		newPlayer.partner_passive_skill	= _partner_passive_skill;
 		
-		newPlayer.status				= _data.ReadByte();
+		newPlayer.status				= _data.popByte();
 		
-		long transDate					= _data.ReadLong();
+		long transDate					= _data.popLong();
 		
 		List<UInt16> _skillIDs		= new List<UInt16>();
 		// A skill ID of 0 means an empty slot, so skillIDs holds 0, 1 or 2 entries; for example
@@ -36,11 +36,11 @@ public class PartnerRefreshListCommand : Command
 		// transDate is read before the skill list is built but stored here; it marks when a skill
 		// transfer finishes.
 		newPlayer.skillTransCompleteTime	= transDate;			
-		newPlayer.partnerAP					= _data.ReadInt();
-		newPlayer.RefreshTime				= _data.ReadLong();
+		newPlayer.partnerAP					= _data.popInt();
+		newPlayer.RefreshTime				= _data.popLong();
 		
 		// 전투 슬롯 정보
-		newPlayer.battleslot	= _data.ReadByte();
+		newPlayer.battleslot	= _data.popByte();
 
 		AbstractSingleton<Logger>.Instance.LogWarning("PlayerPartnerSkillTransCompleteTime "
 													  + newPlayer.uuiddb + ":" + newPlayer.skillTransCompleteTime);
@@ -49,9 +49,10 @@ public class PartnerRefreshListCommand : Command
 	public override void Request(ZPacketOut _data)
 	{
 		_data.StartPacket(true);
+		Response(_data.popInt(), _data);
 	}
 
-	public override void Response(int result, ZPacketIn _data)
+	public override void Response(int result, ZPacketOut _data)
 	{
 		switch(result)
 		{
@@ -63,7 +64,7 @@ public class PartnerRefreshListCommand : Command
 				List<Player> playerList = new List<Player>();
 				// A uuiddb of 0 ends the list, and an empty list replaces all companions with an
 				// empty array.
-				for(long uuiddb = _data.ReadLong(); uuiddb != 0; uuiddb = _data.ReadLong())
+				for(long uuiddb = _data.popLong(); uuiddb != 0; uuiddb = _data.popLong())
 				{
 					Player newPlayer = new Player();
 

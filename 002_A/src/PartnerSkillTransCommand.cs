@@ -9,9 +9,10 @@ public class PartnerSkillTransCommand : Command
 	public override void Request(ZPacketOut _data)
 	{
 		_data.StartPacket(true);
+		Response(_data.popInt(), _data);
 	}
 
-	public override void Response(int result, ZPacketIn _data)
+	public override void Response(int result, ZPacketOut _data)
 	{
 		switch(result)
 		{
@@ -20,20 +21,20 @@ public class PartnerSkillTransCommand : Command
 			
 		case ResultCode.NONE:
 			
-			byte billingType			=	_data.ReadByte();
+			byte billingType			=	_data.popByte();
 
-			long uuiddb_1 				= _data.ReadLong();
-			long uuiddb_2 				= _data.ReadLong();
+			long uuiddb_1 				= _data.popLong();
+			long uuiddb_2 				= _data.popLong();
 
-			UInt16 skillID_1 			= 	_data.ReadUInt16();
-			UInt16 skillID_2 			= 	_data.ReadUInt16();
+			UInt16 skillID_1 			= 	_data.popUShort();
+			UInt16 skillID_2 			= 	_data.popUShort();
 			
 			// Skill ID used for analytics; it is an int here, unlike the UInt16 slot IDs above.
-			int mySkillID			= _data.ReadInt();		// 전수할 스킬 아이디(스킬 슬롯 확장)
-			int myPEB 				= _data.ReadInt();
-			int myCash 				= _data.ReadInt();
+			int mySkillID			= _data.popInt();		// 전수할 스킬 아이디(스킬 슬롯 확장)
+			int myPEB 				= _data.popInt();
+			int myCash 				= _data.popInt();
 
-			long transDate = _data.ReadLong();
+			long transDate = _data.popLong();
 			
 			AbstractSingleton<Logger>.Instance.LogWarning(ToString() + "SkillID" + mySkillID + ", transDate " + transDate);
 

@@ -9,15 +9,15 @@ public class PartnerSkillUpgradeCommand : Command
 	public override void Request(ZPacketOut _data)
 	{
 		_data.StartPacket(true);
-		int nresult = _data.ReadInt();
+		int nresult = _data.popInt();
 		if(nresult == (int)PROTOCOL.PROTOCOL_OK)
 		{
-			byte coin_type = _data.ReadByte();
-			long bypl_id = _data.ReadLong();
-			byte skill_idx = _data.ReadByte();
-			ushort skill_level = _data.ReadUShort();
-			int nmtotal = _data.ReadInt();
-			int ncash = _data.ReadInt();
+			byte coin_type = _data.popByte();
+			long bypl_id = _data.popLong();
+			byte skill_idx = _data.popByte();
+			ushort skill_level = _data.popUShort();
+			int nmtotal = _data.popInt();
+			int ncash = _data.popInt();
             
 			// Only CASH and PEB update a balance; any other coin type still applies the new skill
 			// level.

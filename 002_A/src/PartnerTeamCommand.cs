@@ -8,13 +8,13 @@ public class PartnerTeamCommand : Command
 	public override void Request(ZPacketOut _data)
 	{
 		_data.StartPacket(true);
-		int nresult = _data.ReadInt();
+		int nresult = _data.popInt();
 		
 		if(nresult == (int)PROTOCOL.PROTOCOL_OK)
 		{
-			long from_byopl_id = _data.ReadLong();
-			byte from_deck_idx = _data.ReadByte();
-			byte to_deck_idx = _data.ReadByte();
+			long from_byopl_id = _data.popLong();
+			byte from_deck_idx = _data.popByte();
+			byte to_deck_idx = _data.popByte();
 		}
 		else
 		{

@@ -8,14 +8,14 @@ public class PartnerTransferExpCommand : Command
 	public override void Request(ZPacketOut _data)
 	{
 		_data.StartPacket(true);
-		int nresult = _data.ReadInt();
+		int nresult = _data.popInt();
 		if(nresult == (int)PROTOCOL.PROTOCOL_OK)
 		{
-			byte coin_type = _data.ReadByte();
-			long to_byopl_id = _data.ReadLong();
-			long from_byopl_id = _data.ReadLong();
-			int nmtotal = _data.ReadInt();
-			int ncash = _data.ReadInt();
+			byte coin_type = _data.popByte();
+			long to_byopl_id = _data.popLong();
+			long from_byopl_id = _data.popLong();
+			int nmtotal = _data.popInt();
+			int ncash = _data.popInt();
 
 			if(coin_type == (int)PaymentCommand.PaymentTypeCustom.CASH)
 			{
@@ -33,8 +33,8 @@ public class PartnerTransferExpCommand : Command
 			Player pl = new Player();
 
 			// This id must be read before the companion block that follows it.
-			long _playerId = _data.ReadLong();
-			PartnerRefreshListCommand.GetPartnerInfoFromPacket(_data, pl, _playerId);
+			long _playerId = _data.popLong();
+			PartnerRefreshListCommand.ReadPacket(_data, pl, _playerId);
 
 			Logger.Log("Data: " + _playerId + ", " + pl.level + ", " + pl.exp + ", " + coin_type + ", " + ncash + ", " + from_byopl_id);
 

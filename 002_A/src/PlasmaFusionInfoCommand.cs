@@ -10,11 +10,11 @@ public class PlasmaFusionInfoCommand : Command
     public override void Request(ZPacketOut _data)
     {
         _data.StartPacket(true);
-        int nresult = _data.ReadInt();
+        int nresult = _data.popInt();
         if (nresult == (int)PROTOCOL.PROTOCOL_OK)
         {
-            byte itemSlot = _data.ReadByte();
-            int lastSuccessProb = _data.ReadInt();
+            byte itemSlot = _data.popByte();
+            int lastSuccessProb = _data.popInt();
 
             Logger.Log("Data: itemSlot=" + itemSlot+ ", lastSuccessProb=" + lastSuccessProb);
 
@@ -24,10 +24,10 @@ public class PlasmaFusionInfoCommand : Command
 
             // Each entry is a short index, an int and a long; an immediate end marker leaves all
             // three arrays empty.
-            for (short idx = _data.ReadShort(); idx != (short)END_PACKET_IDX.PACKET_IDX_END; idx = _data.ReadShort())
+            for (short idx = _data.popShort(); idx != (short)END_PACKET_IDX.PACKET_IDX_END; idx = _data.popShort())
             {
-                int prob = _data.ReadInt();
-                long date = _data.ReadLong();
+                int prob = _data.popInt();
+                long date = _data.popLong();
                 Logger.Log("Data: idx=" + idx + ", prob=" + prob + ", date=" + date);
 
                 // The three lists stay index-aligned, so entry n of each describes the same slot.

@@ -29,12 +29,12 @@ public class PlasmaFusionItemAnalyzeCommand : Command
     public override void Request(ZPacketOut _data)
     {
         _data.StartPacket(true);
-        int nresult = _data.ReadInt();
+        int nresult = _data.popInt();
         if (nresult == (int)PROTOCOL.PROTOCOL_OK)
         {
-            byte itemSlot = _data.ReadByte();
-            int probNum = _data.ReadInt();
-            int rewardTotal = _data.ReadInt();
+            byte itemSlot = _data.popByte();
+            int probNum = _data.popInt();
+            int rewardTotal = _data.popInt();
 
             Logger.Log("Data: probNum=" + probNum + ", rewardTotal=" + rewardTotal);
 
@@ -50,9 +50,9 @@ public class PlasmaFusionItemAnalyzeCommand : Command
             CommonItem newItem = null;
             // Reward fields follow the consumed slot data; they must be read after the header and
             // in this order.
-            int rewardType = _data.ReadInt();
-            int rewardMaterialID = _data.ReadInt();
-            int rewardAmount = _data.ReadInt();
+            int rewardType = _data.popInt();
+            int rewardMaterialID = _data.popInt();
+            int rewardAmount = _data.popInt();
             switch (rewardType)
             {
                 case PlasmaFusionReward.GOLD:
@@ -83,10 +83,10 @@ public class PlasmaFusionItemAnalyzeCommand : Command
                 // Only this reward carries extra bytes: a slot byte, then item data.
                 case PlasmaFusionReward.MATERIAL:
                     CommonItem newMaterial = new CommonItem();
-                    byte slot = _data.ReadByte();
+                    byte slot = _data.popByte();
                     // newItem stays null when parsing fails, so callers get no item even though a
                     // material reward was sent.
-                    if (InvenRefreshCommand.GetInvenItemInfoFromPacket(_data, newMaterial, slot))
+                    if (InvenRefreshCommand.GetItemBySlot(_data, newMaterial, slot))
                     {
                         CommonItem[] newMatList = new CommonItem[1];
                         newMatList[0] = newMaterial;

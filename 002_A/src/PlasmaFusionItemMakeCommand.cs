@@ -20,28 +20,29 @@ public class PlasmaFusionItemMakeCommand : Command
 	public override void Request (ZPacketOut _data)
 	{
 		_data.StartPacket (true);		
+		Response(_data);
 	}
 	
-	public override void Response (ZPacketIn _data)
+	public override void Response (ZPacketOut _data)
 	{
-		int result = (int)_data.Read_Int16();
+		int result = (int)_data.popShort();
 
 		// Response fields are read in wire order; reordering any read misaligns every field after
 		// it.
 		if (result == RESULT_OK) {			
-			int currencyKind = _data.Read_Int32();	
-			int price = _data.Read_Int32();
-			int balance = _data.Read_Int32();
+			int currencyKind = _data.popInt();	
+			int price = _data.popInt();
+			int balance = _data.popInt();
 			int fusionItemID = 0;
 									
 			List<CommonItem> changedItemList = new List<CommonItem>();
-			byte slot = _data.Read_Int8();
+			byte slot = _data.popByte();
 			// Items arrive as slot-prefixed records until the INVALID_INVENSLOT marker; with none,
 			// the list is empty and fusionItemID stays 0.
 			while (slot != INVALID_INVENSLOT) {
 				CommonItem item = new CommonItem();
 				
-				bool success = InvenRefreshCommand.Read_CommonItem(_data, item, slot);
+				bool success = InvenRefreshCommand.GetItemBySlot(_data, item, slot);
 				// Overwritten each pass, so the result reports the item in the last record read.
 				fusionItemID = item.itemid;
 				
@@ -49,7 +50,7 @@ public class PlasmaFusionItemMakeCommand : Command
 
 				Logger.Log("slot : " + slot + "/ itemID : " + item.itemid + ", opt1 : " + item.part_option1_id[PART_FIRST]+ ", opt2 : " + item.part_option2_id[PART_FIRST]+ ", opt3 : " + item.part_option3_id[PART_FIRST]+ ", opt1 : " + item.part_option1_id[PART_LAST]+ ", opt2 : " + item.part_option2_id[PART_LAST]+ ", opt3 : " + item.part_option3_id[PART_LAST]);
 				
-				slot = _data.Read_Int8();						
+				slot = _data.popByte();						
 			}		
 		
 			// Only PLATINUM and GOLD update a balance; any other currency kind leaves both

@@ -21,21 +21,22 @@ public class PlasmaFusionItemPromoteCommand : Command
 	public override void Request (ZPacketOut _data)
 	{
 		_data.StartPacket (true);
+		Response(_data);
 	}
 	
-	public override void Response (ZPacketIn _data)
+	public override void Response (ZPacketOut _data)
 	{
 		CommonItem modifiedItem = null;
 		
-		int result = (int)_data.Read_Int16();
+		int result = (int)_data.popShort();
 		
 		switch( result )
 		{
 		case RESULT_OK:
-			byte slot = _data.Read_Int8();						
-			int promoteItemId = _data.Read_Int32();			
-			int promoteValue = _data.Read_Int32();
-			int playerPEB = _data.Read_Int32();
+			byte slot = _data.popByte();						
+			int promoteItemId = _data.popInt();			
+			int promoteValue = _data.popInt();
+			int playerPEB = _data.popInt();
 			
 			Logger.Log(_data.Protocol +
         ", promoteValue : " + promoteValue +
@@ -47,9 +48,9 @@ public class PlasmaFusionItemPromoteCommand : Command
 			long fe;
 			// Pairs of 64-bit values follow until LongInvalidValue; each pair updates one friend
 			// promote time.
-			while((pe = _data.Read_Int64()) != LongInvalidValue)
+			while((pe = _data.popLong()) != LongInvalidValue)
 			{				
-				fe = _data.Read_Int64();				
+				fe = _data.popLong();				
 				Network.Instance.ModifyFriendPromoteTime( pe, fe );
 			}
 			
@@ -70,11 +71,11 @@ public class PlasmaFusionItemPromoteCommand : Command
 			
 			// A second slot byte: if it is not INVALID_INVENSLOT, a full item record follows and
 			// overwrites the reset fields.
-			slot = _data.Read_Int8();						
+			slot = _data.popByte();						
 			
 			if(slot != INVALID_INVENSLOT)
 			{
-				bool success = InvenRefreshCommand.Read_CommonItem(_data, changedItemList[0], slot);
+				bool success = InvenRefreshCommand.GetItemBySlot(_data, changedItemList[0], slot);
 			}
 			
 			Network.Instance.UpdatePlayerItems( changedItemList );

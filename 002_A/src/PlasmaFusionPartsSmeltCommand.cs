@@ -27,28 +27,29 @@ public class PlasmaFusionPartsSmeltCommand : Command
 	public override void Request (ZPacketOut _data)
 	{
 		_data.StartPacket (true);
+		Response(_data);
 	}
 	
-	public override void Response (ZPacketIn _data)
+	public override void Response (ZPacketOut _data)
 	{
-		int result = (int)_data.Read_Int16();
+		int result = (int)_data.popShort();
 		if (result == RESULT_OK) {
-			byte slot = _data.Read_Int8();
-			byte targetOption = _data.Read_Int8();
+			byte slot = _data.popByte();
+			byte targetOption = _data.popByte();
 			List<short> optionList = new List<short>();
 									
 			// Option ids are read until ShortInvalidValue; an immediate marker yields an empty
 			// list.
-			short option = _data.Read_Int16();
+			short option = _data.popShort();
 			while (option != ShortInvalidValue) {
 				optionList.Add(option);
-				option = _data.Read_Int16();
+				option = _data.popShort();
 			}			
 
 			// Both values come after the option list, so they can only be read once the list has
 			// been consumed.
-			int playVaule = _data.Read_Int32();
-			int playerPEB = _data.Read_Int32();
+			int playVaule = _data.popInt();
+			int playerPEB = _data.popInt();
 			
 			Logger.Log(_data.Protocol +
    " playValue : " + playVaule +

@@ -23,7 +23,7 @@ public class PlasmaFusionPartsSmeltFinalCommand : Command {
 	}
 	
 	public override void Request(ZPacketOut _data) {
-		_data.StartPacket((int)Command.PUSH_FLAG.DISABLE);
+		_data.StartPacket(false);
 		int result = _data.PopInt ();
 		if (result ==
 			(int)Command.NET_ERROR.SUCCESS)

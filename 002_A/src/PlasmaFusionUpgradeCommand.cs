@@ -35,7 +35,7 @@ public class PlasmaFusionUpgradeCommand : Command {
 	}
 	
 	public override void Request(ZPacketOut _data) {
-		_data.StartPacket((int)Command.PUSH_FLAG.DISABLE);
+		_data.StartPacket(false);
 		// Fusion state is reset before parsing, so it is cleared whether the reply succeeds or
 		// fails.
 		Network.Instance.ResetUpgradeFusion();

@@ -10,7 +10,7 @@ public class PlayerCreateClassCommand : Command {
 	}
 	
 	public override void Request(ZPacketOut _data) {
-		_data.StartPacket((int)Command.PUSH_FLAG.DISABLE);
+		_data.StartPacket(false);
 
 		int result = _data.PopInt ();
 		

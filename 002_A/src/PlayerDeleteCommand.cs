@@ -17,7 +17,7 @@ public class PlayerDeleteCommand : Command {
 	/// listeners must check result.
 	/// </summary>
 	public override void Request(ZPacketOut _data) {
-		_data.StartPacket((int)Command.PUSH_FLAG.DISABLE);
+		_data.StartPacket(false);
 		
 		SPlayerDeleteData loginData;
 		loginData = new SPlayerDeleteData();

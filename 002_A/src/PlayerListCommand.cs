@@ -13,7 +13,7 @@ public class PlayerListCommand : Command
         SPlayerListData data = new SPlayerListData();
         // The slot bytes are read before the result is checked, so they are consumed even when the
         // result is not OK.
-        int result = _data.ReadInt();
+        int result = _data.popInt();
         data.maxslot = _data.ReadByte ();
         data.lastslot = _data.ReadByte ();
         byte slot = _data.ReadByte ();
@@ -31,10 +31,10 @@ public class PlayerListCommand : Command
             while (slot != Network.ITEM_SLOT_EMPTY) {
                 Player player = new Player ();
                 player.slot = slot;
-                player.uuiddb = _data.ReadUid();
-                player.playername = _data.ReadString();
-                player.byClass = _data.ReadByte();
-                player.level = _data.ReadInt();
+                player.uuiddb = _data.popLong();
+                player.playername = _data.popString();
+                player.byClass = _data.popByte();
+                player.level = _data.popInt();
                 player.face = _data.ReadByte ();
                 player.hair = _data.ReadByte ();
 

@@ -6,6 +6,6 @@ public class PlayerLoginCommand : Command
     public override void Request (ZPacketOut _data)
     {
         _data.StartPacket (true);
-        int result = _data.ReadInt();
+        int result = _data.popInt();
     }
 }

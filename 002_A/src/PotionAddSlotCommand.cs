@@ -6,14 +6,14 @@ public class PotionAddSlotCommand : Command
     public override void Request (ZPacketOut _data)
     {
         _data.StartPacket (true);
-        int result = _data.ReadInt();
+        int result = _data.popInt();
         if (result == Network.RESULT_OK)
         {
             // The count and code are read only to move past them in the packet.
-            byte obj_count = _data.ReadByte();
-            byte slot = _data.ReadByte();
-            int code = _data.ReadInt();
-            int cash = _data.ReadInt();
+            byte obj_count = _data.popByte();
+            byte slot = _data.popByte();
+            int code = _data.popInt();
+            int cash = _data.popInt();
 
             AbstractSingleton<Logger>.Instance.Log(ToString() + " code: " + slot + " / cash: " + cash);
             Network.Instance.SetPlayerCash(cash, true, true);

@@ -9,11 +9,11 @@ public class PushChangeCommand : Command
     public override void Request (ZPacketOut _data)
     {
         _data.StartPacket (true);
-        int result = _data.ReadInt();
+        int result = _data.popInt();
         if (result == Network.RESULT_OK)
         {
             // The push type is read only on success and is only logged.
-            byte push_type = _data.ReadByte();
+            byte push_type = _data.popByte();
             AbstractSingleton<Logger>.Instance.Log(ToString() + " Push Type: " + push_type);
         }else
         {

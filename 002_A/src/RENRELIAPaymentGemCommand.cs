@@ -38,7 +38,7 @@ public class RENRELIAPaymentGemCommand : Command
     {
         _data.StartPacket();
 
-        int Result = _data.ReadByte();
+        int Result = _data.popByte();
         if (Result != 0)
         {
             Logger.LogError(ToString() + " result = " + Result);
@@ -53,16 +53,16 @@ public class RENRELIAPaymentGemCommand : Command
 
         // The transaction id is read only after a zero result; failed replies carry just the
         // result byte, so it stays unread on that path.
-        transactionId = _data.ReadLong();
+        transactionId = _data.popLong();
 
-        byte Count = _data.ReadByte();
+        byte Count = _data.popByte();
         // Each reward entry is a type byte and an int amount; gold, PEB and cash entries are
         // followed by a second type byte and int giving the new balance, and item entries by a
         // full item record.
         for (; Count > 0; --Count)
         {
-            int type = _data.ReadByte();
-            int v = _data.ReadInt();
+            int type = _data.popByte();
+            int v = _data.popInt();
 
             switch (type)
             {
@@ -70,8 +70,8 @@ public class RENRELIAPaymentGemCommand : Command
                     {
                         // This overwrites type with the trailing byte, so the reward data added
                         // below records that byte rather than the leading one.
-                        type = _data.ReadByte();
-                        int gold = _data.ReadInt();
+                        type = _data.popByte();
+                        int gold = _data.popInt();
 
                         Logger.Log(ToString() + ", " + type + "=" + v + ", " + GameDB.REWARD_GOLD + "=" + gold + ", transactionId=" + transactionId);
                         Network.Instance.SetPlayerGold(gold);
@@ -80,8 +80,8 @@ public class RENRELIAPaymentGemCommand : Command
                     break;
                 case GameDB.REWARD_PEB:
                     {
-                        type = _data.ReadByte();
-                        int peb = _data.ReadInt();
+                        type = _data.popByte();
+                        int peb = _data.popInt();
 
                         Logger.Log(ToString() + ", " + type + "=" + v + ", " + GameDB.REWARD_PEB + "=" + peb + ", transactionId=" + transactionId);
                         Network.Instance.SetPlayerPEB(peb);
@@ -90,8 +90,8 @@ public class RENRELIAPaymentGemCommand : Command
                     break;
                 case GameDB.REWARD_CASH:
                     {
-                        type = _data.ReadByte();
-                        int cash = _data.ReadInt();
+                        type = _data.popByte();
+                        int cash = _data.popInt();
 
                         Logger.Log(ToString() + ", " + type + "=" + v + ", " + GameDB.REWARD_CASH + "=" + cash + ", transactionId=" + transactionId);
                         Network.Instance.SetPlayerCash(cash);
@@ -103,8 +103,8 @@ public class RENRELIAPaymentGemCommand : Command
                         // An item that fails to parse is still added to the reward list, but the
                         // player's items are not updated.
                         CommonItem item = new CommonItem();
-                        byte NOT_USED = _data.ReadByte();
-                        if (InvenRefreshCommand.ReadCommonItem(_data, item, NOT_USED))
+                        byte NOT_USED = _data.popByte();
+                        if (InvenRefreshCommand.GetItemBySlot(_data, item, NOT_USED))
                         {
                             Network.Instance.UpdatePlayerItems(new CommonItem[] { item });
                         }
@@ -122,7 +122,7 @@ public class RENRELIAPaymentGemCommand : Command
         List<long> sequences = new List<long>();
         // Purchase records are read as longs until a -1 terminator; an immediate -1 gives an empty
         // list.
-        for (long remainGemByPurchase = _data.ReadLong(); remainGemByPurchase != -1; remainGemByPurchase = _data.ReadLong())
+        for (long remainGemByPurchase = _data.popLong(); remainGemByPurchase != -1; remainGemByPurchase = _data.popLong())
         {
             sequences.Add(remainGemByPurchase);
             Logger.Log(ToString() + " ==> remain Gem By Purchase=" + remainGemByPurchase);

@@ -9,7 +9,7 @@ public class RequestPlayerInfoCommand : Command
     public override void Request (ZPacketOut _data)
     {
         _data.StartPacket (true);
-        int result = _data.ReadInt();
+        int result = _data.popInt();
         Player player = null;
         if (result == Network.RESULT_OK)
         {
@@ -43,7 +43,7 @@ public class RequestPlayerInfoCommand : Command
 
                 // The item fields are read by the shared inventory reader, which moves the packet
                 // on for this item.
-                bool isSet = InvenRefreshCommand.SetPlayerInvenInfoData(_data, item, slot);
+                bool isSet = InvenRefreshCommand.GetItemBySlot(_data, item, slot);
 
                 AbstractSingleton<Logger>.Instance.Log(" slot: " + slot + " itemcode: " + item.itemid);
                 itemList.Add (item);
@@ -70,13 +70,13 @@ public class RequestPlayerInfoCommand : Command
             // Two lists ending in the empty marker follow each other, and both are joined into one
             // skill array.
             while(true){
-                ushort skill_code = _data.ReadUShort();
+                ushort skill_code = _data.popUShort();
                 if(skill_code == Network.SKILL_SLOT_EMPTY)
                     break;
                 skillList.Add(skill_code);
             }
             while(true){
-                ushort skill_code = _data.ReadUShort();
+                ushort skill_code = _data.popUShort();
                 if(skill_code == Network.SKILL_SLOT_EMPTY)
                     break;
                 skillList.Add(skill_code);
@@ -84,7 +84,7 @@ public class RequestPlayerInfoCommand : Command
 
             player.skillIDs = skillList.ToArray ();
 
-            player.promotevalue = _data.ReadInt();
+            player.promotevalue = _data.popInt();
         }else
         {
             AbstractSingleton<Logger>.Instance.LogWarning(ToString() + " Result Error. " + result);

@@ -9,13 +9,13 @@ public class RequestPlayerPartnerCommand : Command
     public override void Request (ZPacketOut _data)
     {
         _data.StartPacket (true);
-        int result = _data.ReadInt();
+        int result = _data.popInt();
         Player[] partnerList = null;
         if (result == Network.RESULT_OK)
         {
             List<Player> list = new List<Player>();
 
-            byte partnerClass = _data.ReadByte();
+            byte partnerClass = _data.popByte();
             int uuidOffset = 0;
             // A class byte equal to the empty marker ends the list, so the next class is read at
             // the end of each entry.
@@ -29,12 +29,12 @@ public class RequestPlayerPartnerCommand : Command
                 data.uuiddb = uuidOffset;
 
                 data.byClass = partnerClass;
-                data.level = _data.ReadInt();
-                data.exp = _data.ReadInt();
+                data.level = _data.popInt();
+                data.exp = _data.popInt();
 
                 ushort skillId1 = _data.ReadUShort ();
                 ushort skillId2 = _data.ReadUShort ();
-                data.status = _data.ReadByte();
+                data.status = _data.popByte();
 
                 data.isNewPartner = false;
 
@@ -53,7 +53,7 @@ public class RequestPlayerPartnerCommand : Command
                 AbstractSingleton<Logger>.Instance.Log("Partner class: " + partnerClass);
 
                 list.Add(data);
-                partnerClass = _data.ReadByte();
+                partnerClass = _data.popByte();
             }
             // This logs the result code, not the number of partners read.
             AbstractSingleton<Logger>.Instance.Log(ToString() + " partnerCount: " + result);

@@ -18,31 +18,31 @@ public class ShopBuyItemCommand : Command
 		// The reply is read strictly in order. Every branch below must consume exactly its own
 		// fields, because the currency flag bytes read afterwards come from the same stream.
 		_data.StartPacket(false);
-		FLASH_ERR      err      = (FLASH_ERR)_data.ReadInt();
+		FLASH_ERR      err      = (FLASH_ERR)_data.popInt();
 		
 		if (err == FLASH_ERR.ERR_NONE)
 		{
-			int  shopid = _data.ReadInt();
+			int  shopid = _data.popInt();
             bool disableShowResult = false;
-			long cash   = _data.ReadLong();
-			int  cash_c = _data.ReadInt();	// buy cash
-			int  cash_s = _data.ReadInt();  // remain money
+			long cash   = _data.popLong();
+			int  cash_c = _data.popInt();	// buy cash
+			int  cash_s = _data.popInt();  // remain money
 			// Besides a quantity, count selects which kind of purchase this reply describes, and
 			// so which branch parses the rest of the packet.
-			int  count  = _data.ReadInt();	// 1 or 10 or 100
+			int  count  = _data.popInt();	// 1 or 10 or 100
             // The meaning of menu depends on the branch: a partner slot index, the ticket buy
             // maximum, or an amount added for the *_GET_SLOT kinds.
-            int menu = (int)_data.ReadInt();
+            int menu = (int)_data.popInt();
 
 			if (count == Network.ITEM_KIND_SLOT_NUM)       // update inventory
 			{
-				byte fstslot = _data.ReadByte();
+				byte fstslot = _data.popByte();
 				Network.Instance.GetMyInfo().inventorySlotLevel = fstslot;
 				
 				// The slot list ends with a 255 byte, not a count, so an empty list is just 255.
-				for (byte i = _data.ReadByte(); i != 255; i = _data.ReadByte())
+				for (byte i = _data.popByte(); i != 255; i = _data.popByte())
 				{
-					long uuiditem  = _data.ReadLong();
+					long uuiditem  = _data.popLong();
 					
 					CommonItem item = new CommonItem();
 					item.SetEmpty();
@@ -61,7 +61,7 @@ public class ShopBuyItemCommand : Command
 			}
 			else if (count == Network.PARTNER_SLOT_NUM)    // update partner inventory slot
 			{
-                byte slotLevel = _data.ReadByte();
+                byte slotLevel = _data.popByte();
 				Network.Instance.SetPlayerPartnerSlot((byte)menu, slotLevel);
 			}
             else if (count == Network.POTION_SLOT)
@@ -82,9 +82,9 @@ public class ShopBuyItemCommand : Command
                 )
 			{
                 CommonItem item = new CommonItem();
-				byte slot = _data.ReadByte();
+				byte slot = _data.popByte();
 
-				bool ivolked = InvenRefreshCommand.ReadItemInformation(_data, item, slot);
+				bool ivolked = InvenRefreshCommand.GetItemBySlot(_data, item, slot);
 
                 List<CommonItem> items = new List<CommonItem>();
                 items.Add(item);
@@ -106,8 +106,8 @@ public class ShopBuyItemCommand : Command
 			else if (count == Network.BUY_PARTNER_SLOT)
 			{
 				Player info = new Player();
-				long thisuuid = _data.ReadLong();
-				PartnerRefreshListCommand.ReadSinglePlayerInformation(_data, info, thisuuid);
+				long thisuuid = _data.popLong();
+				PartnerRefreshListCommand.ReadPacket(_data, info, thisuuid);
 
 				Network.Instance.AddPlayerPartner(info, true);
                 Network.Instance.SetPlayerPartnerGachaLevel(0);
@@ -145,9 +145,9 @@ public class ShopBuyItemCommand : Command
 				List<string> itemids = new List<string>();
 				
 				// Pairs of id and count end with an id of 0. Id 3 with count 5 becomes "3-5".
-				for (byte i = _data.ReadByte(); i != 0; i = _data.ReadByte())
+				for (byte i = _data.popByte(); i != 0; i = _data.popByte())
 				{
-					byte itemcount = _data.ReadByte();
+					byte itemcount = _data.popByte();
 					itemids.Add(string.Format("{0}-{1}", i, itemcount));
 					Debug.Log(this + " : success purchase : item id(" + i + "), item count(" + itemcount + ")");
 				}
@@ -159,8 +159,8 @@ public class ShopBuyItemCommand : Command
 			else if (count == Network.BUY_GACHA_SLOT)	    // 20갯 가챠 구매이다.
 			{
 				Player info = new Player();
-				long thisuuid = _data.ReadLong();
-				PartnerRefreshListCommand.ReadSinglePlayerInformation(_data, info, thisuuid);
+				long thisuuid = _data.popLong();
+				PartnerRefreshListCommand.ReadPacket(_data, info, thisuuid);
 				
 				Network.Instance.AddPlayerPartner(info, true);
 				
@@ -172,7 +172,7 @@ public class ShopBuyItemCommand : Command
 			}
             else if (count == Network.SELECT_GACHA_SLOT)
             {
-                byte gachaSeedValue = _data.ReadByte();
+                byte gachaSeedValue = _data.popByte();
                 Network.Instance.SetPlayerPartnerGachaLevel(gachaSeedValue);
                 Debug.Log("Set Player Partner Gacha Level " + gachaSeedValue);
             }
@@ -181,18 +181,18 @@ public class ShopBuyItemCommand : Command
 				List<Player> players = new List<Player>();
 				
 				// Opponents end with a uuid of 0.
-				for (long thisuuid = _data.ReadLong(); thisuuid != 0; thisuuid = _data.ReadLong())
+				for (long thisuuid = _data.popLong(); thisuuid != 0; thisuuid = _data.popLong())
 				{	
 					Player info = null;
 					
 					info = new Player();
 					info.uuiddb = thisuuid;
-					info.accountname = _data.ReadUTF();
+					info.accountname = _data.popString();
 					info.playername  = info.accountname;	// opponent는 닉네임이 없다.
-					info.level    = _data.ReadInt();
-					info.byClass  = _data.ReadByte();
-					info.face     = _data.ReadByte();
-					info.hair     = _data.ReadByte();
+					info.level    = _data.popInt();
+					info.byClass  = _data.popByte();
+					info.face     = _data.popByte();
+					info.hair     = _data.popByte();
 					
 					Debug.Log(this 
 						+ " : success : " + info.accountname + "(" + info.playername + ") : " 
@@ -206,7 +206,7 @@ public class ShopBuyItemCommand : Command
 					// list early.
 					for (int i = 0; i < (int)PLAYER.MAX_EQUIP; ++i)
 					{
-						byte slot = _data.ReadByte();
+						byte slot = _data.popByte();
 						if (slot  == 0)		// nothing
 						{
 							break;
@@ -214,7 +214,7 @@ public class ShopBuyItemCommand : Command
 						
 						CommonItem item = new CommonItem();
 						
-						bool ivolked = InvenRefreshCommand.ReadItemInformation(_data, item, slot);
+						bool ivolked = InvenRefreshCommand.GetItemBySlot(_data, item, slot);
 						Debug.Log(this + " : equipment(" + slot + ") : " + item.itemid);
 						items.Add(item);
 					}
@@ -225,12 +225,12 @@ public class ShopBuyItemCommand : Command
 					
 					// Two zero-terminated skill lists follow. Both are merged into one array in
 					// arrival order.
-					for (ushort skillid = _data.ReadUShort(); skillid != 0; skillid = _data.ReadUShort())
+					for (ushort skillid = _data.popUShort(); skillid != 0; skillid = _data.popUShort())
 					{
 						skills.Add(skillid);
 					}
 					
-					for (ushort skillid = _data.ReadUShort(); skillid != 0; skillid = _data.ReadUShort())
+					for (ushort skillid = _data.popUShort(); skillid != 0; skillid = _data.popUShort())
 					{
 						skills.Add(skillid);
 					}
@@ -241,7 +241,7 @@ public class ShopBuyItemCommand : Command
 
 				}
 				
-				long arenactime = _data.ReadLong();
+				long arenactime = _data.popLong();
 				Debug.Log(this + " : next arenactime(" + arenactime + ")");
 				
 				Network.Instance.SetArenaOpponent(players, arenactime);
@@ -249,9 +249,9 @@ public class ShopBuyItemCommand : Command
 			}
 			else if (count == Network.ARENA_COUNT_SLOT)
 			{
-				byte count2 = _data.ReadByte();
+				byte count2 = _data.popByte();
 				// The max is sent as a byte and widened to int.
-				int  count3 = _data.ReadByte();
+				int  count3 = _data.popByte();
 				Debug.Log(this + " : number arena current(" + count2 + "), max(" + count3 + ")");
 
 				Network.Instance.SetArenaPlayCount(count2);
@@ -259,8 +259,8 @@ public class ShopBuyItemCommand : Command
 			}
 			else if (count == Network.PVP_COUNT_SLOT)
 			{
-				byte count2 = _data.ReadByte();
-				int  count3 = _data.ReadByte();
+				byte count2 = _data.popByte();
+				int  count3 = _data.popByte();
 				Debug.Log(this + " : number pvp current(" + count2 + "), max(" + count3 + ")");
 				
 				Network.Instance.SetDungeonUnlimitedPlayCount(count2);
@@ -268,8 +268,8 @@ public class ShopBuyItemCommand : Command
 			}
 			else if (count == Network.GACHA_TYPE_SLOT)
 			{
-				long gachaPartnerUUID1 = _data.ReadLong();
-				long gachaPartnerUUID2 = _data.ReadLong();
+				long gachaPartnerUUID1 = _data.popLong();
+				long gachaPartnerUUID2 = _data.popLong();
 			}
 			
 			// --------
@@ -285,23 +285,23 @@ public class ShopBuyItemCommand : Command
 				{
                     // Named arguments are evaluated left to right, so the renaming byte is read
                     // before the refresh byte. Swapping them would swap the flags.
-                    Network.Instance.SetPlayerCash(cash_s, renaming: (byte)_data.ReadByte() != 0, refreshUpdate: (byte)_data.ReadByte() != 0);
+                    Network.Instance.SetPlayerCash(cash_s, renaming: (byte)_data.popByte() != 0, refreshUpdate: (byte)_data.popByte() != 0);
 					UpsightControl.OnUSSpendContents(shopid, Network.Instance.GetMyInfo().level, shopdata.Price);
 				}
 				else if (cash_c == GameDB.GOLD)
 				{
-                    Network.Instance.SetPlayerGold(cash_s, renaming: (byte)_data.ReadByte() != 0, refreshUpdate: (byte)_data.ReadByte() != 0);
+                    Network.Instance.SetPlayerGold(cash_s, renaming: (byte)_data.popByte() != 0, refreshUpdate: (byte)_data.popByte() != 0);
 					UpsightControl.OnUSSpendGold(shopid, Network.Instance.GetMyInfo().level, shopdata.Price);
 				}
 				else if (cash_c == GameDB.PEB)
 				{
                     // PEB and FP carry only one trailing flag byte, while cash and gold carry two.
-                    Network.Instance.SetPlayerPEB(cash_s, renaming: (byte)_data.ReadByte() != 0);
+                    Network.Instance.SetPlayerPEB(cash_s, renaming: (byte)_data.popByte() != 0);
 					UpsightControl.OnJPSpendContents(shopid, Network.Instance.GetMyInfo().level, shopdata.Price);
 				}
 				else if (cash_c == GameDB.FP)
 				{
-                    Network.Instance.SetPlayerFP(cash_s, renaming: (byte)_data.ReadByte() != 0);
+                    Network.Instance.SetPlayerFP(cash_s, renaming: (byte)_data.popByte() != 0);
 				}		
 			}
 			
@@ -309,16 +309,16 @@ public class ShopBuyItemCommand : Command
 			// spending bytes above.
 			if (count == Network.CASH_GET_SLOT)
 			{
-                Network.Instance.SetPlayerCash(menu, isAdd: true, renaming: (byte)_data.ReadByte() != 0);
+                Network.Instance.SetPlayerCash(menu, isAdd: true, renaming: (byte)_data.popByte() != 0);
 
 			}
 			else if( count == Network.GOLD_GET_SLOT)
 			{
-                Network.Instance.SetPlayerGold(menu, isAdd: true, renaming: (byte)_data.ReadByte() != 0);
+                Network.Instance.SetPlayerGold(menu, isAdd: true, renaming: (byte)_data.popByte() != 0);
 			}
 			else if (count == Network.PEB_GET_SLOT)
 			{
-                Network.Instance.SetPlayerPEB(menu, isAdd: true, renaming: (byte)_data.ReadByte() != 0);
+                Network.Instance.SetPlayerPEB(menu, isAdd: true, renaming: (byte)_data.popByte() != 0);
 			}
 
 			Debug.Log(this + " : menu(" + menu + ") " + count + "," + cash_c + "," + cash_s);
@@ -339,7 +339,7 @@ public class ShopBuyItemCommand : Command
 				Logger.LogError(this + " : failed" + ", stage(" + err + ")");
 			}
             // The byte is a flag. Any nonzero value counts as true.
-            bool result = Network.ShowNetworkErrorMessage(err, int.Parse(_data.ReadByte().ToString()) != 0);
+            bool result = Network.ShowNetworkErrorMessage(err, int.Parse(_data.popByte().ToString()) != 0);
 			// Listeners always get ERR_FAIL here, whatever the specific error code was.
 			Network.Instance.CallbackServerResponse((PROTOCOL)_data.Protocol, FLASH_ERR.ERR_FAIL);
 		}

@@ -19,18 +19,18 @@ public class ShopGachaRequestCommand : Command {
 	
 	public override void Request(ZPacketOut _data)
 	{
-		_data.StartPacket(ZPacketDefine.GPC_GACHA_BUY_RES);
+		_data.StartPacket(true);
 
 		int send_result = _data.GetInt32 ();
 		List<Player> partnerList = null;
 
 		if (send_result == (int)E_SERVER_RESULT.SUCC) {
 			Player newMyPartner = new Player ();
-			long _id = _data.GetUInt64();
+			long _id = _data.popLong();
 			
 			// The partner id is read here and handed in, so it must come before the partner body
 			// in the reply.
-			PartnerRefreshListCommand.DecodeParner(_data, newMyPartner, _id);
+			PartnerRefreshListCommand.ReadPacket(_data, newMyPartner, _id);
 			Network.Instance.AddPlayerPartner (newMyPartner);
 			
 			partnerList = new List<Player> ();

@@ -13,7 +13,7 @@ public class ShopOpenCommand : Command {
 
 	public override void Request(ZPacketOut _data)
 	{
-		_data.StartPacket(ZPacketDefine.GPC_SHOP_OPEN_REQ);
+		_data.StartPacket(true);
 
 		int send_result = _data.GetInt32 ();
 		var shopSkyBuy = new List<ShopOpenResult>();
@@ -22,10 +22,10 @@ public class ShopOpenCommand : Command {
 	       {
 				// Each entry is a marker followed by a shop id and a count. Reading stops at the
 				// INDEX_END marker, so a reply with no entries yields an empty list.
-				for (int td = _data.GetInt32(); td != (int)E_INDEX.INDEX_END; td = _data.GetInt32() ) {
+				for (int td = _data.popInt(); td != (int)E_INDEX.INDEX_END; td = _data.popInt() ) {
 
-						int shop_id = _data.GetInt32();	
-						int this_game_play_number_today_buy_count = _data.GetInt32();
+						int shop_id = _data.popInt();	
+						int this_game_play_number_today_buy_count = _data.popInt();
 						Logger.Log("ShopOpenCommand::Request shop_id : " + shop_id + ", this_game_play_number_today_buy_count : " + this_game_play_number_today_buy_count);
 
 						shopSkyBuy.Add(new ShopOpenResult(shop_id, this_game_play_number_today_buy_count));

@@ -3,28 +3,28 @@ using System.Collections.Generic;
 public class SkillSlotChangeCommand : Command {
 	public override void Request(ZPacketOut _data)
 	{
-		_data.StartPacket(ZPacketDefine.GPC_SKILL_SLOT_CHANGE_REQ);
+		_data.StartPacket(true);
 
 		int res = _data.GetInt32 ();
 		
 		if (res == (int)E_SERVER_RESULT.SUCC)
 		{
-			byte indexVal = _data.GetByte();
+			byte indexVal = _data.popByte();
 			// The first block is read only to move past it. Its values are dropped, and it ends at
 			// the INDEX_BEGIN marker.
 			while (indexVal != (byte)E_INDEX.INDEX_BEGIN) {
 				
-				byte database_index = _data.GetByte();
+				byte database_index = _data.popByte();
 				
 
 				
-				byte usingSkillIdxs = _data.GetByte();
+				byte usingSkillIdxs = _data.popByte();
 
-				indexVal = _data.GetByte();
+				indexVal = _data.popByte();
 			}
 			
 			
-			indexVal = _data.GetByte();
+			indexVal = _data.popByte();
 			
 			var x = new List<int>();
 			
@@ -32,11 +32,11 @@ public class SkillSlotChangeCommand : Command {
 			// replace the whole equipped slot array.
 			while (indexVal != (byte)E_INDEX.INDEX_END) {
 				
-				byte _data2 = _data.GetByte();
+				byte _data2 = _data.popByte();
 				
 				x.Add (_data2);
 				
-				indexVal = _data.GetByte();
+				indexVal = _data.popByte();
 			}
 			
 			

@@ -1,7 +1,7 @@
 public class SkillUpgradeCommand : Command {
 	public override void Request(ZPacketOut _data)
 	{
-		_data.StartPacket(ZPacketDefine.GPC_SKILL_UPGRADE_REQ);
+		_data.StartPacket(true);
 
 		int res = _data.GetInt32 ();
 		
@@ -9,10 +9,10 @@ public class SkillUpgradeCommand : Command {
 		{
 			// The reply field order must match the server, two UInt16 values then two Int32
 			// values, or later reads shift.
-			ushort passive_skill_idx = _data.GetUInt16();
-			ushort remain_skill_point = _data.GetUInt16();
-			int decrease_sky = _data.GetInt32();
-			int currentsky = _data.GetInt32();
+			ushort passive_skill_idx = _data.popUShort();
+			ushort remain_skill_point = _data.popUShort();
+			int decrease_sky = _data.popInt();
+			int currentsky = _data.popInt();
 		  	// Only the current sky amount is stored. The decrease is sent to analytics.
 		  	Network.Instance.SetSkillUpdate(passive_skill_idx, remain_skill_point, currentsky);	
 			UpsightControl.UpsightUseSkyOnItemUpgrade(decrease_sky);

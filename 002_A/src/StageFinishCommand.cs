@@ -6,12 +6,12 @@ public class StageFinishCommand : Command
     public override void Request(ZPacketOut _data)
     {
         // 시간초과에 의해 재전송 해야하는 경우 다른 레벨 스테이지로 이동시 실행중이던 전투는 취소된 것임.
-        _data.StartPacket(Command.REQUIRE_GUID);
+        _data.StartPacket(true);
         Network.Instance.ResetRetryPacket(PROTOCOL.STAGE_FINISH_REQ);
 
         // The error code decides the rest of the layout: 0 reads the full result, PROTOCOL_ERROR
         // reads a shorter block, and any other value reads no further fields.
-        int errorCode = _data.ReadInt();
+        int errorCode = _data.popInt();
 
         // 네트워크 에러시에도 인벤토리 리프래시가 필요하다..
         InGameUIControl inGameUI = InGameUIControl.Instance;
@@ -41,19 +41,19 @@ public class StageFinishCommand : Command
         {
             // These reads must stay in this order and width, since the packet has no field tags
             // and one skipped read shifts every later value.
-            int killCount = _data.ReadInt();
-            int killPC = _data.ReadInt();
-            int byClass = _data.ReadInt();
-            int expireTime = _data.ReadInt();
-            int addExp = _data.ReadInt();
-            int leverValue = _data.ReadInt();
-            int sendFlag = _data.ReadInt();
+            int killCount = _data.popInt();
+            int killPC = _data.popInt();
+            int byClass = _data.popInt();
+            int expireTime = _data.popInt();
+            int addExp = _data.popInt();
+            int leverValue = _data.popInt();
+            int sendFlag = _data.popInt();
             
             AbstractSingleton<MainManager>.Instance.osFunctions.UpdateScore(AbstractSingleton<GameDB>.Instance.GoogleLeaderboardExp, addExp);
 
             // 최종 step 스테이지를 몇번했는지 알 수 있는 방법이 검색으로 안되서 서버에 물어봄. 완전히 반대편이 오류인지 확인할 방법 찾아야함.
             // 로컬 계산으로 대체 함. 계산 하는 사이 가이드 변경 될 수있으니 서버에 물어보면 좋겠지만..
-            ushort itemFindCount = _data.ReadUShort();
+            ushort itemFindCount = _data.popUShort();
             // Guide progress is worked out here from the last battle stage instead of a trigger
             // index, because a guide can be skipped when its window closes before the clear.
             if (Network.Instance.GetMyInfo().lastStage < GlobalEnum.STAGE_1_6)
@@ -89,7 +89,7 @@ public class StageFinishCommand : Command
             {
                 // The partner list ends with a BadLongValue UUID, and an empty list is only that
                 // sentinel.
-                long partnerUUID = _data.ReadLong();
+                long partnerUUID = _data.popLong();
                 if (partnerUUID == Network.BadLongValue)
                 {
                     break;
@@ -97,13 +97,13 @@ public class StageFinishCommand : Command
 
                 // Each partner record is read as hp and level, then ap and a long, and each pair
                 // is applied as soon as it is read.
-                int partnerHp = _data.ReadInt();
-                int partnerLevel = _data.ReadInt();
+                int partnerHp = _data.popInt();
+                int partnerLevel = _data.popInt();
                 Network.Instance.SetPartnerLevel(partnerUUID, partnerHp, partnerLevel);
                 Logger.Instance.Info("partner_uuid-" + partnerUUID + ":" + "hp-" + partnerHp + " level-" + partnerLevel);
 
-                int partnerAp = _data.ReadInt();
-                long partnerAings = _data.ReadLong();
+                int partnerAp = _data.popInt();
+                long partnerAings = _data.popLong();
                 Network.Instance.SetPartnerAP(partnerUUID, partnerAp, partnerAings);
                 Logger.Instance.Info("partner_uuid-" + partnerUUID + ":" + "AP-" + partnerAp + " state-" + partnerAings);
             }
@@ -111,24 +111,24 @@ public class StageFinishCommand : Command
             // 아이템 정보.
             List<CommonItem> itemList = new List<CommonItem>();
 
-            byte itemListType = _data.ReadByte();
+            byte itemListType = _data.popByte();
             // The item list ends when a type byte equals ITEM_UPDATE_NONE, and each entry's layout
             // comes from the type byte read before it.
             while (itemListType != ProtocolItem.ITEM_UPDATE_NONE)
             {
                 CommonItem item = new CommonItem();
-                bool bEquipItem = InvenRefreshCommand.ReadInvenDataToItem(_data, item, itemListType);
+                bool bEquipItem = InvenRefreshCommand.GetItemBySlot(_data, item, itemListType);
                 itemList.Add(item);
                 Logger.Instance.Info("item_" + item.itemid + ":" + item.count);
 
-                itemListType = _data.ReadByte();
+                itemListType = _data.popByte();
             }
             Network.Instance.UpdatePlayerItems(itemList.ToArray());
 
             // 몬스터 부동 정보.
             List<Player> appearMonsterInfos = new List<Player>();
 
-            byte appearMonsterType = _data.ReadByte();
+            byte appearMonsterType = _data.popByte();
 
             // The appearing-monster list ends at APPEAR_NONE, and each entry is added as a partner
             // while it is read, before the remaining fields.
@@ -136,38 +136,38 @@ public class StageFinishCommand : Command
             {
                 Player appearMonster = new Player();
                 appearMonster.Init();
-                long makeUuid = _data.ReadLong();
-                PartnerRefreshListCommand.ReadPartnerPosition(_data, appearMonster, makeUuid);
+                long makeUuid = _data.popLong();
+                PartnerRefreshListCommand.ReadPacket(_data, appearMonster, makeUuid);
 
                 Logger.Instance.Info("partner_uuid-" + appearMonster.uuiddb + "- class:" + appearMonster.byClass);
                 appearMonsterInfos.Add(appearMonster);
 
                 Network.Instance.AddPlayerPartner(appearMonster, true);
-                appearMonsterType = _data.ReadByte();
+                appearMonsterType = _data.popByte();
             }
 
-            int fusionTotalExpPEB = _data.ReadInt();
-            int fusionTotalZenyPF = _data.ReadInt();
-            int fusionTotalPEB = _data.ReadInt();
+            int fusionTotalExpPEB = _data.popInt();
+            int fusionTotalZenyPF = _data.popInt();
+            int fusionTotalPEB = _data.popInt();
 
             //doctor uuid
-            ushort addHealValue = _data.ReadUShort();
+            ushort addHealValue = _data.popUShort();
             long fusionDoctorUuid = Network.BadLongValue;
             // The doctor UUID is sent only when addHealValue is above 0, so reading it otherwise
             // would misalign every later field.
             if (addHealValue > 0)
             {
-                fusionDoctorUuid = _data.ReadLong();
+                fusionDoctorUuid = _data.popLong();
             }
 
-            int cUsedFusionReroll = _data.ReadInt();
-            int iFusionRerollPPzenyFAP = _data.ReadInt();
-            int iFusionRerollPPPEBFAP = _data.ReadInt();
-            long iFusionRerollPPTimeFAP = _data.ReadLong();
+            int cUsedFusionReroll = _data.popInt();
+            int iFusionRerollPPzenyFAP = _data.popInt();
+            int iFusionRerollPPPEBFAP = _data.popInt();
+            long iFusionRerollPPTimeFAP = _data.popLong();
             Network.Instance.SetPlayerTicketData(iFusionRerollPPPEBFAP, iFusionRerollPPTimeFAP);
 
-            byte iNewFusionUuid = _data.ReadByte();
-            int nPlayerStepEffect = _data.ReadInt();
+            byte iNewFusionUuid = _data.popByte();
+            int nPlayerStepEffect = _data.popInt();
 
             // This compares the old fusion id with the new one, so it must run before
             // UpdatePlayerFusionData overwrites it.
@@ -182,18 +182,18 @@ public class StageFinishCommand : Command
             // 일반 드랍템 갱신.
             List<CommonItem> extraItemList = new List<CommonItem>();
 
-            byte extraItemListType = _data.ReadByte();
+            byte extraItemListType = _data.popByte();
             while (extraItemListType != ProtocolItem.ITEM_UPDATE_NONE)
             {
                 CommonItem item = new CommonItem();
 
                 // Extra drops are read with ITEM_UPDATE_AUTO_EQUIP added to the type, so a type of
                 // 1 plus an offset of 10 would be read as 11.
-                bool bEquipItem = InvenRefreshCommand.ReadInvenDataToItem(_data, item, (byte)(extraItemListType + ProtocolItem.ITEM_UPDATE_AUTO_EQUIP));
+                bool bEquipItem = InvenRefreshCommand.GetItemBySlot(_data, item, (byte)(extraItemListType + ProtocolItem.ITEM_UPDATE_AUTO_EQUIP));
                 extraItemList.Add(item);
                 Logger.Instance.Info("item_" + item.itemid + ":" + item.count);
 
-                extraItemListType = _data.ReadByte();
+                extraItemListType = _data.popByte();
             }
 
             // 현재 레벨&경험치 업뎃
@@ -256,30 +256,30 @@ public class StageFinishCommand : Command
         {
             Logger.Instance.Info("성의없는 100값 클리어.( 레벨업 포함우려)");
 
-            int killCount = _data.ReadInt();
-            int killPC = _data.ReadInt();
+            int killCount = _data.popInt();
+            int killPC = _data.popInt();
 
-            int expireTime = (int)_data.ReadInt();
+            int expireTime = (int)_data.popInt();
 
-            int addExp = (int)_data.ReadInt();
-            int leverValue = (int)_data.ReadInt();
+            int addExp = (int)_data.popInt();
+            int leverValue = (int)_data.popInt();
 
-            int fusionTotalExpPEB = _data.ReadInt();
-            int fusionTotalZenyPF = _data.ReadInt();
-            int fusionTotalPEB = _data.ReadInt();
-            int nGetDoctorExp = _data.ReadInt();
+            int fusionTotalExpPEB = _data.popInt();
+            int fusionTotalZenyPF = _data.popInt();
+            int fusionTotalPEB = _data.popInt();
+            int nGetDoctorExp = _data.popInt();
 
             // 파티 정보.
             bool bListRefresh = true;
             while (true)
             {
-                long partnerUUID = _data.ReadLong();
+                long partnerUUID = _data.popLong();
                 if (partnerUUID == Network.BadLongValue)
                 {
                     break;
                 }
 
-                int partnerHp = _data.ReadInt();
+                int partnerHp = _data.popInt();
                 // This branch reads only hp per partner, and passes the UUID again as the third
                 // argument.
                 Network.Instance.SetPartnerAP(partnerUUID, partnerHp, partnerUUID);

@@ -15,16 +15,16 @@ public class StageRevivalCommand : Command
 		_data.StartPacket(true);
 		
 		// The result code comes first; the rest of the packet is read only on success.
-		int result = _data.GetNextInt();
+		int result = _data.popInt();
 		
 		switch (result)
 		{
 		case Protocol.RESULT_SUCCESS:			
 			// Type, item id and count must be read in this order even though the item id is
 			// unused, or the count would come from the wrong bytes.
-			int type = _data.GetNextByte();
-			int itemID = _data.GetNextInt();
-			int ticketCount = _data.GetNextInt();
+			int type = _data.popByte();
+			int itemID = _data.popInt();
+			int ticketCount = _data.popInt();
 			
 			// A type matching none of the three constants updates no balance, but the response
 			// callback still fires.

@@ -20,83 +20,83 @@ public class StageStartCommand : Command
 		// succeeded or failed.
 		Network.Instance.ResetRetryPacket(Protocol.STAGE_START);
 		
-		int result = _data.GetNextInt();
+		int result = _data.popInt();
 		
 		if(result == Protocol.RESULT_SUCCESS)
 		{
-			short stageID = _data.GetNextShort();
-			string stageMode = _data.GetNextString();
+			short stageID = _data.popShort();
+			string stageMode = _data.popString();
 			
-			int requireTotalHP = _data.GetNextInt();
+			int requireTotalHP = _data.popInt();
 			
-			int ticketCount = _data.GetNextInt();
-			long lastRevivalTicketRechargeTime = _data.GetNextLong();
-			string bgmName = _data.GetNextString();
+			int ticketCount = _data.popInt();
+			long lastRevivalTicketRechargeTime = _data.popLong();
+			string bgmName = _data.popString();
 			
 			#region STAGE_ENEMY_LIST
 			
 			Logger.Instance.Log("STAGE_ENEMY_LIST : " + stageID);
 			
 			Dictionary<int, byte> playerActiveSillLevelList = new Dictionary<int, byte>();
-			byte active_skill_slot = _data.GetNextByte();
+			byte active_skill_slot = _data.popByte();
 		    // Slot/skill pairs continue until an END marker. A repeated skill id overwrites the
 		    // earlier slot.
 		    while (active_skill_slot != StageObject.END)
 		    {
-				int active_skill_id = _data.GetNextInt();
+				int active_skill_id = _data.popInt();
 				playerActiveSillLevelList[active_skill_id] = active_skill_slot;
 				
 				Logger.Instance.Log("Player active skill slot : " + active_skill_slot + ", active_skill_id : " + active_skill_id);
-		        active_skill_slot = _data.GetNextByte();	
+		        active_skill_slot = _data.popByte();	
 			}
 			
 
 			Logger.Instance.Log("enemyCount : " + active_skill_slot);
 			
-			int gimmickCount = _data.GetNextInt();
+			int gimmickCount = _data.popInt();
 			Logger.Instance.Log("gimmickCount : " + gimmickCount);
 			
 			
 			
 			List<CommonItem> commonItemArray = new List<CommonItem>();
 			
-			byte itemSlot = _data.GetNextByte();
+			byte itemSlot = _data.popByte();
 		    while (itemSlot != StageObject.END)
 		    {
 				CommonItem item = new CommonItem();
 				
 				item.Init();
 				item.slot = itemSlot;
-				item.itemid = _data.GetNextInt();
-				item.count = (short)_data.GetNextInt();
+				item.itemid = _data.popInt();
+				item.count = (short)_data.popInt();
 				
 				Logger.Instance.Log("item.slot : " + item.slot + ", item.itemid : " + item.itemid + ", item.count : " + item.count);
 				
 				commonItemArray.Add(item);
-		        itemSlot = _data.GetNextByte();	
+		        itemSlot = _data.popByte();	
 			}
 			
 			// Both counts sit between the item list and the partner list in the stream and are
 			// only forwarded to StageStart.
-			int specialMapNodeCount = _data.GetNextInt();
-			int contentsMapNodeCount = _data.GetNextInt();
+			int specialMapNodeCount = _data.popInt();
+			int contentsMapNodeCount = _data.popInt();
 
 			bool isRefreshChildInfo = false;
 			List<long> partnerIDArray = new List<long>();
-			long partnerID = _data.GetNextLong();
+			long partnerID = _data.popLong();
 		    // This list ends on a zero id rather than END. Each entry carries an AP value and a
 		    // sell value.
 		    while (partnerID != 0)
 		    {
 				partnerIDArray.Add(partnerID);
 
-				int APValue = _data.GetNextInt();
-				long SellAPValue = _data.GetNextLong();
+				int APValue = _data.popInt();
+				long SellAPValue = _data.popLong();
 				Network.Instance.SetPartnerAP(partnerID, APValue, SellAPValue);
 				isRefreshChildInfo = true;
 				
 				Logger.Instance.Log("partnerID : " + partnerID + ", APValue : " + APValue + ", SellAPValue : " + SellAPValue);
-		        partnerID = _data.GetNextLong();	
+		        partnerID = _data.popLong();	
 			}
 
 			// The partner refresh runs once after the loop, and only if at least one partner was
@@ -109,16 +109,16 @@ public class StageStartCommand : Command
 			List<StageObject.JailInfo> enemyArray = new List<StageObject.JailInfo>();
 			Dictionary<int, byte> responseClanSkill = new Dictionary<int, byte>();
 
-			int enemy_index = _data.GetNextInt();
+			int enemy_index = _data.popInt();
 			// Entries are keyed by index, so a repeated index keeps only its last type.
 			while(enemy_index != StageObject.END)
 			{
-				byte enemyTypeID = _data.GetNextByte();
+				byte enemyTypeID = _data.popByte();
 
 				responseClanSkill[enemy_index] = enemyTypeID;
 				Logger.Instance.Log("STAGE_ENEMY_LIST : enemy_index : " + enemy_index + ", enemyTypeID : " + enemyTypeID);
 
-				enemy_index = _data.GetNextInt();
+				enemy_index = _data.popInt();
 			}
 
 			foreach(KeyValuePair<int, byte> pair in responseClanSkill)
@@ -207,16 +207,16 @@ public class StageStartCommand : Command
 			
 			#endregion TICKET
 
-			int playerCash = _data.GetNextInt();
-			int playerPEB = _data.GetNextInt();
+			int playerCash = _data.popInt();
+			int playerPEB = _data.popInt();
 
 			List<int> contentsNodeIDList = new List<int>();
-			byte contentsNodeID = _data.GetNextByte();
+			byte contentsNodeID = _data.popByte();
 		    while (contentsNodeID != StageObject.END)
 		    {
-				int nodeID = _data.GetNextInt();
+				int nodeID = _data.popInt();
 				contentsNodeIDList.Add(nodeID);
-		        contentsNodeID = _data.GetNextByte();	
+		        contentsNodeID = _data.popByte();	
 			}
 		
 			

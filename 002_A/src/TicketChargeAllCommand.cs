@@ -13,15 +13,15 @@ public class TicketChargeAllCommand : Command
 	{
 		_data.StartPacket(true);
 		
-		int result = _data.GetNextInt();
+		int result = _data.popInt();
 		
 		switch (result)
 		{
 		case Protocol.RESULT_SUCCESS:			
 			// All three ints are read in wire order even though cash is not used afterwards.
-			int ticketCount = _data.GetNextInt();
-			int cash = _data.GetNextInt();
-			int revivalTicket = _data.GetNextInt();
+			int ticketCount = _data.popInt();
+			int cash = _data.popInt();
+			int revivalTicket = _data.popInt();
 			
 			Logger.Instance.Log(ToString() + " : ticketCount : " + ticketCount);
 			

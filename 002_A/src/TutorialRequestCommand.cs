@@ -8,23 +8,23 @@ public class TutorialRequestCommand : Command
 	{
 		_data.StartPacket(true);
 
-		int errorCode = _data.ReadInt();
+		int errorCode = _data.popInt();
 		switch (errorCode)
 		{
 		case (int)ErrCode.NONE_ERROR:
 			{
-				byte playerId = _data.ReadByte();
+				byte playerId = _data.popByte();
 
 				CommonItem mainSlot = null;
 
 				CommonItem newItem = new CommonItem();
-				byte addedItemSlotId = _data.ReadByte();
+				byte addedItemSlotId = _data.popByte();
 				// A slot id of byte.MaxValue means no item follows, so nothing more is read for
 				// it.
 				if(addedItemSlotId != byte.MaxValue)
 				{
 					// The item counts as the main slot only when ReadItemData returns true.
-					if(InvenRefreshCommand.ReadItemData(_data, newItem,addedItemSlotId))
+					if(InvenRefreshCommand.GetItemBySlot(_data, newItem,addedItemSlotId))
 					{
 						newItem.isForTutorial = true;
 						mainSlot = newItem;
@@ -33,10 +33,10 @@ public class TutorialRequestCommand : Command
 				}
 
 				byte AuxiliarySlotId;
-				AuxiliarySlotId = _data.ReadByte();
+				AuxiliarySlotId = _data.popByte();
 				if(AuxiliarySlotId != byte.MaxValue)
 				{
-					long AuxiliarySlotUuid = _data.ReadLong();
+					long AuxiliarySlotUuid = _data.popLong();
 					CommonItem Slot = new CommonItem();
 					Slot.Initialize();
 					Slot.slot = AuxiliarySlotId;

@@ -8,22 +8,22 @@ public class VersionInfoCommand : Command
 	{
 		_data.StartPacket(true);
 
-		int errorCode = _data.ReadInt();
+		int errorCode = _data.popInt();
 		switch(errorCode)
 		{
 		case (int)ErrCode.NONE_ERROR:
 			{
 				VersionInfo info = new VersionInfo();
-				info.osType = _data.ReadString();
-				info.patchversion = _data.ReadString();
-				info.appversion = _data.ReadString();
-				info.url = _data.ReadString();
-                info.notice = _data.ReadString();
+				info.osType = _data.popString();
+				info.patchversion = _data.popString();
+				info.appversion = _data.popString();
+				info.url = _data.popString();
+                info.notice = _data.popString();
 				// Fields are read in the packet's fixed order; reordering these reads misaligns
 				// every later value.
-				info.upsightAppID = _data.ReadString();
+				info.upsightAppID = _data.popString();
 
-				info.couponActive = _data.ReadByte();
+				info.couponActive = _data.popByte();
 				// Only a byte of exactly 1 turns coupons on; any other value turns them off.
 				MainManager.Instance.couponActive = (info.couponActive == 1 ? true : false);
 
