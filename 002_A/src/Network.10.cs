@@ -11,22 +11,22 @@ public partial class Network : ZTCPPacket
 
 		ZPacket packet = new ZPacket();
 		packet.StartPacket((int)PROTOCOL.BATTLE_COMPONENT_SKILL);
-		packet.PushInt((int)type);
-		packet.PushInt(uuid);
-		packet.PushFloat(pos.x);
-		packet.PushFloat(pos.y);
-		packet.PushFloat(pos.z);
-		packet.PushInt(skillnum);
+		packet.AddInt((int)type);
+		packet.AddInt(uuid);
+		packet.AddFloat(pos.x);
+		packet.AddFloat(pos.y);
+		packet.AddFloat(pos.z);
+		packet.AddInt(skillnum);
 		// The target list sets the entry count and each entry pairs an id with hits[i], so hits
 		// needs at least as many entries as targetid or indexing throws.
 		int targetcount = targetid.Count;
-		packet.PushInt(targetcount);
+		packet.AddInt(targetcount);
 		// Each entry is an int id followed by one hit byte, and the receiver reads exactly
 		// targetcount entries after the count.
 		for (int i = 0; i < targetcount; ++i)
 		{
-			packet.PushInt(targetid[i]);
-			packet.PushByte((byte)hits[i]);
+			packet.AddInt(targetid[i]);
+			packet.AddByte((byte)hits[i]);
 		}
 		packet.EndPacket(true);
 
@@ -40,13 +40,13 @@ public partial class Network : ZTCPPacket
 
 		ZPacket packet = new ZPacket();
 		packet.StartPacket((int)PROTOCOL.BATTLE_RELAY);
-		packet.PushInt((int)type);
+		packet.AddInt((int)type);
 		// The sender's own uuid goes ahead of the target uuid, so the packet always carries the
 		// source and the target.
-		packet.PushInt(this.c5e91d8e8d98583252067f5d9cefaa18f.uuid);
-		packet.PushInt(uuid);
-		packet.PushInt(intdata);
-		packet.PushString(strdata);
+		packet.AddInt(this.c5e91d8e8d98583252067f5d9cefaa18f.uuid);
+		packet.AddInt(uuid);
+		packet.AddInt(intdata);
+		packet.AddString(strdata);
 		packet.EndPacket(true);
 
 		return SendPacket(packet, true, true);
@@ -72,12 +72,12 @@ public partial class Network : ZTCPPacket
 
 			ZPacket packet = new ZPacket();
 			packet.StartPacket((int)PROTOCOL.CHARACTER_CREATE);
-			packet.PushByte(slot);
+			packet.AddByte(slot);
 			// The unspaced copy above is not what is sent; the name goes out with its spaces.
-			packet.PushString(charname);
-			packet.PushByte(classType);
-			packet.PushByte(face);
-			packet.PushByte(hair);
+			packet.AddString(charname);
+			packet.AddByte(classType);
+			packet.AddByte(face);
+			packet.AddByte(hair);
 			packet.EndPacket(true); // mark as login packet
 			// The holder's finish state is reset before sending so that an earlier stage does not
 			// carry over to this login.
@@ -88,7 +88,7 @@ public partial class Network : ZTCPPacket
 			// The holder is created on first use and always receives the packet, even when the
 			// send fails.
 			if (this.ccaafb585d2d6010dd221bf65de423ee8 == null)
-				this.ccaafb585d2d6010dd221bf65de423ee8 = new Network.LoginPacketHolder(base.gameObject, "LoginPacket");
+				this.ccaafb585d2d6010dd221bf65de423ee8 = new _RetryForStageFinish(base.gameObject, "NetworkRetryToSendLoginPacket");
 			this.ccaafb585d2d6010dd221bf65de423ee8.SetPacket(packet);
 		}
 		else
@@ -106,7 +106,7 @@ public partial class Network : ZTCPPacket
 
 		ZPacket packet = new ZPacket();
 		packet.StartPacket((int)protocol);
-		packet.PushByte(slot);
+		packet.AddByte(slot);
 		packet.EndPacket(true);
 
 		bool res = SendPacket(packet, false, true);
@@ -125,8 +125,8 @@ public partial class Network : ZTCPPacket
 			this.c7bb742fc0694be1fbc2119669e23e84c[PROTOCOL.LOGIN] = handler;
 			ZPacket packet = new ZPacket();
 			packet.StartPacket((int)PROTOCOL.LOGIN);
-			packet.PushString(userID);
-			packet.PushByte(slot);
+			packet.AddString(userID);
+			packet.AddByte(slot);
 			packet.EndPacket(true); // mark as login packet
 			if (this.ccaafb585d2d6010dd221bf65de423ee8 != null)
 				this.ccaafb585d2d6010dd221bf65de423ee8.ResetStageFinishPacket();
@@ -138,7 +138,7 @@ public partial class Network : ZTCPPacket
                 this.lastBattleStage = 0;
 			}
 			if (this.ccaafb585d2d6010dd221bf65de423ee8 == null)
-				this.ccaafb585d2d6010dd221bf65de423ee8 = new Network.LoginPacketHolder(base.gameObject, "LoginPacket");
+				this.ccaafb585d2d6010dd221bf65de423ee8 = new _RetryForStageFinish(base.gameObject, "NetworkRetryToSendLoginPacket");
 			this.ccaafb585d2d6010dd221bf65de423ee8.SetPacket(packet);
 		}
 		else
@@ -155,7 +155,7 @@ public partial class Network : ZTCPPacket
 
 		ZPacket packet = new ZPacket();
 		packet.StartPacket((int)PROTOCOL.CHARACTER_LIST);
-		packet.PushString(userID);
+		packet.AddString(userID);
 		packet.EndPacket(true); // mark as login packet
 
 		bool res = SendPacket(packet, true, true);
@@ -191,7 +191,7 @@ public partial class Network : ZTCPPacket
 	{
 		ZPacket packet = new ZPacket();
 		packet.StartPacket((int)PROTOCOL.VERSION);
-		packet.PushString("10.16"); // version
+		packet.AddString("10.16"); // version
 
 		packet.EndPacket(true);
 
@@ -216,12 +216,12 @@ public partial class Network : ZTCPPacket
 		if (itemList != null)
 		foreach (CommonItem item in itemList)
 		{
-			packet.PushByte(item.slot);
-			packet.PushUshort(item.count);
+			packet.AddByte(item.slot);
+			packet.AddUshort(item.count);
 		}
 		// A trailing zero slot byte ends the list, so an empty or null list still sends a valid
 		// packet with only the terminator.
-		packet.PushByte((byte)0);
+		packet.AddByte((byte)0);
 		packet.EndPacket(true);
 
 		bool res = SendPacket(packet, true, true);
@@ -231,7 +231,7 @@ public partial class Network : ZTCPPacket
 	{
 		ZPacket packet = new ZPacket();
 		packet.StartPacket((int)PROTOCOL.ITEM_EQUIP);
-		packet.PushByte(item.slot);
+		packet.AddByte(item.slot);
 		packet.EndPacket(true);
 
 		bool res = SendPacket(packet, true, true);
@@ -244,7 +244,7 @@ public partial class Network : ZTCPPacket
 
 		ZPacket packet = new ZPacket();
 		packet.StartPacket((int)protocol);
-		packet.PushUshort(skillid);
+		packet.AddUshort(skillid);
 		packet.EndPacket(true);
 
 		bool res = SendPacket(packet, true, true);
@@ -254,9 +254,9 @@ public partial class Network : ZTCPPacket
 	{
 		ZPacket packet = new ZPacket();
 		packet.StartPacket ((int)PROTOCOL.ITEM_WEAPON_PARTS);
-		packet.PushByte (targetslot);
-		packet.PushByte (sourceslot);
-		packet.PushByte (parts);
+		packet.AddByte (targetslot);
+		packet.AddByte (sourceslot);
+		packet.AddByte (parts);
 		packet.EndPacket (true);
 
 		bool res = SendPacket(packet, true, true);
@@ -280,20 +280,20 @@ public partial class Network : ZTCPPacket
 		{
 			foreach (Player p in list)
 			{
-				packet.PushInt(p.uuiddb);
-				packet.PushByte(p.status);
+				packet.AddLong(p.uuiddb);
+				packet.AddByte(p.status);
 
 				// A dispatched partner gets slot 0xFF for now, and the reply packet fills in its
 				// real slot, as the Korean comment says.
 				if (p.status == (byte)1) // dispatch
 					p.battleslot = (byte)0xFF; // 후방으로 잠시 보냈다가, 응답패킷으로 다시 채움
-				packet.PushByte (p.battleslot);
+				packet.AddByte (p.battleslot);
 
 				Logger.Instance.Log("SendPartnerTeam: " + p.uuiddb + "/" + p.status + "/" + p.battleslot);
 			}
 		}
 		// An int 0 ends the list, so no partner may have uuiddb 0 or the list would end early.
-		packet.PushInt (0); // end mark
+		packet.AddLong (0); // end mark
 
 		packet.EndPacket(true);
 
@@ -307,7 +307,7 @@ public partial class Network : ZTCPPacket
 
 		ZPacket packet = new ZPacket();
 		packet.StartPacket((int)protocol);
-		packet.PushInt(area);
+		packet.AddInt(area);
 		packet.EndPacket(true);
 
 		bool res = SendPacket(packet, true, true);
@@ -357,12 +357,12 @@ public partial class Network : ZTCPPacket
 
 		ZPacket packet = new ZPacket();
 		packet.StartPacket((int)protocol);
-		packet.PushByte(type);
-		packet.PushString(msg);
+		packet.AddByte(type);
+		packet.AddString(msg);
 		// The receiver field is written only for PERSONAL, so the reader has to branch on the type
 		// byte.
 		if (type == (byte)ChatChannel.PERSONAL)
-			packet.PushString(receiver);
+			packet.AddString(receiver);
 		packet.EndPacket(true);
 
 		bool res = SendPacket(packet, true, true);
@@ -376,7 +376,7 @@ public partial class Network : ZTCPPacket
 
 		ZPacket packet = new ZPacket();
 		packet.StartPacket((int)protocol);
-		packet.PushInt (newchannel);
+		packet.AddInt (newchannel);
 		packet.EndPacket(true);
 
 		bool res = SendPacket(packet, false, true);
@@ -401,7 +401,7 @@ public partial class Network : ZTCPPacket
 		ZPacket packet = new ZPacket();
 		packet.StartPacket((int)PROTOCOL.PLASMA_FUSION);
 		// The int is unused, but the packet still carries it so that its layout stays fixed.
-		packet.PushInt (0); // unused dummy data
+		packet.AddInt (0); // unused dummy data
 		packet.EndPacket(true);
 		
 		bool res = SendPacket(packet, true, true);

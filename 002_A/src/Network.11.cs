@@ -33,7 +33,7 @@ public partial class Network : ZTCPPacket
         sendPacket.AddInt(PEB);
         // Every packet in this file ends with a true bool after its payload, written just before
         // sending.
-        sendPacket.AddBool(ConstantValue.False == ConstantValue.False);
+        sendPacket.EndPacket(ConstantValue.False == ConstantValue.False);
 
         // The return value is kept here, unlike in most senders, because clearing the flag depends
         // on it.
@@ -62,7 +62,7 @@ public partial class Network : ZTCPPacket
         sendPacket.AddShort(doctor_id);
         sendPacket.AddByte(invenslot);
         sendPacket.AddByte(targetoption);
-        sendPacket.AddBool(ConstantValue.False == ConstantValue.False);
+        sendPacket.EndPacket(ConstantValue.False == ConstantValue.False);
 
         SendPacket(sendPacket, ConstantValue.True == ConstantValue.True, ConstantValue.False == ConstantValue.True);
     }
@@ -79,7 +79,7 @@ public partial class Network : ZTCPPacket
         sendPacket.AddByte(invenslot);
         sendPacket.AddByte(targetoption);
         sendPacket.AddShort(option_id);
-        sendPacket.AddBool(ConstantValue.False == ConstantValue.False);
+        sendPacket.EndPacket(ConstantValue.False == ConstantValue.False);
 
         SendPacket(sendPacket, ConstantValue.True == ConstantValue.True, ConstantValue.False == ConstantValue.True);
     }
@@ -94,7 +94,7 @@ public partial class Network : ZTCPPacket
         sendPacket.AddShort(doctor_id);
         sendPacket.AddInt(item_id);
         sendPacket.AddShort(count);
-        sendPacket.AddBool(ConstantValue.False == ConstantValue.False);
+        sendPacket.EndPacket(ConstantValue.False == ConstantValue.False);
 
         SendPacket(sendPacket, ConstantValue.True == ConstantValue.True, ConstantValue.False == ConstantValue.True);
     }
@@ -111,7 +111,7 @@ public partial class Network : ZTCPPacket
         // as an unsigned one.
         sendPacket.AddULong(uuid_sor);
         sendPacket.AddULong(uuid_des);       
-        sendPacket.AddBool(ConstantValue.False == ConstantValue.False);
+        sendPacket.EndPacket(ConstantValue.False == ConstantValue.False);
 
         SendPacket(sendPacket, ConstantValue.True == ConstantValue.True, ConstantValue.False == ConstantValue.True);
     }
@@ -124,7 +124,7 @@ public partial class Network : ZTCPPacket
         var sendPacket = new ZPacket();
         sendPacket.StartPacket((int)protocol);
         sendPacket.AddULong(uuid);
-        sendPacket.AddBool(ConstantValue.False == ConstantValue.False);
+        sendPacket.EndPacket(ConstantValue.False == ConstantValue.False);
 
         SendPacket(sendPacket, ConstantValue.True == ConstantValue.True, ConstantValue.False == ConstantValue.True);
     }
@@ -174,7 +174,7 @@ public partial class Network : ZTCPPacket
         var sendPacket = new ZPacket();
         sendPacket.StartPacket((int)protocol);
 
-        sendPacket.AddBool(ConstantValue.False == ConstantValue.False);
+        sendPacket.EndPacket(ConstantValue.False == ConstantValue.False);
         SendPacket(sendPacket, ConstantValue.False == ConstantValue.True);
     }
 
@@ -211,7 +211,7 @@ public partial class Network : ZTCPPacket
         var sendPacket = new ZPacket();
         sendPacket.StartPacket((int)protocol);
 
-        sendPacket.AddBool(ConstantValue.False == ConstantValue.False);
+        sendPacket.EndPacket(ConstantValue.False == ConstantValue.False);
         SendPacket(sendPacket, ConstantValue.False == ConstantValue.True);
     }
 
@@ -259,7 +259,7 @@ public partial class Network : ZTCPPacket
         // An empty string ends the id list, so the server can find the end of a list of any
         // length. The same marker is sent even when the list is null or empty.
         sendPacket.AddString(string.Empty);
-        sendPacket.AddBool(ConstantValue.False == ConstantValue.False);
+        sendPacket.EndPacket(ConstantValue.False == ConstantValue.False);
         SendPacket(sendPacket, ConstantValue.False == ConstantValue.True);
     }
 
@@ -277,7 +277,7 @@ public partial class Network : ZTCPPacket
         sendPacket.AddULong(uuid);
         sendPacket.AddString(name);
         sendPacket.AddString(userID);
-        sendPacket.AddBool(ConstantValue.False == ConstantValue.False);
+        sendPacket.EndPacket(ConstantValue.False == ConstantValue.False);
 
         SendPacket(sendPacket, ConstantValue.True == ConstantValue.True, ConstantValue.False == ConstantValue.True);
     }
@@ -294,7 +294,7 @@ public partial class Network : ZTCPPacket
         sendPacket.StartPacket((int)protocol);
         sendPacket.AddULong(uuid);
         sendPacket.AddByte(flag);
-        sendPacket.AddBool(ConstantValue.False == ConstantValue.False);
+        sendPacket.EndPacket(ConstantValue.False == ConstantValue.False);
 
         SendPacket(sendPacket, ConstantValue.True == ConstantValue.True, ConstantValue.False == ConstantValue.True);
     }
@@ -309,7 +309,7 @@ public partial class Network : ZTCPPacket
         var sendPacket = new ZPacket();
         sendPacket.StartPacket((int)protocol);
         sendPacket.AddULong(uuid);
-        sendPacket.AddBool(ConstantValue.False == ConstantValue.False);
+        sendPacket.EndPacket(ConstantValue.False == ConstantValue.False);
 
         SendPacket(sendPacket, ConstantValue.True == ConstantValue.True, ConstantValue.False == ConstantValue.True);
     }
@@ -324,7 +324,7 @@ public partial class Network : ZTCPPacket
         var sendPacket = new ZPacket();
         sendPacket.StartPacket((int)protocol);
         sendPacket.AddULong(uuid);
-        sendPacket.AddBool(ConstantValue.False == ConstantValue.False);
+        sendPacket.EndPacket(ConstantValue.False == ConstantValue.False);
 
         SendPacket(sendPacket, ConstantValue.True == ConstantValue.True, ConstantValue.False == ConstantValue.True);
     }
@@ -339,7 +339,7 @@ public partial class Network : ZTCPPacket
         var sendPacket = new ZPacket();
         sendPacket.StartPacket((int)protocol);
         sendPacket.AddString(name);
-        sendPacket.AddBool(ConstantValue.False == ConstantValue.False);
+        sendPacket.EndPacket(ConstantValue.False == ConstantValue.False);
 
         SendPacket(sendPacket, ConstantValue.True == ConstantValue.True, ConstantValue.False == ConstantValue.True);
     }
@@ -354,7 +354,7 @@ public partial class Network : ZTCPPacket
         sendPacket.StartPacket((int)PROTOCOL.CA_ADMINREQUEST_GET_ITEM_REQ);
 
         sendPacket.AddInt(item_id);
-        sendPacket.AddBool(ConstantValue.False == ConstantValue.False);
+        sendPacket.EndPacket(ConstantValue.False == ConstantValue.False);
 
         SendPacket(sendPacket, ConstantValue.False == ConstantValue.True);
     }
@@ -369,7 +369,7 @@ public partial class Network : ZTCPPacket
 
         sendPacket.AddByte(type);
         sendPacket.AddString(log);
-        sendPacket.AddBool(ConstantValue.False == ConstantValue.False);
+        sendPacket.EndPacket(ConstantValue.False == ConstantValue.False);
         SendPacket(sendPacket, ConstantValue.False == ConstantValue.True);
     }
 
@@ -404,7 +404,7 @@ public partial class Network : ZTCPPacket
         // ByteEnd closes the variable-length list of source slots. A source equal to ByteEnd would
         // end the list early on the reading side.
         sendPacket.AddByte(ConstantValue.ByteEnd);
-        sendPacket.AddBool(ConstantValue.False == ConstantValue.False);
+        sendPacket.EndPacket(ConstantValue.False == ConstantValue.False);
 
         // The send result is stored but not checked. The debug log below runs whether or not the
         // send succeeded.
@@ -462,7 +462,7 @@ public partial class Network : ZTCPPacket
 
         sendPacket.StartPacket((int)protocol);
         sendPacket.AddString(c5e91d8e8d98583252067f5d9cefaa18f.userid);
-        sendPacket.AddBool(ConstantValue.False == ConstantValue.False);
+        sendPacket.EndPacket(ConstantValue.False == ConstantValue.False);
         SendPacket(sendPacket, ConstantValue.False == ConstantValue.True);
     }
 
@@ -477,7 +477,7 @@ public partial class Network : ZTCPPacket
         var sendPacket = new ZPacket();
         sendPacket.StartPacket((int)protocol);
         sendPacket.AddULong(mailuuid);
-        sendPacket.AddBool(ConstantValue.False == ConstantValue.False);
+        sendPacket.EndPacket(ConstantValue.False == ConstantValue.False);
 
         SendPacket(sendPacket, ConstantValue.True == ConstantValue.True, ConstantValue.False == ConstantValue.True);
     }
@@ -495,7 +495,7 @@ public partial class Network : ZTCPPacket
         sendPacket.StartPacket((int)protocol);
         sendPacket.AddShort(doctor_id);
         sendPacket.AddByte(invenslot);
-        sendPacket.AddBool(ConstantValue.False == ConstantValue.False);
+        sendPacket.EndPacket(ConstantValue.False == ConstantValue.False);
 
         SendPacket(sendPacket, ConstantValue.True == ConstantValue.True, ConstantValue.False == ConstantValue.True);
     }

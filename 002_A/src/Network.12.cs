@@ -21,8 +21,8 @@ public partial class Network : ZTCPPacket
 
         ZPacket sp = new ZPacket();
         sp.StartPacket((int)pid);
-        sp.Write(uuid);
-        sp.Write(true);
+        sp.AddLong(uuid);
+        sp.EndPacket(true);
 
         SendPacket(sp, true);
     }
@@ -35,8 +35,8 @@ public partial class Network : ZTCPPacket
 
         ZPacket sp = new ZPacket();
         sp.StartPacket((int)pid);
-        sp.Write(uuid);
-        sp.Write(true);
+        sp.AddLong(uuid);
+        sp.EndPacket(true);
 
         SendPacket(sp, true);
     }
@@ -49,7 +49,7 @@ public partial class Network : ZTCPPacket
 
         ZPacket sp = new ZPacket();
         sp.StartPacket((int)pid);
-        sp.Write(true);
+        sp.EndPacket(true);
 
         SendPacket(sp, true);
     }
@@ -67,17 +67,17 @@ public partial class Network : ZTCPPacket
 
 		ZPacket sp = new ZPacket();
 		sp.StartPacket((int)pid);
-		sp.Write(doctor_id);
-		sp.Write(invenslot);
+		sp.AddShort(doctor_id);
+		sp.AddByte(invenslot);
 		if(friends!=null)
 		{
 			foreach(long friend_uuid in friends)
-				sp.Write(friend_uuid);
+				sp.AddLong(friend_uuid);
 		}
 		// A zero uuid ends the friend list, so zero can never be sent as a friend. A null or empty
 		// list still sends just this terminator.
-		sp.Write((long)0);
-		sp.Write(true);
+		sp.AddLong((long)0);
+		sp.EndPacket(true);
 
 		SendPacket(sp, true);
 	}
@@ -95,9 +95,9 @@ public partial class Network : ZTCPPacket
 		
 		ZPacket sp = new ZPacket();
 		sp.StartPacket((int)pid);
-		sp.Write(type);
-		sp.Write(uuid);//userKey
-		sp.Write(true);
+		sp.AddByte(type);
+		sp.AddInt(uuid);//userKey
+		sp.EndPacket(true);
 		
 		SendPacket(sp, true);
 	}
@@ -110,8 +110,8 @@ public partial class Network : ZTCPPacket
 		
 		ZPacket sp = new ZPacket();
 		sp.StartPacket((int)pid);
-		sp.Write(addslotcount);
-		sp.Write(true);
+		sp.AddByte(addslotcount);
+		sp.EndPacket(true);
 		
 		SendPacket(sp, true);
 	}
@@ -124,8 +124,8 @@ public partial class Network : ZTCPPacket
 		
 		ZPacket sp = new ZPacket();
 		sp.StartPacket((int)pid);
-		sp.Write(addslotcount);
-		sp.Write(true);
+		sp.AddByte(addslotcount);
+		sp.EndPacket(true);
 		
 		SendPacket(sp, true);
 	}
@@ -142,8 +142,8 @@ public partial class Network : ZTCPPacket
 		
 		ZPacket sp = new ZPacket();
 		sp.StartPacket((int)pid);
-		sp.Write(uuid);
-		sp.Write(true);		
+		sp.AddLong(uuid);
+		sp.EndPacket(true);		
 		
 		SendPacket(sp, true);
 	}
@@ -156,8 +156,8 @@ public partial class Network : ZTCPPacket
 		
 		ZPacket sp = new ZPacket();
 		sp.StartPacket((int)pid);
-		sp.Write(uuid);
-		sp.Write(true);
+		sp.AddLong(uuid);
+		sp.EndPacket(true);
 		
 		SendPacket(sp, true);
 	}
@@ -170,7 +170,7 @@ public partial class Network : ZTCPPacket
 		
 		ZPacket sp = new ZPacket();
 		sp.StartPacket((int)pid);
-		sp.Write(true);
+		sp.EndPacket(true);
 		
 		SendPacket(sp, true);
 	}
@@ -185,7 +185,7 @@ public partial class Network : ZTCPPacket
         sp.StartPacket((int)pid);
         // type and count are not written to the packet, so the server receives the same request
         // whatever they are.
-        sp.Write(true);
+        sp.EndPacket(true);
 
         SendPacket(sp, true);
     }
@@ -198,8 +198,8 @@ public partial class Network : ZTCPPacket
 		
 		ZPacket sp = new ZPacket();
 		sp.StartPacket((int)pid);
-		sp.Write(uuid);
-		sp.Write(true);		
+		sp.AddLong(uuid);
+		sp.EndPacket(true);		
 		
 		SendPacket(sp, true);
 	}
@@ -211,8 +211,8 @@ public partial class Network : ZTCPPacket
 		
 		ZPacket sp = new ZPacket();
 		sp.StartPacket((int)pid);
-		sp.Write(uuid);
-		sp.Write(true);		
+		sp.AddLong(uuid);
+		sp.EndPacket(true);		
 		
 		SendPacket(sp, true);
 	}
@@ -224,8 +224,8 @@ public partial class Network : ZTCPPacket
 		
 		ZPacket sp = new ZPacket();
 		sp.StartPacket((int)pid);
-		sp.Write(type);
-		sp.Write(true);
+		sp.AddInt(type);
+		sp.EndPacket(true);
 
 		// Achievement list and progress requests pass false for the third flag, unlike most
 		// requests here.
@@ -241,14 +241,14 @@ public partial class Network : ZTCPPacket
 		sp.StartPacket((int)pid);
 		for (int index = 0; index < idlist.Length; index += 1)
         {
-			sp.Write(idlist[index]);
-			sp.Write(value[index]);
+			sp.AddUshort(idlist[index]);
+			sp.AddInt(value[index]);
         }
         // The server reads id/value pairs until it meets an id of 65535, so that id can never be a
         // real achievement. value must be at least as long as idlist or the loop throws partway
         // through building the packet.
-        sp.Write((ushort)65535);//sentinel
-		sp.Write(true);
+        sp.AddUshort((ushort)65535);//sentinel
+		sp.EndPacket(true);
 		
 		SendPacket(sp, true, false);
 	}
@@ -260,8 +260,8 @@ public partial class Network : ZTCPPacket
 		
 		ZPacket sp = new ZPacket();
 		sp.StartPacket((int)pid);
-		sp.Write(id);
-		sp.Write(true);
+		sp.AddUshort(id);
+		sp.EndPacket(true);
 		
 		SendPacket(sp, true);
 	}
@@ -274,15 +274,15 @@ public partial class Network : ZTCPPacket
 
         ZPacket sp = new ZPacket();
         sp.StartPacket((int)pid);
-		sp.Write(deliveryTxId);   		// delivery_tx_id(기프팅)
+		sp.AddLong(deliveryTxId);   		// delivery_tx_id(기프팅)
 		foreach(long sequence in sequences)
-			sp.Write(sequence);   
+			sp.AddLong(sequence);   
         // A zero sequence ends the list, so zero can never be a real sequence and must come before
         // the receipt string. sequences must not be null, since foreach would throw before
         // anything is sent.
-        sp.Write((long)0);// sequence:long:sentinel
-        sp.Write(receipt); 
-		sp.Write(true);
+        sp.AddLong((long)0);// sequence:long:sentinel
+        sp.AddString(receipt); 
+		sp.EndPacket(true);
 
         SendPacket(sp, true);
     }
@@ -301,8 +301,8 @@ public partial class Network : ZTCPPacket
 
         ZPacket sp = new ZPacket();
         sp.StartPacket((int)pid);
-		sp.Write(doctor_position);
-        sp.Write(true);
+		sp.AddByte(doctor_position);
+        sp.EndPacket(true);
 
         // The third SendPacket flag is set only when doctor_position is 0. Every other position
         // passes false.
@@ -352,7 +352,7 @@ public partial class Network : ZTCPPacket
 		
         ZPacket sp = new ZPacket();
         sp.StartPacket((int)pid);
-        sp.Write(true);
+        sp.EndPacket(true);
 
         SendPacket(sp, true);
     }
@@ -364,9 +364,9 @@ public partial class Network : ZTCPPacket
 
         ZPacket sp = new ZPacket();
         sp.StartPacket((int)pid);
-        sp.Write(id);
-        sp.Write(uuid);
-        sp.Write(true);
+        sp.AddInt(id);
+        sp.AddLong(uuid);
+        sp.EndPacket(true);
 
         SendPacket(sp, true);
     }
@@ -392,12 +392,12 @@ public partial class Network : ZTCPPacket
 		
 		ZPacket sp = new ZPacket();
 		sp.StartPacket((int)pid);
-		sp.Write(slot);
-		sp.Write(classType);
-		sp.Write(face);
-		sp.Write(hair);
-		sp.Write(sendType);
-		sp.Write(true);
+		sp.AddByte(slot);
+		sp.AddByte(classType);
+		sp.AddByte(face);
+		sp.AddByte(hair);
+		sp.AddByte(sendType);
+		sp.EndPacket(true);
 		
 		SendPacket(sp, true);
 	}
@@ -413,8 +413,8 @@ public partial class Network : ZTCPPacket
 
 		ZPacket sp = new ZPacket();
 		sp.StartPacket((int)pid);
-		sp.Write(coupon);
-		sp.Write(true);
+		sp.AddString(coupon);
+		sp.EndPacket(true);
 
 		SendPacket(sp, true);
 	}
@@ -460,7 +460,7 @@ public partial class Network : ZTCPPacket
 		
 		ZPacket sp = new ZPacket();
 		sp.StartPacket((int)pid);
-		sp.Write(true);		
+		sp.EndPacket(true);		
 
 		SendPacket(sp, true);
 	}

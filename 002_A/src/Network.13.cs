@@ -16,11 +16,11 @@ public partial class Network : ZTCPPacket
 
 		ZPacket packet = new ZPacket();
 		packet.StartPacket((int)protocol);
-		packet.PutString(accountinfo.ToString());
+		packet.AddString(accountinfo.ToString());
 
 		Logger.Instance.Debug("SendAccountInfoChange : " + accountinfo.ToString());
 
-		packet.PutBoolean(true);
+		packet.EndPacket(true);
 		bool same_ip = SendPacket(packet, true);
 	}
 
@@ -78,8 +78,8 @@ public partial class Network : ZTCPPacket
 
 		ZPacket packet = new ZPacket();
 		packet.StartPacket((int)protocol);
-		packet.PutByte(1);
-		packet.PutBoolean(true);
+		packet.AddByte(1);
+		packet.EndPacket(true);
 
 		bool same_ip = SendPacket(packet, false, true);
 	}
@@ -93,7 +93,7 @@ public partial class Network : ZTCPPacket
 
 		ZPacket packet = new ZPacket();
 		packet.StartPacket((int)protocol);
-		packet.PutByte((byte)MainManager.Instance.GetDungeonQuestID());
+		packet.AddByte((byte)MainManager.Instance.GetDungeonQuestID());
 
 		List<int> equipIDs = MainManager.Instance.GetUserEquipEffectIDs();
 		if (equipIDs != null)
@@ -104,8 +104,8 @@ public partial class Network : ZTCPPacket
 				// both truncated to a byte; the zero byte written after the loop ends the list.
 				for (int i = 0; i < equipIDs.Count; ++i)
 				{
-					packet.PutByte((byte)(i + 1));
-					packet.PutByte((byte)(equipIDs[i]));
+					packet.AddByte((byte)(i + 1));
+					packet.AddByte((byte)(equipIDs[i]));
 				}
 			}
 		}
@@ -114,8 +114,8 @@ public partial class Network : ZTCPPacket
 		// state the run began with.
 		MainManager.Instance.BackupUserCharacters();
 
-		packet.PutByte(0);
-		packet.PutBoolean(true);
+		packet.AddByte(0);
+		packet.EndPacket(true);
 
 		// Any packet still held by the existing watchdog is cleared before sending, so it cannot
 		// resend the previous start request.
@@ -130,7 +130,7 @@ public partial class Network : ZTCPPacket
 		// packet only after the send, so it always holds the latest start request.
 		if (ca393298b91ace756d3c9963a4dc8dec2 == null)
 		{
-			ca393298b91ace756d3c9963a4dc8dec2 = new CallbackWatchdog(gameObject, "CallbackForDungeonUnlimitedStart");
+			ca393298b91ace756d3c9963a4dc8dec2 = new _RetryForStageFinish(gameObject, "NetworkRetryToSendDungeonStartPacket");
 		}
 		ca393298b91ace756d3c9963a4dc8dec2.SetPacket(packet);
 	}
@@ -151,12 +151,12 @@ public partial class Network : ZTCPPacket
 
 		ZPacket packet = new ZPacket();
 		packet.StartPacket((int)protocol);
-		packet.PutShort(stageid);
-		packet.PutInt(score);
-		packet.PutInt(peb);
-		packet.PutString(c443069ae80de9fbc4453ab5915858fc2);
-		packet.PutInt(attackCount);
-		packet.PutBoolean(true);
+		packet.AddShort(stageid);
+		packet.AddInt(score);
+		packet.AddInt(peb);
+		packet.AddString(c443069ae80de9fbc4453ab5915858fc2);
+		packet.AddInt(attackCount);
+		packet.EndPacket(true);
 
 		if (cb31fdf86e95b514824dc116326196adc != null)
 		{
@@ -167,7 +167,7 @@ public partial class Network : ZTCPPacket
 
 		if (cb31fdf86e95b514824dc116326196adc == null)
 		{
-			cb31fdf86e95b514824dc116326196adc = new CallbackWatchdog(gameObject, "CallbackForDungeonUnlimitedCheck");
+			cb31fdf86e95b514824dc116326196adc = new _RetryForStageFinish(gameObject, "NetworkRetryToSendDungeonCheckPacket");
 		}
 		cb31fdf86e95b514824dc116326196adc.SetPacket(packet);
 	}
@@ -187,13 +187,13 @@ public partial class Network : ZTCPPacket
 
 		ZPacket packet = new ZPacket();
 		packet.StartPacket((int)protocol);
-		packet.PutShort(stageid);
-		packet.PutInt(score);
-		packet.PutInt(peb);
-		packet.PutString(c443069ae80de9fbc4453ab5915858fc2);
-		packet.PutByte(victory);
-		packet.PutInt(attackCount);
-		packet.PutBoolean(true);
+		packet.AddShort(stageid);
+		packet.AddInt(score);
+		packet.AddInt(peb);
+		packet.AddString(c443069ae80de9fbc4453ab5915858fc2);
+		packet.AddByte(victory);
+		packet.AddInt(attackCount);
+		packet.EndPacket(true);
 
 		if (c539bb6f2029885d7904e6781b4a905b4 != null)
 		{
@@ -204,7 +204,7 @@ public partial class Network : ZTCPPacket
 
 		if (c539bb6f2029885d7904e6781b4a905b4 == null)
 		{
-			c539bb6f2029885d7904e6781b4a905b4 = new CallbackWatchdog(gameObject, "CallbackForDungeonUnlimitedFinish");
+			c539bb6f2029885d7904e6781b4a905b4 = new _RetryForStageFinish(gameObject, "NetworkRetryToSendDungeonFinishPacket");
 		}
 		c539bb6f2029885d7904e6781b4a905b4.SetPacket(packet);
 
@@ -238,11 +238,11 @@ public partial class Network : ZTCPPacket
 
 		ZPacket packet = new ZPacket();
 		packet.StartPacket((int)protocol);
-		packet.PutInt(start);
-		packet.PutInt(end);
+		packet.AddInt(start);
+		packet.AddInt(end);
 		// listType is truncated to a byte on the wire.
-		packet.PutByte((byte)listType);
-		packet.PutBoolean(true);
+		packet.AddByte((byte)listType);
+		packet.EndPacket(true);
 
 		bool same_ip = SendPacket(packet, false, true);
 	}
@@ -254,7 +254,7 @@ public partial class Network : ZTCPPacket
 
 		ZPacket packet = new ZPacket();
 		packet.StartPacket((int)protocol);
-		packet.PutBoolean(true);
+		packet.EndPacket(true);
 
 		bool same_ip = SendPacket(packet, false, true);
 	}
@@ -269,8 +269,8 @@ public partial class Network : ZTCPPacket
 		ZPacket packet = new ZPacket();
 		packet.StartPacket((int)protocol);
 
-		packet.PutByte(language);
-		packet.PutBoolean(true);
+		packet.AddByte(language);
+		packet.EndPacket(true);
 
 		bool same_ip = SendPacket(packet, true);
 	}
@@ -281,8 +281,8 @@ public partial class Network : ZTCPPacket
 		ZPacket packet = new ZPacket();
 		packet.StartPacket((int)protocol);
 
-		packet.PutByte((byte)Localization.currentLanguage);
-		packet.PutBoolean(true);
+		packet.AddByte((byte)Localization.currentLanguage);
+		packet.EndPacket(true);
 
 		bool same_ip = SendPacket(packet, true);
 	}
@@ -433,8 +433,8 @@ public partial class Network : ZTCPPacket
 		ZPacket packet = new ZPacket();
 		packet.StartPacket((int)protocol);
 		
-		packet.PutByte((byte)Localization.currentLanguage);
-		packet.PutBoolean(true);
+		packet.AddByte((byte)Localization.currentLanguage);
+		packet.EndPacket(true);
 
 		bool same_ip = SendPacket(packet, true);
 	}

@@ -86,7 +86,7 @@ public partial class Network : ZTCPPacket
         ZPacket packet = new ZPacket();
         packet.StartPacket((int)protocol);
         packet.AddByte(pushon);
-        packet.AddBool(Common._Features.KakaoPlatform);
+        packet.EndPacket(Common._Features.KakaoPlatform);
 
         // Unlike the other sends, this one goes through _SendPacket with false passed as the
         // second argument.
@@ -140,7 +140,7 @@ public partial class Network : ZTCPPacket
         ZPacket packet = new ZPacket();
         packet.StartPacket((int)protocol);
         packet.AddInt(0);
-        packet.AddBool(Common._Features.KakaoPlatform);
+        packet.EndPacket(Common._Features.KakaoPlatform);
 
         bool ret = SendPacket(packet);
     }
@@ -175,7 +175,7 @@ public partial class Network : ZTCPPacket
         MainManager.Instance.SetArenaSquad();
         // The zero byte ends the slot list; slot numbers start at 1 so they never collide with it.
         packet.AddByte((byte)0); // terminate
-        packet.AddBool(Common._Features.KakaoPlatform);
+        packet.EndPacket(Common._Features.KakaoPlatform);
 
         // Any earlier retry state is cleared before the send so that a stale packet, count or
         // message-box flag is not carried into this stage.
@@ -187,7 +187,7 @@ public partial class Network : ZTCPPacket
         // The retry holder is created once and reused; the packet is stored after the send so it
         // can be resent later with "StartSuccess" as the callback method.
         if (c2aa4c449267bc7e37b4cb487a8e07239 == null)
-            c2aa4c449267bc7e37b4cb487a8e07239 = new _RetryForStageFinish(gameObject, "StartSuccess");
+            c2aa4c449267bc7e37b4cb487a8e07239 = new _RetryForStageFinish(gameObject, "NetworkRetryToSendArenaStartPacket");
         c2aa4c449267bc7e37b4cb487a8e07239.SetPacket(packet);
     }
 
@@ -209,7 +209,7 @@ public partial class Network : ZTCPPacket
         packet.AddString(c8b57f852f6b563e76708689fc7ec8ff7);
         packet.AddByte(victory);
 
-        packet.AddBool(Common._Features.KakaoPlatform);
+        packet.EndPacket(Common._Features.KakaoPlatform);
 
         if (cf51305de1c8dce71e491aa7d5b087200 != null)
             cf51305de1c8dce71e491aa7d5b087200.ResetStageFinishPacket();
@@ -219,7 +219,7 @@ public partial class Network : ZTCPPacket
         bool ret = SendPacket(packet, true);
 
         if (cf51305de1c8dce71e491aa7d5b087200 == null)
-            cf51305de1c8dce71e491aa7d5b087200 = new _RetryForStageFinish(gameObject, "FinishSuccess");
+            cf51305de1c8dce71e491aa7d5b087200 = new _RetryForStageFinish(gameObject, "NetworkRetryToSendArenaFinishPacket");
         // The finish packet is kept for retry with "FinishSuccess" as the callback method.
         cf51305de1c8dce71e491aa7d5b087200.SetPacket(packet);
 
@@ -252,7 +252,7 @@ public partial class Network : ZTCPPacket
         packet.AddInt(end);
         packet.AddByte(_class);
         packet.AddByte((byte)listType);
-        packet.AddBool(Common._Features.KakaoPlatform);
+        packet.EndPacket(Common._Features.KakaoPlatform);
 
         bool ret = SendPacket(packet);
     }
@@ -272,7 +272,7 @@ public partial class Network : ZTCPPacket
 
         ZPacket packet = new ZPacket();
         packet.StartPacket((int)protocol);
-        packet.AddBool(Common._Features.KakaoPlatform);
+        packet.EndPacket(Common._Features.KakaoPlatform);
 
         bool ret = SendPacket(packet);
     }
@@ -288,7 +288,7 @@ public partial class Network : ZTCPPacket
 
         ZPacket packet = new ZPacket();
         packet.StartPacket((int)protocol);
-        packet.AddBool(Common._Features.KakaoPlatform);
+        packet.EndPacket(Common._Features.KakaoPlatform);
 
         bool ret = SendPacket(packet);
     }
@@ -315,7 +315,7 @@ public partial class Network : ZTCPPacket
         ZPacket packet = new ZPacket();
         packet.StartPacket((int)protocol);
         packet.AddShort(doctorid);
-        packet.AddBool(Common._Features.KakaoPlatform);
+        packet.EndPacket(Common._Features.KakaoPlatform);
 
         bool ret = SendPacket(packet);
     }
@@ -346,7 +346,7 @@ public partial class Network : ZTCPPacket
         packet.AddLong(partner_uuid);
         packet.AddByte(skilltype);
         packet.AddUshort(skillid);
-        packet.AddBool(Common._Features.KakaoPlatform);
+        packet.EndPacket(Common._Features.KakaoPlatform);
 
         bool ret = SendPacket(packet);
     }
@@ -360,7 +360,7 @@ public partial class Network : ZTCPPacket
         packet.StartPacket((int)protocol);
         packet.AddByte(type);
         packet.AddLong(partner_uuid);
-        packet.AddBool(Common._Features.KakaoPlatform);
+        packet.EndPacket(Common._Features.KakaoPlatform);
 
         bool ret = SendPacket(packet);
     }
@@ -375,7 +375,7 @@ public partial class Network : ZTCPPacket
         packet.AddByte(type);
         packet.AddLong(target_uuid);
         packet.AddLong(source_uuid);
-        packet.AddBool(Common._Features.KakaoPlatform);
+        packet.EndPacket(Common._Features.KakaoPlatform);
 
         bool ret = SendPacket(packet);
     }
@@ -390,7 +390,7 @@ public partial class Network : ZTCPPacket
         packet.AddByte(skill_type);
         packet.AddByte(skill_slot);
         packet.AddByte(skill_uuid);
-        packet.AddBool(Common._Features.KakaoPlatform);
+        packet.EndPacket(Common._Features.KakaoPlatform);
 
         bool ret = SendPacket(packet);
     }
@@ -405,7 +405,7 @@ public partial class Network : ZTCPPacket
 
         packet.AddByte(target);
         packet.AddString(mission);
-        packet.AddBool(Common._Features.KakaoPlatform);
+        packet.EndPacket(Common._Features.KakaoPlatform);
 
         SendPacket(packet);
     }

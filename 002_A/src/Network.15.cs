@@ -2,7 +2,7 @@ using UnityEngine;
 
 public partial class Network : ZTCPPacket
 {
-    private sealed partial class StageFinishRetry
+    private sealed partial class _RetryForStageFinish
     {
         /// <summary>
         /// Called repeatedly while a stage-finish packet is pending; does nothing once the packet
@@ -42,7 +42,6 @@ public partial class Network : ZTCPPacket
                         // Play stays paused until the popup answer reaches
                         // NetworkRetryToSendStageFinishPacket, which unpauses in both branches.
                         MainManager.Instance.PauseGame(true);
-                        Network.Instance.ResetStageFinishPacket();
                     }
                 }
             }
@@ -66,7 +65,7 @@ public partial class Network : ZTCPPacket
             else
             {
                 // Declining drops the pending packet, ending further retries.
-                Network.Instance.ResetStageFinishPacket();
+                ResetStageFinishPacket();
             }
             MainManager.Instance.PauseGame(false);
 

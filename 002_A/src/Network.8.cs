@@ -53,25 +53,25 @@ public partial class Network : ZTCPPacket
 			
 			ZPacket packet = new ZPacket();
 			packet.StartPacket((int)PROTOCOL.LOGIN_S);
-			packet.EncString(userid);
+			packet.AddString(userid);
 			
 			// A missing or empty token is sent as the literal text "null", so the field is always
 			// present and the server reads a fixed number of fields.
 			if( !string.IsNullOrEmpty(authToken) )
 			{
-				packet.EncString(authToken);
+				packet.AddString(authToken);
 			}
 			else
 			{
-				packet.EncString("null");
+				packet.AddString("null");
 			}
 
-			packet.EncString(accountinfo.ToString());
-			packet.EncUInt8((byte)GameDB.lang);
-			packet.EncUInt8((byte)partyPoint);
+			packet.AddString(accountinfo.ToString());
+			packet.AddByte((byte)GameDB.lang);
+			packet.AddByte((byte)partyPoint);
 			
 			AbstractSingleton<Logger>.Instance.LogInfo("SendLogin : uid:" + userid + " accountype:" + accountinfo.ToString());
-			packet.encryption = PRODUCTION_MODE;
+			packet.EndPacket(PRODUCTION_MODE);
 				
 			// Clears any held login packet before the new one is sent, so only the latest login
 			// can be resent.
@@ -81,7 +81,7 @@ public partial class Network : ZTCPPacket
 				TryLogin(packet);
 			}
 			if(ccaafb585d2d6010dd221bf65de423ee8 == null)
-				ccaafb585d2d6010dd221bf65de423ee8 = new cbb46b4e1fa4e0872f39aa50204a483ad(gameObject, "MSG_LOGIN_S");
+				ccaafb585d2d6010dd221bf65de423ee8 = new _RetryForStageFinish(gameObject, "NetworkRetryToSendLoginPacket");
 			
 			// The holder is created on first login and reused afterwards; it keeps this login
 			// packet for resending whether or not the send succeeded.
@@ -112,9 +112,9 @@ public partial class Network : ZTCPPacket
 		ZPacket packet = new ZPacket ();
 
 		packet.StartPacket((int)protocol);
-		packet.EncUInt16((ushort)mapID);						// 어떠한 스테이지인지
-		packet.EncUInt8((byte)startType); 						// 시작 타입
-		packet.EncUInt8((byte)stageType);						// 스테이지 타입
+		packet.AddUshort((ushort)mapID);						// 어떠한 스테이지인지
+		packet.AddByte((byte)startType); 						// 시작 타입
+		packet.AddByte((byte)stageType);						// 스테이지 타입
 		
 		cd88878e035db957b7f4b8184898a3a0f.Clear();
 		
@@ -126,8 +126,8 @@ public partial class Network : ZTCPPacket
 				{
 					if (playersetting.status == 1)
 					{
-						packet.EncUID(playersetting.uuiddb);
-						packet.EncUInt8((byte)playersetting.battleslot);
+						packet.AddLong(playersetting.uuiddb);
+						packet.AddByte((byte)playersetting.battleslot);
 						AbstractSingleton<Logger>.Instance.LogFormatInfo("Debug party {0} {1} {2}", "partySlot : ", playersetting.uuiddb, playersetting.battleslot);
 
 						// Keeps the partners that were sent, with status 1, so the analytics loop
@@ -140,7 +140,7 @@ public partial class Network : ZTCPPacket
 		
 		// A zero UID always fills the support friend field, so the field order stays the same
 		// whether or not a support friend is chosen.
-		packet.EncUID(0);	//	보조친구 아지.
+		packet.AddLong(0);	//	보조친구 아지.
 		
 		// 결제 아이템을 사용한 사실을 서버에 알림
 		// 에너지 회복
@@ -155,13 +155,13 @@ public partial class Network : ZTCPPacket
 				// Each potion is sent as a running index, starting at 0, and then its slot; a null
 				// entry is still counted and sent with slot 0. The byte index wraps after 255
 				// entries.
-				packet.EncUInt8(sendItemUseCnt++);
-				packet.EncUInt8(usingSlot);
+				packet.AddByte(sendItemUseCnt++);
+				packet.AddByte(usingSlot);
 	        }
 		}
 		// 결제 아이템을 사용한 사실을 서버에 알림을 끝냄
-		packet.EncUInt8(UPACKAGE.NONE);		// 번들 패키지 타입		
-		packet.EncUInt8((byte)ticketBooster);
+		packet.AddByte(UPACKAGE.NONE);		// 번들 패키지 타입		
+		packet.AddByte((byte)ticketBooster);
 		
 		// 선택한 보조장비
 		List<int> selectedAssis = MainManager.Instance.GetSelectAssissoryEquipPackets();
@@ -174,8 +174,8 @@ public partial class Network : ZTCPPacket
 				// list[2]). An odd final value is still read.
 				for (int i = 0; i < selectedAssis.Count; i+= 2)
 				{
-					packet.EncUInt8((byte)(i+1));
-					packet.EncUInt8((byte)selectedAssis[i]);
+					packet.AddByte((byte)(i+1));
+					packet.AddByte((byte)selectedAssis[i]);
 				}
 			}
 		}
@@ -184,8 +184,8 @@ public partial class Network : ZTCPPacket
 		// it is picked again.
 		MainManager.Instance.SelectAssissoryEquipPacketsEmpty();
 		
-		packet.EncUInt8(END_OF_PACKET);
-		packet.encryption = PRODUCTION_MODE;
+		packet.AddByte(END_OF_PACKET);
+		packet.EndPacket(PRODUCTION_MODE);
 		
 		// Clears the previously held stage start packet before sending, so a resend after
 		// reconnecting cannot repeat an older stage start.
@@ -196,7 +196,7 @@ public partial class Network : ZTCPPacket
 		bool boolSend = SendPacket(packet, true, mustRetryToSendPacket);
 		
 		if (c16c9cf3ec0397c7d114ae7fc4ba3efc6 == null)
-			c16c9cf3ec0397c7d114ae7fc4ba3efc6 = new cbb46b4e1fa4e0872f39aa50204a483ad(gameObject, "MSG_STAGE_START_S");
+			c16c9cf3ec0397c7d114ae7fc4ba3efc6 = new _RetryForStageFinish(gameObject, "NetworkRetryToSendStageStartPacket");
 		
 		c16c9cf3ec0397c7d114ae7fc4ba3efc6.SetPacket(packet);
 		

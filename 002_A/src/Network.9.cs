@@ -18,10 +18,10 @@ public partial class Network : ZTCPPacket
 			this.c7bb742fc0694be1fbc2119669e23e84c[key] = handler;
 			ZPacket zPacket = new ZPacket();
 			zPacket.StartPacket((int)key);
-			zPacket.PackByte((byte)success);
-			zPacket.PackAsciiString(this.c84bca51f16c5375bd85513ee607163c1);
-			zPacket.Pack(score);
-			zPacket.Pack(gold_extra);
+			zPacket.AddByte((byte)success);
+			zPacket.AddString(this.c84bca51f16c5375bd85513ee607163c1);
+			zPacket.AddInt(score);
+			zPacket.AddInt(gold_extra);
 			int num = 0;
 			if (addedItems != null)
 			{
@@ -31,16 +31,16 @@ public partial class Network : ZTCPPacket
 					while (enumerator.MoveNext())
 					{
 						CommonItem current = enumerator.Current;
-						zPacket.PackByte(current.slot);
-						zPacket.Pack(current.itemid);
-						zPacket.Pack(current.count);
+						zPacket.AddByte(current.slot);
+						zPacket.AddInt(current.itemid);
+						zPacket.AddInt(current.count);
 					}
 				}
 			}
 			// A zero byte ends the added-item list; each entry starts with a slot byte, so the
 			// reader stops at the first zero slot. The item count in num is only logged, never
 			// packed.
-			zPacket.PackByte(0);
+			zPacket.AddByte(0);
 			// Cleared first so a stage without a player or without used items leaves no list from
 			// an earlier stage.
 			this.usedItems = null;
@@ -69,10 +69,10 @@ public partial class Network : ZTCPPacket
 									" slot=",
 									current2.Value.item.slot
 								}));
-								zPacket.PackByte((byte)current2.Value.potionSlot);
-								zPacket.PackByte(current2.Value.item.slot);
-								zPacket.Pack(current2.Value.item.itemid);
-								zPacket.Pack(current2.Value.count);
+								zPacket.AddByte((byte)current2.Value.potionSlot);
+								zPacket.AddByte(current2.Value.item.slot);
+								zPacket.AddInt(current2.Value.item.itemid);
+								zPacket.AddInt(current2.Value.count);
 								UpsightControl.TrackEventPotionUse(current2.Value.item.itemid, current2.Value.count);
 							}
 						}
@@ -81,8 +81,8 @@ public partial class Network : ZTCPPacket
 			}
 			// A zero byte ends the used-item list; each entry starts with the potion slot cast to
 			// a byte, so a potion slot of zero would read as the end of the list.
-			zPacket.PackByte(0);
-			zPacket.Pack(PEB);
+			zPacket.AddByte(0);
+			zPacket.AddInt(PEB);
 			if (partner_ids != null)
 			{
 				int[] array = partner_ids;
@@ -91,25 +91,25 @@ public partial class Network : ZTCPPacket
 					int num2 = array[i];
 					// Each partner id is cast to a byte, so only the low eight bits are sent (300
 					// goes out as 44), and an id of 0 would read as the terminator below.
-					zPacket.PackByte((byte)num2);
+					zPacket.AddByte((byte)num2);
 					AbstractSingleton<Logger>.Instance.Debug("StageParameter.cs/SetStageResult() partner_id=" + num2);
 				}
 			}
-			zPacket.PackByte(0);
-			zPacket.PackByte((!subMissionSuccess) ? (byte)0 : (byte)1);
+			zPacket.AddByte(0);
+			zPacket.AddByte((!subMissionSuccess) ? (byte)0 : (byte)1);
 			AbstractSingleton<Logger>.Instance.Debug("SubMissionSuccess = " + subMissionSuccess);
 			// Any negative doctor_id goes out as -1; values above 32767 wrap when cast to short.
 			if (doctor_id > -1)
 			{
-				zPacket.PackShort((short)doctor_id);
+				zPacket.AddShort((short)doctor_id);
 			}
 			else
 			{
-				zPacket.PackShort(-1);
+				zPacket.AddShort(-1);
 			}
 			AbstractSingleton<Logger>.Instance.Debug("Doctor_id = " + doctor_id);
-			zPacket.Pack(cleartime);
-			zPacket.SetEncrypt(true);
+			zPacket.AddInt(cleartime);
+			zPacket.EndPacket(true);
 			// The previous stage-finish packet is reset before this one is sent, and the new
 			// packet is stored after sending so a timeout can report this send.
 			if (this.cf8347f2011354038984539bb108b1d6b != null)
@@ -119,9 +119,9 @@ public partial class Network : ZTCPPacket
 			bool success2 = this.SendPacket(zPacket, true, true);
 			if (this.cf8347f2011354038984539bb108b1d6b == null)
 			{
-				// Created once and reused; timeouts are delivered as the "OnStageFinishTimeout"
-				// message on this game object.
-				this.cf8347f2011354038984539bb108b1d6b = new Network.SendPacketHandler(base.gameObject, "OnStageFinishTimeout");
+				// Created once and reused; the answer to its retry popup is delivered as the
+				// "NetworkRetryToSendStageFinishPacket" message on this game object.
+				this.cf8347f2011354038984539bb108b1d6b = new _RetryForStageFinish(base.gameObject, "NetworkRetryToSendStageFinishPacket");
 			}
 			this.cf8347f2011354038984539bb108b1d6b.SetPacket(zPacket);
 			// Runs after the packet is built and stored, because it nulls the stage key that was
@@ -168,13 +168,13 @@ public partial class Network : ZTCPPacket
 		}
 		ZPacket zPacket = new ZPacket();
 		zPacket.StartPacket(65542);
-		zPacket.Pack(pos.x);
-		zPacket.Pack(pos.y);
-		zPacket.Pack(pos.z);
-		zPacket.Pack(rotation.x);
-		zPacket.Pack(rotation.y);
-		zPacket.Pack(rotation.z);
-		zPacket.SetEncrypt(true);
+		zPacket.AddFloat(pos.x);
+		zPacket.AddFloat(pos.y);
+		zPacket.AddFloat(pos.z);
+		zPacket.AddFloat(rotation.x);
+		zPacket.AddFloat(rotation.y);
+		zPacket.AddFloat(rotation.z);
+		zPacket.EndPacket(true);
 		bool success = base.SendPacket(zPacket, true);
 	}
 	public bool SendPlayerMove(Vector3 cur, Vector3 pos, float speed)
@@ -187,14 +187,14 @@ public partial class Network : ZTCPPacket
 		}
 		ZPacket zPacket = new ZPacket();
 		zPacket.StartPacket(65543);
-		zPacket.Pack(pos.x);
-		zPacket.Pack(pos.y);
-		zPacket.Pack(pos.z);
-		zPacket.Pack(cur.x);
-		zPacket.Pack(cur.y);
-		zPacket.Pack(cur.z);
-		zPacket.Pack(speed);
-		zPacket.SetEncrypt(true);
+		zPacket.AddFloat(pos.x);
+		zPacket.AddFloat(pos.y);
+		zPacket.AddFloat(pos.z);
+		zPacket.AddFloat(cur.x);
+		zPacket.AddFloat(cur.y);
+		zPacket.AddFloat(cur.z);
+		zPacket.AddFloat(speed);
+		zPacket.EndPacket(true);
 		return base.SendPacket(zPacket, false);
 	}
 	public bool SendPlayerStop(Vector3 cur)
@@ -205,57 +205,57 @@ public partial class Network : ZTCPPacket
 		}
 		ZPacket zPacket = new ZPacket();
 		zPacket.StartPacket(65544);
-		zPacket.Pack(cur.x);
-		zPacket.Pack(cur.y);
-		zPacket.Pack(cur.z);
-		zPacket.SetEncrypt(true);
+		zPacket.AddFloat(cur.x);
+		zPacket.AddFloat(cur.y);
+		zPacket.AddFloat(cur.z);
+		zPacket.EndPacket(true);
 		return base.SendPacket(zPacket, false);
 	}
 	public void SendSkill(Vector3 pos, Vector3 rotation, int skillnum, int targetid)
 	{
 		ZPacket zPacket = new ZPacket();
 		zPacket.StartPacket(65546);
-		zPacket.Pack(pos.x);
-		zPacket.Pack(pos.y);
-		zPacket.Pack(pos.z);
-		zPacket.Pack(rotation.x);
-		zPacket.Pack(rotation.y);
-		zPacket.Pack(rotation.z);
-		zPacket.Pack(skillnum);
+		zPacket.AddFloat(pos.x);
+		zPacket.AddFloat(pos.y);
+		zPacket.AddFloat(pos.z);
+		zPacket.AddFloat(rotation.x);
+		zPacket.AddFloat(rotation.y);
+		zPacket.AddFloat(rotation.z);
+		zPacket.AddInt(skillnum);
 		// The single-target form always sends a target count of 1, giving the same layout as the
 		// array form.
 		int num = 1;
-		zPacket.Pack(num);
-		zPacket.Pack(targetid);
-		zPacket.SetEncrypt(true);
+		zPacket.AddInt(num);
+		zPacket.AddInt(targetid);
+		zPacket.EndPacket(true);
 		bool success = base.SendPacket(zPacket, false);
 	}
 	public void SendSkill(Vector3 pos, Vector3 rotation, int skillnum, int count, int[] targetid)
 	{
 		ZPacket zPacket = new ZPacket();
 		zPacket.StartPacket(65546);
-		zPacket.Pack(pos.x);
-		zPacket.Pack(pos.y);
-		zPacket.Pack(pos.z);
-		zPacket.Pack(rotation.x);
-		zPacket.Pack(rotation.y);
-		zPacket.Pack(rotation.z);
-		zPacket.Pack(skillnum);
-		zPacket.Pack(count);
+		zPacket.AddFloat(pos.x);
+		zPacket.AddFloat(pos.y);
+		zPacket.AddFloat(pos.z);
+		zPacket.AddFloat(rotation.x);
+		zPacket.AddFloat(rotation.y);
+		zPacket.AddFloat(rotation.z);
+		zPacket.AddInt(skillnum);
+		zPacket.AddInt(count);
 		// Sends count ids from targetid; the array must hold at least count entries or indexing
 		// throws after part of the packet is built.
 		for (int i = 0; i < count; i++)
 		{
-			zPacket.Pack(targetid[i]);
+			zPacket.AddInt(targetid[i]);
 		}
-		zPacket.SetEncrypt(true);
+		zPacket.EndPacket(true);
 		bool success = base.SendPacket(zPacket, false);
 	}
 	public void SendPlayerOut()
 	{
 		ZPacket zPacket = new ZPacket();
 		zPacket.StartPacket(65545);
-		zPacket.SetEncrypt(true);
+		zPacket.EndPacket(true);
 		bool success = base.SendPacket(zPacket, false);
 	}
 	public bool SendComponentStop(ComponentType type, int uuid, Vector3 cur)
@@ -276,12 +276,12 @@ public partial class Network : ZTCPPacket
 		}
 		ZPacket zPacket = new ZPacket();
 		zPacket.StartPacket(65549);
-		zPacket.Pack((int)type);
-		zPacket.Pack(uuid);
-		zPacket.Pack(cur.x);
-		zPacket.Pack(cur.y);
-		zPacket.Pack(cur.z);
-		zPacket.SetEncrypt(true);
+		zPacket.AddInt((int)type);
+		zPacket.AddInt(uuid);
+		zPacket.AddFloat(cur.x);
+		zPacket.AddFloat(cur.y);
+		zPacket.AddFloat(cur.z);
+		zPacket.EndPacket(true);
 		return base.SendPacket(zPacket, false);
 	}
 	public bool SendComponentMove(ComponentType type, int uuid, Vector3 cur, Vector3 pos, int run)
@@ -300,16 +300,16 @@ public partial class Network : ZTCPPacket
 		}
 		ZPacket zPacket = new ZPacket();
 		zPacket.StartPacket(65548);
-		zPacket.Pack((int)type);
-		zPacket.Pack(uuid);
-		zPacket.Pack(pos.x);
-		zPacket.Pack(pos.y);
-		zPacket.Pack(pos.z);
-		zPacket.Pack(cur.x);
-		zPacket.Pack(cur.y);
-		zPacket.Pack(cur.z);
-		zPacket.Pack(run);
-		zPacket.SetEncrypt(true);
+		zPacket.AddInt((int)type);
+		zPacket.AddInt(uuid);
+		zPacket.AddFloat(pos.x);
+		zPacket.AddFloat(pos.y);
+		zPacket.AddFloat(pos.z);
+		zPacket.AddFloat(cur.x);
+		zPacket.AddFloat(cur.y);
+		zPacket.AddFloat(cur.z);
+		zPacket.AddInt(run);
+		zPacket.EndPacket(true);
 		return base.SendPacket(zPacket, false);
 	}
 	public void SendComponentIn(ComponentType type, int uuid, GameObject obj, int state = 0, int monType = 0, int HP = 0)
@@ -324,20 +324,20 @@ public partial class Network : ZTCPPacket
 		}
 		ZPacket zPacket = new ZPacket();
 		zPacket.StartPacket(65550);
-		zPacket.Pack((int)type);
-		zPacket.Pack(uuid);
-		zPacket.Pack(state);
+		zPacket.AddInt((int)type);
+		zPacket.AddInt(uuid);
+		zPacket.AddInt(state);
 		Transform transform = obj.transform;
-		zPacket.Pack(transform.position.x);
-		zPacket.Pack(transform.position.y);
-		zPacket.Pack(transform.position.z);
+		zPacket.AddFloat(transform.position.x);
+		zPacket.AddFloat(transform.position.y);
+		zPacket.AddFloat(transform.position.z);
 		// Rotation goes out as Euler angles in degrees, each in the range 0 to 360.
-		zPacket.Pack(transform.rotation.eulerAngles.x);
-		zPacket.Pack(transform.rotation.eulerAngles.y);
-		zPacket.Pack(transform.rotation.eulerAngles.z);
-		zPacket.Pack(monType);
-		zPacket.Pack(HP);
-		zPacket.SetEncrypt(true);
+		zPacket.AddFloat(transform.rotation.eulerAngles.x);
+		zPacket.AddFloat(transform.rotation.eulerAngles.y);
+		zPacket.AddFloat(transform.rotation.eulerAngles.z);
+		zPacket.AddInt(monType);
+		zPacket.AddInt(HP);
+		zPacket.EndPacket(true);
 		bool success = base.SendPacket(zPacket, false);
 	}
 	public void SendComponentOut(ComponentType type, int uuid)
@@ -352,9 +352,9 @@ public partial class Network : ZTCPPacket
 		}
 		ZPacket zPacket = new ZPacket();
 		zPacket.StartPacket(65551);
-		zPacket.Pack((int)type);
-		zPacket.Pack(uuid);
-		zPacket.SetEncrypt(true);
+		zPacket.AddInt((int)type);
+		zPacket.AddInt(uuid);
+		zPacket.EndPacket(true);
 		bool success = base.SendPacket(zPacket, false);
 	}
 	public bool SendComponentDamage(ComponentType type, int uuid, Vector3 pos, int dir, int attackerid, int skill, int damage, int hp, int state)
@@ -369,18 +369,18 @@ public partial class Network : ZTCPPacket
 		}
 		ZPacket zPacket = new ZPacket();
 		zPacket.StartPacket(65552);
-		zPacket.Pack((int)type);
-		zPacket.Pack(uuid);
-		zPacket.Pack(pos.x);
-		zPacket.Pack(pos.y);
-		zPacket.Pack(pos.z);
-		zPacket.Pack(dir);
-		zPacket.Pack(attackerid);
-		zPacket.Pack(skill);
-		zPacket.Pack(damage);
-		zPacket.Pack(hp);
-		zPacket.Pack(state);
-		zPacket.SetEncrypt(true);
+		zPacket.AddInt((int)type);
+		zPacket.AddInt(uuid);
+		zPacket.AddFloat(pos.x);
+		zPacket.AddFloat(pos.y);
+		zPacket.AddFloat(pos.z);
+		zPacket.AddInt(dir);
+		zPacket.AddInt(attackerid);
+		zPacket.AddInt(skill);
+		zPacket.AddInt(damage);
+		zPacket.AddInt(hp);
+		zPacket.AddInt(state);
+		zPacket.EndPacket(true);
 		return base.SendPacket(zPacket, false);
 	}
 }
