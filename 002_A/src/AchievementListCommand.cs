@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-using GameDB;
+using static GameDB;
 
 public class AchievementListCommand : Command {
     public struct AchievementListResult {

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-using GameDB;
+using static GameDB;
 
 public class AchievementProgressCommand : Command {
     public struct AchievementProgressResult {

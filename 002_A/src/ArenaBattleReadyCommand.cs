@@ -1,5 +1,4 @@
 using UnityEngine;
-using EasyButtons;
 
 /// <summary>
 /// Handles the server reply to an arena ready request; resultcode 1 means success and is followed

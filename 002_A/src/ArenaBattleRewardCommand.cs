@@ -1,5 +1,4 @@
 using UnityEngine;
-using EasyButtons;
 
 /// <summary>
 /// Handles the arena reward reply; rewardType picks which player balance or item list is updated.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using EasyButtons;
 using System.Collections.Generic;
 
 /// <summary>

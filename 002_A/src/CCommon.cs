@@ -154,6 +154,30 @@ public class NUID : System.Object
     {
         return a.value;
     }
+
+    // Ids are handed out from 1, so 0 is no object; the owner key stands for this client.
+    public static readonly NUID INVALID = 0;
+    public const int OWNER_UUID = 0;
+
+    public static NUID Create(int id)
+    {
+        return new NUID(id);
+    }
+
+    public static NUID Key(int uuid)
+    {
+        return new NUID(uuid);
+    }
+
+    public static NUID MakeNetworkUID(int uuid)
+    {
+        return new NUID(uuid);
+    }
+
+    public static int GetValue(NUID id)
+    {
+        return id.value;
+    }
 }
 
 public class User

@@ -1,5 +1,4 @@
 using UnityEngine;
-using EasyButtons;
 
 /// <summary>
 /// Chat replies use 0 for success, unlike the arena replies which use 1.

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using RENVOVIK;
 
 /// <summary>
 /// Parses the server reply for collecting a doctor retention reward, applies it locally and

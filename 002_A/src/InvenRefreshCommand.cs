@@ -1,6 +1,3 @@
-using Zepeto.Character;
-using Zepeto.Resource;
-using Zepeto.Avatar;
 using System;
 using System.Collections.Generic;
 using ZepetoEnum;

@@ -2,8 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using LitJson;
 
-using gluelibcs;
-using ZNet;
 
 public partial class Network : ZTCPPacket
 {

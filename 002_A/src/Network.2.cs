@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using System.Collections;
 using System.Security.Cryptography;
 using UnityEngine;
-using IFacebook;
 using Common.Util;
 using LitJson;
 

@@ -160,7 +160,7 @@ public partial class Network : ZTCPPacket {
 			return null;
 		}
 		return c3f28974029b38cd1e51055cac5719e82.Find(delegate(CommonMail mail) {
-			return( mail.uuiddb == uuid );
+			return( mail.uuid == uuid );
 		});
 	}
 	public List<CommonMail> RemoveMail(long uuid){
@@ -169,19 +169,19 @@ public partial class Network : ZTCPPacket {
 			c3f28974029b38cd1e51055cac5719e82.Clear();
 		} else {
 			c3f28974029b38cd1e51055cac5719e82.RemoveAll(delegate(CommonMail mail) {
-				return( mail.uuiddb == uuid );
+				return( mail.uuid == uuid );
 			});
 		}
 		return c3f28974029b38cd1e51055cac5719e82;
 	}
 
 	/// <summary>
-	/// A null list leaves the mail list untouched; each id removes every mail with that uuiddb.
+	/// A null list leaves the mail list untouched; each id removes every mail with that uuid.
 	/// </summary>
 	public List<CommonMail> RemoveMail(List<long> uuidList){
 		if( null != uuidList ){
 			foreach(var uuid in uuidList)	c3f28974029b38cd1e51055cac5719e82.RemoveAll(delegate(CommonMail mail) {
-				return( mail.uuiddb == uuid );
+				return( mail.uuid == uuid );
 			});
 		}
 		return c3f28974029b38cd1e51055cac5719e82;
@@ -192,7 +192,7 @@ public partial class Network : ZTCPPacket {
 	public void SetLoginResult(int result, Player info, ZPacketOut _data = null){
 		Logger.Instance.Log(" SetLoginResult : result == " + result );
 		this.loginResult = result;
-		this.ccd83db76c93efb831f57b1ed329c568e = true;
+		this.ccd83db76c93efb831f57b1ed329c568e = false;
 		this.c72b074b47100f6c888fcedbe87a9648a = _data;
 		// The timestamp is always set here; the assignment inside the following if sets the same
 		// value again.
@@ -209,7 +209,7 @@ public partial class Network : ZTCPPacket {
 
 			if( AbstractSingleton<ResourceManager>.Instance.IsInitPatchFinished() ) { // initialPatch, we update all resource patches in InitialResourcePatchScene
 				if( AbstractSingleton<MainManager>.Instance.clientOnly == false ){
-					Network.Instance.GetCharacterList(new CallbackHandler(gameObject, "GetCharacterListResultWithReset", true)); // getcharacterlist before got login info, as we need not to parse login packets, but parse character list packets
+					Network.Instance.GetCharacterList(new CallbackHandler(gameObject, "GetCharacterListResult", true)); // getcharacterlist before got login info, as we need not to parse login packets, but parse character list packets
 				}//else saved pvp match.dat won't be applied.
 			}
 
@@ -229,10 +229,10 @@ public partial class Network : ZTCPPacket {
 	public void ParseLoginPacket(){ // will be delayted until all network packet data in onRecv are dispatched to all other objects in the current scene.
 		if( null != c72b074b47100f6c888fcedbe87a9648a ) {
 			Logger.Instance.Log(" ParseLoginPacket()");
-			// LoginCommand.BeginLoginComplete can overwrite lastStage; the value saved here is put
+			// LoginCommand.ReadLoginResult can overwrite lastStage; the value saved here is put
 			// back afterwards so the client keeps the one it had before parsing.
 			int prevLastStage = c5e91d8e8d98583252067f5d9cefaa18f.lastStage; // out scene application will also set last stage while BeginLoginCompete, we need to prevent this.
-			LoginCommand.BeginLoginComplete(c72b074b47100f6c888fcedbe87a9648a);
+			LoginCommand.ReadLoginResult(c72b074b47100f6c888fcedbe87a9648a);
 			// Cleared before lastStage is restored so the packet is parsed at most once; a second
 			// call does nothing.
 			c72b074b47100f6c888fcedbe87a9648a = null;

@@ -4,8 +4,7 @@ using System.Collections.Generic;
 using System;
 using System.Net.Sockets;
 #endif
-using TsBytesBuffer;
-using GameDB;
+using static GameDB;
 
 public partial class Network : ZTCPPacket {
 

@@ -1,0 +1,57 @@
+/// <summary>
+/// Ids and codes that the network layer names and that nothing else held. Where no value was implied
+/// the numbers are chosen clear of the others.
+/// </summary>
+
+// Realtime co-op packets. The client sends 0x10006..0x10010 itself (Network.9); the ids it receives
+// are numbered from 0x10100.
+public enum ZNET : int
+{
+	L_REQ_LOGIN = 0x10100,
+	R_LOGIN_OK,
+	R_CHARACTER_LIST_ACK,
+	R_CHARACTER_OUT,
+	R_START_MOVE,
+	R_MOVE,
+	S_MOVE,
+	R_OUT_FROM_SERVER,
+	R_STOP,
+	R_RUN,
+	R_ATTACK,
+	R_BUFF_ME,
+	R_START_PHASE,
+
+	// List ends (a uuid that no player has) and the slot of an item that is not worn.
+	R_CHARACTER_LIST_ACK_OK = -1,
+	S_MOVE_OK = -1,
+	M_OFF = 255,
+}
+
+public static class LoginResult
+{
+	public const int SUCCESS = 0;
+}
+
+public static class SERVER_RETURN
+{
+	public const int LOGIN = LoginResult.SUCCESS;
+}
+
+public enum PACKETRESULT
+{
+	FAIL = -1,
+}
+
+public static class CacheProtocol
+{
+	public const int TRUE = 1;
+}
+
+public static class UPACKAGE
+{
+	public const byte NONE = 0;
+}
+
+public class RequestTimer
+{
+}
