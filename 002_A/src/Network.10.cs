@@ -217,7 +217,7 @@ public partial class Network : ZTCPPacket
 		foreach (CommonItem item in itemList)
 		{
 			packet.AddByte(item.slot);
-			packet.AddUshort(item.count);
+			packet.AddUshort((ushort)item.count);
 		}
 		// A trailing zero slot byte ends the list, so an empty or null list still sends a valid
 		// packet with only the terminator.
@@ -342,7 +342,7 @@ public partial class Network : ZTCPPacket
 	}
 
 	// send chatting
-	public void SendChatMessage(byte type = (byte)ChatChannel.WORLD, string msg = "", string receiver = "")
+	public void SendChatMessage(byte type = PROTOCOLPARAM.CHAT_TYPE_CHANNEL_NORMAL, string msg = "", string receiver = "")
 	{
 		// With every space removed, a message made only of spaces is rejected; the original msg,
 		// spaces included, is what gets sent.
@@ -361,7 +361,7 @@ public partial class Network : ZTCPPacket
 		packet.AddString(msg);
 		// The receiver field is written only for PERSONAL, so the reader has to branch on the type
 		// byte.
-		if (type == (byte)ChatChannel.PERSONAL)
+		if (type == PROTOCOLPARAM.CHAT_TYPE_WHISPER)
 			packet.AddString(receiver);
 		packet.EndPacket(true);
 
@@ -384,9 +384,9 @@ public partial class Network : ZTCPPacket
 
 	public void SetChatChannel (int channel)
 	{
-		string msg = string.Format("{0} {1}", MultiLanguage.Instance.GetTextUIRaw ("UI_WORLD_CHANNEL_NO") /*"채널 : "*/, channel);
+		string msg = string.Format("{0} {1}", AbstractSingleton<GameDB>.Instance.GetString("UI_WORLD_CHANNEL_NO") /*"채널 : "*/, channel);
 		ChatMessageCommand.ChatMessageCommandResult msgdata = new ChatMessageCommand.ChatMessageCommandResult (
-			(byte)ChatChannel.CHANNEL_CHANGE, string.Empty, msg, 0, byte.MaxValue, 0, 0, null);
+			PROTOCOLPARAM.CHAT_TYPE_SYSTEM_NOTICE, string.Empty, msg, 0, byte.MaxValue, 0, 0, null);
 		// The channel notice goes through the normal receive path, so it is stored in the 10-entry
 		// history and sent to the CHAT_MESSAGE callback.
 		ReceiveChatMessage (msgdata); // 채팅화면에 채널공지

@@ -227,9 +227,9 @@ public partial class Network : ZTCPPacket
                 // A positive completion time puts the source partner into the transfer state; zero
                 // or less returns it to NONE.
                 if (transtime > 0L)
-                    p.status = (byte)PlayerLocation.SKILLTRANSING;
+                    p.status = SERVERCONSTANTS.PARTNER_STATUS_UPGRADING_SKILL;
                 else
-                    p.status = (byte)PlayerLocation.NONE;
+                    p.status = SERVERCONSTANTS.PARTNER_STATUS_DESELECTED;
 
                 newList.Add(p);
             }

@@ -18,9 +18,9 @@ public partial class Network : ZTCPPacket {
 					partner.partnerAP = partnerAP;
 					partner.RefreshTime = refreshTime;
 					if(partner.RefreshTime > 0){
-						partner.status = State.NORMAL;
+						partner.status = SERVERCONSTANTS.PARTNER_STATUS_DESELECTED;
 					}else if(partner.RefreshTime < 0){
-						partner.status = State.REST;
+						partner.status = SERVERCONSTANTS.PARTNER_STATUS_CHARGING;
 						partner.RefreshTime = 0;
 					}
 					break;
@@ -34,7 +34,7 @@ public partial class Network : ZTCPPacket {
 				if( partner.uuiddb == uuid ){
 					partner.partnerAP = 0;
 					partner.RefreshTime = 0;
-					partner.status = State.NORMAL;
+					partner.status = SERVERCONSTANTS.PARTNER_STATUS_DESELECTED;
 					// Battle slot is taken from the player's level at the moment of charging, so a
 					// later level-up does not move a partner charged earlier.
 					partner.battleslot = (byte)Utility.GetMaxPartnerSlot(c5e91d8e8d98583252067f5d9cefaa18f.GetLevel());
@@ -274,7 +274,7 @@ public partial class Network : ZTCPPacket {
 					);
 			}
 			return false;
-		case Currency.HEART:
+		case Currency.FP:
 			if(c5e91d8e8d98583252067f5d9cefaa18f.heart >= price)
 				return true;
 			
@@ -309,7 +309,7 @@ public partial class Network : ZTCPPacket {
 					);
 			}
 			return false;
-		case Currency.CLAN_POINT:
+		case Currency.PEB:
 			// PEB is reduced by GetBlingCLPCount() the same way before comparing with the price,
 			// so the shown balance can exceed what is spendable.
 			if(c5e91d8e8d98583252067f5d9cefaa18f.PEB - AbstractSingleton<MainManager>.Instance.GetBlingCLPCount() >= price)
@@ -357,7 +357,7 @@ public partial class Network : ZTCPPacket {
 				k = MenuState.MenuShopBling;
 			}else if(currentCurrency == Currency.GOLD) {
 				k = MenuState.MenuGoldShop;
-			}else if(currentCurrency == Currency.CLAN_POINT) {
+			}else if(currentCurrency == Currency.PEB) {
 				k = MenuState.MenuPEBShop;
 			}
 			AbstractSingleton<MainManager>.Instance.GoToHome(true, MAIN_UI_GROUP.SHOP_UI);

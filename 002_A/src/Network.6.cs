@@ -56,7 +56,7 @@ public partial class Network : ZTCPPacket {
                 foreach(var data in c5a5bceef169380c2491104e6a9a2e465) {
                     bool reachable = false;
 
-                    if(data.target.classType == ClassType.Hero) {
+                    if(data.target.classType == ComponentType.Player) {
                         reachable = AIStateFindEnemyForPlayer.CanProperDestinationToTarget(user.GetLogic(), user.GetLogic().GetAttackRange(), data.target.GetLogic(), out centerPosition);
                     } else {                        
                         centerPosition = AIStateFindEnemyForPlayer.GetTargetDestination(user.GetLogic(), data.target.GetLogic(), 2.0f, AIStateFindEnemyForPlayer.UseForwardType.RANDOM);
@@ -215,7 +215,7 @@ public partial class Network : ZTCPPacket {
     public void RegisterStageObject(NetworkObject obj) {
         this.cecf0c8ca8d90f43580b75f6e43ec9167[obj.networkID] = obj;
 
-        if(obj.classType == ClassType.Hero) {
+        if(obj.classType == ComponentType.Player) {
             this.ce953f14566ddc6262ec125eb7902e6d3 [obj.networkID] = obj;
         }
     }

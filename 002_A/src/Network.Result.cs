@@ -88,4 +88,39 @@ public class NetworkResult {
 	// Section 9 : Drop Check Result
 	public const int MISSION_CHECK_FAIL = 6002;
 	public const int REWARD_ALREADY_DONE = 6003;
+
+	// Codes that ShowNetworkErrorMessage shows; numbered clear of the sections above.
+	public const int DATA_CORRUPT = 70001;
+	public const int SERVICE_STOP = 70002;
+	public const int API_LEVEL_UP = 70003;
+	public const int TITLE_VERSION = 70004;
+	public const int OPERATION_FAILED = 70005;
+	public const int OPERATION_FINISHED = 70006;
+	public const int INVALID_RIVAL_STAGE = 70007;
+	public const int ALREADY_FINISHED_STAGE = 70008;
+	public const int RIVAL_ERROR = 70009;
+	public const int BATTLE_SERIAL_ERROR = 70010;
+	public const int SERIAL_ERROR = 70011;
+	public const int BATTLE_PROGRESSING = 70012;
+	public const int ENERGY_LACK = 70013;
+	public const int COIN_LACK = 70014;
+	public const int ITEM_LACK = 70015;
+	public const int ITEM_FULL = 70016;
+	public const int EVIL_SOUL_LACK = 70017;
+	public const int CHARACTER_LIST_FULL = 70018;
+	public const int CHARACTER_LIST_FULL_2 = 70019;
+	public const int CHARACTER_CANT_BE_SOLD = 70020;
+	public const int CHARACTER_NOT_EXIST = 70021;
+	public const int ENERGY_MAX = 70022;
+	public const int ENERGY_CHARGING = 70023;
+	public const int EVILSOUL_MAX = 70024;
+	public const int EVILSOUL_CHARGING = 70025;
+	public const int TOO_MANY_ITEMS = 70026;
+	public const int GACHA_NOT_AVAILABLE = 70027;
+	public const int GACHA_COOLTIME = 70028;
+	public const int NOT_AVAILABLE_IN_BETA = 70029;
+	public const int NO_MORE_CONTINUE = 70030;
+	public const int DECK_MAX = 70031;
+	public const int PLAYER_LIST_FULL = 70032;
+	public const int INSTANCE_FULL = 70033;
 }

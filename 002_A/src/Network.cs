@@ -592,4 +592,5 @@ public partial class Network : ZTCPPacket
     private int cf84c9ae65516b5ca32006ef6b26dfdc8;
     private int c3235bff7a76b08a4391882eccc86fd40;
     private int cac43128b9bb22d28cb5d4aa803fe80ea;
+    private CallbackHandler c5699591988b12959b7d5adcbeb0d54fb;
 }

@@ -55,3 +55,46 @@ public static class UPACKAGE
 public class RequestTimer
 {
 }
+
+// Where the player is; the partner statuses of SERVERCONSTANTS take 0 to 4.
+public enum PlayerLocation : byte
+{
+	FUSION = 5,
+}
+
+// Skill target kinds, compared with the skill table's TargetEffect; numbered in the order Network
+// names them, as no table is here to show the values.
+public static class SkillTargetType
+{
+	public const int SELF = 1;
+	public const int ENEMY_SINGLE = 2;
+	public const int PARTY_SINGLE = 3;
+	public const int ENEMY_AUTO_SINGLE = 4;
+	public const int ENEMY_MULTI = 5;
+	public const int ENEMY_RANDOM_MULTI = 6;
+	public const int PARTY_MULTI = 7;
+	public const int ENEMY_AUTO_MULTI = 8;
+	public const int ENEMY_NA_MULTI = 9;
+	public const int ENEMY_AREA = 10;
+	public const int ENEMY_AUTO_AREA = 11;
+}
+
+// Screens that GoToHome opens and the shop menus of the currency popup.
+public enum MAIN_UI_GROUP
+{
+	SHOP_UI,
+}
+
+public enum MenuState
+{
+	MenuShop,
+	MenuShopBling,
+	MenuGoldShop,
+	MenuPEBShop,
+}
+
+// What a potion slot holds when no potion is set.
+public enum BattleAgentPotion : byte
+{
+	Empty = 0,
+}
