@@ -29,7 +29,7 @@ public class ArenaBattleRewardCommand : Command
 	{
 		_data.StartPacket (true);
 
-		int resultcode = _data.ReadInt32 ();
+		int resultcode = _data.popInt ();
 
 		if (resultcode == 1) {
 
@@ -37,14 +37,14 @@ public class ArenaBattleRewardCommand : Command
 			int rewardType = _data.popInt();
 			// variationAmount is the change just earned and totalAmount the new balance; balances
 			// are set from the total, analytics logs the change.
-			int variationAmount = _data.ReadInt32 ();
-			int totalAmount = _data.ReadInt32 ();
+			int variationAmount = _data.popInt ();
+			int totalAmount = _data.popInt ();
 			switch (rewardType) {
 			case 1:
 				// item
 				var itemGot = new CommonItem();
 				// The item reward carries its own count byte before the item body.
-				byte count = _data.ReadByte ();
+				byte count = _data.popByte ();
 				if ( InvenRefreshCommand.GetItemBySlot( _data, itemGot, count ) ) {
 					var items = new CommonItem[1];
 					items [0] = itemGot;

@@ -13,7 +13,7 @@ public class ArenaBattleStartCommand : Command
 		// Cleared before reading so this reply is not resent, whatever the result code.
 		Network.Instance.ResetRetryPacket(PROTOCOL.ARENA_BATTLE_START);
 
-		int resultcode = _data.ReadInt32 ();
+		int resultcode = _data.popInt ();
 
 		if (resultcode == 1) {
 			long arenaID = _data.popLong();

@@ -11,7 +11,7 @@ public class ChatChangeChannelCommand : Command
 
 		_data.StartPacket (true);
 
-		int resultcode = _data.ReadInt32 ();
+		int resultcode = _data.popInt ();
 
 		if (resultcode == 0) {			
 			int channelIndex = _data.popInt();

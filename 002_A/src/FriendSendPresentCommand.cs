@@ -13,13 +13,13 @@ public class FriendSendPresentCommand : Command
 	{
 		_data.StartPacket( false );
 		
-		int result = _data.ReadInt32 ();
+		int result = _data.popInt ();
 		if( result == NResult.SUCCESS )
 		{
 			// Order matters: cooltime comes before remaintime in the packet, both as 64-bit
 			// values.
-			long cooltime = _data.ReadInt64 ();
-			long remaintime = _data.ReadInt64 ();
+			long cooltime = _data.popLong ();
+			long remaintime = _data.popLong ();
 			
 			Logger.Instance.log(ToString () + " result:" + "successfully." + " cooltime:" + cooltime + " remaintime:" +remaintime ) ;
 

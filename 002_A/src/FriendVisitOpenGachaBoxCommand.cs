@@ -27,7 +27,7 @@ public class FriendVisitOpenGachaBoxCommand : Command
 	{
 		_data.StartPacket(false);
 
-		int result = _data.ReadInt32 ();
+		int result = _data.popInt ();
 		if (result == NResult.SUCCESS)
 		{
 			CommonItem item = null;
@@ -36,7 +36,7 @@ public class FriendVisitOpenGachaBoxCommand : Command
 			int amount = _data.popInt();
 			// Three ints in a fixed order: reward type, then amount, then gain; the gain is what
 			// gets passed to the player setters.
-			int gain = _data.ReadInt32 ();
+			int gain = _data.popInt ();
 
 			
 			// An unknown reward type changes nothing and still sends a success result, with a null
@@ -78,7 +78,7 @@ public class FriendVisitOpenGachaBoxCommand : Command
 				
 				// The item's type byte comes before its body and tells the item reader how to
 				// parse the rest.
-				byte byType = _data.ReadByte (); 
+				byte byType = _data.popByte (); 
 				if(InvenRefreshCommand.InitCommonItemFromPacket (_data, newItem, byType))
 				{
 					// If the item fails to parse, it is not added to the inventory and the result

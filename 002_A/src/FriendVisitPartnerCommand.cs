@@ -23,7 +23,7 @@ public class FriendVisitPartnerCommand : Command
 	{
 		_data.StartPacket(false);
 
-		int result = _data.ReadInt32 ();
+		int result = _data.popInt ();
 		// Stays null on failure, so callers must check result before using partnerInfos.
 		Player[] resInfos = null;
 		
@@ -32,7 +32,7 @@ public class FriendVisitPartnerCommand : Command
 			List<Player> listResInfos = new List<Player>();
 			
 			// Each entry starts with its class byte; reading NPlayerInfo.NULL there ends the list.
-			byte count = _data.ReadByte ();
+			byte count = _data.popByte ();
 
 			// Partners carry no id in the packet, so local ids start above this value, giving
 			// 0x100000 and 0x100001 for the first two.
@@ -46,12 +46,12 @@ public class FriendVisitPartnerCommand : Command
 				playerInfo.uuiddb = fakeUuid;
 
 				playerInfo.byClass = count;	// playerclass = partners.class
-				playerInfo.level = _data.ReadInt32 ();
-				playerInfo.exp = _data.ReadInt32 ();
+				playerInfo.level = _data.popInt ();
+				playerInfo.exp = _data.popInt ();
 
-				ushort normalSkillId = _data.ReadUInt16 ();
-				ushort classSkillId = _data.ReadUInt16 ();
-				playerInfo.status = _data.ReadByte ();
+				ushort normalSkillId = _data.popUShort ();
+				ushort classSkillId = _data.popUShort ();
+				playerInfo.status = _data.popByte ();
 				playerInfo.isNewPartner = false;
 
 				// A skill id of 0 means an empty slot and is left out of the array.
@@ -72,7 +72,7 @@ public class FriendVisitPartnerCommand : Command
 
 				listResInfos.Add (playerInfo);
 				
-				count = _data.ReadByte ();
+				count = _data.popByte ();
 			}
 			
 			Logger.Instance.log (ToString () + " result:" + result);

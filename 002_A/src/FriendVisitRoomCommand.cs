@@ -25,7 +25,7 @@ public class FriendVisitRoomCommand : Command
 	{
 		_data.StartPacket(false);
 		
-		int result = _data.ReadInt32 ();
+		int result = _data.popInt ();
 
 		Player info = null;
 		// Stays NONE on failure, and the callback's byte is widened into the int gachaBox field.
@@ -35,13 +35,13 @@ public class FriendVisitRoomCommand : Command
 		{
 			info = new Player ();
 	
-			info.uuiddb = _data.ReadInt64 ();	
-			info.accountname = _data.ReadVarCString ();
-			info.playername = _data.ReadVarCString ();
-			info.level = _data.ReadInt32 ();
-			info.byClass = _data.ReadByte ();	// playerclass = partners.class
-			info.face = _data.ReadByte ();
-			info.hair = _data.ReadByte ();
+			info.uuiddb = _data.popLong ();	
+			info.accountname = _data.popString ();
+			info.playername = _data.popString ();
+			info.level = _data.popInt ();
+			info.byClass = _data.popByte ();	// playerclass = partners.class
+			info.face = _data.popByte ();
+			info.hair = _data.popByte ();
 
 			Logger.Instance.log ("accountname : " + info.accountname + ", playername : " + info.playername + "level : " + info.level + " getPlayerclass :" + info.byClass + 
 			                     " face : " + info.face + ", hair : " + info.hair );
@@ -129,7 +129,7 @@ public class FriendVisitRoomCommand : Command
 			}
 
 			info.skillIDs = portraitList.ToArray();
-			info.promotevalue = _data.ReadInt32 ();
+			info.promotevalue = _data.popInt ();
 			
 		}
 		else

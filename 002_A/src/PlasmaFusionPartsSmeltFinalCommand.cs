@@ -24,18 +24,18 @@ public class PlasmaFusionPartsSmeltFinalCommand : Command {
 	
 	public override void Request(ZPacketOut _data) {
 		_data.StartPacket(false);
-		int result = _data.PopInt ();
+		int result = _data.popInt ();
 		if (result ==
 			(int)Command.NET_ERROR.SUCCESS)
 		{
 			// Fields must be popped in this exact order; kind is read only to keep the stream
 			// aligned and is otherwise unused.
-			byte source_slot = _data.PopByte ();
-			byte kind = _data.PopByte ();
-			int first_id = _data.PopInt ();
-			short option1 = _data.PopShort ();
-			short option2 = _data.PopShort ();
-			short option3 = _data.PopShort ();
+			byte source_slot = _data.popByte ();
+			byte kind = _data.popByte ();
+			int first_id = _data.popInt ();
+			short option1 = _data.popShort ();
+			short option2 = _data.popShort ();
+			short option3 = _data.popShort ();
 			
 			CommonItem sourceItem = Network.Instance.GetMyInfo().GetItemBySlot(source_slot);
 			// The array holds the same item object taken from the slot, so the part edits below

@@ -40,17 +40,17 @@ public class PlasmaFusionUpgradeCommand : Command {
 		// fails.
 		Network.Instance.ResetUpgradeFusion();
 
-		int result = _data.PopInt ();
+		int result = _data.popInt ();
 		if (result ==
 			(int)Command.NET_ERROR.SUCCESS||
 			result ==
 			(int)Command.NET_ERROR.EFFUSION_DOCTOR_SUCCESS)
 		{
-			int usedPEB = _data.PopInt ();
-			int source_register_id = _data.PopInt (); 
-			byte kind = _data.PopByte ();
-			short doctor_id = _data.PopShort ();
-			int exp = _data.PopInt ();
+			int usedPEB = _data.popInt ();
+			int source_register_id = _data.popInt (); 
+			byte kind = _data.popByte ();
+			short doctor_id = _data.popShort ();
+			int exp = _data.popInt ();
 
 			// new_id equals doctor_id unless the reply reports a transformation, in which case an
 			// extra short follows exp.
@@ -58,7 +58,7 @@ public class PlasmaFusionUpgradeCommand : Command {
 			if (result ==
 				(int)Command.NET_ERROR.EFFUSION_DOCTOR_SUCCESS)
 			{
-				new_id = _data.PopShort ();
+				new_id = _data.popShort ();
 			} 
 
 			long cooltime = (long)GameDB.GAMECONFIGID.FUSION_DEFAULT_COOLTIME;
@@ -82,7 +82,7 @@ public class PlasmaFusionUpgradeCommand : Command {
 
 				// The cooldown is read only for the character branch, after new_id, so read order
 				// must match the server layout.
-				cooltime = _data.PopLong ();
+				cooltime = _data.popLong ();
 
 				// Cooldowns below the default are raised to it; for example a reply of 0 becomes
 				// the default.
@@ -123,7 +123,7 @@ public class PlasmaFusionUpgradeCommand : Command {
 
 			// Failure replies still carry the balance, so it is read and applied before reporting
 			// the error.
-			int source_register_id = _data.PopInt (); 
+			int source_register_id = _data.popInt (); 
 			Network.Instance.SetPlayerPEB(source_register_id);
 
 			AbstractSingleton<Logger>.Instance.debug(_data.Protocol+"ERROR=> "+result);

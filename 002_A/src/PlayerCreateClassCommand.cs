@@ -12,37 +12,37 @@ public class PlayerCreateClassCommand : Command {
 	public override void Request(ZPacketOut _data) {
 		_data.StartPacket(false);
 
-		int result = _data.PopInt ();
+		int result = _data.popInt ();
 		
 		if (result ==
 			(int)Command.NET_ERROR.SUCCESS)
 		{
 			Player player = new Player();
 			
-			player.slot = _data.PopByte ();
-			player.byClass = _data.PopByte ();
-			player.level = _data.PopInt ();
-			player.exp = _data.PopInt ();
-			player.face = _data.PopByte ();
-			player.hair = _data.PopByte ();
+			player.slot = _data.popByte ();
+			player.byClass = _data.popByte ();
+			player.level = _data.popInt ();
+			player.exp = _data.popInt ();
+			player.face = _data.popByte ();
+			player.hair = _data.popByte ();
 			// Read order is fixed by the packet layout: item id, cost type, then the remaining
 			// count.
-			int itemID = _data.PopInt ();
-			byte spendType = _data.PopByte ();
-			int remainNumber = _data.PopInt ();
+			int itemID = _data.popInt ();
+			byte spendType = _data.popByte ();
+			int remainNumber = _data.popInt ();
 
 			// A trailing balance is read only for cash or PEB costs; any other cost type reads
 			// nothing more and records no count.
 			if (spendType == GameDB.COSTTYPE.CASH)
 			{
-				int remainCash = _data.PopInt ();
+				int remainCash = _data.popInt ();
 				Network.Instance.SetPlayerCash(remainCash);
 				
 				UpsightControl.AddCountNewCharacter(player.byClass, remainNumber);
 			}
 			else if (spendType == GameDB.COSTTYPE.PEB)
 			{
-				int remainPEB = _data.PopInt ();
+				int remainPEB = _data.popInt ();
 				Network.Instance.SetPlayerPEB(remainPEB);
 								
 				UpsightControl.AddCountExCharacter(player.byClass, remainNumber);

@@ -21,8 +21,8 @@ public class PlayerDeleteCommand : Command {
 		
 		SPlayerDeleteData loginData;
 		loginData = new SPlayerDeleteData();
-		loginData.result= _data.PopInt ();
-		loginData.slot = _data.PopByte ();
+		loginData.result= _data.popInt ();
+		loginData.slot = _data.popByte ();
 		
 		if(loginData.result == (int)Command.NET_ERROR.SUCCESS) {
 			

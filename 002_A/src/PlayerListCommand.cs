@@ -14,9 +14,9 @@ public class PlayerListCommand : Command
         // The slot bytes are read before the result is checked, so they are consumed even when the
         // result is not OK.
         int result = _data.popInt();
-        data.maxslot = _data.ReadByte ();
-        data.lastslot = _data.ReadByte ();
-        byte slot = _data.ReadByte ();
+        data.maxslot = _data.popByte ();
+        data.lastslot = _data.popByte ();
+        byte slot = _data.popByte ();
         List<Player> playerDatas = new List<Player> ();
         object response = null;
 
@@ -35,28 +35,28 @@ public class PlayerListCommand : Command
                 player.playername = _data.popString();
                 player.byClass = _data.popByte();
                 player.level = _data.popInt();
-                player.face = _data.ReadByte ();
-                player.hair = _data.ReadByte ();
+                player.face = _data.popByte ();
+                player.hair = _data.popByte ();
 
                 //plaeyr items
                 List<CommonItem> itemList = new List<CommonItem> ();
-                byte itemSlot = _data.ReadByte ();
+                byte itemSlot = _data.popByte ();
                 while (itemSlot != Network.ITEM_SLOT_EMPTY) {
                     CommonItem item = new CommonItem ();
                     item.slot = itemSlot;
-                    item.itemid = _data.ReadInt ();
+                    item.itemid = _data.popInt ();
                     // Extra part ids are sent only when the item id is zero; any other id has no
                     // trailing data.
                     if (item.itemid == 0)
                     {
                         for(int i=Network.PLAYER_ITEM_PO_SLOT; i < Network.PLAYER_ITEM_MAX_SLOT; i+=Network.INVE_ITEM_DATA_NUM){
-                            item.part_id[i] = _data.ReadInt ();
+                            item.part_id[i] = _data.popInt ();
                         }
                     }
 
                     itemList.Add (item);
                     AbstractSingleton<Logger>.Instance.Log("item.itemid[" + itemSlot + "]: " + item.itemid);
-                    itemSlot = _data.ReadByte ();
+                    itemSlot = _data.popByte ();
                 }
                 player.items = itemList.ToArray ();
 
@@ -72,7 +72,7 @@ public class PlayerListCommand : Command
                 AbstractSingleton<Logger>.Instance.Log("AddChar.uuid: "+player.uuid + " SLOT: " + player.slot);
                 Network.Instance.AddMyCharacter (player);
                 // The next slot byte is read last, since the loop stops on the empty marker.
-                slot = _data.ReadByte ();
+                slot = _data.popByte ();
             }
             data.playerList = playerDatas;
 

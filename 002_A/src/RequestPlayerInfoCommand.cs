@@ -15,13 +15,13 @@ public class RequestPlayerInfoCommand : Command
         {
             player = new Player ();
 
-            player.uuiddb = _data.ReadUid ();
-            player.accountname = _data.ReadString ();
-            player.playername = _data.ReadString ();
-            player.level = _data.ReadInt ();
-            player.byClass = _data.ReadByte ();
-            player.face = _data.ReadByte ();
-            player.hair = _data.ReadByte ();
+            player.uuiddb = _data.popLong ();
+            player.accountname = _data.popString ();
+            player.playername = _data.popString ();
+            player.level = _data.popInt ();
+            player.byClass = _data.popByte ();
+            player.face = _data.popByte ();
+            player.hair = _data.popByte ();
 
             AbstractSingleton<Logger>.Instance.Log(" accountname: " + player.accountname 
                 + " playername: " + player.playername 
@@ -35,7 +35,7 @@ public class RequestPlayerInfoCommand : Command
             // At most one pass per item step up to the slot limit; an empty slot byte ends the
             // list sooner.
             for (int i = 0; i < Network.PLAYER_ITEM_MAX_SLOT; i += Network.INVE_ITEM_DATA_NUM) {
-                byte slot = _data.ReadByte ();
+                byte slot = _data.popByte ();
                 if(slot == Network.ITEM_SLOT_EMPTY)
                     break;
 
@@ -50,18 +50,18 @@ public class RequestPlayerInfoCommand : Command
             }
             player.items = itemList.ToArray ();
             // Must be read after the item list, because the item list has no fixed length.
-            player.fusion_id = _data.ReadByte ();
+            player.fusion_id = _data.popByte ();
 
             List<int> doctorList = new List<int>();
             List<int> docExpList = new List<int>();
-            short doctorSlot = _data.ReadShort ();
+            short doctorSlot = _data.popShort ();
             // Doctor ids end at the empty skill marker; each gets the same marker as its exp,
             // since no exp is sent.
             while (doctorSlot != Network.SKILL_SLOT_EMPTY) {
                 AbstractSingleton<Logger>.Instance.Log(" doctorslot: " + doctorSlot);
                 doctorList.Add(doctorSlot);
                 docExpList.Add(Network.SKILL_SLOT_EMPTY);
-                doctorSlot = _data.ReadShort ();
+                doctorSlot = _data.popShort ();
             }
             player.doctor_ids = doctorList.ToArray();
             player.doctor_exps = docExpList.ToArray();

@@ -32,8 +32,8 @@ public class RequestPlayerPartnerCommand : Command
                 data.level = _data.popInt();
                 data.exp = _data.popInt();
 
-                ushort skillId1 = _data.ReadUShort ();
-                ushort skillId2 = _data.ReadUShort ();
+                ushort skillId1 = _data.popUShort ();
+                ushort skillId2 = _data.popUShort ();
                 data.status = _data.popByte();
 
                 data.isNewPartner = false;

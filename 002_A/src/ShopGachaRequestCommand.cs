@@ -21,7 +21,7 @@ public class ShopGachaRequestCommand : Command {
 	{
 		_data.StartPacket(true);
 
-		int send_result = _data.GetInt32 ();
+		int send_result = _data.popInt ();
 		List<Player> partnerList = null;
 
 		if (send_result == (int)E_SERVER_RESULT.SUCC) {

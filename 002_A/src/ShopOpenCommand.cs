@@ -15,7 +15,7 @@ public class ShopOpenCommand : Command {
 	{
 		_data.StartPacket(true);
 
-		int send_result = _data.GetInt32 ();
+		int send_result = _data.popInt ();
 		var shopSkyBuy = new List<ShopOpenResult>();
 		if (send_result == (int)E_SERVER_RESULT.SUCC) {
 			

@@ -5,7 +5,7 @@ public class SkillSlotChangeCommand : Command {
 	{
 		_data.StartPacket(true);
 
-		int res = _data.GetInt32 ();
+		int res = _data.popInt ();
 		
 		if (res == (int)E_SERVER_RESULT.SUCC)
 		{
