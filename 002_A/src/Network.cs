@@ -593,4 +593,41 @@ public partial class Network : ZTCPPacket
     private int c3235bff7a76b08a4391882eccc86fd40;
     private int cac43128b9bb22d28cb5d4aa803fe80ea;
     private CallbackHandler c5699591988b12959b7d5adcbeb0d54fb;
+
+    // Reply codes and list ends read by the decoders.
+    public const int RESULT_OK = NetworkResult.SUCCESS;
+    public const byte ITEM_SLOT_EMPTY = 255;
+    public const short SKILL_SLOT_EMPTY = 0;
+    public const long BadLongValue = -1;
+    public const int MY_CHARACTER_FRIST_SLOT = 0;
+    public const int PLAYER_ITEM_PO_SLOT = 0;
+    public const int PLAYER_ITEM_MAX_SLOT = 4;
+    public const int INVE_ITEM_DATA_NUM = 1;
+
+    // What a shop purchase bought, in place of its quantity (1, 10 or 100); numbered clear of those.
+    public const int ITEM_KIND_SLOT_NUM = 1001;
+    public const int PARTNER_SLOT_NUM = 1002;
+    public const int POTION_SLOT = 1003;
+    public const int TICKET_SLOT = 1004;
+    public const int BUY_WEAPON_SLOT = 1005;
+    public const int BUY_ARMOR_SLOT = 1006;
+    public const int BUY_ACCESSORY_SLOT = 1007;
+    public const int BUY_GLOVE_SLOT = 1008;
+    public const int BUY_SHOES_SLOT = 1009;
+    public const int EQUIP_WEAPON_SLOT = 1010;
+    public const int EQUIP_ARMOR_SLOT = 1011;
+    public const int EQUIP_ACCESSORY_SLOT = 1012;
+    public const int EQUIP_GLOVE_SLOT = 1013;
+    public const int BUY_PARTNER_SLOT = 1014;
+    public const int BUY_PARTNER_TIME_SLOT = 1015;
+    public const int BUY_PARTNERS_SLOT = 1016;
+    public const int BUY_GACHA_SLOT = 1017;
+    public const int SELECT_GACHA_SLOT = 1018;
+    public const int BUY_BATTLES_SLOT = 1019;
+    public const int ARENA_COUNT_SLOT = 1020;
+    public const int PVP_COUNT_SLOT = 1021;
+    public const int GACHA_TYPE_SLOT = 1022;
+    public const int CASH_GET_SLOT = 1023;
+    public const int GOLD_GET_SLOT = 1024;
+    public const int PEB_GET_SLOT = 1025;
 }
