@@ -16,21 +16,21 @@ public class AchievementRewardCommand : Command {
 
         /// <summary>
         /// Maps an achievement reward type to a gacha reward code. Unlisted types map to 10; for
-        /// example, 4 gives 0x20 (32).
+        /// example, cash gives 0x20 (32).
         /// </summary>
         public static int GetRewardTypeForGacha(int rewardType) {
             switch (rewardType) {
-                case 0:
+                case SERVERCONSTANTS.ACHIEVEMENT_REWARD_TYPE_ITEM:
                     return 2;
-                case 1:
+                case SERVERCONSTANTS.ACHIEVEMENT_REWARD_TYPE_GOLD:
                     return 6;
-                case 2:
+                case SERVERCONSTANTS.ACHIEVEMENT_REWARD_TYPE_PEB:
                     return 7;
-                case 3:
+                case SERVERCONSTANTS.ACHIEVEMENT_REWARD_TYPE_TICKET:
                     return 9;
-                case 4:
+                case SERVERCONSTANTS.ACHIEVEMENT_REWARD_TYPE_CASH:
                     return 0x20;
-                case 5:
+                case SERVERCONSTANTS.ACHIEVEMENT_REWARD_TYPE_FP:
                     return 8;
                 default:
                     return 10;
@@ -53,35 +53,35 @@ public class AchievementRewardCommand : Command {
             var rewardType = _data.popInt();
             var amount = _data.popInt();
             var total = _data.popInt();
-            // 1 gold, 2 PEB, 3 tickets, 4 cash, 5 friend points, 0 item. Any other type changes
+            // Reward types are numbered as in SERVERCONSTANTS. Any other type changes
             // nothing but is still sent to the callback.
             switch (rewardType) {
-                case 1:
+                case SERVERCONSTANTS.ACHIEVEMENT_REWARD_TYPE_GOLD:
                     Network.Instance.SetPlayerGold(total, false, false);
                     UpsightControl.RequestAchievementGoldReward(achievementId, amount);
                     AbstractSingleton<Logger>.Instance.LogDebug("set gold ;; " + total);
                     break;
-                case 2:
+                case SERVERCONSTANTS.ACHIEVEMENT_REWARD_TYPE_PEB:
                     Network.Instance.SetPlayerPEB(total, false);
                     UpsightControl.RequestAchievementPebReward(achievementId, amount);
                     AbstractSingleton<Logger>.Instance.LogDebug("set peb ;; " + total);
                     break;
-                case 5:
+                case SERVERCONSTANTS.ACHIEVEMENT_REWARD_TYPE_FP:
                     Network.Instance.SetPlayerFP(total, false);
                     AbstractSingleton<Logger>.Instance.LogDebug("set fp ;; " + total);
                     break;
-                case 3:
+                case SERVERCONSTANTS.ACHIEVEMENT_REWARD_TYPE_TICKET:
                     // Only the ticket count changes; the current last-use date is passed back
                     // unchanged.
                     Network.Instance.SetPlayerTicketData(total, Network.Instance.GetMyInfo().lastusedate, false);
                     AbstractSingleton<Logger>.Instance.LogDebug("set ticket ;; " + total);
                     break;
-                case 4:
+                case SERVERCONSTANTS.ACHIEVEMENT_REWARD_TYPE_CASH:
                     Network.Instance.SetPlayerCash(total, false, false);
                     UpsightControl.RequestAchievementCashReward(achievementId, amount);
                     AbstractSingleton<Logger>.Instance.LogDebug("set cash ;; " + total);
                     break;
-                case 0:
+                case SERVERCONSTANTS.ACHIEVEMENT_REWARD_TYPE_ITEM:
                     var item = new CommonItem();
                     // Item rewards carry a flag byte and item data after total. If
                     // ReceiveInvenItem returns false, itemGot stays null and the inventory is not
