@@ -58,7 +58,7 @@ public class ArenaBattleFindOpponentCommand : Command
 				List<ushort> skillIDs = new List<ushort>();
 				while (true)
 				{
-					ushort skillID = _data.popShort();
+					ushort skillID = _data.popUShort();
 					if (skillID == 0)
 					{
 						break;
@@ -67,7 +67,7 @@ public class ArenaBattleFindOpponentCommand : Command
 				}
 				while (true)
 				{
-					ushort extraSkillID = _data.popShort();
+					ushort extraSkillID = _data.popUShort();
 					if (extraSkillID == 0)
 					{
 						break;

@@ -76,7 +76,7 @@ public class CouponRegisterCommand : Command
 			// The caller is notified only when the trailing field is zero.
 			if(rewardType == 0)
 			{
-				Network.Instance.CallbackServerResponse(_data.Protocol, new CouponRegisterResult(result, tmp, amount));
+				Network.Instance.CallbackServerResponse((PROTOCOL)_data.Protocol, new CouponRegisterResult(result, tmp, amount));
 			}
 		}
 		else
@@ -84,7 +84,7 @@ public class CouponRegisterCommand : Command
 			AbstractSingleton<Logger>.Instance.ErrorLog(this.ToString() + " /wrong answer = " + result);
 			bool blocktouch = Network.ShowNetworkErrorMessage(result,  true);
 			// Failures still report to the caller, with zero reward type and amount.
-			Network.Instance.CallbackServerResponse(_data.Protocol, new CouponRegisterResult(result, 0, 0));
+			Network.Instance.CallbackServerResponse((PROTOCOL)_data.Protocol, new CouponRegisterResult(result, 0, 0));
 		}
 
 	}

@@ -66,7 +66,7 @@ public class DungeonUnlimitedStartCommand : Command
 			}
 			// The caller is notified before the trailing fields are read, and those are read only
 			// while in game, so the rest of the packet is left unread otherwise.
-			Network.Instance.CallbackServerResponse(_data.Protocol, new StageObject.StageStartResult(result));
+			Network.Instance.CallbackServerResponse((PROTOCOL)_data.Protocol, new StageObject.StageStartResult(result));
 			
 			if( AbstractSingleton<MainManager>.Instance.IsInGameState() ) {
 				AbstractSingleton<MainManager>.Instance.InGameViewReset( (byte)_data.popByte() != (int)NetworkAppShell.PROTOBUF_END_FLAG, (int) _data.popInt() );

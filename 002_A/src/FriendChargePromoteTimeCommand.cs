@@ -22,7 +22,7 @@ public class FriendChargePromoteTimeCommand : Command
 				// following fields stay aligned, and is logged.
 				Network.Instance.SetPlayerCash( diamond, (byte)_data.popByte() != (int)NetworkAppShell.gToneType_DiamondGold, (byte)_data.popByte() != (int)NetworkAppShell.PREV_CASH_NONE	);
 				Network.Instance.SetFriendPromoteTime(promoteTime, false);
-				Network.Instance.CallbackServerResponse(_data.Protocol, result);
+				Network.Instance.CallbackServerResponse((PROTOCOL)_data.Protocol, result);
 			}
 			break;
 		default:

@@ -80,7 +80,7 @@ public class ItemEnchantCommand : Command
             AbstractSingleton<Logger>.Instance.Trace("ItemEnchantCommand " + _data.Protocol + " money " + money + " peb " + peb + " rank " + rank);
             // Sets the currency to the server total rather than subtracting the cost locally.
             Network.Instance.SetPlayerPEB(peb);
-            Network.Instance.UpdatePlayerItems(enchantItem);
+            Network.Instance.UpdatePlayerItems(new CommonItem[] { enchantItem });
             // Runs after the local item is updated, so listeners see the new rank and exp.
             Network.Instance.CallbackServerResponse((PROTOCOL)_data.Protocol, new ItemEnchantCommandResult(result, enchantItem, bonus));
             UpsightControl.ContentUnlocked(money, Network.Instance.GetMyInfo().lastStage);

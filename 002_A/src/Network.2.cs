@@ -231,7 +231,7 @@ public partial class Network : ZTCPPacket
 		if(null != ui) ui.RefreshTopbarUI(true);
 	}
 	
-	public void SetPlayerTicketData(int ticket, long lastTime, bool refresh = true)
+	public void SetPlayerTicketData(int ticket, long lastTime = 0, bool refresh = true)
 	{
 		c5e91d8e8d98583252067f5d9cefaa18f.ticket = ticket;
 		int nTicket_5Min = 0;

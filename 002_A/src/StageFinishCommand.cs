@@ -320,6 +320,6 @@ public class StageFinishCommand : Command
 
         // The server-response callback runs last, after all reads and state changes for every
         // error code.
-        Network.Instance.CallbackServerResponse((PROTOCOL)_data.Protocol, errorCode, _data);
+        Network.Instance.CallbackServerResponse((PROTOCOL)_data.Protocol, errorCode);
     }
 }
