@@ -78,7 +78,7 @@ public class MailGetAttachItemCommand : Command
 						mailuuidList.Add(mailuuid);
 						// Set from the old attach type before it is overwritten by the type the
 						// server sent.
-						mail.isGachaMail = (mail.attachtype == CommonMail.AttachType.ATTACH_GACHA);
+						mail.isGachaMail = (mail.attachtype == SERVERCONSTANTS.MAIL_ATTACHTYPE_GACHA);
 						mail.attachtype = attachtype;													
 						mail.amount = amount;
 					}
@@ -90,11 +90,11 @@ public class MailGetAttachItemCommand : Command
 					// listed here leaves unread fields that would shift every later read.
 					switch ( attachtype )
 					{
-						case CommonMail.AttachType.ATTACH_GOLD:
-						case CommonMail.AttachType.ATTACH_CASH:
-						case CommonMail.AttachType.ATTACH_PEB:
-						case CommonMail.AttachType.ATTACH_FP:
-						case CommonMail.AttachType.ATTACH_TICKET:
+						case SERVERCONSTANTS.MAIL_ATTACHTYPE_COIN:
+						case SERVERCONSTANTS.MAIL_ATTACHTYPE_GEM:
+						case SERVERCONSTANTS.MAIL_ATTACHTYPE_PEB:
+						case SERVERCONSTANTS.MAIL_ATTACHTYPE_FP:
+						case SERVERCONSTANTS.MAIL_ATTACHTYPE_TICKET:
 						{
 							MailGetAttachItemGain get;
 							if (attachGain.TryGetValue((int)attachtype, out get) == false) {
@@ -111,7 +111,7 @@ public class MailGetAttachItemCommand : Command
 							AbstractSingleton<Logger>.Instance.Log("[MailGetAttachItemCommand][AttachItem Gain]:"+attachtype +", amount:"+amount+", FinalAmount:"+finalAmount);
 						}
 						break;
-						case CommonMail.AttachType.ATTACH_ITEM:
+						case SERVERCONSTANTS.MAIL_ATTACHTYPE_ITEM:
 						{
 							byte invenslot = _data.popByte();
 							// No inventory data follows when the slot is InvalidSlotNumber, so
@@ -128,7 +128,7 @@ public class MailGetAttachItemCommand : Command
 							
 							break;
 						}
-						case CommonMail.AttachType.ATTACH_GACHA:
+						case SERVERCONSTANTS.MAIL_ATTACHTYPE_GACHA:
 							{												
 								Player gainPlayer = new Player();
 								long uuid = _data.popLong();
@@ -162,27 +162,27 @@ public class MailGetAttachItemCommand : Command
 				{
 					switch ( kv.Key )
 					{
-						case CommonMail.AttachType.ATTACH_GOLD:
+						case SERVERCONSTANTS.MAIL_ATTACHTYPE_COIN:
 							Network.Instance.SetPlayerGold(kv.Value.final_amount, true, false);
 							AbstractSingleton<Logger>.Instance.Log("[MailGetAttachItemCommand.SetPlayerGold]"+kv.Value.final_amount);
 							UpsightControl.LogGainGoldFromMail(kv.Value.amount);
 							break;
-						case CommonMail.AttachType.ATTACH_CASH:
+						case SERVERCONSTANTS.MAIL_ATTACHTYPE_GEM:
 							Network.Instance.SetPlayerCash(kv.Value.final_amount, true, false);
 							AbstractSingleton<Logger>.Instance.Log("[MailGetAttachItemCommand.SetPlayerCash]"+kv.Value.final_amount);
 							UpsightControl.LogGainGemFromMail(kv.Value.amount);
 							break;
-						case CommonMail.AttachType.ATTACH_FP:
+						case SERVERCONSTANTS.MAIL_ATTACHTYPE_FP:
 							Network.Instance.SetPlayerFP(kv.Value.final_amount, true); 
 							AbstractSingleton<Logger>.Instance.Log("[MailGetAttachItemCommand.SetPlayerFP]"+kv.Value.final_amount);
 							break;
-						case CommonMail.AttachType.ATTACH_PEB:
+						case SERVERCONSTANTS.MAIL_ATTACHTYPE_PEB:
 							Network.Instance.SetPlayerPEB(kv.Value.final_amount, true); 
 							AbstractSingleton<Logger>.Instance.Log("[MailGetAttachItemCommand.SetPlayerPEB]"+kv.Value.final_amount);
 							
 							UpsightControl.LogGainPebFromMail(kv.Value.amount);
 							break;
-						case CommonMail.AttachType.ATTACH_TICKET:
+						case SERVERCONSTANTS.MAIL_ATTACHTYPE_TICKET:
 							Network.Instance.SetPlayerTicketData(kv.Value.final_amount);
 							AbstractSingleton<Logger>.Instance.Log("[MailGetAttachItemCommand.SetPlayerTicket]"+kv.Value.final_amount);
 							UpsightControl.LogGainTicketFromMail(kv.Value.amount);
@@ -220,32 +220,32 @@ public class MailGetAttachItemCommand : Command
 				int amount = _data.popInt();
 				int finalAmount = _data.popInt();
 				
-				mail.isGachaMail = (mail.attachtype == CommonMail.AttachType.ATTACH_GACHA);
+				mail.isGachaMail = (mail.attachtype == SERVERCONSTANTS.MAIL_ATTACHTYPE_GACHA);
 				mail.attachtype = attachtype;													
 				mail.amount = amount;
 											
 				switch ( attachtype )
 				{
-					case CommonMail.AttachType.ATTACH_GOLD:
+					case SERVERCONSTANTS.MAIL_ATTACHTYPE_COIN:
 						Network.Instance.SetPlayerGold(finalAmount, true, false); 
 						UpsightControl.LogGainGoldFromMail(amount);
 						break;
-					case CommonMail.AttachType.ATTACH_CASH:
+					case SERVERCONSTANTS.MAIL_ATTACHTYPE_GEM:
 						Network.Instance.SetPlayerCash(finalAmount, true, false); 
 						UpsightControl.LogGainGemFromMail(amount);
 						break;
-					case CommonMail.AttachType.ATTACH_FP:
+					case SERVERCONSTANTS.MAIL_ATTACHTYPE_FP:
 						Network.Instance.SetPlayerFP(finalAmount, true); 
 						break;
-					case CommonMail.AttachType.ATTACH_PEB:
+					case SERVERCONSTANTS.MAIL_ATTACHTYPE_PEB:
 						Network.Instance.SetPlayerPEB(finalAmount, true); 
 						UpsightControl.LogGainPebFromMail(amount);
 						break;
-					case CommonMail.AttachType.ATTACH_TICKET:
+					case SERVERCONSTANTS.MAIL_ATTACHTYPE_TICKET:
 						Network.Instance.SetPlayerTicketData(finalAmount);
 						UpsightControl.LogGainTicketFromMail(amount);
 						break;
-					case CommonMail.AttachType.ATTACH_GACHA:
+					case SERVERCONSTANTS.MAIL_ATTACHTYPE_GACHA:
 						{
 							Player gainPlayer = new Player();
 							long uuid = _data.popLong();
@@ -261,7 +261,7 @@ public class MailGetAttachItemCommand : Command
                             AbstractSingleton<Logger>.Instance.Log(ToString() + ": mailget: player is " + gainPlayer.byClass);
 						}
 						break;
-					case CommonMail.AttachType.ATTACH_ITEM:
+					case SERVERCONSTANTS.MAIL_ATTACHTYPE_ITEM:
 						{
 							byte invenslot = _data.popByte();
 							if(invenslot != InvalidSlotNumber)
@@ -278,7 +278,7 @@ public class MailGetAttachItemCommand : Command
 						break;
 					// Only the single claim path handles this type; the item is made locally and
 					// is given no inventory slot.
-					case CommonMail.AttachType.ATTACH_DOCTOR:
+					case SERVERCONSTANTS.MAIL_ATTACHTYPE_DOCTOR:
 						{
 							int doctorId = _data.popInt();
 							

@@ -682,4 +682,6 @@ public class SERVERCONSTANTS
 	public const byte SKILL_TYPE_PASSIVE		= 1; //2020.05.11 스킬 캐릭터창에 갯수처리 하기 위해 추가
 	public const byte SKILL_TYPE_ACTIVE			= 2; //2020.05.11 스킬 캐릭터창에 갯수처리 하기 위해 추가
 
+	// A doctor sent by mail; numbered after MAIL_ATTACHTYPE_GACHA.
+	public const byte MAIL_ATTACHTYPE_DOCTOR = 9;
 }
