@@ -16,21 +16,21 @@ public class AchievementRewardCommand : Command {
 
         /// <summary>
         /// Maps an achievement reward type to a gacha reward code. Unlisted types map to 10; for
-        /// example, 4 gives 0x20 (32).
+        /// example, cash gives 0x20 (32).
         /// </summary>
         public static int GetRewardTypeForGacha(int rewardType) {
             switch (rewardType) {
-                case 0:
+                case SERVERCONSTANTS.ACHIEVEMENT_REWARD_TYPE_ITEM:
                     return 2;
-                case 1:
+                case SERVERCONSTANTS.ACHIEVEMENT_REWARD_TYPE_GOLD:
                     return 6;
-                case 2:
+                case SERVERCONSTANTS.ACHIEVEMENT_REWARD_TYPE_PEB:
                     return 7;
-                case 3:
+                case SERVERCONSTANTS.ACHIEVEMENT_REWARD_TYPE_TICKET:
                     return 9;
-                case 4:
+                case SERVERCONSTANTS.ACHIEVEMENT_REWARD_TYPE_CASH:
                     return 0x20;
-                case 5:
+                case SERVERCONSTANTS.ACHIEVEMENT_REWARD_TYPE_FP:
                     return 8;
                 default:
                     return 10;
@@ -43,51 +43,51 @@ public class AchievementRewardCommand : Command {
 
     public override void Request(ZPacketOut _data) {
         _data.StartPacket(true);
-        var result = _data.ReadInt();
+        var result = _data.popInt();
         if (result == 0) {
-            var achievementId = _data.ReadUShort();
-            var flag = _data.ReadByte();
+            var achievementId = _data.popUShort();
+            var flag = _data.popByte();
             CommonItem itemGot = null;
             // total is the balance after the reward and goes to the player setters. amount is only
             // the increment and goes to the reports, e.g. amount 100 with total 1500.
-            var rewardType = _data.ReadInt();
-            var amount = _data.ReadInt();
-            var total = _data.ReadInt();
-            // 1 gold, 2 PEB, 3 tickets, 4 cash, 5 friend points, 0 item. Any other type changes
+            var rewardType = _data.popInt();
+            var amount = _data.popInt();
+            var total = _data.popInt();
+            // Reward types are numbered as in SERVERCONSTANTS. Any other type changes
             // nothing but is still sent to the callback.
             switch (rewardType) {
-                case 1:
+                case SERVERCONSTANTS.ACHIEVEMENT_REWARD_TYPE_GOLD:
                     Network.Instance.SetPlayerGold(total, false, false);
                     UpsightControl.RequestAchievementGoldReward(achievementId, amount);
                     AbstractSingleton<Logger>.Instance.DE_LOG("set gold ;; " + total);
                     break;
-                case 2:
+                case SERVERCONSTANTS.ACHIEVEMENT_REWARD_TYPE_PEB:
                     Network.Instance.SetPlayerPEB(total, false);
                     UpsightControl.RequestAchievementPebReward(achievementId, amount);
                     AbstractSingleton<Logger>.Instance.DE_LOG("set peb ;; " + total);
                     break;
-                case 5:
+                case SERVERCONSTANTS.ACHIEVEMENT_REWARD_TYPE_FP:
                     Network.Instance.SetPlayerFP(total, false);
                     AbstractSingleton<Logger>.Instance.DE_LOG("set fp ;; " + total);
                     break;
-                case 3:
+                case SERVERCONSTANTS.ACHIEVEMENT_REWARD_TYPE_TICKET:
                     // Only the ticket count changes; the current last-use date is passed back
                     // unchanged.
                     Network.Instance.SetPlayerTicketData(total, Network.Instance.GetMyInfo().lastusedate, false);
                     AbstractSingleton<Logger>.Instance.DE_LOG("set ticket ;; " + total);
                     break;
-                case 4:
+                case SERVERCONSTANTS.ACHIEVEMENT_REWARD_TYPE_CASH:
                     Network.Instance.SetPlayerCash(total, false, false);
                     UpsightControl.RequestAchievementCashReward(achievementId, amount);
                     AbstractSingleton<Logger>.Instance.DE_LOG("set cash ;; " + total);
                     break;
-                case 0:
+                case SERVERCONSTANTS.ACHIEVEMENT_REWARD_TYPE_ITEM:
                     var item = new CommonItem();
                     // Item rewards carry a flag byte and item data after total. If
                     // ReceiveInvenItem returns false, itemGot stays null and the inventory is not
                     // updated.
-                    var itemFlag = _data.ReadByte();
-                    if (InvenRefreshCommand.ReceiveInvenItem(_data, item, itemFlag)) {
+                    var itemFlag = _data.popByte();
+                    if (InvenRefreshCommand.GetItemBySlot(_data, item, itemFlag)) {
                         var items = new CommonItem[1];
                         items[0] = item;
                         itemGot = item;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using EasyButtons;
 
 /// <summary>
 /// Chat replies use 0 for success, unlike the arena replies which use 1.
@@ -12,10 +11,10 @@ public class ChatChangeChannelCommand : Command
 
 		_data.StartPacket (true);
 
-		int resultcode = _data.ReadInt32 ();
+		int resultcode = _data.popInt ();
 
 		if (resultcode == 0) {			
-			int channelIndex = _data.ReadInt32();
+			int channelIndex = _data.popInt();
 			Logger.Instance.DE_LOG(" Result : "+  resultcode +" 채널 변경 성공 : " + channelIndex +"\n");
 
 			Network.Instance.SetChatChannel(channelIndex);
@@ -26,7 +25,7 @@ public class ChatChangeChannelCommand : Command
 		} else if( resultcode == 3) {
 			// Code 3 also carries a channel index, which is applied so the client follows the
 			// server's channel.
-			int channelIndex = _data.ReadInt32();
+			int channelIndex = _data.popInt();
 			Logger.Instance.DE_LOG(" 채널 변경 실패 기존 채널에서 다시로그인 : " + channelIndex + " \n");
 			Network.Instance.SetChatChannel(channelIndex);
 		}

@@ -25,7 +25,7 @@ public class FriendVisitRoomCommand : Command
 	{
 		_data.StartPacket(false);
 		
-		int result = _data.ReadInt32 ();
+		int result = _data.popInt ();
 
 		Player info = null;
 		// Stays NONE on failure, and the callback's byte is widened into the int gachaBox field.
@@ -35,13 +35,13 @@ public class FriendVisitRoomCommand : Command
 		{
 			info = new Player ();
 	
-			info.uuiddb = _data.ReadInt64 ();	
-			info.accountname = _data.ReadVarCString ();
-			info.playername = _data.ReadVarCString ();
-			info.level = _data.ReadInt32 ();
-			info.byClass = _data.ReadByte ();	// playerclass = partners.class
-			info.face = _data.ReadByte ();
-			info.hair = _data.ReadByte ();
+			info.uuiddb = _data.popLong ();	
+			info.accountname = _data.popString ();
+			info.playername = _data.popString ();
+			info.level = _data.popInt ();
+			info.byClass = _data.popByte ();	// playerclass = partners.class
+			info.face = _data.popByte ();
+			info.hair = _data.popByte ();
 
 			Logger.Instance.DE_LOG ("accountname : " + info.accountname + ", playername : " + info.playername + "level : " + info.level + " getPlayerclass :" + info.byClass + 
 			                     " face : " + info.face + ", hair : " + info.hair );
@@ -52,7 +52,7 @@ public class FriendVisitRoomCommand : Command
 			// byte, whichever comes first.
 			for( int i =0 ; i < MemberItem.MEM_VISIT_COUNT ; i+= CommonItem.CHAR_COMMON_BUFFER_SIZE  )
 			{
-				byte type = _data.ReadByte();
+				byte type = _data.popByte();
 				if (type == CommonItem.INVALID_ITEM_TYPE) 
 				{
 					break;
@@ -62,7 +62,7 @@ public class FriendVisitRoomCommand : Command
 			
 				// A failed parse still adds the item, so the list can hold items that were not
 				// filled in.
-				bool success = InvenRefreshCommand.InitCommonItemFromPacket( _data , commonitem , type );
+				bool success = InvenRefreshCommand.GetItemBySlot( _data , commonitem , type );
 				
 				Logger.Instance.DE_LOG( "type : " + type + " : " + commonitem.itemid );
 
@@ -71,7 +71,7 @@ public class FriendVisitRoomCommand : Command
 			
 			info.items = listUserItems.ToArray();
 
-			info.fusion_id = _data.ReadByte();
+			info.fusion_id = _data.popByte();
 
 			List<int> listUserdoctor_ids = new List<int>();
 			List<int> listUserdoctor_exps = new List<int>();
@@ -79,22 +79,22 @@ public class FriendVisitRoomCommand : Command
 
 			// The doctor list ends with NPlayerInfo.NULL; only ids are sent, so exp and cooltime
 			// get NULL placeholders to keep the three arrays the same length.
-			short doctor_id = _data.ReadInt16();
+			short doctor_id = _data.popShort();
 			while( doctor_id != NPlayerInfo.NULL )
 			{
-				Logger.Instance.DE_LOG( " _data.ReadInt16() " +  doctor_id );
+				Logger.Instance.DE_LOG( " _data.popShort() " +  doctor_id );
 				listUserdoctor_ids.Add((int)doctor_id);
 				listUserdoctor_exps.Add(NPlayerInfo.NULL);
 				listUserdoctor_cooltimes.Add((long)NPlayerInfo.NULL);
 				
-				doctor_id =	_data.ReadInt16();
+				doctor_id =	_data.popShort();
 			}
 
 			info.doctor_ids = listUserdoctor_ids.ToArray();
 			info.doctor_exps = listUserdoctor_exps.ToArray();
 			info.doctor_cooltimes = listUserdoctor_cooltimes.ToArray();
 
-			gachaType = _data.ReadByte();
+			gachaType = _data.popByte();
 		
 			Logger.Instance.DE_LOG (ToString () + ", gachaType : " + gachaType );
 
@@ -105,7 +105,7 @@ public class FriendVisitRoomCommand : Command
 			while (true)
 			{
 				ushort currSkillId;
-				currSkillId = _data.ReadUInt16();
+				currSkillId = _data.popUShort();
 
 				if(currSkillId == NPortrait.BIND_SKILL_END)
 				{
@@ -118,7 +118,7 @@ public class FriendVisitRoomCommand : Command
 			while (true)
 			{
 				ushort currSkillId;				
-				currSkillId = _data.ReadUInt16();
+				currSkillId = _data.popUShort();
 
 				if(currSkillId == NPortrait.BIND_SKILL_END)
 				{
@@ -129,7 +129,7 @@ public class FriendVisitRoomCommand : Command
 			}
 
 			info.skillIDs = portraitList.ToArray();
-			info.promotevalue = _data.ReadInt32 ();
+			info.promotevalue = _data.popInt ();
 			
 		}
 		else

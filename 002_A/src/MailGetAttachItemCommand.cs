@@ -47,12 +47,12 @@ public class MailGetAttachItemCommand : Command
 	public override void Request (ZPacketOut _data)
 	{
 		// StartPacket must run before any Read call so the reads start at the payload.
-		_data.StartPacket(PacketBufferType.RELIABLE && PacketBufferType.WITH_LENGTH);
+		_data.StartPacket(true);
 		
-		int result = _data.ReadInt();		
+		int result = _data.popInt();		
 		if (result == NetworkResult.SUCCESS)
 		{
-			long retMailUUID = _data.ReadLong();
+			long retMailUUID = _data.popLong();
 			// A reply mail uuid equal to InvalidMailUUID marks a claim-all reply; any other value
 			// is the single mail that was claimed.
 			if(retMailUUID == InvalidMailUUID)
@@ -62,14 +62,14 @@ public class MailGetAttachItemCommand : Command
 				List<CommonItem> attachItems = new List<CommonItem>();
 				List<long> mailuuidList = new List<long>();
 
-				long mailuuid = _data.ReadLong();
+				long mailuuid = _data.popLong();
 				// The list of claimed mails ends with InvalidMailUUID, so an empty claim-all reads
 				// one uuid and skips the loop.
 				while(mailuuid != InvalidMailUUID)
 				{
-					byte attachtype = _data.ReadByte();						
-					int amount = _data.ReadInt();
-					int finalAmount = _data.ReadInt();
+					byte attachtype = _data.popByte();						
+					int amount = _data.popInt();
+					int finalAmount = _data.popInt();
 					
 					// A mail the client does not know is only logged, but its attachment bytes are
 					// still consumed below so later fields stay aligned.
@@ -78,7 +78,7 @@ public class MailGetAttachItemCommand : Command
 						mailuuidList.Add(mailuuid);
 						// Set from the old attach type before it is overwritten by the type the
 						// server sent.
-						mail.isGachaMail = (mail.attachtype == CommonMail.AttachType.ATTACH_GACHA);
+						mail.isGachaMail = (mail.attachtype == SERVERCONSTANTS.MAIL_ATTACHTYPE_GACHA);
 						mail.attachtype = attachtype;													
 						mail.amount = amount;
 					}
@@ -90,11 +90,11 @@ public class MailGetAttachItemCommand : Command
 					// listed here leaves unread fields that would shift every later read.
 					switch ( attachtype )
 					{
-						case CommonMail.AttachType.ATTACH_GOLD:
-						case CommonMail.AttachType.ATTACH_CASH:
-						case CommonMail.AttachType.ATTACH_PEB:
-						case CommonMail.AttachType.ATTACH_FP:
-						case CommonMail.AttachType.ATTACH_TICKET:
+						case SERVERCONSTANTS.MAIL_ATTACHTYPE_COIN:
+						case SERVERCONSTANTS.MAIL_ATTACHTYPE_GEM:
+						case SERVERCONSTANTS.MAIL_ATTACHTYPE_PEB:
+						case SERVERCONSTANTS.MAIL_ATTACHTYPE_FP:
+						case SERVERCONSTANTS.MAIL_ATTACHTYPE_TICKET:
 						{
 							MailGetAttachItemGain get;
 							if (attachGain.TryGetValue((int)attachtype, out get) == false) {
@@ -111,9 +111,9 @@ public class MailGetAttachItemCommand : Command
 							AbstractSingleton<Logger>.Instance.DE_LOG("[MailGetAttachItemCommand][AttachItem Gain]:"+attachtype +", amount:"+amount+", FinalAmount:"+finalAmount);
 						}
 						break;
-						case CommonMail.AttachType.ATTACH_ITEM:
+						case SERVERCONSTANTS.MAIL_ATTACHTYPE_ITEM:
 						{
-							byte invenslot = _data.ReadByte();
+							byte invenslot = _data.popByte();
 							// No inventory data follows when the slot is InvalidSlotNumber, so
 							// nothing is read or added then.
 							if(invenslot != InvalidSlotNumber)
@@ -122,17 +122,17 @@ public class MailGetAttachItemCommand : Command
 								
 								CommonItem item = Network.Instance.GetMyInfo().GetItemBySlot(invenslot);	
 								item.isNewItem = false;							
-								bool ret = InvenRefreshCommand.RefreshOneInfo(_data, item, invenslot );
+								bool ret = InvenRefreshCommand.GetItemBySlot(_data, item, invenslot );
 								attachItems.Add(item);
 							}
 							
 							break;
 						}
-						case CommonMail.AttachType.ATTACH_GACHA:
+						case SERVERCONSTANTS.MAIL_ATTACHTYPE_GACHA:
 							{												
 								Player gainPlayer = new Player();
-								long uuid = _data.ReadLong();
-								PartnerRefreshListCommand.RefreshPlayerInfoBasic(_data, gainPlayer,  uuid);
+								long uuid = _data.popLong();
+								PartnerRefreshListCommand.ReadPacket(_data, gainPlayer,  uuid);
                                 				
 								Network.Instance.AddPlayerPartner(gainPlayer);
 								
@@ -153,7 +153,7 @@ public class MailGetAttachItemCommand : Command
 					// items gained so far, not only its own.
 					if (mail != null) mail.gainItems = new List<CommonItem>(attachItems).ToArray();
 				
-					mailuuid = _data.ReadLong();
+					mailuuid = _data.popLong();
 				}
 				
 				// Balances are set once per currency after the loop, using the summed amounts for
@@ -162,27 +162,27 @@ public class MailGetAttachItemCommand : Command
 				{
 					switch ( kv.Key )
 					{
-						case CommonMail.AttachType.ATTACH_GOLD:
+						case SERVERCONSTANTS.MAIL_ATTACHTYPE_COIN:
 							Network.Instance.SetPlayerGold(kv.Value.final_amount, true, false);
 							AbstractSingleton<Logger>.Instance.DE_LOG("[MailGetAttachItemCommand.SetPlayerGold]"+kv.Value.final_amount);
 							UpsightControl.LogGainGoldFromMail(kv.Value.amount);
 							break;
-						case CommonMail.AttachType.ATTACH_CASH:
+						case SERVERCONSTANTS.MAIL_ATTACHTYPE_GEM:
 							Network.Instance.SetPlayerCash(kv.Value.final_amount, true, false);
 							AbstractSingleton<Logger>.Instance.DE_LOG("[MailGetAttachItemCommand.SetPlayerCash]"+kv.Value.final_amount);
 							UpsightControl.LogGainGemFromMail(kv.Value.amount);
 							break;
-						case CommonMail.AttachType.ATTACH_FP:
+						case SERVERCONSTANTS.MAIL_ATTACHTYPE_FP:
 							Network.Instance.SetPlayerFP(kv.Value.final_amount, true); 
 							AbstractSingleton<Logger>.Instance.DE_LOG("[MailGetAttachItemCommand.SetPlayerFP]"+kv.Value.final_amount);
 							break;
-						case CommonMail.AttachType.ATTACH_PEB:
+						case SERVERCONSTANTS.MAIL_ATTACHTYPE_PEB:
 							Network.Instance.SetPlayerPEB(kv.Value.final_amount, true); 
 							AbstractSingleton<Logger>.Instance.DE_LOG("[MailGetAttachItemCommand.SetPlayerPEB]"+kv.Value.final_amount);
 							
 							UpsightControl.LogGainPebFromMail(kv.Value.amount);
 							break;
-						case CommonMail.AttachType.ATTACH_TICKET:
+						case SERVERCONSTANTS.MAIL_ATTACHTYPE_TICKET:
 							Network.Instance.SetPlayerTicketData(kv.Value.final_amount);
 							AbstractSingleton<Logger>.Instance.DE_LOG("[MailGetAttachItemCommand.SetPlayerTicket]"+kv.Value.final_amount);
 							UpsightControl.LogGainTicketFromMail(kv.Value.amount);
@@ -202,7 +202,7 @@ public class MailGetAttachItemCommand : Command
 				Network.Instance.CallbackServerResponse((PROTOCOL)_data.Protocol, new MailGetAttachItemResult(result, mailuuidList));
 				
 				// END OF ALL
-				int errCode = _data.ReadInt();
+				int errCode = _data.popInt();
 				// A trailing code other than InvalidResult reports a partial problem with the
 				// claim-all even though the result was SUCCESS.
 				if(errCode != InvalidResult)
@@ -216,40 +216,40 @@ public class MailGetAttachItemCommand : Command
 				CommonMail mail = Network.Instance.FindMail(retMailUUID);
 				List<CommonItem> updatedItems = new List<CommonItem>();
 				
-				byte attachtype = _data.ReadByte();						
-				int amount = _data.ReadInt();
-				int finalAmount = _data.ReadInt();
+				byte attachtype = _data.popByte();						
+				int amount = _data.popInt();
+				int finalAmount = _data.popInt();
 				
-				mail.isGachaMail = (mail.attachtype == CommonMail.AttachType.ATTACH_GACHA);
+				mail.isGachaMail = (mail.attachtype == SERVERCONSTANTS.MAIL_ATTACHTYPE_GACHA);
 				mail.attachtype = attachtype;													
 				mail.amount = amount;
 											
 				switch ( attachtype )
 				{
-					case CommonMail.AttachType.ATTACH_GOLD:
+					case SERVERCONSTANTS.MAIL_ATTACHTYPE_COIN:
 						Network.Instance.SetPlayerGold(finalAmount, true, false); 
 						UpsightControl.LogGainGoldFromMail(amount);
 						break;
-					case CommonMail.AttachType.ATTACH_CASH:
+					case SERVERCONSTANTS.MAIL_ATTACHTYPE_GEM:
 						Network.Instance.SetPlayerCash(finalAmount, true, false); 
 						UpsightControl.LogGainGemFromMail(amount);
 						break;
-					case CommonMail.AttachType.ATTACH_FP:
+					case SERVERCONSTANTS.MAIL_ATTACHTYPE_FP:
 						Network.Instance.SetPlayerFP(finalAmount, true); 
 						break;
-					case CommonMail.AttachType.ATTACH_PEB:
+					case SERVERCONSTANTS.MAIL_ATTACHTYPE_PEB:
 						Network.Instance.SetPlayerPEB(finalAmount, true); 
 						UpsightControl.LogGainPebFromMail(amount);
 						break;
-					case CommonMail.AttachType.ATTACH_TICKET:
+					case SERVERCONSTANTS.MAIL_ATTACHTYPE_TICKET:
 						Network.Instance.SetPlayerTicketData(finalAmount);
 						UpsightControl.LogGainTicketFromMail(amount);
 						break;
-					case CommonMail.AttachType.ATTACH_GACHA:
+					case SERVERCONSTANTS.MAIL_ATTACHTYPE_GACHA:
 						{
 							Player gainPlayer = new Player();
-							long uuid = _data.ReadLong();
-							PartnerRefreshListCommand.RefreshPlayerInfoBasic(_data, gainPlayer,  uuid);	
+							long uuid = _data.popLong();
+							PartnerRefreshListCommand.ReadPacket(_data, gainPlayer,  uuid);	
 																		
 							Network.Instance.AddPlayerPartner(gainPlayer);
 							
@@ -261,14 +261,14 @@ public class MailGetAttachItemCommand : Command
                             AbstractSingleton<Logger>.Instance.DE_LOG(ToString() + ": mailget: player is " + gainPlayer.byClass);
 						}
 						break;
-					case CommonMail.AttachType.ATTACH_ITEM:
+					case SERVERCONSTANTS.MAIL_ATTACHTYPE_ITEM:
 						{
-							byte invenslot = _data.ReadByte();
+							byte invenslot = _data.popByte();
 							if(invenslot != InvalidSlotNumber)
 							{
 								CommonItem item = Network.Instance.GetMyInfo().GetItemBySlot(invenslot);	
 								item.isNewItem = false;							
-								bool ret = InvenRefreshCommand.RefreshOneInfo(_data, item, invenslot );
+								bool ret = InvenRefreshCommand.GetItemBySlot(_data, item, invenslot );
 								updatedItems.Add(item);
 							}
 							
@@ -278,9 +278,9 @@ public class MailGetAttachItemCommand : Command
 						break;
 					// Only the single claim path handles this type; the item is made locally and
 					// is given no inventory slot.
-					case CommonMail.AttachType.ATTACH_DOCTOR:
+					case SERVERCONSTANTS.MAIL_ATTACHTYPE_DOCTOR:
 						{
-							int doctorId = _data.ReadInt();
+							int doctorId = _data.popInt();
 							
 							CommonItem item = new CommonItem();
 							item.itemid = doctorId;

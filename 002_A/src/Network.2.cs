@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using System.Collections;
 using System.Security.Cryptography;
 using UnityEngine;
-using IFacebook;
 using Common.Util;
 using LitJson;
 
@@ -17,7 +16,10 @@ public partial class Network : ZTCPPacket
 {
 	private void ConnectServer(bool getVersion = true)
 	{
-		ConnectTo(IP, port, PROTOCOL.GetData());
+		// The server address is a setting, so no run reaches the address coded above.
+		IP = System.Environment.GetEnvironmentVariable("GAME_SERVER_HOST") ?? "127.0.0.1";
+		port = int.Parse(System.Environment.GetEnvironmentVariable("GAME_SERVER_PORT") ?? port.ToString());
+		ConnectToServer(IP, port);
 		AbstractSingleton<Logger>.Instance.DE_LOG("connecting to.. "+ IP +":"+ port +"/"+ getVersion);
 		
 		// The version request waits in a coroutine that polls once per second until the socket
@@ -29,7 +31,7 @@ public partial class Network : ZTCPPacket
 	{	
 		while (false == Connected) yield return new WaitForSeconds(1);
 
-		GetVersion();
+		SendVersionInfo();
 	}
 	
 	/// <summary>
@@ -229,7 +231,7 @@ public partial class Network : ZTCPPacket
 		if(null != ui) ui.RefreshTopbarUI(true);
 	}
 	
-	public void SetPlayerTicketData(int ticket, long lastTime, bool refresh = true)
+	public void SetPlayerTicketData(int ticket, long lastTime = 0, bool refresh = true)
 	{
 		c5e91d8e8d98583252067f5d9cefaa18f.ticket = ticket;
 		int nTicket_5Min = 0;

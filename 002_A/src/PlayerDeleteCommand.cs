@@ -17,12 +17,12 @@ public class PlayerDeleteCommand : Command {
 	/// listeners must check result.
 	/// </summary>
 	public override void Request(ZPacketOut _data) {
-		_data.StartPacket((int)Command.PUSH_FLAG.DISABLE);
+		_data.StartPacket(false);
 		
 		SPlayerDeleteData loginData;
 		loginData = new SPlayerDeleteData();
-		loginData.result= _data.PopInt ();
-		loginData.slot = _data.PopByte ();
+		loginData.result= _data.popInt ();
+		loginData.slot = _data.popByte ();
 		
 		if(loginData.result == (int)Command.NET_ERROR.SUCCESS) {
 			

@@ -13,19 +13,19 @@ public class ShopOpenCommand : Command {
 
 	public override void Request(ZPacketOut _data)
 	{
-		_data.StartPacket(ZPacketDefine.GPC_SHOP_OPEN_REQ);
+		_data.StartPacket(true);
 
-		int send_result = _data.GetInt32 ();
+		int send_result = _data.popInt ();
 		var shopSkyBuy = new List<ShopOpenResult>();
 		if (send_result == (int)E_SERVER_RESULT.SUCC) {
 			
 	       {
 				// Each entry is a marker followed by a shop id and a count. Reading stops at the
 				// INDEX_END marker, so a reply with no entries yields an empty list.
-				for (int td = _data.GetInt32(); td != (int)E_INDEX.INDEX_END; td = _data.GetInt32() ) {
+				for (int td = _data.popInt(); td != (int)E_INDEX.INDEX_END; td = _data.popInt() ) {
 
-						int shop_id = _data.GetInt32();	
-						int this_game_play_number_today_buy_count = _data.GetInt32();
+						int shop_id = _data.popInt();	
+						int this_game_play_number_today_buy_count = _data.popInt();
 						Logger.Instance.DE_LOG("ShopOpenCommand::Request shop_id : " + shop_id + ", this_game_play_number_today_buy_count : " + this_game_play_number_today_buy_count);
 
 						shopSkyBuy.Add(new ShopOpenResult(shop_id, this_game_play_number_today_buy_count));
