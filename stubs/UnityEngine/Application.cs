@@ -1,5 +1,6 @@
-// Stand-in for the Unity engine: Application (levels, platform facts, the web player's external calls).
+// Stand-in for the Unity engine: Application (levels, platform facts, storage, the web player's external calls).
 using System;
+using System.IO;
 using UnityEngine.StandIn;
 
 namespace UnityEngine
@@ -20,5 +21,36 @@ namespace UnityEngine
         public static void LoadLevel(string name) { EngineLoop.RequestLevel(name); }
 
         public static void LoadLevel(int index) { LoadLevel(EngineLoop.Levels[index]); }
+
+        /// <summary>The player stands in for an Android device.</summary>
+        public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
+
+        /// <summary>The build as it was made: nothing has altered it.</summary>
+        public static bool genuine { get { return true; } }
+
+        public static string dataPath { get { return AppContext.BaseDirectory.TrimEnd('/', '\\'); } }
+
+        /// <summary>A folder under the temp dir, kept between runs as an app's own storage is.</summary>
+        public static string persistentDataPath
+        {
+            get { return Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "UnityPlayerStandIn", "persistent")).FullName; }
+        }
+
+        /// <summary>Only the loopback network is there, as a local one.</summary>
+        public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }
+
+        /// <summary>There is no browser: the URL is logged.</summary>
+        public static void OpenURL(string url) { Debug.Log("OpenURL: " + url); }
+
+        /// <summary>The user is asked and answers no: nothing is granted.</summary>
+        public static AsyncOperation RequestUserAuthorization(UserAuthorization mode) { return new AsyncOperation { isDone = true }; }
+
+        public static bool HasUserAuthorization(UserAuthorization mode) { return false; }
     }
+
+    public enum RuntimePlatform { OSXEditor, Android }
+
+    public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+
+    public enum UserAuthorization { WebCam }
 }

@@ -38,6 +38,21 @@ namespace UnityEngine
         public void SendMessage(string methodName, object value) { gameObject.SendMessage(methodName, value); }
 
         public void SendMessage(string methodName, object value, SendMessageOptions options) { gameObject.SendMessage(methodName, value, options); }
+
+        public bool CompareTag(string tag) { return gameObject.tag == tag; }
+
+        public Component[] GetComponentsInChildren(Type type) { return gameObject.GetComponentsInChildren(type); }
+
+        // Unity 4's shortcuts: the component of that type on the object, or null.
+        public Collider collider { get { return gameObject.collider; } }
+        public Animation animation { get { return gameObject.animation; } }
+        public Renderer renderer { get { return gameObject.renderer; } }
+        public AudioSource audio { get { return gameObject.audio; } }
+        public Camera camera { get { return gameObject.camera; } }
+        public Rigidbody rigidbody { get { return gameObject.rigidbody; } }
+        public ParticleSystem particleSystem { get { return gameObject.particleSystem; } }
+        public ParticleEmitter particleEmitter { get { return gameObject.particleEmitter; } }
+        public NetworkView networkView { get { return gameObject.networkView; } }
     }
 
     public class Behaviour : Component

@@ -29,6 +29,14 @@ namespace UnityEngine
             return type.IsInstanceOfType(asset) ? asset : null;
         }
 
+        /// <summary>Forgets a loaded asset: the next Load reads it again.</summary>
+        public static void UnloadAsset(Object assetToUnload)
+        {
+            foreach (var pair in loaded.Where(p => p.Value == assetToUnload).ToList()) loaded.Remove(pair.Key);
+        }
+
+        public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { isDone = true }; }
+
         static Object Read(string path)
         {
             string dir = Path.Combine(Folder, Path.GetDirectoryName(path) ?? "");

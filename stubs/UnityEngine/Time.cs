@@ -12,6 +12,10 @@ namespace UnityEngine
         public static int frameCount { get; private set; }
         public static float timeScale { get; set; } = 1f;
         public static float timeSinceLevelLoad { get { return time - levelLoadTime; } }
+        public static float smoothDeltaTime { get { return deltaTime; } }
+
+        /// <summary>The physics step: there is no physics, so it only keeps its value.</summary>
+        public static float fixedDeltaTime { get; set; } = 0.02f;
 
         internal static void Advance(float step)
         {

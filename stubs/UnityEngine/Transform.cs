@@ -5,6 +5,8 @@ using System.Linq;
 
 namespace UnityEngine
 {
+    public enum Space { World, Self }
+
     public class Transform : Component, IEnumerable
     {
         Transform parentValue;
@@ -92,7 +94,7 @@ namespace UnityEngine
 
         public Vector3 right { get { return rotation * Vector3.right; } }
 
-        public Vector3 up { get { return rotation * Vector3.up; } }
+        public Vector3 up { get { return rotation * Vector3.up; } set { rotation = Quaternion.FromToRotation(Vector3.up, value); } }
 
         public Vector3 TransformPoint(Vector3 p)
         {
@@ -122,5 +124,22 @@ namespace UnityEngine
         }
 
         public void LookAt(Transform target) { LookAt(target.position); }
+
+        public void Rotate(float xAngle, float yAngle, float zAngle) { Rotate(new Vector3(xAngle, yAngle, zAngle)); }
+
+        public void Rotate(float xAngle, float yAngle, float zAngle, Space relativeTo)
+        {
+            Quaternion r = Quaternion.Euler(xAngle, yAngle, zAngle);
+            if (relativeTo == Space.Self) localRotation = localRotation * r;
+            else rotation = r * rotation;
+        }
+
+        /// <summary>Turns the transform by angle degrees about the axis through point (world space).</summary>
+        public void RotateAround(Vector3 point, Vector3 axis, float angle)
+        {
+            Quaternion r = Quaternion.AngleAxis(angle, axis);
+            position = point + r * (position - point);
+            rotation = r * rotation;
+        }
     }
 }

@@ -49,6 +49,9 @@ namespace UnityEngine.StandIn
         /// <summary>Clicks the OnGUI button with this label the next time one is drawn.</summary>
         public static void ClickButton(string label) { GUI.pendingClick = label; }
 
+        /// <summary>Presses a key (the device's back key is Escape): it is down through the next frame.</summary>
+        public static void PressKey(KeyCode key) { Input.Press(key); }
+
         internal static void RequestLevel(string name) { pendingLevel = name; }
 
         /// <summary>Loads a level now: destroys what is not kept, places the level's contents, sends OnLevelWasLoaded.</summary>
@@ -72,6 +75,7 @@ namespace UnityEngine.StandIn
         public static void RunFrame()
         {
             Time.Advance(FrameStep);
+            Input.BeginFrame();
             while (true)
             {
                 Action message;
