@@ -14,7 +14,7 @@ namespace UnityEngine
         public static float timeSinceLevelLoad { get { return time - levelLoadTime; } }
         public static float smoothDeltaTime { get { return deltaTime; } }
 
-        /// <summary>The physics step: there is no physics, so it only keeps its value.</summary>
+        /// <summary>The step of the FixedUpdate pass (the frame loop runs it as often as the frame covers).</summary>
         public static float fixedDeltaTime { get; set; } = 0.02f;
 
         internal static void Advance(float step)

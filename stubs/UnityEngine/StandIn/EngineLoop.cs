@@ -12,6 +12,7 @@ namespace UnityEngine.StandIn
         static readonly List<KeyValuePair<Object, float>> pendingDestroys = new List<KeyValuePair<Object, float>>();
         static readonly Queue<Action> pendingMessages = new Queue<Action>();
         static string pendingLevel;
+        static float fixedTimeDue;
 
         /// <summary>What each level holds: scenes are not written, so the player says what to place in a level.</summary>
         public static readonly Dictionary<string, Action> LevelContents = new Dictionary<string, Action>();
@@ -34,6 +35,7 @@ namespace UnityEngine.StandIn
             Coroutines.Clear();
             Invokes.Clear();
             pendingLevel = null;
+            fixedTimeDue = 0f;
             LoadedLevelName = "";
             Time.Reset();
             PlayerPrefs.DeleteAll();
@@ -88,6 +90,8 @@ namespace UnityEngine.StandIn
                     c.started = true;
                     Lifecycle.Call(c, "Start");
                 }
+            for (fixedTimeDue += Time.deltaTime; fixedTimeDue >= Time.fixedDeltaTime; fixedTimeDue -= Time.fixedDeltaTime)
+                foreach (Component c in Live()) if (c.started && Lifecycle.Enabled(c)) Lifecycle.Call(c, "FixedUpdate");
             foreach (Component c in Live()) if (c.started && Lifecycle.Enabled(c)) Lifecycle.Call(c, "Update");
             Invokes.RunDue();
             Coroutines.Step(false);
