@@ -113,7 +113,7 @@ namespace UnityEngine
     {
         public AnimationCurve(params Keyframe[] keys) { this.keys = keys; }
 
-        public Keyframe[] keys { get; set; }
+        public Keyframe[] keys { get; }
         public int length { get { return keys.Length; } }
         public WrapMode preWrapMode { get; set; } = WrapMode.ClampForever;
         public WrapMode postWrapMode { get; set; } = WrapMode.ClampForever;

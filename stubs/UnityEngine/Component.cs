@@ -41,8 +41,6 @@ namespace UnityEngine
 
         public bool CompareTag(string tag) { return gameObject.tag == tag; }
 
-        public Component[] GetComponentsInChildren(Type type) { return gameObject.GetComponentsInChildren(type); }
-
         // Unity 4's shortcuts: the component of that type on the object, or null.
         public Collider collider { get { return gameObject.collider; } }
         public Animation animation { get { return gameObject.animation; } }

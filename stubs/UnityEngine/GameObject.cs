@@ -136,8 +136,6 @@ namespace UnityEngine
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
         }
 
-        public bool CompareTag(string tag) { return this.tag == tag; }
-
         // Unity 4's shortcuts: the component of that type on the object, or null.
         public Collider collider { get { return GetComponent<Collider>(); } }
         public Animation animation { get { return GetComponent<Animation>(); } }

@@ -127,10 +127,10 @@ namespace UnityEngine
 
     public struct Ray
     {
-        public Vector3 origin { get; set; }
-        public Vector3 direction { get; set; }
+        internal Vector3 origin { get; }
+        internal Vector3 direction { get; }
 
-        public Ray(Vector3 origin, Vector3 direction)
+        internal Ray(Vector3 origin, Vector3 direction)
         {
             this.origin = origin;
             this.direction = direction.normalized;

@@ -58,8 +58,6 @@ namespace UnityEngine
     {
         Material[] materialsValue;
 
-        public bool enabled { get; set; } = true;
-
         public Material[] materials
         {
             get { return materialsValue ?? (materialsValue = new[] { new Material(null) }); }
