@@ -1,3 +1,5 @@
+using UnityEngine;
+
 public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUIControl> {
     /// <summary>
     /// The serialized cameras must be assigned in the scene or prefab, because the class has no
