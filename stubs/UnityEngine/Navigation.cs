@@ -80,8 +80,8 @@ namespace UnityEngine
         public bool SetDestination(Vector3 target)
         {
             destination = target;
-            NavMesh.CalculatePath(transform.position, target, walkableMask, path);
-            return true;
+            path = new NavMeshPath();
+            return NavMesh.CalculatePath(transform.position, target, walkableMask, path);
         }
 
         public void Stop() { path = new NavMeshPath(); }

@@ -1,6 +1,8 @@
 // Stand-in for the Unity engine: rendering. Plain: nothing is drawn; renderers, materials, shaders, textures,
 // meshes, lights and the render settings are blank objects that keep the values the code sets.
+using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -24,6 +26,13 @@ namespace UnityEngine
         readonly Dictionary<string, object> properties = new Dictionary<string, object>();
 
         public Material(Shader shader) { this.shader = shader; }
+
+        internal Material(Material source) : this(source.shader)
+        {
+            name = source.name;
+            renderQueue = source.renderQueue;
+            foreach (var p in source.properties) properties[p.Key] = p.Value;
+        }
 
         public Shader shader { get; set; }
         public int renderQueue { get; set; } = 2000;
@@ -53,18 +62,23 @@ namespace UnityEngine
 
     public class Font : Object { }
 
-    /// <summary>A renderer starts with one blank material, as a renderer with no art would show.</summary>
+    /// <summary>A renderer starts with one blank material, as a renderer with no art would show. Its shared materials
+    /// go with it into a copy; the materials it hands out are its own copies of them, made when first asked for.</summary>
     public class Renderer : Component
     {
-        Material[] materialsValue;
+        Material[] sharedMaterialsValue;
+        [NonSerialized] Material[] materialsValue;
+
+        public Material[] sharedMaterials
+        {
+            get { return sharedMaterialsValue ?? (sharedMaterialsValue = new[] { new Material((Shader)null) }); }
+        }
 
         public Material[] materials
         {
-            get { return materialsValue ?? (materialsValue = new[] { new Material(null) }); }
+            get { return materialsValue ?? (materialsValue = sharedMaterials.Select(m => m == null ? null : new Material(m)).ToArray()); }
             set { materialsValue = value; }
         }
-
-        public Material[] sharedMaterials { get { return materials; } }
 
         public Material material
         {
