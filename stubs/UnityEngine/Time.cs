@@ -12,6 +12,10 @@ namespace UnityEngine
         public static int frameCount { get; private set; }
         public static float timeScale { get; set; } = 1f;
         public static float timeSinceLevelLoad { get { return time - levelLoadTime; } }
+        public static float smoothDeltaTime { get { return deltaTime; } }
+
+        /// <summary>The step of the FixedUpdate pass (the frame loop runs it as often as the frame covers).</summary>
+        public static float fixedDeltaTime { get; set; } = 0.02f;
 
         internal static void Advance(float step)
         {

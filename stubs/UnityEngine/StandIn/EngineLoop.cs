@@ -12,6 +12,7 @@ namespace UnityEngine.StandIn
         static readonly List<KeyValuePair<Object, float>> pendingDestroys = new List<KeyValuePair<Object, float>>();
         static readonly Queue<Action> pendingMessages = new Queue<Action>();
         static string pendingLevel;
+        static float fixedTimeDue;
 
         /// <summary>What each level holds: scenes are not written, so the player says what to place in a level.</summary>
         public static readonly Dictionary<string, Action> LevelContents = new Dictionary<string, Action>();
@@ -34,6 +35,7 @@ namespace UnityEngine.StandIn
             Coroutines.Clear();
             Invokes.Clear();
             pendingLevel = null;
+            fixedTimeDue = 0f;
             LoadedLevelName = "";
             Time.Reset();
             PlayerPrefs.DeleteAll();
@@ -48,6 +50,9 @@ namespace UnityEngine.StandIn
 
         /// <summary>Clicks the OnGUI button with this label the next time one is drawn.</summary>
         public static void ClickButton(string label) { GUI.pendingClick = label; }
+
+        /// <summary>Presses a key (the device's back key is Escape): it is down through the next frame.</summary>
+        public static void PressKey(KeyCode key) { Input.Press(key); }
 
         internal static void RequestLevel(string name) { pendingLevel = name; }
 
@@ -72,6 +77,7 @@ namespace UnityEngine.StandIn
         public static void RunFrame()
         {
             Time.Advance(FrameStep);
+            Input.BeginFrame();
             while (true)
             {
                 Action message;
@@ -84,6 +90,8 @@ namespace UnityEngine.StandIn
                     c.started = true;
                     Lifecycle.Call(c, "Start");
                 }
+            for (fixedTimeDue += Time.deltaTime; fixedTimeDue >= Time.fixedDeltaTime; fixedTimeDue -= Time.fixedDeltaTime)
+                foreach (Component c in Live()) if (c.started && Lifecycle.Enabled(c)) Lifecycle.Call(c, "FixedUpdate");
             foreach (Component c in Live()) if (c.started && Lifecycle.Enabled(c)) Lifecycle.Call(c, "Update");
             Invokes.RunDue();
             Coroutines.Step(false);
