@@ -1,0 +1,107 @@
+// Stand-in for NGUI (the Unity UI plug-in): its input side. No screen is touched; UICamera.Tap delivers a tap to an
+// object the way NGUI's UICamera does when a finger goes down and up on it, and the components that answer taps
+// (UIButtonMessage) or hold input state (UIInput, UISlider, UIButtonScale, the anchors and drag cameras) keep what
+// the game sets.
+using UnityEngine;
+
+public class UICamera : MonoBehaviour
+{
+    /// <summary>Taps the object: OnPress(true), OnPress(false), then OnClick, each sent to it by name.</summary>
+    public static void Tap(GameObject target)
+    {
+        if (target == null) return;
+        target.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+        target.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+        target.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+    }
+}
+
+/// <summary>Sends `functionName` to `target` (or to its own object) with the tapped object, on its trigger.</summary>
+public class UIButtonMessage : MonoBehaviour
+{
+    public enum Trigger { OnClick, OnMouseOver, OnMouseOut, OnPress, OnRelease, OnDoubleClick }
+
+    public GameObject target;
+    public string functionName;
+    public Trigger trigger = Trigger.OnClick;
+
+    void OnClick()
+    {
+        if (enabled && trigger == Trigger.OnClick) Send();
+    }
+
+    void OnDoubleClick()
+    {
+        if (enabled && trigger == Trigger.OnDoubleClick) Send();
+    }
+
+    void OnHover(bool isOver)
+    {
+        if (enabled && (isOver && trigger == Trigger.OnMouseOver || !isOver && trigger == Trigger.OnMouseOut)) Send();
+    }
+
+    void OnPress(bool isPressed)
+    {
+        if (enabled && (isPressed && trigger == Trigger.OnPress || !isPressed && trigger == Trigger.OnRelease)) Send();
+    }
+
+    void Send()
+    {
+        if (string.IsNullOrEmpty(functionName)) return;
+        GameObject receiver = target != null ? target : gameObject;
+        receiver.SendMessage(functionName, gameObject, SendMessageOptions.DontRequireReceiver);
+    }
+}
+
+public class UIButtonScale : MonoBehaviour
+{
+    public Transform tweenTarget;
+    public Vector3 hover = new Vector3(1.1f, 1.1f, 1.1f);
+    public Vector3 pressed = new Vector3(1.05f, 1.05f, 1.05f);
+    public float duration = 0.2f;
+}
+
+public class UIInput : MonoBehaviour
+{
+    /// <summary>What the field shows while nothing is typed.</summary>
+    public string defaultText = "";
+
+    [SerializeField] string mValue = "";
+
+    public string value { get { return mValue; } set { mValue = value ?? ""; } }
+}
+
+public class UISlider : MonoBehaviour
+{
+    [SerializeField] float mValue = 1f;
+
+    public float value { get { return mValue; } set { mValue = Mathf.Clamp01(value); } }
+}
+
+/// <summary>Keeps its object at a side of the screen; with no screen here the object stays where it is.</summary>
+public class UIAnchor : MonoBehaviour
+{
+    public Camera uiCamera;
+
+    public void Update() { }
+}
+
+/// <summary>A camera that a panel is dragged with; `scale` is how far it moves per dragged pixel.</summary>
+public class UIDraggableCamera : MonoBehaviour
+{
+    public Vector2 scale = Vector2.one;
+}
+
+/// <summary>Hands drags on its object to a draggable camera.</summary>
+public class UIDragCamera : MonoBehaviour
+{
+    public UIDraggableCamera draggableCamera;
+}
+
+/// <summary>Plays the sprites of one name prefix in turn; without art, it keeps its rate.</summary>
+public class UISpriteAnimation : MonoBehaviour
+{
+    [SerializeField] int mFPS = 30;
+
+    public int framesPerSecond { get { return mFPS; } set { mFPS = value; } }
+}
