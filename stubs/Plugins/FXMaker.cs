@@ -13,7 +13,7 @@ public class NcEffectBehaviour : MonoBehaviour
         return rootInstance;
     }
 
-    /// <summary>Whether effects may be made now: not while the player is shutting down.</summary>
+    /// <summary>Whether effects may be made now; the player here never shuts down under them, so always.</summary>
     public static bool IsSafe() { return true; }
 
     public static float GetEngineDeltaTime() { return Time.deltaTime; }
