@@ -65,6 +65,7 @@ namespace DG.Tweening
         {
             if (driver == null)
             {
+                running.Clear();
                 driver = new GameObject("[DOTween]");
                 UnityEngine.Object.DontDestroyOnLoad(driver);
                 driver.AddComponent<DOTweenComponent>();

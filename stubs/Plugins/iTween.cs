@@ -1,6 +1,6 @@
 // Stand-in for iTween (the Unity tweening plug-in): MoveTo and RotateTo really move the object over time, along
-// a path when given one (straight between its points), and send `oncomplete` by name when done. iTweenPath holds
-// the named paths that a scene lays out.
+// a path when given one (straight between its points), and send `oncomplete` by name when done; a new move (or
+// turn) of an object replaces the one it is running. iTweenPath holds the named paths that a scene lays out.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -38,6 +38,12 @@ public class iTween : MonoBehaviour
     static void Launch(GameObject target, Hashtable args, bool rotate)
     {
         if (target == null) return;
+        foreach (iTween old in target.GetComponents<iTween>())
+            if (old.rotate == rotate)
+            {
+                old.enabled = false;
+                Destroy(old);
+            }
         var tween = target.AddComponent<iTween>();
         tween.args = new Hashtable(args, StringComparer.OrdinalIgnoreCase);
         tween.rotate = rotate;
