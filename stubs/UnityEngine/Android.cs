@@ -59,17 +59,7 @@ namespace UnityEngine
 
         static Type FindType(string name)
         {
-            foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies().ToList())
-            {
-                Type t = a.GetType(name);
-                if (t != null) return t;
-                foreach (AssemblyName r in a.GetReferencedAssemblies())
-                {
-                    try { t = Assembly.Load(r).GetType(name); } catch (Exception) { t = null; }
-                    if (t != null) return t;
-                }
-            }
-            return null;
+            return StandIn.Assemblies.All().Select(a => a.GetType(name)).FirstOrDefault(t => t != null);
         }
     }
 }
