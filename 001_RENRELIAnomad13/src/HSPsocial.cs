@@ -16,7 +16,11 @@ public enum GlobalIdp: int
 {
     FACEBOOK = 0,
     GOOGLE_PLUS = 1,
-    APPLE_GAMECENTER = 2
+    APPLE_GAMECENTER = 2,
+    // Names the sample screens use: Google, the platform's own global id, and Facebook by its ad name.
+    GOOGLE = GOOGLE_PLUS,
+    GLOBAL_ID = 3,
+    ADFB = FACEBOOK
 }
 			
 
@@ -518,4 +522,26 @@ public interface RENRELIALoadFriendsCB {
 				}
 
 				
+/// <summary>
+/// Which friends the game asks for: those who already play it.
+/// </summary>
+public enum ConstantFriendsUserState
+{
+    ALREADY
+}
+
+/// <summary>
+/// Whether the friends asked for must have the app installed: either.
+/// </summary>
+public enum ConstantFriendsAppInstalled
+{
+    EITHER
+}
+
+				/// <summary>
+				/// The game's form of LoadFriends: the two conditions go to the native side in the places of index and count.
+				/// </summary>
+				public static void LoadFriends (GlobalIdp globalIdp, ConstantFriendsUserState userState, ConstantFriendsAppInstalled appInstalled, RENRELIALoadFriendsCB callback) {
+					LoadFriends (globalIdp, (int)userState, (int)appInstalled, callback);
+				}
 }

@@ -128,7 +128,11 @@ public class RENRELIACore
         CREATING_ACCOUNT,
         TOAST,
         PAYCO,
-        GOOGLE
+        GOOGLE,
+        // Names the game uses: no login yet, Google without the wrapper, and the result code of a canceled login.
+        NONE = UNKNOWN,
+        GOOGLE_NO_WRAPPER,
+        CANCEL = RENRELIAResult.RENRELIAResultCode.RENRELIA_RESULT_CODE_USER_CANCELED
     }
 
     /// <summary>
@@ -153,7 +157,15 @@ public class RENRELIACore
         EMAIL,
         FACEBOOK,
         TWITTER,
-        GOOGLE
+        GOOGLE,
+        // Names the sample screens and the game use.
+        Facebook = FACEBOOK,
+        Twitter = TWITTER,
+        USERID = DRAMETOR,
+        TWITTER_USERID = TWITTER,
+        RENRELIA_MAPPING_CODE_TYPE_TICKET,
+        RENRELIA_MAPPING_CODE_TYPE_AUTH_CODE,
+        NONE = -1
     }
         
     /// <summary>
@@ -180,13 +192,18 @@ public class RENRELIACore
         DRAMETOR_JP,
         DRAMETOR_JP_EMAIL,
         PAYCO,
-        BAND
+        BAND,
+        // Names the sample screens and the game use; no provider logs in with the device's account.
+        Facebook = FACEBOOK,
+        Google = GOOGLE,
+        GameCenter,
+        OAUTH_NONE = -1
     }
 
     /// <summary>
     /// Only a stored flag; nothing in this class sets it on login or logout.
     /// </summary>
-    public static bool IsLoggendIn { get; set; }
+    public static bool IsLoggedIn { get; set; }
 
     /// <summary>
     /// Uses the caller's game values but leaves the LaunchingZone and UI flags in RENRELIAConfiguration
@@ -672,4 +689,19 @@ public class RENRELIACore
         RENRELIAAndroidManager.CallStatic("renrelia_core_requestChangeGuestMemberNo", handlerNum);
     }
 
+    /// <summary>
+    /// Logs in without a callback: the result is not reported (as on a resume).
+    /// </summary>
+    public void Login(bool useManualLogin)
+    {
+        Login(useManualLogin, null);
+    }
+
+    /// <summary>
+    /// The login of the Toast SDK's form; its third argument has no use in this SDK.
+    /// </summary>
+    public void Login(bool useManualLogin, RENRELIALoginCB callback, object toastOption)
+    {
+        Login(useManualLogin, callback);
+    }
 }

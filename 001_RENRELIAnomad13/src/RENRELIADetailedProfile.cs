@@ -230,12 +230,12 @@ public class RENRELIADetailedProfile : IDisposable
 
     public static int renrelia_detailedProfile_getPunishmentCount(int detailedProfileNum, int type)
     {
-        return RENRELIAAndroidManager.CallStatic<int>("renrelia_detailedProfile_getPunishmentCount", detailedProfileNum);
+        return RENRELIAAndroidManager.CallStatic<int>("renrelia_detailedProfile_getPunishmentCount", detailedProfileNum, type);
     }
 
     public static string renrelia_detailedProfile_getPunishmentEndDate(int detailedProfileNum, int type)
     {
-        return RENRELIAAndroidManager.CallStatic<string>("renrelia_detailedProfile_getPunishmentEndDate", detailedProfileNum);
+        return RENRELIAAndroidManager.CallStatic<string>("renrelia_detailedProfile_getPunishmentEndDate", detailedProfileNum, type);
     }
 
     public static bool renrelia_detailedProfile_isIdpIDExposed(int detailedProfileNum, int code)

@@ -401,7 +401,7 @@ public class RENRELIAMyProfile : RENRELIAProfile {
 	}
 	
 	public static void renrelia_myProfile_confirmToExposeOnline(int myProfileNum, bool confirm, int handlerNum) {
-      RENRELIAAndroidManager.CallStatic("renrelia_myProfile_confirmToExposeOnline", confirm, handlerNum);
+      RENRELIAAndroidManager.CallStatic("renrelia_myProfile_confirmToExposeOnline", myProfileNum, confirm, handlerNum);
 	}
 	
 	public static void renrelia_myProfile_confirmToExposeAge(int myProfileNum, bool confirm, int handlerNum) {

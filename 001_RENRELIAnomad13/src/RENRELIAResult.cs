@@ -741,6 +741,12 @@ public class RENRELIAResult : IDisposable
 		/// </summary>
 		public const int RENRELIA_RESULT_CODE_UILAUNCHER_ = 268500997;
 
+		// Names the game compares login and mapping results with.
+		public const int NETWORK_ERROR = RENRELIA_RESULT_CODE_CONNECTION_FAIL;
+		public const int TIMEOUT = RENRELIA_RESULT_CODE_TIMEOUT;
+		public const int SERVER_ERROR = RENRELIA_RESULT_CODE_INTERNAL_ERROR;
+		public const int ALREADY_MAPPED_MEMBER = RENRELIA_RESULT_CODE_ALREADY_MAPPED_ACCOUNT;
+
 		public RENRELIAResultCode()
 		{
 		}
@@ -925,4 +931,9 @@ public class RENRELIAResult : IDisposable
 		/// </summary>
 		void OnResultPageURLReceive(string url, RENRELIAResult result);
 	}
+
+	// Codes the Naver sample screen tells apart: a failed Naver login, its platform detail, and a canceled mapping.
+	public const int CODE_NAVER_ERROR = RENRELIAResultCode.RENRELIA_RESULT_CODE_LOGIN_FAIL;
+	public const int DETAIL_CODE_PLATFORM_ERROR = RENRELIAResultCode.RENRELIA_RESULT_CODE_ERROR;
+	public const int CODE_CANCEL_IDMAP = RENRELIAResultCode.RENRELIA_RESULT_CODE_USER_CANCELED;
 }

@@ -330,4 +330,14 @@ public class RENRELIAUiUri : IDisposable
      */
     public const string ORIENTATION_BOTH = "both";
   }
+
+  // The names the sample screens open screens with: a screen by action, and the web view with its address.
+  public const string RENRELIA_UIURL_ADD_FRIENDS = RENRELIAUiUriAction.SOCIAL_FOLLOW;
+  public const string RENRELIA_UIURL_APP_HOME = RENRELIAUiUriAction.GAMEPLUS;
+  public const string RENRELIA_UIURL_FEEDBACK = RENRELIAUiUriAction.SUPPORTS_CSCENTER;
+  public const string RENRELIA_UIURL_MY_GIFTS = RENRELIAUiUriAction.MESSAGE_LIST;
+  public const string RENRELIA_UIURL_CUSTOM = RENRELIAUiUriAction.WEBVIEW;
+  public const string RENRELIA_UIPARA_CUSTOM_URL = RENRELIAUiUriParameterKey.USE_WEB_CLIENT;
+  public const string RENRELIA_UIPARA_GATEWAY_ON = RENRELIAUiUriParameterValue.TRUE;
+  public const string RENRELIA_UIPARA_CUSTOM_URI = RENRELIAUiUriParameterKey.WEB_URL;
 }

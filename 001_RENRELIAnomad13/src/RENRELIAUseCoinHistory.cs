@@ -235,7 +235,7 @@ public class RENRELIAUseCoinHistory : IDisposable
   }
   public static int renrelia_coinUseHistory_getRowCnt (int coinUseHistoryNum)
   {
-    return RENRELIAAndroidManager.CallStatic<int> ("renrelia_coinUseHistory_getPayAmt", coinUseHistoryNum);
+    return RENRELIAAndroidManager.CallStatic<int> ("renrelia_coinUseHistory_getRowCnt", coinUseHistoryNum);
   }
   public static int renrelia_coinUseHistory_getTotalCnt (int coinUseHistoryNum)
   {

@@ -1224,7 +1224,7 @@ public class GamePlatform : MonoBehaviour
             // The timestamp is set before the request completes. A failed load therefore still
             // suppresses reloads for the cache window unless the refresh is forced.
             iLastGetPriceTime = MainManager.Instance.GetGameTime();
-            RENRELIAPayment.LoadProductInfos(new erdLoadProductInfos(this));
+            RENRELIAPayment.requestProductInfos(new erdLoadProductInfos(this));
         }
         else
         {
@@ -1561,7 +1561,7 @@ public class GamePlatform : MonoBehaviour
                     // Product ids from the platform catalogue are forwarded to the store to fetch
                     // localized prices. The dictionary lets the store reply be joined back to
                     // platform prices by id.
-                    RENRELIAPayment.LoadGoogleIabProductInfos(purchaseProuducts, new erdLoadGoogleIabProductInfos(_gp, hPInfos));
+                    RENRELIAPayment.requestGoogleIabProductInfos(purchaseProuducts, new erdLoadGoogleIabProductInfos(_gp, hPInfos));
                 }
             }
             else

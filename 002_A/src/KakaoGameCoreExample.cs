@@ -105,7 +105,7 @@ public class KakaoGameCoreExample : MonoBehaviour {
 			if (result.IsSuccess()) {
 				// RENRELIAExample is told of the login only on success; on failure the panel shows just
 				// the result.
-				FindObjectOfType<RENRELIAExample>().OnLogin();
+				FindObjectOfType<RENRELIAExample>().UpdateRENRELIAViewObject();
 
 				_lastCallResult += RENRELIAExampleUtil.GetDisplayCallbackResult("RENRELIAMemberNo", RENRELIACore.GetInstance().GetMemberNo(), false);
 				_lastCallResult += RENRELIAExampleUtil.GetDisplayCallbackResult("DefaultTicket", RENRELIACore.GetInstance().GetTicket(), false);

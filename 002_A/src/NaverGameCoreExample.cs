@@ -173,7 +173,7 @@ public class NaverGameCoreExample : MonoBehaviour
 				
 				// Assumes an RENRELIAExample exists in the scene; FindObjectOfType returns null
 				// otherwise.
-				FindObjectOfType<RENRELIAExample>().UpdateRefreshableVariable();
+				FindObjectOfType<RENRELIAExample>().UpdateRENRELIAViewObject();
 				
 				_LastLogText += RENRELIAExampleUtil.GetDisplayCallbackResult( "MemberNo", RENRELIACore.GetInstance().GetMemberNo(), true );
 				_LastLogText += RENRELIAExampleUtil.GetDisplayCallbackResult( "UniqueID", RENRELIACore.GetInstance().GetTicket(), true );

@@ -174,7 +174,7 @@ public class OneBuildGameCoreExample : MonoBehaviour {
 				// Runs before the session values below are read, so a successful playable login
 				// first calls GenerateOneBuildGameCoreExample on the RENRELIAExample found in the
 				// scene.
-				FindObjectOfType<RENRELIAExample> ().GenerateOneBuildGameCoreExample ();
+				FindObjectOfType<RENRELIAExample> ().UpdateRENRELIAViewObject ();
 				OneBuildGameCoreExample.strResult += RENRELIAExampleUtil.GetDisplayCallbackResult (
 					"getMemberNo",
 					RENRELIACore.GetInstance ().GetMemberNo (),

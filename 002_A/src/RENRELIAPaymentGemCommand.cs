@@ -132,4 +132,15 @@ public class RENRELIAPaymentGemCommand : Command
         // records.
         Network.Instance.CallbackServerResponse((PROTOCOL)_data.Protocol, new RENRELIAPaymentGemCommandResult(Result, rewardList, transactionId, sequences));
     }
+
+    /// <summary>
+    /// Purchase results: SUCCESS is the game server's zero result, USER_CANCELED the platform's code for a purchase
+    /// the user canceled, and FAIL_PAYMENT any other failure of the store.
+    /// </summary>
+    public enum RENRELIAPurchaseResultCode
+    {
+        SUCCESS = 0,
+        USER_CANCELED = RENRELIAResult.RENRELIAResultCode.RENRELIA_RESULT_CODE_USER_CANCELED,
+        FAIL_PAYMENT = -1
+    }
 }

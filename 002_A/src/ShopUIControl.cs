@@ -169,7 +169,7 @@ public partial class ShopUIControl : AbstractGlobalInstance<ShopUIControl>
         // starting value of 1, whichever call comes first can bring the counter to zero.
         networkPendingCount = 1;
 
-        MainManager.Instance.platform.GetProductPrice(false, new CallbackHandler(gameObject, "UpdateProductDataCallbackForProductPrice", false));
+        MainManager.Instance.platform.GetProductInfos(false, new CallbackHandler(gameObject, "UpdateProductDataCallbackForProductPrice", false));
 
         Network.Instance.SendShopOpen(false, new CallbackHandler(gameObject, "StoreShopDataResult", false));
     }
@@ -864,7 +864,7 @@ public partial class ShopUIControl : AbstractGlobalInstance<ShopUIControl>
 
         if (selectedProductData.PriceType == (int)Definitions.EShopType.CASH)
         {
-            MainManager.Instance.platform.BeginProductPayment(selectedProductData.ProductID, new CallbackHandler(gameObject, "InvokeRetryBuy", false));
+            MainManager.Instance.platform.Purchase(selectedProductData.ProductID, new CallbackHandler(gameObject, "InvokeRetryBuy", false));
         }
         else
         {

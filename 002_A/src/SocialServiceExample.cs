@@ -151,7 +151,7 @@ public class SocialServiceExample : MonoBehaviour {
 				tfString = RENRELIAExampleUtil.GetDisplayRENRELIAResult (result);
 				if (result.IsSuccess ()) {
 					// Only HSPOK adds rows; any other success code leaves just the result header.
-					switch (result.GetResult ()) {
+					switch (result.GetCode ()) {
 					// 成功处理
 					case (int)RENRELIAErrCode.HSPOK:
 						foreach (KeyValuePair<string,long> pair in memberNoDic) {
@@ -173,7 +173,7 @@ public class SocialServiceExample : MonoBehaviour {
 			using (result) {
 				tfString = RENRELIAExampleUtil.GetDisplayRENRELIAResult (result);
 				if (result.IsSuccess ()) {
-					switch (result.GetResult ()) {
+					switch (result.GetCode ()) {
 					// 成功处理
 					case (int)RENRELIAErrCode.HSPOK:
 						foreach (KeyValuePair<long,string> pair in IdpIdDic) {
@@ -197,7 +197,7 @@ public class SocialServiceExample : MonoBehaviour {
 			using (result) {
 				tfString = RENRELIAExampleUtil.GetDisplayRENRELIAResult (result);
 				if (result.IsSuccess()) {
-					switch (result.GetResult ()) {
+					switch (result.GetCode ()) {
 						case (int)RENRELIAErrCode.HSPOK:
 						// A null list counts as no friends, so only the result header is shown.
 						if(friendProfileList != null){

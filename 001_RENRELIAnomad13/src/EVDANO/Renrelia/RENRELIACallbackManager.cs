@@ -522,24 +522,24 @@ namespace EVDANO.Renrelia
             if(callback != null) {
 
                 int resultCode = 0;
-                bool isFirstTime = false;
+                bool isPlayable = false;
 
-                // In this message the result code comes before isFirstTime, the reverse of the
+                // In this message the result code comes before isPlayable, the reverse of the
                 // data-then-code order used by most other handlers.
                 NE.Util.StringBuilder.GetIntValue(ref res, ref resultCode);
-                NE.Util.StringBuilder.GetBoolValue(ref res, ref isFirstTime);
+                NE.Util.StringBuilder.GetBoolValue(ref res, ref isPlayable);
 
                 RENRELIAResult result = new RENRELIAResult(resultCode);
                 if(result.IsSuccess()){
                     RENRELIALog.Debug("Login success");
                     // The logged-in flag is set only on success and before the callback runs, so
                     // the callback already sees it set.
-                    RENRELIACore.IsLoggendIn = true;
+                    RENRELIACore.IsLoggedIn = true;
                 }else{
                     RENRELIALog.Debug(string.Format("Failed to login. Err code : {0:x}", result.GetCode()));
                 }
 
-                callback.OnLogin(result, isFirstTime );
+                callback.OnLogin(result, isPlayable );
                 RENRELIACallbackHandler.UnregisterCallback( callbackNo );
             }
         }
@@ -563,7 +563,7 @@ namespace EVDANO.Renrelia
                     RENRELIALog.Debug("Logout success");
                     // Cleared only on a successful logout. After a failed logout the flag keeps
                     // its previous value.
-                    RENRELIACore.IsLoggendIn = false;
+                    RENRELIACore.IsLoggedIn = false;
                 }else{
                     RENRELIALog.Debug(string.Format("Failed to logout. Err code : {0:x}", result.GetCode()));
                 }
@@ -643,7 +643,7 @@ namespace EVDANO.Renrelia
                 if(result.IsSuccess()){
                     RENRELIALog.Debug("Withdraw account success");
                     // A successful withdrawal also clears the logged-in flag, the same as logout.
-                    RENRELIACore.IsLoggendIn = false;
+                    RENRELIACore.IsLoggedIn = false;
                 }else{
                     RENRELIALog.Debug(string.Format("Failed to withdraw account. Err code : {0:x}", result.GetCode()));
                 }
@@ -1088,40 +1088,40 @@ namespace EVDANO.Renrelia
             if(callback != null) {
 
                 int resultCode = 0;
-                long gameLogNo = 0;
+                long transactionId = 0;
                 List<RENRELIAItemDelivery.RENRELIAItemInfo> itemInfoList = new List<RENRELIAItemDelivery.RENRELIAItemInfo>();
                 int itemInfoListCount = 0;
-                string errMsg = string.Empty;
+                string receipt = string.Empty;
 
                 // Unlike most handlers, the result code is the first field here, followed by the
-                // game log number and the item count.
+                // transaction id and the item count.
                 NE.Util.StringBuilder.GetIntValue(ref res, ref resultCode);
-                NE.Util.StringBuilder.GetLongValue(ref res, ref gameLogNo);
+                NE.Util.StringBuilder.GetLongValue(ref res, ref transactionId);
                 NE.Util.StringBuilder.GetIntValue(ref res, ref itemInfoListCount);
 
                 for (int i = 0; i < itemInfoListCount; i++) {
                     string itemId = string.Empty;
-                    long qty = 0;
-                    int itemCounted = 0;
-                    string itemKey = string.Empty;
-                    long serverTimestamp = 0;
+                    long itemSequence = 0;
+                    int quantity = 0;
+                    string storeId = string.Empty;
+                    long sentMemberNo = 0;
 
-                    // Each item is five fields in this order: id, qty, counted flag, key and
-                    // timestamp. A wrong item count misaligns the trailing error message.
+                    // Each item is five fields in this order: id, sequence, quantity, store id and
+                    // sender. A wrong item count misaligns the trailing receipt.
                     NE.Util.StringBuilder.GetStringValue(ref res, ref itemId);
-                    NE.Util.StringBuilder.GetLongValue(ref res, ref qty);
-                    NE.Util.StringBuilder.GetIntValue(ref res, ref itemCounted);
-                    NE.Util.StringBuilder.GetStringValue(ref res, ref itemKey);
-                    NE.Util.StringBuilder.GetLongValue(ref res, ref serverTimestamp);
+                    NE.Util.StringBuilder.GetLongValue(ref res, ref itemSequence);
+                    NE.Util.StringBuilder.GetIntValue(ref res, ref quantity);
+                    NE.Util.StringBuilder.GetStringValue(ref res, ref storeId);
+                    NE.Util.StringBuilder.GetLongValue(ref res, ref sentMemberNo);
 
-                    RENRELIAItemDelivery.RENRELIAItemInfo itemInfo = new RENRELIAItemDelivery.RENRELIAItemInfo(itemId, qty, itemCounted, itemKey, serverTimestamp);
+                    RENRELIAItemDelivery.RENRELIAItemInfo itemInfo = new RENRELIAItemDelivery.RENRELIAItemInfo(itemId, itemSequence, quantity, storeId, sentMemberNo);
                     itemInfoList.Add(itemInfo);
 
                 }
 
-                // The error message is the last field and is read even on success, where it may be
+                // The receipt is the last field and is read even on failure, where it may be
                 // empty.
-                NE.Util.StringBuilder.GetStringValue(ref res, ref errMsg);
+                NE.Util.StringBuilder.GetStringValue(ref res, ref receipt);
 
                 RENRELIAResult result = new RENRELIAResult(resultCode);
                 if (result.IsSuccess())
@@ -1134,7 +1134,7 @@ namespace EVDANO.Renrelia
                     RENRELIALog.Debug(string.Format("Failed to request item delivery. Err code : {0:x}", result.GetCode()));
                 }
 
-                callback.OnRequestItemDelivery(result, gameLogNo, itemInfoList, errMsg);
+                callback.OnRequestItemDelivery(result, transactionId, itemInfoList, receipt);
                 RENRELIACallbackHandler.UnregisterCallback( callbackNo );
             }
         }
@@ -4515,9 +4515,9 @@ namespace EVDANO.Renrelia
 			}
 		}
 		
-		/* renrelia_facebook_uploadSreenShotByUI_onImageUpload */
+		/* renrelia_facebook_uploadScreenShotByUI_onImageUpload */
 		
-		public void renrelia_facebook_uploadSreenShotByUI_onImageUpload(string res)
+		public void renrelia_facebook_uploadScreenShotByUI_onImageUpload(string res)
 		{
 			int callbackNo = -1;
 			NE.Util.StringBuilder.GetIntValue(ref res, ref callbackNo);
