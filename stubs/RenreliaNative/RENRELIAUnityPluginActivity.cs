@@ -204,7 +204,8 @@ namespace com.drametor.renrelia.unityPlugin
             if (Succeeded(result))
             {
                 memberNo = deviceMemberNo;
-                ticket = "ticket-" + memberNo + "-" + (nextHandle);
+                ticket = "ticket-" + memberNo;
+                Member(memberNo)["LastLoginDate"] = Now();
                 state = 1;
                 loginType = type;
             }
