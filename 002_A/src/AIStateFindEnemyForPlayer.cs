@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Defines;
-using GameTable;
-using GameEvent;
 
 public class AIStateFindEnemyForPlayer : AIState
 {

@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using GameDB;
+using static GameDB;
 
 public partial class AbstractLogic : MonoBehaviour
 {

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using System;
-using Global;
 
 public partial class AbstractLogic : MonoBehaviour {
 	protected class BlinkData

@@ -1,4 +1,4 @@
-using GameDB;
+using static GameDB;
 using UnityEngine;
 using System.Collections.Generic;
 

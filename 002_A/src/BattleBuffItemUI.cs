@@ -1,6 +1,5 @@
 using UnityEngine;
-using Define;
-using GameDB;
+using static GameDB;
 
 public class BattleBuffItemUI : MonoBehaviour 
 {

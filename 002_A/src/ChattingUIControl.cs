@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using jsonDataSet;
 
 public class ChattingUIControl : AbstractGlobalInstance< ChattingUIControl >
 {

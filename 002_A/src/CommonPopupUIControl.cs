@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.SocialPlatforms;
 
 /// <summary>
 /// Shared NGUI dialog with two layouts: the standard panel (popupBgSprite) and the charging panel

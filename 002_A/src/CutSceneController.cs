@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using BlackJack.BJFramework.Runtime;
 
 public class CutSceneController : MonoBehaviour
 {

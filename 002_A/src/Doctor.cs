@@ -1,7 +1,6 @@
 using System;
 using System.Xml.Serialization;
 using LitJson;
-using Facebook.MiniJSON;
 using UnityEngine;
 
 public class Doctor : AbstractLogic

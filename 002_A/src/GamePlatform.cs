@@ -1,8 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using Facebook.MiniJSON;
-using toastnotification;
 using Facebook;
 
 public class GamePlatform : MonoBehaviour

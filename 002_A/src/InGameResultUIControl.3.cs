@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Linq;
-using RPC_API;
 
 public partial class InGameResultUIControl : MonoBehaviour {
 	

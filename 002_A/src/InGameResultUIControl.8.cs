@@ -1,9 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using SmoothMoves;
 using System;
-using GameStruct;
 
 public partial class InGameResultUIControl : MonoBehaviour
 {

@@ -4,7 +4,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using Facebook.MiniJSON;
 
 public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 {

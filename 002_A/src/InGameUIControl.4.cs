@@ -1,8 +1,6 @@
 using System;
 using System.Linq;
 using UnityEngine;
-using BribeRio;
-using BribeRio.Kingdom;
 
 public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
     public void SetAutoPlay(bool isOn) {

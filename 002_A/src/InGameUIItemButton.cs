@@ -1,5 +1,5 @@
 using UnityEngine;
-using GameDB;
+using static GameDB;
 
 
 

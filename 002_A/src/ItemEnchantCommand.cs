@@ -1,7 +1,6 @@
 using UnityEngine;
 using ZepetoEnum;
 using System.Collections.Generic;
-using Native.Gtools.Util;
 
 public class ItemEnchantCommand : Command
 {

@@ -1,6 +1,5 @@
 using System;
 
-using T;
 
 using UnityEngine;
 using System.Collections.Generic;

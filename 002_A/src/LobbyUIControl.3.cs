@@ -1,5 +1,4 @@
 using UnityEngine;
-using CallbackDefs;
 
 public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 {

@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using GlobalDefine;
-using UTIL;
 
 public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
 	

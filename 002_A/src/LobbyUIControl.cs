@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
-using GameDB;
+using static GameDB;
 
 public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 {

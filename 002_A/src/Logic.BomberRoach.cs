@@ -1,5 +1,5 @@
 using System;
-using GameDB;
+using static GameDB;
 using UnityEngine;
 using Random = UnityEngine.Random;
 

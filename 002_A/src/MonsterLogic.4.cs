@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
-using GameDB;
+using static GameDB;
 
 public
 partial class MonsterLogic : AbstractLogic

@@ -1,7 +1,6 @@
 using UnityEngine;
 using LitJson;
 
-using Evvezo.Utils;
 
 public partial class PartnerLogic : CharacterLogic
 {

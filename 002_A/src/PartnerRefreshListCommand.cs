@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityEngine.UI;
 using System.Collections.Generic;
 
 public class PartnerRefreshListCommand : Command

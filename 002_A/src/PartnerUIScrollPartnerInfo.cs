@@ -1,5 +1,4 @@
 using UnityEngine;
-using ECS;
 
 /// <summary>
 /// Scroll-list entry for one partner. Skill heading labels are filled once in Awake, so the

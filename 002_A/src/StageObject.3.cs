@@ -1,8 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using GameBase;
-using GameDB;
+using static GameDB;
 
 /// <summary>
 /// 인스턴스 던전 오브젝트 관리 클래스

@@ -1,7 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Network;
+using static Network;
 using UnityEngine;
 using Random = UnityEngine.Random;
 

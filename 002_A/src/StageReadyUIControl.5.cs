@@ -1,5 +1,4 @@
 #region USING
-using Cs.Logging;
 using System;
 using System.Collections;
 using System.Collections.Generic;
