@@ -362,3 +362,50 @@ namespace Game.Tests
         }
     }
 }
+
+namespace Game.Tests
+{
+    /// <summary>Records the birth dates the profile-change event hands each listener.</summary>
+    class ProfileWatcher : RENRELIAMyProfile.RENRELIAChangeMyProfileListener, RENRELIAMyProfile.RENRELIAReportBirthDateCB
+    {
+        public readonly List<int> BirthDates = new List<int>();
+        public void OnMyProfileBirthDateChange(int age) { BirthDates.Add(age); }
+        public void OnReport(RENRELIAResult result) { }
+        public void OnMyProfileAllPropertiesChange() { }
+        public void OnMyProfileNicknameChange(string nickname) { }
+        public void OnMyProfileTodayWordsChange(string todayWords) { }
+        public void OnMyProfileImageChange() { }
+        public void OnMyProfilePhoneNoChange(string phoneNo) { }
+        public void OnMyProfileGenderChange(RENRELIADetailedProfile.RENRELIAGender gender) { }
+        public void OnMyProfileIdpIDChange() { }
+        public void OnMyProfileGameUserDataChange(string gameUserData) { }
+        public void OnMyProfileExposeOnlineChange(bool expose) { }
+        public void OnMyProfileExposeAgeChange(bool expose) { }
+        public void OnMyProfileExposeGenderChange(bool expose) { }
+        public void OnMyProfileExposeIdpIDChange() { }
+        public void OnMyProfileUseAddressBookChange(bool use) { }
+    }
+
+    [Collection("Engine")]
+    public class SdkProfileChangeTests
+    {
+        [Fact]
+        public void EveryProfileChangeListenerGetsTheSameNewValue()
+        {
+            Sdk.Start();
+            Sdk.LogIn();
+            ProfileWatcher first = new ProfileWatcher(), second = new ProfileWatcher();
+            RENRELIAMyProfile.AddMyProfileChangeListener(first);
+            RENRELIAMyProfile.AddMyProfileChangeListener(second);
+            Calls calls = new Calls();
+            RENRELIAMyProfile.LoadMyProfile(calls);
+            Sdk.Reply();
+
+            calls.Arg<RENRELIAMyProfile>("OnMyProfileLoad", 0).ReportBirthDate(1990, 5, 17, first);
+            Sdk.Reply();
+
+            Assert.Single(first.BirthDates);
+            Assert.Equal(first.BirthDates, second.BirthDates);
+        }
+    }
+}

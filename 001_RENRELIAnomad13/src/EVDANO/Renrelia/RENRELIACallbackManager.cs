@@ -1839,12 +1839,10 @@ namespace EVDANO.Renrelia
 
         public void renrelia_myProfile_addMyProfileChangeListener_onMyProfileBirthDateChange(string res)
         {
+            int birthDate = 0;
+            NE.Util.StringBuilder.GetIntValue(ref res, ref birthDate );
             foreach (RENRELIAMyProfile.RENRELIAChangeMyProfileListener listener in RENRELIAEventListener.sChangeMyProfileListenerSet) {
 
-                // This read sits inside the listener loop. Each listener takes the next value from
-                // res, so the value depends on the listener's position in the set.
-                int birthDate = 0;
-                NE.Util.StringBuilder.GetIntValue(ref res, ref birthDate );
                 listener.OnMyProfileBirthDateChange(birthDate);
             }
 
@@ -1854,11 +1852,10 @@ namespace EVDANO.Renrelia
 
         public void renrelia_myProfile_addMyProfileChangeListener_onMyProfileExposeAgeChange(string res)
         {
+            bool exposeAge = false;
+            NE.Util.StringBuilder.GetBoolValue(ref res, ref exposeAge);
             foreach (RENRELIAMyProfile.RENRELIAChangeMyProfileListener listener in RENRELIAEventListener.sChangeMyProfileListenerSet) {
 
-                // This read happens once per listener, the same as the birth-date change.
-                bool exposeAge = false;
-                NE.Util.StringBuilder.GetBoolValue(ref res, ref exposeAge);
                 listener.OnMyProfileExposeAgeChange(exposeAge);
 
             }
@@ -1868,10 +1865,10 @@ namespace EVDANO.Renrelia
 
         public void renrelia_myProfile_addMyProfileChangeListener_onMyProfileExposeGenderChange(string res)
         {
+            bool exposeGender = false;
+            NE.Util.StringBuilder.GetBoolValue(ref res, ref exposeGender);
             foreach (RENRELIAMyProfile.RENRELIAChangeMyProfileListener listener in RENRELIAEventListener.sChangeMyProfileListenerSet) {
 
-                bool exposeGender = false;
-                NE.Util.StringBuilder.GetBoolValue(ref res, ref exposeGender);
                 listener.OnMyProfileExposeGenderChange(exposeGender);
 
             }
@@ -1891,9 +1888,9 @@ namespace EVDANO.Renrelia
 
         public void renrelia_myProfile_addMyProfileChangeListener_onMyProfileExposeOnlineChange(string res)
         {
+            bool exposeOnline = false;
+            NE.Util.StringBuilder.GetBoolValue(ref res, ref exposeOnline);
             foreach (RENRELIAMyProfile.RENRELIAChangeMyProfileListener listener in RENRELIAEventListener.sChangeMyProfileListenerSet) {
-                bool exposeOnline = false;
-                NE.Util.StringBuilder.GetBoolValue(ref res, ref exposeOnline);
                 listener.OnMyProfileExposeOnlineChange(exposeOnline);
             }
         }
@@ -1902,10 +1899,10 @@ namespace EVDANO.Renrelia
 
         public void renrelia_myProfile_addMyProfileChangeListener_onMyProfileGameUserDataChange(string res)
         {
+            string gameUserData = string.Empty;
+            NE.Util.StringBuilder.GetStringValue(ref res, ref gameUserData);
             foreach (RENRELIAMyProfile.RENRELIAChangeMyProfileListener listener in RENRELIAEventListener.sChangeMyProfileListenerSet) {
 
-                string gameUserData = string.Empty;
-                NE.Util.StringBuilder.GetStringValue(ref res, ref gameUserData);
                 listener.OnMyProfileGameUserDataChange(gameUserData);
             }
         }
@@ -1914,11 +1911,10 @@ namespace EVDANO.Renrelia
 
         public void renrelia_myProfile_addMyProfileChangeListener_onMyProfileGenderChange(string res)
         {
+            int gender = 0;
+            NE.Util.StringBuilder.GetIntValue(ref res, ref gender );
             foreach (RENRELIAMyProfile.RENRELIAChangeMyProfileListener listener in RENRELIAEventListener.sChangeMyProfileListenerSet) {
 
-                int gender = 0;
-                NE.Util.StringBuilder.GetIntValue(ref res, ref gender );
-                // The raw int is cast to RENRELIAGender without a range check.
                 listener.OnMyProfileGenderChange((RENRELIADetailedProfile.RENRELIAGender)gender);
             }
         }
@@ -1945,10 +1941,10 @@ namespace EVDANO.Renrelia
 
         public void renrelia_myProfile_addMyProfileChangeListener_onMyProfileNicknameChange(string res)
         {
+            string nickname = string.Empty;
+            NE.Util.StringBuilder.GetStringValue(ref res, ref nickname);
             foreach (RENRELIAMyProfile.RENRELIAChangeMyProfileListener listener in RENRELIAEventListener.sChangeMyProfileListenerSet) {
 
-                string nickname = string.Empty;
-                NE.Util.StringBuilder.GetStringValue(ref res, ref nickname);
                 listener.OnMyProfileNicknameChange(nickname);
             }
         }
@@ -1957,10 +1953,10 @@ namespace EVDANO.Renrelia
 
         public void renrelia_myProfile_addMyProfileChangeListener_onMyProfilePhoneNoChange(string res)
         {
+            string phoneNo = string.Empty;
+            NE.Util.StringBuilder.GetStringValue(ref res, ref phoneNo);
             foreach (RENRELIAMyProfile.RENRELIAChangeMyProfileListener listener in RENRELIAEventListener.sChangeMyProfileListenerSet) {
 
-                string phoneNo = string.Empty;
-                NE.Util.StringBuilder.GetStringValue(ref res, ref phoneNo);
                 listener.OnMyProfilePhoneNoChange(phoneNo);
             }
         }
@@ -1969,10 +1965,10 @@ namespace EVDANO.Renrelia
 
         public void renrelia_myProfile_addMyProfileChangeListener_onMyProfileTodayWordsChange(string res)
         {
+            string todayWords = string.Empty;
+            NE.Util.StringBuilder.GetStringValue(ref res, ref todayWords);
             foreach (RENRELIAMyProfile.RENRELIAChangeMyProfileListener listener in RENRELIAEventListener.sChangeMyProfileListenerSet) {
 
-                string todayWords = string.Empty;
-                NE.Util.StringBuilder.GetStringValue(ref res, ref todayWords);
                 listener.OnMyProfileTodayWordsChange(todayWords);
             }
         }
@@ -1981,10 +1977,10 @@ namespace EVDANO.Renrelia
 
         public void renrelia_myProfile_addMyProfileChangeListener_onMyProfileUseAddressBookChange(string res)
         {
+            bool useAddressBook = false;
+            NE.Util.StringBuilder.GetBoolValue(ref res, ref useAddressBook);
             foreach (RENRELIAMyProfile.RENRELIAChangeMyProfileListener listener in RENRELIAEventListener.sChangeMyProfileListenerSet) {
 
-                bool useAddressBook = false;
-                NE.Util.StringBuilder.GetBoolValue(ref res, ref useAddressBook);
                 listener.OnMyProfileUseAddressBookChange(useAddressBook);
             }
         }
