@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using UtilityExtension;
 using UnityEngine;
 
 /*
@@ -13,9 +14,9 @@ public partial class GameDB : AbstractSingleton<GameDB>
     /// </summary>
     void LoadTalk()
     {
-        dicTalk.Clear();
+        _tDialog.Clear();
 
-        TextAsset textAsset = ResourceManager.Instance.LoadResource(CONSTANTS.SCRIPT_TALK, typeof(TextAsset)) as TextAsset;
+        TextAsset textAsset = ResourceManager.Instance.Load(CONSTANTS.SCRIPT_TALK, typeof(TextAsset)) as TextAsset;
         string[] split = textAsset.text.Split('\r');
 
         split_for_size = split[0].Split(',');
@@ -44,16 +45,16 @@ public partial class GameDB : AbstractSingleton<GameDB>
             tThis.time = split2[n++].ToInt() * 0.02f;
 
             List<STalkText> list;
-            if (!dicTalk.TryGetValue(tThis.Scene, out list))
+            if (!_tDialog.TryGetValue(tThis.Scene, out list))
             {
                 list = new List<STalkText>();
-                dicTalk[tThis.Scene] = list;
+                _tDialog[tThis.Scene] = list;
             }
             list.Add(tThis);
 
         }
 
-        ResourceManager.Instance.DestroyResource(textAsset);
+        UnloadScriptAsset( textAsset );
     }
 
     /// <summary>
@@ -62,10 +63,10 @@ public partial class GameDB : AbstractSingleton<GameDB>
     /// </summary>
     void LoadPlasma_Fusion()
     {
-        dicPlasma_Fusion.Clear();
-        dicPlasma_Doctor.Clear();
+        _tPlasma_Fusion.Clear();
+        _tPlasma_Doctor.Clear();
 
-        TextAsset textAsset = ResourceManager.Instance.LoadResource(CONSTANTS.SCRIPT_PLASMA_FUSION, typeof(TextAsset)) as TextAsset;
+        TextAsset textAsset = ResourceManager.Instance.Load(CONSTANTS.SCRIPT_PLASMA_FUSION, typeof(TextAsset)) as TextAsset;
         string[] split = textAsset.text.Split('\r');
 
         split_for_size = split[0].Split(',');
@@ -98,25 +99,25 @@ public partial class GameDB : AbstractSingleton<GameDB>
             tThis.Total_Prev_PEB = pebNeed;
             pebNeed += tThis.Req_PEB;
             // Add throws on a duplicate ID.
-            dicPlasma_Fusion.Add(tThis.ID, tThis);
+            _tPlasma_Fusion.Add(tThis.ID, tThis);
         }
 
-        ResourceManager.Instance.DestroyResource(textAsset);
+        UnloadScriptAsset( textAsset );
 
         //calculate maxlevel
 
-        var keys = new Dictionary<int, Plasma_Fusion>(dicPlasma_Fusion);
-        // The loop runs over a copy because writing to dicPlasma_Fusion while enumerating it would
+        var keys = new Dictionary<int, Plasma_Fusion>(_tPlasma_Fusion);
+        // The loop runs over a copy because writing to _tPlasma_Fusion while enumerating it would
         // throw. Each value is written back after MaxLevel is set.
         foreach (KeyValuePair<int, Plasma_Fusion> pair in keys)
         {
             Plasma_Fusion tThis = pair.Value;
             tThis.MaxLevel = GetMaxLevel(tThis);
-            dicPlasma_Fusion[pair.Key] = tThis;
+            _tPlasma_Fusion[pair.Key] = tThis;
         }
 
         //doctor
-        textAsset = ResourceManager.Instance.LoadResource(CONSTANTS.SCRIPT_PLASMA_DOCTOR, typeof(TextAsset)) as TextAsset;
+        textAsset = ResourceManager.Instance.Load(CONSTANTS.SCRIPT_PLASMA_DOCTOR, typeof(TextAsset)) as TextAsset;
         split = textAsset.text.Split('\r');
         split_for_size = split[0].Split(',');
 
@@ -146,27 +147,27 @@ public partial class GameDB : AbstractSingleton<GameDB>
             tThis.RewardCooltime = split2[n++].ToInt();
             tThis.RewardItemid = split2[n++].ToInt();
             tThis.RewardValue = split2[n++].ToInt();
-            dicPlasma_Doctor.Add(tThis.ID, tThis);
+            _tPlasma_Doctor.Add(tThis.ID, tThis);
 
         }
 
-        ResourceManager.Instance.DestroyResource(textAsset);
+        UnloadScriptAsset( textAsset );
 
         //calculate maxlevel
 
-        var keys2 = new Dictionary<int, Plasma_Doctor>(dicPlasma_Doctor);
-        // The loop runs over a copy, since writing dicPlasma_Doctor during enumeration throws.
+        var keys2 = new Dictionary<int, Plasma_Doctor>(_tPlasma_Doctor);
+        // The loop runs over a copy, since writing _tPlasma_Doctor during enumeration throws.
         foreach (KeyValuePair<int, Plasma_Doctor> pair in keys2)
         {
             Plasma_Doctor tThis = pair.Value;
             tThis.MaxLevel = GetMaxLevel(tThis);
-            dicPlasma_Doctor[pair.Key] = tThis;
+            _tPlasma_Doctor[pair.Key] = tThis;
         }
 
 
         Dictionary<int, List<Plasma_Item>> tempdict = new Dictionary<int, List<Plasma_Item>>();
 
-        textAsset = ResourceManager.Instance.LoadResource(CONSTANTS.SCRIPT_PLASMA_ITEM, typeof(TextAsset)) as TextAsset;
+        textAsset = ResourceManager.Instance.Load(CONSTANTS.SCRIPT_PLASMA_ITEM, typeof(TextAsset)) as TextAsset;
         split = textAsset.text.Split('\r');
         split_for_size = split[0].Split(',');
 
@@ -199,8 +200,8 @@ public partial class GameDB : AbstractSingleton<GameDB>
             tThis.ItemDescID = split2[n++].ToInt();
 
             // The Position column holds a doctor ID. A missing ID throws KeyNotFoundException.
-            Plasma_Doctor itemDoc = dicPlasma_Doctor[itemPosition];
-            foreach (KeyValuePair<int, Plasma_Doctor> pair in dicPlasma_Doctor)
+            Plasma_Doctor itemDoc = _tPlasma_Doctor[itemPosition];
+            foreach (KeyValuePair<int, Plasma_Doctor> pair in _tPlasma_Doctor)
             {
                 if (pair.Value.Position != itemDoc.Position)
                     continue;
@@ -228,9 +229,9 @@ public partial class GameDB : AbstractSingleton<GameDB>
             }
         }
 
-        ResourceManager.Instance.DestroyResource(textAsset);
+        UnloadScriptAsset( textAsset );
 
-        var keys3 = new Dictionary<int, Plasma_Doctor>(dicPlasma_Doctor);
+        var keys3 = new Dictionary<int, Plasma_Doctor>(_tPlasma_Doctor);
         // Doctors with no matching items keep their itemList untouched.
         foreach (KeyValuePair<int, Plasma_Doctor> pair in keys3)
         {
@@ -243,7 +244,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
                 // entry.
                 tThis.itemList.RemoveAll(v => { return v.Item_ID > 9; });
                 tThis.itemListForTutorial = eachitemList;
-                dicPlasma_Doctor[pair.Key] = tThis;
+                _tPlasma_Doctor[pair.Key] = tThis;
             }
         }
     }
@@ -259,7 +260,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
         }
         else
         {
-            return GetMaxLevel(dicPlasma_Fusion[tThis.NextID]);
+            return GetMaxLevel(_tPlasma_Fusion[tThis.NextID]);
         }
     }
     /// <summary>
@@ -273,7 +274,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
         }
         else
         {
-            return GetMaxLevel(dicPlasma_Doctor[tThis.NextID]);
+            return GetMaxLevel(_tPlasma_Doctor[tThis.NextID]);
         }
     }
 }

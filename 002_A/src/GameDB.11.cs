@@ -8,7 +8,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
 	{
 		// Clearing first lets a repeated call reload the table instead of hitting duplicate keys
 		// from the previous load.
-		_textList.Clear();
+		_tTextData.Clear();
 		var textAsset						= ResourceManager.Instance.Load( CONSTANTS.SCRIPT_DBTEXT, typeof(TextAsset), false ) as TextAsset;
 		var text							= textAsset.text;
 
@@ -85,15 +85,15 @@ public partial class GameDB : AbstractSingleton<GameDB>
 
 			// A duplicate id is only logged; the Add below then throws, because a dictionary key
 			// cannot be added twice.
-			if( _textList.ContainsKey( dbData.ID ) )
+			if( _tTextData.ContainsKey( dbData.ID ) )
 				Logger.Instance.Warning( "Already Exist ID : "+ dbData.ID );
 
-			_textList.Add( dbData.ID, dbData );
+			_tTextData.Add( dbData.ID, dbData );
 		}
 
 		// The asset is released only after every row is parsed, since the split rows come from its
 		// text.
-		ResourceManager.Instance.Release( textAsset );
+		UnloadScriptAsset( textAsset );
 	}
 
 	void Log( int col, object value )

@@ -7,7 +7,6 @@ using UnityEngine;
 #if !NO_EXTERNAL_CALL_MODE
 #endif
 
-using Support.Net;
 
 public partial class GameDB : AbstractSingleton<GameDB>
 {

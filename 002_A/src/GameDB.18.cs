@@ -278,6 +278,8 @@ public partial class GameDB : AbstractSingleton<GameDB> {
         /// </summary>
         public int[] Grade_Mins;
         public int[] Grade_Maxs;
+        public string NameLang;
+        public string NameIcon;
     };
 
     public struct SkillResourceName

@@ -14,7 +14,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
 
         // On a miss, TryGetValue leaves the out list null, so callers must check the return value
         // before using it.
-        bResult = this.dicGacha_Box.TryGetValue( _nGacha_Box_ID , out _listGacha_Box );
+        bResult = this._tGachaBox.TryGetValue( _nGacha_Box_ID , out _listGacha_Box );
 
         if ( bResult == true )
         {
@@ -35,7 +35,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
     {
         bool bResult = false;
 
-        bResult = this.dicPC_Status.TryGetValue( _nLevel , out _pc_status );
+        bResult = this._tPC_Status.TryGetValue( _nLevel , out _pc_status );
 
         if ( bResult == true )
         {
@@ -79,7 +79,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
         bool bResult = false;
 
         // The key is named as an item ID but the log reports it as a level.
-        if ( ( bResult = this.dicPC_Exp.TryGetValue( _nItemID , out _dataPC_Exp ) ) == true )
+        if ( ( bResult = this._tPC_Exp.TryGetValue( _nItemID , out _dataPC_Exp ) ) == true )
         {
         }
         else
@@ -94,7 +94,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
     {
         bool bResult = false;
 
-        bResult = this.dicItems.TryGetValue( _nItemID , out _dataItems );
+        bResult = this._tItems.TryGetValue( _nItemID , out _dataItems );
 
         if ( bResult == true )
         {
@@ -116,7 +116,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
     {
         bool bResult = false;
 
-        bResult = this.dicItemOption.TryGetValue( _nItemOptionID , out _dataItemOption );
+        bResult = this._tItemOpt.TryGetValue( _nItemOptionID , out _dataItemOption );
 
         if ( bResult == true )
         {
@@ -173,10 +173,10 @@ public partial class GameDB : AbstractSingleton<GameDB>
             return 1f;
         }
 
-        Enchant_Option dataEnchant;
+        CombineGroupData dataEnchant;
 
         // The enchant row is keyed by the Combine_Data Option, not by the item or net grade.
-        if ( this.dicEnchant_Option.TryGetValue( dataCom.Option , out dataEnchant ) == false )
+        if ( this.ScriptDataItemCombineByOption.TryGetValue( dataCom.Option , out dataEnchant ) == false )
         {
             Logger.Instance.LogError( "Item_Enchant에서 ID에 대한 정의가 존재하지 않음 : " + _nNetGrade );
 
@@ -260,10 +260,10 @@ public partial class GameDB : AbstractSingleton<GameDB>
         }
 
         // 인첸트 유무 확인과 콤바인 그룹을 확인을 한다
-        List<Enchant_Option> listEnchantOption;
+        List<CombineGroupData> listEnchantOption;
 
         // 콤바인 그룹을 얻어온다
-        if ( this.dicCombineGroup.TryGetValue( dataItem.Comebine_Group , out listEnchantOption ) == false )
+        if ( this.ScriptDataCombines.TryGetValue( dataItem.Comebine_Group , out listEnchantOption ) == false )
         {
             Logger.Instance.LogError( "콤바인 그룹에 해당 값이 없음 : " + dataItem.Comebine_Group );
 
@@ -407,7 +407,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
         }
 
         // Item_Enchant에서 아이템 정보를 얻어온다
-        if ( dicItem_Enchant.TryGetValue( _nItemId , out _retItem_Enchant ) == true )
+        if ( _tItemEnchant.TryGetValue( _nItemId , out _retItem_Enchant ) == true )
         {
             return true;
         }
@@ -437,7 +437,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
         }
 
         // Partner_Enchant에서 아이템 정보를 얻어온다
-        if ( dicPartner_Enchant.TryGetValue( _nItemId , out _outPartner_Enchant ) == true )
+        if ( _tPartnerEnchant.TryGetValue( _nItemId , out _outPartner_Enchant ) == true )
         {
             return true;
         }
@@ -460,7 +460,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
 
         // The assignment inside the condition stores the lookup result so it can be returned after
         // logging.
-        if ( ( bResult = this.dicItem_Promotion.TryGetValue( _nItemID , out _dataItem_Promotion ) ) == true )
+        if ( ( bResult = this._tItemPromotion.TryGetValue( _nItemID , out _dataItem_Promotion ) ) == true )
         {
         }
         else
@@ -475,7 +475,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
     {
         bool bResult = false;
 
-        if ( ( bResult = this.dicItems_Area.TryGetValue( _nItemID , out _dataItems_Area ) ) == true )
+        if ( ( bResult = this._tItemArea.TryGetValue( _nItemID , out _dataItems_Area ) ) == true )
         {
         }
         else
@@ -490,7 +490,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
     {
         bool bResult = false;
 
-        if ( ( bResult = this.dicMobs.TryGetValue( _nMobID , out _dataMob ) ) == true )
+        if ( ( bResult = this._tMob.TryGetValue( _nMobID , out _dataMob ) ) == true )
         {
         }
         else
@@ -505,7 +505,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
     {
         bool bResult = false;
 
-        if ( ( bResult = this.dicMobs_Battle.TryGetValue( _nMobID , out _dataMob_Battle ) ) == true )
+        if ( ( bResult = this._tMobBattle.TryGetValue( _nMobID , out _dataMob_Battle ) ) == true )
         {
         }
         else
@@ -521,7 +521,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
     {
         bool bResult = false;
 
-        if ( ( bResult = this.dicProps.TryGetValue( _nProps_ID , out _dataProp ) ) == true )
+        if ( ( bResult = this._tItemPROP.TryGetValue( _nProps_ID , out _dataProp ) ) == true )
         {
         }
         else
@@ -538,7 +538,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
 
         // Every lookup in GetGradeValue and GetTextOfEnchant passes through here, so each missing
         // combine ID is logged once here in addition to any caller log.
-        if ( ( bResult = dicCombine_Data.TryGetValue( _nCombineID , out _dataCombine ) ) == true )
+        if ( ( bResult = _tMaterial_Data.TryGetValue( _nCombineID , out _dataCombine ) ) == true )
         {
         }
         else

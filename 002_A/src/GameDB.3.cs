@@ -8,13 +8,13 @@ using Object = UnityEngine.Object;
 public partial class GameDB : AbstractSingleton<GameDB>
 {
 	/// <summary>
-	/// Fills dicTextDatas from a table with one row per line, ID in the first cell then 11 language
+	/// Fills s_tTextData from a table with one row per line, ID in the first cell then 11 language
 	/// cells. A null asset falls back to Resources "Data/TextTable", which is unloaded after
 	/// parsing.
 	/// </summary>
 	static void LoadText(TextAsset asset)
 	{
-		dicTextDatas.Clear ();
+		s_tTextData.Clear ();
 
 		AbstractSingleton<Logger>.Instance.Log ("[TextData] - load text");
 
@@ -26,7 +26,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
 		string[] splitLine = textFile.Split ('\n');
 		for (int i = 0; i < splitLine.Length; i += 1) {
 			string rowCell = splitLine [i];
-			string[] parsedCell = rowCell.Split (STextSplitChar);
+			string[] parsedCell = rowCell.Split (sSplitChar);
 
 			// Rows with a single cell, such as blank lines or a trailing newline, are skipped.
 			if (parsedCell.Length <= 1) {
@@ -48,11 +48,11 @@ public partial class GameDB : AbstractSingleton<GameDB>
 			}
 
 			// A duplicate ID is logged, but the Add below still throws on it.
-			if (dicTextDatas.ContainsKey (newData.ID)) {
+			if (s_tTextData.ContainsKey (newData.ID)) {
 				AbstractSingleton<Logger>.Instance.LogError ("TextData same ID - id : " + newData.ID);
 			}
 
-			dicTextDatas.Add (newData.ID, newData);
+			s_tTextData.Add (newData.ID, newData);
 		}
 
 		// Only an asset this method loaded itself is unloaded; a caller's asset is left alone.
@@ -101,19 +101,19 @@ public partial class GameDB : AbstractSingleton<GameDB>
 
 	void LoadOtherData()
 	{
-		TextAsset assetOtherData = AbstractSingleton<ResourceManager>.Instance.LoadAsset (CONSTANTS.SCRIPT_OTHER_DATA, typeof(TextAsset), true) as TextAsset;
+		TextAsset assetOtherData = AbstractSingleton<ResourceManager>.Instance.Load (CONSTANTS.SCRIPT_OTHER_DATA, typeof(TextAsset), true) as TextAsset;
 		if (assetOtherData == null)
 			return;
 
-		otherData = JsonMapper.ToObject<OtherData> (assetOtherData.text);
+		_tOtherData = JsonMapper.ToObject<OtherData> (assetOtherData.text);
 		UnloadScriptAsset (assetOtherData);
 	}
 
 	void LoadAppearances ()
 	{
-		appearanceParts.Clear ();
+		_tCharacterAppearance.Clear ();
 
-		TextAsset asset = AbstractSingleton<ResourceManager>.Instance.LoadAsset (APPEARANCE_PART, typeof (TextAsset), true) as TextAsset;
+		TextAsset asset = AbstractSingleton<ResourceManager>.Instance.Load (_strCharacterAppearanceDataPath, typeof (TextAsset), true) as TextAsset;
 		if (asset == null)
 			return;
 
@@ -122,7 +122,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
 			foreach (SAppearancePart part in appearance) {
 				// Unnamed parts are dropped; a repeated name throws on Add.
 				if (!string.IsNullOrEmpty (part.name)) {
-					appearanceParts.Add (part.name, part);
+					_tCharacterAppearance.Add (part.name, part);
 				}
 			}
 		}
@@ -133,9 +133,9 @@ public partial class GameDB : AbstractSingleton<GameDB>
 	void LoadCharacterAssets ()
 	{
 		LoadAppearances ();
-		characterResourceDatas.Clear ();
+		_tCharacterResource.Clear ();
 
-		TextAsset asset = AbstractSingleton<ResourceManager>.Instance.LoadAsset (CHARACTER_ASSET, typeof (TextAsset), true) as TextAsset;
+		TextAsset asset = AbstractSingleton<ResourceManager>.Instance.Load (_strCharacterResourceDataPath, typeof (TextAsset), true) as TextAsset;
 		if (asset == null) {
 			return;
 		}
@@ -156,7 +156,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
 						}
 						data.skills = newSkills;
 					}
-					characterResourceDatas.Add (data.name, data);
+					_tCharacterResource.Add (data.name, data);
 				}
 
 			}

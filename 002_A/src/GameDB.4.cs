@@ -6,10 +6,10 @@ public partial class GameDB : AbstractSingleton<GameDB>
     private void LoadPC_Status()
     {
         ReleaseByteArray();
-        dicPC_Status_Info.Clear();
+        _tPC_Status.Clear();
         dicClassNameIndexID.Clear();
         
-        TextAsset textAsset = ResourceManager.Instance.GetResource(CONSTANTS.SCRIPT_PC_STATUS, typeof(TextAsset), true) as TextAsset;
+        TextAsset textAsset = ResourceManager.Instance.Load(CONSTANTS.SCRIPT_PC_STATUS, typeof(TextAsset), true) as TextAsset;
         
         string[] sentences = textAsset.text.Split('\n');
         words = sentences[0].Split(CHAR_MARKER);
@@ -124,7 +124,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
             info.NeedGEM = int.Parse(fields[idx++]);
 
             // Add throws on a repeated ID, so row IDs must be unique.
-            dicPC_Status_Info.Add(info.ID, info);
+            _tPC_Status.Add(info.ID, info);
             // Only the first row seen for a class sets its name ID; later rows of the same class
             // keep that value.
             if (!dicClassNameIndexID.ContainsKey(info.Class))
@@ -134,11 +134,11 @@ public partial class GameDB : AbstractSingleton<GameDB>
         }
         // The asset is released only after every row is parsed; a parse failure earlier skips the
         // release.
-        ReleaseResource(textAsset);
+        UnloadScriptAsset(textAsset);
 
-        dicPartner_Enchant_Info.Clear();
+        _tPartnerEnchant.Clear();
 
-        TextAsset textAsset2 = ResourceManager.Instance.GetResource(CONSTANTS.SCRIPT_PARTNER_ENCHANT, typeof(TextAsset), true) as TextAsset;
+        TextAsset textAsset2 = ResourceManager.Instance.Load(CONSTANTS.SCRIPT_PARTNER_ENCHANT, typeof(TextAsset), true) as TextAsset;
         string[] sentences2 = textAsset2.text.Split('\n');
         words = sentences2[0].Split(CHAR_MARKER);
 
@@ -158,16 +158,16 @@ public partial class GameDB : AbstractSingleton<GameDB>
             info.ExpRate = int.Parse(fields[idx++]);
             info.BaseExp = int.Parse(fields[idx++]);
 
-            dicPartner_Enchant_Info.Add(info.ID, info);
+            _tPartnerEnchant.Add(info.ID, info);
         }
-        ReleaseResource(textAsset2);
+        UnloadScriptAsset(textAsset2);
     }
 
     private void LoadPC_EXP()
     {
-        dicPC_Exp_Info.Clear();
+        _tPC_Exp.Clear();
 
-        TextAsset textAsset = ResourceManager.Instance.GetResource(CONSTANTS.SCRIPT_PC_EXP, typeof(TextAsset), true) as TextAsset;
+        TextAsset textAsset = ResourceManager.Instance.Load(CONSTANTS.SCRIPT_PC_EXP, typeof(TextAsset), true) as TextAsset;
         string[] sentences = textAsset.text.Split('\n');
         words = sentences[0].Split(CHAR_MARKER);
 
@@ -183,9 +183,9 @@ public partial class GameDB : AbstractSingleton<GameDB>
             info.GainExp = int.Parse(fields[idx++]);
             info.PartnerGainExp = int.Parse(fields[idx++]);
 
-            dicPC_Exp_Info.Add(info.ID, info);
+            _tPC_Exp.Add(info.ID, info);
         }
 
-        ReleaseResource(textAsset);
+        UnloadScriptAsset(textAsset);
     }
 }

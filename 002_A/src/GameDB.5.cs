@@ -19,13 +19,13 @@ public partial class GameDB : AbstractSingleton<GameDB> {
 		//
 		// 데이터 초기화.
 		//
-		m_Table_Skills.Clear();
-		resourceNameByClass.Clear();
-		m_Table_Skill_Price.Clear();
+		_tSkills.Clear();
+		_tSkillResourceNames.Clear();
+		_tSkillsPrice.Clear();
 		//
 		// 가격정보 로딩.
 		//
-		TextAsset csv_text_asset_Price = ResourceManager.Instance.Load(CONSTANTS.SCRIPT_SKILL_PRICE) as TextAsset;
+		TextAsset csv_text_asset_Price = ResourceManager.Instance.Load(CONSTANTS.SCRIPT_SKILL_PRICE, typeof(TextAsset)) as TextAsset;
 		string[] lines_Price = csv_text_asset_Price.text.Split(ROW_SEPERATOR);
 		m_CSV_TEXT = lines_Price[0].Split(COL_SEPERATOR);
 		for(int i = 1; i < lines_Price.Length; ++i)
@@ -41,14 +41,14 @@ public partial class GameDB : AbstractSingleton<GameDB> {
 			skillPrice.PartnerPEB = Fruit.Util.Convert.toInt(row[j++]);
 			skillPrice.PartnerGEM = Fruit.Util.Convert.toInt(row[j++]);
 			
-			m_Table_Skill_Price.Add(skillPrice.level, skillPrice);
+			_tSkillsPrice.Add(skillPrice.level, skillPrice);
 		}
-		CloseScriptResource(csv_text_asset_Price);
+		UnloadScriptAsset(csv_text_asset_Price);
 		//
 		// 스킬 효과 정보 로딩.
 		//
 		Dictionary<int, List<Skills_Ability>> table_skill_ability = new Dictionary<int, List<Skills_Ability>>();
-		TextAsset csv_text_asset_ability = ResourceManager.Instance.Load(CONSTANTS.SCRIPT_SKILLS_ABILITY) as TextAsset;
+		TextAsset csv_text_asset_ability = ResourceManager.Instance.Load(CONSTANTS.SCRIPT_SKILLS_ABILITY, typeof(TextAsset)) as TextAsset;
 		// 파일이 몇줄인지 줄바꿈 문자로 구분해서 String배열로 할당한다.
 		string[] lines_ability = csv_text_asset_ability.text.Split(ROW_SEPERATOR);
 		m_CSV_TEXT = lines_ability[0].Split(COL_SEPERATOR);
@@ -106,7 +106,7 @@ public partial class GameDB : AbstractSingleton<GameDB> {
 			// tables on duplicate keys.
 			table_skill_ability.Add(ID, ability_array);
 		}
-		CloseScriptResource(csv_text_asset_ability);
+		UnloadScriptAsset(csv_text_asset_ability);
 
 
 		//
@@ -114,7 +114,7 @@ public partial class GameDB : AbstractSingleton<GameDB> {
 		//
 		
 		Dictionary<int, int> reverseTable_Skill_NextID = new Dictionary<int, int>();
-		TextAsset csv_text_asset = ResourceManager.Instance.Load(CONSTANTS.SCRIPT_SKILLS) as TextAsset;
+		TextAsset csv_text_asset = ResourceManager.Instance.Load(CONSTANTS.SCRIPT_SKILLS, typeof(TextAsset)) as TextAsset;
 		string[] lines_skill = csv_text_asset.text.Split(ROW_SEPERATOR);
 		m_CSV_TEXT = lines_skill[0].Split(COL_SEPERATOR);
 		for(int i = 1; i < lines_skill.Length; ++i)
@@ -182,7 +182,7 @@ public partial class GameDB : AbstractSingleton<GameDB> {
 			{
 				// Every skill in a chain ends up with the first skill's Req_Level as displayOrder,
 				// e.g. a chain starting at Req_Level 5 sorts all its levels at 5.
-				skill.displayOrder = m_Table_Skills[prevSkillID].displayOrder;
+				skill.displayOrder = _tSkills[prevSkillID].displayOrder;
 			}
 			else
 			{
@@ -191,8 +191,8 @@ public partial class GameDB : AbstractSingleton<GameDB> {
 #endregion
 			// Levels missing from the price table get MAX_SKILL_POINT as their price.
 			skill.Price = CONSTANTS.MAX_SKILL_POINT;
-			Skill_Price price = null;
-			if(m_Table_Skill_Price.TryGetValue(skill.S_Level, out price))
+			Skill_Price price;
+			if(_tSkillsPrice.TryGetValue(skill.S_Level, out price))
 			{
 				skill.Price = price.Price;
 			}
@@ -214,15 +214,15 @@ public partial class GameDB : AbstractSingleton<GameDB> {
 			}
 			skill.EffectArray = effecttArray.ToArray();
 			skill.ParseAttribute();
-			m_Table_Skills.Add(skill.ID, skill);
+			_tSkills.Add(skill.ID, skill);
 		
 			if(skill.Type2 == CONSTANTS.SKILL_TYPE2_PARTICLE) // 파티클
 			{
 				List<SkillResourceName> classSkillList;
-				if(resourceNameByClass.TryGetValue(skill.Req_Class, out classSkillList) == false)
+				if(_tSkillResourceNames.TryGetValue(skill.Req_Class, out classSkillList) == false)
 				{
 					classSkillList = new List<SkillResourceName>();
-					resourceNameByClass[skill.Req_Class] = classSkillList;
+					_tSkillResourceNames[skill.Req_Class] = classSkillList;
 				}
 				classSkillList.Add(new SkillResourceName(skill.ID, skill.S_Resource));
 
@@ -231,12 +231,12 @@ public partial class GameDB : AbstractSingleton<GameDB> {
 				classSkillList.Sort(SkillResourceName.SortInNameOrder);
 			}
 		}
-		CloseScriptResource(csv_text_asset);
+		UnloadScriptAsset(csv_text_asset);
 		AbstractSingleton<Logger>.Instance.Log ("Skill DB List");
 #region maxlevel
-		// Iterates over a copy because entries of m_Table_Skills are reassigned inside the loop,
+		// Iterates over a copy because entries of _tSkills are reassigned inside the loop,
 		// which would invalidate an enumerator over the live dictionary.
-		Dictionary<int, Skills> tempTable = new Dictionary<int, Skills>(m_Table_Skills);
+		Dictionary<int, Skills> tempTable = new Dictionary<int, Skills>(_tSkills);
 		foreach(KeyValuePair<int, Skills> keyValue in tempTable)
 		{
 			Skills skill = keyValue.Value;
@@ -244,7 +244,7 @@ public partial class GameDB : AbstractSingleton<GameDB> {
 			if(maxLevel != skill.MaxLevel)
 			{
 				skill.MaxLevel = maxLevel;
-				m_Table_Skills[keyValue.Key] = skill;
+				_tSkills[keyValue.Key] = skill;
 			}
 		}
 #endregion
@@ -263,7 +263,7 @@ public partial class GameDB : AbstractSingleton<GameDB> {
 		{
 			// The next skill must already be in the table; a NextID with no matching skill throws
 			// KeyNotFoundException, and a chain that loops back on itself never ends.
-			Skills nextSkill = m_Table_Skills[skill.NextID];
+			Skills nextSkill = _tSkills[skill.NextID];
 			return GetMaxLevelRecursive(ref nextSkill);
 		}
 	}

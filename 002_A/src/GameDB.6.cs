@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using Spine;
 
 using LitJson;
 public partial class GameDB : AbstractSingleton<GameDB>
@@ -9,8 +8,8 @@ public partial class GameDB : AbstractSingleton<GameDB>
     void LoadProp()
     {
         // Clearing first lets a reload replace the table without duplicate-key errors from Add.
-        _PropDic.Clear();
-        TextAsset textAsset = ResourceManager.Instance.Load(CONSTANTS.SCRIPT_PROPS) as TextAsset;
+        _tItemPROP.Clear();
+        TextAsset textAsset = ResourceManager.Instance.Load(CONSTANTS.SCRIPT_PROPS, typeof(TextAsset)) as TextAsset;
 
         string textFile = textAsset.text;
         // Records are split only on line feed, so with CRLF files each record's last cell keeps a
@@ -99,11 +98,11 @@ public partial class GameDB : AbstractSingleton<GameDB>
 
             // Add throws on a repeated ID, which stops the load partway; LoadDayBonus overwrites
             // within a group instead.
-            _PropDic.Add(tempProp.ID, tempProp);
+            _tItemPROP.Add(tempProp.ID, tempProp);
         }
         // The asset is released only after all rows are parsed; an exception in parsing skips this
         // release.
-        ResourceManager.Instance.Release(textAsset);
+        UnloadScriptAsset( textAsset );
     }
 
 /*
@@ -114,9 +113,9 @@ public partial class GameDB : AbstractSingleton<GameDB>
     {
         #region DAYBONUS
 
-        _DayBonusByGroup.Clear();
+        _tDayBonus.Clear();
 
-        TextAsset textAsset = ResourceManager.Instance.Load(CONSTANTS.SCRIPT_DAY_BONUS) as TextAsset;
+        TextAsset textAsset = ResourceManager.Instance.Load(CONSTANTS.SCRIPT_DAY_BONUS, typeof(TextAsset)) as TextAsset;
         
         string textFile = textAsset.text;
         string[] records = textFile.Split(new []{(char)0x0a});
@@ -149,16 +148,16 @@ public partial class GameDB : AbstractSingleton<GameDB>
             }
 
             Dictionary<int, DayBonus> dayBonusList;
-            if (!_DayBonusByGroup.TryGetValue(dayBonus.group, out dayBonusList))
+            if (!_tDayBonus.TryGetValue(dayBonus.group, out dayBonusList))
             {
                 dayBonusList = new Dictionary<int, DayBonus>();
-                _DayBonusByGroup.Add(dayBonus.group, dayBonusList); 
+                _tDayBonus.Add(dayBonus.group, dayBonusList); 
             }
             // Within a group a repeated ID replaces the earlier row, so the last row wins.
             dayBonusList[dayBonus.ID] = dayBonus;
         }
 
-        ResourceManager.Instance.Release(textAsset);
+        UnloadScriptAsset( textAsset );
 
         #endregion
     }
@@ -169,9 +168,9 @@ public partial class GameDB : AbstractSingleton<GameDB>
     {
         #region 
 
-        _ShopPackageByGroup.Clear();
+        _tShopPackage.Clear();
 
-        TextAsset textAsset = ResourceManager.Instance.Load(CONSTANTS.SCRIPT_SHOP_PACKAGE) as TextAsset;
+        TextAsset textAsset = ResourceManager.Instance.Load(CONSTANTS.SCRIPT_SHOP_PACKAGE, typeof(TextAsset)) as TextAsset;
         
         string textFile = textAsset.text;
         string[] records = textFile.Split(new []{(char)0x0a});
@@ -204,17 +203,17 @@ public partial class GameDB : AbstractSingleton<GameDB>
                         
 
             List<ShopPackage> shopList;
-            if (!_ShopPackageByGroup.TryGetValue(temp.packageGroup, out shopList))
+            if (!_tShopPackage.TryGetValue(temp.packageGroup, out shopList))
             {
                 shopList = new List<ShopPackage>();
                 
-                _ShopPackageByGroup.Add(temp.packageGroup, shopList); 
+                _tShopPackage.Add(temp.packageGroup, shopList); 
             }
             // Packages keep file order within their group, and repeated IDs are all kept.
             shopList.Add(temp);
         }
 
-        ResourceManager.Instance.Release(textAsset);
+        UnloadScriptAsset( textAsset );
 
         #endregion
     }

@@ -7,7 +7,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
 	private void LoadDungeonDB()
 	{
 		// Clearing first lets a reload replace entries instead of colliding with them.
-		m_unlimitedData.Clear();
+		_dicDungeonUnlimited.Clear();
 		
 		var textAsets = ResourceManager.Instance.Load(CONSTANTS.SCRIPT_DUNGEON, typeof(TextAsset)) as TextAsset;
 		var arrText = textAsets.text.Split('\n');
@@ -35,7 +35,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
 			addItem.PriceType = toInt(arrRow, column++);
 			addItem.PriceAmount = toInt(arrRow, column++);
 			// Dictionary.Add throws if two rows share a StageID.
-			m_unlimitedData.Add(addItem.StageID, addItem);
+			_dicDungeonUnlimited.Add(addItem.StageID, addItem);
 			
 			// Reading stops at the first stage whose NextID is 0, so any rows after that terminal
 			// stage are never loaded.
@@ -49,7 +49,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
 		
 		
 		// Mobs 정보
-		m_unlimitedMobsData.Clear();
+		_dicDungeonUnlimitedMob.Clear();
 		
 		var textAsets1 = ResourceManager.Instance.Load(CONSTANTS.SCRIPT_DUNGEON_MOB, typeof(TextAsset)) as TextAsset;
 		var arrText1 = textAsets1.text.Split('\n');
@@ -87,10 +87,10 @@ public partial class GameDB : AbstractSingleton<GameDB>
 			List<DungeonMobs> curWave;
 			// Waves are grouped per StageID in file order, and a stage's rows do not need to be
 			// next to each other.
-			if (!m_unlimitedMobsData.TryGetValue(addItem.StageID, out curWave))
+			if (!_dicDungeonUnlimitedMob.TryGetValue(addItem.StageID, out curWave))
 			{
 				curWave = new List<DungeonMobs>();
-				m_unlimitedMobsData[addItem.StageID] = curWave;
+				_dicDungeonUnlimitedMob[addItem.StageID] = curWave;
 			}
 			
 			curWave.Add(addItem);

@@ -5,14 +5,14 @@ using LitJson;
 
 public partial class GameDB : AbstractSingleton< GameDB >
 {
-	// Read the achievement table into _achievementDic
+	// Read the achievement table into _tAchievement
 	private void ReadAchievement()
 	{
-		_achievementDic.Clear();
+		_tAchievement.Clear();
 		_achievementMainMap.Clear();
 
 		var prevLvOffsetMap = new Dictionary<int, int>();
-		var textAsset = ResourceManager.Instance.Load( CONSTANTS.SCRIPT_ACHIEVEMENT ) as TextAsset;
+		var textAsset = ResourceManager.Instance.Load( CONSTANTS.SCRIPT_ACHIEVEMENT, typeof(TextAsset) ) as TextAsset;
 
 		// Lines split on '\n' only, so a '\r' from CRLF files stays on the last field of each row.
 		string item = textAsset.text;
@@ -54,7 +54,7 @@ public partial class GameDB : AbstractSingleton< GameDB >
 			ach.prevLvOffsetValue = 0;
 
 			// Duplicate IDs make Add throw and abort the whole load.
-			_achievementDic.Add( ach.ID , ach );
+			_tAchievement.Add( ach.ID , ach );
 			if ( ach.Next_ObjectID != 0 )
 			{
 				// Keyed by the next level's ID, so two rows naming the same Next_ObjectID make Add
@@ -79,28 +79,28 @@ public partial class GameDB : AbstractSingleton< GameDB >
 		}
 
 		// Runs only after every row is read, so a level's Next_ObjectID may point at a row that
-		// appears later in the file. Targets missing from _achievementDic are skipped.
+		// appears later in the file. Targets missing from _tAchievement are skipped.
 		foreach ( var item1 in prevLvOffsetMap )
 		{
 			Achievement prevLv;
-			if ( _achievementDic.TryGetValue( item1.Key, out prevLv ) )
+			if ( _tAchievement.TryGetValue( item1.Key, out prevLv ) )
 			{
 				prevLv.prevLvOffsetValue = item1.Value;
 			}
 		}
 
 		// Unloaded after parsing, since only the parsed collections are kept.
-		ResourceManager.Instance.UnLoad( textAsset );
+		UnloadScriptAsset( textAsset );
 	}
 
 	private void ReadShopData() 
 	{
-		shopDic.Clear();
+		_tShopData.Clear();
 
 		string AOS_PATH = null;
 		AOS_PATH = CONSTANTS.SCRIPT_SHOP_AOS;
 
-		TextAsset textAsset = ResourceManager.Instance.Load( AOS_PATH ) as TextAsset;
+		TextAsset textAsset = ResourceManager.Instance.Load( AOS_PATH, typeof(TextAsset) ) as TextAsset;
 		string item = textAsset.text;
 
 		string[] lines = item.Split( '\n' );
@@ -146,18 +146,18 @@ public partial class GameDB : AbstractSingleton< GameDB >
 			// restored.
 			dt.originalBonus = dt.Bonus;
 			// Duplicate shop IDs throw on Add.
-			shopDic.Add( dt.ID , dt );
+			_tShopData.Add( dt.ID , dt );
 		}
 
-		ResourceManager.Instance.UnLoad( textAsset );
+		UnloadScriptAsset( textAsset );
 	}
 
 	// Read the formula table into the formula dictionary.
 	private void ReadFormula()
 	{
-		formula.Clear();
+		_tFormula.Clear();
 
-		TextAsset textAsset = ResourceManager.Instance.Load( CONSTANTS.SCRIPT_FORMULA ) as TextAsset;
+		TextAsset textAsset = ResourceManager.Instance.Load( CONSTANTS.SCRIPT_FORMULA, typeof(TextAsset) ) as TextAsset;
 
 		string item = textAsset.text;
 
@@ -182,17 +182,17 @@ public partial class GameDB : AbstractSingleton< GameDB >
 			f.F_Value4 = 	int.Parse( message[ pos++ ] );
 
 			// Duplicate formula IDs throw on Add.
-			formula.Add( f.ID , f );
+			_tFormula.Add( f.ID , f );
 		}
 
-		ResourceManager.Instance.UnLoad( textAsset );
+		UnloadScriptAsset( textAsset );
 	}
 
 	private void ReadGachaBox()
 	{
-		_gacha_box.Clear();
+		_tGachaBox.Clear();
 
-		TextAsset textAsset = ResourceManager.Instance.Load( CONSTANTS.SCRIPT_GACHA_BOX ) as TextAsset;
+		TextAsset textAsset = ResourceManager.Instance.Load( CONSTANTS.SCRIPT_GACHA_BOX, typeof(TextAsset) ) as TextAsset;
 
 		string item = textAsset.text;
 
@@ -218,15 +218,15 @@ public partial class GameDB : AbstractSingleton< GameDB >
 			// Rows are grouped by Gacha_Group in file order; the ID is not used as a key, so
 			// duplicates are kept.
 			List<Gacha_Box> list;
-			if ( !_gacha_box.TryGetValue( box.Gacha_Group , out list ) )
+			if ( !_tGachaBox.TryGetValue( box.Gacha_Group , out list ) )
 			{
 				list = new List<Gacha_Box>();
-				_gacha_box[ box.Gacha_Group ] = list;
+				_tGachaBox[ box.Gacha_Group ] = list;
 			}
 
 			list.Add( box );
 		}
 
-		ResourceManager.Instance.UnLoad( textAsset );
+		UnloadScriptAsset( textAsset );
 	}
 }

@@ -5,14 +5,14 @@ public partial class GameDB : AbstractSingleton<GameDB>
 {
 	/// <summary>
 	/// The shared lists are cleared first so that calling this again rebuilds them. Without this,
-	/// mMapList.Add would throw on IDs that are already present.
+	/// _tMaps.Add would throw on IDs that are already present.
 	/// </summary>
 	void Reset()
 	{
-		mMapList.Clear();
+		_tMaps.Clear();
 		mJsonList.Clear();
 		mJsonMapList.Clear();
-		mMapMissionList.Clear();
+		_tMaps_Mission.Clear();
 
 		var MapItemDrops = new Dictionary<int, int>();
 		var Maps2ItemDrops = new Dictionary<int, List<MapItemDrop>>();
@@ -20,7 +20,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
 		// map is kept only once.
 		var ItemPoolDrops = new Dictionary<int, Dictionary<int, bool>>();
 
-		TextAsset TableData = ResourceManager.Instance.GetResource(CONSTANTS.SCRIPT_MAP_DROP, typeof(TextAsset)) as TextAsset;
+		TextAsset TableData = ResourceManager.Instance.Load(CONSTANTS.SCRIPT_MAP_DROP, typeof(TextAsset)) as TextAsset;
 
 		string[] strLines = TableData.text.Split('\r');
 		strDelemiters = strLines[0].Split('\t');
@@ -71,7 +71,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
             }
 		}
 
-		VoidUnload(TableData);
+		UnloadScriptAsset(TableData);
 
 		foreach (var MapItemPoolDrop in ItemPoolDrops)
 		{
@@ -96,7 +96,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
 
 		var Drops2Pools = new Dictionary<int, List<MapItemDrop>>();
 
-		TableData = ResourceManager.Instance.GetResource(CONSTANTS.SCRIPT_ITEM_DROP_POOL, typeof(TextAsset)) as TextAsset;
+		TableData = ResourceManager.Instance.Load(CONSTANTS.SCRIPT_ITEM_DROP_POOL, typeof(TextAsset)) as TextAsset;
 
 		strLines = TableData.text.Split('\r');
 		strDelemiters = strLines[0].Split('\t');
@@ -133,11 +133,11 @@ public partial class GameDB : AbstractSingleton<GameDB>
 			}						
 		}
 
-		VoidUnload(TableData);
+		UnloadScriptAsset(TableData);
 
 		var uniqDropedPools = new Dictionary<int, bool>();
 
-		TableData = ResourceManager.Instance.GetResource(CONSTANTS.SCRIPT_ITEM_DROP, typeof(TextAsset)) as TextAsset;
+		TableData = ResourceManager.Instance.Load(CONSTANTS.SCRIPT_ITEM_DROP, typeof(TextAsset)) as TextAsset;
 
 		strLines = TableData.text.Split('\r');
 		strDelemiters = strLines[0].Split('\t');
@@ -184,10 +184,10 @@ public partial class GameDB : AbstractSingleton<GameDB>
 			// The set is cleared for each row, so different maps may still list the same pool.
 			uniqDropedPools.Clear();
 		}
-		VoidUnload(TableData);
+		UnloadScriptAsset(TableData);
 
 
-        TableData = ResourceManager.Instance.GetResource(CONSTANTS.SCRIPT_MAPS, typeof(TextAsset)) as TextAsset;
+        TableData = ResourceManager.Instance.Load(CONSTANTS.SCRIPT_MAPS, typeof(TextAsset)) as TextAsset;
 
 		strLines = TableData.text.Split('\r');
 		strDelemiters = strLines[0].Split('\t');
@@ -250,7 +250,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
 			isExist = MapItemDrops.TryGetValue(Table.ID, out Table.FirstPartner);
 
 			// Throws if the same stage ID appears twice in the table.
-			mMapList.Add(Table.ID, Table);
+			_tMaps.Add(Table.ID, Table);
 
 			Dictionary<int, int> stageList;
 			if (!mJsonList.TryGetValue(Table.Resource_Name, out stageList))
@@ -285,9 +285,9 @@ public partial class GameDB : AbstractSingleton<GameDB>
 			stageJsonList[Table.StageIndex] = Table.ID;
 		}
 
-		VoidUnload(TableData);
+		UnloadScriptAsset(TableData);
 
-		TableData = ResourceManager.Instance.GetResource(CONSTANTS.SCRIPT_MAPS_MISSION, typeof(TextAsset)) as TextAsset;
+		TableData = ResourceManager.Instance.Load(CONSTANTS.SCRIPT_MAPS_MISSION, typeof(TextAsset)) as TextAsset;
 
 		// The mission table may be absent. In that case no map gets a missionList and it stays
 		// null.
@@ -356,24 +356,24 @@ public partial class GameDB : AbstractSingleton<GameDB>
 					Table.M_KillPercent = 30;
 
 				Maps value;
-				if (mMapList.TryGetValue(Table.MapID, out value))
+				if (_tMaps.TryGetValue(Table.MapID, out value))
 				{
 					if (value.missionList == null)
 						value.missionList = new List<Maps_Mission>();
 					value.missionList.Add(Table);
 					// The map is written back after the change, so the update also holds if Maps
 					// is a value type.
-					mMapList[Table.MapID] = value;
+					_tMaps[Table.MapID] = value;
 				}
 				else
 				{
 					// Missions whose MapID has no loaded stage are kept separately, keyed by
 					// MissionID. A later duplicate ID replaces the earlier one.
-					mMapMissionList[Table.MissionID] = Table;
+					_tMaps_Mission[Table.MissionID] = Table;
 				}
 			}
 
-			VoidUnload(TableData);
+			UnloadScriptAsset(TableData);
 		}
 	}
 

@@ -13,9 +13,9 @@ public partial class GameDB : AbstractSingleton<GameDB>
     private void ReadItemsScript()
     {
         // Clearing first means a second call replaces the table instead of adding to it.
-        ScriptData.Clear();
+        _tItems.Clear();
 
-		var textAsset = ResourceManager.Instance.GetResource( CONSTANTS.SCRIPT_ITEMS, typeof(TextAsset), false ) as TextAsset;
+		var textAsset = ResourceManager.Instance.Load( CONSTANTS.SCRIPT_ITEMS, typeof(TextAsset), false ) as TextAsset;
 		// Rows are split on CR only.
 		var lineData = textAsset.text.Split( new char[1]{ CONSTANTS.CHAR_CR } );
         // ColumnName is shared by every reader in this class, so after loading it holds the header
@@ -31,8 +31,8 @@ public partial class GameDB : AbstractSingleton<GameDB>
             var index = 0;
             var tmp = new GameDB.Items(){
                 ID = GetIntData( data, index++ ),
-                ItemNameID = GetStringData( data, index++ ),
-                ItemDescID = GetStringData( data, index++ ),
+                ItemNameID = GetIntData( data, index++ ),
+                ItemDescID = GetIntData( data, index++ ),
                 I_Icon = GetStringData( data, index++ ),
                 I_Type1 = GetIntData( data, index++ ),
                 I_Type2 = GetIntData( data, index++ ),
@@ -58,15 +58,15 @@ public partial class GameDB : AbstractSingleton<GameDB>
 
             // A duplicate ID is logged and skipped, so the first row with that ID wins. The other
             // tables here use Add instead, which throws on a duplicate key.
-            if( ScriptData.ContainsKey( tmp.ID ) == true ){
+            if( _tItems.ContainsKey( tmp.ID ) == true ){
                 Logger.Log( "考므 컁옱苟尻=" + tmp.ID );
             }else{
-                ScriptData.Add( tmp.ID, tmp );
+                _tItems.Add( tmp.ID, tmp );
             }
         }
 
         // The asset is released once parsing ends. The table keeps only the parsed values.
-        ResourceManager.Instance.DestroyResource( textAsset );
+        UnloadScriptAsset( textAsset );
     }
 
     #endregion
@@ -77,9 +77,9 @@ public partial class GameDB : AbstractSingleton<GameDB>
     /// </summary>
     public void ReadItemOptionsScript()
     {
-        ScriptData1.Clear();
+        _tItemOpt.Clear();
 
-		var textAsset = ResourceManager.Instance.GetResource( CONSTANTS.SCRIPT_ITEMOPTION, typeof(TextAsset), false ) as TextAsset;
+		var textAsset = ResourceManager.Instance.Load( CONSTANTS.SCRIPT_ITEMOPTION, typeof(TextAsset), false ) as TextAsset;
         var lineData = textAsset.text.Split( new char[1]{ CONSTANTS.CHAR_CR } );
         ColumnName = lineData[0].Split( CSV_SPLITE );
         for ( int i = 1; i < lineData.Length; i += 2 )
@@ -113,10 +113,10 @@ public partial class GameDB : AbstractSingleton<GameDB>
                 ResistSand = GetIntData( data, index++ ),
             };
 
-            ScriptData1.Add( tmp.ID, tmp );
+            _tItemOpt.Add( tmp.ID, tmp );
         }
 
-        ResourceManager.Instance.DestroyResource( textAsset );
+        UnloadScriptAsset( textAsset );
     }
 
     #endregion
@@ -132,7 +132,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
         ScriptDataItemCombineByOption.Clear();
         ScriptDataCombines.Clear();
 
-		var textAsset = ResourceManager.Instance.GetResource( CONSTANTS.SCRIPT_ITEM_COMBINE, typeof(TextAsset), false ) as TextAsset;
+		var textAsset = ResourceManager.Instance.Load( CONSTANTS.SCRIPT_ITEM_COMBINE, typeof(TextAsset), false ) as TextAsset;
 		var lineData = textAsset.text.Split( new char[1]{ CONSTANTS.CHAR_CR } );
 		ColumnName = lineData[0].Split( CSV_SPLITE );
 		for ( int i = 1; i < lineData.Length; i += 2 )
@@ -144,7 +144,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
 			var index = 0;
 			// Grade_Mins and Grade_Maxs each take five consecutive columns, so their position in
 			// the initializer fixes which columns they read.
-			var tmp = new GameDB.Combine_Item(){
+			var tmp = new GameDB.CombineGroupData(){
                 ID = GetIntData( data, index++ ),
                 NameLang = GetStringData( data, index++ ),
                 NameIcon = GetStringData( data, index++ ),
@@ -171,17 +171,17 @@ public partial class GameDB : AbstractSingleton<GameDB>
             // looked up by option.
             ScriptDataItemCombineByOption[tmp.OptionID] = tmp;
 
-            List<Combine_Item> list;
+            List<CombineGroupData> list;
             // Creates the group list the first time a group ID appears. Later rows append to that
             // same list.
             if( ScriptDataCombines.TryGetValue( tmp.Combine_Group, out list ) == false ){
-                list = new List<GameDB.Combine_Item>();
+                list = new List<GameDB.CombineGroupData>();
                 ScriptDataCombines[ tmp.Combine_Group ] = list;
             }
             list.Add(tmp);
 		}
 
-        ResourceManager.Instance.DestroyResource( textAsset );
+        UnloadScriptAsset( textAsset );
 	}
     #endregion
     #region #### Combine ####
@@ -192,9 +192,9 @@ public partial class GameDB : AbstractSingleton<GameDB>
     /// </summary>
     public void ReadMaxCombineScript()
     {
-        ScriptDataCombine.Clear();
+        _tMaterial_Data.Clear();
 
-		var textAsset = ResourceManager.Instance.GetResource( CONSTANTS.SCRIPT_COMBINE_DATA, typeof(TextAsset), false ) as TextAsset;
+		var textAsset = ResourceManager.Instance.Load( CONSTANTS.SCRIPT_COMBINE_DATA, typeof(TextAsset), false ) as TextAsset;
         var lineData = textAsset.text.Split( new char[1]{ CONSTANTS.CHAR_CR } );
         ColumnName = lineData[0].Split( CSV_SPLITE );
         for ( int i = 1; i < lineData.Length; i += 2 )
@@ -213,10 +213,10 @@ public partial class GameDB : AbstractSingleton<GameDB>
             // rest of the load.
             tmp.textID = ScriptDataItemCombineByOption[ tmp.Option ].textID;
 
-            ScriptDataCombine.Add( tmp.ID, tmp );
+            _tMaterial_Data.Add( tmp.ID, tmp );
         }
 
-        ResourceManager.Instance.DestroyResource( textAsset );
+        UnloadScriptAsset( textAsset );
     }
 
 	#endregion
@@ -228,9 +228,9 @@ public partial class GameDB : AbstractSingleton<GameDB>
     /// </summary>
     public void ReadItemCombinePrice()
     {
-        ScriptDataItemCombinePrice.Clear();
+        _tMaterial_Price.Clear();
 
-        var textAsset = ResourceManager.Instance.GetResource( CONSTANTS.SCRIPT_COMBINE_PRICE, typeof(TextAsset), false ) as TextAsset;
+        var textAsset = ResourceManager.Instance.Load( CONSTANTS.SCRIPT_COMBINE_PRICE, typeof(TextAsset), false ) as TextAsset;
         var lineData = textAsset.text.Split( new char[1]{ CONSTANTS.CHAR_CR } );
         ColumnName = lineData[0].Split( CSV_SPLITE );
         for ( int i = 1; i < lineData.Length; i += 2 )
@@ -253,10 +253,10 @@ public partial class GameDB : AbstractSingleton<GameDB>
                 Price_Grade5 = GetIntData( data, index++ ),
             };
 
-            ScriptDataItemCombinePrice.Add( tmp.ID, tmp );
+            _tMaterial_Price.Add( tmp.ID, tmp );
         }
 
-        ResourceManager.Instance.DestroyResource( textAsset );
+        UnloadScriptAsset( textAsset );
     }
 
     #endregion
@@ -267,9 +267,9 @@ public partial class GameDB : AbstractSingleton<GameDB>
     /// </summary>
     public void ReadItemEnchantScript()
     {
-        ScriptDataEnchantItem.Clear();
+        _tItemEnchant.Clear();
 
-		var textAsset = ResourceManager.Instance.GetResource( CONSTANTS.SCRIPT_ITEM_ENCHANT, typeof(TextAsset), false ) as TextAsset;
+		var textAsset = ResourceManager.Instance.Load( CONSTANTS.SCRIPT_ITEM_ENCHANT, typeof(TextAsset), false ) as TextAsset;
 		var lineData = textAsset.text.Split( new char[1]{ CONSTANTS.CHAR_CR } );
 		ColumnName = lineData[0].Split( CSV_SPLITE );
 		for ( int i = 1; i < lineData.Length; i += 2 )
@@ -288,10 +288,10 @@ public partial class GameDB : AbstractSingleton<GameDB>
                 UR_Melt_Exp = GetIntData( data, index++ ),
 			};
 
-            ScriptDataEnchantItem.Add( tmp.ID, tmp );
+            _tItemEnchant.Add( tmp.ID, tmp );
 		}
 
-        ResourceManager.Instance.DestroyResource( textAsset );
+        UnloadScriptAsset( textAsset );
     }
 
     #endregion
@@ -303,9 +303,9 @@ public partial class GameDB : AbstractSingleton<GameDB>
     /// </summary>
     public void ReadItemPromotionScript()
     {
-        ScriptDataItemPromotion.Clear();
+        _tItemPromotion.Clear();
 
-        var textAsset = ResourceManager.Instance.GetResource( CONSTANTS.SCRIPT_ITEM_PROMOTION, typeof(TextAsset), false ) as TextAsset;
+        var textAsset = ResourceManager.Instance.Load( CONSTANTS.SCRIPT_ITEM_PROMOTION, typeof(TextAsset), false ) as TextAsset;
         var lineData = textAsset.text.Split( new char[1]{ CONSTANTS.CHAR_CR } );
         ColumnName = lineData[0].Split( CSV_SPLITE );
         for ( int i = 1; i < lineData.Length; i += 2 )
@@ -325,10 +325,10 @@ public partial class GameDB : AbstractSingleton<GameDB>
                 Generating_SR = GetIntData( data, index++ ),
             };
 
-            ScriptDataItemPromotion.Add( tmp.ID, tmp );
+            _tItemPromotion.Add( tmp.ID, tmp );
         }
 
-        ResourceManager.Instance.DestroyResource( textAsset );
+        UnloadScriptAsset( textAsset );
     }
 
     #endregion
@@ -339,9 +339,9 @@ public partial class GameDB : AbstractSingleton<GameDB>
     /// </summary>
     public void ReadItemAreaScript()
     {
-        ScriptDataItemArea.Clear();
+        _tItemArea.Clear();
 
-		var textAsset = ResourceManager.Instance.GetResource( CONSTANTS.SCRIPT_ITEMS_AREA, typeof(TextAsset), false ) as TextAsset;
+		var textAsset = ResourceManager.Instance.Load( CONSTANTS.SCRIPT_ITEMS_AREA, typeof(TextAsset), false ) as TextAsset;
 		var lineData = textAsset.text.Split( new char[1]{ CONSTANTS.CHAR_CR } );
 		ColumnName = lineData[0].Split( CSV_SPLITE );
 		for ( int i = 1; i < lineData.Length; i += 2 )
@@ -370,10 +370,10 @@ public partial class GameDB : AbstractSingleton<GameDB>
             }
 
             // A repeated Area throws here, even after its items have been parsed.
-            ScriptDataItemArea.Add( tmp.Area, tmp );
+            _tItemArea.Add( tmp.Area, tmp );
 		}
 
-        ResourceManager.Instance.DestroyResource( textAsset );
+        UnloadScriptAsset( textAsset );
     }
 
     #endregion

@@ -10,7 +10,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
 	private void BuildMob()
 	{		
 		// Setting MOB BATTLE TABLE
-		m_tMOB_Battle.Clear();
+		_tMobBattle.Clear();
 		
 		TextAsset textAsset = AbstractSingleton<ResourceManager>.Instance.Load (CONSTANTS.SCRIPT_MOBS_BATTLE, typeof( TextAsset )) as TextAsset;
 		// The asset must exist; a missing file leaves textAsset null and this line throws.
@@ -40,13 +40,13 @@ public partial class GameDB : AbstractSingleton<GameDB>
 		        // basis-point units.
 		        sInfo.MobDamageReductRate = convertToFloat(strChildArray[i++]) * DataController.Define.BasisPoint;
 
-				sInfo.BASE_MHP = convertToFloat(strChildArray[ i++ ]);//BaseHP
+				sInfo.BASE_MHP = convertToInt(strChildArray[ i++ ]);//BaseHP
 				sInfo.BASE_Critical = convertToFloat(strChildArray[i++]);//Critical
 		        sInfo.BASE_AntiCritical = convertToFloat(strChildArray[i++]);//AntiCritical
 		        sInfo.BASE_Hit = convertToFloat(strChildArray[i++]);//Hit
 		        sInfo.BASE_Evade = convertToFloat(strChildArray[i++]);//Evade
 				
-				m_tMOB_Battle.Add( sInfo.ID, sInfo );				
+				_tMobBattle.Add( sInfo.ID, sInfo );				
 			}
 			else {
 				Debug.LogError( "Error!! Skip line. " + index );
@@ -61,7 +61,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
 	/// </summary>
 	private void BuildMobs() {
 		// Setting MOB TABLE
-		m_tMOB.Clear();
+		_tMob.Clear();
 		
 		TextAsset textAsset = AbstractSingleton<ResourceManager>.Instance.Load (CONSTANTS.SCRIPT_MOBS, typeof( TextAsset )) as TextAsset;
 		string text = textAsset.text;
@@ -77,7 +77,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
 				int i = 0;
 				Mobs sInfo = new Mobs();
 				sInfo.ID = convertToInt( strChildArray[ i++ ] );
-				sInfo.NameID = convertToString( strChildArray[ i++ ] );
+				sInfo.NameID = convertToInt( strChildArray[ i++ ] );
 				sInfo.Resource = convertToString( strChildArray[ i++ ] );
 				sInfo.Level = convertToInt( strChildArray[ i++ ] );
 				sInfo.Grade = convertToInt( strChildArray[ i++ ] );
@@ -138,7 +138,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
 				sInfo.KB_Prob = convertTo2PointFloat( strChildArray[ i++ ] ) * DataController.Define.BasisPoint;
 				sInfo.Fear_Prob = convertTo2PointFloat( strChildArray[ i++ ] ) * DataController.Define.BasisPoint;
 				
-				m_tMOB.Add( sInfo.ID, sInfo );				
+				_tMob.Add( sInfo.ID, sInfo );				
 			}
 			else {
 				Debug.LogError( "Error!! Skip line. " + index );

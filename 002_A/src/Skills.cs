@@ -219,10 +219,10 @@ public partial class GameDB
             // Any target other than ME or OTHER gets both display flags combined with |.
             switch (target)
             {
-                case FlagTarget.ME:
+                case FlagTarget.TO_ME:
                     return DisplayFlagToMe;
                     
-                case FlagTarget.OTHER:
+                case FlagTarget.TO_OTHER:
                     return DisplayFlagToOther;
             }
             return DisplayFlagToMe | DisplayFlagToOther;
