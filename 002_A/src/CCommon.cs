@@ -66,7 +66,12 @@ public partial class CONSTANTS
         BGM_6,
         BGM_DU,
 
-        TRASH = 100
+        TRASH = 100,
+
+        /// <summary>
+        /// Text assets loaded when the first scene is ready, before the tables are read.
+        /// </summary>
+        INIT_SCENE
     }
 
     public class ResourceData
@@ -94,6 +99,14 @@ public partial class CONSTANTS
                 type = typeof(TextAsset);
         }
 
+        /// <summary>
+        /// A weapon model of an item part, kept with every scene.
+        /// </summary>
+        public ResourceData(string _name, ItemPart _part, int _count, int _reserved, int _weaponType, int _weaponID, int _weaponGroup)
+            : this(_name, ResourceGroup.OBJ_ALL)
+        {
+        }
+
         public static bool IsBGM( ResourceGroup _group )
         {
             return ((int)ResourceGroup.BGM_COMMON <= (int)_group && (int)_group <= (int)ResourceGroup.BGM_DU);
@@ -108,6 +121,50 @@ public partial class CONSTANTS
         DESERT,
         MAGMA,
         DARK
+    }
+
+    // Table values read by GameDB.
+    public const char CHAR_CR = '\r';
+    /// <summary>
+    /// Last language column of the text tables, read when a translation is empty.
+    /// </summary>
+    public const int DEFAULT_LANGUAGE_ID = 10;
+    /// <summary>
+    /// Skill times are milliseconds in the table and seconds in the game.
+    /// </summary>
+    public const float REAL_TIME_TO_SKILL_TIME = 0.001f;
+    /// <summary>
+    /// Skill ranges are centimetres in the table and metres in the game.
+    /// </summary>
+    public const float Unit_Scale = 0.01f;
+    public const int YES = 1;
+    public const int NO = 0;
+    public const int PLAYER_CLASS_DEFAULT = 1;
+    /// <summary>
+    /// Price of a skill level that the price table does not list.
+    /// </summary>
+    public const int MAX_SKILL_POINT = 999;
+    /// <summary>
+    /// Text id of the first item grade name; the grades follow in order.
+    /// </summary>
+    public const int ITEM_GRADE_NAME_TEXT_ID = 1;
+    public const int SKILL_TYPE2_PARTICLE = 2;
+    public const int ITEM_TYPE2_SKILL = 1;
+    public const int ITEM_TYPE2_PEB_PICK = 2;
+    public const int ITEM_TYPE2_PEB_HIT = 3;
+    /// <summary>
+    /// Skill effect that carries the auto pick level of an item.
+    /// </summary>
+    public const int IINED_EFFECT_VARIABLE_AUTO_PICK_LEVEL = 100;
+
+    public static class ITEM_SYSTEM
+    {
+        public const int E_RANK = 1;
+        public const int MAX_RANK = 5;
+        /// <summary>
+        /// Highest item grade (ultra rare).
+        /// </summary>
+        public const int UR = 4;
     }
 }
 

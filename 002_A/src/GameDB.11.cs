@@ -437,7 +437,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
 			if( isSkill() )
 			{
 				Skills temp;
-				if( GameDB.Instance.GetSkills( I_Skill1ID, out temp) )
+				if( GameDB.Instance.GetData( I_Skill1ID, out temp) )
 				{
 					// A flat HealValue wins over HealRatio. The ratio is shown as a whole percent,
 					// so 0.25 becomes 25. Both use the same text id.
@@ -450,9 +450,9 @@ public partial class GameDB : AbstractSingleton<GameDB>
 			else if( isAutoItem() )
 			{
 				Skills temp;
-				if( GameDB.Instance.GetSkills( I_Skill1ID, out temp) )
+				if( GameDB.Instance.GetData( I_Skill1ID, out temp) )
 				{
-					int nAutoPickLevel = temp.GetLocalizedEffectVariable( CONSTANTS.IINED_EFFECT_VARIABLE_AUTO_PICK_LEVEL );
+					int nAutoPickLevel = temp.GetEffectValue( CONSTANTS.IINED_EFFECT_VARIABLE_AUTO_PICK_LEVEL );
 					// A positive auto-pick level shows a fixed constant text instead of the
 					// skill's own description.
 					if( nAutoPickLevel > 0 )

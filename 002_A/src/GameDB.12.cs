@@ -13,7 +13,7 @@ public partial class GameDB
         public static int CalcIngredientReward(CommonItem ingredient, int doctorRank)
         {
             Items itemData;
-            if (!Instance.GetItem(ingredient.itemid, out itemData, false))
+            if (!Instance.GetData(ingredient.itemid, out itemData, false))
             {
                 Logger.Instance.Warning("Can not find item id : " + ingredient.itemid);
                 return 0;
@@ -29,7 +29,7 @@ public partial class GameDB
                 int rank = ingredient.rank;
                 // Ranks start at 1 while the table index starts at 0, so rank 1 reads entry 0.
                 int index = rank - 1;
-                List<int> itemTypeExpTable = Instance.GetMetaData().ingredientExpPerRank;
+                List<int> itemTypeExpTable = Instance.GetOtherData().ingredientExpPerRank;
 
                 if (0 <= index && index < itemTypeExpTable.Count)
                 {
@@ -47,7 +47,7 @@ public partial class GameDB
             // The doctor-rank bonus is added to the rank value even when the rank part is 0. A
             // doctorRank of 1 reads entry 0, and 0 or less logs a warning.
             int deltaLevel = doctorRank - 1;
-            List<int> ingredientTypeAddedExpTable = Instance.GetMetaData().addedIngredientExpPerDoctorLevel;
+            List<int> ingredientTypeAddedExpTable = Instance.GetOtherData().addedIngredientExpPerDoctorLevel;
             if (0 <= deltaLevel && deltaLevel < ingredientTypeAddedExpTable.Count)
             {
                 evolveExp += ingredientTypeAddedExpTable[deltaLevel];
@@ -82,7 +82,7 @@ public partial class GameDB
         {
             Maps viewMap;
 
-            if (Instance.InMaps(mapId, out viewMap) == true)
+            if (Instance.GetData(mapId, out viewMap) == true)
             {
 				return viewMap.AreaItemLevel;
             }
@@ -114,7 +114,7 @@ public partial class GameDB
             for(int i = 0; i < items.Count; i++)
             {                
                 Items item;
-               if(Instance.GetItem(items[i], out item, false))
+               if(Instance.GetData(items[i], out item, false))
                 {
                     if((charClass == item.Req_Class || item.Req_Class == 0) &&  // 사용해야할 클래스와 일치하지 않으면 패스
                         (item.I_Type1 == Constants.ItemType.ARMOR || item.I_Type1 == Constants.ItemType.WEAPON) ) // 무기와 방어구만 남긴다.
@@ -133,7 +133,7 @@ public partial class GameDB
             for (int i = 0; i < items.Count; i++)
             {
                 Items item;
-                if (Instance.GetItem(items[i], out item, false))
+                if (Instance.GetData(items[i], out item, false))
                 {
                     if ((charClass == item.Req_Class || item.Req_Class == 0) &&  // 사용해야할 클래스와 일치하지 않으면 패스
                         (item.I_Type1 == Constants.ItemType.ARMOR || item.I_Type1 == Constants.ItemType.WEAPON)) // 무기와 방어구만 남긴다.
@@ -152,7 +152,7 @@ public partial class GameDB
             for (int i = 0; i < items.Count; i++)
             {
                 Items item;
-                if (Instance.GetItem(items[i], out item, false))
+                if (Instance.GetData(items[i], out item, false))
                 {
                     if ((charClass == item.Req_Class || item.Req_Class == 0) &&  // 사용해야할 클래스와 일치하지 않으면 패스
                         item.I_Type1 == Constants.ItemType.ARMOR)

@@ -24,8 +24,8 @@ public partial class GameDB : AbstractSingleton<GameDB>
 		{
 			Skills lft;
 			Skills rgh;
-			AbstractSingleton<GameDB>.Instance.GetItem<Skills>(left, out lft);
-			AbstractSingleton<GameDB>.Instance.GetItem<Skills>(right, out rgh);
+			AbstractSingleton<GameDB>.Instance.GetData(left, out lft);
+			AbstractSingleton<GameDB>.Instance.GetData(right, out rgh);
 			if(lft.displayOrder > rgh.displayOrder)
 				return 1;
 			else if(lft.displayOrder < rgh.displayOrder)
@@ -55,13 +55,13 @@ public partial class GameDB : AbstractSingleton<GameDB>
 			
 			Skills nextSkill;
 			// 다음 스킬 아이템을 찾지 못한 경우
-			if(!GameDB.Instance.GetItem<Skills>(NextID, out nextSkill))
+			if(!GameDB.Instance.GetData(NextID, out nextSkill))
 			{
 				return false;	
 			}
 			
 			GameDB.PC_Status classDB;
-			if (!GameDB.Instance.GetItem<GameDB.PC_Status>(pc.byClass, out classDB, false))
+			if (!GameDB.Instance.GetData(pc.byClass, out classDB, false))
 			{
 				return false;
 			}	
@@ -72,7 +72,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
 			}
 			
 			Skill_Price spdb;
-			if(!GameDB.Instance.GetItem<Skill_Price>(S_Level, out spdb))
+			if(!GameDB.Instance.GetData(S_Level, out spdb))
 			{
 				return false;
 			}
@@ -95,7 +95,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
 			}
 			
 			GameDB.PC_Status classDB;
-			if (!GameDB.Instance.GetItem<GameDB.PC_Status>(pc.byClass, out classDB, false))
+			if (!GameDB.Instance.GetData(pc.byClass, out classDB, false))
 			{
 				return S_Level;
 			}
@@ -106,7 +106,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
 			do
 			{
 				Skills nextSkill;
-				if(!GameDB.Instance.GetItem<Skills>(nID, out nextSkill))
+				if(!GameDB.Instance.GetData(nID, out nextSkill))
 				{
 					return nLevel;
 				}
@@ -133,7 +133,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
 			}
 			
 			GameDB.PC_Status classDB;
-			if (!GameDB.Instance.GetItem<GameDB.PC_Status>(pc.byClass, out classDB, false))
+			if (!GameDB.Instance.GetData(pc.byClass, out classDB, false))
 			{
 				return this;
 			}
@@ -144,7 +144,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
 			do
 			{
 				Skills nextSkill;
-				if(!GameDB.Instance.GetItem<Skills>(nID, out nextSkill))
+				if(!GameDB.Instance.GetData(nID, out nextSkill))
 				{
 					return retSkill;
 				}
@@ -181,7 +181,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
 		
 		public string GetDescription()
 		{
-			string desc = GameDB.Instance.GetDescData(DescID);
+			string desc = GameDB.Instance.GetText(DescID);
 			if(DescID == 0)
 			{
 				return String.Format(desc, GetEffectValue(1));

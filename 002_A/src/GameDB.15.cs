@@ -154,7 +154,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
 		public int getItemDropType(int nIndex)
 		{
 			PC_Status pcTable;
-			if( AbstractSingleton<GameDB>.Instance.GetPCStatus(nIndex, out pcTable) )
+			if( AbstractSingleton<GameDB>.Instance.GetData(nIndex, out pcTable) )
 			{
 				switch(pcTable.Class)
 				{
@@ -247,7 +247,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
 			GameDB.Maps targetMap;
 			// isValid is not checked, so when the lookup fails the comparison runs against
 			// whatever GetMapInfo left in targetMap.
-			bool isValid = AbstractSingleton<GameDB>.Instance.GetMapInfo (mapID, out targetMap);
+			bool isValid = AbstractSingleton<GameDB>.Instance.GetData (mapID, out targetMap);
 
             // The order of comparison is HardLevel first, then AreaNumber, then StageIndex; a map
             // equal on all three is not larger.
@@ -405,12 +405,12 @@ public partial class GameDB : AbstractSingleton<GameDB>
         {
 			// D_Level is the index into ITEM_GRADE_COLOR_FORMAT, and the grade name string id is
 			// offset by 633.
-			return string.Format(CONSTANTS.ITEM_GRADE_COLOR_FORMAT[D_Level], AbstractSingleton<GameDB>.Instance.GetStringTable (D_Level + 633));
+			return string.Format(CONSTANTS.ITEM_GRADE_COLOR_FORMAT[D_Level], AbstractSingleton<GameDB>.Instance.GetText (D_Level + 633));
         }
 
         public string GetName()
         {
-			return string.Format(CONSTANTS.ITEM_GRADE_COLOR_FORMAT[D_Level], AbstractSingleton<GameDB>.Instance.GetStringTable (D_Level + 633));
+			return string.Format(CONSTANTS.ITEM_GRADE_COLOR_FORMAT[D_Level], AbstractSingleton<GameDB>.Instance.GetText (D_Level + 633));
         }
 
         public bool IsConnectItem (ref GameDB.Items item)
@@ -473,7 +473,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
                 targetTextID = 3893;    // 스페셜 텍스트...
             }
             
-        	return AbstractSingleton<GameDB>.Instance.GetStringTable (targetTextID);
+        	return AbstractSingleton<GameDB>.Instance.GetText (targetTextID);
         }
     }
 
@@ -547,7 +547,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
 			if(Category == 8 || Category == 9)
 			{
 				GameDB.Items table;
-				if(AbstractSingleton<GameDB>.Instance.GetSiegeItem(ItemID, out table))
+				if(AbstractSingleton<GameDB>.Instance.GetData(ItemID, out table))
 				{
 					if(table.I_Req_Level > Network.Instance.GetMyInfo().level)
 					{

@@ -235,7 +235,7 @@ public partial class GameDB : AbstractSingleton<GameDB> {
             soundTime = 0.0;
             placeOnWorld = false;
             modifiedPlaybackSpeed = 1.0f;
-            checkEffectDuration = ActionDurationType.Animation;
+            checkEffectDuration = ActionDurationType.ANIMATION;
             effectResource2 = null;
             effectPosition2 = null;
             startTime2 = 0.0;

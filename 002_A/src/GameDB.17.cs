@@ -341,7 +341,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
                 SCharacterResourceData data;
                 // If the character is not found, skillDB stays as passed in, but the key has
                 // already been cut down to the part after the '-'.
-                if (AbstractSingleton<GameDB>.Instance.TryGetStructData (splits [0], out data))
+                if (AbstractSingleton<GameDB>.Instance.GetData (splits [0], out data))
                 {
                     // A found character's skills replace the skillDB argument, even when they are
                     // null, which then makes the lookup fail.

@@ -114,7 +114,7 @@ public partial class GameDB : AbstractSingleton<GameDB> {
     /// <summary>
     /// Mission row; the M_ fields fill in only the parts that its missionType uses.
     /// </summary>
-    public struct Maps_Mission
+    public partial struct Maps_Mission
     {
         public int MissionID;
         public int MapID;

@@ -24,5 +24,13 @@ public partial class GameDB
             Price_RATE2 = priceRate2;
             this.isBonus = isBonus;
         }
+
+        /// <summary>
+        /// A reward with no second amount.
+        /// </summary>
+        public AcquireCurrency(int basePriceType, int priceValue, float priceRate, bool isBonus)
+            : this(basePriceType, priceValue, priceRate, 0, 0f, isBonus)
+        {
+        }
     }
 }

@@ -63,8 +63,10 @@ public partial class GameDB : AbstractSingleton<GameDB>
 
         // A missing level yields 0 experience, which callers cannot tell apart from a level
         // defined with 0.
-        if ( this.dicExp.TryGetValue( _nLevel , out nResult ) == true )
+        PC_Exp dataPC_Exp;
+        if ( this._tPC_Exp.TryGetValue( _nLevel , out dataPC_Exp ) == true )
         {
+            nResult = dataPC_Exp.GainExp;
         }
         else
         {
@@ -379,7 +381,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
 
             // 텍스트 변경, 합성 아이템에서 넘겨줘야 한다
             string strText = string.Format(
-                    GameDB.Instance.GetString( itr.rangeTextID ) ,
+                    GameDB.Instance.GetText( itr.rangeTextID ) ,
                     tempMinData.Value ,
                     tempMaxData.Value
                     );

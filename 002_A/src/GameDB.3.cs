@@ -146,12 +146,12 @@ public partial class GameDB : AbstractSingleton<GameDB>
 				SCharacterResourceData data = assetData [i];
 				if (!string.IsNullOrEmpty (data.name)) {
 					if (data.skills != null) {
-						// Each skill goes through PrepareLoadMuzzle and is copied into a new
+						// Each skill goes through Prepare and is copied into a new
 						// dictionary under the same key.
 						Dictionary<string, SAttackResource> newSkills = new Dictionary<string, SAttackResource> ();
 						foreach (KeyValuePair<string, SAttackResource> pair in data.skills) {
 							SAttackResource attack = pair.Value;
-							attack.PrepareLoadMuzzle ();
+							attack.Prepare ();
 							newSkills [pair.Key] = attack;
 						}
 						data.skills = newSkills;

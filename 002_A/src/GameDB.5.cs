@@ -213,7 +213,7 @@ public partial class GameDB : AbstractSingleton<GameDB> {
 				effecttArray.AddRange(abl10_array);
 			}
 			skill.EffectArray = effecttArray.ToArray();
-			skill.ParseAttribute();
+			skill.AdjustSkillParam();
 			_tSkills.Add(skill.ID, skill);
 		
 			if(skill.Type2 == CONSTANTS.SKILL_TYPE2_PARTICLE) // 파티클
@@ -228,7 +228,7 @@ public partial class GameDB : AbstractSingleton<GameDB> {
 
 				// The list is re-sorted after each insert so it stays in name order at every
 				// point.
-				classSkillList.Sort(SkillResourceName.SortInNameOrder);
+				classSkillList.Sort(SkillResourceName.Compare);
 			}
 		}
 		UnloadScriptAsset(csv_text_asset);

@@ -167,7 +167,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
 	#region BanWord
 	private void LoadBanWord()
 	{
-		m_BanWord.Clear();
+		_tFilterData.Clear();
 		m_BanWord_RP.Clear();
 		m_BanWord_chat.Clear();
 		
@@ -209,7 +209,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
 					if (profanity_Chat == 1)
 						m_BanWord_chat[strWord.ToLower()] = true;
 					else
-						m_BanWord[strWord.ToLower()] = true;
+						_tFilterData[strWord.ToLower()] = true;
 				}
 				
 				if (profanity_uicheck == 1)
@@ -224,7 +224,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
 		// The three counts are logged in the order chat, UI, then general.
 		Logger.Instance.d("ban word count : " + m_BanWord_chat.Count);
 		Logger.Instance.d("ban word count : " + m_BanWord_RP.Count);
-		Logger.Instance.d("ban word count : " + m_BanWord.Count);
+		Logger.Instance.d("ban word count : " + _tFilterData.Count);
 	}
 	#endregion
 }

@@ -1,9 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
-using ProjectH.Sanitize;
 using tlv = ProjectH.Sanitize.TamperingLimitValues;
 using System;
-using SkillJson = ProjectH.Sanitize.LitJson.GameDBSkillJson;
 
 public partial class GameDB : AbstractSingleton<GameDB>
 {
@@ -21,9 +19,9 @@ public partial class GameDB : AbstractSingleton<GameDB>
                 // 파트너라면 스킬ID를 읽어 와서 설명부에 어떤스킬인가 기록해 준다.
                 GameDB.Skills stSkill;
 
-                if (AbstractSingleton<GameDB>.Instance.GetSkill(I_Skill1ID, out stSkill))
+                if (AbstractSingleton<GameDB>.Instance.GetData(I_Skill1ID, out stSkill))
                 {
-                    return stSkill.GetSkillDesc();
+                    return stSkill.GetDescription();
                 }
             }
 
@@ -33,7 +31,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
 
 		public bool IsItemTypeSkill()
 		{
-			return this.I_Type2 == (int)Constant.ePartnerTable.CLASS;
+			return this.I_Type2 == CONSTANTS.ITEM_TYPE2_SKILL;
         }
 
 		public bool IsItemTypeUI()	// 아이템 타입 기준
@@ -184,7 +182,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
             GameDB.Partner_Enchant stPartner_Enchant;
             // The cost row is looked up by the partner's grade; on failure both outputs stay 0 and
             // false is returned.
-            if (AbstractSingleton<GameDB>.Instance.GetPartnerEnchant(csPC_Status.Grade, out stPartner_Enchant))
+            if (AbstractSingleton<GameDB>.Instance.GetEqpEnchantItemData(csPC_Status.Grade, out stPartner_Enchant))
             {
                 piEnchantPeb = stPartner_Enchant.Enchant_PEB;
                 piEnchantGem = stPartner_Enchant.Enchant_GEM;
@@ -218,11 +216,11 @@ public partial class GameDB : AbstractSingleton<GameDB>
 
             GameDB.Item_Enchant stItem_Enchant;
             // Melt rows are keyed by item level, not by grade; a missing row logs and returns 0.
-            if (AbstractSingleton<GameDB>.Instance.GetItemEnchant(stItems.I_Level, out stItem_Enchant))
+            if (AbstractSingleton<GameDB>.Instance.GetItemEnchantData(stItems.I_Level, out stItem_Enchant))
             {
                 int requiredExp = 0;
 
-                List<int> requiredMeltExpList = AbstractSingleton<GameDB>.Instance.GetResourceTable().requiredMeltExpPerRank;
+                List<int> requiredMeltExpList = AbstractSingleton<GameDB>.Instance.GetOtherData().requiredMeltExpPerRank;
                 // An out-of-range enchantValue (including negative) only logs and leaves
                 // requiredExp at 0, so the grade branches below then return 0 rather than
                 // throwing.
@@ -279,26 +277,26 @@ public partial class GameDB : AbstractSingleton<GameDB>
             // item's.
             count = Mathf.Max(1, count);
             GameDB.Item_Enchant stItem_Enchant;
-            if (AbstractSingleton<GameDB>.Instance.GetItemEnchant(stItems.I_Level, out stItem_Enchant))
+            if (AbstractSingleton<GameDB>.Instance.GetItemEnchantData(stItems.I_Level, out stItem_Enchant))
             {
                 if (stItems.I_Grade == (int)ITEM_GRADE.GRADE_NORMAL)
                 {
 					// Each branch indexes requiredMeltPEBPerGrade by the grade enum value with no
 					// bounds check, so the resource list must have an entry for every grade used
 					// here or this throws.
-					return  count * stItem_Enchant.Enchant_PEB * AbstractSingleton<GameDB>.Instance.GetResourceTable().requiredMeltPEBPerGrade[(int)ITEM_GRADE.GRADE_NORMAL] / tlv.ITEM_UPGRADE_PEB_MAX;
+					return  count * stItem_Enchant.Enchant_PEB * AbstractSingleton<GameDB>.Instance.GetOtherData().requiredMeltPEBPerGrade[(int)ITEM_GRADE.GRADE_NORMAL] / tlv.ITEM_UPGRADE_PEB_MAX;
                 }
                 if (stItems.I_Grade == (int)ITEM_GRADE.GRADE_RARE)
                 {
-					return  count * stItem_Enchant.Enchant_PEB * AbstractSingleton<GameDB>.Instance.GetResourceTable().requiredMeltPEBPerGrade[(int)ITEM_GRADE.GRADE_RARE] / tlv.ITEM_UPGRADE_PEB_MAX;
+					return  count * stItem_Enchant.Enchant_PEB * AbstractSingleton<GameDB>.Instance.GetOtherData().requiredMeltPEBPerGrade[(int)ITEM_GRADE.GRADE_RARE] / tlv.ITEM_UPGRADE_PEB_MAX;
                 }
                 if (stItems.I_Grade == (int)ITEM_GRADE.GRADE_SUPERRARE)
                 {
-					return  count * stItem_Enchant.Enchant_PEB *AbstractSingleton<GameDB>.Instance.GetResourceTable().requiredMeltPEBPerGrade[(int)ITEM_GRADE.GRADE_SUPERRARE] / tlv.ITEM_UPGRADE_PEB_MAX;
+					return  count * stItem_Enchant.Enchant_PEB *AbstractSingleton<GameDB>.Instance.GetOtherData().requiredMeltPEBPerGrade[(int)ITEM_GRADE.GRADE_SUPERRARE] / tlv.ITEM_UPGRADE_PEB_MAX;
                 }
                 if (stItems.I_Grade == (int)ITEM_GRADE.GRADE_ULTRARARE)
                 {
-					return  count * stItem_Enchant.Enchant_PEB * AbstractSingleton<GameDB>.Instance.GetResourceTable().requiredMeltPEBPerGrade[(int)ITEM_GRADE.GRADE_ULTRARARE] / tlv.ITEM_UPGRADE_PEB_MAX;
+					return  count * stItem_Enchant.Enchant_PEB * AbstractSingleton<GameDB>.Instance.GetOtherData().requiredMeltPEBPerGrade[(int)ITEM_GRADE.GRADE_ULTRARARE] / tlv.ITEM_UPGRADE_PEB_MAX;
                 }
             }
             else
@@ -325,7 +323,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
             int abilityRateIndex = rank - 1;
 
 
-            List<int> itemAbilityRatePerEnchantRank = AbstractSingleton<GameDB>.Instance.GetResourceTable().abilityRatePerRank;
+            List<int> itemAbilityRatePerEnchantRank = AbstractSingleton<GameDB>.Instance.GetOtherData().abilityRatePerRank;
 
             if (0 <= abilityRateIndex && abilityRateIndex < itemAbilityRatePerEnchantRank.Count)
             {

@@ -19,7 +19,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
 				Items item;
 				// The level check runs before IsItemLevelNew, so short-circuiting skips the
 				// preference lookup for items still above the player's level.
-				if (AbstractSingleton<GameDB>.Instance.FindData(ItemID, out item) && item.I_Req_Level <= player.level &&
+				if (AbstractSingleton<GameDB>.Instance.GetData(ItemID, out item) && item.I_Req_Level <= player.level &&
 				    Preference.IsItemLevelNew(Category, player.byClass, item.I_Req_Level))
 				{
 					return true;
@@ -32,7 +32,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
 
 	}
 
-	public class Achievement
+	public partial class Achievement
 	{
 		public int ID;
 		public int ObjectType; //	1	업적 타입 1: 캐릭터 레벨, 2 : 장비 종류, 3 : 장비 강화 단계, 4 : 던전 완료 (스테이지 에서 일반 보스 몬스터 kill)
@@ -155,7 +155,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
 		public static int GetCompositionCount()
 		{
 			Formula data;
-			bool bFind = GameDB.Instance.FindData(Formula.ID_FORMULA_COMPOSITION_COUNT, out data);
+			bool bFind = GameDB.Instance.GetData(Formula.ID_FORMULA_COMPOSITION_COUNT, out data);
 			// Debug.Assert is stripped from release builds, so a missing row returns zeroed fields
 			// here, as it does in every getter that asserts.
 			Debug.Assert(bFind);
@@ -165,7 +165,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
 		public static float GetCompositionProbabilityToUpgradeAfterFailure()
 		{
 			Formula data;
-			bool bFind = GameDB.Instance.FindData(Formula.ID_FORMULA_COMPOSITION_PROBABILITY_TO_UPGRADE_AFTER_FAILURE, out data);
+			bool bFind = GameDB.Instance.GetData(Formula.ID_FORMULA_COMPOSITION_PROBABILITY_TO_UPGRADE_AFTER_FAILURE, out data);
 			Debug.Assert(bFind);
 			// The table stores a percentage, so 25 becomes 0.25.
 			return data.F_Value1 * 0.01f;
@@ -174,7 +174,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
 		public static int GetCompositionDropProbability()
 		{
 			Formula data;
-			bool bFind = GameDB.Instance.FindData(Formula.ID_FORMULA_COMPOSITION_DROP_PROBABILITY, out data);
+			bool bFind = GameDB.Instance.GetData(Formula.ID_FORMULA_COMPOSITION_DROP_PROBABILITY, out data);
 			Debug.Assert(bFind);
 			return data.F_Value1;
 		}
@@ -182,7 +182,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
 		public static int GetCompositionNormalSynthesisPremiumSealProbability2()
 		{
 			Formula data;
-			bool bFind = GameDB.Instance.FindData(Formula.ID_FORMULA_COMPOSITION_NORMAL_PREMIUM_SEAL_PROBABILITY, out data);
+			bool bFind = GameDB.Instance.GetData(Formula.ID_FORMULA_COMPOSITION_NORMAL_PREMIUM_SEAL_PROBABILITY, out data);
 			Debug.Assert(bFind);
 			return data.F_Value2;
 		}
@@ -190,7 +190,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
 		public static int GetCompositionNormalSynthesisPremiumSealProbability1()
 		{
 			Formula data;
-			bool bFind = GameDB.Instance.FindData(Formula.ID_FORMULA_COMPOSITION_NORMAL_PREMIUM_SEAL_PROBABILITY, out data);
+			bool bFind = GameDB.Instance.GetData(Formula.ID_FORMULA_COMPOSITION_NORMAL_PREMIUM_SEAL_PROBABILITY, out data);
 			Debug.Assert(bFind);
 			return data.F_Value1;
 		}
@@ -202,7 +202,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
 			int connectByFusion = Network.Instance.GetMyInfo().fusion_id;
 			
 			Formula data;
-			bool bFind = GameDB.Instance.FindData(Formula.ID_FORMULA_TICKET, out data);
+			bool bFind = GameDB.Instance.GetData(Formula.ID_FORMULA_TICKET, out data);
 			Debug.Assert(bFind);
 
 			// F_Value2 is stored in seconds and converted to minutes with integer division, so 90
@@ -215,7 +215,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
 		public static int GetMaxTicketNum(int level)
 		{
 			Formula data;
-			bool bFind = GameDB.Instance.FindData(Formula.ID_FORMULA_TICKET, out data);
+			bool bFind = GameDB.Instance.GetData(Formula.ID_FORMULA_TICKET, out data);
 			Debug.Assert(bFind);
 
 			// Same formula as GetMaxTicket, but the caller supplies the multiplier instead of
@@ -229,7 +229,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
 			// ARENA_BATTLE_TICKET_DUNGEON_COST instead of a default struct.
 			int useExhaustionNum = ARENA_BATTLE_TICKET_DUNGEON_COST;
 			Formula data;
-			bool isExist = GameDB.Instance.FindData(Formula.ID_FORMULA_BATTLE_BONUS_USE_EXHAUSTION_NUM, out data);
+			bool isExist = GameDB.Instance.GetData(Formula.ID_FORMULA_BATTLE_BONUS_USE_EXHAUSTION_NUM, out data);
 			if (isExist)
 			{
 				useExhaustionNum = data.F_Value1;
@@ -241,7 +241,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
 		public static int GetDivisionMatchMaxTicket()
 		{
 			Formula data;
-			bool bFind = GameDB.Instance.FindData(Formula.ID_FORMULA_PVP_BONUS_MAX_NUM, out data);
+			bool bFind = GameDB.Instance.GetData(Formula.ID_FORMULA_PVP_BONUS_MAX_NUM, out data);
 			Debug.Assert(bFind);
 
 			return data.F_Value1;
@@ -250,7 +250,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
 		public static int GetArenaMaxTicket()
 		{
 			Formula data;
-			bool bFind = GameDB.Instance.FindData(Formula.ID_FORMULA_ARENA_BONUS_MAX_NUM, out data);
+			bool bFind = GameDB.Instance.GetData(Formula.ID_FORMULA_ARENA_BONUS_MAX_NUM, out data);
 			Debug.Assert(bFind);
 
 			// GetArenaBattlePlayNumShopID reads this same F_Value2 from the same row, so both
@@ -261,7 +261,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
 		public static int GetArenaResetCost()
 		{
 			Formula data;
-			bool bFind = GameDB.Instance.FindData(Formula.ID_FORMULA_ARENA_BONUS_MAX_NUM, out data);
+			bool bFind = GameDB.Instance.GetData(Formula.ID_FORMULA_ARENA_BONUS_MAX_NUM, out data);
 			Debug.Assert(bFind);
 			return data.F_Value3;
 		}
@@ -269,7 +269,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
 		public static int GetArenaResetNum()
 		{
 			Formula data;
-			bool bFind = GameDB.Instance.FindData(Formula.ID_FORMULA_ARENA_BONUS_MAX_NUM, out data);
+			bool bFind = GameDB.Instance.GetData(Formula.ID_FORMULA_ARENA_BONUS_MAX_NUM, out data);
 			Debug.Assert(bFind);
 			return data.F_Value4;
 		}
@@ -277,7 +277,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
 		public static int GetArenaBattlePlayNumShopID()
 		{
 			Formula data;
-			bool bFind = GameDB.Instance.FindData(Formula.ID_FORMULA_ARENA_BONUS_MAX_NUM, out data);
+			bool bFind = GameDB.Instance.GetData(Formula.ID_FORMULA_ARENA_BONUS_MAX_NUM, out data);
 			Debug.Assert(bFind);
 			return data.F_Value2;
 		}
@@ -285,7 +285,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
 		public static int GetArenaBattleCanResetPlayNum()
 		{
 			Formula data;
-			bool bFind = GameDB.Instance.FindData(Formula.ID_FORMULA_ARENA_BONUS_MAX_NUM, out data);
+			bool bFind = GameDB.Instance.GetData(Formula.ID_FORMULA_ARENA_BONUS_MAX_NUM, out data);
 			Debug.Assert(bFind);
 			return data.F_Value1;
 		}
@@ -293,7 +293,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
 		public static int GetDungeonUnlimitedPlayNumShopID()
 		{
 			Formula data;
-			bool bFind = GameDB.Instance.FindData(Formula.ID_FORMULA_DUNGEON_BONUS_MAX_NUM, out data);
+			bool bFind = GameDB.Instance.GetData(Formula.ID_FORMULA_DUNGEON_BONUS_MAX_NUM, out data);
 			Debug.Assert(bFind);
 			return data.F_Value2;
 		}
@@ -301,7 +301,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
 		public static int GetDungeonUnlimitedCanResetPlayNum()
 		{
 			Formula data;
-			bool bFind = GameDB.Instance.FindData(Formula.ID_FORMULA_DUNGEON_BONUS_MAX_NUM, out data);
+			bool bFind = GameDB.Instance.GetData(Formula.ID_FORMULA_DUNGEON_BONUS_MAX_NUM, out data);
 			Debug.Assert(bFind);
 			return data.F_Value1;
 		}
@@ -313,7 +313,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
 		public static void GetTicketChargeLevel(out int maxLevel, out int requiredTimeSeconds, out int remainTime)
 		{
 			Formula data;
-			bool bFind = GameDB.Instance.FindData(Formula.ID_FORMULA_TICKET, out data);
+			bool bFind = GameDB.Instance.GetData(Formula.ID_FORMULA_TICKET, out data);
 			Debug.Assert(bFind);
 			maxLevel = data.F_Value1;
 			requiredTimeSeconds = data.F_Value2;
@@ -323,7 +323,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
 		public static void GetStaminaPotionLevel(out int additionalPotionLevel, out int potionRecoveryMin, out int potionRecoveryMax)
 		{
 			Formula data;
-			bool bFind = GameDB.Instance.FindData(Formula.ID_FORMULA_TICKET, out data);
+			bool bFind = GameDB.Instance.GetData(Formula.ID_FORMULA_TICKET, out data);
 			Debug.Assert(bFind);
 			// F_Value2 is also returned by GetStaminaMaxLevel and is the charge time in
 			// GetMaxTicket, so changing the row affects all three.
@@ -335,7 +335,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
 		public static int GetStaminaMaxLevel()
 		{
 			Formula data;
-			bool bFind = GameDB.Instance.FindData(Formula.ID_FORMULA_TICKET, out data);
+			bool bFind = GameDB.Instance.GetData(Formula.ID_FORMULA_TICKET, out data);
 			Debug.Assert(bFind);
 			return data.F_Value2;
 		}
@@ -343,7 +343,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
 		public static int GetSourcecellMergeMaxLevel()
 		{
 			Formula data;
-			bool bFind = GameDB.Instance.FindData(Formula.ID_FORMULA_TICKET, out data);
+			bool bFind = GameDB.Instance.GetData(Formula.ID_FORMULA_TICKET, out data);
 			Debug.Assert(bFind);
 			return data.F_Value1;
 		}
@@ -358,8 +358,8 @@ public partial class GameDB : AbstractSingleton<GameDB>
 			boosterValues = new int[GameDB.PVP_BOOSTER_INDEX_MAX];
 
 			Formula dataValue, dataLevel;
-			bool bFindValue = GameDB.Instance.FindData(Formula.ID_FORMULA_PVP_BOOSTER_VALUE, out dataValue);
-			bool bFindLevel = GameDB.Instance.FindData(Formula.ID_FORMULA_PVP_BOOSTER_LEVEL, out dataLevel);
+			bool bFindValue = GameDB.Instance.GetData(Formula.ID_FORMULA_PVP_BOOSTER_VALUE, out dataValue);
+			bool bFindLevel = GameDB.Instance.GetData(Formula.ID_FORMULA_PVP_BOOSTER_LEVEL, out dataLevel);
 			Debug.Assert(bFindLevel);
 			Debug.Assert(bFindValue);
 
@@ -381,25 +381,25 @@ public partial class GameDB : AbstractSingleton<GameDB>
 			if (type == FREINDRECCOMEND_TYPE_INT )
 			{
 				Formula data;
-				bool bFind = GameDB.Instance.FindData(Formula.ID_FORMULA_STAMINA_RECOVERY_COST, out data);
+				bool bFind = GameDB.Instance.GetData(Formula.ID_FORMULA_STAMINA_RECOVERY_COST, out data);
 				Debug.Assert(bFind);
 				recommendCost = data.F_Value2;
 			
 				SShopData shopData;
 				// F_Value1 of the stamina recovery row is a shop ID, and the med pack cost is that
 				// product's price; the result of the lookup is not checked.
-				bFind =  GameDB.Instance.FindShopData(data.F_Value1, out shopData);
+				bFind =  GameDB.Instance.GetData(data.F_Value1, out shopData);
 				medpackCost = shopData.Price;
 			}
 			else if (type == BULK_FREINDRECCOMEND_TYPE_INT)
 			{
 				Formula data;
-				bool bFind = GameDB.Instance.FindData(Formula.ID_FORMULA_STAMINA_RECOVERY_COST, out data);
+				bool bFind = GameDB.Instance.GetData(Formula.ID_FORMULA_STAMINA_RECOVERY_COST, out data);
 				Debug.Assert(bFind);
 				recommendCost = data.F_Value3;
 
 				SShopData shopData;
-				bFind =  GameDB.Instance.FindShopData(data.F_Value1, out shopData);
+				bFind =  GameDB.Instance.GetData(data.F_Value1, out shopData);
 				medpackCost = shopData.Price;
 			}
 			else

@@ -48,6 +48,10 @@ public partial class GameDB : AbstractSingleton<GameDB>
 	private Dictionary<string, bool> m_BanWord_RP = new Dictionary<string, bool>();
 	private Dictionary<string, Dictionary<int, int>> mJsonList = new Dictionary<string, Dictionary<int, int>>();
 	private Dictionary<int, Dictionary<int, int>> mJsonMapList = new Dictionary<int, Dictionary<int, int>>();
+	/// <summary>
+	/// Achievements by the stage that rewards them, in table order.
+	/// </summary>
+	private Dictionary<int, List<Achievement>> _achievementMainMap = new Dictionary<int, List<Achievement>>();
 
 	/// <summary>
 	/// Difficulty slots of a stage resource (Maps.HardLevel).
@@ -191,6 +195,51 @@ public partial class GameDB : AbstractSingleton<GameDB>
 		{
 			public const float BasisPoint = 100f;
 		}
+	}
+
+	/// <summary>
+	/// Item kinds (Items.I_Type1).
+	/// </summary>
+	public enum ITEM
+	{
+		NONE = 0,
+		WEAPON = 1,
+		HAT = 2,
+		OUTER = 3,
+		SHOES = 4,
+		GLOVES = 5,
+		MATERIAL = 6,
+		UI = 7
+	}
+
+	/// <summary>
+	/// Sub kinds of the UI items (Items.I_Type2).
+	/// </summary>
+	public enum ITEM_SUB_TYPE
+	{
+		UI_TYPE2_SLOT_PARTS = 1
+	}
+
+	/// <summary>
+	/// Item grades (Items.I_Grade), from 1 as in the grade colour tables.
+	/// </summary>
+	public enum ITEM_GRADE
+	{
+		GRADE_NORMAL = 1,
+		GRADE_RARE = 2,
+		GRADE_SUPERRARE = 3,
+		GRADE_ULTRARARE = 4
+	}
+
+	/// <summary>
+	/// Equipment slots (Items.I_Slot_Type); the enchant bonus counts grades from the weapon slot.
+	/// </summary>
+	public enum ITEM_SLOT_TYPE
+	{
+		SLOT_SWORD_WEAPON = 1,
+		SLOT_HAT = 2,
+		SLOT_OUTER = 3,
+		SLOT_SHOES = 4
 	}
 
 	/// <summary>

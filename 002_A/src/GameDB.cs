@@ -22,7 +22,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
 	
 	private static char sSplitChar = "|".ToCharArray()[0];
 	
-	public static Language lang = Language.LANGUAGE_ENGLISH;
+	public static Language lang = Language.EN;
 	
 	private Dictionary<int, int> _dicItemDTCMax = new Dictionary<int, int>();//<PROP_TYPE, UseMax>
 	private Dictionary<int, PC_Status> _tPC_Status = new Dictionary<int, PC_Status>();	
@@ -181,7 +181,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
 		List<Achievement> tAchievement = new List<Achievement>();
 		int nClass = (int) CONSTANTS.PLAYER_CLASS_DEFAULT;
 		PC_Status stTBPC;
-		GetPCStatus( Network.Instance.GetMyInfo().byClass, out stTBPC );
+		GetData( Network.Instance.GetMyInfo().byClass, out stTBPC );
 		nClass = stTBPC.Class;
 		
 		foreach( KeyValuePair<int, Achievement> item in _tAchievement )

@@ -329,7 +329,7 @@ public class ResourceManager : AbstractSingleton<ResourceManager>
         List<string> boldFontList = new List<string>();
         for(int i = 0; i < CONSTANTS.ALL_RESOURCES.Length; ++i)
         {
-            if(CONSTANTS.ALL_RESOURCES[i].group == CONSTANTS.ResourceGroup.FONT)
+            if(CONSTANTS.ALL_RESOURCES[i].group == CONSTANTS.ResourceGroup.UI_FONT)
             {
                 if(CONSTANTS.ALL_RESOURCES[i].isBoldFont == true)
                 {
