@@ -89,7 +89,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
 
 	void Awake ()
 	{
-
+		Reload ();
 	}
 
 	static void UnloadScriptAsset( Object objectAsset)
