@@ -130,7 +130,16 @@ public enum CompleteType : int
 	USE_BOMB,
 	DESTROY_MOBS_FOR_BARRICADE,
 	ALL_MISSION_CLEAR,
-    
+
+	// Mission kinds that GameDB.Maps sorts and makes up.
+	SURVIVE,
+	OBJECT,
+	TIME_OVER,
+	LIMIT_SECTION,
+	BREAK_SECTION,
+	TIME_OVER_SECTION,
+	CRITICAL_SECTION,
+	SITUATION_SECTION,
 }
 
 /// <summary>

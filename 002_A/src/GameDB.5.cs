@@ -213,7 +213,7 @@ public partial class GameDB : AbstractSingleton<GameDB> {
 				effecttArray.AddRange(abl10_array);
 			}
 			skill.EffectArray = effecttArray.ToArray();
-			skill.AdjustSkillParam();
+			skill.ParseAttribute();
 			_tSkills.Add(skill.ID, skill);
 		
 			if(skill.Type2 == CONSTANTS.SKILL_TYPE2_PARTICLE) // 파티클

@@ -224,6 +224,19 @@ public partial class GameDB : AbstractSingleton<GameDB>
 		}
 	}
 
+	public partial struct Skills
+	{
+		/// <summary>
+		/// Sets the level-scaled range of a skill read from the table. The other derived fields
+		/// come from AdjustSkillParam, whose effect loop reads the hidden MagicConstTable values.
+		/// </summary>
+		public void ParseAttribute()
+		{
+			AR = this.Radius + this.Radius_Slv * S_Level;
+			AR2 = AR;
+		}
+	}
+
 	public partial struct Maps_Mission
 	{
 		public const CompleteType TYPE_ALLKILL = CompleteType.DESTROY_ALL;

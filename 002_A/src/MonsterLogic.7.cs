@@ -9,6 +9,10 @@ public partial class MonsterLogic : AbstractLogic
 		NORMAL,
 		KEY,
 		BOMB,
+		// The kinds a skill makes of a mob (GameDB.Skills.GetMobType).
+		Good,
+		Bad,
+		Guardian,
 	}
 
 	private enum STURN_REASON

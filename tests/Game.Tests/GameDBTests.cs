@@ -1,0 +1,76 @@
+using System.Collections.Generic;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The tables load from the files under Game/Resources through GameDB's own loaders (as the
+    /// game does when the instance starts), and the getters answer from them.
+    /// </summary>
+    public class GameDBTests
+    {
+        static GameDB Db { get { return GameDB.Instance; } }
+
+        [Fact]
+        public void ShippedTablesLoadAndTheirIdsAgreeAcrossTables()
+        {
+            GameDB.PC_Status status;
+            Assert.True(Db.GetData(1, out status));
+            Assert.Equal("Jack", Db.GetText(status.ClassNameID));
+
+            GameDB.Skills skill;
+            Assert.True(Db.GetData(status.ActiveSkills[0], out skill));
+            Assert.Equal(2, skill.MaxLevel);
+
+            GameDB.Maps map;
+            Assert.True(Db.GetData(10001, out map));
+            Assert.Single(map.missionList);
+            Assert.Contains(map.ItemDropList, drop => drop.ItemID == 3003 && drop.Count == 2);
+
+            GameDB.Items item;
+            Assert.True(Db.GetData(3001, out item));
+            Assert.Equal("Wooden Sword", Db.GetText(item.ItemNameID));
+
+            List<GameDB.DungeonMobs> waves = Db.GetDungeonMobs(1);
+            GameDB.Mobs mob;
+            Assert.True(Db.GetData(waves[0].MobsID, out mob));
+            Assert.Equal(1000f, waves[0].AppearTime);
+        }
+
+        [Fact]
+        public void MissingIdsAnswerFalseOrEmpty()
+        {
+            GameDB.Items item;
+            Assert.False(Db.GetData(424242, out item));
+            GameDB.Skills skill;
+            Assert.False(Db.GetData(424242, out skill));
+            Assert.Equal(string.Empty, Db.GetText(424242));
+            Assert.Null(Db.GetDungeonMobs(424242));
+        }
+
+        [Fact]
+        public void MissionOfAMapIsFoundByItsId()
+        {
+            GameDB.Maps_Mission mission;
+            Assert.True(Db.GetData(1, out mission));
+            Assert.Equal(10001, mission.MapID);
+            Assert.Equal(120, mission.M_FirstTime);
+        }
+
+        [Fact]
+        public void TextWithoutTranslationFallsBackToTheFirstLanguage()
+        {
+            Language before = GameDB.lang;
+            try
+            {
+                GameDB.lang = Language.DE;
+                Assert.Equal("나무 검", Db.GetText(3001));
+                Assert.Equal("로딩 중", GameDB.GetTerm(Term.LOADING));
+            }
+            finally
+            {
+                GameDB.lang = before;
+            }
+        }
+    }
+}
