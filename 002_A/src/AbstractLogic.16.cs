@@ -405,7 +405,7 @@ public partial class AbstractLogic : MonoBehaviour {
 				float num = 0f;
 				int skillIDWithoutFX = this.caad3f6f3d9e3dc2f15400a5e6b0e271b.GetSkillIDWithoutFX(ActionIndex.UPPER_SKILL);
 				GameDB.Skills skills;
-				bool flag = AbstractSingleton<GameDB>.Instance.TryGetSkillDataByID(skillIDWithoutFX, out skills);
+				bool flag = AbstractSingleton<GameDB>.Instance.GetData(skillIDWithoutFX, out skills);
 				foreach (KeyValuePair<AbstractLogic, bool> keyValuePair in this.c8af990522c9f6f3964f68a13243d26bb)
 				{
 					if (keyValuePair.Key != null)
@@ -430,7 +430,7 @@ public partial class AbstractLogic : MonoBehaviour {
 						float num5 = Mathf.Ceil(component2.GetNowHP() / num4) * this.cc9668cef7455982728b1fd176cd4b835.AS;
 						int skillIDWithoutFX2 = keyValuePair2.Key.GetComponent<ActionObject>().GetSkillIDWithoutFX(ActionIndex.UPPER_SKILL);
 						GameDB.Skills skills2;
-						bool flag2 = AbstractSingleton<GameDB>.Instance.TryGetSkillDataByID(skillIDWithoutFX2, out skills2);
+						bool flag2 = AbstractSingleton<GameDB>.Instance.GetData(skillIDWithoutFX2, out skills2);
 						float num6 = Mathf.Max(0f, (float)component2.GetCalcedSkillAttackPower(this.cc9668cef7455982728b1fd176cd4b835, ref skills2, ParameterRatioCoef.HitType.SAME));
 						// An opponent attacks only until it dies or all targets are down,
 						// whichever comes first. The number of whole attacks it gets is that time

@@ -20,7 +20,7 @@ public partial class AbstractLogic : MonoBehaviour {
 			Parameter parameter = killInfo.Key.GetComponent<Parameter>();
 			int skillID = killInfo.Key.GetComponent<ActionObject>().getSkillID(ActionIndex.ACTION1);
 			GameDB.Skills skillInfo;
-			bool bSkillInfo = AbstractSingleton<GameDB>.Instance.GetSkillInfo(skillID, out skillInfo);
+			bool bSkillInfo = AbstractSingleton<GameDB>.Instance.GetData(skillID, out skillInfo);
 			// Negative damage is clamped to zero, so such an attacker never lowers the sum below
 			// the base.
 			float damageForHP = Mathf.Max(0, (float)parameter.getDamageValue(cc9668cef7455982728b1fd176cd4b835, ref skillInfo, HitType.normal));

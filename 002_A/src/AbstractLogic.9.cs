@@ -15,7 +15,7 @@ public partial class AbstractLogic : MonoBehaviour
     /// </summary>
     public bool GetSkillDBData( int skillID , out GameDB.Skills skillData )
     {
-        bool isResult = AbstractSingleton<GameDB>.Instance.GetSkillDBData( skillID, out skillData );
+        bool isResult = AbstractSingleton<GameDB>.Instance.GetData( skillID, out skillData );
         // A skill whose AR still holds the default marker takes the attack rate from the character
         // data. The fixed offset is added in both cases.
         if( skillData.AR == PreGlobal.SKILL_ATTACKRATE_DEFAULT )

@@ -90,7 +90,7 @@ public class AchievementManager : MonoBehaviour
 		if( result.result == (int)Constants.Result.SUCCESS )
 		{
 			GameDB.PC_Status pcStatus;
-			AbstractSingleton<GameDB>.Instance.GetPCStatus((byte)Network.Instance.GetMyInfo().byClass, out pcStatus);
+			AbstractSingleton<GameDB>.Instance.GetData((byte)Network.Instance.GetMyInfo().byClass, out pcStatus);
 			
 			foreach( GameDB.Achievement achieve in result.achievementList )
 			{
@@ -254,7 +254,7 @@ public class AchievementManager : MonoBehaviour
 				{
 					GameDB.Achievement achievement;
 					if(AbstractSingleton<GameDB>.Instance.GetAchievement(each.ID, out achievement))
-						AbstractSingleton<MainManager>.Instance.GetBriefingEvent().SetAchievementResult(AbstractSingleton<GameDB>.Instance.GetTitleText(achievement.Object_TitleID));
+						AbstractSingleton<MainManager>.Instance.GetBriefingEvent().SetAchievementResult(AbstractSingleton<GameDB>.Instance.GetText(achievement.Object_TitleID));
 				}
 			}
 		}
@@ -324,7 +324,7 @@ public class AchievementManager : MonoBehaviour
 		if (item == null) return;
 		
 		GameDB.Items itemItem;
-		if (AbstractSingleton<GameDB>.Instance.GetItemItems(item.itemid, out itemItem))
+		if (AbstractSingleton<GameDB>.Instance.GetData(item.itemid, out itemItem))
 		{
 			if (itemItem.I_Grade == (int)ItemGrade.RARE)
 			{

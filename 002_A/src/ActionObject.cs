@@ -678,7 +678,7 @@ public partial class ActionObject : MonoBehaviour {
 		GameDB.Skills skillData;
 		// The return value is ignored, so skillData keeps its default value when the skill is not
 		// found.
-		AbstractSingleton<GameDB>.Instance.TryGetSkillData(actionInfo.skillID, out skillData);
+		AbstractSingleton<GameDB>.Instance.GetData(actionInfo.skillID, out skillData);
 
 		InsertNewEffectForPreload (scene, ref attackResource, this, skillData.TargetEffectMax > 0);
 		return true;

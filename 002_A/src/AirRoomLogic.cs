@@ -193,7 +193,7 @@ public partial class AirRoomLogic : AbstractLogic
         {
             stageObject.RegisterShowResultBoard(true, this);
             inGameUIControl.propMessagePopupManager.ShowPropPopup(InGameUIControl.PROP_TYPE.MESSAGE_PATTERN1,
-                AbstractSingleton<GameDB>.Instance.GetString(cancelStringNumberID),
+                AbstractSingleton<GameDB>.Instance.GetText(cancelStringNumberID),
                 string.Empty,
                 0, 50,
                 0.5f, true, 3);
@@ -215,7 +215,7 @@ public partial class AirRoomLogic : AbstractLogic
             if (characterNetwork.IsMyCharacter())
             {
                 inGameUIControl.propMessagePopupManager.ShowPropPopup(InGameUIControl.PROP_TYPE.MESSAGE_PATTERN1,
-                    AbstractSingleton<GameDB>.Instance.GetString(successStringNumberID),
+                    AbstractSingleton<GameDB>.Instance.GetText(successStringNumberID),
                     string.Empty,
                     0, 50,
                     0.5f, true, 3);

@@ -11,7 +11,7 @@ public partial class AppearanceObject : MonoBehaviour {
       if (appearance.shownObjects != null) {
          foreach (var partName in appearance.shownObjects) {
             GameDB.SAppearancePart part;
-            if (AbstractSingleton<GameDB>.Instance.GetAppearancePart(partName, out part)) {
+            if (AbstractSingleton<GameDB>.Instance.GetData(partName, out part)) {
                // Left-equip parts are applied in a first pass and every other part in a second, so
                // the left equip is always in place before the rest; merging the loops would make
                // the order follow shownObjects instead.
@@ -23,7 +23,7 @@ public partial class AppearanceObject : MonoBehaviour {
          
          foreach (var partName in appearance.shownObjects) {
             GameDB.SAppearancePart part;
-            if (AbstractSingleton<GameDB>.Instance.GetAppearancePart(partName, out part)) {
+            if (AbstractSingleton<GameDB>.Instance.GetData(partName, out part)) {
                if (part.partName != Definitions.ItemPartName(ItemPart.LEFT_EQUIP)) {
                   ApplyResourcePart(part, true);
                }

@@ -230,7 +230,7 @@ public partial class AppearanceObject : MonoBehaviour
 				foreach(string part in appearance.shownObjects)
 				{
 					GameDB.SAppearancePart data;
-					if (! GameDB.Instance.GetAppearancePart(part, out data))
+					if (! GameDB.Instance.GetData(part, out data))
 					{
 						continue;
 					}
@@ -305,7 +305,7 @@ public partial class AppearanceObject : MonoBehaviour
 				foreach (string part in appearance.shownObjects)
 				{
 					GameDB.SAppearancePart data;
-					if (GameDB.Instance.GetAppearancePart(part, out data))
+					if (GameDB.Instance.GetData(part, out data))
 					{
 						if (data.resourceList != null) // delete 될수도 있음
 						{ // preload
@@ -442,7 +442,7 @@ public partial class AppearanceObject : MonoBehaviour
 				foreach(string part in appearance.shownObjects)
 				{
 					GameDB.SAppearancePart data;
-					if (GameDB.Instance.GetAppearancePart(part, out data))
+					if (GameDB.Instance.GetData(part, out data))
 					{
 						if (data.partName == partName)
 						{

@@ -115,13 +115,13 @@ public class ArenaBattleReadyUIControl : MonoBehaviour
             rankingRewardItemTransform[i] = myPlayerRankingTransform[TAB_DAY_RANKING].FindChild("RewardList/Reward" + i.ToString() + "/Table");
             rankingRewardTransform[i] = myPlayerRankingTransform[TAB_DAY_RANKING].FindChild("RewardList/Reward" + i.ToString() + "/RewardInfo");
 	        
-            (rankingRewardItemTransform[i].FindChild("Text").GetComponent<UILabel>()).text = AbstractSingleton<GameDB>.Instance.GetStringTable(AbstractSingleton<GameDB>.Instance.GetClassNameStringIndex(captions[i]));
+            (rankingRewardItemTransform[i].FindChild("Text").GetComponent<UILabel>()).text = AbstractSingleton<GameDB>.Instance.GetText(AbstractSingleton<GameDB>.Instance.GetClassNameStringIndex(captions[i]));
 	        
-            (rankingRewardTransform[i].FindChild("Text").GetComponent<UILabel>()).text = AbstractSingleton<GameDB>.Instance.GetStringTable(AbstractSingleton<GameDB>.Instance.GetClassNameStringIndex(captions[i]));
+            (rankingRewardTransform[i].FindChild("Text").GetComponent<UILabel>()).text = AbstractSingleton<GameDB>.Instance.GetText(AbstractSingleton<GameDB>.Instance.GetClassNameStringIndex(captions[i]));
         }
 		
         buffDescLabel = buffTransform.FindChild("BuffDesc/Desc").GetComponent<UILabel>();
-        buffDescLabel.text = AbstractSingleton<GameDB>.Instance.GetStringTable(421);
+        buffDescLabel.text = AbstractSingleton<GameDB>.Instance.GetText(421);
 		
 		// Four buff icons, but the formula gives only three maximum rank levels; the fourth is
 		// fixed at 0.
@@ -178,18 +178,18 @@ public class ArenaBattleReadyUIControl : MonoBehaviour
 		rankingLabel = bodyTransform.transform.FindChild("MyRanking/MyRankingNums/Ranking").GetComponent<UILabel>();
 		remainTimeLabel = bodyTransform.transform.FindChild("MyRankingBody/MyRanking/RemainTime/Text").GetComponent<UILabel>();
 
-        tabText[TAB_MY_INFO].text = AbstractSingleton<GameDB>.Instance.GetStringTable(18637);
-        tabText[TAB_DAY_RANKING].text = AbstractSingleton<GameDB>.Instance.GetStringTable(18638);
-        tabText[TAB_CREW_RANKING].text = AbstractSingleton<GameDB>.Instance.GetStringTable(18639);
+        tabText[TAB_MY_INFO].text = AbstractSingleton<GameDB>.Instance.GetText(18637);
+        tabText[TAB_DAY_RANKING].text = AbstractSingleton<GameDB>.Instance.GetText(18638);
+        tabText[TAB_CREW_RANKING].text = AbstractSingleton<GameDB>.Instance.GetText(18639);
 		
-		bodyTransform.FindChild("PlayerInfo/LevelMax").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetStringTable(18000);
-		bodyTransform.FindChild("CurrencyIcon/Value").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetStringTable(273);
-        bodyTransform.FindChild("RemainRewardTime/Text").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetStringTable(18324);
-        bodyTransform.FindChild("RankingTitle/Description/Text").GetComponent<UILabel>().text = string.Format(AbstractSingleton<GameDB>.Instance.GetStringTable(439), 1);
+		bodyTransform.FindChild("PlayerInfo/LevelMax").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetText(18000);
+		bodyTransform.FindChild("CurrencyIcon/Value").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetText(273);
+        bodyTransform.FindChild("RemainRewardTime/Text").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetText(18324);
+        bodyTransform.FindChild("RankingTitle/Description/Text").GetComponent<UILabel>().text = string.Format(AbstractSingleton<GameDB>.Instance.GetText(439), 1);
         rewardRemainTimeLabel = bodyTransform.FindChild("RemainRewardTime/Time").GetComponent<UILabel>();
-        rewardRemainTimeLabel.text = GetRewardRemainTimeString(AbstractSingleton<GameDB>.Instance.GetStringTable(2280));
-        bodyTransform.FindChild("RemainChallengeCount/Text").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetStringTable(440);
-        bodyTransform.FindChild("RemainChallengeCount/Num").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetStringTable(18579);
+        rewardRemainTimeLabel.text = GetRewardRemainTimeString(AbstractSingleton<GameDB>.Instance.GetText(2280));
+        bodyTransform.FindChild("RemainChallengeCount/Text").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetText(440);
+        bodyTransform.FindChild("RemainChallengeCount/Num").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetText(18579);
 		
         UISprite priceTypeSprite = bodyTransform.FindChild("PlayNumBuy/Buy/Icon").GetComponent<UISprite>();
         GameDB.SShopData priceData = GetArenaForceRefreshShopInfo();
@@ -198,9 +198,9 @@ public class ArenaBattleReadyUIControl : MonoBehaviour
         else if (priceData.PriceType == (int)Currency.FRAGMENT)
             priceTypeSprite.spriteName = "fragment_icon";
 
-        bodyTransform.FindChild("PlayNumBuy/Buy/Text").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetStringTable(18640);
-        rewardBodyTransform.FindChild("CloseRewardBtn/Text").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetStringTable(3166);
-        rewardBodyTransform.FindChild("ViewRewardExBtn/Text").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetStringTable(18642);
+        bodyTransform.FindChild("PlayNumBuy/Buy/Text").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetText(18640);
+        rewardBodyTransform.FindChild("CloseRewardBtn/Text").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetText(3166);
+        rewardBodyTransform.FindChild("ViewRewardExBtn/Text").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetText(18642);
 
 		GameDB.PC_Status characterInfo;
 		if(AbstractSingleton<GameDB>.Instance.GetPC_StatusByClass(Network.Instance.GetMyInfo().byClass, out characterInfo))
@@ -219,7 +219,7 @@ public class ArenaBattleReadyUIControl : MonoBehaviour
     {
         int shopID = GameDB.Formula.GetArenaForceRefreshShopID();
         GameDB.SShopData priceData;
-        AbstractSingleton<GameDB>.Instance.GetShopData(shopID, out priceData);
+        AbstractSingleton<GameDB>.Instance.GetData(shopID, out priceData);
         return priceData;
     }
     #endregion
@@ -427,7 +427,7 @@ public class ArenaBattleReadyUIControl : MonoBehaviour
 
         // Shows the no-ranking text only while the scroll list holds no items, and clears it
         // otherwise.
-        noRankingLabel.text = scrollManager.GetItemCount() <= 0 ? AbstractSingleton<GameDB>.Instance.GetStringTable(273) : string.Empty;
+        noRankingLabel.text = scrollManager.GetItemCount() <= 0 ? AbstractSingleton<GameDB>.Instance.GetText(273) : string.Empty;
 	}
 	
 	public void SendArenaOpponentCallback(object data)
@@ -479,8 +479,8 @@ public class ArenaBattleReadyUIControl : MonoBehaviour
 		// text.
 		if(arenaRanking == 0)
 		{
-			rankingLabel.text = AbstractSingleton<GameDB>.Instance.GetStringTable(273);
-			maxRankingLabel.text = AbstractSingleton<GameDB>.Instance.GetStringTable(273);
+			rankingLabel.text = AbstractSingleton<GameDB>.Instance.GetText(273);
+			maxRankingLabel.text = AbstractSingleton<GameDB>.Instance.GetText(273);
 		}
 		else
 		{
@@ -494,9 +494,9 @@ public class ArenaBattleReadyUIControl : MonoBehaviour
                 rankingPercent = (float)(arenaRanking - topRankingCount) / (float)(totalRanking - topRankingCount) * 100f;
 
             if (arenaRanking <= topRankingCount)
-                rankingLabel.text = string.Format(AbstractSingleton<GameDB>.Instance.GetStringTable(18493), arenaRanking);
+                rankingLabel.text = string.Format(AbstractSingleton<GameDB>.Instance.GetText(18493), arenaRanking);
             else
-                rankingLabel.text = string.Format(AbstractSingleton<GameDB>.Instance.GetStringTable(18494), arenaRanking, rankingPercent);
+                rankingLabel.text = string.Format(AbstractSingleton<GameDB>.Instance.GetText(18494), arenaRanking, rankingPercent);
 		}
         arenaOpponent = Network.Instance.GetArenaOpponent();
         if(null == arenaOpponent)
@@ -587,7 +587,7 @@ public class ArenaBattleReadyUIControl : MonoBehaviour
         }
         else
         {
-            rewardRemainTimeLabel.text = GetRewardRemainTimeString(AbstractSingleton<GameDB>.Instance.GetStringTable(2270));
+            rewardRemainTimeLabel.text = GetRewardRemainTimeString(AbstractSingleton<GameDB>.Instance.GetText(2270));
         }
     }
 
@@ -597,7 +597,7 @@ public class ArenaBattleReadyUIControl : MonoBehaviour
         long endTime = Network.Instance.GetMyInfo().arenaEndTime;
         if (string.IsNullOrEmpty(format))
         {
-            format = AbstractSingleton<GameDB>.Instance.GetStringTable(2270);
+            format = AbstractSingleton<GameDB>.Instance.GetText(2270);
         }
         if (endTime > 0)
         {
@@ -639,7 +639,7 @@ public class ArenaBattleReadyUIControl : MonoBehaviour
             if (acquiredItem != 0)
             {
                 AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowGainItemPopup(acquiredItem, result.amount, result.itemGot,
-                    AbstractSingleton<GameDB>.Instance.GetStringTable(18630), null);
+                    AbstractSingleton<GameDB>.Instance.GetText(18630), null);
             }
         }
     }
@@ -657,22 +657,22 @@ public class ArenaBattleReadyUIControl : MonoBehaviour
 		int shopID = GameDB.Formula.GetArenaBattlePlayNumShopID();
 			
 		GameDB.SShopData shopData;
-		if(AbstractSingleton<GameDB>.Instance.GetShopData(shopID, out shopData))
+		if(AbstractSingleton<GameDB>.Instance.GetData(shopID, out shopData))
 		{
-            string message = AbstractSingleton<GameDB>.Instance.GetStringTable(18730);
+            string message = AbstractSingleton<GameDB>.Instance.GetText(18730);
             message = string.Format(message, 1, shopData.Price, Network.Instance.GetMyInfo().arenaResetPlayCount, GameDB.Formula.GetArenaBattleCanResetPlayNum());
-			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(AbstractSingleton<GameDB>.Instance.GetStringTable(18716), message, true, gameObject, "BuyPlayNumConfirm");
+			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(AbstractSingleton<GameDB>.Instance.GetText(18716), message, true, gameObject, "BuyPlayNumConfirm");
 		}
 	}
 	
 	public void TouchBuyPlayForRemainPlayNum(GameObject sender)
 	{
-        AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetStringTable(18717), true, CommonGUIControl.MessageBox.BATTLE_INVENTORY_SHORTAGE, null);
+        AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText(18717), true, CommonGUIControl.MessageBox.BATTLE_INVENTORY_SHORTAGE, null);
 	}
 	
 	public void TouchBuyPlayForOverResetPlayNum(GameObject sender)
 	{
-		AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(string.Format(AbstractSingleton<GameDB>.Instance.GetStringTable(18727), GameDB.Formula.GetArenaBattleCanResetPlayNum()), true, CommonGUIControl.MessageBox.NOT_SHOW_PARTY_BY_BUFF, null);
+		AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(string.Format(AbstractSingleton<GameDB>.Instance.GetText(18727), GameDB.Formula.GetArenaBattleCanResetPlayNum()), true, CommonGUIControl.MessageBox.NOT_SHOW_PARTY_BY_BUFF, null);
 	}
 	
 	public void BuyPlayNumConfirm(bool result)
@@ -683,7 +683,7 @@ public class ArenaBattleReadyUIControl : MonoBehaviour
 		int shopID = GameDB.Formula.GetArenaBattlePlayNumShopID();
 			
 		GameDB.SShopData shopData;
-		if(AbstractSingleton<GameDB>.Instance.GetShopData(shopID, out shopData))
+		if(AbstractSingleton<GameDB>.Instance.GetData(shopID, out shopData))
 		{
 			if(Network.Instance.CanBuy((Currency)shopData.PriceType, shopData.Price, false))
 			{
@@ -757,12 +757,12 @@ public class ArenaBattleReadyUIControl : MonoBehaviour
                         rankTypeDescLayout = reward.RankingMax.ToString();
                     else
                         rankTypeDescLayout = string.Format("{0}~{1}", reward.RankingMin, reward.RankingMax);
-                    rewardTransform.FindChild("Table/RankingDivisionText").GetComponent<UILabel>().text = string.Format(AbstractSingleton<GameDB>.Instance.GetStringTable(18643), rankTypeDescLayout);
+                    rewardTransform.FindChild("Table/RankingDivisionText").GetComponent<UILabel>().text = string.Format(AbstractSingleton<GameDB>.Instance.GetText(18643), rankTypeDescLayout);
                 }
                 else
                 {
                     string rankTypeDesc = string.Format("{0}~{1}", reward.RankingMin, reward.RankingMax);
-                    rewardTransform.FindChild("Table/RankingDivisionText").GetComponent<UILabel>().text = string.Format(AbstractSingleton<GameDB>.Instance.GetStringTable(18644), rankTypeDesc);
+                    rewardTransform.FindChild("Table/RankingDivisionText").GetComponent<UILabel>().text = string.Format(AbstractSingleton<GameDB>.Instance.GetText(18644), rankTypeDesc);
 				}
 					
 				UISprite itemImage = rewardTransform.FindChild("Table/CurrencyIcon").GetComponent<UISprite>();
@@ -800,7 +800,7 @@ public class ArenaBattleReadyUIControl : MonoBehaviour
         // right away.
         if (AbstractSingleton<MainManager>.Instance.UpdatedCurrentTimeInMilli() - lastFightButtonOnClick < 2000)
         {
-            AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetStringTable(18674), true, CommonGUIControl.MessageBox.BATTLE_INVENTORY_SHORTAGE, null);
+            AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText(18674), true, CommonGUIControl.MessageBox.BATTLE_INVENTORY_SHORTAGE, null);
             return;
         }
 
@@ -817,7 +817,7 @@ public class ArenaBattleReadyUIControl : MonoBehaviour
         }
         else
         {
-            AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(string.Empty, AbstractSingleton<GameDB>.Instance.GetStringTable(18731), true);
+            AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(string.Empty, AbstractSingleton<GameDB>.Instance.GetText(18731), true);
         }
     }
 
@@ -894,7 +894,7 @@ public class ArenaBattleReadyUIControl : MonoBehaviour
 				
 			priceLabel = Definitions.GetCurrencyConvertedString(priceType, priceData.Price);
 				
-			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessagePopupForJustTextGem(AbstractSingleton<GameDB>.Instance.GetStringTable(18787), AbstractSingleton<GameDB>.Instance.GetStringTable(18692), false, 
+			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessagePopupForJustTextGem(AbstractSingleton<GameDB>.Instance.GetText(18787), AbstractSingleton<GameDB>.Instance.GetText(18692), false, 
 				gameObject, "ForceRefreshCallback", UIWidget.Pivot.Center, priceLabel, priceType);
 		}
 	}
@@ -1086,7 +1086,7 @@ public class ArenaBattleReadyUIControl : MonoBehaviour
         }
         else
         {
-            buffDescLabel.text = AbstractSingleton<GameDB>.Instance.GetStringTable(421);
+            buffDescLabel.text = AbstractSingleton<GameDB>.Instance.GetText(421);
         }
     }
 
@@ -1112,7 +1112,7 @@ public class ArenaBattleReadyUIControl : MonoBehaviour
             this.levelBonus = levelBonus;
             this.originalPosition = originalPosition;
 
-            rootTransform.FindChild("matchingsearch").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetStringTable(15444);
+            rootTransform.FindChild("matchingsearch").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetText(15444);
             // The button is renamed to the slot index, which TouchFightButton and
             // TouchMatchingSlot parse back out.
             rootTransform.FindChild("Btn").name = slotPosition.ToString();
@@ -1128,7 +1128,7 @@ public class ArenaBattleReadyUIControl : MonoBehaviour
 			int[] captions = {920, 896, 897};
 			for(int i = 0; i < 3; ++i)
 			{
-				paramBody.FindChild(i.ToString() + "/Text").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetStringTable(captions[i]);
+				paramBody.FindChild(i.ToString() + "/Text").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetText(captions[i]);
 				abilityLabel[i] = paramBody.FindChild(i.ToString() + "/Num").GetComponent<UILabel>();
                 abilityIcon[i] = paramBody.FindChild(i.ToString()).GetComponent<UISprite>();
 			}

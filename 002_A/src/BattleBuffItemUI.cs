@@ -78,7 +78,7 @@ public class BattleBuffItemUI : MonoBehaviour
 
         // A code of 0, or one not in the shop table, shows the message part and blank price and
         // icon. shopData stays null in that case.
-        if (0 != code && AbstractSingleton<GameDB>.Instance.TryGetShopData(code, out shopData))
+        if (0 != code && AbstractSingleton<GameDB>.Instance.GetData(code, out shopData))
         {
             string price = shopData.Price.ToString("N0");
 
@@ -143,7 +143,7 @@ public class BattleBuffItemUI : MonoBehaviour
     /// </summary>
     public string GetInfoMsg()
     {
-        return AbstractSingleton<GameDB>.Instance.GetString(shopData.DescID);
+        return AbstractSingleton<GameDB>.Instance.GetText(shopData.DescID);
     }
 
 	/// <summary>

@@ -76,7 +76,7 @@ public class CharacterInfoUIControl : MonoBehaviour
 		float num = 55f;
 		GameObject baseCell = parent.FindChild("Status_Cell").gameObject;
 		Content index = contents[0];
-		baseCell.transform.FindChild("Content_Label").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetItemText((int)index);
+		baseCell.transform.FindChild("Content_Label").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetText((int)index);
 		contentLabels.Add(index, baseCell.transform.FindChild("Cell_Value_Label").GetComponent<UILabel>());
 		contentBG.Add(index, baseCell.transform.FindChild("Value_Bg").GetComponent<UISprite>());
 		// Starts at 1 because contents[0] is bound to the template cell above; the bound 12 must
@@ -90,7 +90,7 @@ public class CharacterInfoUIControl : MonoBehaviour
 			cell.transform.localScale = Vector3.one;
 			cell.transform.localPosition = new Vector3(0f, -num * (float)i, 0f);
 			index = contents[i];
-			cell.transform.FindChild("Content_Label").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetItemText((int)index);
+			cell.transform.FindChild("Content_Label").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetText((int)index);
 			// Cells 0 and 6 lose the mark, so the first stat block and the first resistance cell
 			// are the ones without it.
 			if (i % 6 == 0)
@@ -150,14 +150,14 @@ public class CharacterInfoUIControl : MonoBehaviour
 	{
 		bool createCharacter = false;
 		GameDB.PC_Status status;
-		AbstractSingleton<GameDB>.Instance.GetPCStatus(player.byClass, out status, createCharacter);
+		AbstractSingleton<GameDB>.Instance.GetData(player.byClass, out status, createCharacter);
 		string text = player.playername;
 		// An empty player name falls back to the class's default name text.
 		if (string.IsNullOrEmpty(text))
 		{
-			text = AbstractSingleton<GameDB>.Instance.GetItemText(status.NameID);
+			text = AbstractSingleton<GameDB>.Instance.GetText(status.NameID);
 		}
-		string className = AbstractSingleton<GameDB>.Instance.GetItemText(status.ClassNameID);
+		string className = AbstractSingleton<GameDB>.Instance.GetText(status.ClassNameID);
 		classLabel.text = className;
 		nickLabel.text = text;
 		// Classes other than 0, 1 and 2 leave the previous icon in place.

@@ -68,7 +68,7 @@ public partial class CharacterLogic : AbstractLogic
 					num = (int)this._skillSlotInfo[i];
 				}
 				GameDB.Skills skillData;
-				if (AbstractSingleton<GameDB>.Instance.GetSkillData((ushort)num, out skillData))
+				if (AbstractSingleton<GameDB>.Instance.GetData((ushort)num, out skillData))
 				{
 					AbstractSingleton<Logger>.Instance.ItemLog("AfterCharacterCreated character.name : " + base.name + " slotNumber: " + num + " skillInfo.ReqLevel : " + skillData.Req_Level);
 					string text = null;
@@ -131,7 +131,7 @@ public partial class CharacterLogic : AbstractLogic
 			foreach (ushort num in this._skillSlotInfo)
 			{
 				GameDB.Skills skills;
-				if (AbstractSingleton<GameDB>.Instance.GetSkillData(num, out skills))
+				if (AbstractSingleton<GameDB>.Instance.GetData(num, out skills))
 				{
 					// Only slotted skills with Type2 4 feed their data into the parameters.
 					if (skills.Type2 == 4)
@@ -195,7 +195,7 @@ public partial class CharacterLogic : AbstractLogic
 			if (this._player.byClass != this.characterInfo.classID)
 			{
 				GameDB.PC_Status pc_Status;
-				if (AbstractSingleton<GameDB>.Instance.GetPC_Status(this.characterInfo.classID, out pc_Status, false))
+				if (AbstractSingleton<GameDB>.Instance.GetData(this.characterInfo.classID, out pc_Status, false))
 				{
 					Player anyPlayerInfo = MainManager.GetAnyPlayerInfo((byte)this.characterInfo.classID, ushort.MaxValue, ushort.MaxValue, byte.MaxValue, true, null);
 					anyPlayerInfo.level = this._player.level;

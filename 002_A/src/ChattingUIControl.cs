@@ -211,7 +211,7 @@ public class ChattingUIControl : AbstractGlobalInstance< ChattingUIControl >
         UILabel noticeLabel = go.transform.FindChild( "WhisperLine" ).GetComponent<UILabel>();
         
         GameDB.PC_Status status;
-        bool bSuccess = AbstractSingleton<GameDB>.Instance.GetPCStatus( item.partnerid, out status );
+        bool bSuccess = AbstractSingleton<GameDB>.Instance.GetData( item.partnerid, out status );
 
         noticeLabel.text = string.Format( AbstractSingleton<GameDB>.Instance.GetMassage( "MSG_CHAT_WHISPER" ), item.sender, status.GetClassName(), status.GetLevelString() );
         
@@ -467,7 +467,7 @@ public class ChattingUIControl : AbstractGlobalInstance< ChattingUIControl >
         switch( item.type )
         {
         case Definitions.CHAT_TYPE_WHISPER:
-            bool bSuccess = AbstractSingleton<GameDB>.Instance.GetPCStatus( item.partnerid, out status );
+            bool bSuccess = AbstractSingleton<GameDB>.Instance.GetData( item.partnerid, out status );
         
             if ( item.fromType == Definitions.WHISPER_TYPE_FROM_BATTLE )
             {
@@ -483,15 +483,15 @@ public class ChattingUIControl : AbstractGlobalInstance< ChattingUIControl >
             {
                 string statusString = status.GetLevelString() + "(" + status.GetClassName() + ")";
                 GameDB.SShopData profile;
-                if ( AbstractSingleton<GameDB>.Instance.FindShopData( item.fromTypeID, out profile ) )
-                    message = string.Format( AbstractSingleton<GameDB>.Instance.GetMassage("MSG_DECO_WHISPER_SKILL_FROM"), senderName, AbstractSingleton<GameDB>.Instance.GetMassage( profile.NameID ), statusString );
+                if ( AbstractSingleton<GameDB>.Instance.GetData( item.fromTypeID, out profile ) )
+                    message = string.Format( AbstractSingleton<GameDB>.Instance.GetMassage("MSG_DECO_WHISPER_SKILL_FROM"), senderName, AbstractSingleton<GameDB>.Instance.GetText( profile.NameID ), statusString );
             }
             else if ( item.fromType == Definitions.WHISPER_TYPE_FROM_ENCHANT )
             {
                 string statusString = status.GetLevelString() + "(" + status.GetClassName() + ")";
                 GameDB.Items itemInfo;
-                if ( AbstractSingleton<GameDB>.Instance.FindItem( item.fromTypeID, out itemInfo ) )
-                    message = string.Format( AbstractSingleton<GameDB>.Instance.GetMassage("MSG_DECO_WHISPER_ENCHANT_FROM"), senderName, AbstractSingleton<GameDB>.Instance.GetMassage( itemInfo.ItemNameID ), statusString );
+                if ( AbstractSingleton<GameDB>.Instance.GetData( item.fromTypeID, out itemInfo ) )
+                    message = string.Format( AbstractSingleton<GameDB>.Instance.GetMassage("MSG_DECO_WHISPER_ENCHANT_FROM"), senderName, AbstractSingleton<GameDB>.Instance.GetText( itemInfo.ItemNameID ), statusString );
             }
             else
             {
@@ -509,7 +509,7 @@ public class ChattingUIControl : AbstractGlobalInstance< ChattingUIControl >
             if ( item.gainItem != null && item.gainItem.itemid != 0 )
             {
                 GameDB.Items gainItemData;
-                if ( AbstractSingleton<GameDB>.Instance.FindItem( item.gainItem.itemid, out gainItemData ) )
+                if ( AbstractSingleton<GameDB>.Instance.GetData( item.gainItem.itemid, out gainItemData ) )
                 {
                     string itemColor     = gainItemData.GetItemNameColorString( true );
                     string acquireWay    = string.Empty;
@@ -527,18 +527,18 @@ public class ChattingUIControl : AbstractGlobalInstance< ChattingUIControl >
                     {
                         GameDB.SShopData gainSkill;
                         
-                        if ( AbstractSingleton<GameDB>.Instance.FindShopData( item.fromTypeID, out gainSkill ) )
+                        if ( AbstractSingleton<GameDB>.Instance.GetData( item.fromTypeID, out gainSkill ) )
                         {
-                            acquireWay = AbstractSingleton<GameDB>.Instance.GetMassage( gainSkill.NameID );
+                            acquireWay = AbstractSingleton<GameDB>.Instance.GetText( gainSkill.NameID );
                         }
                     }
                     else if ( item.fromType == Definitions.ACQUIRE_TYPE_FROM_ENCHANT )
                     {
                         GameDB.Items gainItem;
                         
-                        if ( AbstractSingleton<GameDB>.Instance.FindItem( item.fromTypeID, out gainItem ) )
+                        if ( AbstractSingleton<GameDB>.Instance.GetData( item.fromTypeID, out gainItem ) )
                         {
-                            acquireWay = AbstractSingleton<GameDB>.Instance.GetMassage( gainItem.ItemNameID );
+                            acquireWay = AbstractSingleton<GameDB>.Instance.GetText( gainItem.ItemNameID );
                         }
                     }
                     

@@ -50,7 +50,7 @@ public class CommonUIClassIcon : MonoBehaviour
 	{
 		// Class 0 or a failed lookup falls back to "spt_unknown"; m_pcStatus is then whatever the
 		// failed lookup left in it.
-		if (0 != classID && AbstractSingleton<GameDB>.Instance.GetPCStatus(classID, out this.m_pcStatus, false))
+		if (0 != classID && AbstractSingleton<GameDB>.Instance.GetData(classID, out this.m_pcStatus, false))
 		{
 			this.SetSpriteName(this.m_pcStatus.PartnerIconID);
 		}

@@ -138,7 +138,7 @@ public class CommonUIItemSlot : MonoBehaviour
             bg_sprite.spriteName = "gui_common_btn_add";
 
             // An empty caption falls back to content string 203.
-            skill_level.text = (String.IsNullOrEmpty(text)) ? GameDB.Instance.GetContentsString(203) : text;
+            skill_level.text = (String.IsNullOrEmpty(text)) ? GameDB.Instance.GetText(203) : text;
         }
     }
 
@@ -296,7 +296,7 @@ public class CommonUIItemSlot : MonoBehaviour
         this.item = _item;
         
         GameDB.Items itemTable;
-        if (!GameDB.Instance.GetItemTable(item.itemid, out itemTable))
+        if (!GameDB.Instance.GetData(item.itemid, out itemTable))
         {
             SetEmptyItemSlot(isSelected, false, string.Empty);
             return;
@@ -360,7 +360,7 @@ public class CommonUIItemSlot : MonoBehaviour
             for (int i = 0; i < _item.part_id.Length; ++i)
             {
                 GameDB.Items itemdata;
-                if (!GameDB.Instance.GetItemTable(_item.part_id[i], out itemdata, false))
+                if (!GameDB.Instance.GetData(_item.part_id[i], out itemdata, false))
                 {
                     continue;
                 }
@@ -576,7 +576,7 @@ public class CommonUIItemSlot : MonoBehaviour
         CommonItem equip_item = player.GetItemBySlot((byte)_targetItem.I_Slot_Type);
         if (equip_item != null && equip_item.itemid != 0)
         {
-            if (GameDB.Instance.GetItemTable(equip_item.itemid, out tItem_mine))
+            if (GameDB.Instance.GetData(equip_item.itemid, out tItem_mine))
             {
                 myValue = GetItemValue_Atk(ref tItem_mine, equip_item.rank);
             }
@@ -599,7 +599,7 @@ public class CommonUIItemSlot : MonoBehaviour
         if (_item.IsCombat()) // 전투력에 영향을 주는 아이템 타입일때만
         {
             GameDB.ItemOption option;
-            if (GameDB.Instance.GetTableItemOption(_item.I_OptionID, out option))
+            if (GameDB.Instance.GetData(_item.I_OptionID, out option))
             {
                 GameDB.ItemOption originOption = option;
                 // The rank's enchant bonus is applied to option before the calculation, so a
@@ -738,7 +738,7 @@ public class CommonUIItemSlot : MonoBehaviour
         partnerID = partnerId;
 
         GameDB.PC_Status partner;
-        if (GameDB.Instance.GetPartnerStatus(partnerId, out partner))
+        if (GameDB.Instance.GetData(partnerId, out partner))
         {
             etc_spr.spriteName = partner.PartnerIconID;
             // Grade is clamped into the background table. For example, a grade of -1 uses entry 0,
@@ -756,7 +756,7 @@ public class CommonUIItemSlot : MonoBehaviour
         this.partner_level.text = string.Empty;
         // Shows content string 197 on the level label and greys the icon to mark a locked slot.
         this.level.gameObject.SetActive(true);
-        this.level.text = GameDB.Instance.GetContentsString(197);
+        this.level.text = GameDB.Instance.GetText(197);
         this.SetFromToItemPopup(true);
     }
 

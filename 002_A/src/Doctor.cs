@@ -75,7 +75,7 @@ public class Doctor : AbstractLogic
 	public void SetPosition(int id)
 	{
 		a_nClassID.classID = id;
-		Boolean res = AbstractSingleton<GameDB>.Instance.GetPlasmaDoctor (id, out plasma_doctor);
+		Boolean res = AbstractSingleton<GameDB>.Instance.GetData(id, out plasma_doctor);
 	}
 
 	public int GetPosition()
@@ -99,7 +99,7 @@ public class Doctor : AbstractLogic
 
 
 		GameDB.Plasma_Doctor outDoctor;
-		bool bComplete = AbstractSingleton<GameDB>.Instance.GetPlasmaDoctor(classID, out outDoctor);
+		bool bComplete = AbstractSingleton<GameDB>.Instance.GetData(classID, out outDoctor);
 		if (bComplete)
 		{
 			plasma_doctor = outDoctor;

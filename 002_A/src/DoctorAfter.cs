@@ -28,7 +28,7 @@ public class DoctorAfter : MonoBehaviour {
 	public static bool CheckPlay( int doctorID )
 	{
 		GameDB.Plasma_Doctor plasmaDoctorData;
-		if(AbstractSingleton<GameDB>.Instance.TryGetPlasmaDoctorData( doctorID, out plasmaDoctorData ))
+		if(AbstractSingleton<GameDB>.Instance.GetData( doctorID, out plasmaDoctorData ))
 		{
 			// The local dictionary check comes first so a tutorial already started this session is
 			// not restarted before the server reports it done.
@@ -62,7 +62,7 @@ public class DoctorAfter : MonoBehaviour {
 			foreach( int tmpId in ids)
 			{
 				GameDB.Plasma_Doctor plasamDoctorData;
-				if(AbstractSingleton<GameDB>.Instance.TryGetPlasmaDoctorData (tmpId, out plasamDoctorData)) 
+				if(AbstractSingleton<GameDB>.Instance.GetData(tmpId, out plasamDoctorData)) 
 				{
 					var go = GameObject.Find ("DoctorAfter_" + plasamDoctorData.Position);
 					if(null != go )

@@ -643,7 +643,7 @@ public class DungeonUnlimitedReadyUIControl : AbstractGlobalInstance< DungeonUnl
 		GameDB.SCharacterResourceData charResource;
 		// If the character resource or its skill entry is missing, no effect plays and zero is
 		// returned, so the scene changes at once.
-		if( GameDB.Instance.GetCharacterResource( InGameUIMain.TEMP_CHARACTER_ID_USE_PLACEHOLDER_RESOURCE, out charResource ) )
+		if( GameDB.Instance.GetData( InGameUIMain.TEMP_CHARACTER_ID_USE_PLACEHOLDER_RESOURCE, out charResource ) )
 		{
 			GameDB.SAttackResource attackResource;
 			if(charResource.skills.TryGetValue( skillAnimationName, out attackResource ))

@@ -277,7 +277,7 @@ public class DungeonUnlimitedStage : ScenarioStage
 	void SetStageStartResult(StageObject.StageStartResult result)
 	{
 		stageStartResult = result;
-		AbstractSingleton<GameDB>.Instance.GetDungeonUnlimitedData(stageStartResult.mapID, out dungeonInfo);
+		AbstractSingleton<GameDB>.Instance.GetData(stageStartResult.mapID, out dungeonInfo);
 
 		AbstractSingleton<Logger>.Instance.Log
 		(
@@ -400,7 +400,7 @@ public class DungeonUnlimitedStage : ScenarioStage
 			GameDB.Mobs mobInfo;
 			// Entries whose mob id is missing are logged and skipped, so they add to
 			// GetSpawnMonsterCount but never spawn.
-			if(AbstractSingleton<GameDB>.Instance.GetMobs(data.MobsID, out mobInfo))
+			if(AbstractSingleton<GameDB>.Instance.GetData(data.MobsID, out mobInfo))
 			{
 				for(int i = 0 ; i < data.MonsterCount ; ++i)
 				{
@@ -678,7 +678,7 @@ public class DungeonUnlimitedStage : ScenarioStage
 		SetStageStartResult(result);
 		
 		GameDB.Maps mapData;
-		if(AbstractSingleton<GameDB>.Instance.GetMapsInfo(dungeonInfo.mapID, out mapData))
+		if(AbstractSingleton<GameDB>.Instance.GetData(dungeonInfo.mapID, out mapData))
 		{
 			AbstractSingleton<Logger>.Instance.Log("NEXT DESTINATION ! : " + Application.loadedLevelName + " / " + mapData.Resource_Name);
 			

@@ -168,7 +168,7 @@ public class HomeUIControl : MonoBehaviour
         GameObject target = m_playerInfo.transform.FindChild("sub_info_parent/" + statIndex.ToString()).gameObject;
         // The STAT enum values are passed directly as GameDB UI text ids, so renumbering the enum
         // changes the row labels.
-        target.transform.FindChild("sub_info/txt_statname").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetUIText((int)stat);
+        target.transform.FindChild("sub_info/txt_statname").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetText((int)stat);
         m_StatGUI_Dic.Add(stat, target.transform.FindChild("sub_info/txt_statvalue").GetComponent<UILabel>());
         m_UIWidget_Dic.Add(stat, target.transform.FindChild("sub_info").GetComponent<UISprite>());
 
@@ -181,7 +181,7 @@ public class HomeUIControl : MonoBehaviour
             myStat.transform.localPosition = new Vector3(0, -(74 * i), 0);
             stat = m_myStats[i];
 
-            myStat.transform.FindChild("sub_info/txt_statname").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetUIText((int)stat);
+            myStat.transform.FindChild("sub_info/txt_statname").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetText((int)stat);
             m_StatGUI_Dic.Add(stat, myStat.transform.FindChild("sub_info/txt_statvalue").GetComponent<UILabel>());
             m_UIWidget_Dic.Add(stat, myStat.transform.FindChild("sub_info").GetComponent<UISprite>());
             // Clones are renamed to their index so that each row's name matches the
@@ -226,18 +226,18 @@ public class HomeUIControl : MonoBehaviour
         m_promotionButton = this.transform.FindChild("btn_promotion");
         m_promotionButton.localPosition = InGameUIControl.UI_HIDE_POS;
 
-        this.transform.FindChild("btn_All/txt_all").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetUIText(377);
-        this.transform.FindChild("btn_google/txt_google").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetUIText(378);
-        this.transform.FindChild("btn_achievement/txt_achievement").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetUIText(379);
-        this.transform.FindChild("btn_leaderboard/txt_leaderboard").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetUIText(380);
-        this.transform.FindChild("btn_chat/txt_chat").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetUIText(381);
-        this.transform.FindChild("btn_raid/txt_raid").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetUIText(382);
-        this.transform.FindChild("btn_mail/txt_mail").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetUIText(383);
+        this.transform.FindChild("btn_All/txt_all").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetText(377);
+        this.transform.FindChild("btn_google/txt_google").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetText(378);
+        this.transform.FindChild("btn_achievement/txt_achievement").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetText(379);
+        this.transform.FindChild("btn_leaderboard/txt_leaderboard").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetText(380);
+        this.transform.FindChild("btn_chat/txt_chat").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetText(381);
+        this.transform.FindChild("btn_raid/txt_raid").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetText(382);
+        this.transform.FindChild("btn_mail/txt_mail").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetText(383);
 
-        menuParent.FindChild("Promotion/txt_title").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetUIText(384);
-        menuParent.FindChild("hud_promotion/txt_sug1").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetUIText(385);
-        menuParent.FindChild("hud_promotion/txt_sug2").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetUIText(386);
-        menuParent.FindChild("hud_promotion/txt_sug3").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetUIText(387);
+        menuParent.FindChild("Promotion/txt_title").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetText(384);
+        menuParent.FindChild("hud_promotion/txt_sug1").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetText(385);
+        menuParent.FindChild("hud_promotion/txt_sug2").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetText(386);
+        menuParent.FindChild("hud_promotion/txt_sug3").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetText(387);
 
         RefreshProfileImage();
     }

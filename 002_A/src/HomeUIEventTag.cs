@@ -59,7 +59,7 @@ public class HomeUIEventTag : MonoBehaviour {
         _remainTime = GetRemainTimeForEndTime(eventData.endDate);
         // This whole string is later used as a format string with one argument, so any braces in
         // it act as placeholders.
-        _originFormat = string.Concat(string.Format("{0} \n{1}", valueType, amount), AbstractSingleton<GameDB>.Instance.GetStringTable(2071), "남음");
+        _originFormat = string.Concat(string.Format("{0} \n{1}", valueType, amount), AbstractSingleton<GameDB>.Instance.GetText(2071), "남음");
 
         StartCoroutine("ShowRemainTime");
     }

@@ -249,7 +249,7 @@ public partial class InGameResultUIControl : MonoBehaviour {
 					if( cb1cdaafbb1ec722067ec959d3c7f98e1.items.Count > 0 )
 					{
 						GameDB.PC_Status statusData = null;
-						bool isFoundClass = GameDB.Instance.Find_PC_Status( Network.Instance.GetMyInfo().byClass, out statusData );
+						bool isFoundClass = GameDB.Instance.GetData( Network.Instance.GetMyInfo().byClass, out statusData );
 
 						// Only the first reward item that the player's class needs triggers the
 						// guide. Items not found in GameDB are skipped.
@@ -258,7 +258,7 @@ public partial class InGameResultUIControl : MonoBehaviour {
 						while( counter < cb1cdaafbb1ec722067ec959d3c7f98e1.items.Count )
 						{
 							GameDB.Items itemData = null;
-							bool isFound = GameDB.Instance.Find_Items( cb1cdaafbb1ec722067ec959d3c7f98e1.items[counter].itemid, out itemData );
+							bool isFound = GameDB.Instance.GetData( cb1cdaafbb1ec722067ec959d3c7f98e1.items[counter].itemid, out itemData );
 						
 							if( true == isFound )
 							{

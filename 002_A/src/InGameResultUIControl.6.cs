@@ -33,17 +33,17 @@ public partial class InGameResultUIControl : MonoBehaviour {
 		cf4fd4d87355125f4872834fb21eba74d = 0;
 
 		GameDB.Maps currMap;
-		if( AbstractSingleton<GameDB>.Instance.TryGetMapData(currChapterID, out currMap) )
+		if( AbstractSingleton<GameDB>.Instance.GetData(currChapterID, out currMap) )
 		{
 			GameDB.Maps nextMap;
-			if( AbstractSingleton<GameDB>.Instance.TryGetMapData(currMap.NextID, out nextMap) )
+			if( AbstractSingleton<GameDB>.Instance.GetData(currMap.NextID, out nextMap) )
 			{
 				cf4fd4d87355125f4872834fb21eba74d = currMap.NextID;
 				ShowNextStageButton(true);
 			}
 
 			GameDB.Maps lastStageMapData;
-			if( AbstractSingleton<GameDB>.Instance.TryGetMapData(Network.Instance.GetMyInfo().lastStage, out lastStageMapData) )
+			if( AbstractSingleton<GameDB>.Instance.GetData(Network.Instance.GetMyInfo().lastStage, out lastStageMapData) )
 			{
 				// Only reached when the current map was found; nextMap is the out value of the
 				// lookup above, so it is only meaningful when that lookup succeeded.

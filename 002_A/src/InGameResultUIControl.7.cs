@@ -188,7 +188,7 @@ public partial class InGameResultUIControl : MonoBehaviour
 		// 레벨이나 exp가 다르면 경험치 표시
 		else
 		{
-			transform.FindChild("PartnerGauge/NextPointText").GetComponent<UILabel>().text = string.Format(AbstractSingleton<GameDB>.Instance.GetUIText(CONSTANTS.UI_TEXT_IN_RESULT_ONLY_EXP_LABEL)
+			transform.FindChild("PartnerGauge/NextPointText").GetComponent<UILabel>().text = string.Format(AbstractSingleton<GameDB>.Instance.GetText(CONSTANTS.UI_TEXT_IN_RESULT_ONLY_EXP_LABEL)
 				, prevPartner.exp - currPartner.exp);
 		}
 

@@ -102,7 +102,7 @@ public partial class InGameResultUIControl : MonoBehaviour
         }
 
         resultRootTransform.FindChild("ScoreResult/NumberResult").GetComponent<UILabel>().text
-            = string.Format(AbstractSingleton<GameDB>.Instance.GetMessage(13), m_afterExp - m_beforeExp);
+            = string.Format(AbstractSingleton<GameDB>.Instance.GetText(13), m_afterExp - m_beforeExp);
 
         ShowSkillLearnedPopup();
     }

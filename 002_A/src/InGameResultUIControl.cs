@@ -100,9 +100,9 @@ public partial class InGameResultUIControl : MonoBehaviour
 
 		_resultBg = transform.FindChild("Result Base/Sprite - Result background (Common)").gameObject;
 
-		_resultBase.FindChild("label Money").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetString(4378);
-		_resultBase.FindChild("label Plasma Fusion").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetString(4382);
-		_resultBase.FindChild("label Exp Potion").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetString(4386);
+		_resultBase.FindChild("label Money").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetText(4378);
+		_resultBase.FindChild("label Plasma Fusion").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetText(4382);
+		_resultBase.FindChild("label Exp Potion").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetText(4386);
 
 		fusionInfoUI = transform.FindChild("Fusion Info");
 		fusionInfoUI.localPosition = InGameUIControl.UI_HIDE_POS;
@@ -210,7 +210,7 @@ public partial class InGameResultUIControl : MonoBehaviour
 		_partnerList = finishResult.partnerList;
 		fusionInfoUI.GetComponent<ToggleTweenPosition>().SetState( false, null, string.Empty, false );
 		
-		fusionInfoUI.FindChild("Label_NextEP").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetString(1947);
+		fusionInfoUI.FindChild("Label_NextEP").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetText(1947);
 		fusionInfoUI.FindChild("Label_FusionPower").GetComponent<UILabel>().text = oldFusionID.ToString();
 		
 		GameDB.Plasma_Fusion fusionLvData;

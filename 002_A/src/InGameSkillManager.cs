@@ -169,7 +169,7 @@ public class InGameSkillManager : UnityEngine.MonoBehaviour {
             break;
         }
         GameDB.Skills skill;
-        bool found = AbstractSingleton<GameDB>.Instance.TryGetSkill(3, out skill);
+        bool found = AbstractSingleton<GameDB>.Instance.GetData(3, out skill);
         ShowSlotButton(skill.S_Icon, skill.S_Icon, skill.CoolTime, ActionIndex.S_1, null, true, 0, string.Empty, true, string.Empty);
         ShowSlotButton("npc_partner", attackIcon, 1f, ActionIndex.S_2, "ig_icon_number_blow_small", true, 0, string.Empty, true, string.Empty);
     }

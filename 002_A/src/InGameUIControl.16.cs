@@ -84,7 +84,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
         TweenPosition ep = InGameResultUIControl.AddPositionComp(scoreObj,
                                                                  new Vector3(0, 0, 0), 
                                                                  new Vector3(0, 1, 0), 0, 0);
-        string formattedScoreText = AbstractSingleton<GameDB>.Instance.GetString((int)MMO_STRING.SCORE_5);
+        string formattedScoreText = AbstractSingleton<GameDB>.Instance.GetText((int)MMO_STRING.SCORE_5);
         int displayCoin = 3;
         // Counts the label down 3, 2, 1 with 0.05s between steps; the 0 line is written once after
         // the loop.
@@ -116,7 +116,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
         float delayTime = 0.1f;  
         float playTime = _rightResultGui.GetPlayTime();
         GameDB.Maps mapData;        
-        bool success = AbstractSingleton<GameDB>.Instance.GetGameMapData(_rightResultGui.mapID, out mapData);        
+        bool success = AbstractSingleton<GameDB>.Instance.GetData(_rightResultGui.mapID, out mapData);        
         
         int[] scoreDescArray = new int[6];
         for (int i = 0; i < scoreDescArray.Length; i++) {

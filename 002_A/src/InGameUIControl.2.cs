@@ -197,11 +197,11 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
         skillNameLabelObj = optionTargetUIData.transform.FindChild("Forground_L/Base/Title/Subtitle_02/Mask/name").GetComponent<UILabel>();
 
         // OptionTargetSpritePosのアニメーション
-        optionTargetUIData.transform.FindChild("Forground_L/Base/Gauge_Title/Subtitle_02").GetComponent<UILabel>().text = GameDB.Instance.GetStringData((int)CONSTANTS.STR_ID.kUI_TYPE_ORDER);
-        optionTargetUIData.transform.FindChild("Forground_L/Base/Gauge_Title/Subtitle_02/Mask/type").GetComponent<UILabel>().text = GameDB.Instance.GetStringData((int)CONSTANTS.STR_ID.kUI_TYPE_ORDER);
-        optionTargetUIData.transform.FindChild("Forground_L/Base/Title/Subtitle_02/Mask/type").GetComponent<UILabel>().text = GameDB.Instance.GetStringData((int)CONSTANTS.STR_ID.kUI_TYPE_ORDER);
-        optionTargetUIData.transform.FindChild("Forground_L/Base/Gauge_Title/Subtitle_04").GetComponent<UILabel>().text = GameDB.Instance.GetStringData((int)CONSTANTS.STR_ID.kUI_NAME);
-        optionTargetUIData.transform.FindChild("Forground_L/Base/Gauge_Title/Subtitle_04/Mask/type").GetComponent<UILabel>().text = GameDB.Instance.GetStringData((int)CONSTANTS.STR_ID.kUI_NAME);
+        optionTargetUIData.transform.FindChild("Forground_L/Base/Gauge_Title/Subtitle_02").GetComponent<UILabel>().text = GameDB.Instance.GetText((int)CONSTANTS.STR_ID.kUI_TYPE_ORDER);
+        optionTargetUIData.transform.FindChild("Forground_L/Base/Gauge_Title/Subtitle_02/Mask/type").GetComponent<UILabel>().text = GameDB.Instance.GetText((int)CONSTANTS.STR_ID.kUI_TYPE_ORDER);
+        optionTargetUIData.transform.FindChild("Forground_L/Base/Title/Subtitle_02/Mask/type").GetComponent<UILabel>().text = GameDB.Instance.GetText((int)CONSTANTS.STR_ID.kUI_TYPE_ORDER);
+        optionTargetUIData.transform.FindChild("Forground_L/Base/Gauge_Title/Subtitle_04").GetComponent<UILabel>().text = GameDB.Instance.GetText((int)CONSTANTS.STR_ID.kUI_NAME);
+        optionTargetUIData.transform.FindChild("Forground_L/Base/Gauge_Title/Subtitle_04/Mask/type").GetComponent<UILabel>().text = GameDB.Instance.GetText((int)CONSTANTS.STR_ID.kUI_NAME);
 
         // オプション選択時の画像
         optionTargetSprite = optionTargetUIData.transform.FindChild("OptionTargetSprite").GetComponent<TweenScale>();

@@ -122,11 +122,11 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 	/// </summary>
 	public static int GetPlayerLevelUpNeedExp(bool player, int level) {
 		GameDB.PC_Exp nextExp;
-		AbstractSingleton<GameDB>.Instance.GetPCEXP(level, out nextExp);
+		AbstractSingleton<GameDB>.Instance.GetData(level, out nextExp);
 		
 		GameDB.PC_Exp nowExp;
 		if (level > 1) {
-			AbstractSingleton<GameDB>.Instance.GetPCEXP(level - 1, out nowExp);
+			AbstractSingleton<GameDB>.Instance.GetData(level - 1, out nowExp);
 		} else {
 			nowExp = new GameDB.PC_Exp();
 		}
@@ -145,7 +145,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 	public static int GetPlayerLevelUpNextNeedExp(bool player, int level, int exp) {
 		GameDB.PC_Exp needExp;
 		if (level > 1) {
-			AbstractSingleton<GameDB>.Instance.GetPCEXP(level - 1, out needExp);
+			AbstractSingleton<GameDB>.Instance.GetData(level - 1, out needExp);
 		} else {
 			needExp = new GameDB.PC_Exp();
 		}
@@ -163,11 +163,11 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 	/// </summary>
 	public static float GetPlayerLevelUpPercent(bool player, int level, int exp) {
 		GameDB.PC_Exp nextExp;
-		AbstractSingleton<GameDB>.Instance.GetPCEXP(level, out nextExp);
+		AbstractSingleton<GameDB>.Instance.GetData(level, out nextExp);
 		
 		GameDB.PC_Exp needExp;
 		if (level > 1) {
-			AbstractSingleton<GameDB>.Instance.GetPCEXP(level - 1, out needExp);
+			AbstractSingleton<GameDB>.Instance.GetData(level - 1, out needExp);
 		} else {
 			needExp = new GameDB.PC_Exp();
 		}

@@ -96,11 +96,11 @@ public partial class InGameUIControl : AbstractGlobalInstance< InGameUIControl >
 				string message;
 				if(PROP_TYPE.CANNON_ITEM_NEW <= type && PROP_TYPE.CANNON_ITEM_RARE >= type)
 				{
-					message = AbstractSingleton<GameDB>.Instance.GetLocalizedString(CONSTANTS.PROP_MESSAGE_ITEM_DESC);
+					message = AbstractSingleton<GameDB>.Instance.GetText(CONSTANTS.PROP_MESSAGE_ITEM_DESC);
 				}
 				else if(PROP_TYPE.IGUI_REGIST_CANNON <= type && PROP_TYPE.IGUI_REGIST_SKILL_THREESHOT >= type)
 				{
-					message = AbstractSingleton<GameDB>.Instance.GetLocalizedString(CONSTANTS.PROP_MESSAGE_BUY_DESC);
+					message = AbstractSingleton<GameDB>.Instance.GetText(CONSTANTS.PROP_MESSAGE_BUY_DESC);
 				}
 				else
 				{

@@ -42,7 +42,7 @@ public class InvenRefreshCommand : Command
             }
 
             GameDB.Items itemData;
-            if (AbstractSingleton<GameDB>.Instance.GetItem(item.itemid, out itemData) == false)
+            if (AbstractSingleton<GameDB>.Instance.GetData(item.itemid, out itemData) == false)
             {
                 AbstractSingleton<Logger>.Instance.Error("Item Not Found id : " + item.itemid);
                 // On a lookup miss the item is reset to an empty care item with zero count and

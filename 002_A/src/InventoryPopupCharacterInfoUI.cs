@@ -154,7 +154,7 @@ public class InventoryPopupCharacterInfoUI : MonoBehaviour
 		
 		GameDB.PC_Status data;
 		// The status record supplies the name and class text IDs used below.
-		bool IsExist = AbstractSingleton< GameDB >.Instance.GetPlayerStatus( info.byClass, out data );
+		bool IsExist = AbstractSingleton< GameDB >.Instance.GetData( info.byClass, out data );
 		
 		// Lv.
 		mWordLabels[ CharStats.LEVEL ].text = info.level.ToString();
@@ -162,10 +162,10 @@ public class InventoryPopupCharacterInfoUI : MonoBehaviour
 		// NickName
 		string Name        = info.playername;
 		// An empty or null player name falls back to the class's default name text.
-		Name               = string.IsNullOrEmpty(Name) ? AbstractSingleton< GameDB >.Instance.GetTipText( data.NameID ) : Name;
+		Name               = string.IsNullOrEmpty(Name) ? AbstractSingleton< GameDB >.Instance.GetText( data.NameID ) : Name;
 		
 		// ClassName
-		string ClassName   = AbstractSingleton< GameDB >.Instance.GetTipText( data.ClassNameID );
+		string ClassName   = AbstractSingleton< GameDB >.Instance.GetText( data.ClassNameID );
 		
 		mWordLabels[ CharStats.NICKNAME ].text = Name;
 		mWordLabels[ CharStats.CLASS_NAME ].text = ClassName;
@@ -194,7 +194,7 @@ public class InventoryPopupCharacterInfoUI : MonoBehaviour
 		foreach( ushort skillIndex in SkillList )
 		{		
 			GameDB.Skills skillData;
-			if( AbstractSingleton<GameDB>.Instance.GetSkillInfo(skillIndex, out skillData) )
+			if( AbstractSingleton<GameDB>.Instance.GetData(skillIndex, out skillData) )
 			{
 				// Type2 0 goes to the active row (y 322) and 1 to the passive row (y 396). Any
 				// other value adds no button.

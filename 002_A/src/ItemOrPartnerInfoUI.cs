@@ -139,7 +139,7 @@ public class ItemOrPartnerInfoUI : AbstractGlobalInstance<ItemOrPartnerInfoUI>
 
 		GameDB.Items itemBase;
 
-		if (!GameDB.Instance.GetItemData(itemID, out itemBase))
+		if (!GameDB.Instance.GetData(itemID, out itemBase))
 		{
 			return;
 		}

@@ -92,7 +92,7 @@ public class ItemOrPartnerScrollLine : MonoBehaviour
 		commonItemData[index] = id;
 		if (isItem) {
 			GameDB.Items itemData;
-			if (AbstractSingleton<GameDB>.Instance.GetItemData(id, out itemData)) {
+			if (AbstractSingleton<GameDB>.Instance.GetData(id, out itemData)) {
 				itemSlot[index].SetItem(itemData, false, 0, false);
 			} else {
 				// 기획의도 : 보유하지 않은 보물상자는 수량(?) 표시하지 않는다.
@@ -127,7 +127,7 @@ public class ItemOrPartnerScrollLine : MonoBehaviour
 		case CONSTANTS.PVP_MEDAL:
 		case CONSTANTS.OUTGAME_GACHA:
 			GameDB.Items itemData;
-			if (AbstractSingleton<GameDB>.Instance.GetItemData(data.itemID, out itemData)) {
+			if (AbstractSingleton<GameDB>.Instance.GetData(data.itemID, out itemData)) {
 				itemSlot[index].SetItem(itemData, false, data.value, false, false, false, false, false);
 			} else {
 				// 기획의도 : 보유하지 않은 보물상자는 수량(?) 표시하지 않는다.

@@ -252,7 +252,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
 			bool isNews = false;
 			foreach (var i in productDataFromServer) {
 				GameDB.SShopData shopData;
-				if (AbstractSingleton<GameDB>.Instance.GetShopData(i.id, out shopData)) {
+				if (AbstractSingleton<GameDB>.Instance.GetData(i.id, out shopData)) {
 					if (shopData.CheckBuyState()) {
 						// A BuyMax of zero or less leaves remainBuyNum as GameDB set it; otherwise
 						// it is clamped at zero, e.g. BuyMax 3 with buyCount 5 gives 0, not -2.

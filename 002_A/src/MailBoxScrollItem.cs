@@ -88,9 +88,9 @@ public class MailBoxScrollItem : MonoBehaviour
 			case (byte) enCommonMailAttachType.BAG:
 				// 일반 아이템
 				GameDB.Items items;
-				if( AbstractSingleton<GameDB>.Instance.GetItemsInfo( mail.itemid, out items ) )
+				if( AbstractSingleton<GameDB>.Instance.GetData( mail.itemid, out items ) )
 				{
-					fromWhat = AbstractSingleton<GameDB>.Instance.GetString( items.ItemNameID );
+					fromWhat = AbstractSingleton<GameDB>.Instance.GetText( items.ItemNameID );
 				}
 				break;
 			case (byte) enCommonMailAttachType.FAME:
@@ -116,8 +116,8 @@ public class MailBoxScrollItem : MonoBehaviour
 				GameDB.PC_Status	info;
 				// The lookup result is not checked, so info keeps default values when the sender
 				// id is unknown.
-				bool pc_status = AbstractSingleton<GameDB>.Instance.GetPC_Status( (int)mail.sender, out info );
-				fromWho = AbstractSingleton<GameDB>.Instance.GetString( info.NameID );
+				bool pc_status = AbstractSingleton<GameDB>.Instance.GetData( (int)mail.sender, out info );
+				fromWho = AbstractSingleton<GameDB>.Instance.GetText( info.NameID );
 
 				mailMessage = string.Format( AbstractSingleton<GameDB>.Instance.GetString("DESC_MAIL_TYPE_9"), fromWho, fromWhat );
                 break;
@@ -151,8 +151,8 @@ public class MailBoxScrollItem : MonoBehaviour
                 else if ( mail.attachtype == (byte) enCommonMailAttachType.NORMALITEM ) 	// 일반 아이템
 				{
 					GameDB.Items		itemInfo;
-					bool exist = AbstractSingleton<GameDB>.Instance.GetItemsInfo( mail.itemid, out itemInfo );
-                    mailMessage = string.Format(AbstractSingleton<GameDB>.Instance.GetString("DESC_MAIL_TYPE_1"), AbstractSingleton<GameDB>.Instance.GetString(itemInfo.ItemNameID));
+					bool exist = AbstractSingleton<GameDB>.Instance.GetData( mail.itemid, out itemInfo );
+                    mailMessage = string.Format(AbstractSingleton<GameDB>.Instance.GetString("DESC_MAIL_TYPE_1"), AbstractSingleton<GameDB>.Instance.GetText(itemInfo.ItemNameID));
 				}
                 else if ( mail.attachtype == (byte) enCommonMailAttachType.STAR ) 		// 스타
 				{
@@ -163,8 +163,8 @@ public class MailBoxScrollItem : MonoBehaviour
                 else if (mail.attachtype == (byte) enCommonMailAttachType.BAG) 		// 가방
 				{
 					GameDB.Items		itemInfo;
-					bool exist = AbstractSingleton<GameDB>.Instance.GetItemsInfo( mail.itemid, out itemInfo );
-                    mailMessage = string.Format(AbstractSingleton<GameDB>.Instance.GetString("DESC_MAIL_TYPE_1"), AbstractSingleton<GameDB>.Instance.GetString(itemInfo.ItemNameID));
+					bool exist = AbstractSingleton<GameDB>.Instance.GetData( mail.itemid, out itemInfo );
+                    mailMessage = string.Format(AbstractSingleton<GameDB>.Instance.GetString("DESC_MAIL_TYPE_1"), AbstractSingleton<GameDB>.Instance.GetText(itemInfo.ItemNameID));
 				}
                 else if (mail.attachtype == (byte) enCommonMailAttachType.BUILDING) 	// 건물
 				{
@@ -177,8 +177,8 @@ public class MailBoxScrollItem : MonoBehaviour
                 if (mail.attachtype == (byte)enCommonMailAttachType.NORMALITEM)
 				{
 					GameDB.Items		itemInfo;
-					bool exist = AbstractSingleton<GameDB>.Instance.GetItemsInfo( mail.itemid, out itemInfo );
-					mailMessage = string.Format( AbstractSingleton<GameDB>.Instance.GetString("DESC_MAIL_NOREPLY_COMPLETE"), AbstractSingleton<GameDB>.Instance.GetString( itemInfo.ItemNameID ) );
+					bool exist = AbstractSingleton<GameDB>.Instance.GetData( mail.itemid, out itemInfo );
+					mailMessage = string.Format( AbstractSingleton<GameDB>.Instance.GetString("DESC_MAIL_NOREPLY_COMPLETE"), AbstractSingleton<GameDB>.Instance.GetText( itemInfo.ItemNameID ) );
 				}
                 else if (mail.attachtype == (byte)enCommonMailAttachType.BUILDING)
 				{
@@ -190,16 +190,16 @@ public class MailBoxScrollItem : MonoBehaviour
                 if (mail.attachtype == (byte)enCommonMailAttachType.NORMALITEM)
                 {
                     GameDB.Items itemInfo;
-                    bool exist = AbstractSingleton<GameDB>.Instance.GetItemsInfo(mail.itemid, out itemInfo);
-                    mailMessage = string.Format(AbstractSingleton<GameDB>.Instance.GetString("DESC_MAIL_TYPE_2_PAY"), AbstractSingleton<GameDB>.Instance.GetString(itemInfo.ItemNameID));
+                    bool exist = AbstractSingleton<GameDB>.Instance.GetData(mail.itemid, out itemInfo);
+                    mailMessage = string.Format(AbstractSingleton<GameDB>.Instance.GetString("DESC_MAIL_TYPE_2_PAY"), AbstractSingleton<GameDB>.Instance.GetText(itemInfo.ItemNameID));
                 }
                 break;
             case (byte)enCommonMailMailType.PAY_WINRATE_REWARD: //승률 보상
                 if (mail.attachtype == (byte)enCommonMailAttachType.NORMALITEM)
                 {
                     GameDB.Items itemInfo;
-                    bool exist = AbstractSingleton<GameDB>.Instance.GetItemsInfo(mail.itemid, out itemInfo);
-                    mailMessage = string.Format(AbstractSingleton<GameDB>.Instance.GetString("DESC_MAIL_TYPE_2_PAY"), AbstractSingleton<GameDB>.Instance.GetString(itemInfo.ItemNameID));
+                    bool exist = AbstractSingleton<GameDB>.Instance.GetData(mail.itemid, out itemInfo);
+                    mailMessage = string.Format(AbstractSingleton<GameDB>.Instance.GetString("DESC_MAIL_TYPE_2_PAY"), AbstractSingleton<GameDB>.Instance.GetText(itemInfo.ItemNameID));
                 }
                 break;
             
@@ -228,7 +228,7 @@ public class MailBoxScrollItem : MonoBehaviour
 			case (byte) enCommonMailAttachType.BAG:
 			{
 				GameDB.Items		itemInfo;
-				bool exist = AbstractSingleton<GameDB>.Instance.GetItemsInfo( mail.itemid, out itemInfo );
+				bool exist = AbstractSingleton<GameDB>.Instance.GetData( mail.itemid, out itemInfo );
 				itemSlot.SetItem( itemInfo, true, string.Empty, false, false, false, false, false );
 				break;
 			}

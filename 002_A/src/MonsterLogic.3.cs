@@ -187,7 +187,7 @@ public partial class MonsterLogic : AbstractLogic
 					if( 0 != id )
 					{
 						GameDB.Skills data;
-						if( GameDB.Instance.GetSkill( id, out data ) )
+						if( GameDB.Instance.GetData( id, out data ) )
 						{
 							evaluatedSkills.Add( new EvaluatedSkill( action, ref data ) );
 							// The mask gathers the effect flags of every skill found in the DB,

@@ -115,7 +115,7 @@ public partial class MonsterLogic : AbstractLogic
         // A classID of 0 skips the table lookup. In the editor, an unfound mob falls back to the
         // GameObject name as its resource.
         if (objectData.classID != 0)
-            found = AbstractSingleton<GameDB>.Instance.FindMob(objectData.classID, out mobData);
+            found = AbstractSingleton<GameDB>.Instance.GetData(objectData.classID, out mobData);
 
         if (!found)
         {
@@ -127,7 +127,7 @@ public partial class MonsterLogic : AbstractLogic
 
         if (mobData.Resource != null && mobData.Resource != string.Empty)
         {
-            bool resourceFound = AbstractSingleton<GameDB>.Instance.FindCharacterResource(mobData.Resource, out resourceData);
+            bool resourceFound = AbstractSingleton<GameDB>.Instance.GetData(mobData.Resource, out resourceData);
         }
 
         var appearance = this.GetOrAddComponent<AppearanceObject>(true);

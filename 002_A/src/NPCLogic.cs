@@ -82,7 +82,7 @@ public class NPCLogic : AbstractLogic
 		if(this.HasGift() == false) return;
 		
 		GameDB.Props defaultPropData;
-		if(AbstractSingleton<GameDB>.Instance.TryGetPropsData(1, out defaultPropData))
+		if(AbstractSingleton<GameDB>.Instance.GetData(1, out defaultPropData))
 		{
 			// Exp and gold are attached only to the first item whose data is found. The flag is
 			// cleared then, so they are never handed out twice.
@@ -101,7 +101,7 @@ public class NPCLogic : AbstractLogic
 					}
 					
 					GameDB.Items itemData;
-					if(AbstractSingleton<GameDB>.Instance.TryGetItemsData(newItem.itemid, out itemData, true))
+					if(AbstractSingleton<GameDB>.Instance.GetData(newItem.itemid, out itemData, true))
 					{
 						int propID = 0;
 						// Grade 1 or lower maps to prop 2, grades 2 and 3 to props 3 and 4, and
@@ -124,7 +124,7 @@ public class NPCLogic : AbstractLogic
 						}
 						
 						GameDB.Props propData;
-						bool found = AbstractSingleton<GameDB>.Instance.TryGetPropsData(propID, out propData);
+						bool found = AbstractSingleton<GameDB>.Instance.GetData(propID, out propData);
 						SpawnPropLogic(ref propData, exp, gold, newItem);
 					}
 				}
@@ -185,7 +185,7 @@ public class NPCLogic : AbstractLogic
 	public void LoadNPCData(int npcID)
 	{
 		GameDB.PC_Status data;
-		if(AbstractSingleton<GameDB>.Instance.TryGetPC_StatusData(npcID, out data, true) == false)
+		if(AbstractSingleton<GameDB>.Instance.GetData(npcID, out data, true) == false)
 		{
 			Logger.Instance.LogError("ERROR: NPC is wrong id:" + npcID);
 			return;

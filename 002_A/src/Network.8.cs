@@ -214,7 +214,7 @@ public partial class Network : ZTCPPacket
 		// entry are skipped without a report.
 		foreach(Player prevPlayer in cd88878e035db957b7f4b8184898a3a0f)
 		{
-			if(GameDB.Instance.SearchPC_Status(prevPlayer.byClass, out pc_Stat))
+			if(GameDB.Instance.GetData(prevPlayer.byClass, out pc_Stat))
 			{
 				UpsightControl.StartStagePC(pc_Stat.Class, (int)mapID, pc_Stat.Grade);				
 			}

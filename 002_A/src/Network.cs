@@ -404,7 +404,7 @@ public partial class Network : ZTCPPacket
         if (loginResult == 1)
         {
             GameDB.Maps map;
-            if (AbstractSingleton<GameDB>.Instance.TryGetMap(_myPlayer.lastStage, out map) && map.HardLevel == 0)
+            if (AbstractSingleton<GameDB>.Instance.GetData(_myPlayer.lastStage, out map) && map.HardLevel == 0)
             {
                 lastArea = map.AreaNumber;
                 AbstractSingleton<Logger>.Instance.Log("Last area number : " + lastArea);

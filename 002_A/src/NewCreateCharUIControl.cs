@@ -107,18 +107,18 @@ public partial class NewCreateCharUIControl : AbstractTweenGUI<NewCreateCharUICo
 		rlPanel = base.transform.FindChild("RLPanel");
 		createCharPanel = base.transform.FindChild("CreateCharPanel");
 		savePanel = base.transform.FindChild("SavePanel");
-		base.transform.FindChild("CreateCharPanel/ButtonCreate/Label").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetString( 1010255 );
-		base.transform.FindChild("CreateCharPanel/ButtonCreateSpecial/Label").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetString( 1010256 );
+		base.transform.FindChild("CreateCharPanel/ButtonCreate/Label").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetText( 1010255 );
+		base.transform.FindChild("CreateCharPanel/ButtonCreateSpecial/Label").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetText( 1010256 );
 		// All three panels start hidden; Init decides which one to show.
 		rlPanel.localPosition = InGameUIControl.UI_HIDE_POS;
 		createCharPanel.localPosition = InGameUIControl.UI_HIDE_POS;
 		savePanel.localPosition = InGameUIControl.UI_HIDE_POS;
 		labelNickname = base.transform.FindChild("CreateCharPanel/InputNickname/Label").GetComponent<UILabel>();
 		tweeninput = labelNickname.GetComponent<TweenAlpha>();
-		labelNickname.text = AbstractSingleton<GameDB>.Instance.GetString(1015102);
+		labelNickname.text = AbstractSingleton<GameDB>.Instance.GetText(1015102);
 		inputNickname = base.transform.FindChild("CreateCharPanel/InputNickname").GetComponent<UIInput>();
 		
-		bgNames = new string[2] { AbstractSingleton<GameDB>.Instance.GetString(3019060), AbstractSingleton<GameDB>.Instance.GetString(3019050) };
+		bgNames = new string[2] { AbstractSingleton<GameDB>.Instance.GetText(3019060), AbstractSingleton<GameDB>.Instance.GetText(3019050) };
 		bgSprites = new string[2] { "하-1", "하-2" };
 		thumbSprites = new string[3] { "하-1", "하-2", "하-3" };
 		// Each bloodline list starts from a seed item id in slot 0 plus a second id, and GameDB
@@ -143,10 +143,10 @@ public partial class NewCreateCharUIControl : AbstractTweenGUI<NewCreateCharUICo
 		// Each id goes to the label LabelDesc followed by its position, so the array order must
 		// match the labels under Score.
 		for (int t = 0; t < descIds.Length; t++)
-			base.transform.FindChild("Score/LabelDesc" + t.ToString()).GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetString( descIds[t] );
+			base.transform.FindChild("Score/LabelDesc" + t.ToString()).GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetText( descIds[t] );
 		
-		base.transform.FindChild("ClassSelectionPanel/SaveLabel").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetString(3019082);
-		base.transform.FindChild("ClassSelectionPanel/SaveLabel/Info").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetString(3019083);
+		base.transform.FindChild("ClassSelectionPanel/SaveLabel").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetText(3019082);
+		base.transform.FindChild("ClassSelectionPanel/SaveLabel/Info").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetText(3019083);
 		bloodline01 = base.transform.FindChild("ClassSelectionPanel/Bloodline01");
 		bloodline02 = base.transform.FindChild("ClassSelectionPanel/Bloodline02");
 		classSelectionPanel = base.transform.FindChild("ClassSelectionPanel");
@@ -164,7 +164,7 @@ public partial class NewCreateCharUIControl : AbstractTweenGUI<NewCreateCharUICo
 		if (!on)
 			return;
 		
-		classSelectionPanel.FindChild("Class/ClassName").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetString( 3019084 );
+		classSelectionPanel.FindChild("Class/ClassName").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetText( 3019084 );
 		classThumb = classSelectionPanel.FindChild("Class/ClassThumb").GetComponent<UISprite>();
 		className = classSelectionPanel.FindChild("Class/ClassTitle").GetComponent<UILabel>();
 		classDesciption = classSelectionPanel.FindChild("Class/ClassDesc").GetComponent<UILabel>();
@@ -183,8 +183,8 @@ public partial class NewCreateCharUIControl : AbstractTweenGUI<NewCreateCharUICo
 		int cla = curIndex - 2;
 		GameDB.PC_Status curStatus;
 		bool result = AbstractSingleton<GameDB>.Instance.GetStatusInfoByClass( curIndex, out curStatus, false );
-		className.text = "< " + AbstractSingleton<GameDB>.Instance.GetString( curStatus.ClassNameID ) + ">";
-		classDesciption.text = AbstractSingleton<GameDB>.Instance.GetString( 3019085 + cla ) + "\n" + AbstractSingleton<GameDB>.Instance.GetString( curStatus.ClassDescID );
+		className.text = "< " + AbstractSingleton<GameDB>.Instance.GetText( curStatus.ClassNameID ) + ">";
+		classDesciption.text = AbstractSingleton<GameDB>.Instance.GetText( 3019085 + cla ) + "\n" + AbstractSingleton<GameDB>.Instance.GetText( curStatus.ClassDescID );
 		if (thumbSprites != null)
 		{
 			if (cla >= 0 && cla < thumbSprites.Length)
@@ -319,9 +319,9 @@ public partial class NewCreateCharUIControl : AbstractTweenGUI<NewCreateCharUICo
 		int id = curBloodLine01[selectedFaceIndex];
 		// If the item lookup fails, the label and the preview model keep showing the previous
 		// face.
-		if( AbstractSingleton<GameDB>.Instance.GetItem( id, out iteObject, true ) )
+		if( AbstractSingleton<GameDB>.Instance.GetData( id, out iteObject, true ) )
 		{
-			labelFaceName.text = AbstractSingleton<GameDB>.Instance.GetString( iteObject.ItemNameID );
+			labelFaceName.text = AbstractSingleton<GameDB>.Instance.GetText( iteObject.ItemNameID );
 			if( fakeGO )
 			{
 				CommonItem iteComm = new CommonItem();
@@ -338,9 +338,9 @@ public partial class NewCreateCharUIControl : AbstractTweenGUI<NewCreateCharUICo
 	{	
 		GameDB.Items iteObject;
 		int id = curBloodLine02[selectedHairIndex];
-		if( AbstractSingleton<GameDB>.Instance.GetItem( id, out iteObject, true ) )
+		if( AbstractSingleton<GameDB>.Instance.GetData( id, out iteObject, true ) )
 		{
-			labelHairName.text = AbstractSingleton<GameDB>.Instance.GetString( iteObject.ItemNameID );
+			labelHairName.text = AbstractSingleton<GameDB>.Instance.GetText( iteObject.ItemNameID );
 			if( fakeGO )
 			{
 				CommonItem iteComm = new CommonItem();
@@ -437,20 +437,20 @@ public partial class NewCreateCharUIControl : AbstractTweenGUI<NewCreateCharUICo
 		{
 			if ( string.IsNullOrEmpty( name ) )
 			{
-				AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessagePopupForJustText( AbstractSingleton<GameDB>.Instance.GetString( 1015086 ), AbstractSingleton<GameDB>.Instance.GetString( 1015090 ), true );
+				AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessagePopupForJustText( AbstractSingleton<GameDB>.Instance.GetText( 1015086 ), AbstractSingleton<GameDB>.Instance.GetText( 1015090 ), true );
 				return;
 			}
 		}
 		
 		if( !CheckNickname(name) )
 		{
-			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessagePopupForJustText( AbstractSingleton<GameDB>.Instance.GetString( 1015085 ), AbstractSingleton<GameDB>.Instance.GetString( 1015090 ), true );
+			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessagePopupForJustText( AbstractSingleton<GameDB>.Instance.GetText( 1015085 ), AbstractSingleton<GameDB>.Instance.GetText( 1015090 ), true );
 			return;
 		}
 		
 		if( AbstractSingleton<GameDB>.Instance.IsBadSentence(true, name) )
 		{
-			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessagePopupForJustText( AbstractSingleton<GameDB>.Instance.GetString( 1015085 ), AbstractSingleton<GameDB>.Instance.GetString( 1013904 ), true );
+			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessagePopupForJustText( AbstractSingleton<GameDB>.Instance.GetText( 1015085 ), AbstractSingleton<GameDB>.Instance.GetText( 1013904 ), true );
 			return;
 		}
 		
@@ -589,12 +589,12 @@ public partial class NewCreateCharUIControl : AbstractTweenGUI<NewCreateCharUICo
 			if( serverResult == 0 )
 			{
 				AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessagePopupForJustText( string.Empty, 
-					AbstractSingleton<GameDB>.Instance.GetString( 1015089 ), true );
+					AbstractSingleton<GameDB>.Instance.GetText( 1015089 ), true );
 			}
 			else
 			{
 				AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessagePopupForJustText( string.Empty, 
-					AbstractSingleton<GameDB>.Instance.GetString( 1015091 ) + " : " + serverResult + "]", true );
+					AbstractSingleton<GameDB>.Instance.GetText( 1015091 ) + " : " + serverResult + "]", true );
 			}
 		}
 	}

@@ -561,7 +561,7 @@ public class NewEarthMap : AbstractGlobalInstance<NewEarthMap>
             }
 
             GameDB.Maps map;
-            if (false == AbstractSingleton<GameDB>.Instance.TryGetMap(iter.Key, out map))
+            if (false == AbstractSingleton<GameDB>.Instance.GetData(iter.Key, out map))
             {
                 continue;
             }
@@ -696,11 +696,11 @@ public class NewEarthMap : AbstractGlobalInstance<NewEarthMap>
         GameDB.Maps currentMap;
         // The result is ignored; when the lookup fails, currentMap stays at its default value and
         // the NextID lookup below decides what happens.
-        bool success = AbstractSingleton<GameDB>.Instance.TryGetMap(LastStageId, out currentMap);
+        bool success = AbstractSingleton<GameDB>.Instance.GetData(LastStageId, out currentMap);
 
         int mapID = 0;
         GameDB.Maps nextMap;
-        if (true == AbstractSingleton<GameDB>.Instance.TryGetMap(currentMap.NextID, out nextMap))
+        if (true == AbstractSingleton<GameDB>.Instance.GetData(currentMap.NextID, out nextMap))
         {
             if (nextMap.HardLevel > AbstractSingleton<MainManager>.Instance.stageHardLevel)
             {
@@ -871,8 +871,8 @@ public class NewEarthMap : AbstractGlobalInstance<NewEarthMap>
         if (Preference.STAGE_ID_MAX <= nextAreaAreaId)
         {
             GameDB.Maps currentMap, nextMap;
-            if (AbstractSingleton<GameDB>.Instance.TryGetMap(nextAreaAreaId, out currentMap)
-                && AbstractSingleton<GameDB>.Instance.TryGetMap(currentMap.NextID, out nextMap)
+            if (AbstractSingleton<GameDB>.Instance.GetData(nextAreaAreaId, out currentMap)
+                && AbstractSingleton<GameDB>.Instance.GetData(currentMap.NextID, out nextMap)
                 && currentMap.AreaNumber != nextMap.AreaNumber
                 && true == Preference.IsNeverVisitedStage(charType, nextMap.AreaNumber, nextMap.HardLevel))
             {
@@ -1921,10 +1921,10 @@ public class NewEarthMap : AbstractGlobalInstance<NewEarthMap>
         GameDB.Maps thisMap;
         // The result is ignored; a failed lookup leaves thisMap at its default, and the NextID
         // lookup then decides.
-        bool success = AbstractSingleton<GameDB>.Instance.TryGetMap(nStageId, out thisMap);
+        bool success = AbstractSingleton<GameDB>.Instance.GetData(nStageId, out thisMap);
 
         GameDB.Maps nextInfo;
-        if (true == AbstractSingleton<GameDB>.Instance.TryGetMap(thisMap.NextID, out nextInfo))
+        if (true == AbstractSingleton<GameDB>.Instance.GetData(thisMap.NextID, out nextInfo))
         {
             int targetID = thisMap.NextID;
             string resourceName;
@@ -1960,10 +1960,10 @@ public class NewEarthMap : AbstractGlobalInstance<NewEarthMap>
         GameDB.Plasma_Fusion current;
         // If the fusion lookup fails, current keeps its default P_Level and the comparison still
         // runs.
-        bool success = AbstractSingleton<GameDB>.Instance.TryPlasmaFusion(Network.Instance.GetMyInfo().fusion_id, out current);
+        bool success = AbstractSingleton<GameDB>.Instance.GetData(Network.Instance.GetMyInfo().fusion_id, out current);
 
         GameDB.Maps targetMap;
-        if (true == AbstractSingleton<GameDB>.Instance.TryGetMap(mapID, out targetMap))
+        if (true == AbstractSingleton<GameDB>.Instance.GetData(mapID, out targetMap))
         {
             resourceName = targetMap.Resource_Name;
             if (targetMap.Plasma_Level > current.P_Level)
@@ -1986,10 +1986,10 @@ public class NewEarthMap : AbstractGlobalInstance<NewEarthMap>
     public static int setLowPlasmaLevel(int mapID)
     {
         GameDB.Plasma_Fusion current;
-        bool success = AbstractSingleton<GameDB>.Instance.TryPlasmaFusion(Network.Instance.GetMyInfo().fusion_id, out current);
+        bool success = AbstractSingleton<GameDB>.Instance.GetData(Network.Instance.GetMyInfo().fusion_id, out current);
 
         GameDB.Maps targetMap;
-        if (true == AbstractSingleton<GameDB>.Instance.TryGetMap(mapID, out targetMap))
+        if (true == AbstractSingleton<GameDB>.Instance.GetData(mapID, out targetMap))
         {
             if (targetMap.Plasma_Level > current.P_Level)
             {

@@ -42,7 +42,7 @@ public class PartnerExploreCommand : Command
 
 			// 메시지 박스 
 			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(
-				GameDB.Instance.GetStringTable(80075) + "\n Error Result : " + result, 
+				GameDB.Instance.GetText(80075) + "\n Error Result : " + result, 
 				true, 
 				CommonGUIControl.MessageBox.OK, 
 				null

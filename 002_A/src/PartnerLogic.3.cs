@@ -91,8 +91,8 @@ public partial class PartnerLogic : CharacterLogic
         // A new list is assigned on every call, so building this AI again replaces the two lines
         // rather than adding to them.
         c4040b7d53d772b47bb9664134c36a252 = new List<string>();
-        c4040b7d53d772b47bb9664134c36a252.Add(GameDB.Instance.GetStringTable(1015039));
-        c4040b7d53d772b47bb9664134c36a252.Add(GameDB.Instance.GetStringTable(1015040));
+        c4040b7d53d772b47bb9664134c36a252.Add(GameDB.Instance.GetText(1015039));
+        c4040b7d53d772b47bb9664134c36a252.Add(GameDB.Instance.GetText(1015040));
     }
     void CreateAI_RetreatToOwner(ref GameDB.Skills _skill)
     {
@@ -147,9 +147,9 @@ public partial class PartnerLogic : CharacterLogic
 
             // Three lines for the chat balloon shown before control is handed back.
             string[] voiceList = new string[3];
-            voiceList[0] = GameDB.Instance.GetStringTable(1015041);
-            voiceList[1] = GameDB.Instance.GetStringTable(1015042);
-            voiceList[2] = GameDB.Instance.GetStringTable(1015043);
+            voiceList[0] = GameDB.Instance.GetText(1015041);
+            voiceList[1] = GameDB.Instance.GetText(1015042);
+            voiceList[2] = GameDB.Instance.GetText(1015043);
 
             // Both groups carry the name RestoreOwnerAI; they are told apart by object, not by
             // name.

@@ -49,9 +49,9 @@ public partial class PartnerLogic : CharacterLogic
 		// All three chat keys are looked up when the tree is built, so later string table changes
 		// do not reach this tree.
 		string[] hoverText = {
-			AbstractSingleton<GameDB>.Instance.GetString(skillData.Action1ChatKey),
-			AbstractSingleton<GameDB>.Instance.GetString(skillData.Action2ChatKey),
-			AbstractSingleton<GameDB>.Instance.GetString(skillData.Action3ChatKey),
+			AbstractSingleton<GameDB>.Instance.GetText(skillData.Action1ChatKey),
+			AbstractSingleton<GameDB>.Instance.GetText(skillData.Action2ChatKey),
+			AbstractSingleton<GameDB>.Instance.GetText(skillData.Action3ChatKey),
 		};
 		
 		AIStateGroup hoverAndAttack = new AIStateGroup(this, "hoverAndAttack");

@@ -33,11 +33,11 @@ public class PartnerSkillSenderUIControl : MonoBehaviour
 		hPEB.SetActive(Global.NoItemShow != 0);
 
 		hMsgBoxTransform.FindChild("main ment1-bg").GetComponent<UILabel>().text =
-			AbstractSingleton<GameDB>.Instance.GetStringTable(Global.NoItemTitleMent);
+			AbstractSingleton<GameDB>.Instance.GetText(Global.NoItemTitleMent);
 		hMsgBoxTransform.FindChild("main ment2-bg").GetComponent<UILabel>().text =
-			AbstractSingleton<GameDB>.Instance.GetStringTable(Global.NoItemSubMent1);
+			AbstractSingleton<GameDB>.Instance.GetText(Global.NoItemSubMent1);
 		hMsgBoxTransform.FindChild("main ment3-bg").GetComponent<UILabel>().text =
-			AbstractSingleton<GameDB>.Instance.GetStringTable(Global.NoItemSubMent2);
+			AbstractSingleton<GameDB>.Instance.GetText(Global.NoItemSubMent2);
 
 		hPEBPrice = hMsgBoxTransform.FindChild ("BUY Button/Label").GetComponent<UILabel> ();
 		hGEMPrice = hMsgBoxTransform.FindChild ("BUY Button(2)/Label").GetComponent<UILabel> ();
@@ -89,7 +89,7 @@ public class PartnerSkillSenderUIControl : MonoBehaviour
 		hPartnerScrollIconListMgr.SetTotalItemNum (Global.DummyParameter26);
 
 		GameDB.PC_Status targetPartnerPCInfo;
-		if(AbstractSingleton<GameDB>.Instance.GetPCInfo(receivePartner.byClass, out targetPartnerPCInfo, Global.DummyParameter8!=0))
+		if(AbstractSingleton<GameDB>.Instance.GetData(receivePartner.byClass, out targetPartnerPCInfo, Global.DummyParameter8!=0))
 		{
 			int PEBCost = Global.DummyParameter9;
 			int GEMCost = Global.DummyParameter10;
@@ -154,7 +154,7 @@ public class PartnerSkillSenderUIControl : MonoBehaviour
 			GameDB.PC_Status hMyPartnerPCInfo;
 			// The PEB check below uses the receiver's Trans_Price_PEB, not the price shown on the
 			// label.
-			AbstractSingleton<GameDB>.Instance.GetPCInfo (hTargetPartner.byClass, out hMyPartnerPCInfo, Global.DummyParameter19 != 0);
+			AbstractSingleton<GameDB>.Instance.GetData(hTargetPartner.byClass, out hMyPartnerPCInfo, Global.DummyParameter19 != 0);
 
 			// If PEB is not affordable the screen just closes and no request is sent.
 			if (Network.Instance.CanBuy(Currency.PEB, hMyPartnerPCInfo.Trans_Price_PEB, Global.DummyParameter20 != 0) == false)
@@ -196,7 +196,7 @@ public class PartnerSkillSenderUIControl : MonoBehaviour
 			return list;
 
 		GameDB.PC_Status receivePartnerPCInfo;
-		if (AbstractSingleton<GameDB>.Instance.GetPCInfo (p.byClass, out receivePartnerPCInfo, Global.DummyParameter23!=0))
+		if (AbstractSingleton<GameDB>.Instance.GetData(p.byClass, out receivePartnerPCInfo, Global.DummyParameter23!=0))
 		{
 			foreach (Player partner in myPlayer.partners)
 			{
@@ -226,7 +226,7 @@ public class PartnerSkillSenderUIControl : MonoBehaviour
 		// popup opens.
 		if(null == hSelectedPartnerMark || hSelectedPartnerMark.partnerInfo == null)
 		{
-			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl ().ShowMessageBox (AbstractSingleton<GameDB>.Instance.GetStringTable (223), Global.DummyParameter24 != 0, CommonGUIControl.MessageBox.Ok, null);
+			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl ().ShowMessageBox (AbstractSingleton<GameDB>.Instance.GetText(223), Global.DummyParameter24 != 0, CommonGUIControl.MessageBox.Ok, null);
 		}
 		else
 		{
@@ -241,7 +241,7 @@ public class PartnerSkillSenderUIControl : MonoBehaviour
 	{
 		if(null == hSelectedPartnerMark || hSelectedPartnerMark.partnerInfo == null)
 		{
-			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl ().ShowMessageBox (AbstractSingleton<GameDB>.Instance.GetStringTable (223), Global.DummyParameter25 != 0, CommonGUIControl.MessageBox.Ok, null);
+			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl ().ShowMessageBox (AbstractSingleton<GameDB>.Instance.GetText(223), Global.DummyParameter25 != 0, CommonGUIControl.MessageBox.Ok, null);
 		}
 		else
 		{

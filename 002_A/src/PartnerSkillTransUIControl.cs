@@ -137,7 +137,7 @@ public class PartnerSkillTransUIControl : MonoBehaviour
         foreach (ushort eachSkillID in receiverSkillList)
         {
             GameDB.Skills skillInfo;
-            if (GameDB.Instance.GetSkillInfo(eachSkillID, out skillInfo))
+            if (GameDB.Instance.GetData(eachSkillID, out skillInfo))
             {
                 if (skillInfo.Type2 == (int)PartnerCategory.Active)
                 {
@@ -154,7 +154,7 @@ public class PartnerSkillTransUIControl : MonoBehaviour
                     else
                     {
                         GameDB.Skills nextSkillInfo;
-                        if (GameDB.Instance.GetSkillInfo(nextSkillID, out nextSkillInfo))
+                        if (GameDB.Instance.GetData(nextSkillID, out nextSkillInfo))
                         {
                             receiverSkillInfos[1].SetInfo(nextSkillInfo.S_Level, GameDB.Instance.GetText(nextSkillInfo.NameID), GameDB.Instance.GetText(nextSkillInfo.DescID));
                         }
@@ -185,7 +185,7 @@ public class PartnerSkillTransUIControl : MonoBehaviour
                     else
                     {
                         GameDB.Skills nextSkillInfo;
-                        if (GameDB.Instance.GetSkillInfo(nextSkillID, out nextSkillInfo))
+                        if (GameDB.Instance.GetData(nextSkillID, out nextSkillInfo))
                         {
                             senderSkillInfos[1].SetInfo(nextSkillInfo.S_Level, GameDB.Instance.GetText(nextSkillInfo.NameID), GameDB.Instance.GetText(nextSkillInfo.DescID));
                         }
@@ -203,7 +203,7 @@ public class PartnerSkillTransUIControl : MonoBehaviour
         GameDB.PC_Status statusInfo;
         // The return value is not checked; if the lookup fails the price comes from whatever
         // statusInfo holds.
-        bool bValidStatusInfo = GameDB.Instance.GetStatusInfo(receiverPartner.byClass, out statusInfo, false);
+        bool bValidStatusInfo = GameDB.Instance.GetData(receiverPartner.byClass, out statusInfo, false);
 
         // 포인트
         pointLabel.text = Definitions.GetFormatCurrency(Currency.PEB, statusInfo.Trans_Price_PEB);

@@ -21,7 +21,7 @@ public class PartnerTeamCommand : Command
 			// Failure shows a message only; no server response callback is raised.
 			AbstractSingleton<MainManager>.Instance.GetCommonControl().ShowMessageBox
 			(
-				"Failed: " + AbstractSingleton<GameDB>.Instance.GetTranslation(nresult) + "(" + nresult + ")\n" + 
+				"Failed: " + AbstractSingleton<GameDB>.Instance.GetText(nresult) + "(" + nresult + ")\n" + 
 				"Try again.",
 				true,
 				CommonGUIControl.MessageBox.BG_CLICK_CLOSE,

@@ -129,10 +129,10 @@ public class PlasmaCompletePopupUIControl : MonoBehaviour
                 _SallButton.FindChild("Label_SaleNow").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.Localize("SHOP_LABEL_DISPLAY_BUY_GO_2");
 
                 GameDB.SShopData originalData;
-                if (AbstractSingleton<GameDB>.Instance.GetShopData(originalID, out originalData))
+                if (AbstractSingleton<GameDB>.Instance.GetData(originalID, out originalData))
                 {
                     GameDB.SShopData newData;
-                    if (AbstractSingleton<GameDB>.Instance.GetShopData(NextDiscountID, out newData))
+                    if (AbstractSingleton<GameDB>.Instance.GetData(NextDiscountID, out newData))
                     {
                         UISprite originalTypeSprite = _SallButton.FindChild("Sprite_Type").GetComponent<UISprite>();
                         if (newData.PriceType == CONSTANTS.PURCHASE_BY_PREMIUM)
@@ -287,9 +287,9 @@ public class PlasmaCompletePopupUIControl : MonoBehaviour
 		_itemTitle.text = AbstractSingleton<GameDB>.Instance.Localize("LABEL_COMPLETED");
         
         GameDB.Items itemData = null;
-        if ( AbstractSingleton<GameDB>.Instance.GetItemData(item.itemid, out itemData, true) == true )
+        if ( AbstractSingleton<GameDB>.Instance.GetData(item.itemid, out itemData, true) == true )
         {
-            SetItemName(AbstractSingleton<GameDB>.Instance.Localize(itemData.ItemNameID));
+            SetItemName(AbstractSingleton<GameDB>.Instance.GetText(itemData.ItemNameID));
             SetDescCenter(itemData.GetPotentialDesc());
         }
 
@@ -307,9 +307,9 @@ public class PlasmaCompletePopupUIControl : MonoBehaviour
 		_itemTitle.text = AbstractSingleton<GameDB>.Instance.Localize("LABEL_COMPLETED");
 
         GameDB.Items itemData = null;
-        if (AbstractSingleton<GameDB>.Instance.GetItemData(item.itemid, out itemData, true) == true)
+        if (AbstractSingleton<GameDB>.Instance.GetData(item.itemid, out itemData, true) == true)
         {
-            SetItemName(AbstractSingleton<GameDB>.Instance.Localize(itemData.ItemNameID));
+            SetItemName(AbstractSingleton<GameDB>.Instance.GetText(itemData.ItemNameID));
         }
 
         _itemSlot.SetOnlyLevel(item, true, true, true, true);
@@ -328,9 +328,9 @@ public class PlasmaCompletePopupUIControl : MonoBehaviour
         _itemTitle.text = AbstractSingleton<GameDB>.Instance.Localize("LABEL_COMPLETED");
         
         GameDB.Items itemData = null;
-        if (AbstractSingleton<GameDB>.Instance.GetItemData(item.itemid, out itemData, true) == true)
+        if (AbstractSingleton<GameDB>.Instance.GetData(item.itemid, out itemData, true) == true)
         {
-            SetItemName(AbstractSingleton<GameDB>.Instance.Localize(itemData.ItemNameID));
+            SetItemName(AbstractSingleton<GameDB>.Instance.GetText(itemData.ItemNameID));
         }
 
         _itemSlot.SetOnlyLevel(item, true, true, true, true);
@@ -357,9 +357,9 @@ public class PlasmaCompletePopupUIControl : MonoBehaviour
 		ShowPopup (true);
 		
         GameDB.Items itemData = null;
-        if (AbstractSingleton<GameDB>.Instance.GetItemData(item.itemid, out itemData, true) == true)
+        if (AbstractSingleton<GameDB>.Instance.GetData(item.itemid, out itemData, true) == true)
         {
-            SetItemName(AbstractSingleton<GameDB>.Instance.Localize(itemData.ItemNameID));
+            SetItemName(AbstractSingleton<GameDB>.Instance.GetText(itemData.ItemNameID));
         }
 
         _itemSlot.SetOnlyLevel(item, true, true, true, true);
@@ -425,9 +425,9 @@ public class PlasmaCompletePopupUIControl : MonoBehaviour
         switch( rewardType )
         {
             case CONSTANTS.REWARD_ITEM:
-                if ( AbstractSingleton<GameDB>.Instance.GetItemData(item.itemid, out itemData, true) == true )
+                if ( AbstractSingleton<GameDB>.Instance.GetData(item.itemid, out itemData, true) == true )
                 {
-                    SetItemName(AbstractSingleton<GameDB>.Instance.Localize(itemData.ItemNameID));
+                    SetItemName(AbstractSingleton<GameDB>.Instance.GetText(itemData.ItemNameID));
                 }
 
                 _itemSlot.SetOnlyLevel(item, true, true, true, true);
@@ -500,9 +500,9 @@ public class PlasmaCompletePopupUIControl : MonoBehaviour
         switch (rewardType)
         {
             case CONSTANTS.REWARD_ITEM:
-                if ( AbstractSingleton<GameDB>.Instance.GetItemData(item.itemid, out itemData, true) == true )
+                if ( AbstractSingleton<GameDB>.Instance.GetData(item.itemid, out itemData, true) == true )
                 {
-                    SetItemName(AbstractSingleton<GameDB>.Instance.Localize(itemData.ItemNameID));
+                    SetItemName(AbstractSingleton<GameDB>.Instance.GetText(itemData.ItemNameID));
                 }
                 else
                 {
@@ -525,7 +525,7 @@ public class PlasmaCompletePopupUIControl : MonoBehaviour
                 // failed.
                 if (string.IsNullOrEmpty(smeltDescString))
                 {
-                    descString = AbstractSingleton<GameDB>.Instance.Localize(itemData.ItemDescID);
+                    descString = AbstractSingleton<GameDB>.Instance.GetText(itemData.ItemDescID);
                 }
                 break;
             case CONSTANTS.REWARD_FREEDAIYA:
@@ -561,7 +561,7 @@ public class PlasmaCompletePopupUIControl : MonoBehaviour
                 _itemSlot.SetPcSheet(amount);
                 SetItemName(string.Empty);
                 GameDB.PC_Status pcStatus;
-                if (AbstractSingleton<GameDB>.Instance.GetPCStatus(amount, out pcStatus, true) == true)
+                if (AbstractSingleton<GameDB>.Instance.GetData(amount, out pcStatus, true) == true)
                 {
                     descString = string.Format(AbstractSingleton<GameDB>.Instance.Localize("DIND_LABEL_OFFICESTOREREWARD_PC"), pcStatus.GetKorName(), pcStatus.GetName());
                 }

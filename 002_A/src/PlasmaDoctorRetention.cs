@@ -60,7 +60,7 @@ public class PlasmaDoctorRetention : MonoBehaviour
 
         m_cRetensionCoolTime.localPosition = InGameUIControl.UI_HIDE_POS;
 
-        m_cRetensionCoolTime.FindChild("Body/HeaderWindow/Text_Title").GetComponent<UILabel>().text = GameDB.Instance.GetMessage(150007);// 플라즈마 박사 보상 리텐션
+        m_cRetensionCoolTime.FindChild("Body/HeaderWindow/Text_Title").GetComponent<UILabel>().text = GameDB.Instance.GetText(150007);// 플라즈마 박사 보상 리텐션
     }
 
     public void SetPlasmaBonus(GameDB.Plasma_Doctor cPlasmaBonus, long nRetentionCoolTime)
@@ -84,7 +84,7 @@ public class PlasmaDoctorRetention : MonoBehaviour
             case 0x00:
                 {
                     GameDB.Items cGameDBItems;
-                    bool bGetItem = GameDB.Instance.GetItems(cPlasmaBonus.RewardItemid, out cGameDBItems, 0 != 0);
+                    bool bGetItem = GameDB.Instance.GetData(cPlasmaBonus.RewardItemid, out cGameDBItems, 0 != 0);
                     icon = cGameDBItems.I_Icon;
                 }
                 break;
@@ -106,7 +106,7 @@ public class PlasmaDoctorRetention : MonoBehaviour
             case 0x06:
                 {
                     GameDB.PC_Status cGameDBPartner;
-                    bool bGetItem = GameDB.Instance.GetPC_Status(cPlasmaBonus.RewardItemid, out cGameDBPartner, 0 != 0);
+                    bool bGetItem = GameDB.Instance.GetData(cPlasmaBonus.RewardItemid, out cGameDBPartner, 0 != 0);
                     icon = cGameDBPartner.PartnerIconID;
                 }
                 break;
@@ -298,7 +298,7 @@ public class PlasmaDoctorRetention : MonoBehaviour
 
             m_cFasmaRetentionCompleteRewardMsg.text = string.Format
                 (
-                GameDB.Instance.GetMessage(32100),
+                GameDB.Instance.GetText(32100),
                 rDragonicledgie
                 );
 

@@ -405,10 +405,10 @@ public class PlasmaFusion : AbstractGlobalInstance<PlasmaFusion>
 			if (m_FusionData != null && m_FusionData.fusionID != player.fusion_id && player.fusion_id != 0)
 			{
 				GameDB.Plasma_Fusion data_o;
-				bool r1 = AbstractSingleton<GameDB>.Instance.TryGetPlasmaFusion(m_FusionData.fusionID, out data_o);
+				bool r1 = AbstractSingleton<GameDB>.Instance.GetData(m_FusionData.fusionID, out data_o);
 				
 				GameDB.Plasma_Fusion data_n;
-				bool r2 = AbstractSingleton<GameDB>.Instance.TryGetPlasmaFusion(player.fusion_id, out data_n);
+				bool r2 = AbstractSingleton<GameDB>.Instance.GetData(player.fusion_id, out data_n);
 				
 				if (data_o.Resource != data_n.Resource)			//디비비교해서 리소스가 다를때만.
 				{
@@ -433,7 +433,7 @@ public class PlasmaFusion : AbstractGlobalInstance<PlasmaFusion>
 		AbstractSingleton<Logger>.Instance.Log(Bleu._10(173167) + receive_id + Bleu._10(90512) + before_id);
 
 		GameDB.Plasma_Doctor doctor_data;
-		if (AbstractSingleton<GameDB>.Instance.TryGetPlasmaDoctor(before_id, out doctor_data) == false)
+		if (AbstractSingleton<GameDB>.Instance.GetData(before_id, out doctor_data) == false)
 			return;
 
 		if (m_DoctorList.ContainsKey(doctor_data.Position))
@@ -613,7 +613,7 @@ public class PlasmaFusion : AbstractGlobalInstance<PlasmaFusion>
 		m_FusionData = fusion_data;
 
 		GameDB.Plasma_Fusion fusionData;
-		if (AbstractSingleton<GameDB>.Instance.TryGetPlasmaFusion(fusion_data.fusionID, out fusionData))
+		if (AbstractSingleton<GameDB>.Instance.GetData(fusion_data.fusionID, out fusionData))
 		{
 			m_BodyModel.ChangeBodyObject(fusionData.Resource, A._52(132924) != 0);
 
@@ -632,7 +632,7 @@ public class PlasmaFusion : AbstractGlobalInstance<PlasmaFusion>
 				foreach (CDoctorData data in fusion_data.doctorList)
 				{
 					GameDB.Plasma_Doctor doctor_data;
-					if (AbstractSingleton<GameDB>.Instance.TryGetPlasmaDoctor(data.doctorID, out doctor_data))
+					if (AbstractSingleton<GameDB>.Instance.GetData(data.doctorID, out doctor_data))
 					{
 						Doctor doctor;
 						if (m_DoctorList.TryGetValue(doctor_data.Position, out doctor))
@@ -730,7 +730,7 @@ public class PlasmaFusion : AbstractGlobalInstance<PlasmaFusion>
 	public Doctor GetDoctorObject(int doctor_id)
 	{
 		GameDB.Plasma_Doctor doctor_data;
-		if (AbstractSingleton<GameDB>.Instance.TryGetPlasmaDoctor(doctor_id, out doctor_data) == false)
+		if (AbstractSingleton<GameDB>.Instance.GetData(doctor_id, out doctor_data) == false)
 			return null;
 		
 		Doctor doctor;

@@ -74,7 +74,7 @@ public class PlasmaFusionPartsSmeltFinalCommand : Command {
 
 
 			MainManager.Instance.GetGUIControl().ShowMessageBox(
-																AbstractSingleton<GameDB>.Instance.GetString(messageIndex)+
+																AbstractSingleton<GameDB>.Instance.GetText(messageIndex)+
 																"\n"+"ERROR=> "+
 																result+"\n"+
 																"(PLASMA FUSION UPDATE)",

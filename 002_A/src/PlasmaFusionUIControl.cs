@@ -267,7 +267,7 @@ public partial class PlasmaFusionUIControl : AbstractGlobalInstance <PlasmaFusio
 		currentUsingDoctor = doctorClass;
 		
 		GameDB.Plasma_Doctor t;
-		if( GameDB.Instance.GetPlasmaDoctorData( useDoctorId, out t ) )
+		if( GameDB.Instance.GetData( useDoctorId, out t ) )
 		{
 			string doctorPrefabName = Doctor.GetDoctorPrefabName( t.Position );
 			
@@ -361,11 +361,11 @@ public partial class PlasmaFusionUIControl : AbstractGlobalInstance <PlasmaFusio
 			// level's P_Level is at or below the player's fusion P_Level. Otherwise the line is
 			// shown with an empty label. If any lookup fails, the line keeps whatever state it had
 			// before.
-			if( GameDB.Instance.GetPlasmaFusionData(Network.Instance.GetMyInfo().fusion_id, out fusionData ) )
+			if( GameDB.Instance.GetData(Network.Instance.GetMyInfo().fusion_id, out fusionData ) )
 			{
 				if( t.NextID != 0 )
 				{
-					if( GameDB.Instance.GetPlasmaDoctorData( t.NextID, out outData ) )
+					if( GameDB.Instance.GetData( t.NextID, out outData ) )
 					{
 						if( outData.P_Level <= fusionData.P_Level )
 						{

@@ -251,7 +251,7 @@ public class PlasmaItemUpgradeUIContorl : AbstractGlobalInstance<PlasmaItemUpgra
 		
 		GameDB.Plasma_Doctor doctor;
 		
-		if( AbstractSingleton<GameDB>.Instance.GetPlasmaDoctor( usingDoctorID, out doctor ) )
+		if( AbstractSingleton<GameDB>.Instance.GetData( usingDoctorID, out doctor ) )
 		{
 			currentUsingDoctorData = doctor;
 			
@@ -406,9 +406,9 @@ public class PlasmaItemUpgradeUIContorl : AbstractGlobalInstance<PlasmaItemUpgra
 	public static int ItemListCompareBody( CommonItem a, CommonItem b, bool checkEquip )
 	{
 		GameDB.Items aa;
-		bool aaCheck = AbstractSingleton<GameDB>.Instance.GetItems(a.itemid, out aa );
+		bool aaCheck = AbstractSingleton<GameDB>.Instance.GetData(a.itemid, out aa );
 		GameDB.Items bb;
-		bool bbCheck = AbstractSingleton<GameDB>.Instance.GetItems(b.itemid, out bb );
+		bool bbCheck = AbstractSingleton<GameDB>.Instance.GetData(b.itemid, out bb );
 		
 		if( a.isForTutorial )
 		{
@@ -687,7 +687,7 @@ public class PlasmaItemUpgradeUIContorl : AbstractGlobalInstance<PlasmaItemUpgra
 				}
 				
 				GameDB.Items db;
-				bool check = AbstractSingleton<GameDB>.Instance.GetItems( item.itemid, out db );
+				bool check = AbstractSingleton<GameDB>.Instance.GetData( item.itemid, out db );
 				
 				// Warns when a weapon with attached parts is chosen as an ingredient. Any nonzero
 				// part id is enough, and the message is shown once.
@@ -908,7 +908,7 @@ public class PlasmaItemUpgradeUIContorl : AbstractGlobalInstance<PlasmaItemUpgra
 			
 			currentItemGrade.text = String.Format( AbstractSingleton<GameDB>.Instance.GetLocalString( "TXT_TOUCH_LEVEL_DESC" ), item.rank, CONSTANTS.ITEM_LEVEL_MAX );
 			
-			if( AbstractSingleton<GameDB>.Instance.GetItems( item.itemid, out additionalItem ) )
+			if( AbstractSingleton<GameDB>.Instance.GetData( item.itemid, out additionalItem ) )
 			{
 				SetCostUI( 0 );
 				
@@ -931,7 +931,7 @@ public class PlasmaItemUpgradeUIContorl : AbstractGlobalInstance<PlasmaItemUpgra
 				this.StopCoroutine( "SetFrontProgressBarRatio" );
 				this.StartCoroutine( "SetFrontProgressBarRatio" );
 				
-				itemName.text = AbstractSingleton<GameDB>.Instance.GetLocalString( additionalItem.ItemNameID );
+				itemName.text = AbstractSingleton<GameDB>.Instance.GetText( additionalItem.ItemNameID );
 				
 				// The grade index is clamped into the color table so out-of-range grades still get
 				// a color.
@@ -947,7 +947,7 @@ public class PlasmaItemUpgradeUIContorl : AbstractGlobalInstance<PlasmaItemUpgra
 				{
 					GameDB.ItemOption option;
 					
-					if( AbstractSingleton<GameDB>.Instance.GetItemOption( additionalItem.I_OptionID, out option ) )
+					if( AbstractSingleton<GameDB>.Instance.GetData( additionalItem.I_OptionID, out option ) )
 					{
 						itemStatText.text = MakeEnchantItemDesc( item, -1 );
 						
@@ -1270,7 +1270,7 @@ public class PlasmaItemUpgradeUIContorl : AbstractGlobalInstance<PlasmaItemUpgra
 			CommonItem currItem = currentItemSlot.GetItem();
 			
 			GameDB.Items dbItem;
-			if( AbstractSingleton<GameDB>.Instance.GetItems( currItem.itemid, out dbItem ) )
+			if( AbstractSingleton<GameDB>.Instance.GetData( currItem.itemid, out dbItem ) )
 			{			
 				// GetPEBPriceForEnchant returns -1 when the target lookup fails, and 0 in tutorial
 				// mode.
@@ -1390,7 +1390,7 @@ public class PlasmaItemUpgradeUIContorl : AbstractGlobalInstance<PlasmaItemUpgra
 		if( mainItem != null )
 		{
 			GameDB.Items itemDatabase;
-			if( AbstractSingleton<GameDB>.Instance.GetItems( mainItem.itemid, out itemDatabase ) )
+			if( AbstractSingleton<GameDB>.Instance.GetData( mainItem.itemid, out itemDatabase ) )
 			{
 				return GameDB.Item_Enchant.GetEnchantPriceByItemDefault( ref itemDatabase, mainItem.rank, itemCount );
 			}
@@ -1446,7 +1446,7 @@ public class PlasmaItemUpgradeUIContorl : AbstractGlobalInstance<PlasmaItemUpgra
 	{
 		GameDB.Items items;
 		
-		if( AbstractSingleton<GameDB>.Instance.GetItems( item.itemid, out items ) )
+		if( AbstractSingleton<GameDB>.Instance.GetData( item.itemid, out items ) )
 		{
 			int condition = -1;
 			
@@ -1585,7 +1585,7 @@ public class PlasmaItemUpgradeUIContorl : AbstractGlobalInstance<PlasmaItemUpgra
 			{
 				GameDB.Items items;
 				
-				if( AbstractSingleton<GameDB>.Instance.GetItems( enchantResultItem.itemid, out items ) )
+				if( AbstractSingleton<GameDB>.Instance.GetData( enchantResultItem.itemid, out items ) )
 				{
 					float targetRatio = 0f;
 					int needExp = GameDB.Item_Enchant.GetEnchantNeedExpFromItemData( ref items, enchantResultItem.rank );
@@ -1828,7 +1828,7 @@ public class PlasmaItemUpgradeUIContorl : AbstractGlobalInstance<PlasmaItemUpgra
 		string desc = string.Empty;
 		GameDB.Items items;
 		
-		if( AbstractSingleton<GameDB>.Instance.GetItems( item.itemid, out items ) )
+		if( AbstractSingleton<GameDB>.Instance.GetData( item.itemid, out items ) )
 		{
 			rank = ( rank == -1 ) ? item.rank : rank;
 			
@@ -1836,7 +1836,7 @@ public class PlasmaItemUpgradeUIContorl : AbstractGlobalInstance<PlasmaItemUpgra
 			{
 				GameDB.ItemOption option;
 				
-				if( AbstractSingleton<GameDB>.Instance.GetItemOption( items.I_OptionID, out option ) )
+				if( AbstractSingleton<GameDB>.Instance.GetData( items.I_OptionID, out option ) )
 				{
 					GameDB.ItemOption baseOption = option;
 					GameDB.Item_Enchant.ApplyEnchantOption( rank, ref items, ref option );

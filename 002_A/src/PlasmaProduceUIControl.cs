@@ -140,7 +140,7 @@ public class PlasmaProduceUIControl : AbstractGlobalInstance<PlasmaProduceUICont
 	{
         isTutorial = isTutorial_;
         GameDB.Plasma_Doctor doctorInfo;
-        if (AbstractSingleton<GameDB>.Instance.GetPlasmaDoctorInfo(doctorID, out doctorInfo))
+        if (AbstractSingleton<GameDB>.Instance.GetData(doctorID, out doctorInfo))
 		{
             produceScrollManager.doctorID = doctorID;
             itemList = !isTutorial_ ? doctorInfo.itemList : doctorInfo.itemListForTutorial;

@@ -372,7 +372,7 @@ public class PlasmaSmeltUIControl : AbstractGlobalInstance<PlasmaSmeltUIControl>
 	public void SetSelectOnlyItem( CommonItem item, CallbackHandler handler )
 	{
 		GameDB.Items itemInfo;
-		if( AbstractSingleton<GameDB>.Instance.GetItemInfoById(item.itemid, out itemInfo ) )
+		if( AbstractSingleton<GameDB>.Instance.GetData(item.itemid, out itemInfo ) )
 		{
 			SetShowPopUpButton( ( itemInfo.I_Type2 == (int)ITEM_SPECIES.ORBITER ) );
 		}
@@ -469,7 +469,7 @@ public class PlasmaSmeltUIControl : AbstractGlobalInstance<PlasmaSmeltUIControl>
 		if( item != null )
 		{
 			GameDB.Items info;
-			if( AbstractSingleton<GameDB>.Instance.GetItemInfoById( item.itemid, out info ) )
+			if( AbstractSingleton<GameDB>.Instance.GetData( item.itemid, out info ) )
 			{
 				if( info.I_Type2 == (int)ITEM_SPECIES.ORBITER )
 				{
@@ -562,7 +562,7 @@ public class PlasmaSmeltUIControl : AbstractGlobalInstance<PlasmaSmeltUIControl>
 			if( doctorInfo.ID != 0 )
 			{
 				GameDB.Items info;
-				if( AbstractSingleton<GameDB>.Instance.GetItemInfoById( dd.itemid, out info ) )
+				if( AbstractSingleton<GameDB>.Instance.GetData( dd.itemid, out info ) )
 				{
 					ableToWash = doctorInfo.CanSmelt(ref info);
 				}
@@ -585,7 +585,7 @@ public class PlasmaSmeltUIControl : AbstractGlobalInstance<PlasmaSmeltUIControl>
 		if( item != null )
 		{
 			GameDB.Items info;
-			if( AbstractSingleton<GameDB>.Instance.GetItemInfoById( item.itemid, out info ) )
+			if( AbstractSingleton<GameDB>.Instance.GetData( item.itemid, out info ) )
 			{
 				if( ! doctorInfo.CanSmelt(ref info) )
 				{
@@ -638,7 +638,7 @@ public class PlasmaSmeltUIControl : AbstractGlobalInstance<PlasmaSmeltUIControl>
 
 		
 		GameDB.Items itemInfo;
-		if( AbstractSingleton<GameDB>.Instance.GetItemInfoById(item.itemid, out itemInfo ) )
+		if( AbstractSingleton<GameDB>.Instance.GetData(item.itemid, out itemInfo ) )
 		{
 			itemNameLabel.text = AbstractSingleton<GameDB>.Instance.GetText( itemInfo.ItemNameID );
 			itemLevelLabel.text = itemInfo.I_Level.ToString();

@@ -93,7 +93,7 @@ public class PlasmaSmeltUIScrollPartManager : MonoBehaviour
 
 		// Items the game database does not know are dropped silently, so the list may end up
 		// shorter than the number of calls.
-		if (false == AbstractSingleton<GameDB>.Instance.GetItems( item.itemid, out dummy, MainLoading.Instance.isCreate ))
+		if (false == AbstractSingleton<GameDB>.Instance.GetData( item.itemid, out dummy, MainLoading.Instance.isCreate ))
 		{
 			return;
 		}

@@ -258,14 +258,14 @@ public class PlasmaUpgradeUIControl : AbstractGlobalInstance<PlasmaUpgradeUICont
 	{
 		limitLevel = -1;
 		GameDB.Plasma_Fusion fusionDoctorData;
-		if (AbstractSingleton<GameDB>.Instance.GetPlasmaFusion(Network.Instance.GetMyInfo().fusion_id, out fusionDoctorData))
+		if (AbstractSingleton<GameDB>.Instance.GetData(Network.Instance.GetMyInfo().fusion_id, out fusionDoctorData))
 		{
 			GameDB.Plasma_Doctor currentDoctorData;
-			if (AbstractSingleton<GameDB>.Instance.GetPlasmaDoctor(m_nFusionId, out currentDoctorData) &&
+			if (AbstractSingleton<GameDB>.Instance.GetData(m_nFusionId, out currentDoctorData) &&
 			   currentDoctorData.NextID != 0)
 			{
 				GameDB.Plasma_Doctor nextLvDoctorData;
-				if (AbstractSingleton<GameDB>.Instance.GetPlasmaDoctor(currentDoctorData.NextID, out nextLvDoctorData))
+				if (AbstractSingleton<GameDB>.Instance.GetData(currentDoctorData.NextID, out nextLvDoctorData))
 				{
 					limitLevel = nextLvDoctorData.P_Level;
 					return (nextLvDoctorData.P_Level <= fusionDoctorData.P_Level);
@@ -402,11 +402,11 @@ public class PlasmaUpgradeUIControl : AbstractGlobalInstance<PlasmaUpgradeUICont
 				else
 				{
 					GameDB.Plasma_Fusion curFusionData;
-					if (AbstractSingleton<GameDB>.Instance.GetPlasmaFusion(m_nFusionId, out curFusionData) &&
+					if (AbstractSingleton<GameDB>.Instance.GetData(m_nFusionId, out curFusionData) &&
 					    curFusionData.NextID != 0)
 					{
 						GameDB.Plasma_Fusion nextFusionData;
-						if (AbstractSingleton<GameDB>.Instance.GetPlasmaFusion(curFusionData.NextID, out nextFusionData))
+						if (AbstractSingleton<GameDB>.Instance.GetData(curFusionData.NextID, out nextFusionData))
 						{
 							if (nextFusionData.Req_Level <= Network.Instance.GetMyInfo().level)
 							{
@@ -597,7 +597,7 @@ public class PlasmaUpgradeUIControl : AbstractGlobalInstance<PlasmaUpgradeUICont
 			}
 			SetUpgradeDesc((limitNum <= 0) ? string.Empty : authorLv);
 			GameDB.Plasma_Doctor doctorData;
-			if (AbstractSingleton<GameDB>.Instance.GetPlasmaDoctor(fusionDoctorData, out doctorData))
+			if (AbstractSingleton<GameDB>.Instance.GetData(fusionDoctorData, out doctorData))
 			{
 				if (doctorData.MaxLevel == doctorData.D_Level)
 				{
@@ -643,7 +643,7 @@ public class PlasmaUpgradeUIControl : AbstractGlobalInstance<PlasmaUpgradeUICont
 		else
 		{
 			GameDB.Plasma_Fusion fusionData;
-			if (AbstractSingleton<GameDB>.Instance.GetPlasmaFusion(fusionDoctorData, out fusionData))
+			if (AbstractSingleton<GameDB>.Instance.GetData(fusionDoctorData, out fusionData))
 			{
 				if (fusionData.MaxLevel == fusionData.P_Level)
 				{

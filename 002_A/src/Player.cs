@@ -356,7 +356,7 @@ public class Player {
             if (item != null && item.itemid != 0)
             {
                 GameDB.Items itemData;
-                AbstractSingleton<GameDB>.Instance.GetItemData(item.itemid, out itemData);
+                AbstractSingleton<GameDB>.Instance.GetData(item.itemid, out itemData);
 
                 // An item in the linked inventory slot that is not a potion, such as a stack that
                 // was replaced, is treated as an empty potion slot.
@@ -376,7 +376,7 @@ public class Player {
         if(item != null)
         {
             GameDB.Items itemData;
-            AbstractSingleton<GameDB>.Instance.GetItemData(item.itemid, out itemData);
+            AbstractSingleton<GameDB>.Instance.GetData(item.itemid, out itemData);
 
             if(itemData.isPotion() == false)
             {
@@ -448,7 +448,7 @@ public class Player {
                     continue;
 
                 GameDB.Items itemData;
-                AbstractSingleton<GameDB>.Instance.GetItemData(item.itemid, out itemData);
+                AbstractSingleton<GameDB>.Instance.GetData(item.itemid, out itemData);
 
                 if (itemData.isPotion())
                 {
@@ -645,7 +645,7 @@ public class Player {
     public int GetSkillTransTimeInSecond()
     {
         GameDB.PC_Status status;
-        if(AbstractSingleton<GameDB>.Instance.GetPCStatus(byClass, out status) == false)
+        if(AbstractSingleton<GameDB>.Instance.GetData(byClass, out status) == false)
         {
             // When no status data exists for the class, 5 seconds is used as the fallback.
             return 5; // 기본값 5초.
@@ -666,10 +666,10 @@ public class Player {
         resultSkillID = 0;
         
         GameDB.PC_Status myStatus;
-        AbstractSingleton<GameDB>.Instance.GetPCStatus(this.byClass, out myStatus);
+        AbstractSingleton<GameDB>.Instance.GetData(this.byClass, out myStatus);
 
         GameDB.PC_Status guruStatus;
-        AbstractSingleton<GameDB>.Instance.GetPCStatus(guruInfo.byClass, out guruStatus);
+        AbstractSingleton<GameDB>.Instance.GetData(guruInfo.byClass, out guruStatus);
 
         if(myStatus.Class != guruStatus.Class)
         {
@@ -686,7 +686,7 @@ public class Player {
             foreach (ushort skillID in this.skillIDs)
             {
                 GameDB.Skills skillData;
-                if (AbstractSingleton<GameDB>.Instance.GetSkillData(skillID, out skillData) && skillData.Type2 == skillType)
+                if (AbstractSingleton<GameDB>.Instance.GetData(skillID, out skillData) && skillData.Type2 == skillType)
                 {
                     mySkillID = skillID;
                     mySkillData = skillData;
@@ -702,7 +702,7 @@ public class Player {
             foreach (ushort skillID in guruInfo.skillIDs)
             {
                 GameDB.Skills skillData;
-                if (AbstractSingleton<GameDB>.Instance.GetSkillData(skillID, out skillData) && skillData.Type2 == skillType)
+                if (AbstractSingleton<GameDB>.Instance.GetData(skillID, out skillData) && skillData.Type2 == skillType)
                 {
                     guruSkillID = skillID;
                     guruSkillData = skillData;
@@ -727,7 +727,7 @@ public class Player {
                     resultSkillID = nextID;
 
                     GameDB.Skills nextSkillData;
-                    if (AbstractSingleton<GameDB>.Instance.GetSkillData(resultSkillID, out nextSkillData))
+                    if (AbstractSingleton<GameDB>.Instance.GetData(resultSkillID, out nextSkillData))
                     {
                         nextID = nextSkillData.NextID;
 
@@ -781,7 +781,7 @@ public class Player {
                     continue;
 
                 GameDB.Items itemData;
-				if (AbstractSingleton<GameDB>.Instance.GetItemData (item.itemid, out itemData) && itemData.I_Type2 == type2) 
+				if (AbstractSingleton<GameDB>.Instance.GetData(item.itemid, out itemData) && itemData.I_Type2 == type2) 
 				{
 					result.Add (item);
 				}
@@ -799,7 +799,7 @@ public class Player {
 		List<CommonItem> candidates = new List<CommonItem>();
 
 		GameDB.Plasma_Doctor doctorData;
-        if (AbstractSingleton<GameDB>.Instance.GetDoctorData(doctorID, out doctorData) == false)
+        if (AbstractSingleton<GameDB>.Instance.GetData(doctorID, out doctorData) == false)
         {
             return candidates;
         }
@@ -817,7 +817,7 @@ public class Player {
                         continue;
 
                     GameDB.Items itemData;
-                    if (AbstractSingleton<GameDB>.Instance.GetItemData(item.itemid, out itemData))
+                    if (AbstractSingleton<GameDB>.Instance.GetData(item.itemid, out itemData))
                     {
                         if (itemData.I_Type1 == Const.RIGHT_HAND_WEAPON_KNIFE ||
                             itemData.I_Type1 == Const.RIGHT_HAND_WEAPON_ARMOR ||
@@ -839,7 +839,7 @@ public class Player {
                         continue;
 
                     GameDB.Items itemData;
-                    if (AbstractSingleton<GameDB>.Instance.GetItemData(item.itemid, out itemData))
+                    if (AbstractSingleton<GameDB>.Instance.GetData(item.itemid, out itemData))
                     {
                         if (itemData.calculateDoctorRight44_Validty(item))
                             candidates.Add(item);
@@ -862,7 +862,7 @@ public class Player {
                         continue;
 
 					GameDB.Items itemData;
-					if (AbstractSingleton<GameDB>.Instance.GetItemData (item.itemid, out itemData) && itemData.I_Type1 == Const.LEFT_HAND_ARMO)
+					if (AbstractSingleton<GameDB>.Instance.GetData(item.itemid, out itemData) && itemData.I_Type1 == Const.LEFT_HAND_ARMO)
 					{
 						candidates.Add(item);
 					}
@@ -896,7 +896,7 @@ public class Player {
                     continue;
 
 				GameDB.Items itemData;
-				if (AbstractSingleton<GameDB>.Instance.GetItemData (item.itemid, out itemData))
+				if (AbstractSingleton<GameDB>.Instance.GetData(item.itemid, out itemData))
 				{
 					if (itemData.checkDoctorSmeltValidty(item))
 					{
@@ -914,7 +914,7 @@ public class Player {
                     continue;
 
 				GameDB.Items itemData;
-				if (AbstractSingleton<GameDB>.Instance.GetItemData (item.itemid, out itemData))
+				if (AbstractSingleton<GameDB>.Instance.GetData(item.itemid, out itemData))
 				{
 					if (itemData.isItemStar())
 					{
@@ -944,7 +944,7 @@ public class Player {
             foreach(int id in doctor_ids)
             {
                 GameDB.Plasma_Doctor doctorData;
-                if(AbstractSingleton<GameDB>.Instance.GetDoctorData(id, out doctorData) && doctorData.Position == position)
+                if(AbstractSingleton<GameDB>.Instance.GetData(id, out doctorData) && doctorData.Position == position)
                 {
                     return id;
                 }
@@ -1015,7 +1015,7 @@ public class Player {
         foreach (ushort skillID in this.skillIDs)
         {
             GameDB.Skills skillData;
-            if (AbstractSingleton<GameDB>.Instance.GetSkillData(skillID, out skillData))
+            if (AbstractSingleton<GameDB>.Instance.GetData(skillID, out skillData))
             {
                 if (this.level >= skillData.Req_Level)
                 {
@@ -1030,12 +1030,12 @@ public class Player {
     public bool CheckNextSkillNotLearn(ushort skillID)
     {
         GameDB.Skills nowSkill;
-        if (AbstractSingleton<GameDB>.Instance.GetSkillData(skillID, out nowSkill))
+        if (AbstractSingleton<GameDB>.Instance.GetData(skillID, out nowSkill))
         {
             if (nowSkill.NextID != 0)
             {
                 GameDB.Skills nextSkill;
-                if(AbstractSingleton<GameDB>.Instance.GetSkillData(nowSkill.NextID, out nextSkill))
+                if(AbstractSingleton<GameDB>.Instance.GetData(nowSkill.NextID, out nextSkill))
                 {
                     if (nextSkill.Req_Level <= this.level)
                         return true;
@@ -1051,7 +1051,7 @@ public class Player {
         ushort result = 0;
 
         GameDB.Skills nextSkill;
-        if (AbstractSingleton<GameDB>.Instance.GetSkillData(skillID, out nextSkill))
+        if (AbstractSingleton<GameDB>.Instance.GetData(skillID, out nextSkill))
         {
             if (nextSkill.NextID != 0)
             {
@@ -1152,7 +1152,7 @@ public class Player {
                 if (index >= 0 && activeSkillIDs.Length > index)
                 {
                     GameDB.Skills skillData;
-                    if (AbstractSingleton<GameDB>.Instance.GetSkillData(activeSkillIDs[index], out skillData))
+                    if (AbstractSingleton<GameDB>.Instance.GetData(activeSkillIDs[index], out skillData))
                     {
                         if (skillData.Req_Level <= this.level)
                         {
@@ -1175,7 +1175,7 @@ public class Player {
                 if (index >= 0 && passiveSkillIDs.Length > index)
                 {
                     GameDB.Skills skillData;
-                    if (AbstractSingleton<GameDB>.Instance.GetSkillData(passiveSkillIDs[index], out skillData))
+                    if (AbstractSingleton<GameDB>.Instance.GetData(passiveSkillIDs[index], out skillData))
                     {
                         if (skillData.Req_Level <= this.level)
                         {

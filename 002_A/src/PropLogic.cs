@@ -321,7 +321,7 @@ public class PropLogic : AbstractLogic {
 			if( HasMyCharacter(player) )
 			{
 				GameDB.Items itemData;
-				if( AbstractSingleton<GameDB>.Instance.GetItemData(item.itemid, out itemData) ) 
+				if( AbstractSingleton<GameDB>.Instance.GetData(item.itemid, out itemData) ) 
 				{
 					string title = "";
 					if( item.ispet )

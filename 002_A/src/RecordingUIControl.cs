@@ -172,7 +172,7 @@ public class RecordingUIControl : MonoBehaviour {
         // The localized text for 202027 is used as a format string, with the stage name as
         // argument {0}.
         string recordingTitle = string.Format(
-                                                GameDB.Instance.GetTextName(202027),
+                                                GameDB.Instance.GetText(202027),
                                                 stageName);
 
         Kamcord.SetVideoTitle(recordingTitle);

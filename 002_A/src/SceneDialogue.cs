@@ -50,13 +50,13 @@ public class SceneDialogue : MonoBehaviour
     public static bool CheckPlayByMap(int mapID, InGameResultUIControl resultUI, int r_position = 0)
     {
         GameDB.Maps map;
-        if (!AbstractSingleton<GameDB>.Instance.GetMapsNoAlloc(mapID, out map))
+        if (!AbstractSingleton<GameDB>.Instance.GetData(mapID, out map))
         {
             return false;
         }
 
         GameDB.Maps maps;
-        if (!AbstractSingleton<GameDB>.Instance.GetMapsNoAlloc(map.NextID, out maps))
+        if (!AbstractSingleton<GameDB>.Instance.GetData(map.NextID, out maps))
         {
             return false;
         }
@@ -65,7 +65,7 @@ public class SceneDialogue : MonoBehaviour
         if (maps.Plasma_Doctor_ID != 0)
         {
             GameDB.Plasma_Doctor plasma_Doctor;
-            if (!AbstractSingleton<GameDB>.Instance.GetPlasmaDoctorNoAlloc(maps.Plasma_Doctor_ID, out plasma_Doctor))
+            if (!AbstractSingleton<GameDB>.Instance.GetData(maps.Plasma_Doctor_ID, out plasma_Doctor))
             {
                 return false;
             }
@@ -101,13 +101,13 @@ public class SceneDialogue : MonoBehaviour
     {
         int lastMapID = Network.Instance.GetMyInfo().lastStage;
         GameDB.Maps map;
-        if (!AbstractSingleton<GameDB>.Instance.GetMapsNoAlloc(lastMapID, out map))
+        if (!AbstractSingleton<GameDB>.Instance.GetData(lastMapID, out map))
         {
             return false;
         }
 
         GameDB.Maps maps;
-        if (!AbstractSingleton<GameDB>.Instance.GetMapsNoAlloc(map.NextID, out maps))
+        if (!AbstractSingleton<GameDB>.Instance.GetData(map.NextID, out maps))
         {
             return false;
         }
@@ -115,7 +115,7 @@ public class SceneDialogue : MonoBehaviour
         if (maps.FirstPartner != 0)
         {
             GameDB.PC_Status pc_Status;
-            if (!AbstractSingleton<GameDB>.Instance.GetPCStatusNoAlloc(maps.FirstPartner, out pc_Status, false))
+            if (!AbstractSingleton<GameDB>.Instance.GetData(maps.FirstPartner, out pc_Status, false))
             {
                 return false;
             }
@@ -142,13 +142,13 @@ public class SceneDialogue : MonoBehaviour
     {
         int lastMapID = Network.Instance.GetMyInfo().lastStage;
         GameDB.Maps map;
-        if (AbstractSingleton<GameDB>.Instance.GetMapsNoAlloc(lastMapID, out map))
+        if (AbstractSingleton<GameDB>.Instance.GetData(lastMapID, out map))
         {
             // A zero partnerClassID never matches, even when the map's FirstPartner is also zero.
             if (partnerClassID != 0 && map.FirstPartner == partnerClassID)
             {
                 GameDB.PC_Status pc_Status;
-                if (!AbstractSingleton<GameDB>.Instance.GetPCStatusNoAlloc(map.FirstPartner, out pc_Status, false))
+                if (!AbstractSingleton<GameDB>.Instance.GetData(map.FirstPartner, out pc_Status, false))
                 {
                     return false;
                 }
@@ -354,7 +354,7 @@ public class SceneDialogue : MonoBehaviour
     public static int CheckNewByClass(int classID)
     {
         GameDB.PC_Status pC_Status;
-        if (!AbstractSingleton<GameDB>.Instance.GetPCStatusNoAlloc(classID, out pC_Status, false))
+        if (!AbstractSingleton<GameDB>.Instance.GetData(classID, out pC_Status, false))
         {
             return 0;
         }
@@ -376,7 +376,7 @@ public class SceneDialogue : MonoBehaviour
         if (num != 0)
         {
             GameDB.PC_Status pC_Status;
-            bool pCStatusNoAlloc = AbstractSingleton<GameDB>.Instance.GetPCStatusNoAlloc(classID, out pC_Status, false);
+            bool pCStatusNoAlloc = AbstractSingleton<GameDB>.Instance.GetData(classID, out pC_Status, false);
             this.PlayPartnerGuide(pC_Status.Class, num);
             return true;
         }

@@ -152,7 +152,7 @@ public partial class SceneResources : AbstractGlobalInstance<SceneResources>
         {
             //DB skill
             GameDB.SCharacterResourceData dropData = null;
-            if (AbstractSingleton<GameDB>.Instance.TryGetData(CONSTANTS.KEY_DUMMY_PROP, out dropData))
+            if (AbstractSingleton<GameDB>.Instance.GetData(CONSTANTS.KEY_DUMMY_PROP, out dropData))
             {
                 if (null != dropData.skills)
                 {
@@ -165,7 +165,7 @@ public partial class SceneResources : AbstractGlobalInstance<SceneResources>
             }
 
             GameDB.SCharacterResourceData charResData = null;
-            if (AbstractSingleton<GameDB>.Instance.TryGetData(CONSTANTS.KEY_DUMMY_PROP2, out charResData))
+            if (AbstractSingleton<GameDB>.Instance.GetData(CONSTANTS.KEY_DUMMY_PROP2, out charResData))
             {
                 if (null != charResData.skills)
                 {
@@ -211,7 +211,7 @@ public partial class SceneResources : AbstractGlobalInstance<SceneResources>
                 if (AbstractSingleton<GameDB>.Instance.TryGetPropertyData(id, out property))
                 {
                     GameDB.SCharacterResourceData dropItem;
-                    if (AbstractSingleton<GameDB>.Instance.TryGetData(property.Resource, out dropItem))
+                    if (AbstractSingleton<GameDB>.Instance.GetData(property.Resource, out dropItem))
                     {
                         AppearanceObject.InsertNewEffectForPreload(ref dropItem, this);
                     }

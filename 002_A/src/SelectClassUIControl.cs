@@ -104,7 +104,7 @@ public class SelectClassUIControl : AbstractTweenGUI<SelectClassUIControl>
 			// The name, description and status dictionaries are keyed by list index. SetLabels
 			// reads the selected index from all of them, so a class without a status leaves a gap
 			// that the lookup cannot fill.
-			if (AbstractSingleton<GameDB>.Instance.TryGetPCStatus(sourceID, out outValue))
+			if (AbstractSingleton<GameDB>.Instance.GetData(sourceID, out outValue))
 			{
 				string name = string.Empty;
 				if (creationSceneType == MainManager.CreationSceneType.Select)
@@ -409,7 +409,7 @@ public class SelectClassUIControl : AbstractTweenGUI<SelectClassUIControl>
 		labels["LabelDesc"].text = descTexts[selectedIndex];
 
 		GameDB.Items itemsData;
-		bool isExist = AbstractSingleton<GameDB>.Instance.TryGetItems(pcStatuses[selectedIndex].DefaultWeaponID, out itemsData);
+		bool isExist = AbstractSingleton<GameDB>.Instance.GetData(pcStatuses[selectedIndex].DefaultWeaponID, out itemsData);
 		labels["LabelDefaultWeaponName"].text = AbstractSingleton<GameDB>.Instance.GetText(itemsData.ItemNameID);
 
 		Parameter param = characterObjects[selectedIndex].GetComponent<Parameter>();

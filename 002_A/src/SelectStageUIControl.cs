@@ -162,7 +162,7 @@ public class SelectStageUIControl : MonoBehaviour
 			if (lastBattleStage != 0)
 			{
 				GameDB.Maps maps;
-				bool flag = AbstractSingleton<GameDB>.Instance.TryGetMapData(lastBattleStage, out maps);
+				bool flag = AbstractSingleton<GameDB>.Instance.GetData(lastBattleStage, out maps);
 				showingArea = maps.AreaNumber;
 				AbstractSingleton<Logger>.Instance.Info("lastBattleStage " + showingArea);
 			}
@@ -177,9 +177,9 @@ public class SelectStageUIControl : MonoBehaviour
 		if (isFirst)
 		{
 			GameDB.Maps maps;
-			bool flag = AbstractSingleton<GameDB>.Instance.TryGetMapData(lastStage, out maps);
+			bool flag = AbstractSingleton<GameDB>.Instance.GetData(lastStage, out maps);
 			GameDB.Maps maps2;
-			bool flag2 = AbstractSingleton<GameDB>.Instance.TryGetMapData(maps.NextID, out maps2);
+			bool flag2 = AbstractSingleton<GameDB>.Instance.GetData(maps.NextID, out maps2);
 			int showingArea2 = (showingArea == 0) ? maps2.AreaNumber : showingArea;
 			// Areas above 11 are shown as map_11. SetMapButton only recognizes map_1 to map_3 and
 			// returns 0 for anything else.
@@ -227,7 +227,7 @@ public class SelectStageUIControl : MonoBehaviour
 			}
 		}
 		GameDB.Maps maps3;
-		bool flag3 = AbstractSingleton<GameDB>.Instance.TryGetMapData(lastStage, out maps3);
+		bool flag3 = AbstractSingleton<GameDB>.Instance.GetData(lastStage, out maps3);
 		// The next unplayed stage is appended only if it is in this map and the row still has a
 		// free slot.
 		if (this.IsInCurrentMap(maps3.NextID) && this.dataList.Count < this.m_numPerRow)
@@ -273,7 +273,7 @@ public class SelectStageUIControl : MonoBehaviour
 			tweenPosition.style = UITweener.Style.Once;
 			gameObject.name = array2[2];
 			GameDB.Maps maps4;
-			bool flag4 = AbstractSingleton<GameDB>.Instance.TryGetMapData(int.Parse(gameObject.name), out maps4);
+			bool flag4 = AbstractSingleton<GameDB>.Instance.GetData(int.Parse(gameObject.name), out maps4);
 			GameObject gameObject2 = gameObject.transform.FindChild("Layer").gameObject;
 			NGUITools.FindInParents<UILabel>(gameObject2.transform.FindChild("label").gameObject).text = (k + 1).ToString();
 			bool flag5 = maps4.IsBoss();
@@ -393,7 +393,7 @@ public class SelectStageUIControl : MonoBehaviour
 		GameDB.Plasma_Fusion plasma_Fusion;
 		bool flag = AbstractSingleton<GameDB>.Instance.TryGetJamSetData(Network.Instance.GetMyInfo().fusion_id, out plasma_Fusion);
 		GameDB.Maps maps;
-		if (AbstractSingleton<GameDB>.Instance.TryGetMapData(index, out maps))
+		if (AbstractSingleton<GameDB>.Instance.GetData(index, out maps))
 		{
 			mapName = maps.Resource_Name;
 			return true;

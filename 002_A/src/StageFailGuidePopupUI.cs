@@ -17,7 +17,7 @@ public class StageFailGuidePopupUI : MonoBehaviour
 	public void Awake()
 	{
 		this.scrollMgr = base.transform.FindChild("ScrollManager").GetComponent<StageFailGuidePopupScrollManager>();
-		base.transform.FindChild("LabelGuideTitle").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetStringTable(0x27a00);
+		base.transform.FindChild("LabelGuideTitle").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetText(0x27a00);
 	}
 
 	public void RootUIShown()
@@ -47,19 +47,19 @@ public class StageFailGuidePopupUI : MonoBehaviour
 			// Tips appear in the order they are added here.
 			if (CanSkillLevelUP(info))
 			{
-				this.guideList.Add(new StageFailGuide(AbstractSingleton<GameDB>.Instance.GetStringTable(0x27a04), AbstractSingleton<GameDB>.Instance.GetStringTable(0x27a08), AbstractSingleton<GameDB>.Instance.GetStringTable(0x27a0c), new CallbackHandler(base.gameObject, "TouchShowInvenForSkillUP", true)));
+				this.guideList.Add(new StageFailGuide(AbstractSingleton<GameDB>.Instance.GetText(0x27a04), AbstractSingleton<GameDB>.Instance.GetText(0x27a08), AbstractSingleton<GameDB>.Instance.GetText(0x27a0c), new CallbackHandler(base.gameObject, "TouchShowInvenForSkillUP", true)));
 			}
 			if (IsHaveBetterItem(info))
 			{
-				this.guideList.Add(new StageFailGuide(AbstractSingleton<GameDB>.Instance.GetStringTable(0x27a10), AbstractSingleton<GameDB>.Instance.GetStringTable(0x27a14), AbstractSingleton<GameDB>.Instance.GetStringTable(0x27a18), new CallbackHandler(base.gameObject, "TouchShowInvenForBetterItem", true)));
+				this.guideList.Add(new StageFailGuide(AbstractSingleton<GameDB>.Instance.GetText(0x27a10), AbstractSingleton<GameDB>.Instance.GetText(0x27a14), AbstractSingleton<GameDB>.Instance.GetText(0x27a18), new CallbackHandler(base.gameObject, "TouchShowInvenForBetterItem", true)));
 			}
 			if (CanItemPromotion(info))
 			{
-				this.guideList.Add(new StageFailGuide(AbstractSingleton<GameDB>.Instance.GetStringTable(0x27a1c), AbstractSingleton<GameDB>.Instance.GetStringTable(0x27a20), AbstractSingleton<GameDB>.Instance.GetStringTable(0x27a24), new CallbackHandler(base.gameObject, "TouchGoLabItemPromotion", true)));
+				this.guideList.Add(new StageFailGuide(AbstractSingleton<GameDB>.Instance.GetText(0x27a1c), AbstractSingleton<GameDB>.Instance.GetText(0x27a20), AbstractSingleton<GameDB>.Instance.GetText(0x27a24), new CallbackHandler(base.gameObject, "TouchGoLabItemPromotion", true)));
 			}
 			if (CanItemUpgrade(info))
 			{
-				this.guideList.Add(new StageFailGuide(AbstractSingleton<GameDB>.Instance.GetStringTable(0x27a28), AbstractSingleton<GameDB>.Instance.GetStringTable(0x27a2c), AbstractSingleton<GameDB>.Instance.GetStringTable(0x27a30), new CallbackHandler(base.gameObject, "TouchGoLabItemUpgrade", true)));
+				this.guideList.Add(new StageFailGuide(AbstractSingleton<GameDB>.Instance.GetText(0x27a28), AbstractSingleton<GameDB>.Instance.GetText(0x27a2c), AbstractSingleton<GameDB>.Instance.GetText(0x27a30), new CallbackHandler(base.gameObject, "TouchGoLabItemUpgrade", true)));
 			}
 			// Korean and English get a different pair of button labels for the buy-part and
 			// partner tips than every other language.
@@ -74,22 +74,22 @@ public class StageFailGuidePopupUI : MonoBehaviour
 					string str;
 					if (flag)
 					{
-						str = AbstractSingleton<GameDB>.Instance.GetStringTable(0x27a34);
+						str = AbstractSingleton<GameDB>.Instance.GetText(0x27a34);
 					}
 					else
 					{
-						str = AbstractSingleton<GameDB>.Instance.GetStringTable(0x27a38);
+						str = AbstractSingleton<GameDB>.Instance.GetText(0x27a38);
 					}
 					string str2;
 					if (flag)
 					{
-						str2 = AbstractSingleton<GameDB>.Instance.GetStringTable(0x27a3c);
+						str2 = AbstractSingleton<GameDB>.Instance.GetText(0x27a3c);
 					}
 					else
 					{
-						str2 = AbstractSingleton<GameDB>.Instance.GetStringTable(0x27a40);
+						str2 = AbstractSingleton<GameDB>.Instance.GetText(0x27a40);
 					}
-					this.guideList.Add(new StageFailGuide(AbstractSingleton<GameDB>.Instance.GetStringTable(0x27a44), str, str2, new CallbackHandler(base.gameObject, "TouchShowShopForBuyPart", true)));
+					this.guideList.Add(new StageFailGuide(AbstractSingleton<GameDB>.Instance.GetText(0x27a44), str, str2, new CallbackHandler(base.gameObject, "TouchShowShopForBuyPart", true)));
 					buyPartShown = true;
 				}
 			}
@@ -97,11 +97,11 @@ public class StageFailGuidePopupUI : MonoBehaviour
 			{
 				if (CanEquipPart(info))
 				{
-					this.guideList.Add(new StageFailGuide(AbstractSingleton<GameDB>.Instance.GetStringTable(0x27a48), AbstractSingleton<GameDB>.Instance.GetStringTable(0x27a4c), AbstractSingleton<GameDB>.Instance.GetStringTable(0x27a50), new CallbackHandler(base.gameObject, "TouchShowInvenForEquipPart", true)));
+					this.guideList.Add(new StageFailGuide(AbstractSingleton<GameDB>.Instance.GetText(0x27a48), AbstractSingleton<GameDB>.Instance.GetText(0x27a4c), AbstractSingleton<GameDB>.Instance.GetText(0x27a50), new CallbackHandler(base.gameObject, "TouchShowInvenForEquipPart", true)));
 				}
 				if (CanSmeltPart(info))
 				{
-					this.guideList.Add(new StageFailGuide(AbstractSingleton<GameDB>.Instance.GetStringTable(0x27a54), AbstractSingleton<GameDB>.Instance.GetStringTable(0x27a58), AbstractSingleton<GameDB>.Instance.GetStringTable(0x27a5c), new CallbackHandler(base.gameObject, "TouchGoLabPartSmelt", true)));
+					this.guideList.Add(new StageFailGuide(AbstractSingleton<GameDB>.Instance.GetText(0x27a54), AbstractSingleton<GameDB>.Instance.GetText(0x27a58), AbstractSingleton<GameDB>.Instance.GetText(0x27a5c), new CallbackHandler(base.gameObject, "TouchGoLabPartSmelt", true)));
 				}
 			}
 			if (CanPartnerJoin(info))
@@ -109,22 +109,22 @@ public class StageFailGuidePopupUI : MonoBehaviour
 				string str3;
 				if (flag)
 				{
-					str3 = AbstractSingleton<GameDB>.Instance.GetStringTable(0x27a60);
+					str3 = AbstractSingleton<GameDB>.Instance.GetText(0x27a60);
 				}
 				else
 				{
-					str3 = AbstractSingleton<GameDB>.Instance.GetStringTable(0x27a64);
+					str3 = AbstractSingleton<GameDB>.Instance.GetText(0x27a64);
 				}
 				string str4;
 				if (flag)
 				{
-					str4 = AbstractSingleton<GameDB>.Instance.GetStringTable(0x27a68);
+					str4 = AbstractSingleton<GameDB>.Instance.GetText(0x27a68);
 				}
 				else
 				{
-					str4 = AbstractSingleton<GameDB>.Instance.GetStringTable(0x27a6c);
+					str4 = AbstractSingleton<GameDB>.Instance.GetText(0x27a6c);
 				}
-				this.guideList.Add(new StageFailGuide(AbstractSingleton<GameDB>.Instance.GetStringTable(0x27a70), str3, str4, new CallbackHandler(base.gameObject, "TouchShowPartnerUI", true)));
+				this.guideList.Add(new StageFailGuide(AbstractSingleton<GameDB>.Instance.GetText(0x27a70), str3, str4, new CallbackHandler(base.gameObject, "TouchShowPartnerUI", true)));
 			}
 			// This still catches the case where every individual check fails after
 			// CanShowGuidePopup passed.
@@ -345,7 +345,7 @@ public class StageFailGuidePopupUI : MonoBehaviour
 				if (0x12 <= commonItemArray[i].slot)
 				{
 					GameDB.Items items;
-					if (AbstractSingleton<GameDB>.Instance.TryGetItem(commonItemArray[i].itemid, out items, false) && (items.I_Type1 != 3 && items.I_Type1 != 1) && 2 != items.I_Type1)
+					if (AbstractSingleton<GameDB>.Instance.GetData(commonItemArray[i].itemid, out items, false) && (items.I_Type1 != 3 && items.I_Type1 != 1) && 2 != items.I_Type1)
 					{
 						int num2;
 						if (CommonUIItemSlot.CompareItemEquipPower(ref items, commonItemArray[i], out num2) > 0)
@@ -377,7 +377,7 @@ public class StageFailGuidePopupUI : MonoBehaviour
 			if (item != null)
 			{
 				GameDB.Items items;
-				if (AbstractSingleton<GameDB>.Instance.TryGetItem(item.itemid, out items, false) && items.GetItemUpgradeHisutDrug(item))
+				if (AbstractSingleton<GameDB>.Instance.GetData(item.itemid, out items, false) && items.GetItemUpgradeHisutDrug(item))
 				{
 					return true;
 				}
@@ -403,7 +403,7 @@ public class StageFailGuidePopupUI : MonoBehaviour
 			if (item != null)
 			{
 				GameDB.Items items;
-				if (AbstractSingleton<GameDB>.Instance.TryGetItem(item.itemid, out items, false) && items.GetItemUpgradeGold(item))
+				if (AbstractSingleton<GameDB>.Instance.GetData(item.itemid, out items, false) && items.GetItemUpgradeGold(item))
 				{
 					return true;
 				}
@@ -421,7 +421,7 @@ public class StageFailGuidePopupUI : MonoBehaviour
 		foreach (CommonItem item in info.items)
 		{
 			GameDB.Items items;
-			if (!AbstractSingleton<GameDB>.Instance.TryGetItem(item.itemid, out items, false))
+			if (!AbstractSingleton<GameDB>.Instance.GetData(item.itemid, out items, false))
 			{
 				continue;
 			}
@@ -448,7 +448,7 @@ public class StageFailGuidePopupUI : MonoBehaviour
 			foreach (int num2 in partId)
 			{
 				GameDB.Items items;
-				if (AbstractSingleton<GameDB>.Instance.TryGetItem(num2, out items, false) && (items.I_Type2 == 5 || items.I_Type2 == 6))
+				if (AbstractSingleton<GameDB>.Instance.GetData(num2, out items, false) && (items.I_Type2 == 5 || items.I_Type2 == 6))
 				{
 					num++;
 				}

@@ -20,7 +20,7 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
             switch (a)
             {
                 case 0:
-                    owner.mainMissionTitle = AbstractSingleton<GameDB>.Instance.LocalToStr(owner.stageData.StageDescID);
+                    owner.mainMissionTitle = AbstractSingleton<GameDB>.Instance.GetText(owner.stageData.StageDescID);
                     owner.rootObject = null;
                     owner.rootObjectName = rootName;
                     owner.rootObject = UnityEngine.GameObject.Find(rootName);

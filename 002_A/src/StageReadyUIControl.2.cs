@@ -209,32 +209,32 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 		
 		// Captions are localized string ids from GameDB. Both collect-item captions share id 6012.
 		transform.FindChild("UIRoot-UI/anchor-connecting/ANCHOR-infoDetail/LABEL-LvPlayer").GetComponent<UILabel>().text = 
-			AbstractSingleton<GameDB>.Instance.GetString(5029);
+			AbstractSingleton<GameDB>.Instance.GetText(5029);
 		transform.FindChild("UIRoot-UI/anchor-connecting/ANCHOR-infoDetail/PLANE-partyCostBoxBg/LABEL-partyCostName").GetComponent<UILabel>().text = 
-			AbstractSingleton<GameDB>.Instance.GetString(5032);
+			AbstractSingleton<GameDB>.Instance.GetText(5032);
 		transform.FindChild("UIRoot-UI/anchor-connecting/ANCHOR-stageInfo/LABEL-expName").GetComponent<UILabel>().text = 
-			AbstractSingleton<GameDB>.Instance.GetString(5037);
+			AbstractSingleton<GameDB>.Instance.GetText(5037);
 		transform.FindChild("UIRoot-UI/anchor-connecting/ANCHOR-stageInfo/LABEL-ticketName").GetComponent<UILabel>().text = 
-			AbstractSingleton<GameDB>.Instance.GetString(5038);
+			AbstractSingleton<GameDB>.Instance.GetText(5038);
 		transform.FindChild("UIRoot-UI/anchor-connecting/ANCHOR-stageInfo/LABEL-rubyName").GetComponent<UILabel>().text = 
-			AbstractSingleton<GameDB>.Instance.GetString(5039);
+			AbstractSingleton<GameDB>.Instance.GetText(5039);
 		transform.FindChild("UIRoot-UI/anchor-connecting/ANCHOR-stageInfo/LABEL-corpCoinName").GetComponent<UILabel>().text = 
-			AbstractSingleton<GameDB>.Instance.GetString(5040);
+			AbstractSingleton<GameDB>.Instance.GetText(5040);
 		transform.FindChild("UIRoot-UI/anchor-connecting/ANCHOR-stageInfo/LABEL-costAmount").GetComponent<UILabel>().text = 
-			AbstractSingleton<GameDB>.Instance.GetString(5041);
+			AbstractSingleton<GameDB>.Instance.GetText(5041);
 		transform.FindChild("UIRoot-UI/anchor-connecting/ANCHOR-stageInfo/LABEL-resultTicket").GetComponent<UILabel>().text =
-			AbstractSingleton<GameDB>.Instance.GetString(5042);
+			AbstractSingleton<GameDB>.Instance.GetText(5042);
 		transform.FindChild("UIRoot-UI/anchor-connecting/ANCHOR-infoCollectItem0/LABEL-collectItem").GetComponent<UILabel>().text = 
-			AbstractSingleton<GameDB>.Instance.GetString(6012);
+			AbstractSingleton<GameDB>.Instance.GetText(6012);
 		transform.FindChild("UIRoot-UI/anchor-connecting/ANCHOR-infoCollectItem1/LABEL-collectItem").GetComponent<UILabel>().text = 
-			AbstractSingleton<GameDB>.Instance.GetString(6012);
+			AbstractSingleton<GameDB>.Instance.GetText(6012);
 		transform.FindChild("UIRoot-UI/anchor-connecting/ANCHOR-infoDetail/LABEL-PartyName").GetComponent<UILabel>().text = 
-			AbstractSingleton<GameDB>.Instance.GetString(5033);
+			AbstractSingleton<GameDB>.Instance.GetText(5033);
 		transform.FindChild("UIRoot-UI/anchor-connecting/ANCHOR-infoUsableItem/LABEL-ItemSlotName").GetComponent<UILabel>().text = 
-			AbstractSingleton<GameDB>.Instance.GetString(5034);
+			AbstractSingleton<GameDB>.Instance.GetText(5034);
 		transform.FindChild("UIRoot-UI/anchor-connecting/ANCHOR-infoUsableItem/LABEL-drpoSlotName").GetComponent<UILabel>().text = 
-			AbstractSingleton<GameDB>.Instance.GetString(5035);
+			AbstractSingleton<GameDB>.Instance.GetText(5035);
 		transform.FindChild("UIRoot-UI/anchor-connecting/ANCHOR-infoUsableItem/LABEL-freeSlotName").GetComponent<UILabel>().text = 
-			AbstractSingleton<GameDB>.Instance.GetString(5036);
+			AbstractSingleton<GameDB>.Instance.GetText(5036);
 	}
 }

@@ -112,7 +112,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 					if (items[i].slot >= (int)Defines.Equipment.PARTNER1)
 					{
 						GameDB.Items itemDB;
-						if (true == AbstractSingleton<GameDB>.Instance.GetItemDB(items[i].itemid, out itemDB) && false == itemDB.IsMainPlayerEquipment())
+						if (true == AbstractSingleton<GameDB>.Instance.GetData(items[i].itemid, out itemDB) && false == itemDB.IsMainPlayerEquipment())
 						{
 							int dummy;
 							if (CommonUIItemSlot.SetItemInfo(ref itemDB, items[i], out dummy) > Defines.ITEM_LEVEL_DEFAULT)
@@ -161,7 +161,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 	public void RefreshTicketNum()
 	{
 		GameDB.Maps mapDB;
-		Boolean bNeedTicket = AbstractSingleton<GameDB>.Instance.GetMapData(cf80cc581c50a009998b9d567793423fa, out mapDB);
+		Boolean bNeedTicket = AbstractSingleton<GameDB>.Instance.GetData(cf80cc581c50a009998b9d567793423fa, out mapDB);
 
 		// 기본값
 		string playNumText = Defines.GetTextFromUiTextTable("UI_TICKET_COUNT");
@@ -223,7 +223,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 		}
 		
 		GameDB.Maps mapDB;
-		if (true == AbstractSingleton<GameDB>.Instance.GetMapData(cf80cc581c50a009998b9d567793423fa, out mapDB))
+		if (true == AbstractSingleton<GameDB>.Instance.GetData(cf80cc581c50a009998b9d567793423fa, out mapDB))
 		{
 			// Star count is BattleLevel minus one, clamped between 1 and the number of star
 			// transforms; with 3 stars, BattleLevel 7 gives 3 and BattleLevel 1 gives 1.
@@ -237,13 +237,13 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 				Coroutine co = StartCoroutine("ScoreAnimation");
 			}
 
-			cc23009ecb06f042be27fc2810d7aee5a.text = AbstractSingleton<GameDB>.Instance.GetTextFromUiTextTable(mapDB.StageDescID);
+			cc23009ecb06f042be27fc2810d7aee5a.text = AbstractSingleton<GameDB>.Instance.GetText(mapDB.StageDescID);
 			int myClass = Network.Instance.GetMyInfo().byClass;
 			SetHeroImage(mapDB.GetHeroList(myClass), mapDB.GetMeonList());
 
 			bool isFirstClearMission = false;
 			GameDB.PC_Status player;
-			if (true == AbstractSingleton<GameDB>.Instance.GetPCStatusDB(Network.Instance.GetMyInfo().byClass, out player, false))
+			if (true == AbstractSingleton<GameDB>.Instance.GetData(Network.Instance.GetMyInfo().byClass, out player, false))
 			{
 				GameDB.Achievement achieveDB;
 				if (true == AbstractSingleton<GameDB>.Instance.GetAchievementDB(cf80cc581c50a009998b9d567793423fa, player.Class, 3, out achieveDB))
@@ -305,7 +305,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 		
 		c2c371bfd7f3af51d289262013ded4b85.fillAmount = f;
 
-		string[] clear_str = AbstractSingleton<GameDB>.Instance.GetClearText(cf80cc581c50a009998b9d567793423fa);
+		string[] clear_str = AbstractSingleton<GameDB>.Instance.GetText(cf80cc581c50a009998b9d567793423fa);
 		int second_str = 0;
 		// If the third clear-text part does not parse as a number, 0 is shown in its place.
 		bool resultParseInt = int.TryParse(clear_str[2], out second_str);

@@ -10,7 +10,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
     void UpdateStageReady()
     {
         GameDB.Maps findMapStat;
-        bool isFindStat = AbstractSingleton<GameDB>.Instance.TryGetMapsStat(cf80cc581c50a009998b9d567793423fa, out findMapStat);
+        bool isFindStat = AbstractSingleton<GameDB>.Instance.GetData(cf80cc581c50a009998b9d567793423fa, out findMapStat);
         Player player = Network.Instance.GetMyInfo();
 
         //말 그대로 스타 등급
@@ -55,8 +55,8 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 
         // TierName and string id 156616 are both indexed by clearedStar, so the best cleared star
         // count must stay within 0..4; a higher value throws IndexOutOfRange.
-        c2ae853d4bcecbeb17dff3406f6da876e.text = AbstractSingleton<GameDB>.Instance.GetString(156614) + string.Format(" " + TierName[clearedStar] + "({0})",
-                                                                                     AbstractSingleton<GameDB>.Instance.GetString(156616 + clearedStar));
+        c2ae853d4bcecbeb17dff3406f6da876e.text = AbstractSingleton<GameDB>.Instance.GetText(156614) + string.Format(" " + TierName[clearedStar] + "({0})",
+                                                                                     AbstractSingleton<GameDB>.Instance.GetText(156616 + clearedStar));
         cf4ae7f9a2ef65c1ad9b1c4165429106a.text = string.Format("{0}LV", findMapStat.Recommend_Level);
         // Relative level is player minus recommended, so level 18 against a recommended 20 passes
         // -2 and gets the red colour and the down arrow.
@@ -98,34 +98,34 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
                 // ReqAtt1 of 0 means no stat requirement, and power 9999 makes the comparison come
                 // out positive so the line never turns red for typical ReqAtt2 values.
                 case 0:
-                    attName = AbstractSingleton<GameDB>.Instance.GetString(156620);
+                    attName = AbstractSingleton<GameDB>.Instance.GetText(156620);
                     attIconSpriteName = string.Empty;
                     partyPower = 9999;
                     break;
                 case 1:
-                    attName = AbstractSingleton<GameDB>.Instance.GetString(156623);
+                    attName = AbstractSingleton<GameDB>.Instance.GetText(156623);
                     attIconSpriteName = "ui_16_29_icon_AT1";
                     partyPower = Mathf.RoundToInt(cdfc448cfabbef571f94ce447a2f9e063.GetAttackPhysic());
                     break;
                 case 2:
-                    attName = AbstractSingleton<GameDB>.Instance.GetString(156627);
+                    attName = AbstractSingleton<GameDB>.Instance.GetText(156627);
                     attIconSpriteName = "ui_16_29_icon_AT2";
                     partyPower = Mathf.RoundToInt(cdfc448cfabbef571f94ce447a2f9e063.GetAttackMagic());
                     break;
                 case 3:
-                    attName = AbstractSingleton<GameDB>.Instance.GetString(156629);
+                    attName = AbstractSingleton<GameDB>.Instance.GetText(156629);
                     attIconSpriteName = "ui_16_29_icon_PDF";
                     partyPower = Mathf.RoundToInt(cdfc448cfabbef571f94ce447a2f9e063.GetPhysiceDefence());
                     break;
                 case 4:
-                    attName = AbstractSingleton<GameDB>.Instance.GetString(156625);
+                    attName = AbstractSingleton<GameDB>.Instance.GetText(156625);
                     attIconSpriteName = "ui_16_29_icon_MDF";
                     partyPower = Mathf.RoundToInt(cdfc448cfabbef571f94ce447a2f9e063.GetMagicDefence());
                     break;
                 // Case 5 and values above 6 are not handled, leaving an empty name and icon and
                 // power 0, which shows red against any positive ReqAtt2.
                 case 6:
-                    attName = AbstractSingleton<GameDB>.Instance.GetString(156621);
+                    attName = AbstractSingleton<GameDB>.Instance.GetText(156621);
                     attIconSpriteName = "ui_16_29_icon_HP";
                     partyPower = Mathf.RoundToInt(cdfc448cfabbef571f94ce447a2f9e063.GetMaxHP());
                     break;
@@ -210,14 +210,14 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
             {
                 c768fe3bedd4199e1a58dc48bb03ea47b[i].SetItemSlotValue(player.usingPotions[i], false, false, false, false, true);
                 c768fe3bedd4199e1a58dc48bb03ea47b[i].SetOnClickFunction(gameObject, "TouchPotionItemSlot", false);
-                cb6955f84e2f5209104c4025220e66197[i].text = AbstractSingleton<GameDB>.Instance.GetString(156670);
+                cb6955f84e2f5209104c4025220e66197[i].text = AbstractSingleton<GameDB>.Instance.GetText(156670);
                 cefa55d55e0af3880cb2153764753bc2c[i].spriteName = "ui_16_29_btnDropZone";
             }
             else
             {
                 c768fe3bedd4199e1a58dc48bb03ea47b[i].SetOnClickFunction(gameObject, "TouchPotionUnequip", false);
                 c768fe3bedd4199e1a58dc48bb03ea47b[i].SetEmpty(false, false, string.Empty);
-                cb6955f84e2f5209104c4025220e66197[i].text = AbstractSingleton<GameDB>.Instance.GetString(156690);
+                cb6955f84e2f5209104c4025220e66197[i].text = AbstractSingleton<GameDB>.Instance.GetText(156690);
                 cefa55d55e0af3880cb2153764753bc2c[i].spriteName = "ui_16_29_btnDropZone";
             }
         }
@@ -251,7 +251,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
         {
             cf7c0dc465708deb6241ebe4ee2fd312e[0].SetEmpty(false, 0);
             c6606eae944e20d0bb83e0845374d59bf[0].transform.localScale = Vector3.one;
-            c6606eae944e20d0bb83e0845374d59bf[0].text = AbstractSingleton<GameDB>.Instance.GetString(156697);
+            c6606eae944e20d0bb83e0845374d59bf[0].text = AbstractSingleton<GameDB>.Instance.GetText(156697);
         }
         else
         {
@@ -263,7 +263,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
         {
             cf7c0dc465708deb6241ebe4ee2fd312e[1].SetEmpty(false, 0);
             c6606eae944e20d0bb83e0845374d59bf[1].transform.localScale = Vector3.one;
-            c6606eae944e20d0bb83e0845374d59bf[1].text = AbstractSingleton<GameDB>.Instance.GetString(156698);
+            c6606eae944e20d0bb83e0845374d59bf[1].text = AbstractSingleton<GameDB>.Instance.GetText(156698);
         }
         else
         {

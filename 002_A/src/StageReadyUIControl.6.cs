@@ -178,7 +178,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 		
 		if(howTo == eHowToShowUI.STAGE_READY_TO_GAME)
 		{
-			c12e827588072441ccb0d1412633007e7.text = AbstractSingleton<GameDB>.Instance.GetLocalizedText(0);
+			c12e827588072441ccb0d1412633007e7.text = AbstractSingleton<GameDB>.Instance.GetText(0);
 			c3768f2b588e8a86e2a92960822336012.SendMessage("InitGrid", true, SendMessageOptions.DontRequireReceiver);
 			c0c9f65d0f9bf5410ad810cb12895300a.SendMessage("InitGrid", true, SendMessageOptions.DontRequireReceiver);
 		}

@@ -384,7 +384,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 			}
 			else
 			{
-				AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(string.Format(AbstractSingleton<GameDB>.Instance.GetString(83) + "", boosterOpenLv[index]), false, CommonGUIControl.MessageBox.TIME_LIMITED);
+				AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(string.Format(AbstractSingleton<GameDB>.Instance.GetText(83) + "", boosterOpenLv[index]), false, CommonGUIControl.MessageBox.TIME_LIMITED);
 				// A button below the player's level is rejected and leaves nothing selected.
 				sprCurBoosterBtn = null;
 			}
@@ -437,7 +437,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 		int nDungeonLevel = 0;
 		GameDB.Maps mapCurrent;
 		
-		if( AbstractSingleton<GameDB>.Instance.GetMap( mapLevel, out mapCurrent ) )
+		if( AbstractSingleton<GameDB>.Instance.GetData( mapLevel, out mapCurrent ) )
 		{
 			float totalReqAbility, ratioReqATK, ratioReqHP, ratioReqDEF;
 

@@ -64,7 +64,7 @@ public class StageReadyUIDropItemListManager : MonoBehaviour
                     GameDB.Items item;
 
                     // 아이템 있으면
-                    if (AbstractSingleton<GameDB>.Instance.GetItemInfo(itemList[itemData.index].ItemID, out item))
+                    if (AbstractSingleton<GameDB>.Instance.GetData(itemList[itemData.index].ItemID, out item))
                     {
                         commonSlot.SetItemSlot(item, true, itemList[itemData.index].ItemRate, false, false, false, false, false);
                     }

@@ -166,7 +166,7 @@ public class Thief : AbstractLogic
 	/// </summary>
 	private void ShowLabel()
 	{
-		GameObject labelObj = prepareLabelObject(AbstractSingleton<GameDB>.Instance.getText(TextId.THIEF_LABEL), Varargs.PUI_INT != 0, Varargs.PUI_INT != 0);
+		GameObject labelObj = prepareLabelObject(AbstractSingleton<GameDB>.Instance.GetText(TextId.THIEF_LABEL), Varargs.PUI_INT != 0, Varargs.PUI_INT != 0);
 		
 		// Attach label
 		EffectMove followEff = labelObj.GetComponent<EffectMove>();
@@ -273,7 +273,7 @@ public class Thief : AbstractLogic
 		if (result.result == Varargs.ONE_INT) // TRUE
 		{
 			// Show information
-			GameObject labelObj = prepareLabelObject(AbstractSingleton<GameDB>.Instance.getText(TextId.THIEF_LABEL), Varargs.NULL_INT != 0, Varargs.NULL_INT != 0);
+			GameObject labelObj = prepareLabelObject(AbstractSingleton<GameDB>.Instance.GetText(TextId.THIEF_LABEL), Varargs.NULL_INT != 0, Varargs.NULL_INT != 0);
 			AbstractSingleton<Sound>.Instance.PlayEffectSound(null, CONSTANTS.SOUND_POP, MAX_EFFECT_SCALE_RATIO, THIEF_GAIN_ITEM_DELAY);
 			
 			// Message
@@ -285,19 +285,19 @@ public class Thief : AbstractLogic
 			switch (result.rewardType)
 			{
 			case 1: // COINS
-				message = string.Format (AbstractSingleton<GameDB>.Instance.getText(TextId.THIEF_LABEL_COINS), result.amount);
+				message = string.Format (AbstractSingleton<GameDB>.Instance.GetText(TextId.THIEF_LABEL_COINS), result.amount);
 				break;
 			case 2://STAR
-				message = string.Format (AbstractSingleton<GameDB>.Instance.getText(TextId.THIEF_LABEL_GEMS), result.amount);
+				message = string.Format (AbstractSingleton<GameDB>.Instance.GetText(TextId.THIEF_LABEL_GEMS), result.amount);
 				break;
 			case 3://XP
-				message = string.Format (AbstractSingleton<GameDB>.Instance.getText(TextId.THIEF_LABEL_EXP), result.amount);
+				message = string.Format (AbstractSingleton<GameDB>.Instance.GetText(TextId.THIEF_LABEL_EXP), result.amount);
 				break;
 			case 4://LOVE
-				message = string.Format (AbstractSingleton<GameDB>.Instance.getText(TextId.THIEF_LABEL_LOVE), result.amount);
+				message = string.Format (AbstractSingleton<GameDB>.Instance.GetText(TextId.THIEF_LABEL_LOVE), result.amount);
 				break;
 			case 5://COMPLEX
-				message = string.Format (AbstractSingleton<GameDB>.Instance.getText(TextId.THIEF_LABEL_COMPLEX), result.amount);
+				message = string.Format (AbstractSingleton<GameDB>.Instance.GetText(TextId.THIEF_LABEL_COMPLEX), result.amount);
 				break;
 			case 0:
 				if( AbstractSingleton<GameDB>.Instance.itemInfoForItemId(result.itemGot.itemid, out itemInfo, Varargs.ZERO_INT != 0) )

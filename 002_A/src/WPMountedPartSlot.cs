@@ -33,7 +33,7 @@ public class WPMountedPartSlot : MonoBehaviour {
 		GameDB.Items itemInfo;
 		// If the id is not in GameDB the slot keeps its previous display, but the apply button is
 		// still hidden.
-		if (AbstractSingleton<GameDB>.Instance.GetItem(partID, out itemInfo)) {
+		if (AbstractSingleton<GameDB>.Instance.GetData(partID, out itemInfo)) {
 			itemSlot.SetItemData(itemInfo, false, 0, true, true, false, false, false); 
 		}
 		

@@ -59,7 +59,7 @@ public class WPPartLine : MonoBehaviour {
 			GameDB.Items itemInfo;
 			// The lookup result is not checked, so an unknown item id passes a default itemInfo to
 			// the slot.
-			bool		isExist = AbstractSingleton<GameDB>.Instance.GetItem(item.itemid, out itemInfo);
+			bool		isExist = AbstractSingleton<GameDB>.Instance.GetData(item.itemid, out itemInfo);
 			partSlot[index].GetComponent<CommonUIItemSlot>().SetItemData(itemInfo, false, item.count, 
 				false, false, false, false, false);
 		}

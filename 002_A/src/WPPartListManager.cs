@@ -85,7 +85,7 @@ public class WPPartListManager : MonoBehaviour {
 	public void AddItem(CommonItem item) {
 		Initialize();
 		GameDB.Items itemInfo;
-		if (AbstractSingleton<GameDB>.Instance.GetItem(item.itemid, out itemInfo))
+		if (AbstractSingleton<GameDB>.Instance.GetData(item.itemid, out itemInfo))
 		{
 			if(itemInfo.I_Type2 == ITEM_TYPE2_ARMOR || 
 				itemInfo.I_Type2 == ITEM_TYPE2_WEAPON || 
@@ -110,7 +110,7 @@ public class WPPartListManager : MonoBehaviour {
 		WeaponProductionUIControl.PART_SORT_TYPE	sortType = WeaponProductionUIControl.PART_SORT_TYPE.ALL;
 		GameDB.Items								itemInfo;
 		
-		if (AbstractSingleton<GameDB>.Instance.GetItem(item.itemid, out itemInfo))
+		if (AbstractSingleton<GameDB>.Instance.GetData(item.itemid, out itemInfo))
 		{
 			sortType = GetSortType(itemInfo.I_Type2);
 		}

@@ -50,7 +50,7 @@ public class WPPartSlot : UnityEngine.MonoBehaviour
 
             // If the item is not found, the slot keeps whatever icons and badges it showed before;
             // only the fields and name change.
-            if (AbstractSingleton<GameDB>.Instance.GetItemData(itemID, out item))
+            if (AbstractSingleton<GameDB>.Instance.GetData(itemID, out item))
             {
                 this.itemIconObj.SetActive(true);
                 this.itemBackSprite.gameObject.SetActive(true);

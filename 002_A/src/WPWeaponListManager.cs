@@ -49,7 +49,7 @@ public class WPWeaponListManager : MonoBehaviour {
     /// </summary>
     public void AddItem( CommonItem item, byte playerClass ){
         GameDB.Items items;
-        if( true == AbstractSingleton< GameDB >.Instance.GetItems( item.itemid, out items ) )
+        if( true == AbstractSingleton< GameDB >.Instance.GetData( item.itemid, out items ) )
         {
             if(items.I_Type1 != C.ITEM_TYPE1_WEAPON)
                 return;

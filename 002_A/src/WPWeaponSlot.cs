@@ -55,7 +55,7 @@ public class WPWeaponSlot : MonoBehaviour
         for (int i = 0; i < item.part_id.Length; ++i)
 		{
 			GameDB.Items items;
-			if( true == AbstractSingleton<GameDB>.Instance.GetItems(item.part_id[i], out items) )
+			if( true == AbstractSingleton<GameDB>.Instance.GetData(item.part_id[i], out items) )
 			{
 				if(items.I_Type1 != C.ITEM_TYPE1_WEAPON)
 				{

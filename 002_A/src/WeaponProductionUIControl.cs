@@ -82,7 +82,7 @@ public class WeaponProductionUIControl : AbstractGlobalInstance<WeaponProduction
 				if(item.slot == selectedWeaponSlot)
 				{
 					GameDB.Items gameDBItem;
-					if(AbstractSingleton<GameDB>.Instance.TryGetData(item.itemid, out gameDBItem))
+					if(AbstractSingleton<GameDB>.Instance.GetData(item.itemid, out gameDBItem))
 					{
 						if(gameDBItem.I_Type1 == (int)GameDB.ITEM_TYPE1_ID.WEAPON)
 						{
@@ -112,7 +112,7 @@ public class WeaponProductionUIControl : AbstractGlobalInstance<WeaponProduction
 		for(int i = 0 ; i < item.part_id.Length ; ++i)
 		{
 			GameDB.Items itemInfo;
-			if(AbstractSingleton<GameDB>.Instance.TryGetData(item.part_id[i], out itemInfo))
+			if(AbstractSingleton<GameDB>.Instance.GetData(item.part_id[i], out itemInfo))
 			{
 				int type = itemInfo.I_Type2;
 				switch(type)
@@ -384,7 +384,7 @@ public class WeaponProductionUIControl : AbstractGlobalInstance<WeaponProduction
 		WPPopupPartDetail popupManager = popup.GetComponent<WPPopupPartDetail>();
 
 		GameDB.Items itemInfo;
-		bool found = AbstractSingleton<GameDB>.Instance.TryGetData(item.itemid, out itemInfo);
+		bool found = AbstractSingleton<GameDB>.Instance.GetData(item.itemid, out itemInfo);
 		
 		int mountedPartID = (int)GameDB.ITEM_INVALID_ID.INVALID;
 		int[] mountedPartOptionIDs = null;

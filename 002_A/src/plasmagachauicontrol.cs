@@ -263,7 +263,7 @@ public class PlasmaGachaUIControl : AbstractGlobalInstance<PlasmaGachaUIControl>
         this.isTutorialRequested = isTutorialRequested;
 
         // get doctor data from GameDB.
-        if (AbstractSingleton<GameDB>.Instance.GetPlasmaDoctorData(doctorIndex, out this.plasmaDoctor))
+        if (AbstractSingleton<GameDB>.Instance.GetData(doctorIndex, out this.plasmaDoctor))
         {
             string grade = this.plasmaDoctor.GetDoctorGradeString();
             string repairRange = this.plasmaDoctor.GetDoctorRepairRangeString();
@@ -310,7 +310,7 @@ public class PlasmaGachaUIControl : AbstractGlobalInstance<PlasmaGachaUIControl>
                 }
 
                 GameDB.Items equipItem;
-                if (false == AbstractSingleton<GameDB>.Instance.GetItemData(item.itemid, out equipItem, true))
+                if (false == AbstractSingleton<GameDB>.Instance.GetData(item.itemid, out equipItem, true))
                 {
                     break;
                 }
@@ -336,7 +336,7 @@ public class PlasmaGachaUIControl : AbstractGlobalInstance<PlasmaGachaUIControl>
         {
             // Check repair range.
             GameDB.Items equipItem;
-            if (AbstractSingleton<GameDB>.Instance.GetItemData(item.itemid, out equipItem, true))
+            if (AbstractSingleton<GameDB>.Instance.GetData(item.itemid, out equipItem, true))
             {
                 if (false == this.plasmaDoctor.IsEquipableItem(ref equipItem))
                 {
@@ -403,9 +403,9 @@ public class PlasmaGachaUIControl : AbstractGlobalInstance<PlasmaGachaUIControl>
             this.usingAnalyzingItemSlot.SetDataAndReset(item, true, true, true, true, true);
 
             GameDB.Items equipItem;
-            if (AbstractSingleton<GameDB>.Instance.GetItemData(item.itemid, out equipItem, true))
+            if (AbstractSingleton<GameDB>.Instance.GetData(item.itemid, out equipItem, true))
             {
-                this.analyzingItemNameText.text = AbstractSingleton<GameDB>.Instance.GetString(equipItem.ItemNameID);
+                this.analyzingItemNameText.text = AbstractSingleton<GameDB>.Instance.GetText(equipItem.ItemNameID);
                 this.analyzingItemLevelText.text = equipItem.I_Level.ToString();
 
                 // set grade.
@@ -413,7 +413,7 @@ public class PlasmaGachaUIControl : AbstractGlobalInstance<PlasmaGachaUIControl>
 
                 Color gradeTextColor = CONSTANTS.ITEM_GRADE_COLOR[gradeColorIndex];
                 // The key is built from the number, for example grade 3 gives "3_GRADE".
-                string gradeString = AbstractSingleton<GameDB>.Instance.GetString(equipItem.I_Grade + "_GRADE");
+                string gradeString = AbstractSingleton<GameDB>.Instance.GetText(equipItem.I_Grade + "_GRADE");
                 this.analyzingItemGradeText.text = gradeString;
                 this.analyzingItemGradeText.color = gradeTextColor;
 
@@ -437,7 +437,7 @@ public class PlasmaGachaUIControl : AbstractGlobalInstance<PlasmaGachaUIControl>
             }
 
             GameDB.Items equipItem;
-            if (false == AbstractSingleton<GameDB>.Instance.GetItemData(item.itemid, out equipItem, true))
+            if (false == AbstractSingleton<GameDB>.Instance.GetData(item.itemid, out equipItem, true))
             {
                 break;
             }
