@@ -77,7 +77,7 @@ public class AttendanceUIControl : MonoBehaviour
                 if(dtmp.itemType == DayBonus.TYPE_ITEM)
                 {
                     GameDB.Items item;
-                    if(AbstractSingleton<GameDB> .Instance.GetData(dtmp.itemID, out item))
+                    if(AbstractSingleton<GameDB> .Instance.TryGetItemData(dtmp.itemID, out item))
                     {
                         commonUIItemSlot.DataBind(item, false, false, true, true, true, true, false);
                         commonUIItemSlot.SetItemCount(dtmp.value, false);
@@ -141,7 +141,7 @@ public class AttendanceUIControl : MonoBehaviour
         long tc1 = (int)Mathf.FloorToInt(remainTime / t_day_to_hour);
         long tc2 = (int)Mathf.FloorToInt((remainTime - (tc1 * t_day_to_hour)) / t_hour_to_secode);
 
-        uiAttendanceControl.FindChild(ControlCode.UNITY_CONTROL_CODE.UI + CONSTANTS.OBJ_ATTENDANCE_CALENDAR_TIMER).GetComponent<UILabel>().text = string.Format(AbstractSingleton<GameDB>.Instance.GetText((int)GameDB.E_Language.af_044), tc1, tc2);
+        uiAttendanceControl.FindChild(ControlCode.UNITY_CONTROL_CODE.UI + CONSTANTS.OBJ_ATTENDANCE_CALENDAR_TIMER).GetComponent<UILabel>().text = string.Format(AbstractSingleton<GameDB>.Instance.GetString((int)GameDB.E_Language.af_044), tc1, tc2);
     }
 
     /// <summary>
@@ -156,8 +156,8 @@ public class AttendanceUIControl : MonoBehaviour
 
         // Month names are read as consecutive strings starting at af_124 for MAY, so the id is
         // offset by the month's distance from MAY.
-        string month = AbstractSingleton<GameDB>.Instance.GetText((int)GameDB.E_Language.af_124 + (int)c_param.month - (int)GameDB.E_Month.MAY);
-        uiAttendanceControl.FindChild(ControlCode.UNITY_CONTROL_CODE.UI + CONSTANTS.OBJ_ATTENDANCE_CALENDAR_TITLE).GetComponent<UILabel>().text = string.Format(AbstractSingleton<GameDB>.Instance.GetText((int)GameDB.E_Language.af_002), month);
+        string month = AbstractSingleton<GameDB>.Instance.GetString((int)GameDB.E_Language.af_124 + (int)c_param.month - (int)GameDB.E_Month.MAY);
+        uiAttendanceControl.FindChild(ControlCode.UNITY_CONTROL_CODE.UI + CONSTANTS.OBJ_ATTENDANCE_CALENDAR_TITLE).GetComponent<UILabel>().text = string.Format(AbstractSingleton<GameDB>.Instance.GetString((int)GameDB.E_Language.af_002), month);
 
         // attendCount is clamped to ATTENDANCE_MAX so the loop never indexes past the slots that
         // were built.
@@ -197,42 +197,42 @@ public class AttendanceUIControl : MonoBehaviour
                         {
                             GameDB.Items item;
 
-                            if (AbstractSingleton<GameDB>.Instance.GetData(dayBonus.itemID, out item))
+                            if (AbstractSingleton<GameDB>.Instance.TryGetItemData(dayBonus.itemID, out item))
                             {
-                                bonus = AbstractSingleton<GameDB>.Instance.GetText(item.ItemNameID);
+                                bonus = AbstractSingleton<GameDB>.Instance.GetString(item.ItemNameID);
                             }
                             break;
                         }
                     case DayBonus.TYPE_GOLD:
                         {
-                            bonus = string.Format(AbstractSingleton<GameDB>.Instance.GetText((int)GameDB.E_Language.af_013), dayBonus.value);
+                            bonus = string.Format(AbstractSingleton<GameDB>.Instance.GetString((int)GameDB.E_Language.af_013), dayBonus.value);
                             break;
                         }
                     case DayBonus.TYPE_JEWEL:
                         {
-                            bonus = string.Format( AbstractSingleton<GameDB>.Instance.GetText((int)GameDB.E_Language.af_014), dayBonus.value);
+                            bonus = string.Format( AbstractSingleton<GameDB>.Instance.GetString((int)GameDB.E_Language.af_014), dayBonus.value);
                             break;
                         }
                     case DayBonus.TYPE_EXP:
                         {
-                            bonus = string.Format(AbstractSingleton<GameDB>.Instance.GetText((int)GameDB.E_Language.af_015), dayBonus.value);
+                            bonus = string.Format(AbstractSingleton<GameDB>.Instance.GetString((int)GameDB.E_Language.af_015), dayBonus.value);
                             break;
                         }
                     case DayBonus.TYPE_TICKET_CRYSTAL:
                         {
-                            bonus = string.Format(AbstractSingleton<GameDB>.Instance.GetText((int)GameDB.E_Language.af_016), dayBonus.value);
+                            bonus = string.Format(AbstractSingleton<GameDB>.Instance.GetString((int)GameDB.E_Language.af_016), dayBonus.value);
                             break;
                         }
                     case DayBonus.TYPE_TICKET_BUFF:
                         {
-                            bonus = string.Format(AbstractSingleton<GameDB>.Instance.GetText((int)GameDB.E_Language.af_017), dayBonus.value);
+                            bonus = string.Format(AbstractSingleton<GameDB>.Instance.GetString((int)GameDB.E_Language.af_017), dayBonus.value);
                             break;
                         }
                 }
 
-                string bonusDesc = string.Format(AbstractSingleton<GameDB>.Instance.GetText((int)GameDB.E_Language.af_018), bonus);
+                string bonusDesc = string.Format(AbstractSingleton<GameDB>.Instance.GetString((int)GameDB.E_Language.af_018), bonus);
                 // 축하합니다.
-                AbstractSingleton<MainManager>.Instance.ShowMessagePopupForJustText(AbstractSingleton<GameDB>.Instance.GetText((int)GameDB.E_Language.af_019), 
+                AbstractSingleton<MainManager>.Instance.ShowMessagePopupForJustText(AbstractSingleton<GameDB>.Instance.GetString((int)GameDB.E_Language.af_019), 
                                                                                     bonusDesc, 
                                                                                     true, null, null, UIWidget.Pivot.Center, string.Empty, string.Empty, null, false);
             }

@@ -33,7 +33,7 @@ public class CheckMissionCommand : Command
 				lobbyControl.RefreshMissionButtonStates( true );
 			
 			// 팝업의 최상단 메서드 추가 부분
-			MainManager.Instance.GetPopupManager().ShowMessagePopupForJustText(string.Empty, GameDB.Instance.GetText( 1100000082 ),
+			MainManager.Instance.GetPopupManager().ShowMessagePopupForJustText(string.Empty, GameDB.Instance.GetStringTable( 1100000082 ),
 			                                                               true, null, null, UIWidget.Pivot.Center, string.Empty, string.Empty, null, false);
 		}
 		else

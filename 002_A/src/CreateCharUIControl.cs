@@ -55,7 +55,7 @@ public class CreateCharUIControl : AbstractTweenGUI<CreateCharUIControl>
 		mCreateBtnObject.SetActive(false);
 		
 		// 이미지 데이터 인스턴싱. //
-		mGenderName = new string[] {AbstractSingleton<GameDB>.Instance.GetText( 70047), AbstractSingleton<GameDB>.Instance.GetText( 70055)};
+		mGenderName = new string[] {AbstractSingleton<GameDB>.Instance.GetString( 70047), AbstractSingleton<GameDB>.Instance.GetString( 70055)};
 
         mFaceImageName = new string[] { 
             "59/ui_face_creation_panda_01", // 0.
@@ -117,9 +117,9 @@ public class CreateCharUIControl : AbstractTweenGUI<CreateCharUIControl>
         int faceIndex = mFaceList[mFaceIndex];
         
         // An unknown item id leaves the label and the model unchanged instead of failing.
-        if(AbstractSingleton<GameDB>.Instance.GetData(faceIndex, out faceData,false))
+        if(AbstractSingleton<GameDB>.Instance.tryGetItem(faceIndex, out faceData,false))
         {
-            mFaceTxt.text = AbstractSingleton<GameDB>.Instance.GetText(faceData.ItemNameID);
+            mFaceTxt.text = AbstractSingleton<GameDB>.Instance.GetString(faceData.ItemNameID);
 
             if(mPlayerModel)
             {
@@ -138,9 +138,9 @@ public class CreateCharUIControl : AbstractTweenGUI<CreateCharUIControl>
 	    GameDB.Items hairData;
         int HairIndex = mHairList[mHairIndex];
         
-        if(AbstractSingleton<GameDB>.Instance.GetData(HairIndex, out hairData,false))
+        if(AbstractSingleton<GameDB>.Instance.tryGetItem(HairIndex, out hairData,false))
         {
-            mHairTxt.text = AbstractSingleton<GameDB>.Instance.GetText(hairData.ItemNameID);
+            mHairTxt.text = AbstractSingleton<GameDB>.Instance.GetString(hairData.ItemNameID);
 
             if(mPlayerModel)
             {
@@ -244,7 +244,7 @@ public class CreateCharUIControl : AbstractTweenGUI<CreateCharUIControl>
 			    //캐릭터 생성 할 때 갱신
 				this.isCreateCharacter =true;
 				
-		        AbstractSingleton<MainManager>.Instance.GetCommonUITopControl().ShowMessageBox( AbstractSingleton<GameDB>.Instance.GetText(194880), false, CommonGUIControl.MessageBox.eLODING, null );
+		        AbstractSingleton<MainManager>.Instance.GetCommonUITopControl().ShowMessageBox( AbstractSingleton<GameDB>.Instance.GetString(194880), false, CommonGUIControl.MessageBox.eLODING, null );
 		        
 		        // NetworkCreateCharacterResult의 콜백 함수를 지정한다
 		        CallbackHandler callback = new CallbackHandler( this.gameObject, "NetworkCreateCharacterResult" );
@@ -274,7 +274,7 @@ public class CreateCharUIControl : AbstractTweenGUI<CreateCharUIControl>
             this.isCreateCharacter = false;
             AbstractSingleton<Logger>.Instance.LogError("NetworkCreateCharacterResult_error result code : " + result);
             // The message box stays up in place of the loading box until the player confirms.
-            AbstractSingleton<MainManager>.Instance.GetCommonUITopControl().ShowMessageBox( AbstractSingleton<GameDB>.Instance.GetText(194853) + " : " + result + "]", false, CommonGUIControl.MessageBox.eOK, null );
+            AbstractSingleton<MainManager>.Instance.GetCommonUITopControl().ShowMessageBox( AbstractSingleton<GameDB>.Instance.GetString(194853) + " : " + result + "]", false, CommonGUIControl.MessageBox.eOK, null );
 		}
 	}
 	

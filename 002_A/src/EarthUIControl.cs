@@ -205,7 +205,7 @@ public class EarthUIControl : MonoBehaviour
             var maskSpriteObj = stageParent.FindChild("bg_select").gameObject;
             
             var textLabel   = stageParent.FindChild("lbl_title").GetComponent<UILabel>();
-            textLabel.text  = GameDB.Instance.GetText(tabTitleStringID + i);
+            textLabel.text  = GameDB.Instance.GetString(tabTitleStringID + i);
 
             tabButtonDic.Add(i, stageParent);
 
@@ -251,12 +251,12 @@ public class EarthUIControl : MonoBehaviour
         if ( -1 == maxHardLevel )
         {
             GameDB.Maps lastMaps;
-            if ( GameDB.Instance.GetData(Network.Instance.GetMyInfo().lastStage, out lastMaps) )
+            if ( GameDB.Instance.GetMaps(Network.Instance.GetMyInfo().lastStage, out lastMaps) )
             {
                 maxHardLevel = lastMaps.HardLevel;
                 
                 GameDB.Maps nextMaps;
-                if ( GameDB.Instance.GetData(lastMaps.NextID, out nextMaps) )
+                if ( GameDB.Instance.GetMaps(lastMaps.NextID, out nextMaps) )
                 {
                     maxHardLevel = nextMaps.HardLevel;
                 }
@@ -267,7 +267,7 @@ public class EarthUIControl : MonoBehaviour
         // string is 17 + 2 - 1 = 18.
         if ( maxHardLevel < tabNum )
         {
-            AbstractSingleton < MainManager > .Instance.getLobbyUI().ShowMessagePopupForJustText(GameDB.Instance.GetText(20), string.Format(GameDB.Instance.GetText(18), GameDB.Instance.GetText(17 + tabNum - 1))); 
+            AbstractSingleton < MainManager > .Instance.getLobbyUI().ShowMessagePopupForJustText(GameDB.Instance.GetString(20), string.Format(GameDB.Instance.GetString(18), GameDB.Instance.GetString(17 + tabNum - 1))); 
         }
         else
         {
@@ -382,7 +382,7 @@ public class EarthUIControl : MonoBehaviour
         this.lastStageMapID = lastStageMapID;
 
         GameDB.Maps lastMaps;
-        GameDB.Instance.GetData(lastStageMapID, out lastMaps);
+        GameDB.Instance.GetMaps(lastStageMapID, out lastMaps);
         nextStageMapID = lastMaps.NextID;
         if ( 0 == nextStageMapID )
         {
@@ -390,7 +390,7 @@ public class EarthUIControl : MonoBehaviour
         }
 
         GameDB.Maps nextMaps;
-        GameDB.Instance.GetData(nextStageMapID, out nextMaps);
+        GameDB.Instance.GetMaps(nextStageMapID, out nextMaps);
 
         int openedTabCount = 0;
         // Difficulty tabs up to the next stage's hard level are shown 80 apart (0, -80, -160). The
@@ -457,7 +457,7 @@ public class EarthUIControl : MonoBehaviour
     private void UpdateWorldButtons()
     {
         GameDB.Maps nextMaps;
-        GameDB.Instance.GetData(nextStageMapID, out nextMaps);
+        GameDB.Instance.GetMaps(nextStageMapID, out nextMaps);
         int nextAreaNumber = nextMaps.AreaNumber;
         int nextHardLevel = nextMaps.HardLevel;
         AbstractSingleton < Logger > .Instance.Log("NextStage : " + nextStageMapID + " / AreaNumber : " + nextAreaNumber + " / HardLevel : " + nextHardLevel);
@@ -490,7 +490,7 @@ public class EarthUIControl : MonoBehaviour
             btnObj.transform.FindChild("txt_sub_title").GetComponent<UILabel>().text = str[1].ToString();
 
             GameDB.Maps maps;
-            if ( GameDB.Instance.GetData(mapID, out maps) && maps.isOpened )
+            if ( GameDB.Instance.GetMaps(mapID, out maps) && maps.isOpened )
             {
                 if ( maps.HardLevel > nextHardLevel || 
                         maps.HardLevel >= nextHardLevel && item.Key > nextAreaNumber - 1 )
@@ -567,7 +567,7 @@ public class EarthUIControl : MonoBehaviour
 
             LobbyAreaStageListCommand.StageScoreData scoreData;
             GameDB.Maps maps;
-            GameDB.Instance.GetData(mapID, out maps);
+            GameDB.Instance.GetMaps(mapID, out maps);
             bool isBoss = maps.IsBossStage();
             bool isCleared = false;
             BUTTON_STATE buttonState = BUTTON_STATE.NONE;
@@ -671,7 +671,7 @@ public class EarthUIControl : MonoBehaviour
         }
         
         GameDB.Maps maps;
-        GameDB.Instance.GetData(mapID, out maps);
+        GameDB.Instance.GetMaps(mapID, out maps);
         
         if ( false == maps.IsOpenedBy(nextStageMapID) )
         {
@@ -736,8 +736,8 @@ public class EarthUIControl : MonoBehaviour
         if ( openLevel > 0 )
         {
             btnObj.transform.FindChild("banner_info_normal").gameObject.SetActive(true);
-            btnObj.transform.FindChild("banner_info_normal/lbl_title").GetComponent<UILabel>().text = GameDB.Instance.GetText(21);
-            btnObj.transform.FindChild("banner_info_normal/lbl_info").GetComponent<UILabel>().text = string.Format(GameDB.Instance.GetText(19), openLevel);
+            btnObj.transform.FindChild("banner_info_normal/lbl_title").GetComponent<UILabel>().text = GameDB.Instance.GetString(21);
+            btnObj.transform.FindChild("banner_info_normal/lbl_info").GetComponent<UILabel>().text = string.Format(GameDB.Instance.GetString(19), openLevel);
         }
         else
         {
@@ -753,7 +753,7 @@ public class EarthUIControl : MonoBehaviour
     public void SetSelectedStage(int mapID)
     {
         GameDB.Maps maps;
-        GameDB.Instance.GetData(mapID, out maps);
+        GameDB.Instance.GetMaps(mapID, out maps);
         int worldIndex = maps.AreaNumber - 1;
         int stageIndex = maps.StageIndex - 1;
         SetSelectedWorld(worldIndex);

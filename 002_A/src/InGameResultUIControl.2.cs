@@ -161,8 +161,8 @@ public partial class InGameResultUIControl : MonoBehaviour {
             {
                 Logger.Instance.Log("DungeonCleared Scene" + this.c8286b682026fd3d66777998f21da0c43.Count);
                 this.c8863188482cb6d26100af413821d94b3 = InGameResultUIControl.UIState.P_ONEPOPUPDISPLAY;
-                string skillName = GameDB.Instance.GetText(this.c8286b682026fd3d66777998f21da0c43[0].NameID);
-                MainManager.Instance.GetMainBoard().ShowMessagePopupForJustText(GameDB.Instance.GetText(5017), GameDB.Instance.GetText(5018) + skillName + ".", true, base.gameObject, delegate
+                string skillName = GameDB.Instance.GetString(this.c8286b682026fd3d66777998f21da0c43[0].NameID);
+                MainManager.Instance.GetMainBoard().ShowMessagePopupForJustText(GameDB.Instance.GetString(5017), GameDB.Instance.GetString(5018) + skillName + ".", true, base.gameObject, delegate
                 {
                     this.ShowRewardPopup();
                 }, UIWidget.Pivot.Left, string.Empty, string.Empty, null, true);
@@ -207,7 +207,7 @@ public partial class InGameResultUIControl : MonoBehaviour {
             {
                 this.c8863188482cb6d26100af413821d94b3 = InGameResultUIControl.UIState.P_ONEPOPUPDISPLAY;
             }
-            MainManager.Instance.GetMainBoard().ShowMessagePopupForJustText(GameDB.Instance.GetText(5017), this.c6b5261385873772273633751bb94a983, true, base.gameObject, delegate
+            MainManager.Instance.GetMainBoard().ShowMessagePopupForJustText(GameDB.Instance.GetString(5017), this.c6b5261385873772273633751bb94a983, true, base.gameObject, delegate
             {
                 this.ShowGainPartnerPopupCallback(true);
             }, UIWidget.Pivot.Left, string.Empty, string.Empty, null, true);

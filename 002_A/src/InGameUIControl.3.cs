@@ -28,8 +28,8 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 		//turtle gem, full heart
 		if(targeting)
 		{
-			c363f376c1775fbbf66924f38b138c304.text = AbstractSingleton<GameDB>.Instance.GetText((int)STRING_INDEX.TURTLE_PRICE_TEXT);
-			priceValue = AbstractSingleton<GameDB>.Instance.GetText((int)STRING_INDEX.TURTLE_PRICE_VALUE);
+			c363f376c1775fbbf66924f38b138c304.text = AbstractSingleton<GameDB>.Instance.GetGameString((int)STRING_INDEX.TURTLE_PRICE_TEXT);
+			priceValue = AbstractSingleton<GameDB>.Instance.GetGameString((int)STRING_INDEX.TURTLE_PRICE_VALUE);
 		}
 		else
 		{
@@ -40,7 +40,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 			
 			c363f376c1775fbbf66924f38b138c304.text = string.Format(CONST_STRING.CONTINUE_SHOP_PRICE_LABEL_FORMAT, data.Price);
 			
-			priceValue = string.Format(AbstractSingleton<GameDB>.Instance.GetText((int)STRING_INDEX.CONTINUE_PRICE_VALUE), data.Price);
+			priceValue = string.Format(AbstractSingleton<GameDB>.Instance.GetGameString((int)STRING_INDEX.CONTINUE_PRICE_VALUE), data.Price);
 		}
 		
 		GameDB db = AbstractSingleton<GameDB>.Instance;
@@ -54,9 +54,9 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 		// The message is built from the notice, the price text, the price value and the closing
 		// text, in that order.
 		SetRevivalPopupText( db.GetGameString( stringindex ) +
-		                    AbstractSingleton<GameDB>.Instance.GetText((int)STRING_INDEX.CONTINUE_PRICE_TEXT) +
+		                    AbstractSingleton<GameDB>.Instance.GetGameString((int)STRING_INDEX.CONTINUE_PRICE_TEXT) +
 		                    priceValue +
-		                    AbstractSingleton<GameDB>.Instance.GetText((int)STRING_INDEX.CONTINUE_PRICE_TEXT_2)
+		                    AbstractSingleton<GameDB>.Instance.GetGameString((int)STRING_INDEX.CONTINUE_PRICE_TEXT_2)
 		                    );
 	}
 	
@@ -86,7 +86,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 				SetArenaPlayerHpGage(true, 1.0f);
 				
                 GameDB.PC_Status PCStatus;
-                AbstractSingleton<GameDB>.Instance.GetData(targetInfo.byClass, out PCStatus);
+                AbstractSingleton<GameDB>.Instance.GetPCStatus(targetInfo.byClass, out PCStatus);
 				c960081273863f260b1c408ab452df061.SetPlayerInfo(true, targetInfo.accountname, targetInfo.level, PCStatus.Class);
 				
 				Player MyInfo = Network.Instance.GetMyInfo();
@@ -95,7 +95,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 				//set my info
 				SetArenaPlayerHpGage(false, 1.0f);
 				
-                AbstractSingleton<GameDB>.Instance.GetData(MyInfo.byClass, out PCStatus);
+                AbstractSingleton<GameDB>.Instance.GetPCStatus(MyInfo.byClass, out PCStatus);
                 c960081273863f260b1c408ab452df061.SetPlayerInfo(false, MyInfo.accountname, MyInfo.level, PCStatus.Class);
 			}
 		}
@@ -117,7 +117,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 			GameDB.PC_Status PCStatus;
 			
 			// The class name is set only if the status lookup succeeds.
-			if( AbstractSingleton<GameDB>.Instance.GetData(info.byClass, out PCStatus, true) )
+			if( AbstractSingleton<GameDB>.Instance.GetPCStatus(info.byClass, out PCStatus, true) )
 			{
 				cea656e8160e8b287346ae6eeb11bbda5.SetClass(PCStatus.Class);
 			}
@@ -369,19 +369,19 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
             // never overlap.
             c215b1f09b19459e0a9adafbd9624095a[(int)MainGUI.POPUP_REVIVAL_CHECK].SetActive(false);
 
-			string pMessage = AbstractSingleton<GameDB>.Instance.GetText((int)STRING_INDEX.IDS_TIMEANDCHAR_11);
+			string pMessage = AbstractSingleton<GameDB>.Instance.GetGameString((int)STRING_INDEX.IDS_TIMEANDCHAR_11);
 			
 			// The title differs when the current scene is the in-game scene; the body text is
 			// replaced with another string as well.
 			if(Application.loadedLevelName == LOADING_SCENE._INGAME)
 			{
-				pMessage = AbstractSingleton<GameDB>.Instance.GetText((int)STRING_INDEX.IDS_TIMEANDCHAR_12);
-				AbstractSingleton<MainManager>.Instance.GetMessageBoxManager().ShowMessagePopupForJustText(AbstractSingleton<GameDB>.Instance.GetText((int)STRING_INDEX.IDS_TIMEANDCHAR_14),
+				pMessage = AbstractSingleton<GameDB>.Instance.GetGameString((int)STRING_INDEX.IDS_TIMEANDCHAR_12);
+				AbstractSingleton<MainManager>.Instance.GetMessageBoxManager().ShowMessagePopupForJustText(AbstractSingleton<GameDB>.Instance.GetGameString((int)STRING_INDEX.IDS_TIMEANDCHAR_14),
 				pMessage, true, this.gameObject, "ConfirmAskingGameExit", UIWidget.Pivot.Center, string.Empty,string.Empty,null,true);
 			}
 			else
 			{
-				AbstractSingleton<MainManager>.Instance.GetMessageBoxManager().ShowMessagePopupForJustText(AbstractSingleton<GameDB>.Instance.GetText((int)STRING_INDEX.IDS_TIMEANDCHAR_13),
+				AbstractSingleton<MainManager>.Instance.GetMessageBoxManager().ShowMessagePopupForJustText(AbstractSingleton<GameDB>.Instance.GetGameString((int)STRING_INDEX.IDS_TIMEANDCHAR_13),
 				pMessage, true, this.gameObject, "ConfirmAskingGameExit", UIWidget.Pivot.Center, string.Empty,string.Empty,null,true);
 			}
 			

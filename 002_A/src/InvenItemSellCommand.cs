@@ -70,12 +70,12 @@ public class InvenItemSellCommand : Command
                 Network.Instance.SetPlayerItems(null);
             }
 
-            MainManager.Instance.ShowMessageBox(GameDB.Instance.GetText(168), true, CommonGUIControl.MessageBox.INVENTORY_SELL);
+            MainManager.Instance.ShowMessageBox(GameDB.Instance.GetUIString(168), true, CommonGUIControl.MessageBox.INVENTORY_SELL);
         }
         else
         {
             // The error code is appended to the message text.
-            MainManager.Instance.ShowMessageBox(GameDB.Instance.GetText(169) + rc, true);
+            MainManager.Instance.ShowMessageBox(GameDB.Instance.GetUIString(169) + rc, true);
         }
     }
 }

@@ -105,7 +105,7 @@ public class InventoryPopupSkillInfoUI : MonoBehaviour {
 		List<UInt16> newSkillIDList = player.GetNewLearnSkillIDs();
 		foreach(UInt16 skillID in player.skillIDs) {
 			GameDB.Skills skillData;
-			if(AbstractSingleton<GameDB>.Instance.GetData(skillID, out skillData) &&
+			if(AbstractSingleton<GameDB>.Instance.GetSkillData (skillID, out skillData) &&
 			   skillData.Req_Level <= player.level) {
 
 				GameObject GO;
@@ -286,22 +286,22 @@ public class InventoryPopupSkillInfoUI : MonoBehaviour {
 		// The big icon always shows S_Icon, even for the special icons whose slot version is
 		// cleared above.
 		Sprite_SkillBigIcon.spriteName = skillData.S_Icon;
-		SkillNameLabel.text = AbstractSingleton<GameDB>.Instance.GetText(skillData.NameID);
+		SkillNameLabel.text = AbstractSingleton<GameDB>.Instance.GetString(skillData.NameID);
 
-		SkillLevelLabel.text = CONSTANTS.STR_SKILL_LEVEL + " " + skillData.S_Level + " / " + skillData.MaxLevel + AbstractSingleton<GameDB>.Instance.GetText(CONSTANTS.STR_TIME);		// 아직 최대 레벨 데이터가 안들어가면 이렇게 표시
-		CurrentSkillLevelLabel.text = string.Format(AbstractSingleton<GameDB>.Instance.GetText( CONSTANTS.STR_COOLTIME ), skillData.CoolTime.ToString());
+		SkillLevelLabel.text = CONSTANTS.STR_SKILL_LEVEL + " " + skillData.S_Level + " / " + skillData.MaxLevel + AbstractSingleton<GameDB>.Instance.GetString(CONSTANTS.STR_TIME);		// 아직 최대 레벨 데이터가 안들어가면 이렇게 표시
+		CurrentSkillLevelLabel.text = string.Format(AbstractSingleton<GameDB>.Instance.GetString( CONSTANTS.STR_COOLTIME ), skillData.CoolTime.ToString());
 		SkillInfoLabel.text = skillData.GetSkillInfoDescription();
 
 		// 레벨업 스킬 세팅
 		GameDB.Skills nextData;
 		// A skill with no NextID entry is treated as max level, and both the button and the cost
 		// panel are hidden.
-		if(AbstractSingleton<GameDB>.Instance.GetData(skillData.NextID, out nextData)) {
+		if(AbstractSingleton<GameDB>.Instance.GetSkillData(skillData.NextID, out nextData)) {
 			if(nextData.Req_Level > TargetPlayer.level) {
 				// 레벨 제한에 걸림 표시
 				LevelUpBtn.gameObject.SetActive(false);
 				UpgradeCostObj.SetActive(true);
-				UpgradeReqLvLabel.text = string.Format(AbstractSingleton<GameDB>.Instance.GetText(CONSTANTS.STR_LEVEL_LIMIT), nextData.Req_Level);
+				UpgradeReqLvLabel.text = string.Format(AbstractSingleton<GameDB>.Instance.GetString(CONSTANTS.STR_LEVEL_LIMIT), nextData.Req_Level);
 			} else {
 				// 제한에 걸리지 않음
 				LevelUpBtn.gameObject.SetActive(true);
@@ -354,14 +354,14 @@ public class InventoryPopupSkillInfoUI : MonoBehaviour {
 	}
 
 	public void ShowMessageLackGold() {
-		AbstractSingleton<MainManager>.Instance.GetCommonGuiControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText(CONSTANTS.STR_NOT_ENOUGH_PEB), true,  CommonGUIControl.MessageBox.OK_ONLY, null);
+		AbstractSingleton<MainManager>.Instance.GetCommonGuiControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetString(CONSTANTS.STR_NOT_ENOUGH_PEB), true,  CommonGUIControl.MessageBox.OK_ONLY, null);
 	}
 
 	public void TouchLevelUP() {
 		// The funds are checked again against the network copy of the player info, because the
 		// button state set in SetSelectedSkill may be stale.
 		if(Network.Instance.GetMyInfo().PEB < SelectedSkillData.Price) {
-			AbstractSingleton<MainManager>.Instance.GetCommonGuiControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText(CONSTANTS.STR_NOT_ENOUGH_PEB), true, CommonGUIControl.MessageBox.OK_ONLY, null);
+			AbstractSingleton<MainManager>.Instance.GetCommonGuiControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetString(CONSTANTS.STR_NOT_ENOUGH_PEB), true, CommonGUIControl.MessageBox.OK_ONLY, null);
 			return;
 		}
 		// On the server reply, RefreshSkillData rebuilds the whole list from TargetPlayer and
@@ -453,12 +453,12 @@ public class InventoryPopupSkillInfoUI : MonoBehaviour {
 	/// </summary>
 	public void RefreshPEB() {
 		GameDB.Skills nextData;
-		if(AbstractSingleton<GameDB>.Instance.GetData(SelectedSkillData.NextID, out nextData)) {
+		if(AbstractSingleton<GameDB>.Instance.GetSkillData(SelectedSkillData.NextID, out nextData)) {
 			if(nextData.Req_Level > TargetPlayer.level) {
 				// 레벨 제한에 걸림 표시
 				LevelUpBtn.gameObject.SetActive(false);
 				UpgradeCostObj.SetActive(true);
-				UpgradeReqLvLabel.text = string.Format(AbstractSingleton<GameDB>.Instance.GetText(CONSTANTS.STR_LEVEL_LIMIT), nextData.Req_Level);
+				UpgradeReqLvLabel.text = string.Format(AbstractSingleton<GameDB>.Instance.GetString(CONSTANTS.STR_LEVEL_LIMIT), nextData.Req_Level);
 			} else {
 				// 제한에 걸리지 않음
 				LevelUpBtn.gameObject.SetActive(true);

@@ -149,7 +149,7 @@ public class InventoryUIControl : AbstractGlobalInstance<InventoryUIControl>
             // The label table is indexed from zero, so the button number is shifted down by
             // INVENTORY_SLOT_TYPE_MAX; the table must hold at least as many entries as there are
             // buttons.
-            name.text = AbstractSingleton<GameDB>.Instance.GetText(itemCategoryNameBufferArray[i - CONSTANTS.INVENTORY_SLOT_TYPE_MAX]);
+            name.text = AbstractSingleton<GameDB>.Instance.GetString(itemCategoryNameBufferArray[i - CONSTANTS.INVENTORY_SLOT_TYPE_MAX]);
 
             // These dictionaries are keyed by the sort type as an int; Sort looks up both the old
             // and the new type here, so every sort type reachable from Sort must have an entry or
@@ -207,7 +207,7 @@ public class InventoryUIControl : AbstractGlobalInstance<InventoryUIControl>
         for(int i = 0; i < equipmentItemSlotArray.Length; i += 1)
         {
             Transform itemSlotAnchor = equipmentSlotAnchor.FindChild(i.ToString());
-            itemSlotAnchor.FindChild("CategoryLabel").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetText(equipmentItemNameArray[i]);
+            itemSlotAnchor.FindChild("CategoryLabel").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetString(equipmentItemNameArray[i]);
             // Dictionary.Add throws on a duplicate key, so the three slot arrays must never share
             // a number.
             equipmentItemSlot.Add(equipmentItemSlotArray[i], CreateItemSlot(itemSlotPrefab, itemSlotAnchor));
@@ -216,14 +216,14 @@ public class InventoryUIControl : AbstractGlobalInstance<InventoryUIControl>
         for(int i = 0; i < costumeSkinSlotArray.Length; i += 1)
         {
             Transform itemSlotAnchor = costumeSkinSlotAnchor.FindChild(i.ToString());
-            itemSlotAnchor.FindChild("CategoryLabel").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetText(costumeSkinNameArray[i]);
+            itemSlotAnchor.FindChild("CategoryLabel").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetString(costumeSkinNameArray[i]);
             equipmentItemSlot.Add(costumeSkinSlotArray[i], CreateItemSlot(itemSlotPrefab, itemSlotAnchor));
         }
 
         for(int i = 0; i < unusualGemSlotArray.Length; i += 1)
         {
             Transform itemSlotAnchor = unusualGemSlotAnchor.FindChild(i.ToString());
-            itemSlotAnchor.FindChild("CategoryLabel").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetText(unusualGemNameArray[i]);
+            itemSlotAnchor.FindChild("CategoryLabel").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetString(unusualGemNameArray[i]);
             equipmentItemSlot.Add(unusualGemSlotArray[i], CreateItemSlot(itemSlotPrefab, itemSlotAnchor));
         }
     }
@@ -349,8 +349,8 @@ public class InventoryUIControl : AbstractGlobalInstance<InventoryUIControl>
         if (string.IsNullOrEmpty(playerName))
         {
             GameDB.PC_Status status;
-            bool ret = AbstractSingleton<GameDB>.Instance.GetData(playerInfo.byClass, out status);
-            playerName = AbstractSingleton<GameDB>.Instance.GetText(status.NameID);
+            bool ret = AbstractSingleton<GameDB>.Instance.GetPCData(playerInfo.byClass, out status);
+            playerName = AbstractSingleton<GameDB>.Instance.GetString(status.NameID);
         }
 
         RefreshPlayerInfo();
@@ -447,10 +447,10 @@ public class InventoryUIControl : AbstractGlobalInstance<InventoryUIControl>
     public static int Compare(CommonItem a, CommonItem b)
     {
         GameDB.Items table_a;
-        bool resulta = AbstractSingleton<GameDB>.Instance.GetData(a.itemid, out table_a);
+        bool resulta = AbstractSingleton<GameDB>.Instance.GetItemData(a.itemid, out table_a);
 
         GameDB.Items table_b;
-        bool resultb = AbstractSingleton<GameDB>.Instance.GetData(b.itemid, out table_b);
+        bool resultb = AbstractSingleton<GameDB>.Instance.GetItemData(b.itemid, out table_b);
 
         if (table_a.I_Grade > table_b.I_Grade)
         {
@@ -751,10 +751,10 @@ public class InventoryUIControl : AbstractGlobalInstance<InventoryUIControl>
                 CreateEquipmentDetailPopup(item, CONSTANTS.TRUE);
 
                 GameDB.Items itemTable;
-                if (AbstractSingleton<GameDB>.Instance.GetData(item.itemid, out itemTable))
+                if (AbstractSingleton<GameDB>.Instance.GetItemData(item.itemid, out itemTable))
                 {
                     GameDB.PC_Status pcStatus;
-                    bool ret = AbstractSingleton<GameDB>.Instance.GetData(currentPlayerInfo.byClass, out pcStatus);
+                    bool ret = AbstractSingleton<GameDB>.Instance.GetPCData(currentPlayerInfo.byClass, out pcStatus);
                     // An item counts as usable by the class when its class requirement matches the
                     // character's class or is the "all classes" value.
                     bool isSameClass = itemTable.Req_Class == pcStatus.Class || itemTable.Req_Class == (int)Definitions.PC_CLASS.ALL;
@@ -841,10 +841,10 @@ public class InventoryUIControl : AbstractGlobalInstance<InventoryUIControl>
         if(Currency.FREE != currency)
         {
             string priceText = Definitions.GetPriceText(currency, itemShop.Price);
-            string messageText = string.Format(AbstractSingleton<GameDB>.Instance.GetText(CONSTANTS.TEXT_INVENTORY_EXTEND_COUNT_BODY), itemShop.ItemValue);
+            string messageText = string.Format(AbstractSingleton<GameDB>.Instance.GetString(CONSTANTS.TEXT_INVENTORY_EXTEND_COUNT_BODY), itemShop.ItemValue);
 
             AbstractSingleton<MainManager>.Instance.GetAlertPopupUIControl().ShowMessagePopupForJustTextGem(
-                    AbstractSingleton<GameDB>.Instance.GetText(CONSTANTS.TEXT_BUY_ITEM), messageText, CONSTANTS.TRUE,
+                    AbstractSingleton<GameDB>.Instance.GetString(CONSTANTS.TEXT_BUY_ITEM), messageText, CONSTANTS.TRUE,
                     this.gameObject, "AddInvenSlotConfirm", UIWidget.Pivot.Center,
                     priceText, currency);
         }
@@ -925,7 +925,7 @@ public class InventoryUIControl : AbstractGlobalInstance<InventoryUIControl>
                 if(curItem.itemid != 0)
                 {
                     GameDB.Items itemTable;
-                    if(AbstractSingleton<GameDB>.Instance.GetData(curItem.itemid, out itemTable))
+                    if(AbstractSingleton<GameDB>.Instance.GetItemData(curItem.itemid, out itemTable))
                     {
                         totalYenValue += itemTable.I_Price * (Mathf.Max(1, (int)curItem.count));
                     }
@@ -937,7 +937,7 @@ public class InventoryUIControl : AbstractGlobalInstance<InventoryUIControl>
 
         string appendTextToSell = string.Concat(
             ITEM_SELL_ALERT_MESSAGE,
-            string.Format(AbstractSingleton<GameDB>.Instance.GetText(CONSTANTS.TEXT_Y_1d), totalYenValue),
+            string.Format(AbstractSingleton<GameDB>.Instance.GetString(CONSTANTS.TEXT_Y_1d), totalYenValue),
             CONSTANTS.STRING_POSITION_WILL
         );
 
@@ -947,7 +947,7 @@ public class InventoryUIControl : AbstractGlobalInstance<InventoryUIControl>
         string finalMessage = string.Format(messageFormat, sellList.Count, appendTextToSell);
 
         AbstractSingleton<MainManager>.Instance.GetAlertPopupUIControl().ShowMessagePopupForJustText(
-                AbstractSingleton<GameDB>.Instance.GetText(
+                AbstractSingleton<GameDB>.Instance.GetString(
                     CONSTANTS.TEXT_SALE
                 ),
                 finalMessage,

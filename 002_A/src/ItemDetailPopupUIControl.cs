@@ -133,10 +133,10 @@ public class ItemDetailPopupUIControl : MonoBehaviour
             buttonTitles[i] = buttonParent.FindChild(i.ToString() +"/ButtonTitle").GetComponent<UILabel>();
         }
 
-        equipPartInform = new ItemPartInformalUIControl(transform.FindChild("ResultInfoUI/PopupBackground"), itemSlotPrefab, AbstractSingleton<GameDB>.Instance.GetText(1220));
-        relatedPartInform = new ItemPartInformalUIControl(transform.FindChild("ResultInfoUI/RelatedPartInformUI"), itemSlotPrefab, AbstractSingleton<GameDB>.Instance.GetText(1221));
+        equipPartInform = new ItemPartInformalUIControl(transform.FindChild("ResultInfoUI/PopupBackground"), itemSlotPrefab, AbstractSingleton<GameDB>.Instance.GetStringItemData(1220));
+        relatedPartInform = new ItemPartInformalUIControl(transform.FindChild("ResultInfoUI/RelatedPartInformUI"), itemSlotPrefab, AbstractSingleton<GameDB>.Instance.GetStringItemData(1221));
 
-        transform.FindChild("OptionCaption").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetText(670);
+        transform.FindChild("OptionCaption").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetStringItemData(670);
         
         equipInfo = transform.FindChild("ResultInfoUI/EquiptmentInfo");
         noEquipInfo = transform.FindChild("ResultInfoUI/NoEquiptmentInfo");
@@ -246,7 +246,7 @@ public class ItemDetailPopupUIControl : MonoBehaviour
         if (item != null)
         {
             GameDB.Items itemData;
-            if (AbstractSingleton<GameDB>.Instance.GetData(item.itemid, out itemData, true))
+            if (AbstractSingleton<GameDB>.Instance.GetItemDataByItemID(item.itemid, out itemData, true))
             {   
                 currentItemData = itemData;
 
@@ -263,7 +263,7 @@ public class ItemDetailPopupUIControl : MonoBehaviour
                         CommonItem ci = new CommonItem();
                         ci.itemid = item.part_id[i];
                         GameDB.Items partData;
-                        if(AbstractSingleton<GameDB>.Instance.GetData(item.part_id[i], out partData, true))
+                        if(AbstractSingleton<GameDB>.Instance.GetItemDataByItemID(item.part_id[i], out partData, true))
                         {
                             // There are three slots, one per option array. Any left null are
                             // skipped by ItemPartInformalUIControl.SetData.
@@ -342,7 +342,7 @@ public class ItemDetailPopupUIControl : MonoBehaviour
     private void SetItemOptionLabel(ref int index, int optionDescID, int value)
     {
         partOptionLabels[ index ].gameObject.SetActive(true);
-        partOptionLabels[ index ].text = string.Format(AbstractSingleton<GameDB>.Instance.GetText(optionDescID), value);
+        partOptionLabels[ index ].text = string.Format(AbstractSingleton<GameDB>.Instance.GetStringItemData(optionDescID), value);
         index += 1;
     }
 
@@ -373,7 +373,7 @@ public class ItemDetailPopupUIControl : MonoBehaviour
         // colours uses index 5, and a negative grade uses 0.
         int gradeIndex = Mathf.Min(CONSTANTS.ITEM_GRADE_COLOR.Length - 1, Mathf.Max(0, itemData.I_Grade));
 
-        itemLevelLabel.text = AbstractSingleton<GameDB>.Instance.GetText(itemData.ItemNameID);
+        itemLevelLabel.text = AbstractSingleton<GameDB>.Instance.GetStringItemData(itemData.ItemNameID);
         itemLevelLabel.color = CONSTANTS.ITEM_GRADE_COLOR[ gradeIndex ];
 
         if(itemData.I_Level > 0)
@@ -389,7 +389,7 @@ public class ItemDetailPopupUIControl : MonoBehaviour
         gradeLabel.color = CONSTANTS.ITEM_GRADE_COLOR[ gradeIndex ];
         // Grade names are stored in the string table at consecutive keys starting at 1310 plus the
         // grade.
-        gradeLabel.text = AbstractSingleton<GameDB>.Instance.GetText(itemData.I_Grade + 1310); // 타입 이름 설정
+        gradeLabel.text = AbstractSingleton<GameDB>.Instance.GetStringItemData(itemData.I_Grade + 1310); // 타입 이름 설정
         
         int rank = CONSTANTS.ITEM_INIT_RANK;
         float percent = CONSTANTS.ITEM_INIT_PERCENT_TO_NEXT_RANK;
@@ -430,7 +430,7 @@ public class ItemDetailPopupUIControl : MonoBehaviour
         enhanceIcon.fillAmount = percent;
 
         GameDB.ItemOption optionData;
-        if (itemData.IsOptionTargetItem() && AbstractSingleton<GameDB>.Instance.GetData(itemData.I_OptionID, out optionData))
+        if (itemData.IsOptionTargetItem() && AbstractSingleton<GameDB>.Instance.GetItemOptionInfo(itemData.I_OptionID, out optionData))
         {
             // 무기나 방어구
             // 강화 테이블에 정한 강화 수치로 기초 스탯 데이터에 있는 값을 수정
@@ -464,7 +464,7 @@ public class ItemDetailPopupUIControl : MonoBehaviour
                 }
 
                 itemDescLabel.text = string.Format(desc,
-                    AbstractSingleton<GameDB>.Instance.GetText(CONSTANTS.TRANSLATION_KEY_ATTACK_POWER),
+                    AbstractSingleton<GameDB>.Instance.GetStringItemData(CONSTANTS.TRANSLATION_KEY_ATTACK_POWER),
                     minValue, enchantDiffMin);
             }
             else if (optionData.AddDefense > 0.0f)
@@ -485,7 +485,7 @@ public class ItemDetailPopupUIControl : MonoBehaviour
                 }
 
                 itemDescLabel.text = string.Format(desc,
-                    AbstractSingleton<GameDB>.Instance.GetText(2174),
+                    AbstractSingleton<GameDB>.Instance.GetStringItemData(2174),
                     finalDefence, enchantAddDefense);
             }
             else if (optionData.AddMaxHP > 0)
@@ -510,7 +510,7 @@ public class ItemDetailPopupUIControl : MonoBehaviour
                 }
 
                 itemDescLabel.text = string.Format(desc,
-                    AbstractSingleton<GameDB>.Instance.GetText(2182),
+                    AbstractSingleton<GameDB>.Instance.GetStringItemData(2182),
                     finalValue, enchantAddValue);
             }
             else
@@ -527,8 +527,8 @@ public class ItemDetailPopupUIControl : MonoBehaviour
             {
                 partOptionLabels[ optionIndex ].gameObject.SetActive(true);
                 partOptionLabels[ optionIndex ].text = string.Format(CONSTANTS.UI_OPTION_COLOR_CODE + "{0}: +{1}{2}",
-                    AbstractSingleton<GameDB>.Instance.GetText(1291), optionData.WpnAttackSpd,
-                    AbstractSingleton<GameDB>.Instance.GetText(2204));
+                    AbstractSingleton<GameDB>.Instance.GetStringItemData(1291), optionData.WpnAttackSpd,
+                    AbstractSingleton<GameDB>.Instance.GetStringItemData(2204));
                 optionIndex += 1;
             }
 
@@ -631,7 +631,7 @@ public class ItemDetailPopupUIControl : MonoBehaviour
                 {
                     if (gradeForOption < AbstractSingleton<GameDB>.Instance.StringTableItem().optionCountPerGrade.Count)
                     {
-                        optionString = string.Format(AbstractSingleton<GameDB>.Instance.GetText(2201),
+                        optionString = string.Format(AbstractSingleton<GameDB>.Instance.GetStringItemData(2201),
                             AbstractSingleton<GameDB>.Instance.StringTableItem().optionCountPerGrade[ gradeForOption ]) + "\n";
                     }
                 }
@@ -642,7 +642,7 @@ public class ItemDetailPopupUIControl : MonoBehaviour
                 }
             }
 
-            optionString += AbstractSingleton<GameDB>.Instance.GetText(2162);
+            optionString += AbstractSingleton<GameDB>.Instance.GetStringItemData(2162);
             enhanceDescLabel.text = optionString;
         }
         else if (itemData.I_Type1 == (int)GameDB.ITEM_TYPE_1.WEAPON)
@@ -653,11 +653,11 @@ public class ItemDetailPopupUIControl : MonoBehaviour
         {
             if (itemData.I_Slot_Type == (int)ItemConstants.PC_EQUIPMENT_POSITION.ARMOR)
             {
-                enhanceDescLabel.text = AbstractSingleton<GameDB>.Instance.GetText(2163);
+                enhanceDescLabel.text = AbstractSingleton<GameDB>.Instance.GetStringItemData(2163);
             }
             else
             {
-                enhanceDescLabel.text = AbstractSingleton<GameDB>.Instance.GetText(2164);
+                enhanceDescLabel.text = AbstractSingleton<GameDB>.Instance.GetStringItemData(2164);
             }
         }
         else if (itemData.I_Type1 == (int)GameDB.ITEM_TYPE_1.CONSUMABLES)
@@ -665,7 +665,7 @@ public class ItemDetailPopupUIControl : MonoBehaviour
             // 지속시간 표시
             if(itemData.HasLimitedTime())
             {
-                enhanceDescLabel.text = string.Format(AbstractSingleton<GameDB>.Instance.GetText(2444), itemData.GetHourSeconds()); // 시간 제한 : 10 h
+                enhanceDescLabel.text = string.Format(AbstractSingleton<GameDB>.Instance.GetStringItemData(2444), itemData.GetHourSeconds()); // 시간 제한 : 10 h
             }
             else
             {
@@ -675,7 +675,7 @@ public class ItemDetailPopupUIControl : MonoBehaviour
         else if (itemData.I_Type1 == (int)GameDB.ITEM_TYPE_1.MISC)
         {
             itemDescLabel.text = string.Empty;
-            enhanceDescLabel.text = AbstractSingleton<GameDB>.Instance.GetText(itemData.ItemDescID);
+            enhanceDescLabel.text = AbstractSingleton<GameDB>.Instance.GetStringItemData(itemData.ItemDescID);
         }
 
         if(isShopDetail == true)
@@ -807,9 +807,9 @@ public class ItemDetailPopupUIControl : MonoBehaviour
         GameDB.Items itemForButtonSet;
         // The return value is not used. If the lookup fails, itemForButtonSet stays default and
         // the branches below use its fields as they are.
-        bool isEquipment = AbstractSingleton<GameDB>.Instance.GetData(item.itemid, out itemForButtonSet, true);
+        bool isEquipment = AbstractSingleton<GameDB>.Instance.GetItemDataByItemID(item.itemid, out itemForButtonSet, true);
 
-        buttonTitles[ 0 ].text = AbstractSingleton<GameDB>.Instance.GetText(1379);
+        buttonTitles[ 0 ].text = AbstractSingleton<GameDB>.Instance.GetStringItemData(1379);
         buttons[ 0 ].SetOnClickFunction(this.gameObject, "TouchSellButton");
         buttons[ 0 ].EnableScaling(true, true);
 
@@ -845,7 +845,7 @@ public class ItemDetailPopupUIControl : MonoBehaviour
                 buttons[ 2 ].gameObject.SetActive(true);
             }
 
-            buttonTitles[ 2 ].text = AbstractSingleton<GameDB>.Instance.GetText(1920);
+            buttonTitles[ 2 ].text = AbstractSingleton<GameDB>.Instance.GetStringItemData(1920);
             buttons[ 2 ].SetOnClickFunction(this.gameObject, "TouchSmeltButton");
             buttons[ 2 ].EnableScaling(true, true);
 
@@ -883,7 +883,7 @@ public class ItemDetailPopupUIControl : MonoBehaviour
                 buttons[ 2 ].gameObject.SetActive(true);
             }
 
-            buttonTitles[ 2 ].text = AbstractSingleton<GameDB>.Instance.GetText(1920);
+            buttonTitles[ 2 ].text = AbstractSingleton<GameDB>.Instance.GetStringItemData(1920);
             buttons[ 2 ].SetOnClickFunction(this.gameObject, "TouchGachaButton");
             buttons[ 2 ].EnableScaling(true, true);
 
@@ -918,7 +918,7 @@ public class ItemDetailPopupUIControl : MonoBehaviour
             }
             buttons[ 2 ].SetOnClickFunction(this.gameObject, "TouchUpgradeButton");
             buttons[ 2 ].EnableScaling(true, true);
-            buttonTitles[ 2 ].text = AbstractSingleton<GameDB>.Instance.GetText(1431);
+            buttonTitles[ 2 ].text = AbstractSingleton<GameDB>.Instance.GetStringItemData(1431);
 
             if (itemUpgradeDoctorID == 0)
             {
@@ -945,7 +945,7 @@ public class ItemDetailPopupUIControl : MonoBehaviour
             }
             buttons[ 2 ].SetOnClickFunction(this.gameObject, "TouchPromotionButton");
             buttons[ 2 ].EnableScaling(true, true);
-            buttonTitles[ 2 ].text = AbstractSingleton<GameDB>.Instance.GetText(1432);
+            buttonTitles[ 2 ].text = AbstractSingleton<GameDB>.Instance.GetStringItemData(1432);
 
             if (itemPromotionDoctorID == 0)
             {
@@ -988,7 +988,7 @@ public class ItemDetailPopupUIControl : MonoBehaviour
             buttons[ 3 ].target = this.gameObject;
             buttons[ 3 ].EnableScaling(true, true);
             buttons[ 3 ].onClickFunction = "ItemTapButtonClicked";
-            buttonTitles[ 3 ].text = AbstractSingleton<GameDB>.Instance.GetText(1300);
+            buttonTitles[ 3 ].text = AbstractSingleton<GameDB>.Instance.GetStringItemData(1300);
 
             if (!itemForButtonSet.IsAvailableByPlayerStatus(ref playerStatusData))
             {
@@ -1009,7 +1009,7 @@ public class ItemDetailPopupUIControl : MonoBehaviour
             buttons[ 3 ].target = this.gameObject;
             buttons[ 3 ].EnableScaling(true, true);
             buttons[ 3 ].onClickFunction = "TouchPopupCloseButton";
-            buttonTitles[ 3 ].text = AbstractSingleton<GameDB>.Instance.GetText(1376);
+            buttonTitles[ 3 ].text = AbstractSingleton<GameDB>.Instance.GetStringItemData(1376);
 
             // Parts cannot be equipped from this button. It stays visible but dimmed with an
             // explanation.
@@ -1025,62 +1025,62 @@ public class ItemDetailPopupUIControl : MonoBehaviour
     
     public void ShowMessageLowPartLevel(GameObject sender)
     {
-        AbstractSingleton<MainManager>.Instance.GetMessageView().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText(554), false, CommonGUIControl.MessageBox.Ok, null);
+        AbstractSingleton<MainManager>.Instance.GetMessageView().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetStringItemData(554), false, CommonGUIControl.MessageBox.Ok, null);
     }
 
     public void ShowMessageLowUserLevel(GameObject sender)
     {
-        AbstractSingleton<MainManager>.Instance.GetMessageView().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText(555), false, CommonGUIControl.MessageBox.Ok, null);
+        AbstractSingleton<MainManager>.Instance.GetMessageView().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetStringItemData(555), false, CommonGUIControl.MessageBox.Ok, null);
     }
 
     public void ShowMessageNotAvailable(GameObject sender)
     {
-        AbstractSingleton<MainManager>.Instance.GetMessageView().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText(1258), false, CommonGUIControl.MessageBox.Ok, null);
+        AbstractSingleton<MainManager>.Instance.GetMessageView().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetStringItemData(1258), false, CommonGUIControl.MessageBox.Ok, null);
     }
 
     public void ShowMessageNoUpgradeDoctor(GameObject sender)
     {
-        AbstractSingleton<MainManager>.Instance.GetMessageView().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText(1948), false, CommonGUIControl.MessageBox.Ok, null);
+        AbstractSingleton<MainManager>.Instance.GetMessageView().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetStringItemData(1948), false, CommonGUIControl.MessageBox.Ok, null);
     }
 
     public void ShowMessageCanNotUpgrade(GameObject sender)
     {
-        AbstractSingleton<MainManager>.Instance.GetMessageView().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText(2229), false, CommonGUIControl.MessageBox.Ok, null);
+        AbstractSingleton<MainManager>.Instance.GetMessageView().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetStringItemData(2229), false, CommonGUIControl.MessageBox.Ok, null);
     }
 
     public void ShowMessageNoPromotionDoctor(GameObject sender)
     {
-        AbstractSingleton<MainManager>.Instance.GetMessageView().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText(1903), false, CommonGUIControl.MessageBox.Ok, null);
+        AbstractSingleton<MainManager>.Instance.GetMessageView().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetStringItemData(1903), false, CommonGUIControl.MessageBox.Ok, null);
     }
 
     public void ShowMessageMaxGrade(GameObject sender)
     {
-        AbstractSingleton<MainManager>.Instance.GetMessageView().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText(1810), false, CommonGUIControl.MessageBox.Ok, null);
+        AbstractSingleton<MainManager>.Instance.GetMessageView().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetStringItemData(1810), false, CommonGUIControl.MessageBox.Ok, null);
     }
 
     public void ShowMessageCanNotPromotion(GameObject sender)
     {
-        AbstractSingleton<MainManager>.Instance.GetMessageView().ShowMessageBox(string.Format(AbstractSingleton<GameDB>.Instance.GetText(1578), 5), false, CommonGUIControl.MessageBox.Ok, null);
+        AbstractSingleton<MainManager>.Instance.GetMessageView().ShowMessageBox(string.Format(AbstractSingleton<GameDB>.Instance.GetStringItemData(1578), 5), false, CommonGUIControl.MessageBox.Ok, null);
     }
 
     public void ShowMessageNoSmeltDoctor(GameObject sender)
     {
-        AbstractSingleton<MainManager>.Instance.GetMessageView().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText(1947), false, CommonGUIControl.MessageBox.Ok, null);
+        AbstractSingleton<MainManager>.Instance.GetMessageView().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetStringItemData(1947), false, CommonGUIControl.MessageBox.Ok, null);
     }
 
     public void ShowMessageNoGachaDoctor(GameObject sender)
     {
-        AbstractSingleton<MainManager>.Instance.GetMessageView().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText(1946), false, CommonGUIControl.MessageBox.Ok, null);
+        AbstractSingleton<MainManager>.Instance.GetMessageView().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetStringItemData(1946), false, CommonGUIControl.MessageBox.Ok, null);
     }
 
     public void ShowMessageCanNotSell(GameObject sender)
     {
-        AbstractSingleton<MainManager>.Instance.GetMessageView().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText(2288), false, CommonGUIControl.MessageBox.Ok, null);
+        AbstractSingleton<MainManager>.Instance.GetMessageView().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetStringItemData(2288), false, CommonGUIControl.MessageBox.Ok, null);
     }
 
     public void ShowMessageCanNotTakeOff(GameObject sender)
     {
-        AbstractSingleton<MainManager>.Instance.GetMessageView().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText(2231), false, CommonGUIControl.MessageBox.Ok, null);
+        AbstractSingleton<MainManager>.Instance.GetMessageView().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetStringItemData(2231), false, CommonGUIControl.MessageBox.Ok, null);
     }
     
     public void ShowMessageCanNotSmelt(GameObject sender)
@@ -1094,7 +1094,7 @@ public class ItemDetailPopupUIControl : MonoBehaviour
         // Uses the enhance doctor, the same one SetButtons checked for smelting, to state the
         // highest grade it can handle.
         int gradeOfEquipableItem = plasmaDoctorInfo.GetGradeAvailableUpTo(currentItemData.I_Grade);
-        string message = string.Format(AbstractSingleton<GameDB>.Instance.GetText(2289), gradeOfEquipableItem);
+        string message = string.Format(AbstractSingleton<GameDB>.Instance.GetStringItemData(2289), gradeOfEquipableItem);
 
         AbstractSingleton<MainManager>.Instance.GetMessageView().ShowMessageBox(message, false, CommonGUIControl.MessageBox.Ok, null);
     }
@@ -1108,7 +1108,7 @@ public class ItemDetailPopupUIControl : MonoBehaviour
         bool isDoctorInfo = AbstractSingleton<GameDB>.Instance.GetIngameDoctorInfo(doctorID, out plasmaDoctorInfo);
 
         int gradeOfEquipableItem = plasmaDoctorInfo.GetGradeAvailableForGacha(currentItemData.I_Grade);
-        string message = string.Format(AbstractSingleton<GameDB>.Instance.GetText(3163), gradeOfEquipableItem);
+        string message = string.Format(AbstractSingleton<GameDB>.Instance.GetStringItemData(3163), gradeOfEquipableItem);
 
         AbstractSingleton<MainManager>.Instance.GetMessageView().ShowMessageBox(message, false, CommonGUIControl.MessageBox.Ok, null);
     }
@@ -1208,11 +1208,11 @@ public class ItemDetailPopupUIControl : MonoBehaviour
         string colorCodedItemName = currentItemData.ColorCodingItemName(true);
         // The sell price is unit price times stack count. A count of 0 is treated as 1, so for
         // example a price of 50 with a count of 0 shows 50.
-        string colorCodedMoney = CONSTANTS.ITEM_SELL_COLOR_CODE + string.Format(AbstractSingleton<GameDB>.Instance.GetText(2432), currentItemData.I_Price * Mathf.Max(1, (int)equipmentItem.count)) + CONSTANTS.COLOR_CODE_END;
+        string colorCodedMoney = CONSTANTS.ITEM_SELL_COLOR_CODE + string.Format(AbstractSingleton<GameDB>.Instance.GetStringItemData(2432), currentItemData.I_Price * Mathf.Max(1, (int)equipmentItem.count)) + CONSTANTS.COLOR_CODE_END;
 
-        string popupMessage = AbstractSingleton<GameDB>.Instance.GetText(2644);
+        string popupMessage = AbstractSingleton<GameDB>.Instance.GetStringItemData(2644);
 
-        AbstractSingleton<MainManager>.Instance.GetMessageView().ShowMessagePopupForJustText(AbstractSingleton<GameDB>.Instance.GetText(2287), string.Format(popupMessage, colorCodedItemName, colorCodedMoney), true, this.gameObject, "ItemSellConfirm", UIWidget.Pivot.Left, string.Empty, string.Empty, null, false);
+        AbstractSingleton<MainManager>.Instance.GetMessageView().ShowMessagePopupForJustText(AbstractSingleton<GameDB>.Instance.GetStringItemData(2287), string.Format(popupMessage, colorCodedItemName, colorCodedMoney), true, this.gameObject, "ItemSellConfirm", UIWidget.Pivot.Left, string.Empty, string.Empty, null, false);
     }
 
     public void ItemSellConfirm(bool result)
@@ -1330,7 +1330,7 @@ public class ItemDetailPopupUIControl : MonoBehaviour
         if(int.TryParse(sender.name, out itemID))
         {
             GameDB.Items itemData;
-            if(AbstractSingleton<GameDB>.Instance.GetData(itemID, out itemData, true))
+            if(AbstractSingleton<GameDB>.Instance.GetItemDataByItemID(itemID, out itemData, true))
             {
                 UnEquipPart(itemData);
             }
@@ -1476,12 +1476,12 @@ public class ItemDetailPopupUIControl : MonoBehaviour
             guideLabel.gameObject.SetActive(false);
 
             GameDB.Items partItemData;
-            if(AbstractSingleton<GameDB>.Instance.GetData(item.itemid, out partItemData, true))
+            if(AbstractSingleton<GameDB>.Instance.GetItemDataByItemID(item.itemid, out partItemData, true))
             {
                 int gradeIndex = Mathf.Min(CONSTANTS.ITEM_GRADE_COLOR.Length - 1, Mathf.Max(0, partItemData.I_Grade));
 
                 positionLabel.text = string.Empty;
-                nameLabel.text = AbstractSingleton<GameDB>.Instance.GetText(partItemData.ItemNameID);
+                nameLabel.text = AbstractSingleton<GameDB>.Instance.GetStringItemData(partItemData.ItemNameID);
                 nameLabel.color = CONSTANTS.ITEM_GRADE_COLOR[ gradeIndex ];
                 gradeIcon.spriteName = CONSTANTS.ITEM_GRADE_ICON[ gradeIndex ];
             }

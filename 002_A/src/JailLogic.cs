@@ -145,15 +145,15 @@ public partial class JailLogic : AbstractLogic {
 			// A doctor is installed only if the map names a doctor, that doctor's data exists, and
 			// the player has no equipped doctor at the same Position. Otherwise the whole jail
 			// object is deactivated.
-			if (GameDB.Instance.GetData(mapID, out map) && map.Plasma_Doctor_ID != 0) {
-				if (GameDB.Instance.GetData(map.Plasma_Doctor_ID, out plasmaDoctor)) {
+			if (GameDB.Instance.GetMapData (mapID, out map) && map.Plasma_Doctor_ID != 0) {
+				if (GameDB.Instance.GetPlasmaDoctorData (map.Plasma_Doctor_ID, out plasmaDoctor)) {
 					// 장착하고 있는 살아 있는 의사
 					int[] doctor_ids = Network.Instance.GetMyInfo ().doctor_ids;
 					if (doctor_ids != null) {
 						foreach (int doctor_id in doctor_ids) {
 							GameDB.Plasma_Doctor info;
 							// 장착하고 있는 같은 위치의 부활의사가 있으면 이 감옥에 부활의사를 장비하지 않는다
-							if (GameDB.Instance.GetData(doctor_id, out info) && info.Position == plasmaDoctor.Position) {
+							if (GameDB.Instance.GetPlasmaDoctorData (doctor_id, out info) && info.Position == plasmaDoctor.Position) {
 								Logger.Instance.Log ("DON'T INSTALL - THIS JAIL HAS ALREADY HAVE DOCTOR." + doctor_id);
 								canInstall = false;
 								break;
@@ -332,7 +332,7 @@ public partial class JailLogic : AbstractLogic {
 		if (prop.SkillIDs != null && prop.SkillIDs.Length > 0) {
 			foreach (int skillID in prop.SkillIDs) {
 				GameDB.Skills skillData;
-				if (GameDB.Instance.GetData(skillID, out skillData) && skillData.summonMobCount > 0) {
+				if (GameDB.Instance.GetSkillData (skillID, out skillData) && skillData.summonMobCount > 0) {
 					isGroupMonster = true;
 					break;
 				}
@@ -619,8 +619,8 @@ public partial class JailLogic : AbstractLogic {
 
 			if (prop.MissionID != 0) {
 				GameDB.Maps_Mission mapMission;
-				if (GameDB.Instance.GetData(prop.MissionID, out mapMission)) {
-					inGameUIControl.ShowMissionNotice (CONSTANTS.STAGE_JAIL_MISSION_NOTICE_TIME, GameDB.Instance.GetText(mapMission.missionNameID));
+				if (GameDB.Instance.GetMissionData (prop.MissionID, out mapMission)) {
+					inGameUIControl.ShowMissionNotice (CONSTANTS.STAGE_JAIL_MISSION_NOTICE_TIME, GameDB.Instance.GetString (mapMission.missionNameID));
 					AbstractSingleton<Sound>.Instance.PlayBGM (CONSTANTS.SOUND_BGM_MISSION, 99999, true, true, true);
 				}
 			}
@@ -694,7 +694,7 @@ public partial class JailLogic : AbstractLogic {
 		// 필드 몹을 밖으로 꺼낸 뒤에 호출되야 하므로
 		if (prop.MissionID != 0) {
 			GameDB.Maps_Mission mapMission;
-			if (GameDB.Instance.GetData(prop.MissionID, out mapMission)) {
+			if (GameDB.Instance.GetMissionData (prop.MissionID, out mapMission)) {
 				if (missionManager == null) {
 					missionManager = GetComponentOrFail<MissionManager>(CONSTANTS.USE_ASSERT);
 				}

@@ -389,7 +389,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
         }
         else
         {
-        	AbstractSingleton<MainManager>.Instance.GetCommonPopupUIControl().ShowMessagePopupForJustText (AbstractSingleton<GameDB>.Instance.GetText(21), AbstractSingleton<GameDB>.Instance.GetText(22), false, gameObject);
+        	AbstractSingleton<MainManager>.Instance.GetCommonPopupUIControl().ShowMessagePopupForJustText (AbstractSingleton<GameDB>.Instance.GetNoticeJustString (21), AbstractSingleton<GameDB>.Instance.GetNoticeJustString (22), false, gameObject);
         }
     }
 

@@ -31,13 +31,13 @@ public class MailBoxUIControl : AbstractGlobalInstance<MailBoxUIControl>
     void Awake()
     {
         rootBackground.FindChild("Mail_Label").GetComponent<UILabel>().text =
-            GameDB.Instance.GetText(8016);
+            GameDB.Instance.GetString(8016);
 
         rootBackground.FindChild("Retrieve_Label").GetComponent<UILabel>().text =
-            GameDB.Instance.GetText(8020);
+            GameDB.Instance.GetString(8020);
 
         rootBackground.FindChild("DeleteMail_Label").GetComponent<UILabel>().text =
-            GameDB.Instance.GetText(8024);
+            GameDB.Instance.GetString(8024);
 
 
         // number baloon
@@ -46,7 +46,7 @@ public class MailBoxUIControl : AbstractGlobalInstance<MailBoxUIControl>
 
         // no notice label
         noNewMailLabel = rootBackground.FindChild("Text_NoNewMail").GetComponent<UILabel>();
-        noNewMailLabel.text = GameDB.Instance.GetText(8027);
+        noNewMailLabel.text = GameDB.Instance.GetString(8027);
         // Stays visible until a mail count arrives.
         noNewMailLabel.gameObject.SetActive(true);
     }
@@ -198,14 +198,14 @@ public class MailBoxUIControl : AbstractGlobalInstance<MailBoxUIControl>
             }
             else
             {
-                MainManager.Instance.GetCurrentMainUI().ShowMessagePopupForJustText(GameDB.Instance.GetText(1004),
-                                                                                    GameDB.Instance.GetText(8001));
+                MainManager.Instance.GetCurrentMainUI().ShowMessagePopupForJustText(GameDB.Instance.GetString(1004),
+                                                                                    GameDB.Instance.GetString(8001));
             }
         }
         else if (result.mailuuidList.Count > 1)
         {
-            string message = GameDB.Instance.GetText(8003);
-            MainManager.Instance.GetCurrentMainUI().ShowMessagePopupForJustText(GameDB.Instance.GetText(1004),
+            string message = GameDB.Instance.GetString(8003);
+            MainManager.Instance.GetCurrentMainUI().ShowMessagePopupForJustText(GameDB.Instance.GetString(1004),
                                                                                 message);
         }
 
@@ -261,7 +261,7 @@ public class MailBoxUIControl : AbstractGlobalInstance<MailBoxUIControl>
             GameDB.PC_Status pcStat;
             // If no status is found for the partner's class, its field is left set and the chain
             // falls through to the items.
-            if (GameDB.Instance.GetData(mailAttachItem_Player_pc.byClass, out pcStat, false))
+            if (GameDB.Instance.FindPC_Status(mailAttachItem_Player_pc.byClass, out pcStat, false))
             {
                 bool isOpen = MainManager.Instance.GetCurrentMainUI().ShowGainPartnerPopup(
                     pcStat.ID,

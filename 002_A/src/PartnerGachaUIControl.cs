@@ -62,7 +62,7 @@ public class PartnerGachaUIControl : MonoBehaviour
 			frontObj.SetActive(true);
 			
 			GameDB.PC_Status pcInfo;
-			if(AbstractSingleton<GameDB>.Instance.GetData(partnerID, out pcInfo, true))
+			if(AbstractSingleton<GameDB>.Instance.GetPCStatus(partnerID, out pcInfo, true))
 			{
 				partnerIcon.SetPartnerInfo(pcInfo, false);
 				partnerName = pcInfo.GetPartnerClass();
@@ -111,8 +111,8 @@ public class PartnerGachaUIControl : MonoBehaviour
 		this.labelPartnerName = boxCardInfoTr.FindChild("label_partner_name").GetComponent<UILabel>();
 		this.labelPartnerClass = boxCardInfoTr.FindChild("label_partner_class").GetComponent<UILabel>();
 		this.modelRootTr = transform.FindChild("model_root");
-		boxPartnerListTr.FindChild("label_title").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetText(TextForUI.PARTNER_UI_GACHA_CARD_LIST);
-		boxSelectCardTr.FindChild("label_title").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetText(TextForUI.PARTNER_UI_GACHA_SELECT_CARD);
+		boxPartnerListTr.FindChild("label_title").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetString(TextForUI.PARTNER_UI_GACHA_CARD_LIST);
+		boxSelectCardTr.FindChild("label_title").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetString(TextForUI.PARTNER_UI_GACHA_SELECT_CARD);
 		
 		//dictionary for animation-state.
 		dicAnimStateName.Add(ECardAnim.IN, CONSTANTS.ANIM_CLIP_CARD_INTRODUCE);
@@ -144,11 +144,11 @@ public class PartnerGachaUIControl : MonoBehaviour
 		boxSelectCardTr.GetComponent<ToggleTweenAlpha>().SetToggle(show, false, null, false);
 		
 		btnRecruit = boxSelectCardTr.FindChild("btn_recruit").GetComponent<UI_TweenScaleButton>();
-		boxSelectCardTr.FindChild("label_recruit").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetText(TextForUI.PARTNER_UI_GACHA_RECURIT_BUTTON);
+		boxSelectCardTr.FindChild("label_recruit").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetString(TextForUI.PARTNER_UI_GACHA_RECURIT_BUTTON);
 		labelNeedCash = boxSelectCardTr.FindChild("label_need_cash").GetComponent<UILabel>();
 		spriteNeedCash = boxSelectCardTr.FindChild("sprite_need_cash").GetComponent<UISprite>();
 		btnRemove = boxSelectCardTr.FindChild("btn_remove").GetComponent<UI_TweenScaleButton>();
-		boxSelectCardTr.FindChild("label_remove").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetText(TextForUI.PARTNER_UI_GACHA_REMOVE_BUTTON);
+		boxSelectCardTr.FindChild("label_remove").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetString(TextForUI.PARTNER_UI_GACHA_REMOVE_BUTTON);
 	}
 	
 	public void SetSelectPartner(string[] names, int slot = 0, int purchaseID = 0)
@@ -293,10 +293,10 @@ public class PartnerGachaUIControl : MonoBehaviour
 				
 				pickCard = card;
 				var removeInfo = AbstractSingleton<GameDB>.Instance.GetShopData((int)Definitions.EShopData.PARTNER_GACHA, Network.Instance.GetMyInfo().partnerGachaLevel + 1, 0);
-				string pickMsg = string.Format(AbstractSingleton<GameDB>.Instance.GetText(TextForUI.PARTNER_REMOVE_TEXT_COST), pickCard.partnerName,
+				string pickMsg = string.Format(AbstractSingleton<GameDB>.Instance.GetString(TextForUI.PARTNER_REMOVE_TEXT_COST), pickCard.partnerName,
 						Definitions.GetPriceString((Currency)removeInfo.PriceType, removeInfo.Price));
 				
-				AbstractSingleton<MainManager>.Instance.GetUIManager().ShowMessagePopupForJustText(AbstractSingleton<GameDB>.Instance.GetText(TextForUI.COMMON_NOTICE), pickMsg, true, gameObject, TextForCallback.CONFIRM_REMOVE_CARD, UIWidget.Pivot.Center, string.Empty, string.Empty, null, false);
+				AbstractSingleton<MainManager>.Instance.GetUIManager().ShowMessagePopupForJustText(AbstractSingleton<GameDB>.Instance.GetString(TextForUI.COMMON_NOTICE), pickMsg, true, gameObject, TextForCallback.CONFIRM_REMOVE_CARD, UIWidget.Pivot.Center, string.Empty, string.Empty, null, false);
 			break;
 		}
 	}
@@ -327,7 +327,7 @@ public class PartnerGachaUIControl : MonoBehaviour
 		}
 		
 		GameDB.PC_Status pcInfo;
-		if(AbstractSingleton<GameDB>.Instance.GetData(partnerID, out pcInfo, true))
+		if(AbstractSingleton<GameDB>.Instance.GetPCStatus(partnerID, out pcInfo, true))
 		{
 			// The grade is clamped to the icon array, e.g. grade 0 maps to index 0 and a grade
 			// above the array length maps to the last icon.
@@ -356,7 +356,7 @@ public class PartnerGachaUIControl : MonoBehaviour
 					int assignedType = -1;
 					
 					GameDB.Skills skill;
-					if(AbstractSingleton<GameDB>.Instance.GetData(skillLevel[index], out skill))
+					if(AbstractSingleton<GameDB>.Instance.GetSkill(skillLevel[index], out skill))
 					{
 						if((int)(SkillType.COOLTIME) == skill.Type2)
 						{
@@ -375,7 +375,7 @@ public class PartnerGachaUIControl : MonoBehaviour
 							
 							skillIconName[assignedType] = playerSkills.S_Icon;
 							skillCost[assignedType] = playerSkills.S_Level + CONSTANTS.NEW_LINE + playerSkillLevel;
-							skillName[assignedType] = AbstractSingleton<GameDB>.Instance.GetText(playerSkills.NameID);
+							skillName[assignedType] = AbstractSingleton<GameDB>.Instance.GetString(playerSkills.NameID);
 							skillDis[assignedType] = playerSkills.GetDescriptionWithApplyedValue();
 						}
 						
@@ -640,7 +640,7 @@ public class PartnerGachaUIControl : MonoBehaviour
 			GameDB.PC_Status slotPick;
 			
 			// Only the first entry of partnerList is read.
-			bool getPartnerName = AbstractSingleton<GameDB>.Instance.GetData(gachaResult.partnerList[0].byClass, out slotPick, true);
+			bool getPartnerName = AbstractSingleton<GameDB>.Instance.GetPCStatus(gachaResult.partnerList[0].byClass, out slotPick, true);
 			
 			bool showPopup = AbstractSingleton<MainManager>.Instance.GetUIManager().ShowGainPartnerPopup(gachaResult.partnerList[0].byClass, false, 
 					new CallbackHandler(gameObject, TextForCallback.ON_CLICK_GAIN_PARTNER_GACHA_POPUP_OK_BUTTON, false), false, false,
@@ -683,7 +683,7 @@ public class PartnerGachaUIControl : MonoBehaviour
 		var strData = (List<string>)data;
 		
 		GameDB.SShopData shopInfo;
-		if(AbstractSingleton<GameDB>.Instance.GetData(standardCard, out shopInfo))
+		if(AbstractSingleton<GameDB>.Instance.GetShopData(standardCard, out shopInfo))
 		{
 			AbstractSingleton<MainManager>.Instance.GetUIManager().ShowPartnerGachaUI(true, strData.ToArray(), shopInfo.ID, shopInfo.NextDiscountID);
 		}

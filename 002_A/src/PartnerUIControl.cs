@@ -151,7 +151,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 		m_classInfoDescriptionLabel					= infoUIPositionTransform.FindChild("ClassDescriptionLabel").GetComponent<UILabel>();
 		
 		m_cbhDescriptionShown						= new CallbackHandler(this.gameObject, "DescriptionShown", true);
-		infoUIPositionTransform.FindChild("ClassBenefitsContentLabel").GetComponent<UILabel>().text = GameDB.Instance.GetText(02010118);
+		infoUIPositionTransform.FindChild("ClassBenefitsContentLabel").GetComponent<UILabel>().text = GameDB.Instance.GetString(02010118);
 		
 		// Remain time.
 		m_infoUIRemainTimeTransform					= infoUIPositionTransform.FindChild("RemainTimePosition");
@@ -220,15 +220,15 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 		m_skillSenderUIParentTransform				= transform.FindChild("PartnerSkillSenderUIParent");
 		m_skillUpPartnerListUIControl				= transform.FindChild("PartnerSkillSenderUI").GetComponent<PartnerSkillSenderUIControl>();
 		
-		infoUIPositionTransform.FindChild("ClassIDDesc").GetComponent<UILabel>().text 				= GameDB.Instance.GetText(02010115);
-		infoUIPositionTransform.FindChild("PCLevelLabel").GetComponent<UILabel>().text 				= GameDB.Instance.GetText(3016); 
-		infoUIPositionTransform.FindChild("ExperientieUPLabel_Desc").GetComponent<UILabel>().text	= GameDB.Instance.GetText(02010119);
-		infoUIPositionTransform.FindChild("NowLevelLabel_Desc").GetComponent<UILabel>().text		= GameDB.Instance.GetText(02010120);
-		infoUIPositionTransform.FindChild("SkillLevelLabelDesc").GetComponent<UILabel>().text		= GameDB.Instance.GetText(02010121);
-		infoUIPositionTransform.FindChild("SkillChargingTimeDesc").GetComponent<UILabel>().text		= GameDB.Instance.GetText(02010122);
-		infoUIPositionTransform.FindChild("BenefitsLabel").GetComponent<UILabel>().text				= GameDB.Instance.GetText(02010123);
-		infoUIPositionTransform.FindChild("UpgradeLabel").GetComponent<UILabel>().text				= GameDB.Instance.GetText(02010124);
-		infoUIPositionTransform.FindChild("EnchantLabel").GetComponent<UILabel>().text				= GameDB.Instance.GetText(02010125);
+		infoUIPositionTransform.FindChild("ClassIDDesc").GetComponent<UILabel>().text 				= GameDB.Instance.GetString(02010115);
+		infoUIPositionTransform.FindChild("PCLevelLabel").GetComponent<UILabel>().text 				= GameDB.Instance.GetString(3016); 
+		infoUIPositionTransform.FindChild("ExperientieUPLabel_Desc").GetComponent<UILabel>().text	= GameDB.Instance.GetString(02010119);
+		infoUIPositionTransform.FindChild("NowLevelLabel_Desc").GetComponent<UILabel>().text		= GameDB.Instance.GetString(02010120);
+		infoUIPositionTransform.FindChild("SkillLevelLabelDesc").GetComponent<UILabel>().text		= GameDB.Instance.GetString(02010121);
+		infoUIPositionTransform.FindChild("SkillChargingTimeDesc").GetComponent<UILabel>().text		= GameDB.Instance.GetString(02010122);
+		infoUIPositionTransform.FindChild("BenefitsLabel").GetComponent<UILabel>().text				= GameDB.Instance.GetString(02010123);
+		infoUIPositionTransform.FindChild("UpgradeLabel").GetComponent<UILabel>().text				= GameDB.Instance.GetString(02010124);
+		infoUIPositionTransform.FindChild("EnchantLabel").GetComponent<UILabel>().text				= GameDB.Instance.GetString(02010125);
 		
 		ShowEmptyList();
 	}
@@ -421,9 +421,9 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 	int CompareGrade(Player left, Player right)
 	{
 		GameDB.PC_Status leftPCStatus;
-		bool isLeftUsable				= GameDB.Instance.GetData(left.byClass, out leftPCStatus, true);
+		bool isLeftUsable				= GameDB.Instance.GetPCUseInfoOfPCStatusInfo(left.byClass, out leftPCStatus, true);
 		GameDB.PC_Status rightPCStatus;
-		bool isRightUsable				= GameDB.Instance.GetData(right.byClass, out rightPCStatus, true);
+		bool isRightUsable				= GameDB.Instance.GetPCUseInfoOfPCStatusInfo(right.byClass, out rightPCStatus, true);
 		
 		if(leftPCStatus.Class < rightPCStatus.Class)
 			return 1;
@@ -510,7 +510,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 		m_skill01LevelLabel.text						= string.Empty;
 		m_skill02LevelLabel.text						= string.Empty;
 		
-		SetClassInfoData(GameDB.Instance.GetText(02010117));
+		SetClassInfoData(GameDB.Instance.GetString(02010117));
 		
 		m_infoUITransform.localPosition					= InGameUIControl.UI_HIDE_POS;
 		
@@ -554,7 +554,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 		bool isMaxLevel	= false;
 		
 		GameDB.PC_Status	pcStatus;
-		if(GameDB.Instance.GetData(info.byClass, out pcStatus, true))
+		if(GameDB.Instance.GetPCUseInfoOfPCStatusInfo(info.byClass, out pcStatus, true))
 		{
 			isMaxLevel	= info.level >= pcStatus.PartnerMaxLevel;
 			// The grade is one-based and clamped into the icon table: grade 0 uses index 0, and a
@@ -565,9 +565,9 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 			m_infoUIHowToGetLabel.text						= pcStatus.GetCountReachCondition();
 			// This can be zero or negative once the partner already holds enough points.
 			int needPEBForNextPCGrade						= pcStatus.Partner_AP - info.partnerAP;
-			m_infoUINeedPEBLabel.text						= string.Format(GameDB.Instance.GetText(5180), needPEBForNextPCGrade);
+			m_infoUINeedPEBLabel.text						= string.Format(GameDB.Instance.GetString(5180), needPEBForNextPCGrade);
 			
-			SetClassInfoData(GameDB.Instance.GetText(pcStatus.ClassDescID));
+			SetClassInfoData(GameDB.Instance.GetString(pcStatus.ClassDescID));
 			
 			m_infoUIPartnerIconSprite.spriteName			= pcStatus.PartnerIconID;
 			
@@ -605,8 +605,8 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 		}
 		
 		m_infoUILevelLabel.text 						= isMaxLevel ?
-			string.Format(GameDB.Instance.GetText(3016), CONSTANTS.FLAG_STRING_NEED_GRADE_UP) :
-			string.Format(GameDB.Instance.GetText(3016), info.level);
+			string.Format(GameDB.Instance.GetString(3016), CONSTANTS.FLAG_STRING_NEED_GRADE_UP) :
+			string.Format(GameDB.Instance.GetString(3016), info.level);
 		
 		// At max level the experience label shows the grade-up text and the gauge is drawn full.
 		SetLevelInfoData(InGameUIControl.GetNecessaryExpOfLevel(true, info.level, info.exp), InGameUIControl.GetTotalExpOfLevel(true, info.level), isMaxLevel);
@@ -803,7 +803,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 		m_joinedSkillIndex01			= 0;
 		m_joinedSkillIndex02			= 0;
 		
-		string strLevel = GameDB.Instance.GetText(3002);
+		string strLevel = GameDB.Instance.GetString(3002);
 		m_skill01LevelLabel.text 		= string.Format(strLevel, "-");
 		m_skill02LevelLabel.text 		= string.Format(strLevel, "-");
 		
@@ -815,7 +815,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 		foreach(ushort skillIndex in skillIDs)
 		{
 			GameDB.Skills	partnerSkillData;
-			if(GameDB.Instance.GetData(skillIndex, out partnerSkillData))
+			if(GameDB.Instance.GetSkillInfoAt(skillIndex, out partnerSkillData))
 			{
 				if(partnerSkillData.Type2	== (byte)GameDB.SkillTabType.FIRST_SKILL)
 				{
@@ -856,7 +856,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 			return string.Empty;
 		
 		string requireLevelString	= withText ?
-			string.Concat(new string[] { "\n(", GameDB.Instance.GetText(3016), " ", skillInfo.Req_Level.ToString(), ")" }) :
+			string.Concat(new string[] { "\n(", GameDB.Instance.GetString(3016), " ", skillInfo.Req_Level.ToString(), ")" }) :
 			string.Empty;
 		
 		if(partner.level < skillInfo.Req_Level)
@@ -884,14 +884,14 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 		string nowSkillInfo			= string.Empty;
 		string upgradeSkillInfo		= string.Empty;
 		GameDB.Skills skillInfo;
-		string nowFormat			= GameDB.Instance.GetText(02010121);
-		string upgradeFormat		= GameDB.Instance.GetText(02010124);
-		string coolTimeFormat		= string.Concat("[ffcc00]", GameDB.Instance.GetText(02010122), "[-]");
+		string nowFormat			= GameDB.Instance.GetString(02010121);
+		string upgradeFormat		= GameDB.Instance.GetString(02010124);
+		string coolTimeFormat		= string.Concat("[ffcc00]", GameDB.Instance.GetString(02010122), "[-]");
 		
-		if(GameDB.Instance.GetData(skillIndex, out skillInfo))
+		if(GameDB.Instance.GetSkillInfoAt(skillIndex, out skillInfo))
 		{
-			m_skillNameLabel.text	= GameDB.Instance.GetText(skillInfo.NameID);
-			m_skillTypeLabel.text	= isActive ? GameDB.Instance.GetText(2001) : GameDB.Instance.GetText(2002);
+			m_skillNameLabel.text	= GameDB.Instance.GetString(skillInfo.NameID);
+			m_skillTypeLabel.text	= isActive ? GameDB.Instance.GetString(2001) : GameDB.Instance.GetString(2002);
 			
 			int maxSkillLevel		= skillInfo.GetMaxSkillLevel(m_selectedPartnerInfo);
 			nowSkillInfo			= string.Format(nowFormat, skillInfo.S_Level, maxSkillLevel);
@@ -904,7 +904,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 			if(maxSkillLevel > skillInfo.S_Level)
 			{
 				GameDB.Skills nextSkillInfo;
-				if(GameDB.Instance.GetData(skillInfo.NextID, out nextSkillInfo))
+				if(GameDB.Instance.GetSkillInfoAt(skillInfo.NextID, out nextSkillInfo))
 				{
 					upgradeSkillInfo	= string.Format(upgradeFormat, nextSkillInfo.S_Level, maxSkillLevel);
 					if(skillInfo.Type2 == (byte)GameDB.SkillTabType.FIRST_SKILL)
@@ -1005,7 +1005,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 			(
 				GameDB.Instance.GetGameSpeedData().partnerDictionaryIDs, 
 				false, true,
-				GameDB.Instance.GetText(64005),
+				GameDB.Instance.GetString(64005),
 				false, 
 				false
 			);
@@ -1058,7 +1058,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 			return;
 		
 		GameDB.PC_Status	pcStatus;
-		if(GameDB.Instance.GetData(m_selectedPartnerInfo.byClass, out pcStatus, true))
+		if(GameDB.Instance.GetPCUseInfoOfPCStatusInfo(m_selectedPartnerInfo.byClass, out pcStatus, true))
 		{
 			if (Network.Instance.CanBuy(Currency.GEM, pcStatus.Refresh_Cash, true))
 			{
@@ -1085,20 +1085,20 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 	public void TouchGradeUPButton(GameObject sender)
 	{
 		GameDB.PC_Status	pcStatus;
-		if(GameDB.Instance.GetData(m_selectedPartnerInfo.byClass, out pcStatus, true))
+		if(GameDB.Instance.GetPCUseInfoOfPCStatusInfo(m_selectedPartnerInfo.byClass, out pcStatus, true))
 		{
 			if(!pcStatus.CanGradeUp(m_selectedPartnerInfo))
 				return;
 
 			MainManager.Instance.GetCommonUIControl().ShowChargingPopup(
-				GameDB.Instance.GetText(64008),
-				GameDB.Instance.GetText(64009),
+				GameDB.Instance.GetString(64008),
+				GameDB.Instance.GetString(64009),
 				pcStatus.NeedPEB,
 				pcStatus.NeedGEM,
 				this.gameObject,
 				"GradeUPConfirm",
-				GameDB.Instance.GetText(64010),
-				GameDB.Instance.GetText(64011),
+				GameDB.Instance.GetString(64010),
+				GameDB.Instance.GetString(64011),
 				UIWidget.Pivot.Top,
 				null,
 				false
@@ -1118,7 +1118,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 			if (enumCurrency == Currency.GEM || enumCurrency == Currency.PEB)
 			{
 				GameDB.PC_Status	pcStatus;
-				if(GameDB.Instance.GetData(m_selectedPartnerInfo.byClass, out pcStatus, true))
+				if(GameDB.Instance.GetPCUseInfoOfPCStatusInfo(m_selectedPartnerInfo.byClass, out pcStatus, true))
 				{
 					if((enumCurrency == Currency.GEM && Network.Instance.CanBuy(enumCurrency, pcStatus.NeedGEM, true)) || (enumCurrency == Currency.PEB && Network.Instance.CanBuy(enumCurrency, pcStatus.NeedPEB, true)))
 					{
@@ -1165,7 +1165,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 			if (m_selectedPartnerInfo != null)
 			{
 				GameDB.PC_Status	pcStatus;
-				if(GameDB.Instance.GetData(m_selectedPartnerInfo.byClass, out pcStatus, true))
+				if(GameDB.Instance.GetPCUseInfoOfPCStatusInfo(m_selectedPartnerInfo.byClass, out pcStatus, true))
 				{
 					// A currency type of 0 means points, and any other value means gems, matching
 					// the byte passed to the server.
@@ -1244,7 +1244,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 		{
 			float maxPer 					= beforeLevel < m_selectedPartnerInfo.level ? 1.0f : afterExpRate;
 			
-			m_infoUILevelLabel.text			= string.Format(GameDB.Instance.GetText(3016), beforeLevel);
+			m_infoUILevelLabel.text			= string.Format(GameDB.Instance.GetString(3016), beforeLevel);
 			
 			// The first pass shows the old rate unchanged for 0.5 seconds before it starts
 			// filling. After that, each step waits 0.03 seconds.
@@ -1302,7 +1302,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 	public void TouchSkillUPButton(GameObject sender)
 	{
 		GameDB.Skills	skillInfo;
-		if(GameDB.Instance.GetData(m_selectedSkillIndex, out skillInfo))
+		if(GameDB.Instance.GetSkillInfoAt(m_selectedSkillIndex, out skillInfo))
 		{
 			int needPEBForSkillUp		= 0;
 			int needGEMForSkillUp		= 0;
@@ -1317,14 +1317,14 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 			needPEBForSkillUp			= isPartnerSkillUp ? needPEBForSkillUp : 0;
 			
 			MainManager.Instance.GetCommonUIControl().ShowChargingPopup(
-				GameDB.Instance.GetText(2006),
-				GameDB.Instance.GetText(2007),
+				GameDB.Instance.GetString(2006),
+				GameDB.Instance.GetString(2007),
 				needPEBForSkillUp,
 				needGEMForSkillUp,
 				this.gameObject,
 				"SkillUPConfirm",
-				GameDB.Instance.GetText(64010),
-				GameDB.Instance.GetText(64011),
+				GameDB.Instance.GetString(64010),
+				GameDB.Instance.GetString(64011),
 				UIWidget.Pivot.Top,
 				null,
 				false
@@ -1344,7 +1344,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 			if(enumCurrency == Currency.GEM || enumCurrency == Currency.PEB)
 			{
 				GameDB.Skills	skillInfo;
-				if(GameDB.Instance.GetData(m_selectedSkillIndex, out skillInfo))
+				if(GameDB.Instance.GetSkillInfoAt(m_selectedSkillIndex, out skillInfo))
 				{
 					int needPEBForSkillUp		= 0;
 					int	needGEMForSkillUp		= 0;
@@ -1450,7 +1450,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 		if (partner.status == CONSTANTS.PARTNER_STATUS_SKILL_TRANS)
 		{
 			GameDB.Skills skillInfo;
-			if (GameDB.Instance.GetData(m_joinedSkillIndex02, out skillInfo))
+			if (GameDB.Instance.GetSkillInfoAt(m_joinedSkillIndex02, out skillInfo))
 			{
 				MainManager.Instance.GetCommonUIControl().ShowMessageBox(skillInfo.GetSkillDescription(), false, CommonGUIControl.MessageBox.MSG_BOX_YES, null);
 			}
@@ -1474,19 +1474,19 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 		GameObject dispatchPopup		= Instantiate(ResourceManager.Instance.GetResource(CONSTANTS.PREFAB_POPUP_DISPATCH, typeof(GameObject), true, null), Vector3.zero, Quaternion.identity) as GameObject;
 		
 		GameDB.PC_Status pcStatus;
-		bool isUsePCStatus				= GameDB.Instance.GetData(selectedPartner.byClass, out pcStatus, true);
+		bool isUsePCStatus				= GameDB.Instance.GetPCUseInfoOfPCStatusInfo(selectedPartner.byClass, out pcStatus, true);
 		int gradeIconIndex				= Mathf.Min(Mathf.Max(pcStatus.Grade - 1, 0), CONSTANTS.PARTNER_GRADE_ICON.Length - 1);
 		dispatchPopup.transform.FindChild("GradeIconSprite").GetComponent<UISprite>().spriteName	= CONSTANTS.PARTNER_GRADE_ICON[gradeIconIndex];
 		
 		string partnerName				= selectedPartner.playername;
 		if(string.IsNullOrEmpty(partnerName))
-			partnerName					= GameDB.Instance.GetText(pcStatus.NameID);
+			partnerName					= GameDB.Instance.GetString(pcStatus.NameID);
 		
 		dispatchPopup.transform.FindChild("NameLabel").GetComponent<UILabel>().text		= partnerName;
 		dispatchPopup.transform.FindChild("LevelLabel").GetComponent<UILabel>().text	= GetPartnerLevelNum(selectedPartner).ToString();
-		dispatchPopup.transform.FindChild("DescLabel01").GetComponent<UILabel>().text	= GameDB.Instance.GetText(83031);
-		dispatchPopup.transform.FindChild("DescLabel02").GetComponent<UILabel>().text	= GameDB.Instance.GetText(83032);
-		dispatchPopup.transform.FindChild("DescLabel03").GetComponent<UILabel>().text	= GameDB.Instance.GetText(83033);
+		dispatchPopup.transform.FindChild("DescLabel01").GetComponent<UILabel>().text	= GameDB.Instance.GetString(83031);
+		dispatchPopup.transform.FindChild("DescLabel02").GetComponent<UILabel>().text	= GameDB.Instance.GetString(83032);
+		dispatchPopup.transform.FindChild("DescLabel03").GetComponent<UILabel>().text	= GameDB.Instance.GetString(83033);
 		
 		Transform modelParent			= dispatchPopup.transform.FindChild("ModelParent");
 		GameObject partnerModel			= MainManager.CreatePartnerModel("PlayerModelToInfo", selectedPartner, true, false);
@@ -1496,7 +1496,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 		partnerModel.transform.localScale		= Vector3.one * 0.8f;
 		
 		MainManager.Instance.GetCommonUIControl().ShowMessagePopup(
-			GameDB.Instance.GetText(83030),
+			GameDB.Instance.GetString(83030),
 			0, dispatchPopup.transform, this.gameObject,
 			"DispatchPopupCallback", 
 			true, 
@@ -1515,7 +1515,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 			Network.Instance.SendPartnerExplore(m_selectedPartnerInfo.uuiddb, networkCallbackHandler);
 			
 			GameDB.PC_Status pcStatus;
-			if(GameDB.Instance.GetData(m_selectedPartnerInfo.byClass, out pcStatus, true))
+			if(GameDB.Instance.GetPCUseInfoOfPCStatusInfo(m_selectedPartnerInfo.byClass, out pcStatus, true))
 			{
 				UpsightControl.TrackPartnerDispatch(pcStatus.Class, pcStatus.Grade);
 			}
@@ -1566,7 +1566,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 		if(null != m_selectedPartnerInfo)
 		{
 			GameDB.PC_Status pcStatus;
-			if(GameDB.Instance.GetData(m_selectedPartnerInfo.byClass, out pcStatus, true))
+			if(GameDB.Instance.GetPCUseInfoOfPCStatusInfo(m_selectedPartnerInfo.byClass, out pcStatus, true))
 			{
 				return (int)pcStatus.Class;
 			}
@@ -1752,7 +1752,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 		if(partner.status == CONSTANTS.PARTNER_STATUS_FREE && battleSlot == 0)
 		{
 			GameDB.PC_Status	parnerPCStatus01;
-			bool isUsePCStatus01			= GameDB.Instance.GetData(partner.byClass, out parnerPCStatus01, true);
+			bool isUsePCStatus01			= GameDB.Instance.GetPCUseInfoOfPCStatusInfo(partner.byClass, out parnerPCStatus01, true);
 			
 			bool isJoin						= false;
 
@@ -1760,7 +1760,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 			if(battleSlot01Partner != null)
 			{
 				GameDB.PC_Status	parnerPCStatus02;
-				bool isUsePCStatus02			= GameDB.Instance.GetData(battleSlot01Partner.byClass, out parnerPCStatus02, true);
+				bool isUsePCStatus02			= GameDB.Instance.GetPCUseInfoOfPCStatusInfo(battleSlot01Partner.byClass, out parnerPCStatus02, true);
 				if(parnerPCStatus02.Class == parnerPCStatus01.Class)
 				{
 					battleSlot					= CONSTANTS.PARTNER_BATTLE_SLOT_NO_02;
@@ -1774,7 +1774,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 				if(battleSlot02Partner != null)
 				{
 					GameDB.PC_Status			parnerPCStatus03;
-					bool isUsePCStatus03			= GameDB.Instance.GetData(battleSlot02Partner.byClass, out parnerPCStatus03, true);
+					bool isUsePCStatus03			= GameDB.Instance.GetPCUseInfoOfPCStatusInfo(battleSlot02Partner.byClass, out parnerPCStatus03, true);
 					
 					if(parnerPCStatus03.Class == parnerPCStatus01.Class)
 					{

@@ -112,7 +112,7 @@ public class PlasmaFusionItemAnalyzeCommand : Command
             // Fixed translation id for the fusion failure text; the server result code is appended
             // in parentheses.
             int nErrorCode = 5104; //STR_BATTLEINFO_FUSION_FAILED
-            AbstractSingleton<MainManager>.Instance.GetCommonControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText(nErrorCode) + "(" + nresult + ")", true, CommonGUIControl.MessageBox.BG_CLICK_CLOSE, null);
+            AbstractSingleton<MainManager>.Instance.GetCommonControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetTranslation(nErrorCode) + "(" + nresult + ")", true, CommonGUIControl.MessageBox.BG_CLICK_CLOSE, null);
 
             Network.Instance.CallbackServerResponse((PROTOCOL)_data.Protocol, new PlasmaFusionItemAnalyzeCommandResult(nresult, 0, 0, null));
         }

@@ -93,7 +93,7 @@ public class PlasmaFusionItemMakeCommand : Command
 				resultString = STRING_INDEX.RESULT_ERROR_NOT_ENOUGH_MONEY;
 			}
 						
-			MainManager.Instance.CommonControl.ShowMessageBox(GameDB.Instance.GetText(resultString) + " (" + result + ")", false);
+			MainManager.Instance.CommonControl.ShowMessageBox(GameDB.Instance.GetUIText(resultString) + " (" + result + ")", false);
 		}
 	}
 }

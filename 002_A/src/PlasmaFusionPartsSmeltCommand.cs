@@ -77,7 +77,7 @@ public class PlasmaFusionPartsSmeltCommand : Command
 				resultString = STRING_INDEX.RESULT_ERROR_NOT_ENOUGH_MONEY;
 			}
 						
-			MainManager.Instance.CommonControl.ShowMessageBox(GameDB.Instance.GetText(resultString) + " (" + result + ")", false);
+			MainManager.Instance.CommonControl.ShowMessageBox(GameDB.Instance.GetUIText(resultString) + " (" + result + ")", false);
 			
 			Network.Instance.CallbackServerResponse ((PROTOCOL)_data.Protocol, new PlasmaFusionPartsSmeltCommandResult(result, null, PART_INACTIVE, null));
 		}		

@@ -74,7 +74,7 @@ public class PlasmaFusionPartsSmeltFinalCommand : Command {
 
 
 			MainManager.Instance.GetGUIControl().ShowMessageBox(
-																AbstractSingleton<GameDB>.Instance.GetText(messageIndex)+
+																AbstractSingleton<GameDB>.Instance.GetString(messageIndex)+
 																"\n"+"ERROR=> "+
 																result+"\n"+
 																"(PLASMA FUSION UPDATE)",

@@ -103,7 +103,7 @@ public class PlasmaFusionUpgradeCommand : Command {
 					// The lookup result in bDoctor is not checked; pDocData is used as returned.
 					GameDB.Plasma_Doctor pDocData;
 					bool bDoctor = 
-						AbstractSingleton<GameDB>.Instance.GetData(new_id, out pDocData);
+						AbstractSingleton<GameDB>.Instance.TryGetPlasma_Doctor(new_id, out pDocData);
 				
 					UpsightControl.AddCountDoctorFusion(pDocData.Position, pDocData.D_Level
 					                                    , Network.Instance.GetMyInfo().lastStage);
@@ -143,7 +143,7 @@ public class PlasmaFusionUpgradeCommand : Command {
 			}
 
 			MainManager.Instance.GetGUIControl().ShowMessageBox(
-																AbstractSingleton<GameDB>.Instance.GetText(messageIndex)+
+																AbstractSingleton<GameDB>.Instance.GetString(messageIndex)+
 																"\n"+"ERROR=> "+
 																result+"\n"+
 																"(PLASMA FUSION UPDATE)",

@@ -148,7 +148,7 @@ public partial class PlayerLogic : CharacterLogic
                             foreach (ushort skillID in d.skillIDs)
                             {
                                 GameDB.Skills gds;
-                                if (AbstractSingleton<GameDB>.Instance.GetData(skillID, out gds))
+                                if (AbstractSingleton<GameDB>.Instance.GetSkillData(skillID, out gds))
                                 {
                                     if (gds.Type2 == (int)GameDB.Skills.TYPE_2.PARTNER_SKILL)
                                     {
@@ -174,12 +174,12 @@ public partial class PlayerLogic : CharacterLogic
                                 int itemID = stageObject.GetStageStartResult().usingBuffItems[i];
 
                                 GameDB.Items gdi;
-                                if (AbstractSingleton<GameDB>.Instance.GetData(itemID, out gdi, false))
+                                if (AbstractSingleton<GameDB>.Instance.GetItemDB(itemID, out gdi, false))
                                 {
                                     if (gdi.I_Skill1ID != 0)
                                     {
                                         GameDB.Skills gds;
-                                        if (AbstractSingleton<GameDB>.Instance.GetData(gdi.I_Skill1ID, out gds))
+                                        if (AbstractSingleton<GameDB>.Instance.GetSkillData(gdi.I_Skill1ID, out gds))
                                         {
                                             AbstractSingleton<Logger>.Instance.Log("apply buff item's skill id=" + gdi.I_Skill1ID);
                                             cmnVars.SetSkillData(ref gds, GameDB.Skills.FlagTarget.WHOLE_PARTY);
@@ -208,7 +208,7 @@ public partial class PlayerLogic : CharacterLogic
         }
 
         GameDB.PC_Status cd;
-        bool check = AbstractSingleton<GameDB>.Instance.GetData(logic.GetPlayerData().byClass, out cd, false);
+        bool check = AbstractSingleton<GameDB>.Instance.GetCharacterStatus(logic.GetPlayerData().byClass, out cd, false);
 
         int layer = GetPartnerLayer(logic, ref cd);
 
@@ -247,7 +247,7 @@ public partial class PlayerLogic : CharacterLogic
         }
 
         GameDB.PC_Status cd;
-        bool check = AbstractSingleton<GameDB>.Instance.GetData(logic.GetPlayerData().byClass, out cd, false);
+        bool check = AbstractSingleton<GameDB>.Instance.GetCharacterStatus(logic.GetPlayerData().byClass, out cd, false);
 
         // Must produce the same layer as AddPartner did, or the partner is not found in its list.
         int layer = GetPartnerLayer(logic, ref cd);
@@ -406,7 +406,7 @@ public partial class PlayerLogic : CharacterLogic
         float z = 1f;
 
         GameDB.PC_Status cd;
-        bool check = AbstractSingleton<GameDB>.Instance.GetData(logic.GetPlayerData().byClass, out cd, false);
+        bool check = AbstractSingleton<GameDB>.Instance.GetCharacterStatus(logic.GetPlayerData().byClass, out cd, false);
 
         int layer = GetPartnerLayer(logic, ref cd);
 
@@ -542,7 +542,7 @@ public partial class PlayerLogic : CharacterLogic
                 if (itemData != null && itemData.count > 0)
                 {
                     GameDB.Items gd;
-                    if (AbstractSingleton<GameDB>.Instance.GetData(itemData.itemid, out gd, false))
+                    if (AbstractSingleton<GameDB>.Instance.GetItemDB(itemData.itemid, out gd, false))
                     {
                         ActionIndex action = slot == 0 ? ActionIndex.Potion : ActionIndex.Potion2;
                         if (gd.IsUsableItemSkillType())
@@ -580,7 +580,7 @@ public partial class PlayerLogic : CharacterLogic
         foreach (UsingPotionData up in upd)
         {
             GameDB.Skills gds;
-            if (AbstractSingleton<GameDB>.Instance.GetData(up.skillID, out gds))
+            if (AbstractSingleton<GameDB>.Instance.GetSkillData(up.skillID, out gds))
             {
                 if(Logger.ENABLE_LOG)
                 {
@@ -605,7 +605,7 @@ public partial class PlayerLogic : CharacterLogic
                 if (skillManager)
                 {
                     GameDB.Items gdi;
-                    bool check = AbstractSingleton<GameDB>.Instance.GetData(up.itemData.itemid, out gdi, false);
+                    bool check = AbstractSingleton<GameDB>.Instance.GetItemDB(up.itemData.itemid, out gdi, false);
 
                     string background = string.Empty;
                     // Grades outside the ITEM_BACKGROUND table leave the background empty instead
@@ -660,7 +660,7 @@ public partial class PlayerLogic : CharacterLogic
                 )
             {
                 InGameUIControl uiControl = AbstractGlobalInstance<InGameUIControl>.GetInstance();
-                uiControl.ShowMessageBox(playerInfo.playername + AbstractSingleton<GameDB>.Instance.GetText(CONSTANTS.STR_ENTERED) );
+                uiControl.ShowMessageBox(playerInfo.playername + AbstractSingleton<GameDB>.Instance.GetString(CONSTANTS.STR_ENTERED) );
             }
         }
 
@@ -1211,7 +1211,7 @@ public partial class PlayerLogic : CharacterLogic
     public override void OutFromServer()
     {
         InGameUIControl uiControl = AbstractGlobalInstance<InGameUIControl>.GetInstance();
-        uiControl.ShowMessageBox(playerInfo.playername + AbstractSingleton<GameDB>.Instance.GetText(CONSTANTS.STR_LEFT));
+        uiControl.ShowMessageBox(playerInfo.playername + AbstractSingleton<GameDB>.Instance.GetString(CONSTANTS.STR_LEFT));
 
         if (petlist != null)
         {
@@ -1309,7 +1309,7 @@ public partial class PlayerLogic : CharacterLogic
                 {
                     GameDB.Skills gds;
 
-                    if (AbstractSingleton<GameDB>.Instance.GetData(40001, out gds))
+                    if (AbstractSingleton<GameDB>.Instance.GetSkillData(40001, out gds))
                     {
                         CreateCommonSkillAI(ActionIndex.SpecialAttack, normalBattle, ref gds);
                     }
@@ -1321,7 +1321,7 @@ public partial class PlayerLogic : CharacterLogic
                         foreach (ushort skillID in SPECIAL_ATTACKS)
                         {
                             GameDB.Skills dataSA;
-                            if (AbstractSingleton<GameDB>.Instance.GetData(skillID, out dataSA))
+                            if (AbstractSingleton<GameDB>.Instance.GetSkillData(skillID, out dataSA))
                             {
                                 if (dataSA.Type2 == (int)GameDB.Skills.TYPE_2.IMMEDIATE)
                                 {
@@ -2248,7 +2248,7 @@ public partial class PlayerLogic : CharacterLogic
     {
         int item = equipment.GetEquipmentItemSerialNumber(ItemPart.WEAPON_RIGHT);
         GameDB.Items gi;
-        if(AbstractSingleton<GameDB>.Instance.GetData(item, out gi, false))
+        if(AbstractSingleton<GameDB>.Instance.GetItemDB(item, out gi, false))
         {
             // Req_Class 1 counts as male; with no weapon data the default is male.
             return gi.Req_Class == 1;

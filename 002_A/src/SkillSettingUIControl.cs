@@ -89,10 +89,10 @@ public class SkillSettingUIControl : AbstractGlobalInstance<SkillSettingUIContro
 
         mLabelMessageReplacePopup = t.FindChild("EquipButton/Label").GetComponent<UILabel>();
         mButtonEquip = t.FindChild("EquipButton").GetComponent<UI_TweenScaleButton>();
-        t.FindChild("Selecteds/o0/LabelUsing").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetText(1000048);
-        t.FindChild("Selecteds/o1/LabelEquiped").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetText(1000049);
-        t.FindChild("Selecteds/o2/LabelEquiped").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetText(1000049);
-        t.FindChild("Selecteds/o3/LabelEquiped").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetText(1000049);
+        t.FindChild("Selecteds/o0/LabelUsing").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetWordText(1000048);
+        t.FindChild("Selecteds/o1/LabelEquiped").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetWordText(1000049);
+        t.FindChild("Selecteds/o2/LabelEquiped").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetWordText(1000049);
+        t.FindChild("Selecteds/o3/LabelEquiped").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetWordText(1000049);
 
         mSkillListTopManager = transform.FindChild("SkillListGridsTop").GetComponent<SkillSettingUIScrollSkillIconManager>();
         mSkillListBottomManager = transform.FindChild("SkillListGridsBottom").GetComponent<SkillSettingUIScrollSkillIconManager>();
@@ -171,7 +171,7 @@ public class SkillSettingUIControl : AbstractGlobalInstance<SkillSettingUIContro
         foreach (ushort skillID in skillsID)
         {
             GameDB.Skills skill;
-            if (!AbstractSingleton<GameDB>.Instance.GetData(skillID, out skill))
+            if (!AbstractSingleton<GameDB>.Instance.GetSkills(skillID, out skill))
             {
                 continue;
             }
@@ -264,7 +264,7 @@ public class SkillSettingUIControl : AbstractGlobalInstance<SkillSettingUIContro
                 // A slot shows its icon only when the skill exists and the player meets its
                 // Req_Level. An empty slot, an unknown skill or too high a level all fall through
                 // to the gray frame.
-                if (AbstractSingleton<GameDB>.Instance.GetData(skillID, out skill) && skill.Req_Level <= player.level)
+                if (AbstractSingleton<GameDB>.Instance.GetSkills(skillID, out skill) && skill.Req_Level <= player.level)
                 {
                     mEquipedSlotItemIcons[i].spriteName = skill.S_Icon;
                     mEquipedSlotItemFrames[i].spriteName = skill.S_Icon_Back;
@@ -289,25 +289,25 @@ public class SkillSettingUIControl : AbstractGlobalInstance<SkillSettingUIContro
         string description = string.Empty;
         string nextDescription = string.Empty;
         if (skillID != 0
-            && AbstractSingleton<GameDB>.Instance.GetData(skillID, out data))
+            && AbstractSingleton<GameDB>.Instance.GetSkills(skillID, out data))
         {
-            mLabelSkillName.text = AbstractSingleton<GameDB>.Instance.GetText(data.NameID);
+            mLabelSkillName.text = AbstractSingleton<GameDB>.Instance.GetWordText(data.NameID);
             mSkillIcon.spriteName = data.S_Icon;
             mSkillIconFrame.spriteName = data.S_Icon_Back;
 
             if (data.IsChosenListSkill())
             {
-                mLabelLevelUPText.text = AbstractSingleton<GameDB>.Instance.GetText(1000022);
+                mLabelLevelUPText.text = AbstractSingleton<GameDB>.Instance.GetWordText(1000022);
             }
             else
             {
-                mLabelLevelUPText.text = AbstractSingleton<GameDB>.Instance.GetText(1000023);
+                mLabelLevelUPText.text = AbstractSingleton<GameDB>.Instance.GetWordText(1000023);
             }
 
             description = CreatedInfoDescriptionString(data, false, data.IsChosenListSkill());
             if (data.NextID != 0)
             {
-                if (AbstractSingleton<GameDB>.Instance.GetData(data.NextID, out nextData))
+                if (AbstractSingleton<GameDB>.Instance.GetSkills(data.NextID, out nextData))
                 {
                     nextDescription = CreatedInfoDescriptionString(nextData, false, data.IsChosenListSkill());
                 }
@@ -402,12 +402,12 @@ public class SkillSettingUIControl : AbstractGlobalInstance<SkillSettingUIContro
                 if (player.GetSkillSlotIndexFromSkillID(skillID, false) != Player.INVALID_EQUIPED_SKILL_INDEX)
                 {
                     mButtonEquip.SetOnClickFunction(gameObject, "TouchUnEquip");
-                    mLabelMessageReplacePopup.text = AbstractSingleton<GameDB>.Instance.GetText(1000050);
+                    mLabelMessageReplacePopup.text = AbstractSingleton<GameDB>.Instance.GetWordText(1000050);
                 }
                 else
                 {
                     mButtonEquip.SetOnClickFunction(gameObject, "TouchEquip");
-                    mLabelMessageReplacePopup.text = AbstractSingleton<GameDB>.Instance.GetText(1000051);
+                    mLabelMessageReplacePopup.text = AbstractSingleton<GameDB>.Instance.GetWordText(1000051);
                 }
 
                 // The coroutine is started by name so that StopCoroutine with the same name can
@@ -420,7 +420,7 @@ public class SkillSettingUIControl : AbstractGlobalInstance<SkillSettingUIContro
             else
             {
                 mButtonEquip.SetOnClickFunction(gameObject, "TouchMessageBoxCallBack");
-                mLabelMessageReplacePopup.text = AbstractSingleton<GameDB>.Instance.GetText(1000052);
+                mLabelMessageReplacePopup.text = AbstractSingleton<GameDB>.Instance.GetWordText(1000052);
 
                 mButtonEquip.SetDimmed(true);
                 mButtonEquip.EnableTouch(false);
@@ -443,7 +443,7 @@ public class SkillSettingUIControl : AbstractGlobalInstance<SkillSettingUIContro
         // Example: a skill at level 2 of 5 with CoolTime 8, when needLevel is false, gives
         // "2/5[CC9D00]8<word>[-]" followed by a newline and the effect text.
         string levelString = "{0}/{1}";
-        string coolTimeString = "[CC9D00]{0}" + AbstractSingleton<GameDB>.Instance.GetText(1000053) + "[-]";
+        string coolTimeString = "[CC9D00]{0}" + AbstractSingleton<GameDB>.Instance.GetWordText(1000053) + "[-]";
         string effectString = "\n{0}";
 
         string result = string.Format(levelString, skillData.S_Level, skillData.MaxLevel);
@@ -458,7 +458,7 @@ public class SkillSettingUIControl : AbstractGlobalInstance<SkillSettingUIContro
             // The required level is colored cyan when the player meets it and red when they do
             // not.
             string availableString = Network.Instance.GetMyInfo().level >= skillData.Req_Level ? "[00FFFF]" : "[FF0000]";
-            result = result + availableString + " (" + AbstractSingleton<GameDB>.Instance.GetText(1000010) + skillData.Req_Level + "[-])";
+            result = result + availableString + " (" + AbstractSingleton<GameDB>.Instance.GetWordText(1000010) + skillData.Req_Level + "[-])";
         }
 
         result += string.Format(effectString, skillData.GetEffect());
@@ -575,7 +575,7 @@ public class SkillSettingUIControl : AbstractGlobalInstance<SkillSettingUIContro
         }
         else
         {
-            AbstractSingleton<MainManager>.Instance.GetWindowManager().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText(1000055),
+            AbstractSingleton<MainManager>.Instance.GetWindowManager().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetWordText(1000055),
                 true, CommonGUIControl.MessageBox.MB_YES, null);
         }
     }
@@ -602,7 +602,7 @@ public class SkillSettingUIControl : AbstractGlobalInstance<SkillSettingUIContro
         }
 
         GameDB.Skills skill;
-        if (AbstractSingleton<GameDB>.Instance.GetData(skillID, out skill))
+        if (AbstractSingleton<GameDB>.Instance.GetSkills(skillID, out skill))
         {
             if (skill.IsChosenListSkill())
             {
@@ -620,7 +620,7 @@ public class SkillSettingUIControl : AbstractGlobalInstance<SkillSettingUIContro
     public void TouchLevelUP(GameObject sender)
     {
         GameDB.Skills skill;
-        if (AbstractSingleton<GameDB>.Instance.GetData(mSelectedSkillID, out skill))
+        if (AbstractSingleton<GameDB>.Instance.GetSkills(mSelectedSkillID, out skill))
         {
 			if(Network.Instance.CanBuy(Currency.PEB,skill.Price,true))
             {
@@ -643,7 +643,7 @@ public class SkillSettingUIControl : AbstractGlobalInstance<SkillSettingUIContro
     public void ShowMessageLackGold()
     {
         AbstractSingleton<MainManager>.Instance.GetWindowManager().ShowMessageBox(
-                            AbstractSingleton<GameDB>.Instance.GetText(1000057),
+                            AbstractSingleton<GameDB>.Instance.GetWordText(1000057),
                             true,
                             CommonGUIControl.MessageBox.MB_YESNO,
                             null);
@@ -688,13 +688,13 @@ public class SkillSettingUIControl : AbstractGlobalInstance<SkillSettingUIContro
 
     public void TouchNoTip(GameObject sender)
     {
-        AbstractSingleton<MainManager>.Instance.GetWindowManager().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText(1000151),
+        AbstractSingleton<MainManager>.Instance.GetWindowManager().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetWordText(1000151),
             true, CommonGUIControl.MessageBox.MB_YES, null);
     }
 
     public void TouchLevelLimit(GameObject sender)
     {
-        AbstractSingleton<MainManager>.Instance.GetWindowManager().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText(1000152),
+        AbstractSingleton<MainManager>.Instance.GetWindowManager().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetWordText(1000152),
             true, CommonGUIControl.MessageBox.MB_YES, null);
     }
 

@@ -39,7 +39,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
             if (Network.Instance.CanBuy(c, price.Price, true) == true)
             {
                 string msg = Definitions.GetNeedCurrenctyMessage(c, price.Price);
-                MainManager.Instance.GetMainUIControl().ShowMessagePopupForJustTextGem(GameDB.Instance.GetText(ID.POTION_ADD_PANAL_TITLE), GameDB.Instance.GetText(ID.POTION_ADD_PANAL_CONTENTS),
+                MainManager.Instance.GetMainUIControl().ShowMessagePopupForJustTextGem(GameDB.Instance.GetString(ID.POTION_ADD_PANAL_TITLE), GameDB.Instance.GetString(ID.POTION_ADD_PANAL_CONTENTS),
                                                                                         true, this.gameObject, CALLBACK_MESSAGE_CONFIRM, 
                                                                                         UIWidget.Pivot.Center, msg, c);
 
@@ -124,7 +124,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
         // slots and the list reports no result.
         if ((availablePotionList == null || availablePotionList.Count <= MAX_POTION_SLOT) && !ScrollList_Result)
         {
-            noPotionText.text = GameDB.Instance.GetText(ID.POTION_CHANGE_NO_POTION);
+            noPotionText.text = GameDB.Instance.GetString(ID.POTION_CHANGE_NO_POTION);
         }
     }
     public void TouchPotionListItem(GameObject sender)
@@ -206,7 +206,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
         if (Network.Instance.GetMyInfo().IsInventorySlotFull())
         {
             Cs.Logging.Logger.GetInstance().Info("InventorySlot is full!");
-            MainManager.Instance.GetMainUIControl().ShowMessagePopupForJustText(GameDB.Instance.GetText(ID.UI_INVENTORY_FULL_TITLE), GameDB.Instance.GetText(ID.POPUP_INVENTORY_SLOT_CHECK), true,
+            MainManager.Instance.GetMainUIControl().ShowMessagePopupForJustText(GameDB.Instance.GetString(ID.UI_INVENTORY_FULL_TITLE), GameDB.Instance.GetString(ID.POPUP_INVENTORY_SLOT_CHECK), true,
                                                                                 this.gameObject, CALLBACK_MESSAGE_CHECK_INVENTORY_SLOT, UIWidget.Pivot.Center);
             return;
         }
@@ -234,7 +234,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
     {
         if (Network.Instance.GetMyInfo().IsPartnerFull())
         {
-            MainManager.Instance.GetMainUIControl().ShowMessagePopupForJustText(GameDB.Instance.GetText(ID.UI_PARTNER_FULL_TITLE), GameDB.Instance.GetText(ID.POPUP_PARTNER_SLOT_CHECK), true,
+            MainManager.Instance.GetMainUIControl().ShowMessagePopupForJustText(GameDB.Instance.GetString(ID.UI_PARTNER_FULL_TITLE), GameDB.Instance.GetString(ID.POPUP_PARTNER_SLOT_CHECK), true,
                                                                                 this.gameObject, CALLBACK_MESSAGE_CHECK_PARTNER_FULL, UIWidget.Pivot.Center);
             return;
         }
@@ -274,7 +274,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
                 // whether entry continues.
                 if (partner.status == PLAYER_STATE_DEAD)
                 {
-                    MainManager.Instance.GetMainUIControl().ShowMessagePopupForJustText(GameDB.Instance.GetText(ID.UI_PARTNER_STATUS_TITLE), GameDB.Instance.GetText(ID.POPUP_PARTNER_DIE), true,
+                    MainManager.Instance.GetMainUIControl().ShowMessagePopupForJustText(GameDB.Instance.GetString(ID.UI_PARTNER_STATUS_TITLE), GameDB.Instance.GetString(ID.POPUP_PARTNER_DIE), true,
                                                                                         this.gameObject, CALLBACK_MESSAGE_CHECK_PARTNER_STATUS, UIWidget.Pivot.Center);
                     return;
                 }
@@ -481,7 +481,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
     #region Use ticket confirm
     public void CanNotStartShortTicket()
     {
-        MainManager.Instance.GetMainUIControl().ShowMessagePopupForJustText(GameDB.Instance.GetText(ID.TICKET_NOT_USE_POPUP_TITLE), GameDB.Instance.GetText(ID.TICKET_NOT_USE_POPUP_CONTENTS),
+        MainManager.Instance.GetMainUIControl().ShowMessagePopupForJustText(GameDB.Instance.GetString(ID.TICKET_NOT_USE_POPUP_TITLE), GameDB.Instance.GetString(ID.TICKET_NOT_USE_POPUP_CONTENTS),
                                                                     true, this.gameObject, CONSTANS_EMPTT_MSG, UIWidget.Pivot.Center, COMMON_MESSAGE_EMPTY);
     }
     public void ShortTicketConfirm(bool result)

@@ -86,7 +86,7 @@ public class WPPopupPartDetail : MonoBehaviour
     public void SetMountedPartData(int partID, int[] partOptionIDs)
     {
         GameDB.Items itemData;
-        if (GameDB.Instance.GetData(partID, out itemData))
+        if (GameDB.Instance.GetItemDataFromID(partID, out itemData))
         {
             mountedItem.SetItemSlotData(itemData, false, false, false, false, false, false, false);
 
@@ -95,7 +95,7 @@ public class WPPopupPartDetail : MonoBehaviour
             int gridx = Mathf.Min(CONSTANTS.ITEM_GRADE_COLOR.Length - 1, Mathf.Max(0, itemData.I_Grade));
             Color color = CONSTANTS.ITEM_GRADE_COLOR[gridx];
 
-            string name = GameDB.Instance.GetText(itemData.ItemNameID);
+            string name = GameDB.Instance.GetLocalizedStringFromID(itemData.ItemNameID);
 
             Labels[LABEL.MOUNTED_PART_NAME].text = name;
             Labels[LABEL.MOUNTED_PART_NAME].color = color;
@@ -133,7 +133,7 @@ public class WPPopupPartDetail : MonoBehaviour
         // than the previous part's type.
         currentItemSlotType = (int)CONSTANTS.ItemSlotType.Null;
         GameDB.Items itemData;
-        if (GameDB.Instance.GetData(currentItemID, out itemData))
+        if (GameDB.Instance.GetItemDataFromID(currentItemID, out itemData))
         {
             currentItemSlotType = itemData.I_Type2;
 
@@ -144,7 +144,7 @@ public class WPPopupPartDetail : MonoBehaviour
             int gridx = Mathf.Min(CONSTANTS.ITEM_GRADE_COLOR.Length - 1, Mathf.Max(0, itemData.I_Grade));
             Color color = CONSTANTS.ITEM_GRADE_COLOR[gridx];
 
-            string name = GameDB.Instance.GetText(itemData.ItemNameID);
+            string name = GameDB.Instance.GetLocalizedStringFromID(itemData.ItemNameID);
 
             Labels[LABEL.SELECTED_PART_NAME].text = name;
             Labels[LABEL.SELECTED_PART_NAME].color = color;
@@ -152,7 +152,7 @@ public class WPPopupPartDetail : MonoBehaviour
 
 
             GameDB.Items data2;
-            bool get = GameDB.Instance.GetData(AbstractGlobalInstance<WeaponProductionUIControl>.instance.currentSelectWeapon.itemid, out data2);
+            bool get = GameDB.Instance.GetItemDataFromID(AbstractGlobalInstance<WeaponProductionUIControl>.instance.currentSelectWeapon.itemid, out data2);
             // The class labels show only when the selected weapon and this part require the same
             // class.
             c_ClassLabels.gameObject.SetActive(data2.Req_Class == itemData.Req_Class);
