@@ -86,7 +86,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
 			// A duplicate id is only logged; the Add below then throws, because a dictionary key
 			// cannot be added twice.
 			if( _tTextData.ContainsKey( dbData.ID ) )
-				Logger.Instance.Warning( "Already Exist ID : "+ dbData.ID );
+				Logger.Instance.LOG_WARNING( "Already Exist ID : "+ dbData.ID );
 
 			_tTextData.Add( dbData.ID, dbData );
 		}

@@ -16,7 +16,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
 	{
 		s_tTextData.Clear ();
 
-		AbstractSingleton<Logger>.Instance.Log ("[TextData] - load text");
+		AbstractSingleton<Logger>.Instance.DE_LOG ("[TextData] - load text");
 
 		TextAsset data = asset;
 		if (data == null)
@@ -49,7 +49,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
 
 			// A duplicate ID is logged, but the Add below still throws on it.
 			if (s_tTextData.ContainsKey (newData.ID)) {
-				AbstractSingleton<Logger>.Instance.LogError ("TextData same ID - id : " + newData.ID);
+				AbstractSingleton<Logger>.Instance.LOG_ERROR ("TextData same ID - id : " + newData.ID);
 			}
 
 			s_tTextData.Add (newData.ID, newData);
@@ -59,7 +59,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
 		if (asset == null)
 			UnloadScriptAsset (data);
 
-		AbstractSingleton<Logger>.Instance.Log ("[TextData] - load text okay");
+		AbstractSingleton<Logger>.Instance.DE_LOG ("[TextData] - load text okay");
 	}
 
 	/// <summary>
@@ -101,7 +101,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
 
 	void LoadOtherData()
 	{
-		TextAsset assetOtherData = AbstractSingleton<ResourceManager>.Instance.Load (CONSTANTS.SCRIPT_OTHER_DATA, typeof(TextAsset), true) as TextAsset;
+		TextAsset assetOtherData = AbstractSingleton<ResourceManager>.Instance.Load(CONSTANTS.SCRIPT_OTHER_DATA, typeof(TextAsset), true) as TextAsset;
 		if (assetOtherData == null)
 			return;
 
@@ -113,7 +113,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
 	{
 		_tCharacterAppearance.Clear ();
 
-		TextAsset asset = AbstractSingleton<ResourceManager>.Instance.Load (_strCharacterAppearanceDataPath, typeof (TextAsset), true) as TextAsset;
+		TextAsset asset = AbstractSingleton<ResourceManager>.Instance.Load(_strCharacterAppearanceDataPath, typeof (TextAsset), true) as TextAsset;
 		if (asset == null)
 			return;
 
@@ -135,7 +135,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
 		LoadAppearances ();
 		_tCharacterResource.Clear ();
 
-		TextAsset asset = AbstractSingleton<ResourceManager>.Instance.Load (_strCharacterResourceDataPath, typeof (TextAsset), true) as TextAsset;
+		TextAsset asset = AbstractSingleton<ResourceManager>.Instance.Load(_strCharacterResourceDataPath, typeof (TextAsset), true) as TextAsset;
 		if (asset == null) {
 			return;
 		}

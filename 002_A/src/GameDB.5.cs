@@ -232,7 +232,7 @@ public partial class GameDB : AbstractSingleton<GameDB> {
 			}
 		}
 		UnloadScriptAsset(csv_text_asset);
-		AbstractSingleton<Logger>.Instance.Log ("Skill DB List");
+		AbstractSingleton<Logger>.Instance.DE_LOG ("Skill DB List");
 #region maxlevel
 		// Iterates over a copy because entries of _tSkills are reassigned inside the loop,
 		// which would invalidate an enumerator over the live dictionary.
@@ -248,7 +248,7 @@ public partial class GameDB : AbstractSingleton<GameDB> {
 			}
 		}
 #endregion
-		AbstractSingleton<Logger>.Instance.Log("Table_Skill_Change\t");
+		AbstractSingleton<Logger>.Instance.DE_LOG("Table_Skill_Change\t");
 	}
 	
 	private int GetMaxLevelRecursive(ref Skills skill)

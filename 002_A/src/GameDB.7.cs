@@ -222,9 +222,9 @@ public partial class GameDB : AbstractSingleton<GameDB>
 		Resources.UnloadAsset(textAsets);
 		
 		// The three counts are logged in the order chat, UI, then general.
-		Logger.Instance.d("ban word count : " + m_BanWord_chat.Count);
-		Logger.Instance.d("ban word count : " + m_BanWord_RP.Count);
-		Logger.Instance.d("ban word count : " + _tFilterData.Count);
+		Logger.Instance.DE_LOG("ban word count : " + m_BanWord_chat.Count);
+		Logger.Instance.DE_LOG("ban word count : " + m_BanWord_RP.Count);
+		Logger.Instance.DE_LOG("ban word count : " + _tFilterData.Count);
 	}
 	#endregion
 }

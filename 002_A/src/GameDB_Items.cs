@@ -59,7 +59,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
             // A duplicate ID is logged and skipped, so the first row with that ID wins. The other
             // tables here use Add instead, which throws on a duplicate key.
             if( _tItems.ContainsKey( tmp.ID ) == true ){
-                Logger.Log( "考므 컁옱苟尻=" + tmp.ID );
+                Logger.Instance.DE_LOG( "考므 컁옱苟尻=" + tmp.ID );
             }else{
                 _tItems.Add( tmp.ID, tmp );
             }
