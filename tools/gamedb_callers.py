@@ -7,7 +7,7 @@ import re, sys, os, glob
 TEXT = set('''GetStringTable GetString GetLocalizedString GetStringItemData Localize GetLocalString Text GetMassage GetWordText GetUIText getText
 GetLocalizedText GetGameText GetLocalizedStringFromID GetGameString GetTipText GetMessage GetLocaleString getLocaleString GetLocalText GetItemText
 GetServerText GetUIString GetWord GetTranslation GetLanguageText GetMessageText GetDescData GetTextName GetTitleText GetContentsString
-GetStringData GetStringData2 GetTextFromUiTextTable LocalToStr GetClearText GetErrorString GetNoticeJustString'''.split())
+GetStringData GetStringData2 GetTextFromUiTextTable LocalToStr GetClearText GetErrorString GetNoticeJustString GetMapsStageText'''.split())
 DATA = set('''GetItemData GetItem GetItems GetItemsInfo TryGetItem GetItemDB TryGetData TryGetItemData TryGetItems TryGetItemsData tryGetItem FindItem
 Find_Items GetItemDataByItemID GetItemInfoById GetItemDataFromID GetItemTable GetItemInfo GetItemItems FindStaticItemData GetItemsRecordSafe
 GetSkillData GetSkills GetSkillInfo GetSkillInfoAt TryGetSkill GetSkill TryGetSkillDataByID TryGetSkillData GetSkillDBData
@@ -18,8 +18,9 @@ GetPlasmaDoctor GetPlasmaDoctorData TryGetPlasmaDoctorData TryGetPlasmaDoctor Tr
 GetPlasmaFusion TryGetPlasmaFusion TryPlasmaFusion GetPlasmaFusionData
 GetShopData TryGetShopData FindShopData GetMissionData GetDungeonUnlimitedData GetMobs FindMob GetMobsRecord GetMobsBattleRecord
 TryGetPropsData GetItemOption GetItemOptionData GetItemOptionInfo GetItemOptionRecord GetTableItemOption
-GetCharacterResource FindCharacterResource TryGetStructData GetAppearancePart GetPCEXP GetCombineDataRecord FindData'''.split())
-OTHER = {'GetItemEnchant':'GetItemEnchantData','GetPartnerEnchant':'GetEqpEnchantItemData','GetResourceTable':'GetOtherData','GetMetaData':'GetOtherData'}
+GetCharacterResource FindCharacterResource TryGetStructData GetAppearancePart GetPCEXP GetCombineDataRecord FindData
+GetClassInfo GetWeaponInfo GetSkillMainInfo GetIngameDoctorInfo'''.split())
+OTHER = {'GetItemEnchant':'GetItemEnchantData','GetPartnerEnchant':'GetEqpEnchantItemData','GetResourceTable':'GetOtherData','GetMetaData':'GetOtherData','GetGameData':'GetOtherData','GetConstInfo':'GetOtherData','GetDoctorTalkId':'GetNextScene'}
 recv = r'((?:AbstractSingleton\s*<\s*GameDB\s*>|GameDB)\s*\.\s*Instance\s*\.\s*)'
 pat = re.compile(recv + r'([A-Za-z_]\w*)(\s*)(<[^<>()]*>)?(\s*)\(')
 def args_of(s, i):

@@ -123,7 +123,7 @@ public class DoctorAfter : MonoBehaviour {
 
 		// A talk ID of 0 means the doctor has no intro dialogue. In that case the whole tutorial,
 		// including the lobby restore, is skipped.
-		int dialogId = AbstractSingleton<GameDB>.Instance.GetDoctorTalkId( doctorPosition, 0 );
+		int dialogId = AbstractSingleton<GameDB>.Instance.GetNextScene( doctorPosition, 0 );
 		if( 0 != dialogId )
 		{
 			// Set before the first yield so CheckPlays sees this runner as busy for the whole

@@ -465,7 +465,7 @@ public class DungeonUnlimitedStage : ScenarioStage
 		//		현재 최대 웨이브에 도달함
 		string ret = string.Empty;
 
-		string maxWaveText = AbstractSingleton<GameDB>.Instance.GetMapsStageText(dungeonInfo.StageNameID);
+		string maxWaveText = AbstractSingleton<GameDB>.Instance.GetText(dungeonInfo.StageNameID);
 		string[] dataList = maxWaveText.Split(CONSTANTS.SPLIT_CHARACTER);
 		// The stage text is split into parts; three or more fill the format with the third part
 		// parsed as the max wave (0 if it isn't a number), and exactly two show only the second
@@ -574,7 +574,7 @@ public class DungeonUnlimitedStage : ScenarioStage
 			}
 			
 			AbstractSingleton<MainManager>.Instance.gameUI.propMessagePopupManager.ShowPropPopup(InGameUIControl.PROP_TYPE.MESSAGE_OK,
-			                                                                                     AbstractSingleton<GameDB>.Instance.GetMapsStageText(CONSTANTS.STAGE_TEXT_DUNGEON_CLEAR), string.Empty,
+			                                                                                     AbstractSingleton<GameDB>.Instance.GetText(CONSTANTS.STAGE_TEXT_DUNGEON_CLEAR), string.Empty,
 			                                                                                     CONSTANTS.PROP_MESSAGE_CLEAR_MESSAGE, CommonString.COMMON_OK,
 			                                                                                     CommonString.COMMON_OK,
 			                                                                                     false, 0);
@@ -728,7 +728,7 @@ public class DungeonUnlimitedStage : ScenarioStage
 		if(enoughGuildPoint)
 		{
 			AbstractSingleton<MainManager>.Instance.gameUI.propMessagePopupManager.ShowPropPopup(InGameUIControl.PROP_TYPE.MESSAGE_OK,
-			                                                                                     AbstractSingleton<GameDB>.Instance.GetMapsStageText(CONSTANTS.STAGE_TEXT_DUNGEON_CLEAR), string.Empty,
+			                                                                                     AbstractSingleton<GameDB>.Instance.GetText(CONSTANTS.STAGE_TEXT_DUNGEON_CLEAR), string.Empty,
 			                                                                                     CONSTANTS.PROP_MESSAGE_CLEAR_MESSAGE, CommonString.COMMON_OK,
 			                                                                                     CommonString.COMMON_OK,
 			                                                                                     false, 0);
@@ -737,7 +737,7 @@ public class DungeonUnlimitedStage : ScenarioStage
 		else
 		{
 			AbstractSingleton<MainManager>.Instance.gameUI.propMessagePopupManager.ShowPropPopup(InGameUIControl.PROP_TYPE.MESSAGE_OK,
-			                                                                                     AbstractSingleton<GameDB>.Instance.GetMapsStageText(CONSTANTS.STAGE_TEXT_DUNGEON_FAIL), string.Empty,
+			                                                                                     AbstractSingleton<GameDB>.Instance.GetText(CONSTANTS.STAGE_TEXT_DUNGEON_FAIL), string.Empty,
 			                                                                                     CONSTANTS.PROP_MESSAGE_GAME_OVER, CommonString.COMMON_OK,
 			                                                                                     CommonString.COMMON_OK,
 			                                                                                     false, 0);

@@ -184,6 +184,18 @@ public partial class GameDB : AbstractSingleton<GameDB>
 	}
 
 	/// <summary>
+	/// The map at a stage of an area at one difficulty; 0 when the map table has none there.
+	/// </summary>
+	public int GetMapID(int nAreaNumber, int nStageIndex, int nHardLevel)
+	{
+		Dictionary<int, int> stages;
+		int mapID;
+		if (mJsonMapList.TryGetValue(Maps.GetMapDroListCheckSum(nAreaNumber, nHardLevel), out stages) && stages.TryGetValue(nStageIndex, out mapID))
+			return mapID;
+		return 0;
+	}
+
+	/// <summary>
 	/// The monster waves of an unlimited dungeon stage, in table order; null for a stage with none.
 	/// </summary>
 	public List<DungeonMobs> GetDungeonMobs(int _nStageID)

@@ -177,7 +177,7 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
                         {
                             // classInfo is used below even when hasClassInfo is false. Skill
                             // filtering then depends on whatever GetClassInfo leaves in it.
-                            bool hasClassInfo = AbstractSingleton<GameDB>.Instance.GetClassInfo(testPlayer.byClass, out classInfo, EncryptedValues.GetInt(186450) != 0);
+                            bool hasClassInfo = AbstractSingleton<GameDB>.Instance.GetData(testPlayer.byClass, out classInfo, EncryptedValues.GetInt(186450) != 0);
                             skillIDs = new System.Collections.Generic.List<ushort>();
                             validTestSkillIDs = new System.Collections.Generic.List<int>();
                             testSkillIDs = info.testSkillID;
@@ -185,7 +185,7 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
                             for (; skillIndex < testSkillIDs.Length; skillIndex = skillIndex + EncryptedValues.GetInt(186478))
                             {
                                 skillID = testSkillIDs[skillIndex];
-                                if (AbstractSingleton<GameDB>.Instance.GetSkillMainInfo(skillID, out skillInfo))
+                                if (AbstractSingleton<GameDB>.Instance.GetData(skillID, out skillInfo))
                                 {
                                     // A skill is kept when it has no class requirement (Req_Class
                                     // of zero) or matches the test character's class. Every other
@@ -252,7 +252,7 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
                         {
                             if (info.testWEAPONID != 0)
                             {
-                                if (AbstractSingleton<GameDB>.Instance.GetWeaponInfo(info.testWEAPONID, out weaponInfo, EncryptedValues.GetInt(186530) != 0))
+                                if (AbstractSingleton<GameDB>.Instance.GetData(info.testWEAPONID, out weaponInfo, EncryptedValues.GetInt(186530) != 0))
                                 {
                                     // The test weapon is applied only when its Req_Class matches
                                     // the current class. Parts and armour are applied without a

@@ -374,7 +374,7 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
 #region[What is this?]
     public int GetPointCompleteTimeBonus()
     {
-        int completeTimeBonus = Mathf.Max(0, (m_currStage.ClearTime - GetPlayTime()) * AbstractSingleton<GameDB>.Instance.GetConstInfo().scorePerTime);
+        int completeTimeBonus = Mathf.Max(0, (m_currStage.ClearTime - GetPlayTime()) * AbstractSingleton<GameDB>.Instance.GetOtherData().scorePerTime);
         int candidero = 0;
         int discardPoint = 0;
 
