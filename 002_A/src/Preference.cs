@@ -617,4 +617,13 @@ public class Preference : AbstractSingleton<Preference>
 	{
 
 	}
+
+	/// <summary>
+	/// Whether the products of a shop category at this required level are still new to the class:
+	/// they are until the level is marked as seen.
+	/// </summary>
+	public static bool IsItemLevelNew(int category, int classType, int level)
+	{
+		return PlayerPrefs.GetInt(_PREFERENCE_PREFIX + "itemLevelNew" + category + "_" + classType + "_" + level, 1) == 1;
+	}
 }
