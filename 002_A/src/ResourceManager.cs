@@ -451,7 +451,7 @@ public class ResourceManager : AbstractSingleton<ResourceManager>
             AbstractSingleton<MainManager>.Instance.OnPatchCompleted();
             AbstractSingleton<MainManager>.Instance.OnResourcesReady();
 
-            if(AbstractSingleton<GameDB>.HasInstance())
+            if(!AbstractSingleton<GameDB>.IsNull())
             {
                 AbstractSingleton<GameDB>.Instance.Reload();
             }
