@@ -568,7 +568,7 @@ public class EarthUIControl : MonoBehaviour
             LobbyAreaStageListCommand.StageScoreData scoreData;
             GameDB.Maps maps;
             GameDB.Instance.GetMaps(mapID, out maps);
-            bool isBoss = maps.IsBossStage();
+            bool isBoss = maps.isRaidType();
             bool isCleared = false;
             BUTTON_STATE buttonState = BUTTON_STATE.NONE;
 
@@ -600,7 +600,7 @@ public class EarthUIControl : MonoBehaviour
                 buttonState = BUTTON_STATE.NONE;
                 // scoreData is the default struct when the map has no entry, so such a stage shows
                 // the star count for a zero score.
-                int starCount = maps.GetStarCount(scoreData.score);
+                int starCount = maps.GetStar(scoreData.score);
                 AbstractSingleton < Logger > .Instance.Log("StarCount : " + starCount + " / Score : " + scoreData.score + " / ClearRate : " + scoreData.clearRate);
                 bgButton.FindChild("stars").gameObject.SetActive(true);
                 for ( int i = 0; i < 3; i++ )

@@ -290,7 +290,7 @@ public class InventoryPopupSkillInfoUI : MonoBehaviour {
 
 		SkillLevelLabel.text = CONSTANTS.STR_SKILL_LEVEL + " " + skillData.S_Level + " / " + skillData.MaxLevel + AbstractSingleton<GameDB>.Instance.GetString(CONSTANTS.STR_TIME);		// 아직 최대 레벨 데이터가 안들어가면 이렇게 표시
 		CurrentSkillLevelLabel.text = string.Format(AbstractSingleton<GameDB>.Instance.GetString( CONSTANTS.STR_COOLTIME ), skillData.CoolTime.ToString());
-		SkillInfoLabel.text = skillData.GetSkillInfoDescription();
+		SkillInfoLabel.text = skillData.GetDescription();
 
 		// 레벨업 스킬 세팅
 		GameDB.Skills nextData;

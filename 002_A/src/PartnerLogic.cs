@@ -18,20 +18,20 @@ public partial class PartnerLogic : CharacterLogic
 
         // The same "is_chasing" name is handed to SetDetectTarget below, so the transition and the
         // command work on one variable.
-        AIStateTransitionCheckDetectJail checkEnemyInRange = new AIStateTransitionCheckDetectJail(mPlayerLogic, skillDefinition.AtkRange, "is_chasing");
+        AIStateTransitionCheckDetectJail checkEnemyInRange = new AIStateTransitionCheckDetectJail(mPlayerLogic, skillDefinition.AR, "is_chasing");
         // A skill with AtkRange 0 passes false here and on the way back out of the chase state.
-        checkEnemyInRange.SetNextState(foundTargetState, skillDefinition.AtkRange > 0, skillDefinition.ChaseCheckCycle);
+        checkEnemyInRange.SetNextState(foundTargetState, skillDefinition.AR > 0, skillDefinition.ChaseCheckCycle);
         parentState.AddTransition(checkEnemyInRange);
 
         // Returns to parentState when "is_jailed" matches the expected value, which ends a chase
         // once the target is gone.
-        AIStateTransitionCheckVariable checkNoJailed = new AIStateTransitionCheckVariable("is_jailed", skillDefinition.AtkRange > 0, true);
-        checkNoJailed.SetNextState(parentState, skillDefinition.AtkRange > 0, skillDefinition.ChaseCheckCycle);
+        AIStateTransitionCheckVariable checkNoJailed = new AIStateTransitionCheckVariable("is_jailed", skillDefinition.AR > 0, true);
+        checkNoJailed.SetNextState(parentState, skillDefinition.AR > 0, skillDefinition.ChaseCheckCycle);
         foundTargetState.AddTransition(checkNoJailed);
 
         // The command is added before the chase state, so it runs before chasing starts.
         foundTargetState.AddCommand(new AIStateCommandSetDetectTarget(this, mPlayerLogic, "is_jailed", "is_chasing"));
-        AIStateChaseTarget aiChaseState = new AIStateChaseTarget(this, "Chase", "is_jailed", skillDefinition.AtkRange, skillDefinition.PreMovement>0, (AIStateChaseTarget.ChaseType)skillDefinition.ChaseType);
+        AIStateChaseTarget aiChaseState = new AIStateChaseTarget(this, "Chase", "is_jailed", skillDefinition.AR, skillDefinition.PreMovement>0, (AIStateChaseTarget.ChaseType)skillDefinition.ChaseType);
         foundTargetState.AddStateChaseTarget(aiChaseState);
 
         AIStateGroup atkFoundTargetState = new AIStateGroup(this, "Detected target");
@@ -64,16 +64,16 @@ public partial class PartnerLogic : CharacterLogic
 
         // Unlike detection, this check takes no chase-flag name. It only uses the player and the
         // range.
-        AIStateTransitionCheckRescue checkEnemyInRange = new AIStateTransitionCheckRescue(mPlayerLogic, skillDefinition.AtkRange);
-        checkEnemyInRange.SetNextState(foundTargetState, skillDefinition.AtkRange > 0, skillDefinition.ChaseCheckCycle);
+        AIStateTransitionCheckRescue checkEnemyInRange = new AIStateTransitionCheckRescue(mPlayerLogic, skillDefinition.AR);
+        checkEnemyInRange.SetNextState(foundTargetState, skillDefinition.AR > 0, skillDefinition.ChaseCheckCycle);
         parentState.AddTransition(checkEnemyInRange);
 
-        AIStateTransitionCheckVariable checkNoJailed = new AIStateTransitionCheckVariable("is_jailed", skillDefinition.AtkRange > 0, true);
-        checkNoJailed.SetNextState(parentState, skillDefinition.AtkRange > 0, skillDefinition.ChaseCheckCycle);
+        AIStateTransitionCheckVariable checkNoJailed = new AIStateTransitionCheckVariable("is_jailed", skillDefinition.AR > 0, true);
+        checkNoJailed.SetNextState(parentState, skillDefinition.AR > 0, skillDefinition.ChaseCheckCycle);
         foundTargetState.AddTransition(checkNoJailed);
 
         foundTargetState.AddCommand(new AIStateCommandSetRescueTarget(this, mPlayerLogic, "is_jailed"));
-        AIStateChaseTarget aiChaseState = new AIStateChaseTarget(this, "Chase", "is_jailed", skillDefinition.AtkRange, skillDefinition.PreMovement>0, (AIStateChaseTarget.ChaseType)skillDefinition.ChaseType);
+        AIStateChaseTarget aiChaseState = new AIStateChaseTarget(this, "Chase", "is_jailed", skillDefinition.AR, skillDefinition.PreMovement>0, (AIStateChaseTarget.ChaseType)skillDefinition.ChaseType);
         foundTargetState.AddStateChaseTarget(aiChaseState);
 
         AIStateGroup atkFoundTargetState = new AIStateGroup(this, "Attack target");
@@ -119,16 +119,16 @@ public partial class PartnerLogic : CharacterLogic
 		Logger.Instance.Log("PartnerLogic:SetupAI attackRange:" + skillDefinition.ID + " actionIndex:" + actionIndex + " logic:" + base.name);
         AIStateGroup foundTargetState = new AIStateGroup(this, "Chase Prop");
 
-        AIStateTransitionCheckUnlockProp checkUnlockProp = new AIStateTransitionCheckUnlockProp(mPlayerLogic, skillDefinition.AtkRange);
-        checkUnlockProp.SetNextState(foundTargetState, skillDefinition.AtkRange > 0, skillDefinition.ChaseCheckCycle);
+        AIStateTransitionCheckUnlockProp checkUnlockProp = new AIStateTransitionCheckUnlockProp(mPlayerLogic, skillDefinition.AR);
+        checkUnlockProp.SetNextState(foundTargetState, skillDefinition.AR > 0, skillDefinition.ChaseCheckCycle);
         parentState.AddTransition(checkUnlockProp);
 
-        AIStateTransitionCheckVariable checkNoUnLokcTarget = new AIStateTransitionCheckVariable("is_jailed", skillDefinition.AtkRange > 0, true);
-        checkNoUnLokcTarget.SetNextState(parentState, skillDefinition.AtkRange > 0, skillDefinition.ChaseCheckCycle);
+        AIStateTransitionCheckVariable checkNoUnLokcTarget = new AIStateTransitionCheckVariable("is_jailed", skillDefinition.AR > 0, true);
+        checkNoUnLokcTarget.SetNextState(parentState, skillDefinition.AR > 0, skillDefinition.ChaseCheckCycle);
         foundTargetState.AddTransition(checkNoUnLokcTarget);
 
         foundTargetState.AddCommand(new AIStateCommandSetUnlockPropTarget(this, mPlayerLogic, "is_jailed"));
-        AIStateChaseTarget aiChaseState = new AIStateChaseTarget(this, "Chase", "is_jailed", skillDefinition.AtkRange, skillDefinition.PreMovement>0, (AIStateChaseTarget.ChaseType)skillDefinition.ChaseType);
+        AIStateChaseTarget aiChaseState = new AIStateChaseTarget(this, "Chase", "is_jailed", skillDefinition.AR, skillDefinition.PreMovement>0, (AIStateChaseTarget.ChaseType)skillDefinition.ChaseType);
         foundTargetState.AddStateChaseTarget(aiChaseState);
 
         AIStateGroup atkFoundTargetState = new AIStateGroup(this, "Attack Prop");

@@ -899,7 +899,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 				nowSkillInfo		= string.Concat(nowSkillInfo, "\n", string.Format(coolTimeFormat, skillInfo.CoolTime));
 			
 			nowSkillInfo			+= GetSkillRequireLevelString(ref skillInfo, m_selectedPartnerInfo, true);
-			nowSkillInfo			= string.Concat(nowSkillInfo, "\n", skillInfo.GetSkillDescription());
+			nowSkillInfo			= string.Concat(nowSkillInfo, "\n", skillInfo.GetDescription());
 			
 			if(maxSkillLevel > skillInfo.S_Level)
 			{
@@ -911,7 +911,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 						upgradeSkillInfo	= string.Concat(upgradeSkillInfo, "\n", string.Format(coolTimeFormat, nextSkillInfo.CoolTime));
 					
 					upgradeSkillInfo	+= GetSkillRequireLevelString(ref nextSkillInfo, m_selectedPartnerInfo, true);
-					upgradeSkillInfo	= string.Concat(upgradeSkillInfo, "\n", nextSkillInfo.GetSkillDescription());
+					upgradeSkillInfo	= string.Concat(upgradeSkillInfo, "\n", nextSkillInfo.GetDescription());
 				}
 			}
 			
@@ -1452,7 +1452,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 			GameDB.Skills skillInfo;
 			if (GameDB.Instance.GetSkillInfoAt(m_joinedSkillIndex02, out skillInfo))
 			{
-				MainManager.Instance.GetCommonUIControl().ShowMessageBox(skillInfo.GetSkillDescription(), false, CommonGUIControl.MessageBox.MSG_BOX_YES, null);
+				MainManager.Instance.GetCommonUIControl().ShowMessageBox(skillInfo.GetDescription(), false, CommonGUIControl.MessageBox.MSG_BOX_YES, null);
 			}
 		}
 	}

@@ -615,7 +615,7 @@ public partial class PlayerLogic : CharacterLogic
                         background = CONSTANTS.ITEM_BACKGROUND[gdi.I_Grade];
                     }
 
-                    string description = gdi.GetDescription();
+                    string description = gdi.GetItemDesc();
 
                     skillManager.AddOtherSkillSlotData(gdi, up.count, gds.CoolTime, action, false);
                 }

@@ -325,7 +325,7 @@ public class PropLogic : AbstractLogic {
 				{
 					string title = "";
 					if( item.ispet )
-						title = AbstractSingleton<GameDB>.Instance.GetText(54)+itemData.GetName();
+						title = AbstractSingleton<GameDB>.Instance.GetText(54)+itemData.GetItemName();
 					else
 						title = AbstractSingleton<GameDB>.Instance.GetText(44)+AbstractSingleton<GameDB>.Instance.GetText(itemData.I_Name);
 					

@@ -276,7 +276,7 @@ public class SelectStageUIControl : MonoBehaviour
 			bool flag4 = AbstractSingleton<GameDB>.Instance.GetData(int.Parse(gameObject.name), out maps4);
 			GameObject gameObject2 = gameObject.transform.FindChild("Layer").gameObject;
 			NGUITools.FindInParents<UILabel>(gameObject2.transform.FindChild("label").gameObject).text = (k + 1).ToString();
-			bool flag5 = maps4.IsBoss();
+			bool flag5 = maps4.isRaidType();
 			// Stage id 0 is a filler slot and shows the locked bar.
 			if (num6 <= 0 && num7 == 0)
 			{

@@ -283,7 +283,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 		if (0 != c7c0e72f5bc88d93518af80017064713f.stageid)
 		{
 			score = (int)c7c0e72f5bc88d93518af80017064713f.score;
-			clearStar = mapDB.GetStarCount(c7c0e72f5bc88d93518af80017064713f.score);
+			clearStar = mapDB.GetStar(c7c0e72f5bc88d93518af80017064713f.score);
 			clearRate = (int)c7c0e72f5bc88d93518af80017064713f.clearRate;
 
 			int minute = Mathf.FloorToInt(c7c0e72f5bc88d93518af80017064713f.clearTime / 60);
