@@ -600,7 +600,7 @@ public class EarthUIControl : MonoBehaviour
                 buttonState = BUTTON_STATE.NONE;
                 // scoreData is the default struct when the map has no entry, so such a stage shows
                 // the star count for a zero score.
-                int starCount = maps.GetStar(scoreData.score);
+                int starCount = maps.GetStarCount(scoreData.score);
                 AbstractSingleton < Logger > .Instance.Log("StarCount : " + starCount + " / Score : " + scoreData.score + " / ClearRate : " + scoreData.clearRate);
                 bgButton.FindChild("stars").gameObject.SetActive(true);
                 for ( int i = 0; i < 3; i++ )

@@ -1452,7 +1452,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 			GameDB.Skills skillInfo;
 			if (GameDB.Instance.GetSkillInfoAt(m_joinedSkillIndex02, out skillInfo))
 			{
-				MainManager.Instance.GetCommonUIControl().ShowMessageBox(skillInfo.GetDescription(), false, CommonGUIControl.MessageBox.MSG_BOX_YES, null);
+				MainManager.Instance.GetCommonUIControl().ShowMessageBox(skillInfo.GetSkillDescription(), false, CommonGUIControl.MessageBox.MSG_BOX_YES, null);
 			}
 		}
 	}
