@@ -66,12 +66,7 @@ public partial class CONSTANTS
         BGM_6,
         BGM_DU,
 
-        TRASH = 100,
-
-        /// <summary>
-        /// Text assets loaded when the first scene is ready, before the tables are read.
-        /// </summary>
-        INIT_SCENE
+        TRASH = 100
     }
 
     public class ResourceData
