@@ -20,7 +20,7 @@ GetShopData TryGetShopData FindShopData GetMissionData GetDungeonUnlimitedData G
 TryGetPropsData GetItemOption GetItemOptionData GetItemOptionInfo GetItemOptionRecord GetTableItemOption
 GetCharacterResource FindCharacterResource TryGetStructData GetAppearancePart GetPCEXP GetCombineDataRecord FindData
 GetClassInfo GetWeaponInfo GetSkillMainInfo GetIngameDoctorInfo'''.split())
-OTHER = {'GetItemEnchant':'GetItemEnchantData','GetPartnerEnchant':'GetEqpEnchantItemData','GetResourceTable':'GetOtherData','GetMetaData':'GetOtherData','GetGameData':'GetOtherData','GetConstInfo':'GetOtherData','GetDoctorTalkId':'GetNextScene'}
+OTHER = {'GetItemEnchant':'GetItemEnchantData','GetPartnerEnchant':'GetEqpEnchantItemData','GetResourceTable':'GetOtherData','GetMetaData':'GetOtherData','GetGameData':'GetOtherData','GetConstInfo':'GetOtherData','GetDoctorTalkId':'GetNextScene','GetGlobalConfig':'GetOtherData'}
 recv = r'((?:AbstractSingleton\s*<\s*GameDB\s*>|GameDB)\s*\.\s*Instance\s*\.\s*)'
 pat = re.compile(recv + r'([A-Za-z_]\w*)(\s*)(<[^<>()]*>)?(\s*)\(')
 def args_of(s, i):
