@@ -28,7 +28,7 @@ public class DoctorAfter : MonoBehaviour {
 	public static bool CheckPlay( int doctorID )
 	{
 		GameDB.Plasma_Doctor plasmaDoctorData;
-		if(AbstractSingleton<GameDB>.Instance.TryGetPlasmaDoctorData( doctorID, out plasmaDoctorData ))
+		if(AbstractSingleton<GameDB>.Instance.GetData( doctorID, out plasmaDoctorData ))
 		{
 			// The local dictionary check comes first so a tutorial already started this session is
 			// not restarted before the server reports it done.
@@ -62,7 +62,7 @@ public class DoctorAfter : MonoBehaviour {
 			foreach( int tmpId in ids)
 			{
 				GameDB.Plasma_Doctor plasamDoctorData;
-				if(AbstractSingleton<GameDB>.Instance.TryGetPlasmaDoctorData (tmpId, out plasamDoctorData)) 
+				if(AbstractSingleton<GameDB>.Instance.GetData(tmpId, out plasamDoctorData)) 
 				{
 					var go = GameObject.Find ("DoctorAfter_" + plasamDoctorData.Position);
 					if(null != go )
@@ -123,7 +123,7 @@ public class DoctorAfter : MonoBehaviour {
 
 		// A talk ID of 0 means the doctor has no intro dialogue. In that case the whole tutorial,
 		// including the lobby restore, is skipped.
-		int dialogId = AbstractSingleton<GameDB>.Instance.GetDoctorTalkId( doctorPosition, 0 );
+		int dialogId = AbstractSingleton<GameDB>.Instance.GetNextScene( doctorPosition, 0 );
 		if( 0 != dialogId )
 		{
 			// Set before the first yield so CheckPlays sees this runner as busy for the whole

@@ -277,7 +277,7 @@ public class DungeonUnlimitedStage : ScenarioStage
 	void SetStageStartResult(StageObject.StageStartResult result)
 	{
 		stageStartResult = result;
-		AbstractSingleton<GameDB>.Instance.GetDungeonUnlimitedData(stageStartResult.mapID, out dungeonInfo);
+		AbstractSingleton<GameDB>.Instance.GetData(stageStartResult.mapID, out dungeonInfo);
 
 		AbstractSingleton<Logger>.Instance.DE_LOG
 		(
@@ -400,7 +400,7 @@ public class DungeonUnlimitedStage : ScenarioStage
 			GameDB.Mobs mobInfo;
 			// Entries whose mob id is missing are logged and skipped, so they add to
 			// GetSpawnMonsterCount but never spawn.
-			if(AbstractSingleton<GameDB>.Instance.GetMobs(data.MobsID, out mobInfo))
+			if(AbstractSingleton<GameDB>.Instance.GetData(data.MobsID, out mobInfo))
 			{
 				for(int i = 0 ; i < data.MonsterCount ; ++i)
 				{
@@ -465,7 +465,7 @@ public class DungeonUnlimitedStage : ScenarioStage
 		//		현재 최대 웨이브에 도달함
 		string ret = string.Empty;
 
-		string maxWaveText = AbstractSingleton<GameDB>.Instance.GetMapsStageText(dungeonInfo.StageNameID);
+		string maxWaveText = AbstractSingleton<GameDB>.Instance.GetText(dungeonInfo.StageNameID);
 		string[] dataList = maxWaveText.Split(CONSTANTS.SPLIT_CHARACTER);
 		// The stage text is split into parts; three or more fill the format with the third part
 		// parsed as the max wave (0 if it isn't a number), and exactly two show only the second
@@ -574,7 +574,7 @@ public class DungeonUnlimitedStage : ScenarioStage
 			}
 			
 			AbstractSingleton<MainManager>.Instance.gameUI.propMessagePopupManager.ShowPropPopup(InGameUIControl.PROP_TYPE.MESSAGE_OK,
-			                                                                                     AbstractSingleton<GameDB>.Instance.GetMapsStageText(CONSTANTS.STAGE_TEXT_DUNGEON_CLEAR), string.Empty,
+			                                                                                     AbstractSingleton<GameDB>.Instance.GetText(CONSTANTS.STAGE_TEXT_DUNGEON_CLEAR), string.Empty,
 			                                                                                     CONSTANTS.PROP_MESSAGE_CLEAR_MESSAGE, CommonString.COMMON_OK,
 			                                                                                     CommonString.COMMON_OK,
 			                                                                                     false, 0);
@@ -678,7 +678,7 @@ public class DungeonUnlimitedStage : ScenarioStage
 		SetStageStartResult(result);
 		
 		GameDB.Maps mapData;
-		if(AbstractSingleton<GameDB>.Instance.GetMapsInfo(dungeonInfo.mapID, out mapData))
+		if(AbstractSingleton<GameDB>.Instance.GetData(dungeonInfo.mapID, out mapData))
 		{
 			AbstractSingleton<Logger>.Instance.DE_LOG("NEXT DESTINATION ! : " + Application.loadedLevelName + " / " + mapData.Resource_Name);
 			
@@ -728,7 +728,7 @@ public class DungeonUnlimitedStage : ScenarioStage
 		if(enoughGuildPoint)
 		{
 			AbstractSingleton<MainManager>.Instance.gameUI.propMessagePopupManager.ShowPropPopup(InGameUIControl.PROP_TYPE.MESSAGE_OK,
-			                                                                                     AbstractSingleton<GameDB>.Instance.GetMapsStageText(CONSTANTS.STAGE_TEXT_DUNGEON_CLEAR), string.Empty,
+			                                                                                     AbstractSingleton<GameDB>.Instance.GetText(CONSTANTS.STAGE_TEXT_DUNGEON_CLEAR), string.Empty,
 			                                                                                     CONSTANTS.PROP_MESSAGE_CLEAR_MESSAGE, CommonString.COMMON_OK,
 			                                                                                     CommonString.COMMON_OK,
 			                                                                                     false, 0);
@@ -737,7 +737,7 @@ public class DungeonUnlimitedStage : ScenarioStage
 		else
 		{
 			AbstractSingleton<MainManager>.Instance.gameUI.propMessagePopupManager.ShowPropPopup(InGameUIControl.PROP_TYPE.MESSAGE_OK,
-			                                                                                     AbstractSingleton<GameDB>.Instance.GetMapsStageText(CONSTANTS.STAGE_TEXT_DUNGEON_FAIL), string.Empty,
+			                                                                                     AbstractSingleton<GameDB>.Instance.GetText(CONSTANTS.STAGE_TEXT_DUNGEON_FAIL), string.Empty,
 			                                                                                     CONSTANTS.PROP_MESSAGE_GAME_OVER, CommonString.COMMON_OK,
 			                                                                                     CommonString.COMMON_OK,
 			                                                                                     false, 0);

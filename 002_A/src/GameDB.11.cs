@@ -8,7 +8,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
 	{
 		// Clearing first lets a repeated call reload the table instead of hitting duplicate keys
 		// from the previous load.
-		_textList.Clear();
+		_tTextData.Clear();
 		var textAsset						= ResourceManager.Instance.Load( CONSTANTS.SCRIPT_DBTEXT, typeof(TextAsset), false ) as TextAsset;
 		var text							= textAsset.text;
 
@@ -85,15 +85,15 @@ public partial class GameDB : AbstractSingleton<GameDB>
 
 			// A duplicate id is only logged; the Add below then throws, because a dictionary key
 			// cannot be added twice.
-			if( _textList.ContainsKey( dbData.ID ) )
+			if( _tTextData.ContainsKey( dbData.ID ) )
 				Logger.Instance.LOG_WARNING( "Already Exist ID : "+ dbData.ID );
 
-			_textList.Add( dbData.ID, dbData );
+			_tTextData.Add( dbData.ID, dbData );
 		}
 
 		// The asset is released only after every row is parsed, since the split rows come from its
 		// text.
-		ResourceManager.Instance.Release( textAsset );
+		UnloadScriptAsset( textAsset );
 	}
 
 	void Log( int col, object value )
@@ -437,7 +437,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
 			if( isSkill() )
 			{
 				Skills temp;
-				if( GameDB.Instance.GetSkills( I_Skill1ID, out temp) )
+				if( GameDB.Instance.GetData( I_Skill1ID, out temp) )
 				{
 					// A flat HealValue wins over HealRatio. The ratio is shown as a whole percent,
 					// so 0.25 becomes 25. Both use the same text id.
@@ -450,9 +450,9 @@ public partial class GameDB : AbstractSingleton<GameDB>
 			else if( isAutoItem() )
 			{
 				Skills temp;
-				if( GameDB.Instance.GetSkills( I_Skill1ID, out temp) )
+				if( GameDB.Instance.GetData( I_Skill1ID, out temp) )
 				{
-					int nAutoPickLevel = temp.GetLocalizedEffectVariable( CONSTANTS.IINED_EFFECT_VARIABLE_AUTO_PICK_LEVEL );
+					int nAutoPickLevel = temp.GetEffectValue( CONSTANTS.IINED_EFFECT_VARIABLE_AUTO_PICK_LEVEL );
 					// A positive auto-pick level shows a fixed constant text instead of the
 					// skill's own description.
 					if( nAutoPickLevel > 0 )

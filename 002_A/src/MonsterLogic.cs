@@ -115,7 +115,7 @@ public partial class MonsterLogic : AbstractLogic
         // A classID of 0 skips the table lookup. In the editor, an unfound mob falls back to the
         // GameObject name as its resource.
         if (objectData.classID != 0)
-            found = AbstractSingleton<GameDB>.Instance.FindMob(objectData.classID, out mobData);
+            found = AbstractSingleton<GameDB>.Instance.GetData(objectData.classID, out mobData);
 
         if (!found)
         {
@@ -127,7 +127,7 @@ public partial class MonsterLogic : AbstractLogic
 
         if (mobData.Resource != null && mobData.Resource != string.Empty)
         {
-            bool resourceFound = AbstractSingleton<GameDB>.Instance.FindCharacterResource(mobData.Resource, out resourceData);
+            bool resourceFound = AbstractSingleton<GameDB>.Instance.GetData(mobData.Resource, out resourceData);
         }
 
         var appearance = this.GetOrAddComponent<AppearanceObject>(true);
@@ -190,20 +190,20 @@ public partial class MonsterLogic : AbstractLogic
 
         if (mobData.Grade == (int)MobGrade.ELITE)
         {
-            if (AbstractSingleton<GameDB>.Instance.GetGlobalConfig().mobGradeColorList.Count > 0)
-                SetOverlapEffect(true, JsonColor.Convert(AbstractSingleton<GameDB>.Instance.GetGlobalConfig().mobGradeColorList[0]), 0f);
+            if (AbstractSingleton<GameDB>.Instance.GetOtherData().mobGradeColorList.Count > 0)
+                SetOverlapEffect(true, JsonColor.Convert(AbstractSingleton<GameDB>.Instance.GetOtherData().mobGradeColorList[0]), 0f);
         }
 
         else if (mobData.Grade == (int)MobGrade.RARE)
         {
-            if (AbstractSingleton<GameDB>.Instance.GetGlobalConfig().mobGradeColorList.Count > 1)
-                SetOverlapEffect(true, JsonColor.Convert(AbstractSingleton<GameDB>.Instance.GetGlobalConfig().mobGradeColorList[1]), 0f);
+            if (AbstractSingleton<GameDB>.Instance.GetOtherData().mobGradeColorList.Count > 1)
+                SetOverlapEffect(true, JsonColor.Convert(AbstractSingleton<GameDB>.Instance.GetOtherData().mobGradeColorList[1]), 0f);
         }
 
         else if (mobData.Grade == (int)MobGrade.LEGEND)
         {
-            if (AbstractSingleton<GameDB>.Instance.GetGlobalConfig().mobGradeColorList.Count > 2)
-                SetOverlapEffect(true, JsonColor.Convert(AbstractSingleton<GameDB>.Instance.GetGlobalConfig().mobGradeColorList[2]), 0f);
+            if (AbstractSingleton<GameDB>.Instance.GetOtherData().mobGradeColorList.Count > 2)
+                SetOverlapEffect(true, JsonColor.Convert(AbstractSingleton<GameDB>.Instance.GetOtherData().mobGradeColorList[2]), 0f);
         }
     }
 

@@ -94,7 +94,7 @@ public class PlasmaFusionItemMakeCommand : Command
 				resultString = STRING_INDEX.RESULT_ERROR_NOT_ENOUGH_MONEY;
 			}
 						
-			MainManager.Instance.GetCommonGUIControl().ShowMessageBox(GameDB.Instance.GetUIText(resultString) + " (" + result + ")", false);
+			MainManager.Instance.GetCommonGUIControl().ShowMessageBox(GameDB.Instance.GetText(resultString) + " (" + result + ")", false);
 		}
 	}
 }

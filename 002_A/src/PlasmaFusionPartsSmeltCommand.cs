@@ -78,7 +78,7 @@ public class PlasmaFusionPartsSmeltCommand : Command
 				resultString = STRING_INDEX.RESULT_ERROR_NOT_ENOUGH_MONEY;
 			}
 						
-			MainManager.Instance.GetCommonGUIControl().ShowMessageBox(GameDB.Instance.GetUIText(resultString) + " (" + result + ")", false);
+			MainManager.Instance.GetCommonGUIControl().ShowMessageBox(GameDB.Instance.GetText(resultString) + " (" + result + ")", false);
 			
 			Network.Instance.CallbackServerResponse ((PROTOCOL)_data.Protocol, new PlasmaFusionPartsSmeltCommandResult(result, null, PART_INACTIVE, null));
 		}		

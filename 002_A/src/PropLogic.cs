@@ -321,11 +321,11 @@ public class PropLogic : AbstractLogic {
 			if( HasMyCharacter(player) )
 			{
 				GameDB.Items itemData;
-				if( AbstractSingleton<GameDB>.Instance.GetItemData(item.itemid, out itemData) ) 
+				if( AbstractSingleton<GameDB>.Instance.GetData(item.itemid, out itemData) ) 
 				{
 					string title = "";
 					if( item.ispet )
-						title = AbstractSingleton<GameDB>.Instance.GetText(54)+itemData.GetName();
+						title = AbstractSingleton<GameDB>.Instance.GetText(54)+itemData.GetItemName();
 					else
 						title = AbstractSingleton<GameDB>.Instance.GetText(44)+AbstractSingleton<GameDB>.Instance.GetText(itemData.I_Name);
 					

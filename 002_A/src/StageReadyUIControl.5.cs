@@ -38,7 +38,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
             if (Network.Instance.CanBuy(c, price.Price, true) == true)
             {
                 string msg = Definitions.GetNeedCurrenctyMessage(c, price.Price);
-                MainManager.Instance.GetCommonGUIControl().ShowMessagePopupForJustTextGem(GameDB.Instance.GetString(ID.POTION_ADD_PANAL_TITLE), GameDB.Instance.GetString(ID.POTION_ADD_PANAL_CONTENTS),
+                MainManager.Instance.GetCommonGUIControl().ShowMessagePopupForJustTextGem(GameDB.Instance.GetText(ID.POTION_ADD_PANAL_TITLE), GameDB.Instance.GetText(ID.POTION_ADD_PANAL_CONTENTS),
                                                                                         true, this.gameObject, CALLBACK_MESSAGE_CONFIRM, 
                                                                                         UIWidget.Pivot.Center, msg, c);
 
@@ -123,7 +123,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
         // slots and the list reports no result.
         if ((availablePotionList == null || availablePotionList.Count <= MAX_POTION_SLOT) && !ScrollList_Result)
         {
-            noPotionText.text = GameDB.Instance.GetString(ID.POTION_CHANGE_NO_POTION);
+            noPotionText.text = GameDB.Instance.GetText(ID.POTION_CHANGE_NO_POTION);
         }
     }
     public void TouchPotionListItem(GameObject sender)
@@ -205,7 +205,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
         if (Network.Instance.GetMyInfo().IsInventorySlotFull())
         {
             Cs.Logging.Logger.Instance.DE_LOG("InventorySlot is full!");
-            MainManager.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(GameDB.Instance.GetString(ID.UI_INVENTORY_FULL_TITLE), GameDB.Instance.GetString(ID.POPUP_INVENTORY_SLOT_CHECK), true,
+            MainManager.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(GameDB.Instance.GetText(ID.UI_INVENTORY_FULL_TITLE), GameDB.Instance.GetText(ID.POPUP_INVENTORY_SLOT_CHECK), true,
                                                                                 this.gameObject, CALLBACK_MESSAGE_CHECK_INVENTORY_SLOT, UIWidget.Pivot.Center);
             return;
         }
@@ -233,7 +233,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
     {
         if (Network.Instance.GetMyInfo().IsPartnerFull())
         {
-            MainManager.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(GameDB.Instance.GetString(ID.UI_PARTNER_FULL_TITLE), GameDB.Instance.GetString(ID.POPUP_PARTNER_SLOT_CHECK), true,
+            MainManager.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(GameDB.Instance.GetText(ID.UI_PARTNER_FULL_TITLE), GameDB.Instance.GetText(ID.POPUP_PARTNER_SLOT_CHECK), true,
                                                                                 this.gameObject, CALLBACK_MESSAGE_CHECK_PARTNER_FULL, UIWidget.Pivot.Center);
             return;
         }
@@ -273,7 +273,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
                 // whether entry continues.
                 if (partner.status == PLAYER_STATE_DEAD)
                 {
-                    MainManager.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(GameDB.Instance.GetString(ID.UI_PARTNER_STATUS_TITLE), GameDB.Instance.GetString(ID.POPUP_PARTNER_DIE), true,
+                    MainManager.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(GameDB.Instance.GetText(ID.UI_PARTNER_STATUS_TITLE), GameDB.Instance.GetText(ID.POPUP_PARTNER_DIE), true,
                                                                                         this.gameObject, CALLBACK_MESSAGE_CHECK_PARTNER_STATUS, UIWidget.Pivot.Center);
                     return;
                 }
@@ -480,7 +480,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
     #region Use ticket confirm
     public void CanNotStartShortTicket()
     {
-        MainManager.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(GameDB.Instance.GetString(ID.TICKET_NOT_USE_POPUP_TITLE), GameDB.Instance.GetString(ID.TICKET_NOT_USE_POPUP_CONTENTS),
+        MainManager.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(GameDB.Instance.GetText(ID.TICKET_NOT_USE_POPUP_TITLE), GameDB.Instance.GetText(ID.TICKET_NOT_USE_POPUP_CONTENTS),
                                                                     true, this.gameObject, CONSTANS_EMPTT_MSG, UIWidget.Pivot.Center, COMMON_MESSAGE_EMPTY);
     }
     public void ShortTicketConfirm(bool result)
