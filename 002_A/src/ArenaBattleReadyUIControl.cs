@@ -667,12 +667,12 @@ public class ArenaBattleReadyUIControl : MonoBehaviour
 	
 	public void TouchBuyPlayForRemainPlayNum(GameObject sender)
 	{
-        AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText(18717), true, CommonGUIControl.MessageBox.BATTLE_INVENTORY_SHORTAGE, null);
+        AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText(18717), true, CommonGUIControl.MessageBox.TOP_CENTER, null);
 	}
 	
 	public void TouchBuyPlayForOverResetPlayNum(GameObject sender)
 	{
-		AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(string.Format(AbstractSingleton<GameDB>.Instance.GetText(18727), GameDB.Formula.GetArenaBattleCanResetPlayNum()), true, CommonGUIControl.MessageBox.NOT_SHOW_PARTY_BY_BUFF, null);
+		AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(string.Format(AbstractSingleton<GameDB>.Instance.GetText(18727), GameDB.Formula.GetArenaBattleCanResetPlayNum()), true, CommonGUIControl.MessageBox.TOP_CENTER, null);
 	}
 	
 	public void BuyPlayNumConfirm(bool result)
@@ -800,7 +800,7 @@ public class ArenaBattleReadyUIControl : MonoBehaviour
         // right away.
         if (AbstractSingleton<MainManager>.Instance.UpdatedCurrentTimeInMilli() - lastFightButtonOnClick < 2000)
         {
-            AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText(18674), true, CommonGUIControl.MessageBox.BATTLE_INVENTORY_SHORTAGE, null);
+            AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText(18674), true, CommonGUIControl.MessageBox.TOP_CENTER, null);
             return;
         }
 

@@ -244,7 +244,7 @@ public class CreateCharUIControl : AbstractTweenGUI<CreateCharUIControl>
 			    //캐릭터 생성 할 때 갱신
 				this.isCreateCharacter =true;
 				
-		        AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox( AbstractSingleton<GameDB>.Instance.GetText(194880), false, CommonGUIControl.MessageBox.eLODING, null );
+		        AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox( AbstractSingleton<GameDB>.Instance.GetText(194880), false, CommonGUIControl.MessageBox.TOP_CENTER, null );
 		        
 		        // NetworkCreateCharacterResult의 콜백 함수를 지정한다
 		        CallbackHandler callback = new CallbackHandler( this.gameObject, "NetworkCreateCharacterResult" );
@@ -263,7 +263,7 @@ public class CreateCharUIControl : AbstractTweenGUI<CreateCharUIControl>
 		if( result == (int)CharacterCreateResult.CREATE_OK )
 		{
             // 로딩창 닫기
-            AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().HideMessageBox(CommonGUIControl.MessageBox.eLODING, true);
+            AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().HideMessageBox(CommonGUIControl.MessageBox.TOP_CENTER, true);
             // 타운으로 가는 씬 연출
             AbstractSingleton<MainManager>.Instance.PlayerCreateNnnGuide(true);
 		}
@@ -274,7 +274,7 @@ public class CreateCharUIControl : AbstractTweenGUI<CreateCharUIControl>
             this.isCreateCharacter = false;
             AbstractSingleton<Logger>.Instance.LOG_ERROR("NetworkCreateCharacterResult_error result code : " + result);
             // The message box stays up in place of the loading box until the player confirms.
-            AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox( AbstractSingleton<GameDB>.Instance.GetText(194853) + " : " + result + "]", false, CommonGUIControl.MessageBox.eOK, null );
+            AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox( AbstractSingleton<GameDB>.Instance.GetText(194853) + " : " + result + "]", false, CommonGUIControl.MessageBox.TOP_CENTER, null );
 		}
 	}
 	

@@ -418,12 +418,12 @@ public class DungeonUnlimitedReadyUIControl : AbstractGlobalInstance< DungeonUnl
 
 	public void TouchBuyPlayForRemainPlayNum( GameObject sender )
 	{
-		MainManager.Instance.GetCommonGUIControl().ShowMessageBox( GameDB.Instance.GetText( 880 ), false, CommonGUIControl.MessageBox.DEFAULT, null );
+		MainManager.Instance.GetCommonGUIControl().ShowMessageBox( GameDB.Instance.GetText( 880 ), false, CommonGUIControl.MessageBox.TOP_CENTER, null );
 	}
 
 	public void TouchBuyPlayForOverResetPlayNum( GameObject sender )
 	{
-		MainManager.Instance.GetCommonGUIControl().ShowMessageBox( string.Format( GameDB.Instance.GetText( 881 ), GameDB.Formula.GetArenaBattleCanResetPlayNum() ), false, CommonGUIControl.MessageBox.DEFAULT, null );
+		MainManager.Instance.GetCommonGUIControl().ShowMessageBox( string.Format( GameDB.Instance.GetText( 881 ), GameDB.Formula.GetArenaBattleCanResetPlayNum() ), false, CommonGUIControl.MessageBox.TOP_CENTER, null );
 	}
 
 	public void BuyPlayNumConfirm( bool result )

@@ -257,7 +257,7 @@ public class FriendInfoUIControl : MonoBehaviour
         int nResult = (int)data;
         if (nResult == (int)RESPONSE_RESULT.SUCCESS)
         {
-            AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetString(GameDB.POPUP, 68), false, CommonGUIControl.MessageBox.NONE, null);
+            AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetString(GameDB.POPUP, 68), false, CommonGUIControl.MessageBox.TOP_CENTER, null);
         }
     }
     

@@ -292,7 +292,7 @@ public class FriendListUIControl : AbstractGlobalInstance< FriendListUIControl >
 		// single in-flight target.
 		if( selectedFriendId != 0 )
 		{
-			MainManager.Instance.GetCommonGUIControl().ShowMessageBox( GameDB.Instance.GetLocalizedString( "TXT_POPUP_INVALID_DELETE_FRIEND_1" ), false, CommonGUIControl.MessageBox.MessageBoxType.OK );
+			MainManager.Instance.GetCommonGUIControl().ShowMessageBox( GameDB.Instance.GetLocalizedString( "TXT_POPUP_INVALID_DELETE_FRIEND_1" ), false, CommonGUIControl.MessageBox.TOP_CENTER );
 			return;
 		}
 		
@@ -345,7 +345,7 @@ public class FriendListUIControl : AbstractGlobalInstance< FriendListUIControl >
 	void NetworkDeleteFriendResult( object data )
 	{
 		Logger.Instance.DE_LOG( "NetworkDeleteFriendResult result: " + data );
-		MainManager.Instance.GetCommonGUIControl().HideMessageBox( CommonGUIControl.MessageBox.MessageBoxType.OK, false );
+		MainManager.Instance.GetCommonGUIControl().HideMessageBox( CommonGUIControl.MessageBox.TOP_CENTER, false );
 		// Rebuilds the friend list from the locally cached data after removal, with no new server
 		// request.
 		NetworkFriendList( Network.Instance.RemoveFriend( (long)data ) );
@@ -358,7 +358,7 @@ public class FriendListUIControl : AbstractGlobalInstance< FriendListUIControl >
 	{
 		if( selectedFriendId != 0 )    
 		{
-			MainManager.Instance.GetCommonGUIControl().ShowMessageBox( GameDB.Instance.GetLocalizedString( "TXT_POPUP_INVALID_REQUEST_DENY_1" ), false, CommonGUIControl.MessageBox.MessageBoxType.OK );
+			MainManager.Instance.GetCommonGUIControl().ShowMessageBox( GameDB.Instance.GetLocalizedString( "TXT_POPUP_INVALID_REQUEST_DENY_1" ), false, CommonGUIControl.MessageBox.TOP_CENTER );
 			return;
 		}
 		
@@ -374,7 +374,7 @@ public class FriendListUIControl : AbstractGlobalInstance< FriendListUIControl >
 	void NetworkRejectRequestResult( object data )
 	{
 		Logger.Instance.DE_LOG( "NetworkRejectRequestResult" );
-		MainManager.Instance.GetCommonGUIControl().HideMessageBox( CommonGUIControl.MessageBox.MessageBoxType.OK, false );
+		MainManager.Instance.GetCommonGUIControl().HideMessageBox( CommonGUIControl.MessageBox.TOP_CENTER, false );
 		FriendRequestAcceptCommand.FriendRequestAcceptResult result = data as FriendRequestAcceptCommand.FriendRequestAcceptResult;
 		// The local request entry is removed only when the result code is 8; on other codes the
 		// list is left as it was.
@@ -390,7 +390,7 @@ public class FriendListUIControl : AbstractGlobalInstance< FriendListUIControl >
 	{
 		if( selectedFriendId != 0 )
 		{
-			MainManager.Instance.GetCommonGUIControl().ShowMessageBox( GameDB.Instance.GetLocalizedString( "TXT_POPUP_INVALID_REQUEST_ACCEPT_1" ), false, CommonGUIControl.MessageBox.MessageBoxType.OK );
+			MainManager.Instance.GetCommonGUIControl().ShowMessageBox( GameDB.Instance.GetLocalizedString( "TXT_POPUP_INVALID_REQUEST_ACCEPT_1" ), false, CommonGUIControl.MessageBox.TOP_CENTER );
 			return;
 		}
 		
@@ -403,7 +403,7 @@ public class FriendListUIControl : AbstractGlobalInstance< FriendListUIControl >
 	void NetworkAcceptRequestResult( object data )
 	{
 		Logger.Instance.DE_LOG( "NetworkAcceptRequestResult" );
-		MainManager.Instance.GetCommonGUIControl().HideMessageBox( CommonGUIControl.MessageBox.MessageBoxType.OK, false );
+		MainManager.Instance.GetCommonGUIControl().HideMessageBox( CommonGUIControl.MessageBox.TOP_CENTER, false );
 		FriendRequestAcceptCommand.FriendRequestAcceptResult result = data as FriendRequestAcceptCommand.FriendRequestAcceptResult;
 		// Codes 8, 14 and 4 all remove the request locally; only code 5 also adds the returned
 		// friend to the friend list.
@@ -440,7 +440,7 @@ public class FriendListUIControl : AbstractGlobalInstance< FriendListUIControl >
 		// Adding yourself is refused by uuid or by matching account name.
 		if( friendData.uuid == Network.Instance.GetMyInfo().uuiddb || friendData.accountnickname.Equals( Network.Instance.GetMyInfo().accountname ) )
 		{
-			MainManager.Instance.GetCommonGUIControl().ShowMessageBox( GameDB.Instance.GetLocalizedString( "POPUP_INVALID_SEARCH_1" ), false, CommonGUIControl.MessageBox.MessageBoxType.OK );
+			MainManager.Instance.GetCommonGUIControl().ShowMessageBox( GameDB.Instance.GetLocalizedString( "POPUP_INVALID_SEARCH_1" ), false, CommonGUIControl.MessageBox.TOP_CENTER );
 			return;
 		}
 		
@@ -453,7 +453,7 @@ public class FriendListUIControl : AbstractGlobalInstance< FriendListUIControl >
 		
 		if( selectedFriendId != 0 )
 		{
-			MainManager.Instance.GetCommonGUIControl().ShowMessageBox( GameDB.Instance.GetLocalizedString( "TXT_POPUP_INVALID_ADD_FRIEND_1" ), false, CommonGUIControl.MessageBox.MessageBoxType.OK );
+			MainManager.Instance.GetCommonGUIControl().ShowMessageBox( GameDB.Instance.GetLocalizedString( "TXT_POPUP_INVALID_ADD_FRIEND_1" ), false, CommonGUIControl.MessageBox.TOP_CENTER );
 			return;
 		}
 		
@@ -468,7 +468,7 @@ public class FriendListUIControl : AbstractGlobalInstance< FriendListUIControl >
 	void NetworkFriendRequestResult( object data )
 	{
 		Logger.Instance.DE_LOG( "NetworkFriendRequestResult" );
-		MainManager.Instance.GetCommonGUIControl().HideMessageBox( CommonGUIControl.MessageBox.MessageBoxType.OK, false );
+		MainManager.Instance.GetCommonGUIControl().HideMessageBox( CommonGUIControl.MessageBox.TOP_CENTER, false );
 		// Drops the target from the cached recommendations whether or not the request succeeded.
 		NetworkFriendRecommendedList( Network.Instance.RemoveFriendRecommended( selectedFriendId ) );
 		selectedFriendId = 0;
@@ -478,14 +478,14 @@ public class FriendListUIControl : AbstractGlobalInstance< FriendListUIControl >
 	void NetworkSearchFriendRequestResult( object data )
 	{
 		Logger.Instance.DE_LOG( "NetworkSearchFriendRequestResult" );
-		MainManager.Instance.GetCommonGUIControl().HideMessageBox( CommonGUIControl.MessageBox.MessageBoxType.OK, false );
+		MainManager.Instance.GetCommonGUIControl().HideMessageBox( CommonGUIControl.MessageBox.TOP_CENTER, false );
 		NetworkFriendRecommendedList( Network.Instance.RemoveFriendRecommended( selectedFriendId ) );
 		var resultCode = (int)data;
 
 		// Code 11 means the friend list is full and a notice is shown; other codes show nothing.
 		if( resultCode == 11 )  // friend full
 		{
-			MainManager.Instance.GetCommonGUIControl().ShowMessageBox( GameDB.Instance.GetLocalizedString( "TXT_POPUP_RECEIVE_FRIEND_FULL_1" ), false, CommonGUIControl.MessageBox.MessageBoxType.OK );
+			MainManager.Instance.GetCommonGUIControl().ShowMessageBox( GameDB.Instance.GetLocalizedString( "TXT_POPUP_RECEIVE_FRIEND_FULL_1" ), false, CommonGUIControl.MessageBox.TOP_CENTER );
 		}
 		selectedFriendId = 0;
 	}
@@ -505,7 +505,7 @@ public class FriendListUIControl : AbstractGlobalInstance< FriendListUIControl >
 			if( searchName.Equals( Network.Instance.GetMyInfo().accountname ) )
 			{
 				MainManager.Instance.GetCommonGUIControl().ShowMessageBox( GameDB.Instance.GetLocalizedString( "POPUP_INVALID_SEARCH_1" ),
-														false, CommonGUIControl.MessageBox.MessageBoxType.OK );
+														false, CommonGUIControl.MessageBox.TOP_CENTER );
 			}
 			else
 			{
@@ -743,13 +743,13 @@ public class FriendListUIControl : AbstractGlobalInstance< FriendListUIControl >
 				if( !MainManager.Instance.osFunctions.AppSendTStory( shareString, GameDB.Instance.GetLocalizedString( "TXT_BUTTON_INVITE" ) ) )	
 				{
 					MainManager.Instance.GetCommonGUIControl().ShowMessageBox( GameDB.Instance.GetLocalizedString( "TXT_POPUP_NO_SEND_INVITE_TSTORE" ),
-						false, CommonGUIControl.MessageBox.MessageBoxType.OK );
+						false, CommonGUIControl.MessageBox.TOP_CENTER );
 				}
 				break;
 			case 2:					
 				// The generic share adds the Android app URL after a blank line.
 				if( !MainManager.Instance.osFunctions.DefaultSystemSNS( shareString + "\n\n" + AbstractSingleton< GameDB >.Instance.GetGameDefine().androidAppURL ) )
-					MainManager.Instance.GetCommonGUIControl().ShowMessageBox( GameDB.Instance.GetLocalizedString( "TXT_POPUP_NO_SEND_INVITE_ETC" ), false, CommonGUIControl.MessageBox.MessageBoxType.OK );
+					MainManager.Instance.GetCommonGUIControl().ShowMessageBox( GameDB.Instance.GetLocalizedString( "TXT_POPUP_NO_SEND_INVITE_ETC" ), false, CommonGUIControl.MessageBox.TOP_CENTER );
 				break;
 			}
 		}

@@ -478,12 +478,12 @@ public class FriendListUIScrollSlot : MonoBehaviour
 		if ( result == 0 )
 		{
 			// Show Message
-			MainManager.Instance.GetCommonGUIControl().ShowMessageBox( string.Format(GameDB.Instance.GetText(CONSTANTS.FRIEND_SEND_TICKET_MESSAGE), this.mFriend.name), false, CommonGUIControl.MessageBox.eMore, null);
+			MainManager.Instance.GetCommonGUIControl().ShowMessageBox( string.Format(GameDB.Instance.GetText(CONSTANTS.FRIEND_SEND_TICKET_MESSAGE), this.mFriend.name), false, CommonGUIControl.MessageBox.TOP_CENTER, null);
 		}
 		// fail
 		else 
 		{
-			MainManager.Instance.GetCommonGUIControl().ShowMessageBox( GameDB.Instance.GetText(CONSTANTS.FRIEND_HEART_FAIL_OTHER), false, CommonGUIControl.MessageBox.eMore, null);
+			MainManager.Instance.GetCommonGUIControl().ShowMessageBox( GameDB.Instance.GetText(CONSTANTS.FRIEND_HEART_FAIL_OTHER), false, CommonGUIControl.MessageBox.TOP_CENTER, null);
 		}
 	}
 	

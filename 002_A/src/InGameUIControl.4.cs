@@ -24,7 +24,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
             // finished.
             tween.Reset();
             tween.Play();
-            MainManager.Instance.GetMyPlayer().SetAutoAttack(isAutoOn);
+            MainManager.Instance.stageObject.GetMyPlayer().SetAutoAttack(isAutoOn);
             UISprite spr = btnAuto.FindChild("Label").GetComponent<UISprite>();
             spr.spriteName = isAutoOn ? CONSTANTS.ATLAS_INGAME_BTN_AUTO_ON : CONSTANTS.ATLAS_INGAME_BTN_AUTO_OFF;
         }
@@ -362,7 +362,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
     public void TouchHelp(GameObject sender)
     {
         Logger.Instance.LOG_WARNING("[Touch] Help me! Popup touched : " + sender.name);
-        MainManager.Instance.GetMyPlayer().GetComponent<PlayerLogic>().ShoutHelpMe();
+        MainManager.Instance.stageObject.GetMyPlayer().GetComponent<PlayerLogic>().ShoutHelpMe();
     }
 
     public bool IsHelpMeAlarmShown()

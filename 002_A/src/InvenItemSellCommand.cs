@@ -70,7 +70,7 @@ public class InvenItemSellCommand : Command
                 Network.Instance.SetPlayerItems(null);
             }
 
-            MainManager.Instance.GetCommonGUIControl().ShowMessageBox(GameDB.Instance.GetText(168), true, CommonGUIControl.MessageBox.INVENTORY_SELL);
+            MainManager.Instance.GetCommonGUIControl().ShowMessageBox(GameDB.Instance.GetText(168), true, CommonGUIControl.MessageBox.TOP_CENTER);
         }
         else
         {

@@ -354,14 +354,14 @@ public class InventoryPopupSkillInfoUI : MonoBehaviour {
 	}
 
 	public void ShowMessageLackGold() {
-		AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText(CONSTANTS.STR_NOT_ENOUGH_PEB), true,  CommonGUIControl.MessageBox.OK_ONLY, null);
+		AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText(CONSTANTS.STR_NOT_ENOUGH_PEB), true,  CommonGUIControl.MessageBox.TOP_CENTER, null);
 	}
 
 	public void TouchLevelUP() {
 		// The funds are checked again against the network copy of the player info, because the
 		// button state set in SetSelectedSkill may be stale.
 		if(Network.Instance.GetMyInfo().PEB < SelectedSkillData.Price) {
-			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText(CONSTANTS.STR_NOT_ENOUGH_PEB), true, CommonGUIControl.MessageBox.OK_ONLY, null);
+			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText(CONSTANTS.STR_NOT_ENOUGH_PEB), true, CommonGUIControl.MessageBox.TOP_CENTER, null);
 			return;
 		}
 		// On the server reply, RefreshSkillData rebuilds the whole list from TargetPlayer and

@@ -1025,62 +1025,62 @@ public class ItemDetailPopupUIControl : MonoBehaviour
     
     public void ShowMessageLowPartLevel(GameObject sender)
     {
-        AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText(554), false, CommonGUIControl.MessageBox.Ok, null);
+        AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText(554), false, CommonGUIControl.MessageBox.TOP_CENTER, null);
     }
 
     public void ShowMessageLowUserLevel(GameObject sender)
     {
-        AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText(555), false, CommonGUIControl.MessageBox.Ok, null);
+        AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText(555), false, CommonGUIControl.MessageBox.TOP_CENTER, null);
     }
 
     public void ShowMessageNotAvailable(GameObject sender)
     {
-        AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText(1258), false, CommonGUIControl.MessageBox.Ok, null);
+        AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText(1258), false, CommonGUIControl.MessageBox.TOP_CENTER, null);
     }
 
     public void ShowMessageNoUpgradeDoctor(GameObject sender)
     {
-        AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText(1948), false, CommonGUIControl.MessageBox.Ok, null);
+        AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText(1948), false, CommonGUIControl.MessageBox.TOP_CENTER, null);
     }
 
     public void ShowMessageCanNotUpgrade(GameObject sender)
     {
-        AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText(2229), false, CommonGUIControl.MessageBox.Ok, null);
+        AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText(2229), false, CommonGUIControl.MessageBox.TOP_CENTER, null);
     }
 
     public void ShowMessageNoPromotionDoctor(GameObject sender)
     {
-        AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText(1903), false, CommonGUIControl.MessageBox.Ok, null);
+        AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText(1903), false, CommonGUIControl.MessageBox.TOP_CENTER, null);
     }
 
     public void ShowMessageMaxGrade(GameObject sender)
     {
-        AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText(1810), false, CommonGUIControl.MessageBox.Ok, null);
+        AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText(1810), false, CommonGUIControl.MessageBox.TOP_CENTER, null);
     }
 
     public void ShowMessageCanNotPromotion(GameObject sender)
     {
-        AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(string.Format(AbstractSingleton<GameDB>.Instance.GetText(1578), 5), false, CommonGUIControl.MessageBox.Ok, null);
+        AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(string.Format(AbstractSingleton<GameDB>.Instance.GetText(1578), 5), false, CommonGUIControl.MessageBox.TOP_CENTER, null);
     }
 
     public void ShowMessageNoSmeltDoctor(GameObject sender)
     {
-        AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText(1947), false, CommonGUIControl.MessageBox.Ok, null);
+        AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText(1947), false, CommonGUIControl.MessageBox.TOP_CENTER, null);
     }
 
     public void ShowMessageNoGachaDoctor(GameObject sender)
     {
-        AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText(1946), false, CommonGUIControl.MessageBox.Ok, null);
+        AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText(1946), false, CommonGUIControl.MessageBox.TOP_CENTER, null);
     }
 
     public void ShowMessageCanNotSell(GameObject sender)
     {
-        AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText(2288), false, CommonGUIControl.MessageBox.Ok, null);
+        AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText(2288), false, CommonGUIControl.MessageBox.TOP_CENTER, null);
     }
 
     public void ShowMessageCanNotTakeOff(GameObject sender)
     {
-        AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText(2231), false, CommonGUIControl.MessageBox.Ok, null);
+        AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText(2231), false, CommonGUIControl.MessageBox.TOP_CENTER, null);
     }
     
     public void ShowMessageCanNotSmelt(GameObject sender)
@@ -1096,7 +1096,7 @@ public class ItemDetailPopupUIControl : MonoBehaviour
         int gradeOfEquipableItem = plasmaDoctorInfo.GetGradeAvailableUpTo(currentItemData.I_Grade);
         string message = string.Format(AbstractSingleton<GameDB>.Instance.GetText(2289), gradeOfEquipableItem);
 
-        AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(message, false, CommonGUIControl.MessageBox.Ok, null);
+        AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(message, false, CommonGUIControl.MessageBox.TOP_CENTER, null);
     }
 
     public void ShowMessageCanNotGacha(GameObject sender)
@@ -1110,7 +1110,7 @@ public class ItemDetailPopupUIControl : MonoBehaviour
         int gradeOfEquipableItem = plasmaDoctorInfo.GetGradeAvailableForGacha(currentItemData.I_Grade);
         string message = string.Format(AbstractSingleton<GameDB>.Instance.GetText(3163), gradeOfEquipableItem);
 
-        AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(message, false, CommonGUIControl.MessageBox.Ok, null);
+        AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(message, false, CommonGUIControl.MessageBox.TOP_CENTER, null);
     }
 
     public void TouchSmelt(GameObject sender)

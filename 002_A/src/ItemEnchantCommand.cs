@@ -107,7 +107,7 @@ public class ItemEnchantCommand : Command
                 id = GameDB.STRING_MAX_ENCHANT;
 
             AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().
-                ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText(id) + "\n\n ErrorCode : " + result, true, CommonGUIControl.MessageBox.OK, null);
+                ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText(id) + "\n\n ErrorCode : " + result, true, CommonGUIControl.MessageBox.TOP_CENTER, null);
         }
 
         // Listeners get a callback on every path that is not a success.

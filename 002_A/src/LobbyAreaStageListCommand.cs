@@ -42,7 +42,7 @@ public class LobbyAreaStageListCommand : Command
 		// receives a result for this request.
 		if (result != (int)eERROR.OK)
 		{
-			MainManager.Instance.GetCommonGUIControl().ShowMessageBox(GameDB.Instance.GetText((int)result) + "result : " + result.ToString() + "\r\n", true, CommonGUIControl.MessageBox.OK, null);
+			MainManager.Instance.GetCommonGUIControl().ShowMessageBox(GameDB.Instance.GetText((int)result) + "result : " + result.ToString() + "\r\n", true, CommonGUIControl.MessageBox.TOP_CENTER, null);
 			return;
 		}
 		// The second int is the area number, passed as LobbyAreaStageListResult.area.

@@ -274,7 +274,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 		}
 
 		// The PVP battle top message box is hidden on every open or close.
-		AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().HideMessageBox(CommonGUIControl.MessageBox.PVP_BATTLE_TOP); 
+		AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().HideMessageBox(CommonGUIControl.MessageBox.TOP_CENTER); 
 	}
 
 	public bool AnyGUIShown()

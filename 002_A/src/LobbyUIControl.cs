@@ -230,7 +230,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
         CheckInitRequestUserData();
         //로드 데이타를 초기화 시켜준다 ( 여기서..)
 
-        AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().HideMessageBox(CommonGUIControl.MessageBox.Upper, false);
+        AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().HideMessageBox(CommonGUIControl.MessageBox.TOP_CENTER, false);
         CheckNotifyMessage();
 
         //기간 만료된 팝업 처리

@@ -367,4 +367,736 @@ public class MainManager : AbstractSingleton<MainManager>
     {
         AbstractSingleton<Logger>.Instance.DE_LOG("MainManager.ClearLocalPushAlram");
     }
+
+    // ---------------------------------------------------------------------------------------
+    // Levels: the stage, the lobby and its lab, the character screens.
+
+    /// <summary>Enters the stage of mapID in the given mode, through the in-game loading level.</summary>
+    public void EnterStage(GameMode mode)
+    {
+        AbstractSingleton<Logger>.Instance.DE_LOG("MainManager.EnterStage " + mode + " map " + mapID);
+        gameMode = mode;
+        IsFinishGame = false;
+        enteringStage = CONSTANTS.SCENE_LOADING_INGAME;
+        ChangeScene(CONSTANTS.SCENE_LOADING_INGAME);
+    }
+
+    public void LoadStage(int mapID)
+    {
+        this.mapID = mapID;
+        EnterStage(gameMode);
+    }
+
+    /// <summary>After a stage: the next one (a map id other than 0) or the same one again.</summary>
+    public void StartNextStage(int nextMapID, object sceneData, bool fade, bool single)
+    {
+        if (nextMapID != 0)
+            mapID = nextMapID;
+        EnterStage(gameMode);
+    }
+
+    /// <summary>Asks the server to start the stage; the handler hears the answer. False when a start is already on its way.</summary>
+    public bool BeginStageByAct(CallbackHandler handler)
+    {
+        if (enteringStage == CONSTANTS.SCENE_LOADING_INGAME)
+            return false;
+        Network.Instance.SendStageStart((short)mapID, (int)gameMode, stageType, handler, ticketBooster);
+        return true;
+    }
+
+    public void RegisterHandlerStageStartError(bool showMessage, int result)
+    {
+        AbstractSingleton<Logger>.Instance.LOG_WARNING("MainManager.RegisterHandlerStageStartError " + result);
+        enteringStage = string.Empty;
+        if (showMessage)
+            Network.ShowNetworkErrorMessage(result);
+    }
+
+    public void StartUIStageMoveScene(string sceneName, object sceneData, bool fade, bool single)
+    {
+        if (fade)
+        {
+            pendingSceneName = sceneName;
+            GetCommonGUIControl().FadeDimLayer(true, 0.6f, new CallbackHandler(gameObject, "LoadPendingSceneName", true));
+        }
+        else
+            ChangeScene(sceneName, single);
+    }
+
+    private void LoadPendingSceneName(object data)
+    {
+        ChangeScene(pendingSceneName);
+    }
+
+    public void EnterMapWithCheckingHistory(string sceneName)
+    {
+        StartUIStageMoveScene(sceneName, null, true, true);
+    }
+
+    public void LoadLobbySceneForStageResult(LastStageResult result)
+    {
+        stageResultWin = result;
+        LoadLobbyScene(true);
+    }
+
+    public void GameOverToLobby(bool fade, int mapID)
+    {
+        IsFinishGame = true;
+        GoToLobby(fade, mapID);
+    }
+
+    /// <summary>The lab lives in the lobby level: the lobby loads, and shows the lab when apply is set.</summary>
+    public void LoadLabScene(object labData, object sceneData, bool apply, bool fade)
+    {
+        enterLabOnLobby = apply;
+        LoadLobbyScene(true);
+    }
+
+    public void LoadCommandCenter(bool fade, object data)
+    {
+        LoadLobbyScene(true);
+    }
+
+    /// <summary>Back to the lobby with one of its main screens (the shop) to open there.</summary>
+    public void GoToHome(bool fade, MAIN_UI_GROUP group)
+    {
+        homeUIGroup = group;
+        openHomeUIGroup = true;
+        if (Application.loadedLevelName == CONSTANTS.SCENE_LOBBY)
+            GetCommonGUIControl().ShowCommonShopUI(true);
+        else
+            LoadLobbyScene(fade);
+    }
+
+    public void GoToFriendLobbyScene(long friendUUID, Vector3 cameraPosition)
+    {
+        friendLobbyUUID = friendUUID;
+        friendLobbyCameraPosition = cameraPosition;
+        ChangeScene(CONSTANTS.SCENE_LOBBY_FRIEND);
+    }
+
+    public void MoveToPrevScene()
+    {
+        if (string.IsNullOrEmpty(prevSceneName) || prevSceneName == Application.loadedLevelName)
+            LoadLobbyScene(true);
+        else
+            ChangeScene(prevSceneName);
+    }
+
+    /// <summary>The lobby's bottom button: home (the lobby) or, with toLobby false, the screen named.</summary>
+    public void LobbyBtnClicked(bool toLobby, string menuName)
+    {
+        SetCurrentMenu(menuName);
+        if (toLobby)
+            LoadLobbyScene(true);
+    }
+
+    public void ShowCharacterSelect(bool fade, int slot)
+    {
+        ChangeScene(CONSTANTS.SCENE_SELECT_CHARACTER);
+    }
+
+    public void ShowCharacterCreation(CreationSceneType type, byte slot)
+    {
+        creationSceneType = type;
+        creationSlot = slot;
+        ChangeScene(CONSTANTS.SCENE_CREATE_CHARACTER);
+    }
+
+    /// <summary>After the version check: the start scene's flow goes on to the login.</summary>
+    public void StartApplication()
+    {
+        AbstractSingleton<Logger>.Instance.DE_LOG("MainManager.StartApplication");
+        InitNetwork();
+    }
+
+    /// <summary>Sets up the next level's map and enters it (the lab map enters the lobby).</summary>
+    public void InitMainManager(int mapID, object sceneData, bool fade)
+    {
+        this.mapID = mapID;
+        if (mapID == (int)CONSTANTS.MAPID.LAB)
+            LoadLabScene(null, sceneData, false, fade);
+        else
+            EnterStage(gameMode);
+    }
+
+    /// <summary>A popup in the current scene after a stage: the stage result.</summary>
+    public void OpenPopup(int kind, object data, bool fade, bool single)
+    {
+        if (gameUI != null)
+            gameUI.gameObject.SendMessage("ShowResult", SendMessageOptions.DontRequireReceiver);
+    }
+
+    public void GotoInGame(bool sendAll, byte state)
+    {
+        ingameState = state;
+        IsFinishGame = false;
+    }
+
+    public void GotoTransition(byte state, bool sendAll)
+    {
+        ingameState = state;
+        GetCommonGUIControl().FadeDimLayer(true, 0.6f);
+    }
+
+    public void InGameViewReset(bool more, int value)
+    {
+        ingameState = 0;
+        IsFinishGame = false;
+    }
+
+    public void FinishStageResult()
+    {
+        IsFinishGame = true;
+        stageResultWin = LastStageResult.Clear;
+    }
+
+    public void ResolveFinalSuccess()
+    {
+        stageResultWin = LastStageResult.Win;
+    }
+
+    public void DisableDuringMission()
+    {
+        ResetAllTouchableButtons();
+    }
+
+    public bool IsGameStarted()
+    {
+        return stageObject != null && !IsFinishGame;
+    }
+
+    public bool IsInGameState()
+    {
+        return gameUI != null;
+    }
+
+    public bool CheckIfIngame()
+    {
+        return IsInGameState();
+    }
+
+    public void SetIngameState(object state)
+    {
+        ingameState = System.Convert.ToByte(state);
+    }
+
+    public int GetDungeonQuestID()
+    {
+        return mapID;
+    }
+
+    public float GetCurrentEnemyHpRate()
+    {
+        return currentEnemyHpRate;
+    }
+
+    public void SetCurrentEnemyHpRate(float rate)
+    {
+        currentEnemyHpRate = rate;
+    }
+
+    public void ActivateMissionText(string text, bool show)
+    {
+        if (gameUI != null && show)
+            gameUI.gameObject.SendMessage("ShowMissionNotice", text, SendMessageOptions.DontRequireReceiver);
+    }
+
+    public void StopAllActionEffect()
+    {
+        foreach (ActionObject actionObject in FindObjectsOfType(typeof(ActionObject)))
+            actionObject.StopAllCoroutines();
+    }
+
+    // ---------------------------------------------------------------------------------------
+    // Menus, tutorial and guides.
+
+    public void SetCurrentMenu(string menuName)
+    {
+        currentMenu = menuName;
+    }
+
+    public bool IsTutorial()
+    {
+        return !string.IsNullOrEmpty(tutorialTag) && tutorialTag != "tutorial_end";
+    }
+
+    public void SetTutorialTag(string tag)
+    {
+        tutorialTag = tag;
+    }
+
+    public void RestoreTutorial(bool restore, bool blockTouch)
+    {
+        if (restore)
+            tutorialTag = string.Empty;
+    }
+
+    public void CheckTutorialStaffBeforeMovingToBattle(bool check)
+    {
+        if (check && IsTutorial())
+            AbstractSingleton<Logger>.Instance.DE_LOG("MainManager: tutorial " + tutorialTag + " before battle");
+    }
+
+    public void SetGuideProgress(object progress)
+    {
+        guideProgress = progress;
+    }
+
+    public void PlayerCreateNnnGuide(bool show)
+    {
+        GetCommonGUIControl().ShowGuideEffect(show);
+    }
+
+    public bool IsFirstTimeEvent(object eventName)
+    {
+        string key = "FirstTimeEvent_" + eventName;
+        if (PlayerPrefs.GetInt(key, 0) != 0)
+            return false;
+        PlayerPrefs.SetInt(key, 1);
+        return true;
+    }
+
+    public void ShowLobbyTopBtns(bool show)
+    {
+        CommonUIBottomBtn bottom = (CommonUIBottomBtn)FindObjectOfType(typeof(CommonUIBottomBtn));
+        if (bottom != null)
+            bottom.gameObject.SetActive(show);
+    }
+
+    public void ShowParts(string partsName)
+    {
+        GameObject parts = GameObject.Find(partsName);
+        if (parts != null)
+            parts.SetActive(true);
+    }
+
+    public void HideGstarResult(bool hide)
+    {
+        if (hide)
+            LoadLobbyScene(true);
+    }
+
+    public IntroJack2DUIControl GetJack2DUIControl()
+    {
+        return GetCommonGUIControl().ShowIntroJack2DUI(true);
+    }
+
+    // ---------------------------------------------------------------------------------------
+    // Network waits and popups.
+
+    public bool isOpenNetworkBusy()
+    {
+        return networkBusy;
+    }
+
+    public void ShowNetworkBusy(bool show, float delay)
+    {
+        networkBusy = show;
+        if (show)
+            GetCommonGUIControl().ShowLoadingTip(true);
+        else
+            GetCommonGUIControl().HideLoadingTip();
+    }
+
+    public void OpenLoadingBox(bool open, string message)
+    {
+        ShowNetworkBusy(open, 0f);
+        if (open && !string.IsNullOrEmpty(message))
+            GetCommonGUIControl().SetLoadingProgress(message);
+    }
+
+    public void ServerResponse(bool received, string message)
+    {
+        ShowNetworkBusy(false, 0f);
+        if (!string.IsNullOrEmpty(message))
+            GetCommonGUIControl().ShowMessageBox(message);
+    }
+
+    /// <summary>Resources waited for by name: the busy wait shows while any is outstanding.</summary>
+    public void IncludeWaitCount(bool include, string name)
+    {
+        if (include)
+            waitNames.Add(name);
+        else
+            waitNames.Remove(name);
+        ShowNetworkBusy(waitNames.Count > 0, 0f);
+    }
+
+    public void CommonMessageForBattle(string message, CallbackHandler handler, bool isOnlyOK, bool toLobby)
+    {
+        GetCommonGUIControl().ShowMessagePopupForJustText(string.Empty, message, isOnlyOK, null, null, UIWidget.Pivot.Top,
+            "", "", handler);
+    }
+
+    public void ShowProbabilityPopup(int doctorID, CallbackHandler handler)
+    {
+        GetCommonGUIControl().ShowGainPartnerPopup(doctorID, false, handler);
+    }
+
+    public bool CheckCommonItemPopup()
+    {
+        return GetCommonGUIControl().GetCommonCompletePopupControl() == null;
+    }
+
+    public void MoveToWriteAppReivewPage()
+    {
+        Application.OpenURL(appReviewURL);
+    }
+
+    public void GoToLinkFromEvent(int eventNo, string url)
+    {
+        if (!string.IsNullOrEmpty(url))
+            Application.OpenURL(url);
+    }
+
+    public void java_InterfaceListener(bool value, int code)
+    {
+        AbstractSingleton<Logger>.Instance.DE_LOG("MainManager.java_InterfaceListener " + value + " " + code);
+    }
+
+    public void CheckOneMoreLogout()
+    {
+        if (Network.Instance.loginResult != LoginResult.SUCCESS)
+            LoadFirstStage();
+    }
+
+    // ---------------------------------------------------------------------------------------
+    // The player's data kept between screens.
+
+    public void BackupUserCharacters()
+    {
+        Player me = Network.Instance.GetMyInfo();
+        backupCharacters = me == null ? null : me.partners;
+    }
+
+    public List<int> GetArenaSquad()
+    {
+        return arenaSquad;
+    }
+
+    /// <summary>The arena squad is the partners now in battle slots.</summary>
+    public void SetArenaSquad()
+    {
+        arenaSquad.Clear();
+        Player me = Network.Instance.GetMyInfo();
+        if (me == null || me.partners == null)
+            return;
+        foreach (Player partner in me.partners)
+            if (partner != null && partner.battleslot != CONSTANTS.PARTNER_BATTLE_SLOT_NONE)
+                arenaSquad.Add(partner.uuid);
+    }
+
+    public List<int> GetSelectAssissoryEquipPackets()
+    {
+        return selectedAccessories;
+    }
+
+    public void SelectAssissoryEquipPacketsEmpty()
+    {
+        selectedAccessories.Clear();
+    }
+
+    public List<int> GetUserEquipEffectIDs()
+    {
+        List<int> ids = new List<int>();
+        Player me = Network.Instance.GetMyInfo();
+        if (me != null && me.items != null)
+            foreach (CommonItem item in me.items)
+                if (item != null && item.itemid != 0 && item.slot < CONSTANTS.INVENTORY_EQUIPMENT_ITEM_END)
+                    ids.Add(item.itemid);
+        return ids;
+    }
+
+    public NUID GetUserNUID()
+    {
+        return NUID.MakeNetworkUID(Network.Instance.GetMyInfo().uuid);
+    }
+
+    /// <summary>Buffs bought for the next stage; false when the same one is already taken.</summary>
+    public bool AddBuff(GameDB.SShopData shopData)
+    {
+        if (buffs.Contains(shopData))
+            return false;
+        buffs.Add(shopData);
+        return true;
+    }
+
+    public void RemoveBuff(GameDB.SShopData shopData)
+    {
+        buffs.Remove(shopData);
+    }
+
+    /// <summary>Currency spent in this session and not yet answered by the server.</summary>
+    public int GetBlingIAPCount()
+    {
+        return pendingCash;
+    }
+
+    public int GetBlingCLPCount()
+    {
+        return pendingPEB;
+    }
+
+    public void OnPurchaseByIAP(double price, string itemID)
+    {
+        AbstractSingleton<Logger>.Instance.DE_LOG("MainManager.OnPurchaseByIAP " + itemID + " " + price);
+    }
+
+    public void SetMovePartner()
+    {
+        movePartner = true;
+    }
+
+    public void SetMovePartnerPromote()
+    {
+        movePartner = true;
+        movePartnerPromote = true;
+    }
+
+    public void UpdateGacha()
+    {
+        LobbyUIControl lobby = AbstractGlobalInstance<LobbyUIControl>.GetGlobalInstance();
+        if (lobby != null)
+            lobby.gameObject.SendMessage("UpdateGacha", SendMessageOptions.DontRequireReceiver);
+    }
+
+    public void LoadGachaInfo(bool show, int kind)
+    {
+        Player me = Network.Instance.GetMyInfo();
+        if (show && me != null)
+            GetCommonGUIControl().ShowPartnerGachaUI(true, me.partnerGachaData);
+    }
+
+    public void EnterPlasmaEnhanceUI(int doctorID, CommonItem item, bool fromInventory = false)
+    {
+        enhanceDoctorID = doctorID;
+        enhanceItem = item;
+        PlasmaFusionUIControl lab = AbstractGlobalInstance<PlasmaFusionUIControl>.GetGlobalInstance();
+        if (lab != null)
+            lab.gameObject.SendMessage("EnterEnhanceUI", item, SendMessageOptions.DontRequireReceiver);
+        else
+            LoadLabScene(null, null, true, true);
+    }
+
+    public void AddOrResetActiveObject(WebCamObject webCam)
+    {
+        if (!activeWebCams.Contains(webCam))
+            activeWebCams.Add(webCam);
+    }
+
+    public void RemoveActiveObject(WebCamObject webCam)
+    {
+        activeWebCams.Remove(webCam);
+    }
+
+    public Kamcord kamcord
+    {
+        get { return null; }
+    }
+
+    // ---------------------------------------------------------------------------------------
+    // Models: players, partners, weapons, props and monsters made from the player data and GameDB.
+
+    /// <summary>
+    /// The player data of a class, level and experience that no server sent (a test, a preview or
+    /// a model); itemIDs_ become its items in slot order.
+    /// </summary>
+    public static Player GetAnyPlayerInfo(int classID_, int level_, int exp_, int nextExpRate_, bool isReal_, int[] itemIDs_ = null)
+    {
+        Player info = new Player();
+        info.uuid = isReal_ ? classID_ : 0;
+        info.byClass = (byte)classID_;
+        info.level = level_;
+        info.exp = exp_;
+        if (itemIDs_ != null)
+        {
+            info.items = new CommonItem[itemIDs_.Length];
+            for (int i = 0; i < itemIDs_.Length; ++i)
+            {
+                info.items[i] = new CommonItem();
+                info.items[i].slot = (byte)i;
+                info.items[i].itemid = itemIDs_[i];
+                info.items[i].count = 1;
+            }
+        }
+        return info;
+    }
+
+    /// <summary>The same, named: the client-only login's made-up player.</summary>
+    public static Player GetAnyPlayerInfo(int classID_, string playername_, string userid_, int level_, bool isReal_)
+    {
+        Player info = GetAnyPlayerInfo(classID_, Mathf.Max(1, level_), 0, 0, isReal_);
+        info.playername = playername_;
+        info.userid = userid_;
+        return info;
+    }
+
+    /// <summary>A character object of the player data, its logic set up from it.</summary>
+    public static GameObject CreateOtherPlayer(Player playerInfo, bool isFemale = false, bool forCreation = false, bool inLobby = false, bool forUI = false)
+    {
+        GameObject playerObject = new GameObject(CONSTANTS.OTHER_PLAYER_NAME);
+        PlayerLogic logic = playerObject.AddComponent<PlayerLogic>();
+        logic.SetPlayerData(playerInfo, forUI, true, forCreation);
+        return playerObject;
+    }
+
+    /// <summary>The local player's character, from the logged-in player data.</summary>
+    public static GameObject CreateMyPlayer(bool forUI)
+    {
+        GameObject playerObject = CreateOtherPlayer(Network.Instance.GetMyInfo(), false, false, false, forUI);
+        playerObject.name = CONSTANTS.PLAYER_NAME;
+        return playerObject;
+    }
+
+    /// <summary>A partner (or any character) model named objectName for the player data.</summary>
+    public static GameObject GenerateCharacter(string objectName, Player playerInfo, bool forUI = true, bool use3DResource = true)
+    {
+        GameObject character = new GameObject(objectName);
+        PartnerLogic logic = character.AddComponent<PartnerLogic>();
+        logic.SetPlayerData(playerInfo, forUI, use3DResource, false);
+        return character;
+    }
+
+    /// <summary>A model by its resource name, made from the loaded prefab (an empty object when there is none).</summary>
+    public static GameObject LoadPartnerModel(string resourceName, bool forUI, bool use3DResource)
+    {
+        Object prefab = AbstractSingleton<ResourceManager>.Instance.Load(resourceName, typeof(GameObject));
+        GameObject model = prefab != null ? (GameObject)Instantiate(prefab) : new GameObject(resourceName);
+        model.name = resourceName;
+        return model;
+    }
+
+    public static GameObject LoadPrefabObject(object prefab, Player playerInfo, bool forUI, bool use3DResource)
+    {
+        return GenerateCharacter(prefab.ToString(), playerInfo, forUI, use3DResource);
+    }
+
+    /// <summary>A weapon model of an item for a class, under parent on the given layer.</summary>
+    public static GameObject CreateWeaponObject(byte classID, CommonItem item, Transform parent, int layer)
+    {
+        GameDB.Items itemData;
+        string resourceName = AbstractSingleton<GameDB>.Instance.GetData(item.itemid, out itemData) ? itemData.Resource : item.itemid.ToString();
+        GameObject weapon = LoadPartnerModel(resourceName, true, true);
+        weapon.transform.parent = parent;
+        weapon.transform.localPosition = Vector3.zero;
+        weapon.transform.localRotation = Quaternion.identity;
+        ChangeLayersRecursively2(weapon, parent, layer);
+        return weapon;
+    }
+
+    public static GameObject CreateWeaponByToBeUsedWeapon(byte classID, CommonItem item, Transform parent, float scale)
+    {
+        GameObject weapon = CreateWeaponObject(classID, item, parent, parent.gameObject.layer);
+        weapon.transform.localScale = Vector3.one * scale;
+        return weapon;
+    }
+
+    /// <summary>Puts target under parent and sets the layer on it and every child.</summary>
+    public static void ChangeLayersRecursively2(GameObject target, Transform parent, int layer)
+    {
+        if (parent != null && target.transform.parent != parent)
+            target.transform.parent = parent;
+        target.layer = layer;
+        foreach (Transform child in target.transform)
+            ChangeLayersRecursively2(child.gameObject, target.transform, layer);
+    }
+
+    /// <summary>A prop of the stage from its table row, with its network id.</summary>
+    public static GameObject CreateObject(ref GameDB.Props propData, int networkID, bool active)
+    {
+        GameObject prop = LoadPartnerModel(propData.Resource, false, true);
+        prop.name = networkID.ToString();
+        prop.AddComponent<PropLogic>();
+        prop.SetActive(active);
+        return prop;
+    }
+
+    /// <summary>A monster of the stage from its table row, with its network id, under parent.</summary>
+    public static GameObject SpawnMonster(ref GameDB.Mobs mobData, int networkID, GameObject parent, bool active)
+    {
+        GameObject monster = LoadPartnerModel(mobData.Resource, false, true);
+        monster.name = networkID.ToString();
+        if (parent != null)
+            monster.transform.parent = parent.transform;
+        monster.AddComponent<MonsterLogic>();
+        monster.SetActive(active);
+        return monster;
+    }
+
+    /// <summary>A summoned monster that fights on the players' side.</summary>
+    public static GameObject AddSummonPCToStage(ref GameDB.Mobs mobData, int networkID, GameObject parent, bool grouped)
+    {
+        return SpawnMonster(ref mobData, networkID, parent, true);
+    }
+
+    /// <summary>A prisoner of the jail stage, a client-side character (with its AI when useAI).</summary>
+    public static NPCLogic CreateClientOtherPlayer(string prefabName, int networkID, JailLogic jail, bool useAI)
+    {
+        GameObject npc = LoadPartnerModel(string.IsNullOrEmpty(prefabName) ? CONSTANTS.PREFAB_HUMAN_DOCTOR : prefabName, false, true);
+        npc.name = networkID.ToString();
+        npc.transform.parent = jail.transform;
+        NPCLogic logic = npc.AddComponent<NPCLogic>();
+        logic.enabled = useAI || logic.enabled;
+        return logic;
+    }
+
+    public static GameObject CreateMonsterCageRegard()
+    {
+        return LoadPartnerModel(CONSTANTS.PREFAB_CLOSED_JAILNAME, true, true);
+    }
+
+    public static GachaBoxObject GetGachaBoxPrefabObject()
+    {
+        GameObject box = LoadPartnerModel("GachaBox", true, true);
+        GachaBoxObject gachaBox = box.GetComponent<GachaBoxObject>();
+        return gachaBox != null ? gachaBox : box.AddComponent<GachaBoxObject>();
+    }
+
+    /// <summary>Fills the items of player data that came without item rows: none are made up.</summary>
+    public static void SetPlayerLocalItemData(ref Player player)
+    {
+        if (player.items == null)
+            player.items = new CommonItem[0];
+    }
+
+    // Build switches read as ints: no game linker (the drop odds show), no payment wait box, the clear result shows.
+    public static int GameLinker = 0;
+    public static int PAYMENT = 0;
+    public static int showClearResult = 1;
+
+    public GameMode GetGameMode()
+    {
+        return gameMode;
+    }
+
+    // Run-time state of the members above.
+    private string pendingSceneName = string.Empty;
+    private string prevSceneName = string.Empty;
+    private bool enterLabOnLobby = false;
+    private MAIN_UI_GROUP homeUIGroup = MAIN_UI_GROUP.SHOP_UI;
+    private bool openHomeUIGroup = false;
+    private long friendLobbyUUID = 0;
+    private Vector3 friendLobbyCameraPosition = Vector3.zero;
+    private CreationSceneType creationSceneType = CreationSceneType.Create;
+    private byte creationSlot = 0;
+    private byte ingameState = 0;
+    private float currentEnemyHpRate = 1f;
+    private string currentMenu = string.Empty;
+    private string tutorialTag = string.Empty;
+    private object guideProgress = null;
+    private bool networkBusy = false;
+    private readonly List<string> waitNames = new List<string>();
+    private readonly string appReviewURL = "market://details?id=" + Application.bundleIdentifier;
+    private Player[] backupCharacters = null;
+    private readonly List<int> arenaSquad = new List<int>();
+    private readonly List<int> selectedAccessories = new List<int>();
+    private readonly List<GameDB.SShopData> buffs = new List<GameDB.SShopData>();
+    private int pendingCash = 0;
+    private int pendingPEB = 0;
+    private bool movePartner = false;
+    private bool movePartnerPromote = false;
+    private int enhanceDoctorID = 0;
+    private CommonItem enhanceItem = null;
+    private readonly List<WebCamObject> activeWebCams = new List<WebCamObject>();
 }

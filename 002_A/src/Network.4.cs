@@ -264,7 +264,7 @@ public partial class Network : ZTCPPacket {
 			
 			if(showPopup){
 				MainManager mainMan = AbstractSingleton<MainManager>.Instance;
-				mainMan.ShowMessagePopupForJustText(
+				mainMan.GetCommonGUIControl().ShowMessagePopupForJustText(
 					AbstractSingleton<GameDB>.Instance.GetString("POPUP_TEXT_STATIC_2")
 					, string.Format(AbstractSingleton<GameDB>.Instance.GetString("POPUP_TEXT_DYNAMIC_2"), Definitions.GetCurrencyName((int)currency))
 					, true
@@ -280,7 +280,7 @@ public partial class Network : ZTCPPacket {
 			
 			if(showPopup){
 				MainManager mainMan = AbstractSingleton<MainManager>.Instance;
-				mainMan.ShowMessagePopupForJustText(
+				mainMan.GetCommonGUIControl().ShowMessagePopupForJustText(
 					AbstractSingleton<GameDB>.Instance.GetString("POPUP_TEXT_STATIC_2")
 					, string.Format(AbstractSingleton<GameDB>.Instance.GetString("POPUP_TEXT_DYNAMIC_3"), Definitions.GetCurrencyName((int)currency))
 					, true
@@ -317,7 +317,7 @@ public partial class Network : ZTCPPacket {
 			
 			if(showPopup){
 				MainManager mainMan = AbstractSingleton<MainManager>.Instance;
-				mainMan.ShowMessagePopupForJustText(
+				mainMan.GetCommonGUIControl().ShowMessagePopupForJustText(
 					AbstractSingleton<GameDB>.Instance.GetString("POPUP_TEXT_STATIC_2")
 					, string.Format(AbstractSingleton<GameDB>.Instance.GetString("POPUP_TEXT_DYNAMIC_5"), Definitions.GetCurrencyName((int)currency))
 					, true

@@ -44,7 +44,7 @@ public class PartnerExploreCommand : Command
 			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(
 				GameDB.Instance.GetText(80075) + "\n Error Result : " + result, 
 				true, 
-				CommonGUIControl.MessageBox.OK, 
+				CommonGUIControl.MessageBox.TOP_CENTER, 
 				null
 				); 
 

@@ -439,7 +439,7 @@ public class PartnerGachaUIControl : MonoBehaviour
 			Destroy(partner3DObj);
 		}
 		
-		partner3DObj = MainManager.ShowPartner3DObject("model_root", partnerinfo, false, false);
+		partner3DObj = MainManager.GenerateCharacter("model_root", partnerinfo, false, false);
 		partner3DObj.transform.parent = modelRootTr;
 		partner3DObj.transform.localScale = Vector3.one;
 		partner3DObj.transform.localPosition = Vector3.zero;

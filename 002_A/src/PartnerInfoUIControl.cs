@@ -290,7 +290,7 @@ public class PartnerInfoUIControl : MonoBehaviour
 		if (null != sIconShowObject)
 			Destroy(sIconShowObject);
 
-		sIconShowObject						= MainManager.CreateGlobalPartnerObject("icon_set", sTarget, true, true);
+		sIconShowObject						= MainManager.GenerateCharacter("icon_set", sTarget, true, true);
 		sIconShowObject.transform.parent	= iconRoot;
 		sIconShowObject.transform.localPosition	= Vector3.zero;
 		sIconShowObject.transform.localRotation	= Quaternion.identity;

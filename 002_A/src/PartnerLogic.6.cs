@@ -58,13 +58,13 @@ public partial class PartnerLogic : CharacterLogic
 				{
 					// In TeamDeathMatch and TerritoryBattle, players are never valid targets for
 					// this partner's effects, beneficial or not.
-					return (MainManager.Instance.gameMode == MainManager.GameMode.TeamDeathMatch || MainManager.Instance.gameMode == MainManager.GameMode.TerritoryBattle) ? 0 : canAdd;
+					return (MainManager.Instance.gameMode == GameMode.TeamDeathMatch || MainManager.Instance.gameMode == GameMode.TerritoryBattle) ? 0 : canAdd;
 				}
 				return canAdd;
 			}
 			else if(target.classType == NetworkObject.ClassType.Player)
 			{
-				return (MainManager.Instance.gameMode == MainManager.GameMode.TeamDeathMatch || MainManager.Instance.gameMode == MainManager.GameMode.TerritoryBattle) ? 0 : canAdd;
+				return (MainManager.Instance.gameMode == GameMode.TeamDeathMatch || MainManager.Instance.gameMode == GameMode.TerritoryBattle) ? 0 : canAdd;
 			}
 			else if(target.classType == NetworkObject.ClassType.Monster)
 			{
@@ -241,7 +241,7 @@ public partial class PartnerLogic : CharacterLogic
 		Logger.Instance.DE_LOG("ShowSelection:" + skillEffectFlagForSelection);
 
 		// Range is only checked in single play; other modes gather every object at infinite range.
-		bool checkRange = MainManager.Instance.gameMode == MainManager.GameMode.SinglePlay;
+		bool checkRange = MainManager.Instance.gameMode == GameMode.SinglePlay;
 
 		stageObject.HideAllSelectionGUIs();
 		ca20cc873acc2a4f825d1c199a0f155d9.Clear();

@@ -226,7 +226,7 @@ public class PartnerSkillSenderUIControl : MonoBehaviour
 		// popup opens.
 		if(null == hSelectedPartnerMark || hSelectedPartnerMark.partnerInfo == null)
 		{
-			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl ().ShowMessageBox (AbstractSingleton<GameDB>.Instance.GetText(223), Global.DummyParameter24 != 0, CommonGUIControl.MessageBox.Ok, null);
+			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl ().ShowMessageBox (AbstractSingleton<GameDB>.Instance.GetText(223), Global.DummyParameter24 != 0, CommonGUIControl.MessageBox.TOP_CENTER, null);
 		}
 		else
 		{
@@ -241,7 +241,7 @@ public class PartnerSkillSenderUIControl : MonoBehaviour
 	{
 		if(null == hSelectedPartnerMark || hSelectedPartnerMark.partnerInfo == null)
 		{
-			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl ().ShowMessageBox (AbstractSingleton<GameDB>.Instance.GetText(223), Global.DummyParameter25 != 0, CommonGUIControl.MessageBox.Ok, null);
+			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl ().ShowMessageBox (AbstractSingleton<GameDB>.Instance.GetText(223), Global.DummyParameter25 != 0, CommonGUIControl.MessageBox.TOP_CENTER, null);
 		}
 		else
 		{

@@ -245,7 +245,7 @@ public class PartnerSkillTransUIControl : MonoBehaviour
             GameObject.Destroy(partnerModel);
         }
 
-        partnerModel = MainManager.GetPartnerCharacter(CONSTANTS.PREFAB_UI_LOBBY_CHARACTER, receiverPartner);
+        partnerModel = MainManager.GenerateCharacter(CONSTANTS.PREFAB_UI_LOBBY_CHARACTER, receiverPartner);
         // Local transform is reset after parenting so the model sits exactly at modeling_pos with
         // no inherited offset, rotation or scale.
         partnerModel.transform.parent = modelPos;

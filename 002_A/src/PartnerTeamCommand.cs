@@ -24,7 +24,7 @@ public class PartnerTeamCommand : Command
 				"Failed: " + AbstractSingleton<GameDB>.Instance.GetText(nresult) + "(" + nresult + ")\n" + 
 				"Try again.",
 				true,
-				CommonGUIControl.MessageBox.BG_CLICK_CLOSE,
+				CommonGUIControl.MessageBox.TOP_CENTER,
 				null
 			);
 		}

@@ -788,7 +788,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 			Destroy(m_partnerModelObject);
 		}
 		
-		m_partnerModelObject = MainManager.CreatePartnerModel("PlayerModelToInfo", m_selectedPartnerInfo, true, false);
+		m_partnerModelObject = MainManager.GenerateCharacter("PlayerModelToInfo", m_selectedPartnerInfo, true, false);
 		m_partnerModelObject.transform.parent = m_partnerModelParentTransform;
 		m_partnerModelObject.transform.localPosition = Vector3.zero;
 		m_partnerModelObject.transform.localRotation = Quaternion.identity;
@@ -1452,7 +1452,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 			GameDB.Skills skillInfo;
 			if (GameDB.Instance.GetData(m_joinedSkillIndex02, out skillInfo))
 			{
-				MainManager.Instance.GetCommonGUIControl().ShowMessageBox(skillInfo.GetDescription(), false, CommonGUIControl.MessageBox.MSG_BOX_YES, null);
+				MainManager.Instance.GetCommonGUIControl().ShowMessageBox(skillInfo.GetDescription(), false, CommonGUIControl.MessageBox.TOP_CENTER, null);
 			}
 		}
 	}
@@ -1489,7 +1489,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 		dispatchPopup.transform.FindChild("DescLabel03").GetComponent<UILabel>().text	= GameDB.Instance.GetText(83033);
 		
 		Transform modelParent			= dispatchPopup.transform.FindChild("ModelParent");
-		GameObject partnerModel			= MainManager.CreatePartnerModel("PlayerModelToInfo", selectedPartner, true, false);
+		GameObject partnerModel			= MainManager.GenerateCharacter("PlayerModelToInfo", selectedPartner, true, false);
 		partnerModel.transform.parent			= modelParent;
 		partnerModel.transform.localPosition	= Vector3.zero;
 		partnerModel.transform.localRotation	= Quaternion.identity;

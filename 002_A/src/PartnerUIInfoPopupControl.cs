@@ -248,7 +248,7 @@ public class PartnerUIInfoPopupControl : MonoBehaviour {
 			Destroy(m_cModelObject);
 		}
 		
-		m_cModelObject = MainManager.MakePartnerObject("UnitCommon", partnerInfo, true, true );
+		m_cModelObject = MainManager.GenerateCharacter("UnitCommon", partnerInfo, true, true );
 		m_cModelObject.transform.parent		= m_tModelParent;
 		m_cModelObject.transform.localScale = Vector3.one;
 		m_cModelObject.transform.localPosition = Vector3.zero;
@@ -490,22 +490,22 @@ public class PartnerUIInfoPopupControl : MonoBehaviour {
 
 	public void ShowMessageAlreadyUpgrading( GameObject sender )
 	{
-		MainManager.Instance.GetCommonGUIControl().ShowMessageBox( AbstractSingleton<GameDB>.Instance.GetText( Script_String.STR_PARTNER_ALREADY_UPGRADING ), false, CommonGUIControl.MessageBox.OK, null );
+		MainManager.Instance.GetCommonGUIControl().ShowMessageBox( AbstractSingleton<GameDB>.Instance.GetText( Script_String.STR_PARTNER_ALREADY_UPGRADING ), false, CommonGUIControl.MessageBox.TOP_CENTER, null );
 	}
 
 	public void ShowMessageMaxSkillLevel( GameObject sender )
 	{
-		MainManager.Instance.GetCommonGUIControl().ShowMessageBox( AbstractSingleton<GameDB>.Instance.GetText( Script_String.STR_PARTNER_MAX_SKILL_LEVEL ), false, CommonGUIControl.MessageBox.OK, null );
+		MainManager.Instance.GetCommonGUIControl().ShowMessageBox( AbstractSingleton<GameDB>.Instance.GetText( Script_String.STR_PARTNER_MAX_SKILL_LEVEL ), false, CommonGUIControl.MessageBox.TOP_CENTER, null );
 	}
 
 	public void ShowMessageCanNotJoinCombat( GameObject sender )
 	{
-		MainManager.Instance.GetCommonGUIControl().ShowMessageBox( AbstractSingleton<GameDB>.Instance.GetText( Script_String.STR_PARTNER_CAN_NOT_JOIN_COMBAT ), false, CommonGUIControl.MessageBox.OK, null );
+		MainManager.Instance.GetCommonGUIControl().ShowMessageBox( AbstractSingleton<GameDB>.Instance.GetText( Script_String.STR_PARTNER_CAN_NOT_JOIN_COMBAT ), false, CommonGUIControl.MessageBox.TOP_CENTER, null );
 	}
 
 	public void ShowMessageIsCharging( GameObject sender )
 	{
-		MainManager.Instance.GetCommonGUIControl().ShowMessageBox( AbstractSingleton<GameDB>.Instance.GetText( Script_String.STR_PARTNER_CHARGING ), false, CommonGUIControl.MessageBox.OK, null );
+		MainManager.Instance.GetCommonGUIControl().ShowMessageBox( AbstractSingleton<GameDB>.Instance.GetText( Script_String.STR_PARTNER_CHARGING ), false, CommonGUIControl.MessageBox.TOP_CENTER, null );
 	}
 
 	// UI에서 X버튼(닫기)

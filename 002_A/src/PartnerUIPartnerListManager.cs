@@ -131,7 +131,7 @@ public class PartnerUIPartnerListManager : AbstractGlobalInstance<PartnerUIPartn
                 PartnerUIPartnerListManager.ScrollItemData current = enumerator.Current;
                 if (!current.loaded)
                 {
-                    GameObject gameObject = MainManager.ClonePartnerIcon("partner icon", current.playerInfo, false, false);
+                    GameObject gameObject = MainManager.GenerateCharacter("partner icon", current.playerInfo, false, false);
                     gameObject.transform.parent = current.obj.transform;
                     gameObject.transform.localPosition = Vector3.zero;
                     gameObject.transform.localRotation = Quaternion.identity;

@@ -101,7 +101,7 @@ public class PlasmaFusionItemAnalyzeCommand : Command
             }
 
 			string message = string.Format(AbstractSingleton<GameDB>.Instance.GetTranslation("STR_BATTLEINFO_FUSION_SUCCESS"), probNum);
-            AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(message, false, CommonGUIControl.MessageBox.BTN_CLOSE_CLOSE, null);
+            AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(message, false, CommonGUIControl.MessageBox.TOP_CENTER, null);
 
             Network.Instance.CallbackServerResponse((PROTOCOL)_data.Protocol, new PlasmaFusionItemAnalyzeCommandResult(nresult, rewardType, rewardMaterialID, newItem));
         }
@@ -112,7 +112,7 @@ public class PlasmaFusionItemAnalyzeCommand : Command
             // Fixed translation id for the fusion failure text; the server result code is appended
             // in parentheses.
             int nErrorCode = 5104; //STR_BATTLEINFO_FUSION_FAILED
-            AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText(nErrorCode) + "(" + nresult + ")", true, CommonGUIControl.MessageBox.BG_CLICK_CLOSE, null);
+            AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText(nErrorCode) + "(" + nresult + ")", true, CommonGUIControl.MessageBox.TOP_CENTER, null);
 
             Network.Instance.CallbackServerResponse((PROTOCOL)_data.Protocol, new PlasmaFusionItemAnalyzeCommandResult(nresult, 0, 0, null));
         }

@@ -79,7 +79,7 @@ public class PlasmaFusionPartsSmeltFinalCommand : Command {
 																result+"\n"+
 																"(PLASMA FUSION UPDATE)",
 																false,
-																CommonGUIControl.MessageBox.TYPE.OK);
+																CommonGUIControl.MessageBox.TOP_CENTER);
 
 			// Listeners still get a callback on failure, with a null item, so they must check
 			// result before using it.

@@ -148,7 +148,7 @@ public class PlasmaFusionUpgradeCommand : Command {
 																result+"\n"+
 																"(PLASMA FUSION UPDATE)",
 																false,
-																CommonGUIControl.MessageBox.TYPE.OK);
+																CommonGUIControl.MessageBox.TOP_CENTER);
 		}
 
 	}

@@ -1263,7 +1263,7 @@ public class PlasmaItemUpgradeUIContorl : AbstractGlobalInstance<PlasmaItemUpgra
 		
 		if( usedItem.Count == 0 )
 		{
-			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox( AbstractSingleton<GameDB>.Instance.GetLocalString( "WARRING_MSG_01" ), false, CommonGUIControl.MessageBox.OK );
+			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox( AbstractSingleton<GameDB>.Instance.GetLocalString( "WARRING_MSG_01" ), false, CommonGUIControl.MessageBox.TOP_CENTER );
 		}
 		else
 		{

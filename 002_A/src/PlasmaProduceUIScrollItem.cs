@@ -117,7 +117,7 @@ public class PlasmaProduceUIScrollItem : MonoBehaviour
         // A second request while the animation runs only shows a message and sends nothing.
         if (isFinishedAnim == false)
         {
-            AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText((int)896), false, CommonGUIControl.MessageBox.PRODUCE_SELECT);
+            AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText((int)896), false, CommonGUIControl.MessageBox.TOP_CENTER);
             return;
         }
 
@@ -154,7 +154,7 @@ public class PlasmaProduceUIScrollItem : MonoBehaviour
     {
         if (isFinishedAnim && (isReceivedResult || AbstractSingleton<MainManager>.Instance.clientOnly))
         {
-            AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().HideMessageBox(CommonGUIControl.MessageBox.PRODUCE_SELECT, false);       
+            AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().HideMessageBox(CommonGUIControl.MessageBox.TOP_CENTER, false);       
 			
             CommonItem item = new CommonItem();
             item.itemid = itemMakeResult.itemID;

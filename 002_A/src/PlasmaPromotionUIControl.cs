@@ -589,12 +589,12 @@ public class PlasmaPromotionUIControl : AbstractGlobalInstance<PlasmaPromotionUI
 		// other state gets a message box instead.
 		if (this.targetItem == null || this.uiState != PlasmaPromotionUIControl.UIState.SELECTED_TARGET_ITEM)
 		{
-			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText(59), false, CommonGUIControl.MessageBox.AMOUNT_FULL_TYPE_0, null);
+			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText(59), false, CommonGUIControl.MessageBox.TOP_CENTER, null);
 			return;
 		}
 		if (this.uiState == PlasmaPromotionUIControl.UIState.PROMOTIONING)
 		{
-			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText(75), false, CommonGUIControl.MessageBox.AMOUNT_FULL_TYPE_0, null);
+			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText(75), false, CommonGUIControl.MessageBox.TOP_CENTER, null);
 			return;
 		}
 		List<long> list = new List<long>();
@@ -686,7 +686,7 @@ public class PlasmaPromotionUIControl : AbstractGlobalInstance<PlasmaPromotionUI
 
 	public void ShowMessageLowPromoteValue()
 	{
-		AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText(74), false, CommonGUIControl.MessageBox.AMOUNT_FULL_TYPE_0, null);
+		AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText(74), false, CommonGUIControl.MessageBox.TOP_CENTER, null);
 	}
 
 	public void TouchClose(GameObject sender)
@@ -889,7 +889,7 @@ public class PlasmaPromotionUIControl : AbstractGlobalInstance<PlasmaPromotionUI
 	/// </summary>
 	private void ShowResultPopup()
 	{
-		AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().HideMessageBox(CommonGUIControl.MessageBox.AMOUNT_FULL_TYPE_0, false);
+		AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().HideMessageBox(CommonGUIControl.MessageBox.TOP_CENTER, false);
 		AbstractSingleton<Sound>.Instance.PlayEffectSound(null, CONSTANTS.SOUND_POP, 1f, 0f);
 		PlasmaFusionUIControl plasmaFusionUI = this.GetPlasmaFusionUI();
 		PlasmaFusionUIControl controller = this.plasmaFusionUIController;

@@ -1100,8 +1100,7 @@ public class PlasmaSmeltUIControl : AbstractGlobalInstance<PlasmaSmeltUIControl>
 			return;
 		}
 		
-		AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().HideMessageBox( CommonGUIControl.MessageBox.CANCEL | 
-			CommonGUIControl.MessageBox.LEFT_BUTTON );
+		AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().HideMessageBox( CommonGUIControl.MessageBox.TOP_CENTER );
 		
 		AbstractSingleton<Sound>.Instance.PlayEffectSound( null, CONSTANTS.SOUND_POP, 0f, 0.5f );
 
@@ -1263,8 +1262,7 @@ public class PlasmaSmeltUIControl : AbstractGlobalInstance<PlasmaSmeltUIControl>
 			selectedItem = result.resultItem;
 			AbstractSingleton<Logger>.Instance.DE_LOG( "[UI]NetworkSmeltFinalResult : " + selectedItem.itemid );
 			
-			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().HideMessageBox( CommonGUIControl.MessageBox.CANCEL | 
-			CommonGUIControl.MessageBox.LEFT_BUTTON );
+			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().HideMessageBox( CommonGUIControl.MessageBox.TOP_CENTER );
 			AbstractSingleton<Sound>.Instance.PlayEffectSound( null, CONSTANTS.SOUND_POP, 0f, 0.5f );
 
 			GetUIControl();

@@ -666,8 +666,8 @@ public partial class PlayerLogic : CharacterLogic
 
         // The jail check runs for my own character in dungeon mode, or for any player whose own
         // data says dungeon.
-        if ((AbstractSingleton<MainManager>.Instance.gameMode == MainManager.GAMEMODE.DUNGEON && isMine == true)
-            || playerInfo.gameMode == (short)MainManager.GAMEMODE.DUNGEON
+        if ((AbstractSingleton<MainManager>.Instance.gameMode == GameMode.DUNGEON && isMine == true)
+            || playerInfo.gameMode == (short)GameMode.DUNGEON
             )
         {
             // check jail
@@ -934,7 +934,7 @@ public partial class PlayerLogic : CharacterLogic
         }
         else
         {
-            if (AbstractSingleton<MainManager>.Instance.gameMode == MainManager.GAMEMODE.ARENA)
+            if (AbstractSingleton<MainManager>.Instance.gameMode == GameMode.ARENA)
             {
                 stageObject.MissionIsOver(false, MissionManager.FinishReason.PLAYER_DEATH, null);
             }
@@ -1303,7 +1303,7 @@ public partial class PlayerLogic : CharacterLogic
         // Extra skill AI is added only to remote characters in offline arena.
         if(netObject.IsMyCharacter() == false)
         {
-            if (AbstractSingleton<MainManager>.Instance.gameMode == MainManager.GAMEMODE.ARENA)
+            if (AbstractSingleton<MainManager>.Instance.gameMode == GameMode.ARENA)
             {
                 if (AbstractSingleton<MainManager>.Instance.stageType == MainManager.STAGE_TYPE.OFFLINE)
                 {

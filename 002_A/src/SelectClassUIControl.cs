@@ -81,7 +81,7 @@ public class SelectClassUIControl : AbstractTweenGUI<SelectClassUIControl>
 			// The reply comes back through RefreshPlayerList.
 			if (sceneType == MainManager.CreationSceneType.Select) 	// 캐선상황
 			{
-				AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText(2001), true, CommonGUIControl.MessageBox.Ok, null);
+				AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText(2001), true, CommonGUIControl.MessageBox.TOP_CENTER, null);
 				CallbackHandler cbh = new CallbackHandler(base.gameObject, "RefreshPlayerList", true);
 				Network.Instance.GetCharacterList(cbh);
 			}
@@ -536,7 +536,7 @@ public class SelectClassUIControl : AbstractTweenGUI<SelectClassUIControl>
 		if (isNetworkRequesting)
 		{
 			AbstractSingleton<Logger>.Instance.DE_LOG("Network requesting.");
-			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText(2001), true, CommonGUIControl.MessageBox.Ok, null);
+			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText(2001), true, CommonGUIControl.MessageBox.TOP_CENTER, null);
 			return;
 		}
 		
@@ -546,7 +546,7 @@ public class SelectClassUIControl : AbstractTweenGUI<SelectClassUIControl>
 			// The flag is raised before the request so that repeated touches are turned away until
 			// NetworkSelectCharacterResult runs.
 			isNetworkRequesting = true;
-			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText(2002), true, CommonGUIControl.MessageBox.Loading, null);
+			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText(2002), true, CommonGUIControl.MessageBox.TOP_CENTER, null);
 			
 			CallbackHandler cbh = new CallbackHandler(this.gameObject, "NetworkSelectCharacterResult", true);
 			Network.Instance.SelectCharacter(players[selectedIndex].slot, cbh);
@@ -563,7 +563,7 @@ public class SelectClassUIControl : AbstractTweenGUI<SelectClassUIControl>
 		if (isNetworkRequesting)
 		{
 			AbstractSingleton<Logger>.Instance.DE_LOG("Network requesting.");
-			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText(2000), true, CommonGUIControl.MessageBox.Ok, null);
+			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText(2000), true, CommonGUIControl.MessageBox.TOP_CENTER, null);
 			return;
 		}
 
@@ -598,7 +598,7 @@ public class SelectClassUIControl : AbstractTweenGUI<SelectClassUIControl>
 		if (isNetworkRequesting)
 		{
 			AbstractSingleton<Logger>.Instance.DE_LOG("Network requesting.");
-			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText(6003), true, CommonGUIControl.MessageBox.Ok, null);
+			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText(6003), true, CommonGUIControl.MessageBox.TOP_CENTER, null);
 			return;
 		}
 
@@ -619,7 +619,7 @@ public class SelectClassUIControl : AbstractTweenGUI<SelectClassUIControl>
 		// the screen is rebuilt without a second list request.
 		if (data.result == 0)
 		{
-			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().HideMessageBox(CommonGUIControl.MessageBox.Loading, true);
+			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().HideMessageBox(CommonGUIControl.MessageBox.TOP_CENTER, true);
 			int eraseCount = playerListData.playerList.RemoveAll(delegate(Player x) 
 			{
 				return x.slot == data.slot;
@@ -629,7 +629,7 @@ public class SelectClassUIControl : AbstractTweenGUI<SelectClassUIControl>
 		else
 		{
 			// Any other result shows the error text with the code appended.
-			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText(6007) + "(" + data.result + ")", true, CommonGUIControl.MessageBox.Ok, null);
+			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText(6007) + "(" + data.result + ")", true, CommonGUIControl.MessageBox.TOP_CENTER, null);
 		}
 	}
 
@@ -643,13 +643,13 @@ public class SelectClassUIControl : AbstractTweenGUI<SelectClassUIControl>
 		// passing a player.
 		if (result == 0)
 		{
-			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().HideMessageBox(CommonGUIControl.MessageBox.Loading, true);
+			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().HideMessageBox(CommonGUIControl.MessageBox.TOP_CENTER, true);
 			AbstractGlobalInstance<CreateCharScene>.GetGlobalInstance().StartGame("PartsMainRoom", null);
 		}
 		else
 		{
 			AbstractSingleton<Logger>.Instance.LOG_ERROR("SelectCharacterResult : " + result);
-			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText(6007) + "(" + result + ")", true, CommonGUIControl.MessageBox.Ok, null);
+			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText(6007) + "(" + result + ")", true, CommonGUIControl.MessageBox.TOP_CENTER, null);
 		}
 	}
 
@@ -660,11 +660,11 @@ public class SelectClassUIControl : AbstractTweenGUI<SelectClassUIControl>
 		{
 			int resultCode = (int)value;
 			AbstractSingleton<Logger>.Instance.LOG_ERROR("NetworkGetCharacterListResult : " + resultCode);
-			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText(6005) + "(" + resultCode + ")", true, CommonGUIControl.MessageBox.Ok, null);
+			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText(6005) + "(" + resultCode + ")", true, CommonGUIControl.MessageBox.TOP_CENTER, null);
 		}
 		else
 		{
-			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().HideMessageBox(CommonGUIControl.MessageBox.Loading, true);
+			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().HideMessageBox(CommonGUIControl.MessageBox.TOP_CENTER, true);
 			RefreshPlayerList((PlayerListCommand.SPlayerListData)value, true);
 		}
 	}

@@ -576,7 +576,7 @@ public class SkillSettingUIControl : AbstractGlobalInstance<SkillSettingUIContro
         else
         {
             AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText(1000055),
-                true, CommonGUIControl.MessageBox.MB_YES, null);
+                true, CommonGUIControl.MessageBox.TOP_CENTER, null);
         }
     }
 
@@ -645,7 +645,7 @@ public class SkillSettingUIControl : AbstractGlobalInstance<SkillSettingUIContro
         AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(
                             AbstractSingleton<GameDB>.Instance.GetText(1000057),
                             true,
-                            CommonGUIControl.MessageBox.MB_YESNO,
+                            CommonGUIControl.MessageBox.TOP_CENTER,
                             null);
     }
 
@@ -689,13 +689,13 @@ public class SkillSettingUIControl : AbstractGlobalInstance<SkillSettingUIContro
     public void TouchNoTip(GameObject sender)
     {
         AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText(1000151),
-            true, CommonGUIControl.MessageBox.MB_YES, null);
+            true, CommonGUIControl.MessageBox.TOP_CENTER, null);
     }
 
     public void TouchLevelLimit(GameObject sender)
     {
         AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText(1000152),
-            true, CommonGUIControl.MessageBox.MB_YES, null);
+            true, CommonGUIControl.MessageBox.TOP_CENTER, null);
     }
 
 #endregion

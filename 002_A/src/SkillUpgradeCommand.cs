@@ -19,21 +19,21 @@ public class SkillUpgradeCommand : Command {
 		}else	if (res == (int)E_SERVER_RESULT.SKILL_UPGRADE_FAIL_ENOUGH_CANDY)
 		{
 			MainManager.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText((int)E_TEXT.skill_upgrade_skill_point),
-			                                                          true, CommonGUIControl.MessageBox.MessageType.Yes, null);
+			                                                          true, CommonGUIControl.MessageBox.TOP_CENTER, null);
 		}else	if (res == (int)E_SERVER_RESULT.SKILL_UPGRADE_FAIL_ENOUGH_MONEY)
 		{
 			MainManager.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText((int)E_TEXT.skill_upgrade_gold),
-			                                                          true, CommonGUIControl.MessageBox.MessageType.Yes, null);			                                                          			
+			                                                          true, CommonGUIControl.MessageBox.TOP_CENTER, null);			                                                          			
 		}else	if (res == (int)E_SERVER_RESULT.SKILL_UPGRADE_FAIL_ENOUGH_SKILL_POINT)
 		{
 			MainManager.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText((int)E_TEXT.skill_upgrage_sky),
-			                                                          true, CommonGUIControl.MessageBox.MessageType.Yes, null);					
+			                                                          true, CommonGUIControl.MessageBox.TOP_CENTER, null);					
 		}else
 		{
 			// Unknown codes show a generic message with the raw code added. No callback is made on
 			// any path of this handler.
 			MainManager.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText((int)E_TEXT.network_level_result) + res + "결과",
-			                                                          true, CommonGUIControl.MessageBox.MessageType.Yes, null);
+			                                                          true, CommonGUIControl.MessageBox.TOP_CENTER, null);
 		
 		}
 		

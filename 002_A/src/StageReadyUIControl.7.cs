@@ -383,7 +383,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 			}
 			else
 			{
-				AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(string.Format(AbstractSingleton<GameDB>.Instance.GetText(83) + "", boosterOpenLv[index]), false, CommonGUIControl.MessageBox.TIME_LIMITED);
+				AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(string.Format(AbstractSingleton<GameDB>.Instance.GetText(83) + "", boosterOpenLv[index]), false, CommonGUIControl.MessageBox.TOP_CENTER);
 				// A button below the player's level is rejected and leaves nothing selected.
 				sprCurBoosterBtn = null;
 			}

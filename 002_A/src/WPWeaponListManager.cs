@@ -67,7 +67,7 @@ public class WPWeaponListManager : MonoBehaviour {
     }
 
     public GameObject MakeList( CommonItem item, byte playerClass ){
-        GameObject obj = MainManager.MakeObject( playerClass, item, transform, C.OBJ_LAYERS.MINIMAP_ONLY );
+        GameObject obj = MainManager.CreateWeaponObject( playerClass, item, transform, C.OBJ_LAYERS.MINIMAP_ONLY );
         return obj;
     }
 

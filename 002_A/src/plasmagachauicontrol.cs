@@ -347,7 +347,7 @@ public class PlasmaGachaUIControl : AbstractGlobalInstance<PlasmaGachaUIControl>
                     MainManager.Instance.GetCommonGUIControl().ShowMessageBox(
                         message,
                         false,
-                        CommonGUIControl.MessageBox.INFORMATION,
+                        CommonGUIControl.MessageBox.TOP_CENTER,
                         null
                     );
                     return;
@@ -484,7 +484,7 @@ public class PlasmaGachaUIControl : AbstractGlobalInstance<PlasmaGachaUIControl>
             MainManager.Instance.GetCommonGUIControl().ShowMessageBox(
                 AbstractSingleton<GameDB>.Instance.GetString("COMMON_UI_ERROR_852"),
                 false,
-                CommonGUIControl.MessageBox.INFORMATION,
+                CommonGUIControl.MessageBox.TOP_CENTER,
                 null
             );
 
@@ -644,7 +644,7 @@ public class PlasmaGachaUIControl : AbstractGlobalInstance<PlasmaGachaUIControl>
         }
 
         // Hide progress & Show result popup.
-        MainManager.Instance.GetCommonGUIControl().HideMessageBox(CommonGUIControl.MessageBox.PROGRESS, true);
+        MainManager.Instance.GetCommonGUIControl().HideMessageBox(CommonGUIControl.MessageBox.TOP_CENTER, true);
 
         AbstractSingleton<Sound>.Instance.PlayEffectSound(null, CONSTANTS.SOUND_POP, 1.0f, 1.0f);
 
