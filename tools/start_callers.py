@@ -19,7 +19,13 @@ RULES = [
     (re.compile(r'MainManager\s*\.\s*(?:CreatePartnerModel|CreateGlobalPartnerObject|MakePartnerObject|ShowPartner3DObject|ClonePartnerIcon|GetPartnerCharacter)\s*\('), 'MainManager.GenerateCharacter('),
     (re.compile(r'MainManager\s*\.\s*MakeObject\s*\('), 'MainManager.CreateWeaponObject('),
 ]
-EXTRA = []  # filled below by later sections
+EXTRA = [
+    # Definitions: the clock in milliseconds and in seconds since 1970; a price's text; an item part's name.
+    (re.compile(r'Definitions\s*\.\s*(?:CurrentTime|GetCurrentTime|GetCurrentTimeMillis|GetCurrentTimeStamp|GetCurrentUTCTime|getServerTime|GetUnixTimeStampCurrent|MilliSecondsLocal)\s*\('), 'Definitions.ElapsedMillisecondsFromEpochToNow('),
+    (re.compile(r'Definitions\s*\.\s*(?:GetCurrentTimeToSecond|GetServerNowSeconds)\s*\('), 'Definitions.GetCurrentTimeInSecondUTC('),
+    (re.compile(r'Definitions\s*\.\s*(?:GetCurrencyConvertedString|GetCurrencyTypeName|GetFormatCurrency|GetPriceString)\s*\('), 'Definitions.GetPriceText('),
+    (re.compile(r'Definitions\s*\.\s*(?:GetPartName|GetItemPartName|ItemPartName)\s*\('), 'Definitions.PartToString('),
+]
 def main(src):
     total = 0
     for f in sorted(glob.glob(os.path.join(src, '*.cs'))):

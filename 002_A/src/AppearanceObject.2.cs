@@ -15,7 +15,7 @@ public partial class AppearanceObject : MonoBehaviour {
                // Left-equip parts are applied in a first pass and every other part in a second, so
                // the left equip is always in place before the rest; merging the loops would make
                // the order follow shownObjects instead.
-               if (part.partName == Definitions.ItemPartName(ItemPart.LEFT_EQUIP)) {
+               if (part.partName == Definitions.PartToString(ItemPart.LEFT_EQUIP)) {
                   ApplyResourcePart(part, true);
                }
             }
@@ -24,7 +24,7 @@ public partial class AppearanceObject : MonoBehaviour {
          foreach (var partName in appearance.shownObjects) {
             GameDB.SAppearancePart part;
             if (AbstractSingleton<GameDB>.Instance.GetData(partName, out part)) {
-               if (part.partName != Definitions.ItemPartName(ItemPart.LEFT_EQUIP)) {
+               if (part.partName != Definitions.PartToString(ItemPart.LEFT_EQUIP)) {
                   ApplyResourcePart(part, true);
                }
             }

@@ -428,7 +428,7 @@ public partial class AppearanceObject : MonoBehaviour
 	{
 		// Changing the body part clears the cached show and hide lists, so they are built again
 		// for the new body.
-		if (partName == Definitions.GetItemPartName(ItemPart.BODY))
+		if (partName == Definitions.PartToString(ItemPart.BODY))
 		{
 			mCachedShowList = null;
 			mCachedHideList = null;

@@ -892,7 +892,7 @@ public class ArenaBattleReadyUIControl : MonoBehaviour
 		{
 			string priceLabel = string.Empty;
 				
-			priceLabel = Definitions.GetCurrencyConvertedString(priceType, priceData.Price);
+			priceLabel = Definitions.GetPriceText(priceType, priceData.Price);
 				
 			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessagePopupForJustTextGem(AbstractSingleton<GameDB>.Instance.GetText(18787), AbstractSingleton<GameDB>.Instance.GetText(18692), false, 
 				gameObject, "ForceRefreshCallback", UIWidget.Pivot.Center, priceLabel, priceType);

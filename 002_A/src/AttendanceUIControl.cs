@@ -126,7 +126,7 @@ public class AttendanceUIControl : MonoBehaviour
     {
         long remain = 86400;
         if (time > 0)
-            remain = (long)((time - (Definitions.GetCurrentTimeMillis() + Network.Instance.GetMyInfo().offsetservertime)) / 1000);
+            remain = (long)((time - (Definitions.ElapsedMillisecondsFromEpochToNow() + Network.Instance.GetMyInfo().offsetservertime)) / 1000);
         return remain;
     }
 

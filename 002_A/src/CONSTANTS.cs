@@ -1186,6 +1186,8 @@ public partial class CONSTANTS
     public const string SCENE_GAME_MAIN = "SceneGameMain";
     public const string SCENE_MAP_NEW_EARTH = "SceneMapNewEarth_";
     public const string SCENE_CAMERA_WORLD = "CameraWorld";
+    // The store page where the player writes a review.
+    public const string APP_REVIEW_URL = "market://details?id=com.example.game";
 
     public const bool TRUE = true;
     public const bool FALSE = false;

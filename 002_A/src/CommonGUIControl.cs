@@ -103,7 +103,7 @@ public class CommonGUIControl : UnityEngine.MonoBehaviour
     // 콜백 핸들러
     private CallbackHandler dimLayerFadedHandler = null;        // dimLayer fade가 끝났을때 불릴 핸들러
     /// <summary>
-    /// Taken from Definitions.CurrentTime() when the tip is shown. Hiding compares against it to
+    /// Taken from Definitions.ElapsedMillisecondsFromEpochToNow() when the tip is shown. Hiding compares against it to
     /// enforce CONSTANTS.MIN_LOADING_TIP_TIME.
     /// </summary>
     private long loadingTipStartTime;						    // 로딩 팁 출력 시작 시간
@@ -524,7 +524,7 @@ public class CommonGUIControl : UnityEngine.MonoBehaviour
             guiFlags |= FLAG_LOADING_TIP;
             // Restarts the minimum-display clock on every show, including a show while the tip is
             // already visible.
-            loadingTipStartTime = Definitions.CurrentTime();
+            loadingTipStartTime = Definitions.ElapsedMillisecondsFromEpochToNow();
 
             // 로딩 팁을 보여주지 않고 있었을 경우
             if (false == loadingTip.gameObject.activeInHierarchy)
@@ -571,7 +571,7 @@ public class CommonGUIControl : UnityEngine.MonoBehaviour
             // Elapsed time divided by 1000 using integer division, so it truncates. The result is
             // in the same unit that Invoke receives below (seconds). For example, 1500 elapsed
             // gives 1, and with a minimum of 3 the hide runs 2 seconds later.
-            long duration = (Definitions.CurrentTime() - loadingTipStartTime) / 1000;
+            long duration = (Definitions.ElapsedMillisecondsFromEpochToNow() - loadingTipStartTime) / 1000;
             if (duration >= CONSTANTS.MIN_LOADING_TIP_TIME ||
                 forceDimLayerHide)
             {

@@ -191,11 +191,11 @@ public class CommonUIPartnerIcon : MonoBehaviour {
             // Converts the remaining milliseconds to whole seconds, measured against local UTC
             // shifted by the server offset. A result at or below zero skips the countdown and
             // clears the partner's state at once.
-            transTime = (partner.skillTransCompleteTime - (Definitions.GetCurrentUTCTime ()  + mp.offsetservertime)) / 1000;
+            transTime = (partner.skillTransCompleteTime - (Definitions.ElapsedMillisecondsFromEpochToNow()  + mp.offsetservertime)) / 1000;
         }
         else if (partner.status == (sbyte)(PARTNER_STATUS.USE_PARTNERS_BATTLE) && partner.RefreshTime > 0) {
             receiveSkillBG.spriteName = Definitions.SPRITE_NAME.PARTNER_LIST_RECHARGE_TEXT_01;
-            transTime = (partner.RefreshTime - (Definitions.GetCurrentUTCTime () + mp.offsetservertime)) / 1000;
+            transTime = (partner.RefreshTime - (Definitions.ElapsedMillisecondsFromEpochToNow() + mp.offsetservertime)) / 1000;
             AbstractSingleton<Logger>.Instance.LOG_WARNING("[" +  partner.uuiddb + "] - RefreshTime : " + partner.RefreshTime + " - isTransTime : " + transTime);
         }
         else if (partner.status == (sbyte)(PARTNER_STATUS.TRAINING)) {

@@ -207,7 +207,7 @@ public class DungeonUnlimitedReadyUIControl : AbstractGlobalInstance< DungeonUnl
 		{
 			// The end time and the current time are in milliseconds, with the server offset added
 			// to local time; dividing by 1000 gives whole seconds left.
-			long seconds = ( endTime - ( Definitions.CurrentTime() + Network.Instance.GetMyInfo().offsetservertime ) ) / 1000;
+			long seconds = ( endTime - ( Definitions.ElapsedMillisecondsFromEpochToNow() + Network.Instance.GetMyInfo().offsetservertime ) ) / 1000;
 
 			// When the end time is unset or already past, an empty string is returned.
 			if( seconds >= 0 )

@@ -73,7 +73,7 @@ public class EventPopupUIControl : MonoBehaviour
 		this.endDate = 0;
 		
 		Player myInfo = Network.Instance.GetMyInfo();
-		long timeDifference = Definitions.GetCurrentTime() + myInfo.offsetservertime;
+		long timeDifference = Definitions.ElapsedMillisecondsFromEpochToNow() + myInfo.offsetservertime;
 		// endDate arrives in milliseconds; subtracting the server-adjusted current time and
 		// dividing by 1000 leaves whole seconds remaining, e.g. 90,061,000 ms ahead becomes 90061
 		// s. A past end date gives zero or less, so the countdown never runs.

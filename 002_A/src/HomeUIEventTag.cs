@@ -91,7 +91,7 @@ public class HomeUIEventTag : MonoBehaviour {
         Player myInfo = Network.Instance.GetMyInfo();
 
         // Integer division by 60 truncates toward zero, so 119 gives 1 and -59 gives 0.
-        long remainTime = (endTime - (Definitions.GetServerNowSeconds() + myInfo.offsetservertime)) / 60;
+        long remainTime = (endTime - (Definitions.GetCurrentTimeInSecondUTC() + myInfo.offsetservertime)) / 60;
 
         return remainTime;
     }

@@ -352,7 +352,7 @@ public class InventoryBox : MonoBehaviour{
 									// upward. Grades with no branch below, and classes other than
 									// the three listed, leave effectModel null, so no grade effect
 									// is added.
-									if(AppearancePart.partName == Definitions.GetPartName(cPart) && cItemData.I_Grade >= DEFINE.ITEM_GRADE_4){
+									if(AppearancePart.partName == Definitions.PartToString(cPart) && cItemData.I_Grade >= DEFINE.ITEM_GRADE_4){
 										string parent			= null;
 										string effectModel		= null;
 										
@@ -429,7 +429,7 @@ public class InventoryBox : MonoBehaviour{
 									// The set bonus effect is added after the grade and upgrade
 									// effects. It is attached at the node that the set data names,
 									// not at the hand used above.
-									if(AppearancePart.partName == Definitions.GetPartName(cPart) && setItem != null) {
+									if(AppearancePart.partName == Definitions.PartToString(cPart) && setItem != null) {
 										AppearancePart.resourceList = new List<GameDB.SObjectShown>(AppearancePart.resourceList);
 			
 										AppearancePart.resourceList.Add(new GameDB.SObjectShown(setItem.effect, null, false, Vector3.zero, Vector3.zero, Vector3.one, true, setItem.node, null));
@@ -448,7 +448,7 @@ public class InventoryBox : MonoBehaviour{
 		// When the item id is 0, missing from the database, or has no usable resource, the part is
 		// hidden. This is how a slot is cleared.
 		if(bFind == false){
-			appear.HidePart(Definitions.GetPartName(cPart));
+			appear.HidePart(Definitions.PartToString(cPart));
 		}
 		
 		// Bones are relinked after every weapon refresh, including when the weapon is hidden.
@@ -472,10 +472,10 @@ public class InventoryBox : MonoBehaviour{
 		// With no main weapon, all three weapon-part slots are hidden too, even if the part ids
 		// are nonzero. The part parameters are only drawn when a main weapon exists.
 		if(itemWeapon == 0){
-			appear.HidePart(Definitions.GetPartName(ItemPart.WEAPON));
-			appear.HidePart(Definitions.GetPartName(ItemPart.WEAPON1));
-			appear.HidePart(Definitions.GetPartName(ItemPart.WEAPON2));
-			appear.HidePart(Definitions.GetPartName(ItemPart.WEAPON3));
+			appear.HidePart(Definitions.PartToString(ItemPart.WEAPON));
+			appear.HidePart(Definitions.PartToString(ItemPart.WEAPON1));
+			appear.HidePart(Definitions.PartToString(ItemPart.WEAPON2));
+			appear.HidePart(Definitions.PartToString(ItemPart.WEAPON3));
 		}else{
 			RefreshAppearance(cGameObject, ItemPart.WEAPON,	itemWeapon, nClass, bUpdateAppear, rank, setItem);
 			if(itemSheild != 0){
@@ -491,9 +491,9 @@ public class InventoryBox : MonoBehaviour{
 			// When bChkAll is set, the SHIELD, GOOGLE and SHOES parts are hidden, because their
 			// ids are redrawn here as WEAPON1 to WEAPON3.
 			if(bChkAll){
-				appear.HidePart(Definitions.GetPartName(ItemPart.SHIELD));
-				appear.HidePart(Definitions.GetPartName(ItemPart.GOOGLE));
-				appear.HidePart(Definitions.GetPartName(ItemPart.SHOES));
+				appear.HidePart(Definitions.PartToString(ItemPart.SHIELD));
+				appear.HidePart(Definitions.PartToString(ItemPart.GOOGLE));
+				appear.HidePart(Definitions.PartToString(ItemPart.SHOES));
 			}
 		}
 	}
@@ -553,7 +553,7 @@ public class InventoryBox : MonoBehaviour{
 			
 			AppearanceObject appear = GetComponent<AppearanceObject>();
 			if(appear != null){
-				appear.HidePart(Definitions.GetPartName(cPart));
+				appear.HidePart(Definitions.PartToString(cPart));
 			}
 			
 			AppearanceChange (cPart);

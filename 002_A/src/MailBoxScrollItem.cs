@@ -304,7 +304,7 @@ public class MailBoxScrollItem : MonoBehaviour
 			// local seconds plus the player's server time offset, so both must be in the same unit
 			// and epoch as regdate. E.g. a limit of 604800 gives 168, and 25 hours elapsed gives
 			// 143.
-			remainTime = (offsetLimitTime / 3600L) - ( ( Definitions.GetCurrentTimeToSecond() + pInfo.offsetservertime - mail.regdate ) / 3600L );
+			remainTime = (offsetLimitTime / 3600L) - ( ( Definitions.GetCurrentTimeInSecondUTC() + pInfo.offsetservertime - mail.regdate ) / 3600L );
 		}
 		
 		// remainTime here is a count of hours when regdate > 0 (or 3600 otherwise), yet

@@ -890,10 +890,8 @@ public class MainManager : AbstractSingleton<MainManager>
         activeWebCams.Remove(webCam);
     }
 
-    public Kamcord kamcord
-    {
-        get { return null; }
-    }
+    // The screen recorder's object; none here (the Kamcord stand-in records nothing).
+    public GameObject kamcord = null;
 
     // ---------------------------------------------------------------------------------------
     // Models: players, partners, weapons, props and monsters made from the player data and GameDB.
@@ -953,7 +951,7 @@ public class MainManager : AbstractSingleton<MainManager>
     public static GameObject GenerateCharacter(string objectName, Player playerInfo, bool forUI = true, bool use3DResource = true)
     {
         GameObject character = new GameObject(objectName);
-        PartnerLogic logic = character.AddComponent<PartnerLogic>();
+        CharacterLogic logic = character.AddComponent<PartnerLogic>();
         logic.SetPlayerData(playerInfo, forUI, use3DResource, false);
         return character;
     }
@@ -976,7 +974,8 @@ public class MainManager : AbstractSingleton<MainManager>
     public static GameObject CreateWeaponObject(byte classID, CommonItem item, Transform parent, int layer)
     {
         GameDB.Items itemData;
-        string resourceName = AbstractSingleton<GameDB>.Instance.GetData(item.itemid, out itemData) ? itemData.Resource : item.itemid.ToString();
+        string resourceName = AbstractSingleton<GameDB>.Instance.GetData(item.itemid, out itemData) && itemData.ResourceList != null
+            && itemData.ResourceList.Length > Definitions.MODEL_TYPE ? itemData.ResourceList[Definitions.MODEL_TYPE] : item.itemid.ToString();
         GameObject weapon = LoadPartnerModel(resourceName, true, true);
         weapon.transform.parent = parent;
         weapon.transform.localPosition = Vector3.zero;
@@ -1087,7 +1086,7 @@ public class MainManager : AbstractSingleton<MainManager>
     private object guideProgress = null;
     private bool networkBusy = false;
     private readonly List<string> waitNames = new List<string>();
-    private readonly string appReviewURL = "market://details?id=" + Application.bundleIdentifier;
+    private readonly string appReviewURL = CONSTANTS.APP_REVIEW_URL;
     private Player[] backupCharacters = null;
     private readonly List<int> arenaSquad = new List<int>();
     private readonly List<int> selectedAccessories = new List<int>();

@@ -196,9 +196,9 @@ public partial class Network : ZTCPPacket {
 		this.c72b074b47100f6c888fcedbe87a9648a = _data;
 		// The timestamp is always set here; the assignment inside the following if sets the same
 		// value again.
-		this.cf908942570f3631dc27ff1af6cc340c7 = Definitions.MilliSecondsLocal();
+		this.cf908942570f3631dc27ff1af6cc340c7 = Definitions.ElapsedMillisecondsFromEpochToNow();
 		if( null != c72b074b47100f6c888fcedbe87a9648a ) {
-			this.cf908942570f3631dc27ff1af6cc340c7 = Definitions.MilliSecondsLocal();
+			this.cf908942570f3631dc27ff1af6cc340c7 = Definitions.ElapsedMillisecondsFromEpochToNow();
 		}
 			
 		if (result == LoginResult.SUCCESS) {

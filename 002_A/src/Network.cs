@@ -170,7 +170,7 @@ public partial class Network : ZTCPPacket
         {
             return req;
         }
-        return Definitions.GetCurrentTimeStamp();
+        return Definitions.ElapsedMillisecondsFromEpochToNow();
     }
 
     public NetworkObject FindObject(NUID id)

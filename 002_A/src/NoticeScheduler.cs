@@ -105,7 +105,7 @@ public class NoticeScheduler : MonoBehaviour
 
         // The timestamp is divided by 1000, so nextShowTime and intervalTime are in seconds. With
         // curTime 1000 and intervalTime 60, the next showing is due at 1060.
-        long curTime = Definitions.GetUnixTimeStampCurrent() / 1000;
+        long curTime = Definitions.ElapsedMillisecondsFromEpochToNow() / 1000;
         foreach (KeyValuePair<int, NoticeActiveListCommand.NoticeActiveListResult> item in noticeDB)
         {
             if (item.Value.intervalCount > 0)

@@ -294,7 +294,7 @@ public class PartnerGachaUIControl : MonoBehaviour
 				pickCard = card;
 				var removeInfo = AbstractSingleton<GameDB>.Instance.GetShopData((int)Definitions.EShopData.PARTNER_GACHA, Network.Instance.GetMyInfo().partnerGachaLevel + 1, 0);
 				string pickMsg = string.Format(AbstractSingleton<GameDB>.Instance.GetText(TextForUI.PARTNER_REMOVE_TEXT_COST), pickCard.partnerName,
-						Definitions.GetPriceString((Currency)removeInfo.PriceType, removeInfo.Price));
+						Definitions.GetPriceText((Currency)removeInfo.PriceType, removeInfo.Price));
 				
 				AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(AbstractSingleton<GameDB>.Instance.GetText(TextForUI.COMMON_NOTICE), pickMsg, true, gameObject, TextForCallback.CONFIRM_REMOVE_CARD, UIWidget.Pivot.Center, string.Empty, string.Empty, null, false);
 			break;

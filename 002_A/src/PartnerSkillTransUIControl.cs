@@ -206,7 +206,7 @@ public class PartnerSkillTransUIControl : MonoBehaviour
         bool bValidStatusInfo = GameDB.Instance.GetData(receiverPartner.byClass, out statusInfo, false);
 
         // 포인트
-        pointLabel.text = Definitions.GetFormatCurrency(Currency.PEB, statusInfo.Trans_Price_PEB);
+        pointLabel.text = Definitions.GetPriceText(Currency.PEB, statusInfo.Trans_Price_PEB);
 
         // 해당 스킬의 스킬변환 결과가 모두 없을 때
         if (result1 == SkillTransResult.END && result2 == SkillTransResult.END)

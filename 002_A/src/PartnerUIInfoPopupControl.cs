@@ -173,7 +173,7 @@ public class PartnerUIInfoPopupControl : MonoBehaviour {
 					// complete at 1,000,090,000 and adjusted now at 1,000,000,000 leaves 90
 					// seconds. A finish time already past gives zero or less, so no countdown
 					// starts.
-					m_lRemainTime = (long)((partnerInfo.skillTransCompleteTime - (Definitions.getServerTime() + Network.Instance.GetMyInfo().offsetservertime)) / 1000);
+					m_lRemainTime = (long)((partnerInfo.skillTransCompleteTime - (Definitions.ElapsedMillisecondsFromEpochToNow() + Network.Instance.GetMyInfo().offsetservertime)) / 1000);
 				} 
 			}
 			else if( STATUS_ID.CHARGE_AP == partnerInfo.status )
@@ -206,7 +206,7 @@ public class PartnerUIInfoPopupControl : MonoBehaviour {
 				{
 					// Same millisecond-to-second conversion as the upgrade branch, measured
 					// against the recharge finish time instead.
-					m_lRemainTime = (long)((partnerInfo.RefreshTime - (Definitions.getServerTime() + Network.Instance.GetMyInfo().offsetservertime)) / 1000);
+					m_lRemainTime = (long)((partnerInfo.RefreshTime - (Definitions.ElapsedMillisecondsFromEpochToNow() + Network.Instance.GetMyInfo().offsetservertime)) / 1000);
 				}
 			}
 			else if( STATUS_ID.SUPPORT == partnerInfo.status )

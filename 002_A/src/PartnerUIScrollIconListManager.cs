@@ -178,7 +178,7 @@ public class PartnerUIScrollIconListManager : MonoBehaviour
             // Nothing is shown when the player cannot pay.
             if (Network.Instance.CanBuy(currency, AddSlotInfo.Price))
             {
-                string getValue = Definitions.GetCurrencyTypeName(currency, AddSlotInfo.Price);
+                string getValue = Definitions.GetPriceText(currency, AddSlotInfo.Price);
                 // The popup answers by calling AskForPartnerSlot on this GameObject by name, so
                 // that method must keep its name.
                 MainManager.Instance.GetCommonGUIControl().ShowMessagePopupForJustTextGem(GameDB.Instance.GetMessageText("TXT08036"), GameDB.Instance.GetMessageText("TXT08001"), true, gameObject, "AskForPartnerSlot", UIWidget.Pivot.Center, getValue, currency);

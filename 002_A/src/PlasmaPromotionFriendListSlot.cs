@@ -63,7 +63,7 @@ public class PlasmaPromotionFriendListSlot : MonoBehaviour
         remainDuration = 0;        
 
         // Adds the stored server offset so the comparison uses server time, not the device clock.
-        long nowTime = Definitions.GetCurrentUTCTime() + Network.Instance.GetMyInfo().offsetservertime;
+        long nowTime = Definitions.ElapsedMillisecondsFromEpochToNow() + Network.Instance.GetMyInfo().offsetservertime;
         // Milliseconds to whole seconds, truncated: a promote time 90,500 ms ahead of server time
         // gives 90.
         remainDuration = ( friend.lastpromotetime - nowTime ) / 1000;
