@@ -1023,9 +1023,9 @@ public class ArenaBattleReadyUIControl : MonoBehaviour
         SetTab(TAB_MY_INFO);
 
         // The reward tutorial talk plays only the first time this screen finishes opening.
-        if (Preference.IsNotShown(Definitions.PREF_ARENA_REWARD_TAP))
+        if (!Preference.readOnetime(Definitions.PREF_ARENA_REWARD_TAP))
         {
-            Preference.SetShown(Definitions.PREF_ARENA_REWARD_TAP);
+            Preference.completeOnetime(Definitions.PREF_ARENA_REWARD_TAP);
 
             GameObject dialog = new GameObject("TalkSystem");
             TalkSystem talk = dialog.GetComponent<TalkSystem>();
@@ -1072,7 +1072,7 @@ public class ArenaBattleReadyUIControl : MonoBehaviour
         {
             if (arenaOpponent[index].uuiddb != 0)
             {
-                AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().GetOtherUserInfo(arenaOpponent[index].uuiddb, false);
+                AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowFriendInfoUI(arenaOpponent[index].uuiddb, false);
             }
         }
     }

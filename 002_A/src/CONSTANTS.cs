@@ -1283,7 +1283,7 @@ public partial class CONSTANTS
     public const int LANGUAGE_JAPAN = (int)Language.JA;
     public const int GOLDEN_DOCTOR_ORIGINAL_ID = 0;
     public const int GOLDEN_PARTNER_ORIGINAL_ID = 0;
-    public const int BGM_TOWN_HALL = 1;
+    public static readonly string BGM_TOWN_HALL = SOUND_BGM;
     public const int RESOURCE_ID_UI = 0;
     public const int KEY_DUMMY_PROP = 0;
     public const int KEY_DUMMY_PROP2 = 1;

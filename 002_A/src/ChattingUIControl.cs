@@ -331,7 +331,7 @@ public class ChattingUIControl : AbstractGlobalInstance< ChattingUIControl >
         long classID = 0;
         if ( long.TryParse( sender.name, out classID ) )
         {
-            AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().RequestCharacterInfo( classID, true ); 
+            AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowFriendInfoUI( classID, true ); 
         }
     }
     

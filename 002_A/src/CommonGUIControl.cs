@@ -2283,4 +2283,81 @@ public class CommonGUIControl : UnityEngine.MonoBehaviour
         mainCameraFixed = isFixed;
         mainCameraZoomType = zoomType;
     }
+
+    /// <summary>
+    /// The patch's loading indicator: the loading tip with the percent done as its progress text.
+    /// </summary>
+    public void SetLoadingIndicator(bool show, int percent)
+    {
+        if (show)
+        {
+            if (!IsShown(FLAG_LOADING_TIP))
+                ShowLoadingTip(true);
+            SetLoadingProgress(percent + "%");
+        }
+        else
+            HideLoadingTip();
+    }
+
+    /// <summary>
+    /// Called about once a second while the patch downloads: the loading tip stays up.
+    /// </summary>
+    public void UpdateLoadingPopup()
+    {
+        if (!IsShown(FLAG_LOADING_TIP))
+            ShowLoadingTip(true);
+    }
+
+    /// <summary>A network wait of a screen, shown as the loading tip.</summary>
+    public void ShowLoading(bool show, MainManager.ELoadingType type)
+    {
+        if (show)
+            ShowLoadingTip(true);
+        else
+            HideLoadingTip();
+    }
+
+    /// <summary>The lobby's lists are in: its wait ends.</summary>
+    public void LobbyCallBackHandle(bool received)
+    {
+        if (received && IsShown(FLAG_LOADING_TIP))
+            HideLoadingTip();
+    }
+
+    /// <summary>The detail popup of one item (isItem) or partner, from a list of ids.</summary>
+    public void RequestItemDetailPopup(int[] ids, bool isItem, bool isUpgrade)
+    {
+        ShowItemOrPartnerListUI(ids, true, isItem, "", isItem, isUpgrade);
+    }
+
+    /// <summary>The partner recruit (the partner gacha) with the player's recruit data.</summary>
+    public void CreatePartnerRecruitPopup(bool show, int originalID)
+    {
+        Player me = Network.Instance.GetMyInfo();
+        ShowPartnerGachaUI(true, me == null ? null : me.partnerGachaData, originalID);
+    }
+
+    /// <summary>The shop opened on the given tab from a lobby menu.</summary>
+    public void ShowMenu(bool keepMenu, int shopType)
+    {
+        ShowCommonShopUI(true, shopType);
+    }
+
+    /// <summary>The ticket shop; the receiver's method hears when it closes.</summary>
+    public void ShowChargeTicketUI(bool show, string callbackMethod)
+    {
+        chargeTicketCallbackMethod = callbackMethod;
+        ShowCommonShopUI(show);
+    }
+
+    private string chargeTicketCallbackMethod;
+
+    /// <summary>The lobby's music on (play) or off.</summary>
+    public void PlayBGM(bool play)
+    {
+        if (play)
+            AbstractSingleton<Sound>.Instance.RefreshBGM();
+        else
+            AbstractSingleton<Sound>.Instance.StopBGM();
+    }
 }

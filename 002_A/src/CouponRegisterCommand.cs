@@ -66,7 +66,7 @@ public class CouponRegisterCommand : Command
 			}
 			
 			Logger L = AbstractSingleton<Logger>.Instance;
-			L.DebugLog(this.ToString() + " rewardID is " + amount + " rewardType: " + rewardType);
+			L.DE_LOG(this.ToString() + " rewardID is " + amount + " rewardType: " + rewardType);
 
 			// Keeps the reward type, since the variable is reused for the trailing field.
 			int tmp = rewardType;

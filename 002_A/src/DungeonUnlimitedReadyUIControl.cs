@@ -896,9 +896,9 @@ public class DungeonUnlimitedReadyUIControl : AbstractGlobalInstance< DungeonUnl
 
 		// The tutorial talk plays only on the first visit, and the visit is recorded before it
 		// starts.
-		if( Preference.IsFirstVisit( "DungeonUnlimitedTutorial" ) )
+		if( !Preference.readOnetime( "DungeonUnlimitedTutorial" ) )
 		{
-			Preference.SetVisited( "DungeonUnlimitedTutorial" );
+			Preference.completeOnetime( "DungeonUnlimitedTutorial" );
 			GameObject talkObject = new GameObject( "TalkSystem" );
 			TalkSystem talkSystem = talkObject.GetComponent<TalkSystem>();
 			if( null == talkSystem )

@@ -238,7 +238,7 @@ public class EarthUIControl : MonoBehaviour
         if ( null != newOpenedTabTransform )
         {
             AbstractSingleton < MainManager > .Instance.GetCommonGUIControl().HideMaskRect();
-            var effectObj = AbstractSingleton < MainManager > .Instance.GetCommonGUIControl().ShowNewCommonEffectNGUI(false, newOpenedTabTransform, false);
+            var effectObj = AbstractSingleton < MainManager > .Instance.GetCommonGUIControl().ShowGuidePoint(false, newOpenedTabTransform, false);
         }
 
         int tabNum = 0;
@@ -434,7 +434,7 @@ public class EarthUIControl : MonoBehaviour
                 if ( AbstractSingleton < MainManager > .Instance.stageHardLevel != nextMaps.HardLevel )
                 {
                     newOpenedTabTransform = tabButtonDic[nextMaps.HardLevel];
-                    var effectObj = AbstractSingleton < MainManager > .Instance.GetCommonGUIControl().ShowNewCommonEffectNGUI(true, newOpenedTabTransform, true);
+                    var effectObj = AbstractSingleton < MainManager > .Instance.GetCommonGUIControl().ShowGuidePoint(true, newOpenedTabTransform, true);
                 }
             }
         }
@@ -875,8 +875,8 @@ public class EarthUIControl : MonoBehaviour
 
             if ( Network.Instance.GetMyInfo().IsNoneClearFirstStage() )
             {
-                AbstractSingleton < MainManager > .Instance.GetCommonGUIControl().ShowCommonEffectNGUI(new Rect(-387.0f, -216.0f, 774.0f, 398.0f), UIWidget.Pivot.Bottom);
-                var effectNGUIObj = AbstractSingleton < MainManager > .Instance.GetCommonGUIControl().ShowNewCommonEffectNGUI(true, worldButtonDic[0].transform, true);
+                AbstractSingleton < MainManager > .Instance.GetCommonGUIControl().SetMaskRect(new Rect(-387.0f, -216.0f, 774.0f, 398.0f), UIWidget.Pivot.Bottom);
+                var effectNGUIObj = AbstractSingleton < MainManager > .Instance.GetCommonGUIControl().ShowGuidePoint(true, worldButtonDic[0].transform, true);
             }
         }
         else if ( STATE.SHOW_STAGE == uiState )
@@ -1181,9 +1181,9 @@ public class EarthUIControl : MonoBehaviour
             btn.FindChild("banner_next_eye").gameObject.SetActive(true);
             if ( Network.Instance.GetMyInfo().IsNoneClearFirstStage() )
             {
-                AbstractSingleton < MainManager > .Instance.GetCommonGUIControl().ShowCommonEffectNGUI(new Rect(-387.0f, -216.0f, 774.0f, 398.0f), UIWidget.Pivot.Bottom);
+                AbstractSingleton < MainManager > .Instance.GetCommonGUIControl().SetMaskRect(new Rect(-387.0f, -216.0f, 774.0f, 398.0f), UIWidget.Pivot.Bottom);
                 
-                var effectNGUIObj    = AbstractSingleton < MainManager > .Instance.GetCommonGUIControl().ShowNewCommonEffectNGUI(true, btn, true);
+                var effectNGUIObj    = AbstractSingleton < MainManager > .Instance.GetCommonGUIControl().ShowGuidePoint(true, btn, true);
                 // Turning the effect off and on again restarts it when an existing effect object
                 // was handed back.
                 effectNGUIObj.SetActive(false);

@@ -616,7 +616,7 @@ public class FriendListUIScrollSlot : MonoBehaviour
 		// Platform-only entries have no game user to show, so touching them does nothing.
 		if ( this.mFriend != null )
 		{
-			MainManager.Instance.GetCommonGUIControl().ShowUserInfo( this.mFriend.uuid, false );
+			MainManager.Instance.GetCommonGUIControl().ShowFriendInfoUI( this.mFriend.uuid, false );
 		}
 	}
 }

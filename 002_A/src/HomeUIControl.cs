@@ -249,7 +249,7 @@ public class HomeUIControl : MonoBehaviour
         // alert is still pending. Below the unlock, it is always hidden.
         if (myInfo.level >= GameDB.Formula.TAP_GUIDE_PROFILE_UNLOCK_LEVEL())
         {
-            if (Preference.IsGuideAlertPending(true))
+            if (Preference.readGuideComand(true))
             {
                 // Visibility is switched through scale, not SetActive, so the object stays active.
                 transform.FindChild("TopMenu/InfoBoards/btn_character_info/btn_character/new_icon").localScale = Vector3.one;
@@ -266,7 +266,7 @@ public class HomeUIControl : MonoBehaviour
 
         if (myInfo.level >= GameDB.Formula.PROFILE_IMAGE_CHANGE_UNLOCK_LEVEL())
         {
-            if (Preference.IsGuideAlertPending(false))
+            if (Preference.readGuideComand(false))
             {
                 transform.FindChild("TopMenu/InfoBoards/btn_character_info/exp_parent/left/icon_mask/new_icon").localScale = Vector3.one;
             }
@@ -506,11 +506,11 @@ public class HomeUIControl : MonoBehaviour
                 {
                     // With the buttons open, the guide mask grows to 185 px high to include them.
                     // The closed state uses 120 px, in ShowBattleButtonGuide.
-                    AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().SetMaskVectorPosition(
+                    AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().SetMaskRect(
                         new Rect(0.0f, 0.0f, 170.0f, 185.0f), UIWidget.Pivot.TopLeft);
                 }
 
-                GameObject button = AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().GetContourTarget(true, this.transform.FindChild("TopMenu/InfoBoards/btn_character_info/btns"), false);
+                GameObject button = AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowGuidePoint(true, this.transform.FindChild("TopMenu/InfoBoards/btn_character_info/btns"), false);
             }
         }
         else
@@ -565,7 +565,7 @@ public class HomeUIControl : MonoBehaviour
             if ( isGuideActive )
             {
                 AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().HideMaskRect();
-                GameObject button = AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().GetContourTarget(false, null, false);
+                GameObject button = AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowGuidePoint(false, null, false);
             }
         }
 
@@ -778,7 +778,7 @@ public class HomeUIControl : MonoBehaviour
         // When not connected, nothing happens and no connect is attempted.
         if( AbstractSingleton<MainManager>.Instance.osFunctions.IsGooglePlayConnected() == true )
         {
-            AbstractSingleton<MainManager>.Instance.osFunctions.ShowAchievementUI();
+            AbstractSingleton<MainManager>.Instance.osFunctions.ShowAchievements();
         }
     }
 
@@ -852,19 +852,19 @@ public class HomeUIControl : MonoBehaviour
         {
             if (showMask)
             {
-                AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().SetMaskVectorPosition(
+                AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().SetMaskRect(
                     new Rect(0.0f, 0.0f, 170.0f, 120.0f), UIWidget.Pivot.TopLeft);
             }
-            GameObject button = AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().GetContourTarget(true, this.transform.FindChild("TopMenu/InfoBoards/btn_character_info/btn_character"), false);
+            GameObject button = AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowGuidePoint(true, this.transform.FindChild("TopMenu/InfoBoards/btn_character_info/btn_character"), false);
         }
         else
         {
             if (showMask)
             {
-                AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().SetMaskVectorPosition(
+                AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().SetMaskRect(
                     new Rect(0.0f, 0.0f, 170.0f, 185.0f), UIWidget.Pivot.TopLeft);
             }
-            GameObject button = AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().GetContourTarget(true, this.transform.FindChild("TopMenu/InfoBoards/btn_character_info/btns"), false);
+            GameObject button = AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowGuidePoint(true, this.transform.FindChild("TopMenu/InfoBoards/btn_character_info/btns"), false);
         }
     }
 
@@ -874,7 +874,7 @@ public class HomeUIControl : MonoBehaviour
         // Types that are not in menus, such as ALL, are ignored.
         if (menus.TryGetValue(menu_type, out menuButton))
         {
-            GameObject button = AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().GetContourTarget(true, menuButton.transform, false);
+            GameObject button = AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowGuidePoint(true, menuButton.transform, false);
         }
     }
 

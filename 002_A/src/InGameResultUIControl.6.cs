@@ -84,7 +84,7 @@ public partial class InGameResultUIControl : MonoBehaviour {
 	{
 		if ( !cd52a43ff87652405e22f4e9a2d57d46f) return;
 
-		AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowPlasmaCapsule(true, sender.transform, false);
+		AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowGuidePoint(true, sender.transform, false);
 		// The lab is told to apply the penguin result only when the flag is false and some
 		// penguins remain.
 		bool isApply = cdd5e8a2caf96bea9acb608296f320344 ? false : (remainPenguin != 0);
@@ -95,7 +95,7 @@ public partial class InGameResultUIControl : MonoBehaviour {
 	{		
 		if ( !cd52a43ff87652405e22f4e9a2d57d46f) return;
 
-		AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowPlasmaCapsule(true, sender.transform, false);
+		AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowGuidePoint(true, sender.transform, false);
 		AbstractSingleton<MainManager>.Instance.LoadCommandCenter(false, c2e2f9dc1f44f838c0f2114bdb3a67d41);
 	}
 

@@ -56,7 +56,7 @@ public class LimitedSalePopupUIControl : MonoBehaviour
 		
 		// Stored inverted because ToggleAgainShow below flips it again, restoring the saved
 		// preference and refreshing the UI.
-		showAgainToggleValue = AbstractSingleton<Preference>.Instance.ShowLimitedProductPopupAgain() == false;
+		showAgainToggleValue = AbstractSingleton<Preference>.Instance.isTimeLimited_i() == false;
 		ToggleAgainShow(null);
 	}
 

@@ -81,7 +81,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 		
 		if(MainManager.LastStageResult.Win == AbstractSingleton<MainManager>.Instance.stageResultWin)
 		{
-			if(!AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().IsMaskLayerShown())
+			if(!AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().IsShown(CommonGUIControl.FLAG_MASK_RECT))
 			{
 				AbstractSingleton<MainManager>.Instance.stageResultWin = MainManager.LastStageResult.None;
 				

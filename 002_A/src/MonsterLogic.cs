@@ -177,7 +177,7 @@ public partial class MonsterLogic : AbstractLogic
             else if (stageObject.GetStageType() == (int)StageType.OUTDOOR)
                 appearanceObject.SetFootstepSound(SoundName.FOOTSTEP_OUTDOOR);
 
-            AudioSource audioSource = Sound.GetAudioSource(gameObject);
+            AudioSource audioSource = Sound.CreateAudioSourceIfNotExists(gameObject);
         }
     }
 

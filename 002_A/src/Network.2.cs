@@ -161,7 +161,7 @@ public partial class Network : ZTCPPacket
 		if(ranking > 0 && endtime > 0)
 		{
 			AbstractSingleton<Logger>.Instance.DE_LOG("Save Dungeon Endtime");
-			Preference.SetDungeonEndTime(endtime);
+			Preference.readDungeonUnlimitedTime(endtime);
 		}
 	}
 	
@@ -200,7 +200,7 @@ public partial class Network : ZTCPPacket
 		if(ranking > 0 && endtime > 0)
 		{
 			AbstractSingleton<Logger>.Instance.DE_LOG("Save Arena Endtime");
-			Preference.SetArenaEndTime(endtime);
+			Preference.readArenaEndTime(endtime);
 		}
 	}
 	

@@ -116,7 +116,7 @@ public class NoticeScheduler : MonoBehaviour
                 {
                     item.Value.intervalCount = item.Value.intervalCount - 1;
                     item.Value.nextShowTime = curTime + item.Value.intervalTime;
-                    AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().Show(item.Value.contents, hiddenNoticeCallback);
+                    AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowNotice(item.Value.contents, hiddenNoticeCallback);
                     // Only one notice is shown per check. The next one is checked when the panel
                     // hides or on the next one-second tick.
                     break;

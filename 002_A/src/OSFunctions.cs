@@ -339,4 +339,55 @@ public class OSFunctions : MonoBehaviour
 		object[] param = new object[]{ A.c5e257b3215461e24ce78b8e85f0822cf.c87e51756a3e12ab287f917fe9aad9715 (169494), label, value, currency }; 
 		ajo.Call (function, param); 
 	}
+
+	/// <summary>
+	/// The game services sign-in (achievements, leaderboards): connected once a connect finds the
+	/// services available.
+	/// </summary>
+	bool isGooglePlayConnected = false;
+
+	public void GooglePlayConnect ()
+	{
+		isGooglePlayConnected = IsServicesAvailable ();
+	}
+
+	public bool IsGooglePlayConnected ()
+	{
+		return isGooglePlayConnected;
+	}
+
+	public bool IsLogin ()
+	{
+		return isGooglePlayConnected;
+	}
+
+	public void UnlockAchievement (string achID, int steps = 0)
+	{
+		Unlock (achID);
+	}
+
+	public void ShowLeaderBoardUI (string leaderBoardID)
+	{
+		if (isGooglePlayConnected == false) {
+			return;
+		}
+		ShowAchievements ();
+	}
+
+	/// <summary>Shares to a blog with its title before the text.</summary>
+	public bool AppSendTStory (string message, string title)
+	{
+		return ShareText (title + "\n" + message);
+	}
+
+	/// <summary>Ad-tracking events and counters: kept in the log, no tracker is here.</summary>
+	public void ReportEvent (string eventName)
+	{
+		AbstractSingleton<Logger>.Instance.DE_LOG ("OSFunctions.ReportEvent " + eventName);
+	}
+
+	public void IncrementName (string key, string value, string extra)
+	{
+		AbstractSingleton<Logger>.Instance.DE_LOG ("OSFunctions.IncrementName " + key + " " + value + " " + extra);
+	}
 }

@@ -57,7 +57,7 @@ public class PackageSalePopupUIControl : MonoBehaviour {
             }
         }
         //agen check
-        m_bIsAgainShow = AbstractSingleton<Preference>.Instance.IsPackageProductPopupShowTimeOut() == false;
+        m_bIsAgainShow = AbstractSingleton<Preference>.Instance.isSpecialPackage_i() == false;
         ToggleAgainShow(null);
     }
     

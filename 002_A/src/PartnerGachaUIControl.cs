@@ -214,7 +214,7 @@ public class PartnerGachaUIControl : MonoBehaviour
 		isShown = false;
 		
 		AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowPartnerGachaUI(false);
-		AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowBlockLayer(false);
+		AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().FadeDimLayer(false);
 	}
 	
 	private void UpdateQuestUIControl()

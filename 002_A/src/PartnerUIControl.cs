@@ -1001,7 +1001,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 	/// <param name="sender">Sender.</param>
 	public void TouchDictionaryButton(GameObject sender)
 	{
-		MainManager.Instance.GetCommonGUIControl().CreatePartnerDictionaryPopup
+		MainManager.Instance.GetCommonGUIControl().ShowItemOrPartnerListUI
 			(
 				GameDB.Instance.GetGameSpeedData().partnerDictionaryIDs, 
 				false, true,
@@ -1541,7 +1541,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 		Transform partnerIconTransform = m_partnerIconManager.GetVisibleIconPositionByPartnerDbID(partnerDbID);
 		if(null != partnerIconTransform)
 		{
-			MainManager.Instance.GetCommonGUIControl().ShowTutorialReadyFingerGuideEffect(true, partnerIconTransform, true);
+			MainManager.Instance.GetCommonGUIControl().ShowGuidePoint(true, partnerIconTransform, true);
 			return true;
 		}
 		return false;
@@ -1551,7 +1551,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 	{
 		if(null != m_infoUIJoinCombatButton)
 		{
-			MainManager.Instance.GetCommonGUIControl().ShowTutorialReadyFingerGuideEffect(true, m_infoUIJoinCombatButton.transform, true);
+			MainManager.Instance.GetCommonGUIControl().ShowGuidePoint(true, m_infoUIJoinCombatButton.transform, true);
 			return true;
 		}
 		return false;

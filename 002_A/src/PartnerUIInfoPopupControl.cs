@@ -638,6 +638,6 @@ public class PartnerUIInfoPopupControl : MonoBehaviour {
 
 	public void ShowFingerGuideJoinCombat()
 	{
-		GameObject guide = AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowFingerGuide_UnderArrow( true,  m_cBtnJoinCombat.transform, false );
+		GameObject guide = AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowGuidePoint( true,  m_cBtnJoinCombat.transform, false );
 	}
 }

@@ -219,7 +219,7 @@ public class PlasmaCompletePopupUIControl : MonoBehaviour
 	void ShowPopup(bool isShow) {
 
 		var logger = AbstractSingleton<Logger>.Instance;
-		logger.Info ("ShowPopup(): " + isShow.ToString());
+		logger.DE_LOG("ShowPopup(): " + isShow.ToString());
         
         // Always passes isForOK = true, so closing through OK, the dim layer or the back key fires
         // the gain listener and never the cost listener.
@@ -273,7 +273,7 @@ public class PlasmaCompletePopupUIControl : MonoBehaviour
 	{	
 		var logger = AbstractSingleton<Logger>.Instance;
 		// item is used without a null check, here and in the other item-based popups.
-		logger.Info("CompletePopup() : " + item.ToString());
+		logger.DE_LOG("CompletePopup() : " + item.ToString());
 
 		// 연출이 가능할 경우
 		ShowGachaEffect();		

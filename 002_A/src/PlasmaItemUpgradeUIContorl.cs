@@ -367,13 +367,13 @@ public class PlasmaItemUpgradeUIContorl : AbstractGlobalInstance<PlasmaItemUpgra
 				AbstractSingleton<MainManager>.Instance.SetTouchableButton( selectedItem[i].slotParent.gameObject, true );
 			}
 			
-			GameObject dummy = AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().makeEffectTargetAnyUIWithoutTween( true, selectedItem[0].slotParent, true );
+			GameObject dummy = AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowGuidePoint( true, selectedItem[0].slotParent, true );
 			
 		} break;
 		case TutorialState.ENCHANT :
 		{
 			AbstractSingleton<MainManager>.Instance.SetTouchableButton( buyStoneButton.gameObject, true );
-			GameObject dummy = AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().makeEffectTargetAnyUIWithoutTween( true, buyStoneButton.transform, true );
+			GameObject dummy = AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowGuidePoint( true, buyStoneButton.transform, true );
 		} break;
 		}
 	}
@@ -1222,7 +1222,7 @@ public class PlasmaItemUpgradeUIContorl : AbstractGlobalInstance<PlasmaItemUpgra
 	
 	private void TouchBuyStoneButton( GameObject sender )
 	{
-		AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowDetailUIItemEnchant( true, 0 );
+		AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowGuideEffect( true, 0 );
 	}
 
 	/// <summary>

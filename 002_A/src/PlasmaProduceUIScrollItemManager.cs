@@ -54,13 +54,13 @@ public class PlasmaProduceUIScrollItemManager : MonoBehaviour
             {
                 AbstractSingleton<Logger>.Instance.DE_LOG("SetData button : item" + item.ProduceBtnComp.gameObject.GetInstanceID());
                 MainManager.Instance.SetTouchableButton(item.ProduceBtnComp.gameObject, false);
-                var tux = MainManager.Instance.GetCommonGUIControl().AddBalloonMessageImage(true, item.ProduceBtnComp.transform, false);
+                var tux = MainManager.Instance.GetCommonGUIControl().ShowGuidePoint(true, item.ProduceBtnComp.transform, false);
             }
             else
             {
                 AbstractSingleton<Logger>.Instance.DE_LOG("SetData button : item" + item.ProduceBtnComp.gameObject.GetInstanceID());
                 MainManager.Instance.SetTouchableButton(item.ProduceBtnComp.gameObject, true);
-                var tux = MainManager.Instance.GetCommonGUIControl().AddBalloonMessageImage(false, item.ProduceBtnComp.transform, false);
+                var tux = MainManager.Instance.GetCommonGUIControl().ShowGuidePoint(false, item.ProduceBtnComp.transform, false);
             }
         }
         item.SetData(data, doctorID, this);

@@ -289,7 +289,7 @@ public class PlasmaPromotionUIControl : AbstractGlobalInstance<PlasmaPromotionUI
 		if (this.tutorialState == PlasmaPromotionUIControl.TutorialState.PROMOTION)
 		{
 			AbstractSingleton<MainManager>.Instance.SetTouchableButton(this.promotionButton.gameObject, false);
-			GameObject blockIconSuperimposeRoot = AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().GetBlockIconSuperimposeRoot(true, this.promotionButton.transform, false);
+			GameObject blockIconSuperimposeRoot = AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowGuidePoint(true, this.promotionButton.transform, false);
 		}
 	}
 

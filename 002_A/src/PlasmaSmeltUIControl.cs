@@ -405,7 +405,7 @@ public class PlasmaSmeltUIControl : AbstractGlobalInstance<PlasmaSmeltUIControl>
 					
 					if( index == 0 )
 					{
-						tutorialHandObj = AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().GetTutorialHandControl( true,
+						tutorialHandObj = AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowGuidePoint( true,
 							slot.rootObj.transform, false );
 					}
 					index++;
@@ -426,7 +426,7 @@ public class PlasmaSmeltUIControl : AbstractGlobalInstance<PlasmaSmeltUIControl>
 					
 					if( index == 1 )
 					{
-						tutorialHandObj = AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().GetTutorialHandControl( true,
+						tutorialHandObj = AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowGuidePoint( true,
 							slot.rootObj.transform, false );
 					}
 					index++;
@@ -851,7 +851,7 @@ public class PlasmaSmeltUIControl : AbstractGlobalInstance<PlasmaSmeltUIControl>
 		if( tutorialState == TutorialState.SMELT )
 		{
 			UnityEngine.GameObject tutorialHandObj =
-			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().GetTutorialHandControl(true,
+			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowGuidePoint(true,
 			 startButton.transform, false);
 		}
 	}
@@ -1179,7 +1179,7 @@ public class PlasmaSmeltUIControl : AbstractGlobalInstance<PlasmaSmeltUIControl>
 		if( tutorialState == TutorialState.DECIDE )
 		{
 			UnityEngine.GameObject tutorialHandObj =
-			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().GetTutorialHandControl(true,
+			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowGuidePoint(true,
 			 startButton.transform, false);
 		}
 	}

@@ -198,14 +198,14 @@ public class PlasmaSmeltUIScrollPartManager : MonoBehaviour
 						Logger.Instance.DE_LOG( "[PlasmaSmeltUIScrollPartManager.SetData] button = " + slotObj.GetInstanceID() );
 						MainManager.Instance.SetTouchableButton( slotObj, true );
 						
-						GameObject blinkGO = MainManager.Instance.GetCommonGUIControl().MakeBlinkMark( true, slotObj.transform, true );
+						GameObject blinkGO = MainManager.Instance.GetCommonGUIControl().ShowGuidePoint( true, slotObj.transform, true );
 					}
 					else
 					{
 						Logger.Instance.DE_LOG( "[PlasmaSmeltUIScrollPartManager.SetData] button = " + slotObj.GetInstanceID() );
 						MainManager.Instance.SetTouchableButton( slotObj, false );
 
-						GameObject blinkGO = MainManager.Instance.GetCommonGUIControl().MakeBlinkMark( false, slotObj.transform, true );
+						GameObject blinkGO = MainManager.Instance.GetCommonGUIControl().ShowGuidePoint( false, slotObj.transform, true );
 					}
 				}
 			}

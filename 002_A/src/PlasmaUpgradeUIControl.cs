@@ -65,7 +65,7 @@ public class PlasmaUpgradeUIControl : AbstractGlobalInstance<PlasmaUpgradeUICont
 		m_PlasmaSoundObject = base.gameObject.AddComponent<AudioSource>();
 		// Set to the increase time, so it matches the length of the gauge fill.
 		m_PlasmaSoundObject.minDistance = ConstIncreaseTime;
-		m_PlasmaSoundClip = AbstractSingleton<Sound>.Instance.getSound(CONSTANTS.SOUND_GAUGE);
+		m_PlasmaSoundClip = AbstractSingleton<Sound>.Instance.GetEffectSoundClip(CONSTANTS.SOUND_GAUGE);
 		
 		SetDoctorPosition(string.Empty);
 	}

@@ -92,7 +92,7 @@ public partial class PlayerLogic : CharacterLogic
             PrepareCoroutine();
             fsmSMWarrior.PrepareCoroutine();
             inGameUIControl.PrepareCoroutine();
-            AudioSource effectSound = Sound.CreateEffectSoundSource(gameObject);
+            AudioSource effectSound = Sound.CreateAudioSourceIfNotExists(gameObject);
         }
     }
 

@@ -427,7 +427,7 @@ public class Preference : AbstractSingleton<Preference>
 		_BGMSound = on ? (Int32)Boolean.True : (Int32)Boolean.False;
 		AbstractSingleton<Logger>.Instance.DE_LOG("BGM 사운드 설정 on:" + _BGMSound + "  on1/off0:" + on);
 		PlayerPrefs.SetInt(_PREFERENCE_PREFIX + _KEY_BGM_SOUND, _BGMSound);
-		AbstractSingleton<Sound>.Instance.RefreshBGMusic();
+		AbstractSingleton<Sound>.Instance.RefreshBGM();
 	}
 
 	public void EffectSoundOn(bool on)
@@ -480,6 +480,7 @@ public class Preference : AbstractSingleton<Preference>
 	{
 		_quality = on ? QUALITY_NORMAL : QUALITY_LOW;
 		PlayerPrefs.SetInt(_PREFERENCE_PREFIX + _KEY_QUALITY, _quality);
+		PlayerPrefs.SetString(_PREFERENCE_PREFIX + _KEY_QUALITY + "Time", DateTime.Now.Ticks.ToString());
 
 		// control quality immediately
 		UpdateQualityState();
@@ -625,5 +626,92 @@ public class Preference : AbstractSingleton<Preference>
 	public static bool IsItemLevelNew(int category, int classType, int level)
 	{
 		return PlayerPrefs.GetInt(_PREFERENCE_PREFIX + "itemLevelNew" + category + "_" + classType + "_" + level, 1) == 1;
+	}
+
+	/// <summary>
+	/// The 1/0 values the flags are stored as; inside Preference, Boolean names this and not
+	/// System.Boolean.
+	/// </summary>
+	enum Boolean { False = 0, True = 1 }
+
+	/// <summary>The app-review steps end here once the player went to write the review.</summary>
+	enum AppreviewState { success = 100 }
+
+	/// <summary>The player went to write the review (true): the review popup stops for good.</summary>
+	public static void SetShowAppReviewPopup(bool success)
+	{
+		if (success)
+			SetShowAppReviewPopup((int)AppreviewState.success);
+	}
+
+	// Flags kept by key: true while the thing is new (not yet seen, entered, played).
+	public enum Index { AUTO_MASTERY }
+	public enum State { OFF = 0, ON = 1 }
+
+	public static void SaveData(Index index, bool on) { PlayerPrefs.SetInt(_PREFERENCE_PREFIX + index, on ? (Int32)Boolean.True : (Int32)Boolean.False); }
+	public static void ClearPref(string key) { PlayerPrefs.DeleteKey(_PREFERENCE_PREFIX + key); }
+
+	static bool IsNew(string key) { return PlayerPrefs.GetInt(_PREFERENCE_PREFIX + key, 0) == (Int32)Boolean.False; }
+	static void SaveSeen(string key) { PlayerPrefs.SetInt(_PREFERENCE_PREFIX + key, (Int32)Boolean.True); PlayerPrefs.Save(); }
+
+	public static bool IsFirstEnterLab() { return IsNew("firstEnterLab"); }
+	public static void SaveFirstEnterLab() { SaveSeen("firstEnterLab"); }
+	public static bool IsFirstEnterStageByMap(int area, int mapID) { return IsNew("firstEnterStage" + area + "_" + mapID); }
+	public static void SaveFirstEnterStageByMap(int area, int mapID) { SaveSeen("firstEnterStage" + area + "_" + mapID); }
+	public static bool IsFirstPlayStageByMap(int area, int mapID) { return IsNew("firstPlayStage" + area + "_" + mapID); }
+	public static void SaveFirstPlayStageByMap(int area, int mapID) { SaveSeen("firstPlayStage" + area + "_" + mapID); }
+	public static bool IsFirstStageFinishLobbyGuide(int area, int mapID) { return IsNew(_KEY_STAGE_FINISH_LOBBY + area + "_" + mapID); }
+	public static void SaveFirstStageFinishLobbyGuide(int area, int mapID) { SaveSeen(_KEY_STAGE_FINISH_LOBBY + area + "_" + mapID); }
+	public static bool IsFirstOpenByClass(int classID) { return IsNew("firstOpenClass" + classID); }
+	public static void SaveFirstOpenByClass(int classID) { SaveSeen("firstOpenClass" + classID); }
+	public static bool IsNewHardLevel(int hardLevel) { return IsNew(_KEY_NEW_LEVEL_AREA_OPEN + hardLevel); }
+	public static void SaveHardLevelOpened(int hardLevel) { SaveSeen(_KEY_NEW_LEVEL_AREA_OPEN + hardLevel); }
+	public static bool GettingNearClearReward(int mapID) { return IsNew("nearClearReward" + mapID); }
+	public static void SetRewardGettingNearClear(int mapID) { SaveSeen("nearClearReward" + mapID); }
+	public static bool GetIsFristClear(int mapID) { return IsNew("firstClear" + mapID); }
+	public static void SetItemListItemInfoGuide(int mapID) { SaveSeen("firstClear" + mapID); }
+	public static bool GetIsFirstEnterItemList() { return IsNew(_KEY_EQUIP_GUIDE); }
+	public static void SetIsFirstEnterItemList(bool first) { PlayerPrefs.SetInt(_PREFERENCE_PREFIX + _KEY_EQUIP_GUIDE, first ? (Int32)Boolean.False : (Int32)Boolean.True); }
+	/// <summary>A partner class the player has not unlocked yet.</summary>
+	public static bool Lock_PC(int classID) { return IsNew("unlockPC" + classID); }
+	public static void SetCurrentShopNewAvailableItemShown(int category, byte classType, int level)
+	{
+		PlayerPrefs.SetInt(_PREFERENCE_PREFIX + "itemLevelNew" + category + "_" + classType + "_" + level, 0);
+	}
+
+	// The world map: the stages a class has visited, and the area and level to show first.
+	public const int STAGE_ID_MAX = 100;
+	public static bool IsWorldOffPlayAll = false;
+	public static bool IsNeverVisitedStage(int classType, int area, int hardLevel) { return IsNew("visitedStage" + classType + "_" + area + "_" + hardLevel); }
+	public static bool HasWorldFirstView() { return PlayerPrefs.HasKey(_PREFERENCE_PREFIX + "worldFirstView"); }
+	public static void ActiveWorldFirstView(int classType, int area, int hardLevel)
+	{
+		SaveSeen("visitedStage" + classType + "_" + area + "_" + hardLevel);
+		PlayerPrefs.SetString(_PREFERENCE_PREFIX + "worldFirstView", classType + "_" + area + "_" + hardLevel);
+	}
+	public static void ClearWorldFirstView() { PlayerPrefs.DeleteKey(_PREFERENCE_PREFIX + "worldFirstView"); }
+
+	/// <summary>The quality switch rests this long (seconds) after a change.</summary>
+	const long QUALITY_COOL_TIME = 10;
+	public static bool GetCoolTime()
+	{
+		long changed = long.Parse(PlayerPrefs.GetString(_PREFERENCE_PREFIX + _KEY_QUALITY + "Time", "0"));
+		return DateTime.Now.Ticks - changed < QUALITY_COOL_TIME * TimeSpan.TicksPerSecond;
+	}
+
+	/// <summary>The store the build is for: 0 Google Play, 1 the App Store.</summary>
+	public static int GetPlatform() { return Application.platform == RuntimePlatform.IPhonePlayer ? 1 : 0; }
+
+	// In-game controls: the joypad on the left hand, and a touch that attacks (1) or moves.
+	public const int OPTION_LEFT_HAND = 1;
+	public int GetOptionLeftHand() { return PlayerPrefs.GetInt(_PREFERENCE_PREFIX + "leftHand", 0); }
+	public int getTouchAction() { return PlayerPrefs.GetInt(_PREFERENCE_PREFIX + "touchAction", 0); }
+
+	/// <summary>The download the player chose: none yet (NONE_DOWNLOAD), all (FULL_DOWNLOAD) or the core images only.</summary>
+	public static int GetDataSaveMode() { return PlayerPrefs.GetInt(_PREFERENCE_PREFIX + "dataSaveMode", NONE_DOWNLOAD); }
+	public static void SetDataSaveMode(bool full)
+	{
+		PlayerPrefs.SetInt(_PREFERENCE_PREFIX + "dataSaveMode", full ? FULL_DOWNLOAD : MINIMUM_DOWNLOAD);
+		PlayerPrefs.Save();
 	}
 }

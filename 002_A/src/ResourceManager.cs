@@ -1590,4 +1590,41 @@ public class ResourceManager : AbstractSingleton<ResourceManager>
    
         loadingAssets.Remove(data.resourceName);
     }
+
+    // The patch's progress under the names the settings screen reads: done, an error (restart),
+    // the download ratio in between, then the patch file itself.
+    public const long LOADING_RESULT_FALSE = 0;
+    public const int PATCH_COMPLETED = PREPARE_COMPLETED;
+    public const int PATCH_COMPLETED_RESTART = PREPARE_ERROR;
+    public const int PATCH_COMPLETED_DOWNLOAD_PATCH_FILE = MAX_DOWNLOAD_RATIO;
+
+    /// <summary>The patch kind the server named with the patch address.</summary>
+    public int patchType;
+
+    public void SetPatchType(int patchType)
+    {
+        this.patchType = patchType;
+    }
+
+    public static void ClearUnusedAssets()
+    {
+        Resources.UnloadUnusedAssets();
+        System.GC.Collect();
+    }
+
+    /// <summary>The patch data of the default locale: its language.</summary>
+    public class DefaultPatchData
+    {
+        public int GetLanguageCode()
+        {
+            return (int)GameDB.lang;
+        }
+    }
+
+    private readonly DefaultPatchData defaultPatchData = new DefaultPatchData();
+
+    public DefaultPatchData GetDefaultPatchData()
+    {
+        return defaultPatchData;
+    }
 }

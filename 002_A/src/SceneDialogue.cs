@@ -395,12 +395,12 @@ public class SceneDialogue : MonoBehaviour
             return false;
         }
         int num = AbstractSingleton<GameDB>.Instance.CheckCondition(partnerClassID, 6);
-        if (num != 0 && Preference.IsFirstEnterPartnerCommandCenterGuideTalk(partnerClassID))
+        if (num != 0 && !Preference.readPartnerCommandCenter(partnerClassID))
         {
             GameObject gameObject = new GameObject("CheckPartnerCommandCenterGuideDialogue");
             SceneDialogue sceneDialogue = gameObject.AddComponent<SceneDialogue>();
             sceneDialogue.PlayPartnerCommandCenterGuide(partnerClassID, num, showGuidePointOnBattle);
-            Preference.SaveFirstEnterPartnerCommandCenterGuideTalk(partnerClassID);
+            Preference.completePartnerCommandCenter(partnerClassID);
             return true;
         }
         return false;

@@ -381,7 +381,7 @@ public partial class SceneResources : AbstractGlobalInstance<SceneResources>
         foreach (KeyValuePair<string, bool> kv in dicPreloadSounds)
         {
             // Called only for its caching side effect; the returned clip is not kept.
-            AudioClip resource = AbstractSingleton<Sound>.Instance.GetCachedAudioClip(kv.Key);
+            AudioClip resource = AbstractSingleton<Sound>.Instance.GetEffectSoundClip(kv.Key);
         }
         StageObject stageObject = AbstractSingleton<MainManager>.Instance.stageObject;
         if (stageObject.IsDungeon())

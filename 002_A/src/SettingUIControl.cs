@@ -759,7 +759,7 @@ public class SettingUIControl : AbstractGlobalInstance<SettingUIControl>
     public void TouchPatchButton(GameObject sender)
     {
         CallbackHandler _patchHandler = new CallbackHandler(gameObject, "PatchProgress");
-        long resultPatch = AbstractSingleton<ResourceManager>.Instance.CheckAndLoadDownloadManifestText(_patchHandler);
+        long resultPatch = AbstractSingleton<ResourceManager>.Instance.StartPatchInfoDownload(_patchHandler);
         // A patch is considered started only if the result is above LOADING_RESULT_FALSE, and only
         // then is the progress popup shown.
         if (resultPatch > ResourceManager.LOADING_RESULT_FALSE)

@@ -680,7 +680,7 @@ public partial class ShopUIControl : AbstractGlobalInstance<ShopUIControl>
     {
         isMoving = false;
 
-        MainManager.Instance.GetCommonGUIControl().ShowShopUI(false, 0);
+        MainManager.Instance.GetCommonGUIControl().ShowCommonShopUI(false, 0);
     }
 
     public bool IsShown()
@@ -1257,7 +1257,7 @@ public partial class ShopUIControl : AbstractGlobalInstance<ShopUIControl>
 
     public void ShowPackagePopup(List<GameDB.ShopPackage> packageList)
     {
-        MainManager.Instance.GetCommonGUIControl().ShowShopPackagePopup(packageList, GameDB.Instance.GetText(201836), true);
+        MainManager.Instance.GetCommonGUIControl().ShowItemOrPartnerListUI(packageList, GameDB.Instance.GetText(201836), true);
     }
 
     public void ShowPartnerListPopup(int[] classIDs, string title = "")

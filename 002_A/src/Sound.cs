@@ -623,4 +623,19 @@ public class Sound : AbstractSingleton<Sound>
 				this.loopDelay = loopDelay;
 			}
   }
+
+  /// <summary>An effect played at once, not after a cross-fade or a playing sound's turn (the delay of PlayEffectSound).</summary>
+  public const float CROSS_FADE_TIME_FOR_EFFECT = 0f;
+  public const float NOT_USE_PLAYING_PRIORITY = 0f;
+
+  /// <summary>The path of the main music now playing.</summary>
+  public string GetCurrentMainMusicNameID()
+  {
+    return this.beforBgmPath;
+  }
+
+  public bool IsSoundOn()
+  {
+    return this.isActiveBGM || this.isActiveEffectSound;
+  }
 }

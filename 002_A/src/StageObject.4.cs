@@ -206,7 +206,7 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
                                 parts[EncryptedValues.GetInt(186466)] = skillID;
                                 parts[EncryptedValues.GetInt(186470)] = EncryptedStrings.Get(251767);
                                 parts[EncryptedValues.GetInt(186474)] = skillInfo.Req_Class;
-                                logger.LogError(string.Concat(parts));
+                                logger.LOG_ERROR(string.Concat(parts));
                             }
                             testPlayer.skillIDs = skillIDs.ToArray();
                             testPlayer.activeSkillIDs = skillIDs.ToArray();

@@ -168,7 +168,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
         // so it does not run again.
         if ((Network.Instance.GetMyInfo().lastStage == GAME_START_INIT_STAGE_ID) && (reservedQuit == true))
         {
-            if (Preference.GetBoolPref(PREFERENCE_TUTORIALGUIDE_HOMEONE))
+            if (Preference.readOnetime(PREFERENCE_TUTORIALGUIDE_HOMEONE))
             {
                 Preference.ClearPref(PREFERENCE_TUTORIALGUIDE_HOMEONE);
                 // A new GameObject never carries a TalkSystem, so AddComponent always runs here.

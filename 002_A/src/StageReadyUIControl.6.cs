@@ -65,7 +65,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 		{
 			if(null != c531745bc3480acfba491d37480ca5d56)
 			{
-				GameObject go = AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowGuide(false, c531745bc3480acfba491d37480ca5d56.transform, false);
+				GameObject go = AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowGuidePoint(false, c531745bc3480acfba491d37480ca5d56.transform, false);
 			}
 		}
 
@@ -289,7 +289,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 		// non-zero ID opens the item popup, so an empty slot does nothing.
 		if(itemSlot.partnerID != 0)
 		{
-			MainManager.Instance.GetCommonGUIControl().ShowPartnerDetailPopup(new int[]{itemSlot.partnerID}, false, false, string.Empty, false, false);
+			MainManager.Instance.GetCommonGUIControl().ShowItemOrPartnerListUI(new int[]{itemSlot.partnerID}, false, false, string.Empty, false, false);
 		}
 		else
 		{
@@ -305,7 +305,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 	public void TouchDropPartnerSlotInList(GameObject sender)
 	{
 		int id = sender.GetComponent<CommonUIPartnerIcon>().GetPartnerID();
-		MainManager.Instance.GetCommonGUIControl().ShowPartnerDetailPopup(new int[]{id}, false, false, string.Empty, false, false);
+		MainManager.Instance.GetCommonGUIControl().ShowItemOrPartnerListUI(new int[]{id}, false, false, string.Empty, false, false);
 	}
 
 	public GameObject CreatePopup(GameObject popupPrefab)

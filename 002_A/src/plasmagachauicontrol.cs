@@ -235,7 +235,7 @@ public class PlasmaGachaUIControl : AbstractGlobalInstance<PlasmaGachaUIControl>
         {
             MainManager.Instance.SetTouchableButton(this.buttonOpenBox.gameObject, true);
 
-            GameObject obj = MainManager.Instance.GetCommonGUIControl().CreateArrow(true, this.buttonOpenBox.transform, false);
+            GameObject obj = MainManager.Instance.GetCommonGUIControl().ShowGuidePoint(true, this.buttonOpenBox.transform, false);
         }
     }
 
