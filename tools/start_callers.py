@@ -54,6 +54,7 @@ EXTRA = [
     (re.compile(r'(osFunctions\s*\.\s*)ShowAchievementUI\s*\('), r'\1ShowAchievements('),
     (re.compile(r'(osFunctions\s*\.\s*)DefaultSystemSNS\s*\('), r'\1ShareText('),
     (re.compile(r'(ResourceManager\s*>\s*\.\s*Instance\s*\.\s*)CheckAndLoadDownloadManifestText\s*\('), r'\1StartPatchInfoDownload('),
+    (re.compile(r'\bProtocol\s*\.\s*Result\s*\.\s*OK\b'), 'Network.RESULT_OK'),
     (re.compile(r'Definitions\s*\.\s*(?:GetPartName|GetItemPartName|ItemPartName)\s*\('), 'Definitions.PartToString('),
 ]
 def main(src):

@@ -2153,7 +2153,7 @@ public class CommonGUIControl : UnityEngine.MonoBehaviour
         // The callback data is cast directly to the result type.
         RequestPlayerInfoCommand.RequestPlayerInfoCommandResult result =
             (RequestPlayerInfoCommand.RequestPlayerInfoCommandResult)data;
-        if(result.result == Protocol.Result.OK)
+        if(result.result == Network.RESULT_OK)
         {
             ShowFriendInfoUIBody(result.friendInfo, this.showAddFriendBtn);
         }

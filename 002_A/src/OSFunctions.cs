@@ -38,14 +38,13 @@ public class OSFunctions : MonoBehaviour
 		if (getInstance == null) {
 			return;
 		}
-		// Guards the dereference of platform.platform on the next check, for calls made before
-		// MainManager has a platform set.
+		// Calls made before MainManager has a platform set are skipped.
 		if (AbstractSingleton<MainManager>.Instance.platform == null) {
 			return;
 		}
 		// Skips the native call when running in the macOS editor, even if a helper object was
 		// obtained.
-		if (AbstractSingleton<MainManager>.Instance.platform.platform == RuntimePlatform.OSXEditor) {
+		if (Application.platform == RuntimePlatform.OSXEditor) {
 			return;
 		}
 
@@ -60,7 +59,7 @@ public class OSFunctions : MonoBehaviour
 		if (AbstractSingleton<MainManager>.Instance.platform == null) {
 			return;
 		}
-		if (AbstractSingleton<MainManager>.Instance.platform.platform == RuntimePlatform.OSXEditor) {
+		if (Application.platform == RuntimePlatform.OSXEditor) {
 			return;
 		}
 		getInstance.Call (A.c5e257b3215461e24ce78b8e85f0822cf.c87e51756a3e12ab287f917fe9aad9715 (168890), new object[0]);
@@ -74,7 +73,7 @@ public class OSFunctions : MonoBehaviour
 		if (AbstractSingleton<MainManager>.Instance.platform == null) {
 			return;
 		}
-		if (AbstractSingleton<MainManager>.Instance.platform.platform == RuntimePlatform.OSXEditor) {
+		if (Application.platform == RuntimePlatform.OSXEditor) {
 			return;
 		}
 		getInstance.Call (A.c5e257b3215461e24ce78b8e85f0822cf.c87e51756a3e12ab287f917fe9aad9715 (168931), new object[0]);
@@ -88,7 +87,7 @@ public class OSFunctions : MonoBehaviour
 		if (AbstractSingleton<MainManager>.Instance.platform == null) {
 			return false;
 		}
-		if (AbstractSingleton<MainManager>.Instance.platform.platform == RuntimePlatform.OSXEditor) {
+		if (Application.platform == RuntimePlatform.OSXEditor) {
 			return false;
 		}
 		// A missing bridge and an editor run both report false, so callers cannot tell "no bridge"
@@ -104,7 +103,7 @@ public class OSFunctions : MonoBehaviour
 		if (AbstractSingleton<MainManager>.Instance.platform == null) {
 			return;
 		}
-		if (AbstractSingleton<MainManager>.Instance.platform.platform == RuntimePlatform.OSXEditor) {
+		if (Application.platform == RuntimePlatform.OSXEditor) {
 			return;
 		}
 		getInstance.Call (A.c5e257b3215461e24ce78b8e85f0822cf.c87e51756a3e12ab287f917fe9aad9715 (169023), new object[1] { (object)saveString });
@@ -118,7 +117,7 @@ public class OSFunctions : MonoBehaviour
 		if (AbstractSingleton<MainManager>.Instance.platform == null) {
 			return;
 		}
-		if (AbstractSingleton<MainManager>.Instance.platform.platform == RuntimePlatform.OSXEditor) {
+		if (Application.platform == RuntimePlatform.OSXEditor) {
 			return;
 		}
 		getInstance.Call (A.c5e257b3215461e24ce78b8e85f0822cf.c87e51756a3e12ab287f917fe9aad9715 (169058), new object[2] { (object)saveString, (object)level });
@@ -132,7 +131,7 @@ public class OSFunctions : MonoBehaviour
 		if (AbstractSingleton<MainManager>.Instance.platform == null) {
 			return;
 		}
-		if (AbstractSingleton<MainManager>.Instance.platform.platform == RuntimePlatform.OSXEditor) {
+		if (Application.platform == RuntimePlatform.OSXEditor) {
 			return;
 		}
 		getInstance.Call (A.c5e257b3215461e24ce78b8e85f0822cf.c87e51756a3e12ab287f917fe9aad9715 (169099), new object[2] { (object)saveString, (object)level });
@@ -146,7 +145,7 @@ public class OSFunctions : MonoBehaviour
 		if (AbstractSingleton<MainManager>.Instance.platform == null) {
 			return;
 		}
-		if (AbstractSingleton<MainManager>.Instance.platform.platform == RuntimePlatform.OSXEditor) {
+		if (Application.platform == RuntimePlatform.OSXEditor) {
 			return;
 		}
 		getInstance.Call (A.c5e257b3215461e24ce78b8e85f0822cf.c87e51756a3e12ab287f917fe9aad9715 (169136), new object[1] { (object)saveString });
@@ -160,7 +159,7 @@ public class OSFunctions : MonoBehaviour
 		if (AbstractSingleton<MainManager>.Instance.platform == null) {
 			return;
 		}
-		if (AbstractSingleton<MainManager>.Instance.platform.platform == RuntimePlatform.OSXEditor) {
+		if (Application.platform == RuntimePlatform.OSXEditor) {
 			return;
 		}
 		getInstance.Call (A.c5e257b3215461e24ce78b8e85f0822cf.c87e51756a3e12ab287f917fe9aad9715 (169171), new object[0]);
@@ -174,7 +173,7 @@ public class OSFunctions : MonoBehaviour
 		if (AbstractSingleton<MainManager>.Instance.platform == null) {
 			return;
 		}
-		if (AbstractSingleton<MainManager>.Instance.platform.platform == RuntimePlatform.OSXEditor) {
+		if (Application.platform == RuntimePlatform.OSXEditor) {
 			return;
 		}
 		getInstance.Call (A.c5e257b3215461e24ce78b8e85f0822cf.c87e51756a3e12ab287f917fe9aad9715 (169202), new object[2] { (object)ID, (object)score });
@@ -188,7 +187,7 @@ public class OSFunctions : MonoBehaviour
 		if (AbstractSingleton<MainManager>.Instance.platform == null) {
 			return;
 		}
-		if (AbstractSingleton<MainManager>.Instance.platform.platform == RuntimePlatform.OSXEditor) {
+		if (Application.platform == RuntimePlatform.OSXEditor) {
 			return;
 		}
 		getInstance.Call (A.c5e257b3215461e24ce78b8e85f0822cf.c87e51756a3e12ab287f917fe9aad9715 (169225), new object[1] { (object)achID });
@@ -202,7 +201,7 @@ public class OSFunctions : MonoBehaviour
 		if (AbstractSingleton<MainManager>.Instance.platform == null) {
 			return;
 		}
-		if (AbstractSingleton<MainManager>.Instance.platform.platform == RuntimePlatform.OSXEditor) {
+		if (Application.platform == RuntimePlatform.OSXEditor) {
 			return;
 		}
 		getInstance.Call (A.c5e257b3215461e24ce78b8e85f0822cf.c87e51756a3e12ab287f917fe9aad9715 (169256), new object[0]);
@@ -216,7 +215,7 @@ public class OSFunctions : MonoBehaviour
 		if (AbstractSingleton<MainManager>.Instance.platform == null) {
 			return;
 		}
-		if (AbstractSingleton<MainManager>.Instance.platform.platform == RuntimePlatform.OSXEditor) {
+		if (Application.platform == RuntimePlatform.OSXEditor) {
 			return;
 		}
 		// The long is narrowed to int before boxing, so the native side receives an int. Values
@@ -232,7 +231,7 @@ public class OSFunctions : MonoBehaviour
 		if (AbstractSingleton<MainManager>.Instance.platform == null) {
 			return;
 		}
-		if (AbstractSingleton<MainManager>.Instance.platform.platform == RuntimePlatform.OSXEditor) {
+		if (Application.platform == RuntimePlatform.OSXEditor) {
 			return;
 		}
 		getInstance.Call (A.c5e257b3215461e24ce78b8e85f0822cf.c87e51756a3e12ab287f917fe9aad9715 (169304), new object[0]);

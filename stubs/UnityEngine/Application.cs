@@ -59,7 +59,7 @@ namespace UnityEngine
         public static bool HasUserAuthorization(UserAuthorization mode) { return false; }
     }
 
-    public enum RuntimePlatform { OSXEditor, Android }
+    public enum RuntimePlatform { OSXEditor, Android, IPhonePlayer }
 
     public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
 
