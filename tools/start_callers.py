@@ -18,6 +18,7 @@ RULES = [
     (re.compile(r'\bmainMan\s*\.\s*ShowMessagePopupForJustText\s*\('), 'mainMan.GetCommonGUIControl().ShowMessagePopupForJustText('),
     (re.compile(r'MainManager\s*\.\s*(?:CreatePartnerModel|CreateGlobalPartnerObject|MakePartnerObject|ShowPartner3DObject|ClonePartnerIcon|GetPartnerCharacter)\s*\('), 'MainManager.GenerateCharacter('),
     (re.compile(r'MainManager\s*\.\s*MakeObject\s*\('), 'MainManager.CreateWeaponObject('),
+    (re.compile(r'Definitions\s*\.\s*GetFirstCharacter\s*\('), 'MainManager.GenerateCharacter('),
 ]
 EXTRA = [
     # Definitions: the clock in milliseconds and in seconds since 1970; a price's text; an item part's name.

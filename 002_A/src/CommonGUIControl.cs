@@ -2317,6 +2317,13 @@ public class CommonGUIControl : UnityEngine.MonoBehaviour
             HideLoadingTip();
     }
 
+    /// <summary>A wait named by its task (the lobby's scene change), shown as the loading tip.</summary>
+    public void ShowSystemMessageBox_Processing(bool show, string task)
+    {
+        AbstractSingleton<Logger>.Instance.DE_LOG("ShowSystemMessageBox_Processing " + show + " " + task);
+        ShowLoading(show, MainManager.ELoadingType.NETWORK);
+    }
+
     /// <summary>The lobby's lists are in: its wait ends.</summary>
     public void LobbyCallBackHandle(bool received)
     {

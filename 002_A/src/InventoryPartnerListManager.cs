@@ -121,7 +121,7 @@ public class InventoryPartnerListManager : MonoBehaviour
 				{
 					// Loads one missing model per tick; with ten partners all models appear after
 					// about one second.
-					GameObject obj = Definitions.GetFirstCharacter( StringKey.PREFAB_UI_PARTNER_MENU_CHARACTER, info.playerInfo);
+					GameObject obj = MainManager.GenerateCharacter( StringKey.PREFAB_UI_PARTNER_MENU_CHARACTER, info.playerInfo);
 					obj.transform.parent = info.obj.transform;
 					obj.transform.localPosition = Vector3.zero;
 					obj.transform.localRotation = Quaternion.identity;
