@@ -18,6 +18,7 @@ RULES = [
     (re.compile(r'\bmainMan\s*\.\s*ShowMessagePopupForJustText\s*\('), 'mainMan.GetCommonGUIControl().ShowMessagePopupForJustText('),
     (re.compile(r'MainManager\s*\.\s*(?:CreatePartnerModel|CreateGlobalPartnerObject|MakePartnerObject|ShowPartner3DObject|ClonePartnerIcon|GetPartnerCharacter)\s*\('), 'MainManager.GenerateCharacter('),
     (re.compile(r'MainManager\s*\.\s*MakeObject\s*\('), 'MainManager.CreateWeaponObject('),
+    (re.compile(r'\bMainManager\s*\.\s*GoToLobby\s*\(\s*\)'), 'MainManager.Instance.LoadLobbyScene(true)'),
     (re.compile(r'Definitions\s*\.\s*GetFirstCharacter\s*\('), 'MainManager.GenerateCharacter('),
 ]
 EXTRA = [

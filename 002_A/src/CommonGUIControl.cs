@@ -2332,9 +2332,9 @@ public class CommonGUIControl : UnityEngine.MonoBehaviour
     }
 
     /// <summary>The detail popup of one item (isItem) or partner, from a list of ids.</summary>
-    public void RequestItemDetailPopup(int[] ids, bool isItem, bool isUpgrade)
+    public void RequestItemDetailPopup(int[] ids, bool isItem, bool isUpgrade, string title = "")
     {
-        ShowItemOrPartnerListUI(ids, true, isItem, "", isItem, isUpgrade);
+        ShowItemOrPartnerListUI(ids, true, isItem, title, isItem, isUpgrade);
     }
 
     /// <summary>The partner recruit (the partner gacha) with the player's recruit data.</summary>

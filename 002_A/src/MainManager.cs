@@ -596,10 +596,11 @@ public class MainManager : AbstractSingleton<MainManager>
         currentEnemyHpRate = rate;
     }
 
-    public void ActivateMissionText(string text, bool show)
+    /// <summary>The mission's title on the HUD; a forced one shows even when the HUD shows another.</summary>
+    public void ActivateMissionText(string missionName, bool forceActivate)
     {
-        if (gameUI != null && show)
-            gameUI.gameObject.SendMessage("ShowMissionNotice", text, SendMessageOptions.DontRequireReceiver);
+        if (gameUI != null)
+            gameUI.gameObject.SendMessage("ShowMissionNotice", missionName, SendMessageOptions.DontRequireReceiver);
     }
 
     public void StopAllActionEffect()

@@ -517,7 +517,7 @@ public class SelectClassUIControl : AbstractTweenGUI<SelectClassUIControl>
 		// selection scene.
 		if (creationSceneType == MainManager.CreationSceneType.Select)	// 캐릭터 선택씬이면 로비로 이동.
 		{
-			MainManager.GoToLobby();
+			MainManager.Instance.LoadLobbyScene(true);
 		}
 		else if (creationSceneType == MainManager.CreationSceneType.Create)
 		{
