@@ -254,7 +254,7 @@ public class AchievementManager : MonoBehaviour
 				{
 					GameDB.Achievement achievement;
 					if(AbstractSingleton<GameDB>.Instance.GetAchievement(each.ID, out achievement))
-						AbstractSingleton<MainManager>.Instance.GetBriefingEvent().SetAchievementResult(AbstractSingleton<GameDB>.Instance.GetText(achievement.Object_TitleID));
+						AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowNewAchievement(AbstractSingleton<GameDB>.Instance.GetText(achievement.Object_TitleID));
 				}
 			}
 		}

@@ -123,7 +123,7 @@ public class CommonUIBottomBtn : AbstractGlobalInstance<CommonUIBottomBtn>
 	{
 		if (null != this.m_scalingHomeBtn)
 		{
-			GameObject infomationButton = AbstractSingleton<MainManager>.Instance.GetValue().GetInfomationButton(isEnable, this.m_scalingHomeBtn.transform, false);
+			GameObject infomationButton = AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowGuidePoint(isEnable, this.m_scalingHomeBtn.transform, false);
 		}
 	}
 }

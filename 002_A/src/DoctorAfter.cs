@@ -204,7 +204,7 @@ public class DoctorAfter : MonoBehaviour {
 					itemUpgradeScene.isTutorialPlaying = true;
 					itemUpgradeScene.SetSelectOnlyItem(tmpItems, new CallbackHandler( gameObject, "TaskItemSelect", false ));
 
-					AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().GetTouchGuide(  ).SetTouchable(  );
+					AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().GetCommonUIIntroDialogue().SetTouchable(  );
 					talkData = new TalkSystem.TalkData( 98762 );
 					mTalkSystem.StartTalk( talkData );
 
@@ -280,7 +280,7 @@ public class DoctorAfter : MonoBehaviour {
 						// The single-item restriction is lifted before the final step so the
 						// upgrade UI accepts the finishing touch.
 						itemUpgradeScene.ResetSelectOnlyItem();
-						AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().GetTouchGuide(  ).SetTouchable(  );
+						AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().GetCommonUIIntroDialogue().SetTouchable(  );
 						talkData = new TalkSystem.TalkData( 98789 );
 						mTalkSystem.StartTalk( talkData );
 
@@ -370,7 +370,7 @@ public class DoctorAfter : MonoBehaviour {
 						// item.
 						itemProduceUIControl.SetSelectOnlyItem(( 0 ), new CallbackHandler( gameObject, "ProduceItemSelect", false ));
 
-						AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().GetTouchGuide().SetTouchable();
+						AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().GetCommonUIIntroDialogue().SetTouchable();
 						talkData = new TalkSystem.TalkData(98770);
 						mTalkSystem.StartTalk( talkData );
 
@@ -461,7 +461,7 @@ public class DoctorAfter : MonoBehaviour {
 						itemSmeltUIControl.isTutorialPlaying = true;
 						itemSmeltUIControl.SetSelectOnlyItem(tutorialItem, new CallbackHandler( gameObject, "SmeltItemSelect", false ));
 
-						AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().GetTouchGuide().SetTouchable();
+						AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().GetCommonUIIntroDialogue().SetTouchable();
 						talkData = new TalkSystem.TalkData(98818);
 						mTalkSystem.StartTalk( talkData );
 
@@ -475,7 +475,7 @@ public class DoctorAfter : MonoBehaviour {
 						// The smelt step moves on only when SmeltResult sets SMELT_OK.
 						itemSmeltUIControl.ActiveTutorialUpdateLevelUpUI(PlasmaSmeltUIControl.TutorialState.TUTORIAL_SMELT, new CallbackHandler( gameObject, "SmeltResult", false ));
 
-						AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().GetTouchGuide().SetTouchable();
+						AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().GetCommonUIIntroDialogue().SetTouchable();
 						talkData = new TalkSystem.TalkData(98819);
 						mTalkSystem.StartTalk( talkData );
 
@@ -489,7 +489,7 @@ public class DoctorAfter : MonoBehaviour {
 
 						itemSmeltUIControl.ActiveTutorialUpdateLevelUpUI(PlasmaSmeltUIControl.TutorialState.TUTORIAL_FINAL, new CallbackHandler( gameObject, "ProduceItemSelect", false ));
 
-						AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().GetTouchGuide().SetTouchable();
+						AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().GetCommonUIIntroDialogue().SetTouchable();
 						talkData = new TalkSystem.TalkData(98848 );
 						mTalkSystem.StartTalk( talkData );
 
@@ -586,7 +586,7 @@ public class DoctorAfter : MonoBehaviour {
 						itemUpgradeScene.isTutorialPlaying = true;
 						itemUpgradeScene.SetSelectOnlyItem(tmpItems2, new CallbackHandler( gameObject, "TaskItemSelect", false ));
 
-						AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().GetTouchGuide(  ).SetTouchable(  );
+						AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().GetCommonUIIntroDialogue().SetTouchable(  );
 						talkData = new TalkSystem.TalkData( 99001);
 						mTalkSystem.StartTalk( talkData ); 
 
@@ -689,7 +689,7 @@ public class DoctorAfter : MonoBehaviour {
 
 						itemGachaUIControl.SetSelectOnlyItem(tutorialItemInstCd, new CallbackHandler( gameObject, "TaskItemSelect", false ));
 
-						AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().GetTouchGuide(  ).SetTouchable(  );
+						AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().GetCommonUIIntroDialogue().SetTouchable(  );
 						talkData = new TalkSystem.TalkData( 99009);
 						mTalkSystem.StartTalk( talkData ); 
 

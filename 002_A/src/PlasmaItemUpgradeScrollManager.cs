@@ -78,7 +78,7 @@ public class PlasmaItemUpgradeScrollManager : MonoBehaviour
 						AbstractSingleton<Logger>.Instance.DE_LOG("電光を切り替える" + itemSlot.gameObject.GetInstanceID());
 						AbstractSingleton<MainManager>.Instance.SetTouchableButton(itemSlot.gameObject ,true);
 
-						GameObject				effectItem = AbstractSingleton<MainManager>.Instance.GetAnimationCache().CreateItemLinght(true , itemSlot.transform , true );
+						GameObject				effectItem = AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowGuidePoint(true , itemSlot.transform , true );
 					}
 				}
 			}
@@ -87,7 +87,7 @@ public class PlasmaItemUpgradeScrollManager : MonoBehaviour
 				AbstractSingleton<Logger>.Instance.DE_LOG("電光を消す" + itemSlot.gameObject.GetInstanceID());
 
 				AbstractSingleton<MainManager>.Instance.SetTouchableButton(itemSlot.gameObject ,false);
-				GameObject				effectItem = AbstractSingleton<MainManager>.Instance.GetAnimationCache().CreateItemLinght(false , itemSlot.transform , true );
+				GameObject				effectItem = AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowGuidePoint(false , itemSlot.transform , true );
 			}
 
 

@@ -741,8 +741,8 @@ public class SceneDialogue : MonoBehaviour
                         InGameUISkillButton component = gameObject.GetComponent<InGameUISkillButton>();
                         if (null != component && component.CanExecuteSkill())
                         {
-                            AbstractSingleton<MainManager>.Instance.GetFingerManager()
-                                .CreateFinger(true, gameObject.transform, true);
+                            AbstractSingleton<MainManager>.Instance.GetCommonGUIControl()
+                                .ShowGuidePoint(true, gameObject.transform, true);
                             // These loops have no timeout and wait until the character type and
                             // the skill id both match.
                             while (stageObject.GetMyPlayer().GetCharacterType() != Character.Type.SPEAR)
@@ -753,8 +753,8 @@ public class SceneDialogue : MonoBehaviour
                             {
                                 yield return null;
                             }
-                            AbstractSingleton<MainManager>.Instance.GetFingerManager()
-                                .CreateFinger(true, gameObject.transform, true);
+                            AbstractSingleton<MainManager>.Instance.GetCommonGUIControl()
+                                .ShowGuidePoint(true, gameObject.transform, true);
                         }
                     }
                 }
@@ -769,8 +769,8 @@ public class SceneDialogue : MonoBehaviour
                 {
                     Transform inputRoot =
                         inGameUIControl.SkillManager.GetSkillButton(ActionIndex.PARTNER_SKILL).transform;
-                    AbstractSingleton<MainManager>.Instance.GetFingerManager()
-                        .CreateFinger(true, inputRoot, true);
+                    AbstractSingleton<MainManager>.Instance.GetCommonGUIControl()
+                        .ShowGuidePoint(true, inputRoot, true);
                     while (stageObject.GetMyPlayer().GetCharacterType() != Character.Type.SPEAR)
                     {
                         yield return null;
@@ -779,8 +779,8 @@ public class SceneDialogue : MonoBehaviour
                     {
                         yield return null;
                     }
-                    AbstractSingleton<MainManager>.Instance.GetFingerManager()
-                        .CreateFinger(true, inputRoot, true);
+                    AbstractSingleton<MainManager>.Instance.GetCommonGUIControl()
+                        .ShowGuidePoint(true, inputRoot, true);
                 }
             }
             // On map 1200 with scene type 1, the finger stays on the special item for a fixed 2
@@ -792,9 +792,9 @@ public class SceneDialogue : MonoBehaviour
                 if (null != inGameUIControl)
                 {
                     Transform transform = inGameUIControl.getItemSpecial();
-                    AbstractSingleton<MainManager>.Instance.GetFingerManager().CreateFinger(true, transform, true);
+                    AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowGuidePoint(true, transform, true);
                     yield return new WaitForSeconds(2f);
-                    AbstractSingleton<MainManager>.Instance.GetFingerManager().CreateFinger(true, transform, true);
+                    AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowGuidePoint(true, transform, true);
                 }
             }
             if (controllable != null)

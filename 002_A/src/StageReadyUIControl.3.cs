@@ -217,9 +217,9 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 		Player myInfo = Network.Instance.GetMyInfo();
 		if (true == myInfo.IsNoneClearFirstStage())
 		{
-			MainManager.Instance.tutorialHightlightUI.SetTutorialHighlightUI(new Rect(-390, 80, 635, 110), UIWidget.Pivot.Bottom);
+			MainManager.Instance.GetCommonGUIControl().SetMaskRect(new Rect(-390, 80, 635, 110), UIWidget.Pivot.Bottom);
 
-			GameObject panel = MainManager.Instance.tutorialHightlightUI.CreateTutorialPopup(false, c3c95b88e5f2eefb15716f2b62cf59cdf.transform, true);
+			GameObject panel = MainManager.Instance.GetCommonGUIControl().ShowGuidePoint(false, c3c95b88e5f2eefb15716f2b62cf59cdf.transform, true);
 		}
 		
 		GameDB.Maps mapDB;

@@ -278,7 +278,7 @@ public class UI_TweenScaleButton : MonoBehaviour
 
 		// 라벨 색 플래시.
 		if (null != transform.FindChild("LabelContent"))
-		MainManager.Instance.smChain.StartChain(true, transform, true);
+		MainManager.Instance.GetCommonGUIControl().ShowGuidePoint(true, transform, true);
 
 		if (null != target)
 		{
