@@ -249,6 +249,7 @@ public class MainManager : AbstractSingleton<MainManager>
         if (single)
         {
             GetCommonGUIControl().DestroyHiddenPopups();
+            prevSceneName = Application.loadedLevelName;
             Application.LoadLevel(sceneName);
         }
         else
@@ -306,6 +307,13 @@ public class MainManager : AbstractSingleton<MainManager>
         commonGUIControl.ShowHiddenMessageBox(level);
         if (commonGUIControl.IsShown(CommonGUIControl.FLAG_DIM_LAYER))
             commonGUIControl.FadeDimLayer(false, 0.6f);
+        // A screen asked for on the way home opens once the lobby is there.
+        if (openHomeUIGroup && Application.loadedLevelName == CONSTANTS.SCENE_LOBBY)
+        {
+            openHomeUIGroup = false;
+            if (homeUIGroup == MAIN_UI_GROUP.SHOP_UI)
+                commonGUIControl.ShowCommonShopUI(true);
+        }
     }
 
     public void LoadLobbyScene(bool fade)
@@ -377,7 +385,7 @@ public class MainManager : AbstractSingleton<MainManager>
         AbstractSingleton<Logger>.Instance.DE_LOG("MainManager.EnterStage " + mode + " map " + mapID);
         gameMode = mode;
         IsFinishGame = false;
-        enteringStage = CONSTANTS.SCENE_LOADING_INGAME;
+        stageStartPending = false;
         ChangeScene(CONSTANTS.SCENE_LOADING_INGAME);
     }
 
@@ -398,8 +406,9 @@ public class MainManager : AbstractSingleton<MainManager>
     /// <summary>Asks the server to start the stage; the handler hears the answer. False when a start is already on its way.</summary>
     public bool BeginStageByAct(CallbackHandler handler)
     {
-        if (enteringStage == CONSTANTS.SCENE_LOADING_INGAME)
+        if (stageStartPending)
             return false;
+        stageStartPending = true;
         Network.Instance.SendStageStart((short)mapID, (int)gameMode, stageType, handler, ticketBooster);
         return true;
     }
@@ -407,7 +416,7 @@ public class MainManager : AbstractSingleton<MainManager>
     public void RegisterHandlerStageStartError(bool showMessage, int result)
     {
         AbstractSingleton<Logger>.Instance.LOG_WARNING("MainManager.RegisterHandlerStageStartError " + result);
-        enteringStage = string.Empty;
+        stageStartPending = false;
         if (showMessage)
             Network.ShowNetworkErrorMessage(result);
     }
@@ -1072,6 +1081,7 @@ public class MainManager : AbstractSingleton<MainManager>
 
     // Run-time state of the members above.
     private string pendingSceneName = string.Empty;
+    private bool stageStartPending = false;
     private string prevSceneName = string.Empty;
     private bool enterLabOnLobby = false;
     private MAIN_UI_GROUP homeUIGroup = MAIN_UI_GROUP.SHOP_UI;
