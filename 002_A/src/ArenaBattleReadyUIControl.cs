@@ -667,12 +667,12 @@ public class ArenaBattleReadyUIControl : MonoBehaviour
 	
 	public void TouchBuyPlayForRemainPlayNum(GameObject sender)
 	{
-        AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText(18717), true, CommonGUIControl.MessageBox.BATTLE_INVENTORY_SHORTAGE, null);
+        AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText(18717), true, CommonGUIControl.MessageBox.TOP_CENTER, null);
 	}
 	
 	public void TouchBuyPlayForOverResetPlayNum(GameObject sender)
 	{
-		AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(string.Format(AbstractSingleton<GameDB>.Instance.GetText(18727), GameDB.Formula.GetArenaBattleCanResetPlayNum()), true, CommonGUIControl.MessageBox.NOT_SHOW_PARTY_BY_BUFF, null);
+		AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(string.Format(AbstractSingleton<GameDB>.Instance.GetText(18727), GameDB.Formula.GetArenaBattleCanResetPlayNum()), true, CommonGUIControl.MessageBox.TOP_CENTER, null);
 	}
 	
 	public void BuyPlayNumConfirm(bool result)
@@ -800,7 +800,7 @@ public class ArenaBattleReadyUIControl : MonoBehaviour
         // right away.
         if (AbstractSingleton<MainManager>.Instance.UpdatedCurrentTimeInMilli() - lastFightButtonOnClick < 2000)
         {
-            AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText(18674), true, CommonGUIControl.MessageBox.BATTLE_INVENTORY_SHORTAGE, null);
+            AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText(18674), true, CommonGUIControl.MessageBox.TOP_CENTER, null);
             return;
         }
 
@@ -892,7 +892,7 @@ public class ArenaBattleReadyUIControl : MonoBehaviour
 		{
 			string priceLabel = string.Empty;
 				
-			priceLabel = Definitions.GetCurrencyConvertedString(priceType, priceData.Price);
+			priceLabel = Definitions.GetPriceText(priceType, priceData.Price);
 				
 			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessagePopupForJustTextGem(AbstractSingleton<GameDB>.Instance.GetText(18787), AbstractSingleton<GameDB>.Instance.GetText(18692), false, 
 				gameObject, "ForceRefreshCallback", UIWidget.Pivot.Center, priceLabel, priceType);
@@ -1023,9 +1023,9 @@ public class ArenaBattleReadyUIControl : MonoBehaviour
         SetTab(TAB_MY_INFO);
 
         // The reward tutorial talk plays only the first time this screen finishes opening.
-        if (Preference.IsNotShown(Definitions.PREF_ARENA_REWARD_TAP))
+        if (!Preference.readOnetime(Definitions.PREF_ARENA_REWARD_TAP))
         {
-            Preference.SetShown(Definitions.PREF_ARENA_REWARD_TAP);
+            Preference.completeOnetime(Definitions.PREF_ARENA_REWARD_TAP);
 
             GameObject dialog = new GameObject("TalkSystem");
             TalkSystem talk = dialog.GetComponent<TalkSystem>();
@@ -1072,7 +1072,7 @@ public class ArenaBattleReadyUIControl : MonoBehaviour
         {
             if (arenaOpponent[index].uuiddb != 0)
             {
-                AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().GetOtherUserInfo(arenaOpponent[index].uuiddb, false);
+                AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowFriendInfoUI(arenaOpponent[index].uuiddb, false);
             }
         }
     }

@@ -103,7 +103,7 @@ public class CommonGUIControl : UnityEngine.MonoBehaviour
     // 콜백 핸들러
     private CallbackHandler dimLayerFadedHandler = null;        // dimLayer fade가 끝났을때 불릴 핸들러
     /// <summary>
-    /// Taken from Definitions.CurrentTime() when the tip is shown. Hiding compares against it to
+    /// Taken from Definitions.ElapsedMillisecondsFromEpochToNow() when the tip is shown. Hiding compares against it to
     /// enforce CONSTANTS.MIN_LOADING_TIP_TIME.
     /// </summary>
     private long loadingTipStartTime;						    // 로딩 팁 출력 시작 시간
@@ -524,7 +524,7 @@ public class CommonGUIControl : UnityEngine.MonoBehaviour
             guiFlags |= FLAG_LOADING_TIP;
             // Restarts the minimum-display clock on every show, including a show while the tip is
             // already visible.
-            loadingTipStartTime = Definitions.CurrentTime();
+            loadingTipStartTime = Definitions.ElapsedMillisecondsFromEpochToNow();
 
             // 로딩 팁을 보여주지 않고 있었을 경우
             if (false == loadingTip.gameObject.activeInHierarchy)
@@ -571,7 +571,7 @@ public class CommonGUIControl : UnityEngine.MonoBehaviour
             // Elapsed time divided by 1000 using integer division, so it truncates. The result is
             // in the same unit that Invoke receives below (seconds). For example, 1500 elapsed
             // gives 1, and with a minimum of 3 the hide runs 2 seconds later.
-            long duration = (Definitions.CurrentTime() - loadingTipStartTime) / 1000;
+            long duration = (Definitions.ElapsedMillisecondsFromEpochToNow() - loadingTipStartTime) / 1000;
             if (duration >= CONSTANTS.MIN_LOADING_TIP_TIME ||
                 forceDimLayerHide)
             {
@@ -2153,7 +2153,7 @@ public class CommonGUIControl : UnityEngine.MonoBehaviour
         // The callback data is cast directly to the result type.
         RequestPlayerInfoCommand.RequestPlayerInfoCommandResult result =
             (RequestPlayerInfoCommand.RequestPlayerInfoCommandResult)data;
-        if(result.result == Protocol.Result.OK)
+        if(result.result == Network.RESULT_OK)
         {
             ShowFriendInfoUIBody(result.friendInfo, this.showAddFriendBtn);
         }
@@ -2282,5 +2282,89 @@ public class CommonGUIControl : UnityEngine.MonoBehaviour
     {
         mainCameraFixed = isFixed;
         mainCameraZoomType = zoomType;
+    }
+
+    /// <summary>
+    /// The patch's loading indicator: the loading tip with the percent done as its progress text.
+    /// </summary>
+    public void SetLoadingIndicator(bool show, int percent)
+    {
+        if (show)
+        {
+            if (!IsShown(FLAG_LOADING_TIP))
+                ShowLoadingTip(true);
+            SetLoadingProgress(percent + "%");
+        }
+        else
+            HideLoadingTip();
+    }
+
+    /// <summary>
+    /// Called about once a second while the patch downloads: the loading tip stays up.
+    /// </summary>
+    public void UpdateLoadingPopup()
+    {
+        if (!IsShown(FLAG_LOADING_TIP))
+            ShowLoadingTip(true);
+    }
+
+    /// <summary>A network wait of a screen, shown as the loading tip.</summary>
+    public void ShowLoading(bool show, MainManager.ELoadingType type)
+    {
+        if (show)
+            ShowLoadingTip(true);
+        else
+            HideLoadingTip();
+    }
+
+    /// <summary>A wait named by its task (the lobby's scene change), shown as the loading tip.</summary>
+    public void ShowSystemMessageBox_Processing(bool show, string task)
+    {
+        AbstractSingleton<Logger>.Instance.DE_LOG("ShowSystemMessageBox_Processing " + show + " " + task);
+        ShowLoading(show, MainManager.ELoadingType.NETWORK);
+    }
+
+    /// <summary>The lobby's lists are in: its wait ends.</summary>
+    public void LobbyCallBackHandle(bool received)
+    {
+        if (received && IsShown(FLAG_LOADING_TIP))
+            HideLoadingTip();
+    }
+
+    /// <summary>The detail popup of one item (isItem) or partner, from a list of ids.</summary>
+    public void RequestItemDetailPopup(int[] ids, bool isItem, bool isUpgrade, string title = "")
+    {
+        ShowItemOrPartnerListUI(ids, true, isItem, title, isItem, isUpgrade);
+    }
+
+    /// <summary>The partner recruit (the partner gacha) with the player's recruit data.</summary>
+    public void CreatePartnerRecruitPopup(bool show, int originalID)
+    {
+        Player me = Network.Instance.GetMyInfo();
+        ShowPartnerGachaUI(true, me == null ? null : me.partnerGachaData, originalID);
+    }
+
+    /// <summary>The shop opened on the given tab from a lobby menu.</summary>
+    public void ShowMenu(bool keepMenu, int shopType)
+    {
+        ShowCommonShopUI(true, shopType);
+    }
+
+    /// <summary>The ticket shop; the receiver's method hears when it closes.</summary>
+    public void ShowChargeTicketUI(bool show, string callbackMethod)
+    {
+        chargeTicketCallbackMethod = callbackMethod;
+        ShowCommonShopUI(show);
+    }
+
+    private string chargeTicketCallbackMethod;
+
+    /// <summary>The lobby's music on (play) or off.</summary>
+    public void PlayBGM(bool play)
+    {
+        if (play)
+            AbstractSingleton<Sound>.Instance.RefreshBGM();
+        else
+            AbstractSingleton<Sound>.Instance.StopBGM();
     }
 }

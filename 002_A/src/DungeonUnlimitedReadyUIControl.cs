@@ -207,7 +207,7 @@ public class DungeonUnlimitedReadyUIControl : AbstractGlobalInstance< DungeonUnl
 		{
 			// The end time and the current time are in milliseconds, with the server offset added
 			// to local time; dividing by 1000 gives whole seconds left.
-			long seconds = ( endTime - ( Definitions.CurrentTime() + Network.Instance.GetMyInfo().offsetservertime ) ) / 1000;
+			long seconds = ( endTime - ( Definitions.ElapsedMillisecondsFromEpochToNow() + Network.Instance.GetMyInfo().offsetservertime ) ) / 1000;
 
 			// When the end time is unset or already past, an empty string is returned.
 			if( seconds >= 0 )
@@ -418,12 +418,12 @@ public class DungeonUnlimitedReadyUIControl : AbstractGlobalInstance< DungeonUnl
 
 	public void TouchBuyPlayForRemainPlayNum( GameObject sender )
 	{
-		MainManager.Instance.GetCommonGUIControl().ShowMessageBox( GameDB.Instance.GetText( 880 ), false, CommonGUIControl.MessageBox.DEFAULT, null );
+		MainManager.Instance.GetCommonGUIControl().ShowMessageBox( GameDB.Instance.GetText( 880 ), false, CommonGUIControl.MessageBox.TOP_CENTER, null );
 	}
 
 	public void TouchBuyPlayForOverResetPlayNum( GameObject sender )
 	{
-		MainManager.Instance.GetCommonGUIControl().ShowMessageBox( string.Format( GameDB.Instance.GetText( 881 ), GameDB.Formula.GetArenaBattleCanResetPlayNum() ), false, CommonGUIControl.MessageBox.DEFAULT, null );
+		MainManager.Instance.GetCommonGUIControl().ShowMessageBox( string.Format( GameDB.Instance.GetText( 881 ), GameDB.Formula.GetArenaBattleCanResetPlayNum() ), false, CommonGUIControl.MessageBox.TOP_CENTER, null );
 	}
 
 	public void BuyPlayNumConfirm( bool result )
@@ -896,9 +896,9 @@ public class DungeonUnlimitedReadyUIControl : AbstractGlobalInstance< DungeonUnl
 
 		// The tutorial talk plays only on the first visit, and the visit is recorded before it
 		// starts.
-		if( Preference.IsFirstVisit( "DungeonUnlimitedTutorial" ) )
+		if( !Preference.readOnetime( "DungeonUnlimitedTutorial" ) )
 		{
-			Preference.SetVisited( "DungeonUnlimitedTutorial" );
+			Preference.completeOnetime( "DungeonUnlimitedTutorial" );
 			GameObject talkObject = new GameObject( "TalkSystem" );
 			TalkSystem talkSystem = talkObject.GetComponent<TalkSystem>();
 			if( null == talkSystem )

@@ -478,12 +478,12 @@ public class FriendListUIScrollSlot : MonoBehaviour
 		if ( result == 0 )
 		{
 			// Show Message
-			MainManager.Instance.GetCommonGUIControl().ShowMessageBox( string.Format(GameDB.Instance.GetText(CONSTANTS.FRIEND_SEND_TICKET_MESSAGE), this.mFriend.name), false, CommonGUIControl.MessageBox.eMore, null);
+			MainManager.Instance.GetCommonGUIControl().ShowMessageBox( string.Format(GameDB.Instance.GetText(CONSTANTS.FRIEND_SEND_TICKET_MESSAGE), this.mFriend.name), false, CommonGUIControl.MessageBox.TOP_CENTER, null);
 		}
 		// fail
 		else 
 		{
-			MainManager.Instance.GetCommonGUIControl().ShowMessageBox( GameDB.Instance.GetText(CONSTANTS.FRIEND_HEART_FAIL_OTHER), false, CommonGUIControl.MessageBox.eMore, null);
+			MainManager.Instance.GetCommonGUIControl().ShowMessageBox( GameDB.Instance.GetText(CONSTANTS.FRIEND_HEART_FAIL_OTHER), false, CommonGUIControl.MessageBox.TOP_CENTER, null);
 		}
 	}
 	
@@ -616,7 +616,7 @@ public class FriendListUIScrollSlot : MonoBehaviour
 		// Platform-only entries have no game user to show, so touching them does nothing.
 		if ( this.mFriend != null )
 		{
-			MainManager.Instance.GetCommonGUIControl().ShowUserInfo( this.mFriend.uuid, false );
+			MainManager.Instance.GetCommonGUIControl().ShowFriendInfoUI( this.mFriend.uuid, false );
 		}
 	}
 }

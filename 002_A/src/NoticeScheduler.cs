@@ -105,7 +105,7 @@ public class NoticeScheduler : MonoBehaviour
 
         // The timestamp is divided by 1000, so nextShowTime and intervalTime are in seconds. With
         // curTime 1000 and intervalTime 60, the next showing is due at 1060.
-        long curTime = Definitions.GetUnixTimeStampCurrent() / 1000;
+        long curTime = Definitions.ElapsedMillisecondsFromEpochToNow() / 1000;
         foreach (KeyValuePair<int, NoticeActiveListCommand.NoticeActiveListResult> item in noticeDB)
         {
             if (item.Value.intervalCount > 0)
@@ -116,7 +116,7 @@ public class NoticeScheduler : MonoBehaviour
                 {
                     item.Value.intervalCount = item.Value.intervalCount - 1;
                     item.Value.nextShowTime = curTime + item.Value.intervalTime;
-                    AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().Show(item.Value.contents, hiddenNoticeCallback);
+                    AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowNotice(item.Value.contents, hiddenNoticeCallback);
                     // Only one notice is shown per check. The next one is checked when the panel
                     // hides or on the next one-second tick.
                     break;

@@ -206,7 +206,7 @@ public class PartnerSkillTransUIControl : MonoBehaviour
         bool bValidStatusInfo = GameDB.Instance.GetData(receiverPartner.byClass, out statusInfo, false);
 
         // 포인트
-        pointLabel.text = Definitions.GetFormatCurrency(Currency.PEB, statusInfo.Trans_Price_PEB);
+        pointLabel.text = Definitions.GetPriceText(Currency.PEB, statusInfo.Trans_Price_PEB);
 
         // 해당 스킬의 스킬변환 결과가 모두 없을 때
         if (result1 == SkillTransResult.END && result2 == SkillTransResult.END)
@@ -245,7 +245,7 @@ public class PartnerSkillTransUIControl : MonoBehaviour
             GameObject.Destroy(partnerModel);
         }
 
-        partnerModel = MainManager.GetPartnerCharacter(CONSTANTS.PREFAB_UI_LOBBY_CHARACTER, receiverPartner);
+        partnerModel = MainManager.GenerateCharacter(CONSTANTS.PREFAB_UI_LOBBY_CHARACTER, receiverPartner);
         // Local transform is reset after parenting so the model sits exactly at modeling_pos with
         // no inherited offset, rotation or scale.
         partnerModel.transform.parent = modelPos;

@@ -788,7 +788,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 			Destroy(m_partnerModelObject);
 		}
 		
-		m_partnerModelObject = MainManager.CreatePartnerModel("PlayerModelToInfo", m_selectedPartnerInfo, true, false);
+		m_partnerModelObject = MainManager.GenerateCharacter("PlayerModelToInfo", m_selectedPartnerInfo, true, false);
 		m_partnerModelObject.transform.parent = m_partnerModelParentTransform;
 		m_partnerModelObject.transform.localPosition = Vector3.zero;
 		m_partnerModelObject.transform.localRotation = Quaternion.identity;
@@ -1001,7 +1001,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 	/// <param name="sender">Sender.</param>
 	public void TouchDictionaryButton(GameObject sender)
 	{
-		MainManager.Instance.GetCommonGUIControl().CreatePartnerDictionaryPopup
+		MainManager.Instance.GetCommonGUIControl().ShowItemOrPartnerListUI
 			(
 				GameDB.Instance.GetGameSpeedData().partnerDictionaryIDs, 
 				false, true,
@@ -1452,7 +1452,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 			GameDB.Skills skillInfo;
 			if (GameDB.Instance.GetData(m_joinedSkillIndex02, out skillInfo))
 			{
-				MainManager.Instance.GetCommonGUIControl().ShowMessageBox(skillInfo.GetDescription(), false, CommonGUIControl.MessageBox.MSG_BOX_YES, null);
+				MainManager.Instance.GetCommonGUIControl().ShowMessageBox(skillInfo.GetDescription(), false, CommonGUIControl.MessageBox.TOP_CENTER, null);
 			}
 		}
 	}
@@ -1489,7 +1489,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 		dispatchPopup.transform.FindChild("DescLabel03").GetComponent<UILabel>().text	= GameDB.Instance.GetText(83033);
 		
 		Transform modelParent			= dispatchPopup.transform.FindChild("ModelParent");
-		GameObject partnerModel			= MainManager.CreatePartnerModel("PlayerModelToInfo", selectedPartner, true, false);
+		GameObject partnerModel			= MainManager.GenerateCharacter("PlayerModelToInfo", selectedPartner, true, false);
 		partnerModel.transform.parent			= modelParent;
 		partnerModel.transform.localPosition	= Vector3.zero;
 		partnerModel.transform.localRotation	= Quaternion.identity;
@@ -1541,7 +1541,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 		Transform partnerIconTransform = m_partnerIconManager.GetVisibleIconPositionByPartnerDbID(partnerDbID);
 		if(null != partnerIconTransform)
 		{
-			MainManager.Instance.GetCommonGUIControl().ShowTutorialReadyFingerGuideEffect(true, partnerIconTransform, true);
+			MainManager.Instance.GetCommonGUIControl().ShowGuidePoint(true, partnerIconTransform, true);
 			return true;
 		}
 		return false;
@@ -1551,7 +1551,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 	{
 		if(null != m_infoUIJoinCombatButton)
 		{
-			MainManager.Instance.GetCommonGUIControl().ShowTutorialReadyFingerGuideEffect(true, m_infoUIJoinCombatButton.transform, true);
+			MainManager.Instance.GetCommonGUIControl().ShowGuidePoint(true, m_infoUIJoinCombatButton.transform, true);
 			return true;
 		}
 		return false;

@@ -173,7 +173,7 @@ public class PartnerUIInfoPopupControl : MonoBehaviour {
 					// complete at 1,000,090,000 and adjusted now at 1,000,000,000 leaves 90
 					// seconds. A finish time already past gives zero or less, so no countdown
 					// starts.
-					m_lRemainTime = (long)((partnerInfo.skillTransCompleteTime - (Definitions.getServerTime() + Network.Instance.GetMyInfo().offsetservertime)) / 1000);
+					m_lRemainTime = (long)((partnerInfo.skillTransCompleteTime - (Definitions.ElapsedMillisecondsFromEpochToNow() + Network.Instance.GetMyInfo().offsetservertime)) / 1000);
 				} 
 			}
 			else if( STATUS_ID.CHARGE_AP == partnerInfo.status )
@@ -206,7 +206,7 @@ public class PartnerUIInfoPopupControl : MonoBehaviour {
 				{
 					// Same millisecond-to-second conversion as the upgrade branch, measured
 					// against the recharge finish time instead.
-					m_lRemainTime = (long)((partnerInfo.RefreshTime - (Definitions.getServerTime() + Network.Instance.GetMyInfo().offsetservertime)) / 1000);
+					m_lRemainTime = (long)((partnerInfo.RefreshTime - (Definitions.ElapsedMillisecondsFromEpochToNow() + Network.Instance.GetMyInfo().offsetservertime)) / 1000);
 				}
 			}
 			else if( STATUS_ID.SUPPORT == partnerInfo.status )
@@ -248,7 +248,7 @@ public class PartnerUIInfoPopupControl : MonoBehaviour {
 			Destroy(m_cModelObject);
 		}
 		
-		m_cModelObject = MainManager.MakePartnerObject("UnitCommon", partnerInfo, true, true );
+		m_cModelObject = MainManager.GenerateCharacter("UnitCommon", partnerInfo, true, true );
 		m_cModelObject.transform.parent		= m_tModelParent;
 		m_cModelObject.transform.localScale = Vector3.one;
 		m_cModelObject.transform.localPosition = Vector3.zero;
@@ -490,22 +490,22 @@ public class PartnerUIInfoPopupControl : MonoBehaviour {
 
 	public void ShowMessageAlreadyUpgrading( GameObject sender )
 	{
-		MainManager.Instance.GetCommonGUIControl().ShowMessageBox( AbstractSingleton<GameDB>.Instance.GetText( Script_String.STR_PARTNER_ALREADY_UPGRADING ), false, CommonGUIControl.MessageBox.OK, null );
+		MainManager.Instance.GetCommonGUIControl().ShowMessageBox( AbstractSingleton<GameDB>.Instance.GetText( Script_String.STR_PARTNER_ALREADY_UPGRADING ), false, CommonGUIControl.MessageBox.TOP_CENTER, null );
 	}
 
 	public void ShowMessageMaxSkillLevel( GameObject sender )
 	{
-		MainManager.Instance.GetCommonGUIControl().ShowMessageBox( AbstractSingleton<GameDB>.Instance.GetText( Script_String.STR_PARTNER_MAX_SKILL_LEVEL ), false, CommonGUIControl.MessageBox.OK, null );
+		MainManager.Instance.GetCommonGUIControl().ShowMessageBox( AbstractSingleton<GameDB>.Instance.GetText( Script_String.STR_PARTNER_MAX_SKILL_LEVEL ), false, CommonGUIControl.MessageBox.TOP_CENTER, null );
 	}
 
 	public void ShowMessageCanNotJoinCombat( GameObject sender )
 	{
-		MainManager.Instance.GetCommonGUIControl().ShowMessageBox( AbstractSingleton<GameDB>.Instance.GetText( Script_String.STR_PARTNER_CAN_NOT_JOIN_COMBAT ), false, CommonGUIControl.MessageBox.OK, null );
+		MainManager.Instance.GetCommonGUIControl().ShowMessageBox( AbstractSingleton<GameDB>.Instance.GetText( Script_String.STR_PARTNER_CAN_NOT_JOIN_COMBAT ), false, CommonGUIControl.MessageBox.TOP_CENTER, null );
 	}
 
 	public void ShowMessageIsCharging( GameObject sender )
 	{
-		MainManager.Instance.GetCommonGUIControl().ShowMessageBox( AbstractSingleton<GameDB>.Instance.GetText( Script_String.STR_PARTNER_CHARGING ), false, CommonGUIControl.MessageBox.OK, null );
+		MainManager.Instance.GetCommonGUIControl().ShowMessageBox( AbstractSingleton<GameDB>.Instance.GetText( Script_String.STR_PARTNER_CHARGING ), false, CommonGUIControl.MessageBox.TOP_CENTER, null );
 	}
 
 	// UI에서 X버튼(닫기)
@@ -638,6 +638,6 @@ public class PartnerUIInfoPopupControl : MonoBehaviour {
 
 	public void ShowFingerGuideJoinCombat()
 	{
-		GameObject guide = AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowFingerGuide_UnderArrow( true,  m_cBtnJoinCombat.transform, false );
+		GameObject guide = AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowGuidePoint( true,  m_cBtnJoinCombat.transform, false );
 	}
 }

@@ -405,7 +405,7 @@ public class PlasmaSmeltUIControl : AbstractGlobalInstance<PlasmaSmeltUIControl>
 					
 					if( index == 0 )
 					{
-						tutorialHandObj = AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().GetTutorialHandControl( true,
+						tutorialHandObj = AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowGuidePoint( true,
 							slot.rootObj.transform, false );
 					}
 					index++;
@@ -426,7 +426,7 @@ public class PlasmaSmeltUIControl : AbstractGlobalInstance<PlasmaSmeltUIControl>
 					
 					if( index == 1 )
 					{
-						tutorialHandObj = AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().GetTutorialHandControl( true,
+						tutorialHandObj = AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowGuidePoint( true,
 							slot.rootObj.transform, false );
 					}
 					index++;
@@ -851,7 +851,7 @@ public class PlasmaSmeltUIControl : AbstractGlobalInstance<PlasmaSmeltUIControl>
 		if( tutorialState == TutorialState.SMELT )
 		{
 			UnityEngine.GameObject tutorialHandObj =
-			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().GetTutorialHandControl(true,
+			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowGuidePoint(true,
 			 startButton.transform, false);
 		}
 	}
@@ -1100,8 +1100,7 @@ public class PlasmaSmeltUIControl : AbstractGlobalInstance<PlasmaSmeltUIControl>
 			return;
 		}
 		
-		AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().HideMessageBox( CommonGUIControl.MessageBox.CANCEL | 
-			CommonGUIControl.MessageBox.LEFT_BUTTON );
+		AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().HideMessageBox( CommonGUIControl.MessageBox.TOP_CENTER );
 		
 		AbstractSingleton<Sound>.Instance.PlayEffectSound( null, CONSTANTS.SOUND_POP, 0f, 0.5f );
 
@@ -1180,7 +1179,7 @@ public class PlasmaSmeltUIControl : AbstractGlobalInstance<PlasmaSmeltUIControl>
 		if( tutorialState == TutorialState.DECIDE )
 		{
 			UnityEngine.GameObject tutorialHandObj =
-			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().GetTutorialHandControl(true,
+			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowGuidePoint(true,
 			 startButton.transform, false);
 		}
 	}
@@ -1263,8 +1262,7 @@ public class PlasmaSmeltUIControl : AbstractGlobalInstance<PlasmaSmeltUIControl>
 			selectedItem = result.resultItem;
 			AbstractSingleton<Logger>.Instance.DE_LOG( "[UI]NetworkSmeltFinalResult : " + selectedItem.itemid );
 			
-			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().HideMessageBox( CommonGUIControl.MessageBox.CANCEL | 
-			CommonGUIControl.MessageBox.LEFT_BUTTON );
+			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().HideMessageBox( CommonGUIControl.MessageBox.TOP_CENTER );
 			AbstractSingleton<Sound>.Instance.PlayEffectSound( null, CONSTANTS.SOUND_POP, 0f, 0.5f );
 
 			GetUIControl();
