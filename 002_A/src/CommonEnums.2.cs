@@ -6,6 +6,26 @@ public enum Currency
 	CASH = 3,
 	FP = 2,
 	PEB = 4,
+	// names the callers use
+	None = NONE,
+	Gold = GOLD,
+	gold = GOLD,
+	Cash = CASH,
+	GEM = CASH,
+	Jewel = CASH,
+	RUBY = CASH,
+	PEBBLE = PEB,
+	FREE = 5,
+	TICKET,
+	GAS,
+	CostumeCard,
+	TIME,
+	FRAGMENT,
+	COIN,
+	CURRENCY_GEM0,
+	CURRENCY_GEM1,
+	CURRENCY_GEM2,
+	CURRENCY_GEM3,
 }
 /// <summary>
 /// KO is 0 and LAST is 11, the language count.
@@ -26,7 +46,21 @@ public enum Language : int
 	IT,
 	RU,
 
-	LAST
+	LAST,
+	// names the callers use
+	AUTO = NONE,
+	KOREAN = KO,
+	ENGLISH = EN,
+	LANGUAGE_ENGLISH = EN,
+	GERMAN = DE,
+	JAPANESE = JA,
+	CHINA = SC,
+	SPANISH = ES,
+	BRAZIL = PT,
+	FRENCH = FR,
+	ITALIAN = IT,
+	THAI = LAST + 1,
+	VIETNAM,
 }
 public enum SkillTransResult : int
 {
@@ -34,5 +68,12 @@ public enum SkillTransResult : int
 	CAN_LEVEL_UP,
 	LEARN_NEW,
 	DELETE_OLD_LEARN_NEW,
-	
+	// names the callers use
+	Success = CAN_LEVEL_UP,
+	NewSkill = LEARN_NEW,
+	END = 4,
+	MaxLevel,
+	NoneGuruSkill,
+	NoSkillClass,
+	DiffType,
 }

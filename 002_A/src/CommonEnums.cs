@@ -15,7 +15,24 @@ public enum ComponentType : int
 	DOCTOR				= 7,
 	AIR_ROOM			= 8,
 
-	LAST
+	LAST,
+
+	// names the callers use
+	NONE				= LAST + 1,
+	All,
+	ROLE,
+	MOB					= MONSTER,
+	Monster				= MONSTER,
+	CT_Monster			= MONSTER,
+	Enemy				= MONSTER,
+	Boss				= MONSTER,
+	Player				= PLAYER,
+	Ally				= PARTNER,
+	Prop				= PROP,
+	Jail				= JAIL,
+	Barricade			= BARRICADE,
+	None				= NONE,
+	CT_OVERLAP			= All + 2
 }
 
 public enum HitType : int
@@ -30,7 +47,38 @@ public enum HitType : int
 	HIT_STUN			= 7,
 	HIT_STUN_KNOCK_DOWN	= 8,
 	HIT_STUN_KNOCK_BACK	= 9,
-	HIT_FEAR			= 10
+	HIT_FEAR			= 10,
+	// names the callers use
+	DEFAULT				= HIT,
+	Normal				= HIT,
+	NORMAL				= HIT,
+	normal				= HIT,
+	Critical			= CRITICAL,
+	Evade				= EVADE,
+	Evasion				= EVADE,
+	MISS				= EVADE,
+	MISSED				= EVADE,
+	KNOCKDOWN			= HIT_KNOCK_DOWN,
+	KNOCKBACK			= HIT_KNOCK_BACK,
+	KNOCKDOWN_KNOCKDOWN	= HIT_STUN_KNOCK_DOWN,
+	KNOCKDOWN_KNOCKBACK	= HIT_STUN_KNOCK_BACK,
+	FEAR				= HIT_FEAR,
+	NONE				= 11,
+	DEFENSE,
+	InGuard,
+	NoShake_Normal,
+	NoShake_Critical,
+	SuperShort,
+	MovingHited,
+	MovingGlobalEffect,
+	HitActioned,
+	SKILL_WEAPON,
+	PARTIAL,
+	DEFLECTION,
+	NO_PENETRATION,
+	BORED,
+	BLOCKED,
+	FULL_HIT
 }
 
 public enum NavMeshType : int
@@ -38,7 +86,9 @@ public enum NavMeshType : int
 	NONE				= 0,
 	NORMAL				= 1,
 	ONLY_CALC			= 2,
-	ONLY_CALC_PLAYER	= 3
+	ONLY_CALC_PLAYER	= 3,
+	AGENT				= 4,
+	AGENT_BY_MAINMANAGER = 5
 }
 
 /// <summary>
@@ -88,8 +138,35 @@ public enum ItemPart : int
 	PLASMA_PILLAR = 2003,						// 기둥 (내장부)
 	PLASMA_PISTON = 2004,						// 연결부 (내장부)
 
-	LAST
-
+	LAST,
+	// names the callers use
+	WEAPON1		= WEAPON_PART1,
+	WEAPON2		= WEAPON_PART2,
+	WEAPON3		= WEAPON_PART3,
+	SHIELD		= SHEILD,
+	GOOGLE		= GOGGLES,
+	LEFT_EQUIP	= SHEILD,
+	HEAD		= HELMET,
+	Head		= HELMET,
+	HUD			= HELMET,
+	ARMOR		= SUIT,
+	BODY		= SUIT,
+	SHIRTS		= SUIT,
+	Face		= FACE,
+	PART_FACE	= FACE,
+	PART_HAIR	= HAIR,
+	Mask		= GOGGLES,
+	WEAPON_RIGHT = WEAPON,
+	RWEAPON		= WEAPON,
+	WEAPONS		= WEAPON,
+	MAX			= LAST,
+	PANTS		= 3000,
+	GUARD,
+	GRIP,
+	Tool,
+	sword,
+	staff,
+	warhammer
 }
 
 public enum InGameItemType : int
@@ -105,6 +182,20 @@ public enum InGameItemType : int
 	/// </summary>
 	REVIVAL = 4,								// 부활
 	CLEAN_DEBUFF,								// 디버프 회복
+	// names the callers use
+	NORMAL						= NONE,
+	IT_REVIVE_POTION			= REVIVAL,
+	IT_REBIRTH_POTION			= REVIVAL,
+	CLEAN						= CLEAN_DEBUFF,
+	KEY_BARRICADE_A				= KEY,
+	KEY_BARRICADE_B				= 6,
+	BARRICADE_SKILL_LEVEL_1,
+	BARRICADE_SKILL_LEVEL_2,
+	SPECIAL,
+	MEMORIAL_ITEM,
+	EYEPATCH,
+	GAGAKOTOIRE,
+	InGame_Item_Empty_Revive_LV1
 }
 
 public enum CompleteType : int
@@ -199,7 +290,140 @@ public enum ActionIndex : int
 	OUT,
 
 	// ETCs
-	LAST
+	LAST,
+	// names the callers use
+	NONE						= -1,
+	None						= NONE,
+	Null						= NONE,
+	action_none					= NONE,
+	Action_Empty				= NONE,
+	Idle						= IDLE,
+	Action_Idle					= IDLE,
+	STAND						= IDLE,
+	STAND_IDLE					= IDLE,
+	IDLE_NORMAL					= IDLE,
+	Play_Normal_Idle			= IDLE,
+	IDLE_BATTLE					= ATTACK_MODE,
+	action_combatidle			= ATTACK_MODE,
+	Walk						= WALK,
+	MOVING						= WALK,
+	action_moving				= WALK,
+	Run							= RUN,
+	kRun						= RUN,
+	ATTACK						= ATTACK1,
+	Action_Atk					= ATTACK1,
+	Skill_NormalAttack_0		= ATTACK1,
+	S_1							= SKILL1,
+	S_2							= SKILL2,
+	Action_Skill_1				= SKILL1,
+	Action_Skill_4				= SKILL4,
+	Potion						= POTION1,
+	Potion2						= POTION2,
+	BE_ATTACK					= BEHIT1,
+	Damage						= BEHIT1,
+	Victory						= VICTORY,
+	DEAD						= DEATH,
+	Appear						= APPEAR,
+	APPEARANCE					= APPEAR,
+	Vanish						= DISAPPEAR,
+	MOVE						= LAST + 1,
+	MOVEMENT,
+	INVALID,
+	CANT_USE,
+	R001,
+	N001,
+	SpecialAttack,
+	LEFTSIDEMOVING,
+	ToyHand,
+	ToySingle,
+	ToyQueue,
+	kSuccess,
+	kWallow,
+	kNormal,
+	WINK01,
+	UPPER_SKILL,
+	SKILL,
+	SELECT_GOOD,
+	SELECT_SPECIAL,
+	RIVAIL,
+	PVP_RESULT,
+	PARTNER_SKILL,
+	LookAroundFront,
+	LookAroundLeft,
+	LookAroundChair,
+	LookAroundBackChair,
+	Failed,
+	DANCE,
+	idx,
+	actionID,
+	Watch,
+	Wait,
+	WAIT,
+	USE_ITEM,
+	UP_15,
+	Tutorial,
+	Transition,
+	Tag,
+	Stop,
+	Skill_Dodging,
+	SkillFaint,
+	SadHang,
+	STANDBY,
+	SKILL_TO_MOVE_CANCEL,
+	SKILL_STRONG,
+	SKILL_RUSH,
+	SKILL_ILLUSION_LAST_ATTACK,
+	SKILL_FOG,
+	SKILL_DRAG,
+	SKILL_DEATH_SENTENCE,
+	SKILL_BLOCK_MOVE,
+	SKILL_BASIC,
+	SKILL_A,
+	RunToStop,
+	Right,
+	Rest,
+	REFUSE,
+	RANGE_ATTACK,
+	MaxSkill,
+	MOVE_TO_ORIGINAL_POSITION,
+	MOVE_RANDOM,
+	MAX_BUILTIN_STATE,
+	MATSKILL,
+	Left,
+	LOBBY,
+	LEVITATE,
+	KNOCK_DOWN_STATE,
+	HappyClap,
+	HIT,
+	GUARD,
+	Flinch,
+	ENERGY,
+	DETECT_JAIL_WITH_FRIENDS,
+	DETECT_JAIL,
+	DEFEND,
+	DAMAGED_L,
+	CommonSkill1,
+	CommonSkill2,
+	BATTLE_MOVE_X4,
+	AttackMelee,
+	AttackMagic,
+	AttackJump,
+	Action_Special_Skill,
+	Action_Skill_4_Loop,
+	Action_Extra,
+	ADULT,
+	ACTION_INDEX_1,
+	ACTION_01,
+	ACTION1,
+	ACTION_1,
+	ACTION_2,
+	ACTION_3,
+	ACTION_4,
+	ACTION_5,
+	ACTION_6,
+	ACTION_7,
+	ACTION_8,
+	ACTION_9
 }
 
 public enum AnimationType : int
@@ -242,7 +466,22 @@ public enum GameMode : int
 	PVP							= 3,						// 파트너 게임 모드
 
 	// ETCs
-	LAST
+	LAST,
+	// names the callers use
+	NONE						= -1,
+	PVE							= NORMAL,
+	COMMON_STAGE				= NORMAL,
+	Multi_Normal				= LAST + 1,
+	Multi_Disable,
+	Multi_BossRaid,
+	RAID,
+	RAID_DUNGEON,
+	PVE_EVENT,
+	ISLAND,
+	TUTORIAL1,
+	TUTORIAL2,
+	Login,
+	Lobby
 }
 
 public enum CommonNetworkIntData : int
