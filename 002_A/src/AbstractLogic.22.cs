@@ -21,8 +21,61 @@ public partial class AbstractLogic : MonoBehaviour
 		LOCKED,
 		CLIMBING,
 		STUN,
-		LAST
-	};
+		LAST,
+		// the states of AbstractLogic.cs
+		Fade,
+		Blocked,
+		Idle,
+		FindTarget,
+		Attack,
+		Approach,
+		Scared,
+		Stun,
+		Skill,
+		Paralysis,
+		HoldSkill,
+
+		// names the callers use
+		NONE,
+		INVALID,
+		NORMAL,
+		DEAD,
+		ATTACKING,
+		SEARCH,
+		skill,
+		KNOCK_BACK,
+		INVISIBLE,
+		HITSTOP,
+		DEFENCE,
+		ATTACK_READY,
+		APPEAR_FINISH,
+		ACTION,
+		transit,
+		move,
+		jump,
+		STATUS,
+		SKILL,
+		Ready,
+		PREPARE_ATTACK,
+		OnSetSkill,
+		OnAttack,
+		Move,
+		LIVING,
+		FROZEN_FOR_ACTION,
+		FOCUS_HP,
+		Damage,
+		DAMAGED,
+		BuffDebuff,
+		BLOCK_ATTACK,
+		BE_DESTROY,
+		BE_AGGRO,
+		ATTACKED,
+		APPEARANCE,
+		AIMING_ROBOT_ARM,
+
+		// the last: stateTransitionTable is sized by it
+		WaitFade
+};
 
 	public enum NUMBER_TYPE
 	{

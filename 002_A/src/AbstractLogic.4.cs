@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 public partial class AbstractLogic : MonoBehaviour {
-    public virtual void Update() {
+    private void UpdateActingAndLogicState() {
         // AI is held back only while an attack or skill action is still playing; the logic state
         // is updated every frame regardless.
         bool isActing = caad3f6f3d9e3dc2f15400a5e6b0e271b != null && (state == LogicState.ATTACK || state == LogicState.SKILL) == true &&

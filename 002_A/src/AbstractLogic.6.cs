@@ -238,6 +238,8 @@ public partial class AbstractLogic : MonoBehaviour
 
     protected virtual void Update()
     {
+        UpdateActingAndLogicState();
+
         // Finished effects are cleared every frame before the UI is refreshed.
         RemoveSkillEffectBody((AbstractLogic.SkillEffect match) =>
         {

@@ -61,22 +61,6 @@ public partial class AbstractLogic : MonoBehaviour
     private const float SKILL_COOLDOWN_REDUCE_RATE_ITEM = 0.25f;
     private const float HITRATE_REDUCE_RATE_BLIND = 0.3f;
 
-    public enum LogicState
-    {
-        Fade,
-        Blocked,
-        Idle,
-        FindTarget,
-        Attack,
-        Approach,
-        Scared,
-        Stun,
-        Skill,
-        Paralysis,
-        HoldSkill,
-        WaitFade
-    }
-
     private enum InitPhase
     {
         None,

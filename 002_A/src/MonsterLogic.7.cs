@@ -9,7 +9,19 @@ public partial class MonsterLogic : AbstractLogic
 		NORMAL,
 		KEY,
 		BOMB,
-	}
+		// the types of MonsterLogic.cs
+		TREASURE,
+		EVENT,
+
+		// names the callers use
+		NONE,
+		None		= NONE,
+		Null		= NONE,
+		Good,
+		Bad,
+		Guardian,
+		PASSTHROUGH_BOX,
+}
 
 	private enum STURN_REASON
 	{

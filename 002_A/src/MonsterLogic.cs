@@ -6,7 +6,6 @@ public partial class MonsterLogic : AbstractLogic
 {
     const float RETURN_DISTANCE = 20f;
 
-    public enum MobType { NORMAL, TREASURE, EVENT }
 
     const int MAX_WAVE_COUNT = 4;
     const int MAX_ATTACKER_COUNT = 5;

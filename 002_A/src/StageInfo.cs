@@ -1,12 +1,5 @@
 using UnityEngine;
 
-public enum CompleteType {
-	//다수
-	kill,
-	//일수
-	gather,
-}
-
 /// <summary>
 /// Per-stage settings read from the scene; the test fields supply a partner, gear and skill loadout
 /// for trying the stage.
