@@ -238,11 +238,11 @@ public partial class AbstractLogic : MonoBehaviour {
 		
 		if(on)
 		{
-			Coroutine c = StartCoroutine("RunSwingEffect", new SwingEffectArgu(duration, distance, repeatCount, target, isWorld));
+			Coroutine c = StartCoroutine("DoAttackAction", new ShakeActionParam(duration, distance, repeatCount, target, isWorld));
 		}
 		else
 		{
-			StopCoroutine("RunSwingEffect");
+			StopCoroutine("DoAttackAction");
 		}
 	}
 
@@ -257,7 +257,7 @@ public partial class AbstractLogic : MonoBehaviour {
 
 		// The coroutine is stopped by name because it was started by name. A string start is
 		// needed for StopCoroutine(string) to find it.
-		StopCoroutine("RunOverlapEffect");
+		StopCoroutine("DoFlashAction");
 		if(on)
 		{
 			c5f2b4296bf94021ac503dad544fd8684 = OverlapState.OVERLAP;
@@ -282,8 +282,8 @@ public partial class AbstractLogic : MonoBehaviour {
 				}
 			}
 			// The arguments are kept so a damage flash can restart the overlap when it ends.
-			cdacd20eea72fbaabdd3685df4285b935 = new OverLapEffectArgu(color, period);
-			Coroutine c = StartCoroutine("RunOverlapEffect", cdacd20eea72fbaabdd3685df4285b935);
+			cdacd20eea72fbaabdd3685df4285b935 = new FlashActionParam(color, period);
+			Coroutine c = StartCoroutine("DoFlashAction", cdacd20eea72fbaabdd3685df4285b935);
 		}
 		else
 		{
@@ -321,14 +321,14 @@ public partial class AbstractLogic : MonoBehaviour {
 				return;
 			if(Logger.ENABLE_LOG)
 				AbstractSingleton<Logger>.Instance.DE_LOG("SetDamageEffect : stop overlap effect");
-			StopCoroutine("RunOverlapEffect");
+			StopCoroutine("DoFlashAction");
 		}
 		else if(!on && c5f2b4296bf94021ac503dad544fd8684 == OverlapState.NONE)
 		{
 			return;
 		}
 
-		StopCoroutine("RunDamageEffect");
+		StopCoroutine("DamageEffect");
 		if(on)
 		{
 			c5f2b4296bf94021ac503dad544fd8684 = OverlapState.DAMAGE;
@@ -359,7 +359,7 @@ public partial class AbstractLogic : MonoBehaviour {
 					}
 				}
 			}
-			Coroutine c = StartCoroutine("RunDamageEffect", new DamageEffectArgu(color, destColor, duration, cc330037ee087099f3538c0f178d431ad));
+			Coroutine c = StartCoroutine("DamageEffect", new DamageEffectParam(color, destColor, duration, cc330037ee087099f3538c0f178d431ad));
 			if(c5a0242e52d7661b2229ac0a1b72a457d.IsMyCharacter())
 				ShakeCamera(0.2f, 0.1f);
 		}
@@ -373,7 +373,7 @@ public partial class AbstractLogic : MonoBehaviour {
 				c5f2b4296bf94021ac503dad544fd8684 = OverlapState.OVERLAP;
 				if(!IsDead())
 				{
-					Coroutine c = StartCoroutine("RunOverlapEffect", cdacd20eea72fbaabdd3685df4285b935);
+					Coroutine c = StartCoroutine("DoFlashAction", cdacd20eea72fbaabdd3685df4285b935);
 				}
 			}
 		}

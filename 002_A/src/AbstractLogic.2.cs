@@ -7,6 +7,7 @@ public partial class AbstractLogic : MonoBehaviour {
 		stageObject = MainManager.Instance.stageObject;
 			
 		mNetworkObject = GetComponent<NetworkObject>();
+		CacheComponents();
 		inGameUIControl = MainManager.Instance.gameUI;
 		
 		state = LogicState.move;

@@ -198,7 +198,7 @@ public partial class AbstractLogic : MonoBehaviour
 		}
 	}
 
-	protected virtual void tmzlfdbwmem(ActionIndex attackAction, List<AbstractLogic> targets, bool runCoolTime = false) {
+	protected virtual void DoSkill(ActionIndex attackAction, List<AbstractLogic> targets, bool runCoolTime = false) {
 		
 		// Only the host records cooldowns here, except when stageType is 0, where every client
 		// records them.

@@ -16,7 +16,7 @@ public partial class AbstractLogic : MonoBehaviour
 		}
 		// May replace targets by reference, so the null checks below see whatever the chosen
 		// action left in place.
-		ActionIndex action = GetRandomActionIndex(ref targets);
+		ActionIndex action = DequeueAction(ref targets);
 		Vector3 src = transform.position;
 		int skillIndex = actionSkillMap.GetSkillIndexFromAction(action);
 		GameDB.Skills skill;
@@ -357,7 +357,7 @@ public partial class AbstractLogic : MonoBehaviour
 		}
 		// Cooldown is applied before sending, so it is spent even when the send fails or returns
 		// false.
-		CheckSkillCoolTimeAndUpdate(action, targets, skill.CastType == GameDB.Skills.eCastType.Duration);
+		DoSkill(action, targets, skill.CastType == GameDB.Skills.eCastType.Duration);
 		if (inGameUIControl)
 		{
 			if (!AbstractSingleton<MainManager>.Instance.clientOnly)

@@ -93,7 +93,7 @@ public partial class AbstractLogic : MonoBehaviour
         }   
         
         //에러로그
-        if(true == IsDie())
+        if(true == IsDead())
         {
             AbstractSingleton<Logger>.Instance.DE_LOG( "Invalid ReceiveAttack you are Die - " + name );
             return;
