@@ -34,6 +34,7 @@ public class AIState
 	
 	public void AddTransition(AIStateTransition transition)
 	{
+		transition.parentState = this;
 		transitionList.Add(transition);
 	}
 	
@@ -41,6 +42,7 @@ public class AIState
 	{
 		ROTATION,
 		SPECIFIC_INDEX_FIRST,
+		SET = SPECIFIC_INDEX_FIRST,
 	};
 	
 	/// <summary>
@@ -251,6 +253,24 @@ public class AIState
 			}
 		}
 	}
+
+	// The names under which the states reach their owner.
+	protected AbstractLogic logic { get { return owner; } }
+	protected AbstractLogic myLogic { get { return owner; } }
+
+	public AbstractLogic GetParent()
+	{
+		return owner;
+	}
+
+	/// <summary>
+	/// Reorders the transitions as MixTransitions does; the mask names the transition ID that
+	/// SPECIFIC_INDEX_FIRST moves to the front.
+	/// </summary>
+	public void SetBaseTransition(MixType mixType, int finishApplyMask)
+	{
+		MixTransitions(mixType, finishApplyMask);
+	}
 }
 
 public class AIStateTransition
@@ -322,12 +342,44 @@ public class AIStateTransition
 	{
 		return transitionID;
 	}
+
+	/// <summary>
+	/// The state this transition belongs to (set by AIState.AddTransition).
+	/// </summary>
+	public AIState parentState;
+
+	public AIState GetParent()
+	{
+		return parentState;
+	}
+
+	public AbstractLogic GetMyLogic()
+	{
+		return parentState != null ? parentState.GetOwner() : null;
+	}
+
+	// The names under which the builders link a transition to its next state (Setup). A check
+	// cycle or debug colour given with them is not kept: transitions are checked every tick.
+	public void SetTransition(AIState nextState, bool oriented = true, int transitionID = 0) { Setup(nextState, oriented, transitionID); }
+	public void SetTransit(AIState nextState, bool oriented = true, int transitionID = 0) { Setup(nextState, oriented, transitionID); }
+	public void AddNextState(AIState nextState, bool oriented = true, int transitionID = 0) { Setup(nextState, oriented, transitionID); }
+	public void SetGotoState(AIState nextState, bool oriented = true, int transitionID = 0) { Setup(nextState, oriented, transitionID); }
+	public void DoConnectTo(AIState nextState, bool oriented = true, int transitionID = 0) { Setup(nextState, oriented, transitionID); }
+	public void AttachNextStateWhenTransitionSuccess(AIState nextState, bool oriented = true, int transitionID = 0) { Setup(nextState, oriented, transitionID); }
+	public void AddTransition(AIState nextState, bool oriented = true, int transitionID = 0) { Setup(nextState, oriented, transitionID); }
+	public void Init(AIState nextState, bool oriented = true, int transitionID = 0) { Setup(nextState, oriented, transitionID); }
+	public void SetNextState(AIState nextState, bool oriented, float checkCycle) { Setup(nextState, oriented); }
+	public void AddLinkStateAndCheckWhether(AIState nextState, bool oriented = true, float checkTime = 0f) { Setup(nextState, oriented); }
+	public void AddState(AIState nextState, bool oriented = true) { Setup(nextState, oriented); }
+	public void AddState(AIState nextState, bool oriented, Color debugColor) { Setup(nextState, oriented); }
+	public void SetupLink(AIState nextState, bool oriented, bool keepCondition) { Setup(nextState, oriented); }
+	public void AddStateObject(AIState nextState, bool oriented, bool callCommand) { Setup(nextState, oriented); }
 }
 
 public class AIStateCommand
 {
 	// ########## variables ########## //
-	private AbstractLogic owner;
+	protected AbstractLogic owner;
 	
 	// ########## implementation ########## //
 	public AIStateCommand(AbstractLogic owner)
@@ -347,6 +399,10 @@ public class AIStateCommand
 	protected void Log(string message, string tag = "")
 	{
 	}
+
+	// The names under which the commands reach their owner.
+	protected AbstractLogic _owner { get { return owner; } }
+	protected AbstractLogic me { get { return owner; } }
 }
 
 public class AIStateGroup : AIState
@@ -479,7 +535,86 @@ public class AIStateGroup : AIState
 		{
 			currentState.Finish();
 		}
+		if(finishCommandList != null)
+		{
+			for(int i = 0;i < finishCommandList.Count;++i)
+			{
+				finishCommandList[i].Do();
+			}
+		}
 		// Cleared so the next Start enters at entryState again rather than resuming the old child.
 		currentState = null;
 	}
+
+	private List<AIStateCommand> finishCommandList;
+
+	/// <summary>
+	/// A child state: the first one added is where the group starts; the others are reached
+	/// through the transitions of the states.
+	/// </summary>
+	public void AddState(AIState state)
+	{
+		if(entryState == null)
+		{
+			SetEntryState(state);
+		}
+	}
+
+	public void AddChildState(AIState state) { AddState(state); }
+	public void AddSubState(AIState state) { AddState(state); }
+	public void AppendState(AIState state) { AddState(state); }
+	public void AttachState(AIState state) { AddState(state); }
+	public void AddInitState(AIState state) { AddState(state); }
+	public void MakeLinkState(AIState state) { AddState(state); }
+	public void AddStateChaseTarget(AIState state) { AddState(state); }
+
+	// Commands run once each time the group is entered; enter and initial commands run as it starts.
+	public void AddCommand(AIStateCommand command) { AddDoCommand(command); }
+	public void AddCommands(AIStateCommand command) { AddDoCommand(command); }
+	public void AppendCommand(AIStateCommand command) { AddDoCommand(command); }
+	public void AttachLogic(AIStateCommand command) { AddDoCommand(command); }
+	public void AddEnterCommand(AIStateCommand command) { AddStartCommand(command); }
+	public void AddInitialCommand(AIStateCommand command) { AddStartCommand(command); }
+
+	/// <summary>
+	/// A command run when the group is left.
+	/// </summary>
+	public void AddExitCommand(AIStateCommand command)
+	{
+		if(finishCommandList == null)
+		{
+			finishCommandList = new List<AIStateCommand>();
+		}
+
+		finishCommandList.Add(command);
+	}
+
+	// The group's own transitions.
+	public void AddStateTransition(AIStateTransition transition) { AddTransition(transition); }
+	public void AddTransitionObject(AIStateTransition transition) { AddTransition(transition); }
+	public void AttachTransition(AIStateTransition transition) { AddTransition(transition); }
+	public void MakeLinkStateAsDynamicInstanceAndTransition(AIStateTransition transition) { AddTransition(transition); }
+
+	/// <summary>
+	/// A state, command or transition, each added as its kind is.
+	/// </summary>
+	public void Add(object item)
+	{
+		if(item is AIState)
+		{
+			AddState((AIState)item);
+		}
+		else if(item is AIStateCommand)
+		{
+			AddCommand((AIStateCommand)item);
+		}
+		else if(item is AIStateTransition)
+		{
+			AddTransition((AIStateTransition)item);
+		}
+	}
+
+	public void AddAIState(object item) { Add(item); }
+	public void AddStateObject(object item) { Add(item); }
+	public void AddTransitions(object item) { Add(item); }
 }

@@ -13,12 +13,12 @@ public class AIStateActive : AIState
         _bActive = bActive;
     }
 
-    public override void Enter()
+    public override void OnStart()
     {
         logic.SetActive(_bActive);
     }
 
-    public override void Exit()
+    public override void OnFinish()
     {
         logic.SetActive(!_bActive);
     }

@@ -12,9 +12,9 @@ public class AIStateTransitionCheckCanMoveHole : AIStateTransition
 		_rPrevMoveToHole = 0.0f;
     }
 
-    public override void OnReset()
+    public override void OnStart()
 	{
-		base.OnReset ();
+		base.OnStart();
 		_rPrevMoveToHole = 0.0f;
 	}
 

@@ -99,9 +99,9 @@ public class AIStateTransitionDistance : AIStateTransition {
 		this.isMyOwner = isMyOwner;
 	}
 
-	public override void Start()
+	public override void OnStart()
 	{
-		base.Start();
+		base.OnStart();
 		this.lastCheckTime = 0f;
 	}
 

@@ -16,9 +16,9 @@ public class AIStateTransitionTime : AIStateTransition {
 		this.checkInterval = checkInterval;
 	}
 
-	public override void Start()
+	public override void OnStart()
 	{
-		base.Start();
+		base.OnStart();
 		this.time = MainManager.Instance.GetTime();
 	}
 

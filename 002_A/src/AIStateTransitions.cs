@@ -36,9 +36,9 @@ public class AIStateTransitionProperAttackPosition : AIStateTransition
 		this.lastAttackDistance = lastAttackDistance;
 	}
 
-	public override void Initialize()
+	public override void OnStart()
 	{
-		base.Initialize();
+		base.OnStart();
 		lastTime = 0;
 	}
 
@@ -150,9 +150,9 @@ public class AIStateTransitionCheckEnemy : AIStateTransition
 		this.includePlayer = includePlayer;
 	}
 
-	public override void Initialize()
+	public override void OnStart()
 	{
-		base.Initialize();
+		base.OnStart();
 		lastTime = 0;
 	}
 

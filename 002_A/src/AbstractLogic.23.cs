@@ -408,4 +408,58 @@ public partial class AbstractLogic : MonoBehaviour
 		appearanceObject = GetComponent<AppearanceObject>();
 		controllableObject = GetComponent<ControllableObject>();
 	}
+
+	/// <summary>
+	/// Makes root the running AI: the one running before is finished and root starts; UpdateAI
+	/// ticks it every frame from then on.
+	/// </summary>
+	public void SetAIStateMachine(AIStateGroup root)
+	{
+		if (aiStateGroup != null)
+		{
+			aiStateGroup.Finish();
+		}
+		aiStateGroup = root;
+		if (aiStateGroup != null)
+		{
+			aiStateGroup.Start();
+		}
+	}
+
+	public void SetAI(AIStateGroup root)
+	{
+		SetAIStateMachine(root);
+	}
+
+	public void InitLogic(AIStateGroup root)
+	{
+		SetAIStateMachine(root);
+	}
+
+	public void AddAIStateGroup(AIStateGroup group)
+	{
+		SetAIStateMachine(group);
+	}
+
+	/// <summary>
+	/// The AI the character falls back to: it is kept and runs at once.
+	/// </summary>
+	public void AddNextDefaultStateGroup(AIStateGroup root)
+	{
+		defaultAIStateGroup = root;
+		SetAIStateMachine(root);
+	}
+
+	public AIStateGroup GetAIStateMachine()
+	{
+		return aiStateGroup;
+	}
+
+	protected void UpdateAIStateGroup()
+	{
+		if (aiStateGroup != null)
+		{
+			aiStateGroup.Update();
+		}
+	}
 }

@@ -12,6 +12,7 @@ public partial class AbstractLogic : MonoBehaviour {
         UpdateLogicState();
     }
     public virtual void UpdateAI() {
+        UpdateAIStateGroup();
         if (state == LogicState.APPEARANCE) {
             if (caad3f6f3d9e3dc2f15400a5e6b0e271b != null) {
                 caad3f6f3d9e3dc2f15400a5e6b0e271b.SetAction(

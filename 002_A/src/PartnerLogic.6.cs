@@ -182,7 +182,7 @@ public partial class PartnerLogic : CharacterLogic
 	}
 
 	// action이 호출될때 매번 호출된다.
-	protected override void tmzlfdbwmem(ActionIndex attackAction, List<AbstractLogic> targets, bool runCoolTime = false)
+	protected override void DoSkill(ActionIndex attackAction, List<AbstractLogic> targets, bool runCoolTime = false)
 	{
 		if(inGameUIControl != null)
 		{
