@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using System.Linq;
 using BoxEffectID = GameDB.BoxEffectID;
+using OverlapState = AbstractLogic.BlinkMode;
 
 public partial class AbstractLogic : MonoBehaviour {
 

@@ -2,6 +2,7 @@ using UnityEngine;
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using c7b84de8b19667b65d5f4d007c457b2f5 = AbstractLogic.BlinkMode;
 
 public partial class AbstractLogic : MonoBehaviour
 {
