@@ -69,7 +69,11 @@ public partial class ActionObject : MonoBehaviour {
 		FAILED = 0,
 		ANIMATION_OK = 1,
 		NO_ANIMATION = 2,
-	}
+		// names the callers use: a clip started, or nothing was set
+		OK = ANIMATION_OK,
+		Change = ANIMATION_OK,
+		None = FAILED,
+}
 
 	struct ActionInfo {
 		public string animName;

@@ -17,6 +17,8 @@ namespace UnityEngine
         public void Clear(bool withChildren) { }
 
         public void Emit(int count) { }
+
+        public float playbackSpeed { get; set; } = 1f;
     }
 
     /// <summary>Unity 4's legacy particles.</summary>

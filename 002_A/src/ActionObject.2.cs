@@ -1,0 +1,184 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+/// <summary>
+/// Playing an action: its clip, sound and finish; the kinds of action the logics ask about; the
+/// effect objects an attack shows.
+/// </summary>
+public partial class ActionObject : MonoBehaviour {
+	// Argument values of SetAction.
+	public const bool IS_LOOP = true;
+	public const bool DONT_LOOP = false;
+	public const bool DONT_NOTIFY_IDLE = false;
+	public const bool SET_ACTION_OPTION_CHANGE_TIME = true;
+	public const bool SET_ACTION_OPTION_IGNORE_TIME = false;
+	public const bool USE_ATTACK_TIME = true;
+	public const float ATTACKED_TYPE_NORMAL = 0f;
+	public const float FIX_CLIP_INDEX_INVALID = -1f;
+	public const float INVALID_ACTION_TIME = -1f;
+	public const float ENABLE_FORCE = 0f;
+	public const float DEFAULT_NORMALIZED_TIME = 0f;
+	public const float DAMAGE_LEVEL_0 = 0f;
+	public const float EXEC_ACTION_ANYHOW = 0f;
+	public const int ATTACK_EFFECT_INDEX = 0;
+
+	/// <summary>
+	/// Plays an action: its clip from the start (cross-faded over fadeLength, at speed times the
+	/// action's own speed), its sound, and schedules its finish. loop keeps a one-shot clip
+	/// looping. A target turns the object toward it first. Returns FAILED for an action that is
+	/// not mapped, NO_ANIMATION when the action has no clip.
+	/// </summary>
+	public SetActionResult SetAction(ActionIndex action, bool loop = false, bool notifyIdle = true, float rotateTime = 0f,
+		bool force = true, float speed = 1f, GameObject target = null, float fadeLength = 0.25f, float castTime = 1f,
+		int skillNo = 0, List<AbstractLogic> targets = null, float delay = 0f) {
+		ActionIndex changed;
+		if (playActionChangeMap.TryGetValue(action, out changed)) {
+			action = changed;
+		}
+		ActionInfo info;
+		if (!actionDatas.TryGetValue(action, out info)) {
+			return SetActionResult.FAILED;
+		}
+		CancelActionFinishedByTimer();
+		if (target != null) {
+			Vector3 dir = target.transform.position - transform.position;
+			dir.y = 0f;
+			if (dir.sqrMagnitude > 0f) {
+				transform.forward = dir.normalized;
+			}
+		}
+		currentAction = action;
+		currentActionData = info;
+		currentActionData.loop = loop || info.loop;
+		actionFinished = false;
+		animFinished = false;
+		hasTriggeredActionFinished = false;
+		prevActionTime = 0f;
+		actionStartTime = AbstractSingleton<MainManager>.Instance.GetTime();
+		if (!string.IsNullOrEmpty(info.sound)) {
+			AbstractSingleton<Sound>.Instance.PlayEffectSound(gameObject, info.sound);
+		}
+		GetAnimation();
+		SetActionResult result = SetActionResult.NO_ANIMATION;
+		currentState = null;
+		if (_animation != null && IsAnimClipNameValid(info.animName)) {
+			AnimationState state = _animation[info.animName];
+			state.wrapMode = currentActionData.loop ? WrapMode.Loop : WrapMode.Once;
+			state.speed = info.baseSpeed * speed;
+			state.time = 0f;
+			if (fadeLength > 0f) {
+				_animation.CrossFade(info.animName);
+			} else {
+				_animation.Play(info.animName);
+			}
+			currentState = state;
+			lastPlayTime = actionStartTime;
+			result = SetActionResult.ANIMATION_OK;
+		}
+		if (info.actionFinishTimer > 0f) {
+			hasCheckAction = true;
+			Invoke(methodCheckActionFinishedByTimer, info.actionFinishTimer);
+		} else if (currentState == null && !currentActionData.loop) {
+			CheckActionFinished();
+		}
+		return result;
+	}
+
+	bool IsAnimClipNameValid(string animName) {
+		return !string.IsNullOrEmpty(animName) && _animation != null && _animation[animName] != null;
+	}
+
+	public ActionIndex GetCurrentActionIndex() {
+		return currentAction;
+	}
+
+	public void SetAnimationSpeed(float speed) {
+		ChangeAnimationSpeed(speed);
+	}
+
+	public float GetAnimationTime() {
+		return currentState != null ? currentState.time : 0f;
+	}
+
+	/// <summary>
+	/// Sets the play speed of every particle system of an effect.
+	/// </summary>
+	public static void ChangeEffectSpeed(GameObject obj, float speed) {
+		if (obj == null) {
+			return;
+		}
+		foreach (ParticleSystem ps in obj.GetComponentsInChildren<ParticleSystem>()) {
+			ps.playbackSpeed = speed;
+		}
+	}
+
+	/// <summary>
+	/// Shows an attack's effect: under this object when it is linked, else at its place, facing
+	/// its way; a bullet starts at this object and flies to the link target.
+	/// </summary>
+	GameObject SetEffectResource(string resource, ref GameDB.SAttackResource effectData, out SceneResources.PoolObject poolObject,
+		int index, bool effectLink, bool isBullet, int hitIndex) {
+		poolObject = null;
+		GameObject prefab = GetEffect(resource);
+		if (prefab == null) {
+			return null;
+		}
+		GameObject obj = ShowPrefabEffectBody(effectLink ? gameObject : null, prefab, effectLink, Vector3.zero, effectData.GetPlaybackSpeed());
+		if (!effectLink) {
+			obj.transform.position = GetActionObjectTransform().position;
+			obj.transform.rotation = GetActionObjectTransform().rotation;
+		}
+		if (isBullet && effectData.linkTarget != null) {
+			obj.transform.LookAt(effectData.linkTarget.transform.position);
+		}
+		return obj;
+	}
+
+	// The kinds of action.
+	public static bool IsAttackAction(ActionIndex action) {
+		return (action >= ActionIndex.ATTACK1 && action <= ActionIndex.ATTACK5) || IsUsingSkill(action);
+	}
+
+	public static bool IsUsingSkill(ActionIndex action) {
+		return (action >= ActionIndex.SKILL1 && action <= ActionIndex.SKILL5) || action == ActionIndex.POTION1 || action == ActionIndex.POTION2;
+	}
+
+	public static bool IsSkillAttack(ActionIndex action) {
+		return action >= ActionIndex.SKILL1 && action <= ActionIndex.SKILL5;
+	}
+
+	public static bool IsSkill(ActionIndex action) {
+		return IsSkillAttack(action);
+	}
+
+	/// <summary>
+	/// The actions of the player's buttons: attacks, skills and potions.
+	/// </summary>
+	public static bool IsPlayerActionIndex(ActionIndex action) {
+		return IsAttackAction(action);
+	}
+
+	public static bool IsAvailableDoAction(ActionIndex action) {
+		return action >= ActionIndex.IDLE && action < ActionIndex.LAST;
+	}
+
+	public static bool isAction(ActionIndex action) {
+		return IsAvailableDoAction(action);
+	}
+
+	public static bool IsSkillActionIndexForCheckTarget(ActionIndex action) {
+		return IsSkillAttack(action);
+	}
+
+	public static bool IsComboActionIndex(ActionIndex action) {
+		return action >= ActionIndex.ATTACK1 && action <= ActionIndex.ATTACK5;
+	}
+
+	public static bool IsCancelableAction(ActionIndex action) {
+		return !IsUsingSkill(action);
+	}
+
+	public static bool IsRepeatAttackStyle(ActionIndex action) {
+		return IsComboActionIndex(action);
+	}
+}
