@@ -40,7 +40,7 @@ public class AIStateTransitionCheckHealPC : AIStateTransition
 			Parameter param = _logicOwner.GetComponent<Parameter> ();
 			// Integer arithmetic: MAX_HP 250 at 30 percent gives 7500 / 100 = 75, so CurHP must be
 			// 75 or less.
-			bool bCheckResult = (rCheckTime - rActionTime >= _rCoolTime) && (param.CurHP <= param.MAX_HP * _nPercentageHP / 100);
+			bool bCheckResult = (rCheckTime - rActionTime >= _rCoolTime) && (param.GetHP() <= param.MAX_HP * _nPercentageHP / 100);
 			if( bCheckResult == _bResult )
 			{
 				PushMsg( "Debug del HealPCResult" , "" );

@@ -56,7 +56,7 @@ public class AIStateTransitionCheckMobSkill : AIStateTransition
 						{
 							// The HP threshold is MAX_HP * rCounterAttackTime * 2 / 3 floored,
 							// e.g. 300 * 0.5 * 2 / 3 = 100.
-							if( param.CurHP <= Mathf.FloorToInt(param.MAX_HP * _rCounterAttackTime * 2 / 3) )
+							if( param.GetHP() <= Mathf.FloorToInt(param.MAX_HP * _rCounterAttackTime * 2 / 3) )
 							{
 								// Random.Range with int arguments excludes the upper bound, so
 								// this yields 0, 1, 2 or 3.

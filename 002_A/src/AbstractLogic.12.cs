@@ -105,7 +105,7 @@ public partial class AbstractLogic : MonoBehaviour
     public void RecoveryHP( int recoveryHP )
     {
         // No upper clamp is applied here; any limit is left to SetCurrentHP.
-        int resultHP = parameter.GetCurrentHP( ) + recoveryHP;
+        int resultHP = parameter.GetHP( ) + recoveryHP;
         SetHP( resultHP, true );
         ShowHeal( recoveryHP );
 

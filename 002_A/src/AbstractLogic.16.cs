@@ -78,7 +78,7 @@ public partial class AbstractLogic : MonoBehaviour {
 	public void RefreshParameter(bool isHpKeep)
 	{
 		// HP is read before ResetParameter runs, because the reset would overwrite it.
-		int nowHP = this.cc9668cef7455982728b1fd176cd4b835.GetNowHP();
+		int nowHP = this.cc9668cef7455982728b1fd176cd4b835.GetHP();
 		this.cc9668cef7455982728b1fd176cd4b835.ResetParameter();
 		this.RefreshParameterBody();
 		this.RecalcSkillEffectParameter(false);
@@ -416,17 +416,17 @@ public partial class AbstractLogic : MonoBehaviour {
 						float num2 = Mathf.Max(0f, (float)this.cc9668cef7455982728b1fd176cd4b835.GetCalcedSkillAttackPower(component, ref skills, ParameterRatioCoef.HitType.SAME));
 						// num adds up the times for every target, so it is the time needed to
 						// finish off all of them one after another.
-						num += Mathf.Ceil(component.GetNowHP() / num2) * this.cc9668cef7455982728b1fd176cd4b835.AS;
+						num += Mathf.Ceil(component.GetHP() / num2) * this.cc9668cef7455982728b1fd176cd4b835.AS;
 					}
 				}
-				float num3 = (float)this.cc9668cef7455982728b1fd176cd4b835.GetNowHP();
+				float num3 = (float)this.cc9668cef7455982728b1fd176cd4b835.GetHP();
 				foreach (KeyValuePair<AbstractLogic, bool> keyValuePair2 in this.c8af990522c9f6f3964f68a13243d26bb)
 				{
 					if (keyValuePair2.Key != null)
 					{
 						Parameter component2 = keyValuePair2.Key.GetComponent<Parameter>();
 						float num4 = Mathf.Max(0f, (float)this.cc9668cef7455982728b1fd176cd4b835.GetCalcedSkillAttackPower(component2, ref skills, ParameterRatioCoef.HitType.OPPOSITE));
-						float num5 = Mathf.Ceil(component2.GetNowHP() / num4) * this.cc9668cef7455982728b1fd176cd4b835.AS;
+						float num5 = Mathf.Ceil(component2.GetHP() / num4) * this.cc9668cef7455982728b1fd176cd4b835.AS;
 						int skillIDWithoutFX2 = keyValuePair2.Key.GetComponent<ActionObject>().GetSkillIDWithoutFX(ActionIndex.UPPER_SKILL);
 						GameDB.Skills skills2;
 						bool flag2 = AbstractSingleton<GameDB>.Instance.TryGetSkillDataByID(skillIDWithoutFX2, out skills2);

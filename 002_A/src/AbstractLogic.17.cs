@@ -24,14 +24,14 @@ public partial class AbstractLogic : MonoBehaviour {
 			bool bSkillInfo = AbstractSingleton<GameDB>.Instance.GetSkillInfo(skillID, out skillInfo);
 			// Negative damage is clamped to zero, so such an attacker never lowers the sum below
 			// the base.
-			float damageForHP = Mathf.Max(0, (float)parameter.getDamageValue(cc9668cef7455982728b1fd176cd4b835, ref skillInfo, HitType.normal));
+			float damageForHP = Mathf.Max(0, (float)parameter.GetAtkMotionDmg(cc9668cef7455982728b1fd176cd4b835, ref skillInfo, HitType.normal));
 			// Each living attacker adds 10 times its per-hit damage divided by its AS. Example:
 			// damage 30 at AS 2 adds 150, so the sum becomes 225 from the base of 75.
 			tentative_hpRecoveryTime += ((damageForHP * 10.0f) / parameter.AS);
 		}
 		// The result is this character's HP over that sum, so more or stronger attackers make it
 		// smaller. With no attackers the sum stays at 75, so 300 HP gives 4.
-		float ret = cc9668cef7455982728b1fd176cd4b835.getHP() / tentative_hpRecoveryTime;
+		float ret = cc9668cef7455982728b1fd176cd4b835.GetHP() / tentative_hpRecoveryTime;
 		return ret;
 	}
 	public virtual void		ResetForReuse()

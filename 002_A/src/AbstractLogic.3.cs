@@ -159,7 +159,7 @@ public partial class AbstractLogic : MonoBehaviour
 		if (!AbstractSingleton<MainManager>.Instance.clientOnly && (int)c5a0242e52d7661b2229ac0a1b72a457d.classType != Constants.Int (70487)) {
 			int currentHP;
 			if (cc9668cef7455982728b1fd176cd4b835 != null) {
-				currentHP = cc9668cef7455982728b1fd176cd4b835.GetCurrentHP ();
+				currentHP = cc9668cef7455982728b1fd176cd4b835.GetHP ();
 			} else {
 				currentHP = Constants.Int (70495);
 			}

@@ -101,9 +101,9 @@ public partial class AirRoomLogic : AbstractLogic
     /// </summary>
     public override void SetHP(int hp, bool share = true)
     {
-        int beforeHP = parameter.GetCurrentHP();
+        int beforeHP = parameter.GetHP();
         base.SetHP(hp, share);
-        bool hitted = (parameter.GetCurrentHP() == beforeHP);
+        bool hitted = (parameter.GetHP() == beforeHP);
 
         if (hp == 0)
         {
@@ -160,7 +160,7 @@ public partial class AirRoomLogic : AbstractLogic
         int hp;
         if (parameter != null)
         {
-            hp = parameter.GetCurrentHP();
+            hp = parameter.GetHP();
         }
         else
         {

@@ -49,9 +49,9 @@ public class BlockLogic : AbstractLogic {
 			bool a;
 			ActionObject.ShowPrefabEffect(gameObject, new SceneResources.Prefab[]{SceneResources.Prefab.EFC_MISS}, new Vector3[]{effectPos}, out a, EFFECT_DURATION, true, true, EFFECT_FADEOUT_MIN, EFFECT_FADEOUT_MAX);
 		} else {
-			int damage = attacker.GetComponent<Parameter>().CalculateDamage(parameter, ref fullSkillData.skillData, hit);
+			int damage = attacker.GetComponent<Parameter>().GetAtkMotionDmg(parameter, ref fullSkillData.skillData, hit);
 			// Clamped at zero: with maxHP 50 and damage 80, resultHP is 0, never negative.
-			int resultHP = Mathf.Max(0, parameter.GetMaxHP() - damage);
+			int resultHP = Mathf.Max(0, parameter.MAX_HP - damage);
 			bool damageShown = false;
 			if (!MainManager.Instance.clientOnly) {
 				damageShown = Network.Instance.SendComponentDamage(networkID.classType, networkID.id, transform.position, attackAction.actionID, attackAction.idx, hit, damage, resultHP);

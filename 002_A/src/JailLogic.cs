@@ -488,11 +488,11 @@ public partial class JailLogic : AbstractLogic {
 	}
 
 	public override void SetHP (int hp, bool share = true) {
-		int prevHP = health.GetCurrentHP ();
+		int prevHP = health.GetHP ();
 
 		base.SetHP (hp, share);
 
-		bool hpChanged = health.GetCurrentHP () != prevHP;
+		bool hpChanged = health.GetHP () != prevHP;
 
 		if (Logger.ENABLE_LOG) {
 			Logger.Instance.DE_LOG ("<color=green><b>[JailLogic.SetHP]</b></color> " + name + " " + prevHP + " -> " + hp);
@@ -570,13 +570,13 @@ public partial class JailLogic : AbstractLogic {
 	private bool IsMobSummonHP () {
 		// This is an exact equality check, so it only fires when HP lands on this value. Damage
 		// that skips past it by more than one step never triggers the summon.
-		return isGroupMonster && health.GetCurrentHP () == lastBarricadeHP;
+		return isGroupMonster && health.GetHP () == lastBarricadeHP;
 	}
 
 	private bool IsAllMobsDestroyed () {
 		// SetHP(lastHP) in RemoveGroupMob is what lands HP on this value. That re-enables
 		// attacking once every group mob is gone.
-		return isGroupMonster && health.GetCurrentHP () == lastHP;
+		return isGroupMonster && health.GetHP () == lastHP;
 	}
 
 	public override void BeAttacked (AbstractLogic attacker, ActionIndex attackAction, ref SFullSkillData fullSkillData, HitType hit) {
@@ -586,7 +586,7 @@ public partial class JailLogic : AbstractLogic {
 		}
 
 		// Each hit removes a fixed amount, clamped at 0, regardless of the attack's skill data.
-		SetHP (Mathf.Max (health.GetCurrentHP () - CONSTANTS.STAGE_JAIL_DEFAULT_NORMAL_ATTACK_DAMAGE, 0), CONSTANTS.CONNECT);
+		SetHP (Mathf.Max (health.GetHP () - CONSTANTS.STAGE_JAIL_DEFAULT_NORMAL_ATTACK_DAMAGE, 0), CONSTANTS.CONNECT);
 
 		// The check runs after SetHP, so it tests the HP this hit has just produced.
 		if (IsMobSummonHP ()) {
@@ -627,7 +627,7 @@ public partial class JailLogic : AbstractLogic {
 		} else if (!isGroupMonster) {
 			// Jails without group monsters drop props once, at the same damage threshold that
 			// group jails use for lastHP.
-			if (health.GetCurrentHP () == health.MAX_HP - CONSTANTS.STAGE_JAIL_DAMAGE_TO_GET_MONSTER) {
+			if (health.GetHP () == health.MAX_HP - CONSTANTS.STAGE_JAIL_DAMAGE_TO_GET_MONSTER) {
 				if (Logger.ENABLE_LOG) {
 					Logger.Instance.DE_LOG ("get monster from jail stage " + name);
 				}
@@ -636,7 +636,7 @@ public partial class JailLogic : AbstractLogic {
 		}
 
 		// Destroyed runs here, after SetHP(0) has already run the death branch of SetHP.
-		if (health.GetCurrentHP () == 0) {
+		if (health.GetHP () == 0) {
 			Destroyed (attacker);
 		}
 
@@ -729,7 +729,7 @@ public partial class JailLogic : AbstractLogic {
 		Logger.Instance.DE_LOG ("<b>[JailLogic.MakeCollisionForHideAndSeek] name = " + name);
 		
 		// A missing health component is reported as 0 HP.
-		int hp = health != null ? health.GetCurrentHP () : 0;
+		int hp = health != null ? health.GetHP () : 0;
 		// In client-only mode the state is applied locally. Otherwise it is sent and applied when
 		// it comes back.
 		if (MainManager.Instance.clientOnly) {
@@ -749,7 +749,7 @@ public partial class JailLogic : AbstractLogic {
 
 		if (groupMobs == null || groupMobs.Count == 0) {
 			if (Logger.ENABLE_LOG) {
-				Logger.Instance.DE_LOG ("ALL GROUP MOBS DESTROYED >>> " + name + " " + health.GetCurrentHP ());
+				Logger.Instance.DE_LOG ("ALL GROUP MOBS DESTROYED >>> " + name + " " + health.GetHP ());
 			}
 
 			// HP is restored to lastHP only when there is no mission or the mission is cleared.

@@ -418,7 +418,7 @@ public partial class MonsterLogic : AbstractLogic
 		}
 		else
 		{
-			int damage = attacker.GetEffectSource().GetDamage(_status, ref fullSkillData.skillData, hit);
+			int damage = attacker.GetEffectSource().GetAtkMotionDmg(_status, ref fullSkillData.skillData, hit);
 			
 			BeAttackedBody(attacker, attackAction, ref fullSkillData, hit, damage);
 		}

@@ -1,7 +1,7 @@
 using System;
 using UnityEngine;
 
-public class Parameter : MonoBehaviour
+public partial class Parameter : MonoBehaviour
 {
     public class ParameterForAttack
     {

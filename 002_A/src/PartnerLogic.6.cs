@@ -18,7 +18,7 @@ public partial class PartnerLogic : CharacterLogic
 			// Damage is computed from the attacker's parameters, then adjusted by this partner's
 			// own reduction; dodging skills are passed through so the reduction can treat them
 			// differently.
-			int damage = attacker.GetComponent<Parameter>().ConvertToPhysicalDamage_DamageTarget(ActionStyle.Attack_MyGroup, ref fullSkillData.skillData, hit);
+			int damage = attacker.GetComponent<Parameter>().GetAtkMotionDmg(parameter, ref fullSkillData.skillData, hit);
 			int realDamage = GetRealDamage(damage, attacker, attackAction == ActionIndex.Skill_Dodging);
 			bool refusedSendDamage = false;
 			

@@ -809,7 +809,7 @@ public partial class PlayerLogic : CharacterLogic
         logic.partnerIndex = index;
         logic.ReserveUpdateBufSkillData();
         stageObject.RegisterNetworkObject(logic.GetComponent<NetworkObject>(), false, false);
-        logic.SetNetworkState((int)ActionResultIndex.Idle, logic.GetComponent<Parameter>().GetCurrentHP());
+        logic.SetNetworkState((int)ActionResultIndex.Idle, logic.GetComponent<Parameter>().GetHP());
     }
 
 
@@ -838,11 +838,11 @@ public partial class PlayerLogic : CharacterLogic
         else if(intData == (int)NetworkIntData.HP)
         {
             AbstractSingleton<Logger>.Instance.DE_LOG("Received String HP:" + strData);
-            // Throws on a non-numeric payload; the sender always sends GetCurrentHP().ToString().
+            // Throws on a non-numeric payload; the sender always sends GetHP().ToString().
             int hp = int.Parse(strData);
             // Positive delta means HP dropped. Example: local copy 500, received 430, so a 70
             // damage prompt and tint are shown; a heal gives a negative delta and shows nothing.
-            int delta = cmnVars.GetCurrentHP() - hp;
+            int delta = cmnVars.GetHP() - hp;
             // Passing share=true here does not echo back, because SetHP only relays when this is
             // my character and this branch only runs for remote characters.
             SetHP(hp, true);
@@ -958,7 +958,7 @@ public partial class PlayerLogic : CharacterLogic
 
     public override void ForceToDamage(int damage, bool ignoreBarrier = false, int element = 0, float elementResistance = 0)
     {
-        int curHp = cmnVars.GetCurrentHP();
+        int curHp = cmnVars.GetHP();
 
         if (netObject.IsMyCharacter() == true)
         {
@@ -995,14 +995,14 @@ public partial class PlayerLogic : CharacterLogic
             return;
         }
 
-        int curHp = cmnVars.GetCurrentHP();
+        int curHp = cmnVars.GetHP();
 
         // Damage is computed locally only offline; online, curHp stays at the current HP and only
         // reactions are played.
         if (AbstractSingleton<MainManager>.Instance.stageType == MainManager.STAGE_TYPE.OFFLINE)
         {
             // check barrier
-            int calculatedDamage = attacker.GetComponent<Parameter>().CalcPlayerAttack_DemageWithoutBarrier(cmnVars, ref fullSkillData.skillData, hit);
+            int calculatedDamage = attacker.GetComponent<Parameter>().GetAtkMotionDmg(cmnVars, ref fullSkillData.skillData, hit);
 
             // for tutorial
             float elementResistance = cmnVars.GetElResistance(fullSkillData.skillData.Attribute1);
@@ -1010,7 +1010,7 @@ public partial class PlayerLogic : CharacterLogic
             // there.
             if (stageObject != null && stageObject.mapID == 1000000)
             {
-                if (cmnVars.GetCurrentHP() <= calculatedDamage)
+                if (cmnVars.GetHP() <= calculatedDamage)
                 {
                     calculatedDamage = 0;
                 }
@@ -1125,12 +1125,12 @@ public partial class PlayerLogic : CharacterLogic
 
     public override void SetHP(int hp, bool share = true)
     {
-        int lastHP = cmnVars.GetCurrentHP();
+        int lastHP = cmnVars.GetHP();
         base.SetHP(hp, share);
 
         // True when the HP did not change, despite the name; an unchanged value is neither relayed
         // nor reprocessed, so repeated SetHP calls with the same HP send no packet.
-        bool statusChanged = cmnVars.GetCurrentHP() == lastHP;
+        bool statusChanged = cmnVars.GetHP() == lastHP;
         if (statusChanged == true)
         {
             return;
@@ -1144,7 +1144,7 @@ public partial class PlayerLogic : CharacterLogic
                 // with int.Parse in SetIntStrData and derive the damage shown from the difference
                 // to their copy.
                 bool check = Network.Instance.SendRelayPacket(netObject.classType, NUID.GetOwnerNUID(netObject.networkID), (int)NetworkIntData.HP,
-                    cmnVars.GetCurrentHP().ToString()
+                    cmnVars.GetHP().ToString()
                     );
             }
         }
