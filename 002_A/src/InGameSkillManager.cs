@@ -286,7 +286,7 @@ public class InGameSkillManager : UnityEngine.MonoBehaviour {
         int gradeIndex = UnityEngine.Mathf.Min(UnityEngine.Mathf.Max(partnerStatus.Grade - 2, 0), CONSTANTS.PARTNER_GRADE_ICON.Length - 1);
         string skillBG = CONSTANTS.PARTNER_SKILL_GRADE_BG[gradeIndex];
         string gradeIcon = CONSTANTS.PARTNER_GRADE_ICON[gradeIndex];
-        skillButton.Setup(skillBG, partnerStatus.PartnerIconID, coolTime, receiver, frameName, btnInfo, true, count, disabled, gradeIcon, 1.2f);
+        skillButton.SetSkillInfo(skillBG, partnerStatus.PartnerIconID, coolTime, receiver, frameName, btnInfo, true, count, disabled, gradeIcon, 1.2f);
         // PartnerSkillBtn is a struct. The copy passed to Setup keeps the zero position, and only
         // the dictionary entry stored below holds the real one.
         btnInfo.initSkillBtnPos = skillButton.transform.localPosition;
@@ -363,7 +363,7 @@ public class InGameSkillManager : UnityEngine.MonoBehaviour {
             if (itemButton == null) {
                 itemButton = button.AddComponent<InGameUIItemButton>();
             }
-            itemButton.Setup(item, count, coolTime, receiver, frameName, actionIndex, disabled);
+            itemButton.SetData(item, count, coolTime, receiver, frameName, actionIndex, disabled);
         }
     }
     /// <summary>
@@ -388,7 +388,7 @@ public class InGameSkillManager : UnityEngine.MonoBehaviour {
             if (skillButton == null) {
                 skillButton = button.AddComponent<InGameUISkillButton>();
             }
-            skillButton.Setup(bgIconName, iconName, coolTime, receiver, frameName, actionIndex, useCoolTime, count, disabled, string.Empty, 1f);
+            skillButton.SetSkillInfo(bgIconName, iconName, coolTime, receiver, frameName, actionIndex, useCoolTime, count, disabled, string.Empty, 1f);
         }
     }
     /// <summary>
