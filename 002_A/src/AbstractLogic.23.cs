@@ -462,4 +462,22 @@ public partial class AbstractLogic : MonoBehaviour
 			aiStateGroup.Update();
 		}
 	}
+
+	/// <summary>
+	/// Gives the character its network ID when the stage places it; the subclasses then build
+	/// their AI.
+	/// </summary>
+	public virtual void Init(NUID nuID)
+	{
+		if (networkObject != null)
+		{
+			networkObject.networkID = nuID;
+		}
+		isInitialized = true;
+	}
+
+	public bool IsInState(LogicState logicState)
+	{
+		return state == logicState;
+	}
 }

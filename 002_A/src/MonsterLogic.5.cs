@@ -280,5 +280,6 @@ public partial class MonsterLogic : AbstractLogic
       }
       setSkill(skill.skillAction, groupInAction, ref skill.skillData, homingType, actStayTime, ConstantTable.GetInt(117844) != 0);
     }
+    SetAIStateMachine(rootStateGroup);
   }
 }

@@ -99,6 +99,7 @@ public partial class MonsterLogic : AbstractLogic
 	public override void Init (NUID nuID)
 	{
 		base.Init (nuID);
+		InitAI ();
 		// A key monster with no summon points destroys itself right after base initialisation.
 		if( IsKeyMonster() )
 		if( mSummonPoints == null || mSummonPoints.Count == 0 )
