@@ -10,11 +10,6 @@ public partial class Parameter : MonoBehaviour
         return (immuneFlag & (int)state) != 0;
     }
 
-    public bool IsImmune(int flag)
-    {
-        return (immuneFlag & flag) != 0;
-    }
-
     public float GetCurrentHPRatio()
     {
         return MAX_HP > 0 ? (float)GetHP() / MAX_HP : 0f;
