@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using System.Linq;
 using BoxEffectID = GameDB.BoxEffectID;
+using OverlapState = AbstractLogic.BlinkMode;
 
 public partial class AbstractLogic : MonoBehaviour {
 
@@ -23,14 +24,14 @@ public partial class AbstractLogic : MonoBehaviour {
 			bool bSkillInfo = AbstractSingleton<GameDB>.Instance.GetData(skillID, out skillInfo);
 			// Negative damage is clamped to zero, so such an attacker never lowers the sum below
 			// the base.
-			float damageForHP = Mathf.Max(0, (float)parameter.getDamageValue(cc9668cef7455982728b1fd176cd4b835, ref skillInfo, HitType.normal));
+			float damageForHP = Mathf.Max(0, (float)parameter.GetAtkMotionDmg(cc9668cef7455982728b1fd176cd4b835, ref skillInfo, HitType.normal));
 			// Each living attacker adds 10 times its per-hit damage divided by its AS. Example:
 			// damage 30 at AS 2 adds 150, so the sum becomes 225 from the base of 75.
 			tentative_hpRecoveryTime += ((damageForHP * 10.0f) / parameter.AS);
 		}
 		// The result is this character's HP over that sum, so more or stronger attackers make it
 		// smaller. With no attackers the sum stays at 75, so 300 HP gives 4.
-		float ret = cc9668cef7455982728b1fd176cd4b835.getHP() / tentative_hpRecoveryTime;
+		float ret = cc9668cef7455982728b1fd176cd4b835.GetHP() / tentative_hpRecoveryTime;
 		return ret;
 	}
 	public virtual void		ResetForReuse()
@@ -238,11 +239,11 @@ public partial class AbstractLogic : MonoBehaviour {
 		
 		if(on)
 		{
-			Coroutine c = StartCoroutine("RunSwingEffect", new SwingEffectArgu(duration, distance, repeatCount, target, isWorld));
+			Coroutine c = StartCoroutine("DoAttackAction", new ShakeActionParam(duration, distance, repeatCount, target, isWorld));
 		}
 		else
 		{
-			StopCoroutine("RunSwingEffect");
+			StopCoroutine("DoAttackAction");
 		}
 	}
 
@@ -257,7 +258,7 @@ public partial class AbstractLogic : MonoBehaviour {
 
 		// The coroutine is stopped by name because it was started by name. A string start is
 		// needed for StopCoroutine(string) to find it.
-		StopCoroutine("RunOverlapEffect");
+		StopCoroutine("DoFlashAction");
 		if(on)
 		{
 			c5f2b4296bf94021ac503dad544fd8684 = OverlapState.OVERLAP;
@@ -282,8 +283,8 @@ public partial class AbstractLogic : MonoBehaviour {
 				}
 			}
 			// The arguments are kept so a damage flash can restart the overlap when it ends.
-			cdacd20eea72fbaabdd3685df4285b935 = new OverLapEffectArgu(color, period);
-			Coroutine c = StartCoroutine("RunOverlapEffect", cdacd20eea72fbaabdd3685df4285b935);
+			cdacd20eea72fbaabdd3685df4285b935 = new FlashActionParam(color, period);
+			Coroutine c = StartCoroutine("DoFlashAction", cdacd20eea72fbaabdd3685df4285b935);
 		}
 		else
 		{
@@ -321,14 +322,14 @@ public partial class AbstractLogic : MonoBehaviour {
 				return;
 			if(Logger.ENABLE_LOG)
 				AbstractSingleton<Logger>.Instance.DE_LOG("SetDamageEffect : stop overlap effect");
-			StopCoroutine("RunOverlapEffect");
+			StopCoroutine("DoFlashAction");
 		}
 		else if(!on && c5f2b4296bf94021ac503dad544fd8684 == OverlapState.NONE)
 		{
 			return;
 		}
 
-		StopCoroutine("RunDamageEffect");
+		StopCoroutine("DamageEffect");
 		if(on)
 		{
 			c5f2b4296bf94021ac503dad544fd8684 = OverlapState.DAMAGE;
@@ -359,7 +360,7 @@ public partial class AbstractLogic : MonoBehaviour {
 					}
 				}
 			}
-			Coroutine c = StartCoroutine("RunDamageEffect", new DamageEffectArgu(color, destColor, duration, cc330037ee087099f3538c0f178d431ad));
+			Coroutine c = StartCoroutine("DamageEffect", new DamageEffectParam(color, destColor, duration, cc330037ee087099f3538c0f178d431ad));
 			if(c5a0242e52d7661b2229ac0a1b72a457d.IsMyCharacter())
 				ShakeCamera(0.2f, 0.1f);
 		}
@@ -373,7 +374,7 @@ public partial class AbstractLogic : MonoBehaviour {
 				c5f2b4296bf94021ac503dad544fd8684 = OverlapState.OVERLAP;
 				if(!IsDead())
 				{
-					Coroutine c = StartCoroutine("RunOverlapEffect", cdacd20eea72fbaabdd3685df4285b935);
+					Coroutine c = StartCoroutine("DoFlashAction", cdacd20eea72fbaabdd3685df4285b935);
 				}
 			}
 		}

@@ -9,11 +9,19 @@ public partial class MonsterLogic : AbstractLogic
 		NORMAL,
 		KEY,
 		BOMB,
-		// The kinds a skill makes of a mob (GameDB.Skills.GetMobType).
+		// the types of MonsterLogic.cs
+		TREASURE,
+		EVENT,
+
+		// names the callers use
+		NONE,
+		None		= NONE,
+		Null		= NONE,
 		Good,
 		Bad,
 		Guardian,
-	}
+		PASSTHROUGH_BOX,
+}
 
 	private enum STURN_REASON
 	{
@@ -91,6 +99,7 @@ public partial class MonsterLogic : AbstractLogic
 	public override void Init (NUID nuID)
 	{
 		base.Init (nuID);
+		InitAI ();
 		// A key monster with no summon points destroys itself right after base initialisation.
 		if( IsKeyMonster() )
 		if( mSummonPoints == null || mSummonPoints.Count == 0 )

@@ -18,7 +18,7 @@ public partial class PartnerLogic : CharacterLogic
 			// Damage is computed from the attacker's parameters, then adjusted by this partner's
 			// own reduction; dodging skills are passed through so the reduction can treat them
 			// differently.
-			int damage = attacker.GetComponent<Parameter>().ConvertToPhysicalDamage_DamageTarget(ActionStyle.Attack_MyGroup, ref fullSkillData.skillData, hit);
+			int damage = attacker.GetComponent<Parameter>().GetAtkMotionDmg(parameter, ref fullSkillData.skillData, hit);
 			int realDamage = GetRealDamage(damage, attacker, attackAction == ActionIndex.Skill_Dodging);
 			bool refusedSendDamage = false;
 			
@@ -182,7 +182,7 @@ public partial class PartnerLogic : CharacterLogic
 	}
 
 	// action이 호출될때 매번 호출된다.
-	protected override void tmzlfdbwmem(ActionIndex attackAction, List<AbstractLogic> targets, bool runCoolTime = false)
+	protected override void DoSkill(ActionIndex attackAction, List<AbstractLogic> targets, bool runCoolTime = false)
 	{
 		if(inGameUIControl != null)
 		{
