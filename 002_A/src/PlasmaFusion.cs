@@ -4,7 +4,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 
-public class PlasmaFusion : AbstractGlobalInstance<PlasmaFusion>
+public partial class PlasmaFusion : AbstractGlobalInstance<PlasmaFusion>
 {
 	public enum SceneType
 	{

@@ -5,7 +5,6 @@ using System.Linq;
 using S = System;
 using L = System.Linq.Enumerable;
 using G = System.Collections.Generic;
-using M = Mission.ScenarioMission;
 
 /// <summary>
 /// ゲーム内にある、実際に何かしらのGameObjectを持ってるオブジェクトを扱うもの
@@ -30,7 +29,7 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
 		c20f587d8c8526fb31af5df27dbc7732d.Clear();
 		if (type == ComponentType.Monster)
 		{
-			foreach (KeyValuePair<int, NetworkObject> p in c46dd7e516a6aad8fea82658d7dae4ce1)
+			foreach (KeyValuePair<int, NetworkObject> p in m_monByNetID)
 			{
 				var distanceVec = p.Value.transform.position - center;
 				float distance = distanceVec.sqrMagnitude;
@@ -58,7 +57,7 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
 					c20f587d8c8526fb31af5df27dbc7732d.Add(new Network._TempTargetDistanceData(p.Value, distance, this.GetType() + " Ln:" + new System.Exception().StackTrace.ToString().Split('\n')[1] + " md:" + new System.Exception().StackTrace.ToString().Split('\n')[1].Split(':')[2]));
 				}
 			}
-			foreach (KeyValuePair<int, NetworkObject> p in ce886ae1c72d6218ef0357eb5e7f8af9b)
+			foreach (KeyValuePair<int, NetworkObject> p in m_waveMonByNetID)
 			{
 				var distance = (p.Value.transform.position - center).sqrMagnitude;
 				if (distance < sqrMin)
@@ -105,7 +104,7 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
 		{
 			// Barricades are grouped in lists under each key, so every list is walked. Each
 			// barricade's NetworkObject is looked up on its own GameObject.
-			foreach (KeyValuePair<int, System.Collections.Generic.List<Barricade>> p in c5aff62b6aeabd000244cecee074f6045)
+			foreach (KeyValuePair<int, System.Collections.Generic.List<Barricade>> p in m_zoneBarricade)
 			{
 				foreach (var p2 in p.Value)
 				{

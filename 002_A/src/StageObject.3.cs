@@ -191,14 +191,14 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
                 cameraSmoothRotate.FORWARD_OFFSET = 0;
                 cameraSmoothRotate.UPWARD_OFFSET = 0;
                 Camera.main.fieldOfView = 35.0f;
-                // Fog density comes from the distance field, not from cameraSmoothRotate.distance.
-                RenderSettings.fogDensity = distance;
+                // Fog density comes from the stage's saved fog density, not from cameraSmoothRotate.distance.
+                RenderSettings.fogDensity = defaultFogDensity;
             }
             else if (cameraType == 1) {
                 cameraSmoothRotate.distance = 27.0f;
                 cameraSmoothRotate.height = 27.0f;
                 Camera.main.fieldOfView = 36.0f;
-                RenderSettings.fogDensity = distance;
+                RenderSettings.fogDensity = defaultFogDensity;
                 cameraSmoothRotate.FORWARD_OFFSET = 0;
                 cameraSmoothRotate.UPWARD_OFFSET = 0;
                 cameraSmoothRotate.followTime = 15.0f;
@@ -209,7 +209,7 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
                 Camera.main.fieldOfView = 37.0f;
                 // The two nearer presets use fog 0.0005 below the base value, so a base of 0.01
                 // gives 0.0095.
-                RenderSettings.fogDensity = distance - 0.0005f;
+                RenderSettings.fogDensity = defaultFogDensity - 0.0005f;
                 cameraSmoothRotate.FORWARD_OFFSET = 0;
                 cameraSmoothRotate.UPWARD_OFFSET = 0;
                 cameraSmoothRotate.followTime = 15.0f;
@@ -218,7 +218,7 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
                 cameraSmoothRotate.distance = 22.0f;
                 cameraSmoothRotate.height = 22.0f;
                 Camera.main.fieldOfView = 38.0f;
-                RenderSettings.fogDensity = distance - 0.0005f;
+                RenderSettings.fogDensity = defaultFogDensity - 0.0005f;
                 cameraSmoothRotate.FORWARD_OFFSET = 0;
                 cameraSmoothRotate.UPWARD_OFFSET = 0;
                 cameraSmoothRotate.followTime = 15.0f;

@@ -89,10 +89,10 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
                     }
                     // Missions from any previous stage are dropped before this stage adds its own.
                     // The same mission is never added twice by this step.
-                    owner.activeMissions.Clear();
+                    owner.m_listProceedingMission.Clear();
                     if (owner.mapID != EncryptedValues.GetInt(186406))
                     {
-                        bool hasMissions = owner.stageData.GetMissions(EncryptedValues.GetInt(186410) != 0, out mainMissions);
+                        bool hasMissions = owner.stageData.IsMissionIncludeMandatory(EncryptedValues.GetInt(186410) != 0, out mainMissions);
                         // mainMissions is enumerated even when hasMissions is false. GetMissions
                         // must therefore leave a non-null collection in its out parameter.
                         mainMissionEnumerator = mainMissions.GetEnumerator();
@@ -114,7 +114,7 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
                     // the single sub-mission chosen in enterInfo, and a value of zero means none.
                     if (AbstractSingleton<MainManager>.Instance.clientOnly)
                     {
-                        if (owner.stageData.GetMissions(EncryptedValues.GetInt(186414) != 0, out testMissions))
+                        if (owner.stageData.IsMissionIncludeMandatory(EncryptedValues.GetInt(186414) != 0, out testMissions))
                         {
                             testMissionEnumerator = testMissions.GetEnumerator();
                             try
@@ -134,7 +134,7 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
                     }
                     else if (enterInfo.subMission != 0)
                     {
-                        if (owner.stageData.GetMission(enterInfo.subMission, out subMission))
+                        if (owner.stageData.FindMissionMain(enterInfo.subMission, out subMission))
                         {
                             owner.AddMission(new MissionManager.MissionResult(subMission));
                             AbstractSingleton<Logger>.Instance.LOG_WARNING(EncryptedStrings.Get(251665) + subMission.missionType);
@@ -436,7 +436,7 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
                             portalIndex = portalIndex + EncryptedValues.GetInt(186626);
                         }
                     }
-                    AbstractGlobalInstance<SceneResources>.GetGlobalInstance().StartPreload();
+                    AbstractGlobalInstance<SceneResources>.GetGlobalInstance().Preload();
                     owner.OnStageReady();
                     // isStageLoaded is set only after OnStageReady returns.
                     owner.isStageLoaded = EncryptedValues.GetInt(186630) != 0;

@@ -14,7 +14,7 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
             return;
         }
         InObjectCheck = true;
-        if (obj.classType == (int)ObjectType.MONSTER)
+        if ((int)obj.classType == (int)ObjectType.MONSTER)
         {
             var beforeAlarmMonster = m_alarmMonster.Count;
             var beforeMonByNetID = m_monByNetID.Count;
@@ -81,14 +81,14 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
                 }
                 
                 if (beforeAlarmMonster != m_alarmMonster.Count)
-                    SendCompleteValue(CompleteType.MONSTER_BY_TYPE_OUT, m_alarmMonster.Count);
+                    UpdateMission(CompleteType.MONSTER_BY_TYPE_OUT, m_alarmMonster.Count);
 
                 if (beforeMonByNetID != m_monByNetID.Count)
-                    SendCompleteValue(CompleteType.MONSTER_BY_NETID_OUT, m_monByNetID.Count);
+                    UpdateMission(CompleteType.MONSTER_BY_NETID_OUT, m_monByNetID.Count);
             }
         }
         
-        else if (obj.classType == (int)ObjectType.BARRICADE)
+        else if ((int)obj.classType == (int)ObjectType.BARRICADE)
         {
             if (bIn)
             {
@@ -125,7 +125,7 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
             }
         }
 
-        else if (obj.classType == (int)ObjectType.ITEM)
+        else if ((int)obj.classType == (int)ObjectType.ITEM)
         {
             if (bIn)
             {
@@ -136,11 +136,11 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
                 var beforeCount = m_itemByNetID.Count;
                 var ret = m_itemByNetID.Remove(NUID.GetPlayerNumberID(obj.networkID));
                 if (beforeCount != m_itemByNetID.Count)
-                    SendCompleteValue(CompleteType.ITEM_OUT, m_itemByNetID.Count);
+                    UpdateMission(CompleteType.ITEM_OUT, m_itemByNetID.Count);
             }
         }
 
-        else if (obj.classType == (int)ObjectType.TRAP)
+        else if ((int)obj.classType == (int)ObjectType.TRAP)
         {
             if (bIn)
             {
@@ -151,11 +151,11 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
                 var beforeCount = m_trapByNetID.Count;
                 var ret = m_trapByNetID.Remove(NUID.GetPlayerNumberID(obj.networkID));
                 if (beforeCount != m_trapByNetID.Count)
-                    SendCompleteValue(CompleteType.STEP_OUT, m_trapByNetID.Count);
+                    UpdateMission(CompleteType.STEP_OUT, m_trapByNetID.Count);
             }
         }
 
-        else if (obj.classType == (int)ObjectType.NPC)
+        else if ((int)obj.classType == (int)ObjectType.NPC)
         {
             if (!bIn)
             {
@@ -169,7 +169,7 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
                         if(mission.missionPartner == obj.gameObject)
                         {
                             AbstractSingleton<Logger>.Instance.DE_LOG("Mission Fail by Not Find NPC");
-                            FinishMission(true, MissionManager.FinishReason.by_die_partner, null);
+                            FinishMission(false, MissionManager.FinishReason.by_die_partner, null);
                             break;
                         }
                     }
@@ -177,7 +177,7 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
             }
         }
 
-        else if (obj.classType == (int)ObjectType.NPCAREA)
+        else if ((int)obj.classType == (int)ObjectType.NPCAREA)
         {
             if (bIn)
             {
@@ -248,7 +248,7 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
         if (teleportForHelpCutScene)
         {
             teleportForHelpCutScene.usage = TeleportObject.TeleportUsage.NONE;
-            teleportForHelpCutScene.SetPlayer(m_myPlayer);
+            teleportForHelpCutScene.SetPlayer(GetMyPlayer());
         }
 
     }
@@ -258,7 +258,7 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
     // NetID 동기화
     public int GetNewNetworkID()
     {
-        return m_tempNetworkID++;
+        return nextNetworkID++;
     }
 
     public void AddEscapeZombieCount(int escapeZombieCountPoint_)
