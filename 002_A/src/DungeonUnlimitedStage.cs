@@ -243,7 +243,7 @@ public class DungeonUnlimitedStage : ScenarioStage
 
 	//---------------------------//
 	// DungeonUnlimitedStage 전용 BGM
-	public override string GetBGMName()
+	public override string GetBGMFileName()
 	{
 		return CONSTANTS.BGM_DUNGEON_UNLIMITED;
 	}
@@ -350,7 +350,7 @@ public class DungeonUnlimitedStage : ScenarioStage
 	public override void StartGame()
 	{
 		// CollectCount에 웨이브 수치를 입력한다
-		AbstractSingleton<MainManager>.Instance.stageObject.GetMissionMissionType(CompleteType.COLLECT, dungeonInfo.WaveID - 1);
+		AbstractSingleton<MainManager>.Instance.stageObject.UpdateMission(CompleteType.COLLECT, dungeonInfo.WaveID - 1);
 
 		// 보스맵 HP 관리
 		int HP = Network.Instance.GetDungeonHP();
@@ -536,7 +536,7 @@ public class DungeonUnlimitedStage : ScenarioStage
 		}
 
 		if(missionManager != null)
-			missionManager.GetMissionMissionType(CompleteType.SCORE, SpawnMobDataDictionary.Count);
+			missionManager.UpdateMission(CompleteType.SCORE, SpawnMobDataDictionary.Count);
 		
 		AbstractSingleton<MainManager>.Instance.gameUI.SetGainScore(TotalDungeonScore);
 
@@ -555,7 +555,7 @@ public class DungeonUnlimitedStage : ScenarioStage
 	void ClearedGame()
 	{
 		// 모든 몹은 클리어한 미션 조건 완수
-		AbstractSingleton<MainManager>.Instance.stageObject.GetMissionMissionType(CompleteType.COLLECT, dungeonInfo.WaveID);
+		AbstractSingleton<MainManager>.Instance.stageObject.UpdateMission(CompleteType.COLLECT, dungeonInfo.WaveID);
 
 		// 액션 종료
 		if(AbstractSingleton<MainManager>.Instance.stageObject.isFinished == false)
@@ -686,7 +686,7 @@ public class DungeonUnlimitedStage : ScenarioStage
 			// StartStage and StartGame read the carried values back from it.
 			Network.Instance.SetDungeonTempData(TotalDungeonScore,
 			                                    AbstractSingleton<MainManager>.Instance.stageObject.GetGainPEB(),
-			                                    AbstractSingleton<MainManager>.Instance.stageObject.GetTotalGainGold(),
+			                                    AbstractSingleton<MainManager>.Instance.stageObject.GetGainGold(),
 			                                    AbstractSingleton<MainManager>.Instance.stageObject.GetMyPlayer().GetLogData().GetKillMonsterCount(),
 			                                    AbstractSingleton<MainManager>.Instance.stageObject.isAutoAttack);
 			
@@ -723,7 +723,7 @@ public class DungeonUnlimitedStage : ScenarioStage
 		}
 	}
 
-	public override bool OnVictory(bool enoughGuildPoint)
+	public override bool EndGame(bool enoughGuildPoint)
 	{
 		if(enoughGuildPoint)
 		{

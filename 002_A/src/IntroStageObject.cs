@@ -90,7 +90,7 @@ public class IntroStageObject : ScenarioStage {
         return false;
     }
 
-    public override string GetStageBGM() {
+    public override string GetBGMFileName() {
         return GetStageBGM_STATIC();
     }
 

@@ -131,4 +131,86 @@ public class ScenarioStage : AbstractGlobalInstance<ScenarioStage>
 
         return false;
     }
+
+    /// <summary>
+    /// The stage's own music; null plays none.
+    /// </summary>
+    public virtual string GetBGMFileName()
+    {
+        return null;
+    }
+
+    // What the stage init asks before it builds the carried objects, the booth, the bloom, the
+    // player's entry and the mission banner.
+    public virtual bool FetchSendInitialPack()
+    {
+        return false;
+    }
+
+    public virtual bool IsSendInitialPackForBooth()
+    {
+        return false;
+    }
+
+    public virtual bool IsBloomActive()
+    {
+        return false;
+    }
+
+    public virtual bool IsMissionBannerTypeShow()
+    {
+        return false;
+    }
+
+    public virtual void AfterEntityCreateComplete(JailLogic[] jailLogics)
+    {
+    }
+
+    /// <summary>
+    /// The stage's missions ended (win or not); the stage ends its own game.
+    /// </summary>
+    public virtual bool EndGame(bool win)
+    {
+        return false;
+    }
+
+    /// <summary>
+    /// A monster that this stage spawned was destroyed.
+    /// </summary>
+    public virtual void NotifyDestroy(NUID networkID)
+    {
+    }
+
+    public virtual bool IsRestoreStage()
+    {
+        return false;
+    }
+
+    public virtual bool IsClickPlayerModel()
+    {
+        return false;
+    }
+
+    public virtual bool IsBlockedMyAction()
+    {
+        return false;
+    }
+
+    // The in-stage items and skills the stage allows.
+    public virtual bool useChargeBattery() { return false; }
+    public virtual bool useStealth() { return false; }
+    public virtual bool usePunctureTrap() { return false; }
+    public virtual bool useBomb() { return false; }
+    public virtual bool useSelfGuard() { return false; }
+    public virtual bool useSummonCompanion() { return false; }
+    public virtual bool useLetmeStun() { return false; }
+
+    // The equipped pets of both sides of an arena stage.
+    public virtual bool ChangeLeftMyEquipPet() { return false; }
+    public virtual bool ChangeRightMyEquipPet() { return false; }
+    public virtual bool ChangeLeftPlayerEquipPet() { return false; }
+    public virtual bool ChangeRightPlayerEquipPet() { return false; }
+    public virtual bool SummonMyEquipPet() { return false; }
+    public virtual bool SummonPlayerEquipPet() { return false; }
+    public virtual bool SkillAttackOnOff() { return false; }
 }

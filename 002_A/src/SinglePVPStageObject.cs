@@ -11,7 +11,7 @@ public class SinglePVPStageObject : ScenarioStage
 	
 	private bool bWin;
 	
-	public override string GetBGM()
+	public override string GetBGMFileName()
 	{
 		return CONSTANTS.BGM_DUNGEON_UNLIMITED;
 	}
