@@ -145,7 +145,7 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
 		// With no object to ask, the stage counts as not finished.
 		if (c3db981b63b6bbab53ea9be593a32cf42 != null)
 		{
-			return c3db981b63b6bbab53ea9be593a32cf42.IsStageFinished();
+			return c3db981b63b6bbab53ea9be593a32cf42.IsGameEnded();
 		}
 		return false;
 	}
@@ -271,7 +271,7 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
 			var effOffset = obj.AddComponent<EffectMove>();
 			effOffset.hideIfDead = true;
 
-			effOffset.MoveFarAway();
+			effOffset.MoveFarAway(true);
 
 			c5b73e20de3603ffbee95004e9bc75ff2.Add(effOffset);
 		}
@@ -289,7 +289,7 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
 
 		foreach (var e in c5b73e20de3603ffbee95004e9bc75ff2)
 		{
-			e.MoveFarAway();
+			e.MoveFarAway(true);
 		}
 	}
 

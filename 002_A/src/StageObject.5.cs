@@ -95,7 +95,7 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
 
             // These locals are passed by ref so the excluded list, path, target and lock state
             // carry over from one pass to the next.
-            this.checkAlarm(
+            this.CheckTargetInfoForPlayer(
                 ref lExceptForWaryData,
                 ref lPath,
                 ref lTargetNetworkObject,
@@ -117,7 +117,7 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
                 do
                 {
                     // 敵がいる場所を更新
-                    var lTargetPos = this.findDisplayPeintOfPath(ref lPath);
+                    var lTargetPos = this.ApproachableVectorFromRoute(ref lPath);
                     var lDiff = lTargetPos - GetMyPlayer().transform.position;
                     // Within 3 units the direction is left as it was, so the marker does not swing
                     // around at the target itself.
@@ -213,7 +213,7 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
                 do
                 {
                     // 敵がいる場所を更新
-                    var lTargetPos = this.findDisplayPeintOfPath(ref lPath);
+                    var lTargetPos = this.ApproachableVectorFromRoute(ref lPath);
                     var lDiff = lTargetPos - GetMyPlayer().transform.position;
                     if (lDiff.magnitude > 3.0f)
                     {

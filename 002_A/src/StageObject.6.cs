@@ -383,6 +383,74 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
 	{
 	}
 
+	// The stage's help-me targets (NPC areas) and its monsters, that the alarm loops of
+	// StageObject.5 follow while any is left.
+	public bool isTutorialDone = false;
+
+	Dictionary<int, NetworkObject> targetGroup
+	{
+		get { return m_npcAreaByNetID; }
+	}
+
+	Dictionary<int, NetworkObject> monsterGroup
+	{
+		get { return m_monByNetID; }
+	}
+
+	/// <summary>
+	/// The help-me alarm: the nearest help-me target with a route from the player.
+	/// </summary>
+	void CheckTargetInfoForPlayer(ref List<Network._TempTargetDistanceData> except, ref NavMeshPath path, ref NetworkObject target, ref float distance, ref bool locked, bool canChange)
+	{
+		CheckNearestTarget(targetGroup, ref path, ref target, ref distance, ref locked, canChange);
+	}
+
+	/// <summary>
+	/// The monster alarm: the nearest monster with a route from the player.
+	/// </summary>
+	void checkMonsterAlarm(ref List<Network._TempTargetDistanceData> except, ref NavMeshPath path, ref NetworkObject target, ref float distance, ref bool locked, bool canChange)
+	{
+		CheckNearestTarget(monsterGroup, ref path, ref target, ref distance, ref locked, canChange);
+	}
+
+	void CheckNearestTarget(Dictionary<int, NetworkObject> group, ref NavMeshPath path, ref NetworkObject target, ref float distance, ref bool locked, bool canChange)
+	{
+		if (GetMyPlayer() == null || (target != null && !canChange))
+			return;
+
+		Vector3 playerPos = GetMyPlayer().transform.position;
+		NetworkObject nearest = null;
+		float nearestDistance = float.MaxValue;
+		foreach (var item in group)
+		{
+			if (item.Value == null)
+				continue;
+			float d = Vector3.Distance(playerPos, item.Value.transform.position);
+			if (d < nearestDistance)
+			{
+				nearest = item.Value;
+				nearestDistance = d;
+			}
+		}
+
+		locked = false;
+		if (nearest == null)
+		{
+			target = null;
+			path = null;
+			return;
+		}
+
+		NavMeshPath route;
+		Vector3 targetPosition;
+		if (GetRoutePath(nearest.GetLogic(), out route, out targetPosition))
+		{
+			target = nearest;
+			distance = nearestDistance;
+			path = route;
+		}
+	}
+
 	private sealed partial class InitStageIterator
 	{
 		int state;
