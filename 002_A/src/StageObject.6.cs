@@ -25,6 +25,27 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
 		None,
 	}
 
+	// The end marker of the start's lists (a slot or id of 0 is a real entry).
+	public const byte END = 0xFF;
+
+	// The kinds of the enemy slots of the start, and the slot codes the server sends for them in
+	// the order StageStartCommand reads them.
+	public const int ENEMY = 0;
+	public const int ARROW = 1;
+	public const int ASSASIN = 2;
+	public const byte ENEMY_SLOT_CODE_NONE = 0;
+	public const byte ENEMY_SLOT_CODE_NORMAL = 1;
+	public const byte ENEMY_SLOT_CODE_ARROW = 2;
+	public const byte ENEMY_SLOT_CODE_NORMAL_SHIELD = 3;
+	public const byte ENEMY_SLOT_CODE_ASSASIN_NORMAL = 4;
+	public const byte ENEMY_SLOT_CODE_ARROW_SHIELD = 5;
+	public const byte ENEMY_SLOT_CODE_ASSASIN_ARROW = 6;
+
+	// What a revival is paid with.
+	public const int REVIVAL_TYPE_CASH = 0;
+	public const int REVIVAL_TYPE_GOLD = 1;
+	public const int REVIVAL_TYPE_PEB = 2;
+
 	// A marker pool of InitializePrefab: the same round-robin pool as the GUI numbers.
 	private class OneGUIPrefab : GUISortIndex
 	{
