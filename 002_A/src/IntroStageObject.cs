@@ -158,7 +158,7 @@ public class IntroStageObject : ScenarioStage {
             _player
         );
         
-        AbstractGlobalInstanceWithMission<StageObject>.Instance.EventStageStarted
+        AbstractGlobalInstanceWithMission<StageObject>.GetGlobalInstance().EventStageStarted
         (
             new StageObject.StageStartResult
             (
@@ -217,7 +217,7 @@ public class IntroStageObject : ScenarioStage {
             showButtonPanel: false
         );
 
-        ControllableObject cObj = ((Player)AbstractGlobalInstanceWithMission<StageObject>.Instance.GetMyPlayer()).GetComponent<ControllableObject>();
+        ControllableObject cObj = ((PlayerLogic)AbstractGlobalInstanceWithMission<StageObject>.GetGlobalInstance().GetMyPlayer()).GetComponent<ControllableObject>();
 
         if(cObj != null)
         {
@@ -242,7 +242,7 @@ public class IntroStageObject : ScenarioStage {
     }
 
 	private IEnumerator IntroSceneJackMoving() {
-        StageObject gameManager = AbstractGlobalInstanceWithMission<StageObject>.Instance;
+        StageObject gameManager = AbstractGlobalInstanceWithMission<StageObject>.GetGlobalInstance();
 
         AbstractLogic player = gameManager.GetMyPlayer();
 

@@ -706,7 +706,7 @@ public class SceneDialogue : MonoBehaviour
     {
         if (scene != 0)
         {
-            StageObject stageObject = AbstractGlobalInstanceWithMission<StageObject>.GetInstance();
+            StageObject stageObject = AbstractGlobalInstanceWithMission<StageObject>.GetGlobalInstance();
             if (stageObject != null)
             {
                 stageObject.NowCutScene(true, true);
@@ -829,7 +829,7 @@ public class SceneDialogue : MonoBehaviour
     {
         if (scene != 0)
         {
-            StageObject stageObject = AbstractGlobalInstanceWithMission<StageObject>.GetInstance();
+            StageObject stageObject = AbstractGlobalInstanceWithMission<StageObject>.GetGlobalInstance();
             if (stageObject != null)
             {
                 stageObject.NowCutScene(true, true);
