@@ -120,7 +120,7 @@ public class SinglePVPStageObject : ScenarioStage
 		// Stored because SendFinishPacketInvoke runs later through Invoke and has no parameter.
 		this.bWin = bWin;
 		
-		CameraSmoothRotate cameraScript = MainManager.Instance.stageObject.GetCurCamera().GetComponent<CameraSmoothRotate>();
+		CameraSmoothRotate cameraScript = MainManager.Instance.stageObject.GetGameCamera().GetComponent<CameraSmoothRotate>();
 		cameraScript.CloseUpToTarget(false);
 		
 		// Looked up from the copy's uuiddb, which is only ever read here, before the result is

@@ -472,6 +472,49 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
 		}
 	}
 
+	public bool IsDungeon()
+	{
+		return stageSettings is DungeonUnlimitedStage;
+	}
+
+	public Camera GetGameCamera()
+	{
+		return Camera.main;
+	}
+
+	/// <summary>
+	/// The in-game UI is hidden while a cut scene shows.
+	/// </summary>
+	public void CanvasEnable(bool enable)
+	{
+		if (m_modeMaster != null)
+			m_modeMaster.gameObject.SetActive(enable);
+	}
+
+	/// <summary>
+	/// The zone after zoneID that still has monsters or barricades; 0 when none is left.
+	/// </summary>
+	public int GetNextZoneID(int zoneID)
+	{
+		int next = 0;
+		foreach (var item in m_zoneMonster)
+		{
+			if (item.Key > zoneID && item.Value.Count > 0 && (next == 0 || item.Key < next))
+				next = item.Key;
+		}
+		foreach (var item in m_zoneBarricade)
+		{
+			if (item.Key > zoneID && item.Value.Count > 0 && (next == 0 || item.Key < next))
+				next = item.Key;
+		}
+		return next;
+	}
+
+	public string GetCoinEffectPath()
+	{
+		return CONSTANTS.PREFAB_COIN_IN_GAME_FOR_LOADING;
+	}
+
 	private sealed partial class InitStageIterator
 	{
 		int state;
