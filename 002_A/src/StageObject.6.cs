@@ -228,8 +228,7 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
 		List<JailLogic> jails = new List<JailLogic>();
 		foreach (NetworkObject networkObject in networkObjects)
 		{
-			Network.Instance.RegisterStageObject(networkObject);
-			CheckObjectInBody(networkObject, true);
+			RegisterNetworkObject(networkObject, false, false);
 
 			JailLogic jail = networkObject.GetComponent<JailLogic>();
 			if (jail == null)
@@ -513,6 +512,32 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
 	public string GetCoinEffectPath()
 	{
 		return CONSTANTS.PREFAB_COIN_IN_GAME_FOR_LOADING;
+	}
+
+	/// <summary>
+	/// An object comes into the stage: the network knows it and the stage counts it by kind.
+	/// </summary>
+	public void RegisterNetworkObject(NetworkObject obj, bool share, bool force)
+	{
+		Network.Instance.RegisterStageObject(obj);
+		CheckObjectInBody(obj, true);
+	}
+
+	/// <summary>
+	/// An object leaves the stage's counts (the missions hear what is left) but stays in the scene.
+	/// </summary>
+	public void RemoveObject(NetworkObject obj, bool share, bool force)
+	{
+		CheckObjectInBody(obj, false);
+	}
+
+	/// <summary>
+	/// An object leaves the stage and the scene.
+	/// </summary>
+	public void DestroyClientObject(NetworkObject obj, bool share, bool force)
+	{
+		RemoveObject(obj, share, force);
+		Destroy(obj.gameObject);
 	}
 
 	private sealed partial class InitStageIterator
