@@ -162,9 +162,7 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
 
 	public StageStartResult GetStageStartResult()
 	{
-		if (enterInfo != null)
-			return enterInfo;
-		return Network.Instance.GetStageStartResult();
+		return enterInfo;
 	}
 
 	/// <summary>
@@ -182,15 +180,16 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
 
 	void Start()
 	{
+		// The network hands its start result out once: the stage keeps it.
 		stageSettings = AbstractGlobalInstance<ScenarioStage>.GetGlobalInstance();
+		enterInfo = Network.Instance.GetStageStartResult();
 		if (stageSettings != null)
 			stageSettings.StartStage();
 
 		// A stage that the server (or the client-only start) started begins here; the intro stages
 		// start themselves with EventStageStarted.
-		StageStartResult result = Network.Instance.GetStageStartResult();
-		if (result != null)
-			EventStageStarted(result);
+		if (enterInfo != null)
+			EventStageStarted(enterInfo);
 	}
 
 	/// <summary>
