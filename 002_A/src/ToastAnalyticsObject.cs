@@ -234,4 +234,93 @@ public class ToastAnalyticsObject : MonoBehaviour
         {
         }
     }
+
+	// Event types, categories and the empty value of the custom events that UpsightControl sends
+	// through LogEvent. A category is usually followed by the player's class; ID, SELECT, CHOICE
+	// and SLOT are prefixes of a number.
+	public const string EVENT_TYPE_DUNGEON = "DUNGEON";
+	public const string EVENT_TYPE_FUNNEL = "FUNNEL";
+	public const string EVENT_TYPE_HERO = "HERO";
+	public const string EVENT_TYPE_PVP = "PVP";
+	public const string EVENT_TYPE_SHOP = "SHOP";
+	public const string EVENT_TYPE_START = "START";
+	public const string EVENT_TYPE_TAP = "TAP";
+	public const string EVENT_TYPE_TICKET = "TICKET";
+	public const string EVENT_TYPE_USER = "USER";
+
+	/// <summary>
+	/// An event with no value; LogEvent drops only negative values, so this one is sent.
+	/// </summary>
+	public const int NO_VALUE = 0;
+
+	public static class Category
+	{
+		public const string CHOICE = "CHOICE_";
+		public const string END_STAGE = "END_STAGE";
+		public const string EQUIP_HERO = "EQUIP_HERO";
+		public const string FAIL_DUNGEON = "FAIL_DUNGEON";
+		public const string FROM_DOCTOR = "FROM_DOCTOR";
+		public const string FROM_MAIL = "FROM_MAIL";
+		public const string GAIN_CASH = "GAIN_CASH";
+		public const string GAIN_GOLD = "GAIN_GOLD";
+		public const string GAIN_PEB = "GAIN_PEB";
+		public const string GAIN_TICKET = "GAIN_TICKET";
+		public const string GET_CASH_ACHIEVEMENT = "GET_CASH_ACHIEVEMENT";
+		public const string GET_CASH_ARENA = "GET_CASH_ARENA";
+		public const string GET_CASH_ATTENDANCE = "GET_CASH_ATTENDANCE";
+		public const string GET_CASH_COUPON = "GET_CASH_COUPON";
+		public const string GET_CASH_EVENT = "GET_CASH_EVENT";
+		public const string GET_CASH_LEVEL_UP = "GET_CASH_LEVEL_UP";
+		public const string GET_CASH_MAIL = "GET_CASH_MAIL";
+		public const string GET_CASH_PURCHASE = "GET_CASH_PURCHASE";
+		public const string GET_CASH_PVP = "GET_CASH_PVP";
+		public const string GET_CASH_PVP33 = "GET_CASH_PVP33";
+		public const string GET_CASH_QUEST = "GET_CASH_QUEST";
+		public const string GET_CASH_STAGE_CLEAR = "GET_CASH_STAGE_CLEAR";
+		public const string GET_GOLD_ACHIEVEMENT = "GET_GOLD_ACHIEVEMENT";
+		public const string GET_GOLD_ARENA = "GET_GOLD_ARENA";
+		public const string GET_GOLD_ATTENDANCE = "GET_GOLD_ATTENDANCE";
+		public const string GET_GOLD_DUNGEON_CLEAR = "GET_GOLD_DUNGEON_CLEAR";
+		public const string GET_GOLD_EVENT = "GET_GOLD_EVENT";
+		public const string GET_GOLD_MAIL = "GET_GOLD_MAIL";
+		public const string GET_GOLD_PVP = "GET_GOLD_PVP";
+		public const string GET_GOLD_QUEST = "GET_GOLD_QUEST";
+		public const string GET_GOLD_SELL_EQUIP = "GET_GOLD_SELL_EQUIP";
+		public const string GET_GOLD_SELL_ITEM = "GET_GOLD_SELL_ITEM";
+		public const string GET_GOLD_SLOT_GAME = "GET_GOLD_SLOT_GAME";
+		public const string GET_GOLD_STAGE_CLEAR = "GET_GOLD_STAGE_CLEAR";
+		public const string ID = "ID_";
+		public const string PLAY_TICKET = "PLAY_TICKET";
+		public const string SELECT = "SELECT_";
+		public const string SEND_TICKET = "SEND_TICKET";
+		public const string SLOT = "SLOT_";
+		public const string START_DUNGEON = "START_DUNGEON";
+		public const string START_PVP = "START_PVP";
+		public const string START_PVP_2_2 = "START_PVP_2_2";
+		public const string SUMMON_HERO = "SUMMON_HERO";
+		public const string USER_CHARACTER = "USER_CHARACTER";
+		public const string USER_COURSE = "USER_COURSE";
+		public const string USE_CASH_BUY_GOLD = "USE_CASH_BUY_GOLD";
+		public const string USE_CASH_BUY_ITEM = "USE_CASH_BUY_ITEM";
+		public const string USE_CASH_BUY_STAMINA = "USE_CASH_BUY_STAMINA";
+		public const string USE_CASH_CONTINUE = "USE_CASH_CONTINUE";
+		public const string USE_CASH_REFRESH = "USE_CASH_REFRESH";
+		public const string USE_CASH_REVIVE = "USE_CASH_REVIVE";
+		public const string USE_GOLD_BUY_EQUIP = "USE_GOLD_BUY_EQUIP";
+		public const string USE_GOLD_BUY_ITEM = "USE_GOLD_BUY_ITEM";
+		public const string USE_GOLD_ENCHANT = "USE_GOLD_ENCHANT";
+		public const string USE_GOLD_EXPAND = "USE_GOLD_EXPAND";
+		public const string USE_GOLD_REFRESH = "USE_GOLD_REFRESH";
+		public const string USE_GOLD_RESET = "USE_GOLD_RESET";
+		public const string USE_GOLD_REVIVE = "USE_GOLD_REVIVE";
+		public const string USE_GOLD_SKILL = "USE_GOLD_SKILL";
+		public const string USE_GOLD_UPGRADE = "USE_GOLD_UPGRADE";
+		public const string USE_TICKET = "USE_TICKET";
+		public const string WIN_SLOT_GAME = "WIN_SLOT_GAME";
+	}
+
+	public static void LogSummonHero( int heroId )
+	{
+		LogEvent( EVENT_TYPE_HERO, Category.SUMMON_HERO, heroId.ToString(), string.Empty, NO_VALUE, getFusionID() );
+	}
 }

@@ -63,7 +63,7 @@ public partial class UpsightControl : MonoBehaviour
     public static void LogPurchaseEvent(string marketName, double price, string productId)
     {
         // For toast analytics
-        ToastAnalyticsObject.LogIAPEvent(marketName, (float)price);
+        ToastAnalyticsObject.PurchaseIAP(marketName, (float)price);
 
         if (!GameDB.Instance.Server().useUpsightSDKForEvent)
         {
@@ -134,7 +134,7 @@ public partial class UpsightControl : MonoBehaviour
     {
         // Only requests the preload. The ready flag is set later by the success or failure
         // callback.
-        UpsightPlacement.PreloadPlacement(placement, null);
+        UpsightPlacement.TriggerContentForPlacement(placement, null);
     }
 
     /// <summary>
@@ -149,7 +149,7 @@ public partial class UpsightControl : MonoBehaviour
             var isAnimationShown = true;
             var isSoundPlayed = true;
 
-            UpsightPlacement.ShowPlacement(placement, isAnimationShown, isSoundPlayed, null);
+            UpsightPlacement.TriggerContentForPlacement(placement, isAnimationShown, isSoundPlayed, null);
         }
     }
 
@@ -463,7 +463,7 @@ public partial class UpsightControl : MonoBehaviour
         string eventName = UpsightConstants.USE_GOLD_BUY_ITEM + "." + itemKey;
 
         UpsightEvent.ReportCustomEvent(eventName, amount, UpsightEvent.GENERIC_EVENT, UpsightManager.NO_NOTIFICATION);
-        ToastAnalyticsObject.LogUseGold(eventName, amount);
+        ToastAnalyticsObject.TraceMoneyConsumptionEtc(eventName, amount);
         ToastAnalyticsObject.LogEvent(ToastAnalyticsObject.EVENT_TYPE_TAP,
                                           ToastAnalyticsObject.Category.USE_GOLD_BUY_ITEM + MakeClassStringForTrackerInQuest(),
                                           itemKey.ToString(),
@@ -477,7 +477,7 @@ public partial class UpsightControl : MonoBehaviour
         string eventName = UpsightConstants.USE_GOLD_BUY_EQUIP + "." + equipId;
 
         UpsightEvent.ReportCustomEvent(eventName, amount, UpsightEvent.GENERIC_EVENT, UpsightManager.NO_NOTIFICATION);
-        ToastAnalyticsObject.LogUseGold(eventName, amount);
+        ToastAnalyticsObject.TraceMoneyConsumptionEtc(eventName, amount);
         ToastAnalyticsObject.LogEvent(ToastAnalyticsObject.EVENT_TYPE_TAP,
                                           ToastAnalyticsObject.Category.USE_GOLD_BUY_EQUIP + MakeClassStringForTrackerInQuest(),
                                           equipId.ToString(),
@@ -528,7 +528,7 @@ public partial class UpsightControl : MonoBehaviour
     static void LogUseGold(string eventName, string category, int amount)
     {
         UpsightEvent.ReportCustomEvent(eventName, amount, UpsightEvent.GENERIC_EVENT, UpsightManager.NO_NOTIFICATION);
-        ToastAnalyticsObject.LogUseGold(eventName, amount);
+        ToastAnalyticsObject.TraceMoneyConsumptionEtc(eventName, amount);
         ToastAnalyticsObject.LogEvent(ToastAnalyticsObject.EVENT_TYPE_TAP,
                                           category + MakeClassStringForTrackerInQuest(),
                                           string.Empty,
@@ -545,7 +545,7 @@ public partial class UpsightControl : MonoBehaviour
         string eventName = UpsightConstants.USE_CASH_BUY_ITEM + "." + itemId;
 
         UpsightEvent.ReportCustomEvent(eventName, amount, UpsightEvent.GENERIC_EVENT, UpsightManager.NO_NOTIFICATION);
-        ToastAnalyticsObject.LogUseCash(eventName, amount);
+        ToastAnalyticsObject.ConsumeJem(eventName, amount);
         ToastAnalyticsObject.LogEvent(ToastAnalyticsObject.EVENT_TYPE_TAP,
                                           ToastAnalyticsObject.Category.USE_CASH_BUY_ITEM + MakeClassStringForTrackerInQuest(),
                                           itemId.ToString(),
@@ -568,7 +568,7 @@ public partial class UpsightControl : MonoBehaviour
         string eventName = UpsightConstants.USE_CASH_BUY_PACKAGE;
 
         UpsightEvent.ReportCustomEvent(eventName, amount, UpsightEvent.GENERIC_EVENT, UpsightManager.NO_NOTIFICATION);
-        ToastAnalyticsObject.LogUseCash(eventName, amount);
+        ToastAnalyticsObject.ConsumeJem(eventName, amount);
     }
 
     public static void LogUseCashBuyGold(int amount)
@@ -597,7 +597,7 @@ public partial class UpsightControl : MonoBehaviour
     static void LogUseCash(string eventName, string category, int amount)
     {
         UpsightEvent.ReportCustomEvent(eventName, amount, UpsightEvent.GENERIC_EVENT, UpsightManager.NO_NOTIFICATION);
-        ToastAnalyticsObject.LogUseCash(eventName, amount);
+        ToastAnalyticsObject.ConsumeJem(eventName, amount);
         ToastAnalyticsObject.LogEvent(ToastAnalyticsObject.EVENT_TYPE_TAP,
                                           category + MakeClassStringForTrackerInQuest(),
                                           string.Empty,
@@ -615,7 +615,7 @@ public partial class UpsightControl : MonoBehaviour
         string eventName = UpsightConstants.USE_CASH_CONTINUE;
 
         UpsightEvent.ReportCustomEvent(eventName, amount, UpsightEvent.GENERIC_EVENT, UpsightManager.NO_NOTIFICATION);
-        ToastAnalyticsObject.LogUseCash(eventName, amount);
+        ToastAnalyticsObject.ConsumeJem(eventName, amount);
         ToastAnalyticsObject.LogEvent(ToastAnalyticsObject.EVENT_TYPE_TAP,
                                           ToastAnalyticsObject.Category.USE_CASH_CONTINUE,
                                           stage.ToString(),
@@ -742,7 +742,7 @@ public partial class UpsightControl : MonoBehaviour
     static void LogGetGold(string eventName, string category, string label, int amount)
     {
         UpsightEvent.ReportCustomEvent(eventName, amount, UpsightEvent.GENERIC_EVENT, UpsightManager.NO_NOTIFICATION);
-        ToastAnalyticsObject.LogGetGold(eventName, amount);
+        ToastAnalyticsObject.TraceMoneyAcquisitionEtc(eventName, amount);
         ToastAnalyticsObject.LogEvent(ToastAnalyticsObject.EVENT_TYPE_TAP,
                                           category + MakeClassStringForTrackerInQuest(),
                                           label,
@@ -823,7 +823,7 @@ public partial class UpsightControl : MonoBehaviour
     static void LogGetCash(string eventName, string category, string label, int amount)
     {
         UpsightEvent.ReportCustomEvent(eventName, amount, UpsightEvent.GENERIC_EVENT, UpsightManager.NO_NOTIFICATION);
-        ToastAnalyticsObject.LogGetCash(eventName, amount);
+        ToastAnalyticsObject.AddJem(eventName, amount);
         ToastAnalyticsObject.LogEvent(ToastAnalyticsObject.EVENT_TYPE_TAP,
                                           category + MakeClassStringForTrackerInQuest(),
                                           label,
@@ -840,7 +840,7 @@ public partial class UpsightControl : MonoBehaviour
         string eventName = UpsightConstants.GET_CASH_PACKAGE;
 
         UpsightEvent.ReportCustomEvent(eventName, amount, UpsightEvent.GENERIC_EVENT, UpsightManager.NO_NOTIFICATION);
-        ToastAnalyticsObject.LogGetCash(eventName, amount);
+        ToastAnalyticsObject.AddJem(eventName, amount);
     }
 
     public static void LogGetCashItemCount(int itemId, int count)
@@ -857,7 +857,7 @@ public partial class UpsightControl : MonoBehaviour
         string eventName = UpsightConstants.GET_CASH_STAGE_CLEAR;
 
         UpsightEvent.ReportCustomEvent(eventName, amount, UpsightEvent.GENERIC_EVENT, UpsightManager.NO_NOTIFICATION);
-        ToastAnalyticsObject.LogGetCash(eventName, amount);
+        ToastAnalyticsObject.AddJem(eventName, amount);
         ToastAnalyticsObject.LogEvent(ToastAnalyticsObject.EVENT_TYPE_TAP,
                                           ToastAnalyticsObject.Category.GET_CASH_STAGE_CLEAR,
                                           stage.ToString(),

@@ -95,4 +95,10 @@ public class UpsightEvent : MonoBehaviour {
 		if( Time.realtimeSinceStartup - showTime <= UPSIGHT_TO_PR_LIMIT )return;
 		SendData();
 	}
+
+	/// <summary>
+	/// Stands for a value or level the event does not carry: as a level it is USE_LEVEL, so the
+	/// player's own level is reported.
+	/// </summary>
+	public const int GENERIC_EVENT = USE_LEVEL;
 }

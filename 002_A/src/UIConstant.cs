@@ -1,0 +1,13 @@
+using UnityEngine;
+
+/// <summary>
+/// Named values of the UI's screen space.
+/// </summary>
+public static class UIConstant
+{
+	/// <summary>
+	/// The size of the UI's screen in its own units, which a viewport position is scaled by
+	/// (EffectMove).
+	/// </summary>
+	public static readonly Vector2 WANGGE_RELATION_REF = new Vector2(CONSTANTS.SCREEN_WIDTH, CONSTANTS.SCREEN_HEIGHT);
+}
