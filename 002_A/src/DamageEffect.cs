@@ -300,7 +300,7 @@ public class DamageEffect : MonoBehaviour
 		// 透過処理
 		if(tlAlpha != null)
 		{
-			tlAlpha.Toggle(true, false, null, false);
+			tlAlpha.ChangeTo(true, false, null, false);
 		}
 		
 		// 位置移動処理
@@ -428,7 +428,7 @@ public class DamageEffect : MonoBehaviour
 		// The second argument is true here, unlike the immediate toggle in SetDamage. OnComplete
 		// is called by name through CallbackHandler, so renaming that method breaks the end of the
 		// sequence.
-		tlAlpha.Toggle(true, true, new CallbackHandler(gameObject, "OnComplete", true), false);
+		tlAlpha.ChangeTo(true, true, new CallbackHandler(gameObject, "OnComplete", true), false);
 		
 	}
 	

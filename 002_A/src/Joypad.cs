@@ -4,11 +4,12 @@
 public static class Joypad
 {
 	/// <summary>
-	/// A fixed pad stays where the layout puts it (the default); a floating one follows the touch.
+	/// A fixed pad stays where the layout puts it (Preference.JOYPAD_NORMAL, the default); a floating one
+	/// follows the touch (Preference.JOYPAD_BLADE).
 	/// </summary>
 	public static class Mode
 	{
-		public const int FIXED = Preference.JOYPAD_NORMAL;
-		public const int FLOAT = Preference.JOYPAD_BLADE;
+		public const int FIXED = 0;
+		public const int FLOAT = 1;
 	}
 }

@@ -19,8 +19,8 @@ public static class NGUIConst
 	public const int UPPER_STANDARD_NUM = 1;
 	public const int INIT_NPC_CNT = 1;
 
-	public const float ORIGIN_SCREEN_WIDTH = CONSTANTS.SCREEN_WIDTH;
-	public const float ORIGIN_SCREEN_HEIGHT = CONSTANTS.SCREEN_HEIGHT;
+	public const float ORIGIN_SCREEN_WIDTH = 1280f;
+	public const float ORIGIN_SCREEN_HEIGHT = 720f;
 	public const float STANDARD_AREA_RATIO = ORIGIN_SCREEN_WIDTH / ORIGIN_SCREEN_HEIGHT;
 	/// <summary>
 	/// Indices of the width and height ratios.

@@ -193,7 +193,7 @@ public class TeleportObject : MonoBehaviour
 						CameraSmoothRotate cam = mainCamera.GetComponent<CameraSmoothRotate>();
 						if (cam)
 						{
-							cam.SetCameraNextRotation(sceneCamera.transform.position, sceneCamera.transform.rotation);
+							cam.TeleportTo(sceneCamera.transform.position, sceneCamera.transform.rotation);
 						}
 					}
 				}

@@ -8,11 +8,11 @@ public static class TrackingConstants
 	public static class AppsFlyer
 	{
 		/// <summary>
-		/// One occurrence, at the player's own level, with no notice to a developer.
+		/// One occurrence, at the player's own level (UpsightEvent.USE_LEVEL), with no notice to a developer.
 		/// </summary>
 		public const int AppsFlyerEventKey1 = 1;
-		public const int AppsFlyerEventValue1 = UpsightEvent.USE_LEVEL;
-		public const bool AppsFlyerEventKey2 = UpsightManager.NO_NOTIFICATION;
+		public const int AppsFlyerEventValue1 = -1;
+		public const bool AppsFlyerEventKey2 = false;
 	}
 
 	public static class GA

@@ -6,8 +6,8 @@ using UnityEngine;
 public static class UIConstant
 {
 	/// <summary>
-	/// The size of the UI's screen in its own units, which a viewport position is scaled by
+	/// The size of the UI's screen in its own units (CONSTANTS.SCREEN_WIDTH, SCREEN_HEIGHT), which a viewport position is scaled by
 	/// (EffectMove).
 	/// </summary>
-	public static readonly Vector2 WANGGE_RELATION_REF = new Vector2(CONSTANTS.SCREEN_WIDTH, CONSTANTS.SCREEN_HEIGHT);
+	public static readonly Vector2 WANGGE_RELATION_REF = new Vector2(1280f, 720f);
 }

@@ -84,5 +84,8 @@ namespace UnityEngine
         }
 
         public static T[] FindObjectsOfType<T>() where T : Object { return FindObjectsOfType(typeof(T)).Cast<T>().ToArray(); }
+
+        /// <summary>Unity's older name for Destroy.</summary>
+        public static void DestroyObject(Object obj) { Destroy(obj); }
     }
 }
