@@ -53,7 +53,7 @@ public abstract class UITweener : MonoBehaviour
             if (factor > 1f) { factor = 1f - (factor - 1f); direction = -direction; }
             else if (factor < 0f) { factor = -factor; direction = -direction; }
         }
-        bool finished = (style == Style.Once || style == Style.BounceOnce) && (factor >= 1f || factor <= 0f);
+        bool finished = (style == Style.Once || style == Style.BounceOnce) && (direction > 0f ? factor >= 1f : factor <= 0f);
         factor = Mathf.Clamp01(factor);
         Sample(factor, finished);
         if (!finished) return;
