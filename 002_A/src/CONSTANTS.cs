@@ -1035,4 +1035,53 @@ public partial class CONSTANTS
     public const string INIT_SCENE_PATCH_ROOT_BUNDLE_NAME = "InitScene";
     public const string INIT_SCENE_PATCH_ROOT_BUNDLE_NAME_ONLY_CORE_IMAGES = "InitSceneOnlyCoreImages";
 
+    // Names the friend list, mail, settings, attendance, dialogue and unlimited dungeon screens use.
+    public const string SUFFIX_CONTAINER = "Container";
+    public const string SUFFIX_LABEL = "Label";
+    public const string URL_ICON_LANGUAGE_SELECT = "option_language_";
+    public const string URL_ICON_CAMERA_FOV = "option_camera_fov";
+    public const string GAME_VERSION = CURRENT_BUNDLE_VERSION;
+    public const string EXT = "";
+    public const float POPUP_Z_POSITION = 0f;
+    public const string METHOD_NAME_END_METHOD_FOR_HIDE = "EndMovingBGForHide";
+    public const string METHOD_NAME_END_METHOD_FOR_SHOW = "EndMovingBGForShow";
+    public const string PREFIX_LOG = "[UI] ";
+    public const string WORDLIST_DELIMITER = "[]";
+    public const string SIGN = "   ";
+    public const string ZERO_LABEL = "0";
+    public const int STAGE_TYPE_DUNGEON_UNLIMITED = 2;
+    public const string OBJ_ATTENDANCE_CALENDAR_CONTROL = "AttendanceControl";
+    public const string OBJ_ATTENDANCE_CALENDAR = "Calendar";
+    public const string OBJ_ATTENDANCE_ITEM = "Item";
+    public const string OBJ_ATTENDANCE_CALENDAR_LABEL = "Day";
+    public const string OBJ_ATTENDANCE_CALENDAR_TIMER = "Timer";
+    public const string OBJ_ATTENDANCE_CALENDAR_TITLE = "Title";
+    // A friend list slot: its children, the buttons it switches on (by object name) and its texts.
+    public const string levelGroup = "LevelGroup";
+    public const string labelText = "Label";
+    public const string iconClassIcon = "ClassIcon";
+    public const string iconCharacter = "Character";
+    public const string deleteButton = "DeleteButton";
+    public const string sendTicketButton = "SendTicketButton";
+    public const string homeButton = "HomeButton";
+    public const string acceptButton = "AcceptButton";
+    public const string refusalButton = "RefusalButton";
+    public const string requestButton = "RequestButton";
+    public const string eventNetworkSendHeartResult = "NetworkSendHeartResult";
+    public const string backNormal = "friend_slot_bg_normal";
+    public const string backGray = "friend_slot_bg_gray";
+    public const string backSeal = "friend_slot_bg_seal";
+    public const string backHappy = "friend_slot_bg_happy";
+    public const int classIconPlayer = 0;
+    public const int classIconRival = 100;
+    public const int classIconMan = 101;
+    public const string PARTNER_BUTTON_ACCEPT = "TXT_BUTTON_ACCEPT";
+    public const string PARTNER_BUTTON_REJECT = "TXT_BUTTON_REJECT";
+    public const string PARTNER_BUTTON_FRIEND_REQUEST = "TXT_BUTTON_FRIEND_REQUEST";
+    public const string FRIEND_SEND_TICKET = "TXT_BUTTON_SEND_TICKET";
+    public const string FRIEND_SEND_TICKET_MESSAGE = "TXT_POPUP_SEND_TICKET";
+    public const string FRIEND_HEART_FAIL_OTHER = "TXT_POPUP_SEND_TICKET_FAIL";
+    public const string COMMON_TIME_TEXT_MIN = "COMMON_TIME_TEXT_MIN";
+    public const string COMMON_TIME_TEXT_DAY = "COMMON_TIME_TEXT_DAY";
+    public const string COMMON_TIME_TEXT_DAY2 = "COMMON_TIME_TEXT_DAY2";
 }

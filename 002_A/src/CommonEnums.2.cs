@@ -26,7 +26,12 @@ public enum Language : int
 	IT,
 	RU,
 
-	LAST
+	LAST,
+
+	// Choices of the settings screen that the list above lacks; AUTO follows the device.
+	THAI,
+	VIETNAM,
+	AUTO
 }
 public enum SkillTransResult : int
 {

@@ -92,12 +92,12 @@ public class FriendListScrollManager : MonoBehaviour {
 	//for delete button click
 	public void TouchDeleteButton(CommonFriend friend){
 		ScrollStart(true);
-		AbstractGlobalInstance<FriendListUIControl>.Instance().OpenDeleteFriendCheckPopup(friend);
+		AbstractGlobalInstance<FriendListUIControl>.GetGlobalInstance().OpenDeleteFriendCheckPopup(friend);
 	}
 	
 	//for go friend home button click
 	public void TouchGoFriendHome(CommonFriend friend){
-		FriendListUIControl control = AbstractGlobalInstance<FriendListUIControl>.Instance();
+		FriendListUIControl control = AbstractGlobalInstance<FriendListUIControl>.GetGlobalInstance();
 		if(control != null){
 			// The position is reset before it is passed on, so scrollCameraPos is always zero
 			// here.
@@ -114,7 +114,7 @@ public class FriendListScrollManager : MonoBehaviour {
 		}
 		// Only the rows currently in view get new photos, and recycled rows pick theirs up again
 		// through SetData.
-		Dictionary<int,GameObject> slots = itemScrollMgr.GetActiveItemList();
+		Dictionary<int,GameObject> slots = itemScrollMgr.GetShownItem();
 	
 		if( slots != null)
 		{
@@ -126,7 +126,7 @@ public class FriendListScrollManager : MonoBehaviour {
 					FriendListUIScrollSlot slot = item.Value.GetComponent<FriendListUIScrollSlot>();
 					if(slot != null)
 					{
-						bool isPhotoSet = slot.SetPhoto(mapFriendImage);
+						bool isPhotoSet = slot.CheckBoundTalbe(mapFriendImage);
 					}
 				}
 			}	
@@ -136,23 +136,28 @@ public class FriendListScrollManager : MonoBehaviour {
 	//for send request button click (for suggested list)
 	public void TouchSendRequestButton(GamePlatform.MyFriendInfo friend, bool isSearch = false){
 		ScrollStart();
-		AbstractGlobalInstance<FriendListUIControl>.Instance().TouchSendRequestButton(friend, isSearch);
+		AbstractGlobalInstance<FriendListUIControl>.GetGlobalInstance().TouchSendRequestButton(friend, isSearch);
 	}
 	
 	public void TouchSendRequestButton(CommonFriend friend, bool isSearch = false){
 		ScrollStart();
-		AbstractGlobalInstance<FriendListUIControl>.Instance().TouchSendRequestButton(friend, isSearch);
+		AbstractGlobalInstance<FriendListUIControl>.GetGlobalInstance().TouchSendRequestButton(friend, isSearch);
 	}
 	
 	//for reject button click (for request list)
 	public void TouchRejectButton(CommonFriend friend){
 		ScrollStart();
-		AbstractGlobalInstance<FriendListUIControl>.Instance().TouchRejectButton(friend);
+		AbstractGlobalInstance<FriendListUIControl>.GetGlobalInstance().TouchRejectButton(friend);
 	}
 	
 	//for accept button click (for request list)
 	public void TouchAcceptButton(CommonFriend friend){
 		ScrollStart();
-		AbstractGlobalInstance<FriendListUIControl>.Instance().TouchAcceptButton(friend);
+		AbstractGlobalInstance<FriendListUIControl>.GetGlobalInstance().TouchAcceptButton(friend);
+	}
+
+	public void SetScrollViewEnable(bool enable){
+		if(itemScrollMgr != null)
+			itemScrollMgr.EventEnableCamera(enable);
 	}
 }

@@ -165,7 +165,7 @@ public class FriendListUIControl : AbstractGlobalInstance< FriendListUIControl >
 		
 		List< long > uids = null;
 		// Without a platform, null is sent as the list of platform friend ids.
-		if( MainManager.Instance.platform != null )   uids = MainManager.Instance.platform.GetIngameFriendPlatformIDs();
+		if( MainManager.Instance.platform != null )   uids = MainManager.Instance.platform.GetUnusedFriendList();
 		
 		Network.Instance.SendFriendRecommendList( true, uids, cb );
 	}
@@ -530,15 +530,15 @@ public class FriendListUIControl : AbstractGlobalInstance< FriendListUIControl >
 		// cannot overwrite the list of the tab now on screen.
 		if( currentTabMode != listType )		return;
 			
-		friendListScrollManager[ listType ].ClearAllItem();
+		friendListScrollManager[ listType ].ClearItemList();
 		
 		if( friendList != null )
 		{
 			foreach( var iter in friendList )
-				friendListScrollManager[ listType ].AddMyFriendInfoToList( iter );			
+				friendListScrollManager[ listType ].AddItemList( iter );			
 		}
 		//리스트 출력
-		friendListScrollManager[ listType ].SetScrollViewForList( listType );		
+		friendListScrollManager[ listType ].SetFriendListType( listType );		
 		friendListScrollManager[ listType ].SetTotalItemNum();
 		
 		if( listType == FRIEND_LIST_TYPE.JACK )
@@ -548,16 +548,16 @@ public class FriendListUIControl : AbstractGlobalInstance< FriendListUIControl >
 			// use the manager's stored position.
 			if( !scrollCamPos.Equals( Vector3.zero ) )
 			{
-				friendListScrollManager[ listType ].SetScrollCameraPosition( scrollCamPos );
+				friendListScrollManager[ listType ].ScrollComplete( scrollCamPos );
 				scrollCamPos = Vector3.zero;
 			}
 			else
-				friendListScrollManager[ listType ].SetScrollCameraPosition( friendListScrollManager[ listType ].scrollCameraPos );
+				friendListScrollManager[ listType ].ScrollComplete( friendListScrollManager[ listType ].scrollCameraPos );
 		}
 		
 		// A list with no pages shows the tab's empty-list notice instead of sending a profile
 		// image request.
-		if( friendListScrollManager[ listType ].GetMaxPage() <= 0 )
+		if( friendListScrollManager[ listType ].GetTotalItemNum() <= 0 )
 		{
 			ibnYouFriendsAPST.gameObject.SetActive( true );
 			ibnYouFriendsAPST.text = emptyFriendListNotice[ listType ];
@@ -572,7 +572,7 @@ public class FriendListUIControl : AbstractGlobalInstance< FriendListUIControl >
 			for( int i = 0; i<friendList.Length; ++i )
 			{
 				// Entries whose service uuid is 0 are left out of the profile image request.
-				long playerId = friendList[i].GetServiceUuid();
+				long playerId = friendList[i].GetFriendAppId();
 				if( playerId != 0 )
 				{
 					idList.Add( playerId );
@@ -581,7 +581,7 @@ public class FriendListUIControl : AbstractGlobalInstance< FriendListUIControl >
 			
 			if( MainManager.Instance.platform != null )
 			{
-				MainManager.Instance.platform.GetMultipleProfileImageUrls( idList, 
+				MainManager.Instance.platform.GetSocialIdOfFriends( idList, 
 					new CallbackHandler( gameObject, "GetProfileImageUrlsCallback", true ) );
 			}
 		}
@@ -595,7 +595,7 @@ public class FriendListUIControl : AbstractGlobalInstance< FriendListUIControl >
 		// that asked for them.
 		if( friendListScrollManager.TryGetValue( currentTabMode, out mgr ) )
 		{
-			mgr.UpdateProfileImageUrl( data as Dictionary< long, string > );
+			mgr.SetPhotoForSlot( data as Dictionary< long, string > );
 		}
 	}
 	

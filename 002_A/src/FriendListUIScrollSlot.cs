@@ -118,7 +118,7 @@ public class FriendListUIScrollSlot : MonoBehaviour
 		{
 			// Also starts the profile picture download when the friend's bound social ID has a
 			// non-empty entry in the table.
-			hasSameFacebookFriend = CheckBoundTalbe( MainManager.Instance.platform.GetTotalFriendTalbe() );
+			hasSameFacebookFriend = CheckBoundTalbe( MainManager.Instance.platform.GetSnoToSocialId() );
 		}
 
 		// disable delete button if today's delete count reached the limit
@@ -170,8 +170,8 @@ public class FriendListUIScrollSlot : MonoBehaviour
 
 		if ( MainManager.Instance.platform != null )
 		{
-			Logger.Instance.DE_LOG("friend.GetBoundSocialID() : " + friend.GetBoundSocialID());
-			GamePlatform.MyFriendInfo info = MainManager.Instance.platform.GetFriendInfoUsingUUID(friend.GetBoundSocialID());
+			Logger.Instance.DE_LOG("friend.GetFriendAppId() : " + friend.GetFriendAppId());
+			GamePlatform.MyFriendInfo info = MainManager.Instance.platform.GetFriendInfo(friend.GetFriendAppId());
 			if ( info != null )
 			{
 				fbDisplayFalg				= true;
@@ -303,7 +303,7 @@ public class FriendListUIScrollSlot : MonoBehaviour
 		// lists; an unlisted type leaves the previous state.
 		switch( listType )
 		{
-		case FriendListUIControl.FRIEND_LIST_TYPE.FRIEND_LIST_HOME:
+		case FriendListUIControl.FRIEND_LIST_TYPE.JACK:
 			if( !this.homeButton.activeSelf )
 				this.homeButton.SetActive(true);
 
@@ -325,7 +325,7 @@ public class FriendListUIScrollSlot : MonoBehaviour
 
 			break;
 			
-		case FriendListUIControl.FRIEND_LIST_TYPE.FRIEND_LIST_REQEUST_RECIEVED:
+		case FriendListUIControl.FRIEND_LIST_TYPE.REQUEST:
 
 			if( this.homeButton.activeSelf )
 				this.homeButton.SetActive(false);		
@@ -348,8 +348,8 @@ public class FriendListUIScrollSlot : MonoBehaviour
 			break;
 
 		// Track you
-		case FriendListUIControl.FRIEND_LIST_TYPE.FRIEND_LIST_REQUEST_OTHERS:
-		case FriendListUIControl.FRIEND_LIST_TYPE.FRIEND_REQUEST_FOUND_OTHERS:
+		case FriendListUIControl.FRIEND_LIST_TYPE.RECOMMEND:
+		case FriendListUIControl.FRIEND_LIST_TYPE.SEARCH:
             if (this.homeButton.activeSelf)
                 this.homeButton.SetActive(false);
 				
@@ -445,14 +445,14 @@ public class FriendListUIScrollSlot : MonoBehaviour
 		case CONSTANTS.requestButton:			// friend request
 			// The flag passed to TouchSendRequestButton is true only for
 			// FRIEND_LIST_REQUEST_OTHERS.
-			if ( this.listType == FriendListUIControl.FRIEND_LIST_TYPE.FRIEND_REQUEST_FOUND_OTHERS )
+			if ( this.listType == FriendListUIControl.FRIEND_LIST_TYPE.SEARCH )
 			{
 				if ( this.mFriend != null )
 					this.listManager.TouchSendRequestButton(this.mFriend, false );
 				else if ( this.mCheckPlatformFriend != null )
 					this.listManager.TouchSendRequestButton(this.mCheckPlatformFriend, false );
 			}
-			else if ( this.listType == FriendListUIControl.FRIEND_LIST_TYPE.FRIEND_LIST_REQUEST_OTHERS )
+			else if ( this.listType == FriendListUIControl.FRIEND_LIST_TYPE.RECOMMEND )
 			{
 				if ( this.mFriend != null )
 					this.listManager.TouchSendRequestButton(this.mFriend, true );
@@ -523,7 +523,7 @@ public class FriendListUIScrollSlot : MonoBehaviour
 			string value;
 			long key			= 0;
 			if ( this.mFriend != null )
-				key				= this.mFriend.GetBoundSocialID();
+				key				= this.mFriend.GetFriendAppId();
 
 			// A zero key means no bound social ID, or a slot bound to a platform-only friend; no
 			// lookup is done.

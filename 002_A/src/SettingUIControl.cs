@@ -137,15 +137,15 @@ public class SettingUIControl : AbstractGlobalInstance<SettingUIControl>
         // Keys are Language enum values and must match the icon object names, because
         // TouchLanguageIcon parses sender.name back into a Language.
         Dictionary<int, string> iconInfos = new Dictionary<int, string>{
-			{(int)Language.KOREAN, CONSTANTS.URL_ICON_LANGUAGE_SELECT + "1_kr"},
-			{(int)Language.ENGLISH, CONSTANTS.URL_ICON_LANGUAGE_SELECT + "1_en"},
-			{(int)Language.JAPANESE, CONSTANTS.URL_ICON_LANGUAGE_SELECT + "1_jp"},
-			{(int)Language.ITALIAN, CONSTANTS.URL_ICON_LANGUAGE_SELECT + "1_it"},
-			{(int)Language.FRENCH, CONSTANTS.URL_ICON_LANGUAGE_SELECT + "1_fr"},
-			{(int)Language.GERMAN, CONSTANTS.URL_ICON_LANGUAGE_SELECT + "1_ge"},
-			{(int)Language.SPANISH, CONSTANTS.URL_ICON_LANGUAGE_SELECT + "1_es"},
-			{(int)Language.BRAZIL, CONSTANTS.URL_ICON_LANGUAGE_SELECT + "1_br"},
-			{(int)Language.CHINA, CONSTANTS.URL_ICON_LANGUAGE_SELECT + "1_cn"},
+			{(int)Language.KO, CONSTANTS.URL_ICON_LANGUAGE_SELECT + "1_kr"},
+			{(int)Language.EN, CONSTANTS.URL_ICON_LANGUAGE_SELECT + "1_en"},
+			{(int)Language.JA, CONSTANTS.URL_ICON_LANGUAGE_SELECT + "1_jp"},
+			{(int)Language.IT, CONSTANTS.URL_ICON_LANGUAGE_SELECT + "1_it"},
+			{(int)Language.FR, CONSTANTS.URL_ICON_LANGUAGE_SELECT + "1_fr"},
+			{(int)Language.DE, CONSTANTS.URL_ICON_LANGUAGE_SELECT + "1_ge"},
+			{(int)Language.ES, CONSTANTS.URL_ICON_LANGUAGE_SELECT + "1_es"},
+			{(int)Language.PT, CONSTANTS.URL_ICON_LANGUAGE_SELECT + "1_br"},
+			{(int)Language.SC, CONSTANTS.URL_ICON_LANGUAGE_SELECT + "1_cn"},
 			{(int)Language.THAI, CONSTANTS.URL_ICON_LANGUAGE_SELECT + "1_th"},
 			{(int)Language.VIETNAM, CONSTANTS.URL_ICON_LANGUAGE_SELECT + "1_vn"},
 		};
@@ -153,7 +153,7 @@ public class SettingUIControl : AbstractGlobalInstance<SettingUIControl>
         _language = GetLocalizeLanguage();
         // Initialize returns the laid-out row height, which pushes LinkAccount down. For example,
         // a height of 200 gives a Y of 120 - 200 = -80.
-        int height = _languageIcons.Initialize("", AbstractSingleton<GameDB>.Instance.GetString(STRING_INDEX.OPTION_LANGUAGE), iconInfos, (int)_language, _callbackLanguageIcon);
+        int height = _languageIcons.createUI("", AbstractSingleton<GameDB>.Instance.GetString(STRING_INDEX.OPTION_LANGUAGE), iconInfos, (int)_language, _callbackLanguageIcon);
         _tab1TopContainer.transform.FindChild("LinkAccount").localPosition = new Vector3(0.0f, 120 - height, 0.0f);
 
         _tab2TopContainer = transform.FindChild("Sound").gameObject;
@@ -245,16 +245,16 @@ public class SettingUIControl : AbstractGlobalInstance<SettingUIControl>
         _cameraFOV = AbstractSingleton<Preference>.Instance.camFov;
         _recordOn = AbstractSingleton<Preference>.Instance.IsRecordOn;
         _vibOn = AbstractSingleton<Preference>.Instance.IsVibrationOn;
-        _bgmToggle.Initialize("", AbstractSingleton<GameDB>.Instance.GetString(STRING_INDEX.OPTION_BGM), _bgmOn, _callbackBGM);
-        _effectSoundToggle.Initialize("", AbstractSingleton<GameDB>.Instance.GetString(STRING_INDEX.OPTION_EFFECTSOUND), _effectSoundOn, _callbackEffectSound);
-        _pushToggle.Initialize("", AbstractSingleton<GameDB>.Instance.GetString(STRING_INDEX.OPTION_PUSH), _pushOn, _callbackPush);
-        _recordToggle.Initialize("", AbstractSingleton<GameDB>.Instance.GetString(STRING_INDEX.OPTION_RECORD), _recordOn, _callbackRecord);
+        _bgmToggle.createUI("", AbstractSingleton<GameDB>.Instance.GetString(STRING_INDEX.OPTION_BGM), _bgmOn, _callbackBGM);
+        _effectSoundToggle.createUI("", AbstractSingleton<GameDB>.Instance.GetString(STRING_INDEX.OPTION_EFFECTSOUND), _effectSoundOn, _callbackEffectSound);
+        _pushToggle.createUI("", AbstractSingleton<GameDB>.Instance.GetString(STRING_INDEX.OPTION_PUSH), _pushOn, _callbackPush);
+        _recordToggle.createUI("", AbstractSingleton<GameDB>.Instance.GetString(STRING_INDEX.OPTION_RECORD), _recordOn, _callbackRecord);
         // Toggle on means the FLOAT joypad mode. Any other mode shows as off.
-        _joypadToggle.Initialize("", AbstractSingleton<GameDB>.Instance.GetString(STRING_INDEX.OPTION_JOYPAD),
-            AbstractSingleton<Preference>.Instance.joypadMode == Joypad.Mode.FLOAT, _callbackJoypad);
-        _qualityToggle.Initialize("", AbstractSingleton<GameDB>.Instance.GetString(STRING_INDEX.OPTION_QUALITY),
-            AbstractSingleton<Preference>.Instance.ionQuality, _callbackQuality);
-        _vibToggle.Initialize("", AbstractSingleton<GameDB>.Instance.GetString(STRING_INDEX.OPTION_VIB), _vibOn, _callbackVib);
+        _joypadToggle.createUI("", AbstractSingleton<GameDB>.Instance.GetString(STRING_INDEX.OPTION_JOYPAD),
+            AbstractSingleton<Preference>.Instance.GetJoypadMode() == Joypad.Mode.FLOAT, _callbackJoypad);
+        _qualityToggle.createUI("", AbstractSingleton<GameDB>.Instance.GetString(STRING_INDEX.OPTION_QUALITY),
+            AbstractSingleton<Preference>.Instance.IsHighQuality(), _callbackQuality);
+        _vibToggle.createUI("", AbstractSingleton<GameDB>.Instance.GetString(STRING_INDEX.OPTION_VIB), _vibOn, _callbackVib);
 
         Dictionary<int, string> cameraFovInfos = new Dictionary<int, string>();
         // Keys are the FOV values themselves, so TouchCameraFOVIcon can parse sender.name straight
@@ -264,7 +264,7 @@ public class SettingUIControl : AbstractGlobalInstance<SettingUIControl>
             cameraFovInfos.Add(fov, CONSTANTS.URL_ICON_CAMERA_FOV);
         }
 
-        int cameraFOVHeight = _cameraFOVIcons.Initialize("", AbstractSingleton<GameDB>.Instance.GetString(STRING_INDEX.OPTION_CAMERA), cameraFovInfos, _cameraFOV, _callbackCameraFOV);
+        int cameraFOVHeight = _cameraFOVIcons.createUI("", AbstractSingleton<GameDB>.Instance.GetString(STRING_INDEX.OPTION_CAMERA), cameraFovInfos, _cameraFOV, _callbackCameraFOV);
 
         UILabel versionLabel = _tab1TopContainer.transform.FindChild("Version").GetComponent<UILabel>();
         versionLabel.text = "" + CONSTANTS.GAME_VERSION
@@ -282,7 +282,7 @@ public class SettingUIControl : AbstractGlobalInstance<SettingUIControl>
     /// </summary>
     private Language GetLocalizeLanguage()
     {
-        Language language = Preference.GetGameLanguage();
+        Language language = Preference.GetLanguageType();
 
         if (language == Language.AUTO)
         {
@@ -345,14 +345,14 @@ public class SettingUIControl : AbstractGlobalInstance<SettingUIControl>
     /// </summary>
     public void RefreshContent()
     {
-        _accountType = AbstractSingleton<MainManager>.Instance.platform.GetAccountType();
+        _accountType = AbstractSingleton<MainManager>.Instance.platform.GetCurrentLoginType();
         _callbackLinkGoogleToggle = new CallbackHandler(gameObject, "TouchLinkGoogleAccount");
         _callbackLinkAppleToggle = new CallbackHandler(gameObject, "TouchLinkAppleAccount");
         _callbackLinkFacebookToggle = new CallbackHandler(gameObject, "TouchLinkFacebookAccount");
 
-        _linkGoogleToggleLine.Initialize("", AbstractSingleton<GameDB>.Instance.GetString(STRING_INDEX.OPTION_CONNECT_G),
+        _linkGoogleToggleLine.createUI("", AbstractSingleton<GameDB>.Instance.GetString(STRING_INDEX.OPTION_CONNECT_G),
             _accountType == GamePlatform.AccountType.GOOGLE, _callbackLinkGoogleToggle);
-        _linkFacebookToggleLine.Initialize("", AbstractSingleton<GameDB>.Instance.GetString(STRING_INDEX.OPTION_CONNECT_F),
+        _linkFacebookToggleLine.createUI("", AbstractSingleton<GameDB>.Instance.GetString(STRING_INDEX.OPTION_CONNECT_F),
             _accountType == GamePlatform.AccountType.FACEBOOK, _callbackLinkFacebookToggle);
 
         // launchImmediate is true while the type equals the platform's current one, so no link
@@ -504,11 +504,11 @@ public class SettingUIControl : AbstractGlobalInstance<SettingUIControl>
             // The platform link call is made only when the requested type differs from the
             // platform's current account. If it returns false, the toggles and _accountType stay
             // as they were.
-            if (accountType != AbstractSingleton<MainManager>.Instance.platform.GetAccountType())
+            if (accountType != AbstractSingleton<MainManager>.Instance.platform.GetCurrentLoginType())
             {
                 Debug.Log("different");
                 AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ClosePopup(false);
-                result = AbstractSingleton<MainManager>.Instance.platform.LinkAccount(
+                result = AbstractSingleton<MainManager>.Instance.platform.RequestAccountLink(
                     accountType, true, new CallbackHandler(gameObject, "AskForReMappingResult"));
             }
 
@@ -521,22 +521,22 @@ public class SettingUIControl : AbstractGlobalInstance<SettingUIControl>
             switch (accountType)
             {
                 case GamePlatform.AccountType.GOOGLE:
-                    _linkGoogleToggleLine.UpdateState(true);
-                    _linkFacebookToggleLine.UpdateState(false);
+                    _linkGoogleToggleLine.setState(true, true);
+                    _linkFacebookToggleLine.setState(false, true);
                     break;
                 case GamePlatform.AccountType.FACEBOOK:
-                    _linkGoogleToggleLine.UpdateState(false);
-                    _linkFacebookToggleLine.UpdateState(true);
+                    _linkGoogleToggleLine.setState(false, true);
+                    _linkFacebookToggleLine.setState(true, true);
                     break;
                 // There is no Apple toggle line, so Apple clears both visible toggles, just as
                 // NONE does.
                 case GamePlatform.AccountType.APPLE:
-                    _linkGoogleToggleLine.UpdateState(false);
-                    _linkFacebookToggleLine.UpdateState(false);
+                    _linkGoogleToggleLine.setState(false, true);
+                    _linkFacebookToggleLine.setState(false, true);
                     break;
                 case GamePlatform.AccountType.NONE:
-                    _linkGoogleToggleLine.UpdateState(false);
-                    _linkFacebookToggleLine.UpdateState(false);
+                    _linkGoogleToggleLine.setState(false, true);
+                    _linkFacebookToggleLine.setState(false, true);
                     break;
             }
         }
@@ -549,7 +549,7 @@ public class SettingUIControl : AbstractGlobalInstance<SettingUIControl>
 
         // Restores the toggle visuals from the platform state, because the touched toggle may
         // already have flipped itself.
-        AbstractSingleton<MainManager>.Instance.platform.CancelLinkAccountToggle(false);
+        AbstractSingleton<MainManager>.Instance.platform.EndAccountLink(false);
         AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ClosePopup(false);
         RefreshContent();
     }
@@ -572,7 +572,7 @@ public class SettingUIControl : AbstractGlobalInstance<SettingUIControl>
             resetContent = true;
 
             //	언어 선택 처리
-            Preference.SetGameLanguage(_language);
+            Preference.SetLanguageType(_language);
             GameDB.ResetLanguageData();
             ResourceManager.ClearUnusedAssets();
             AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ReloadPopupTextFromOption();
@@ -650,20 +650,20 @@ public class SettingUIControl : AbstractGlobalInstance<SettingUIControl>
         // Icon object names are the Language enum values set up in Awake.
         int language = int.Parse(sender.name);
         _language = (Language)language;
-        _languageIcons.SelectedIcon(language);
+        _languageIcons.changeColor(language, true);
     }
 
     public void TouchBGMToggle(GameObject sender)
     {
         _bgmOn = !_bgmOn ? true : false;
-        _bgmToggle.UpdateState(_bgmOn);
-        AbstractSingleton<Preference>.Instance.SetBGMOn(_bgmOn);
+        _bgmToggle.setState(_bgmOn, true);
+        AbstractSingleton<Preference>.Instance.BGMSoundOn(_bgmOn);
     }
 
     public void TouchEffectSoundToggle(GameObject sender)
     {
         _effectSoundOn = !_effectSoundOn ? true : false;
-        _effectSoundToggle.UpdateState(_effectSoundOn);
+        _effectSoundToggle.setState(_effectSoundOn, true);
         AbstractSingleton<Preference>.Instance.EffectSoundOn(_effectSoundOn);
     }
 
@@ -671,41 +671,41 @@ public class SettingUIControl : AbstractGlobalInstance<SettingUIControl>
     {
         _cameraFOV = int.Parse(sender.name);
 
-        _cameraFOVIcons.SelectedIcon(_cameraFOV);
-        AbstractSingleton<Preference>.Instance.SetCameraFOV(_cameraFOV);
+        _cameraFOVIcons.changeColor(_cameraFOV, true);
+        AbstractSingleton<Preference>.Instance.AreaCamFov(_cameraFOV);
     }
 
     public void TouchPushToggle(GameObject sender)
     {
         _pushOn = !_pushOn ? true : false;
-        _pushToggle.UpdateState(_pushOn);
-        AbstractSingleton<Preference>.Instance.SetGamePushOn(_pushOn);
+        _pushToggle.setState(_pushOn, true);
+        AbstractSingleton<Preference>.Instance.PushOn(_pushOn);
     }
 
     public void TouchVibrationToggle(GameObject sender)
     {
         _vibOn = !_vibOn ? true : false;
-        _vibToggle.UpdateState(_vibOn);
-        AbstractSingleton<Preference>.Instance.SetVibrationOn(_vibOn);
+        _vibToggle.setState(_vibOn, true);
+        AbstractSingleton<Preference>.Instance.VibrationOn(_vibOn);
     }
 
     public void TouchRecordToggle(GameObject sender)
     {
         _recordOn = !_recordOn ? true : false;
-        _recordToggle.UpdateState(_recordOn);
-        AbstractSingleton<Preference>.Instance.SetRecordOn(_recordOn);
+        _recordToggle.setState(_recordOn, true);
+        AbstractSingleton<Preference>.Instance.RecordOn(_recordOn);
     }
 
     public void TouchJoypadToggle(GameObject sender)
     {
-        if (AbstractSingleton<Preference>.Instance.joypadMode == Joypad.Mode.FLOAT)
+        if (AbstractSingleton<Preference>.Instance.GetJoypadMode() == Joypad.Mode.FLOAT)
         {
-            _joypadToggle.UpdateState(false);
+            _joypadToggle.setState(false, true);
             AbstractSingleton<Preference>.Instance.SetJoypadMode(Joypad.Mode.FIXED);
         }
         else
         {
-            _joypadToggle.UpdateState(true);
+            _joypadToggle.setState(true, true);
             AbstractSingleton<Preference>.Instance.SetJoypadMode(Joypad.Mode.FLOAT);
         }
     }
@@ -721,9 +721,9 @@ public class SettingUIControl : AbstractGlobalInstance<SettingUIControl>
         }
 
         // The toggle row shows the new value at once, but SetIonQuality is what stores it.
-        bool ionQuality = !AbstractSingleton<Preference>.Instance.ionQuality ? true : false;
-        _qualityToggle.UpdateState(ionQuality);
-        AbstractSingleton<Preference>.Instance.SetIonQuality(ionQuality);
+        bool ionQuality = !AbstractSingleton<Preference>.Instance.IsHighQuality() ? true : false;
+        _qualityToggle.setState(ionQuality, true);
+        AbstractSingleton<Preference>.Instance.SetQuality(ionQuality);
     }
 
     public void TouchPrivacyButton(GameObject sender)
@@ -783,7 +783,7 @@ public class SettingUIControl : AbstractGlobalInstance<SettingUIControl>
         else if (progressResult == ResourceManager.PATCH_COMPLETED_RESTART)
         {
             AbstractSingleton<Logger>.Instance.DE_LOG(CONSTANTS.PREFIX_LOG + "PatchProgress: the end of the patch");
-            AbstractSingleton<MainManager>.Instance.platform.SetLoadingMessage(GameDB.GetString(STRING_INDEX.PATCH_COMPLETED_RESTART));
+            AbstractSingleton<MainManager>.Instance.platform.SetLoadingProgress(GameDB.GetString(STRING_INDEX.PATCH_COMPLETED_RESTART));
             // Keeps the restart message on screen for 5 seconds before closing. Invoke finds the
             // method by name, so renaming ClosePatchProgress breaks this.
             Invoke("ClosePatchProgress", 5f);
@@ -797,12 +797,12 @@ public class SettingUIControl : AbstractGlobalInstance<SettingUIControl>
             data_[1] = "";
             data_[2] = progressResult;
             data_[3] = CONSTANTS.EXT;
-            platform.SetLoadingMessage(string.Concat(data_));
+            platform.SetLoadingProgress(string.Concat(data_));
             AbstractSingleton<MainManager>.Instance.platform.SetLoadingProgressRatio(progressResult);
         }
         else if (progressResult == ResourceManager.PATCH_COMPLETED_DOWNLOAD_PATCH_FILE)
         {
-            AbstractSingleton<MainManager>.Instance.platform.SetLoadingMessage(GameDB.GetString(STRING_INDEX.PATCH_DOWNLOAD_PATCH_FILE));
+            AbstractSingleton<MainManager>.Instance.platform.SetLoadingProgress(GameDB.GetString(STRING_INDEX.PATCH_DOWNLOAD_PATCH_FILE));
             AbstractSingleton<MainManager>.Instance.platform.SetLoadingProgressRatio(progressResult);
         }
     }

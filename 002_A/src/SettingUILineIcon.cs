@@ -120,7 +120,7 @@ public class SettingUILineIcon : MonoBehaviour
 		{
 			if( item.Key == key )
 			{
-				item.Value.SetState( true, showTweenAlpha );
+				item.Value.ChangeTo( true, !showTweenAlpha );
 				if( m_UILabel.ContainsKey( item.Key ) )
 				{
 					m_UILabel[item.Key].color = WHITE;
@@ -128,7 +128,7 @@ public class SettingUILineIcon : MonoBehaviour
 			}
 			else
 			{
-				item.Value.SetState( false, showTweenAlpha );
+				item.Value.ChangeTo( false, !showTweenAlpha );
 				if( m_UILabel.ContainsKey( item.Key ) )
 				{
 					m_UILabel[item.Key].color = GRAY;

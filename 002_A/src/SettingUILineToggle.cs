@@ -66,13 +66,13 @@ public class SettingUILineToggle : MonoBehaviour
 		
 		if( check )
 		{
-			m_ToggleTweenAlpha_Unheck.SetState( false, tween);
-			m_ToggleTweenAlpha_Check.SetState( true, tween);
+			m_ToggleTweenAlpha_Unheck.ChangeTo( false, !tween);
+			m_ToggleTweenAlpha_Check.ChangeTo( true, !tween);
 		}
 		else
 		{
-			m_ToggleTweenAlpha_Unheck.SetState( true, tween);
-			m_ToggleTweenAlpha_Check.SetState( false, tween);
+			m_ToggleTweenAlpha_Unheck.ChangeTo( true, !tween);
+			m_ToggleTweenAlpha_Check.ChangeTo( false, !tween);
 		}
 		
 	}
@@ -84,5 +84,17 @@ public class SettingUILineToggle : MonoBehaviour
 	{
 		if( m_callbackHandler != null )
 			m_callbackHandler.Callback( sender );
+	}
+
+	/// <summary>
+	/// A disabled row is dimmed and takes no touch.
+	/// </summary>
+	public bool isDisable
+	{
+		set
+		{
+			setDimmed( !value );
+			m_UI_TweenScaleButton.EnableTouch( !value );
+		}
 	}
 }
