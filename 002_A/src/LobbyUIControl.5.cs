@@ -245,7 +245,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 						cafd6ba0a3079a3abe02e744842db0c65.InitMoveDungeonButtons();
 					}	
 					
-					Network.Instance.SendDungeonUnlimitedReady( new CallbackHandler(this.gameObject, "SendWorldReadyCallback", true) );
+					Network.Instance.SendDungeonUnlimitedReady( new CallbackHandler(this.gameObject, "ShowDungeonUnlimitedUICallback", true) );
 				}
 				else
 				{
@@ -255,7 +255,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 				}
 		}
 		// World returns here rather than breaking, so the stage list load and SetCurrentMenu at
-		// the end of this method are skipped. The screen change happens in SendWorldReadyCallback.
+		// the end of this method are skipped. The screen change happens in ShowDungeonUnlimitedUICallback.
 		return;
 
 		case "ArenaButton":
