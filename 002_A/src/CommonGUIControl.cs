@@ -2283,4 +2283,29 @@ public class CommonGUIControl : UnityEngine.MonoBehaviour
         mainCameraFixed = isFixed;
         mainCameraZoomType = zoomType;
     }
+
+    /// <summary>
+    /// Closes the shared popup if it is shown, handing the result to its receiver as a touch would.
+    /// </summary>
+    public void ClosePopup(bool result)
+    {
+        if (null != commonPopupUIControl && commonPopupUIControl.IsShown())
+            commonPopupUIControl.ClosePopup(result);
+    }
+
+    /// <summary>
+    /// After a language change: the loading tip takes the new language's window.
+    /// </summary>
+    public void ReloadPopupTextFromOption()
+    {
+        InitLoadingTipTextFont();
+    }
+
+    /// <summary>
+    /// After a language change: popups built with the old language's text are dropped, to be built again.
+    /// </summary>
+    public void ResetLanguageData()
+    {
+        DestroyHiddenPopups();
+    }
 }

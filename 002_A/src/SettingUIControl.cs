@@ -764,7 +764,7 @@ public class SettingUIControl : AbstractGlobalInstance<SettingUIControl>
         // then is the progress popup shown.
         if (resultPatch > ResourceManager.LOADING_RESULT_FALSE)
         {
-            AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowPatchProgress(true, false, null, true);
+            AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowLoadingTip(true, false, null, true);
         }
     }
 
@@ -809,7 +809,7 @@ public class SettingUIControl : AbstractGlobalInstance<SettingUIControl>
 
     private void ClosePatchProgress()
     {
-        AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowPatchProgress(false, false, null, false);
+        AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowLoadingTip(false, false, null, false);
     }
 
     /// <summary>
