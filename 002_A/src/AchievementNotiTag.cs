@@ -64,7 +64,7 @@ public partial class AchievementNotiTag : MonoBehaviour
 		float num2 = num;
 		// Width fits the wider label plus fixed padding, e.g. a 300-pixel message gives 418.
 		this.BackgroundImage.width = this.PADDING_X + (int)num2;
-		this.alpaTween.Show(true, true, null, false);
+		this.alpaTween.ChangeTo(true, true, null, false);
 		// Reset before setting from/to so a replay restarts from the new start point.
 		this.positionTween.Reset();
 		// Starts flush off the left edge by its own width; each step of NextBarY lowers the row by
@@ -89,7 +89,7 @@ public partial class AchievementNotiTag : MonoBehaviour
 
 	public void StartHide()
 	{
-		this.alpaTween.Show(false, false, this.FinishedCB, true);
+		this.alpaTween.ChangeTo(false, false, this.FinishedCB, true);
 	}
 
 	public void TagHidden(object data)
@@ -123,4 +123,9 @@ public partial class AchievementNotiTag : MonoBehaviour
 	{
 		return this.myData;
 	}
+
+	/// <summary>
+	/// How far each stacked tag (NextBarY) sits below the one before it.
+	/// </summary>
+	private int UI_SUB = 60;
 }

@@ -118,7 +118,7 @@ public class AchievementUIControl : AbstractGlobalInstance<AchievementUIControl>
 		ingameAchievements.Clear();
 		if (null != MainManager.Instance.achievementManager)
 		{
-			Dictionary<string, GameDB.Achievement> tempAchievements = MainManager.Instance.achievementManager.GetAchievementList();
+			Dictionary<string, GameDB.Achievement> tempAchievements = MainManager.Instance.achievementManager.GetAchievementDic();
 			foreach (KeyValuePair<string, GameDB.Achievement> data in tempAchievements)
 			{
 				// Anything not marked OUTGAME goes to the in-game list, including unrecognised
@@ -294,7 +294,7 @@ public class AchievementUIControl : AbstractGlobalInstance<AchievementUIControl>
 	{
 		if (null != MainManager.Instance.achievementManager)
 		{
-			MainManager.Instance.achievementManager.RequestAchievementReward(achievementData.ID, new CallbackHandler(gameObject, "GetRewardCallback"));
+			MainManager.Instance.achievementManager.NetworkGetAchievementReward(achievementData.ID, new CallbackHandler(gameObject, "GetRewardCallback"));
 		}
 	}
 

@@ -24,7 +24,7 @@ public class AchievementUIScrollManager : MonoBehaviour
     {
         achievementList.Clear();
         SetTotalItemNum(0);
-        itemScrollManager.InitScrollManager();
+        itemScrollManager.ResetItemScrollPos();
     }
 	
 	public void ScrollMangerReady()

@@ -145,7 +145,7 @@ public class ArenaBattleRankingScrollManager : MonoBehaviour
 		if (_scrollMgr == null)
 			return;
 
-		Dictionary<int, GameObject> dicAllItem = _scrollMgr.GetAllItemList();
+		Dictionary<int, GameObject> dicAllItem = _scrollMgr.GetUsedItemList();
 		if (dicAllItem == null)
 			return;
 

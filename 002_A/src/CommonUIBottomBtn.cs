@@ -102,9 +102,9 @@ public class CommonUIBottomBtn : AbstractGlobalInstance<CommonUIBottomBtn>
 				ToggleTweenAlpha component = componentsInChildren[i].gameObject.GetComponent<ToggleTweenAlpha>();
 				if (null != component)
 				{
-					component.SetActive(isVisible, bIsAnim, null, true);
+					component.ChangeTo(isVisible, bIsAnim, null, true);
 				}
-				componentsInChildren[i].SetActive(isVisible, null, string.Empty, bIsAnim);
+				componentsInChildren[i].ChangeTo(isVisible, null, string.Empty, bIsAnim);
 			}
 		}
 	}

@@ -240,7 +240,7 @@ public class CommonUIIntroDialogue : MonoBehaviour {
 		_BGTP.duration = 0.1f;
 		// On hide, the finish message "SetDialogueBGHidden" is sent, and no method with that name
 		// appears in this class.
-		_BGTP.Toggle(show, base.gameObject, show ? "SetContentLabelShown" : "SetDialogueBGHidden");
+		_BGTP.ChangeTo(show, base.gameObject, show ? "SetContentLabelShown" : "SetDialogueBGHidden");
 		if (null == _BGTween) {
 			_BGTween = _BG.gameObject.AddComponent<TweenAlpha>();
 		}
@@ -263,7 +263,7 @@ public class CommonUIIntroDialogue : MonoBehaviour {
 			_CharTP.hidePos = new Vector3(_Dialogue.isRight ? CHAR_X_DEST : -CHAR_X_DEST, CHAR_Y, -0.1f);
 			_CharTP.showPos = new Vector3(_Dialogue.isRight ? CHAR_X : -CHAR_X, CHAR_Y, -0.1f);
 			_CharTP.duration = 0.1f;
-			_CharTP.Toggle(show, null, string.Empty);
+			_CharTP.ChangeTo(show, null, string.Empty);
 		} else {
 			AbstractSingleton<Logger>.Instance.DE_LOG(@"??? show: " + show);
 		}
@@ -289,7 +289,7 @@ public class CommonUIIntroDialogue : MonoBehaviour {
 		_ContentTP.hidePos = new Vector3(_Dialogue.isRight ? DIALOGUE_X : -DIALOGUE_X, contentY, -0.1f);
 		_ContentTP.showPos = new Vector3((_Dialogue.isRight ? -DIALOGUE_BG_X_DEST - 10 : -DIALOGUE_BG_X_DEST), contentY, -0.1f);
 		_ContentTP.duration = 0.1f;
-		_ContentTP.Toggle(show, base.gameObject, show ? "ContentLabelShown" : string.Empty);
+		_ContentTP.ChangeTo(show, base.gameObject, show ? "ContentLabelShown" : string.Empty);
 		if (null == _ContentTween) {
 			_ContentTween = _ContentLabel.gameObject.AddComponent<TweenAlpha>();
 		}
@@ -314,7 +314,7 @@ public class CommonUIIntroDialogue : MonoBehaviour {
 		_NobleTP.hidePos = new Vector3(_Dialogue.isRight ? NOBLE_FACE_X : -NOBLE_FACE_X, 0f, -0.1f);
 		_NobleTP.showPos = new Vector3(_Dialogue.isRight ? NOBLE_FACE_X_DEST : -NOBLE_FACE_X_DEST, 0f, -0.1f);
 		_NobleTP.duration = 0.1f;
-		_NobleTP.Toggle(show, null, string.Empty);
+		_NobleTP.ChangeTo(show, null, string.Empty);
 		if (null == _NextButtonTween) {
 			_NextButtonTween = new TweenAlpha[2];
 			_NextButtonTween[0] = _CharBG.transform.FindChild ("IMG_BTN").gameObject.AddComponent<TweenAlpha>();

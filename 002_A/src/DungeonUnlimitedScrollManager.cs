@@ -63,7 +63,7 @@ public class DungeonUnlimitedScrollManager : MonoBehaviour {
 		// The total must be set to the now-empty count before StartScroll, so the scroller does
 		// not ask SetData for cleared indices.
 		SetTotalItemNum();
-		this.itemScrollManager.StartScroll();
+		this.itemScrollManager.ResetItemScrollPos();
 	}
 
 	/// <summary>
@@ -145,7 +145,7 @@ public class DungeonUnlimitedScrollManager : MonoBehaviour {
 		if (null == this.itemScrollManager) {
 			return;
 		}
-		var questSlots = this.itemScrollManager.GetItemList();
+		var questSlots = this.itemScrollManager.GetUsedItemList();
 
 		if (null != questSlots) {
 			foreach (var userQuestData in questSlots) {

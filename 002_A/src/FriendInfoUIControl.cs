@@ -380,8 +380,8 @@ public class FriendInfoUIControl : MonoBehaviour
         // If the popup is already showing, only its data is replaced and no tweens replay.
         if(false == this.mItemDetailPopupUIControl.gameObject.activeInHierarchy) {
             this.mItemDetailPopupUIControl.gameObject.SetActive(true);
-            this.mItemDetailPopupUIControl.GetComponent<ToggleTweenAlpha>().SetEnable(true, true, null, false);
-            this.mItemDetailPopupUIControl.GetComponent<ToggleTweenPosition>().SetEnable(true, this.gameObject, string.Empty, false);
+            this.mItemDetailPopupUIControl.GetComponent<ToggleTweenAlpha>().ChangeTo(true, true, null, false);
+            this.mItemDetailPopupUIControl.GetComponent<ToggleTweenPosition>().ChangeTo(true, this.gameObject, string.Empty, false);
         }
         
         this.mItemDetailPopupUIControl.SetData(
@@ -398,10 +398,10 @@ public class FriendInfoUIControl : MonoBehaviour
     {
         if(null != this.mItemDetailPopupUIControl) {
             if(this.mItemDetailPopupUIControl.gameObject.activeInHierarchy) {
-                this.mItemDetailPopupUIControl.GetComponent<ToggleTweenAlpha>().SetEnable(false, true, null, false);
+                this.mItemDetailPopupUIControl.GetComponent<ToggleTweenAlpha>().ChangeTo(false, true, null, false);
                 // The hide tween finishes in EndMovingItemDetailPopup, which deactivates the
                 // popup. The popup stays active until the slide-down ends.
-                this.mItemDetailPopupUIControl.GetComponent<ToggleTweenPosition>().SetEnable(false, this.gameObject, "EndMovingItemDetailPopup", false);
+                this.mItemDetailPopupUIControl.GetComponent<ToggleTweenPosition>().ChangeTo(false, this.gameObject, "EndMovingItemDetailPopup", false);
             }
         }
     }
