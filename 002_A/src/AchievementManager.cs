@@ -172,7 +172,7 @@ public class AchievementManager : MonoBehaviour
 						if (achievement1.HasStep == 0)
 							AbstractSingleton<MainManager>.Instance.osFunctions.UnlockAchievement(achievement1.Google, achievement1.Object_Rank);
 						else
-							AbstractSingleton<MainManager>.Instance.osFunctions.UnlockAchievement(achievement1.Google);
+							AbstractSingleton<MainManager>.Instance.osFunctions.Unlock(achievement1.Google);
 					}
 				}
 			}
@@ -384,4 +384,21 @@ public class AchievementManager : MonoBehaviour
 	}
 	// etc
 
+	/// <summary>
+	/// Counts the achievements whose reward waits to be claimed (status OK): "Gem" those that reward
+	/// gems, any other name those that reward something else.
+	/// </summary>
+	public int StarAchievementRewardCntInInitData(string rewardName)
+	{
+		bool gem = rewardName == "Gem";
+		int count = 0;
+		foreach( KeyValuePair<string, GameDB.Achievement> achieve in achievementDic )
+		{
+			if( achieve.Value.status != (int)Constants.achieve_status.OK )
+				continue;
+			if( (achieve.Value.Reward_Type == SERVERCONSTANTS.ACHIEVEMENT_REWARD_TYPE_CASH) == gem )
+				count += 1;
+		}
+		return count;
+	}
 }
