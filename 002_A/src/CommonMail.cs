@@ -30,4 +30,16 @@ public class CommonMail
 	public CommonMail()
 	{
 	}
+
+	/// <summary>
+	/// Attachment kinds the mail box pays out, by SERVERCONSTANTS' MAIL_ATTACHTYPE numbers: an item,
+	/// coins, chips (peb) and glory (friendship points).
+	/// </summary>
+	public enum ATTACH_TYPE : byte
+	{
+		ITEM = SERVERCONSTANTS.MAIL_ATTACHTYPE_ITEM,
+		COIN = SERVERCONSTANTS.MAIL_ATTACHTYPE_COIN,
+		CHIP = SERVERCONSTANTS.MAIL_ATTACHTYPE_PEB,
+		GLORY = SERVERCONSTANTS.MAIL_ATTACHTYPE_FP,
+	}
 }

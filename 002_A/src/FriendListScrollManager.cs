@@ -92,7 +92,7 @@ public class FriendListScrollManager : MonoBehaviour {
 	//for delete button click
 	public void TouchDeleteButton(CommonFriend friend){
 		ScrollStart(true);
-		AbstractGlobalInstance<FriendListUIControl>.GetGlobalInstance().OpenDeleteFriendCheckPopup(friend);
+		AbstractGlobalInstance<FriendListUIControl>.GetGlobalInstance().RequestTryToDeleteFriend(friend);
 	}
 	
 	//for go friend home button click
@@ -136,24 +136,24 @@ public class FriendListScrollManager : MonoBehaviour {
 	//for send request button click (for suggested list)
 	public void TouchSendRequestButton(GamePlatform.MyFriendInfo friend, bool isSearch = false){
 		ScrollStart();
-		AbstractGlobalInstance<FriendListUIControl>.GetGlobalInstance().TouchSendRequestButton(friend, isSearch);
+		AbstractGlobalInstance<FriendListUIControl>.GetGlobalInstance().RequestFriend(friend, isSearch);
 	}
 	
 	public void TouchSendRequestButton(CommonFriend friend, bool isSearch = false){
 		ScrollStart();
-		AbstractGlobalInstance<FriendListUIControl>.GetGlobalInstance().TouchSendRequestButton(friend, isSearch);
+		AbstractGlobalInstance<FriendListUIControl>.GetGlobalInstance().RequestFriend(friend, isSearch);
 	}
 	
 	//for reject button click (for request list)
 	public void TouchRejectButton(CommonFriend friend){
 		ScrollStart();
-		AbstractGlobalInstance<FriendListUIControl>.GetGlobalInstance().TouchRejectButton(friend);
+		AbstractGlobalInstance<FriendListUIControl>.GetGlobalInstance().RejectFriendRequest(friend);
 	}
 	
 	//for accept button click (for request list)
 	public void TouchAcceptButton(CommonFriend friend){
 		ScrollStart();
-		AbstractGlobalInstance<FriendListUIControl>.GetGlobalInstance().TouchAcceptButton(friend);
+		AbstractGlobalInstance<FriendListUIControl>.GetGlobalInstance().AcceptFriendRequestFromFriendRequestList(friend);
 	}
 
 	public void SetScrollViewEnable(bool enable){

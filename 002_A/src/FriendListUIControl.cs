@@ -327,7 +327,7 @@ public class FriendListUIControl : AbstractGlobalInstance< FriendListUIControl >
 	
 	void NetworkVisitResult( object data )
 	{
-		FriendVisitRoomCommand.FriendVisitRoomCommandResult result = data as FriendVisitRoomCommand.FriendVisitRoomCommandResult;
+		FriendVisitRoomCommand.FriendVisitRoomCommandResult result = (FriendVisitRoomCommand.FriendVisitRoomCommandResult)data;
 		Logger.Instance.DE_LOG( "NetworkVistResult: " + result.result );
 		
 		// A result code of 10 with a non-zero gachaBox makes the lobby request its next item data.
@@ -375,7 +375,7 @@ public class FriendListUIControl : AbstractGlobalInstance< FriendListUIControl >
 	{
 		Logger.Instance.DE_LOG( "NetworkRejectRequestResult" );
 		MainManager.Instance.GetCommonGUIControl().HideMessageBox( CommonGUIControl.MessageBox.MessageBoxType.OK, false );
-		FriendRequestAcceptCommand.FriendRequestAcceptResult result = data as FriendRequestAcceptCommand.FriendRequestAcceptResult;
+		FriendRequestAcceptCommand.FriendRequestAcceptResult result = (FriendRequestAcceptCommand.FriendRequestAcceptResult)data;
 		// The local request entry is removed only when the result code is 8; on other codes the
 		// list is left as it was.
 		if( result.result == 8 )
@@ -404,7 +404,7 @@ public class FriendListUIControl : AbstractGlobalInstance< FriendListUIControl >
 	{
 		Logger.Instance.DE_LOG( "NetworkAcceptRequestResult" );
 		MainManager.Instance.GetCommonGUIControl().HideMessageBox( CommonGUIControl.MessageBox.MessageBoxType.OK, false );
-		FriendRequestAcceptCommand.FriendRequestAcceptResult result = data as FriendRequestAcceptCommand.FriendRequestAcceptResult;
+		FriendRequestAcceptCommand.FriendRequestAcceptResult result = (FriendRequestAcceptCommand.FriendRequestAcceptResult)data;
 		// Codes 8, 14 and 4 all remove the request locally; only code 5 also adds the returned
 		// friend to the friend list.
 		if( result.result == 8 || result.result == 14 || result.result == 4 )

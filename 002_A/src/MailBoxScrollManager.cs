@@ -44,7 +44,7 @@ public class MailBoxScrollManager : MonoBehaviour
 						var scrollItem = itemData.item.GetComponent<MailBoxScrollItem>();
 						scrollItem.SetData(mailList[itemData.index],this);
 						if (itemData.index >= mailList.Count - 3)
-								AbstractGlobalInstance<MailBoxUIControl>.GetGlobalInstance().RequestNextMailList();
+								AbstractGlobalInstance<MailBoxUIControl>.GetGlobalInstance().UpdateMailList();
 				}
 		}
 

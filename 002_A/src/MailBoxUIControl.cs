@@ -66,7 +66,7 @@ public class MailBoxUIControl : AbstractGlobalInstance<MailBoxUIControl>
             // Null entries are skipped when inserting.
             if (null == mail) continue;
 
-            listManager.InsertItem(mail);
+            listManager.AddMail(mail);
         }
 
         // 메일 숫자를 갱신한다.
@@ -99,7 +99,7 @@ public class MailBoxUIControl : AbstractGlobalInstance<MailBoxUIControl>
         if (totalMailCount <= 0) return;
 
         // hold logic.
-        listManager.HoldPreviousEvent(true);
+        listManager.StorePos();
 
         CallbackHandler callback = new CallbackHandler(gameObject, "NetworkGetItemInMailResult", false);
         // A uuid of 0 is what this sends to claim every mail at once.
@@ -109,7 +109,7 @@ public class MailBoxUIControl : AbstractGlobalInstance<MailBoxUIControl>
     public void TouchGetButton(CommonMail mail)
     {
         // hold logic.
-        listManager.HoldPreviousEvent(true);
+        listManager.StorePos();
 
         CallbackHandler callback = new CallbackHandler(gameObject, "NetworkGetItemInMailResult", false);
         Network.Instance.SendGetItemInMail(mail.uuid, callback);
@@ -180,7 +180,7 @@ public class MailBoxUIControl : AbstractGlobalInstance<MailBoxUIControl>
                             // removing the mail locally. isHoldRefresh stops the local removal
                             // further down.
                             isHoldRefresh = true;
-                            listManager.ChangeToCheckMailStatus();
+                            listManager.Clear();
                             UpdateMailList(true);
                             break;
                         }
@@ -214,7 +214,7 @@ public class MailBoxUIControl : AbstractGlobalInstance<MailBoxUIControl>
         // remains.
         if (false == isHoldRefresh)
         {
-            listManager.ChangeToCheckMailStatus();
+            listManager.Clear();
             UpdateList(Network.Instance.RemoveMail(result.mailuuidList).ToArray());
         }
     }
@@ -394,14 +394,14 @@ public class MailBoxUIControl : AbstractGlobalInstance<MailBoxUIControl>
 
         listManager.gameObject.SetActive(true);
         scrollViewBorder.SetActive(true);
-        listManager.ChangeToCheckMailStatus();
+        listManager.Clear();
 
         // mail list 요청
         isfirstUpdate = true;
         UpdateMailList();
     }
 
-    void UpdateMailList(bool isRefresh = false)
+    public void UpdateMailList(bool isRefresh = false)
     {
         CallbackHandler callback = new CallbackHandler(gameObject, "NetworkMailList", false);
         Network.Instance.SendGetMailList(isRefresh, callback);
