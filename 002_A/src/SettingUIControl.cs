@@ -153,7 +153,7 @@ public class SettingUIControl : AbstractGlobalInstance<SettingUIControl>
         _language = GetLocalizeLanguage();
         // Initialize returns the laid-out row height, which pushes LinkAccount down. For example,
         // a height of 200 gives a Y of 120 - 200 = -80.
-        int height = _languageIcons.createUI("", AbstractSingleton<GameDB>.Instance.GetString(STRING_INDEX.OPTION_LANGUAGE), iconInfos, (int)_language, _callbackLanguageIcon);
+        int height = _languageIcons.createUI("", AbstractSingleton<GameDB>.Instance.GetText(STRING_INDEX.OPTION_LANGUAGE), iconInfos, (int)_language, _callbackLanguageIcon);
         _tab1TopContainer.transform.FindChild("LinkAccount").localPosition = new Vector3(0.0f, 120 - height, 0.0f);
 
         _tab2TopContainer = transform.FindChild("Sound").gameObject;
@@ -245,16 +245,16 @@ public class SettingUIControl : AbstractGlobalInstance<SettingUIControl>
         _cameraFOV = AbstractSingleton<Preference>.Instance.camFov;
         _recordOn = AbstractSingleton<Preference>.Instance.IsRecordOn;
         _vibOn = AbstractSingleton<Preference>.Instance.IsVibrationOn;
-        _bgmToggle.createUI("", AbstractSingleton<GameDB>.Instance.GetString(STRING_INDEX.OPTION_BGM), _bgmOn, _callbackBGM);
-        _effectSoundToggle.createUI("", AbstractSingleton<GameDB>.Instance.GetString(STRING_INDEX.OPTION_EFFECTSOUND), _effectSoundOn, _callbackEffectSound);
-        _pushToggle.createUI("", AbstractSingleton<GameDB>.Instance.GetString(STRING_INDEX.OPTION_PUSH), _pushOn, _callbackPush);
-        _recordToggle.createUI("", AbstractSingleton<GameDB>.Instance.GetString(STRING_INDEX.OPTION_RECORD), _recordOn, _callbackRecord);
+        _bgmToggle.createUI("", AbstractSingleton<GameDB>.Instance.GetText(STRING_INDEX.OPTION_BGM), _bgmOn, _callbackBGM);
+        _effectSoundToggle.createUI("", AbstractSingleton<GameDB>.Instance.GetText(STRING_INDEX.OPTION_EFFECTSOUND), _effectSoundOn, _callbackEffectSound);
+        _pushToggle.createUI("", AbstractSingleton<GameDB>.Instance.GetText(STRING_INDEX.OPTION_PUSH), _pushOn, _callbackPush);
+        _recordToggle.createUI("", AbstractSingleton<GameDB>.Instance.GetText(STRING_INDEX.OPTION_RECORD), _recordOn, _callbackRecord);
         // Toggle on means the FLOAT joypad mode. Any other mode shows as off.
-        _joypadToggle.createUI("", AbstractSingleton<GameDB>.Instance.GetString(STRING_INDEX.OPTION_JOYPAD),
+        _joypadToggle.createUI("", AbstractSingleton<GameDB>.Instance.GetText(STRING_INDEX.OPTION_JOYPAD),
             AbstractSingleton<Preference>.Instance.GetJoypadMode() == Joypad.Mode.FLOAT, _callbackJoypad);
-        _qualityToggle.createUI("", AbstractSingleton<GameDB>.Instance.GetString(STRING_INDEX.OPTION_QUALITY),
+        _qualityToggle.createUI("", AbstractSingleton<GameDB>.Instance.GetText(STRING_INDEX.OPTION_QUALITY),
             AbstractSingleton<Preference>.Instance.IsHighQuality(), _callbackQuality);
-        _vibToggle.createUI("", AbstractSingleton<GameDB>.Instance.GetString(STRING_INDEX.OPTION_VIB), _vibOn, _callbackVib);
+        _vibToggle.createUI("", AbstractSingleton<GameDB>.Instance.GetText(STRING_INDEX.OPTION_VIB), _vibOn, _callbackVib);
 
         Dictionary<int, string> cameraFovInfos = new Dictionary<int, string>();
         // Keys are the FOV values themselves, so TouchCameraFOVIcon can parse sender.name straight
@@ -264,7 +264,7 @@ public class SettingUIControl : AbstractGlobalInstance<SettingUIControl>
             cameraFovInfos.Add(fov, CONSTANTS.URL_ICON_CAMERA_FOV);
         }
 
-        int cameraFOVHeight = _cameraFOVIcons.createUI("", AbstractSingleton<GameDB>.Instance.GetString(STRING_INDEX.OPTION_CAMERA), cameraFovInfos, _cameraFOV, _callbackCameraFOV);
+        int cameraFOVHeight = _cameraFOVIcons.createUI("", AbstractSingleton<GameDB>.Instance.GetText(STRING_INDEX.OPTION_CAMERA), cameraFovInfos, _cameraFOV, _callbackCameraFOV);
 
         UILabel versionLabel = _tab1TopContainer.transform.FindChild("Version").GetComponent<UILabel>();
         versionLabel.text = "" + CONSTANTS.GAME_VERSION
@@ -320,23 +320,23 @@ public class SettingUIControl : AbstractGlobalInstance<SettingUIControl>
     public void RefreshLocalizeContent()
     {
         transform.FindChild("Background/Title").GetComponent<UILabel>().text
-            = AbstractSingleton<GameDB>.Instance.GetString(STRING_INDEX.OPTION_TITLE);
+            = AbstractSingleton<GameDB>.Instance.GetText(STRING_INDEX.OPTION_TITLE);
 
         // Only tabs 0 and 1 get localized labels.
-        _tabLabels[0].text = AbstractSingleton<GameDB>.Instance.GetString(STRING_INDEX.OPTION_TAB_GENERAL);
-        _tabLabels[1].text = AbstractSingleton<GameDB>.Instance.GetString(STRING_INDEX.OPTION_TAB_SOUND);
+        _tabLabels[0].text = AbstractSingleton<GameDB>.Instance.GetText(STRING_INDEX.OPTION_TAB_GENERAL);
+        _tabLabels[1].text = AbstractSingleton<GameDB>.Instance.GetText(STRING_INDEX.OPTION_TAB_SOUND);
 
         transform.FindChild("Contents/General/General_Bottom/BtnCancel/BtnCancelLabel").GetComponent<UILabel>().text
-            = AbstractSingleton<GameDB>.Instance.GetString(STRING_INDEX.OPTION_BTN_CANCEL);
+            = AbstractSingleton<GameDB>.Instance.GetText(STRING_INDEX.OPTION_BTN_CANCEL);
         transform.FindChild("Contents/General/General_Bottom/BtnOK/BtnOKLabel").GetComponent<UILabel>().text
-            = AbstractSingleton<GameDB>.Instance.GetString(STRING_INDEX.OPTION_BTN_OK);
+            = AbstractSingleton<GameDB>.Instance.GetText(STRING_INDEX.OPTION_BTN_OK);
 
 		_tab1TopContainer.transform.FindChild("PolicyBox/PrivacyPolicy/Box/Label").GetComponent<UILabel>().text
-            = AbstractSingleton<GameDB>.Instance.GetString(STRING_INDEX.OPTION_PRIVACY_POLICY);
+            = AbstractSingleton<GameDB>.Instance.GetText(STRING_INDEX.OPTION_PRIVACY_POLICY);
 		_tab1TopContainer.transform.FindChild("PolicyBox/AccessTurms/Box/Label").GetComponent<UILabel>().text
-            = AbstractSingleton<GameDB>.Instance.GetString(STRING_INDEX.OPTION_ACCESS_TURMS);
+            = AbstractSingleton<GameDB>.Instance.GetText(STRING_INDEX.OPTION_ACCESS_TURMS);
         _tab1TopContainer.transform.FindChild("LinkAccount/LinkBtn/AppleID/Label").GetComponent<UILabel>().text
-            = AbstractSingleton<GameDB>.Instance.GetString(STRING_INDEX.OPTION_CONNECT_A);
+            = AbstractSingleton<GameDB>.Instance.GetText(STRING_INDEX.OPTION_CONNECT_A);
     }
 
     /// <summary>
@@ -350,9 +350,9 @@ public class SettingUIControl : AbstractGlobalInstance<SettingUIControl>
         _callbackLinkAppleToggle = new CallbackHandler(gameObject, "TouchLinkAppleAccount");
         _callbackLinkFacebookToggle = new CallbackHandler(gameObject, "TouchLinkFacebookAccount");
 
-        _linkGoogleToggleLine.createUI("", AbstractSingleton<GameDB>.Instance.GetString(STRING_INDEX.OPTION_CONNECT_G),
+        _linkGoogleToggleLine.createUI("", AbstractSingleton<GameDB>.Instance.GetText(STRING_INDEX.OPTION_CONNECT_G),
             _accountType == GamePlatform.AccountType.GOOGLE, _callbackLinkGoogleToggle);
-        _linkFacebookToggleLine.createUI("", AbstractSingleton<GameDB>.Instance.GetString(STRING_INDEX.OPTION_CONNECT_F),
+        _linkFacebookToggleLine.createUI("", AbstractSingleton<GameDB>.Instance.GetText(STRING_INDEX.OPTION_CONNECT_F),
             _accountType == GamePlatform.AccountType.FACEBOOK, _callbackLinkFacebookToggle);
 
         // launchImmediate is true while the type equals the platform's current one, so no link
@@ -415,10 +415,10 @@ public class SettingUIControl : AbstractGlobalInstance<SettingUIControl>
             {
                 //	연동보유자가 연동할 수 없도록 처리
                 AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(
-                    AbstractSingleton<GameDB>.Instance.GetString(STRING_INDEX.OPTION_CONNECT_ALREADY_TITLE),
-                    AbstractSingleton<GameDB>.Instance.GetString(STRING_INDEX.OPTION_CONNECT_ALREADY_MESSAGE),
+                    AbstractSingleton<GameDB>.Instance.GetText(STRING_INDEX.OPTION_CONNECT_ALREADY_TITLE),
+                    AbstractSingleton<GameDB>.Instance.GetText(STRING_INDEX.OPTION_CONNECT_ALREADY_MESSAGE),
                     true, gameObject, "CancelAccountLink", UIWidget.Pivot.Center,
-                    AbstractSingleton<GameDB>.Instance.GetString(STRING_INDEX.MSG_CONFIRM)
+                    AbstractSingleton<GameDB>.Instance.GetText(STRING_INDEX.MSG_CONFIRM)
                     );
                 return;
             }
@@ -435,10 +435,10 @@ public class SettingUIControl : AbstractGlobalInstance<SettingUIControl>
             if (_accountType != GamePlatform.AccountType.NONE)
             {
                 AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(
-                    AbstractSingleton<GameDB>.Instance.GetString(STRING_INDEX.OPTION_CONNECT_ALREADY_TITLE),
-                    AbstractSingleton<GameDB>.Instance.GetString(STRING_INDEX.OPTION_CONNECT_ALREADY_MESSAGE),
+                    AbstractSingleton<GameDB>.Instance.GetText(STRING_INDEX.OPTION_CONNECT_ALREADY_TITLE),
+                    AbstractSingleton<GameDB>.Instance.GetText(STRING_INDEX.OPTION_CONNECT_ALREADY_MESSAGE),
                     true, gameObject, "CancelAccountLink", UIWidget.Pivot.Center,
-                    AbstractSingleton<GameDB>.Instance.GetString(STRING_INDEX.MSG_CONFIRM)
+                    AbstractSingleton<GameDB>.Instance.GetText(STRING_INDEX.MSG_CONFIRM)
                     );
                 return;
             }
@@ -456,10 +456,10 @@ public class SettingUIControl : AbstractGlobalInstance<SettingUIControl>
             {
                 //	연동보유자가 연동할 수 없도록 처리
                 AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(
-                    AbstractSingleton<GameDB>.Instance.GetString(STRING_INDEX.OPTION_CONNECT_ALREADY_TITLE),
-                    AbstractSingleton<GameDB>.Instance.GetString(STRING_INDEX.OPTION_CONNECT_ALREADY_MESSAGE),
+                    AbstractSingleton<GameDB>.Instance.GetText(STRING_INDEX.OPTION_CONNECT_ALREADY_TITLE),
+                    AbstractSingleton<GameDB>.Instance.GetText(STRING_INDEX.OPTION_CONNECT_ALREADY_MESSAGE),
                     true, gameObject, "CancelAccountLink", UIWidget.Pivot.Center,
-                    AbstractSingleton<GameDB>.Instance.GetString(STRING_INDEX.MSG_CONFIRM)
+                    AbstractSingleton<GameDB>.Instance.GetText(STRING_INDEX.MSG_CONFIRM)
                     );
                 return;
             }
