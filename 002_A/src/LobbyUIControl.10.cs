@@ -30,6 +30,29 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 
 		ZOOMIN_CHAR3,
 		ZOOMOUT_CHAR3,
+
+		// Other names the callers use for the scenes above, and the scenes only they name.
+		Title = HOME,
+		Home = HOME,
+		LOBBY = HOME,
+		LOBBY_MAIN = HOME,
+		Laboratory = LAB,
+		FUSION = LAB,
+		LabByGnosia = LAB,
+		EarthByGnosia = EARTH,
+		FIELD_MAP = EARTH,
+		STAGE = STAGELIST,
+		STAGE_SELECT = STAGELIST,
+		SCENE_STAGE_LIST = STAGELIST,
+		NEW_CHARACTER = PC_CREATION,
+		LOBBY_CHARACTER_EDIT = PC_CREATION,
+		MONITOR = ZOOMOUT_CHAR3 + 1,
+		BATTLE,
+		CutScene,
+		INIT,
+		FRIEND,
+		ARENA,
+		DUNGEON,
 	}
 
 	// タッチ操作の状態

@@ -272,14 +272,14 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
 		if ( c9072cc4be2da4db647de3fca22a594b5 || nowCutScene ) return false ;
 
 		// An active swipe blocks area taps so a drag does not also select an area.
-		if ( c3c99530f24fec48f527d975dc7b63066 == SwipeState.SWIPING ) return false ;
+		if ( c3c99530f24fec48f527d975dc7b63066 == ScreenState.SWIPING ) return false ;
 
 		return true ;
 	}
 
 	void ClearSwipe()
 	{
-		c3c99530f24fec48f527d975dc7b63066 = SwipeState.NONE ;
+		c3c99530f24fec48f527d975dc7b63066 = ScreenState.NONE ;
 		// Resetting the start point makes the next ratio count from the current pointer position.
 		cf4dde9374ab7f1aac33694293539f8c5 = Input.mousePosition ;
 	}

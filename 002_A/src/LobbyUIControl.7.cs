@@ -9,6 +9,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
     /// </summary>
     void Update()
     {
+	RefreshUpdate();
 	if (Input.GetMouseButtonDown(0)) {
 		if (this.c3c99530f24fec48f527d975dc7b63066 == LobbyUIControl.ScreenState.NONE) {
 			bool flag = this.IsInterfaceElement();

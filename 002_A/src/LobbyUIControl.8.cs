@@ -9,7 +9,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
     /// order, and returns true once something consumed the key. Only when nothing matched does it
     /// fall through to the base handler.
     /// </summary>
-    public override bool OnBackkeyPressed()
+    public override bool BackKeyFunction()
     {
         // In friend, arena and dungeon lobbies the key only clears the click block and is always
         // consumed, so none of the popup checks below run there.
@@ -29,38 +29,38 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
             return true;
         }
 
-		if( null != this.limitedSaleUI )
+		if( null != this.limitedSalePopup )
 		{
-			if( this.limitedSaleUI.IsShown() )
+			if( this.limitedSalePopup.IsShown() )
 			{
-				this.limitedSaleUI.TouchCloseButton();
+				this.limitedSalePopup.TouchCloseButton();
                 return true;
 			}
 		}
 
-		if( null != this.packageSaleUI )
+		if( null != this.packageSalePopup )
 		{
-			if( this.packageSaleUI.IsShown() )
+			if( this.packageSalePopup.IsShown() )
 			{
-				this.packageSaleUI.TouchCloseButton();
+				this.packageSalePopup.TouchCloseButton();
                 return true;
 			}
 		}
 
-		if( null != this.attendanceUI )
+		if( null != this.attendancePopup )
 		{
-			if( this.attendanceUI.IsShown() )
+			if( this.attendancePopup.IsShown() )
 			{
-				this.attendanceUI.TouchClose();
+				this.attendancePopup.TouchClose();
                 return true;
 			}
 		}
 
-		if( null != this.eventPopupUI )
+		if( null != this.eventPopup )
 		{
-			if( this.eventPopupUI.IsShown() )
+			if( this.eventPopup.IsShown() )
 			{
-				this.eventPopupUI.TouchClose();
+				this.eventPopup.TouchClose();
                 return true;
 			}
 		}
@@ -75,7 +75,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 			if( null != ui )
 			{
                 // The return value is not used; the key counts as handled either way.
-                bool retvalue = ui.OnBackkeyPressed();
+                bool retvalue = ui.BackKeyFunction();
 			}
 
 			return true;
@@ -87,77 +87,77 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 			return true;
 		}
 
-		if( null != this.inventoryUiControl )
+		if( null != this.inventoryUIControl )
 		{
-			if( this.inventoryUiControl.gameObject.activeInHierarchy )
+			if( this.inventoryUIControl.gameObject.activeInHierarchy )
 			{
 				AbstractSingleton<Logger>.Instance.DE_LOG( "BACKKEY_OVERRIDE" );
 
 				// The panel's own handler gets the first chance to close an inner layer; the whole
 				// panel is hidden only when it reports nothing was handled.
-				if( !this.inventoryUiControl.OnBackkeyPressed() )
+				if( !this.inventoryUIControl.BackKeyFunction() )
 				{
-					this.inventoryUiControl.ShowBody( false );
+					this.inventoryUIControl.ShowBody( false );
 				}
 
 				return true;
 			}
 		}
 
-		if( null != this.partnerUiControl )
+		if( null != this.partnerUIControl )
 		{
-			if( this.partnerUiControl.gameObject.activeInHierarchy )
+			if( this.partnerUIControl.gameObject.activeInHierarchy )
 			{
 				AbstractSingleton<Logger>.Instance.DE_LOG( "BACKKEY_OVERRIDE" );
-				if( !this.partnerUiControl.OnBackkeyPressed() )
+				if( !this.partnerUIControl.BackKeyFunction() )
 				{
-					this.partnerUiControl.TouchRootUICloseButton();
+					this.partnerUIControl.TouchRootUICloseButton();
 				}
 
 				return true;
 			}
 		}
 
-		if( null != this.friendListUiControl )
+		if( null != this.friendListUIControl )
 		{
-			if( this.friendListUiControl.gameObject.activeInHierarchy )
+			if( this.friendListUIControl.gameObject.activeInHierarchy )
 			{
 				AbstractSingleton<Logger>.Instance.DE_LOG( "BACKKEY_OVERRIDE" );
-				if( !this.friendListUiControl.OnBackkeyPressed() )
+				if( !this.friendListUIControl.BackKeyFunction() )
 				{
-					this.friendListUiControl.TouchCloseButton();
+					this.friendListUIControl.TouchCloseButton();
 				}
 
 				return true;
 			}
 		}
 
-		if( null != this.mailBoxUiControl )
+		if( null != this.mailBoxUIControl )
 		{
-			if( this.mailBoxUiControl.gameObject.activeInHierarchy )
+			if( this.mailBoxUIControl.gameObject.activeInHierarchy )
 			{
 				AbstractSingleton<Logger>.Instance.DE_LOG( "BACKKEY_OVERRIDE" );
-				if( !this.mailBoxUiControl.OnBackkeyPressed() )
+				if( !this.mailBoxUIControl.BackKeyFunction() )
 				{
-					this.mailBoxUiControl.TouchCloseButton();
+					this.mailBoxUIControl.TouchCloseButton();
 				}
 
 				return true;
 			}
 		}
 
-		if( null != this.earthUI )
+		if( null != this.earthUIObject )
 		{
-			if( this.earthUI.activeInHierarchy )
+			if( this.earthUIObject.activeInHierarchy )
 			{
 				// The child controller is looked up lazily and cached on first use; if the earth
 				// UI has no such child, the call below throws.
-				if( null == this.earthInfoUI )
+				if( null == this.m_earthUIControl )
 				{
-					this.earthInfoUI = this.earthUI.GetComponentInChildren<EarthUIControl>();
+					this.m_earthUIControl = this.earthUIObject.GetComponentInChildren<EarthUIControl>();
 				}
 
-				if( !this.earthInfoUI.OnBackkeyPressed() )
+				if( !this.m_earthUIControl.BackKeyFunction() )
 				{
 					this.ShowEarth( false );
 				}
@@ -199,20 +199,20 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 			}
 		}
 
-		if( null != this.achievementUiControl )
+		if( null != this.achievementUIControl )
 		{
-			if( this.achievementUiControl.gameObject.activeInHierarchy )
+			if( this.achievementUIControl.gameObject.activeInHierarchy )
 			{
-				this.achievementUiControl.TouchCloseButton();
+				this.achievementUIControl.TouchCloseButton();
 				return true;
 			}
 		}
 
-		if( null != this.dungeonUnlimitedReadyUIControl )
+		if( null != this.m_DungeonUnlimitedReadyUIControl )
 		{
-			if( this.dungeonUnlimitedReadyUIControl.gameObject.activeInHierarchy )
+			if( this.m_DungeonUnlimitedReadyUIControl.gameObject.activeInHierarchy )
 			{
-				this.dungeonUnlimitedReadyUIControl.TouchCloseButton();
+				this.m_DungeonUnlimitedReadyUIControl.TouchCloseButton();
 				return true;	
 			}
 		}
@@ -226,17 +226,17 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 			}
 		}
 			
-        if( null != stageFailGuideUI )
+        if( null != stageFailGuidePopup )
         {
-            if(stageFailGuideUI.IsShown())
+            if(stageFailGuidePopup.IsShown())
             {
-                stageFailGuideUI.CloseUI();
+                stageFailGuidePopup.CloseUI();
                 return true;
             }
             
         }
 		AbstractSingleton<Logger>.Instance.DE_LOG( "BACKKEY_OVERRIDE IGNORE" );
-		return base.OnBackkeyPressed();
+		return base.BackKeyFunction();
 	}
 
     #endregion
@@ -254,7 +254,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 		if( SceneType.HOME == lobbyType )
 		{
 			SetHomeLobbyInfoUI( show , DataMerge.IsOpen() );
-			homeUiControl.ShowPlayerInfoUI( show );
+			homeUIControl.ShowPlayerInfoUI( show );
 		}
 		else if( SceneType.LOBBY == lobbyType )
 		{
@@ -287,14 +287,14 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 	{
 		if( null != resource )
 		{
-			if( null == this.inventoryUiControl )
+			if( null == this.inventoryUIControl )
 			{
 				GameObject obj = Instantiate( resource ) as GameObject;
 				obj.transform.parent = this.transform;
 				obj.transform.localScale = Vector3.one;
 				// The same offset of -540 on Y is used for every panel created in this file.
 				obj.transform.localPosition = new Vector3( 0.0f , -540.0f , 0.0f );
-				this.inventoryUiControl = obj.GetComponent<InventoryUIControl>();
+				this.inventoryUIControl = obj.GetComponent<InventoryUIControl>();
 				this.ShowInventoryBody( true );
 			}
 		}
@@ -304,22 +304,22 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 
 	private void ShowInventoryBody( bool show )
 	{
-		if( this.inventoryUiControl )
+		if( this.inventoryUIControl )
 		{
-			this.inventoryUiControl.gameObject.SetActive( show );
+			this.inventoryUIControl.gameObject.SetActive( show );
 
 			if( show )
 			{
-				this.inventoryUiControl.SetClickBlock( show );
-				this.inventoryUiControl.InventoryShown();
+				this.inventoryUIControl.SetClickBlock( show );
+				this.inventoryUIControl.InventoryShown();
 
 				if( this.showSkillPopup )
 				{
-					this.inventoryUiControl.TouchSkillButton();
+					this.inventoryUIControl.TouchSkillButton();
 					this.showSkillPopup = false;
 				}
 
-				this.inventoryUiControl.SetCloseCallbackHandler( new CallbackHandler( this.gameObject , "CloseInventory" , false ) );
+				this.inventoryUIControl.SetCloseCallbackHandler( new CallbackHandler( this.gameObject , "CloseInventory" , false ) );
 			}
 		}
 		// The close sound plays for both opening and closing.
@@ -353,7 +353,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 		// load is rejected.
 		this.currentlyMainGUIShown = show;
 
-		if( null == this.inventoryUiControl )
+		if( null == this.inventoryUIControl )
 		{
 			if( show )
 			{
@@ -431,20 +431,20 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 
 		this.currentlyMainGUIShown = show;
 
-		if( null == this.partnerUiControl )
+		if( null == this.partnerUIControl )
 		{
 			GameObject obj = Instantiate( AbstractSingleton<ResourceManager>.Instance.Load(CONSTANTS.PREFAB_PARTNER_UI,typeof(GameObject), false , null) ) as GameObject;
 			obj.transform.parent = this.transform;
 			obj.transform.localScale = Vector3.one;
 			obj.transform.localPosition = new Vector3( 0.0f , -540.0f , 0.0f );
 
-			this.partnerUiControl = obj.GetComponent<PartnerUIControl>();
-			this.partnerUiControl.SetOwnerPlayer( this.ownerPlayer );
+			this.partnerUIControl = obj.GetComponent<PartnerUIControl>();
+			this.partnerUIControl.SetOwnerPlayer( this.playerInfo );
 			// Created inactive so that the setup below runs before it is shown.
 			obj.SetActive( false );
 		}
 
-		if( null != this.partnerUiControl )
+		if( null != this.partnerUIControl )
 		{
 			if( show && false == this.isFriendLobby )
 			{
@@ -456,11 +456,11 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 				}
 			}
 
-			this.partnerUiControl.gameObject.SetActive( show );
+			this.partnerUIControl.gameObject.SetActive( show );
 
 			if( show )
 			{
-				this.partnerUiControl.RootUIShown();
+				this.partnerUIControl.RootUIShown();
             }
 
 			if( false == this.isFriendLobby )
@@ -498,21 +498,21 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 		this.currentlyMainGUIShown = show;
 		AbstractSingleton<Logger>.Instance.DE_LOG( "FriendList :" + show );
 
-		if( null == this.friendListUiControl )
+		if( null == this.friendListUIControl )
 		{
 			GameObject obj = Instantiate( AbstractSingleton<ResourceManager>.Instance.Load(CONSTANTS.PREFAB_FRIEND_LIST_UI,typeof(GameObject), false , null) ) as GameObject;
 			obj.transform.parent = this.transform;
 			obj.transform.localScale = Vector3.one;
 			obj.transform.localPosition = new Vector3( 0.0f , -540.0f , 0.0f );
-			this.friendListUiControl = obj.GetComponent<FriendListUIControl>();
+			this.friendListUIControl = obj.GetComponent<FriendListUIControl>();
 		}
 
-		if( null != this.friendListUiControl )
+		if( null != this.friendListUIControl )
 		{
-			this.friendListUiControl.gameObject.SetActive( show );
+			this.friendListUIControl.gameObject.SetActive( show );
 			if( show )
 			{
-				this.friendListUiControl.FriendListShown( initCamPos );
+				this.friendListUIControl.FriendListShown( initCamPos );
 			}
 		}
 

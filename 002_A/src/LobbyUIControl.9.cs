@@ -202,7 +202,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 			cfec69ce3b7252089c2e6f5405330bff6			= go.GetComponent<StageFailGuidePopupUI>();
 			// The close callback is registered once, at creation, so repeated shows never add it
 			// twice.
-			cfec69ce3b7252089c2e6f5405330bff6.SetClosedCallback(new CallbackHandler(gameObject, _CONST.RefreshMailCount, false));
+			cfec69ce3b7252089c2e6f5405330bff6.SetClosedCallback(new CallbackHandler(gameObject, PostProcess.CLOSED_STAGE_FAIL_POPUP, false));
 		}
 		
 		if(cfec69ce3b7252089c2e6f5405330bff6 != null)
@@ -355,7 +355,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 	/// Each frame, if any popup or GUI is on screen, only this view refreshes; RefreshNext runs
 	/// only when none is shown. Check order sets which refresh wins.
 	/// </summary>
-	void Update()
+	void RefreshUpdate()
 	{
 		if ( null != 	c14d1e4f94e0b300a6590ba5ffd55d255 &&
 		     		c14d1e4f94e0b300a6590ba5ffd55d255.IsShown() )
