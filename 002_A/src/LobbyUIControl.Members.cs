@@ -142,7 +142,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 	public bool IsShown() { return gameObject.activeInHierarchy; }
 	public bool IsShow() { return IsShown(); }
 	public bool IsTopUIPanel() { return !AnyGUIShown(); }
-	public bool IsInterfaceElement() { return UICamera.hoveredObject != null; }
+	public bool IsInterfaceElement() { return !AnyGUIShown(); }
 	public bool IsCommonBuildingType() { return cefbb214ce76235d6dc8c189574025465 == SceneType.HOME; }
 	public bool IsTouchable() { return !touchLocked && !clickBlocked && !nowCutScene; }
 	public bool OnTutorialScene() { return nowCutScene; }
@@ -219,4 +219,6 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 	public void ShowBookshelf(bool show) { ShowHomeMainMenu(); }
 	public void ShowPrivateRoomList(bool show) { ShowHomeMainMenu(); }
 	public void ChangeChannelType(bool show) { ShowChatting(show); }
+
+	enum ServerListState { INIT }
 }

@@ -1,0 +1,69 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+// Members that the other InGameResultUIControl pieces use and that no piece declared.
+public partial class InGameResultUIControl : MonoBehaviour
+{
+	int _beforeFusionForce;
+	int _beforeFusionLevel;
+	public bool AddStarComp(int value, int value2, Transform transform, float value3) { return false; }
+	int c01300f5a0e8d35f4fe674181e0056f36;
+	List<CommonItem> c0a05707031abdcce5006e7831039c7ef;
+	int c0b0a0e2cc17b9e97ca894c68c638848f;
+	string c273fe075b9e49a31d9fcd004a6ac8a66;
+	Object c2a0584bfb6eba46b432048c894c2fa2f;
+	int c32c5574e9bce9972c800ebaead5e51ef;
+	Object c46fd3fcd80de954628a923b01c8dac59;
+	int c644f3535decb9749f62aaedb62071407;
+	string c6b5261385873772273633751bb94a983;
+	Transform c6b5b221c1189ff35afb77b004e1fe7f4;
+	Transform c71577254cb8b29fc579d6e4b256ca93f;
+	int c767c77243511cabb961d5920c0921d5f;
+	GameDB.MapItemDrop c8286b682026fd3d66777998f21da0c43;
+	Transform c8807877448fb1f7997ef633cc4d6727d;
+	UIState c8863188482cb6d26100af413821d94b3;
+	Transform c8ddaec71c408ac30d837324be4394f2b;
+	Transform cachedTransform;
+	DungeonUnlimitedFinishCommand.DungeonUnlimitedFinishCommandResult cba410094d5bc8b824192fdc820564b3a;
+	GameDB.MapItemDrop cc5afb0c26cb76dd17dfa2b9df10d5943;
+	bool cdd5e8a2caf96bea9acb608296f320344;
+	Transform cfc633bdbe58b2102f5a2a17bd6203036;
+	public bool isGameClear() { return false; }
+	string m_afterLevel;
+	bool m_bDead;
+	float m_beforeLevel;
+	GameObject m_levelUpEffect;
+	List<Player> m_listPlayerClient;
+	List<Player> m_listPlayerServer;
+	GameObject m_objBossKill;
+	GameObject m_objBossKillBackBanner;
+	GameObject m_objBossKilled;
+	GameObject m_objBossKillTitle;
+	public void ResetItemOpen() {}
+	Transform resultRootTransform;
+	public void SetRankMe() {}
+	public void SetRankMyFriend() {}
+	string[] starTimers;
+	GameObject ui_result;
+	GameObject ui_result_loading;
+	GameObject ui_result_wait;
+
+	public enum UIState { P_NONE, P_ONEPOPUPDISPLAY }
+	string m_afterExp;
+	int _afterFusionForce;
+	int _fusionLevel;
+	ArenaBattleReadyUIControl c1e688bb03604457a29152fbc0905022c;
+	bool c2b5042b0ed63314263109104b9aa4dca;
+	bool c2b8ecee67d98aa31f308316161f5c6e3;
+	DungeonUnlimitedReadyUIControl c34865430629995a49cf1a0509636291e;
+	Player c47958b2ff120ba7e0849fa2da0eaf962;
+	ArenaBattleFinishCommand c65b73c4f169c838ec0cb9a009647919f;
+	StageReadyUIControl ca2ed02dd376799c86bebec6b918c9016;
+	bool cd52a43ff87652405e22f4e9a2d57d46f;
+	bool ce986242c504b144defc89bd78d07b27c;
+	bool ce98717be4141f96388ad727fe6c09363;
+	int cf4fd4d87355125f4872834fb21eba74d;
+	string m_beforeExp;
+	bool m_bRewardGettingNear;
+	int remainPenguin;
+}

@@ -1,0 +1,289 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+// Members that the other InGameUIControl pieces use and that no piece declared.
+public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
+{
+	Transform _GD;
+	public void ActivePropAnimation(object data, bool flag, bool flag2) {}
+	int actualGainCoins;
+	int actualGainPEB;
+	int actualGainScore;
+	GameObject adrenalinObject;
+	GameObject attackUI;
+	Dictionary<PROP_TYPE, string> autoObjs = new Dictionary<PROP_TYPE, string>();
+	public void AwardForWon() {}
+	Transform battleAreaObj;
+	List<UILabel> bfuffDebfuffLogObjs;
+	UILabel blinkText;
+	CommonUIClassIcon[] bossIcons;
+	List<CommonUIClassIcon> bossIconsList;
+	Transform bossUIObj;
+	Transform btnAuto;
+	GameObject btnPotion;
+	GameObject buttonLine;
+	Vector3 buttonLineOffset;
+	GameObject c022d19b062a4f57aaf24f91358cf478b;
+	UILabel c047a18cad3fd5a2fb703a67848114ead;
+	int c08cec0a69f926c1f9e3b259e1b5e3a6e;
+	bool c190126772efd92b1141d87b9c97ebeec;
+	GameObject c21ff5e2009eef0d181a8bb4e9fe0c701;
+	UILabel c2262a411906a7ace080aad6acdc222eb;
+	UI_STATE c29427dbd9a38141f19b43487e016fb6e;
+	float c2b0c7802833638340200c4dc5003b319;
+	GameObject c2db2b97726cd5e09c29d61f912f935a8;
+	GameObject c2dca6396d3ef06be8263ed8e84a3655c;
+	UISprite c3483b7a0cbdf5c6fa35f668b0133af67;
+	UILabel c363f376c1775fbbf66924f38b138c304;
+	UILabel c36e1040d47a1e8b7a4fcf16f54bfb232;
+	UISprite c398eb27e7b8aa9c1464b063849b7ea2b;
+	bool c3e359697403f583f71c72e3067ef29fa;
+	string c402def661fa5ea0d61a6c92fdcec56d4;
+	Transform c43899ac19a31c761443a7069bbca48f8;
+	float c45eda4dbdffd917063b1116f0324392f;
+	GameObject c4db7839ff020aa8647a02b493759dc2e;
+	GameObject c4dda8c846c42e1f7e2a8b614180f8528;
+	UISprite c5227ecc9dbbc2d170f7ac571acfc08d3;
+	float c55de079164a997b991514c2990f5735e;
+	GameObject c57a61768cc2b1ae1d81f91a16b703303;
+	List<Player> c5b32423e2374974e91a4613425553591;
+	UILabel c5bcd03fe7b222ba557fdfc076d590272;
+	GameObject c63d3e8234167a69e55b552ea0b212b7a;
+	List<GameObject> c64e5ef6a99eed4c041542e36a3ab27d3 = new List<GameObject>();
+	GameObject c663373ea94a902fbfe0cac772879de11;
+	GameObject c6aeeae0fd70d4a2c1d15a681a4f093b2;
+	GameObject c73f0c50eec48fd98a24be67c6a4f4ea8;
+	Transform c76fa2c04ff5b8d9ec52a39e00b7d96f4;
+	GameObject c78d51e7756577e2fa4c0b985b0398052;
+	int c8d233816f2f25dc76704a8d6dd172436;
+	GameObject c94870837c9f5967f06d1d381013faff2;
+	int c990ebd19e8ab75c44c15f17350f751f8;
+	GameObject ca18365c4b6d64795f4f5df525684b8e6;
+	Dictionary<ScaleAnimTarget, ScaleAnimObject> ca1c57c0464226f2a58a703c1fec5f1ca = new Dictionary<ScaleAnimTarget, ScaleAnimObject>();
+	List<AchievementRewardCommand.AchievementRewardCommandResult> ca4cca13d8c8e01e26f46a6647c52a49d = new List<AchievementRewardCommand.AchievementRewardCommandResult>();
+	List<GameObject> ca5443780aab4b7010280a4ed2056168e = new List<GameObject>();
+	UILabel callbackMsg;
+	GameObject callbackMsgBox;
+	Transform cardSpriteObj;
+	GameObject cb1bc6a82cfde83c367c3142feca8f73e;
+	GameObject cb9b7374b62312705cfc1230886ad8fab;
+	Transform cbb01da5986fac84d5200382b91f6d6a4;
+	Transform cc2316cb54839f592140a3cddfb0240dd;
+	GameObject cc644906fc8a6fc2f2e7fe77a4ce9161b;
+	Vector3 cc8eff067652c5597531fe74bdcec9c8c;
+	UISprite ccc1c8245e432dab61887e0788d7fd649;
+	GameObject cce6d92279c53c174924e8202161bf514;
+	MainManager.LastStageResult cd2b7f477d3ee4dd4d0292a194adeb1d1;
+	GameObject cd3fe68d206bc43c584b617c17f705893;
+	UILabel cd44f4437f24651a035f7ba9145fa782d;
+	GameObject cd6e156ce189f0030fb8cc94452e8f3dd;
+	GameObject cd954ca34860df39291760c3b30f8c899;
+	UILabel cdaf4dd0745d98a2004a2f4f153c3403c;
+	GameObject cdb92df3c11ea3843eec724fe8ec9f5be;
+	TweenRotation cdb97760d86339672761d7fe808aca583;
+	bool cdd5e8a2caf96bea9acb608296f320344;
+	StageFinishResult ce448ac9766f50d8f6d5027f1ff54084e;
+	UIPlayerInfo cea656e8160e8b287346ae6eeb11bbda5;
+	public void ChangeMainGUI(object data, bool flag) {}
+	public void ChangeState(object data) {}
+	public void ChangeUIStateIfAvailable(UI_STATE uI_STATE) {}
+	Transform classIconAtlasObj;
+	GameObject clickTargetMaker;
+	public void CloseStage(object data) {}
+	GameObject comboVALUEhitNumberTxt;
+	UISprite currentEnemyHpBar;
+	AlarmSpriteData[] cutInDrawObjs;
+	GameObject darkenedMaskObj;
+	CommonUIClassIcon enemyClassIcon;
+	ToggleTweenAlpha enemyOrderBar;
+	Vector3 enemyOrderBarColor;
+	Transform enemyOrderBarObj;
+	Vector3 enemyOrderBarPos;
+	GameObject esmObj;
+	GameObject fpsTxt;
+	Vector3 fpsTxtPos;
+	CommonUIClassIcon friendClassIcon;
+	Transform friendOrderBarObj;
+	Vector3 friendOrderBarPos;
+	GameObject fullScreenModeTxt;
+	public void GetActionIndex() {}
+	public Vector3 GetCameraPoint(object data, float value) { return default; }
+	public int GetClassLevelExp(bool flag, int value) { return default; }
+	public Transform getItemSpecial() { return default; }
+	public int GetMinInGameUIDrawOrder() { return default; }
+	public Vector3 GetTouchPadPosition() { return default; }
+	public object GetWidgets() { return default; }
+	GameObject helpMeAlarm;
+	public void initializeIncrementLabel(object data, int value) {}
+	public void IntroSkipProcess() {}
+	bool isEndAndShowTutorialEffect;
+	UILabel itemAfterTurnObj;
+	UILabel itemBeforeTurnObj;
+	UISprite itemIconAltasObj;
+	GameObject logBaseObj;
+	Transform logObj;
+	GameObject m_mypageBtns;
+	GameObject majinAlarmObj;
+	public void MakeActionEnabled(bool flag, bool flag2) {}
+	GameObject missionMark;
+	GameObject missionMark2;
+	GameObject mobAlarmObj;
+	GameObject monsterAlarm;
+	public void OnDesTouch() {}
+	TweenScale optionTargetSprite;
+	Transform optionTargetUIData;
+	GameObject optionTargetUISupervise;
+	GameObject paperObjBase;
+	public void PlayPropMotion(object data, bool flag) {}
+	public int RecalculateCurLevelExp(bool flag, int value, int value2) { return default; }
+	UILabel recentlyTxt;
+	public void RefreshRevivalPopup() {}
+	public void RequestReplay() {}
+	public void ResetScaleAnimation(object data) {}
+	public void ScaleStart(object data, object data2) {}
+	public void SetArenaStage() {}
+	public void SetFPSCameraTemporary(bool flag) {}
+	public void SetHPBarRatio(float value) {}
+	public void SetMissionDescription(string text, object data) {}
+	public void SetMissionDescriptionVisibility(bool flag) {}
+	public void SetMissionForDungeonUnlimited(int value, string text, object data) {}
+	public void SetPlayerNameText(string text) {}
+	public void SetPropOwned(object data, bool flag) {}
+	public void SetStageNameAlpha(float value) {}
+	public void SetStageText(string text) {}
+	public void SetStarMutation(int value, int value2, float value3) {}
+	public void SettingStarPreView() {}
+	public void SetUIState(object data) {}
+	public void SetViewingMainMatch(bool flag, bool flag2) {}
+	Transform shellSpriteObj;
+	GameObject shootUI;
+	public void ShowAlarm(Vector3 vector3, object data, bool flag) {}
+	public void ShowClearDetailPopup(bool flag, bool flag2) {}
+	public void ShowEyeBank() {}
+	public void ShowGameOverPopup() {}
+	public void ShowHPBarOfTarget(object data, float value) {}
+	public void ShowInputPad(bool flag, bool flag2) {}
+	public void ShowMagicalGauge(bool flag, AbstractLogic abstractLogic) {}
+	public void ShowMissionNotice(object data, string text) {}
+	public void ShowModelCharacterName(string text, string text2) {}
+	public void ShowNameOfTarget(object data, string text) {}
+	public void ShowPress(Vector3 vector3, object data, bool flag) {}
+	GameObject showTimeLimit;
+	public void ShowTouchPad(float value) {}
+	public void ShowTutorialCountDownMatchScene(bool flag, bool flag2) {}
+	UILabel skillNameLabelObj;
+	UILabel skillNameObj;
+	public void StartResultTimer(float value) {}
+	UISprite targetClassIcon;
+	float targetEnemyHpRate;
+	UILabel targetNameObj;
+	public void ToResultView(bool flag) {}
+	GameObject turnNumObjBase;
+	UILabel turnNumTxt;
+	UI_STATE tutorialState;
+	public void TweenTransformAlpha(GameObject target, Vector3 vector3, Vector3 vector32, float value, float value2) {}
+	GameObject uiController;
+	public void ViewTimerMatch(bool flag) {}
+	public void WhenToggleToMoveSkillSlots(bool flag) {}
+	public static bool _IsInputPressed() { return false; }
+	public static int GetExp(bool flag, int value, int value2) { return default; }
+	public static float GetExpRateOfLevel(bool flag, int value, int value2) { return default; }
+	public static float GetGaugeValue(bool flag, int value, int value2) { return default; }
+	public static int GetLevelExp(bool flag, int value, int value2) { return default; }
+	public static int GetLevelUpExp(bool flag, int value) { return default; }
+	public static int GetMaxExp(object data, int value) { return default; }
+	public static int GetMaxJobExpOf(bool flag, int value) { return default; }
+	public static int GetNecessaryExpOfLevel(bool flag, int value, int value2) { return default; }
+	public static void GetNextExp(object data, int value, int value2) {}
+	public static float GetRateFromJobExp(bool flag, object data, object data2) { return default; }
+	public static int GetRequiredExp(bool flag, int value) { return default; }
+	public static int GetTotalExpOfLevel(bool flag, int value) { return default; }
+	public static bool IsAndroidBackKeyDown() { return false; }
+	public static bool IsBackKeyDown() { return false; }
+	public static bool IsDisablingTouch() { return false; }
+
+	// The fly root and the icon object that StartEffectFly moves for one counter (created once in CreateScaleTarget).
+	class ScaleAnimObject
+	{
+		public GameObject topGUI;
+		public GameObject scaleObject;
+
+		public ScaleAnimObject(GameObject topGUI, GameObject scaleObject)
+		{
+			this.topGUI = topGUI;
+			this.scaleObject = scaleObject;
+		}
+	}
+	string c16c4cfccdb20373f817629967f51f9af;
+	Vector3 ceeec8b7de5b4fe9cc15bb9c9495c2156;
+	string currentActiveTribeIcon;
+	int adrenalinGauge;
+	GameObject autoChainBurstObj;
+	TweenAlpha battleEffectAlpha;
+	Transform battleTimeObj;
+	Transform battleTimeObjBase;
+	UIPanel boosHp;
+	UILabel bossHpBarLabel;
+	TweenAlpha buffAlphaObj;
+	Transform c09881f8befb1f93d2e989c76bcad05a6;
+	AbstractLogic c130e9420d72019730830ce966b1c65bd;
+	ChattingUIControl c14d1e4f94e0b300a6590ba5ffd55d255;
+	Transform c19d5cc8d6fd555df35f104cd4999ae4f;
+	bool c273fe075b9e49a31d9fcd004a6ac8a66;
+	Vector3 c275a1f17713a473d793e4e8af77f488d;
+	int c4c99747dda883772d374454263a31b60;
+	bool c5252df548891f26243f8c40e4e4708a0;
+	bool c53435aaf7d40bc5cc5c1fcd964fbfaa0;
+	int c644f3535decb9749f62aaedb62071407;
+	bool c66345cdc3116ef927ff1fa61c2a61eec;
+	bool c6da9b2f385d527d802e41af4cabf240f;
+	int c767c77243511cabb961d5920c0921d5f;
+	float c7f2b567c96a15bfb9a7d90c991b3bacf;
+	InGameArenaBattleUI c960081273863f260b1c408ab452df061;
+	bool c9e8ac5f89dcc156e4acb92cf57949615;
+	bool cb0f9544b77998c4527e0d087f890c445;
+	float cba1d46faeffa94cfa89d726f79127b20;
+	float cbaef289bccd9885d87b4b1cec264692f;
+	Transform cbe66ed8930e8d49f0e6c3ee0edb79e50;
+	Vector3 cd0bbe5c3a3307dde326810b9bae1dbc2;
+	Transform cd992a519861ca88e987408c878a220fb;
+	float cdf247072659403a6d91176742e939b71;
+	InGameTimerUIControl cf55b51407aa32f023fe9e995d6930fde;
+	bool cf60e16eaa6592e5108df5f30ccfc929d;
+	int cf7e830619a9bd3cb6ebd659e5b031cb7;
+	string cfc51095e794067d48a4d70f56893fe64;
+	Transform chainBurstFrameObj;
+	Transform classIconParentObj;
+	int countFriendBadStatus;
+	GameObject cutInBaseObj;
+	bool d_arrivalOn;
+	Vector3 d_arrivalPos;
+	bool d_decisionOn;
+	Vector3 d_decisionPos;
+	Vector3 d_offset;
+	float d_yValue;
+	Transform dead;
+	TweenAlpha debuffAlphaObj;
+	GameObject dlcGetObj;
+	Transform effectDrawItemObj;
+	bool isAutoOn;
+	bool isManualClose;
+	GameObject loadingObj;
+	UILabel logBackTxt;
+	TweenAlpha m_assetCutInBase;
+	Camera mainCamera;
+	GameObject mainCameraObj;
+	Transform partyInfoObj;
+	Transform questName;
+	UILabel quickLogTxt;
+	GameObject recoveryAlarmObj;
+	UISprite recoveryAlarmSprite;
+	StageFinishResult result;
+	bool resultReady;
+	bool setPositionAsCriteria;
+	StageObject stageObject;
+	bool stageSuccess;
+	GameObject testObj;
+	GameObject unitSearchObj;
+	UILabel unitSearchTxtObj;
+}
