@@ -66,4 +66,9 @@ public partial class InGameResultUIControl : MonoBehaviour
 	string m_beforeExp;
 	bool m_bRewardGettingNear;
 	int remainPenguin;
+
+	InGameUIControl.StageFinishResult cb1cdaafbb1ec722067ec959d3c7f98e1;
+	Player[] c5b32423e2374974e91a4613425553591;
+	List<int> m_lisyMissionAchieved = new List<int>();
+	Dictionary<int, LobbyAreaStageListCommand.StageScoreData> c8da4c4fad0908ca37e132dfbd1053219;
 }

@@ -286,4 +286,47 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 	GameObject testObj;
 	GameObject unitSearchObj;
 	UILabel unitSearchTxtObj;
+
+	StageObject cc65088133ed4b2a85ec60f38e3984f1d;
+	StageObject stageManager;
+	UIWidget c399eea4637a4c23ff1c54ceeb6646f32;
+	UIWidget ce1bd5526af957e726fcfd4a7f386aad4;
+	Dictionary<PROP_TYPE, int> cb911f90db204ff51ab91891e69f60514 = new Dictionary<PROP_TYPE, int>();
+	GameObject[] c215b1f09b19459e0a9adafbd9624095a = new GameObject[System.Enum.GetValues(typeof(MainGUI)).Length];
+	TweenAlpha c22fad95aa0a679e5e475c3b311aa8a8b;
+	Dictionary<PROP_TYPE, GameObject> c45b5d07d0a5eae0641a2cf0e5ae6d80b = new Dictionary<PROP_TYPE, GameObject>();
+	Dictionary<BUFF_TYPE, GameObject> c1e4eb2235d466303921817590b43c783 = new Dictionary<BUFF_TYPE, GameObject>();
+	InGameResultUIControl _rightResultGui;
+	StageReadyUIControl ca2ed02dd376799c86bebec6b918c9016;
+	enum MOVE_DIR { LEFT, RIGHT }
+	GameObject[] barfAlarms = new GameObject[2];
+	AlarmSpriteData c2e95b19fe78d56d46be1ddc0a6b10dd1;
+	AlarmSpriteData cf18cf78bae48827fcec4ffaba5e4da9f;
+	Vector3 virtualBasePointElement;
+	Vector2 screenSize;
+	float touchPadX;
+	float touchPadY;
+	UILabel ActualEnemyHpLabel;
+	UISprite ActualEnemyHpBar;
+	TweenAlpha EnemyHpBarEffect;
+	GameObject InGameBtnCheat;
+	bool SkipInGameProcess;
+	Transform UITable;
+	Vector3 UITablePosizionCriteria;
+	// Layout values of the HUD's own tweens (positions relative to their anchors, times in seconds).
+	const float IN_GAME_UI_X_INIT_VALUE = 0f;
+	const float IN_GAME_UI_Y_INIT_VALUE = 0f;
+	const float IN_GAME_UI_X_HERE_VALUE = 0f;
+	const float IN_GAME_UI_Y_HERE_VALUE = 0f;
+	const float IN_GAME_UI_SCALE_MAX = 1f;
+	const float IN_GAME_UI_ANI_SCALE_MAX = 1f;
+	const float IN_GAME_UI_ANI_TIME = 0.3f;
+	const float IN_GAME_UI_ANI_START_DELAY = 0f;
+	const float IN_GAME_UI_FADE_ALPHA_INIT_VALUE = 0f;
+	const float IN_GAME_UI_FADE_ALPHA_MAX_VALUE = 1f;
+	const int IN_GAME_UI_DEPTH_VALUE = 10;
+	const float SOURCE_TOUCH_WIDTH = 1280f;
+	const float TOUCH_START_DEADZONE = 10f;
+	const int HEIGHT_TEXT_CHAT_ONELINE = 30;
+	const int WIDTH_TEXT_CHAT_ONELINE = 600;
 }

@@ -140,4 +140,14 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 	UISprite uiSprite_touchMove_slideIcon;
 	UITexture uiTexture_itemSlotBg;
 	UITexture uiTexture_slideMagnitude_connecting;
+
+	CommonUIItemSlot[] c768fe3bedd4199e1a58dc48bb03ea47b;
+	Transform[] cb9e834e68da1dab7f5b4a155c2f27844;
+	CommonUIPartnerIcon[] cf7c0dc465708deb6241ebe4ee2fd312e;
+	UILabel[] c6606eae944e20d0bb83e0845374d59bf;
+	StageReadyUIItemListManager c0c9f65d0f9bf5410ad810cb12895300a;
+	StageReadyUIDropItemListManager c3768f2b588e8a86e2a92960822336012;
+	InventoryUIControl inventoryUI;
+	PartnerUIControl partnerUI;
+	UI_TweenScaleButton usbGameStartButton;
 }
