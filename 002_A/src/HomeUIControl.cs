@@ -482,8 +482,8 @@ public class HomeUIControl : MonoBehaviour
     {
         if( null != m_touchEventReceiver )
         {
-            // RequireReceiver logs an error when the receiver has no OnTouchMenuButton.
-            m_touchEventReceiver.SendMessage("OnTouchMenuButton", sender, SendMessageOptions.RequireReceiver);
+            // RequireReceiver logs an error when the receiver has no TouchMenuButton.
+            m_touchEventReceiver.SendMessage("TouchMenuButton", sender, SendMessageOptions.RequireReceiver);
         }
     }
 
@@ -571,7 +571,7 @@ public class HomeUIControl : MonoBehaviour
 
         if( null != m_touchEventReceiver )
         {
-            m_touchEventReceiver.SendMessage("OnTouchBattleModeButton", sender, SendMessageOptions.RequireReceiver);
+            m_touchEventReceiver.SendMessage("TouchBattleModeButton", sender, SendMessageOptions.RequireReceiver);
         }
     }
 

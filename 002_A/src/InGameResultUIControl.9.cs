@@ -23,8 +23,6 @@ public partial class InGameResultUIControl : MonoBehaviour
 	void Start(){
 		
 	}
-    void Update(){
-    }
     public void RenderResultUI(string nextOrResult,int nWildLeft,ref string[] star_timers,int nTurn,bool[] wins,bool[] alives,int totalDamage,bool firstAnalyze,bool cleared,int nPlayerMAX,bool Rated,DataManager.N_CHARACTER_KIND characterKind,long itemUseTime){
 		// The end-of-battle talk plays only on the first analysis. The star reveal runs on every
 		// call.

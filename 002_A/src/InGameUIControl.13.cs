@@ -331,6 +331,12 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 		public TweenScale		tweenScale;		// 스프라이트 트위닝 모듈
 		public TweenAlpha		arrowTweenAlpha;
 		public Transform		transform;
+		// Layout snapshot (InGameUIControl.cs): position, scale and pixel size, kept so the
+		// sprite can be placed or restored from it later.
+		public Vector3 pos;
+		public Vector3 scale;
+		public float width;
+		public float height;
 		
 		public AlarmSpriteData( UISprite targetSprite )
 		{

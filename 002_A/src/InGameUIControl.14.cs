@@ -8,7 +8,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 	/// Coroutine for the end-of-stage sequence; a win plays the booth/TV cutscene, a loss plays the
 	/// close-up, and both paths end by calling FinishStageResult.
 	/// </summary>
-	IEnumerator ShowResult(bool success)
+	IEnumerator ShowResultSequence(bool success)
 	{
 		stageSuccess = success;
 		var ownPlayer = stageManager.GetMyPlayer();

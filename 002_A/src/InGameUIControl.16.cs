@@ -7,22 +7,6 @@ using UnityEngine;
  **/
 public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
     /**
-     * 현재 사용 중인 버프 아이템 타입
-     */ 
-    public enum BUFF_TYPE : int {
-        BUFF_TYPE_1 = 0,
-        BUFF_TYPE_2,
-        BUFF_TYPE_3,
-    }
-    /**
-     * 애니메이션 타입
-     */ 
-    public enum ScaleAnimTarget {
-        NONE = -1,
-        COIN = 0,
-        PEB,
-    }
-    /**
      * 페이드인, 페이드아웃 재생 완료 후 어떤 GUI를 표시 할 것인지
      */ 
     public enum MainGUI {
@@ -45,26 +29,6 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
         SHOW_SKIP_BTN,
     }
 
-    public enum PROP_TYPE {
-        PROP_TYPE_NONE = 0,
-        PROP_TYPE_BOOM,
-        PROP_TYPE_BOOM_LV1,
-        PROP_TYPE_BOOM_LV2,
-        PROP_TYPE_BOOM_LV3,
-        PROP_TYPE_BOOM_LV4,
-        PROP_TYPE_BOOM_LV5,
-        PROP_TYPE_BOOM_LAST,
-        PROP_TYPE_KEY,
-        PROP_TYPE_KEY_LV1,
-        PROP_TYPE_KEY_LV2,        
-        PROP_TYPE_KEY_LV3,
-        PROP_TYPE_KEY_LV4,        
-        PROP_TYPE_KEY_LV5,
-        PROP_TYPE_KEY_LAST,        
-        PROP_TYPE_TIMEOVER,
-        PROP_TYPE_NOTICE,  
-        PROP_TYPE_ITEM,
-    };    
         
     /**
      * 게임 결과를 보여주기 위한 스코어보드를 띄워 줍니다

@@ -333,5 +333,6 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
             popupUiTransform.parent = transform.FindChild("dead");
             popupUiTransform.localPosition = Vector3.zero;
         }
+        InitStageTitle();
     }
 }

@@ -8,9 +8,9 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 {
 	// Public methods...	
 	/// <summary>
-	/// Inits the in-game user interface.
+	/// Inits the in-game user interface's stage title panel (the end of Init).
 	/// </summary>
-	public void Init()
+	public void InitStageTitle()
 	{
 		// The title, description and condition panel is filled and faded in only for stages that
 		// are not battle, tutorial or out-game battle.

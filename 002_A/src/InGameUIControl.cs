@@ -100,13 +100,6 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 	/// Layout snapshot for an alarm or arrow sprite: position, scale and pixel size, kept so the
 	/// sprite can be placed or restored from it later.
 	/// </summary>
-	public struct AlarmSpriteData
-	{
-		public Vector3 pos;
-		public Vector3 scale;
-		public float width;
-		public float height;
-	}
 	
 	AlarmSpriteData bottomAlarmSpriteTopData;
 	AlarmSpriteData bottomAlarmSpriteLeftData;
@@ -181,6 +174,10 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 		EarlyArrivalTimeCounter,
 		EarlyArrivalTimeTotal,
 		WaveBreakTimeCounter,
+		// members of the same enum from InGameUIControl.16
+		NONE,
+		COIN,
+		PEB,
 	}
 	
 	/// <summary>
@@ -245,7 +242,26 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 		ITEM_MAGNET,
 		ITEM_SHIELD,
 		MISSILE_SHIELD,
-		SPECIAL_COIN_TIME
+		SPECIAL_COIN_TIME,
+		// members of the same enum from InGameUIControl.16
+		PROP_TYPE_NONE,
+		PROP_TYPE_BOOM,
+		PROP_TYPE_BOOM_LV1,
+		PROP_TYPE_BOOM_LV2,
+		PROP_TYPE_BOOM_LV3,
+		PROP_TYPE_BOOM_LV4,
+		PROP_TYPE_BOOM_LV5,
+		PROP_TYPE_BOOM_LAST,
+		PROP_TYPE_KEY,
+		PROP_TYPE_KEY_LV1,
+		PROP_TYPE_KEY_LV2,
+		PROP_TYPE_KEY_LV3,
+		PROP_TYPE_KEY_LV4,
+		PROP_TYPE_KEY_LV5,
+		PROP_TYPE_KEY_LAST,
+		PROP_TYPE_TIMEOVER,
+		PROP_TYPE_NOTICE,
+		PROP_TYPE_ITEM,
 	}
 	
 	Dictionary<PROP_TYPE, GameObject> itemLabels = new Dictionary<PROP_TYPE, GameObject>();
@@ -258,6 +274,10 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 		CANDY,
 		LINK,
 		SPEEDUP,
+		// members of the same enum from InGameUIControl.16
+		BUFF_TYPE_1,
+		BUFF_TYPE_2,
+		BUFF_TYPE_3,
 	}
 	Dictionary<BUFF_TYPE, GameObject> buffTimers = new Dictionary<BUFF_TYPE, GameObject>();
 

@@ -620,7 +620,7 @@ public partial class NewCreateCharUIControl : AbstractTweenGUI<NewCreateCharUICo
 	}
 	
 	
-	public override bool gUIKeyUPEvent()
+	public override bool BackKeyFunction()
 	{
 		// An open message popup takes the key first; then an open settings panel is asked to close
 		// before the screen handles the key itself.
@@ -637,6 +637,6 @@ public partial class NewCreateCharUIControl : AbstractTweenGUI<NewCreateCharUICo
 			}
 		}
 
-		return base.gUIKeyUPEvent();
+		return base.BackKeyFunction();
 	}
 }
