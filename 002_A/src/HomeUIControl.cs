@@ -29,6 +29,13 @@ public class HomeUIControl : MonoBehaviour
         PARTNER,
         HOME,
         ACHIEVEMENT,
+
+        // Other names the lobby uses for the buttons above, and the buttons only it names.
+        Home = HOME,
+        FRIENDS = FRIEND,
+        MY_PET = PARTNER,
+        Library,
+        Gacha,
     }
 
     public enum UI_TYPE
@@ -926,5 +933,41 @@ public class HomeUIControl : MonoBehaviour
     public void CheckEventButtonShow()
     {
         m_EventButtonRoot.localPosition = new Vector3(57f, 181f, 0);
+    }
+
+    // Called by the lobby when it shows this UI: a friend's home has no menu of its own.
+    public void InitUI(bool isFriendLobby)
+    {
+        ToggleMenuUI(!isFriendLobby);
+    }
+
+    public void ShowRequestedFriendIcon(bool show)
+    {
+        ShowMenuButtonGuide(show ? MENU_BUTTON_TYPE.FRIEND : MENU_BUTTON_TYPE.ALL);
+    }
+
+    public void RefreshUnreadMailNum(int count)
+    {
+        ShowChatAlert(count > 0);
+    }
+
+    public void RefreshHomeFameButtonUI(bool completeAll)
+    {
+        ToggleMenuButton(MENU_BUTTON_TYPE.ACHIEVEMENT, !completeAll);
+    }
+
+    public void ShowAdventureMenu(bool showNewSkill)
+    {
+        ShowEquipmentNew(showNewSkill);
+    }
+
+    public void ShowNewDrTutorial(bool show)
+    {
+        ShowMenuButtonGuide(show ? MENU_BUTTON_TYPE.PARTNER : MENU_BUTTON_TYPE.ALL);
+    }
+
+    public void InitMoveDungeonButtons()
+    {
+        if (IsBattleButtonShown()) ToggleBattleButton(gameObject);
     }
 }

@@ -41,7 +41,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 		}
 		
 		this.c36e1040d47a1e8b7a4fcf16f54bfb232.overflowMethod = ( UILabel.Overflow.ResizeHeight );
-		this.c36e1040d47a1e8b7a4fcf16f54bfb232.text = HomeUIControl.GetMessageText( text, CONSTANTS.UI_CHATTING_ONELINE_LIMIT_LENGTH );
+		this.c36e1040d47a1e8b7a4fcf16f54bfb232.text = HomeUIControl.GetUTF8String( text, CONSTANTS.UI_CHATTING_ONELINE_LIMIT_LENGTH );
 		
 		// 말풍선 크기 조정
 		Vector3	region = this.c36e1040d47a1e8b7a4fcf16f54bfb232.localSize;

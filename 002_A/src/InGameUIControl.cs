@@ -96,11 +96,6 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 
 	UILabel speedUpLbl = null;     
 	
-	/// <summary>
-	/// Layout snapshot for an alarm or arrow sprite: position, scale and pixel size, kept so the
-	/// sprite can be placed or restored from it later.
-	/// </summary>
-	
 	AlarmSpriteData bottomAlarmSpriteTopData;
 	AlarmSpriteData bottomAlarmSpriteLeftData;
 	

@@ -343,12 +343,12 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
 			if (mine.lastStage >= AbstractSingleton<GameDB>.Instance.GetConfig().showFriendButtonStage
 				|| Network.Instance.GetFriendCount() > _mnLT)
 			{
-				cafd6ba0a3079a3abe02e744842db0c65.ProcMenuButton(HomeUIControl.MENU_BUTTON_TYPE.FRIENDS, (_true != 0));
+				cafd6ba0a3079a3abe02e744842db0c65.ToggleMenuButton(HomeUIControl.MENU_BUTTON_TYPE.FRIENDS, (_true != 0));
 			}
 			if (mine.lastStage >= AbstractSingleton<GameDB>.Instance.GetConfig().showPartnerButtonStage
 				|| (mine.partners != null && mine.partners.Length > _mnLT))
 			{
-				cafd6ba0a3079a3abe02e744842db0c65.ProcMenuButton(HomeUIControl.MENU_BUTTON_TYPE.MY_PET, (_true != 0));
+				cafd6ba0a3079a3abe02e744842db0c65.ToggleMenuButton(HomeUIControl.MENU_BUTTON_TYPE.MY_PET, (_true != 0));
 			}
 			
 			RefreshNewContentsUI();

@@ -239,7 +239,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 		if ( true == isRefreshTopBar )
 			CommonUITopBar.Instance.RefreshUI(isShow);
 		
-		cafd6ba0a3079a3abe02e744842db0c65.ShowHomeBar(isShow);
+		cafd6ba0a3079a3abe02e744842db0c65.ToggleHUD(isShow);
 
 		ShowHomeMainMenu();
 	}
@@ -327,7 +327,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 		
 		if ( l_dic.Count > 0 )
 		{
-			cafd6ba0a3079a3abe02e744842db0c65.ShowMainManu( HomeUIControl.MENU_BUTTON_TYPE.FRIEND, false );
+			cafd6ba0a3079a3abe02e744842db0c65.ToggleMenuButton( HomeUIControl.MENU_BUTTON_TYPE.FRIEND, false );
 		}
 	}
 	

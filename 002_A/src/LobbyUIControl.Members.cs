@@ -203,7 +203,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 	public void StartOfferCouponForPC(bool show) { CheckEventPopup(null); }
 	public void ShowBannerAndRadar(bool show) { ShowHomeBar(show); }
 	public void ShowFloorName(bool show) { ShowTopBar(show); }
-	public void EnableGachaButton(bool enable) { if (homeUIControl != null) homeUIControl.DisableButton(HomeUIControl.MENU_BUTTON_TYPE.Gacha, enable); }
+	public void EnableGachaButton(bool enable) { if (homeUIControl != null) homeUIControl.ToggleMenuButton(HomeUIControl.MENU_BUTTON_TYPE.Gacha, enable); }
 	public void DestoryAllExceptTokenScreen() { ChangeAllUIState(false); }
 	public void Reset() { ClearSwipe(); }
 	public void PopSpeechBubble(bool show) { if (homeUIControl != null) homeUIControl.ShowPlayerInfoUI(show); }

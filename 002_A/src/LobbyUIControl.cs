@@ -178,8 +178,8 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
         // not a friend's.
         if (isFriendLobby == false)
         {
-            homeUIControl.DisableButton(HomeUIControl.MENU_BUTTON_TYPE.Home, false);
-            homeUIControl.DisableButton(HomeUIControl.MENU_BUTTON_TYPE.Library, false);
+            homeUIControl.ToggleMenuButton(HomeUIControl.MENU_BUTTON_TYPE.Home, false);
+            homeUIControl.ToggleMenuButton(HomeUIControl.MENU_BUTTON_TYPE.Library, false);
 
             UnityEngine.Object tex = ResourceManager.Instance.Load(CONSTANTS.PREFAB_ICON_ATLAS, typeof(Texture), false);
             if (tex == null)
@@ -264,7 +264,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
                         if (result.IsChannelChangedMsg() == false)
                         {
                             var chatMessage = ChattingUIControl.GetChatMessageFromOwnerChatMessage(result);
-                            homeUIControl.AddChat(chatMessage, result.senderclass, string.Empty);
+                            homeUIControl.SetOneLineChat(chatMessage, result.senderclass, string.Empty);
                         }
                     }
                     break;
@@ -275,7 +275,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
                         // World and party lines whose converted text is empty are skipped.
                         if (string.IsNullOrEmpty(oriChatMessage) == false)
                         {
-                            homeUIControl.AddChat(oriChatMessage, result.senderclass, string.Empty);
+                            homeUIControl.SetOneLineChat(oriChatMessage, result.senderclass, string.Empty);
                         }
                     }
                     break;
