@@ -13,6 +13,13 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
         GAME = 0,
         RESULT,
         LAST,
+        // other names the pieces use for the two GUIs above, and the GUIs only they name
+        MAIN_HUD = GAME,
+        MAIN_RESULT = RESULT,
+        POPUP_REVIVAL_CHECK = LAST + 1,
+        TimerMatch,
+        TutorialCountDownMatch,
+        MAX,
     }
     /**
      * UI가 갖게 될 수 있에 스테이트 정의
@@ -27,6 +34,11 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
         ATTACK_BTN_BLINK_ON,
         ATTACK_BTN_BLINK_OFF,
         SHOW_SKIP_BTN,
+        // states the other pieces name
+        IDLE,
+        INGAME,
+        HIDE_ALL = ALL_UI_HIDE,
+        STATE_REVIVE,
     }
 
         

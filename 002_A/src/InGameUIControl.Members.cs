@@ -292,7 +292,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 	UIWidget c399eea4637a4c23ff1c54ceeb6646f32;
 	UIWidget ce1bd5526af957e726fcfd4a7f386aad4;
 	Dictionary<PROP_TYPE, int> cb911f90db204ff51ab91891e69f60514 = new Dictionary<PROP_TYPE, int>();
-	GameObject[] c215b1f09b19459e0a9adafbd9624095a = new GameObject[System.Enum.GetValues(typeof(MainGUI)).Length];
+	GameObject[] c215b1f09b19459e0a9adafbd9624095a = new GameObject[(int)MainGUI.MAX + 1];
 	TweenAlpha c22fad95aa0a679e5e475c3b311aa8a8b;
 	Dictionary<PROP_TYPE, GameObject> c45b5d07d0a5eae0641a2cf0e5ae6d80b = new Dictionary<PROP_TYPE, GameObject>();
 	Dictionary<BUFF_TYPE, GameObject> c1e4eb2235d466303921817590b43c783 = new Dictionary<BUFF_TYPE, GameObject>();
