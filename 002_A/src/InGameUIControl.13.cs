@@ -41,7 +41,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 		}
 		
 		this.c36e1040d47a1e8b7a4fcf16f54bfb232.overflowMethod = ( UILabel.Overflow.ResizeHeight );
-		this.c36e1040d47a1e8b7a4fcf16f54bfb232.text = HomeUIControl.GetMessageText( text, CONSTANTS.UI_CHATTING_ONELINE_LIMIT_LENGTH );
+		this.c36e1040d47a1e8b7a4fcf16f54bfb232.text = HomeUIControl.GetUTF8String( text, CONSTANTS.UI_CHATTING_ONELINE_LIMIT_LENGTH );
 		
 		// 말풍선 크기 조정
 		Vector3	region = this.c36e1040d47a1e8b7a4fcf16f54bfb232.localSize;
@@ -331,6 +331,12 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 		public TweenScale		tweenScale;		// 스프라이트 트위닝 모듈
 		public TweenAlpha		arrowTweenAlpha;
 		public Transform		transform;
+		// Layout snapshot (InGameUIControl.cs): position, scale and pixel size, kept so the
+		// sprite can be placed or restored from it later.
+		public Vector3 pos;
+		public Vector3 scale;
+		public float width;
+		public float height;
 		
 		public AlarmSpriteData( UISprite targetSprite )
 		{

@@ -202,7 +202,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 			cfec69ce3b7252089c2e6f5405330bff6			= go.GetComponent<StageFailGuidePopupUI>();
 			// The close callback is registered once, at creation, so repeated shows never add it
 			// twice.
-			cfec69ce3b7252089c2e6f5405330bff6.SetClosedCallback(new CallbackHandler(gameObject, _CONST.RefreshMailCount, false));
+			cfec69ce3b7252089c2e6f5405330bff6.SetClosedCallback(new CallbackHandler(gameObject, PostProcess.CLOSED_STAGE_FAIL_POPUP, false));
 		}
 		
 		if(cfec69ce3b7252089c2e6f5405330bff6 != null)
@@ -239,7 +239,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 		if ( true == isRefreshTopBar )
 			CommonUITopBar.Instance.RefreshUI(isShow);
 		
-		cafd6ba0a3079a3abe02e744842db0c65.ShowHomeBar(isShow);
+		cafd6ba0a3079a3abe02e744842db0c65.ToggleHUD(isShow);
 
 		ShowHomeMainMenu();
 	}
@@ -327,7 +327,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 		
 		if ( l_dic.Count > 0 )
 		{
-			cafd6ba0a3079a3abe02e744842db0c65.ShowMainManu( HomeUIControl.MENU_BUTTON_TYPE.FRIEND, false );
+			cafd6ba0a3079a3abe02e744842db0c65.ToggleMenuButton( HomeUIControl.MENU_BUTTON_TYPE.FRIEND, false );
 		}
 	}
 	
@@ -355,7 +355,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 	/// Each frame, if any popup or GUI is on screen, only this view refreshes; RefreshNext runs
 	/// only when none is shown. Check order sets which refresh wins.
 	/// </summary>
-	void Update()
+	void RefreshUpdate()
 	{
 		if ( null != 	c14d1e4f94e0b300a6590ba5ffd55d255 &&
 		     		c14d1e4f94e0b300a6590ba5ffd55d255.IsShown() )
