@@ -320,17 +320,17 @@ public class CommonUIItemSlot : MonoBehaviour
         {
             if (string.IsNullOrEmpty(itemOptionString) && _item.part_option1_id.Length > 0 && _item.part_option1_id[0] != 0)
             {
-                itemOptionString = GetTypeIconName(PlasmaSmeltUIControl.GetOptionLootType(_item.part_option1_id[0]));
+                itemOptionString = GetTypeIconName(PlasmaSmeltUIControl.GetOptionIdxByOptionId(_item.part_option1_id[0]));
             }
 
             if (string.IsNullOrEmpty(itemOptionString) && _item.part_option2_id.Length > 0 && _item.part_option2_id[0] != 0)
             {
-                itemOptionString = GetTypeIconName(PlasmaSmeltUIControl.GetOptionLootType(_item.part_option2_id[0]));
+                itemOptionString = GetTypeIconName(PlasmaSmeltUIControl.GetOptionIdxByOptionId(_item.part_option2_id[0]));
             }
 
             if (string.IsNullOrEmpty(itemOptionString) && _item.part_option3_id.Length > 0 && _item.part_option3_id[0] != 0)
             {
-                itemOptionString = GetTypeIconName(PlasmaSmeltUIControl.GetOptionLootType(_item.part_option3_id[0]));
+                itemOptionString = GetTypeIconName(PlasmaSmeltUIControl.GetOptionIdxByOptionId(_item.part_option3_id[0]));
             }
         }
         else
@@ -368,13 +368,13 @@ public class CommonUIItemSlot : MonoBehaviour
                 string text = string.Empty;
 
                 if (_item.part_option1_id.Length > i)
-                    text = PlasmaSmeltUIControl.GetStatAcronym(_item.part_option1_id[i]);
+                    text = PlasmaSmeltUIControl.GetOptionNameString(_item.part_option1_id[i]);
 
                 if (_item.part_option2_id.Length > i)
-                    text = PlasmaSmeltUIControl.GetStatAcronym(_item.part_option2_id[i]);
+                    text = PlasmaSmeltUIControl.GetOptionNameString(_item.part_option2_id[i]);
 
                 if (_item.part_option3_id.Length > i)
-                    text = PlasmaSmeltUIControl.GetStatAcronym(_item.part_option3_id[i]);
+                    text = PlasmaSmeltUIControl.GetOptionNameString(_item.part_option3_id[i]);
 
                 if (itemdata.I_Type2 == GameDB.Item.TYPE2_LEFT)
                 {
@@ -820,7 +820,12 @@ public class CommonUIItemSlot : MonoBehaviour
         SetItemSlot(item, isSelected, false, false, false, false);
     }
 
-
-
-
+    // The tap scaling of the slot's button, switched for every slot of a list at once.
+    public void SetEnableAnimal(bool enable)
+    {
+        if (null != tween_btn)
+        {
+            tween_btn.EnableScaling(enable);
+        }
+    }
 }

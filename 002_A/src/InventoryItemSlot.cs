@@ -14,7 +14,7 @@ public class InventoryItemSlot : MonoBehaviour {
 		itemSlotGO.transform.localScale = Vector3.one;
 		itemSlotGO.transform.localPosition = new Vector3(0f, 0f, 0f);
 		commonUI = itemSlotGO.GetComponent<CommonUIItemSlot>();
-		commonUI.Init (true, false, string.Empty);
+		commonUI.SetEmptyItemSlot(true, false, string.Empty);
 	}
 	
 	/// <summary>
@@ -24,20 +24,20 @@ public class InventoryItemSlot : MonoBehaviour {
 	{
 		if (item != null)
 		{
-			commonUI.Init(item, false, false, false, false, false);
+			commonUI.SetItemSlot(item, false, false, false, false, false);
 			commonUI.ShowSelectionMart(isSelectSlot);
 		}
 		else if (isAddSlot)
 		{
-			commonUI.Init(false, isAddSlot, string.Empty);
+			commonUI.SetEmptyItemSlot(false, isAddSlot, string.Empty);
 		}
 		else if (isEmpty)
 		{
-			commonUI.Init(false, true, string.Empty);
+			commonUI.SetEmptyItemSlot(false, true, string.Empty);
 		}
 		else
 		{
-			commonUI.Init(false, false, string.Empty);
+			commonUI.SetEmptyItemSlot(false, false, string.Empty);
 		}
 	}
 

@@ -242,7 +242,7 @@ public class InventoryUIControl : AbstractGlobalInstance<InventoryUIControl>
         slotObject.transform.localPosition = new Vector3(0.0f, 0.0f, 0.0f);
 
         CommonUIItemSlot itemSlot = slotObject.GetComponent<CommonUIItemSlot>();
-        itemSlot.ClearItemData(CONSTANTS.FALSE, CONSTANTS.FALSE, string.Empty);
+        itemSlot.SetEmptyItemSlot(CONSTANTS.FALSE, CONSTANTS.FALSE, string.Empty);
         itemSlot.SetOnClickFunction(this.gameObject, "TouchPutOnEquipmentIcon", CONSTANTS.TRUE);
         return itemSlot;
     }
@@ -421,7 +421,7 @@ public class InventoryUIControl : AbstractGlobalInstance<InventoryUIControl>
     {
         foreach (KeyValuePair<int, CommonUIItemSlot> slot in equipmentItemSlot)
         {
-            slot.Value.ClearItemData(CONSTANTS.FALSE, CONSTANTS.FALSE, string.Empty);
+            slot.Value.SetEmptyItemSlot(CONSTANTS.FALSE, CONSTANTS.FALSE, string.Empty);
         }
 
         if (playerInfo.items != null)
@@ -687,11 +687,11 @@ public class InventoryUIControl : AbstractGlobalInstance<InventoryUIControl>
 
         if (item != null)
         {
-            inventorySlot.SetItemData(item, CONSTANTS.FALSE, CONSTANTS.FALSE, CONSTANTS.FALSE, CONSTANTS.TRUE, CONSTANTS.FALSE);
+            inventorySlot.SetItemSlot(item, CONSTANTS.FALSE, CONSTANTS.FALSE, CONSTANTS.FALSE, CONSTANTS.TRUE, CONSTANTS.FALSE);
         }
         else
         {
-            inventorySlot.ClearItemData(CONSTANTS.FALSE, CONSTANTS.FALSE, string.Empty);
+            inventorySlot.SetEmptyItemSlot(CONSTANTS.FALSE, CONSTANTS.FALSE, string.Empty);
         }
     }
 
@@ -721,10 +721,10 @@ public class InventoryUIControl : AbstractGlobalInstance<InventoryUIControl>
         CommonUIItemSlot item = sender.GetComponent<CommonUIItemSlot>();
         if(null!= item)
         {
-            CommonItem cm = item.GetItem();
+            CommonItem cm = item.GetCommonItem();
             if(cm!=null && cm.itemid!=0)
             {
-                CreateEquipmentDetailPopup(item.GetItem(), CONSTANTS.FALSE);
+                CreateEquipmentDetailPopup(item.GetCommonItem(), CONSTANTS.FALSE);
             }
         }
 
@@ -741,7 +741,7 @@ public class InventoryUIControl : AbstractGlobalInstance<InventoryUIControl>
         itemListManager.UpdateItemListNotNewState();
 
         item.isNewItem = false;
-        sender.GetComponent<CommonUIItemSlot>().SetItemData(item, CONSTANTS.FALSE, CONSTANTS.FALSE, CONSTANTS.FALSE, CONSTANTS.FALSE, CONSTANTS.FALSE);
+        sender.GetComponent<CommonUIItemSlot>().SetItemSlot(item, CONSTANTS.FALSE, CONSTANTS.FALSE, CONSTANTS.FALSE, CONSTANTS.FALSE, CONSTANTS.FALSE);
         sender.GetComponent<CommonUIItemSlot>().ShowSelectionMart(item.isNewItem);
 
         if(inventoryMode == INVENTORY_MODE.SINGLE)
@@ -762,7 +762,7 @@ public class InventoryUIControl : AbstractGlobalInstance<InventoryUIControl>
 
                     if (isSameClass && equipmentItemSlot.TryGetValue(itemTable.I_Slot_Type, out itemSlot))
                     {
-                        CommonItem curPartnerItem = itemSlot.GetItem();
+                        CommonItem curPartnerItem = itemSlot.GetCommonItem();
 
                         if (curPartnerItem != null)
                         {
@@ -790,7 +790,7 @@ public class InventoryUIControl : AbstractGlobalInstance<InventoryUIControl>
                         {
                             if (equipmentItemSlot.TryGetValue((int)Definitions.INVENTORY_TYPE.ENHANCE_R, out itemSlot))
                             {
-                                CreateEquipmentDetailPopup(itemSlot.GetItem(), CONSTANTS.FALSE);
+                                CreateEquipmentDetailPopup(itemSlot.GetCommonItem(), CONSTANTS.FALSE);
                             }
                         }
                     }
@@ -919,7 +919,7 @@ public class InventoryUIControl : AbstractGlobalInstance<InventoryUIControl>
         int totalYenValue = 0;
         foreach(GameObject selectedItem in sellList)
         {
-            CommonItem curItem = selectedItem.GetComponent<CommonUIItemSlot>().GetItem();
+            CommonItem curItem = selectedItem.GetComponent<CommonUIItemSlot>().GetCommonItem();
             if(null != curItem)
             {
                 if(curItem.itemid != 0)
@@ -967,7 +967,7 @@ public class InventoryUIControl : AbstractGlobalInstance<InventoryUIControl>
             List<CommonItem> sellRequestList = new List<CommonItem>();
             for(int i=0; i<sellList.Count; i++)
             {
-                CommonItem curCommonItem = sellList[i].GetComponent<CommonUIItemSlot>().GetItem();
+                CommonItem curCommonItem = sellList[i].GetComponent<CommonUIItemSlot>().GetCommonItem();
                 if(null != curCommonItem)
                 {
                     if(curCommonItem.itemid != 0)

@@ -241,7 +241,7 @@ public class ItemDetailPopupUIControl : MonoBehaviour
         // reset here when isComparePopup is false.
         if (isComparePopup)
             closeButton.name = "BackgroundButton-ComparePopup";
-        itemSlot.SetData(item, true, false, false, true, false);
+        itemSlot.SetItemSlot(item, true, false, false, true, false);
         
         if (item != null)
         {
@@ -272,19 +272,19 @@ public class ItemDetailPopupUIControl : MonoBehaviour
 
                             if(item.part_option1_id.Length > i)
                             {
-                                optionString[index++] = PlasmaSmeltUIControl.GetOptionString(item.part_option1_id[ i ]);
+                                optionString[index++] = PlasmaSmeltUIControl.GetOptionNameString(item.part_option1_id[ i ]);
                                 ci.part_option1_id[ 0 ] = item.part_option1_id[ i ];
                             }
 
                             if(item.part_option2_id.Length > i)
                             {
-                                optionString[index++] = PlasmaSmeltUIControl.GetOptionString(item.part_option2_id[ i ]);
+                                optionString[index++] = PlasmaSmeltUIControl.GetOptionNameString(item.part_option2_id[ i ]);
                                 ci.part_option2_id[ 0 ] = item.part_option2_id[ i ];
                             }
 
                             if(item.part_option3_id.Length > i)
                             {
-                                optionString[index++] = PlasmaSmeltUIControl.GetOptionString(item.part_option3_id[ i ]);
+                                optionString[index++] = PlasmaSmeltUIControl.GetOptionNameString(item.part_option3_id[ i ]);
                                 ci.part_option3_id[ 0 ] = item.part_option3_id[ i ];
                             }
 
@@ -312,21 +312,21 @@ public class ItemDetailPopupUIControl : MonoBehaviour
                     if(item.part_option1_id.Length > 0 && item.part_option1_id[ 0 ] != 0)
                     {
                         partOptionLabels[ optionIndex ].gameObject.SetActive(true);
-                        partOptionLabels[ optionIndex ].text = PlasmaSmeltUIControl.GetOptionString(item.part_option1_id[ 0 ]);
+                        partOptionLabels[ optionIndex ].text = PlasmaSmeltUIControl.GetOptionNameString(item.part_option1_id[ 0 ]);
                         optionIndex ++;
                     }
 
                     if(item.part_option2_id.Length > 0 && item.part_option2_id[ 0 ] != 0)
                     {
                         partOptionLabels[ optionIndex ].gameObject.SetActive(true);
-                        partOptionLabels[ optionIndex ].text = PlasmaSmeltUIControl.GetOptionString(item.part_option2_id[ 0 ]);
+                        partOptionLabels[ optionIndex ].text = PlasmaSmeltUIControl.GetOptionNameString(item.part_option2_id[ 0 ]);
                         optionIndex ++;
                     }
 
                     if(item.part_option3_id.Length > 0 && item.part_option3_id[ 0 ] != 0)
                     {
                         partOptionLabels[ optionIndex ].gameObject.SetActive(true);
-                        partOptionLabels[ optionIndex ].text = PlasmaSmeltUIControl.GetOptionString(item.part_option3_id[ 0 ]);
+                        partOptionLabels[ optionIndex ].text = PlasmaSmeltUIControl.GetOptionNameString(item.part_option3_id[ 0 ]);
                         optionIndex ++;
                     }
                 }
@@ -365,7 +365,7 @@ public class ItemDetailPopupUIControl : MonoBehaviour
         {
             // With no owned item, for example in a shop view, the slot shows the table data
             // instead.
-            itemSlot.SetData(itemData, true, 0, false, true, true, true, false);
+            itemSlot.SetItemSlot(itemData, true, 0, false, true, true, true, false);
         }
 
         currentItemData = itemData;
@@ -400,7 +400,7 @@ public class ItemDetailPopupUIControl : MonoBehaviour
         }
         else
         {
-            itemSlot.SetData(itemData, true, 0, false, true, true, true, false);
+            itemSlot.SetItemSlot(itemData, true, 0, false, true, true, true, false);
         }
         // Upgrade Time or EnchantRate
         if (itemData.CanEnhanceByMyItemSlot(equipmentItem))
@@ -1318,7 +1318,7 @@ public class ItemDetailPopupUIControl : MonoBehaviour
             return;
         }
 
-        GameDB.Items partItemData = sender.GetComponent<CommonUIItemSlot>().GetItemData();
+        GameDB.Items partItemData = sender.GetComponent<CommonUIItemSlot>().GetItemTable();
         UnEquipPart(partItemData);
     }
 
@@ -1458,7 +1458,7 @@ public class ItemDetailPopupUIControl : MonoBehaviour
 
             // Only labels, widgets and buttons that need it are toggled, which avoids redundant
             // SetActive calls.
-            itemSlot.SetEmptySlot(false, false, string.Empty);
+            itemSlot.SetEmptyItemSlot(false, false, string.Empty);
 
             if (itemInfo.activeSelf)
                 itemInfo.SetActive(false);
@@ -1497,7 +1497,7 @@ public class ItemDetailPopupUIControl : MonoBehaviour
                 }
             }
 
-            itemSlot.SetData(item, 
+            itemSlot.SetItemSlot(item, 
                 true, 
                 false,
                 true, 

@@ -80,7 +80,7 @@ public class ItemOrPartnerScrollLine : MonoBehaviour
 		// A zero id marks the slot as empty, so TouchItem ignores taps on it in item or partner
 		// mode.
 		commonItemData[index] = 0;
-		itemSlot[index].ActiveSlotWithInfo(false, true);
+		itemSlot[index].SetEmptyItemSlot(false, true);
 	}
 
 	public void SetData(int index, int id, bool isItem)          // id에 해당하는 아이템 혹은 파트너 데이터를 넘겨받아서 오브젝트에 셋팅하는 함수.
@@ -93,15 +93,15 @@ public class ItemOrPartnerScrollLine : MonoBehaviour
 		if (isItem) {
 			GameDB.Items itemData;
 			if (AbstractSingleton<GameDB>.Instance.GetItemData(id, out itemData)) {
-				itemSlot[index].SetItem(itemData, false, 0, false);
+				itemSlot[index].SetItemSlot(itemData, false, 0, false);
 			} else {
 				// 기획의도 : 보유하지 않은 보물상자는 수량(?) 표시하지 않는다.
-				itemSlot[index].ActiveSlotWithInfo(false, true);
+				itemSlot[index].SetEmptyItemSlot(false, true);
 			}
 		} else if (id == 0) {
-			itemSlot[index].ActiveSlotWithInfo(false, true);
+			itemSlot[index].SetEmptyItemSlot(false, true);
 		} else {
-			itemSlot[index].SetPartner(id, false);
+			itemSlot[index].SetPartnerInfo(id, false);
 		}
 	}
 
@@ -116,10 +116,10 @@ public class ItemOrPartnerScrollLine : MonoBehaviour
 		switch (data.type) {
 		case CONSTANTS.FREE_GACHA_POINT:
 		case CONSTANTS.POINT:
-			itemSlot[index].SetItemValue(data.value, false);
+			itemSlot[index].SetItemSlotCount(data.value, false);
 			break;
 		case CONSTANTS.PARTNER:
-			itemSlot[index].SetPartner(data.itemID, false);
+			itemSlot[index].SetPartnerInfo(data.itemID, false);
 			break;
 		case CONSTANTS.ITEM:
 		case CONSTANTS.CONSUME_ITEM:
@@ -128,10 +128,10 @@ public class ItemOrPartnerScrollLine : MonoBehaviour
 		case CONSTANTS.OUTGAME_GACHA:
 			GameDB.Items itemData;
 			if (AbstractSingleton<GameDB>.Instance.GetItemData(data.itemID, out itemData)) {
-				itemSlot[index].SetItem(itemData, false, data.value, false, false, false, false, false);
+				itemSlot[index].SetItemSlot(itemData, false, data.value, false, false, false, false, false);
 			} else {
 				// 기획의도 : 보유하지 않은 보물상자는 수량(?) 표시하지 않는다.
-				itemSlot[index].ActiveSlotWithInfo(false, true);
+				itemSlot[index].SetEmptyItemSlot(false, true);
 			}
 			break;
 		case CONSTANTS.OUTGAME_GACHA_TICKET:

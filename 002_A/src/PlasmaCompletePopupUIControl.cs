@@ -295,7 +295,7 @@ public class PlasmaCompletePopupUIControl : MonoBehaviour
 
         // The slot is filled even when the item data lookup fails. In that case only the name and
         // description stay as they were.
-        _itemSlot.SetOnlyLevel(item, true, true, true, true);
+        _itemSlot.SetItemSlot(item, true, true, true, true);
 	}
 
 	//! 제련 결과 팝업 표시.
@@ -312,10 +312,10 @@ public class PlasmaCompletePopupUIControl : MonoBehaviour
             SetItemName(AbstractSingleton<GameDB>.Instance.Localize(itemData.ItemNameID));
         }
 
-        _itemSlot.SetOnlyLevel(item, true, true, true, true);
+        _itemSlot.SetItemSlot(item, true, true, true, true);
 
 		// 제련 전후 설명 비교
-		string smeltAfterDesc = PlasmaSmeltUIControl.MakeSmeltDesc(item);
+		string smeltAfterDesc = PlasmaSmeltUIControl.GetPartNameString(item);
 		SetDescCompare(smeltBeforeDesc, smeltAfterDesc);
 	}
 
@@ -333,11 +333,11 @@ public class PlasmaCompletePopupUIControl : MonoBehaviour
             SetItemName(AbstractSingleton<GameDB>.Instance.Localize(itemData.ItemNameID));
         }
 
-        _itemSlot.SetOnlyLevel(item, true, true, true, true);
+        _itemSlot.SetItemSlot(item, true, true, true, true);
 		
 		// 설명을 넣음
 		string upgradeText = PlasmaItemUpgradeUIContorl.MakeUpgradeDesc(item, CONSTANTS.UPGRADE_POTENTIAL);
-		string smeltText = PlasmaSmeltUIControl.MakeSmeltDesc(item);
+		string smeltText = PlasmaSmeltUIControl.GetPartNameString(item);
 		// 강화에 제련에 대한 설명 추가
 		if(!string.IsNullOrEmpty(smeltText))
 		{
@@ -362,7 +362,7 @@ public class PlasmaCompletePopupUIControl : MonoBehaviour
             SetItemName(AbstractSingleton<GameDB>.Instance.Localize(itemData.ItemNameID));
         }
 
-        _itemSlot.SetOnlyLevel(item, true, true, true, true);
+        _itemSlot.SetItemSlot(item, true, true, true, true);
 		
 		// 성공 또는 실패에 따른 다른 문구 표시
 		if(isSuccess)
@@ -430,10 +430,10 @@ public class PlasmaCompletePopupUIControl : MonoBehaviour
                     SetItemName(AbstractSingleton<GameDB>.Instance.Localize(itemData.ItemNameID));
                 }
 
-                _itemSlot.SetOnlyLevel(item, true, true, true, true);
+                _itemSlot.SetItemSlot(item, true, true, true, true);
 
                 descString = PlasmaItemUpgradeUIContorl.MakeUpgradeDesc(item, CONSTANTS.UPGRADE_POTENTIAL);
-                string smeltDescString = PlasmaSmeltUIControl.MakeSmeltDesc(item);
+                string smeltDescString = PlasmaSmeltUIControl.GetPartNameString(item);
 
                 // 강화에 제련에 대한 설명 추가
                 if (!string.IsNullOrEmpty(smeltDescString))
@@ -444,17 +444,17 @@ public class PlasmaCompletePopupUIControl : MonoBehaviour
             case CONSTANTS.REWARD_FREEDAIYA:
                 // These slot setters receive the reward type and not the amount. The amount
                 // appears only in the description.
-                _itemSlot.SetFreeDaiya(rewardType);
+                _itemSlot.SetRubyText(rewardType);
                 SetItemName(string.Empty);
                 descString = string.Format(AbstractSingleton<GameDB>.Instance.Localize("DIND_LABEL_GETONTHEOFFICESTORE"), amount);
                 break;
             case CONSTANTS.REWARD_DAIYA:
-                _itemSlot.SetDaiya(rewardType);
+                _itemSlot.SetRubyText(rewardType);
                 SetItemName(string.Empty);
                 descString = string.Format(AbstractSingleton<GameDB>.Instance.Localize("DIND_LABEL_GETONTHEOFFICESTORE"), amount);
                 break;
             case CONSTANTS.REWARD_GOLD:
-                _itemSlot.SetGold(rewardType);
+                _itemSlot.SetGoldText(rewardType);
                 SetItemName(string.Empty);
                 descString = AbstractSingleton<GameDB>.Instance.Localize("LABEL_GAIN_ZENI") + amount.ToString();
                 break;
@@ -465,7 +465,7 @@ public class PlasmaCompletePopupUIControl : MonoBehaviour
                 descString = string.Format(AbstractSingleton<GameDB>.Instance.Localize("DIND_LABEL_GETONTHEOFFICESTORE"), amount);
                 break;
             case CONSTANTS.REWARD_CHAOS:
-                _itemSlot.SetChaos(rewardType);
+                _itemSlot.SetPlasmaText(rewardType);
                 SetItemName(string.Empty);
                 descString = string.Format(AbstractSingleton<GameDB>.Instance.Localize("DIND_LABEL_GETONTHEOFFICESTORE"), amount);
                 break;
@@ -509,10 +509,10 @@ public class PlasmaCompletePopupUIControl : MonoBehaviour
                     SetItemName(string.Empty);
                 }
 
-                _itemSlot.SetOnlyLevel(item, true, true, true, true);
+                _itemSlot.SetItemSlot(item, true, true, true, true);
 
                 descString = PlasmaItemUpgradeUIContorl.MakeUpgradeDesc(item, CONSTANTS.UPGRADE_POTENTIAL);
-                string smeltDescString = PlasmaSmeltUIControl.MakeSmeltDesc(item);
+                string smeltDescString = PlasmaSmeltUIControl.GetPartNameString(item);
 
                 // 강화에 제련에 대한 설명 추가
                 if (!string.IsNullOrEmpty(smeltDescString))
@@ -529,18 +529,18 @@ public class PlasmaCompletePopupUIControl : MonoBehaviour
                 }
                 break;
             case CONSTANTS.REWARD_FREEDAIYA:
-                _itemSlot.SetFreeDaiya(rewardType);
+                _itemSlot.SetRubyText(rewardType);
                 SetItemName(string.Empty);
                 descString = string.Format(AbstractSingleton<GameDB>.Instance.Localize("DIND_LABEL_OFFICESTOREREWARD_BONUSDAIYA"), amount);
                 break;
             case CONSTANTS.REWARD_DAIYA:
-                _itemSlot.SetDaiya(rewardType);
+                _itemSlot.SetRubyText(rewardType);
                 SetItemName(string.Empty);
                 descString = string.Format(AbstractSingleton<GameDB>.Instance.Localize("DIND_LABEL_OFFICESTOREREWARD_FREEDAIYA"), amount);
 
                 break;
             case CONSTANTS.REWARD_GOLD:
-                _itemSlot.SetGold(rewardType);
+                _itemSlot.SetGoldText(rewardType);
                 SetItemName(string.Empty);
                 descString = AbstractSingleton<GameDB>.Instance.Localize("LABEL_GAIN_ZENI") + amount.ToString();
                 break;
@@ -551,14 +551,14 @@ public class PlasmaCompletePopupUIControl : MonoBehaviour
                 descString = string.Format(AbstractSingleton<GameDB>.Instance.Localize("DIND_LABEL_OFFICESTOREREWARD_TICKET"), amount);
                 break;
             case CONSTANTS.REWARD_CHAOS:
-                _itemSlot.SetChaos(rewardType);
+                _itemSlot.SetPlasmaText(rewardType);
                 SetItemName(string.Empty);
                 descString = string.Format(AbstractSingleton<GameDB>.Instance.Localize("DIND_LABEL_OFFICESTOREREWARD_ENERGY"), amount);
                 break;
             case CONSTANTS.REWARD_PC:
                 // For PC rewards, amount carries the PC id and is used both for the slot and for
                 // the status lookup. If the lookup fails, the description stays empty.
-                _itemSlot.SetPcSheet(amount);
+                _itemSlot.SetPartnerInfo(amount);
                 SetItemName(string.Empty);
                 GameDB.PC_Status pcStatus;
                 if (AbstractSingleton<GameDB>.Instance.GetPCStatus(amount, out pcStatus, true) == true)

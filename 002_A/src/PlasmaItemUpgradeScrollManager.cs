@@ -62,7 +62,7 @@ public class PlasmaItemUpgradeScrollManager : MonoBehaviour
 			// scroll total was last set.
 			CommonItem			itemElement = pmItemList[itemData.index];
 
-			itemSlot.ShowItem(itemElement , true ,  false, false, true , false);
+			itemSlot.SetItemSlot(itemElement , true ,  false, false, true , false);
 
 			// With no select-only item every slot is clickable; otherwise only the slot with the
 			// matching uuid is wired to TouchItem, made touchable and lit, while every other slot

@@ -678,7 +678,7 @@ public class PlasmaItemUpgradeUIContorl : AbstractGlobalInstance<PlasmaItemUpgra
 						
 						selectedItem[i].item = item;
 						selectedItem[i].itemSlot.SetOnClickFunction( this.gameObject, "TouchIngredientSlot", false );
-						selectedItem[i].itemSlot.Setting( item, false, false, false, true, true );
+						selectedItem[i].itemSlot.SetItemSlot( item, false, false, false, true, true );
 						
 						selectedItem[i].listItemComp = sender.GetComponent<CommonUIItemSlot>();
 						selectedItem[i].listItemComp.ShowSelectionMart( true );
@@ -737,7 +737,7 @@ public class PlasmaItemUpgradeUIContorl : AbstractGlobalInstance<PlasmaItemUpgra
 		
 		// Relies on the slot GameObject name being its index, as set when the slot was
 		// instantiated.
-		bool result = RemoveIngredientItem( selectedItem[ int.Parse( sender.name ) ].itemSlot.GetItem() );
+		bool result = RemoveIngredientItem( selectedItem[ int.Parse( sender.name ) ].itemSlot.GetCommonItem() );
 		
 		UpdatePlasmaItemPrice();
 	}
@@ -755,7 +755,7 @@ public class PlasmaItemUpgradeUIContorl : AbstractGlobalInstance<PlasmaItemUpgra
 			// inventory slot.
 			if( selectedItem[i].item != null && selectedItem[i].item.uuid == item.uuid && selectedItem[i].item.slot == item.slot)
 			{
-                selectedItem[i].itemSlot.Init(true, false, "");
+                selectedItem[i].itemSlot.SetEmptyItemSlot(true, false, "");
 				selectedItem[i].item = null;
 				
 				if( null != selectedItem[i].listItemComp )
@@ -806,7 +806,7 @@ public class PlasmaItemUpgradeUIContorl : AbstractGlobalInstance<PlasmaItemUpgra
 		
 		float ratio = (float)exp / (float)needExp;
 		
-		currentItemSlot.InitBySlot( range );
+		currentItemSlot.SetItemSlotLevel( range );
 		itemStatText.text = MakeEnchantItemDesc( currentSelectedItem, range );
 		currentItemGrade.text = String.Format(AbstractSingleton<GameDB>.Instance.GetLocalString( "TXT_TOUCH_LEVEL_DESC"), range, CONSTANTS.ITEM_LEVEL_MAX );
 		
@@ -824,7 +824,7 @@ public class PlasmaItemUpgradeUIContorl : AbstractGlobalInstance<PlasmaItemUpgra
 			
 			currentItemGrade.text = String.Format(AbstractSingleton<GameDB>.Instance.GetLocalString( "TXT_TOUCH_LEVEL_DESC"), range, CONSTANTS.ITEM_LEVEL_MAX );
 			
-			currentItemSlot.InitBySlot( range );
+			currentItemSlot.SetItemSlotLevel( range );
 			itemStatText.text = MakeEnchantItemDesc( currentSelectedItem, range );
 			
 			// At the level cap exp is pinned to needExp, so the ratio becomes exactly 1 and the
@@ -881,7 +881,7 @@ public class PlasmaItemUpgradeUIContorl : AbstractGlobalInstance<PlasmaItemUpgra
 			
 			if( null != currentItemSlot )
 			{
-				currentItemSlot.Init( true, false, "" );
+				currentItemSlot.SetEmptyItemSlot( true, false, "" );
 			}
 			
 			ShowInfomationBar( false );
@@ -1001,21 +1001,21 @@ public class PlasmaItemUpgradeUIContorl : AbstractGlobalInstance<PlasmaItemUpgra
 						if( itemOptions.Length > index && item.part_option1_id.Length > 0 && item.part_option1_id[0] != 0 )
 						{
 							itemOptions[ index ].SetActive( true );
-							itemOptionLabels[ index ].text = PlasmaSmeltUIControl.GetPartOptionText( item.part_option1_id[0] );
+							itemOptionLabels[ index ].text = PlasmaSmeltUIControl.GetOptionNameString( item.part_option1_id[0] );
 							index += 1;
 						}
 						
 						if( itemOptions.Length > index && item.part_option2_id.Length > 0 && item.part_option2_id[0] != 0 )
 						{
 							itemOptions[ index ].SetActive( true );
-							itemOptionLabels[ index ].text = PlasmaSmeltUIControl.GetPartOptionText( item.part_option2_id[0] );
+							itemOptionLabels[ index ].text = PlasmaSmeltUIControl.GetOptionNameString( item.part_option2_id[0] );
 							index += 1;
 						}
 						
 						if( itemOptions.Length > index && item.part_option3_id.Length > 0 && item.part_option3_id[0] != 0 )
 						{
 							itemOptions[ index ].SetActive( true );
-							itemOptionLabels[ index ].text = PlasmaSmeltUIControl.GetPartOptionText( item.part_option3_id[0] );
+							itemOptionLabels[ index ].text = PlasmaSmeltUIControl.GetOptionNameString( item.part_option3_id[0] );
 							index += 1;
 						}
 					}
@@ -1060,7 +1060,7 @@ public class PlasmaItemUpgradeUIContorl : AbstractGlobalInstance<PlasmaItemUpgra
 			{
 				if( selectedItem[i].itemSlot != null )
 				{
-					selectedItem[i].itemSlot.Init(true, false, "");
+					selectedItem[i].itemSlot.SetEmptyItemSlot(true, false, "");
 				}
 				
 				if( selectedItem[i].listItemComp != null )
@@ -1094,7 +1094,7 @@ public class PlasmaItemUpgradeUIContorl : AbstractGlobalInstance<PlasmaItemUpgra
 			
 			if( null != currentItemSlot )
 			{
-				currentItemSlot.Init(true, false, "");
+				currentItemSlot.SetEmptyItemSlot(true, false, "");
 			}
 			
 			MainPlasmaInfoUpdateParam( null );
@@ -1118,7 +1118,7 @@ public class PlasmaItemUpgradeUIContorl : AbstractGlobalInstance<PlasmaItemUpgra
 			
 			if( null != currentItemSlot )
 			{
-				if( currentItemSlot.GetItem() != null )
+				if( currentItemSlot.GetCommonItem() != null )
 				{
 					ShowInfomationBar( true );
 					ShowSelectedItemUI( true );
@@ -1135,7 +1135,7 @@ public class PlasmaItemUpgradeUIContorl : AbstractGlobalInstance<PlasmaItemUpgra
 			List<CommonItem> ingredientList = Network.Instance.GetMyInfo().GetAvailableItemsByDoctor( _currentUsingDoctorID, ItemPart.WEAPONS, false );
 			// The target item is taken out of the ingredient list so it cannot be sacrificed into
 			// itself.
-			bool removed = ingredientList.Remove( currentItemSlot.GetItem() );
+			bool removed = ingredientList.Remove( currentItemSlot.GetCommonItem() );
 			SetSmeltableItemData( ingredientList );
 			
 			for( int i = 0; i < selectedItem.Length; ++i )
@@ -1176,7 +1176,7 @@ public class PlasmaItemUpgradeUIContorl : AbstractGlobalInstance<PlasmaItemUpgra
 		
 		isShowScrollUI				= false;
 		
-		currentItemSlot.GetComponent<CommonUIItemSlot>().Init(true, false, "");
+		currentItemSlot.GetComponent<CommonUIItemSlot>().SetEmptyItemSlot(true, false, "");
 		ChangeBaseInfoState( BaseInfoState.SELECT_TARGET_ITEM );
 	}
 	
@@ -1243,7 +1243,7 @@ public class PlasmaItemUpgradeUIContorl : AbstractGlobalInstance<PlasmaItemUpgra
 			return;
 		}
 			
-		if( currentItemSlot.GetItem() == null )
+		if( currentItemSlot.GetCommonItem() == null )
 			return;
 		
 		if( selectedItem == null )
@@ -1267,7 +1267,7 @@ public class PlasmaItemUpgradeUIContorl : AbstractGlobalInstance<PlasmaItemUpgra
 		}
 		else
 		{
-			CommonItem currItem = currentItemSlot.GetItem();
+			CommonItem currItem = currentItemSlot.GetCommonItem();
 			
 			GameDB.Items dbItem;
 			if( AbstractSingleton<GameDB>.Instance.GetItems( currItem.itemid, out dbItem ) )
@@ -1292,7 +1292,7 @@ public class PlasmaItemUpgradeUIContorl : AbstractGlobalInstance<PlasmaItemUpgra
 						currentItemExpBarText.text = makeProgressBarText( currItem.exp, GameDB.Item_Enchant.GetEnchantNeedExpFromItemData( ref dbItem, currItem.rank ) );
 					}
 					
-					currentItemSlot.InitBySlot( currItem.rank );
+					currentItemSlot.SetItemSlotLevel( currItem.rank );
 					
 					if( null != itemStatText )
 					{
@@ -1385,7 +1385,7 @@ public class PlasmaItemUpgradeUIContorl : AbstractGlobalInstance<PlasmaItemUpgra
 		if( isForTutorialMode )
 			return 0;
 		
-		CommonItem mainItem = currentItemSlot.GetItem();
+		CommonItem mainItem = currentItemSlot.GetCommonItem();
 		
 		if( mainItem != null )
 		{
@@ -1636,7 +1636,7 @@ public class PlasmaItemUpgradeUIContorl : AbstractGlobalInstance<PlasmaItemUpgra
 					currentItemExpBarFront.fillAmount = 0f;
 					
 					currentItemRank += 1;
-					currentItemSlot.InitBySlot( currentItemRank );
+					currentItemSlot.SetItemSlotLevel( currentItemRank );
 					itemStatText.text = MakeEnchantItemDesc( currentSelectedItem, currentItemRank );
 					currentItemGrade.text = String.Format( AbstractSingleton<GameDB>.Instance.GetLocalString( "TXT_TOUCH_LEVEL_DESC" ), currentItemRank, CONSTANTS.ITEM_LEVEL_MAX );
 					break;

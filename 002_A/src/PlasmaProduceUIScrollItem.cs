@@ -99,7 +99,7 @@ public class PlasmaProduceUIScrollItem : MonoBehaviour
 
     public void SetData(GameDB.Items itemInfo, int count)
     {
-        itemSlot.SetData(itemInfo, isFusionItem: false, count: count, hideCount: false, isHisScrollItem: false, useTapTipImage: false, useSelectedEffect: true, removeString: true);
+        itemSlot.SetItemSlot(itemInfo, false, count, false, false, false, true, true);
         NameLabel.text = AbstractSingleton<GameDB>.Instance.GetString(itemInfo.ItemNameID);
     }
 

@@ -370,7 +370,7 @@ public class PlasmaPromotionUIControl : AbstractGlobalInstance<PlasmaPromotionUI
 		{
 			if (null != this.targetItemSlot)
 			{
-				this.targetItemSlot.ResetItemSlot(false, true, string.Empty);
+				this.targetItemSlot.SetEmptyItemSlot(false, true, string.Empty);
 			}
 			this.itemName.text = string.Empty;
 			this.itemGrade.text = string.Empty;

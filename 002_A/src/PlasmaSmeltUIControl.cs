@@ -632,7 +632,7 @@ public class PlasmaSmeltUIControl : AbstractGlobalInstance<PlasmaSmeltUIControl>
 			itemSlot = newSlot.GetComponent<CommonUIItemSlot>();
 		}
 		
-		itemSlot.SetItemImage( item, false,
+		itemSlot.SetItemSlot( item, false,
 			true, true, true,
 			false );
 

@@ -75,14 +75,14 @@ public class PlasmaSmeltUIScrollPartLine : MonoBehaviour
 		
 		if (null != item)
 		{
-			itemSlot.SetData( item, false, true, false, false, true );
+			itemSlot.SetItemSlot( item, false, true, false, false, true );
 		}
 		else
 		{
-			itemSlot.Clear();
+			itemSlot.SetEmptyItemSlot();
 		}
 		
-		itemSlot.SetDimmedColor( isDimmed );		
+		itemSlot.SetFromToItemPopup( isDimmed );		
 	}
 
 	public void TouchPartItem( GameObject sender )

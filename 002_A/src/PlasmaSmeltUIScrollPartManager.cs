@@ -72,7 +72,7 @@ public class PlasmaSmeltUIScrollPartManager : MonoBehaviour
 			if (null != itemSlot)
 			{	
 				//	선택한 아이템과 같은지 확인
-				var item = pair.Value.GetComponent<CommonUIItemSlot>().GetItem();
+				var item = pair.Value.GetComponent<CommonUIItemSlot>().GetCommonItem();
 
 				if (null != item)
 				{

@@ -114,7 +114,7 @@ public class ShopUIProductSlot : MonoBehaviour
 		// The item slot prefab is parented under the mask and offset 48 units upward.
 		itemSlotObj.transform.localPosition = new Vector3(0.0f, 48f, 0.0f);
 		itemSlot = itemSlotObj.GetComponent<CommonUIItemSlot>();
-		itemSlot.InitSlot(false, true);
+		itemSlot.SetEmptyItemSlot(false, true);
 		// Hidden by default. InitSlot shows it only for artifacts.
 		uiItemSlotRoot.gameObject.SetActive(false);
 
@@ -203,7 +203,7 @@ public class ShopUIProductSlot : MonoBehaviour
 		{
 			GameDB.Items item;
 			if (AbstractSingleton<GameDB>.Instance.GetItemData(_data.ItemID, out item))
-				itemSlot.SetData(item, true, _data.ItemValue);
+				itemSlot.SetItemSlot(item, true, _data.ItemValue);
 
 			// The slot root is toggled only when its state differs, so repeat calls do not flip
 			// the GameObject needlessly.
@@ -329,7 +329,7 @@ public class ShopUIProductSlot : MonoBehaviour
 							UILabel statValue = uiEquipStatRoot.FindChild("Txt_StagePart").GetComponent<UILabel>();
 
 							int mainStat;
-							int _itemOptionType = CommonUIItemSlot.GetItemOptionIDAndStat(ref item, null, out mainStat);
+							int _itemOptionType = CommonUIItemSlot.GetCompareItemAttackValue(ref item, null, out mainStat);
 
 							if (item.IsEquipType())
 							{

@@ -24,7 +24,7 @@ public class WPMountedPartSlot : MonoBehaviour {
 		
 		// Part id 0 means nothing is fitted, so the slot is emptied and the apply button shown.
 		if (0 == partID) {
-			itemSlot.SetEmptyItem(true, true, string.Empty);
+			itemSlot.SetEmptyItemSlot(true, true, string.Empty);
 			applyButton.SetActive(true);
 			
 			return;
@@ -34,7 +34,7 @@ public class WPMountedPartSlot : MonoBehaviour {
 		// If the id is not in GameDB the slot keeps its previous display, but the apply button is
 		// still hidden.
 		if (AbstractSingleton<GameDB>.Instance.GetItem(partID, out itemInfo)) {
-			itemSlot.SetItemData(itemInfo, false, 0, true, true, false, false, false); 
+			itemSlot.SetItemSlot(itemInfo, false, 0, true, true, false, false, false); 
 		}
 		
 		applyButton.SetActive(false);

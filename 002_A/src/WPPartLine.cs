@@ -60,11 +60,11 @@ public class WPPartLine : MonoBehaviour {
 			// The lookup result is not checked, so an unknown item id passes a default itemInfo to
 			// the slot.
 			bool		isExist = AbstractSingleton<GameDB>.Instance.GetItem(item.itemid, out itemInfo);
-			partSlot[index].GetComponent<CommonUIItemSlot>().SetItemData(itemInfo, false, item.count, 
+			partSlot[index].GetComponent<CommonUIItemSlot>().SetItemSlot(itemInfo, false, item.count, 
 				false, false, false, false, false);
 		}
 		else {
-			partSlot[index].GetComponent<CommonUIItemSlot>().SetEmptyItem(true, true, string.Empty);
+			partSlot[index].GetComponent<CommonUIItemSlot>().SetEmptyItemSlot(true, true, string.Empty);
 		}
 	}
 	

@@ -88,7 +88,7 @@ public class WPPopupPartDetail : MonoBehaviour
         GameDB.Items itemData;
         if (GameDB.Instance.GetItemDataFromID(partID, out itemData))
         {
-            mountedItem.SetItemSlotData(itemData, false, false, false, false, false, false, false);
+            mountedItem.SetItemSlot(itemData, false, 0, false, false, false, false, false);
 
             // The grade is clamped into the colour table. A grade of -1 uses entry 0, and any
             // grade past the end uses the last colour.
@@ -101,14 +101,14 @@ public class WPPopupPartDetail : MonoBehaviour
             Labels[LABEL.MOUNTED_PART_NAME].color = color;
 
             // partOptionIDs must hold at least three entries, otherwise indexing throws.
-            Labels[LABEL.MOUNTED_PART_1].text = PlasmaSmeltUIControl.GetAbilityText(partOptionIDs[0]);
-            Labels[LABEL.MOUNTED_PART_2].text = PlasmaSmeltUIControl.GetAbilityText(partOptionIDs[1]);
-            Labels[LABEL.MOUNTED_PART_3].text = PlasmaSmeltUIControl.GetAbilityText(partOptionIDs[2]);
+            Labels[LABEL.MOUNTED_PART_1].text = PlasmaSmeltUIControl.GetOptionNameString(partOptionIDs[0]);
+            Labels[LABEL.MOUNTED_PART_2].text = PlasmaSmeltUIControl.GetOptionNameString(partOptionIDs[1]);
+            Labels[LABEL.MOUNTED_PART_3].text = PlasmaSmeltUIControl.GetOptionNameString(partOptionIDs[2]);
         }
         else
         {
             // No item data was found, so the slot is shown empty and the texts are cleared.
-            mountedItem.SetItemSlotData(true, true, string.Empty);
+            mountedItem.SetEmptyItemSlot(true, true, string.Empty);
 
             Labels[LABEL.MOUNTED_PART_NAME].text = string.Empty;
             Labels[LABEL.MOUNTED_PART_1].text = string.Empty;
@@ -125,9 +125,9 @@ public class WPPopupPartDetail : MonoBehaviour
 
         currentItemID = item.itemid;
 
-        Labels[LABEL.SELECTED_PART_1].text = PlasmaSmeltUIControl.GetItemAbilityValueText(item, 0);
-        Labels[LABEL.SELECTED_PART_2].text = PlasmaSmeltUIControl.GetItemAbilityValueText(item, 1);
-        Labels[LABEL.SELECTED_PART_3].text = PlasmaSmeltUIControl.GetItemAbilityValueText(item, 2);
+        Labels[LABEL.SELECTED_PART_1].text = PlasmaSmeltUIControl.GetPartNameStringByOptionType(item, 1);
+        Labels[LABEL.SELECTED_PART_2].text = PlasmaSmeltUIControl.GetPartNameStringByOptionType(item, 2);
+        Labels[LABEL.SELECTED_PART_3].text = PlasmaSmeltUIControl.GetPartNameStringByOptionType(item, 3);
 
         // Reset to Null before the lookup so that an unknown item id leaves Null behind rather
         // than the previous part's type.
@@ -138,7 +138,7 @@ public class WPPopupPartDetail : MonoBehaviour
             currentItemSlotType = itemData.I_Type2;
 
 
-            selectedItem.SetItemSlotData(itemData, true, false, true, false, false, false, false);
+            selectedItem.SetItemSlot(itemData, true, 0, true, false, false, false, false);
 
             // The same clamping is applied as for the mounted part.
             int gridx = Mathf.Min(CONSTANTS.ITEM_GRADE_COLOR.Length - 1, Mathf.Max(0, itemData.I_Grade));
@@ -161,7 +161,7 @@ public class WPPopupPartDetail : MonoBehaviour
         {
             // The class labels are hidden here as well, so a stale match from an earlier part
             // cannot stay visible.
-            selectedItem.SetItemSlotData(true, true, string.Empty);
+            selectedItem.SetEmptyItemSlot(true, true, string.Empty);
             Labels[LABEL.SELECTED_PART_NAME].text = string.Empty;
             c_ClassLabels.gameObject.SetActive(false);
         }

@@ -378,7 +378,7 @@ public class PlasmaGachaUIControl : AbstractGlobalInstance<PlasmaGachaUIControl>
             // Remove object.
             if (null != this.usingAnalyzingItemSlot)
             {
-                this.usingAnalyzingItemSlot.Setup(false, false, string.Empty);
+                this.usingAnalyzingItemSlot.SetEmptyItemSlot(false, false, string.Empty);
             }
             this.analyzingItemNameText.text = string.Empty;
             this.analyzingItemLevelText.text = string.Empty;
@@ -400,7 +400,7 @@ public class PlasmaGachaUIControl : AbstractGlobalInstance<PlasmaGachaUIControl>
 
                 this.usingAnalyzingItemSlot = objectForSlot.GetComponent<CommonUIItemSlot>();
             }
-            this.usingAnalyzingItemSlot.SetDataAndReset(item, true, true, true, true, true);
+            this.usingAnalyzingItemSlot.SetItemSlot(item, true, true, true, true, true);
 
             GameDB.Items equipItem;
             if (AbstractSingleton<GameDB>.Instance.GetItemData(item.itemid, out equipItem, true))
