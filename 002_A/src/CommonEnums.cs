@@ -88,8 +88,19 @@ public enum ItemPart : int
 	PLASMA_PILLAR = 2003,						// 기둥 (내장부)
 	PLASMA_PISTON = 2004,						// 연결부 (내장부)
 
-	LAST
+	LAST,
 
+	// parts a screen or a doctor's item list asks for by kind
+	ARMOR,
+	SHIRTS,
+	PANTS,
+	GRIP,
+	GUARD,
+	BODY,
+	Mask,
+	Tool,
+	LEFT_EQUIP,
+	HUD,
 }
 
 public enum InGameItemType : int

@@ -41,11 +41,11 @@ public class InventoryBox : MonoBehaviour{
 		}
 		
 		_testPartInfo[ItemPart.WEAPON]		= testWEAPONID;
-		_testPartInfo[ItemPart.WEAPON1]		= testWEAPON_PART1ID;
-		_testPartInfo[ItemPart.WEAPON2] 	= testWEAPON_PART2ID;
-		_testPartInfo[ItemPart.WEAPON3]		= testWEAPON_PART3ID;
-		_testPartInfo[ItemPart.SHIELD]		= testSHEILDID;
-		_testPartInfo[ItemPart.GOOGLE]		= testGOGGLESID;
+		_testPartInfo[ItemPart.WEAPON_PART1]		= testWEAPON_PART1ID;
+		_testPartInfo[ItemPart.WEAPON_PART2] 	= testWEAPON_PART2ID;
+		_testPartInfo[ItemPart.WEAPON_PART3]		= testWEAPON_PART3ID;
+		_testPartInfo[ItemPart.SHEILD]		= testSHEILDID;
+		_testPartInfo[ItemPart.GOGGLES]		= testGOGGLESID;
 		_testPartInfo[ItemPart.BELT]		= testBELTID;
 		_testPartInfo[ItemPart.SHOES]		= testSHOESID;
 		_testPartInfo[ItemPart.NECK]		= testNECKID;
@@ -164,7 +164,7 @@ public class InventoryBox : MonoBehaviour{
 						for (int i = 0; i < _Appear.part_id.Length; i++) {
 							CommonItem node		= new CommonItem();
 							node.itemid		= _Appear.part_id[i];
-							node.slot 		= (byte)(((int)ItemPart.WEAPON1) + i);
+							node.slot 		= (byte)(((int)ItemPart.WEAPON_PART1) + i);
 							
 							if(i == 0){
 								testWEAPON_PART1ID = node.itemid;
@@ -180,7 +180,7 @@ public class InventoryBox : MonoBehaviour{
 				}
 				// Slots at or beyond MAX are ignored. Only the AVATAR slot redraws immediately;
 				// the others wait for the final RefreshAppearance.
-				if (_Appear.slot < ((int)ItemPart.MAX)) {
+				if (_Appear.slot < ((int)ItemPart.LAST)) {
 					PutItem((ItemPart)_Appear.slot, _Appear,
 					        (bUpdateAppearance && _Appear.slot == (int)ItemPart.AVATAR?true:false));
 				}
@@ -267,7 +267,7 @@ public class InventoryBox : MonoBehaviour{
 		}else if(cPart == ItemPart.HAIR){
 			slotTypes = new int[]{ (int)ItemPart.HAIR };
 		}else if(cPart == ItemPart.WEAPON){
-			slotTypes = new int[]{ (int)ItemPart.WEAPON, (int)ItemPart.SHIELD };
+			slotTypes = new int[]{ (int)ItemPart.WEAPON, (int)ItemPart.SHEILD };
 		}else{
 			return;
 		}
@@ -473,26 +473,26 @@ public class InventoryBox : MonoBehaviour{
 		// are nonzero. The part parameters are only drawn when a main weapon exists.
 		if(itemWeapon == 0){
 			appear.HidePart(Definitions.GetPartName(ItemPart.WEAPON));
-			appear.HidePart(Definitions.GetPartName(ItemPart.WEAPON1));
-			appear.HidePart(Definitions.GetPartName(ItemPart.WEAPON2));
-			appear.HidePart(Definitions.GetPartName(ItemPart.WEAPON3));
+			appear.HidePart(Definitions.GetPartName(ItemPart.WEAPON_PART1));
+			appear.HidePart(Definitions.GetPartName(ItemPart.WEAPON_PART2));
+			appear.HidePart(Definitions.GetPartName(ItemPart.WEAPON_PART3));
 		}else{
 			RefreshAppearance(cGameObject, ItemPart.WEAPON,	itemWeapon, nClass, bUpdateAppear, rank, setItem);
 			if(itemSheild != 0){
-				RefreshAppearance(cGameObject, ItemPart.WEAPON1, itemSheild, nClass, bUpdateAppear);
+				RefreshAppearance(cGameObject, ItemPart.WEAPON_PART1, itemSheild, nClass, bUpdateAppear);
 			}
 			if(itemGoggles != 0){
-				RefreshAppearance(cGameObject, ItemPart.WEAPON2, itemGoggles, nClass, bUpdateAppear);
+				RefreshAppearance(cGameObject, ItemPart.WEAPON_PART2, itemGoggles, nClass, bUpdateAppear);
 			}
 			if(itemShoes != 0){
-				RefreshAppearance(cGameObject, ItemPart.WEAPON3, itemShoes, nClass, bUpdateAppear);
+				RefreshAppearance(cGameObject, ItemPart.WEAPON_PART3, itemShoes, nClass, bUpdateAppear);
 			}
 			
 			// When bChkAll is set, the SHIELD, GOOGLE and SHOES parts are hidden, because their
 			// ids are redrawn here as WEAPON1 to WEAPON3.
 			if(bChkAll){
-				appear.HidePart(Definitions.GetPartName(ItemPart.SHIELD));
-				appear.HidePart(Definitions.GetPartName(ItemPart.GOOGLE));
+				appear.HidePart(Definitions.GetPartName(ItemPart.SHEILD));
+				appear.HidePart(Definitions.GetPartName(ItemPart.GOGGLES));
 				appear.HidePart(Definitions.GetPartName(ItemPart.SHOES));
 			}
 		}
@@ -501,7 +501,7 @@ public class InventoryBox : MonoBehaviour{
 	void RefreshAppearance() {
 		CommonItem itemWeapon 	= GetCommonItem(ItemPart.WEAPON);
 		GameDB.SetItemData setItem = GetSetItemEffect();
-		RefreshAppearance(gameObject, GetItemID(ItemPart.WEAPON), GetItemID(ItemPart.WEAPON1), GetItemID(ItemPart.WEAPON2), GetItemID(ItemPart.WEAPON3), mClass, true, true, (itemWeapon == null)? 0 : itemWeapon.rank, setItem);
+		RefreshAppearance(gameObject, GetItemID(ItemPart.WEAPON), GetItemID(ItemPart.WEAPON_PART1), GetItemID(ItemPart.WEAPON_PART2), GetItemID(ItemPart.WEAPON_PART3), mClass, true, true, (itemWeapon == null)? 0 : itemWeapon.rank, setItem);
 	}
 
 	/// <summary>

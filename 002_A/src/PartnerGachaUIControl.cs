@@ -138,10 +138,10 @@ public class PartnerGachaUIControl : MonoBehaviour
 		
 		if(null != objAnimationObj)
 			objAnimationObj.SetActive(false);
-		boxPartnerListTr.GetComponent<ToggleTweenPosition>().SetToggle(show, gameObject, show ? TextForCallback.ON_END_MOVING_ROOT_UI_BG_FOR_SHOW : TextForCallback.ON_END_MOVING_ROOT_UI_BG_FOR_HIDE, false);
-		boxPartnerListTr.GetComponent<ToggleTweenAlpha>().SetToggle(show, false, null, false);
-		boxSelectCardTr.GetComponent<ToggleTweenPosition>().SetToggle(show, null, string.Empty, false);
-		boxSelectCardTr.GetComponent<ToggleTweenAlpha>().SetToggle(show, false, null, false);
+		boxPartnerListTr.GetComponent<ToggleTweenPosition>().ChangeTo(show, gameObject, show ? TextForCallback.ON_END_MOVING_ROOT_UI_BG_FOR_SHOW : TextForCallback.ON_END_MOVING_ROOT_UI_BG_FOR_HIDE, false);
+		boxPartnerListTr.GetComponent<ToggleTweenAlpha>().ChangeTo(show, false, null, false);
+		boxSelectCardTr.GetComponent<ToggleTweenPosition>().ChangeTo(show, null, string.Empty, false);
+		boxSelectCardTr.GetComponent<ToggleTweenAlpha>().ChangeTo(show, false, null, false);
 		
 		btnRecruit = boxSelectCardTr.FindChild("btn_recruit").GetComponent<UI_TweenScaleButton>();
 		boxSelectCardTr.FindChild("label_recruit").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetString(TextForUI.PARTNER_UI_GACHA_RECURIT_BUTTON);
@@ -316,10 +316,10 @@ public class PartnerGachaUIControl : MonoBehaviour
 			isWaitingRemoveResult = true;
 			
 			boxCardInfoBGObj.SetActive(true);
-			boxCardInfoBGObj.GetComponent<ToggleTweenAlpha>().SetToggle(true, false, null, false);
+			boxCardInfoBGObj.GetComponent<ToggleTweenAlpha>().ChangeTo(true, false, null, false);
 			// partnerinfo rides along with the position tween, so the end callback can build the
 			// 3D model after the window arrives.
-			boxCardInfoBGObj.GetComponent<ToggleTweenPosition>().SetToggle(true, new CallbackHandler(gameObject, TextForCallback.TOGGLE_POSISION_END, false), false, partnerinfo);
+			boxCardInfoBGObj.GetComponent<ToggleTweenPosition>().ChangeTo(true, new CallbackHandler(gameObject, TextForCallback.TOGGLE_POSISION_END, false), false, partnerinfo);
 		}
 		else	//show 3d object.
 		{
@@ -460,8 +460,8 @@ public class PartnerGachaUIControl : MonoBehaviour
 		{
 			isWaitingRemoveResult = true;
 			
-			boxCardInfoBGObj.GetComponent<ToggleTweenAlpha>().SetToggle(false, false, new CallbackHandler(gameObject, TextForCallback.TOGGLE_ALPHA_END, false), false);
-			boxCardInfoBGObj.GetComponent<ToggleTweenPosition>().SetToggle(false, null, string.Empty, false);
+			boxCardInfoBGObj.GetComponent<ToggleTweenAlpha>().ChangeTo(false, false, new CallbackHandler(gameObject, TextForCallback.TOGGLE_ALPHA_END, false), false);
+			boxCardInfoBGObj.GetComponent<ToggleTweenPosition>().ChangeTo(false, null, string.Empty, false);
 		}
 	}
 	

@@ -142,8 +142,8 @@ public class PartnerInfoUIControl : MonoBehaviour
 	{
 		skill_set.localPosition						= InGameUIControl.UI_HIDE_POS;
 		skillDetailInfo_set.localPosition			= InGameUIControl.UI_HIDE_POS;
-		skillActive_button.SetState(false);
-		skillPassive_button.SetState(false);
+		skillActive_button.ChangeToShow(false);
+		skillPassive_button.ChangeToShow(false);
 
 		skillClass_image.spriteName					= string.Empty;
 		skillClass_gauge.fillAmount					= 0.0f;
@@ -172,7 +172,7 @@ public class PartnerInfoUIControl : MonoBehaviour
 		// older timer closing the new description early.
 		CancelInvoke(HIDE_INVOKE_METHOD);
 
-		tween_button.TweenSet(true, 
+		tween_button.ChangeTo(true, 
 				      false, 
 				      tween_handler, 
 				      false);
@@ -187,7 +187,7 @@ public class PartnerInfoUIControl : MonoBehaviour
 
 	public void DescriptionHideForInvoke()
 	{
-		tween_button.TweenSet(false, 
+		tween_button.ChangeTo(false, 
 				      false, 
 				      null, 
 				      false);
@@ -340,9 +340,9 @@ public class PartnerInfoUIControl : MonoBehaviour
 		bool isActiveExist				= sActiveSkillID != 0;
 		bool isPassiveExist				= sPassiveSkillID != 0;
 
-		skillActive_button.SetState(isActiveExist);
+		skillActive_button.ChangeToShow(isActiveExist);
 
-		skillPassive_button.SetState(isPassiveExist);
+		skillPassive_button.ChangeToShow(isPassiveExist);
 
 		// When both skills exist, the active one is selected first.
 		if (isActiveExist || isPassiveExist)

@@ -488,8 +488,8 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 	{
 		m_skill01PositionTransform.localPosition		= InGameUIControl.UI_HIDE_POS;
 		m_skill02PositionTransform.localPosition		= InGameUIControl.UI_HIDE_POS;
-		m_skill01TweenAlpha.SetTargetShow(false);
-		m_skill02TweenAlpha.SetTargetShow(false);
+		m_skill01TweenAlpha.ChangeToShow(false);
+		m_skill02TweenAlpha.ChangeToShow(false);
 		
 		if(m_skill01NotLearnMark.activeInHierarchy)
 			m_skill01NotLearnMark.SetActive(false);
@@ -840,8 +840,8 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 		
 		bool hasSkill01		= m_joinedSkillIndex01 != 0;
 		bool hasSkill02		= m_joinedSkillIndex02 != 0;
-		m_skill01TweenAlpha.SetTargetShow(hasSkill01);
-		m_skill02TweenAlpha.SetTargetShow(hasSkill02);
+		m_skill01TweenAlpha.ChangeToShow(hasSkill01);
+		m_skill02TweenAlpha.ChangeToShow(hasSkill02);
 		
 		if(hasSkill01 || hasSkill02)
 			SetSelectSkillInfo(hasSkill01);
@@ -980,7 +980,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 		
 		CancelInvoke(DESCRIPTION_HIDE_FOR_INVOKE);
 
-		m_infoUIClassInfoButtonTweenAlpha.ToggleTweenTargetShowForSpeechBallon(true, true, m_cbhDescriptionShown, false);
+		m_infoUIClassInfoButtonTweenAlpha.ChangeTo(true, true, m_cbhDescriptionShown, false);
 	}
 	
 	public void DescriptionShown(object data)
@@ -992,7 +992,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 	
 	public void DescriptionHideForInvoke()
 	{
-		m_infoUIClassInfoButtonTweenAlpha.ToggleTweenTargetShowForSpeechBallon(false, true, null, false);
+		m_infoUIClassInfoButtonTweenAlpha.ChangeTo(false, true, null, false);
 	}
 
 	/// <summary>

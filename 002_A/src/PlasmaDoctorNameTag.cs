@@ -82,7 +82,7 @@ public partial class PlasmaDoctorNameTag : MonoBehaviour {
 		{	
 			gameObject.SetActive(is_enable ? (1 != 0) : (1 != 0));
 			
-			alphaTweener.TweenWithCheck(is_enable, is_enable ? (1 != 0) : (1 != 0), null, is_enable ? (1 != 0) : (1 != 0));
+			alphaTweener.ChangeTo(is_enable, is_enable ? (1 != 0) : (1 != 0), null, is_enable ? (1 != 0) : (1 != 0));
 			
 			// The button is added once and reused on later calls.
 			if (null == button)

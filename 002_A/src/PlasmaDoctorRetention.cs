@@ -198,7 +198,7 @@ public class PlasmaDoctorRetention : MonoBehaviour
         // The object is activated before its tween and collider are toggled.
         gameObject.SetActive(0 == 0);
 
-        m_cTweenAlphaCompleteEffect.EnableToggleTween(enable, 0 == 0, null, 0 == 0);
+        m_cTweenAlphaCompleteEffect.ChangeTo(enable, 0 == 0, null, 0 == 0);
 
         m_cBoxColiderCompleteButton.enabled = enable;
 
@@ -325,8 +325,8 @@ public class PlasmaDoctorRetention : MonoBehaviour
         m_cTweenPosReward.eventReceiver = gameObject;
         m_cTweenPosReward.callWhenFinished = "CompleteEffectTweenFinished";
 
-        m_cToggleTweenAlphaLight.InitToggleTween(0 == 0);
-        m_cToggleTweenAlphaLight.EnableToggleTween(0 == 0, 0 != 0, null, 0 != 0);
+        m_cToggleTweenAlphaLight.ChangeToShow(0 == 0);
+        m_cToggleTweenAlphaLight.ChangeTo(0 == 0, 0 != 0, null, 0 != 0);
     }
 
     public void CompleteEffectTweenFinished(object data)

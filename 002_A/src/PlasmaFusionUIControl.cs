@@ -34,7 +34,7 @@ public partial class PlasmaFusionUIControl : AbstractGlobalInstance <PlasmaFusio
 		{
 			foreach( int doctorId in myUser.doctor_ids )
 			{
-				myUser.GetAvailableItemsByDoctor( doctorId, ItemPart.HEAD, false );
+				myUser.GetAvailableItemsByDoctor( doctorId, ItemPart.HELMET, false );
 			}
 		}
 		
@@ -74,12 +74,12 @@ public partial class PlasmaFusionUIControl : AbstractGlobalInstance <PlasmaFusio
 			ToggleTweenAlpha alphaTween = toggles[i].gameObject.GetComponent<ToggleTweenAlpha>();
 			if( null != alphaTween )
 			{
-				alphaTween.Toggle( isShow, false );
+				alphaTween.ChangeTo( isShow, false );
 			}
 
 			// The alpha tween, if present, is toggled before the position tween on the same
 			// object.
-			toggles[i].Toggle( isShow, gameObject, isShow ? string.Empty : "Show" );
+			toggles[i].ChangeTo( isShow, gameObject, isShow ? string.Empty : "Show" );
 		}
 	}
 	

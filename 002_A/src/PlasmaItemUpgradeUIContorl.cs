@@ -275,9 +275,9 @@ public class PlasmaItemUpgradeUIContorl : AbstractGlobalInstance<PlasmaItemUpgra
 		itemScrollBorder.SetActive(true);
 		
 		ToggleTweenPosition tweenPosition			= bottomPanel.GetComponent<ToggleTweenPosition>();
-		tweenPosition.Toggle( moveToUp, ( ( callBack == null ) ? bottomMovingCallback : callBack ), true );
+		tweenPosition.ChangeTo( moveToUp, ( ( callBack == null ) ? bottomMovingCallback : callBack ), true );
 		
-		bottomPanel.GetComponent<ToggleTweenAlpha>().Toggle( moveToUp, true, null, true );
+		bottomPanel.GetComponent<ToggleTweenAlpha>().ChangeTo( moveToUp, true, null, true );
 	}
 	
 	/// <summary>
@@ -478,8 +478,8 @@ public class PlasmaItemUpgradeUIContorl : AbstractGlobalInstance<PlasmaItemUpgra
 			leftPanel.SetActive( true );
 		}
 		
-		leftPanel.GetComponent<ToggleTweenPosition>().Toggle( isShown, leftMovingCallback, true );
-		leftPanel.GetComponent<ToggleTweenAlpha>().Toggle( isShown, true, null, true );
+		leftPanel.GetComponent<ToggleTweenPosition>().ChangeTo( isShown, leftMovingCallback, true );
+		leftPanel.GetComponent<ToggleTweenAlpha>().ChangeTo( isShown, true, null, true );
 	}
 	
 	public void LeftUIEndMoving( bool isShown )
@@ -497,8 +497,8 @@ public class PlasmaItemUpgradeUIContorl : AbstractGlobalInstance<PlasmaItemUpgra
 			rightPanel.SetActive( true );
 		}
 		
-		rightPanel.GetComponent<ToggleTweenPosition>().Toggle( isShown, rightMovingCallback, true );
-		rightPanel.GetComponent<ToggleTweenAlpha>().Toggle( isShown, true, null, true );
+		rightPanel.GetComponent<ToggleTweenPosition>().ChangeTo( isShown, rightMovingCallback, true );
+		rightPanel.GetComponent<ToggleTweenAlpha>().ChangeTo( isShown, true, null, true );
 	}
 	
 	public void RightUIEndMoving( bool isShown )
@@ -1081,7 +1081,7 @@ public class PlasmaItemUpgradeUIContorl : AbstractGlobalInstance<PlasmaItemUpgra
 		{
 			if( state == BaseInfoState.NONE || state == BaseInfoState.SELECT_TARGET_ITEM || state == BaseInfoState.SELECTED_TARGET_ITEM )
 			{
-				SetSmeltableItemData( Network.Instance.GetMyInfo().GetAvailableItemsByDoctor( _currentUsingDoctorID, ItemPart.MAX, true ) );
+				SetSmeltableItemData( Network.Instance.GetMyInfo().GetAvailableItemsByDoctor( _currentUsingDoctorID, ItemPart.LAST, true ) );
 				SetBottonUIsPosition( true );
 			}
 		}
@@ -1109,7 +1109,7 @@ public class PlasmaItemUpgradeUIContorl : AbstractGlobalInstance<PlasmaItemUpgra
 		{
 			needCostTouchTutorial.text = string.Empty;
 			needCostTouchTutorial.text = AbstractSingleton<GameDB>.Instance.GetLocalString( "TXT_UPGRADE_ITEM_CHOOSE" );
-			SetSmeltableItemData( Network.Instance.GetMyInfo().GetAvailableItemsByDoctor( _currentUsingDoctorID, ItemPart.WEAPONS, true ) );
+			SetSmeltableItemData( Network.Instance.GetMyInfo().GetAvailableItemsByDoctor( _currentUsingDoctorID, ItemPart.WEAPON, true ) );
 		}
 		else if( state == BaseInfoState.SELECTED_TARGET_ITEM )
 		{
@@ -1132,7 +1132,7 @@ public class PlasmaItemUpgradeUIContorl : AbstractGlobalInstance<PlasmaItemUpgra
 			AllSelectionReset();
 			SetBottonUIsPosition( true, null );
 			
-			List<CommonItem> ingredientList = Network.Instance.GetMyInfo().GetAvailableItemsByDoctor( _currentUsingDoctorID, ItemPart.WEAPONS, false );
+			List<CommonItem> ingredientList = Network.Instance.GetMyInfo().GetAvailableItemsByDoctor( _currentUsingDoctorID, ItemPart.WEAPON, false );
 			// The target item is taken out of the ingredient list so it cannot be sacrificed into
 			// itself.
 			bool removed = ingredientList.Remove( currentItemSlot.GetCommonItem() );

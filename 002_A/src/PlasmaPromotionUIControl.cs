@@ -233,8 +233,8 @@ public class PlasmaPromotionUIControl : AbstractGlobalInstance<PlasmaPromotionUI
 		{
 			this.bgMovingTop.SetActive(true);
 		}
-		this.bgMovingTop.GetComponent<ToggleTweenPosition>().ToggleAction(show, this.topTweenCallbackHandler, true, null);
-		this.bgMovingTop.GetComponent<ToggleTweenAlpha>().ToggleAction(show, true, null, true);
+		this.bgMovingTop.GetComponent<ToggleTweenPosition>().ChangeTo(show, this.topTweenCallbackHandler, true, null);
+		this.bgMovingTop.GetComponent<ToggleTweenAlpha>().ChangeTo(show, true, null, true);
 	}
 
 	public void EndMovingTop(bool isShown)
@@ -255,8 +255,8 @@ public class PlasmaPromotionUIControl : AbstractGlobalInstance<PlasmaPromotionUI
 		{
 			this.bgMovingBottom.SetActive(true);
 		}
-		this.bgMovingBottom.GetComponent<ToggleTweenPosition>().ToggleAction(show, this.bottomTweenCallbackHandler, true, null);
-		this.bgMovingBottom.GetComponent<ToggleTweenAlpha>().ToggleAction(show, true, null, true);
+		this.bgMovingBottom.GetComponent<ToggleTweenPosition>().ChangeTo(show, this.bottomTweenCallbackHandler, true, null);
+		this.bgMovingBottom.GetComponent<ToggleTweenAlpha>().ChangeTo(show, true, null, true);
 	}
 
 	public void EndMovingBottom(bool isShown)

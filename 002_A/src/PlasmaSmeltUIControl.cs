@@ -323,8 +323,8 @@ public class PlasmaSmeltUIControl : AbstractGlobalInstance<PlasmaSmeltUIControl>
 		{
 			movingTop.SetActive( true );
 		}
-		movingTop.GetComponent<ToggleTweenPosition>().ShowHide( show, movingTopCallback, true );
-		movingTop.GetComponent<ToggleTweenAlpha>().ShowHide( show, true );		
+		movingTop.GetComponent<ToggleTweenPosition>().ChangeTo( show, movingTopCallback, true );
+		movingTop.GetComponent<ToggleTweenAlpha>().ChangeTo( show, true );		
 	}
 	
 	public void EndMovingTop( bool isShown )
@@ -357,8 +357,8 @@ public class PlasmaSmeltUIControl : AbstractGlobalInstance<PlasmaSmeltUIControl>
 			movingBottom.GetComponent<ToggleTweenPosition>().showPos = new UnityEngine.Vector3( 640, -360, 1000f );
 		}
 		
-		movingBottom.GetComponent<ToggleTweenPosition>().ShowHide( show, movingBottomCallback, true );
-		movingBottom.GetComponent<ToggleTweenAlpha>().ShowHide( show, true );
+		movingBottom.GetComponent<ToggleTweenPosition>().ChangeTo( show, movingBottomCallback, true );
+		movingBottom.GetComponent<ToggleTweenAlpha>().ChangeTo( show, true );
 	}
 	
 	public void EndMovingBottom( bool isShown )
@@ -663,7 +663,7 @@ public class PlasmaSmeltUIControl : AbstractGlobalInstance<PlasmaSmeltUIControl>
 		// fills slots 0 and 1.
 		int optionLabelIdx = (int)PlasmaSmeltOptionLabelSorter.PLASMA_OPTION_SHOW_ID.SHOW_80;
 		
-		bool isSmelted = (selectedItem.IsPlasmaSmelted());
+		bool isSmelted = (!selectedItem.IsSmeltable());
 		
 		unknownMark.SetActive( isSmelted );
 		
@@ -821,18 +821,18 @@ public class PlasmaSmeltUIControl : AbstractGlobalInstance<PlasmaSmeltUIControl>
 		}
 		
 		optionHelpPopup.gameObject.SetActive( true );
-		optionHelpPopup.ShowHide( true, true, null, true );
+		optionHelpPopup.ChangeTo( true, true, null, true );
 	}
 	
 	public void CloseOptionHelp()
 	{
-		optionHelpPopup.ShowHide( false, true, null, false );
+		optionHelpPopup.ChangeTo( false, true, null, false );
 	}
 	
 	public void TouchPartOption( UnityEngine.GameObject sender )
 	{
 		// Options can be chosen only for parts that are already smelted.
-		if( ! selectedItem.IsPlasmaSmelted() )
+		if( selectedItem.IsSmeltable() )
 		{
 			return;
 		}

@@ -192,8 +192,8 @@ public class PlasmaGachaUIControl : AbstractGlobalInstance<PlasmaGachaUIControl>
             this.movingTopUI.SetActive(true);
         }
 
-        this.movingTopUI.GetComponent<ToggleTweenPosition>().Toggle(show, this.tochEventHandlerForShowMotions, false, null);
-        this.movingTopUI.GetComponent<ToggleTweenAlpha>().Toggle(show, false, null, false);
+        this.movingTopUI.GetComponent<ToggleTweenPosition>().ChangeTo(show, this.tochEventHandlerForShowMotions, false, null);
+        this.movingTopUI.GetComponent<ToggleTweenAlpha>().ChangeTo(show, false, null, false);
     }
 
     public void
