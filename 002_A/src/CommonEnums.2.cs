@@ -6,6 +6,8 @@ public enum Currency
 	CASH = 3,
 	FP = 2,
 	PEB = 4,
+	GAS = 5,
+	TIME = 6,
 }
 /// <summary>
 /// KO is 0 and LAST is 11, the language count.

@@ -872,7 +872,7 @@ public class CommonGUIControl : UnityEngine.MonoBehaviour
 
         if (null != partnerGachaUI && partnerGachaUI.IsShown())
         {
-            partnerGachaUI.CloseUI();
+            partnerGachaUI.SetPartnerGachaUI(false);
             return true;
         }
 
@@ -1361,8 +1361,8 @@ public class CommonGUIControl : UnityEngine.MonoBehaviour
             ActivateCommonGUI();
             guiFlags |= FLAG_SHOP_UI;
 
-            // OpenUI runs before the panel is activated at the end of this method.
-            shopUI.OpenUI(shopType);
+            // ActiveTab runs before the panel is activated at the end of this method.
+            shopUI.ActiveTab(shopType);
         }
         else
         {
@@ -1417,7 +1417,7 @@ public class CommonGUIControl : UnityEngine.MonoBehaviour
             ActivateCommonGUI();
             guiFlags |= FLAG_PARTNER_GACHA_UI;
 
-            partnerGachaUI.OpenUI(partnerGachaData, originalID, NextDiscountID);
+            partnerGachaUI.SetSelectPartner(partnerGachaData, originalID, NextDiscountID);
             // Opening the gacha also opens the shop with type 1. Hiding the gacha does not close
             // the shop.
             ShowCommonShopUI(true, 1);
@@ -1432,7 +1432,7 @@ public class CommonGUIControl : UnityEngine.MonoBehaviour
         if (show)
         {
             // Called only after the panel is active.
-            partnerGachaUI.ShowPreparedRewardPartner(show);
+            partnerGachaUI.SetPartnerGachaUI(show);
         }
 
         PlasmaFusion plasmaFusion = AbstractGlobalInstance<PlasmaFusion>.GetGlobalInstance();

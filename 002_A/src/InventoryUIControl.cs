@@ -838,7 +838,7 @@ public class InventoryUIControl : AbstractGlobalInstance<InventoryUIControl>
         }
 
         Currency currency = (Currency)itemShop.PriceType;
-        if(Currency.FREE != currency)
+        if(Currency.NONE != currency)
         {
             string priceText = Definitions.GetPriceText(currency, itemShop.Price);
             string messageText = string.Format(AbstractSingleton<GameDB>.Instance.GetString(CONSTANTS.TEXT_INVENTORY_EXTEND_COUNT_BODY), itemShop.ItemValue);
@@ -867,7 +867,7 @@ public class InventoryUIControl : AbstractGlobalInstance<InventoryUIControl>
             }
 
             Currency currency = (Currency)itemShop.PriceType;
-            if(Currency.FREE != currency)
+            if(Currency.NONE != currency)
             {
                 // CanBuy is called with true as its last argument before the purchase is sent.
                 if(Network.Instance.CanBuy(currency, itemShop.Price, CONSTANTS.TRUE))

@@ -100,7 +100,7 @@ public class PartnerSkillSenderUIControl : MonoBehaviour
 			// NGUI colour markup: "[ff0000]" turns the price red and "[-]" restores the previous
 			// colour, marking a price the player cannot afford.
 			hPEBPrice.text = (Network.Instance.CanBuy(Currency.PEB, PEBCost, Global.DummyParameter11!=0) ? (PEBCost.ToString()) : ("[ff0000]" + PEBCost.ToString() + "[-]"));
-			hGEMPrice.text = (Network.Instance.CanBuy(Currency.GEM, GEMCost, Global.DummyParameter12!=0) ? (GEMCost.ToString()) : ("[ff0000]" + GEMCost.ToString() + "[-]"));
+			hGEMPrice.text = (Network.Instance.CanBuy(Currency.CASH, GEMCost, Global.DummyParameter12!=0) ? (GEMCost.ToString()) : ("[ff0000]" + GEMCost.ToString() + "[-]"));
 		}
 	}
 

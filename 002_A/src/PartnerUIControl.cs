@@ -1060,7 +1060,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 		GameDB.PC_Status	pcStatus;
 		if(GameDB.Instance.GetPCUseInfoOfPCStatusInfo(m_selectedPartnerInfo.byClass, out pcStatus, true))
 		{
-			if (Network.Instance.CanBuy(Currency.GEM, pcStatus.Refresh_Cash, true))
+			if (Network.Instance.CanBuy(Currency.CASH, pcStatus.Refresh_Cash, true))
 			{
 				CallbackHandler	networkCallbackHandler	= new CallbackHandler(this.gameObject, "ChargingAPCompletedResult", true);
 				Network.Instance.SendPartnerChargeAP(m_selectedPartnerInfo.uuiddb, networkCallbackHandler);
@@ -1115,12 +1115,12 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 		if (data.GetType() == typeof(Currency))
 		{
 			Currency	enumCurrency	= (Currency)((int)data);
-			if (enumCurrency == Currency.GEM || enumCurrency == Currency.PEB)
+			if (enumCurrency == Currency.CASH || enumCurrency == Currency.PEB)
 			{
 				GameDB.PC_Status	pcStatus;
 				if(GameDB.Instance.GetPCUseInfoOfPCStatusInfo(m_selectedPartnerInfo.byClass, out pcStatus, true))
 				{
-					if((enumCurrency == Currency.GEM && Network.Instance.CanBuy(enumCurrency, pcStatus.NeedGEM, true)) || (enumCurrency == Currency.PEB && Network.Instance.CanBuy(enumCurrency, pcStatus.NeedPEB, true)))
+					if((enumCurrency == Currency.CASH && Network.Instance.CanBuy(enumCurrency, pcStatus.NeedGEM, true)) || (enumCurrency == Currency.PEB && Network.Instance.CanBuy(enumCurrency, pcStatus.NeedPEB, true)))
 					{
 						// The server takes 0 for points and 1 for gems.
 						Network.Instance.SendPartnerGradeUpgrade(m_selectedPartnerInfo.uuiddb, (byte)(enumCurrency == Currency.PEB ? 0 : 1), new CallbackHandler(gameObject, "NetworkGradeUPResult", true));
@@ -1169,7 +1169,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 				{
 					// A currency type of 0 means points, and any other value means gems, matching
 					// the byte passed to the server.
-					Currency	enumCurrency	= (Currency)(currencyType == 0 ? Currency.PEB : Currency.GEM);
+					Currency	enumCurrency	= (Currency)(currencyType == 0 ? Currency.PEB : Currency.CASH);
 							
 					int	needPEBForEnchant	= 0;
 					int	needGEMForEnchant	= 0;
@@ -1341,7 +1341,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 		if (data.GetType() == typeof(Currency))
 		{
 			Currency	enumCurrency	= (Currency)((int)data);
-			if(enumCurrency == Currency.GEM || enumCurrency == Currency.PEB)
+			if(enumCurrency == Currency.CASH || enumCurrency == Currency.PEB)
 			{
 				GameDB.Skills	skillInfo;
 				if(GameDB.Instance.GetSkillInfoAt(m_selectedSkillIndex, out skillInfo))
@@ -1351,7 +1351,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 					
 					bool isPartnerSkillUp		= skillInfo.GetSkillPrice(m_selectedPartnerInfo, out needPEBForSkillUp, out needGEMForSkillUp);
 					
-					if ((enumCurrency == Currency.GEM && Network.Instance.CanBuy(enumCurrency, needGEMForSkillUp, true)) || 
+					if ((enumCurrency == Currency.CASH && Network.Instance.CanBuy(enumCurrency, needGEMForSkillUp, true)) || 
 					    (enumCurrency == Currency.PEB && Network.Instance.CanBuy(enumCurrency, needPEBForSkillUp, true)))
 					{
 						// The last byte tells the server which tab the skill is on: 0 for the

@@ -79,7 +79,7 @@ public class PlasmaProduceUIScrollItem : MonoBehaviour
 
         string priceIcon = string.Empty;
         // Any price type other than coin or cash leaves the icon sprite empty.
-        if (plasmaItem.I_PriceType == (int)Currency.COIN)
+        if (plasmaItem.I_PriceType == (int)Currency.GOLD)
         {
             priceIcon = CONSTANTS.SPRITE_ITEM_COIN; 
         }

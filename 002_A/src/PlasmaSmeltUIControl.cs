@@ -1625,4 +1625,6 @@ public class PlasmaSmeltUIControl : AbstractGlobalInstance<PlasmaSmeltUIControl>
 	{
 	}
 	#endregion
+
+	public const int AVAILABLE_PART_OPTION_COUNT = CommonItem.MAX_PARTS;
 }

@@ -169,9 +169,9 @@ public partial class ShopUIControl : AbstractGlobalInstance<ShopUIControl>
         // starting value of 1, whichever call comes first can bring the counter to zero.
         networkPendingCount = 1;
 
-        MainManager.Instance.platform.GetProductInfos(false, new CallbackHandler(gameObject, "UpdateProductDataCallbackForProductPrice", false));
+        MainManager.Instance.platform.GetProductInfos(false, new CallbackHandler(gameObject, "StoreShopDataResult", false));
 
-        Network.Instance.SendShopOpen(false, new CallbackHandler(gameObject, "StoreShopDataResult", false));
+        Network.Instance.SendShopOpen(false, new CallbackHandler(gameObject, "NetworkShopDataResult", false));
     }
 
     /// <summary>
@@ -734,7 +734,7 @@ public partial class ShopUIControl : AbstractGlobalInstance<ShopUIControl>
 
         if (productData.PriceType == (int)Definitions.EShopType.GEM)
         {
-            canBuy = Network.Instance.CanBuy(Currency.GEM, productData.Price, true);
+            canBuy = Network.Instance.CanBuy(Currency.CASH, productData.Price, true);
             guideMessage = String.Format(GameDB.Instance.GetString(203055), GameDB.Instance.GetString(203056));
             guideCallback = "ChangeTabGemConfirm";
         }
