@@ -1362,7 +1362,7 @@ public class InventoryUIControl : AbstractGlobalInstance<InventoryUIControl>
     /// <summary>
     /// Back-button order: first child UIs, then any open detail popups, then the default close.
     /// </summary>
-    public override bool OnCloseButtonEventHandler()
+    public override bool BackKeyFunction()
     {
         if (CloseChildUI())
         {
@@ -1382,7 +1382,7 @@ public class InventoryUIControl : AbstractGlobalInstance<InventoryUIControl>
             AbstractSingleton<Logger>.Instance.DE_LOG("Inventory Close event NONE");
         }
 
-        return base.OnCloseButtonEventHandler();
+        return base.BackKeyFunction();
     }
 
     public void ItemPopupRefresh()

@@ -1917,7 +1917,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 		tweenAlpha.Play();
 	}
 
-	public override bool RootObjectClosingTouch()
+	public override bool BackKeyFunction()
 	{
 		if(DescriptionHideWhenActivated())
 			return true;
@@ -1937,7 +1937,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 
 		AbstractSingleton<Logger>.Instance.DE_LOG("Close partner UI by root object touch.");
 		
-		return base.RootObjectClosingTouch();
+		return base.BackKeyFunction();
 	}
 	
 	void Update()

@@ -336,7 +336,7 @@ public class PlasmaCompletePopupUIControl : MonoBehaviour
         _itemSlot.SetItemSlot(item, true, true, true, true);
 		
 		// 설명을 넣음
-		string upgradeText = PlasmaItemUpgradeUIContorl.MakeUpgradeDesc(item, CONSTANTS.UPGRADE_POTENTIAL);
+		string upgradeText = PlasmaItemUpgradeUIContorl.MakeEnchantItemDesc(item, CONSTANTS.UPGRADE_POTENTIAL);
 		string smeltText = PlasmaSmeltUIControl.GetPartNameString(item);
 		// 강화에 제련에 대한 설명 추가
 		if(!string.IsNullOrEmpty(smeltText))
@@ -369,7 +369,7 @@ public class PlasmaCompletePopupUIControl : MonoBehaviour
 		{
 			_itemTitle.text = AbstractSingleton<GameDB>.Instance.Localize ("LABEL_SUCCEEDED");
 			// 강화 전후 설명 비교
-			string upgradeAfterDesc = PlasmaItemUpgradeUIContorl.MakeUpgradeDesc(item, CONSTANTS.UPGRADE_POTENTIAL);;			
+			string upgradeAfterDesc = PlasmaItemUpgradeUIContorl.MakeEnchantItemDesc(item, CONSTANTS.UPGRADE_POTENTIAL);;			
 			SetDescCompare(upgradeBeforeDesc, upgradeAfterDesc);
 		}
 		else
@@ -432,7 +432,7 @@ public class PlasmaCompletePopupUIControl : MonoBehaviour
 
                 _itemSlot.SetItemSlot(item, true, true, true, true);
 
-                descString = PlasmaItemUpgradeUIContorl.MakeUpgradeDesc(item, CONSTANTS.UPGRADE_POTENTIAL);
+                descString = PlasmaItemUpgradeUIContorl.MakeEnchantItemDesc(item, CONSTANTS.UPGRADE_POTENTIAL);
                 string smeltDescString = PlasmaSmeltUIControl.GetPartNameString(item);
 
                 // 강화에 제련에 대한 설명 추가
@@ -511,7 +511,7 @@ public class PlasmaCompletePopupUIControl : MonoBehaviour
 
                 _itemSlot.SetItemSlot(item, true, true, true, true);
 
-                descString = PlasmaItemUpgradeUIContorl.MakeUpgradeDesc(item, CONSTANTS.UPGRADE_POTENTIAL);
+                descString = PlasmaItemUpgradeUIContorl.MakeEnchantItemDesc(item, CONSTANTS.UPGRADE_POTENTIAL);
                 string smeltDescString = PlasmaSmeltUIControl.GetPartNameString(item);
 
                 // 강화에 제련에 대한 설명 추가

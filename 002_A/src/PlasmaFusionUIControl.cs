@@ -471,7 +471,7 @@ public partial class PlasmaFusionUIControl : AbstractGlobalInstance <PlasmaFusio
 	
 	public void TouchBackButton( GameObject sender)
 	{
-		bool isOnBackPressed = OnBackPressed();
+		bool isOnBackPressed = BackKeyFunction();
 	}
 	
 	/// <summary>
@@ -713,7 +713,7 @@ public partial class PlasmaFusionUIControl : AbstractGlobalInstance <PlasmaFusio
 	/// not consume it, the panel is closed through its close handler. The lobby only handles the
 	/// press when no panel is shown, and this method always reports the press as handled.
 	/// </summary>
-	public override bool OnBackPressed()
+	public override bool BackKeyFunction()
 	{
 		if( IgnoreBackButton() )
 		{
@@ -727,7 +727,7 @@ public partial class PlasmaFusionUIControl : AbstractGlobalInstance <PlasmaFusio
 		{
 			if( cachedProduceUIControl.IsShown() )
 			{
-				if( !cachedProduceUIControl.OnBackPressed() )
+				if( !cachedProduceUIControl.BackKeyFunction() )
 				{
 					cachedProduceUIControl.TouchClose( null );
 				}
@@ -739,7 +739,7 @@ public partial class PlasmaFusionUIControl : AbstractGlobalInstance <PlasmaFusio
 		{
 			if( cachedSmeltUIControl.IsShown() )
 			{
-				if( !cachedSmeltUIControl.OnBackPressed() )
+				if( !cachedSmeltUIControl.BackKeyFunction() )
 				{
 					cachedSmeltUIControl.TouchClose( null );
 				}
@@ -751,7 +751,7 @@ public partial class PlasmaFusionUIControl : AbstractGlobalInstance <PlasmaFusio
 		{
 			if( cachedItemUpgradeUIControl.IsShown() )
 			{
-				if( !cachedItemUpgradeUIControl.OnBackPressed() )
+				if( !cachedItemUpgradeUIControl.BackKeyFunction() )
 				{
 					cachedItemUpgradeUIControl.TouchCloseButton( null );
 				}
@@ -765,7 +765,7 @@ public partial class PlasmaFusionUIControl : AbstractGlobalInstance <PlasmaFusio
 			{
 				// When the overview does not consume the press, it is toggled with the default
 				// isShow = true, not hidden.
-				if( !cachedUpgradeUIControl.OnBackPressed() )
+				if( !cachedUpgradeUIControl.BackKeyFunction() )
 				{
 					ToggleAllDoctorGUI();
 				}
@@ -777,7 +777,7 @@ public partial class PlasmaFusionUIControl : AbstractGlobalInstance <PlasmaFusio
 		{
 			if( cachedPromotionUIControl.IsShown() )
 			{
-				if( !cachedPromotionUIControl.OnBackPressed() )
+				if( !cachedPromotionUIControl.BackKeyFunction() )
 				{
 					cachedPromotionUIControl.TouchClose( null );
 				}
@@ -789,7 +789,7 @@ public partial class PlasmaFusionUIControl : AbstractGlobalInstance <PlasmaFusio
 		{
 			if( cachedGachaUIControl.IsShown() )
 			{
-				if( !cachedGachaUIControl.OnBackPressed() )
+				if( !cachedGachaUIControl.BackKeyFunction() )
 				{
 					cachedGachaUIControl.TouchClose( null );
 				}

@@ -1677,7 +1677,7 @@ public class PlasmaItemUpgradeUIContorl : AbstractGlobalInstance<PlasmaItemUpgra
 	
 	private void ShowResultPopup( string beforeDesc )
 	{
-		AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowUpgradeResultPopup( enchantResultItem, beforeDesc );
+		AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowUpgradeResultPopup( enchantResultItem, beforeDesc, true );
 	}
 	
 	/// <summary>
@@ -1798,7 +1798,7 @@ public class PlasmaItemUpgradeUIContorl : AbstractGlobalInstance<PlasmaItemUpgra
 	/// Back navigation: from any selection state it returns to target selection and reports the
 	/// event as handled.
 	/// </summary>
-	public override bool ShowPreviousUI ()
+	public override bool BackKeyFunction()
 	{
 		if( !IsShown() )
 		{

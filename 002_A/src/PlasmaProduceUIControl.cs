@@ -242,13 +242,13 @@ public class PlasmaProduceUIControl : AbstractGlobalInstance<PlasmaProduceUICont
     {
     }
 
-    public override bool ProcessBackKey()
+    public override bool BackKeyFunction()
     {
         if (CheckBackKey() == true)
         {
             return true;
         }
         
-        return base.ProcessBackKey();
+        return base.BackKeyFunction();
     }
 }

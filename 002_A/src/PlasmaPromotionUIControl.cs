@@ -333,13 +333,13 @@ public class PlasmaPromotionUIControl : AbstractGlobalInstance<PlasmaPromotionUI
 	{
 		this.scrollList.RemoveAll();
 		List<CommonItem> availableItemsByDoctor = this.myOwnInfo.GetAvailableItemsByDoctor(this.showingDoctorId, ItemPart.Tool, false);
-		availableItemsByDoctor.Sort(new Comparison<CommonItem>(PlasmaItemUpgradeUIContorl.SortF));
+		availableItemsByDoctor.Sort(new Comparison<CommonItem>(PlasmaItemUpgradeUIContorl.ItemListCompareHandlerByTarget));
 		AbstractSingleton<Logger>.Instance.DE_LOG("item count: " + availableItemsByDoctor.Count);
 		foreach (CommonItem information in availableItemsByDoctor)
 		{
 			this.scrollList.AddNewInformation(information, false);
 		}
-		// The list is filled first and then sorted by PlasmaItemUpgradeUIContorl.SortF, and the
+		// The list is filled first and then sorted by PlasmaItemUpgradeUIContorl.ItemListCompareHandlerByTarget, and the
 		// current target is marked again after the rebuild.
 		this.scrollList.SetTotalItemNum(0);
 		this.scrollList.SetSelectedItem(this.targetItem);
@@ -404,7 +404,7 @@ public class PlasmaPromotionUIControl : AbstractGlobalInstance<PlasmaPromotionUI
 				string @string = AbstractSingleton<GameDB>.Instance.GetString((int)(this.targetItemBaseData.I_Grade + 70));
 				this.itemGrade.text = @string;
 				this.itemGrade.color = color;
-				this.targetItemBaseDataName = PlasmaItemUpgradeUIContorl.GetItemName(this.targetItem, 0);
+				this.targetItemBaseDataName = this.targetItemBaseData.GetItemName();
 				this.RefreshPromoteInformation();
 				this.PromoteValueLabelSetText(this.GetPromoteValue(targetItem));
 			}
@@ -958,7 +958,7 @@ public class PlasmaPromotionUIControl : AbstractGlobalInstance<PlasmaPromotionUI
 	/// A locked input consumes the back action. Otherwise an open friend list closes first and also
 	/// consumes it, so only a further press closes the screen.
 	/// </summary>
-	public override bool ResetInput()
+	public override bool BackKeyFunction()
 	{
 		if (this.IsInputLocked())
 		{

@@ -552,7 +552,7 @@ public class PlasmaSmeltUIControl : AbstractGlobalInstance<PlasmaSmeltUIControl>
 		Player myPlayer = Network.Instance.GetMyInfo();
 		List<CommonItem> itemList = myPlayer.GetAvailableItemsByDoctor( this.doctorNo , reqType);
 		
-		itemList.Sort(new System.Comparison<CommonItem>(PlasmaItemUpgradeUIContorl.CompareItems));		// 재련 정렬
+		itemList.Sort(new System.Comparison<CommonItem>(PlasmaItemUpgradeUIContorl.ItemListCompareHandlerByTarget));		// 재련 정렬
 		
 		foreach (CommonItem dd in itemList)
 		{

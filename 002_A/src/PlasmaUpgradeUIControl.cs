@@ -718,13 +718,13 @@ public class PlasmaUpgradeUIControl : AbstractGlobalInstance<PlasmaUpgradeUICont
 		LabelBack.width = (int)PlasmaLabel.printedSize.x + 50;
 	}
 	
-	public override bool IsAlivePopUp()
+	public override bool BackKeyFunction()
 	{
 		if (IsAnyPopUpOpened())
 		{
 			return true;
 		}
-		return base.IsAlivePopUp();
+		return base.BackKeyFunction();
 	}
 	#endregion
 	#region no Called Function
