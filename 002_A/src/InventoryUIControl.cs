@@ -626,7 +626,7 @@ public class InventoryUIControl : AbstractGlobalInstance<InventoryUIControl>
         yield return null;
 
         characterAnchor.gameObject.SetActive(CONSTANTS.TRUE);
-        itemListManager.SendMessage("OnInventoryOpen", CONSTANTS.TRUE, SendMessageOptions.RequireReceiver);
+        itemListManager.SendMessage("ResetInveotoryPos", CONSTANTS.TRUE, SendMessageOptions.RequireReceiver);
 
         yield return null;
 
@@ -1048,7 +1048,7 @@ public class InventoryUIControl : AbstractGlobalInstance<InventoryUIControl>
         		// Anything in this position other than the item detail popup is told to close
         		// before the detail popup takes its place.
         		if (rightPopupObj.name != ITEM_DETAIL_POPUP_RIGHT_ASSET_NAME)
-                    rightPopupObj.SendMessage("CloseEventForSkill", CONSTANTS.FALSE, SendMessageOptions.DontRequireReceiver);
+                    rightPopupObj.SendMessage("RightHidePopupUI", CONSTANTS.FALSE, SendMessageOptions.DontRequireReceiver);
             }
 
             if (null != popupRight)
@@ -1076,7 +1076,7 @@ public class InventoryUIControl : AbstractGlobalInstance<InventoryUIControl>
             if (null != leftPopupObj)
             {
         		if (leftPopupObj.name != ITEM_DETAIL_POPUP_LEFT_ASSET_NAME)
-                    leftPopupObj.SendMessage("CloseEventForSkill", CONSTANTS.FALSE, SendMessageOptions.DontRequireReceiver);
+                    leftPopupObj.SendMessage("RightHidePopupUI", CONSTANTS.FALSE, SendMessageOptions.DontRequireReceiver);
             }
 
 			if (null != popupLeft)
@@ -1336,7 +1336,7 @@ public class InventoryUIControl : AbstractGlobalInstance<InventoryUIControl>
                 }
             }
         }
-        itemListManager.SendMessage("OnInventoryOpen", CONSTANTS.FALSE, SendMessageOptions.RequireReceiver);
+        itemListManager.SendMessage("ResetInveotoryPos", CONSTANTS.FALSE, SendMessageOptions.RequireReceiver);
         if (null != characterInfoUIControl)
         {
             characterInfoUIControl.EventEnableCamera(CONSTANTS.FALSE);

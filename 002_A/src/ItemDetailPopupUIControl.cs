@@ -846,7 +846,7 @@ public class ItemDetailPopupUIControl : MonoBehaviour
             }
 
             buttonTitles[ 2 ].text = AbstractSingleton<GameDB>.Instance.GetStringItemData(1920);
-            buttons[ 2 ].SetOnClickFunction(this.gameObject, "TouchSmeltButton");
+            buttons[ 2 ].SetOnClickFunction(this.gameObject, "TouchSmelt");
             buttons[ 2 ].EnableScaling(true, true);
 
             // A doctor ID of 0 means the player has no doctor of that type. The button stays
@@ -884,7 +884,7 @@ public class ItemDetailPopupUIControl : MonoBehaviour
             }
 
             buttonTitles[ 2 ].text = AbstractSingleton<GameDB>.Instance.GetStringItemData(1920);
-            buttons[ 2 ].SetOnClickFunction(this.gameObject, "TouchGachaButton");
+            buttons[ 2 ].SetOnClickFunction(this.gameObject, "TouchGacha");
             buttons[ 2 ].EnableScaling(true, true);
 
             if (itemExchangeDoctorID == 0)
@@ -916,7 +916,7 @@ public class ItemDetailPopupUIControl : MonoBehaviour
             {
                 buttons[ 2 ].gameObject.SetActive(true);
             }
-            buttons[ 2 ].SetOnClickFunction(this.gameObject, "TouchUpgradeButton");
+            buttons[ 2 ].SetOnClickFunction(this.gameObject, "TouchUpgrade");
             buttons[ 2 ].EnableScaling(true, true);
             buttonTitles[ 2 ].text = AbstractSingleton<GameDB>.Instance.GetStringItemData(1431);
 
@@ -943,7 +943,7 @@ public class ItemDetailPopupUIControl : MonoBehaviour
             {
                 buttons[ 2 ].gameObject.SetActive(true);
             }
-            buttons[ 2 ].SetOnClickFunction(this.gameObject, "TouchPromotionButton");
+            buttons[ 2 ].SetOnClickFunction(this.gameObject, "TouchPromotion");
             buttons[ 2 ].EnableScaling(true, true);
             buttonTitles[ 2 ].text = AbstractSingleton<GameDB>.Instance.GetStringItemData(1432);
 

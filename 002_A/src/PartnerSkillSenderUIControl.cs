@@ -45,7 +45,7 @@ public class PartnerSkillSenderUIControl : MonoBehaviour
 		hPartnerScrollIconListMgr = transform.FindChild ("Control/[PartnerList] ScrollVIew").GetComponent<PartnerUIScrollIconListManager> ();
 		hPartnerScrollIconListMgr.gameObject.SetActive (Global.DummyParameter3 != 0);
 
-		hSkillPartnerSelectedCB = new CallbackHandler (gameObject, "OnReceiveSelectSkillSender", Global.DummyParameter0 != 0);
+		hSkillPartnerSelectedCB = new CallbackHandler (gameObject, "SelectedSkillSender", Global.DummyParameter0 != 0);
 	}
 
 	public void SetSkillReceiver(Player receivePartner)

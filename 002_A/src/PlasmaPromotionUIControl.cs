@@ -167,7 +167,7 @@ public class PlasmaPromotionUIControl : AbstractGlobalInstance<PlasmaPromotionUI
 		this.friendListRoot.transform.FindChild("Message/Message_Label").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetString(104);
 		this.friendListRoot.transform.FindChild("Window/Window_Label").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetString(105);
 		this.scrollList = base.transform.FindChild("List").GetComponent<PlasmaSmeltUIScrollPartManager>();
-		this.scrollList.SetTouchItemCallback(new CallbackHandler(base.gameObject, "TouchTargetItem", false));
+		this.scrollList.SetTouchItemCallback(new CallbackHandler(base.gameObject, "SelectItem", false));
 		PlasmaFusionUIControl plasmaFusionUI = this.GetPlasmaFusionUI();
 	}
 
@@ -831,8 +831,8 @@ public class PlasmaPromotionUIControl : AbstractGlobalInstance<PlasmaPromotionUI
 		// pending call 2 seconds after the last.
 		if (show)
 		{
-			base.CancelInvoke("ShowProccessHidingEffect");
-			base.Invoke("ShowProccessHidingEffect", 2f);
+			base.CancelInvoke("PromotionEffectStop");
+			base.Invoke("PromotionEffectStop", 2f);
 		}
 	}
 

@@ -203,7 +203,7 @@ public class PlasmaSmeltUIControl : AbstractGlobalInstance<PlasmaSmeltUIControl>
 		}
 		
 		scrollPartManager = this.transform.FindChild("Plasma_upgrade_Scroll_Panel").GetComponent<PlasmaSmeltUIScrollPartManager>();
-		scrollPartManager.SetTouchItemCallback(new CallbackHandler(this.gameObject, "TouchItem", false));
+		scrollPartManager.SetTouchItemCallback(new CallbackHandler(this.gameObject, "SelectPartItem", false));
 		scrollPartManager.gameObject.SetActive(false);
 		
 		startButton = topUI.FindChild("Button_start").GetComponent<UI_TweenScaleButton>();

@@ -624,7 +624,7 @@ public class SkillSettingUIControl : AbstractGlobalInstance<SkillSettingUIContro
         {
 			if(Network.Instance.CanBuy(Currency.PEB,skill.Price,true))
             {
-                CallbackHandler callback = new CallbackHandler(gameObject, "NetworkSkillServerSend", true);
+                CallbackHandler callback = new CallbackHandler(gameObject, "ShowSelf", true);
                 Network.Instance.SendSkillUpgrade((ushort)skill.ID, callback);
                 // Stores NextID so the refresh after the upgrade selects the upgraded skill. It is
                 // set only when the request is sent.

@@ -193,7 +193,7 @@ public class WeaponProductionUIControl : AbstractGlobalInstance<WeaponProduction
 			}
 		}
 		// A zero-delay Invoke runs the alignment on a later frame rather than inside this call.
-		weaponListManager.Invoke("AlignWeaponList", 0f);
+		weaponListManager.Invoke("ScrollMangerReady", 0f);
 	}
 	
 	public void SetPartListData(CommonItem[] characterData)
@@ -254,8 +254,8 @@ public class WeaponProductionUIControl : AbstractGlobalInstance<WeaponProduction
 			else
 				spriteTemp.Value.spriteName = SET_SELECTED_WEAPON_HEADER + spriteTemp.Key;
 		}
-		// SendMessage passes the enum to whatever component on the part list handles SetPartList.
-		PartScrollContents.SendMessage("SetPartList", sortType);
+		// SendMessage passes the enum to whatever component on the part list handles ChageSortType.
+		PartScrollContents.SendMessage("ChageSortType", sortType);
 	}
 	
 	public void WeaponProductionShown()
