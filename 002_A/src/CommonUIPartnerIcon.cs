@@ -181,7 +181,7 @@ public class CommonUIPartnerIcon : MonoBehaviour {
         bool canLevelUp = partner.level < statusData.PartnerMaxLevel ? true : false;
         levelBG.SetActive(true);
         // Below max level the label holds the key string "UI_CHARGE" as written, not a number.
-        levelLabel.text = (canLevelUp)? "UI_CHARGE" : PartnerUIControl.GetPartnerLevel(partner).ToString();
+        levelLabel.text = (canLevelUp)? "UI_CHARGE" : PartnerUIControl.GetPartnerLevelNum(partner).ToString();
 
         //Skill transmission
         transTime = (long)MST_TIMER.TIMER_DISABLE;

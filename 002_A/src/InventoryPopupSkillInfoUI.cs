@@ -418,7 +418,7 @@ public class InventoryPopupSkillInfoUI : MonoBehaviour {
         TweenPos.callWhenFinished = (show) ? "EndMovingRootUIForShow" : "EndMovingRootUIForHide";
 		TweenPos.Play();
 
-		PartnerUIControl.PartnerActiveSkillEffect(show, gameObject);
+		PartnerUIControl.SetAlphaTweenForShowAndHide(show, gameObject);
     }
 
     public void EndMovingRootUIForShow()

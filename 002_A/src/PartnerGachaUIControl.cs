@@ -42,7 +42,7 @@ public class PartnerGachaUIControl : MonoBehaviour
 			iconObj.transform.localRotation = Quaternion.identity;
 			
 			partnerIcon = iconObj.GetComponent<CommonUIPartnerIcon>();
-			partnerIcon.SetIconType(false, 0);
+			partnerIcon.ResetPartnerData(false, 0);
 			partnerName = string.Empty;
 		}
 		
@@ -64,7 +64,7 @@ public class PartnerGachaUIControl : MonoBehaviour
 			GameDB.PC_Status pcInfo;
 			if(AbstractSingleton<GameDB>.Instance.GetPCStatus(partnerID, out pcInfo, true))
 			{
-				partnerIcon.SetPartnerInfo(pcInfo, false);
+				partnerIcon.SetPartnerIcon(pcInfo, false);
 				partnerName = pcInfo.GetPartnerClass();
 			}
 		}
@@ -537,7 +537,7 @@ public class PartnerGachaUIControl : MonoBehaviour
 			foreach(var card in listCardObj)
 			{
 				// Only FEAR passes true here. Every other state passes false.
-				card.partnerIcon.SetActiveForceBlock(!isEnableSet);
+				card.partnerIcon.ShowDimLayer(!isEnableSet);
 			}
 			
 			// FEAR and SHUFFLE loop until replaced. The other clips hold their last frame. time is
@@ -696,7 +696,7 @@ public class PartnerGachaUIControl : MonoBehaviour
 		var partnerUI = AbstractGlobalInstance<PartnerUIControl>.GetGlobalInstance();
 		if(null != partnerUI)
 		{
-			partnerUI.UpdatePartnerUICont();
+			partnerUI.ReloadDataAndShowPartnerUI();
 		}
 		
 		// This hide is ignored while isShown is set, that is, during a slide.

@@ -388,7 +388,7 @@ public class PartnerInfoUIControl : MonoBehaviour
 			if (targetSkill.Type2 == 1)
 				str						+= string.Format(coolTimeText, targetSkill.CoolTime);
 
-			str							+= PartnerUIControl.GetAbilityText(ref targetSkill, 
+			str							+= PartnerUIControl.GetSkillRequireLevelString(ref targetSkill, 
 												   sTarget, 
 					                                           false);
 
@@ -407,7 +407,7 @@ public class PartnerInfoUIControl : MonoBehaviour
 					if (targetSkill.Type2 == 1)
 						explainText			+= string.Format(coolTimeText, nextSkill.CoolTime);
 
-					explainText				+= PartnerUIControl.GetAbilityText(ref nextSkill, 
+					explainText				+= PartnerUIControl.GetSkillRequireLevelString(ref nextSkill, 
 													   sTarget, 
 													   false);
 

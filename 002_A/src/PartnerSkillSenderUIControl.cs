@@ -67,7 +67,7 @@ public class PartnerSkillSenderUIControl : MonoBehaviour
 
 		SetDisplayInfo (Global.DummyParameter1 != 0);
 
-		hPartnerScrollIconListMgr.ClearListManager ();
+		hPartnerScrollIconListMgr.ClearList ();
 
 		// The receiver is excluded from the list, as are partners whose status is looting or out
 		// on force duty, so only waiting partners can be senders.
@@ -78,13 +78,13 @@ public class PartnerSkillSenderUIControl : MonoBehaviour
 
 		hPEB.SetActive(Global.DummyParameter2 != 0);
 
-		hPartnerScrollIconListMgr.SetSortInfo(Global.DummyParameter4, Global.DummyParameter5 != 0);
+		hPartnerScrollIconListMgr.SetEmptyItemNum(Global.DummyParameter4, Global.DummyParameter5 != 0);
 
 		hPartnerScrollIconListMgr.gameObject.SetActive((Global.DummyParameter6 != 0));
 		hPartnerScrollIconListMgr.SetTouchIconHandler (hSkillPartnerSelectedCB);
 
 		foreach (Player p in list)
-			hPartnerScrollIconListMgr.AddPartnerIcon(p, (Global.DummyParameter7 != 0));
+			hPartnerScrollIconListMgr.AddPartnerData(p, (Global.DummyParameter7 != 0));
 
 		hPartnerScrollIconListMgr.SetTotalItemNum (Global.DummyParameter26);
 
@@ -232,7 +232,7 @@ public class PartnerSkillSenderUIControl : MonoBehaviour
 		{
 			// The trade popup opens before this screen closes, and it receives the selected
 			// sender, not the receiver.
-			PartnerUIControl.GetGlobalInstance().ShowTradePopup(hSelectedPartnerMark.partnerInfo, Global.SKILL_TRANS_CASH);
+			PartnerUIControl.GetGlobalInstance().EnchantPartner(hSelectedPartnerMark.partnerInfo, Global.SKILL_TRANS_CASH);
 			TouchClose (null);
 		}
 	}
@@ -245,7 +245,7 @@ public class PartnerSkillSenderUIControl : MonoBehaviour
 		}
 		else
 		{
-			PartnerUIControl.GetGlobalInstance().ShowTradePopup(hSelectedPartnerMark.partnerInfo, Global.SKILL_TRANS_GEM);
+			PartnerUIControl.GetGlobalInstance().EnchantPartner(hSelectedPartnerMark.partnerInfo, Global.SKILL_TRANS_GEM);
 			TouchClose (null);
 		}
 	}

@@ -115,7 +115,7 @@ public class PartnerSkillTransUIControl : MonoBehaviour
         senderSkillInfos[0].HideSkill();
         senderSkillInfos[1].HideSkill();
         
-        senderPartnerIcon.SetInfo(senderPartner);
+        senderPartnerIcon.Refresh(senderPartner);
 
         ushort[] receiverSkillList = null;
 

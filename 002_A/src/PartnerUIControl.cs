@@ -208,7 +208,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 			iconObject.transform.localPosition	= new Vector3(firstIconPosX + i * iconPosXGap, iconPosY, 0.0f);
 			
 			m_partnerIconList[i]			= iconObject.GetComponent<CommonUIPartnerIcon>();
-			m_partnerIconList[i].ShowPartnerIcon(false, 0);
+			m_partnerIconList[i].ResetPartnerData(false, 0);
 			m_partnerIconList[i].SetOnClickFunction(this.gameObject, "TouchJoinPartner", true);
 		}
 		
@@ -273,7 +273,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 			canExpandSlot = false;
 		}
 		
-		m_partnerIconManager.ResetIconListPos();
+		m_partnerIconManager.InitViewPosition();
 		m_partnerIconManager.SetTotalItemNum(0);
 		
 		// Set partner icon.
@@ -289,7 +289,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 		if(partnerInfo2 != null)
 			otherOpenSlotNum -= 1;
 		
-		m_partnerIconManager.InitIconList(otherOpenSlotNum, canExpandSlot);
+		m_partnerIconManager.SetEmptyItemNum(otherOpenSlotNum, canExpandSlot);
 		
 		// Remembered before the partner list is rebuilt, so the skill tab open before a reload is
 		// opened again after it.
@@ -318,20 +318,20 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 			
 			if(partnerInfo1 != null)
 			{
-				m_partnerIconList[0].SetPartnerIconInfo(partnerInfo1, 0, true, true, false);
+				m_partnerIconList[0].Refresh(partnerInfo1, 0, true, true, false);
 			}
 			else
 			{
-				m_partnerIconList[0].ShowPartnerIcon(false, 0);
+				m_partnerIconList[0].ResetPartnerData(false, 0);
 			}
 			
 			if(partnerInfo2 != null)
 			{
-				m_partnerIconList[1].SetPartnerIconInfo(partnerInfo2, 1, true, true, false);
+				m_partnerIconList[1].Refresh(partnerInfo2, 1, true, true, false);
 			}
 			else
 			{
-				m_partnerIconList[1].ShowPartnerIcon(false, 0);
+				m_partnerIconList[1].ResetPartnerData(false, 0);
 			}
 			
 			List<Player> sortedPartnerList	= SortedPartnerList(m_ownerPlayerInfo.partners);
@@ -370,19 +370,18 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 				{
 					if(partnerInfo2 == null || partnerInfo.uuiddb != partnerInfo2.uuiddb)
 					{
-						m_partnerIconManager.SetPartnerIconInfo(partnerInfo, false);
+						m_partnerIconManager.AddPartnerData(partnerInfo, false);
 					}
 				}
 			}
 		}
 		
-		m_partnerIconManager.SetOpenLockedIcon(true);
 		m_partnerIconManager.SetTotalItemNum(0);
 		
 		// Select the partner next to the dispatched one.
 		if(m_dispatchedPartnerIconIndex != 0)
 		{
-			List<Player> visibleIconList	= m_partnerIconManager.GetVisibleIconPartnerList();
+			List<Player> visibleIconList	= m_partnerIconManager.GetPartnerList();
 			if(visibleIconList != null)
 			{
 				// Clamps the remembered index into the visible list: with 5 visible icons, index 7
@@ -476,7 +475,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 		// Check in scroll icon list.
 		if(!foundInSlotIcons && m_selectedPartnerInfo != null)
 		{
-			PartnerUIScrollIcon selectedPartnerIcon	= m_partnerIconManager.GetPartnerScrollIconControl(m_selectedPartnerInfo.uuiddb);
+			PartnerUIScrollIcon selectedPartnerIcon	= m_partnerIconManager.GetPartnerUIScrollIcon(m_selectedPartnerInfo.uuiddb);
 			if(null != selectedPartnerIcon)
 			{
 				selectedPartnerIcon.ShowSelectedMark(show);
@@ -1399,7 +1398,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 
 	public void ResetAllUI()
 	{
-		m_partnerIconManager.ResetAllIcons();
+		m_partnerIconManager.ClearList();
 	}
 	
 	/// <summary>
@@ -1469,7 +1468,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 		
 		// The icon position is remembered before the partner leaves the list, so the next reload
 		// can select whichever partner moves into that spot.
-		m_dispatchedPartnerIconIndex	= m_partnerIconManager.GetPartnerIconIndex(m_selectedPartnerInfo);
+		m_dispatchedPartnerIconIndex	= m_partnerIconManager.GetPartnerIndex(m_selectedPartnerInfo);
 		
 		GameObject dispatchPopup		= Instantiate(ResourceManager.Instance.Load(CONSTANTS.PREFAB_POPUP_DISPATCH, typeof(GameObject), true, null), Vector3.zero, Quaternion.identity) as GameObject;
 		
@@ -1538,7 +1537,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 
 	public bool ShowFingerGuidePartnerIcon(int partnerDbID)
 	{
-		Transform partnerIconTransform = m_partnerIconManager.GetVisibleIconPositionByPartnerDbID(partnerDbID);
+		PartnerUIScrollIcon partnerIcon = m_partnerIconManager.GetPartnerUIScrollIcon(partnerDbID); Transform partnerIconTransform = null != partnerIcon ? partnerIcon.transform : null;
 		if(null != partnerIconTransform)
 		{
 			MainManager.Instance.GetCommonGUIControl().ShowTutorialReadyFingerGuideEffect(true, partnerIconTransform, true);

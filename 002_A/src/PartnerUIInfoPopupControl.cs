@@ -542,7 +542,7 @@ public class PartnerUIInfoPopupControl : MonoBehaviour {
 	{
 		CallbackHandler localCallback = new CallbackHandler(this.gameObject, "DispatchCallback", false);
 
-		AbstractGlobalInstance<PartnerUIControl>.GetGlobalInstance().OpenPopupPartnerDispatch( m_PartnerInfo, localCallback );
+		AbstractGlobalInstance<PartnerUIControl>.GetGlobalInstance().ShowDispatchPopup( m_PartnerInfo, localCallback );
 
 		// Hides this popup while the dispatch popup is open; DispatchCallback closes it on success
 		// or shows it again otherwise.
@@ -590,7 +590,7 @@ public class PartnerUIInfoPopupControl : MonoBehaviour {
 	{
 		CallbackHandler localCallback = new CallbackHandler(this.gameObject, "SkillReceiveCallback", false);
 
-		AbstractGlobalInstance<PartnerUIControl>.GetGlobalInstance().OpenPopupSkillReceive( m_PartnerInfo, localCallback );
+		AbstractGlobalInstance<PartnerUIControl>.GetGlobalInstance().ShowEnchantPartnerPopup( m_PartnerInfo, localCallback );
 
 		ShowAllUI( false );
 	}
@@ -618,11 +618,11 @@ public class PartnerUIInfoPopupControl : MonoBehaviour {
 		
 		if(null != partnerUIControl)
 		{		
-			partnerUIControl.OnRebuildPartnerToLobby();
+			partnerUIControl.ReloadDataAndShowPartnerUI();
 
 			if( refreshList )
 			{
-				partnerUIControl.RefreshPartnerListData();
+				partnerUIControl.ReloadDataAndShowPartnerUI();
 			}
 		}
 	}

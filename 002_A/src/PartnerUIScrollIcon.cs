@@ -46,11 +46,11 @@ public class PartnerUIScrollIcon : MonoBehaviour
         }
         if (isAddButton)
         {
-            this.mPartnerIconInfo.SetAddSlotIconImage();
+            this.mPartnerIconInfo.ResetToLvUpState();
         }
         else
         {
-            this.mPartnerIconInfo.SetData(false, 0);
+            this.mPartnerIconInfo.ResetPartnerData(false, 0);
         }
         this.mPartnerIconInfo.ShowSelectedMark(false);
         NGUITools.UpdateWidgetCollider(base.gameObject);
@@ -97,9 +97,9 @@ public class PartnerUIScrollIcon : MonoBehaviour
         PartnerUIControl partnerUIControl = AbstractGlobalInstance<PartnerUIControl>.GetGlobalInstance();
         if (null != partnerUIControl)
         {
-            showBothEndStar = partnerUIControl.GetSeletedFace();
+            showBothEndStar = partnerUIControl.IsMyPartnerUI();
         }
-        this.mPartnerIconInfo.SetData(info, selectedIndex, false, isNewPartner, showBothEndStar);
+        this.mPartnerIconInfo.Refresh(info, selectedIndex, false, isNewPartner, showBothEndStar);
         NGUITools.UpdateWidgetCollider(base.gameObject);
     }
     public void RefreshPartnerIconData()

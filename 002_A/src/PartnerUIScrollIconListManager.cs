@@ -138,11 +138,11 @@ public class PartnerUIScrollIconListManager : MonoBehaviour
             }
             else if (itemData.index == m_empty_num && showAdd)
             {
-                scrollObj.SetAddIcon(this, m_center_pos, true); 
+                scrollObj.SetData(this, m_center_pos, true); 
             }
             else
             {
-                scrollObj.SetAddIcon(this, m_center_pos);        
+                scrollObj.SetData(this, m_center_pos);        
             }
         }
     }
@@ -266,7 +266,7 @@ public class PartnerUIScrollIconListManager : MonoBehaviour
             PartnerUIScrollIcon icon = obj.Value.GetComponent<PartnerUIScrollIcon>();
             if (null != icon)
             {
-                GameDB.PC_Status data = icon.GetPartnerStatus();
+                GameDB.PC_Status data = icon.GetStatusData();
                 // Returns the first shown icon of that class; cells scrolled out of view are not
                 // searched.
                 if (data.Class == type)

@@ -1048,7 +1048,7 @@ public partial class ShopUIControl : AbstractGlobalInstance<ShopUIControl>
                 {
                     if (partnerUIControl.gameObject.activeSelf)
                     {
-                        partnerUIControl.RefreshPartnerList();
+                        partnerUIControl.ReloadDataAndShowPartnerUI();
                     }
                 }
                 Network.Instance.GetMyInfo().gainNewPartner = true;
@@ -1119,7 +1119,7 @@ public partial class ShopUIControl : AbstractGlobalInstance<ShopUIControl>
                         {
                             if (partnerUIControl.gameObject.activeSelf)
                             {
-                                partnerUIControl.RefreshPartnerList();
+                                partnerUIControl.ReloadDataAndShowPartnerUI();
                             }
                         }
                         Network.Instance.GetMyInfo().gainNewPartner = true;
