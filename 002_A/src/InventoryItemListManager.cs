@@ -21,7 +21,7 @@ public class InventoryItemListManager : MonoBehaviour {
 	private System.Collections.Generic.Dictionary<InventoryUIControl.INVENTORY_SORT_TYPE, System.Collections.Generic.List<CommonItem>> dicInven = new Dictionary<InventoryUIControl.INVENTORY_SORT_TYPE, List<CommonItem>>();
 	private int MAX_NUM_PER_SLOT = 6;
 	List<CommonItem> openAllList = new List<CommonItem>();
-	InventoryUIControl.INVENTORY_SORT_TYPE sortType = InventoryUIControl.INVENTORY_SORT_TYPE.WEAPON;
+	InventoryUIControl.INVENTORY_SORT_TYPE sortType = InventoryUIControl.INVENTORY_SORT_TYPE.Equipment;
 	int slotItemCnt = 0;
 	Vector3 prevPos = Vector3.zero;
 
@@ -35,7 +35,7 @@ public class InventoryItemListManager : MonoBehaviour {
 		if(0 == dicInven.Count)
 		{
 			System.Collections.Generic.List<CommonItem> allList = new System.Collections.Generic.List<CommonItem>();
-			dicInven.Add(InventoryUIControl.INVENTORY_SORT_TYPE.ALL, allList);
+			dicInven.Add(InventoryUIControl.INVENTORY_SORT_TYPE.All, allList);
 
 		}
 	}
@@ -44,7 +44,7 @@ public class InventoryItemListManager : MonoBehaviour {
 	{
 		dicInven.Clear();
 		List<CommonItem> allList = new System.Collections.Generic.List<CommonItem>();
-		dicInven[InventoryUIControl.INVENTORY_SORT_TYPE.ALL] = allList;
+		dicInven[InventoryUIControl.INVENTORY_SORT_TYPE.All] = allList;
 
 
 		slotItemCnt = 0;
@@ -81,13 +81,13 @@ public class InventoryItemListManager : MonoBehaviour {
 
 			dicInvenItem.Add(addItem);
 
-			dicInven[InventoryUIControl.INVENTORY_SORT_TYPE.ALL].Add(addItem);
+			dicInven[InventoryUIControl.INVENTORY_SORT_TYPE.All].Add(addItem);
 		}
 	}
 
 	public InventoryUIControl.INVENTORY_SORT_TYPE GetInventoryTypeByItem(CommonItem addItem)
 	{
-		InventoryUIControl.INVENTORY_SORT_TYPE inven = InventoryUIControl.INVENTORY_SORT_TYPE.ETC;
+		InventoryUIControl.INVENTORY_SORT_TYPE inven = InventoryUIControl.INVENTORY_SORT_TYPE.Etc;
 		
 		GameDB.Items itemData;
 		if(AbstractSingleton<GameDB>.Instance.TryGetTable(addItem.itemid , out itemData))
@@ -102,7 +102,7 @@ public class InventoryItemListManager : MonoBehaviour {
 	/// </summary>
 	public InventoryUIControl.INVENTORY_SORT_TYPE GetInventoryType(int type1)
 	{
-		InventoryUIControl.INVENTORY_SORT_TYPE resultType = InventoryUIControl.INVENTORY_SORT_TYPE.ETC;
+		InventoryUIControl.INVENTORY_SORT_TYPE resultType = InventoryUIControl.INVENTORY_SORT_TYPE.Etc;
 		
 		switch(type1)
 		{
@@ -111,16 +111,16 @@ public class InventoryItemListManager : MonoBehaviour {
 		case 2:
 		case 5:
 		case 6:
-			resultType = InventoryUIControl.INVENTORY_SORT_TYPE.WEAPON;
+			resultType = InventoryUIControl.INVENTORY_SORT_TYPE.Equipment;
 			break;
 		case 4:
-			resultType = InventoryUIControl.INVENTORY_SORT_TYPE.ARMOR;
+			resultType = InventoryUIControl.INVENTORY_SORT_TYPE.Equipment;
 			break;
 		case 10:
-			resultType = InventoryUIControl.INVENTORY_SORT_TYPE.HELMET;
+			resultType = InventoryUIControl.INVENTORY_SORT_TYPE.Equipment;
 			break;
 		case 3:
-			resultType = InventoryUIControl.INVENTORY_SORT_TYPE.CONSUMABLE;
+			resultType = InventoryUIControl.INVENTORY_SORT_TYPE.Gem;
 			break;
 		default:
 			break;
@@ -146,7 +146,7 @@ public class InventoryItemListManager : MonoBehaviour {
 
 		dicInvenItem.Clear();
 
-		inven = InventoryUIControl.INVENTORY_SORT_TYPE.ALL;
+		inven = InventoryUIControl.INVENTORY_SORT_TYPE.All;
 		if (dicInven.TryGetValue(inven, out dicInvenItem))
 		{
 			int index = dicInvenItem.FindIndex(item => item == addItem);
@@ -207,7 +207,7 @@ public class InventoryItemListManager : MonoBehaviour {
 	public void SetData(ItemScrollManager.ITEM_DATA scrollItemData)
 	{
 
-		if (InventoryUIControl.INVENTORY_SORT_TYPE.INVALID == sortType)
+		if (InventoryUIControl.INVENTORY_SORT_TYPE.NONE == sortType)
 		{
 			return;
 		}

@@ -494,7 +494,7 @@ public class InventoryUIControl : AbstractGlobalInstance<InventoryUIControl>
     /// </summary>
     void SetInventoryItemSlot(Player playerInfo)
     {
-        itemListManager.ClearList();
+        itemListManager.ClearData();
 
         List<CommonItem> commonItems = new List<CommonItem>();
 
@@ -514,7 +514,7 @@ public class InventoryUIControl : AbstractGlobalInstance<InventoryUIControl>
         commonItems.Sort(Compare);
         foreach(CommonItem item in commonItems)
         {
-            itemListManager.AddItem(item);
+            itemListManager.AddItemToDicInven(item);
         }
 
         // 인벤토리 잠금슬롯 추가
@@ -525,10 +525,10 @@ public class InventoryUIControl : AbstractGlobalInstance<InventoryUIControl>
         // The number of lock entries is the inventory size minus the base slot count, so it
         // depends on both values coming from the same player data.
         int lockSlotCount = playerInfo.invensize - (int)Definitions.INVENTORY_TYPE.SLOT;
-        itemListManager.AddInventorySlotLockItem(lockSlotCount, isMaxInventorySlotLevel);
+        itemListManager.SetSlot(lockSlotCount, isMaxInventorySlotLevel);
    
         // Must come last, after all items and lock entries have been added.
-        itemListManager.ListInitialize();
+        itemListManager.OpenAllListTotalItemNum();
     }
 
     /// <summary>
@@ -671,7 +671,7 @@ public class InventoryUIControl : AbstractGlobalInstance<InventoryUIControl>
             this.gameObject.SetActive(CONSTANTS.FALSE);
         }
 
-        itemListManager.ClearList();
+        itemListManager.ClearData();
         backgroundTweenPos.eventReceiver = null;
         backgroundTweenPos.callWhenFinished = string.Empty;
     }
@@ -1276,7 +1276,7 @@ public class InventoryUIControl : AbstractGlobalInstance<InventoryUIControl>
         sendCheckControl[(int)this.sortType].SetActive(CONSTANTS.TRUE);
         sendButtonLabel[(int)this.sortType].color = invenControlButtonOnColor;
 
-        itemListManager.SetListSort(sortType);
+        itemListManager.CategoryListTotalItemNum(sortType);
     }
 
     public void SetUIControlBarInfo(int characterLevel)

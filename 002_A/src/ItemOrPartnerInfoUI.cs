@@ -98,11 +98,11 @@ public class ItemOrPartnerInfoUI : AbstractGlobalInstance<ItemOrPartnerInfoUI>
 
 		ShowAll(true, false);
 
-		m_itemListManager.ResetList();
+		m_itemListManager.ClearData();
 
 		foreach (var id in itemIds)
 		{
-			m_itemListManager.AddItem(id, isItemList);
+			m_itemListManager.AddCommonData(id, isItemList);
 		}
 		// Entries were added one by one above, so the total is reset to zero here.
 		m_itemListManager.SetTotalItemNum(0);
@@ -121,11 +121,11 @@ public class ItemOrPartnerInfoUI : AbstractGlobalInstance<ItemOrPartnerInfoUI>
 
 		ShowAll(true, false);
 
-		m_itemListManager.ResetList();
+		m_itemListManager.ClearData();
 
 		foreach (var item in packageList)
 		{
-			m_itemListManager.AddPackage(item);
+			m_itemListManager.AddItemData(item);
 		}
 		m_itemListManager.SetTotalItemNum(0);
 	}

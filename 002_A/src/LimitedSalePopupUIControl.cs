@@ -46,7 +46,7 @@ public class LimitedSalePopupUIControl : MonoBehaviour
 			if(null != productList && productList.Count > i)
 			{
 				slotList[i].gameObject.SetActive(true);
-				slotList[i].Set(productList[i]);
+				slotList[i].ShowPackageProductSlot(productList[i]);
 			}
 			else
 			{

@@ -49,7 +49,7 @@ public class PackageSalePopupUIControl : MonoBehaviour {
             if (productList.Count > i)
             {
                 m_ProductSlotList[i].gameObject.SetActive(true);
-                m_ProductSlotList[i].SetShopProductSlot(productList[i], null, this, null);
+                m_ProductSlotList[i].ShowPackageProductSlot(productList[i], null, this, null);
             }
             else
             {

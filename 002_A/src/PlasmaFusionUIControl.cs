@@ -288,8 +288,8 @@ public partial class PlasmaFusionUIControl : AbstractGlobalInstance <PlasmaFusio
 					
 				cachedProduceUIControl.gameObject.SetActive( true );
 				
-				cachedProduceUIControl.LoadSource( useDoctorId, fromConsumption );
-				cachedProduceUIControl.ShowProgress( true );
+				cachedProduceUIControl.SetDataByDoctorID( useDoctorId, fromConsumption );
+				cachedProduceUIControl.ShowRootUI( true );
 				AbstractSingleton<Sound>.Instance.PlayEffectSound( null, CONSTANTS.SOUND_DOCTOR_GUI_SHOW_1, 0.0f, CONSTANTS.SOUND_EFFECT_VOLUME );
 
 				lastLineText = GameDB.Instance.GetText( (int)TEXT.PLASMA_DOCTOR_UPGRADE_CAN_UPGRADE );
@@ -303,8 +303,8 @@ public partial class PlasmaFusionUIControl : AbstractGlobalInstance <PlasmaFusio
 				
 				cachedItemUpgradeUIControl.gameObject.SetActive( true );
 				
-				cachedItemUpgradeUIControl.LoadSource( useDoctorId, item, fromConsumption );
-				cachedItemUpgradeUIControl.ShowProgress( true );
+				cachedItemUpgradeUIControl.StartPlasmaItemUpgradeUI( useDoctorId, item, fromConsumption );
+				cachedItemUpgradeUIControl.ShowScrollUIForShow( true );
 				AbstractSingleton<Sound>.Instance.PlayEffectSound( null, CONSTANTS.SOUND_DOCTOR_GUI_SHOW_2, 0.0f, CONSTANTS.SOUND_EFFECT_VOLUME );
 				lastLineText = GameDB.Instance.GetText( (int)TEXT.PLASMA_DOCTOR_UPGRADE_CAN_UPGRADE );
 				break;
@@ -317,8 +317,8 @@ public partial class PlasmaFusionUIControl : AbstractGlobalInstance <PlasmaFusio
 				
 				cachedSmeltUIControl.gameObject.SetActive( true );
 				
-				cachedSmeltUIControl.LoadSource( useDoctorId, item, fromConsumption );
-				cachedSmeltUIControl.ShowProgress( true );
+				cachedSmeltUIControl.ShowUI( useDoctorId, item, fromConsumption );
+				cachedSmeltUIControl.EndMovingBGForShow();
 				AbstractSingleton<Sound>.Instance.PlayEffectSound( null, CONSTANTS.SOUND_DOCTOR_GUI_SHOW_3, 0.0f, CONSTANTS.SOUND_EFFECT_VOLUME );
 
 				lastLineText = GameDB.Instance.GetText( (int)TEXT.PLASMA_DOCTOR_UPGRADE_SMELT_STOP_INFO );
@@ -332,8 +332,8 @@ public partial class PlasmaFusionUIControl : AbstractGlobalInstance <PlasmaFusio
 				
 				cachedPromotionUIControl.gameObject.SetActive( true );
 				
-				cachedPromotionUIControl.LoadSource( useDoctorId, item, fromConsumption );
-				cachedPromotionUIControl.ShowProgress( true );
+				cachedPromotionUIControl.Show( useDoctorId, item, fromConsumption );
+				cachedPromotionUIControl.EndMovingBGForShow();
 				AbstractSingleton<Sound>.Instance.PlayEffectSound( null, CONSTANTS.SOUND_DOCTOR_GUI_SHOW_4, 0.0f, CONSTANTS.SOUND_EFFECT_VOLUME );
 				break;
 				
@@ -345,8 +345,8 @@ public partial class PlasmaFusionUIControl : AbstractGlobalInstance <PlasmaFusio
 				
 				cachedGachaUIControl.gameObject.SetActive( true );
 				
-				cachedGachaUIControl.LoadSource( useDoctorId, item, fromConsumption );
-				cachedGachaUIControl.ShowProgress( true );
+				cachedGachaUIControl.OpenBox( useDoctorId, item, fromConsumption );
+				cachedGachaUIControl.EndMovingBGForShow();
 				AbstractSingleton<Sound>.Instance.PlayEffectSound( null, CONSTANTS.SOUND_DOCTOR_GUI_SHOW_5, 0.0f, CONSTANTS.SOUND_EFFECT_VOLUME );
 				
 				lastLineText = GameDB.Instance.GetText( (int)TEXT.PLASMA_DOCTOR_UPGRADE_CAN_UPGRADE );
@@ -429,13 +429,13 @@ public partial class PlasmaFusionUIControl : AbstractGlobalInstance <PlasmaFusio
 		{
 			UpgradeButton.SetActive( true );
 			cachedUpgradeUIControl.gameObject.SetActive( true );
-			cachedUpgradeUIControl.LoadPlasmaGUI( true, upgradedDoctorIndex );
+			cachedUpgradeUIControl.ShowRootUI( true, upgradedDoctorIndex );
 			PlasmaFusion.GetGlobalInstance().GUIShown( true );
 		}
 		else
 		{
 			UpgradeButton.SetActive( false );
-			cachedUpgradeUIControl.LoadPlasmaGUI( false );
+			cachedUpgradeUIControl.ShowRootUI( false );
 			PlasmaFusion.GetGlobalInstance().UpgradeEffectShow( false );
 		}
 	}
@@ -513,7 +513,7 @@ public partial class PlasmaFusionUIControl : AbstractGlobalInstance <PlasmaFusio
 		{
 			if( cachedItemUpgradeUIControl.IsShown() )
 			{
-				cachedItemUpgradeUIControl.ResetPosition();
+				cachedItemUpgradeUIControl.EndMovingBGForShow();
 			}
 		}
 		
@@ -521,7 +521,7 @@ public partial class PlasmaFusionUIControl : AbstractGlobalInstance <PlasmaFusio
 		{
 			if( cachedSmeltUIControl.IsShown() )
 			{
-				cachedSmeltUIControl.ResetPosition();
+				cachedSmeltUIControl.EndMovingBGForShow();
 			}
 		}
 		
@@ -529,7 +529,7 @@ public partial class PlasmaFusionUIControl : AbstractGlobalInstance <PlasmaFusio
 		{
 			if( cachedGachaUIControl.IsShown() )
 			{
-				cachedGachaUIControl.ResetPosition();
+				cachedGachaUIControl.EndMovingBGForShow();
 			}
 		}
 		
@@ -537,7 +537,7 @@ public partial class PlasmaFusionUIControl : AbstractGlobalInstance <PlasmaFusio
 		{
 			if( cachedPromotionUIControl.IsShown() )
 			{
-				cachedPromotionUIControl.ResetPosition();
+				cachedPromotionUIControl.EndMovingBGForShow();
 			}
 		}
 		
@@ -545,7 +545,7 @@ public partial class PlasmaFusionUIControl : AbstractGlobalInstance <PlasmaFusio
 		{
 			if( cachedUpgradeUIControl.IsShown() )
 			{
-				cachedUpgradeUIControl.ResetPosition();
+				cachedUpgradeUIControl.EndMovingRootUIForShow();
 			}
 		}
 		

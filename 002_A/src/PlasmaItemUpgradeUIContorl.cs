@@ -328,11 +328,11 @@ public class PlasmaItemUpgradeUIContorl : AbstractGlobalInstance<PlasmaItemUpgra
 			itemList.Sort( ItemListCompareHandlerByIngredient );
 		}
 		
-		scrollManager.ClearItems();
+		scrollManager.clearItem();
 		
 		foreach( CommonItem item in itemList )
 		{
-			scrollManager.AddItem( item );
+			scrollManager.addItem( item );
 		}
 		
 		// Passes 0 as the total count after the items are added.

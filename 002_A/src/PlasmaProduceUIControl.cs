@@ -101,13 +101,13 @@ public class PlasmaProduceUIControl : AbstractGlobalInstance<PlasmaProduceUICont
     /// </summary>
     public void RefreshScrollData()
 	{
-		produceScrollManager.RemoveAllItems();
+		produceScrollManager.ClearAllData();
 		
         if (itemList != null)
         {
             foreach (GameDB.Plasma_Item item in itemList)
             {
-                produceScrollManager.AddScrollItem(item);
+                produceScrollManager.AddPlasmaItemData(item);
             }
         }
 		

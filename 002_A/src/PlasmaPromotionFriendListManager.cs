@@ -71,7 +71,7 @@ public class PlasmaPromotionFriendListManager : MonoBehaviour
         // their default state when recycled.
         if (m_friendDict.TryGetValue(m_friendList[itemData.index].uuid, out friend))
         {
-            slot.SetState(PlasmaPromotionFriendListSlot.BUTTON_STATE.SELECTED);
+            slot.SetButtonState(PlasmaPromotionFriendListSlot.BUTTON_STATE.SELECTED);
         }
     }
 
@@ -83,7 +83,7 @@ public class PlasmaPromotionFriendListManager : MonoBehaviour
         if (m_friendDict.TryGetValue(friend.uuid, out f))
         {
             bool b = m_friendDict.Remove(friend.uuid);
-            slot.SetState(PlasmaPromotionFriendListSlot.BUTTON_STATE.UNTOUCHED);
+            slot.SetButtonState(PlasmaPromotionFriendListSlot.BUTTON_STATE.DESELECT);
         }
         else
         {
@@ -97,7 +97,7 @@ public class PlasmaPromotionFriendListManager : MonoBehaviour
             else
             {
                 m_friendDict.Add(friend.uuid, friend);
-                slot.SetState(PlasmaPromotionFriendListSlot.BUTTON_STATE.SELECTED);
+                slot.SetButtonState(PlasmaPromotionFriendListSlot.BUTTON_STATE.SELECTED);
             }
         }
         // Recomputed from scratch after every tap, including a refused one, so the total always
@@ -112,7 +112,7 @@ public class PlasmaPromotionFriendListManager : MonoBehaviour
         {
             m_currentPoint += slot.Value.promotevalue;
         }
-        AbstractGlobalInstance<PlasmaPromotionUIControl>.GetGlobalInstance().UpdateCurPromotePoint(m_currentPoint);
+        AbstractGlobalInstance<PlasmaPromotionUIControl>.GetGlobalInstance().SetAddedFriendPromoteValueLabel(m_currentPoint);
     }
 
     /// <summary>

@@ -331,13 +331,13 @@ public class PlasmaPromotionUIControl : AbstractGlobalInstance<PlasmaPromotionUI
 
 	public void RefreshItemList()
 	{
-		this.scrollList.RemoveAll();
+		this.scrollList.Clear();
 		List<CommonItem> availableItemsByDoctor = this.myOwnInfo.GetAvailableItemsByDoctor(this.showingDoctorId, ItemPart.Tool, false);
 		availableItemsByDoctor.Sort(new Comparison<CommonItem>(PlasmaItemUpgradeUIContorl.ItemListCompareHandlerByTarget));
 		AbstractSingleton<Logger>.Instance.DE_LOG("item count: " + availableItemsByDoctor.Count);
 		foreach (CommonItem information in availableItemsByDoctor)
 		{
-			this.scrollList.AddNewInformation(information, false);
+			this.scrollList.SetItem(information, false);
 		}
 		// The list is filled first and then sorted by PlasmaItemUpgradeUIContorl.ItemListCompareHandlerByTarget, and the
 		// current target is marked again after the rebuild.
@@ -521,14 +521,14 @@ public class PlasmaPromotionUIControl : AbstractGlobalInstance<PlasmaPromotionUI
 		this.plasmaFriendListManager.gameObject.SetActive(true);
 		// The friend list receives the shortfall from own points alone. This can be zero or
 		// negative when the player already has enough.
-		this.plasmaFriendListManager.UpdateTargetPromoteValue(this.targetItemPromoteValue - this.myOwnInfo.promotevalue);
-		this.plasmaFriendListManager.ResetInformations();
+		this.plasmaFriendListManager.SetFriendMaxValue(this.targetItemPromoteValue - this.myOwnInfo.promotevalue);
+		this.plasmaFriendListManager.ClearAllData();
 		this.plasmaFriendListManager.SetSelectedList(this.selectedFriends);
 		foreach (KeyValuePair<long, CommonFriend> current in friendList)
 		{
 			if (current.Value != null)
 			{
-				this.plasmaFriendListManager.AddNewInformation(current.Value);
+				this.plasmaFriendListManager.AddFriendData(current.Value);
 			}
 		}
 		this.plasmaFriendListManager.SetTotalItemNum(0);

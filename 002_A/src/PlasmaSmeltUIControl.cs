@@ -548,7 +548,7 @@ public class PlasmaSmeltUIControl : AbstractGlobalInstance<PlasmaSmeltUIControl>
 	
 	public void ShowByPartType( ItemPart reqType )
 	{
-		scrollPartManager.ClearItems();
+		scrollPartManager.Clear();
 		Player myPlayer = Network.Instance.GetMyInfo();
 		List<CommonItem> itemList = myPlayer.GetAvailableItemsByDoctor( this.doctorNo , reqType);
 		
@@ -568,7 +568,7 @@ public class PlasmaSmeltUIControl : AbstractGlobalInstance<PlasmaSmeltUIControl>
 				}
 			}
 			
-			scrollPartManager.AddItem(dd, ableToWash );
+			scrollPartManager.SetItem(dd, ableToWash );
 		}
 		
 		scrollPartManager.SetTotalItemNum(0);

@@ -394,7 +394,7 @@ public partial class ShopUIControl : AbstractGlobalInstance<ShopUIControl>
         if (currentCategory == EShopCategory.NONE || categoryProducts == null)
             return;
 
-        productListManager.ClearProductList();
+        productListManager.ClearData();
 
         Logger.Instance.DE_LOG("Refresh Product Category #" + currentCategory);
 
@@ -405,7 +405,7 @@ public partial class ShopUIControl : AbstractGlobalInstance<ShopUIControl>
 
             foreach (GameDB.SShopData shopData in productList2)
             {
-                productListManager.AddProduct(shopData);
+                productListManager.AddData(shopData);
             }
 
             SetShownNewItemPreference(productList2, currentCategory);
@@ -669,7 +669,7 @@ public partial class ShopUIControl : AbstractGlobalInstance<ShopUIControl>
         PlasmaUpgradeUIControl upgradeControl = AbstractGlobalInstance<PlasmaUpgradeUIControl>.GetGlobalInstance();
         if (null != upgradeControl)
         {
-            upgradeControl.RefreshText(true, 0, 0);
+            upgradeControl.SetPlasmaData();
         }
     }
 
@@ -927,7 +927,7 @@ public partial class ShopUIControl : AbstractGlobalInstance<ShopUIControl>
                 // popups close.
                 gemBuyReward = dataFromServer.rewardList;
                 ShowNextRewardItemPopup();
-                productListManager.FreeAllProducts();
+                productListManager.ChangeProductState();
             }
             else
             {

@@ -43,7 +43,7 @@ public class ShopUIProductListManager : MonoBehaviour {
         if(null != itemData.item) {
             ShopUIProductSlot productSlot = itemData.item.GetComponent<ShopUIProductSlot>();
             // itemData.index must be below the entry count, as set through ScrollMangerReady.
-            productSlot.SetInfo(m_dataList[itemData.index], this, null, null);
+            productSlot.ShowPackageProductSlot(m_dataList[itemData.index], this, null, null);
         }
     }
 
@@ -65,7 +65,7 @@ public class ShopUIProductListManager : MonoBehaviour {
                     ShopUIProductSlot productSlot = entry.Value.GetComponent<ShopUIProductSlot>();
                     if(null != productSlot) {
                         // Only slots currently shown are touched.
-                        productSlot.ChangeStateOnNextWakeUp();
+                        productSlot.ForceInitSlot();
                     }
                 }
             }

@@ -659,7 +659,7 @@ public class ShopUIProductSlot : MonoBehaviour
 
 			if (null == camera.draggableCamera)
 			{
-				camera.draggableCamera = mShopUIProductListManager.GetDraggablePanel();
+				camera.draggableCamera = mShopUIProductListManager.GetDragger();
 			}
 		}
 

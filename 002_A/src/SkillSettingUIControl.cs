@@ -163,8 +163,8 @@ public class SkillSettingUIControl : AbstractGlobalInstance<SkillSettingUIContro
         int firstLearnedAll = 0;
         int forceTarget = 0;
 
-        mSkillListTopManager.ClearTotalItem();
-        mSkillListBottomManager.ClearTotalItem();
+        mSkillListTopManager.RemoveAllItem();
+        mSkillListBottomManager.RemoveAllItem();
 
         Player player = Network.Instance.GetMyInfo();
         ushort[] skillsID = player.GetSkillList(false);
@@ -187,7 +187,7 @@ public class SkillSettingUIControl : AbstractGlobalInstance<SkillSettingUIContro
 
             if (skill.IsChosenListSkill())
             {
-                mSkillListTopManager.AddDisplayItem(skillID);
+                mSkillListTopManager.AddOneItem(skillID);
 
                 if (firstLearned == 0)
                 {
@@ -214,7 +214,7 @@ public class SkillSettingUIControl : AbstractGlobalInstance<SkillSettingUIContro
                     }
                 }
 
-                mSkillListBottomManager.AddDisplayItem(skillID);
+                mSkillListBottomManager.AddOneItem(skillID);
             }
         }
 

@@ -67,9 +67,9 @@ public class WPPartListManager : MonoBehaviour {
 		partItemList.Clear();
 		Debug.Log("PartList cleared : " + partItemList.Count);
 		
-		partItemList [WeaponProductionUIControl.PART_SORT_TYPE.ARMOR] = new List<CommonItem>();
-		partItemList [WeaponProductionUIControl.PART_SORT_TYPE.WEAPON] = new List<CommonItem>();
-		partItemList [WeaponProductionUIControl.PART_SORT_TYPE.ENGINE] = new List<CommonItem>();
+		partItemList [WeaponProductionUIControl.PART_SORT_TYPE.GUARD] = new List<CommonItem>();
+		partItemList [WeaponProductionUIControl.PART_SORT_TYPE.GRIP] = new List<CommonItem>();
+		partItemList [WeaponProductionUIControl.PART_SORT_TYPE.EFFECT] = new List<CommonItem>();
 		
 		// Redraws only after the scroll manager has reported ready, since the lines may not exist
 		// before then.
@@ -123,13 +123,13 @@ public class WPPartListManager : MonoBehaviour {
 		
 		switch (itemType) {
 			case ITEM_TYPE2_ARMOR:
-				sortType = WeaponProductionUIControl.PART_SORT_TYPE.ARMOR;
+				sortType = WeaponProductionUIControl.PART_SORT_TYPE.GUARD;
 				break;
 			case ITEM_TYPE2_WEAPON:
-				sortType = WeaponProductionUIControl.PART_SORT_TYPE.WEAPON;
+				sortType = WeaponProductionUIControl.PART_SORT_TYPE.GRIP;
 				break;
 			case ITEM_TYPE2_ENGINE:
-				sortType = WeaponProductionUIControl.PART_SORT_TYPE.ENGINE;
+				sortType = WeaponProductionUIControl.PART_SORT_TYPE.EFFECT;
 				break;
 		}
 		

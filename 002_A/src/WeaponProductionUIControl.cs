@@ -8,6 +8,7 @@ public class WeaponProductionUIControl : AbstractGlobalInstance<WeaponProduction
 	[HideInInspector]
 	public enum PART_SORT_TYPE
 	{
+		ALL = 0,
 		GRIP = 1,
 		GUARD,
 		EFFECT,
@@ -139,9 +140,9 @@ public class WeaponProductionUIControl : AbstractGlobalInstance<WeaponProduction
 			}
 
 		}
-		MountedPart1.SetMountedPart(gripID, gripOptionIDs);
-		MountedPart2.SetMountedPart(guardID, guardOptionIDs);
-		MountedPart3.SetMountedPart(effectID, aniOptionIDs);
+		MountedPart1.InitPart(gripID, gripOptionIDs);
+		MountedPart2.InitPart(guardID, guardOptionIDs);
+		MountedPart3.InitPart(effectID, aniOptionIDs);
 		
 		currentSelectWeapon = item;
 		// The previous weapon model is destroyed before the new one is created so only one stays
@@ -157,7 +158,7 @@ public class WeaponProductionUIControl : AbstractGlobalInstance<WeaponProduction
 	public void SetWeaponListData(CommonItem[] characterData)
 	{
 		WPWeaponListManager weaponListManager = WeaponScrollContents.GetComponent<WPWeaponListManager>();
-		weaponListManager.RemoveWeaponFromScrollView();
+		weaponListManager.Clear();
 		
 		bool bMainWeapon = false;
 		CommonItem mainWeapon = new CommonItem();
@@ -181,12 +182,12 @@ public class WeaponProductionUIControl : AbstractGlobalInstance<WeaponProduction
 		byte byClass = Network.Instance.GetMyInfo().byClass;
 		if(bMainWeapon)
 		{
-			weaponListManager.AddWeaponInScrollView(mainWeapon, byClass);
+			weaponListManager.AddItem(mainWeapon, byClass);
 			SetSelectedWeapon(mainWeapon);
 		}
 		for(int i=0;i< weaponList.Count;i++)
 		{
-			weaponListManager.AddWeaponInScrollView(weaponList[i], byClass);
+			weaponListManager.AddItem(weaponList[i], byClass);
 			if(i==0 && !bMainWeapon)
 			{
 				SetSelectedWeapon(weaponList[i]);
@@ -199,7 +200,7 @@ public class WeaponProductionUIControl : AbstractGlobalInstance<WeaponProduction
 	public void SetPartListData(CommonItem[] characterData)
 	{
 		WPPartListManager partListManager = PartScrollContents.GetComponent<WPPartListManager>();
-		partListManager.RemoveAllItemFromScrollView();
+		partListManager.LoadItems();
 		
 		if(null != characterData)
 		{
@@ -211,7 +212,7 @@ public class WeaponProductionUIControl : AbstractGlobalInstance<WeaponProduction
 				int slot = item.slot;
 				if(!((int)GameDB.INVENTORY.MIN_SLOT <= slot && slot < (int)GameDB.INVENTORY.WEAPON_MIN_SLOT))
 				{
-					partListManager.AddItemInScrollView(item);
+					partListManager.AddItem(item);
 				}
 			}
 		}

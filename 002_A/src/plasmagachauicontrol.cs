@@ -290,7 +290,7 @@ public class PlasmaGachaUIControl : AbstractGlobalInstance<PlasmaGachaUIControl>
     SetButtonOpenBoxState()
     {
         // Get itemlist.
-        this.scrollUIManager.DeleteChildrenForReuse();
+        this.scrollUIManager.Clear();
         List<CommonItem> slicedItemList = Network.Instance.GetMyInfo().GetAvailableItemsByDoctor(
             this.doctorIndex,
             ItemPart.NONE,
@@ -319,7 +319,7 @@ public class PlasmaGachaUIControl : AbstractGlobalInstance<PlasmaGachaUIControl>
             }
             while (false);
 
-            this.scrollUIManager.AddItem(item, isRecommand);
+            this.scrollUIManager.SetItem(item, isRecommand);
         }
 
         // Reapplies the current selection mark after the list was rebuilt.
