@@ -32,7 +32,7 @@ public class InventoryItemLine : MonoBehaviour {
 			// Each slot's tap goes to this object's TouchItem, which passes the tapped slot on to
 			// the list manager.
 			items[i].GetComponent<InventoryItemSlot>().SetOnClickFunction(gameObject, "TouchItem", true);
-			items[i].GetComponent<InventoryItemSlot>().setInventoryDraggableCamera(inventoryDraggableCamera);
+			items[i].GetComponent<InventoryItemSlot>().AddDragCameraComponent(inventoryDraggableCamera);
 		}
 	}
 

@@ -312,4 +312,10 @@ public class InventoryItemListManager : MonoBehaviour {
 
 	void Update() {
 	}
+
+	// Redraws the shown slots, so an item whose new mark was cleared shows it gone.
+	public void UpdateItemListNotNewState()
+	{
+		itemScrollManager.RefreshItem();
+	}
 }

@@ -375,7 +375,7 @@ public class InventoryPopupSkillInfoUI : MonoBehaviour {
 
 	void RefreshSkillData(object value = null) {
 		SetData(TargetPlayer);
-		InventoryUIControl.GetGlobalInstance().RefreshGoldStone(true);
+		InventoryUIControl.GetGlobalInstance().RefreshPlayerInfo();
 	}
 
 	IEnumerator PlaySkillAnimation(int skillID) {

@@ -403,7 +403,7 @@ public class InventoryUIControl : AbstractGlobalInstance<InventoryUIControl>
         {
                 if (skillSettingUIControl.IsShown())
                 {
-                    skillSettingUIControl.RefreshPartnerRefinance(null);
+                    skillSettingUIControl.ShowSelf(null);
                 }
         }
     }

@@ -1927,7 +1927,6 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 			{
 				// The skill sender window is closed first when it is open. A touch only closes the
 				// whole UI when nothing inner was open.
-				if(!m_skillUpPartnerListUIControl.TouchCloseTutorialSkipErrorPopup())
 					m_skillUpPartnerListUIControl.TouchClose(null);
 
 				return true;

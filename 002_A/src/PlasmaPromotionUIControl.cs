@@ -978,4 +978,10 @@ public class PlasmaPromotionUIControl : AbstractGlobalInstance<PlasmaPromotionUI
 	private void Update()
 	{
 	}
+
+	// Input is held while the tutorial runs or a promotion request is in flight, as in CloseRootUI.
+	private bool IsInputLocked()
+	{
+		return this.isTutorialPlaying || this.uiState == PlasmaPromotionUIControl.UIState.PROMOTIONING;
+	}
 }

@@ -149,7 +149,7 @@ public class SkillSettingUIControl : AbstractGlobalInstance<SkillSettingUIContro
         RefreshSkillList();
         RefreshSkillListView();
 
-        InventoryUIControl.GetGlobalInstance().ShowOurInventory(false);
+        InventoryUIControl.GetGlobalInstance().RefreshInventory(false);
     }
 
     /// <summary>

@@ -105,4 +105,12 @@ public class SkillSettingUIScrollSkillIconManager : MonoBehaviour
 			}
 		}
 	}
+
+	int _callBackReceiver;
+
+	// Which list this is for the screen: 0 the top (equippable) list, 1 the bottom one.
+	public void SetCallBackReceiver( int receiver )
+	{
+		_callBackReceiver = receiver;
+	}
 }
