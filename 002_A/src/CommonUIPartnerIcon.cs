@@ -42,7 +42,7 @@ public class CommonUIPartnerIcon : MonoBehaviour {
     public  GameObject      selectedMark;
 
     public  Player          partner     = null;         
-    public  GameDB.PC_Status statusData  = null;
+    public  GameDB.PC_Status statusData;
     
     private bool            showBackSlot = false;
     private int             slotType = -1;

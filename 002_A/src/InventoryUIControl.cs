@@ -1364,7 +1364,7 @@ public class InventoryUIControl : AbstractGlobalInstance<InventoryUIControl>
     /// </summary>
     public override bool BackKeyFunction()
     {
-        if (CloseChildUI())
+        if (CheckDontExecFunction())
         {
             return CONSTANTS.TRUE;
         }

@@ -1918,7 +1918,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 
 	public override bool BackKeyFunction()
 	{
-		if(DescriptionHideWhenActivated())
+		if(CheckDontExecFunction())
 			return true;
 
 		if(null != m_skillUpPartnerListUIControl)

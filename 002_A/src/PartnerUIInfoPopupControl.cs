@@ -457,7 +457,7 @@ public class PartnerUIInfoPopupControl : MonoBehaviour {
 	{
 		// The callback data must be a boxed int result code; any other type throws on the cast.
 		int ret = (int)data;
-		if( ret == (int)RESULT_ID.EVENT_SUCCESS)
+		if( ret == NetworkResult.SUCCESS)
 		{
 			ResetRemainTimeData();
 			Refresh();
@@ -477,7 +477,7 @@ public class PartnerUIInfoPopupControl : MonoBehaviour {
 	void ChargingAPCompletedResult(object data)
 	{
 		int ret = (int)data;
-		if( ret == (int)RESULT_ID.EVENT_SUCCESS)
+		if( ret == NetworkResult.SUCCESS)
 		{
 			ResetRemainTimeData();
 			Refresh();

@@ -286,7 +286,7 @@ public class PlasmaCompletePopupUIControl : MonoBehaviour
 
 		_itemTitle.text = AbstractSingleton<GameDB>.Instance.Localize("LABEL_COMPLETED");
         
-        GameDB.Items itemData = null;
+        GameDB.Items itemData;
         if ( AbstractSingleton<GameDB>.Instance.GetItemData(item.itemid, out itemData, true) == true )
         {
             SetItemName(AbstractSingleton<GameDB>.Instance.Localize(itemData.ItemNameID));
@@ -306,7 +306,7 @@ public class PlasmaCompletePopupUIControl : MonoBehaviour
 
 		_itemTitle.text = AbstractSingleton<GameDB>.Instance.Localize("LABEL_COMPLETED");
 
-        GameDB.Items itemData = null;
+        GameDB.Items itemData;
         if (AbstractSingleton<GameDB>.Instance.GetItemData(item.itemid, out itemData, true) == true)
         {
             SetItemName(AbstractSingleton<GameDB>.Instance.Localize(itemData.ItemNameID));
@@ -327,7 +327,7 @@ public class PlasmaCompletePopupUIControl : MonoBehaviour
 
         _itemTitle.text = AbstractSingleton<GameDB>.Instance.Localize("LABEL_COMPLETED");
         
-        GameDB.Items itemData = null;
+        GameDB.Items itemData;
         if (AbstractSingleton<GameDB>.Instance.GetItemData(item.itemid, out itemData, true) == true)
         {
             SetItemName(AbstractSingleton<GameDB>.Instance.Localize(itemData.ItemNameID));
@@ -356,7 +356,7 @@ public class PlasmaCompletePopupUIControl : MonoBehaviour
         
 		ShowPopup (true);
 		
-        GameDB.Items itemData = null;
+        GameDB.Items itemData;
         if (AbstractSingleton<GameDB>.Instance.GetItemData(item.itemid, out itemData, true) == true)
         {
             SetItemName(AbstractSingleton<GameDB>.Instance.Localize(itemData.ItemNameID));
@@ -418,7 +418,7 @@ public class PlasmaCompletePopupUIControl : MonoBehaviour
         
         string descString = string.Empty;
         
-        GameDB.Items itemData = null;
+        GameDB.Items itemData;
 
         // Reward types not listed here leave the slot and name unchanged and show an empty
         // description.
@@ -496,7 +496,7 @@ public class PlasmaCompletePopupUIControl : MonoBehaviour
         _itemTitle.text = string.IsNullOrEmpty(title) ? AbstractSingleton<GameDB>.Instance.Localize("LABEL_GET") : title;
 
         string descString = string.Empty;
-        GameDB.Items itemData = null;
+        GameDB.Items itemData;
         switch (rewardType)
         {
             case CONSTANTS.REWARD_ITEM:

@@ -110,4 +110,16 @@ public partial class PlasmaDoctorNameTag : MonoBehaviour {
 			}
 		}
 	}
+
+	// The tag's fade and layout: shown and hidden alpha, the fade time, the label children, the
+	// margins around the nickname and the half-width shift that centres the tag.
+	private const float START_ALPHA = 0.0f;
+	private const float SHOW_ALPHA = 1.0f;
+	private const float HIDE_ALPHA = 0.0f;
+	private const float DURATION = 0.2f;
+	private const string OBJ_NAME_DEF = "Label_Point";
+	private const string OBJ_NAME_NICKNAME = "Label_Nickname";
+	private const int MARGIN_POINT = 20;
+	private const int MARGIN_MOST_RIGHT = 20;
+	private const float NEGATIVE_OFFSET_HALF = 0.5f;
 }

@@ -260,7 +260,7 @@ public class PlasmaDoctorRetention : MonoBehaviour
         m_bRelayComplete = 0 != 0;
         RetentionFinishCommand.RetentionFinishResult cRetentionFinishResult = (RetentionFinishCommand.RetentionFinishResult)(data);
 
-        if (cRetentionFinishResult.result == (int)ErrorCode.Success)
+        if (cRetentionFinishResult.result == NetworkResult.SUCCESS)
         {
             int nReward_Type = 0;
             int rDragonicledgie = cRetentionFinishResult.amount;

@@ -715,7 +715,7 @@ public partial class PlasmaFusionUIControl : AbstractGlobalInstance <PlasmaFusio
 	/// </summary>
 	public override bool BackKeyFunction()
 	{
-		if( IgnoreBackButton() )
+		if( CheckDontExecFunction() )
 		{
 			return true;
 		}
@@ -799,4 +799,7 @@ public partial class PlasmaFusionUIControl : AbstractGlobalInstance <PlasmaFusio
 		lobbyUI.ProcessBackButton( false );
 		return true;
 	}
+
+	// The last line's label child; its position tween sits on TOUCH_PANEL + "_On".
+	private const string TOUCH_PANEL = "TouchPanel";
 }

@@ -244,7 +244,7 @@ public class PlasmaProduceUIControl : AbstractGlobalInstance<PlasmaProduceUICont
 
     public override bool BackKeyFunction()
     {
-        if (CheckBackKey() == true)
+        if (CheckDontExecFunction() == true)
         {
             return true;
         }

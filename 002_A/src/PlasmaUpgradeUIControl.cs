@@ -508,7 +508,7 @@ public class PlasmaUpgradeUIControl : AbstractGlobalInstance<PlasmaUpgradeUICont
 	private void TestFusionUpgradeResult()
 	{
 		m_bDragging = false;
-		int type = (int)CLIENT_RESULT.SUCCESS;
+		int type = (int)Command.NET_ERROR.SUCCESS;
 		int remainPeb = 0;
 		byte isDoctor = (byte)((m_bDoctor) ? FusionUpgradeType.DOCTOR : FusionUpgradeType.FUSION);
 		
@@ -522,7 +522,7 @@ public class PlasmaUpgradeUIControl : AbstractGlobalInstance<PlasmaUpgradeUICont
 		m_bDragging = false;
 		PlasmaFusionUpgradeCommand.PlasmaFusionUpgradeResult result_data =
 			(PlasmaFusionUpgradeCommand.PlasmaFusionUpgradeResult)data;
-		if (result_data.result == (int)CLIENT_RESULT.SUCCESS)
+		if (result_data.result == (int)Command.NET_ERROR.SUCCESS)
 		{
 			SetPlasmaLevelUp();
 			
@@ -547,7 +547,7 @@ public class PlasmaUpgradeUIControl : AbstractGlobalInstance<PlasmaUpgradeUICont
 				AbstractSingleton<Logger>.Instance.LOG_WARNING("NetworkResult-removed by focus changing" + result_data.result);
 			}
 		}
-		else if (result_data.result == (int)CLIENT_RESULT.SUCCESS_ON_COOLDOWN)
+		else if (result_data.result == (int)Command.NET_ERROR.EFFUSION_DOCTOR_SUCCESS)
 		{
 			doctorListController.SetDoctorExp(
 				result_data.isDoctor, result_data.doctorID, result_data.exp, result_data.newDoctorID);
@@ -720,7 +720,7 @@ public class PlasmaUpgradeUIControl : AbstractGlobalInstance<PlasmaUpgradeUICont
 	
 	public override bool BackKeyFunction()
 	{
-		if (IsAnyPopUpOpened())
+		if (CheckDontExecFunction())
 		{
 			return true;
 		}

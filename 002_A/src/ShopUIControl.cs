@@ -1274,4 +1274,15 @@ public partial class ShopUIControl : AbstractGlobalInstance<ShopUIControl>
 
         MainManager.Instance.GetCommonGUIControl().RequestItemDetailPopup(classIDs, false, false, popupTitle);
     }
+
+    /// <summary>
+    /// Sets every tab's "new" marker from the products of its category.
+    /// </summary>
+    void CheckShowNewItemIcon()
+    {
+        foreach (KeyValuePair<EShopCategory, List<GameDB.SShopData>> category in categoryProducts)
+        {
+            CheckShowNewItemIconBody(category.Value, category.Key);
+        }
+    }
 }

@@ -54,7 +54,7 @@ public class PlasmaGachaUIControl : AbstractGlobalInstance<PlasmaGachaUIControl>
     PlasmaSmeltUIScrollPartManager scrollUIManager;
 
     int doctorIndex = 0;
-    GameDB.Plasma_Doctor plasmaDoctor = null;
+    GameDB.Plasma_Doctor plasmaDoctor;
     CommonItem
         selectedItem = null;
     GachaBoxObject gachaBox = null;

@@ -1,0 +1,8 @@
+/// <summary>
+/// INVENTORY_MAX_NUM: the slots an inventory list shows past the filled ones while more can be
+/// bought (one line of six).
+/// </summary>
+public static class CommonConst
+{
+	public const int INVENTORY_MAX_NUM = 6;
+}

@@ -1,0 +1,18 @@
+/// <summary>
+/// Texts and child names of the partner gacha screen (PartnerGachaUIControl): the text ids it
+/// shows, and the card model's children "card_N" with their "front", and the info box's
+/// "skill_N" rows.
+/// </summary>
+public static class TextForUI
+{
+	public const int COMMON_NOTICE = 200001;
+	public const int PARTNER_UI_GACHA_CARD_LIST = 200002;
+	public const int PARTNER_UI_GACHA_SELECT_CARD = 200003;
+	public const int PARTNER_UI_GACHA_RECURIT_BUTTON = 200004;
+	public const int PARTNER_UI_GACHA_REMOVE_BUTTON = 200005;
+	public const int PARTNER_REMOVE_TEXT_COST = 200006;
+
+	public const string PARTNER_CARD_BACK = "card_";
+	public const string PARTNER_CARD_FRONT = "/front";
+	public const string PARTNER_CARD_SKILL = "skill_";
+}
