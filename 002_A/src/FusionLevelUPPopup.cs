@@ -63,7 +63,7 @@ public class FusionLevelUPPopup : MonoBehaviour
     /// </summary>
     public void SetData(int oldLevel, int newLevel, int oldTicketNum, CallbackHandler closedHandler)
     {
-        Sound.Instance.PlayEffectSound(null, CONSTANTS.SOUND_EXP_LEVEL_UP, "PlayMode", "ExpLevelUPResult");
+        Sound.Instance.PlayEffectSound(null, CONSTANTS.SOUND_EXP_LEVEL_UP);
 
         this.closedHandler = closedHandler;
 

@@ -339,7 +339,7 @@ public class InventoryBox : MonoBehaviour{
 						
 						GameDB.SAppearancePart AppearancePart;
 						if(AbstractSingleton<GameDB>.Instance.GetAppearancePartClassWithKey(cItemData.ResourceList[nModelIndex], out AppearancePart)){
-							appear.SetAppearance(AppearancePart, bUpdateAppear);
+							appear.ApplyResourcePart(AppearancePart, bUpdateAppear);
 							bFind = true;
 						}
 					}else{
@@ -436,7 +436,7 @@ public class InventoryBox : MonoBehaviour{
 									}
 								}
 								
-								appear.SetAppearance(AppearancePart, bUpdateAppear);
+								appear.ApplyResourcePart(AppearancePart, bUpdateAppear);
 								bFind = true;
 							}
 						}

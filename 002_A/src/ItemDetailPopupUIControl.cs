@@ -1179,7 +1179,7 @@ public class ItemDetailPopupUIControl : MonoBehaviour
         if(currentItemData.I_Type2 == (int)GameDB.ITEM_TYPE_2.EQUIP || currentItemData.I_Type2 == ( int )GameDB.ITEM_TYPE_2.RELATED)
         {
             Player myInfo = Network.Instance.GetMyInfo();
-            CommonItem armorItem = AbstractGlobalInstance<InventoryUIControl>.GetGlobalInstance().equipmentItemSlot[ ( int )ItemConstants.PC_EQUIPMENT_POSITION.ARMOR ].GetData();
+            CommonItem armorItem = AbstractGlobalInstance<InventoryUIControl>.GetGlobalInstance().equipmentItemSlot[ ( int )ItemConstants.PC_EQUIPMENT_POSITION.ARMOR ].GetCommonItem();
 
             byte robotWeaponSlot = armorItem.slot;
 

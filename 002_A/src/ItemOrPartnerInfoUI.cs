@@ -153,7 +153,7 @@ public class ItemOrPartnerInfoUI : AbstractGlobalInstance<ItemOrPartnerInfoUI>
 		// window anchor so it moves with it.
 		if (m_itemDetailPopupControl == null)
 		{
-			GameObject itemDetailGameObject = Instantiate(ResourceManager.Instance.Load(CONSTANTS.PREFAB_INVEN_ITEM_DETAIL_UI)) as GameObject;
+			GameObject itemDetailGameObject = Instantiate(ResourceManager.Instance.Load(CONSTANTS.PREFAB_INVEN_ITEM_DETAIL_UI, typeof(GameObject))) as GameObject;
 			itemDetailGameObject.transform.parent = m_windowAnchor.transform;
 			itemDetailGameObject.transform.localScale = Vector3.one;
 			itemDetailGameObject.GetComponent<TweenPosition>().enabled = false;

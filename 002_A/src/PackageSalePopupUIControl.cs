@@ -65,7 +65,7 @@ public class PackageSalePopupUIControl : MonoBehaviour {
 	{
 		AbstractSingleton<Logger>.Instance.DE_LOG("call PackageSalePopupUIControl.TouchProduct");
 		
-		LobbyUIControl lobbyUI = AbstractGlobalInstance<LobbyUIControl>.Instance();
+		LobbyUIControl lobbyUI = AbstractGlobalInstance<LobbyUIControl>.GetGlobalInstance();
 		if(null != lobbyUI)
 		{
             lobbyUI.ShowPackageSalePopup(true, false);
@@ -74,7 +74,7 @@ public class PackageSalePopupUIControl : MonoBehaviour {
 	
 	public void TouchCloseButton()
 	{
-        LobbyUIControl lobbyUI = AbstractGlobalInstance<LobbyUIControl>.Instance();
+        LobbyUIControl lobbyUI = AbstractGlobalInstance<LobbyUIControl>.GetGlobalInstance();
         if (null != lobbyUI)
         {
             lobbyUI.ShowPackageSalePopup(false, false);

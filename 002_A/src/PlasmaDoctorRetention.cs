@@ -127,7 +127,7 @@ public class PlasmaDoctorRetention : MonoBehaviour
         else
             SetPlasmaRetentionState(0 != 0);
 
-        CommonUITopBar topBar = CommonUITopBar.Get();
+        CommonUITopBar topBar = AbstractGlobalInstance<CommonUITopBar>.GetGlobalInstance();
         if (null != topBar)
             topBar.RefreshTopBarUI();
     }

@@ -904,7 +904,7 @@ public class PlasmaItemUpgradeUIContorl : AbstractGlobalInstance<PlasmaItemUpgra
 				currentItemSlot.SetOnClickFunction( this.gameObject, "TouchSelectedItem", false );
 			}
 			
-			currentItemSlot.Setting( item,	false, false, false, true, true );
+			currentItemSlot.SetItemSlot( item,	false, false, false, true, true );
 			
 			currentItemGrade.text = String.Format( AbstractSingleton<GameDB>.Instance.GetLocalString( "TXT_TOUCH_LEVEL_DESC" ), item.rank, CONSTANTS.ITEM_LEVEL_MAX );
 			

@@ -168,7 +168,7 @@ public class PlasmaProduceUIScrollItem : MonoBehaviour
                 fusionUI.ShowProduceCompletePopup(item);
             }
 
-            AbstractSingleton<Sound>.Instance.PlayEffectSound(audioSource: null,category: CONSTANTS.SOUND_POP,pitch: 1.0f,volume: 1.0f);
+            AbstractSingleton<Sound>.Instance.PlayEffectSound(null, CONSTANTS.SOUND_POP, 1.0f);
             // Clears the flag so a second call cannot show the popup twice for one reply.
             isReceivedResult = false;
 

@@ -541,14 +541,14 @@ public class ShopUIProductSlot : MonoBehaviour
         }
         else
         {
-            ShopUIControl shopUIControl = AbstractGlobalInstance<ShopUIControl>.Instance();
+            ShopUIControl shopUIControl = AbstractGlobalInstance<ShopUIControl>.GetGlobalInstance();
             if (null != shopUIControl)
             {
                 if (mCurrentShopData.ItemType == (int)ESHOP_ITEM_TYPE.ePASSPORT)
                 {
                     List<GameDB.ShopPackage> packages;
                     if (AbstractSingleton<GameDB>.Instance.GetPackageData(mCurrentShopData.ItemID, out packages))
-                        shopUIControl.OpenPackagePopup(packages);
+                        shopUIControl.ShowPackagePopup(packages);
                 }
                 else if (mCurrentShopData.ItemType == (int)ESHOP_ITEM_TYPE.ePACKAGE || mCurrentShopData.ItemType == (int)ESHOP_ITEM_TYPE.eCHOICE_ITEM)
                 {
@@ -606,7 +606,7 @@ public class ShopUIProductSlot : MonoBehaviour
                     {
                         // Sorted highest grade first, with ties ordered by I_Type2 ascending.
                         listItemID.Sort(Compare);
-                        shopUIControl.ShowEquipItemListPopup(listItemID.ToArray(), AbstractSingleton<GameDB>.Instance.GetString(mCurrentShopData.NameID).Replace("[ff0000]", string.Empty));
+                        shopUIControl.ShowItemListPopup(listItemID.ToArray(), AbstractSingleton<GameDB>.Instance.GetString(mCurrentShopData.NameID).Replace("[ff0000]", string.Empty));
                     }
                 }
             }

@@ -637,7 +637,7 @@ public class PlasmaGachaUIControl : AbstractGlobalInstance<PlasmaGachaUIControl>
     void
     ShowResultPopup()
     {
-        CommonUITopBar commonUITopBar = AbstractGlobalInstance< CommonUITopBar >.GetInstance();
+        CommonUITopBar commonUITopBar = AbstractGlobalInstance< CommonUITopBar >.GetGlobalInstance();
         if (null != commonUITopBar)
         {
             commonUITopBar.RefreshUI(true);
