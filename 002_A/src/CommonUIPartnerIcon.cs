@@ -103,7 +103,7 @@ public class CommonUIPartnerIcon : MonoBehaviour {
         ResetPartnerData(true, 0);
         backSlot.spriteName = PARTNER_CHARGE_SLOT_BG;
         backSlot.gameObject.SetActive(true);
-        addSlotLabel.text = AbstractSingleton<GameDB>.Instance.GetLocaleString(LocaleID.PARTNER_LV_UP_STATE);
+        addSlotLabel.text = AbstractSingleton<GameDB>.Instance.GetText(LocaleID.PARTNER_LV_UP_STATE);
     }
 
     /// <summary>
@@ -138,7 +138,7 @@ public class CommonUIPartnerIcon : MonoBehaviour {
         // The shown AP is the class maximum minus what the partner has used. For example, 5 - 2
         // shows 3.
         int apDiff = pcStatus.Partner_AP - partner.partnerAP;
-        string apString = string.Format (AbstractSingleton<GameDB>.Instance.GetLocaleString(LocaleID.GUI_ACTION_POINT), apDiff.ToString ());
+        string apString = string.Format (AbstractSingleton<GameDB>.Instance.GetText(LocaleID.GUI_ACTION_POINT), apDiff.ToString ());
         combatLabel.text = apString;
         actionPointLabel.text = apString;
 
@@ -148,7 +148,7 @@ public class CommonUIPartnerIcon : MonoBehaviour {
             if (PartnerUIControl.IsJoinCombatPartner(partner)) {
                 combatBG.SetActive(true);
                 actionPointBG.SetActive(false);
-                combatLabel.text = AbstractSingleton<GameDB>.Instance.GetLocaleString(LocaleID.UI_COMBAT);
+                combatLabel.text = AbstractSingleton<GameDB>.Instance.GetText(LocaleID.UI_COMBAT);
                 // Leader uses the transmission background and orange text, a join-combat slot uses
                 // the charge background and green text, and anything else stays normal and white.
                 backSlot.spriteName = (slotType == (int)(PARTNER_SLOT_TYPE.SLOT_LEADER)) ? PARTNER_COMBAT_SLOT_BG : (slotType == (int)(PARTNER_SLOT_TYPE.SLOT_JOIN_COMBAT)) ? PARTNER_CHARGE_SLOT_BG : PARTNER_NORMAL_SLOT_BG;
@@ -202,7 +202,7 @@ public class CommonUIPartnerIcon : MonoBehaviour {
             // Training has no end time. int.MaxValue keeps transTime positive, so the countdown
             // path runs and the background and dim state stay as for an active timer.
             transTime = int.MaxValue;
-            combatLabel.text = string.Format(AbstractSingleton<GameDB>.Instance.GetLocaleString(LocaleID.OUTLAY), AbstractSingleton<GameDB>.Instance.GetLocaleString(LocaleID.NURTURE));
+            combatLabel.text = string.Format(AbstractSingleton<GameDB>.Instance.GetText(LocaleID.OUTLAY), AbstractSingleton<GameDB>.Instance.GetText(LocaleID.NURTURE));
         }
 
         ShowDimLayer(partner.status == (sbyte)(PARTNER_STATUS.SKILL_TRANSMISSION));

@@ -38,7 +38,7 @@ public class GainPartnerPopupControl : MonoBehaviour
     void Awake()
     {
         // The title comes from text ID 1553.
-        transform.FindChild("BG/Title").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.getText(1553);
+        transform.FindChild("BG/Title").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetText(1553);
 
         _gradeColorTable.Add(0, Color.white);
         _gradeColorTable.Add(1, new Color(0, 255/255f, 88/255f));
@@ -79,14 +79,14 @@ public class GainPartnerPopupControl : MonoBehaviour
         {
             // 기본 버튼의 텍스트.
             if(null != _buyButtonsAtRescued)
-                _buyButtonsAtRescued.FindChild("Text1").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.getText(1556);
+                _buyButtonsAtRescued.FindChild("Text1").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetText(1556);
 
             // 첫매 할인 버튼의 텍스트.
             if (null != _discountButtonsAtRescued)
             {
                 // 원래 상품의 가격과
                 // 할인 상품의 가격을 가져오려는데 말이다... 이거 왜이렇게 복잡하지...
-                _discountButtonsAtRescued.FindChild("Text1").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.getText(1556);
+                _discountButtonsAtRescued.FindChild("Text1").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetText(1556);
 
                 GameDB.SShopData originalData;
                 // Price, icon and percent labels are filled only when both shop entries exist.
@@ -129,7 +129,7 @@ public class GainPartnerPopupControl : MonoBehaviour
                             MainManager.Instance.prevDiscountRate = discountAmount;
                         } // if (discountAmount <= 0)
 
-                        _discountButtonsAtRescued.FindChild("PercentageLabel").GetComponent<UILabel>().text = string.Format(AbstractSingleton<GameDB>.Instance.getText(1561), discountAmount);
+                        _discountButtonsAtRescued.FindChild("PercentageLabel").GetComponent<UILabel>().text = string.Format(AbstractSingleton<GameDB>.Instance.GetText(1561), discountAmount);
                     }
                 }
             } // if (null != _discountButtonsAtRescued)
@@ -176,7 +176,7 @@ public class GainPartnerPopupControl : MonoBehaviour
         {
             isAssetBundleBuild = true;
 
-            string text = System.String.Format(AbstractSingleton<GameDB>.Instance.getText(396), status.GetUIName(), AbstractSingleton<GameDB>.Instance.getText(status.ClassDescID));
+            string text = System.String.Format(AbstractSingleton<GameDB>.Instance.GetText(396), status.GetUIName(), AbstractSingleton<GameDB>.Instance.GetText(status.ClassDescID));
             GameObject model = MainManager.LoadPartnerModel(status.Resource, true, true);
             AppearanceObject ao = model.GetComponent<AppearanceObject>();
             if (null != ao)
@@ -221,7 +221,7 @@ public class GainPartnerPopupControl : MonoBehaviour
             {
                 isAssetBundleBuild = true;
 
-                string text = AbstractSingleton<GameDB>.Instance.getText(doctor.DoctorDescID) + "%n" + AbstractSingleton<GameDB>.Instance.getText(8008);
+                string text = AbstractSingleton<GameDB>.Instance.GetText(doctor.DoctorDescID) + "%n" + AbstractSingleton<GameDB>.Instance.GetText(8008);
                 GameObject model = MainManager.LoadPartnerModel(doctor.Resource, true, true);
                 // Doctors always use the grade 1 background color.
                 SetData(model, text, 1);

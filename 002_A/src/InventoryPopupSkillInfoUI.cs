@@ -286,10 +286,10 @@ public class InventoryPopupSkillInfoUI : MonoBehaviour {
 		// The big icon always shows S_Icon, even for the special icons whose slot version is
 		// cleared above.
 		Sprite_SkillBigIcon.spriteName = skillData.S_Icon;
-		SkillNameLabel.text = AbstractSingleton<GameDB>.Instance.GetString(skillData.NameID);
+		SkillNameLabel.text = AbstractSingleton<GameDB>.Instance.GetText(skillData.NameID);
 
-		SkillLevelLabel.text = CONSTANTS.STR_SKILL_LEVEL + " " + skillData.S_Level + " / " + skillData.MaxLevel + AbstractSingleton<GameDB>.Instance.GetString(CONSTANTS.STR_TIME);		// 아직 최대 레벨 데이터가 안들어가면 이렇게 표시
-		CurrentSkillLevelLabel.text = string.Format(AbstractSingleton<GameDB>.Instance.GetString( CONSTANTS.STR_COOLTIME ), skillData.CoolTime.ToString());
+		SkillLevelLabel.text = CONSTANTS.STR_SKILL_LEVEL + " " + skillData.S_Level + " / " + skillData.MaxLevel + AbstractSingleton<GameDB>.Instance.GetText(CONSTANTS.STR_TIME);		// 아직 최대 레벨 데이터가 안들어가면 이렇게 표시
+		CurrentSkillLevelLabel.text = string.Format(AbstractSingleton<GameDB>.Instance.GetText( CONSTANTS.STR_COOLTIME ), skillData.CoolTime.ToString());
 		SkillInfoLabel.text = skillData.GetSkillInfoDescription();
 
 		// 레벨업 스킬 세팅
@@ -301,7 +301,7 @@ public class InventoryPopupSkillInfoUI : MonoBehaviour {
 				// 레벨 제한에 걸림 표시
 				LevelUpBtn.gameObject.SetActive(false);
 				UpgradeCostObj.SetActive(true);
-				UpgradeReqLvLabel.text = string.Format(AbstractSingleton<GameDB>.Instance.GetString(CONSTANTS.STR_LEVEL_LIMIT), nextData.Req_Level);
+				UpgradeReqLvLabel.text = string.Format(AbstractSingleton<GameDB>.Instance.GetText(CONSTANTS.STR_LEVEL_LIMIT), nextData.Req_Level);
 			} else {
 				// 제한에 걸리지 않음
 				LevelUpBtn.gameObject.SetActive(true);
@@ -354,14 +354,14 @@ public class InventoryPopupSkillInfoUI : MonoBehaviour {
 	}
 
 	public void ShowMessageLackGold() {
-		AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetString(CONSTANTS.STR_NOT_ENOUGH_PEB), true,  CommonGUIControl.MessageBox.OK_ONLY, null);
+		AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText(CONSTANTS.STR_NOT_ENOUGH_PEB), true,  CommonGUIControl.MessageBox.OK_ONLY, null);
 	}
 
 	public void TouchLevelUP() {
 		// The funds are checked again against the network copy of the player info, because the
 		// button state set in SetSelectedSkill may be stale.
 		if(Network.Instance.GetMyInfo().PEB < SelectedSkillData.Price) {
-			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetString(CONSTANTS.STR_NOT_ENOUGH_PEB), true, CommonGUIControl.MessageBox.OK_ONLY, null);
+			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText(CONSTANTS.STR_NOT_ENOUGH_PEB), true, CommonGUIControl.MessageBox.OK_ONLY, null);
 			return;
 		}
 		// On the server reply, RefreshSkillData rebuilds the whole list from TargetPlayer and
@@ -458,7 +458,7 @@ public class InventoryPopupSkillInfoUI : MonoBehaviour {
 				// 레벨 제한에 걸림 표시
 				LevelUpBtn.gameObject.SetActive(false);
 				UpgradeCostObj.SetActive(true);
-				UpgradeReqLvLabel.text = string.Format(AbstractSingleton<GameDB>.Instance.GetString(CONSTANTS.STR_LEVEL_LIMIT), nextData.Req_Level);
+				UpgradeReqLvLabel.text = string.Format(AbstractSingleton<GameDB>.Instance.GetText(CONSTANTS.STR_LEVEL_LIMIT), nextData.Req_Level);
 			} else {
 				// 제한에 걸리지 않음
 				LevelUpBtn.gameObject.SetActive(true);

@@ -149,7 +149,7 @@ public class InventoryUIControl : AbstractGlobalInstance<InventoryUIControl>
             // The label table is indexed from zero, so the button number is shifted down by
             // INVENTORY_SLOT_TYPE_MAX; the table must hold at least as many entries as there are
             // buttons.
-            name.text = AbstractSingleton<GameDB>.Instance.GetString(itemCategoryNameBufferArray[i - CONSTANTS.INVENTORY_SLOT_TYPE_MAX]);
+            name.text = AbstractSingleton<GameDB>.Instance.GetText(itemCategoryNameBufferArray[i - CONSTANTS.INVENTORY_SLOT_TYPE_MAX]);
 
             // These dictionaries are keyed by the sort type as an int; Sort looks up both the old
             // and the new type here, so every sort type reachable from Sort must have an entry or
@@ -207,7 +207,7 @@ public class InventoryUIControl : AbstractGlobalInstance<InventoryUIControl>
         for(int i = 0; i < equipmentItemSlotArray.Length; i += 1)
         {
             Transform itemSlotAnchor = equipmentSlotAnchor.FindChild(i.ToString());
-            itemSlotAnchor.FindChild("CategoryLabel").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetString(equipmentItemNameArray[i]);
+            itemSlotAnchor.FindChild("CategoryLabel").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetText(equipmentItemNameArray[i]);
             // Dictionary.Add throws on a duplicate key, so the three slot arrays must never share
             // a number.
             equipmentItemSlot.Add(equipmentItemSlotArray[i], CreateItemSlot(itemSlotPrefab, itemSlotAnchor));
@@ -216,14 +216,14 @@ public class InventoryUIControl : AbstractGlobalInstance<InventoryUIControl>
         for(int i = 0; i < costumeSkinSlotArray.Length; i += 1)
         {
             Transform itemSlotAnchor = costumeSkinSlotAnchor.FindChild(i.ToString());
-            itemSlotAnchor.FindChild("CategoryLabel").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetString(costumeSkinNameArray[i]);
+            itemSlotAnchor.FindChild("CategoryLabel").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetText(costumeSkinNameArray[i]);
             equipmentItemSlot.Add(costumeSkinSlotArray[i], CreateItemSlot(itemSlotPrefab, itemSlotAnchor));
         }
 
         for(int i = 0; i < unusualGemSlotArray.Length; i += 1)
         {
             Transform itemSlotAnchor = unusualGemSlotAnchor.FindChild(i.ToString());
-            itemSlotAnchor.FindChild("CategoryLabel").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetString(unusualGemNameArray[i]);
+            itemSlotAnchor.FindChild("CategoryLabel").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetText(unusualGemNameArray[i]);
             equipmentItemSlot.Add(unusualGemSlotArray[i], CreateItemSlot(itemSlotPrefab, itemSlotAnchor));
         }
     }
@@ -350,7 +350,7 @@ public class InventoryUIControl : AbstractGlobalInstance<InventoryUIControl>
         {
             GameDB.PC_Status status;
             bool ret = AbstractSingleton<GameDB>.Instance.GetPCData(playerInfo.byClass, out status);
-            playerName = AbstractSingleton<GameDB>.Instance.GetString(status.NameID);
+            playerName = AbstractSingleton<GameDB>.Instance.GetText(status.NameID);
         }
 
         RefreshPlayerInfo();
@@ -841,10 +841,10 @@ public class InventoryUIControl : AbstractGlobalInstance<InventoryUIControl>
         if(Currency.NONE != currency)
         {
             string priceText = Definitions.GetPriceText(currency, itemShop.Price);
-            string messageText = string.Format(AbstractSingleton<GameDB>.Instance.GetString(CONSTANTS.TEXT_INVENTORY_EXTEND_COUNT_BODY), itemShop.ItemValue);
+            string messageText = string.Format(AbstractSingleton<GameDB>.Instance.GetText(CONSTANTS.TEXT_INVENTORY_EXTEND_COUNT_BODY), itemShop.ItemValue);
 
             AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessagePopupForJustTextGem(
-                    AbstractSingleton<GameDB>.Instance.GetString(CONSTANTS.TEXT_BUY_ITEM), messageText, CONSTANTS.TRUE,
+                    AbstractSingleton<GameDB>.Instance.GetText(CONSTANTS.TEXT_BUY_ITEM), messageText, CONSTANTS.TRUE,
                     this.gameObject, "AddInvenSlotConfirm", UIWidget.Pivot.Center,
                     priceText, currency);
         }
@@ -937,7 +937,7 @@ public class InventoryUIControl : AbstractGlobalInstance<InventoryUIControl>
 
         string appendTextToSell = string.Concat(
             ITEM_SELL_ALERT_MESSAGE,
-            string.Format(AbstractSingleton<GameDB>.Instance.GetString(CONSTANTS.TEXT_Y_1d), totalYenValue),
+            string.Format(AbstractSingleton<GameDB>.Instance.GetText(CONSTANTS.TEXT_Y_1d), totalYenValue),
             CONSTANTS.STRING_POSITION_WILL
         );
 
@@ -947,7 +947,7 @@ public class InventoryUIControl : AbstractGlobalInstance<InventoryUIControl>
         string finalMessage = string.Format(messageFormat, sellList.Count, appendTextToSell);
 
         AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(
-                AbstractSingleton<GameDB>.Instance.GetString(
+                AbstractSingleton<GameDB>.Instance.GetText(
                     CONSTANTS.TEXT_SALE
                 ),
                 finalMessage,

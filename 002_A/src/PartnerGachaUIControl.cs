@@ -111,8 +111,8 @@ public class PartnerGachaUIControl : MonoBehaviour
 		this.labelPartnerName = boxCardInfoTr.FindChild("label_partner_name").GetComponent<UILabel>();
 		this.labelPartnerClass = boxCardInfoTr.FindChild("label_partner_class").GetComponent<UILabel>();
 		this.modelRootTr = transform.FindChild("model_root");
-		boxPartnerListTr.FindChild("label_title").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetString(TextForUI.PARTNER_UI_GACHA_CARD_LIST);
-		boxSelectCardTr.FindChild("label_title").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetString(TextForUI.PARTNER_UI_GACHA_SELECT_CARD);
+		boxPartnerListTr.FindChild("label_title").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetText(TextForUI.PARTNER_UI_GACHA_CARD_LIST);
+		boxSelectCardTr.FindChild("label_title").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetText(TextForUI.PARTNER_UI_GACHA_SELECT_CARD);
 		
 		//dictionary for animation-state.
 		dicAnimStateName.Add(ECardAnim.IN, CONSTANTS.ANIM_CLIP_CARD_INTRODUCE);
@@ -144,11 +144,11 @@ public class PartnerGachaUIControl : MonoBehaviour
 		boxSelectCardTr.GetComponent<ToggleTweenAlpha>().ChangeTo(show, false, null, false);
 		
 		btnRecruit = boxSelectCardTr.FindChild("btn_recruit").GetComponent<UI_TweenScaleButton>();
-		boxSelectCardTr.FindChild("label_recruit").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetString(TextForUI.PARTNER_UI_GACHA_RECURIT_BUTTON);
+		boxSelectCardTr.FindChild("label_recruit").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetText(TextForUI.PARTNER_UI_GACHA_RECURIT_BUTTON);
 		labelNeedCash = boxSelectCardTr.FindChild("label_need_cash").GetComponent<UILabel>();
 		spriteNeedCash = boxSelectCardTr.FindChild("sprite_need_cash").GetComponent<UISprite>();
 		btnRemove = boxSelectCardTr.FindChild("btn_remove").GetComponent<UI_TweenScaleButton>();
-		boxSelectCardTr.FindChild("label_remove").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetString(TextForUI.PARTNER_UI_GACHA_REMOVE_BUTTON);
+		boxSelectCardTr.FindChild("label_remove").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetText(TextForUI.PARTNER_UI_GACHA_REMOVE_BUTTON);
 	}
 	
 	public void SetSelectPartner(string[] names, int slot = 0, int purchaseID = 0)
@@ -293,10 +293,10 @@ public class PartnerGachaUIControl : MonoBehaviour
 				
 				pickCard = card;
 				var removeInfo = AbstractSingleton<GameDB>.Instance.GetShopData((int)Definitions.EShopData.PARTNER_GACHA, Network.Instance.GetMyInfo().partnerGachaLevel + 1, 0);
-				string pickMsg = string.Format(AbstractSingleton<GameDB>.Instance.GetString(TextForUI.PARTNER_REMOVE_TEXT_COST), pickCard.partnerName,
+				string pickMsg = string.Format(AbstractSingleton<GameDB>.Instance.GetText(TextForUI.PARTNER_REMOVE_TEXT_COST), pickCard.partnerName,
 						Definitions.GetPriceString((Currency)removeInfo.PriceType, removeInfo.Price));
 				
-				AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(AbstractSingleton<GameDB>.Instance.GetString(TextForUI.COMMON_NOTICE), pickMsg, true, gameObject, TextForCallback.CONFIRM_REMOVE_CARD, UIWidget.Pivot.Center, string.Empty, string.Empty, null, false);
+				AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(AbstractSingleton<GameDB>.Instance.GetText(TextForUI.COMMON_NOTICE), pickMsg, true, gameObject, TextForCallback.CONFIRM_REMOVE_CARD, UIWidget.Pivot.Center, string.Empty, string.Empty, null, false);
 			break;
 		}
 	}
@@ -375,7 +375,7 @@ public class PartnerGachaUIControl : MonoBehaviour
 							
 							skillIconName[assignedType] = playerSkills.S_Icon;
 							skillCost[assignedType] = playerSkills.S_Level + CONSTANTS.NEW_LINE + playerSkillLevel;
-							skillName[assignedType] = AbstractSingleton<GameDB>.Instance.GetString(playerSkills.NameID);
+							skillName[assignedType] = AbstractSingleton<GameDB>.Instance.GetText(playerSkills.NameID);
 							skillDis[assignedType] = playerSkills.GetDescriptionWithApplyedValue();
 						}
 						

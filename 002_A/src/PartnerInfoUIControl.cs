@@ -128,10 +128,10 @@ public class PartnerInfoUIControl : MonoBehaviour
 		detailInfoDefaultPos = textRoot.localPosition;
 		iconRoot = baseSetTransform.FindChild("icon_root");
 
-		baseSetTransform.FindChild("acquire_text").GetComponent<UILabel>().text	= GameDB.Instance.GetString(64100);
-		baseSetTransform.FindChild("upgrade_text").GetComponent<UILabel>().text	= GameDB.Instance.GetString(64101);
-		baseSetTransform.FindChild("gil_cost_text").GetComponent<UILabel>().text	= GameDB.Instance.GetString(40056);
-		baseSetTransform.FindChild("exp_cost_text").GetComponent<UILabel>().text	= GameDB.Instance.GetString(26019);
+		baseSetTransform.FindChild("acquire_text").GetComponent<UILabel>().text	= GameDB.Instance.GetText(64100);
+		baseSetTransform.FindChild("upgrade_text").GetComponent<UILabel>().text	= GameDB.Instance.GetText(64101);
+		baseSetTransform.FindChild("gil_cost_text").GetComponent<UILabel>().text	= GameDB.Instance.GetText(40056);
+		baseSetTransform.FindChild("exp_cost_text").GetComponent<UILabel>().text	= GameDB.Instance.GetText(26019);
 	}
 
 	/// <summary>
@@ -155,7 +155,7 @@ public class PartnerInfoUIControl : MonoBehaviour
 		skillName_label.text						= string.Empty;
 		skillPower_label.text						= string.Empty;
 
-		SetPartnerClassDescription(GameDB.Instance.GetString(64007));
+		SetPartnerClassDescription(GameDB.Instance.GetText(64007));
 
 		baseSet.localPosition						= InGameUIControl.UI_HIDE_POS;
 
@@ -234,9 +234,9 @@ public class PartnerInfoUIControl : MonoBehaviour
 			// gives 60.
 			int availableAPMount		= currentTargetStats.Partner_AP - info.partnerAP;
 
-			apCharge_label.text			= string.Format(GameDB.Instance.GetString(64050), availableAPMount);
+			apCharge_label.text			= string.Format(GameDB.Instance.GetText(64050), availableAPMount);
 
-			SetPartnerClassDescription(GameDB.Instance.GetString(currentTargetStats.ClassDescID));
+			SetPartnerClassDescription(GameDB.Instance.GetText(currentTargetStats.ClassDescID));
 
 			skillClass_image.spriteName = currentTargetStats.PartnerIconID;
 
@@ -308,7 +308,7 @@ public class PartnerInfoUIControl : MonoBehaviour
 		sActiveSkillID					= 0;
 		sPassiveSkillID					= 0;
 
-		string levelText				= GameDB.Instance.GetString(64102);
+		string levelText				= GameDB.Instance.GetText(64102);
 		skillActive_level.text			= string.Format(levelText, "-");
 		skillPassive_level.text			= string.Format(levelText, "-");
 
@@ -373,13 +373,13 @@ public class PartnerInfoUIControl : MonoBehaviour
 		
 		string levelText				= "Lv.{0}/{1}";
 		// Leading newline so the cooldown line sits under the level line.
-		string coolTimeText				= string.Concat("\n", GameDB.Instance.GetString(26124), " {0}");
+		string coolTimeText				= string.Concat("\n", GameDB.Instance.GetText(26124), " {0}");
 
 		if (GameDB.Instance.TryGetSkill(currentID, out targetSkill))
 		{
-			skillName_label.text		= GameDB.Instance.GetString(targetSkill.NameID);
+			skillName_label.text		= GameDB.Instance.GetText(targetSkill.NameID);
 
-			skillPower_label.text		= GameDB.Instance.GetString((isActive) ? 64103 : 64104);
+			skillPower_label.text		= GameDB.Instance.GetText((isActive) ? 64103 : 64104);
 
 			int currentLevel			= targetSkill.GetSkillLevel(sTarget);
 

@@ -33,11 +33,11 @@ public class PartnerSkillSenderUIControl : MonoBehaviour
 		hPEB.SetActive(Global.NoItemShow != 0);
 
 		hMsgBoxTransform.FindChild("main ment1-bg").GetComponent<UILabel>().text =
-			AbstractSingleton<GameDB>.Instance.GetStringTable(Global.NoItemTitleMent);
+			AbstractSingleton<GameDB>.Instance.GetText(Global.NoItemTitleMent);
 		hMsgBoxTransform.FindChild("main ment2-bg").GetComponent<UILabel>().text =
-			AbstractSingleton<GameDB>.Instance.GetStringTable(Global.NoItemSubMent1);
+			AbstractSingleton<GameDB>.Instance.GetText(Global.NoItemSubMent1);
 		hMsgBoxTransform.FindChild("main ment3-bg").GetComponent<UILabel>().text =
-			AbstractSingleton<GameDB>.Instance.GetStringTable(Global.NoItemSubMent2);
+			AbstractSingleton<GameDB>.Instance.GetText(Global.NoItemSubMent2);
 
 		hPEBPrice = hMsgBoxTransform.FindChild ("BUY Button/Label").GetComponent<UILabel> ();
 		hGEMPrice = hMsgBoxTransform.FindChild ("BUY Button(2)/Label").GetComponent<UILabel> ();

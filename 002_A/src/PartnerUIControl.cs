@@ -151,7 +151,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 		m_classInfoDescriptionLabel					= infoUIPositionTransform.FindChild("ClassDescriptionLabel").GetComponent<UILabel>();
 		
 		m_cbhDescriptionShown						= new CallbackHandler(this.gameObject, "DescriptionShown", true);
-		infoUIPositionTransform.FindChild("ClassBenefitsContentLabel").GetComponent<UILabel>().text = GameDB.Instance.GetString(02010118);
+		infoUIPositionTransform.FindChild("ClassBenefitsContentLabel").GetComponent<UILabel>().text = GameDB.Instance.GetText(02010118);
 		
 		// Remain time.
 		m_infoUIRemainTimeTransform					= infoUIPositionTransform.FindChild("RemainTimePosition");
@@ -220,15 +220,15 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 		m_skillSenderUIParentTransform				= transform.FindChild("PartnerSkillSenderUIParent");
 		m_skillUpPartnerListUIControl				= transform.FindChild("PartnerSkillSenderUI").GetComponent<PartnerSkillSenderUIControl>();
 		
-		infoUIPositionTransform.FindChild("ClassIDDesc").GetComponent<UILabel>().text 				= GameDB.Instance.GetString(02010115);
-		infoUIPositionTransform.FindChild("PCLevelLabel").GetComponent<UILabel>().text 				= GameDB.Instance.GetString(3016); 
-		infoUIPositionTransform.FindChild("ExperientieUPLabel_Desc").GetComponent<UILabel>().text	= GameDB.Instance.GetString(02010119);
-		infoUIPositionTransform.FindChild("NowLevelLabel_Desc").GetComponent<UILabel>().text		= GameDB.Instance.GetString(02010120);
-		infoUIPositionTransform.FindChild("SkillLevelLabelDesc").GetComponent<UILabel>().text		= GameDB.Instance.GetString(02010121);
-		infoUIPositionTransform.FindChild("SkillChargingTimeDesc").GetComponent<UILabel>().text		= GameDB.Instance.GetString(02010122);
-		infoUIPositionTransform.FindChild("BenefitsLabel").GetComponent<UILabel>().text				= GameDB.Instance.GetString(02010123);
-		infoUIPositionTransform.FindChild("UpgradeLabel").GetComponent<UILabel>().text				= GameDB.Instance.GetString(02010124);
-		infoUIPositionTransform.FindChild("EnchantLabel").GetComponent<UILabel>().text				= GameDB.Instance.GetString(02010125);
+		infoUIPositionTransform.FindChild("ClassIDDesc").GetComponent<UILabel>().text 				= GameDB.Instance.GetText(02010115);
+		infoUIPositionTransform.FindChild("PCLevelLabel").GetComponent<UILabel>().text 				= GameDB.Instance.GetText(3016); 
+		infoUIPositionTransform.FindChild("ExperientieUPLabel_Desc").GetComponent<UILabel>().text	= GameDB.Instance.GetText(02010119);
+		infoUIPositionTransform.FindChild("NowLevelLabel_Desc").GetComponent<UILabel>().text		= GameDB.Instance.GetText(02010120);
+		infoUIPositionTransform.FindChild("SkillLevelLabelDesc").GetComponent<UILabel>().text		= GameDB.Instance.GetText(02010121);
+		infoUIPositionTransform.FindChild("SkillChargingTimeDesc").GetComponent<UILabel>().text		= GameDB.Instance.GetText(02010122);
+		infoUIPositionTransform.FindChild("BenefitsLabel").GetComponent<UILabel>().text				= GameDB.Instance.GetText(02010123);
+		infoUIPositionTransform.FindChild("UpgradeLabel").GetComponent<UILabel>().text				= GameDB.Instance.GetText(02010124);
+		infoUIPositionTransform.FindChild("EnchantLabel").GetComponent<UILabel>().text				= GameDB.Instance.GetText(02010125);
 		
 		ShowEmptyList();
 	}
@@ -509,7 +509,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 		m_skill01LevelLabel.text						= string.Empty;
 		m_skill02LevelLabel.text						= string.Empty;
 		
-		SetClassInfoData(GameDB.Instance.GetString(02010117));
+		SetClassInfoData(GameDB.Instance.GetText(02010117));
 		
 		m_infoUITransform.localPosition					= InGameUIControl.UI_HIDE_POS;
 		
@@ -564,9 +564,9 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 			m_infoUIHowToGetLabel.text						= pcStatus.GetCountReachCondition();
 			// This can be zero or negative once the partner already holds enough points.
 			int needPEBForNextPCGrade						= pcStatus.Partner_AP - info.partnerAP;
-			m_infoUINeedPEBLabel.text						= string.Format(GameDB.Instance.GetString(5180), needPEBForNextPCGrade);
+			m_infoUINeedPEBLabel.text						= string.Format(GameDB.Instance.GetText(5180), needPEBForNextPCGrade);
 			
-			SetClassInfoData(GameDB.Instance.GetString(pcStatus.ClassDescID));
+			SetClassInfoData(GameDB.Instance.GetText(pcStatus.ClassDescID));
 			
 			m_infoUIPartnerIconSprite.spriteName			= pcStatus.PartnerIconID;
 			
@@ -604,8 +604,8 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 		}
 		
 		m_infoUILevelLabel.text 						= isMaxLevel ?
-			string.Format(GameDB.Instance.GetString(3016), CONSTANTS.FLAG_STRING_NEED_GRADE_UP) :
-			string.Format(GameDB.Instance.GetString(3016), info.level);
+			string.Format(GameDB.Instance.GetText(3016), CONSTANTS.FLAG_STRING_NEED_GRADE_UP) :
+			string.Format(GameDB.Instance.GetText(3016), info.level);
 		
 		// At max level the experience label shows the grade-up text and the gauge is drawn full.
 		SetLevelInfoData(InGameUIControl.GetNecessaryExpOfLevel(true, info.level, info.exp), InGameUIControl.GetTotalExpOfLevel(true, info.level), isMaxLevel);
@@ -802,7 +802,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 		m_joinedSkillIndex01			= 0;
 		m_joinedSkillIndex02			= 0;
 		
-		string strLevel = GameDB.Instance.GetString(3002);
+		string strLevel = GameDB.Instance.GetText(3002);
 		m_skill01LevelLabel.text 		= string.Format(strLevel, "-");
 		m_skill02LevelLabel.text 		= string.Format(strLevel, "-");
 		
@@ -855,7 +855,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 			return string.Empty;
 		
 		string requireLevelString	= withText ?
-			string.Concat(new string[] { "\n(", GameDB.Instance.GetString(3016), " ", skillInfo.Req_Level.ToString(), ")" }) :
+			string.Concat(new string[] { "\n(", GameDB.Instance.GetText(3016), " ", skillInfo.Req_Level.ToString(), ")" }) :
 			string.Empty;
 		
 		if(partner.level < skillInfo.Req_Level)
@@ -883,14 +883,14 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 		string nowSkillInfo			= string.Empty;
 		string upgradeSkillInfo		= string.Empty;
 		GameDB.Skills skillInfo;
-		string nowFormat			= GameDB.Instance.GetString(02010121);
-		string upgradeFormat		= GameDB.Instance.GetString(02010124);
-		string coolTimeFormat		= string.Concat("[ffcc00]", GameDB.Instance.GetString(02010122), "[-]");
+		string nowFormat			= GameDB.Instance.GetText(02010121);
+		string upgradeFormat		= GameDB.Instance.GetText(02010124);
+		string coolTimeFormat		= string.Concat("[ffcc00]", GameDB.Instance.GetText(02010122), "[-]");
 		
 		if(GameDB.Instance.GetSkillInfoAt(skillIndex, out skillInfo))
 		{
-			m_skillNameLabel.text	= GameDB.Instance.GetString(skillInfo.NameID);
-			m_skillTypeLabel.text	= isActive ? GameDB.Instance.GetString(2001) : GameDB.Instance.GetString(2002);
+			m_skillNameLabel.text	= GameDB.Instance.GetText(skillInfo.NameID);
+			m_skillTypeLabel.text	= isActive ? GameDB.Instance.GetText(2001) : GameDB.Instance.GetText(2002);
 			
 			int maxSkillLevel		= skillInfo.GetMaxSkillLevel(m_selectedPartnerInfo);
 			nowSkillInfo			= string.Format(nowFormat, skillInfo.S_Level, maxSkillLevel);
@@ -1004,7 +1004,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 			(
 				GameDB.Instance.GetGameSpeedData().partnerDictionaryIDs, 
 				false, true,
-				GameDB.Instance.GetString(64005),
+				GameDB.Instance.GetText(64005),
 				false, 
 				false
 			);
@@ -1090,14 +1090,14 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 				return;
 
 			MainManager.Instance.GetCommonGUIControl().ShowChargingPopup(
-				GameDB.Instance.GetString(64008),
-				GameDB.Instance.GetString(64009),
+				GameDB.Instance.GetText(64008),
+				GameDB.Instance.GetText(64009),
 				pcStatus.NeedPEB,
 				pcStatus.NeedGEM,
 				this.gameObject,
 				"GradeUPConfirm",
-				GameDB.Instance.GetString(64010),
-				GameDB.Instance.GetString(64011),
+				GameDB.Instance.GetText(64010),
+				GameDB.Instance.GetText(64011),
 				UIWidget.Pivot.Top,
 				null,
 				false
@@ -1243,7 +1243,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 		{
 			float maxPer 					= beforeLevel < m_selectedPartnerInfo.level ? 1.0f : afterExpRate;
 			
-			m_infoUILevelLabel.text			= string.Format(GameDB.Instance.GetString(3016), beforeLevel);
+			m_infoUILevelLabel.text			= string.Format(GameDB.Instance.GetText(3016), beforeLevel);
 			
 			// The first pass shows the old rate unchanged for 0.5 seconds before it starts
 			// filling. After that, each step waits 0.03 seconds.
@@ -1316,14 +1316,14 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 			needPEBForSkillUp			= isPartnerSkillUp ? needPEBForSkillUp : 0;
 			
 			MainManager.Instance.GetCommonGUIControl().ShowChargingPopup(
-				GameDB.Instance.GetString(2006),
-				GameDB.Instance.GetString(2007),
+				GameDB.Instance.GetText(2006),
+				GameDB.Instance.GetText(2007),
 				needPEBForSkillUp,
 				needGEMForSkillUp,
 				this.gameObject,
 				"SkillUPConfirm",
-				GameDB.Instance.GetString(64010),
-				GameDB.Instance.GetString(64011),
+				GameDB.Instance.GetText(64010),
+				GameDB.Instance.GetText(64011),
 				UIWidget.Pivot.Top,
 				null,
 				false
@@ -1479,13 +1479,13 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 		
 		string partnerName				= selectedPartner.playername;
 		if(string.IsNullOrEmpty(partnerName))
-			partnerName					= GameDB.Instance.GetString(pcStatus.NameID);
+			partnerName					= GameDB.Instance.GetText(pcStatus.NameID);
 		
 		dispatchPopup.transform.FindChild("NameLabel").GetComponent<UILabel>().text		= partnerName;
 		dispatchPopup.transform.FindChild("LevelLabel").GetComponent<UILabel>().text	= GetPartnerLevelNum(selectedPartner).ToString();
-		dispatchPopup.transform.FindChild("DescLabel01").GetComponent<UILabel>().text	= GameDB.Instance.GetString(83031);
-		dispatchPopup.transform.FindChild("DescLabel02").GetComponent<UILabel>().text	= GameDB.Instance.GetString(83032);
-		dispatchPopup.transform.FindChild("DescLabel03").GetComponent<UILabel>().text	= GameDB.Instance.GetString(83033);
+		dispatchPopup.transform.FindChild("DescLabel01").GetComponent<UILabel>().text	= GameDB.Instance.GetText(83031);
+		dispatchPopup.transform.FindChild("DescLabel02").GetComponent<UILabel>().text	= GameDB.Instance.GetText(83032);
+		dispatchPopup.transform.FindChild("DescLabel03").GetComponent<UILabel>().text	= GameDB.Instance.GetText(83033);
 		
 		Transform modelParent			= dispatchPopup.transform.FindChild("ModelParent");
 		GameObject partnerModel			= MainManager.CreatePartnerModel("PlayerModelToInfo", selectedPartner, true, false);
@@ -1495,7 +1495,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 		partnerModel.transform.localScale		= Vector3.one * 0.8f;
 		
 		MainManager.Instance.GetCommonGUIControl().ShowMessagePopup(
-			GameDB.Instance.GetString(83030),
+			GameDB.Instance.GetText(83030),
 			0, dispatchPopup.transform, this.gameObject,
 			"DispatchPopupCallback", 
 			true, 

@@ -40,19 +40,19 @@ public class PartnerUIInfoPopupControl : MonoBehaviour {
 
 		// Upgrading ( Back )
 		label = transform.FindChild("Mask_0/GameObject_LabelFocus_0").GetComponent<UILabel>();
-		label.text = AbstractSingleton<GameDB>.Instance.GetString(Script_String.STR_PARTNER_UPGRADING);
+		label.text = AbstractSingleton<GameDB>.Instance.GetText(Script_String.STR_PARTNER_UPGRADING);
 
 		// SkillName
 		label = transform.FindChild("Mask_0/GameObject_LabelFocus_1").GetComponent<UILabel>();
-		label.text = AbstractSingleton<GameDB>.Instance.GetString(Script_String.STR_SKILL_NAME);
+		label.text = AbstractSingleton<GameDB>.Instance.GetText(Script_String.STR_SKILL_NAME);
 
 		// Transmission
 		label = transform.FindChild("Mask_0/GameObject_LabelFocus_2").GetComponent<UILabel>();
-		label.text = AbstractSingleton<GameDB>.Instance.GetString(Script_String.STR_SKILL_TRANS);
+		label.text = AbstractSingleton<GameDB>.Instance.GetText(Script_String.STR_SKILL_TRANS);
 
 		// Refresh
 		label = transform.FindChild("Mask_0/GameObject_LabelFocus_3").GetComponent<UILabel>();
-		label.text = AbstractSingleton<GameDB>.Instance.GetString(Script_String.STR_BTN_SKILL_REFRESH);
+		label.text = AbstractSingleton<GameDB>.Instance.GetText(Script_String.STR_BTN_SKILL_REFRESH);
 		// Localize
 
 
@@ -116,7 +116,7 @@ public class PartnerUIInfoPopupControl : MonoBehaviour {
 			int partnerMaxAP = m_cPartnerPC_Status.Partner_AP;
 			int partnerRemainAP =  partnerMaxAP - partnerInfo.partnerAP;
 
-			m_cLabelTransGem.text = string.Format(AbstractSingleton<GameDB>.Instance.GetString( Script_String.STR_INFO_GEM_USE ),
+			m_cLabelTransGem.text = string.Format(AbstractSingleton<GameDB>.Instance.GetText( Script_String.STR_INFO_GEM_USE ),
 				partnerRemainAP );
 
 			m_lRemainTime = 0;
@@ -127,7 +127,7 @@ public class PartnerUIInfoPopupControl : MonoBehaviour {
 
 			if( STATUS_ID.IDLE == partnerInfo.status )
 			{	// IDLE
-				transform.FindChild("Mask_0/GameObject_LabelFocus_2").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetString( Script_String.STR_PARTNER_JOIN );
+				transform.FindChild("Mask_0/GameObject_LabelFocus_2").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetText( Script_String.STR_PARTNER_JOIN );
 				
 				m_cBtnJoinCombat.SetOnClickFunction(this.gameObject, "TouchJoinCombat");
 				m_cBtnJoinCombat.gameObject.SetActive( true );
@@ -136,7 +136,7 @@ public class PartnerUIInfoPopupControl : MonoBehaviour {
 			}
 			else if( 0 == partnerInfo.status )
 			{	//	TRAINING
-				transform.FindChild("Mask_0/GameObject_LabelFocus_2").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetString( Script_String.STR_PARTNER_JOIN );
+				transform.FindChild("Mask_0/GameObject_LabelFocus_2").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetText( Script_String.STR_PARTNER_JOIN );
 
 				m_cBtnJoinCombat.SetOnClickFunction(this.gameObject, "TouchJoinCombat");
 				m_cBtnJoinCombat.gameObject.SetActive( true );
@@ -145,7 +145,7 @@ public class PartnerUIInfoPopupControl : MonoBehaviour {
 			}
 			else if( STATUS_ID.STRENGTHEN_SKILL == partnerInfo.status )
 			{				
-				transform.FindChild("Mask_0/GameObject_LabelFocus_2").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetString( Script_String.STR_PARTNER_JOIN_DIS );
+				transform.FindChild("Mask_0/GameObject_LabelFocus_2").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetText( Script_String.STR_PARTNER_JOIN_DIS );
 				
 				m_cBtnJoinCombat.SetOnClickFunction(this.gameObject, "ShowMessageIsDisabled");
 				m_cBtnJoinCombat.SetDimmed( true );
@@ -158,14 +158,14 @@ public class PartnerUIInfoPopupControl : MonoBehaviour {
 
 				if (m_cLabelGemCount != null )
 				{
-					m_cLabelGemCount.text = m_cPartnerPC_Status.Trans_Cash.ToString() +" "+ AbstractSingleton<GameDB>.Instance.GetString(Script_String.STR_BTN_INFO_DESCRIBE_TRANSMISSION_COMPLETE);
+					m_cLabelGemCount.text = m_cPartnerPC_Status.Trans_Cash.ToString() +" "+ AbstractSingleton<GameDB>.Instance.GetText(Script_String.STR_BTN_INFO_DESCRIBE_TRANSMISSION_COMPLETE);
 				}
 
 				m_cBtnGem.SetOnClickFunction(this.gameObject, "ShowMessageAlreadyUpgrading");
 				m_cBtnGem.SetDimmed( true );
 				m_cBtnGem.EnableScaling( false, false );
 				m_cSupportTimeOut.GetComponent<UISprite>().spriteName = SpriteTransmission;
-				m_cTextSupportTimeOut.text = AbstractSingleton<GameDB>.Instance.GetString(Script_String.STR_INFO_UPGRADE);
+				m_cTextSupportTimeOut.text = AbstractSingleton<GameDB>.Instance.GetText(Script_String.STR_INFO_UPGRADE);
 
 				if (partnerInfo.skillTransCompleteTime > 0) {
 					// Server times are in milliseconds; the client clock plus the stored offset is
@@ -178,7 +178,7 @@ public class PartnerUIInfoPopupControl : MonoBehaviour {
 			}
 			else if( STATUS_ID.CHARGE_AP == partnerInfo.status )
 			{				
-				transform.FindChild("Mask_0/GameObject_LabelFocus_2").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetString( Script_String.STR_PARTNER_JOIN_DIS );
+				transform.FindChild("Mask_0/GameObject_LabelFocus_2").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetText( Script_String.STR_PARTNER_JOIN_DIS );
 				
 				m_cBtnJoinCombat.SetOnClickFunction(this.gameObject, "ShowMessageIsDisabled");
 				m_cBtnJoinCombat.SetDimmed( true );
@@ -192,15 +192,15 @@ public class PartnerUIInfoPopupControl : MonoBehaviour {
 
 				if (m_cLabelGemCount != null )
 				{
-					m_cLabelGemCount.text = m_cPartnerPC_Status.Refresh_Cash.ToString() +" "+ AbstractSingleton<GameDB>.Instance.GetString(Script_String.STR_BTN_INFO_DESCRIBE_TRANSMISSION_COMPLETE);
+					m_cLabelGemCount.text = m_cPartnerPC_Status.Refresh_Cash.ToString() +" "+ AbstractSingleton<GameDB>.Instance.GetText(Script_String.STR_BTN_INFO_DESCRIBE_TRANSMISSION_COMPLETE);
 				}
 				
 				m_cBtnGem.SetOnClickFunction(this.gameObject, "ShowMessageIsDisabled");
 				m_cBtnGem.SetDimmed( true );
 				m_cBtnGem.EnableScaling( false, false );
 				m_cSupportTimeOut.GetComponent<UISprite>().spriteName = SpriteCharge;
-				m_cTextSupportTimeOut.GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetString(Script_String.STR_INFO_CHARGE);
-				m_cLabelTransGem.text = string.Format(AbstractSingleton<GameDB>.Instance.GetString( Script_String.STR_INFO_CHARGE_AP ), Constant.PARTNER_AP_CHARGE );
+				m_cTextSupportTimeOut.GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetText(Script_String.STR_INFO_CHARGE);
+				m_cLabelTransGem.text = string.Format(AbstractSingleton<GameDB>.Instance.GetText( Script_String.STR_INFO_CHARGE_AP ), Constant.PARTNER_AP_CHARGE );
 
 				if (partnerInfo.RefreshTime > 0)
 				{
@@ -310,7 +310,7 @@ public class PartnerUIInfoPopupControl : MonoBehaviour {
 							
 							iconAtlas[slotIdx] = _skillDB.S_Icon;
 							skillLevelStr[slotIdx] = _skillDB.S_Level.ToString() +" / "+ maxLevel;
-							skillName[slotIdx] = AbstractSingleton<GameDB>.Instance.GetString( _skillDB.NameID );
+							skillName[slotIdx] = AbstractSingleton<GameDB>.Instance.GetText( _skillDB.NameID );
 							skillDisable[slotIdx] = _skillDB.GetSkillDisableStr();
 						}
 						
@@ -490,22 +490,22 @@ public class PartnerUIInfoPopupControl : MonoBehaviour {
 
 	public void ShowMessageAlreadyUpgrading( GameObject sender )
 	{
-		MainManager.Instance.GetCommonGUIControl().ShowMessageBox( AbstractSingleton<GameDB>.Instance.GetString( Script_String.STR_PARTNER_ALREADY_UPGRADING ), false, CommonGUIControl.MessageBox.OK, null );
+		MainManager.Instance.GetCommonGUIControl().ShowMessageBox( AbstractSingleton<GameDB>.Instance.GetText( Script_String.STR_PARTNER_ALREADY_UPGRADING ), false, CommonGUIControl.MessageBox.OK, null );
 	}
 
 	public void ShowMessageMaxSkillLevel( GameObject sender )
 	{
-		MainManager.Instance.GetCommonGUIControl().ShowMessageBox( AbstractSingleton<GameDB>.Instance.GetString( Script_String.STR_PARTNER_MAX_SKILL_LEVEL ), false, CommonGUIControl.MessageBox.OK, null );
+		MainManager.Instance.GetCommonGUIControl().ShowMessageBox( AbstractSingleton<GameDB>.Instance.GetText( Script_String.STR_PARTNER_MAX_SKILL_LEVEL ), false, CommonGUIControl.MessageBox.OK, null );
 	}
 
 	public void ShowMessageCanNotJoinCombat( GameObject sender )
 	{
-		MainManager.Instance.GetCommonGUIControl().ShowMessageBox( AbstractSingleton<GameDB>.Instance.GetString( Script_String.STR_PARTNER_CAN_NOT_JOIN_COMBAT ), false, CommonGUIControl.MessageBox.OK, null );
+		MainManager.Instance.GetCommonGUIControl().ShowMessageBox( AbstractSingleton<GameDB>.Instance.GetText( Script_String.STR_PARTNER_CAN_NOT_JOIN_COMBAT ), false, CommonGUIControl.MessageBox.OK, null );
 	}
 
 	public void ShowMessageIsCharging( GameObject sender )
 	{
-		MainManager.Instance.GetCommonGUIControl().ShowMessageBox( AbstractSingleton<GameDB>.Instance.GetString( Script_String.STR_PARTNER_CHARGING ), false, CommonGUIControl.MessageBox.OK, null );
+		MainManager.Instance.GetCommonGUIControl().ShowMessageBox( AbstractSingleton<GameDB>.Instance.GetText( Script_String.STR_PARTNER_CHARGING ), false, CommonGUIControl.MessageBox.OK, null );
 	}
 
 	// UI에서 X버튼(닫기)

@@ -27,7 +27,7 @@ public class PartnerUIScrollPartnerInfo : MonoBehaviour {
 	{
 		uiRoot = GameObject.Find(Defines.UIRootPath);
 		// Headings come from GameDB string lookups, not the prefab text.
-		activeSkillTitleLabel.text = AbstractSingleton<GameDB>.Instance.GetString(Defines.Skill_Active);
-		passiveSkilTitlelLabel.text = AbstractSingleton<GameDB>.Instance.GetString(Defines.Skill_Passive);
+		activeSkillTitleLabel.text = AbstractSingleton<GameDB>.Instance.GetText(Defines.Skill_Active);
+		passiveSkilTitlelLabel.text = AbstractSingleton<GameDB>.Instance.GetText(Defines.Skill_Passive);
 	}
 }

@@ -47,7 +47,7 @@ public class PlasmaProduceUIScrollItem : MonoBehaviour
         obj.transform.localScale = Vector3.one;
         itemSlot = obj.GetComponent<CommonUIItemSlot>();
 
-        ProduceBtnLabel.text = AbstractSingleton<GameDB>.Instance.GetString(145);
+        ProduceBtnLabel.text = AbstractSingleton<GameDB>.Instance.GetText(145);
 
         PlasmaFusionUIControl ui = CachedPlasmaFusionUIControl;
     }
@@ -91,7 +91,7 @@ public class PlasmaProduceUIScrollItem : MonoBehaviour
         PriceIcon.spriteName = priceIcon;
         PriceLabel.text = plasmaItem.I_Price.ToString();
         LevelLabel.text = plasmaItem.D_Level.ToString();
-        DescLabel.text = AbstractSingleton<GameDB>.Instance.GetString((int)plasmaItem.ItemDescID);
+        DescLabel.text = AbstractSingleton<GameDB>.Instance.GetText((int)plasmaItem.ItemDescID);
         ProduceBtnComp.EnableTouch(plasmaItem.canMake);
         
         InactiveLayer.SetActive(plasmaItem.canMake ? false : true);
@@ -100,7 +100,7 @@ public class PlasmaProduceUIScrollItem : MonoBehaviour
     public void SetData(GameDB.Items itemInfo, int count)
     {
         itemSlot.SetItemSlot(itemInfo, false, count, false, false, false, true, true);
-        NameLabel.text = AbstractSingleton<GameDB>.Instance.GetString(itemInfo.ItemNameID);
+        NameLabel.text = AbstractSingleton<GameDB>.Instance.GetText(itemInfo.ItemNameID);
     }
 
     public void TouchProduce(GameObject sender)
@@ -117,7 +117,7 @@ public class PlasmaProduceUIScrollItem : MonoBehaviour
         // A second request while the animation runs only shows a message and sends nothing.
         if (isFinishedAnim == false)
         {
-            AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetString((int)896), false, CommonGUIControl.MessageBox.PRODUCE_SELECT);
+            AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText((int)896), false, CommonGUIControl.MessageBox.PRODUCE_SELECT);
             return;
         }
 

@@ -44,7 +44,7 @@ public class PlasmaPromotionFriendListSlot : MonoBehaviour
         callbackManager = manager;
 
         levelLabel.text = friend.level.ToString();
-        promoteLabel.text = string.Format( GameDB.Instance.GetString(152383), friend.promotevalue);
+        promoteLabel.text = string.Format( GameDB.Instance.GetText(152383), friend.promotevalue);
         nicknameLabel.text = friend.name.ToString( );
         // A classid other than 0, 1 or 2 leaves whatever icon the slot showed before.
         if (friend.classid == 0)
@@ -97,7 +97,7 @@ public class PlasmaPromotionFriendListSlot : MonoBehaviour
                 buttonComp.SetOnClickFunction(this.gameObject, "TouchGetPromote");
                 buttonSprite.spriteName = normalSpriteName;
                 buttonLabel.gameObject.SetActive(true);
-                buttonLabel.text = GameDB.Instance.GetString(152435);
+                buttonLabel.text = GameDB.Instance.GetText(152435);
 
                 waitBg.SetActive(false);
             }
@@ -108,7 +108,7 @@ public class PlasmaPromotionFriendListSlot : MonoBehaviour
                 buttonComp.SetOnClickFunction(this.gameObject, "TouchGetPromote");
                 buttonSprite.spriteName = selectedSpriteName;
                 buttonLabel.gameObject.SetActive(true);
-                buttonLabel.text = GameDB.Instance.GetString(152447);
+                buttonLabel.text = GameDB.Instance.GetText(152447);
 
                 waitBg.SetActive(false);
             }

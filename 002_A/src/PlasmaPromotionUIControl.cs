@@ -127,8 +127,8 @@ public class PlasmaPromotionUIControl : AbstractGlobalInstance<PlasmaPromotionUI
 		this.currentPromoteValue = this.top.FindChild("PromoteValue/PromoteValue_Label").GetComponent<UILabel>();
 		this.promotionButton = this.top.FindChild("BtnPromote").GetComponent<UI_TweenScaleButton>();
 		this.promotionButtonLabel = this.promotionButton.transform.FindChild("System").GetComponent<UILabel>();
-		this.promotionButtonLabel.text = AbstractSingleton<GameDB>.Instance.GetString(56);
-		this.top.FindChild("CurrentPromoteValue_Label").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetString(58);
+		this.promotionButtonLabel.text = AbstractSingleton<GameDB>.Instance.GetText(56);
+		this.top.FindChild("CurrentPromoteValue_Label").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetText(58);
 		// Awake expects exactly 8 children named EffectBar0 to EffectBar7. A missing child throws
 		// here.
 		this.promotionEffectBars = new TweenScale[8];
@@ -145,12 +145,12 @@ public class PlasmaPromotionUIControl : AbstractGlobalInstance<PlasmaPromotionUI
 		this.itemGrade = this.bgMovingTop.transform.FindChild("Level/Level_Grade_Label").GetComponent<UILabel>();
 		this.bgMovingBottom = transform.FindChild("Bg/Moving_Bottom").gameObject;
 		this.bottomTweenCallbackHandler = new CallbackHandler(base.gameObject, "EndMovingBottom", false);
-		this.bgMovingBottom.transform.FindChild("Reference_Label").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetString(81);
-		this.bgMovingBottom.transform.FindChild("Gallery_Label").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetString(57);
-		this.bgMovingBottom.transform.FindChild("Site_Label").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetString(88);
+		this.bgMovingBottom.transform.FindChild("Reference_Label").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetText(81);
+		this.bgMovingBottom.transform.FindChild("Gallery_Label").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetText(57);
+		this.bgMovingBottom.transform.FindChild("Site_Label").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetText(88);
 		this.promoteGapValue = this.bgMovingBottom.transform.FindChild("PEB_Label/Label").GetComponent<UILabel>();
-		this.promoteGapValue.text = AbstractSingleton<GameDB>.Instance.GetString(97);
-		this.bgMovingBottom.transform.FindChild("Guide_Label").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetString(124);
+		this.promoteGapValue.text = AbstractSingleton<GameDB>.Instance.GetText(97);
+		this.bgMovingBottom.transform.FindChild("Guide_Label").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetText(124);
 		this.promoteGapMessage = this.bgMovingBottom.transform.FindChild("CUI_BG_Gallery/PromoteGapMessage").gameObject;
 		this.currentPromotionEffect = this.bgMovingBottom.transform.FindChild("CUI_BG_Gallery/Current").GetComponent<UILabel>();
 		this.addedPromotionEffect = this.bgMovingBottom.transform.FindChild("CUI_BG_Gallery/Added").GetComponent<UILabel>();
@@ -162,10 +162,10 @@ public class PlasmaPromotionUIControl : AbstractGlobalInstance<PlasmaPromotionUI
 		this.friendListRoot.SetActive(false);
 		this.plasmaFriendListManager.gameObject.SetActive(false);
 		this.friendListPromoteValue = this.friendListRoot.transform.FindChild("Reference_Label").GetComponent<UILabel>();
-		this.friendListRoot.transform.FindChild("Count_Label").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetString(102);
-		this.friendListRoot.transform.FindChild("AllSelect/AllSelect_Label").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetString(103);
-		this.friendListRoot.transform.FindChild("Message/Message_Label").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetString(104);
-		this.friendListRoot.transform.FindChild("Window/Window_Label").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetString(105);
+		this.friendListRoot.transform.FindChild("Count_Label").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetText(102);
+		this.friendListRoot.transform.FindChild("AllSelect/AllSelect_Label").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetText(103);
+		this.friendListRoot.transform.FindChild("Message/Message_Label").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetText(104);
+		this.friendListRoot.transform.FindChild("Window/Window_Label").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetText(105);
 		this.scrollList = base.transform.FindChild("List").GetComponent<PlasmaSmeltUIScrollPartManager>();
 		this.scrollList.SetTouchItemCallback(new CallbackHandler(base.gameObject, "SelectItem", false));
 		PlasmaFusionUIControl plasmaFusionUI = this.GetPlasmaFusionUI();
@@ -195,7 +195,7 @@ public class PlasmaPromotionUIControl : AbstractGlobalInstance<PlasmaPromotionUI
 			this.RefreshItemList();
 			this.promotionButton.EnableTouch(true);
 			this.promotionButton.SetDimmed(false);
-			this.targetName.text = AbstractSingleton<GameDB>.Instance.GetString(103);
+			this.targetName.text = AbstractSingleton<GameDB>.Instance.GetText(103);
 			break;
 		case PlasmaPromotionUIControl.UIState.SELECTED_TARGET_ITEM:
 			// Selecting with no item falls through to NONE, which clears the selection and
@@ -394,14 +394,14 @@ public class PlasmaPromotionUIControl : AbstractGlobalInstance<PlasmaPromotionUI
 			this.targetItemSlot.SetItemSlot(targetItem, false, true, true, true, false);
 			if (AbstractSingleton<GameDB>.Instance.FindStaticItemData(targetItem.itemid, out this.targetItemBaseData, false))
 			{
-				this.itemName.text = AbstractSingleton<GameDB>.Instance.GetString(this.targetItemBaseData.ItemNameID);
+				this.itemName.text = AbstractSingleton<GameDB>.Instance.GetText(this.targetItemBaseData.ItemNameID);
 				this.itemLevel.text = this.targetItemBaseData.I_Level.ToString();
 				// The grade is clamped into the range of the colour table, so a negative or
 				// oversized grade still picks a colour. The grade label's string id is offset from
 				// the unclamped grade.
 				int num = Mathf.Min(CONSTANTS.ITEM_GRADE_COLOR.Length - 1, Mathf.Max(0, this.targetItemBaseData.I_Grade));
 				Color color = CONSTANTS.ITEM_GRADE_COLOR[num];
-				string @string = AbstractSingleton<GameDB>.Instance.GetString((int)(this.targetItemBaseData.I_Grade + 70));
+				string @string = AbstractSingleton<GameDB>.Instance.GetText((int)(this.targetItemBaseData.I_Grade + 70));
 				this.itemGrade.text = @string;
 				this.itemGrade.color = color;
 				this.targetItemBaseDataName = this.targetItemBaseData.GetItemName();
@@ -483,7 +483,7 @@ public class PlasmaPromotionUIControl : AbstractGlobalInstance<PlasmaPromotionUI
 		if (num4 >= 0)
 		{
 			this.afterPromoteValue.color = COLOR_BACK_PROMOTE;
-			this.promoteGapValue.text = AbstractSingleton<GameDB>.Instance.GetString(104);
+			this.promoteGapValue.text = AbstractSingleton<GameDB>.Instance.GetText(104);
 			this.promoteGapMessage.SetActive(false);
 			this.promotionButton.SetDimmed(false);
 			this.promotionButton.EnableTouch(true);
@@ -514,7 +514,7 @@ public class PlasmaPromotionUIControl : AbstractGlobalInstance<PlasmaPromotionUI
 		{
 			this.friendListRoot.transform.FindChild("Message/Message_Label").gameObject.SetActive(false);
 		}
-		this.friendListPromoteValue.text = string.Format(AbstractSingleton<GameDB>.Instance.GetString(71), this.myOwnInfo.promotevalue);
+		this.friendListPromoteValue.text = string.Format(AbstractSingleton<GameDB>.Instance.GetText(71), this.myOwnInfo.promotevalue);
 		this.friendListRoot.SetActive(true);
 		this.itemScrollBorder.SetActive(false);
 		this.friendListScrollBorder.SetActive(true);
@@ -539,7 +539,7 @@ public class PlasmaPromotionUIControl : AbstractGlobalInstance<PlasmaPromotionUI
 		// Shows how many points are still missing after own and selected friend points, clamped at
 		// 0. For example, 500 needed, 300 own and 150 selected shows 50. With 600 selected it
 		// shows 0, not -400.
-		this.friendListPromoteValue.text = string.Format(AbstractSingleton<GameDB>.Instance.GetString(71), Mathf.Max(0, this.targetItemPromoteValue - (selectedPromoteValue + this.myOwnInfo.promotevalue)));
+		this.friendListPromoteValue.text = string.Format(AbstractSingleton<GameDB>.Instance.GetText(71), Mathf.Max(0, this.targetItemPromoteValue - (selectedPromoteValue + this.myOwnInfo.promotevalue)));
 	}
 
 	public void TouchCloseFriendList(GameObject sender)
@@ -589,12 +589,12 @@ public class PlasmaPromotionUIControl : AbstractGlobalInstance<PlasmaPromotionUI
 		// other state gets a message box instead.
 		if (this.targetItem == null || this.uiState != PlasmaPromotionUIControl.UIState.SELECTED_TARGET_ITEM)
 		{
-			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetString(59), false, CommonGUIControl.MessageBox.AMOUNT_FULL_TYPE_0, null);
+			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText(59), false, CommonGUIControl.MessageBox.AMOUNT_FULL_TYPE_0, null);
 			return;
 		}
 		if (this.uiState == PlasmaPromotionUIControl.UIState.PROMOTIONING)
 		{
-			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetString(75), false, CommonGUIControl.MessageBox.AMOUNT_FULL_TYPE_0, null);
+			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText(75), false, CommonGUIControl.MessageBox.AMOUNT_FULL_TYPE_0, null);
 			return;
 		}
 		List<long> list = new List<long>();
@@ -686,7 +686,7 @@ public class PlasmaPromotionUIControl : AbstractGlobalInstance<PlasmaPromotionUI
 
 	public void ShowMessageLowPromoteValue()
 	{
-		AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetString(74), false, CommonGUIControl.MessageBox.AMOUNT_FULL_TYPE_0, null);
+		AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText(74), false, CommonGUIControl.MessageBox.AMOUNT_FULL_TYPE_0, null);
 	}
 
 	public void TouchClose(GameObject sender)

@@ -124,15 +124,15 @@ public partial class ShopUIControl : AbstractGlobalInstance<ShopUIControl>
         tabTitle.Add(EShopCategory.PEB, rootObj.FindChild("Group_Tab/TweenColor_Tab_" + ((int)EShopCategory.PEB) + "/Label").GetComponent<UILabel>());
         tabTitle.Add(EShopCategory.TICKET, rootObj.FindChild("Group_Tab/TweenColor_Tab_" + ((int)EShopCategory.TICKET) + "/Label").GetComponent<UILabel>());
 
-        tabTitle[EShopCategory.SPECIAL].text = GameDB.Instance.GetString(201836);
-        tabTitle[EShopCategory.ITEM].text = GameDB.Instance.GetString(201837);
-        tabTitle[EShopCategory.COSTUME].text = GameDB.Instance.GetString(202228);
-        tabTitle[EShopCategory.PARTNER].text = GameDB.Instance.GetString(201839);
-        tabTitle[EShopCategory.GEM].text = GameDB.Instance.GetString(201840);
-        tabTitle[EShopCategory.PEB].text = GameDB.Instance.GetString(201838);
-        tabTitle[EShopCategory.TICKET].text = GameDB.Instance.GetString(201841);
+        tabTitle[EShopCategory.SPECIAL].text = GameDB.Instance.GetText(201836);
+        tabTitle[EShopCategory.ITEM].text = GameDB.Instance.GetText(201837);
+        tabTitle[EShopCategory.COSTUME].text = GameDB.Instance.GetText(202228);
+        tabTitle[EShopCategory.PARTNER].text = GameDB.Instance.GetText(201839);
+        tabTitle[EShopCategory.GEM].text = GameDB.Instance.GetText(201840);
+        tabTitle[EShopCategory.PEB].text = GameDB.Instance.GetText(201838);
+        tabTitle[EShopCategory.TICKET].text = GameDB.Instance.GetText(201841);
 
-        rootObj.FindChild("bg_gold_shop/Label").GetComponent<UILabel>().text = GameDB.Instance.GetString(203590);
+        rootObj.FindChild("bg_gold_shop/Label").GetComponent<UILabel>().text = GameDB.Instance.GetText(203590);
 
         GameObject productListManagerObj = transform.FindChild("ScrollView_Panel").gameObject;
         productListManager = productListManagerObj.GetComponent<ShopUIProductListManager>();
@@ -717,8 +717,8 @@ public partial class ShopUIControl : AbstractGlobalInstance<ShopUIControl>
         {
             if (productData.remainBuyNum <= 0)
             {
-                MainManager.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(GameDB.Instance.GetString(AlertText.ITEM_PURCHASE_FAIL),
-                                                                    GameDB.Instance.GetString(201908),
+                MainManager.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(GameDB.Instance.GetText(AlertText.ITEM_PURCHASE_FAIL),
+                                                                    GameDB.Instance.GetText(201908),
                                                                     true);
                 return;
             }
@@ -735,13 +735,13 @@ public partial class ShopUIControl : AbstractGlobalInstance<ShopUIControl>
         if (productData.PriceType == (int)Definitions.EShopType.GEM)
         {
             canBuy = Network.Instance.CanBuy(Currency.CASH, productData.Price, true);
-            guideMessage = String.Format(GameDB.Instance.GetString(203055), GameDB.Instance.GetString(203056));
+            guideMessage = String.Format(GameDB.Instance.GetText(203055), GameDB.Instance.GetText(203056));
             guideCallback = "ChangeTabGemConfirm";
         }
         else if (productData.PriceType == (int)Definitions.EShopType.PEB)
         {
             canBuy = Network.Instance.CanBuy(Currency.PEB, productData.Price, true);
-            guideMessage = String.Format(GameDB.Instance.GetString(201951), GameDB.Instance.GetString(202221));
+            guideMessage = String.Format(GameDB.Instance.GetText(201951), GameDB.Instance.GetText(202221));
             guideCallback = "ChangeTabPEBConfirm";
         }
         else if (productData.PriceType == (int)Definitions.EShopType.CASH)
@@ -759,11 +759,11 @@ public partial class ShopUIControl : AbstractGlobalInstance<ShopUIControl>
             string description;
             if (productData.DescID > 0)
             {
-                description = GameDB.Instance.GetString(productData.DescID);
+                description = GameDB.Instance.GetText(productData.DescID);
             }
             else
             {
-                description = String.Format(GameDB.Instance.GetString(203057), GameDB.Instance.GetString(productData.NameID));
+                description = String.Format(GameDB.Instance.GetText(203057), GameDB.Instance.GetText(productData.NameID));
             }
 
             // Partner gacha products treat ItemID as a class ID to name the partner class. The
@@ -779,16 +779,16 @@ public partial class ShopUIControl : AbstractGlobalInstance<ShopUIControl>
                 }
 
                 string priceText = Definitions.GetPriceText((Currency)productData.PriceType, productData.Price);
-                string detailMsg = description + "\n\n" + String.Format(GameDB.Instance.GetString(AlertText.SHOP_CERTAIN_GUIDANCE_GACHA), priceText, bonusMsg);
+                string detailMsg = description + "\n\n" + String.Format(GameDB.Instance.GetText(AlertText.SHOP_CERTAIN_GUIDANCE_GACHA), priceText, bonusMsg);
 
-                MainManager.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(GameDB.Instance.GetString(AlertText.SHOP_BUY_TITLE),
+                MainManager.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(GameDB.Instance.GetText(AlertText.SHOP_BUY_TITLE),
                                                                       detailMsg,
                                                                       true,
                                                                       gameObject,
                                                                       "BuyProductConfirm",
                                                                       UIWidget.Pivot.Left,
-                                                                      GameDB.Instance.GetString(1041),
-                                                                      GameDB.Instance.GetString(1039));
+                                                                      GameDB.Instance.GetText(1041),
+                                                                      GameDB.Instance.GetText(1039));
             }
             else
             {
@@ -799,29 +799,29 @@ public partial class ShopUIControl : AbstractGlobalInstance<ShopUIControl>
                 {
                     if (productData.ItemType == (int)Definitions.EShopItemType.GEM)
                     {
-                        bonusStr = String.Format("\n\n" + GameDB.Instance.GetString(AlertText.SHOP_CERTAIN_GUIDANCE_GIFT), Definitions.GetCurrencyName(2), productData.Bonus);
+                        bonusStr = String.Format("\n\n" + GameDB.Instance.GetText(AlertText.SHOP_CERTAIN_GUIDANCE_GIFT), Definitions.GetCurrencyName(2), productData.Bonus);
                     }
                     else if (productData.ItemType == (int)Definitions.EShopItemType.PLASMA_MATERIAL)
                     {
-                        bonusStr = String.Format("\n\n" + GameDB.Instance.GetString(AlertText.SHOP_CERTAIN_GUIDANCE_GIFT), Definitions.GetCurrencyName(1), productData.Bonus);
+                        bonusStr = String.Format("\n\n" + GameDB.Instance.GetText(AlertText.SHOP_CERTAIN_GUIDANCE_GIFT), Definitions.GetCurrencyName(1), productData.Bonus);
                     }
                 }
 
-                MainManager.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(GameDB.Instance.GetString(AlertText.SHOP_BUY_TITLE),
+                MainManager.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(GameDB.Instance.GetText(AlertText.SHOP_BUY_TITLE),
                                                                       description + bonusStr,
                                                                       true,
                                                                       gameObject,
                                                                       "BuyProductConfirm",
                                                                       UIWidget.Pivot.Left,
-                                                                      GameDB.Instance.GetString(1041),
-                                                                      GameDB.Instance.GetString(1039));
+                                                                      GameDB.Instance.GetText(1041),
+                                                                      GameDB.Instance.GetText(1039));
             }
         }
         else
         {
             // The guide callback takes the player to the tab where the missing currency can be
             // bought.
-            MainManager.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(GameDB.Instance.GetString(AlertText.ITEM_PURCHASE_FAIL),
+            MainManager.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(GameDB.Instance.GetText(AlertText.ITEM_PURCHASE_FAIL),
                                                                   guideMessage,
                                                                   true,
                                                                   gameObject,
@@ -937,8 +937,8 @@ public partial class ShopUIControl : AbstractGlobalInstance<ShopUIControl>
                     errorMessageId = AlertText.ERROR_ALREADY_PURCHASE_GIFT;
                 }
 
-                MainManager.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(GameDB.Instance.GetString(AlertText.ITEM_PURCHASE_FAIL),
-                                                                    GameDB.Instance.GetString(errorMessageId),
+                MainManager.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(GameDB.Instance.GetText(AlertText.ITEM_PURCHASE_FAIL),
+                                                                    GameDB.Instance.GetText(errorMessageId),
                                                                     true);
             }
         }
@@ -988,8 +988,8 @@ public partial class ShopUIControl : AbstractGlobalInstance<ShopUIControl>
                     // also pops the lobby speech bubble.
                     if (itemValue == 0)
                     {
-                        MainManager.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(GameDB.Instance.GetString(AlertText.SHOP_BUY_TITLE),
-                                                                            GameDB.Instance.GetString(AlertText.SHOP_BUY_MSG_SUCCEED),
+                        MainManager.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(GameDB.Instance.GetText(AlertText.SHOP_BUY_TITLE),
+                                                                            GameDB.Instance.GetText(AlertText.SHOP_BUY_MSG_SUCCEED),
                                                                             true,
                                                                             gameObject,
                                                                             "ShowNextRewardItemPopup");
@@ -1005,7 +1005,7 @@ public partial class ShopUIControl : AbstractGlobalInstance<ShopUIControl>
                         MainManager.Instance.GetCommonGUIControl().ShowGainItemPopup(addedItemTableId,
                                                                     itemValue,
                                                                     null,
-                                                                    GameDB.Instance.GetString(AlertText.SHOP_BUY_TITLE),
+                                                                    GameDB.Instance.GetText(AlertText.SHOP_BUY_TITLE),
                                                                     new CallbackHandler(gameObject, "ShowNextRewardItemPopup", true));
                     }
                 }
@@ -1138,7 +1138,7 @@ public partial class ShopUIControl : AbstractGlobalInstance<ShopUIControl>
                         MainManager.Instance.GetCommonGUIControl().ShowGainItemPopup(addedItemTableId,
                                                                     addedItemTableValue,
                                                                     gainItem,
-                                                                    GameDB.Instance.GetString(1001),
+                                                                    GameDB.Instance.GetText(1001),
                                                                     null,
                                                                     selectedProductData.ID,
                                                                    selectedProductData.NextDiscountID,
@@ -1209,7 +1209,7 @@ public partial class ShopUIControl : AbstractGlobalInstance<ShopUIControl>
                 MainManager.Instance.GetCommonGUIControl().ShowGainItemPopup(Definitions.SIZE_ITEM_LOOTING_ITEM,
                                                             Definitions.ITEM_VALUE_EQUIPMENT,
                                                             itemGachaResult[0],
-                                                            GameDB.Instance.GetString(1001),
+                                                            GameDB.Instance.GetText(1001),
                                                             new CallbackHandler(gameObject, "ClosedGachaItemPopup", true),
                                                             selectedProductData.ID,
                                                             selectedProductData.NextDiscountID,
@@ -1245,7 +1245,7 @@ public partial class ShopUIControl : AbstractGlobalInstance<ShopUIControl>
         string popupTitle;
         if (string.IsNullOrEmpty(title))
         {
-            popupTitle = GameDB.Instance.GetString(1001);
+            popupTitle = GameDB.Instance.GetText(1001);
         }
         else
         {
@@ -1257,7 +1257,7 @@ public partial class ShopUIControl : AbstractGlobalInstance<ShopUIControl>
 
     public void ShowPackagePopup(List<GameDB.ShopPackage> packageList)
     {
-        MainManager.Instance.GetCommonGUIControl().ShowShopPackagePopup(packageList, GameDB.Instance.GetString(201836), true);
+        MainManager.Instance.GetCommonGUIControl().ShowShopPackagePopup(packageList, GameDB.Instance.GetText(201836), true);
     }
 
     public void ShowPartnerListPopup(int[] classIDs, string title = "")
@@ -1265,7 +1265,7 @@ public partial class ShopUIControl : AbstractGlobalInstance<ShopUIControl>
         string popupTitle;
         if (string.IsNullOrEmpty(title))
         {
-            popupTitle = GameDB.Instance.GetString(1001);
+            popupTitle = GameDB.Instance.GetText(1001);
         }
         else
         {

@@ -160,7 +160,7 @@ public class ShopUIProductSlot : MonoBehaviour
 
 		// The package type caption is fixed once here. SetCustomBonus may later overwrite or clear
 		// it through uiLabelBonusTitle.
-		transform.FindChild("label_package_type").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetString(9776);
+		transform.FindChild("label_package_type").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetText(9776);
 
 		// 비활성화 되는 package 정보를 관리.
 		mListPackageLabels.Add(uiLabelPackageTitle);
@@ -241,7 +241,7 @@ public class ShopUIProductSlot : MonoBehaviour
 		if (isLimitedBreak)
 		{
 			uiSpriteEffect.spriteName = "maxLimit";
-			uiLabelBonusName.text = AbstractSingleton<GameDB>.Instance.GetString(22126);
+			uiLabelBonusName.text = AbstractSingleton<GameDB>.Instance.GetText(22126);
 		}
 
 		if (uiEquipStatRoot != null)
@@ -255,19 +255,19 @@ public class ShopUIProductSlot : MonoBehaviour
 		{
 			DefaultLabelsHide();
 			uiLabelBonusGrade.text = string.Empty;
-			uiLabelPackageTitle.text = AbstractSingleton<GameDB>.Instance.GetString(_shopData.NameID);
+			uiLabelPackageTitle.text = AbstractSingleton<GameDB>.Instance.GetText(_shopData.NameID);
 
 			// A zero discount shows a fixed string. Any other value is formatted into the discount
 			// string, so 20 fills its placeholder with 20.
 			if(_shopData.Discount == 0){
-				uiLabelDiscount.text = AbstractSingleton<GameDB>.Instance.GetString(22124);
+				uiLabelDiscount.text = AbstractSingleton<GameDB>.Instance.GetText(22124);
 			}else{
-				uiLabelDiscount.text = string.Format( AbstractSingleton<GameDB>.Instance.GetString(22125), _shopData.Discount);
+				uiLabelDiscount.text = string.Format( AbstractSingleton<GameDB>.Instance.GetText(22125), _shopData.Discount);
 			}
 			if(null == uiLabelRemainBuy){
 				AbstractSingleton<Logger>.Instance.DE_LOG("[DEBUG check]uiLabelBonusGrade null");
 			}
-			uiLabelRemainBuy.text = string.Format(AbstractSingleton<GameDB>.Instance.GetString(21592), _shopData.remainBuyNum );
+			uiLabelRemainBuy.text = string.Format(AbstractSingleton<GameDB>.Instance.GetText(21592), _shopData.remainBuyNum );
 		} else {
 			PackageLabelsHide();
 			uiLabelBonusGrade.text = string.Empty;
@@ -277,23 +277,23 @@ public class ShopUIProductSlot : MonoBehaviour
 			{
 				GameDB.PC_Status pcStatus;
 				AbstractSingleton<GameDB>.Instance.GetPCData(_shopData.ItemID, out pcStatus);
-				uiLabelRemainTime.text = string.Format(AbstractSingleton<GameDB>.Instance.GetString(21579), pcStatus.Partner_AP);
+				uiLabelRemainTime.text = string.Format(AbstractSingleton<GameDB>.Instance.GetText(21579), pcStatus.Partner_AP);
 	
 				// A grade outside 0 to 3 leaves the grade label empty, because it was cleared just
 				// above.
 				switch (pcStatus.Grade)
 				{
 					case 0:
-						uiLabelBonusGrade.text = AbstractSingleton<GameDB>.Instance.GetString(21588);
+						uiLabelBonusGrade.text = AbstractSingleton<GameDB>.Instance.GetText(21588);
 						break;
 					case 1:
-						uiLabelBonusGrade.text = AbstractSingleton<GameDB>.Instance.GetString(21587);
+						uiLabelBonusGrade.text = AbstractSingleton<GameDB>.Instance.GetText(21587);
 						break;
 					case 2:
-						uiLabelBonusGrade.text = AbstractSingleton<GameDB>.Instance.GetString(21586);
+						uiLabelBonusGrade.text = AbstractSingleton<GameDB>.Instance.GetText(21586);
 						break;
 					case 3:
-						uiLabelBonusGrade.text = AbstractSingleton<GameDB>.Instance.GetString(21585);
+						uiLabelBonusGrade.text = AbstractSingleton<GameDB>.Instance.GetText(21585);
 						break;
 				}
 			}
@@ -341,17 +341,17 @@ public class ShopUIProductSlot : MonoBehaviour
 									// positive, the stat labels keep their old text.
 									if (itemOptionData.WpnDPS > 0)
 									{
-										statName.text = AbstractSingleton<GameDB>.Instance.GetString(4109);
+										statName.text = AbstractSingleton<GameDB>.Instance.GetText(4109);
 										statValue.text = UpdateValueAndType(statIcon, mainStat, _itemOptionType);
 									}
 									else if (itemOptionData.AddDefense > 0)
 									{
-										statName.text = AbstractSingleton<GameDB>.Instance.GetString(4110);
+										statName.text = AbstractSingleton<GameDB>.Instance.GetText(4110);
 										statValue.text = UpdateValueAndType(statIcon, mainStat, _itemOptionType);
 									}
 									else if (itemOptionData.AddMaxHP > 0)
 									{
-										statName.text = AbstractSingleton<GameDB>.Instance.GetString(4111);
+										statName.text = AbstractSingleton<GameDB>.Instance.GetText(4111);
 										statValue.text = UpdateValueAndType(statIcon, mainStat, _itemOptionType);
 									}
 								}
@@ -381,7 +381,7 @@ public class ShopUIProductSlot : MonoBehaviour
 						uiSpriteEffect.spriteName = "ncm_event_wanted_icn_reward";
 
 						uiLabelBonusName.text = string.Format("[FFA200]{0} {1}",reward.rewardAmount
-						                                       ,AbstractSingleton<GameDB>.Instance.GetString(22470)
+						                                       ,AbstractSingleton<GameDB>.Instance.GetText(22470)
 						                                       );
 					}
 				}
@@ -399,7 +399,7 @@ public class ShopUIProductSlot : MonoBehaviour
 				uiLabelBonus.text = _shopData.ItemValue.ToString();
 			}
 
-			uiLabelPackageName.text = AbstractSingleton<GameDB>.Instance.GetString(_shopData.NameID);
+			uiLabelPackageName.text = AbstractSingleton<GameDB>.Instance.GetText(_shopData.NameID);
 
 			Color packageNameColor;
 			// Name colours are keyed by ItemType. Types without an entry get the fallback colour.
@@ -505,7 +505,7 @@ public class ShopUIProductSlot : MonoBehaviour
 			uiBonusCustom.spriteName = CUSTOM_BONUS_SPRITE[_type];
 			// A bonus of 15 is shown as "15%".
 			uiLabelBonusCustom.text = string.Format("{0}%", _bonus);
-			uiLabelBonusTitle.text = AbstractSingleton<GameDB>.Instance.GetString(27928);
+			uiLabelBonusTitle.text = AbstractSingleton<GameDB>.Instance.GetText(27928);
 		}
 	}
 
@@ -570,7 +570,7 @@ public class ShopUIProductSlot : MonoBehaviour
                         }
                         // The red colour tag is stripped from the product name before it is used
                         // as the popup title.
-                        shopUIControl.ShowItemListPopup(result.ToArray(), AbstractSingleton<GameDB>.Instance.GetString(mCurrentShopData.NameID).Replace("[ff0000]", string.Empty));
+                        shopUIControl.ShowItemListPopup(result.ToArray(), AbstractSingleton<GameDB>.Instance.GetText(mCurrentShopData.NameID).Replace("[ff0000]", string.Empty));
                     }
 				}
                 else if (mCurrentShopData.ItemType == (int)ESHOP_ITEM_TYPE.eWEAPON_PRODUCT ||
@@ -606,7 +606,7 @@ public class ShopUIProductSlot : MonoBehaviour
                     {
                         // Sorted highest grade first, with ties ordered by I_Type2 ascending.
                         listItemID.Sort(Compare);
-                        shopUIControl.ShowItemListPopup(listItemID.ToArray(), AbstractSingleton<GameDB>.Instance.GetString(mCurrentShopData.NameID).Replace("[ff0000]", string.Empty));
+                        shopUIControl.ShowItemListPopup(listItemID.ToArray(), AbstractSingleton<GameDB>.Instance.GetText(mCurrentShopData.NameID).Replace("[ff0000]", string.Empty));
                     }
                 }
             }

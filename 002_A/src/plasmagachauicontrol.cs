@@ -405,7 +405,7 @@ public class PlasmaGachaUIControl : AbstractGlobalInstance<PlasmaGachaUIControl>
             GameDB.Items equipItem;
             if (AbstractSingleton<GameDB>.Instance.GetItemData(item.itemid, out equipItem, true))
             {
-                this.analyzingItemNameText.text = AbstractSingleton<GameDB>.Instance.GetString(equipItem.ItemNameID);
+                this.analyzingItemNameText.text = AbstractSingleton<GameDB>.Instance.GetText(equipItem.ItemNameID);
                 this.analyzingItemLevelText.text = equipItem.I_Level.ToString();
 
                 // set grade.
@@ -413,7 +413,7 @@ public class PlasmaGachaUIControl : AbstractGlobalInstance<PlasmaGachaUIControl>
 
                 Color gradeTextColor = CONSTANTS.ITEM_GRADE_COLOR[gradeColorIndex];
                 // The key is built from the number, for example grade 3 gives "3_GRADE".
-                string gradeString = AbstractSingleton<GameDB>.Instance.GetString(equipItem.I_Grade + "_GRADE");
+                string gradeString = AbstractSingleton<GameDB>.Instance.GetText(equipItem.I_Grade + "_GRADE");
                 this.analyzingItemGradeText.text = gradeString;
                 this.analyzingItemGradeText.color = gradeTextColor;
 
