@@ -1285,4 +1285,29 @@ public partial class ShopUIControl : AbstractGlobalInstance<ShopUIControl>
             CheckShowNewItemIconBody(category.Value, category.Key);
         }
     }
+
+    /// <summary>
+    /// The slide that Show starts: the root's TweenPosition moves the panel up from 640 units
+    /// below (or back down) and reports to EndMovingBGForShow / EndMovingBGForHide.
+    /// </summary>
+    void StartMovingBGForShow()
+    {
+        MoveBG(new Vector3(0.0f, -640.0f, 0.0f), Vector3.zero, "EndMovingBGForShow");
+    }
+
+    void StartMovingBGForHide()
+    {
+        MoveBG(Vector3.zero, new Vector3(0.0f, -640.0f, 0.0f), "EndMovingBGForHide");
+    }
+
+    void MoveBG(Vector3 from, Vector3 to, string callWhenFinished)
+    {
+        TweenPosition tween = rootObj.GetComponent<TweenPosition>();
+        tween.from = from;
+        tween.to = to;
+        tween.eventReceiver = gameObject;
+        tween.callWhenFinished = callWhenFinished;
+        tween.Reset();
+        tween.Play(true);
+    }
 }
