@@ -885,10 +885,17 @@ public partial class ShopUIControl : AbstractGlobalInstance<ShopUIControl>
     /// <summary>
     /// After a cash payment, moves on to the product's follow-up discount product, if it has one,
     /// and buys that as though it had been confirmed. This repeats along the NextDiscountID chain
-    /// until a lookup fails.
+    /// until a lookup fails. A payment the store refused goes no further: its failure is shown.
     /// </summary>
     void InvokeRetryBuy(object obj)
     {
+        RENRELIAPaymentGemCommand.RENRELIAPaymentGemCommandResult payment = obj as RENRELIAPaymentGemCommand.RENRELIAPaymentGemCommandResult;
+        if (payment == null || payment.result != Network.NET_RESULT_SUCCESS)
+        {
+            NetworkBuyGemCallback(obj);
+            return;
+        }
+
         GameDB.SShopData nextDiscountData;
         if (GameDB.Instance.GetShopData(selectedProductData.NextDiscountID, out nextDiscountData) == true)
         {
