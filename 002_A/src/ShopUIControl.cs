@@ -680,7 +680,7 @@ public partial class ShopUIControl : AbstractGlobalInstance<ShopUIControl>
     {
         isMoving = false;
 
-        MainManager.Instance.GetCommonGUIControl().ShowShopUI(false, 0);
+        MainManager.Instance.GetCommonGUIControl().ShowCommonShopUI(false, 0);
     }
 
     public bool IsShown()
@@ -1235,13 +1235,13 @@ public partial class ShopUIControl : AbstractGlobalInstance<ShopUIControl>
     {
         // The detail popup takes an array, so the single ID is wrapped.
         int[] dummy = { itemID };
-        MainManager.Instance.GetCommonGUIControl().RequestItemDetailPopup(dummy, true, false);
+        MainManager.Instance.GetCommonGUIControl().ShowItemOrPartnerListUI(dummy, false, true);
     }
 
     public void ShowPartnerInfoPopup(int classID)
     {
         int[] dummy = { classID };
-        MainManager.Instance.GetCommonGUIControl().RequestItemDetailPopup(dummy, false, false);
+        MainManager.Instance.GetCommonGUIControl().ShowItemOrPartnerListUI(dummy, false, false);
     }
 
     /// <summary>
@@ -1259,12 +1259,12 @@ public partial class ShopUIControl : AbstractGlobalInstance<ShopUIControl>
             popupTitle = title;
         }
 
-        MainManager.Instance.GetCommonGUIControl().RequestItemDetailPopup(itemIDs, true, false, popupTitle);
+        MainManager.Instance.GetCommonGUIControl().ShowItemOrPartnerListUI(itemIDs, false, true, popupTitle);
     }
 
     public void ShowPackagePopup(List<GameDB.ShopPackage> packageList)
     {
-        MainManager.Instance.GetCommonGUIControl().ShowShopPackagePopup(packageList, GameDB.Instance.GetText(201836), true);
+        MainManager.Instance.GetCommonGUIControl().ShowItemOrPartnerListUI(packageList, GameDB.Instance.GetText(201836), true);
     }
 
     public void ShowPartnerListPopup(int[] classIDs, string title = "")
@@ -1279,7 +1279,7 @@ public partial class ShopUIControl : AbstractGlobalInstance<ShopUIControl>
             popupTitle = title;
         }
 
-        MainManager.Instance.GetCommonGUIControl().RequestItemDetailPopup(classIDs, false, false, popupTitle);
+        MainManager.Instance.GetCommonGUIControl().ShowItemOrPartnerListUI(classIDs, false, false, popupTitle);
     }
 
     /// <summary>
