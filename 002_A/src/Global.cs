@@ -34,7 +34,7 @@ public static class Global
 	public static readonly int DummyParameter25;
 	public static readonly int DummyParameter26;
 
-	public const int NoItemShow = 1;
+	public const int NoItemShow = 0;
 	public const int NoItemTitleMent = 202001;
 	public const int NoItemSubMent1 = 202002;
 	public const int NoItemSubMent2 = 202003;
