@@ -375,7 +375,7 @@ public class InventoryPopupSkillInfoUI : MonoBehaviour {
 
 	void RefreshSkillData(object value = null) {
 		SetData(TargetPlayer);
-		InventoryUIControl.GetGlobalInstance().RefreshGoldStone(true);
+		InventoryUIControl.GetGlobalInstance().RefreshPlayerInfo();
 	}
 
 	IEnumerator PlaySkillAnimation(int skillID) {
@@ -418,7 +418,7 @@ public class InventoryPopupSkillInfoUI : MonoBehaviour {
         TweenPos.callWhenFinished = (show) ? "EndMovingRootUIForShow" : "EndMovingRootUIForHide";
 		TweenPos.Play();
 
-		PartnerUIControl.PartnerActiveSkillEffect(show, gameObject);
+		PartnerUIControl.SetAlphaTweenForShowAndHide(show, gameObject);
     }
 
     public void EndMovingRootUIForShow()

@@ -242,7 +242,7 @@ public class InventoryUIControl : AbstractGlobalInstance<InventoryUIControl>
         slotObject.transform.localPosition = new Vector3(0.0f, 0.0f, 0.0f);
 
         CommonUIItemSlot itemSlot = slotObject.GetComponent<CommonUIItemSlot>();
-        itemSlot.ClearItemData(CONSTANTS.FALSE, CONSTANTS.FALSE, string.Empty);
+        itemSlot.SetEmptyItemSlot(CONSTANTS.FALSE, CONSTANTS.FALSE, string.Empty);
         itemSlot.SetOnClickFunction(this.gameObject, "TouchPutOnEquipmentIcon", CONSTANTS.TRUE);
         return itemSlot;
     }
@@ -403,7 +403,7 @@ public class InventoryUIControl : AbstractGlobalInstance<InventoryUIControl>
         {
                 if (skillSettingUIControl.IsShown())
                 {
-                    skillSettingUIControl.RefreshPartnerRefinance(null);
+                    skillSettingUIControl.ShowSelf(null);
                 }
         }
     }
@@ -421,7 +421,7 @@ public class InventoryUIControl : AbstractGlobalInstance<InventoryUIControl>
     {
         foreach (KeyValuePair<int, CommonUIItemSlot> slot in equipmentItemSlot)
         {
-            slot.Value.ClearItemData(CONSTANTS.FALSE, CONSTANTS.FALSE, string.Empty);
+            slot.Value.SetEmptyItemSlot(CONSTANTS.FALSE, CONSTANTS.FALSE, string.Empty);
         }
 
         if (playerInfo.items != null)
@@ -494,7 +494,7 @@ public class InventoryUIControl : AbstractGlobalInstance<InventoryUIControl>
     /// </summary>
     void SetInventoryItemSlot(Player playerInfo)
     {
-        itemListManager.ClearList();
+        itemListManager.ClearData();
 
         List<CommonItem> commonItems = new List<CommonItem>();
 
@@ -514,7 +514,7 @@ public class InventoryUIControl : AbstractGlobalInstance<InventoryUIControl>
         commonItems.Sort(Compare);
         foreach(CommonItem item in commonItems)
         {
-            itemListManager.AddItem(item);
+            itemListManager.AddItemToDicInven(item);
         }
 
         // 인벤토리 잠금슬롯 추가
@@ -525,10 +525,10 @@ public class InventoryUIControl : AbstractGlobalInstance<InventoryUIControl>
         // The number of lock entries is the inventory size minus the base slot count, so it
         // depends on both values coming from the same player data.
         int lockSlotCount = playerInfo.invensize - (int)Definitions.INVENTORY_TYPE.SLOT;
-        itemListManager.AddInventorySlotLockItem(lockSlotCount, isMaxInventorySlotLevel);
+        itemListManager.SetSlot(lockSlotCount, isMaxInventorySlotLevel);
    
         // Must come last, after all items and lock entries have been added.
-        itemListManager.ListInitialize();
+        itemListManager.OpenAllListTotalItemNum();
     }
 
     /// <summary>
@@ -626,7 +626,7 @@ public class InventoryUIControl : AbstractGlobalInstance<InventoryUIControl>
         yield return null;
 
         characterAnchor.gameObject.SetActive(CONSTANTS.TRUE);
-        itemListManager.SendMessage("OnInventoryOpen", CONSTANTS.TRUE, SendMessageOptions.RequireReceiver);
+        itemListManager.SendMessage("ResetInveotoryPos", CONSTANTS.TRUE, SendMessageOptions.RequireReceiver);
 
         yield return null;
 
@@ -671,7 +671,7 @@ public class InventoryUIControl : AbstractGlobalInstance<InventoryUIControl>
             this.gameObject.SetActive(CONSTANTS.FALSE);
         }
 
-        itemListManager.ClearList();
+        itemListManager.ClearData();
         backgroundTweenPos.eventReceiver = null;
         backgroundTweenPos.callWhenFinished = string.Empty;
     }
@@ -687,11 +687,11 @@ public class InventoryUIControl : AbstractGlobalInstance<InventoryUIControl>
 
         if (item != null)
         {
-            inventorySlot.SetItemData(item, CONSTANTS.FALSE, CONSTANTS.FALSE, CONSTANTS.FALSE, CONSTANTS.TRUE, CONSTANTS.FALSE);
+            inventorySlot.SetItemSlot(item, CONSTANTS.FALSE, CONSTANTS.FALSE, CONSTANTS.FALSE, CONSTANTS.TRUE, CONSTANTS.FALSE);
         }
         else
         {
-            inventorySlot.ClearItemData(CONSTANTS.FALSE, CONSTANTS.FALSE, string.Empty);
+            inventorySlot.SetEmptyItemSlot(CONSTANTS.FALSE, CONSTANTS.FALSE, string.Empty);
         }
     }
 
@@ -721,10 +721,10 @@ public class InventoryUIControl : AbstractGlobalInstance<InventoryUIControl>
         CommonUIItemSlot item = sender.GetComponent<CommonUIItemSlot>();
         if(null!= item)
         {
-            CommonItem cm = item.GetItem();
+            CommonItem cm = item.GetCommonItem();
             if(cm!=null && cm.itemid!=0)
             {
-                CreateEquipmentDetailPopup(item.GetItem(), CONSTANTS.FALSE);
+                CreateEquipmentDetailPopup(item.GetCommonItem(), CONSTANTS.FALSE);
             }
         }
 
@@ -741,7 +741,7 @@ public class InventoryUIControl : AbstractGlobalInstance<InventoryUIControl>
         itemListManager.UpdateItemListNotNewState();
 
         item.isNewItem = false;
-        sender.GetComponent<CommonUIItemSlot>().SetItemData(item, CONSTANTS.FALSE, CONSTANTS.FALSE, CONSTANTS.FALSE, CONSTANTS.FALSE, CONSTANTS.FALSE);
+        sender.GetComponent<CommonUIItemSlot>().SetItemSlot(item, CONSTANTS.FALSE, CONSTANTS.FALSE, CONSTANTS.FALSE, CONSTANTS.FALSE, CONSTANTS.FALSE);
         sender.GetComponent<CommonUIItemSlot>().ShowSelectionMart(item.isNewItem);
 
         if(inventoryMode == INVENTORY_MODE.SINGLE)
@@ -762,7 +762,7 @@ public class InventoryUIControl : AbstractGlobalInstance<InventoryUIControl>
 
                     if (isSameClass && equipmentItemSlot.TryGetValue(itemTable.I_Slot_Type, out itemSlot))
                     {
-                        CommonItem curPartnerItem = itemSlot.GetItem();
+                        CommonItem curPartnerItem = itemSlot.GetCommonItem();
 
                         if (curPartnerItem != null)
                         {
@@ -790,7 +790,7 @@ public class InventoryUIControl : AbstractGlobalInstance<InventoryUIControl>
                         {
                             if (equipmentItemSlot.TryGetValue((int)Definitions.INVENTORY_TYPE.ENHANCE_R, out itemSlot))
                             {
-                                CreateEquipmentDetailPopup(itemSlot.GetItem(), CONSTANTS.FALSE);
+                                CreateEquipmentDetailPopup(itemSlot.GetCommonItem(), CONSTANTS.FALSE);
                             }
                         }
                     }
@@ -838,7 +838,7 @@ public class InventoryUIControl : AbstractGlobalInstance<InventoryUIControl>
         }
 
         Currency currency = (Currency)itemShop.PriceType;
-        if(Currency.FREE != currency)
+        if(Currency.NONE != currency)
         {
             string priceText = Definitions.GetPriceText(currency, itemShop.Price);
             string messageText = string.Format(AbstractSingleton<GameDB>.Instance.GetText(CONSTANTS.TEXT_INVENTORY_EXTEND_COUNT_BODY), itemShop.ItemValue);
@@ -867,7 +867,7 @@ public class InventoryUIControl : AbstractGlobalInstance<InventoryUIControl>
             }
 
             Currency currency = (Currency)itemShop.PriceType;
-            if(Currency.FREE != currency)
+            if(Currency.NONE != currency)
             {
                 // CanBuy is called with true as its last argument before the purchase is sent.
                 if(Network.Instance.CanBuy(currency, itemShop.Price, CONSTANTS.TRUE))
@@ -919,7 +919,7 @@ public class InventoryUIControl : AbstractGlobalInstance<InventoryUIControl>
         int totalYenValue = 0;
         foreach(GameObject selectedItem in sellList)
         {
-            CommonItem curItem = selectedItem.GetComponent<CommonUIItemSlot>().GetItem();
+            CommonItem curItem = selectedItem.GetComponent<CommonUIItemSlot>().GetCommonItem();
             if(null != curItem)
             {
                 if(curItem.itemid != 0)
@@ -967,7 +967,7 @@ public class InventoryUIControl : AbstractGlobalInstance<InventoryUIControl>
             List<CommonItem> sellRequestList = new List<CommonItem>();
             for(int i=0; i<sellList.Count; i++)
             {
-                CommonItem curCommonItem = sellList[i].GetComponent<CommonUIItemSlot>().GetItem();
+                CommonItem curCommonItem = sellList[i].GetComponent<CommonUIItemSlot>().GetCommonItem();
                 if(null != curCommonItem)
                 {
                     if(curCommonItem.itemid != 0)
@@ -1048,7 +1048,7 @@ public class InventoryUIControl : AbstractGlobalInstance<InventoryUIControl>
         		// Anything in this position other than the item detail popup is told to close
         		// before the detail popup takes its place.
         		if (rightPopupObj.name != ITEM_DETAIL_POPUP_RIGHT_ASSET_NAME)
-                    rightPopupObj.SendMessage("CloseEventForSkill", CONSTANTS.FALSE, SendMessageOptions.DontRequireReceiver);
+                    rightPopupObj.SendMessage("RightHidePopupUI", CONSTANTS.FALSE, SendMessageOptions.DontRequireReceiver);
             }
 
             if (null != popupRight)
@@ -1076,7 +1076,7 @@ public class InventoryUIControl : AbstractGlobalInstance<InventoryUIControl>
             if (null != leftPopupObj)
             {
         		if (leftPopupObj.name != ITEM_DETAIL_POPUP_LEFT_ASSET_NAME)
-                    leftPopupObj.SendMessage("CloseEventForSkill", CONSTANTS.FALSE, SendMessageOptions.DontRequireReceiver);
+                    leftPopupObj.SendMessage("RightHidePopupUI", CONSTANTS.FALSE, SendMessageOptions.DontRequireReceiver);
             }
 
 			if (null != popupLeft)
@@ -1276,7 +1276,7 @@ public class InventoryUIControl : AbstractGlobalInstance<InventoryUIControl>
         sendCheckControl[(int)this.sortType].SetActive(CONSTANTS.TRUE);
         sendButtonLabel[(int)this.sortType].color = invenControlButtonOnColor;
 
-        itemListManager.SetListSort(sortType);
+        itemListManager.CategoryListTotalItemNum(sortType);
     }
 
     public void SetUIControlBarInfo(int characterLevel)
@@ -1336,7 +1336,7 @@ public class InventoryUIControl : AbstractGlobalInstance<InventoryUIControl>
                 }
             }
         }
-        itemListManager.SendMessage("OnInventoryOpen", CONSTANTS.FALSE, SendMessageOptions.RequireReceiver);
+        itemListManager.SendMessage("ResetInveotoryPos", CONSTANTS.FALSE, SendMessageOptions.RequireReceiver);
         if (null != characterInfoUIControl)
         {
             characterInfoUIControl.EventEnableCamera(CONSTANTS.FALSE);
@@ -1362,9 +1362,9 @@ public class InventoryUIControl : AbstractGlobalInstance<InventoryUIControl>
     /// <summary>
     /// Back-button order: first child UIs, then any open detail popups, then the default close.
     /// </summary>
-    public override bool OnCloseButtonEventHandler()
+    public override bool BackKeyFunction()
     {
-        if (CloseChildUI())
+        if (CheckDontExecFunction())
         {
             return CONSTANTS.TRUE;
         }
@@ -1382,7 +1382,7 @@ public class InventoryUIControl : AbstractGlobalInstance<InventoryUIControl>
             AbstractSingleton<Logger>.Instance.DE_LOG("Inventory Close event NONE");
         }
 
-        return base.OnCloseButtonEventHandler();
+        return base.BackKeyFunction();
     }
 
     public void ItemPopupRefresh()

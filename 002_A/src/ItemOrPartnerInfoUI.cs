@@ -98,11 +98,11 @@ public class ItemOrPartnerInfoUI : AbstractGlobalInstance<ItemOrPartnerInfoUI>
 
 		ShowAll(true, false);
 
-		m_itemListManager.ResetList();
+		m_itemListManager.ClearData();
 
 		foreach (var id in itemIds)
 		{
-			m_itemListManager.AddItem(id, isItemList);
+			m_itemListManager.AddCommonData(id, isItemList);
 		}
 		// Entries were added one by one above, so the total is reset to zero here.
 		m_itemListManager.SetTotalItemNum(0);
@@ -121,11 +121,11 @@ public class ItemOrPartnerInfoUI : AbstractGlobalInstance<ItemOrPartnerInfoUI>
 
 		ShowAll(true, false);
 
-		m_itemListManager.ResetList();
+		m_itemListManager.ClearData();
 
 		foreach (var item in packageList)
 		{
-			m_itemListManager.AddPackage(item);
+			m_itemListManager.AddItemData(item);
 		}
 		m_itemListManager.SetTotalItemNum(0);
 	}
@@ -153,7 +153,7 @@ public class ItemOrPartnerInfoUI : AbstractGlobalInstance<ItemOrPartnerInfoUI>
 		// window anchor so it moves with it.
 		if (m_itemDetailPopupControl == null)
 		{
-			GameObject itemDetailGameObject = Instantiate(ResourceManager.Instance.Load(CONSTANTS.PREFAB_INVEN_ITEM_DETAIL_UI)) as GameObject;
+			GameObject itemDetailGameObject = Instantiate(ResourceManager.Instance.Load(CONSTANTS.PREFAB_INVEN_ITEM_DETAIL_UI, typeof(GameObject))) as GameObject;
 			itemDetailGameObject.transform.parent = m_windowAnchor.transform;
 			itemDetailGameObject.transform.localScale = Vector3.one;
 			itemDetailGameObject.GetComponent<TweenPosition>().enabled = false;

@@ -49,7 +49,7 @@ public class PackageSalePopupUIControl : MonoBehaviour {
             if (productList.Count > i)
             {
                 m_ProductSlotList[i].gameObject.SetActive(true);
-                m_ProductSlotList[i].SetShopProductSlot(productList[i], null, this, null);
+                m_ProductSlotList[i].ShowPackageProductSlot(productList[i], null, this, null);
             }
             else
             {
@@ -65,7 +65,7 @@ public class PackageSalePopupUIControl : MonoBehaviour {
 	{
 		AbstractSingleton<Logger>.Instance.DE_LOG("call PackageSalePopupUIControl.TouchProduct");
 		
-		LobbyUIControl lobbyUI = AbstractGlobalInstance<LobbyUIControl>.Instance();
+		LobbyUIControl lobbyUI = AbstractGlobalInstance<LobbyUIControl>.GetGlobalInstance();
 		if(null != lobbyUI)
 		{
             lobbyUI.ShowPackageSalePopup(true, false);
@@ -74,7 +74,7 @@ public class PackageSalePopupUIControl : MonoBehaviour {
 	
 	public void TouchCloseButton()
 	{
-        LobbyUIControl lobbyUI = AbstractGlobalInstance<LobbyUIControl>.Instance();
+        LobbyUIControl lobbyUI = AbstractGlobalInstance<LobbyUIControl>.GetGlobalInstance();
         if (null != lobbyUI)
         {
             lobbyUI.ShowPackageSalePopup(false, false);

@@ -208,7 +208,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 			iconObject.transform.localPosition	= new Vector3(firstIconPosX + i * iconPosXGap, iconPosY, 0.0f);
 			
 			m_partnerIconList[i]			= iconObject.GetComponent<CommonUIPartnerIcon>();
-			m_partnerIconList[i].ShowPartnerIcon(false, 0);
+			m_partnerIconList[i].ResetPartnerData(false, 0);
 			m_partnerIconList[i].SetOnClickFunction(this.gameObject, "TouchJoinPartner", true);
 		}
 		
@@ -273,7 +273,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 			canExpandSlot = false;
 		}
 		
-		m_partnerIconManager.ResetIconListPos();
+		m_partnerIconManager.InitViewPosition();
 		m_partnerIconManager.SetTotalItemNum(0);
 		
 		// Set partner icon.
@@ -289,7 +289,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 		if(partnerInfo2 != null)
 			otherOpenSlotNum -= 1;
 		
-		m_partnerIconManager.InitIconList(otherOpenSlotNum, canExpandSlot);
+		m_partnerIconManager.SetEmptyItemNum(otherOpenSlotNum, canExpandSlot);
 		
 		// Remembered before the partner list is rebuilt, so the skill tab open before a reload is
 		// opened again after it.
@@ -318,20 +318,20 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 			
 			if(partnerInfo1 != null)
 			{
-				m_partnerIconList[0].SetPartnerIconInfo(partnerInfo1, 0, true, true, false);
+				m_partnerIconList[0].Refresh(partnerInfo1, 0, true, true, false);
 			}
 			else
 			{
-				m_partnerIconList[0].ShowPartnerIcon(false, 0);
+				m_partnerIconList[0].ResetPartnerData(false, 0);
 			}
 			
 			if(partnerInfo2 != null)
 			{
-				m_partnerIconList[1].SetPartnerIconInfo(partnerInfo2, 1, true, true, false);
+				m_partnerIconList[1].Refresh(partnerInfo2, 1, true, true, false);
 			}
 			else
 			{
-				m_partnerIconList[1].ShowPartnerIcon(false, 0);
+				m_partnerIconList[1].ResetPartnerData(false, 0);
 			}
 			
 			List<Player> sortedPartnerList	= SortedPartnerList(m_ownerPlayerInfo.partners);
@@ -370,19 +370,18 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 				{
 					if(partnerInfo2 == null || partnerInfo.uuiddb != partnerInfo2.uuiddb)
 					{
-						m_partnerIconManager.SetPartnerIconInfo(partnerInfo, false);
+						m_partnerIconManager.AddPartnerData(partnerInfo, false);
 					}
 				}
 			}
 		}
 		
-		m_partnerIconManager.SetOpenLockedIcon(true);
 		m_partnerIconManager.SetTotalItemNum(0);
 		
 		// Select the partner next to the dispatched one.
 		if(m_dispatchedPartnerIconIndex != 0)
 		{
-			List<Player> visibleIconList	= m_partnerIconManager.GetVisibleIconPartnerList();
+			List<Player> visibleIconList	= m_partnerIconManager.GetPartnerList();
 			if(visibleIconList != null)
 			{
 				// Clamps the remembered index into the visible list: with 5 visible icons, index 7
@@ -476,7 +475,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 		// Check in scroll icon list.
 		if(!foundInSlotIcons && m_selectedPartnerInfo != null)
 		{
-			PartnerUIScrollIcon selectedPartnerIcon	= m_partnerIconManager.GetPartnerScrollIconControl(m_selectedPartnerInfo.uuiddb);
+			PartnerUIScrollIcon selectedPartnerIcon	= m_partnerIconManager.GetPartnerUIScrollIcon(m_selectedPartnerInfo.uuiddb);
 			if(null != selectedPartnerIcon)
 			{
 				selectedPartnerIcon.ShowSelectedMark(show);
@@ -488,8 +487,8 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 	{
 		m_skill01PositionTransform.localPosition		= InGameUIControl.UI_HIDE_POS;
 		m_skill02PositionTransform.localPosition		= InGameUIControl.UI_HIDE_POS;
-		m_skill01TweenAlpha.SetTargetShow(false);
-		m_skill02TweenAlpha.SetTargetShow(false);
+		m_skill01TweenAlpha.ChangeToShow(false);
+		m_skill02TweenAlpha.ChangeToShow(false);
 		
 		if(m_skill01NotLearnMark.activeInHierarchy)
 			m_skill01NotLearnMark.SetActive(false);
@@ -840,8 +839,8 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 		
 		bool hasSkill01		= m_joinedSkillIndex01 != 0;
 		bool hasSkill02		= m_joinedSkillIndex02 != 0;
-		m_skill01TweenAlpha.SetTargetShow(hasSkill01);
-		m_skill02TweenAlpha.SetTargetShow(hasSkill02);
+		m_skill01TweenAlpha.ChangeToShow(hasSkill01);
+		m_skill02TweenAlpha.ChangeToShow(hasSkill02);
 		
 		if(hasSkill01 || hasSkill02)
 			SetSelectSkillInfo(hasSkill01);
@@ -980,7 +979,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 		
 		CancelInvoke(DESCRIPTION_HIDE_FOR_INVOKE);
 
-		m_infoUIClassInfoButtonTweenAlpha.ToggleTweenTargetShowForSpeechBallon(true, true, m_cbhDescriptionShown, false);
+		m_infoUIClassInfoButtonTweenAlpha.ChangeTo(true, true, m_cbhDescriptionShown, false);
 	}
 	
 	public void DescriptionShown(object data)
@@ -992,7 +991,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 	
 	public void DescriptionHideForInvoke()
 	{
-		m_infoUIClassInfoButtonTweenAlpha.ToggleTweenTargetShowForSpeechBallon(false, true, null, false);
+		m_infoUIClassInfoButtonTweenAlpha.ChangeTo(false, true, null, false);
 	}
 
 	/// <summary>
@@ -1060,7 +1059,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 		GameDB.PC_Status	pcStatus;
 		if(GameDB.Instance.GetData(m_selectedPartnerInfo.byClass, out pcStatus, true))
 		{
-			if (Network.Instance.CanBuy(Currency.GEM, pcStatus.Refresh_Cash, true))
+			if (Network.Instance.CanBuy(Currency.CASH, pcStatus.Refresh_Cash, true))
 			{
 				CallbackHandler	networkCallbackHandler	= new CallbackHandler(this.gameObject, "ChargingAPCompletedResult", true);
 				Network.Instance.SendPartnerChargeAP(m_selectedPartnerInfo.uuiddb, networkCallbackHandler);
@@ -1115,12 +1114,12 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 		if (data.GetType() == typeof(Currency))
 		{
 			Currency	enumCurrency	= (Currency)((int)data);
-			if (enumCurrency == Currency.GEM || enumCurrency == Currency.PEB)
+			if (enumCurrency == Currency.CASH || enumCurrency == Currency.PEB)
 			{
 				GameDB.PC_Status	pcStatus;
 				if(GameDB.Instance.GetData(m_selectedPartnerInfo.byClass, out pcStatus, true))
 				{
-					if((enumCurrency == Currency.GEM && Network.Instance.CanBuy(enumCurrency, pcStatus.NeedGEM, true)) || (enumCurrency == Currency.PEB && Network.Instance.CanBuy(enumCurrency, pcStatus.NeedPEB, true)))
+					if((enumCurrency == Currency.CASH && Network.Instance.CanBuy(enumCurrency, pcStatus.NeedGEM, true)) || (enumCurrency == Currency.PEB && Network.Instance.CanBuy(enumCurrency, pcStatus.NeedPEB, true)))
 					{
 						// The server takes 0 for points and 1 for gems.
 						Network.Instance.SendPartnerGradeUpgrade(m_selectedPartnerInfo.uuiddb, (byte)(enumCurrency == Currency.PEB ? 0 : 1), new CallbackHandler(gameObject, "NetworkGradeUPResult", true));
@@ -1169,7 +1168,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 				{
 					// A currency type of 0 means points, and any other value means gems, matching
 					// the byte passed to the server.
-					Currency	enumCurrency	= (Currency)(currencyType == 0 ? Currency.PEB : Currency.GEM);
+					Currency	enumCurrency	= (Currency)(currencyType == 0 ? Currency.PEB : Currency.CASH);
 							
 					int	needPEBForEnchant	= 0;
 					int	needGEMForEnchant	= 0;
@@ -1341,7 +1340,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 		if (data.GetType() == typeof(Currency))
 		{
 			Currency	enumCurrency	= (Currency)((int)data);
-			if(enumCurrency == Currency.GEM || enumCurrency == Currency.PEB)
+			if(enumCurrency == Currency.CASH || enumCurrency == Currency.PEB)
 			{
 				GameDB.Skills	skillInfo;
 				if(GameDB.Instance.GetData(m_selectedSkillIndex, out skillInfo))
@@ -1351,7 +1350,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 					
 					bool isPartnerSkillUp		= skillInfo.GetSkillPrice(m_selectedPartnerInfo, out needPEBForSkillUp, out needGEMForSkillUp);
 					
-					if ((enumCurrency == Currency.GEM && Network.Instance.CanBuy(enumCurrency, needGEMForSkillUp, true)) || 
+					if ((enumCurrency == Currency.CASH && Network.Instance.CanBuy(enumCurrency, needGEMForSkillUp, true)) || 
 					    (enumCurrency == Currency.PEB && Network.Instance.CanBuy(enumCurrency, needPEBForSkillUp, true)))
 					{
 						// The last byte tells the server which tab the skill is on: 0 for the
@@ -1399,7 +1398,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 
 	public void ResetAllUI()
 	{
-		m_partnerIconManager.ResetAllIcons();
+		m_partnerIconManager.ClearList();
 	}
 	
 	/// <summary>
@@ -1469,7 +1468,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 		
 		// The icon position is remembered before the partner leaves the list, so the next reload
 		// can select whichever partner moves into that spot.
-		m_dispatchedPartnerIconIndex	= m_partnerIconManager.GetPartnerIconIndex(m_selectedPartnerInfo);
+		m_dispatchedPartnerIconIndex	= m_partnerIconManager.GetPartnerIndex(m_selectedPartnerInfo);
 		
 		GameObject dispatchPopup		= Instantiate(ResourceManager.Instance.Load(CONSTANTS.PREFAB_POPUP_DISPATCH, typeof(GameObject), true, null), Vector3.zero, Quaternion.identity) as GameObject;
 		
@@ -1538,7 +1537,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 
 	public bool ShowFingerGuidePartnerIcon(int partnerDbID)
 	{
-		Transform partnerIconTransform = m_partnerIconManager.GetVisibleIconPositionByPartnerDbID(partnerDbID);
+		PartnerUIScrollIcon partnerIcon = m_partnerIconManager.GetPartnerUIScrollIcon(partnerDbID); Transform partnerIconTransform = null != partnerIcon ? partnerIcon.transform : null;
 		if(null != partnerIconTransform)
 		{
 			MainManager.Instance.GetCommonGUIControl().ShowGuidePoint(true, partnerIconTransform, true);
@@ -1917,9 +1916,9 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 		tweenAlpha.Play();
 	}
 
-	public override bool RootObjectClosingTouch()
+	public override bool BackKeyFunction()
 	{
-		if(DescriptionHideWhenActivated())
+		if(CheckDontExecFunction())
 			return true;
 
 		if(null != m_skillUpPartnerListUIControl)
@@ -1928,7 +1927,6 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 			{
 				// The skill sender window is closed first when it is open. A touch only closes the
 				// whole UI when nothing inner was open.
-				if(!m_skillUpPartnerListUIControl.TouchCloseTutorialSkipErrorPopup())
 					m_skillUpPartnerListUIControl.TouchClose(null);
 
 				return true;
@@ -1937,7 +1935,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 
 		AbstractSingleton<Logger>.Instance.DE_LOG("Close partner UI by root object touch.");
 		
-		return base.RootObjectClosingTouch();
+		return base.BackKeyFunction();
 	}
 	
 	void Update()

@@ -457,7 +457,7 @@ public class PartnerUIInfoPopupControl : MonoBehaviour {
 	{
 		// The callback data must be a boxed int result code; any other type throws on the cast.
 		int ret = (int)data;
-		if( ret == (int)RESULT_ID.EVENT_SUCCESS)
+		if( ret == NetworkResult.SUCCESS)
 		{
 			ResetRemainTimeData();
 			Refresh();
@@ -477,7 +477,7 @@ public class PartnerUIInfoPopupControl : MonoBehaviour {
 	void ChargingAPCompletedResult(object data)
 	{
 		int ret = (int)data;
-		if( ret == (int)RESULT_ID.EVENT_SUCCESS)
+		if( ret == NetworkResult.SUCCESS)
 		{
 			ResetRemainTimeData();
 			Refresh();
@@ -542,7 +542,7 @@ public class PartnerUIInfoPopupControl : MonoBehaviour {
 	{
 		CallbackHandler localCallback = new CallbackHandler(this.gameObject, "DispatchCallback", false);
 
-		AbstractGlobalInstance<PartnerUIControl>.GetGlobalInstance().OpenPopupPartnerDispatch( m_PartnerInfo, localCallback );
+		AbstractGlobalInstance<PartnerUIControl>.GetGlobalInstance().ShowDispatchPopup( m_PartnerInfo, localCallback );
 
 		// Hides this popup while the dispatch popup is open; DispatchCallback closes it on success
 		// or shows it again otherwise.
@@ -590,7 +590,7 @@ public class PartnerUIInfoPopupControl : MonoBehaviour {
 	{
 		CallbackHandler localCallback = new CallbackHandler(this.gameObject, "SkillReceiveCallback", false);
 
-		AbstractGlobalInstance<PartnerUIControl>.GetGlobalInstance().OpenPopupSkillReceive( m_PartnerInfo, localCallback );
+		AbstractGlobalInstance<PartnerUIControl>.GetGlobalInstance().ShowEnchantPartnerPopup( m_PartnerInfo, localCallback );
 
 		ShowAllUI( false );
 	}
@@ -618,11 +618,11 @@ public class PartnerUIInfoPopupControl : MonoBehaviour {
 		
 		if(null != partnerUIControl)
 		{		
-			partnerUIControl.OnRebuildPartnerToLobby();
+			partnerUIControl.ReloadDataAndShowPartnerUI();
 
 			if( refreshList )
 			{
-				partnerUIControl.RefreshPartnerListData();
+				partnerUIControl.ReloadDataAndShowPartnerUI();
 			}
 		}
 	}

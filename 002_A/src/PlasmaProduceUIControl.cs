@@ -101,13 +101,13 @@ public class PlasmaProduceUIControl : AbstractGlobalInstance<PlasmaProduceUICont
     /// </summary>
     public void RefreshScrollData()
 	{
-		produceScrollManager.RemoveAllItems();
+		produceScrollManager.ClearAllData();
 		
         if (itemList != null)
         {
             foreach (GameDB.Plasma_Item item in itemList)
             {
-                produceScrollManager.AddScrollItem(item);
+                produceScrollManager.AddPlasmaItemData(item);
             }
         }
 		
@@ -242,13 +242,13 @@ public class PlasmaProduceUIControl : AbstractGlobalInstance<PlasmaProduceUICont
     {
     }
 
-    public override bool ProcessBackKey()
+    public override bool BackKeyFunction()
     {
-        if (CheckBackKey() == true)
+        if (CheckDontExecFunction() == true)
         {
             return true;
         }
         
-        return base.ProcessBackKey();
+        return base.BackKeyFunction();
     }
 }

@@ -79,7 +79,7 @@ public class PlasmaProduceUIScrollItem : MonoBehaviour
 
         string priceIcon = string.Empty;
         // Any price type other than coin or cash leaves the icon sprite empty.
-        if (plasmaItem.I_PriceType == (int)Currency.COIN)
+        if (plasmaItem.I_PriceType == (int)Currency.GOLD)
         {
             priceIcon = CONSTANTS.SPRITE_ITEM_COIN; 
         }
@@ -99,7 +99,7 @@ public class PlasmaProduceUIScrollItem : MonoBehaviour
 
     public void SetData(GameDB.Items itemInfo, int count)
     {
-        itemSlot.SetData(itemInfo, isFusionItem: false, count: count, hideCount: false, isHisScrollItem: false, useTapTipImage: false, useSelectedEffect: true, removeString: true);
+        itemSlot.SetItemSlot(itemInfo, false, count, false, false, false, true, true);
         NameLabel.text = AbstractSingleton<GameDB>.Instance.GetText(itemInfo.ItemNameID);
     }
 
@@ -168,7 +168,7 @@ public class PlasmaProduceUIScrollItem : MonoBehaviour
                 fusionUI.ShowProduceCompletePopup(item);
             }
 
-            AbstractSingleton<Sound>.Instance.PlayEffectSound(audioSource: null,category: CONSTANTS.SOUND_POP,pitch: 1.0f,volume: 1.0f);
+            AbstractSingleton<Sound>.Instance.PlayEffectSound(null, CONSTANTS.SOUND_POP, 1.0f);
             // Clears the flag so a second call cannot show the popup twice for one reply.
             isReceivedResult = false;
 

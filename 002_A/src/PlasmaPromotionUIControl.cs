@@ -167,7 +167,7 @@ public class PlasmaPromotionUIControl : AbstractGlobalInstance<PlasmaPromotionUI
 		this.friendListRoot.transform.FindChild("Message/Message_Label").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetText(104);
 		this.friendListRoot.transform.FindChild("Window/Window_Label").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetText(105);
 		this.scrollList = base.transform.FindChild("List").GetComponent<PlasmaSmeltUIScrollPartManager>();
-		this.scrollList.SetTouchItemCallback(new CallbackHandler(base.gameObject, "TouchTargetItem", false));
+		this.scrollList.SetTouchItemCallback(new CallbackHandler(base.gameObject, "SelectItem", false));
 		PlasmaFusionUIControl plasmaFusionUI = this.GetPlasmaFusionUI();
 	}
 
@@ -233,8 +233,8 @@ public class PlasmaPromotionUIControl : AbstractGlobalInstance<PlasmaPromotionUI
 		{
 			this.bgMovingTop.SetActive(true);
 		}
-		this.bgMovingTop.GetComponent<ToggleTweenPosition>().ToggleAction(show, this.topTweenCallbackHandler, true, null);
-		this.bgMovingTop.GetComponent<ToggleTweenAlpha>().ToggleAction(show, true, null, true);
+		this.bgMovingTop.GetComponent<ToggleTweenPosition>().ChangeTo(show, this.topTweenCallbackHandler, true, null);
+		this.bgMovingTop.GetComponent<ToggleTweenAlpha>().ChangeTo(show, true, null, true);
 	}
 
 	public void EndMovingTop(bool isShown)
@@ -255,8 +255,8 @@ public class PlasmaPromotionUIControl : AbstractGlobalInstance<PlasmaPromotionUI
 		{
 			this.bgMovingBottom.SetActive(true);
 		}
-		this.bgMovingBottom.GetComponent<ToggleTweenPosition>().ToggleAction(show, this.bottomTweenCallbackHandler, true, null);
-		this.bgMovingBottom.GetComponent<ToggleTweenAlpha>().ToggleAction(show, true, null, true);
+		this.bgMovingBottom.GetComponent<ToggleTweenPosition>().ChangeTo(show, this.bottomTweenCallbackHandler, true, null);
+		this.bgMovingBottom.GetComponent<ToggleTweenAlpha>().ChangeTo(show, true, null, true);
 	}
 
 	public void EndMovingBottom(bool isShown)
@@ -331,15 +331,15 @@ public class PlasmaPromotionUIControl : AbstractGlobalInstance<PlasmaPromotionUI
 
 	public void RefreshItemList()
 	{
-		this.scrollList.RemoveAll();
+		this.scrollList.Clear();
 		List<CommonItem> availableItemsByDoctor = this.myOwnInfo.GetAvailableItemsByDoctor(this.showingDoctorId, ItemPart.Tool, false);
-		availableItemsByDoctor.Sort(new Comparison<CommonItem>(PlasmaItemUpgradeUIContorl.SortF));
+		availableItemsByDoctor.Sort(new Comparison<CommonItem>(PlasmaItemUpgradeUIContorl.ItemListCompareHandlerByTarget));
 		AbstractSingleton<Logger>.Instance.DE_LOG("item count: " + availableItemsByDoctor.Count);
 		foreach (CommonItem information in availableItemsByDoctor)
 		{
-			this.scrollList.AddNewInformation(information, false);
+			this.scrollList.SetItem(information, false);
 		}
-		// The list is filled first and then sorted by PlasmaItemUpgradeUIContorl.SortF, and the
+		// The list is filled first and then sorted by PlasmaItemUpgradeUIContorl.ItemListCompareHandlerByTarget, and the
 		// current target is marked again after the rebuild.
 		this.scrollList.SetTotalItemNum(0);
 		this.scrollList.SetSelectedItem(this.targetItem);
@@ -370,7 +370,7 @@ public class PlasmaPromotionUIControl : AbstractGlobalInstance<PlasmaPromotionUI
 		{
 			if (null != this.targetItemSlot)
 			{
-				this.targetItemSlot.ResetItemSlot(false, true, string.Empty);
+				this.targetItemSlot.SetEmptyItemSlot(false, true, string.Empty);
 			}
 			this.itemName.text = string.Empty;
 			this.itemGrade.text = string.Empty;
@@ -404,7 +404,7 @@ public class PlasmaPromotionUIControl : AbstractGlobalInstance<PlasmaPromotionUI
 				string @string = AbstractSingleton<GameDB>.Instance.GetText((int)(this.targetItemBaseData.I_Grade + 70));
 				this.itemGrade.text = @string;
 				this.itemGrade.color = color;
-				this.targetItemBaseDataName = PlasmaItemUpgradeUIContorl.GetItemName(this.targetItem, 0);
+				this.targetItemBaseDataName = this.targetItemBaseData.GetItemName();
 				this.RefreshPromoteInformation();
 				this.PromoteValueLabelSetText(this.GetPromoteValue(targetItem));
 			}
@@ -521,14 +521,14 @@ public class PlasmaPromotionUIControl : AbstractGlobalInstance<PlasmaPromotionUI
 		this.plasmaFriendListManager.gameObject.SetActive(true);
 		// The friend list receives the shortfall from own points alone. This can be zero or
 		// negative when the player already has enough.
-		this.plasmaFriendListManager.UpdateTargetPromoteValue(this.targetItemPromoteValue - this.myOwnInfo.promotevalue);
-		this.plasmaFriendListManager.ResetInformations();
+		this.plasmaFriendListManager.SetFriendMaxValue(this.targetItemPromoteValue - this.myOwnInfo.promotevalue);
+		this.plasmaFriendListManager.ClearAllData();
 		this.plasmaFriendListManager.SetSelectedList(this.selectedFriends);
 		foreach (KeyValuePair<long, CommonFriend> current in friendList)
 		{
 			if (current.Value != null)
 			{
-				this.plasmaFriendListManager.AddNewInformation(current.Value);
+				this.plasmaFriendListManager.AddFriendData(current.Value);
 			}
 		}
 		this.plasmaFriendListManager.SetTotalItemNum(0);
@@ -831,8 +831,8 @@ public class PlasmaPromotionUIControl : AbstractGlobalInstance<PlasmaPromotionUI
 		// pending call 2 seconds after the last.
 		if (show)
 		{
-			base.CancelInvoke("ShowProccessHidingEffect");
-			base.Invoke("ShowProccessHidingEffect", 2f);
+			base.CancelInvoke("PromotionEffectStop");
+			base.Invoke("PromotionEffectStop", 2f);
 		}
 	}
 
@@ -958,7 +958,7 @@ public class PlasmaPromotionUIControl : AbstractGlobalInstance<PlasmaPromotionUI
 	/// A locked input consumes the back action. Otherwise an open friend list closes first and also
 	/// consumes it, so only a further press closes the screen.
 	/// </summary>
-	public override bool ResetInput()
+	public override bool BackKeyFunction()
 	{
 		if (this.IsInputLocked())
 		{
@@ -977,5 +977,11 @@ public class PlasmaPromotionUIControl : AbstractGlobalInstance<PlasmaPromotionUI
 
 	private void Update()
 	{
+	}
+
+	// Input is held while the tutorial runs or a promotion request is in flight, as in CloseRootUI.
+	private bool IsInputLocked()
+	{
+		return this.isTutorialPlaying || this.uiState == PlasmaPromotionUIControl.UIState.PROMOTIONING;
 	}
 }

@@ -169,9 +169,9 @@ public partial class ShopUIControl : AbstractGlobalInstance<ShopUIControl>
         // starting value of 1, whichever call comes first can bring the counter to zero.
         networkPendingCount = 1;
 
-        MainManager.Instance.platform.GetProductInfos(false, new CallbackHandler(gameObject, "UpdateProductDataCallbackForProductPrice", false));
+        MainManager.Instance.platform.GetProductInfos(false, new CallbackHandler(gameObject, "StoreShopDataResult", false));
 
-        Network.Instance.SendShopOpen(false, new CallbackHandler(gameObject, "StoreShopDataResult", false));
+        Network.Instance.SendShopOpen(false, new CallbackHandler(gameObject, "NetworkShopDataResult", false));
     }
 
     /// <summary>
@@ -394,7 +394,7 @@ public partial class ShopUIControl : AbstractGlobalInstance<ShopUIControl>
         if (currentCategory == EShopCategory.NONE || categoryProducts == null)
             return;
 
-        productListManager.ClearProductList();
+        productListManager.ClearData();
 
         Logger.Instance.DE_LOG("Refresh Product Category #" + currentCategory);
 
@@ -405,7 +405,7 @@ public partial class ShopUIControl : AbstractGlobalInstance<ShopUIControl>
 
             foreach (GameDB.SShopData shopData in productList2)
             {
-                productListManager.AddProduct(shopData);
+                productListManager.AddData(shopData);
             }
 
             SetShownNewItemPreference(productList2, currentCategory);
@@ -669,7 +669,7 @@ public partial class ShopUIControl : AbstractGlobalInstance<ShopUIControl>
         PlasmaUpgradeUIControl upgradeControl = AbstractGlobalInstance<PlasmaUpgradeUIControl>.GetGlobalInstance();
         if (null != upgradeControl)
         {
-            upgradeControl.RefreshText(true, 0, 0);
+            upgradeControl.SetPlasmaData();
         }
     }
 
@@ -734,7 +734,7 @@ public partial class ShopUIControl : AbstractGlobalInstance<ShopUIControl>
 
         if (productData.PriceType == (int)Definitions.EShopType.GEM)
         {
-            canBuy = Network.Instance.CanBuy(Currency.GEM, productData.Price, true);
+            canBuy = Network.Instance.CanBuy(Currency.CASH, productData.Price, true);
             guideMessage = String.Format(GameDB.Instance.GetText(203055), GameDB.Instance.GetText(203056));
             guideCallback = "ChangeTabGemConfirm";
         }
@@ -885,10 +885,17 @@ public partial class ShopUIControl : AbstractGlobalInstance<ShopUIControl>
     /// <summary>
     /// After a cash payment, moves on to the product's follow-up discount product, if it has one,
     /// and buys that as though it had been confirmed. This repeats along the NextDiscountID chain
-    /// until a lookup fails.
+    /// until a lookup fails. A payment the store refused goes no further: its failure is shown.
     /// </summary>
     void InvokeRetryBuy(object obj)
     {
+        RENRELIAPaymentGemCommand.RENRELIAPaymentGemCommandResult payment = obj as RENRELIAPaymentGemCommand.RENRELIAPaymentGemCommandResult;
+        if (payment == null || payment.result != Network.NET_RESULT_SUCCESS)
+        {
+            NetworkBuyGemCallback(obj);
+            return;
+        }
+
         GameDB.SShopData nextDiscountData;
         if (GameDB.Instance.GetData(selectedProductData.NextDiscountID, out nextDiscountData) == true)
         {
@@ -927,7 +934,7 @@ public partial class ShopUIControl : AbstractGlobalInstance<ShopUIControl>
                 // popups close.
                 gemBuyReward = dataFromServer.rewardList;
                 ShowNextRewardItemPopup();
-                productListManager.FreeAllProducts();
+                productListManager.ChangeProductState();
             }
             else
             {
@@ -1048,7 +1055,7 @@ public partial class ShopUIControl : AbstractGlobalInstance<ShopUIControl>
                 {
                     if (partnerUIControl.gameObject.activeSelf)
                     {
-                        partnerUIControl.RefreshPartnerList();
+                        partnerUIControl.ReloadDataAndShowPartnerUI();
                     }
                 }
                 Network.Instance.GetMyInfo().gainNewPartner = true;
@@ -1119,7 +1126,7 @@ public partial class ShopUIControl : AbstractGlobalInstance<ShopUIControl>
                         {
                             if (partnerUIControl.gameObject.activeSelf)
                             {
-                                partnerUIControl.RefreshPartnerList();
+                                partnerUIControl.ReloadDataAndShowPartnerUI();
                             }
                         }
                         Network.Instance.GetMyInfo().gainNewPartner = true;
@@ -1228,13 +1235,13 @@ public partial class ShopUIControl : AbstractGlobalInstance<ShopUIControl>
     {
         // The detail popup takes an array, so the single ID is wrapped.
         int[] dummy = { itemID };
-        MainManager.Instance.GetCommonGUIControl().RequestItemDetailPopup(dummy, true, false);
+        MainManager.Instance.GetCommonGUIControl().ShowItemOrPartnerListUI(dummy, false, true);
     }
 
     public void ShowPartnerInfoPopup(int classID)
     {
         int[] dummy = { classID };
-        MainManager.Instance.GetCommonGUIControl().RequestItemDetailPopup(dummy, false, false);
+        MainManager.Instance.GetCommonGUIControl().ShowItemOrPartnerListUI(dummy, false, false);
     }
 
     /// <summary>
@@ -1252,7 +1259,7 @@ public partial class ShopUIControl : AbstractGlobalInstance<ShopUIControl>
             popupTitle = title;
         }
 
-        MainManager.Instance.GetCommonGUIControl().RequestItemDetailPopup(itemIDs, true, false, popupTitle);
+        MainManager.Instance.GetCommonGUIControl().ShowItemOrPartnerListUI(itemIDs, false, true, popupTitle);
     }
 
     public void ShowPackagePopup(List<GameDB.ShopPackage> packageList)
@@ -1272,6 +1279,42 @@ public partial class ShopUIControl : AbstractGlobalInstance<ShopUIControl>
             popupTitle = title;
         }
 
-        MainManager.Instance.GetCommonGUIControl().RequestItemDetailPopup(classIDs, false, false, popupTitle);
+        MainManager.Instance.GetCommonGUIControl().ShowItemOrPartnerListUI(classIDs, false, false, popupTitle);
+    }
+
+    /// <summary>
+    /// Sets every tab's "new" marker from the products of its category.
+    /// </summary>
+    void CheckShowNewItemIcon()
+    {
+        foreach (KeyValuePair<EShopCategory, List<GameDB.SShopData>> category in categoryProducts)
+        {
+            CheckShowNewItemIconBody(category.Value, category.Key);
+        }
+    }
+
+    /// <summary>
+    /// The slide that Show starts: the root's TweenPosition moves the panel up from 640 units
+    /// below (or back down) and reports to EndMovingBGForShow / EndMovingBGForHide.
+    /// </summary>
+    void StartMovingBGForShow()
+    {
+        MoveBG(new Vector3(0.0f, -640.0f, 0.0f), Vector3.zero, "EndMovingBGForShow");
+    }
+
+    void StartMovingBGForHide()
+    {
+        MoveBG(Vector3.zero, new Vector3(0.0f, -640.0f, 0.0f), "EndMovingBGForHide");
+    }
+
+    void MoveBG(Vector3 from, Vector3 to, string callWhenFinished)
+    {
+        TweenPosition tween = rootObj.GetComponent<TweenPosition>();
+        tween.from = from;
+        tween.to = to;
+        tween.eventReceiver = gameObject;
+        tween.callWhenFinished = callWhenFinished;
+        tween.Reset();
+        tween.Play(true);
     }
 }

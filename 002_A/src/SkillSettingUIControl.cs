@@ -149,7 +149,7 @@ public class SkillSettingUIControl : AbstractGlobalInstance<SkillSettingUIContro
         RefreshSkillList();
         RefreshSkillListView();
 
-        InventoryUIControl.GetGlobalInstance().ShowOurInventory(false);
+        InventoryUIControl.GetGlobalInstance().RefreshInventory(false);
     }
 
     /// <summary>
@@ -163,8 +163,8 @@ public class SkillSettingUIControl : AbstractGlobalInstance<SkillSettingUIContro
         int firstLearnedAll = 0;
         int forceTarget = 0;
 
-        mSkillListTopManager.ClearTotalItem();
-        mSkillListBottomManager.ClearTotalItem();
+        mSkillListTopManager.RemoveAllItem();
+        mSkillListBottomManager.RemoveAllItem();
 
         Player player = Network.Instance.GetMyInfo();
         ushort[] skillsID = player.GetSkillList(false);
@@ -187,7 +187,7 @@ public class SkillSettingUIControl : AbstractGlobalInstance<SkillSettingUIContro
 
             if (skill.IsChosenListSkill())
             {
-                mSkillListTopManager.AddDisplayItem(skillID);
+                mSkillListTopManager.AddOneItem(skillID);
 
                 if (firstLearned == 0)
                 {
@@ -214,7 +214,7 @@ public class SkillSettingUIControl : AbstractGlobalInstance<SkillSettingUIContro
                     }
                 }
 
-                mSkillListBottomManager.AddDisplayItem(skillID);
+                mSkillListBottomManager.AddOneItem(skillID);
             }
         }
 
@@ -624,7 +624,7 @@ public class SkillSettingUIControl : AbstractGlobalInstance<SkillSettingUIContro
         {
 			if(Network.Instance.CanBuy(Currency.PEB,skill.Price,true))
             {
-                CallbackHandler callback = new CallbackHandler(gameObject, "NetworkSkillServerSend", true);
+                CallbackHandler callback = new CallbackHandler(gameObject, "ShowSelf", true);
                 Network.Instance.SendSkillUpgrade((ushort)skill.ID, callback);
                 // Stores NextID so the refresh after the upgrade selects the upgraded skill. It is
                 // set only when the request is sent.

@@ -54,7 +54,7 @@ public class PlasmaGachaUIControl : AbstractGlobalInstance<PlasmaGachaUIControl>
     PlasmaSmeltUIScrollPartManager scrollUIManager;
 
     int doctorIndex = 0;
-    GameDB.Plasma_Doctor plasmaDoctor = null;
+    GameDB.Plasma_Doctor plasmaDoctor;
     CommonItem
         selectedItem = null;
     GachaBoxObject gachaBox = null;
@@ -192,8 +192,8 @@ public class PlasmaGachaUIControl : AbstractGlobalInstance<PlasmaGachaUIControl>
             this.movingTopUI.SetActive(true);
         }
 
-        this.movingTopUI.GetComponent<ToggleTweenPosition>().Toggle(show, this.tochEventHandlerForShowMotions, false, null);
-        this.movingTopUI.GetComponent<ToggleTweenAlpha>().Toggle(show, false, null, false);
+        this.movingTopUI.GetComponent<ToggleTweenPosition>().ChangeTo(show, this.tochEventHandlerForShowMotions, false, null);
+        this.movingTopUI.GetComponent<ToggleTweenAlpha>().ChangeTo(show, false, null, false);
     }
 
     public void
@@ -290,7 +290,7 @@ public class PlasmaGachaUIControl : AbstractGlobalInstance<PlasmaGachaUIControl>
     SetButtonOpenBoxState()
     {
         // Get itemlist.
-        this.scrollUIManager.DeleteChildrenForReuse();
+        this.scrollUIManager.Clear();
         List<CommonItem> slicedItemList = Network.Instance.GetMyInfo().GetAvailableItemsByDoctor(
             this.doctorIndex,
             ItemPart.NONE,
@@ -319,7 +319,7 @@ public class PlasmaGachaUIControl : AbstractGlobalInstance<PlasmaGachaUIControl>
             }
             while (false);
 
-            this.scrollUIManager.AddItem(item, isRecommand);
+            this.scrollUIManager.SetItem(item, isRecommand);
         }
 
         // Reapplies the current selection mark after the list was rebuilt.
@@ -378,7 +378,7 @@ public class PlasmaGachaUIControl : AbstractGlobalInstance<PlasmaGachaUIControl>
             // Remove object.
             if (null != this.usingAnalyzingItemSlot)
             {
-                this.usingAnalyzingItemSlot.Setup(false, false, string.Empty);
+                this.usingAnalyzingItemSlot.SetEmptyItemSlot(false, false, string.Empty);
             }
             this.analyzingItemNameText.text = string.Empty;
             this.analyzingItemLevelText.text = string.Empty;
@@ -400,7 +400,7 @@ public class PlasmaGachaUIControl : AbstractGlobalInstance<PlasmaGachaUIControl>
 
                 this.usingAnalyzingItemSlot = objectForSlot.GetComponent<CommonUIItemSlot>();
             }
-            this.usingAnalyzingItemSlot.SetDataAndReset(item, true, true, true, true, true);
+            this.usingAnalyzingItemSlot.SetItemSlot(item, true, true, true, true, true);
 
             GameDB.Items equipItem;
             if (AbstractSingleton<GameDB>.Instance.GetData(item.itemid, out equipItem, true))
@@ -637,7 +637,7 @@ public class PlasmaGachaUIControl : AbstractGlobalInstance<PlasmaGachaUIControl>
     void
     ShowResultPopup()
     {
-        CommonUITopBar commonUITopBar = AbstractGlobalInstance< CommonUITopBar >.GetInstance();
+        CommonUITopBar commonUITopBar = AbstractGlobalInstance< CommonUITopBar >.GetGlobalInstance();
         if (null != commonUITopBar)
         {
             commonUITopBar.RefreshUI(true);
