@@ -445,9 +445,9 @@ public class HomeUIControl : MonoBehaviour
 
         m_playerInfo.SetName(string.Format("[Lv.{0}]{1}", info.level, info.playername));
 
-        // The gauge is GetNextExp divided by GetMaxExp for the class's exp table. The division is
+        // The gauge is the exp inside the level divided by the level's span in the class's exp table. The division is
         // done in float, so a max of 0 gives Infinity or NaN rather than throwing.
-        float gaugeRatio = (float)InGameUIControl.GetNextExp(Definitions.IsArcherClass(info.byClass), info.level, info.exp) / (float)InGameUIControl.GetMaxExp(Definitions.IsArcherClass(info.byClass), info.level);
+        float gaugeRatio = (float)InGameUIControl.GetPlayerLevelUpNextNeedExp(Definitions.IsArcherClass(info.byClass), info.level, info.exp) / (float)InGameUIControl.GetPlayerLevelUpNeedExp(Definitions.IsArcherClass(info.byClass), info.level);
         m_playerInfo.SetExpGaugeRatio(gaugeRatio);
 
         string number_format = "{0}";

@@ -93,8 +93,8 @@ public partial class InGameResultUIControl : MonoBehaviour
 		bool bIsUser = false;
 
 		// 파트너별 게이지 수치 구하기.
-		float oldPartnerGauge = InGameUIControl.GetGaugeValue(bIsUser, prevPartner.level ,prevPartner.exp);
-		float currPartnerGauge = InGameUIControl.GetGaugeValue(bIsUser, currPartner.level ,currPartner.exp);
+		float oldPartnerGauge = InGameUIControl.GetPlayerLevelUpPercent(bIsUser, prevPartner.level ,prevPartner.exp);
+		float currPartnerGauge = InGameUIControl.GetPlayerLevelUpPercent(bIsUser, currPartner.level ,currPartner.exp);
 
 		// This is the same span formula as the fusion bar, over 0.5 instead of 0.8. The bar climbs
 		// from currPartner's state to prevPartner's.
@@ -122,7 +122,7 @@ public partial class InGameResultUIControl : MonoBehaviour
 			
 			labelPlayerLvText.text = string.Format("{0}", step);
 
-			int curExp = InGameUIControl.GetRequiredExp(bIsUser, step);
+			int curExp = InGameUIControl.GetPlayerLevelUpNeedExp(bIsUser, step);
 
 			// If the bar already sits at this level's target, the level gets no steps and no
 			// level-up effect.

@@ -19,8 +19,8 @@ public partial class InGameResultUIControl : MonoBehaviour
 
         bool isFriendship = true;
 
-        float afterRate = InGameUIControl.GetRateFromJobExp(isFriendship, m_afterLevel, m_afterExp);
-        float beforRate = InGameUIControl.GetRateFromJobExp(isFriendship, m_beforeLevel, m_beforeExp);
+        float afterRate = InGameUIControl.GetPlayerLevelUpPercent(isFriendship, m_afterLevel, m_afterExp);
+        float beforRate = InGameUIControl.GetPlayerLevelUpPercent(isFriendship, m_beforeLevel, m_beforeExp);
 
         // Total distance in bar widths (whole levels plus the partial change) divided by the tick
         // length, used as the fill added per tick.
@@ -49,7 +49,7 @@ public partial class InGameResultUIControl : MonoBehaviour
 
             friendshipLabel.text = string.Format("Lv.{0}", nowLevel);
 
-            int nowNextLevelExp = InGameUIControl.GetMaxJobExpOf(isFriendship, nowLevel);
+            int nowNextLevelExp = InGameUIControl.GetPlayerLevelUpNeedExp(isFriendship, nowLevel);
 
             while (chagedRate < targetRate)
             {

@@ -11,7 +11,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 	{
 		if (null == this.cf55b51407aa32f023fe9e995d6930fde || !this.cf55b51407aa32f023fe9e995d6930fde.gameObject.activeSelf)
 		{
-			this.ViewTimerMatch(true);
+			this.SetTimerGUIState(true);
 		}
 		this.cf55b51407aa32f023fe9e995d6930fde.UpdateTimerText(aniInTimerText, aniLoopTimerText);
 	}
@@ -113,7 +113,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 		}
 		this.cc65088133ed4b2a85ec60f38e3984f1d.CancelInvokePause();
 		this.c273fe075b9e49a31d9fcd004a6ac8a66 = true;
-		this.RequestReplay();
+		this.NetworkRetry(false);
 	}
 
 	/// <summary>
@@ -228,8 +228,8 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 	/// </summary>
 	private void ShowGstarResultInvoke()
 	{
-		this.ChangeMainGUI(MainGUI.TimerMatch, false);
-		this.ChangeMainGUI(MainGUI.TutorialCountDownMatch, false);
+		this.MakeMainGUIVisible(MainGUI.TimerMatch, false);
+		this.MakeMainGUIVisible(MainGUI.TutorialCountDownMatch, false);
 		this.SkillManager.transform.localPosition = InGameUIControl.UI_HIDE_POS;
 		this.c215b1f09b19459e0a9adafbd9624095a[0].transform.FindChild("start_bonus_button").gameObject.SetActive(false);
 		GameObject gameObject = UnityEngine.Object.Instantiate(AbstractSingleton<ResourceManager>.Instance.Load("UI/Prefabs/InGame/GstarResult", typeof(GameObject), false, null)) as GameObject;

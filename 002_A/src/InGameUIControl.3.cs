@@ -108,8 +108,8 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 			cea656e8160e8b287346ae6eeb11bbda5.SetLevel(info.level);
 			
 	        //경험치에 따른 정보 갱신
-	        int curExp = RecalculateCurLevelExp(Definitions.IsAvatar(info.byClass) == true, info.level, info.exp);
-	        int nextExp = GetClassLevelExp(Definitions.IsAvatar(info.byClass) == true, info.level);
+	        int curExp = GetPlayerLevelUpNextNeedExp(Definitions.IsAvatar(info.byClass) == true, info.level, info.exp);
+	        int nextExp = GetPlayerLevelUpNeedExp(Definitions.IsAvatar(info.byClass) == true, info.level);
 	        
 			cea656e8160e8b287346ae6eeb11bbda5.SetExpGaugeRatio(((float)curExp / (float)nextExp));
 			
@@ -185,7 +185,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 		MakeMainGUIVisible(MainGUI.MAIN_RESULT,show);
 		
 		if(show)
-			RefreshRevivalPopup();
+			ResetRevivalPopupText();
 		
 		// Showing or hiding the result destroys the pause and game-over popups, so this may run
 		// only once per scene, or FindChild returns null.

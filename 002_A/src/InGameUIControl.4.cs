@@ -315,7 +315,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 
             if (false == isEndAndShowTutorialEffect)
             {
-                PlayEyeCoverAnimation(true == bActive ? AMINATION_TYPE.OPEN : AMINATION_TYPE.CLOSE);
+                PlayEyeCoverAnimation(true == bActive);
             }
             if (bActive == true)
             {

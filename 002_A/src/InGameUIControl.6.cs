@@ -269,7 +269,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 		}
 
 		//轉換場景
-		StartCoroutine(ToResultView(win));
+		StartCoroutine(ShowResultSequence(win));
 	}
 	
 	void ReceiveAchievementReward(object data) {
@@ -308,7 +308,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 		// The result is kept even when display is not ready yet. ResultReceived reports it, and
 		// showing it can wait.
 		ce448ac9766f50d8f6d5027f1ff54084e = result;
-		if (!c3e359697403f583f71c72e3067ef29fa) {
+		if (!resultReady) {
 			return;
 		}
 

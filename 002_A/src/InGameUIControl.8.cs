@@ -277,11 +277,11 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 		c94870837c9f5967f06d1d381013faff2.SetActive(false);
 		
 		if(show) {
-			TweenTransformAlpha(upper, new Vector3(0,distance,0), new Vector3(0,0,0), duration, margin);
-			TweenTransformAlpha(bottom, new Vector3(0,0,0), new Vector3(0,distance,0), duration, margin);
+			SetTweenPosition(upper, new Vector3(0,distance,0), new Vector3(0,0,0), duration, margin);
+			SetTweenPosition(bottom, new Vector3(0,0,0), new Vector3(0,distance,0), duration, margin);
 		} else {
-			TweenTransformAlpha(upper, new Vector3(0,0,0), new Vector3(0,distance,0), duration, margin);
-			TweenTransformAlpha(bottom, new Vector3(0,distance,0), new Vector3(0,0,0), duration, margin);
+			SetTweenPosition(upper, new Vector3(0,0,0), new Vector3(0,distance,0), duration, margin);
+			SetTweenPosition(bottom, new Vector3(0,distance,0), new Vector3(0,0,0), duration, margin);
 			// The award runs here when the cover starts moving, not when its tween finishes.
 			AwardForWon();
 		}

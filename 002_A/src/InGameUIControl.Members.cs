@@ -5,14 +5,12 @@ using System.Collections.Generic;
 public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 {
 	Transform _GD;
-	public void ActivePropAnimation(object data, bool flag, bool flag2) {}
 	int actualGainCoins;
 	int actualGainPEB;
 	int actualGainScore;
 	GameObject adrenalinObject;
 	GameObject attackUI;
 	Dictionary<PROP_TYPE, string> autoObjs = new Dictionary<PROP_TYPE, string>();
-	public void AwardForWon() {}
 	Transform battleAreaObj;
 	List<UILabel> bfuffDebfuffLogObjs;
 	UILabel blinkText;
@@ -37,7 +35,6 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 	UILabel c363f376c1775fbbf66924f38b138c304;
 	UILabel c36e1040d47a1e8b7a4fcf16f54bfb232;
 	UISprite c398eb27e7b8aa9c1464b063849b7ea2b;
-	bool c3e359697403f583f71c72e3067ef29fa;
 	string c402def661fa5ea0d61a6c92fdcec56d4;
 	Transform c43899ac19a31c761443a7069bbca48f8;
 	float c45eda4dbdffd917063b1116f0324392f;
@@ -84,12 +81,8 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 	bool cdd5e8a2caf96bea9acb608296f320344;
 	StageFinishResult ce448ac9766f50d8f6d5027f1ff54084e;
 	UIPlayerInfo cea656e8160e8b287346ae6eeb11bbda5;
-	public void ChangeMainGUI(object data, bool flag) {}
-	public void ChangeState(object data) {}
-	public void ChangeUIStateIfAvailable(UI_STATE uI_STATE) {}
 	Transform classIconAtlasObj;
 	GameObject clickTargetMaker;
-	public void CloseStage(object data) {}
 	GameObject comboVALUEhitNumberTxt;
 	UISprite currentEnemyHpBar;
 	AlarmSpriteData[] cutInDrawObjs;
@@ -106,16 +99,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 	Transform friendOrderBarObj;
 	Vector3 friendOrderBarPos;
 	GameObject fullScreenModeTxt;
-	public void GetActionIndex() {}
-	public Vector3 GetCameraPoint(object data, float value) { return default; }
-	public int GetClassLevelExp(bool flag, int value) { return default; }
-	public Transform getItemSpecial() { return default; }
-	public int GetMinInGameUIDrawOrder() { return default; }
-	public Vector3 GetTouchPadPosition() { return default; }
-	public object GetWidgets() { return default; }
 	GameObject helpMeAlarm;
-	public void initializeIncrementLabel(object data, int value) {}
-	public void IntroSkipProcess() {}
 	bool isEndAndShowTutorialEffect;
 	UILabel itemAfterTurnObj;
 	UILabel itemBeforeTurnObj;
@@ -124,83 +108,27 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 	Transform logObj;
 	GameObject m_mypageBtns;
 	GameObject majinAlarmObj;
-	public void MakeActionEnabled(bool flag, bool flag2) {}
 	GameObject missionMark;
 	GameObject missionMark2;
 	GameObject mobAlarmObj;
 	GameObject monsterAlarm;
-	public void OnDesTouch() {}
 	TweenScale optionTargetSprite;
 	Transform optionTargetUIData;
 	GameObject optionTargetUISupervise;
 	GameObject paperObjBase;
-	public void PlayPropMotion(object data, bool flag) {}
-	public int RecalculateCurLevelExp(bool flag, int value, int value2) { return default; }
 	UILabel recentlyTxt;
-	public void RefreshRevivalPopup() {}
-	public void RequestReplay() {}
-	public void ResetScaleAnimation(object data) {}
-	public void ScaleStart(object data, object data2) {}
-	public void SetArenaStage() {}
-	public void SetFPSCameraTemporary(bool flag) {}
-	public void SetHPBarRatio(float value) {}
-	public void SetMissionDescription(string text, object data) {}
-	public void SetMissionDescriptionVisibility(bool flag) {}
-	public void SetMissionForDungeonUnlimited(int value, string text, object data) {}
-	public void SetPlayerNameText(string text) {}
-	public void SetPropOwned(object data, bool flag) {}
-	public void SetStageNameAlpha(float value) {}
-	public void SetStageText(string text) {}
-	public void SetStarMutation(int value, int value2, float value3) {}
-	public void SettingStarPreView() {}
-	public void SetUIState(object data) {}
-	public void SetViewingMainMatch(bool flag, bool flag2) {}
 	Transform shellSpriteObj;
 	GameObject shootUI;
-	public void ShowAlarm(Vector3 vector3, object data, bool flag) {}
-	public void ShowClearDetailPopup(bool flag, bool flag2) {}
-	public void ShowEyeBank() {}
-	public void ShowGameOverPopup() {}
-	public void ShowHPBarOfTarget(object data, float value) {}
-	public void ShowInputPad(bool flag, bool flag2) {}
-	public void ShowMagicalGauge(bool flag, AbstractLogic abstractLogic) {}
-	public void ShowMissionNotice(object data, string text) {}
-	public void ShowModelCharacterName(string text, string text2) {}
-	public void ShowNameOfTarget(object data, string text) {}
-	public void ShowPress(Vector3 vector3, object data, bool flag) {}
 	GameObject showTimeLimit;
-	public void ShowTouchPad(float value) {}
-	public void ShowTutorialCountDownMatchScene(bool flag, bool flag2) {}
 	UILabel skillNameLabelObj;
 	UILabel skillNameObj;
-	public void StartResultTimer(float value) {}
 	UISprite targetClassIcon;
 	float targetEnemyHpRate;
 	UILabel targetNameObj;
-	public void ToResultView(bool flag) {}
 	GameObject turnNumObjBase;
 	UILabel turnNumTxt;
 	UI_STATE tutorialState;
-	public void TweenTransformAlpha(GameObject target, Vector3 vector3, Vector3 vector32, float value, float value2) {}
 	GameObject uiController;
-	public void ViewTimerMatch(bool flag) {}
-	public void WhenToggleToMoveSkillSlots(bool flag) {}
-	public static bool _IsInputPressed() { return false; }
-	public static int GetExp(bool flag, int value, int value2) { return default; }
-	public static float GetExpRateOfLevel(bool flag, int value, int value2) { return default; }
-	public static float GetGaugeValue(bool flag, int value, int value2) { return default; }
-	public static int GetLevelExp(bool flag, int value, int value2) { return default; }
-	public static int GetLevelUpExp(bool flag, int value) { return default; }
-	public static int GetMaxExp(object data, int value) { return default; }
-	public static int GetMaxJobExpOf(bool flag, int value) { return default; }
-	public static int GetNecessaryExpOfLevel(bool flag, int value, int value2) { return default; }
-	public static void GetNextExp(object data, int value, int value2) {}
-	public static float GetRateFromJobExp(bool flag, object data, object data2) { return default; }
-	public static int GetRequiredExp(bool flag, int value) { return default; }
-	public static int GetTotalExpOfLevel(bool flag, int value) { return default; }
-	public static bool IsAndroidBackKeyDown() { return false; }
-	public static bool IsBackKeyDown() { return false; }
-	public static bool IsDisablingTouch() { return false; }
 
 	// The fly root and the icon object that StartEffectFly moves for one counter (created once in CreateScaleTarget).
 	class ScaleAnimObject
@@ -296,7 +224,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 	TweenAlpha c22fad95aa0a679e5e475c3b311aa8a8b;
 	Dictionary<PROP_TYPE, GameObject> c45b5d07d0a5eae0641a2cf0e5ae6d80b = new Dictionary<PROP_TYPE, GameObject>();
 	Dictionary<BUFF_TYPE, GameObject> c1e4eb2235d466303921817590b43c783 = new Dictionary<BUFF_TYPE, GameObject>();
-	InGameResultUIControl _rightResultGui;
+	StageObject _rightResultGui;
 	StageReadyUIControl ca2ed02dd376799c86bebec6b918c9016;
 	enum MOVE_DIR { LEFT, RIGHT }
 	GameObject[] barfAlarms = new GameObject[2];
@@ -329,4 +257,375 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 	const float TOUCH_START_DEADZONE = 10f;
 	const int HEIGHT_TEXT_CHAT_ONELINE = 30;
 	const int WIDTH_TEXT_CHAT_ONELINE = 600;
+
+	// Seconds a mission notice stays on the HUD when the caller gives no time.
+	const float MISSION_NOTICE_TIME = 3f;
+	Vector3 skillSlotPos;
+	bool skillSlotPosRecorded;
+
+	/// <summary>
+	/// A prop icon is bright while the player holds at least one of the prop and dimmed when none is left.
+	/// </summary>
+	public void ActivePropAnimation(PROP_TYPE type, bool active = false, bool fromDB = false)
+	{
+		GameObject propUnit;
+		if (!c45b5d07d0a5eae0641a2cf0e5ae6d80b.TryGetValue(type, out propUnit))
+			return;
+		UISprite propSprite = propUnit.GetComponentInChildren<UISprite>();
+		if (propSprite != null)
+			propSprite.alpha = active ? 1f : 0.5f;
+	}
+
+	/// <summary>
+	/// The award of a won stage: the clear effect plays as the eye cover opens.
+	/// </summary>
+	public void AwardForWon()
+	{
+		if (stageSuccess)
+			ShowStageClearEffect();
+	}
+
+	/// <summary>
+	/// Applies a UI state unless a tutorial step holds the HUD in its own state.
+	/// </summary>
+	public void ChangeUIStateIfAvailable(UI_STATE uI_STATE)
+	{
+		if (tutorialState == UI_STATE.NONE)
+			ChangeUIState(uI_STATE);
+	}
+
+	/// <summary>
+	/// Leaves the finished stage for the lobby, which shows the stage result.
+	/// </summary>
+	public void CloseStage(bool resultWin)
+	{
+		AbstractSingleton<MainManager>.Instance.LoadLobbySceneForStageResult(resultWin ? MainManager.LastStageResult.Win : MainManager.LastStageResult.Fail);
+	}
+
+	/// <summary>
+	/// The point at the given distance from a position along the main camera's flat view direction.
+	/// </summary>
+	public Vector3 GetCameraPoint(Vector3 position, float distance)
+	{
+		Vector3 forward = Camera.main.transform.forward;
+		forward.y = 0f;
+		return position + forward.normalized * distance;
+	}
+
+	/// <summary>
+	/// The HUD object that the first tutorial stage points its guide at: the special item button.
+	/// </summary>
+	public Transform getItemSpecial()
+	{
+		return btnPotion.transform;
+	}
+
+	/// <summary>
+	/// The lowest depth that in-game UI widgets (HP bars) are drawn at.
+	/// </summary>
+	public int GetMinInGameUIDrawOrder()
+	{
+		return IN_GAME_UI_DEPTH_VALUE;
+	}
+
+	/// <summary>
+	/// Where the touch pad stands when it does not follow the touch (touch-action mode 1).
+	/// </summary>
+	public Vector3 GetTouchPadPosition()
+	{
+		return GetVirtual2dPos();
+	}
+
+	/// <summary>
+	/// The mob arrows, one alarm sprite for each.
+	/// </summary>
+	public AlarmSpriteData[] GetWidgets()
+	{
+		return cutInDrawObjs;
+	}
+
+	/// <summary>
+	/// Writes the "+N" label of a counter's gain effect.
+	/// </summary>
+	public void initializeIncrementLabel(ScaleAnimTarget target, int powerCoefficient)
+	{
+		addedLabelTable[target].label.text = "+" + powerCoefficient;
+	}
+
+	/// <summary>
+	/// Ends the stage's intro cut scene and gives the HUD back.
+	/// </summary>
+	public void IntroSkipProcess()
+	{
+		cc65088133ed4b2a85ec60f38e3984f1d.NowCutScene(false, true);
+	}
+
+	/// <summary>
+	/// Puts the touch pad back at its resting position.
+	/// </summary>
+	public void OnDesTouch()
+	{
+		c399eea4637a4c23ff1c54ceeb6646f32.cachedTransform.localPosition = GetTouchPadPosition();
+	}
+
+	/// <summary>
+	/// Plays (or stops) the scale pulse of a prop's icon.
+	/// </summary>
+	public void PlayPropMotion(PROP_TYPE type, bool play)
+	{
+		GameObject propUnit;
+		if (c45b5d07d0a5eae0641a2cf0e5ae6d80b.TryGetValue(type, out propUnit))
+			SetScalingEffect(propUnit, play, true);
+	}
+
+	/// <summary>
+	/// Puts a counter's scale object back at its normal size.
+	/// </summary>
+	public void ResetScaleAnimation(ScaleAnimTarget target)
+	{
+		ScaleAnimObject scaleAnim;
+		if (ca1c57c0464226f2a58a703c1fec5f1ca.TryGetValue(target, out scaleAnim))
+			scaleAnim.scaleObject.transform.localScale = Vector3.one;
+	}
+
+	/// <summary>
+	/// Starts the scale pulse of a counter (its scale object grows and comes back).
+	/// </summary>
+	public void ScaleStart(GameObject sender, ScaleAnimTarget target)
+	{
+		ScaleAnimObject scaleAnim;
+		if (ca1c57c0464226f2a58a703c1fec5f1ca.TryGetValue(target, out scaleAnim))
+			SetScalingEffect(scaleAnim.scaleObject, true, true);
+	}
+
+	/// <summary>
+	/// Shows the arena battle panel on an arena stage.
+	/// </summary>
+	public void SetArenaStage()
+	{
+		if (c960081273863f260b1c408ab452df061 != null)
+			c960081273863f260b1c408ab452df061.gameObject.SetActive(cc65088133ed4b2a85ec60f38e3984f1d.isArenaMode());
+	}
+
+	/// <summary>
+	/// The first-person camera shows the zoom sight over the HUD.
+	/// </summary>
+	public void SetFPSCameraTemporary(bool on)
+	{
+		zoom_sprite.gameObject.SetActive(on);
+	}
+
+	public void SetHPBarRatio(float ratio)
+	{
+		playerInfo.SetHpGaugeRatio(ratio);
+	}
+
+	public void SetPlayerNameText(string name)
+	{
+		playerInfo.SetName(name);
+	}
+
+	/// <summary>
+	/// The mission line (index 0) with its objective and message.
+	/// </summary>
+	public void SetMissionDescription(string objective, string message)
+	{
+		SetMissionUIMessageAndBg(0, objective, message);
+	}
+
+	public void SetMissionDescriptionVisibility(bool visible)
+	{
+		c94870837c9f5967f06d1d381013faff2.SetActive(visible);
+	}
+
+	public void SetStageNameAlpha(float alpha)
+	{
+		questName.GetComponent<UILabel>().alpha = alpha;
+	}
+
+	public void SetStageText(string text)
+	{
+		questName.GetComponent<UILabel>().text = text;
+	}
+
+	/// <summary>
+	/// The star preview: the stars already earned are lit, and the next one fades as its time runs out.
+	/// </summary>
+	public void SetStarMutation(int currentStars, int targetScoreIndex, float target)
+	{
+		Transform stars = transform.FindChild("StarPreview");
+		for (int i = 0; i < stars.childCount; i++)
+		{
+			UISprite star = stars.GetChild(i).GetComponent<UISprite>();
+			if (i < currentStars)
+				star.alpha = 1f;
+			else if (i == targetScoreIndex - 1)
+				star.alpha = Mathf.Clamp01(target);
+			else
+				star.alpha = 0f;
+		}
+	}
+
+	/// <summary>
+	/// Starts the star preview, which follows the play time of a stage that allows it.
+	/// </summary>
+	public void SettingStarPreView()
+	{
+		_rightResultGui = cc65088133ed4b2a85ec60f38e3984f1d;
+		if (_rightResultGui.CanShowStarPreivew())
+		{
+			StopCoroutine("UpdateResultTime");
+			StartCoroutine("UpdateResultTime");
+		}
+	}
+
+	public void SetViewingMainMatch(bool show, bool isRecording)
+	{
+		MakeMainGUIVisible(MainGUI.GAME, show);
+	}
+
+	/// <summary>
+	/// The clear detail view of the result panel.
+	/// </summary>
+	public void ShowClearDetailPopup(bool show, bool reset)
+	{
+		GameObject clearDetail = c21ff5e2009eef0d181a8bb4e9fe0c701.transform.FindChild("result/ClearDetail").gameObject;
+		if (reset)
+			clearDetail.transform.localScale = Vector3.one;
+		clearDetail.SetActive(show);
+	}
+
+	/// <summary>
+	/// A new best score of the unlimited dungeon: the score pulses once, and later scores no longer react.
+	/// </summary>
+	public void ShowEyeBank()
+	{
+		cb0f9544b77998c4527e0d087f890c445 = true;
+		ScaleStart(null, ScaleAnimTarget.NUMERIC);
+	}
+
+	public void ShowGameOverPopup()
+	{
+		ScaleAnimObject scaleAnim;
+		if (ca1c57c0464226f2a58a703c1fec5f1ca.TryGetValue(ScaleAnimTarget.GAME_OVER_POPUP, out scaleAnim))
+		{
+			scaleAnim.topGUI.SetActive(true);
+			ScaleStart(null, ScaleAnimTarget.GAME_OVER_POPUP);
+		}
+	}
+
+	/// <summary>
+	/// The HP bar of the target the player watches, or the player's own.
+	/// </summary>
+	public void ShowHPBarOfTarget(bool isMine, float hpRatio)
+	{
+		if (isMine)
+		{
+			SetHPBarRatio(hpRatio);
+			return;
+		}
+		targetEnemyHpRate = hpRatio;
+		StopCoroutine("updateCurrentEnemyHpCoroutine");
+		StartCoroutine("updateCurrentEnemyHpCoroutine");
+	}
+
+	public void ShowNameOfTarget(bool isMine, string name)
+	{
+		if (isMine)
+			SetPlayerNameText(name);
+		else
+			targetNameObj.text = name;
+	}
+
+	public void ShowInputPad(bool show, bool immediately)
+	{
+		if (show)
+			InitPad();
+		else
+			HideTouchPad(immediately);
+	}
+
+	/// <summary>
+	/// The gauge of the attacker's magic (its ability bar).
+	/// </summary>
+	public void ShowMagicalGauge(bool show, AbstractLogic attacker)
+	{
+		monsterAbilityUI_frame.gameObject.SetActive(show);
+	}
+
+	public void ShowMissionNotice(string missionName)
+	{
+		ShowMissionNotice(MISSION_NOTICE_TIME, missionName);
+	}
+
+	/// <summary>
+	/// A mission line that stays for the given seconds.
+	/// </summary>
+	public void ShowMissionNotice(float time, string missionName)
+	{
+		int index = MakeMissionUIMessageAndBg(missionName);
+		StartCoroutine(DismissMissionNotice(ca5443780aab4b7010280a4ed2056168e[index], time));
+	}
+
+	System.Collections.IEnumerator DismissMissionNotice(GameObject notice, float time)
+	{
+		yield return new WaitForSeconds(time);
+		DismissMissionUI(ca5443780aab4b7010280a4ed2056168e.IndexOf(notice));
+	}
+
+	/// <summary>
+	/// The name and tribe icon of the monster shown as the current target (empty clears them).
+	/// </summary>
+	public void ShowModelCharacterName(string name, string tribeIcon)
+	{
+		currentActiveTribeIcon = tribeIcon;
+		targetNameObj.text = name;
+		targetClassIcon.spriteName = tribeIcon;
+	}
+
+	public void ShowTutorialCountDownMatchScene(bool show, bool isRecording)
+	{
+		MakeMainGUIVisible(MainGUI.TutorialCountDownMatch, show);
+	}
+
+	/// <summary>
+	/// The result timer starts (its play time coroutine) after the delay.
+	/// </summary>
+	public void StartResultTimer(float delay)
+	{
+		CancelInvoke("StartSetPlayTime");
+		Invoke("StartSetPlayTime", delay);
+	}
+
+	/// <summary>
+	/// In the first-person view the skill slots move out of sight; back in the normal view they return.
+	/// </summary>
+	public void WhenToggleToMoveSkillSlots(bool on)
+	{
+		if (!skillSlotPosRecorded)
+		{
+			skillSlotPos = SkillManager.transform.localPosition;
+			skillSlotPosRecorded = true;
+		}
+		SkillManager.transform.localPosition = on ? UI_HIDE_POS : skillSlotPos;
+	}
+
+	public static bool _IsInputPressed()
+	{
+		return Input.GetMouseButtonDown(0);
+	}
+
+	public static bool IsAndroidBackKeyDown()
+	{
+		return Input.GetKeyDown(KeyCode.Escape);
+	}
+
+	/// <summary>
+	/// True while a HUD exists with all its UI hidden (touches go to no HUD control).
+	/// </summary>
+	public static bool IsDisablingTouch()
+	{
+		InGameUIControl hud = GetGlobalInstance();
+		return hud != null && hud.c29427dbd9a38141f19b43487e016fb6e == UI_STATE.HIDE_ALL;
+	}
 }

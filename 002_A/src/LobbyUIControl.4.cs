@@ -73,7 +73,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
 			c7696b7a07945a70bbff63322b3a043d3 = null;
 			// The id is reset to _any after the touch, so it is handled only once.
 			cf067f7fb5be2c9e55d5b73f977cd2ca1 = _any;
-			CommonUITopBar.Instance.UpdateTopUI((_TopHpMpUI != 0));
+			CommonUITopBar.GetGlobalInstance().RefreshUI((_TopHpMpUI != 0));
 		}
 		else
 		{

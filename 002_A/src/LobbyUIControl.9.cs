@@ -237,7 +237,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 		
 		// Pass false when the top bar is refreshed elsewhere, which avoids a second RefreshUI.
 		if ( true == isRefreshTopBar )
-			CommonUITopBar.Instance.RefreshUI(isShow);
+			CommonUITopBar.GetGlobalInstance().RefreshUI(isShow);
 		
 		cafd6ba0a3079a3abe02e744842db0c65.ToggleHUD(isShow);
 

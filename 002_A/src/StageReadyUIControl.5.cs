@@ -329,7 +329,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
         {
             Sound.Instance.PlayEffectSound(null, CONSTANTS.SOUND_GAME_START);
 
-            if (CommonUITopBar.Instance != null)
+            if (CommonUITopBar.GetGlobalInstance() != null)
             {
                 // The returned delay lets the ticket effect play before the scene changes. A value
                 // of zero or less means no effect could be started, so the scene changes at once.
@@ -438,8 +438,8 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
                 effectActionIndex += INT_VALUE_ONE;
 
                 // The effect flies toward the ticket icon on the top bar. The shown caller reaches
-                // this method only when CommonUITopBar.Instance is not null.
-                skillResource.tempWorldPosition = fxCamera.ViewportToWorldPoint(CommonUITopBar.Instance.GetTicketViewPos());
+                // this method only when CommonUITopBar.GetGlobalInstance() is not null.
+                skillResource.tempWorldPosition = fxCamera.ViewportToWorldPoint(CommonUITopBar.GetGlobalInstance().GetTicketViewPos());
 
                 ActionObject actionObj = obj.topGUI.GetComponent<ActionObject>();
                 if (actionObj)
