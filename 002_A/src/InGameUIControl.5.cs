@@ -295,7 +295,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
         // Re-entering the same INGAME state is requested on every attack press while already in
         // it.
         if (c29427dbd9a38141f19b43487e016fb6e == UI_STATE.INGAME)
-            ChangeState(UI_STATE.INGAME);
+            ChangeUIState(UI_STATE.INGAME);
 
         ButtonData btnData = (ButtonData)data;
 

@@ -277,7 +277,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 		if (completeData.result == 0) {
 			// If the result panel is not shown yet, the reward is queued. ShowResultGUI replays
 			// the queue later.
-			GameObject gameObject = c215b1f09b19459e0a9adafbd9624095a[(int)Objects.RESULT];
+			GameObject gameObject = c215b1f09b19459e0a9adafbd9624095a[(int)MainGUI.RESULT];
 			if(gameObject.activeInHierarchy) {
 				gameObject.GetComponent<InGameResultUIControl>().AddAchievementReward(completeData);
 			} else {
@@ -289,13 +289,13 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 	public void ShowDungeonUnlimitedResultGUI(object data){
 		AbstractSingleton<Logger>.Instance.DE_LOG("InGameUIControl::ShowDungeonUnlimitedResultGUI");
 		ShowResult(true);
-		GameObject uiObj = c215b1f09b19459e0a9adafbd9624095a[(int)Objects.RESULT];
+		GameObject uiObj = c215b1f09b19459e0a9adafbd9624095a[(int)MainGUI.RESULT];
 		uiObj.GetComponent<InGameResultUIControl>().SetDungeonUnlimitedResultData(data);
 	}
 	//競技場
 	public void ShowArenaBattleResultGUI(object data){
 		ShowResult(true);
-		GameObject uiObj = c215b1f09b19459e0a9adafbd9624095a[(int)Objects.RESULT];
+		GameObject uiObj = c215b1f09b19459e0a9adafbd9624095a[(int)MainGUI.RESULT];
 		uiObj.GetComponent<InGameResultUIControl>().SetArenaBattleResultData(data);
 	}
 	public bool ResultReceived() {
@@ -317,7 +317,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 		}
 		AbstractLogic player = cc65088133ed4b2a85ec60f38e3984f1d.GetMyPlayer();
 		ShowResult(true);
-		GameObject uiObj = c215b1f09b19459e0a9adafbd9624095a[(int)Objects.RESULT];
+		GameObject uiObj = c215b1f09b19459e0a9adafbd9624095a[(int)MainGUI.RESULT];
 		PlayerLogic pLogic = player.GetComponent<PlayerLogic>();
 		AbstractSingleton<Logger>.Instance.DE_LOG("_player.GetPlayerCardGetExpPercent()..." + pLogic.GetPlayerCardGetExpPercent());
 		Player myself = Network.Instance.GetMyInfo();

@@ -35,7 +35,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 	UILabel c363f376c1775fbbf66924f38b138c304;
 	UILabel c36e1040d47a1e8b7a4fcf16f54bfb232;
 	UISprite c398eb27e7b8aa9c1464b063849b7ea2b;
-	string c402def661fa5ea0d61a6c92fdcec56d4;
+	int c402def661fa5ea0d61a6c92fdcec56d4;
 	Transform c43899ac19a31c761443a7069bbca48f8;
 	float c45eda4dbdffd917063b1116f0324392f;
 	GameObject c4db7839ff020aa8647a02b493759dc2e;
@@ -83,7 +83,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 	UIPlayerInfo cea656e8160e8b287346ae6eeb11bbda5;
 	Transform classIconAtlasObj;
 	GameObject clickTargetMaker;
-	GameObject comboVALUEhitNumberTxt;
+	UILabel comboVALUEhitNumberTxt;
 	UISprite currentEnemyHpBar;
 	AlarmSpriteData[] cutInDrawObjs;
 	GameObject darkenedMaskObj;
@@ -93,12 +93,12 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 	Transform enemyOrderBarObj;
 	Vector3 enemyOrderBarPos;
 	GameObject esmObj;
-	GameObject fpsTxt;
+	UILabel fpsTxt;
 	Vector3 fpsTxtPos;
 	CommonUIClassIcon friendClassIcon;
 	Transform friendOrderBarObj;
 	Vector3 friendOrderBarPos;
-	GameObject fullScreenModeTxt;
+	UILabel fullScreenModeTxt;
 	GameObject helpMeAlarm;
 	bool isEndAndShowTutorialEffect;
 	UILabel itemAfterTurnObj;
@@ -115,7 +115,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 	TweenScale optionTargetSprite;
 	Transform optionTargetUIData;
 	GameObject optionTargetUISupervise;
-	GameObject paperObjBase;
+	Transform paperObjBase;
 	UILabel recentlyTxt;
 	Transform shellSpriteObj;
 	GameObject shootUI;
@@ -125,7 +125,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 	UISprite targetClassIcon;
 	float targetEnemyHpRate;
 	UILabel targetNameObj;
-	GameObject turnNumObjBase;
+	Transform turnNumObjBase;
 	UILabel turnNumTxt;
 	UI_STATE tutorialState;
 	GameObject uiController;
@@ -142,7 +142,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 			this.scaleObject = scaleObject;
 		}
 	}
-	string c16c4cfccdb20373f817629967f51f9af;
+	int c16c4cfccdb20373f817629967f51f9af;
 	Vector3 ceeec8b7de5b4fe9cc15bb9c9495c2156;
 	string currentActiveTribeIcon;
 	int adrenalinGauge;
@@ -179,7 +179,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 	InGameTimerUIControl cf55b51407aa32f023fe9e995d6930fde;
 	bool cf60e16eaa6592e5108df5f30ccfc929d;
 	int cf7e830619a9bd3cb6ebd659e5b031cb7;
-	string cfc51095e794067d48a4d70f56893fe64;
+	int cfc51095e794067d48a4d70f56893fe64;
 	Transform chainBurstFrameObj;
 	Transform classIconParentObj;
 	int countFriendBadStatus;
@@ -628,4 +628,81 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 		InGameUIControl hud = GetGlobalInstance();
 		return hud != null && hud.c29427dbd9a38141f19b43487e016fb6e == UI_STATE.HIDE_ALL;
 	}
+
+	// The touch pad's report of a touch (up1Down2): none, released, pressed.
+	enum TOUCHPAD_TYPE { NONE = 0, UP = 1, DOWN = 2 }
+
+	// The stage finish code sent to the server (a retry sends 0, a loss).
+	enum GAME_RESULT { LOSE = 0, WIN = 1 }
+
+	// The tutorial step that a cleared tutorial stage reports.
+	enum TUTORIAL_FLAG : byte { COMPLETE = 1 }
+
+	// Map ids count stages within a ground in their last three digits; the mission condition lines
+	// write the stage's time limit.
+	static class StageHelper
+	{
+		public const int MULTIPLE_GROUND = 1000;
+		public const string CONDITION_COUNT_16 = "{0}";
+		public const string CONDITION_COUNT_24 = "{0}";
+	}
+
+	// The price line of the continue (revival) purchase.
+	static class CONST_STRING
+	{
+		public const string CONTINUE_SHOP_PRICE_LABEL_FORMAT = "{0}";
+	}
+
+	// Seconds between two touch pad moves that are sent on.
+	const float FIXED_TIME_UNIT = 0.05f;
+
+	// Where the floating HUD elements start on the y axis.
+	static class ConstValue
+	{
+		public const float LOBBY_FLOATING_START_YPOS = 0f;
+	}
+
+	// Child names of the HUD's eye cover and of a mission line.
+	static class KEYWORDS
+	{
+		public const string UI_COVER_UPPER = "EyeCover/Upper";
+		public const string UI_COVER_BOTTOM = "EyeCover/Bottom";
+		public const string NAV_CONTAINER_ECLIPSE = "Objective";
+		public const string NAV_CONTAINER_MOON = "Message";
+	}
+
+	// Layout and timing of the HUD's props, counters, mission lines and eye cover.
+	static class MPConstants
+	{
+		public const float PROP_INGAMEUI_INTERVAL = 28f;
+		public const float PROP_INGAMEUI_INIT_POSY = 0f;
+		public const float PROP_INGAMEUI_INIT_POSZ = 0f;
+		public const float PROP_INGAMEUI_TWEEN_DURATION = 0.3f;
+		public const float PROP_INGAMEUI_GOLD_INTERPOLATE_DURATION = 0.5f;
+		public const float PROP_INGAMEUI_PEB_INTERPOLATE_DURATION = 0.5f;
+		public const float PROP_INGAMEUI_SCORE_INTERPOLATE_DURATION = 0.5f;
+		public const int NEED_LOCK_FOR_ANIM_TWISTER = 1;
+		public const int NEED_LOCK_AFTER_ANIM_TWISTER = 0;
+		public const float EFFECT_POSITION_X = 0f;
+		public const int EFFECT_POSITION_Y = 0;
+		public const bool USE_TWEENPOSITION = true;
+		public const float MISSION_UI_X = 0f;
+		public const float MISSION_UI_Y = 0f;
+		public const float MISSION_UI_Z = 0f;
+		public const float MISSION_UI_INTERVAL = -40f;
+		public const float MISSION_UI_NARATION_RELOCATION_DURATION = 0.15f;
+		public const bool MISSION_UI_NARATION_RELOCATION_TWEENPOS = false;
+		public const float INGAMEUI_EYE_COVER_DURATION = 0.5f;
+		public const float INGAMEUI_EYE_COVER_LEFT_RIGHT_MARGIN = 0f;
+		public const float INGAMEUI_EYE_COVER_LEFT_MOVE_DISTANCE = 400f;
+	}
+
+	// The gain effect of a counter: its "+N" label and effect object, and how many runs show it.
+	class AddedLabelInfo
+	{
+		public UILabel label;
+		public GameObject effectPrefab;
+		public int animCount;
+	}
+	Dictionary<ScaleAnimTarget, AddedLabelInfo> addedLabelTable = new Dictionary<ScaleAnimTarget, AddedLabelInfo>();
 }

@@ -57,6 +57,7 @@ public class UIWidget : UIRect
 
     /// <summary>Sizes the widget to its content; a plain widget has none.</summary>
     public virtual void MakePixelPerfect() { }
+    public Transform cachedTransform { get { return transform; } }
 }
 
 /// <summary>What sprites and textures share: how much of them is filled.</summary>
