@@ -526,7 +526,7 @@ public class EarthUIControl : MonoBehaviour
         var worldIndex = int.Parse(sender.name);
 
         SetSelectedWorld(worldIndex);
-        var result = newEartMap.SetSelectedWorld(worldIndex, 0.0f, 0.5f);
+        var result = newEartMap.SettingWorld(worldIndex, 0.0f, 0.5f);
         
         // World index 0 also enters the map scene right away, named by the scene constant plus
         // "0".
@@ -731,7 +731,7 @@ public class EarthUIControl : MonoBehaviour
             return;
         }
 
-        int openLevel = NewEarthMap.GetWorldOpenLevel(mapID);
+        int openLevel = NewEarthMap.setLowPlasmaLevel(mapID);
         AbstractSingleton < Logger > .Instance.DE_LOG("WorldNextInfo / MID : " + mapID + " / OpenLevel : " + openLevel);
         if ( openLevel > 0 )
         {
@@ -948,7 +948,7 @@ public class EarthUIControl : MonoBehaviour
                 // fades in while it slides.
                 alphaTween.duration = tweenPosition.duration;
                 alphaTween.delay = tweenPosition.delay;
-                alphaTween.Toggle(true, true, null, false);
+                alphaTween.ChangeTo(true, true, null, false);
             }
         }
         else if ( STATE.SHOW_STAGE_READY == uiState )
@@ -1049,7 +1049,7 @@ public class EarthUIControl : MonoBehaviour
                 // WorldButtonTweenCallbackForHide.
                 callback = new CallbackHandler(gameObject, "WorldButtonTweenCallbackForHide", true);
             }
-            tweenAlpha.Toggle(isShow, true, callback, false);
+            tweenAlpha.ChangeTo(isShow, true, callback, false);
 
             if ( isShow )
             {
@@ -1084,8 +1084,8 @@ public class EarthUIControl : MonoBehaviour
     {
         if ( true == isResolution_UI_Mode )
         {
-            stageParentAlphaTween.Toggle(false, true, null, false);
-            stageParentPosTween.Toggle(false, null, string.Empty, false);
+            stageParentAlphaTween.ChangeTo(false, true, null, false);
+            stageParentPosTween.ChangeTo(false, null, string.Empty, false);
         }
         stageReadyUI.SetShow(true, true, false);
     }
@@ -1098,8 +1098,8 @@ public class EarthUIControl : MonoBehaviour
     {
         if ( true == isResolution_UI_Mode )
         {
-            stageParentAlphaTween.Toggle(true, true, null, false);
-            stageParentPosTween.Toggle(true, null, string.Empty, false);
+            stageParentAlphaTween.ChangeTo(true, true, null, false);
+            stageParentPosTween.ChangeTo(true, null, string.Empty, false);
         }
         
         if ( null == stageReadyUI )
@@ -1299,4 +1299,43 @@ public class EarthUIControl : MonoBehaviour
         UpdateWorldButtons();
     }
 #endregion
+
+    /// <summary>
+    /// The back key steps back one view (stage ready to stages, stages to worlds); on the world
+    /// view it is not handled here, so the caller closes the map.
+    /// </summary>
+    public bool BackKeyFunction()
+    {
+        if ( STATE.SHOW_STAGE_READY == uiState )
+        {
+            SetState(STATE.SHOW_STAGE);
+            return true;
+        }
+        if ( STATE.SHOW_STAGE == uiState )
+        {
+            SetState(STATE.SHOW_WORLD);
+            return true;
+        }
+        return false;
+    }
+
+    /// <summary>
+    /// Once the lobby's base is ready, the world and stage buttons show the current progress.
+    /// </summary>
+    public void InitBaseRoot()
+    {
+        UpdateWorldButtons();
+        UpdateStageButtons();
+    }
+
+    /// <summary>
+    /// The world names show on the world view only.
+    /// </summary>
+    public void SetWorldNameEnable(STATE state)
+    {
+        foreach (GameObject btnObj in worldButtonDic.Values)
+        {
+            btnObj.transform.FindChild("bg_world_info").gameObject.SetActive(STATE.SHOW_WORLD == state);
+        }
+    }
 }

@@ -93,7 +93,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
 			break ;
 		}
 
-		bool isSuccess = c4b18d3fed82e20cc2155f2536239663c.ShowStageListWithGotoButton( showingAreaIndex ) ;
+		bool isSuccess = c4b18d3fed82e20cc2155f2536239663c.SettingWorld( showingAreaIndex ) ;
 	}
 
 
@@ -118,7 +118,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
 
 			if ( AbstractSingleton<GameDB>.Instance.HasMapData( Network.Instance.lastBattleStage, out m ) )
 			{
-					showingAreaIndex = NewEarthMap.ConvertMapNoToAreaIndex( ref m ) ;
+					showingAreaIndex = NewEarthMap.ToAreaNumber( ref m ) ;
 					AbstractSingleton<MainManager>.Instance.stageHardLevel = m.HardLevel ;
 			}
 		}
@@ -135,12 +135,12 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
 				// next map entry, show the last stage's own area.
 				if ( AbstractSingleton<GameDB>.Instance.HasMapData( currentMapData.NextID, out nextMapData ) )
 				{
-					showingAreaIndex = NewEarthMap.ConvertMapNoToAreaIndex( ref nextMapData ) ;
+					showingAreaIndex = NewEarthMap.ToAreaNumber( ref nextMapData ) ;
 					AbstractSingleton<MainManager>.Instance.stageHardLevel = nextMapData.HardLevel ;
 				}
 				else
 				{
-					showingAreaIndex = NewEarthMap.ConvertMapNoToAreaIndex( ref currentMapData ) ;
+					showingAreaIndex = NewEarthMap.ToAreaNumber( ref currentMapData ) ;
 					AbstractSingleton<MainManager>.Instance.stageHardLevel = currentMapData.HardLevel ;
 				}
 			}

@@ -51,7 +51,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 		{
 			if( this.attendancePopup.IsShown() )
 			{
-				this.attendancePopup.TouchClose();
+				this.attendancePopup.TouchClose(null);
                 return true;
 			}
 		}
@@ -111,7 +111,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 				AbstractSingleton<Logger>.Instance.DE_LOG( "BACKKEY_OVERRIDE" );
 				if( !this.partnerUIControl.BackKeyFunction() )
 				{
-					this.partnerUIControl.TouchRootUICloseButton();
+					this.partnerUIControl.TouchRootUICloseButton(null);
 				}
 
 				return true;
@@ -125,7 +125,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 				AbstractSingleton<Logger>.Instance.DE_LOG( "BACKKEY_OVERRIDE" );
 				if( !this.friendListUIControl.BackKeyFunction() )
 				{
-					this.friendListUIControl.TouchCloseButton();
+					this.friendListUIControl.TouchCloseButton(null);
 				}
 
 				return true;
@@ -139,7 +139,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 				AbstractSingleton<Logger>.Instance.DE_LOG( "BACKKEY_OVERRIDE" );
 				if( !this.mailBoxUIControl.BackKeyFunction() )
 				{
-					this.mailBoxUIControl.TouchCloseButton();
+					this.mailBoxUIControl.TouchCloseButton(null);
 				}
 
 				return true;
@@ -170,7 +170,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 		{
 			if( this.friendInfoUIControl.gameObject.activeInHierarchy )
 			{
-				this.friendInfoUIControl.TouchClose();
+				this.friendInfoUIControl.TouchClose(null);
 				return true;
 			}
 		}
@@ -179,7 +179,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 		{
 			if( this.chattingUIControl.gameObject.activeInHierarchy )
 			{
-				this.chattingUIControl.TouchClose();
+				this.chattingUIControl.TouchClose(null);
 				return true;
 			}
 		}
@@ -192,7 +192,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 				// cancelled only when no popup was open.
 				if( !this.settingUI.GetComponent<SettingUIControl>().ClosePopup() )
 				{
-					this.settingUI.GetComponent<SettingUIControl>().TouchCancel();
+					this.settingUI.GetComponent<SettingUIControl>().TouchCancel(null);
 				}
 
 				return true;
@@ -203,7 +203,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 		{
 			if( this.achievementUIControl.gameObject.activeInHierarchy )
 			{
-				this.achievementUIControl.TouchCloseButton();
+				this.achievementUIControl.TouchCloseButton(null);
 				return true;
 			}
 		}
@@ -212,7 +212,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 		{
 			if( this.m_DungeonUnlimitedReadyUIControl.gameObject.activeInHierarchy )
 			{
-				this.m_DungeonUnlimitedReadyUIControl.TouchCloseButton();
+				this.m_DungeonUnlimitedReadyUIControl.TouchCloseButton(null);
 				return true;	
 			}
 		}
@@ -221,7 +221,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 		{
 			if( this.arenaBattleReadyUIControl.gameObject.activeInHierarchy )
 			{
-				this.arenaBattleReadyUIControl.TouchCloseButton();
+				this.arenaBattleReadyUIControl.TouchCloseButton(null);
 				return true;
 			}
 		}

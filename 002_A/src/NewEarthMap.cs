@@ -883,7 +883,7 @@ public class NewEarthMap : AbstractGlobalInstance<NewEarthMap>
                 {
                     if (null != uiControl)
                     {
-                        uiControl.SetLockAreaUpdate(nextMap.AreaNumber);
+                        uiControl.SetWorldButtonLock(nextMap.AreaNumber);
                     }
                 }
 
@@ -1680,7 +1680,7 @@ public class NewEarthMap : AbstractGlobalInstance<NewEarthMap>
 
                 if (null != uiControl)
                 {
-                    uiControl.SetWorldNameEnable(EarthUIControl.STATE.STATE_EARTH);
+                    uiControl.SetWorldNameEnable(EarthUIControl.STATE.SHOW_WORLD);
                 }
             }
         }
@@ -1777,7 +1777,7 @@ public class NewEarthMap : AbstractGlobalInstance<NewEarthMap>
                 if (null != areaNames
                     && areaNames.Length > currentArea)
                 {
-                    areaNames[currentArea].GetComponent<ToggleTweenAlpha>().SetEnable(false, true, null, false);
+                    areaNames[currentArea].GetComponent<ToggleTweenAlpha>().ChangeTo(false, true, null, false);
                 }
 
                 if (null != areaLines
@@ -1840,7 +1840,7 @@ public class NewEarthMap : AbstractGlobalInstance<NewEarthMap>
                 if (null != areaNames
                     && areaNames.Length > currentArea)
                 {
-                    areaNames[currentArea].GetComponent<ToggleTweenAlpha>().SetEnable(true, true, null, false);
+                    areaNames[currentArea].GetComponent<ToggleTweenAlpha>().ChangeTo(true, true, null, false);
                 }
 
                 if (null != areaLines
@@ -2007,6 +2007,56 @@ public class NewEarthMap : AbstractGlobalInstance<NewEarthMap>
             // Ends any drag in progress so a release arriving while touch is off cannot be handled
             // as a tap.
             activeTouchPosition = false;
+        }
+    }
+
+    /// <summary>
+    /// Rebuilds the stage marks from the current stage data and shows the globe.
+    /// </summary>
+    public void InitializeAndShow()
+    {
+        CleanTileSetting();
+        gameObject.SetActive(true);
+    }
+
+    /// <summary>
+    /// A world is open once one of its stages was played at the current hard level; the first
+    /// world always is.
+    /// </summary>
+    public bool IsOpenedWorld(int worldIndex)
+    {
+        if (0 == worldIndex)
+        {
+            return true;
+        }
+        foreach (var iter in enabledMaps)
+        {
+            GameDB.Maps map;
+            if (iter.Value && AbstractSingleton<GameDB>.Instance.GetData(iter.Key, out map) && ToAreaNumber(ref map) == worldIndex)
+            {
+                return true;
+            }
+        }
+        return false;
+    }
+
+    /// <summary>
+    /// On a later opening of the map, its marks are rebuilt from the stages played since.
+    /// </summary>
+    public void ReflectPartyMembers()
+    {
+        CleanTileSetting();
+    }
+
+    /// <summary>
+    /// Turns the globe to the area of the player's last stage.
+    /// </summary>
+    public void GoToLastStage(int completedStageNum, bool earthShown)
+    {
+        GameDB.Maps map;
+        if (AbstractSingleton<GameDB>.Instance.GetData(Network.Instance.GetMyInfo().lastStage, out map))
+        {
+            SettingWorld(ToAreaNumber(ref map));
         }
     }
 }
