@@ -795,7 +795,7 @@ public class EarthUIControl : MonoBehaviour
 
         if ( null != stageReadyUI )
         {
-            stageReadyUI.SetMapID(mapID, LoadStageInfoAt(mapID));
+            stageReadyUI.SetStageData(mapID, LoadStageInfoAt(mapID));
         }
     }
 
@@ -1087,7 +1087,7 @@ public class EarthUIControl : MonoBehaviour
             stageParentAlphaTween.ChangeTo(false, true, null, false);
             stageParentPosTween.ChangeTo(false, null, string.Empty, false);
         }
-        stageReadyUI.SetShow(true, true, false);
+        stageReadyUI.Show(true);
     }
     
     /// <summary>
@@ -1106,7 +1106,7 @@ public class EarthUIControl : MonoBehaviour
         {
             return;
         }
-        stageReadyUI.SetShow(false, true, false);
+        stageReadyUI.Show(false);
     }
 
     /// <summary>
@@ -1202,7 +1202,7 @@ public class EarthUIControl : MonoBehaviour
         AbstractSingleton < Logger > .Instance.DE_LOG("UpdateStageReadyUI");
         if ( null != stageReadyUI )
         {
-            stageReadyUI.UpdateStageReadyUI();
+            stageReadyUI.UpdateStageReady();
         }
     }
     

@@ -68,7 +68,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
         if (false == Network.Instance.LobbyInfo.StageScoreMap.TryGetValue(mapID, out scoreData)) {
             scoreData = new LobbyAreaStageListCommand.StageScoreData((short)mapID, 0, 0, 0);
         }
-        stageReadyUIControl.OnInitData(mapID, scoreData);
+        stageReadyUIControl.SetStageData(mapID, scoreData);
         
         // Activated only after OnInitData, so the popup never appears with stale data.
         stageReadyUIControl.gameObject.SetActive(true);

@@ -7,7 +7,7 @@ using UnityEngine;
 /// </summary>
 public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUIControl>
 {
-    void UpdateStageReady()
+    public void UpdateStageReady()
     {
         GameDB.Maps findMapStat;
         bool isFindStat = AbstractSingleton<GameDB>.Instance.GetData(cf80cc581c50a009998b9d567793423fa, out findMapStat);
@@ -89,7 +89,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
         // tested next, and if that is still null the stat text shows an empty name and power 0.
         if (cdfc448cfabbef571f94ce447a2f9e063 == null)
         {
-            Parameter tmpPara = GetPlayerMadel();
+            Parameter tmpPara = GetMainHeroParam();
         }
         if (cdfc448cfabbef571f94ce447a2f9e063 != null)
         {
@@ -274,7 +274,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 
     public void TouchPartnerSlot(GameObject sender)
     {
-        CloseScrollViewViaActive();
+        CloseScrollView(null);
         //좌우 슬릇
         if (sender != null)
         {

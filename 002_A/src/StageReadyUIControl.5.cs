@@ -10,10 +10,6 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
     private const int MAX_POTION_SLOT = 5;
     private const float POTION_SLOT_POSITION_Y_MOVE_OFFSET = 130f;
 
-    private enum ScaleAnimTarget
-    {
-        STAGE_ICON_TICKET,
-    }
 
 
     #region Potion Info

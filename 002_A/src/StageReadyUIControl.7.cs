@@ -142,7 +142,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 			return true;
 		}
 
-		if( CloseScrollView() )
+		if( CloseScrollView(null) )
 		{
 			return true;
 		}
@@ -188,11 +188,11 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 
 		const float SCALE_VALUES = 2.2f;
 
-		ScaleAnimTarget[] scaleAnimTargets = new ScaleAnimTarget[2];
-		scaleAnimTargets[0] = new ScaleAnimTarget( dangerIconObj, 0f, 0f, SCALE_VALUES );
-		scaleAnimTargets[1] = new ScaleAnimTarget( dangerIconObj, 0.14f, 0.38f, 1f );
+		ScaleAnimStep[] scaleAnimTargets = new ScaleAnimStep[2];
+		scaleAnimTargets[0] = new ScaleAnimStep( dangerIconObj, 0f, 0f, SCALE_VALUES );
+		scaleAnimTargets[1] = new ScaleAnimStep( dangerIconObj, 0.14f, 0.38f, 1f );
 
-		foreach( ScaleAnimTarget scaleAnimTarget in scaleAnimTargets )
+		foreach( ScaleAnimStep scaleAnimTarget in scaleAnimTargets )
 		{
 			scaleAnimTarget.transConcerned.gameObject.SetActive( true );
 		}
@@ -223,13 +223,13 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 			// The loop runs each scale step in sequence, waiting out its duration so the next step
 			// starts where the last one ended. Step 0 has zero duration and snaps the icon to 2.2
 			// at once. Step 1 then shrinks it to 1.
-			ScaleAnimTarget scaleAnimTarget = scaleAnimTargets[animCount];
+			ScaleAnimStep scaleAnimTarget = scaleAnimTargets[animCount];
 			float duration = scaleAnimTarget.duration;
 			
 			float scaleValX = SCALE_VALUES, scaleValY = SCALE_VALUES;
 			
 			// A step equal to the default value keeps the 2.2 scale instead of its own fields.
-			if( Equals( scaleAnimTarget, default( ScaleAnimTarget ) ) == false )
+			if( Equals( scaleAnimTarget, default( ScaleAnimStep ) ) == false )
 			{
 				scaleValX = scaleAnimTarget.scaleX;
 				scaleValY = scaleAnimTarget.scaleY;
@@ -261,7 +261,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 		}
 
 		// The icon is reset to unit scale and hidden, so the next run starts from a known state.
-		foreach( ScaleAnimTarget scaleAnimTarget in scaleAnimTargets )
+		foreach( ScaleAnimStep scaleAnimTarget in scaleAnimTargets )
 		{
 			scaleAnimTarget.transConcerned.localScale = Vector3.one;
 			scaleAnimTarget.transConcerned.gameObject.SetActive( false );
@@ -305,7 +305,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 		if( guideTarget != null )
 		{
 			isShowGuide = true;
-			GameObject effGuide = AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowGuideEffect( true, guideTarget.transform, false );
+			GameObject effGuide = AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowGuidePoint( true, guideTarget.transform, false );
 		}
 	}
 
@@ -316,7 +316,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 	{
 		if( usbGameStartButton != null )
 		{
-			GameObject effGameReady = AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowGuideEffect( true, usbGameStartButton.transform, false );
+			GameObject effGameReady = AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowGuidePoint( true, usbGameStartButton.transform, false );
 		}
 	}
 
@@ -332,7 +332,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 		
 		if( doctorId != 0 )
 		{
-			CloseScrollView();
+			CloseScrollView(null);
 
 			LobbyUIControl instance = AbstractGlobalInstance<LobbyUIControl>.GetGlobalInstance();
 

@@ -8,6 +8,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
     {
         NONE = -1,
         TICKET,
+        STAGE_ICON_TICKET = TICKET,
     }
 
     #region Chlenge
@@ -27,7 +28,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
     {
         yield return new WaitForSeconds(delay);
 
-        ScaleAnimInfo animInfo = scaleAnimInfos[target];
+        c838aef66a583bad09055a88c1f38eb06 animInfo = scaleAnimations[target];
         animInfo.animCount += 1;
         animInfo.effectPrefab.SetActive(true);
         AbstractSingleton<Sound>.Instance.PlayEffectSound(null, CONSTANTS.SOUND_GOLD, 1f, 1f);

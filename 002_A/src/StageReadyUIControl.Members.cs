@@ -30,7 +30,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 	bool c8d8156c99097b38204db3dd271aacb3d;
 	UISprite c8e60590aab7e2df7d298b81cd020d45c;
 	UILabel c8feb944825c4be6fdbd4d48177d4aeac;
-	string cace5d76a4c3ef1527f6534dfb8696ceb;
+	bool cace5d76a4c3ef1527f6534dfb8696ceb;
 	UISprite cb242773d427f53ea4cecd88aadcbcb56;
 	ToggleTweenPosition cbbf70e86fc7b69a8507e5c2a8836d810;
 	UILabel cc23009ecb06f042be27fc2810d7aee5a;
@@ -41,7 +41,6 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 	List<Transform> cecfb235931eeb1c49f00ca94c0bd0684;
 	UILabel cf2cf7f420829129a0541b914be1c52f1;
 	UILabel cf4ae7f9a2ef65c1ad9b1c4165429106a;
-	public void CloseScrollViewViaActive() {}
 	CommonUIItemSlot[] criterionUIItemSlot;
 	CommonUIPartnerIcon[] criterionUIPartnerIcon;
 	int curStageID;
@@ -50,35 +49,17 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 	UILabel descTextBuffIcon;
 	bool dirInGateUI;
 	GameObject gameObject_touchMakeItemInfo;
-	public int GetBestClearedStar() { return default; }
-	public Parameter GetPlayerMadel() { return default; }
 	GameObject guideTarget;
-	public void HideGuideForFriendShip() {}
-	public void HideGuideForPartnerSet() {}
 	bool isShowFromLeft;
-	public bool isShowStageReadyWindow() { return false; }
 	GameObject itemDetailPopup;
 	Transform[] itemSolt;
 	UILabel noPotionText;
-	public void OnInitData(int value, LobbyAreaStageListCommand.StageScoreData stageScoreData) {}
 	GameObject potionSlot;
-	public void RefreshReadyUI() {}
 	Transform[] resultTicketBooster;
 	Transform ruby_UI_BackMapObj;
 	GameObject ruby_UI_BackObj;
 	int selectedStageID;
-	public void SetEntranceTicketFeatureType(object data) {}
-	public void SetGameTimeScale(float value) {}
-	public void SetHeroImage(object data, object data2) {}
-	public void SetMapID(int value, LobbyAreaStageListCommand.StageScoreData stageScoreData) {}
-	public void SetPotionListUIPosition() {}
-	public void SetPotionSeleteUIPosition(object data) {}
-	public void SetPVExpectedRewardForUI() {}
-	public void SetShow(bool flag, bool flag2, bool flag3) {}
-	public void SetTimeScale(float value) {}
-	public void ShowFriendButtonGuide() {}
 	Transform stageUIRootTransform;
-	public void StartStageReady(object data, object data2) {}
 	Transform textBuffPopup;
 	int[] ticketBoosterLevel;
 	int[] ticketBosterMultipleValue;
@@ -91,8 +72,6 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 	UILabel uiLabel_ItemListModeText;
 	UILabel[] uiLabel_questCollectItemCount;
 	UISprite[] uiSprite_questCollectPartnerType;
-	public void UpdatePotionList() {}
-	public void UpdateStageReadyUI() {}
 
 	enum eHowToShowUI { STAGE_READY_TO_GAME, GAME_TO_STAGE_READY }
 	string c11d2bc7d0af7c53cbc2c18eb5ce863ba;
@@ -150,4 +129,157 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 	InventoryUIControl inventoryUI;
 	PartnerUIControl partnerUI;
 	UI_TweenScaleButton usbGameStartButton;
+
+	enum PotionState { STATE_NONE, STATE_POTION }
+	PotionState potionState;
+	LobbyAreaStageListCommand.StageScoreData selectedStage;
+	int entranceTicketFeatureType;
+	int[] heroList;
+	int[] meonList;
+
+	/// <summary>
+	/// The star grade of the player's best score on this stage.
+	/// </summary>
+	public int GetBestClearedStar()
+	{
+		GameDB.Maps map;
+		if (!AbstractSingleton<GameDB>.Instance.GetData(cf80cc581c50a009998b9d567793423fa, out map))
+			return 0;
+		LobbyAreaStageListCommand.StageScoreData scoreData;
+		Network.Instance.GetStageScoreData(cf80cc581c50a009998b9d567793423fa, out scoreData);
+		return map.GetStar(scoreData.score);
+	}
+
+	public void HideGuideForFriendShip()
+	{
+		isShowGuide = false;
+		AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowGuidePoint(false);
+	}
+
+	public void HideGuideForPartnerSet()
+	{
+		isShowGuide = false;
+		AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowGuidePoint(false);
+	}
+
+	/// <summary>
+	/// Points the guide at the friend (partner) slot.
+	/// </summary>
+	public void ShowFriendButtonGuide()
+	{
+		guideTarget = friendObject;
+		ShowGuideOnTarget();
+	}
+
+	public bool isShowStageReadyWindow()
+	{
+		return gameObject.activeInHierarchy;
+	}
+
+	/// <summary>
+	/// After the bottom buttons change, the ticket count and partner slots show the current state.
+	/// </summary>
+	public void RefreshReadyUI()
+	{
+		RefreshTicketNum();
+		SetPartner();
+	}
+
+	public void SetEntranceTicketFeatureType(int featureType)
+	{
+		entranceTicketFeatureType = featureType;
+	}
+
+	public void SetTimeScale(float value)
+	{
+		Time.timeScale = value;
+	}
+
+	public void SetGameTimeScale(float value)
+	{
+		Time.timeScale = value;
+	}
+
+	public void SetHeroImage(int[] heroList, int[] meonList)
+	{
+		this.heroList = heroList;
+		this.meonList = meonList;
+	}
+
+	/// <summary>
+	/// The potion slots sit above the stage panel by the slot offset.
+	/// </summary>
+	public void SetPotionListUIPosition()
+	{
+		potionSlot.transform.localPosition = new Vector3(0f, POTION_SLOT_POSITION_Y_MOVE_OFFSET, 0f);
+	}
+
+	/// <summary>
+	/// The potion picker list shows while potions are being chosen.
+	/// </summary>
+	public void SetPotionSeleteUIPosition(PotionState state)
+	{
+		potionState = state;
+		transform_itemListInfo.gameObject.SetActive(PotionState.STATE_POTION == state);
+	}
+
+	/// <summary>
+	/// Shows as many potion slots as the player has opened.
+	/// </summary>
+	public void UpdatePotionList()
+	{
+		Player player = Network.Instance.GetMyInfo();
+		for (int i = 0; i < MAX_POTION_SLOT; i++)
+		{
+			potionSlot.transform.FindChild("Potion_0" + (i + 1)).gameObject.SetActive(i < player.potionMaxSlot);
+		}
+	}
+
+	/// <summary>
+	/// The expected reward badge shows in PV mode only.
+	/// </summary>
+	public void SetPVExpectedRewardForUI()
+	{
+		c3f9c3053991b42f385b8958e2041cd0f.gameObject.SetActive(cace5d76a4c3ef1527f6534dfb8696ceb);
+	}
+
+	/// <summary>
+	/// Opens the ready window for the stage (after a ticket charge).
+	/// </summary>
+	public void StartStageReady(int stageID, LobbyAreaStageListCommand.StageScoreData scoreData)
+	{
+		SetStageData(stageID, scoreData);
+		Show(true);
+	}
+
+	// One step of the danger icon's scale animation: the icon, when it starts, how long it runs and
+	// the scale it goes to.
+	class ScaleAnimStep
+	{
+		public Transform transConcerned;
+		public float delay;
+		public float duration;
+		public float scaleX;
+		public float scaleY;
+		public Color color = Color.white;
+
+		public ScaleAnimStep(GameObject target, float delay, float duration, float scale)
+		{
+			this.transConcerned = target.transform;
+			this.delay = delay;
+			this.duration = duration;
+			this.scaleX = scale;
+			this.scaleY = scale;
+		}
+	}
+	GameObject dangerIconObj;
+
+	// A reward flash of one target: its effect object and how many runs show it.
+	class c838aef66a583bad09055a88c1f38eb06
+	{
+		public GameObject effectPrefab;
+		public int animCount;
+	}
+
+	enum c414375a4409055e309b5e47cdf86d65c { NONE }
 }
