@@ -528,12 +528,12 @@ public partial class InGameResultUIControl : MonoBehaviour {
 		LobbyAreaStageListCommand.StageScoreData clearData;	
 		if( c8da4c4fad0908ca37e132dfbd1053219.TryGetValue( enterMapID, out clearData ) )
 		{
-			ca2ed02dd376799c86bebec6b918c9016.SetTargetStageId( enterMapID, clearData );
+			ca2ed02dd376799c86bebec6b918c9016.SetStageData( enterMapID, clearData );
 		}
 		else
 		{
 			// A stage with no stored score gets an entry of zeros under its own id.
-			ca2ed02dd376799c86bebec6b918c9016.SetTargetStageId( enterMapID, new LobbyAreaStageListCommand.StageScoreData( (short)enterMapID, 0, 0, 0) );
+			ca2ed02dd376799c86bebec6b918c9016.SetStageData( enterMapID, new LobbyAreaStageListCommand.StageScoreData( (short)enterMapID, 0, 0, 0) );
 		}
 		
 		ca2ed02dd376799c86bebec6b918c9016.gameObject.SetActive(true);

@@ -192,7 +192,7 @@ public partial class InGameResultUIControl : MonoBehaviour {
 
 		if((ca2ed02dd376799c86bebec6b918c9016 != null) && ca2ed02dd376799c86bebec6b918c9016.gameObject.activeInHierarchy)
 		{
-			if(ca2ed02dd376799c86bebec6b918c9016.CheckBackPopupIncude()) return true;	
+			if(ca2ed02dd376799c86bebec6b918c9016.CloseTopPopup()) return true;	
 		}
 
 		// Same check as above; reached only when the stage-ready popup did not consume the back

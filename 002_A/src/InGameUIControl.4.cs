@@ -70,7 +70,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
         }
         stageReadyUIControl.SetStageData(mapID, scoreData);
         
-        // Activated only after OnInitData, so the popup never appears with stale data.
+        // Activated only after SetStageData, so the popup never appears with stale data.
         stageReadyUIControl.gameObject.SetActive(true);
         stageReadyUIControl.SetEntranceTicketFeatureType(Network.Instance.LobbyInfo.UserData.EntranceFeature);
 
@@ -81,7 +81,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
     }
 
     public void FailStageRetry() {
-        ShowStageReadyUI(true);
+        ShowStageReadyUI();
     }
 
     public void StageReadyUIClose(GameObject sender) {

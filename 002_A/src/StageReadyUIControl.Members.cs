@@ -282,4 +282,40 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 	}
 
 	enum c414375a4409055e309b5e47cdf86d65c { NONE }
+
+	bool[] clearRewardInformation = new bool[3];
+
+	/// <summary>
+	/// True once the window is no longer shown.
+	/// </summary>
+	public bool CheckStageReadyClosed()
+	{
+		return !isShowStageReadyWindow();
+	}
+
+	/// <summary>
+	/// The result screen's reward choices that the ready window keeps (cleared each time it opens).
+	/// </summary>
+	public void SetClearRewardInformation(bool first, bool second, bool third)
+	{
+		clearRewardInformation[0] = first;
+		clearRewardInformation[1] = second;
+		clearRewardInformation[2] = third;
+	}
+
+	/// <summary>
+	/// Points the guide at the first item slot, which opens the inventory.
+	/// </summary>
+	public void ShowInventoryGuide()
+	{
+		AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowGuidePoint(true, criterionUIItemSlot[0].transform, false);
+	}
+
+	/// <summary>
+	/// The window as the result screen's next-stage panel.
+	/// </summary>
+	public void InGameNextStageResultSetActive(bool active)
+	{
+		gameObject.SetActive(active);
+	}
 }
