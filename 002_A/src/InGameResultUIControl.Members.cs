@@ -6,7 +6,6 @@ public partial class InGameResultUIControl : MonoBehaviour
 {
 	int _beforeFusionForce;
 	int _beforeFusionLevel;
-	public bool AddStarComp(int value, int value2, Transform transform, float value3) { return false; }
 	int c01300f5a0e8d35f4fe674181e0056f36;
 	List<CommonItem> c0a05707031abdcce5006e7831039c7ef;
 	int c0b0a0e2cc17b9e97ca894c68c638848f;
@@ -28,7 +27,6 @@ public partial class InGameResultUIControl : MonoBehaviour
 	GameDB.MapItemDrop cc5afb0c26cb76dd17dfa2b9df10d5943;
 	bool cdd5e8a2caf96bea9acb608296f320344;
 	Transform cfc633bdbe58b2102f5a2a17bd6203036;
-	public bool isGameClear() { return false; }
 	string m_afterLevel;
 	bool m_bDead;
 	float m_beforeLevel;
@@ -39,10 +37,7 @@ public partial class InGameResultUIControl : MonoBehaviour
 	GameObject m_objBossKillBackBanner;
 	GameObject m_objBossKilled;
 	GameObject m_objBossKillTitle;
-	public void ResetItemOpen() {}
 	Transform resultRootTransform;
-	public void SetRankMe() {}
-	public void SetRankMyFriend() {}
 	string[] starTimers;
 	GameObject ui_result;
 	GameObject ui_result_loading;
@@ -71,4 +66,64 @@ public partial class InGameResultUIControl : MonoBehaviour
 	Player[] c5b32423e2374974e91a4613425553591;
 	List<int> m_lisyMissionAchieved = new List<int>();
 	Dictionary<int, LobbyAreaStageListCommand.StageScoreData> c8da4c4fad0908ca37e132dfbd1053219;
+
+	public bool isGameClear()
+	{
+		return IsWin;
+	}
+
+	/// <summary>
+	/// Shows the stars the stage's score earned, from the first star on, each popping in after the
+	/// other; true when at least one star shows.
+	/// </summary>
+	public bool AddStarComp(int firstStar, int starCount, Transform starRoot, float delay)
+	{
+		int stars = 0;
+		GameDB.Maps map;
+		if (AbstractSingleton<GameDB>.Instance.GetData(AbstractSingleton<MainManager>.Instance.stageObject.mapID, out map))
+		{
+			stars = map.GetStar(finishResult.score);
+		}
+		bool shown = false;
+		for (int i = firstStar; i < firstStar + starCount; i++)
+		{
+			GameObject star = starRoot.FindChild("star_" + i).gameObject;
+			star.SetActive(i < stars);
+			if (i < stars)
+			{
+				AddScaleComp(star, Vector3.one * 3f, Vector3.one, 0.25f, delay * (i - firstStar + 1));
+				shown = true;
+			}
+		}
+		return shown;
+	}
+
+	/// <summary>
+	/// The item box starts closed: its slots hidden until the box opens.
+	/// </summary>
+	public void ResetItemOpen()
+	{
+		foreach (Transform slot in ui_result.transform.FindChild("Result/ItemBox"))
+		{
+			slot.gameObject.SetActive(false);
+		}
+	}
+
+	/// <summary>
+	/// The player's own line of the ranking: name and this stage's score.
+	/// </summary>
+	public void SetRankMe()
+	{
+		Transform rank = ui_result.transform.FindChild("Rank/Me");
+		rank.FindChild("Name").GetComponent<UILabel>().text = Network.Instance.GetMyInfo().nickName;
+		rank.FindChild("Score").GetComponent<UILabel>().text = finishResult.score.ToString();
+	}
+
+	/// <summary>
+	/// The friend's line of the ranking shows only when a friend (partner) played along.
+	/// </summary>
+	public void SetRankMyFriend()
+	{
+		ui_result.transform.FindChild("Rank/Friend").gameObject.SetActive(_oldPartnerInfos != null && _oldPartnerInfos.Length > 0);
+	}
 }
