@@ -267,7 +267,7 @@ public class EarthUIControl : MonoBehaviour
         // string is 17 + 2 - 1 = 18.
         if ( maxHardLevel < tabNum )
         {
-            AbstractSingleton < MainManager > .Instance.GetCommonGUIControl().ShowMessagePopupForJustText(GameDB.Instance.GetText(20), string.Format(GameDB.Instance.GetText(18), GameDB.Instance.GetText(17 + tabNum - 1))); 
+            AbstractSingleton < MainManager > .Instance.GetCommonGUIControl().ShowMessagePopupForJustText(GameDB.Instance.GetText(20), string.Format(GameDB.Instance.GetText(18), GameDB.Instance.GetText(17 + tabNum - 1)), true); 
         }
         else
         {

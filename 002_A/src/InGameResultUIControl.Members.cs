@@ -115,7 +115,7 @@ public partial class InGameResultUIControl : MonoBehaviour
 	public void SetRankMe()
 	{
 		Transform rank = ui_result.transform.FindChild("Rank/Me");
-		rank.FindChild("Name").GetComponent<UILabel>().text = Network.Instance.GetMyInfo().nickName;
+		rank.FindChild("Name").GetComponent<UILabel>().text = Network.Instance.GetMyInfo().playername;
 		rank.FindChild("Score").GetComponent<UILabel>().text = finishResult.score.ToString();
 	}
 

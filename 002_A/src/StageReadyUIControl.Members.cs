@@ -130,7 +130,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 	PartnerUIControl partnerUI;
 	UI_TweenScaleButton usbGameStartButton;
 
-	enum PotionState { STATE_NONE, STATE_POTION }
+	public enum PotionState { STATE_NONE, STATE_POTION }
 	PotionState potionState;
 	LobbyAreaStageListCommand.StageScoreData selectedStage;
 	int entranceTicketFeatureType;
