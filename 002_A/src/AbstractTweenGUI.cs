@@ -33,4 +33,14 @@ public partial class AbstractTweenGUI<Type> : AbstractGlobalInstance<Type>
 		foreach (UI_TweenAlpha uiAlpha in ui_tweenAlphaList)
 			uiAlpha.Restart();
 	}
+
+	/// <summary>
+	/// Collects the position, alpha and UI alpha tweens under the root (inactive ones too).
+	/// </summary>
+	protected void AssignAllTweenArrays(Transform root)
+	{
+		tweenPositionList.AddRange(root.GetComponentsInChildren<TweenPosition>(true));
+		tweenAlphaList.AddRange(root.GetComponentsInChildren<TweenAlpha>(true));
+		ui_tweenAlphaList.AddRange(root.GetComponentsInChildren<UI_TweenAlpha>(true));
+	}
 }

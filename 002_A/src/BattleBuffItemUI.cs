@@ -167,4 +167,18 @@ public class BattleBuffItemUI : MonoBehaviour
 		transformItem.localScale = (bIsSelected) ? Vector3.one : Vector3.zero;
 	}
 
+    // Child names of the buff item's price (value, currency icon) and icon.
+    static class CONST_NEW_SHOP
+    {
+        public const string OBJ_FRONT_COST_VALUE = "Front/Cost/Value";
+        public const string OBJ_FRONT_COST_ICON = "Front/Cost/Icon";
+        public const string OBJ_FRONT_ICON = "Front/Icon";
+    }
+
+    // Sprite names of the price's currency icon.
+    static class CONST_ICON
+    {
+        public const string ICON_BUFF_JEWEL = "icon_buff_jewel";
+        public const string ICON_BUFF_GOLD = "icon_buff_gold";
+    }
 }

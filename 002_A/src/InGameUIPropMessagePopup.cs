@@ -87,11 +87,11 @@ public class InGameUIPropMessagePopup : MonoBehaviour
 		string labelStr = NGUITools.StripSymbols(str);
 
 		int standardTextLength = 25;
-		if(Language.LanguageType.JA == GameDB.lang)
+		if(Language.JA == GameDB.lang)
 		{
 			standardTextLength = 25;
 		}
-		else if(Language.LanguageType.CHT == GameDB.lang)
+		else if(Language.TC == GameDB.lang)
 		{
 			standardTextLength = 28;
 		}

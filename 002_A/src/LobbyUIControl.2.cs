@@ -37,7 +37,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
 							bTutorialSkip = true;
 					}
 
-					newCreateCharUIControl.SetCreateCharUIInfo(cb16f38ba5dc21290331452b77aa932e6, c6730415b6bd37c626da482b08bb752f4, true, bTutorialSkip);
+					newCreateCharUIControl.Init(cb16f38ba5dc21290331452b77aa932e6, c6730415b6bd37c626da482b08bb752f4, true, bTutorialSkip);
 				}
 			}
 		}

@@ -639,4 +639,25 @@ public partial class NewCreateCharUIControl : AbstractTweenGUI<NewCreateCharUICo
 
 		return base.BackKeyFunction();
 	}
+
+	// The hair (bloodline) choices of one background.
+	enum HairIndex { First, Second, Third, Max }
+
+	/// <summary>
+	/// The nickname prompt blinks while the field is empty and stands still once a name is typed.
+	/// </summary>
+	public void ChangedInputField(bool changed)
+	{
+		bool isEmpty = string.IsNullOrEmpty(inputNickname.value);
+		tweeninput.enabled = isEmpty;
+		if (!isEmpty)
+		{
+			labelNickname.alpha = 1f;
+		}
+	}
+
+	bool IsMessagePopupExsit()
+	{
+		return AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().IsAnyGUIShown();
+	}
 }
