@@ -39,6 +39,9 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
         INGAME,
         HIDE_ALL = ALL_UI_HIDE,
         STATE_REVIVE,
+        // states the intro stages set
+        STORY,
+        CONTROLLABLE,
     }
 
         

@@ -302,6 +302,13 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 		RESIST,
 		TAU_ATTACK,
 		TAU_HP,
+		// members the stages, logics and popups use
+		ARENA_RESULT,
+		MESSAGE_OK,
+		MESSAGE_PATTERN1,
+		REBIRTH_POTION,
+		REVIVE_POTION,
+		NONE = PROP_TYPE_NONE,
 	}
 	
 	Dictionary<PROP_TYPE, GameObject> itemLabels = new Dictionary<PROP_TYPE, GameObject>();
