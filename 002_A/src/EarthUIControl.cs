@@ -267,7 +267,7 @@ public class EarthUIControl : MonoBehaviour
         // string is 17 + 2 - 1 = 18.
         if ( maxHardLevel < tabNum )
         {
-            AbstractSingleton < MainManager > .Instance.GetCommonGUIControl().ShowMessagePopupForJustText(GameDB.Instance.GetText(20), string.Format(GameDB.Instance.GetText(18), GameDB.Instance.GetText(17 + tabNum - 1))); 
+            AbstractSingleton < MainManager > .Instance.GetCommonGUIControl().ShowMessagePopupForJustText(GameDB.Instance.GetText(20), string.Format(GameDB.Instance.GetText(18), GameDB.Instance.GetText(17 + tabNum - 1)), true); 
         }
         else
         {
@@ -526,7 +526,7 @@ public class EarthUIControl : MonoBehaviour
         var worldIndex = int.Parse(sender.name);
 
         SetSelectedWorld(worldIndex);
-        var result = newEartMap.SetSelectedWorld(worldIndex, 0.0f, 0.5f);
+        var result = newEartMap.SettingWorld(worldIndex, 0.0f, 0.5f);
         
         // World index 0 also enters the map scene right away, named by the scene constant plus
         // "0".
@@ -731,7 +731,7 @@ public class EarthUIControl : MonoBehaviour
             return;
         }
 
-        int openLevel = NewEarthMap.GetWorldOpenLevel(mapID);
+        int openLevel = NewEarthMap.setLowPlasmaLevel(mapID);
         AbstractSingleton < Logger > .Instance.DE_LOG("WorldNextInfo / MID : " + mapID + " / OpenLevel : " + openLevel);
         if ( openLevel > 0 )
         {
@@ -795,7 +795,7 @@ public class EarthUIControl : MonoBehaviour
 
         if ( null != stageReadyUI )
         {
-            stageReadyUI.SetMapID(mapID, LoadStageInfoAt(mapID));
+            stageReadyUI.SetStageData(mapID, LoadStageInfoAt(mapID));
         }
     }
 
@@ -948,7 +948,7 @@ public class EarthUIControl : MonoBehaviour
                 // fades in while it slides.
                 alphaTween.duration = tweenPosition.duration;
                 alphaTween.delay = tweenPosition.delay;
-                alphaTween.Toggle(true, true, null, false);
+                alphaTween.ChangeTo(true, true, null, false);
             }
         }
         else if ( STATE.SHOW_STAGE_READY == uiState )
@@ -1049,7 +1049,7 @@ public class EarthUIControl : MonoBehaviour
                 // WorldButtonTweenCallbackForHide.
                 callback = new CallbackHandler(gameObject, "WorldButtonTweenCallbackForHide", true);
             }
-            tweenAlpha.Toggle(isShow, true, callback, false);
+            tweenAlpha.ChangeTo(isShow, true, callback, false);
 
             if ( isShow )
             {
@@ -1084,10 +1084,10 @@ public class EarthUIControl : MonoBehaviour
     {
         if ( true == isResolution_UI_Mode )
         {
-            stageParentAlphaTween.Toggle(false, true, null, false);
-            stageParentPosTween.Toggle(false, null, string.Empty, false);
+            stageParentAlphaTween.ChangeTo(false, true, null, false);
+            stageParentPosTween.ChangeTo(false, null, string.Empty, false);
         }
-        stageReadyUI.SetShow(true, true, false);
+        stageReadyUI.Show(true);
     }
     
     /// <summary>
@@ -1098,15 +1098,15 @@ public class EarthUIControl : MonoBehaviour
     {
         if ( true == isResolution_UI_Mode )
         {
-            stageParentAlphaTween.Toggle(true, true, null, false);
-            stageParentPosTween.Toggle(true, null, string.Empty, false);
+            stageParentAlphaTween.ChangeTo(true, true, null, false);
+            stageParentPosTween.ChangeTo(true, null, string.Empty, false);
         }
         
         if ( null == stageReadyUI )
         {
             return;
         }
-        stageReadyUI.SetShow(false, true, false);
+        stageReadyUI.Show(false);
     }
 
     /// <summary>
@@ -1202,7 +1202,7 @@ public class EarthUIControl : MonoBehaviour
         AbstractSingleton < Logger > .Instance.DE_LOG("UpdateStageReadyUI");
         if ( null != stageReadyUI )
         {
-            stageReadyUI.UpdateStageReadyUI();
+            stageReadyUI.UpdateStageReady();
         }
     }
     
@@ -1299,4 +1299,43 @@ public class EarthUIControl : MonoBehaviour
         UpdateWorldButtons();
     }
 #endregion
+
+    /// <summary>
+    /// The back key steps back one view (stage ready to stages, stages to worlds); on the world
+    /// view it is not handled here, so the caller closes the map.
+    /// </summary>
+    public bool BackKeyFunction()
+    {
+        if ( STATE.SHOW_STAGE_READY == uiState )
+        {
+            SetState(STATE.SHOW_STAGE);
+            return true;
+        }
+        if ( STATE.SHOW_STAGE == uiState )
+        {
+            SetState(STATE.SHOW_WORLD);
+            return true;
+        }
+        return false;
+    }
+
+    /// <summary>
+    /// Once the lobby's base is ready, the world and stage buttons show the current progress.
+    /// </summary>
+    public void InitBaseRoot()
+    {
+        UpdateWorldButtons();
+        UpdateStageButtons();
+    }
+
+    /// <summary>
+    /// The world names show on the world view only.
+    /// </summary>
+    public void SetWorldNameEnable(STATE state)
+    {
+        foreach (GameObject btnObj in worldButtonDic.Values)
+        {
+            btnObj.transform.FindChild("bg_world_info").gameObject.SetActive(STATE.SHOW_WORLD == state);
+        }
+    }
 }

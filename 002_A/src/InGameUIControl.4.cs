@@ -68,9 +68,9 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
         if (false == Network.Instance.LobbyInfo.StageScoreMap.TryGetValue(mapID, out scoreData)) {
             scoreData = new LobbyAreaStageListCommand.StageScoreData((short)mapID, 0, 0, 0);
         }
-        stageReadyUIControl.OnInitData(mapID, scoreData);
+        stageReadyUIControl.SetStageData(mapID, scoreData);
         
-        // Activated only after OnInitData, so the popup never appears with stale data.
+        // Activated only after SetStageData, so the popup never appears with stale data.
         stageReadyUIControl.gameObject.SetActive(true);
         stageReadyUIControl.SetEntranceTicketFeatureType(Network.Instance.LobbyInfo.UserData.EntranceFeature);
 
@@ -81,7 +81,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
     }
 
     public void FailStageRetry() {
-        ShowStageReadyUI(true);
+        ShowStageReadyUI();
     }
 
     public void StageReadyUIClose(GameObject sender) {
@@ -315,7 +315,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 
             if (false == isEndAndShowTutorialEffect)
             {
-                PlayEyeCoverAnimation(true == bActive ? AMINATION_TYPE.OPEN : AMINATION_TYPE.CLOSE);
+                PlayEyeCoverAnimation(true == bActive);
             }
             if (bActive == true)
             {
