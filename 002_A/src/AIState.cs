@@ -271,6 +271,27 @@ public class AIState
 	{
 		MixTransitions(mixType, finishApplyMask);
 	}
+
+	// Distances of the states: a search reaches FIND_RANGE, a follower stays within
+	// FOLLOW_DISTANCE, a chaser stops CLOSE_TO_TARGET_DISTANCE short of its spot.
+	public const float FIND_RANGE = 10f;
+	public const float FOLLOW_DISTANCE = 10f;
+	public const float CLOSE_TO_TARGET_DISTANCE = 1f;
+
+	// A state's own transitions under the names the builders use.
+	public void AddStateTransition(AIStateTransition transition) { AddTransition(transition); }
+	public void AddTransitionObject(AIStateTransition transition) { AddTransition(transition); }
+	public void AttachTransition(AIStateTransition transition) { AddTransition(transition); }
+	public void MakeLinkStateAsDynamicInstanceAndTransition(AIStateTransition transition) { AddTransition(transition); }
+	public void AddTransitions(AIStateTransition transition) { AddTransition(transition); }
+
+	public AbstractLogic GetLogic() { return owner; }
+	public AbstractLogic GetAIController() { return owner; }
+	public AbstractLogic Parent { get { return owner; } }
+
+	// The AI's relay messages under the names their callers use (SendPacket).
+	public static void RequestEvent(NetworkObject networkObject, int packetType, string data) { SendPacket(networkObject, packetType, data); }
+	public static void SetAIMessageInt32(NetworkObject networkObject, int packetType, string data) { SendPacket(networkObject, packetType, data); }
 }
 
 public class AIStateTransition
@@ -374,6 +395,18 @@ public class AIStateTransition
 	public void AddState(AIState nextState, bool oriented, Color debugColor) { Setup(nextState, oriented); }
 	public void SetupLink(AIState nextState, bool oriented, bool keepCondition) { Setup(nextState, oriented); }
 	public void AddStateObject(AIState nextState, bool oriented, bool callCommand) { Setup(nextState, oriented); }
+
+	// The partner's searches: how far they look, whether height counts, and the level range of
+	// what they may take on (0: any level).
+	protected const float DISTANCE_TO_FIND_ENEMY = 15f;
+	protected const float DISTANCE_TO_FIND_JAIL = 15f;
+	protected const bool DO_NOT_CONSIDER_HEIGHT_WHEN_SEARCHING = false;
+	protected const int LEVEL_RANGE_ATTACK = 0;
+	protected const int LEVEL_RANGE_MAKE_ATTACK = 0;
+
+	// The state this transition belongs to, under the names the transitions use.
+	protected AIState state { get { return parentState; } }
+	public AIState Parent { get { return parentState; } }
 }
 
 public class AIStateCommand
@@ -403,6 +436,7 @@ public class AIStateCommand
 	// The names under which the commands reach their owner.
 	protected AbstractLogic _owner { get { return owner; } }
 	protected AbstractLogic me { get { return owner; } }
+	protected AbstractLogic GetAIController() { return owner; }
 }
 
 public class AIStateGroup : AIState
@@ -589,11 +623,6 @@ public class AIStateGroup : AIState
 		finishCommandList.Add(command);
 	}
 
-	// The group's own transitions.
-	public void AddStateTransition(AIStateTransition transition) { AddTransition(transition); }
-	public void AddTransitionObject(AIStateTransition transition) { AddTransition(transition); }
-	public void AttachTransition(AIStateTransition transition) { AddTransition(transition); }
-	public void MakeLinkStateAsDynamicInstanceAndTransition(AIStateTransition transition) { AddTransition(transition); }
 
 	/// <summary>
 	/// A state, command or transition, each added as its kind is.

@@ -18,6 +18,6 @@ public class AIStateAttack : AIState
 
     public override void Do()
     {
-        AIStateCommandAttack.Do(logic, _attackContinuous, _keyReleased);
+        AIStateCommandAttack.TriggerAction(logic, _attackContinuous, _keyReleased);
     }
 }

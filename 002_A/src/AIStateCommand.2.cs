@@ -52,6 +52,8 @@ public class AIStateCommandResetAttackTime : AIStateCommand
             }
         }
     }
+
+	public void SetCommonPassTimeRate(float delay) { SetAttackDelay(delay); }
 }
 
 public class AIStateCommandAttackTimeAdjust : AIStateCommand

@@ -17,7 +17,7 @@ public class AIStateCommandSetTrainTarget : AIStateCommand
 	{
 		// Both the named variable and the companion fight stance get the same target. Neither is
 		// written when no train target is found, so earlier values stay.
-		AbstractLogic TrainTarget = AIStateTransitionCheckTrain.GetTrainTarget( _owner, _character);
+		AbstractLogic TrainTarget = AIStateTransitionCheckTrain.Find( _owner, _character);
 		if( TrainTarget)
 		{
 			_owner.SetVariable( _varname, TrainTarget);
@@ -41,7 +41,7 @@ public class AIStateCommandSetReviveTarget : AIStateCommand
 	{
 		// The returned target is used only as a condition. The variable is set to the character
 		// passed in, not to the result of the lookup.
-		if(AIStateTransitionCheckRevival.GetReviveTarget(_owner, _character))
+		if(AIStateTransitionCheckRevival.Find(_owner, _character))
 		{
 			_owner.SetVariable(_varname, _character);
 		}
@@ -199,27 +199,27 @@ public class AIStateCommandRefreshRange : AIStateCommand
 
 public class AIStateCommandAction : AIStateCommand
 {
-	private GameDB.ActionIndex[] _attackActionIndex;
+	private ActionIndex[] _attackActionIndex;
 	private bool _repeat;
 	
-	public AIStateCommandAction(AbstractLogic owner, GameDB.ActionIndex attackActionIndex, bool repeat = true) : base(owner)
+	public AIStateCommandAction(AbstractLogic owner, ActionIndex attackActionIndex, bool repeat = true) : base(owner)
 	{
-		_attackActionIndex = new GameDB.ActionIndex[1] { attackActionIndex};
+		_attackActionIndex = new ActionIndex[1] { attackActionIndex};
 		_repeat = repeat;		
 	}
 	
-	public AIStateCommandAction(AbstractLogic owner, GameDB.ActionIndex[] attackActionIndex, bool repeat = true) : base(owner)
+	public AIStateCommandAction(AbstractLogic owner, ActionIndex[] attackActionIndex, bool repeat = true) : base(owner)
 	{
 		_attackActionIndex = attackActionIndex;
 		_repeat = repeat;		
 	}
 	
-	public static void TriggerAction(AbstractLogic _owner, GameDB.ActionIndex attackActionIndex)
+	public static void TriggerAction(AbstractLogic _owner, ActionIndex attackActionIndex)
 	{
 		ActionObject actionObject = _owner.GetComponent<ActionObject>();
 		if( actionObject)
 		{
-			actionObject.SetActionResult(attackActionIndex, false);
+			actionObject.SetAction(attackActionIndex, false);
 		}
 		
 		// The skill trigger is sent even when there is no ActionObject on the owner, so the
@@ -242,6 +242,15 @@ public class AIStateCommandAction : AIStateCommand
 		int index = UnityEngine.Random.Range(0, _attackActionIndex.Length);
 					
 		TriggerAction( _owner, _attackActionIndex[index]);
+	}
+
+	/// <summary>
+	/// One of two actions, picked at random each time.
+	/// </summary>
+	public AIStateCommandAction(AbstractLogic owner, ActionIndex attackActionIndex, ActionIndex otherActionIndex, bool repeat = true) : base(owner)
+	{
+		_attackActionIndex = new ActionIndex[2] { attackActionIndex, otherActionIndex };
+		_repeat = repeat;
 	}
 }
 
@@ -354,9 +363,9 @@ public class AIStateCommandIdlePos : AIStateCommand
 
 public class AIStateCommandSetSkill : AIStateCommand
 {
-	GameDB.ActionIndex _actionIndex;
+	ActionIndex _actionIndex;
 	
-	public AIStateCommandSetSkill(AbstractLogic owner, GameDB.ActionIndex actionIndex) : base(owner)
+	public AIStateCommandSetSkill(AbstractLogic owner, ActionIndex actionIndex) : base(owner)
 	{
 		_actionIndex = actionIndex;
 	}

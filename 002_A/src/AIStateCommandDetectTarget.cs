@@ -31,17 +31,7 @@ public class AIStateCommandDetectTarget : AIStateCommand {
 			
 			ActionObject	actionObject	= me.GetActionObject();
 			if(actionObject) {
-				actionObject.SetActionResult(action,
-				                             false,
-				                             false,
-				                             string.Empty,
-				                             false,
-				                             string.Empty,
-				                             null,
-				                             null,
-				                             -1,
-				                             null,
-				                             string.Empty);
+				actionObject.SetAction(action, false, false);
 			}
 			
 			if(jail != null) {

@@ -25,7 +25,7 @@ public class AIStateCommandSetDetectTarget : AIStateCommand {
 		object	fromTargetObject	= me.GetDictionaryObject(prisonDirection);
 		if(fromTargetObject != null) fromTarget = (AbstractLogic)fromTargetObject;
 		
-		JailLogic	jail	= AIStateTransitionCheckDetectJail.GetTarget(me, agroTarget, fromTarget);
+		JailLogic	jail	= AIStateTransitionCheckDetectJail.FindJail(me, agroTarget, fromTarget);
 		if(jail != null) {
 			me.SetDictionaryObjectWithComparison(comparisonTarget, jail);
 			// Writing the jail back under prisonDirection means the next search starts from this

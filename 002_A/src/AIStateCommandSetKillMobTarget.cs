@@ -21,7 +21,7 @@ public class AIStateCommandSetKillMobTarget : AIStateCommand {
 	}
 	
 	public override void Do() {
-		MonsterLogic findMobInfo	= AIStateTransitionCheckKillMob.GetTarget(me, setInfo, mobType);
+		MonsterLogic findMobInfo	= AIStateTransitionCheckKillMob.FindMob(me, setInfo, mobType);
 		
 		if(findMobInfo != null) {
 			me.SetDictionaryObjectWithComparison(comparisonTarget, findMobInfo);

@@ -16,7 +16,7 @@ public class AIStateCommandSetRescueTarget : AIStateCommand {
 	}
 	
 	public override void Do() {
-		JailLogic	findJailInfo	= AIStateTransitionCheckRescue.GetTarget(me, setInfo);
+		JailLogic	findJailInfo	= AIStateTransitionCheckRescue.FindJail(me, setInfo);
 		
 		if( findJailInfo != null ) {
 			me.SetDictionaryObjectWithComparison(comparisonTarget, findJailInfo);

@@ -17,7 +17,7 @@ public class AIStateCommandSetUnlockPropTarget : AIStateCommand {
 	}
 	
 	public override void Do() {
-		PropLogic	findPropInfo	= AIStateTransitionCheckUnlockProp.GetTarget(me, setInfo);
+		PropLogic	findPropInfo	= AIStateTransitionCheckUnlockProp.FindProp(me, setInfo);
 		
 		if(findPropInfo != null ) {
 			me.SetDictionaryObjectWithComparison(comparisonTarget, findPropInfo);

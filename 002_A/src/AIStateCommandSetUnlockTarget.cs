@@ -27,7 +27,7 @@ public class AIStateCommandSetUnlockTarget : AIStateCommand {
 	}
 	
 	public override void Do() {
-		Barricade	barricade	= AIStateTransitionCheckUnlock.GetTarget(me, setInfo, itemType);
+		Barricade	barricade	= AIStateTransitionCheckUnlock.Search(me, setInfo, itemType);
 		
 		if(barricade != null ) {
 			me.SetDictionaryObjectWithComparison(comparisonTarget, barricade);

@@ -291,7 +291,7 @@ public class AIStateFindEnemyForPlayer : AIState
                 InGameItemType barrType = InGameItemType.KEY_BARRICADE_A;
                 if (GetLogic().GetInGameInventoryCnt(barrType) > 0)
                 {
-                    barricadeBlocker = AIStateTransitionCheckUnlock.FindUnlockTarget(GetLogic(), GetLogic(), barrType, ObjectTypeCode.BARRICADE);
+                    barricadeBlocker = AIStateTransitionCheckUnlock.Search(GetLogic(), GetLogic(), barrType);
                 }
                 if (barricadeBlocker == null)
                 {
@@ -299,7 +299,7 @@ public class AIStateFindEnemyForPlayer : AIState
                     barrType = InGameItemType.KEY_BARRICADE_B;
                     if (GetLogic().GetInGameInventoryCnt(barrType) > 0)
                     {
-                        barricadeBlocker = AIStateTransitionCheckUnlock.FindUnlockTarget(GetLogic(), GetLogic(), barrType, ObjectTypeCode.BARRICADE);
+                        barricadeBlocker = AIStateTransitionCheckUnlock.Search(GetLogic(), GetLogic(), barrType);
                     }
                 }
             }
@@ -364,7 +364,7 @@ public class AIStateFindEnemyForPlayer : AIState
                                 // The dash action starts only when no other action pose is active.
                                 if (GetLogic().GetActionPoseState() == AbstractLogic.ActionPoseState.NONE)
                                 {
-                                    act.SetActionResult(ActionIndex.DASH, false, false, 0, false, 0, null, 2);
+                                    act.SetAction(ActionIndex.DASH, false, false, 0, false, 0, null, 2);
                                 }
                             }
                         }

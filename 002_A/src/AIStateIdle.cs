@@ -38,7 +38,7 @@ public class AIStateIdle : AIState
 
         if (_action != ActionIndex.None)
         {
-            AIStateCommandAction.Do(logic, _action);
+            AIStateCommandAction.TriggerAction(logic, _action);
         }
 
         // Path following only happens when a target is found and the object is movable;

@@ -53,7 +53,7 @@ public class AIStateTransitionCheckDetectJail : AIStateTransition {
 				// endPos이 서있지 못한 trigger 디자인일 경우 pass.
 				Vector3 startPos = logic.GetMovableObject ().cachedTransform.position;
 				Vector3 endPos;
-				if (!AIStateFindEnemyForPlayer.CanProperDestinationToTarget (partnerLogic, startPos, jailLogic, out endPos))
+				if (!AIStateFindEnemyForPlayer.CanProperDestinationToTarget (partnerLogic, partnerLogic.GetAttackRange(), jailLogic, out endPos))
 					continue;
 
 				return jailLogic;

@@ -45,7 +45,7 @@ public class AIStateTransitionCheckKillMob : AIStateTransition {
 						Vector3 endPos;
 						// An unreachable target does not end the search; the next monster in the
 						// list is tried.
-						if (!AIStateFindEnemyForPlayer.CanProperDestinationToTarget (partnerLogic, startPos, monsterLogic, out endPos))
+						if (!AIStateFindEnemyForPlayer.CanProperDestinationToTarget (partnerLogic, partnerLogic.GetAttackRange(), monsterLogic, out endPos))
 							continue;
 						return monsterLogic;
 					}

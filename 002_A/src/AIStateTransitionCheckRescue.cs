@@ -47,7 +47,7 @@ public class AIStateTransitionCheckRescue : AIStateTransition {
 					if (!partnerLogic.GetPartnerStageLogic ().IsAlreadyAnotherPartnerDoing (StringMessageCommon.Key.MONSTER, jailLogic, partnerLogic)) {
 						Vector3 startPos = logic.GetMovableObject ().cachedTransform.position;
 						Vector3 endPos;
-						if (!AIStateFindEnemyForPlayer.CanProperDestinationToTarget (partnerLogic, startPos, jailLogic, out endPos))
+						if (!AIStateFindEnemyForPlayer.CanProperDestinationToTarget (partnerLogic, partnerLogic.GetAttackRange(), jailLogic, out endPos))
 							continue;
 
 						return jailLogic;

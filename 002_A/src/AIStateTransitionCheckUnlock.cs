@@ -137,7 +137,7 @@ public class AIStateTransitionCheckUnlock : AIStateTransition
 				{
 					// 脱出の鍵を探し、未開放アイテムと距離を比べる
 					Vector3 currentPos = state.GetAIController().GetTransform().position;
-					JailLogic jail = AIStateTransitionCheckRescue.Search( state.GetAIController(), partnerLogic );
+					JailLogic jail = AIStateTransitionCheckRescue.FindJail( state.GetAIController(), partnerLogic );
 					// 未開放アイテムではなく脱出の鍵の方が近い場合
 					if( jail != null && ( (jail.GetTransform().position - currentPos).sqrMagnitude < ( barricade.GetTransform().position - currentPos).sqrMagnitude ) )
 					{
@@ -149,7 +149,7 @@ public class AIStateTransitionCheckUnlock : AIStateTransition
 				{
 					// 開放が必要なアイテムを探し、未開放アイテムと距離を比べる
 					Vector3 currentPos = state.GetAIController().GetTransform().position;
-					PropLogic prop = AIStateTransitionCheckUnlockProp.Search( state.GetAIController(), partnerLogic );
+					PropLogic prop = AIStateTransitionCheckUnlockProp.FindProp( state.GetAIController(), partnerLogic );
 					// 未開放アイテムよりスタッフのアイテムの方が近い場合
 					if( prop != null && ( (prop.GetTransform().position - currentPos).sqrMagnitude < ( barricade.GetTransform().position - currentPos).sqrMagnitude ) )
 					{

@@ -40,7 +40,7 @@ public class AIStateTransitionCheckUnlockProp : AIStateTransition {
 						if (!partnerLogic.GetPartnerStageLogic ().IsAlreadyAnotherPartnerDoing (StringMessageCommon.Key.MONSTER, propLogic, partnerLogic)) {
 							Vector3 startPos = logic.GetMovableObject ().cachedTransform.position;
 							Vector3 endPos;
-							if (!AIStateFindEnemyForPlayer.CanProperDestinationToTarget (partnerLogic, startPos, propLogic, out endPos))
+							if (!AIStateFindEnemyForPlayer.CanProperDestinationToTarget (partnerLogic, partnerLogic.GetAttackRange(), propLogic, out endPos))
 								continue;
 							return propLogic;
 						}

@@ -341,4 +341,34 @@ public class AIStateTransitionDistance : AIStateTransition {
 	private ComponentType componentType = ComponentType.ROLE;
 
 	private Vector3 destitanceSqrVector = Vector3.zero;
+
+	// The check interval under the names its callers use.
+	public void ChangeValue(float checkInterval) { ChangeCheckInterval(checkInterval); }
+	public void SetCommonPassTimeRate(float checkInterval) { ChangeCheckInterval(checkInterval); }
+
+	/// <summary>
+	/// Whether the logic's target is farther than distance; with no live target it is.
+	/// </summary>
+	public static bool InBiggerDistanceThen(AbstractLogic logic, float distance)
+	{
+		AbstractLogic target = logic.GetOwnerTarget();
+		if (target == null || target.IsDead())
+		{
+			return true;
+		}
+		return (logic.GetTransform().position - target.GetTransform().position).sqrMagnitude > distance * distance;
+	}
+
+	/// <summary>
+	/// Whether the logic's live target is nearer than distance.
+	/// </summary>
+	public static bool InSmallerDistanceThen(AbstractLogic logic, float distance)
+	{
+		AbstractLogic target = logic.GetOwnerTarget();
+		if (target == null || target.IsDead())
+		{
+			return false;
+		}
+		return (logic.GetTransform().position - target.GetTransform().position).sqrMagnitude < distance * distance;
+	}
 }

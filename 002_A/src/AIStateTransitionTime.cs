@@ -37,4 +37,8 @@ public class AIStateTransitionTime : AIStateTransition {
 	private float checkInterval;
 
 	private float time;
+
+	// The interval under the names its callers use.
+	public void ChangeValue(float checkInterval) { ChangeCheckInterval(checkInterval); }
+	public void SetCommonPassTimeRate(float checkInterval) { ChangeCheckInterval(checkInterval); }
 }

@@ -55,6 +55,7 @@ public partial class ActionObject : MonoBehaviour {
 		hasTriggeredActionFinished = false;
 		prevActionTime = 0f;
 		actionStartTime = AbstractSingleton<MainManager>.Instance.GetTime();
+		matDelay = delay;
 		if (!string.IsNullOrEmpty(info.sound)) {
 			AbstractSingleton<Sound>.Instance.PlayEffectSound(gameObject, info.sound);
 		}
@@ -181,4 +182,114 @@ public partial class ActionObject : MonoBehaviour {
 	public static bool IsRepeatAttackStyle(ActionIndex action) {
 		return IsComboActionIndex(action);
 	}
+	// The skill of an action under the names its callers use.
+	public int getSkillID(ActionIndex action) { return GetSkillIDForAction(action); }
+	public int GetSkillIDbyAction(ActionIndex action) { return GetSkillIDForAction(action); }
+	public int GetSkillIndex(ActionIndex action) { return GetSkillIDForAction(action); }
+	public int GetGameSkillNO(ActionIndex action) { return GetSkillIDForAction(action); }
+	public int GetDatasheetid(ActionIndex action) { return GetSkillIDForAction(action); }
+	public int GetSkillIDWithoutFX(ActionIndex action) { return GetSkillIDForAction(action); }
+	public int GetCurrentID(ActionIndex action) { return GetSkillIDForAction(action); }
+	public int GetNumberData(ActionIndex action) { return GetSkillIDForAction(action); }
+
+	// The action playing, and the action of a skill.
+	public ActionIndex GetActionIndex() { return GetCurrentActionIndex(); }
+	public ActionIndex GetMovingAction() { return GetCurrentActionIndex(); }
+	public ActionIndex GetActionIndex(int skillID) { return GetActionIndexForSkill(skillID); }
+
+	// Playing an action under the names its callers use.
+	public SetActionResult PlayAction(ActionIndex action, bool loop = false, bool notifyIdle = true, float rotateTime = 0f,
+		bool force = true, float speed = 1f, GameObject target = null, float fadeLength = 0.25f, float castTime = 1f,
+		int skillNo = 0, List<AbstractLogic> targets = null, float delay = 0f) {
+		return SetAction(action, loop, notifyIdle, rotateTime, force, speed, target, fadeLength, castTime, skillNo, targets, delay);
+	}
+
+	public SetActionResult DoAction(ActionIndex action, bool loop = false, bool notifyIdle = true, float rotateTime = 0f,
+		bool force = true, float speed = 1f, GameObject target = null, float fadeLength = 0.25f, float castTime = 1f,
+		int skillNo = 0, List<AbstractLogic> targets = null, float delay = 0f) {
+		return SetAction(action, loop, notifyIdle, rotateTime, force, speed, target, fadeLength, castTime, skillNo, targets, delay);
+	}
+
+	public SetActionResult OnAction(ActionIndex action, bool loop = false, bool notifyIdle = true, float rotateTime = 0f,
+		bool force = true, float speed = 1f, GameObject target = null, float fadeLength = 0.25f, float castTime = 1f,
+		int skillNo = 0, List<AbstractLogic> targets = null, float delay = 0f) {
+		return SetAction(action, loop, notifyIdle, rotateTime, force, speed, target, fadeLength, castTime, skillNo, targets, delay);
+	}
+
+	/// <summary>
+	/// The delay the last action was set with: its hits come that late.
+	/// </summary>
+	public float GetMatDelay() {
+		return matDelay;
+	}
+
+	float matDelay;
+
+	/// <summary>
+	/// The attack resource of an action (GetAttackResource at normal speed).
+	/// </summary>
+	public bool GetAttackData(ActionIndex action, ref GameDB.SAttackResource data, float delay = 0f) {
+		return GetAttackResource(action, ref data);
+	}
+
+	// Mapping an action and its effect, as the appearance sets them up.
+	public void SetupAction(ActionIndex actionIndex, string animName, bool loop,
+		string sound, float soundTime, int skillID, string finishMethod,
+		SceneResources.Prefab[] effectPrefabs = null, Vector3[] effectOffsetPos = null,
+		bool lightOn = false, PlayMode playMode = PlayMode.DONT_CARE, GameDB.ActionDurationType checkEffectDuration = 0,
+		float acionFinishTimer = 0f, float speed = 1f, string idleSound = null, List<RunSoundData> runSounds = null) {
+		MapActionIndex(actionIndex, animName, loop, sound, soundTime, skillID, finishMethod, effectPrefabs, effectOffsetPos,
+			lightOn, playMode, checkEffectDuration, acionFinishTimer, speed, idleSound, runSounds);
+	}
+
+	public bool SetupActionEffectInformation(ActionIndex actionIndex, GameDB.SAttackResource attackResource) {
+		return SetActionResource(actionIndex, attackResource);
+	}
+
+	/// <summary>
+	/// The body changed: its clip holder and the effect bones are looked up again.
+	/// </summary>
+	public void InitSkillEffect() {
+		ClearAnimation();
+		effectPosition = null;
+	}
+
+	public void SetFreeze(bool on) {
+		PauseAction(on);
+	}
+
+	public void SetCullingType(AnimationCullingType cullingType) {
+		SetAnimationCullingType(cullingType);
+	}
+
+	/// <summary>
+	/// The object holding the clips (the body), or this object when there is none.
+	/// </summary>
+	public GameObject GetModelObject() {
+		GetAnimation();
+		GameObject obj = GetAnimationObject();
+		return obj != null ? obj : gameObject;
+	}
+
+	public GameObject GetModel() { return GetModelObject(); }
+	public GameObject GetObject() { return GetModelObject(); }
+
+	/// <summary>
+	/// Sets an action's play speed so that its clip lasts duration seconds.
+	/// </summary>
+	public void SetMotionSpeed(ActionIndex actionIndex, GameDB.ActionDurationType type, float duration) {
+		ActionInfo info;
+		if (!actionDatas.TryGetValue(actionIndex, out info)) {
+			return;
+		}
+		GetAnimation();
+		if (duration > 0f && IsAnimClipNameValid(info.animName)) {
+			info.baseSpeed = _animation[info.animName].clip.length / duration;
+			actionDatas[actionIndex] = info;
+		}
+	}
+
+	public static bool IsSkillAction(ActionIndex action) { return IsSkill(action); }
+	public static bool IsAction(ActionIndex action) { return isAction(action); }
+	public static bool CheckAttackingAction(ActionIndex action) { return IsAttackAction(action); }
 }

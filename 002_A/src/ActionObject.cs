@@ -63,6 +63,7 @@ public partial class ActionObject : MonoBehaviour {
 		DONT_CARE = 0,
 		CROSS = 1,
 		NONE = 2,
+		PLAY_ONCE = 3,
 	}
 
 	public enum SetActionResult {

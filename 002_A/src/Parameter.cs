@@ -802,7 +802,7 @@ public partial class Parameter : MonoBehaviour
     public void SetPCOption(int inCODE, int inLevel)
     {
         // An unknown code leaves all stats as they were, including the level.
-        if (AbstractSingleton<GameDB>.Instance.GetData(inCODE, out var pcStatus))
+        if (AbstractSingleton<GameDB>.Instance.GetData(inCODE, out GameDB.PC_Status pcStatus))
         {
             SetLV(inLevel);
             SetBASE_MHP(pcStatus.BASE_MHP + pcStatus.BASE_MHP_Slv * inLevel);
@@ -827,9 +827,9 @@ public partial class Parameter : MonoBehaviour
         {
             return;
         }
-        if (AbstractSingleton<GameDB>.Instance.GetData(inCODE, out var outData))
+        if (AbstractSingleton<GameDB>.Instance.GetData(inCODE, out GameDB.Items outData))
         {
-            if (outData.I_OptionID != 0 && AbstractSingleton<GameDB>.Instance.GetData(outData.I_OptionID, out var outData2))
+            if (outData.I_OptionID != 0 && AbstractSingleton<GameDB>.Instance.GetData(outData.I_OptionID, out GameDB.ItemOption outData2))
             {
                 // This adjusts the option record for the enchant level before its values are
                 // added. Calling SetOption twice for the same item adds the bonuses twice.
@@ -876,7 +876,7 @@ public partial class Parameter : MonoBehaviour
                 short combineId = arr[i];
                 // An id of 0 marks an empty slot. Ids missing from GameDB are skipped without an
                 // error.
-                if (combineId != 0 && AbstractSingleton<GameDB>.Instance.GetData(combineId, out var data))
+                if (combineId != 0 && AbstractSingleton<GameDB>.Instance.GetData(combineId, out GameDB.Combine_Data data))
                 {
                     switch (data.Option)
                     {
@@ -930,7 +930,7 @@ public partial class Parameter : MonoBehaviour
 
     public void SetMobOption(int inCODE, int _observerID = 0)
     {
-        if (AbstractSingleton<GameDB>.Instance.GetData(inCODE, out var outData))
+        if (AbstractSingleton<GameDB>.Instance.GetData(inCODE, out GameDB.Mobs outData))
         {
             SetLV(outData.Level);
             SIGHT = outData.AggroRadius;
@@ -951,7 +951,7 @@ public partial class Parameter : MonoBehaviour
             int index = ((difficulty >= 0 && difficulty < outData.Battle_IDs.Length) ? difficulty : 0);
             // A non-zero observer id selects the battle record directly and bypasses the
             // difficulty lookup.
-            if (AbstractSingleton<GameDB>.Instance.GetData((_observerID == 0) ? outData.Battle_IDs[index] : _observerID, out var outData2))
+            if (AbstractSingleton<GameDB>.Instance.GetData((_observerID == 0) ? outData.Battle_IDs[index] : _observerID, out GameDB.Mobs_Battle outData2))
             {
                 SetBASE_MHP(outData2.BASE_MHP);
                 SetWpnDPS(outData2.MobDPS);

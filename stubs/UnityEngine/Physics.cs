@@ -158,5 +158,7 @@ namespace UnityEngine
         {
             return Raycast(new Ray(origin, direction), out hitInfo);
         }
+
+        public static Vector3 gravity { get; set; } = new Vector3(0f, -9.81f, 0f);
     }
 }
