@@ -114,7 +114,7 @@ public partial class AppearanceObject : MonoBehaviour {
    }
    
    public void SetupSkillAnimation(ActionObject actionObject, List<GameDB.SkillResourceName> crntActionSerial, ActionIndex fromAction, bool FirstEvadeAction = false) {
-      if (c51c1a8b189fd2f90d7b18c516aed27d7 == null) {
+      if (c51c1a8b189fd2f90d7b18c516aed27d7.appearance == null) {
          return;
       }
       if (c51c1a8b189fd2f90d7b18c516aed27d7.skills == null) {

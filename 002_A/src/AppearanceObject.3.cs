@@ -43,7 +43,7 @@ public partial class AppearanceObject : MonoBehaviour {
 		}
 	}
 
-	private struct SPathInfo
+	private struct UsingPart
 	{
 		public string resourcePartName;
 		public List<string> objectList;

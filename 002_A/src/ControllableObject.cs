@@ -14,6 +14,11 @@ public partial class ControllableObject : MonoBehaviour
 		BY_CLIMB	= 1 << 1,
 		BY_LOCK		= 1 << 2,
 		BY_SCENE	= 1 << 3,
+		FOR_ACTION	= 1 << 4,
+		TeleportDelay	= 1 << 5,
+		FINISH_STAGE	= 1 << 6,
+		Story		= 1 << 7,
+		CUTSCENE_DIALOG	= 1 << 8,
 	}
 	
 	private	CharacterController	cc;

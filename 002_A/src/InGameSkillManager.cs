@@ -568,6 +568,22 @@ public class InGameSkillManager : UnityEngine.MonoBehaviour {
     /// A value type, so copies kept outside the dictionary do not see later changes such as
     /// initSkillBtnPos.
     /// </summary>
+    /// <summary>
+    /// Whether a button of this manager plays the action.
+    /// </summary>
+    public bool IsManagingKey(ActionIndex actionIndex) {
+        return actionButtonIndices.ContainsKey(actionIndex);
+    }
+    // A button and its cool-down under the names the callers use.
+    public UnityEngine.GameObject GetSkillButton(ActionIndex actionIndex) { return GetButton(actionIndex); }
+    public UnityEngine.GameObject GetInterface(ActionIndex actionIndex) { return GetButton(actionIndex); }
+    public void RunSlotCoolTime(ActionIndex actionIndex) { StartCoolDown(actionIndex); }
+    /// <summary>
+    /// A partner that leaves takes its skill button away (close) or brings it back.
+    /// </summary>
+    public void CloseForPartner(PartnerLogic partnerLogic, bool close) {
+        SetPartnerSkillButtonVisible(partnerLogic, !close);
+    }
     public struct PartnerSkillBtn {
         public PartnerLogic logic;
         public ActionIndex actionIndex;

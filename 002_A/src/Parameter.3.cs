@@ -27,6 +27,7 @@ public partial class Parameter : MonoBehaviour
     public float GetCritical() { return CRT; }
     public float GetTotalCritical() { return CRT; }
     public float GetHit() { return HIT; }
+    public float GetHPRate() { return GetHPRatio(); }
     public float GetTotalHIT() { return HIT; }
 
     // The resistances by element, as the stat slots F, E, I, P, R and D hold them.
