@@ -404,6 +404,11 @@ public class AIStateTransition
 	protected const int LEVEL_RANGE_ATTACK = 0;
 	protected const int LEVEL_RANGE_MAKE_ATTACK = 0;
 
+	/// <summary>
+	/// Turns the check of this transition on or off (SetCheckEnabled); Start turns it on again.
+	/// </summary>
+	public void ActivateCondition(bool enabled) { SetCheckEnabled(enabled); }
+
 	// The state this transition belongs to, under the names the transitions use.
 	protected AIState state { get { return parentState; } }
 	public AIState Parent { get { return parentState; } }

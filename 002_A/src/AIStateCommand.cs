@@ -234,7 +234,7 @@ public class AIStateCommandAction : AIStateCommand
 		{
 			// Movement is stopped before the action is triggered, so the character does not slide
 			// while attacking.
-			movable.MoveStop(true, AB_SYSTEM.MOVESTOP_TYPE.STOP_TYPE_BODY);
+			movable.MoveStop(true);
 		}
 		
 		// Random.Range with int arguments excludes the upper bound, so every entry can be picked
@@ -340,7 +340,7 @@ public class AIStateCommandRevivalPosition : AIStateCommand
 			AbstractLogic target = (AbstractLogic)target_tt;
 			// The owner is moved at once to a chase position near the stored target, offset by
 			// REVIVE_POSITION_OFFSET, and does not walk there.
-			_owner.transform.position = AIStateChaseTarget.GetChasePosition(_owner.transform.position, target, GameDB.DefinedVariable.REVIVE_POSITION_OFFSET);
+			_owner.transform.position = AIStateChaseTarget.CalcSidePosition(_owner.transform.position, target, GameDB.DefinedVariable.REVIVE_POSITION_OFFSET);
 		}
 	}
 }

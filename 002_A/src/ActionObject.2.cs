@@ -292,4 +292,17 @@ public partial class ActionObject : MonoBehaviour {
 	public static bool IsSkillAction(ActionIndex action) { return IsSkill(action); }
 	public static bool IsAction(ActionIndex action) { return isAction(action); }
 	public static bool CheckAttackingAction(ActionIndex action) { return IsAttackAction(action); }
+	/// <summary>
+	/// An attack class picked for an auto attack: one of the combo attacks (0 for ATTACK1).
+	/// </summary>
+	public static bool IsValid_AttackClassIndex(int attackClassIndex) {
+		return attackClassIndex >= 0 && attackClassIndex <= (int)ActionIndex.ATTACK5 - (int)ActionIndex.ATTACK1;
+	}
+
+	/// <summary>
+	/// Whether the action is one whose hits are under way (an attack or a skill).
+	/// </summary>
+	public static bool IsActionActivationTiming(ActionIndex action) {
+		return IsAttackAction(action);
+	}
 }
