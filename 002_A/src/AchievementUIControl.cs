@@ -40,9 +40,9 @@ public class AchievementUIControl : AbstractGlobalInstance<AchievementUIControl>
 		scrollUIManager.gameObject.SetActive(false);
 
 		// Achievement, Activity
-		cachedSelf.FindChild("Reward/Achivement/Label").GetComponent<UILabel>().text = GameDB.Instance.GetServerText("TEXT_UI_ACHIEVEMENT");
-		tabLabels[(int)GameDefine.ACHIEVEMENT_TAB.ACHIEVEMENT].text = GameDB.Instance.GetServerText("TEXT_UI_HASHTAG_INGAME");
-		tabLabels[(int)GameDefine.ACHIEVEMENT_TAB.ACTIVITY].text = GameDB.Instance.GetServerText("TEXT_UI_HASHTAG_OUTGAME");
+		cachedSelf.FindChild("Reward/Achivement/Label").GetComponent<UILabel>().text = GameDB.GetLocalizedString("TEXT_UI_ACHIEVEMENT");
+		tabLabels[(int)GameDefine.ACHIEVEMENT_TAB.ACHIEVEMENT].text = GameDB.GetLocalizedString("TEXT_UI_HASHTAG_INGAME");
+		tabLabels[(int)GameDefine.ACHIEVEMENT_TAB.ACTIVITY].text = GameDB.GetLocalizedString("TEXT_UI_HASHTAG_OUTGAME");
 	}
 	
 	public void TouchTab(GameObject sender)
@@ -313,7 +313,7 @@ public class AchievementUIControl : AbstractGlobalInstance<AchievementUIControl>
                 MainManager.Instance.GetCommonGUIControl().ShowGainItemPopup(ingameRewardType,
                     rewardResult.amount,
                     rewardResult.itemGot, 
-                    GameDB.Instance.GetServerText("TEXT_UI_BTN_OK"),
+                    GameDB.GetLocalizedString("TEXT_UI_BTN_OK"),
                     null,
                     (int)GameDefine.GACHA_BALLOON_TYPE.GAIN_REWARD,
                     (int)GameDefine.IN_GAME_VALUE.INVALID_INDEX,

@@ -6,15 +6,15 @@ private CallbackHandler _closedCallback;
 
 	private void Awake() 
 	{
-		this.transform.FindChild("ui_review_title").GetComponent <UILabel>().text = GameDB.Instance.GetLocalText("appreviewpopup_header");
+		this.transform.FindChild("ui_review_title").GetComponent <UILabel>().text = GameDB.GetLocalizedString("appreviewpopup_header");
 
 		var accInfo = Network.Instance.GetMyInfo();
 		// With no account info, the description's placeholder gets this fixed name instead.
 		var userId = accInfo != null ? accInfo.accountname : "HADES";
-		this.transform.FindChild("ui_review_description").GetComponent <UILabel>().text = string.Format(GameDB.Instance.GetLocalText("appreviewpopup_description"), userId);
+		this.transform.FindChild("ui_review_description").GetComponent <UILabel>().text = string.Format(GameDB.GetLocalizedString("appreviewpopup_description"), userId);
 
-		this.transform.FindChild("ui_review_yes").GetComponent<UILabel>().text = GameDB.Instance.GetLocalText("appreviewpopup_yes");
-		this.transform.FindChild("ui_review_no").GetComponent<UILabel>().text = GameDB.Instance.GetLocalText("appreviewpopup_no");
+		this.transform.FindChild("ui_review_yes").GetComponent<UILabel>().text = GameDB.GetLocalizedString("appreviewpopup_yes");
+		this.transform.FindChild("ui_review_no").GetComponent<UILabel>().text = GameDB.GetLocalizedString("appreviewpopup_no");
 	}
 
 	public void SetClosedCallback(CallbackHandler closedCallback)

@@ -57,7 +57,7 @@ public class ArenaBattleStartCommand : Command
 			bool showerror = true;
 			// Lack of gold gets its own message box instead of the generic network error.
 			if( resultcode == (int)ZErrorCode.Common_CashNotEnough ) {
-				AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox( AbstractSingleton<GameDB>.Instance.GetString ("%^_001"), AbstractSingleton<MainManager>.Instance.isOpenNetworkBusy(), CommonGUIControl.MessageBox.TOP_CENTER,null);
+				AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox( GameDB.GetLocalizedString ("%^_001"), AbstractSingleton<MainManager>.Instance.isOpenNetworkBusy(), CommonGUIControl.MessageBox.TOP_CENTER,null);
 			}
 			else
 				showerror = Network.ShowNetworkErrorMessage (resultcode, AbstractSingleton<MainManager>.Instance.isOpenNetworkBusy());

@@ -74,16 +74,16 @@ public class ChattingUIControl : AbstractGlobalInstance< ChattingUIControl >
         channelID       = this.transform.FindChild( "ChannelCount"            ).GetComponent<UILabel>();
         channelID.text  = string.Empty;
         
-        this.transform.FindChild( "LocalText"          ).GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetMassage( "STR_CHATTING_TEXT_1" );
+        this.transform.FindChild( "LocalText"          ).GetComponent<UILabel>().text = GameDB.GetLocalizedString( "STR_CHATTING_TEXT_1" );
 
         localCount      = this.transform.FindChild( "LocalCount"              ).GetComponent<UILabel>();
-        localCount.text = AbstractSingleton<GameDB>.Instance.GetMassage( "STR_CHATTING_TEXT_2" );
+        localCount.text = GameDB.GetLocalizedString( "STR_CHATTING_TEXT_2" );
 
         toServerInput           = this.transform.FindChild( "TextInput"       ).GetComponent<UIInput>();
-        toServerInput.defaultText      = AbstractSingleton<GameDB>.Instance.GetMassage( "STR_CHATTING_TEXT_4" );
+        toServerInput.defaultText      = GameDB.GetLocalizedString( "STR_CHATTING_TEXT_4" );
 
         changeChannelInput      = this.transform.FindChild( "ChannelInput"    ).GetComponent<UIInput>();
-        changeChannelInput.defaultText = AbstractSingleton<GameDB>.Instance.GetMassage( "STR_CHATTING_TEXT_6" );
+        changeChannelInput.defaultText = GameDB.GetLocalizedString( "STR_CHATTING_TEXT_6" );
     }
     
 
@@ -105,7 +105,7 @@ public class ChattingUIControl : AbstractGlobalInstance< ChattingUIControl >
         // empty.
         if ( Network.Instance.chatChannelID != oldChannelID )
         {
-            channelID.text = System.String.Format( AbstractSingleton<GameDB>.Instance.GetMassage( "STR_CHATTING_TEXT_7" ), curChannelID );
+            channelID.text = System.String.Format( GameDB.GetLocalizedString( "STR_CHATTING_TEXT_7" ), curChannelID );
         }
 
         oldChannelID   = curChannelID;
@@ -212,7 +212,7 @@ public class ChattingUIControl : AbstractGlobalInstance< ChattingUIControl >
         GameDB.PC_Status status;
         bool bSuccess = AbstractSingleton<GameDB>.Instance.GetData( item.partnerid, out status );
 
-        noticeLabel.text = string.Format( AbstractSingleton<GameDB>.Instance.GetMassage( "MSG_CHAT_WHISPER" ), item.sender, status.GetClassName(), status.GetLevelString() );
+        noticeLabel.text = string.Format( GameDB.GetLocalizedString( "MSG_CHAT_WHISPER" ), item.sender, status.GetClassName(), status.GetLevelString() );
         
         go.transform.localPosition         = new Vector3( 0f, 0f ,2f );
         
@@ -393,7 +393,7 @@ public class ChattingUIControl : AbstractGlobalInstance< ChattingUIControl >
                 Network.Instance.SendChatChangeChannel( channel, new CallbackHandler( this.gameObject, "NetworkChangeChannerResult" ) );
             }
             else
-                AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetMassage("MSG_CHAT_NOT_EXIST_CHANNEL"));
+                AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(GameDB.GetLocalizedString("MSG_CHAT_NOT_EXIST_CHANNEL"));
         }
         
         changeChannelInput.value            = string.Empty;        
@@ -414,15 +414,15 @@ public class ChattingUIControl : AbstractGlobalInstance< ChattingUIControl >
         }
         else if( result == 909 )
         {
-            AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox( AbstractSingleton<GameDB>.Instance.GetMassage("MSG_CHAT_CHANGE_CHANNEL_SETALLOWED"));    
+            AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox( GameDB.GetLocalizedString("MSG_CHAT_CHANGE_CHANNEL_SETALLOWED"));    
         }
         else if( result == 908 )
         {
-            AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox( AbstractSingleton<GameDB>.Instance.GetMassage("MSG_CHAT_CHANGE_CHANNEL_EMPTY"));    
+            AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox( GameDB.GetLocalizedString("MSG_CHAT_CHANGE_CHANNEL_EMPTY"));    
         }        
         else
         {
-            AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox( AbstractSingleton<GameDB>.Instance.GetMassage("MSG_CHAT_NOT_EXIST_CHANNEL"));
+            AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox( GameDB.GetLocalizedString("MSG_CHAT_NOT_EXIST_CHANNEL"));
         }
     }
     
@@ -471,30 +471,30 @@ public class ChattingUIControl : AbstractGlobalInstance< ChattingUIControl >
             if ( item.fromType == Definitions.WHISPER_TYPE_FROM_BATTLE )
             {
                 string statusString = status.GetLevelString() + "(" + status.GetClassName() + ")";
-                message = string.Format( AbstractSingleton<GameDB>.Instance.GetMassage("MSG_DECO_WHISPER_BATTLE_FROM"), senderName, AbstractSingleton<GameDB>.Instance.GetMassage("MSG_WHISPER_BATTLE_FROM"), statusString );
+                message = string.Format( GameDB.GetLocalizedString("MSG_DECO_WHISPER_BATTLE_FROM"), senderName, GameDB.GetLocalizedString("MSG_WHISPER_BATTLE_FROM"), statusString );
             }
             else if ( item.fromType == Definitions.WHISPER_TYPE_FROM_PARTY )
             {
                 string statusString = status.GetLevelString() + "(" + status.GetClassName() + ")";
-                message = string.Format( AbstractSingleton<GameDB>.Instance.GetMassage("MSG_DECO_WHISPER_PARTY_FROM"), senderName, AbstractSingleton<GameDB>.Instance.GetMassage("MSG_WHISPER_PARTY_FROM"), statusString );
+                message = string.Format( GameDB.GetLocalizedString("MSG_DECO_WHISPER_PARTY_FROM"), senderName, GameDB.GetLocalizedString("MSG_WHISPER_PARTY_FROM"), statusString );
             }
             else if ( item.fromType == Definitions.WHISPER_TYPE_FROM_SKILL )
             {
                 string statusString = status.GetLevelString() + "(" + status.GetClassName() + ")";
                 GameDB.SShopData profile;
                 if ( AbstractSingleton<GameDB>.Instance.GetData( item.fromTypeID, out profile ) )
-                    message = string.Format( AbstractSingleton<GameDB>.Instance.GetMassage("MSG_DECO_WHISPER_SKILL_FROM"), senderName, AbstractSingleton<GameDB>.Instance.GetText( profile.NameID ), statusString );
+                    message = string.Format( GameDB.GetLocalizedString("MSG_DECO_WHISPER_SKILL_FROM"), senderName, AbstractSingleton<GameDB>.Instance.GetText( profile.NameID ), statusString );
             }
             else if ( item.fromType == Definitions.WHISPER_TYPE_FROM_ENCHANT )
             {
                 string statusString = status.GetLevelString() + "(" + status.GetClassName() + ")";
                 GameDB.Items itemInfo;
                 if ( AbstractSingleton<GameDB>.Instance.GetData( item.fromTypeID, out itemInfo ) )
-                    message = string.Format( AbstractSingleton<GameDB>.Instance.GetMassage("MSG_DECO_WHISPER_ENCHANT_FROM"), senderName, AbstractSingleton<GameDB>.Instance.GetText( itemInfo.ItemNameID ), statusString );
+                    message = string.Format( GameDB.GetLocalizedString("MSG_DECO_WHISPER_ENCHANT_FROM"), senderName, AbstractSingleton<GameDB>.Instance.GetText( itemInfo.ItemNameID ), statusString );
             }
             else
             {
-                message = string.Format( AbstractSingleton<GameDB>.Instance.GetMassage("MSG_DECO_WHISPER"), senderName, status.GetLevelString(), status.GetClassName() );
+                message = string.Format( GameDB.GetLocalizedString("MSG_DECO_WHISPER"), senderName, status.GetLevelString(), status.GetClassName() );
             }
             
             // Line breaks are stripped so a whisper always renders as a single line.
@@ -512,15 +512,15 @@ public class ChattingUIControl : AbstractGlobalInstance< ChattingUIControl >
                 {
                     string itemColor     = gainItemData.GetItemNameColorString( true );
                     string acquireWay    = string.Empty;
-                    string stringFormat  = AbstractSingleton<GameDB>.Instance.GetMassage("MSG_DECO_NOTICE_ACQUIRE_GENERAL");
+                    string stringFormat  = GameDB.GetLocalizedString("MSG_DECO_NOTICE_ACQUIRE_GENERAL");
                     
                     if ( item.fromType == Definitions.ACQUIRE_TYPE_FROM_MONSTER )
                     {
-                        acquireWay   = AbstractSingleton<GameDB>.Instance.GetMassage("MSG_NOTICE_ACQUIRE_MONSTER");                    
+                        acquireWay   = GameDB.GetLocalizedString("MSG_NOTICE_ACQUIRE_MONSTER");                    
                     }
                     else if ( item.fromType == Definitions.ACQUIRE_TYPE_FROM_STAGE )
                     {
-                        acquireWay   = AbstractSingleton<GameDB>.Instance.GetMassage("MSG_NOTICE_ACQUIRE_STAGE");                        
+                        acquireWay   = GameDB.GetLocalizedString("MSG_NOTICE_ACQUIRE_STAGE");                        
                     }
                     else if ( item.fromType == Definitions.ACQUIRE_TYPE_FROM_SKILL )
                     {
@@ -568,7 +568,7 @@ public class ChattingUIControl : AbstractGlobalInstance< ChattingUIControl >
             // Channel-change messages keep their raw text; other normal messages are formatted
             // with the sender name.
             if ( !item.IsChannelChangedMsg() )
-                message = string.Format( AbstractSingleton<GameDB>.Instance.GetMassage("MSG_CHAT_FROM_PLAYER"), item.sender, item.msg );
+                message = string.Format( GameDB.GetLocalizedString("MSG_CHAT_FROM_PLAYER"), item.sender, item.msg );
             break;
         }
         

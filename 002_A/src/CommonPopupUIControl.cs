@@ -104,8 +104,8 @@ public class CommonPopupUIControl : MonoBehaviour
 		
 		this.canTouchDimLayer = false;
 		isOnlyOK = false;
-		cancleBtnLabel.text = GameDB.GetValueString("btn_no");
-		okBtnLabel.text = GameDB.GetValueString("btn_ok");
+		cancleBtnLabel.text = GameDB.GetLocalizedString("btn_no");
+		okBtnLabel.text = GameDB.GetLocalizedString("btn_ok");
 
 		Vector3 pos = ButtonNO.localPosition;
 		pos.x = -61.0f;
@@ -201,11 +201,11 @@ public class CommonPopupUIControl : MonoBehaviour
 		{
 			if (this.isOnlyOK)
 			{
-				okBtnLabel.text = GameDB.GetValueString("btn_ok");
+				okBtnLabel.text = GameDB.GetLocalizedString("btn_ok");
 			}
 			else
 			{
-				okBtnLabel.text = GameDB.GetValueString("btn_yes");
+				okBtnLabel.text = GameDB.GetLocalizedString("btn_yes");
 			}
 		}
 		else
@@ -331,14 +331,14 @@ public class CommonPopupUIControl : MonoBehaviour
 
 		if (this.isOnlyOK)
 		{
-			okBtnLabel.text = string.IsNullOrEmpty(okBtnText) ? GameDB.GetValueString("btn_ok") : okBtnText;
+			okBtnLabel.text = string.IsNullOrEmpty(okBtnText) ? GameDB.GetLocalizedString("btn_ok") : okBtnText;
 		}
 		else
 		{
-			okBtnLabel.text = string.IsNullOrEmpty(okBtnText) ? GameDB.GetValueString("btn_yes") : okBtnText;
+			okBtnLabel.text = string.IsNullOrEmpty(okBtnText) ? GameDB.GetLocalizedString("btn_yes") : okBtnText;
 		}
 
-		cancleBtnLabel.text = string.IsNullOrEmpty(cancelBtnText) ? GameDB.GetValueString("btn_no") : cancelBtnText;
+		cancleBtnLabel.text = string.IsNullOrEmpty(cancelBtnText) ? GameDB.GetLocalizedString("btn_no") : cancelBtnText;
 
 		contentsCaseSprite.gameObject.SetActive(true);
 
@@ -407,8 +407,8 @@ public class CommonPopupUIControl : MonoBehaviour
 		this.callbackReceiver = callbackReceiver;
 		this.callbackMethod = callbackMethod;
 		this.isOnlyOK = false;
-		okBtnLabel.text = string.IsNullOrEmpty(okBtnText) ? GameDB.GetValueString("btn_yes") : okBtnText;
-		cancleBtnLabel.text = string.IsNullOrEmpty(cancelBtnText) ? GameDB.GetValueString("btn_no") : cancelBtnText;
+		okBtnLabel.text = string.IsNullOrEmpty(okBtnText) ? GameDB.GetLocalizedString("btn_yes") : okBtnText;
+		cancleBtnLabel.text = string.IsNullOrEmpty(cancelBtnText) ? GameDB.GetLocalizedString("btn_no") : cancelBtnText;
 		if(centerBtnLabel != null)
 		{
 			centerBtnLabel.text = centerBtnText;

@@ -11,21 +11,21 @@ public class Definitions : MonoBehaviour {
 
 	public static string GetClassString(int c) {
 		switch (c) {
-		case Classes.warrior: return GameDB.Instance.GetString("CLASSDESC1");
-		case Classes.longbow: return GameDB.Instance.GetString("CLASSDESC2");
-		case Classes.cleric: return GameDB.Instance.GetString("CLASSDESC3");
-		case Classes.thief: return GameDB.Instance.GetString("CLASSDESC4");
+		case Classes.warrior: return GameDB.GetLocalizedString("CLASSDESC1");
+		case Classes.longbow: return GameDB.GetLocalizedString("CLASSDESC2");
+		case Classes.cleric: return GameDB.GetLocalizedString("CLASSDESC3");
+		case Classes.thief: return GameDB.GetLocalizedString("CLASSDESC4");
 		default: return "ERROR";
 		}
 	}
-	public static string CalToString(int cal) { return cal.ToString(GameDB.Instance.GetString("NUMBER_FORMAT")); }
+	public static string CalToString(int cal) { return cal.ToString(GameDB.GetLocalizedString("NUMBER_FORMAT")); }
 	public static string CurrencyToString (Currency c, int v) {
 		string text = String.Empty;
 		switch (c) {
-		case Currency.CURRENCY_GEM0 : text = GameDB.Instance.GetString("GEM0PRICE"); break;
-		case Currency.CURRENCY_GEM1 : text = GameDB.Instance.GetString("GEM1PRICE"); break;
-		case Currency.CURRENCY_GEM2 : text = GameDB.Instance.GetString("GEM2PRICE"); break;
-		case Currency.CURRENCY_GEM3 : text = GameDB.Instance.GetString("GEM3PRICE"); break;
+		case Currency.CURRENCY_GEM0 : text = GameDB.GetLocalizedString("GEM0PRICE"); break;
+		case Currency.CURRENCY_GEM1 : text = GameDB.GetLocalizedString("GEM1PRICE"); break;
+		case Currency.CURRENCY_GEM2 : text = GameDB.GetLocalizedString("GEM2PRICE"); break;
+		case Currency.CURRENCY_GEM3 : text = GameDB.GetLocalizedString("GEM3PRICE"); break;
 		}
 		// An unlisted currency leaves text empty, so v is not shown.
 		return string.Format(text, v);

@@ -59,7 +59,7 @@ public class DungeonUnlimitedStartCommand : Command
 			
 			Boolean yesOrNo = AbstractSingleton<MainManager>.Instance.IsInGameState();
 			if( result == (int) NetworkAppShell.RESULT_NOT_ENOUGH_STAMINA ) {
-				AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.FindMessageData("mail_no_stamina"), yesOrNo,  CommonGUIControl.MessageBox.TOP_CENTER, null);
+				AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(GameDB.GetLocalizedString("mail_no_stamina"), yesOrNo,  CommonGUIControl.MessageBox.TOP_CENTER, null);
 			}
 			else {
 				Boolean isPop = Network.ShowNetworkErrorMessage(result, yesOrNo);

@@ -31,7 +31,7 @@ public class EventPopupUIControl : MonoBehaviour
 		goToLinkLayout = transform.FindChild("GoToLinkLayout");
 		
 		UILabel goToLinkingLabel = goToLinkLayout.FindChild("Label_GotoLink").GetComponent<UILabel>();
-		goToLinkingLabel.text = AbstractSingleton<GameDB>.Instance.GetString("S_PARTNER_GOTOLINK");
+		goToLinkingLabel.text = GameDB.GetLocalizedString("S_PARTNER_GOTOLINK");
 		UISprite checkboxBgLine = goToLinkLayout.FindChild("Sprite_CheckboxBgLine").GetComponent<UISprite>();
 		// Widens the checkbox background to fit the localized link text plus a fixed 70 px margin.
 		checkboxBgLine.width = (int)goToLinkingLabel.printedSize.x + 70;
@@ -40,7 +40,7 @@ public class EventPopupUIControl : MonoBehaviour
 		showAgainCheckBox = transform.FindChild("CheckLayout");
 		
 		UILabel checkText = transform.FindChild("CheckLayout/Label_CheckText").GetComponent<UILabel>();
-		checkText.text = AbstractSingleton<GameDB>.Instance.GetString("S_EVENT_HIDE_REMINE");
+		checkText.text = GameDB.GetLocalizedString("S_EVENT_HIDE_REMINE");
 	}
 	
 	/// <summary>
@@ -116,7 +116,7 @@ public class EventPopupUIControl : MonoBehaviour
 			string time = string.Empty;
 			if (day > 0)
 			{
-				time = string.Format(AbstractSingleton<GameDB>.Instance.GetString("S_HOWLONGSINCE_KEEPTIME_DAY"), day) + " ";
+				time = string.Format(GameDB.GetLocalizedString("S_HOWLONGSINCE_KEEPTIME_DAY"), day) + " ";
 			}
 			
 			// The day part is removed so the helper only formats the remainder, e.g. 90061 - 86400

@@ -101,17 +101,17 @@ public class FriendListUIControl : AbstractGlobalInstance< FriendListUIControl >
 		reqCountLabel.Add( FRIEND_LIST_TYPE.RECOMMEND, tabRoot.FindChild( "Btn_Friendrecommend" + "_objRoot" ).FindChild( "friend_req_cnt_bg_2" ).GetComponent< UILabel >() );
 		reqCountLabel.Add( FRIEND_LIST_TYPE.SEARCH, tabRoot.FindChild( "Btn_Friendsearch" + "_objRoot" ).FindChild( "friend_req_cnt_bg_3" ).GetComponent< UILabel >() );
 		
-		tabNameLabel[ FRIEND_LIST_TYPE.JACK ].text = GameDB.Instance.GetLocalizedString( "TXT_BUTTON_FRIEND_LIST" );
-		tabNameLabel[ FRIEND_LIST_TYPE.REQUEST ].text = GameDB.Instance.GetLocalizedString( "TXT_BUTTON_REQUEST_LIST" );
-		tabNameLabel[ FRIEND_LIST_TYPE.RECOMMEND ].text = GameDB.Instance.GetLocalizedString( "TXT_BUTTON_RECOMMEND" );
-		tabNameLabel[ FRIEND_LIST_TYPE.SEARCH ].text = GameDB.Instance.GetLocalizedString( "TXT_BUTTON_SEARCH" );
+		tabNameLabel[ FRIEND_LIST_TYPE.JACK ].text = GameDB.GetLocalizedString( "TXT_BUTTON_FRIEND_LIST" );
+		tabNameLabel[ FRIEND_LIST_TYPE.REQUEST ].text = GameDB.GetLocalizedString( "TXT_BUTTON_REQUEST_LIST" );
+		tabNameLabel[ FRIEND_LIST_TYPE.RECOMMEND ].text = GameDB.GetLocalizedString( "TXT_BUTTON_RECOMMEND" );
+		tabNameLabel[ FRIEND_LIST_TYPE.SEARCH ].text = GameDB.GetLocalizedString( "TXT_BUTTON_SEARCH" );
 		
 		ibnYouFriendsAPST = rootBackground.FindChild( "ibnYouFriendsAPST" ).GetComponent< UILabel >();
 		
-		emptyFriendListNotice.Add( FRIEND_LIST_TYPE.JACK, GameDB.Instance.GetLocalizedString( "no_result_found_18" ) );
-		emptyFriendListNotice.Add( FRIEND_LIST_TYPE.REQUEST, GameDB.Instance.GetLocalizedString( "no_result_found_18" ) );
-		emptyFriendListNotice.Add( FRIEND_LIST_TYPE.RECOMMEND, GameDB.Instance.GetLocalizedString( "search_no_result" ) );
-		emptyFriendListNotice.Add( FRIEND_LIST_TYPE.SEARCH, GameDB.Instance.GetLocalizedString( "search_no_result" ) );
+		emptyFriendListNotice.Add( FRIEND_LIST_TYPE.JACK, GameDB.GetLocalizedString( "no_result_found_18" ) );
+		emptyFriendListNotice.Add( FRIEND_LIST_TYPE.REQUEST, GameDB.GetLocalizedString( "no_result_found_18" ) );
+		emptyFriendListNotice.Add( FRIEND_LIST_TYPE.RECOMMEND, GameDB.GetLocalizedString( "search_no_result" ) );
+		emptyFriendListNotice.Add( FRIEND_LIST_TYPE.SEARCH, GameDB.GetLocalizedString( "search_no_result" ) );
 		
 		friendListScrollManager.Add( FRIEND_LIST_TYPE.JACK, 
 									 transform.FindChild( "ScrollViewFriendUnitForJACKList" ).GetComponent< FriendListScrollManager >() );
@@ -131,8 +131,8 @@ public class FriendListUIControl : AbstractGlobalInstance< FriendListUIControl >
 		foreach( var scrollMgr in friendListScrollManager )
 			SetTabBadage( scrollMgr.Key, 0 );
 			
-		noticeObj[ FRIEND_LIST_TYPE.RECOMMEND ].transform.FindChild( "Notice_Wrn_No_Content" ).GetComponent< UILabel >().text = GameDB.Instance.GetLocalizedString( "search_no_result" );
-		noticeObj[ FRIEND_LIST_TYPE.SEARCH ].transform.FindChild( "Notice_Wrn_No_Content" ).GetComponent< UILabel >().text = GameDB.Instance.GetLocalizedString( "search_no_result" );
+		noticeObj[ FRIEND_LIST_TYPE.RECOMMEND ].transform.FindChild( "Notice_Wrn_No_Content" ).GetComponent< UILabel >().text = GameDB.GetLocalizedString( "search_no_result" );
+		noticeObj[ FRIEND_LIST_TYPE.SEARCH ].transform.FindChild( "Notice_Wrn_No_Content" ).GetComponent< UILabel >().text = GameDB.GetLocalizedString( "search_no_result" );
 		
 	}
 	
@@ -292,17 +292,17 @@ public class FriendListUIControl : AbstractGlobalInstance< FriendListUIControl >
 		// single in-flight target.
 		if( selectedFriendId != 0 )
 		{
-			MainManager.Instance.GetCommonGUIControl().ShowMessageBox( GameDB.Instance.GetLocalizedString( "TXT_POPUP_INVALID_DELETE_FRIEND_1" ), false, CommonGUIControl.MessageBox.TOP_CENTER );
+			MainManager.Instance.GetCommonGUIControl().ShowMessageBox( GameDB.GetLocalizedString( "TXT_POPUP_INVALID_DELETE_FRIEND_1" ), false, CommonGUIControl.MessageBox.TOP_CENTER );
 			return;
 		}
 		
 		selectedFriendId = friendData.uuid;
 		Logger.Instance.DE_LOG( "RequestTryToDeleteFriend selectedFriendId: " + friendData.uuid.ToString() );
 		
-		string desc = string.Format( GameDB.Instance.GetLocalizedString( "TXT_POPUP_DELETE_FRIEND_1" ),
+		string desc = string.Format( GameDB.GetLocalizedString( "TXT_POPUP_DELETE_FRIEND_1" ),
 										Network.Instance.GetMyInfo().todayFriendDeleteCount, GameDB.Formula.MaxDailyUnfriendCalc() );
 		MainManager.Instance.GetCommonGUIControl().ShowMessagePopupForJustText
-			( GameDB.Instance.GetLocalizedString( "TXT_POPUP_DELETE_FRIEND_2" ), desc, true, gameObject, "ConfirmDeleteFriend",
+			( GameDB.GetLocalizedString( "TXT_POPUP_DELETE_FRIEND_2" ), desc, true, gameObject, "ConfirmDeleteFriend",
 								   UIWidget.Pivot.Center, string.Empty, string.Empty );
 	
 	}
@@ -358,7 +358,7 @@ public class FriendListUIControl : AbstractGlobalInstance< FriendListUIControl >
 	{
 		if( selectedFriendId != 0 )    
 		{
-			MainManager.Instance.GetCommonGUIControl().ShowMessageBox( GameDB.Instance.GetLocalizedString( "TXT_POPUP_INVALID_REQUEST_DENY_1" ), false, CommonGUIControl.MessageBox.TOP_CENTER );
+			MainManager.Instance.GetCommonGUIControl().ShowMessageBox( GameDB.GetLocalizedString( "TXT_POPUP_INVALID_REQUEST_DENY_1" ), false, CommonGUIControl.MessageBox.TOP_CENTER );
 			return;
 		}
 		
@@ -390,7 +390,7 @@ public class FriendListUIControl : AbstractGlobalInstance< FriendListUIControl >
 	{
 		if( selectedFriendId != 0 )
 		{
-			MainManager.Instance.GetCommonGUIControl().ShowMessageBox( GameDB.Instance.GetLocalizedString( "TXT_POPUP_INVALID_REQUEST_ACCEPT_1" ), false, CommonGUIControl.MessageBox.TOP_CENTER );
+			MainManager.Instance.GetCommonGUIControl().ShowMessageBox( GameDB.GetLocalizedString( "TXT_POPUP_INVALID_REQUEST_ACCEPT_1" ), false, CommonGUIControl.MessageBox.TOP_CENTER );
 			return;
 		}
 		
@@ -440,7 +440,7 @@ public class FriendListUIControl : AbstractGlobalInstance< FriendListUIControl >
 		// Adding yourself is refused by uuid or by matching account name.
 		if( friendData.uuid == Network.Instance.GetMyInfo().uuiddb || friendData.accountnickname.Equals( Network.Instance.GetMyInfo().accountname ) )
 		{
-			MainManager.Instance.GetCommonGUIControl().ShowMessageBox( GameDB.Instance.GetLocalizedString( "POPUP_INVALID_SEARCH_1" ), false, CommonGUIControl.MessageBox.TOP_CENTER );
+			MainManager.Instance.GetCommonGUIControl().ShowMessageBox( GameDB.GetLocalizedString( "POPUP_INVALID_SEARCH_1" ), false, CommonGUIControl.MessageBox.TOP_CENTER );
 			return;
 		}
 		
@@ -453,7 +453,7 @@ public class FriendListUIControl : AbstractGlobalInstance< FriendListUIControl >
 		
 		if( selectedFriendId != 0 )
 		{
-			MainManager.Instance.GetCommonGUIControl().ShowMessageBox( GameDB.Instance.GetLocalizedString( "TXT_POPUP_INVALID_ADD_FRIEND_1" ), false, CommonGUIControl.MessageBox.TOP_CENTER );
+			MainManager.Instance.GetCommonGUIControl().ShowMessageBox( GameDB.GetLocalizedString( "TXT_POPUP_INVALID_ADD_FRIEND_1" ), false, CommonGUIControl.MessageBox.TOP_CENTER );
 			return;
 		}
 		
@@ -485,7 +485,7 @@ public class FriendListUIControl : AbstractGlobalInstance< FriendListUIControl >
 		// Code 11 means the friend list is full and a notice is shown; other codes show nothing.
 		if( resultCode == 11 )  // friend full
 		{
-			MainManager.Instance.GetCommonGUIControl().ShowMessageBox( GameDB.Instance.GetLocalizedString( "TXT_POPUP_RECEIVE_FRIEND_FULL_1" ), false, CommonGUIControl.MessageBox.TOP_CENTER );
+			MainManager.Instance.GetCommonGUIControl().ShowMessageBox( GameDB.GetLocalizedString( "TXT_POPUP_RECEIVE_FRIEND_FULL_1" ), false, CommonGUIControl.MessageBox.TOP_CENTER );
 		}
 		selectedFriendId = 0;
 	}
@@ -504,7 +504,7 @@ public class FriendListUIControl : AbstractGlobalInstance< FriendListUIControl >
 			SetFriendsData( FRIEND_LIST_TYPE.SEARCH, null );
 			if( searchName.Equals( Network.Instance.GetMyInfo().accountname ) )
 			{
-				MainManager.Instance.GetCommonGUIControl().ShowMessageBox( GameDB.Instance.GetLocalizedString( "POPUP_INVALID_SEARCH_1" ),
+				MainManager.Instance.GetCommonGUIControl().ShowMessageBox( GameDB.GetLocalizedString( "POPUP_INVALID_SEARCH_1" ),
 														false, CommonGUIControl.MessageBox.TOP_CENTER );
 			}
 			else
@@ -716,7 +716,7 @@ public class FriendListUIControl : AbstractGlobalInstance< FriendListUIControl >
 			shareMenu.Add( "Invite_Etc", 2 );
 		}
 		
-		string shareString = string.Format( GameDB.Instance.GetLocalizedString( "TXT_NETWORK_INVITE_FRIEND" ), Network.Instance.GetMyInfo().playername );
+		string shareString = string.Format( GameDB.GetLocalizedString( "TXT_NETWORK_INVITE_FRIEND" ), Network.Instance.GetMyInfo().playername );
 		int shareResult;
 		string senderName = sender.name;
 		
@@ -740,16 +740,16 @@ public class FriendListUIControl : AbstractGlobalInstance< FriendListUIControl >
 				);
 				break;
 			case 1:
-				if( !MainManager.Instance.osFunctions.AppSendTStory( shareString, GameDB.Instance.GetLocalizedString( "TXT_BUTTON_INVITE" ) ) )	
+				if( !MainManager.Instance.osFunctions.AppSendTStory( shareString, GameDB.GetLocalizedString( "TXT_BUTTON_INVITE" ) ) )	
 				{
-					MainManager.Instance.GetCommonGUIControl().ShowMessageBox( GameDB.Instance.GetLocalizedString( "TXT_POPUP_NO_SEND_INVITE_TSTORE" ),
+					MainManager.Instance.GetCommonGUIControl().ShowMessageBox( GameDB.GetLocalizedString( "TXT_POPUP_NO_SEND_INVITE_TSTORE" ),
 						false, CommonGUIControl.MessageBox.TOP_CENTER );
 				}
 				break;
 			case 2:					
 				// The generic share adds the Android app URL after a blank line.
 				if( !MainManager.Instance.osFunctions.ShareText( shareString + "\n\n" + AbstractSingleton< GameDB >.Instance.GetGameDefine().androidAppURL ) )
-					MainManager.Instance.GetCommonGUIControl().ShowMessageBox( GameDB.Instance.GetLocalizedString( "TXT_POPUP_NO_SEND_INVITE_ETC" ), false, CommonGUIControl.MessageBox.TOP_CENTER );
+					MainManager.Instance.GetCommonGUIControl().ShowMessageBox( GameDB.GetLocalizedString( "TXT_POPUP_NO_SEND_INVITE_ETC" ), false, CommonGUIControl.MessageBox.TOP_CENTER );
 				break;
 			}
 		}

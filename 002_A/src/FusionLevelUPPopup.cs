@@ -40,7 +40,7 @@ public class FusionLevelUPPopup : MonoBehaviour
         contentsList.Add(goContents.GetComponent<UISprite>());
 
         UILabel titleLabel = bg.transform.FindChild("NameLabel").GetComponent<UILabel>();
-        titleLabel.text = GameDB.Instance.GetString("label_FUSION_LEVEL_UP");
+        titleLabel.text = GameDB.GetLocalizedString("label_FUSION_LEVEL_UP");
 
         // The effect prefab is optional; if it fails to load, the popup still opens without it.
         GameObject go = Instantiate(ResourceManager.Instance.Load(CONSTANTS.PREFAB_FUSION_LEVELUP_POPUP_EFFECT, typeof(GameObject), false)) as GameObject;
@@ -70,7 +70,7 @@ public class FusionLevelUPPopup : MonoBehaviour
         // Row 0 shows the title text; the three empty entries become the level, energy and ticket
         // rows.
         List<string> textList = new List<string>();
-        textList.Add(GameDB.Instance.GetString("label_FUSION_LEVEL_UP"));
+        textList.Add(GameDB.GetLocalizedString("label_FUSION_LEVEL_UP"));
         textList.Add(string.Empty);
         textList.Add(string.Empty);
         textList.Add(string.Empty);
@@ -90,7 +90,7 @@ public class FusionLevelUPPopup : MonoBehaviour
                     if (iter.Current.Value.AreaType == CONSTANTS.MAPS_AREATYPE_PUZZLE_HARD)
                     {
                         string[] rewardData = GameDB.Instance.FindRewardByMapId(iter.Current.Value.ID);
-                        string hardMap = string.Format("label_FUSION_HARD_LEVEL_UP", GameDB.Instance.GetString("map_MAPS_" + iter.Current.Value.HardLevel));
+                        string hardMap = string.Format("label_FUSION_HARD_LEVEL_UP", GameDB.GetLocalizedString("map_MAPS_" + iter.Current.Value.HardLevel));
                     }
                     else
                     {
@@ -150,13 +150,13 @@ public class FusionLevelUPPopup : MonoBehaviour
                     }
                     else if (i == CONTENTS_INDEX_ENERGY_CHANGED)
                     {
-                        contentsList[i].transform.FindChild("Level").GetComponent<UILabel>().text = string.Format(GameDB.Instance.GetString("label_FUSION_EMEMY_UP"), GameDB.Formula.GetMaxTicketNum(oldLevel));
-                        contentsList[i].transform.FindChild("Level_m").GetComponent<UILabel>().text = string.Format(GameDB.Instance.GetString("label_FUSION_EMEMY_UP_M"), GameDB.Formula.GetMaxTicketNum(newLevel));
+                        contentsList[i].transform.FindChild("Level").GetComponent<UILabel>().text = string.Format(GameDB.GetLocalizedString("label_FUSION_EMEMY_UP"), GameDB.Formula.GetMaxTicketNum(oldLevel));
+                        contentsList[i].transform.FindChild("Level_m").GetComponent<UILabel>().text = string.Format(GameDB.GetLocalizedString("label_FUSION_EMEMY_UP_M"), GameDB.Formula.GetMaxTicketNum(newLevel));
                     }
                     else if (i == CONTENTS_INDEX_TICKET_CHANGED)
                     {
-                        contentsList[i].transform.FindChild("Level").GetComponent<UILabel>().text = string.Format(GameDB.Instance.GetString("label_FUSION_TICKET_UP"), oldTicketNum);
-                        contentsList[i].transform.FindChild("Level_m").GetComponent<UILabel>().text = string.Format(GameDB.Instance.GetString("label_FUSION_TICKET_UP_M"), Network.Instance.GetMyInfo().ticket);
+                        contentsList[i].transform.FindChild("Level").GetComponent<UILabel>().text = string.Format(GameDB.GetLocalizedString("label_FUSION_TICKET_UP"), oldTicketNum);
+                        contentsList[i].transform.FindChild("Level_m").GetComponent<UILabel>().text = string.Format(GameDB.GetLocalizedString("label_FUSION_TICKET_UP_M"), Network.Instance.GetMyInfo().ticket);
                     }
                 }
                 else

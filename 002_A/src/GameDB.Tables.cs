@@ -74,6 +74,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
 	{
 		LoadText(null);
 		ReadLocalDB();
+		LoadLocalizedText();
 		LoadOtherData();
 		LoadCharacterAssets();
 		LoadPC_Status();

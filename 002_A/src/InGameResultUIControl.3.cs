@@ -189,7 +189,7 @@ public partial class InGameResultUIControl : MonoBehaviour {
                 new Vector3(63.27289f, 360f, 52f),
                 "QuestProcessIn", reDelay);
 
-            tagRet.transform.FindChild("Label_Coin_Get2").GetComponent<UILabel>().text = m_kCoinResult.a3 + GameDB.Instance.GetGameText("IDS_H2762");
+            tagRet.transform.FindChild("Label_Coin_Get2").GetComponent<UILabel>().text = m_kCoinResult.a3 + GameDB.GetLocalizedString("IDS_H2762");
             TweenAlpha taAllKill = AddAlphaComp(tagRet.transform.FindChild("Label_Coin_Get2").gameObject,
                 5.0f, 0.01f, 0.5f, reDelay);
             AddPositionComp(tagRet.transform.FindChild("Label_Coin_Get2").gameObject,
@@ -272,7 +272,7 @@ public partial class InGameResultUIControl : MonoBehaviour {
                     // FirstOrDefault returns null when the exact label name is missing, and
                     // GetComponent on it would then throw.
                     GameObject.FindObjectsOfType<Transform>().Where((t) => t.name == "Label_Main_Kill1").FirstOrDefault().
-                        GetComponent<UILabel>().text = GameDB.Instance.GetGameText("IDS_H2800");
+                        GetComponent<UILabel>().text = GameDB.GetLocalizedString("IDS_H2800");
 
                     // Each label gets its default text first. If its mission number is in the
                     // achieved list, the text is rewritten with the [DE4C4C] NGUI color prefix.
@@ -280,43 +280,43 @@ public partial class InGameResultUIControl : MonoBehaviour {
                     if (m_lisyMissionAchieved.Contains(4) == true)
                     {
                         GameObject.FindObjectsOfType<Transform>().Where((t) => t.name == "Label_Main_Kill1").FirstOrDefault().
-                            GetComponent<UILabel>().text = string.Format("[DE4C4C]{0}", GameDB.Instance.GetGameText("IDS_H2800"));
+                            GetComponent<UILabel>().text = string.Format("[DE4C4C]{0}", GameDB.GetLocalizedString("IDS_H2800"));
                     }
 
                     break;
 
                     case 1:
                         GameObject.FindObjectsOfType<Transform>().Where((t) => t.name == "Label_Main_Kill2").FirstOrDefault().
-                            GetComponent<UILabel>().text = GameDB.Instance.GetGameText("IDS_H2799");
+                            GetComponent<UILabel>().text = GameDB.GetLocalizedString("IDS_H2799");
 
                         if(m_lisyMissionAchieved.Contains(3) == true)
                         {
                             GameObject.FindObjectsOfType<Transform>().Where((t) => t.name == "Label_Main_Kill2").FirstOrDefault().
-                                GetComponent<UILabel>().text = string.Format("[DE4C4C]{0}", GameDB.Instance.GetGameText("IDS_H2799"));
+                                GetComponent<UILabel>().text = string.Format("[DE4C4C]{0}", GameDB.GetLocalizedString("IDS_H2799"));
                         }
 
                         break;
 
                     case 2:
                     GameObject.FindObjectsOfType<Transform>().Where((t) => t.name == "Label_Main_Kill3").FirstOrDefault().
-                        GetComponent<UILabel>().text = GameDB.Instance.GetGameText("IDS_H2799_1");
+                        GetComponent<UILabel>().text = GameDB.GetLocalizedString("IDS_H2799_1");
 
                     if (m_lisyMissionAchieved.Contains(5) == true)
                     {
                         GameObject.FindObjectsOfType<Transform>().Where((t) => t.name == "Label_Main_Kill3").FirstOrDefault().
-                            GetComponent<UILabel>().text = string.Format("[DE4C4C]{0}", GameDB.Instance.GetGameText("IDS_H2799_1"));
+                            GetComponent<UILabel>().text = string.Format("[DE4C4C]{0}", GameDB.GetLocalizedString("IDS_H2799_1"));
                     }
 
                     break;
 
                     case 3:
                         GameObject.FindObjectsOfType<Transform>().Where((t) => t.name == "Label_Main_Kill4").FirstOrDefault().
-                            GetComponent<UILabel>().text = GameDB.Instance.GetGameText("IDS_H2799_2");
+                            GetComponent<UILabel>().text = GameDB.GetLocalizedString("IDS_H2799_2");
 
                         if (m_lisyMissionAchieved.Contains(6) == true)
                         {
                             GameObject.FindObjectsOfType<Transform>().Where((t) => t.name == "Label_Main_Kill4").FirstOrDefault().
-                                GetComponent<UILabel>().text = string.Format("[DE4C4C]{0}", GameDB.Instance.GetGameText("IDS_H2799_2"));
+                                GetComponent<UILabel>().text = string.Format("[DE4C4C]{0}", GameDB.GetLocalizedString("IDS_H2799_2"));
                         }
 
                         break;
@@ -328,8 +328,8 @@ public partial class InGameResultUIControl : MonoBehaviour {
 		
 		UnityEngine.GameObject objResultWait = ui_result_wait.transform.FindChild("QuestResultWait").gameObject;  // '결과를 서버와 통신중....'
 		
-		ui_result_loading.transform.FindChild("QuestResultWait").GetComponent<UILabel>().text = GameDB.Instance.GetGameText("IDS_H2755");
-		ui_result_wait.transform.FindChild("QuestResultWait").GetComponent<UILabel>().text = GameDB.Instance.GetGameText("IDS_H2755");
+		ui_result_loading.transform.FindChild("QuestResultWait").GetComponent<UILabel>().text = GameDB.GetLocalizedString("IDS_H2755");
+		ui_result_wait.transform.FindChild("QuestResultWait").GetComponent<UILabel>().text = GameDB.GetLocalizedString("IDS_H2755");
 		
 		// The drop-probability info is toggled on ui_result_wait but hidden on objResultWait.
 		// These are different parents, so the Arutega hide touches a different object.

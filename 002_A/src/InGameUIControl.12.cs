@@ -109,11 +109,11 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
             }
             else
             {
-                ((UILabel)c57a61768cc2b1ae1d81f91a16b703303.transform.FindChild("itemEmptyLabel").GetComponent<UILabel>()).text = GameDB.GetItemString("NOTICE_ITEM_DROP_FAIL");
+                ((UILabel)c57a61768cc2b1ae1d81f91a16b703303.transform.FindChild("itemEmptyLabel").GetComponent<UILabel>()).text = GameDB.GetLocalizedString("NOTICE_ITEM_DROP_FAIL");
             }
 
             ((UILabel)c57a61768cc2b1ae1d81f91a16b703303.transform.FindChild("location").GetComponent<UILabel>()).text = 
-                string.Format(GameDB.GetItemString("INGAME_CLEAR_STATE_EX"), cc65088133ed4b2a85ec60f38e3984f1d.GetStageCountForWorld(), cc65088133ed4b2a85ec60f38e3984f1d.GetStageCountForChapter());
+                string.Format(GameDB.GetLocalizedString("INGAME_CLEAR_STATE_EX"), cc65088133ed4b2a85ec60f38e3984f1d.GetStageCountForWorld(), cc65088133ed4b2a85ec60f38e3984f1d.GetStageCountForChapter());
 
             // showPreparingItemsPopup is false when revival is offered at a low level. In that
             // case the game over popup is skipped and the revival button is centred.
@@ -126,7 +126,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
                 // control is centred at x = 0.
                 cd2b7f477d3ee4dd4d0292a194adeb1d1 = MainManager.LastStageResult.DungeonFail;
 
-                SetRevivalPopupText(GameDB.GetItemString("INGAME_DIGEST_DUNGEON_CANT_RETRY"));
+                SetRevivalPopupText(GameDB.GetLocalizedString("INGAME_DIGEST_DUNGEON_CANT_RETRY"));
                 cb1bc6a82cfde83c367c3142feca8f73e.SetActive(false);
 
                 Vector3 clear_pos = cdb92df3c11ea3843eec724fe8ec9f5be.transform.localPosition;
@@ -139,7 +139,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 
                 if (!showPreparingItemsPopup)
                 {
-                    SetRevivalPopupText(GameDB.GetItemString("INGAME_DIGEST_REVIVAL_POPUP_LOWLEVEL"));
+                    SetRevivalPopupText(GameDB.GetLocalizedString("INGAME_DIGEST_REVIVAL_POPUP_LOWLEVEL"));
 
                     Vector3 revival_pos = cb1bc6a82cfde83c367c3142feca8f73e.transform.localPosition;
                     revival_pos.x = 0;

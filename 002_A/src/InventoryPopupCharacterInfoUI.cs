@@ -100,11 +100,11 @@ public class InventoryPopupCharacterInfoUI : MonoBehaviour
 		
 		
 		Dictionary<CharStats, string> statsToString = new Dictionary<CharStats, string> ();
-		statsToString.Add(CharStats.HP, AbstractSingleton< GameDB >.Instance.GetTipText("INV_HP") );
-		statsToString.Add(CharStats.CRITICAL, AbstractSingleton< GameDB >.Instance.GetTipText("INV_CRIT") );
-		statsToString.Add(CharStats.ANTI_CRITICAL, AbstractSingleton< GameDB >.Instance.GetTipText("INV_ANTICRIT") );
-		statsToString.Add(CharStats.HIT, AbstractSingleton< GameDB >.Instance.GetTipText("INV_HIT") );
-		statsToString.Add(CharStats.EVADE, AbstractSingleton< GameDB >.Instance.GetTipText("INV_EVA") );
+		statsToString.Add(CharStats.HP, GameDB.GetLocalizedString("INV_HP") );
+		statsToString.Add(CharStats.CRITICAL, GameDB.GetLocalizedString("INV_CRIT") );
+		statsToString.Add(CharStats.ANTI_CRITICAL, GameDB.GetLocalizedString("INV_ANTICRIT") );
+		statsToString.Add(CharStats.HIT, GameDB.GetLocalizedString("INV_HIT") );
+		statsToString.Add(CharStats.EVADE, GameDB.GetLocalizedString("INV_EVA") );
 		
 		float currStatX = statStartX;
 		float currStatY = statStartY;
@@ -124,11 +124,11 @@ public class InventoryPopupCharacterInfoUI : MonoBehaviour
 		}
 		
 		statsToString.Clear();
-		statsToString.Add(CharStats.ATTACK, AbstractSingleton< GameDB >.Instance.GetTipText("INV_DAMAGE") );
-		statsToString.Add(CharStats.DEFENCE, AbstractSingleton< GameDB >.Instance.GetTipText("INV_DEF") );
-		statsToString.Add(CharStats.ATTACK_SPD, AbstractSingleton< GameDB >.Instance.GetTipText("INV_ASPD") );
-		statsToString.Add(CharStats.ATTACK_RADIUS, AbstractSingleton< GameDB >.Instance.GetTipText("INV_ARAD") );
-		statsToString.Add(CharStats.SPEED, AbstractSingleton< GameDB >.Instance.GetTipText("INV_SPD") );
+		statsToString.Add(CharStats.ATTACK, GameDB.GetLocalizedString("INV_DAMAGE") );
+		statsToString.Add(CharStats.DEFENCE, GameDB.GetLocalizedString("INV_DEF") );
+		statsToString.Add(CharStats.ATTACK_SPD, GameDB.GetLocalizedString("INV_ASPD") );
+		statsToString.Add(CharStats.ATTACK_RADIUS, GameDB.GetLocalizedString("INV_ARAD") );
+		statsToString.Add(CharStats.SPEED, GameDB.GetLocalizedString("INV_SPD") );
 		
 		// The second column restarts at the same Y so its rows line up with the first, and is
 		// shifted 680 to the right (title x 1723).

@@ -60,7 +60,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
         
         if (c5609b625ec0af32c9e1cf11f42195c6e == false && Network.Instance.GetMyInfo().partnerGachaData != null && Network.Instance.GetMyInfo().partnerGachaData.Length > 0)
         {
-			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(AbstractSingleton<GameDB>.Instance.GetStringData2("gacha_remain_dr_hospital_containing"), AbstractSingleton<GameDB>.Instance.GetStringData2("gacha_remain_dr_title"), false, gameObject, "ShowUnFinishedPartnerGacha", UIWidget.Pivot.Center, AbstractSingleton<GameDB>.Instance.GetStringData2("gacha_remain_dr_button"), string.Empty, null, false);
+			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(GameDB.GetLocalizedString("gacha_remain_dr_hospital_containing"), GameDB.GetLocalizedString("gacha_remain_dr_title"), false, gameObject, "ShowUnFinishedPartnerGacha", UIWidget.Pivot.Center, GameDB.GetLocalizedString("gacha_remain_dr_button"), string.Empty, null, false);
 			return;
         }
 		

@@ -249,7 +249,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 				}
 				else
 				{
-					string message = string.Format(AbstractSingleton<GameDB>.Instance.getLocaleString ("[New_UI]world_limit_text"), limitLevel);
+					string message = string.Format(GameDB.GetLocalizedString ("[New_UI]world_limit_text"), limitLevel);
 					AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(string.Empty, message, true, null, null,
 																						UIWidget.Pivot.Center, string.Empty, string.Empty);
 				}
@@ -277,7 +277,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 			}
 			else
 			{
-				string message = string.Format(AbstractSingleton<GameDB>.Instance.getLocaleString ("[New_UI]arena_limit_text"), limitLevel);
+				string message = string.Format(GameDB.GetLocalizedString ("[New_UI]arena_limit_text"), limitLevel);
 				AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(string.Empty, message, true, null, null,
 																					UIWidget.Pivot.Center, string.Empty, string.Empty);
 			}
@@ -345,7 +345,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 		}
 		else
 		{
-			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(string.Empty, AbstractSingleton<GameDB>.Instance.getLocaleString("[New_UI]arena_insufficient_tickets"), true, null, null,
+			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(string.Empty, GameDB.GetLocalizedString("[New_UI]arena_insufficient_tickets"), true, null, null,
 																				UIWidget.Pivot.Center, string.Empty, string.Empty);
 		}
 	}

@@ -125,19 +125,19 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
 									// An already owned class only gets an information popup; the
 									// build offer follows only for classes the player lacks.
 									if (Network.Instance.HasCharacter(component.GetPlayerData().byClass)) {
-										string message = string.Format(AbstractSingleton<GameDB>.Instance.GetString("STRING_ALREADY_CHARACTERS"), AbstractSingleton<GameDB>.Instance.GetText(pc_Status.ClassNameID));
-										AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(AbstractSingleton<GameDB>.Instance.GetString("STRING_ALREADY_CHARACTERS_TITLE"), message, true, base.gameObject, Definitions.OBJ_NAME_POPUP_MAKENEWCHARACTER, UIWidget.Pivot.Center, string.Empty, string.Empty, null, false);
+										string message = string.Format(GameDB.GetLocalizedString("STRING_ALREADY_CHARACTERS"), AbstractSingleton<GameDB>.Instance.GetText(pc_Status.ClassNameID));
+										AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(GameDB.GetLocalizedString("STRING_ALREADY_CHARACTERS_TITLE"), message, true, base.gameObject, Definitions.OBJ_NAME_POPUP_MAKENEWCHARACTER, UIWidget.Pivot.Center, string.Empty, string.Empty, null, false);
 										return;
 									}
 									string empty = string.Empty;
 									// The doctor gets an extra leading message and separator
 									// before the build question.
 									if (component.GetPlayerData().byClass == Definitions.CHARACTER_INDEX_DOCTOR) {
-										empty = AbstractSingleton<GameDB>.Instance.GetString("STRING_DOCTOR_MESSAGE");
+										empty = GameDB.GetLocalizedString("STRING_DOCTOR_MESSAGE");
 										empty += Definitions.SYMBOL_HOR_LINE_FULLWIDTH;
 									}
-									empty += string.Format(AbstractSingleton<GameDB>.Instance.GetString("STRING_YOU_WANT_TO_BUILD_A"), AbstractSingleton<GameDB>.Instance.GetText(pc_Status.ClassNameID));
-									AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(AbstractSingleton<GameDB>.Instance.GetString("STRING_TITLE_TAP_CHARACTER"), empty, true, base.gameObject, Definitions.OBJ_NAME_POPUP_CREATECHARACTER, UIWidget.Pivot.Center, string.Empty, string.Empty, null, false);
+									empty += string.Format(GameDB.GetLocalizedString("STRING_YOU_WANT_TO_BUILD_A"), AbstractSingleton<GameDB>.Instance.GetText(pc_Status.ClassNameID));
+									AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(GameDB.GetLocalizedString("STRING_TITLE_TAP_CHARACTER"), empty, true, base.gameObject, Definitions.OBJ_NAME_POPUP_CREATECHARACTER, UIWidget.Pivot.Center, string.Empty, string.Empty, null, false);
 								}
 								return;
 							}

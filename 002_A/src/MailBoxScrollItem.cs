@@ -35,7 +35,7 @@ public class MailBoxScrollItem : MonoBehaviour
 		itemObj.transform.localPosition = Vector3.zero;
 		itemSlot = itemObj.GetComponent< CommonUIItemSlot >();
 		
-		transform.FindChild ("ItemName").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetString("MSG_LABEL_500107");
+		transform.FindChild ("ItemName").GetComponent<UILabel>().text = GameDB.GetLocalizedString("MSG_LABEL_500107");
 		
 		// Keys are sender types cast to byte; Dictionary.Add throws on a duplicate key, so each
 		// enum value may appear once. NONE and ADMIN map to an empty icon name.
@@ -94,19 +94,19 @@ public class MailBoxScrollItem : MonoBehaviour
 				}
 				break;
 			case (byte) enCommonMailAttachType.FAME:
-				fromWhat = string.Format( AbstractSingleton<GameDB>.Instance.GetString("MSG_LABEL_500221"), mail.amount );
+				fromWhat = string.Format( GameDB.GetLocalizedString("MSG_LABEL_500221"), mail.amount );
 				break;
 			case (byte) enCommonMailAttachType.GOLD:
-				fromWhat = string.Format( AbstractSingleton<GameDB>.Instance.GetString("MSG_LABEL_500222"), mail.amount );
+				fromWhat = string.Format( GameDB.GetLocalizedString("MSG_LABEL_500222"), mail.amount );
 				break;
 			case (byte) enCommonMailAttachType.GEM:
-				fromWhat = string.Format( AbstractSingleton<GameDB>.Instance.GetString("MSG_LABEL_500223"), mail.amount );
+				fromWhat = string.Format( GameDB.GetLocalizedString("MSG_LABEL_500223"), mail.amount );
 				break;
 			case (byte) enCommonMailAttachType.TICKET:
-				fromWhat = string.Format( AbstractSingleton<GameDB>.Instance.GetString("MSG_LABEL_500224"), mail.amount );
+				fromWhat = string.Format( GameDB.GetLocalizedString("MSG_LABEL_500224"), mail.amount );
 				break;
 			case (byte) enCommonMailAttachType.STAR:
-				fromWhat = string.Format( AbstractSingleton<GameDB>.Instance.GetString("MSG_LABEL_500225"), mail.amount );
+				fromWhat = string.Format( GameDB.GetLocalizedString("MSG_LABEL_500225"), mail.amount );
 				break;
 		}
 		
@@ -119,58 +119,58 @@ public class MailBoxScrollItem : MonoBehaviour
 				bool pc_status = AbstractSingleton<GameDB>.Instance.GetData( (int)mail.sender, out info );
 				fromWho = AbstractSingleton<GameDB>.Instance.GetText( info.NameID );
 
-				mailMessage = string.Format( AbstractSingleton<GameDB>.Instance.GetString("DESC_MAIL_TYPE_9"), fromWho, fromWhat );
+				mailMessage = string.Format( GameDB.GetLocalizedString("DESC_MAIL_TYPE_9"), fromWho, fromWhat );
                 break;
 			case (byte) enCommonMailMailType.INVITE:	// Friend invite mail
-                mailMessage = string.Format( AbstractSingleton<GameDB>.Instance.GetString("DESC_MAIL_TYPE_3"), "Admin", fromWhat );
+                mailMessage = string.Format( GameDB.GetLocalizedString("DESC_MAIL_TYPE_3"), "Admin", fromWhat );
                 break;
 			case (byte) enCommonMailMailType.PVP_REPAIR: // 전투 후 PvP Repair mail
-				mailMessage = string.Format( AbstractSingleton<GameDB>.Instance.GetString("MSG_LABEL_500227"), fromWhat );
+				mailMessage = string.Format( GameDB.GetLocalizedString("MSG_LABEL_500227"), fromWhat );
                 break;
 			case (byte) enCommonMailMailType.SENDREWARD: // 카테고리 별 첫 10위권 유저 보상 지급
-				mailMessage = string.Format( AbstractSingleton<GameDB>.Instance.GetString("MSG_LABEL_500110"), fromWhat );
+				mailMessage = string.Format( GameDB.GetLocalizedString("MSG_LABEL_500110"), fromWhat );
                 break;
 			case (byte) enCommonMailMailType.PVP_VICTORY_REWARD:
-				mailMessage = string.Format( AbstractSingleton<GameDB>.Instance.GetString("MSG_LABEL_500228"), fromWhat );
+				mailMessage = string.Format( GameDB.GetLocalizedString("MSG_LABEL_500228"), fromWhat );
                 break;
 			case (byte) enCommonMailMailType.PVP_DEFEAT_REWARD:
-				mailMessage = string.Format( AbstractSingleton<GameDB>.Instance.GetString("MSG_LABEL_500229"), fromWhat );
+				mailMessage = string.Format( GameDB.GetLocalizedString("MSG_LABEL_500229"), fromWhat );
                 break;
 			case (byte) enCommonMailMailType.GIVEITEM_ADMIN:	// 운영자가 캐쉬 결제외의 것으로 유저에게 아이템을 지급해 줍니다. 단순보상,우수유저보상,핵으로 인한 손해보상,재화재지급등..
-				mailMessage = string.Format( AbstractSingleton<GameDB>.Instance.GetString("MSG_LABEL_500232"), mail.sendername, fromWhat );
+				mailMessage = string.Format( GameDB.GetLocalizedString("MSG_LABEL_500232"), mail.sendername, fromWhat );
                 break;
 			case (byte) enCommonMailMailType.GIVEITEM_CASH:  // 캐쉬 결제로 아이템 지급
                 // Cash mail text depends on the attach type; currencies get an amount-and-name
                 // line wrapped in DESC_MAIL_TYPE_12, items and bags just the item name.
                 if ( mail.attachtype == (byte) enCommonMailAttachType.GEM ) 			  // 혹시나 하는 분기 
 				{
-					string strGem = string.Format( AbstractSingleton<GameDB>.Instance.GetString("DESC_MAIL_NOREPLY_PAUSE_PAYMENT"),
-						mail.amount, AbstractSingleton<GameDB>.Instance.GetString("DESC_GEM_NAME") );
-					mailMessage = string.Format( AbstractSingleton<GameDB>.Instance.GetString("DESC_MAIL_TYPE_12"), strGem );
+					string strGem = string.Format( GameDB.GetLocalizedString("DESC_MAIL_NOREPLY_PAUSE_PAYMENT"),
+						mail.amount, GameDB.GetLocalizedString("DESC_GEM_NAME") );
+					mailMessage = string.Format( GameDB.GetLocalizedString("DESC_MAIL_TYPE_12"), strGem );
 				}
                 else if ( mail.attachtype == (byte) enCommonMailAttachType.NORMALITEM ) 	// 일반 아이템
 				{
 					GameDB.Items		itemInfo;
 					bool exist = AbstractSingleton<GameDB>.Instance.GetData( mail.itemid, out itemInfo );
-                    mailMessage = string.Format(AbstractSingleton<GameDB>.Instance.GetString("DESC_MAIL_TYPE_1"), AbstractSingleton<GameDB>.Instance.GetText(itemInfo.ItemNameID));
+                    mailMessage = string.Format(GameDB.GetLocalizedString("DESC_MAIL_TYPE_1"), AbstractSingleton<GameDB>.Instance.GetText(itemInfo.ItemNameID));
 				}
                 else if ( mail.attachtype == (byte) enCommonMailAttachType.STAR ) 		// 스타
 				{
-					string strStar = string.Format( AbstractSingleton<GameDB>.Instance.GetString("DESC_MAIL_NOREPLY_PAUSE_PAYMENT"),
-						mail.amount, AbstractSingleton<GameDB>.Instance.GetString("DESC_STAR_NAME") );
-                    mailMessage = string.Format(AbstractSingleton<GameDB>.Instance.GetString("DESC_MAIL_TYPE_12"), strStar);
+					string strStar = string.Format( GameDB.GetLocalizedString("DESC_MAIL_NOREPLY_PAUSE_PAYMENT"),
+						mail.amount, GameDB.GetLocalizedString("DESC_STAR_NAME") );
+                    mailMessage = string.Format(GameDB.GetLocalizedString("DESC_MAIL_TYPE_12"), strStar);
 				}
                 else if (mail.attachtype == (byte) enCommonMailAttachType.BAG) 		// 가방
 				{
 					GameDB.Items		itemInfo;
 					bool exist = AbstractSingleton<GameDB>.Instance.GetData( mail.itemid, out itemInfo );
-                    mailMessage = string.Format(AbstractSingleton<GameDB>.Instance.GetString("DESC_MAIL_TYPE_1"), AbstractSingleton<GameDB>.Instance.GetText(itemInfo.ItemNameID));
+                    mailMessage = string.Format(GameDB.GetLocalizedString("DESC_MAIL_TYPE_1"), AbstractSingleton<GameDB>.Instance.GetText(itemInfo.ItemNameID));
 				}
                 else if (mail.attachtype == (byte) enCommonMailAttachType.BUILDING) 	// 건물
 				{
                     // Needs a LocalCityManager in the scene and a building for mail.itemid;
                     // (char)13 is passed as a carriage-return argument to the format string.
-                    mailMessage = string.Format(AbstractSingleton<GameDB>.Instance.GetString("MSG_LABEL_500236"), GameObject.FindObjectOfType<LocalCityManager>().GetCityBuilding((Definitions.BUILDING_ID)mail.itemid).GetBuildingName(), (char)13);
+                    mailMessage = string.Format(GameDB.GetLocalizedString("MSG_LABEL_500236"), GameObject.FindObjectOfType<LocalCityManager>().GetCityBuilding((Definitions.BUILDING_ID)mail.itemid).GetBuildingName(), (char)13);
 				}
 				break;
             case (byte)enCommonMailMailType.GIVEITEM_PAYITEM:	// 유료아이템 지급
@@ -178,11 +178,11 @@ public class MailBoxScrollItem : MonoBehaviour
 				{
 					GameDB.Items		itemInfo;
 					bool exist = AbstractSingleton<GameDB>.Instance.GetData( mail.itemid, out itemInfo );
-					mailMessage = string.Format( AbstractSingleton<GameDB>.Instance.GetString("DESC_MAIL_NOREPLY_COMPLETE"), AbstractSingleton<GameDB>.Instance.GetText( itemInfo.ItemNameID ) );
+					mailMessage = string.Format( GameDB.GetLocalizedString("DESC_MAIL_NOREPLY_COMPLETE"), AbstractSingleton<GameDB>.Instance.GetText( itemInfo.ItemNameID ) );
 				}
                 else if (mail.attachtype == (byte)enCommonMailAttachType.BUILDING)
 				{
-                    mailMessage = string.Format(AbstractSingleton<GameDB>.Instance.GetString("DESC_MAIL_NOREPLY_COMPLETE"), GameObject.FindObjectOfType<LocalCityManager>().GetCityBuilding((Definitions.BUILDING_ID)mail.itemid).GetBuildingName());
+                    mailMessage = string.Format(GameDB.GetLocalizedString("DESC_MAIL_NOREPLY_COMPLETE"), GameObject.FindObjectOfType<LocalCityManager>().GetCityBuilding((Definitions.BUILDING_ID)mail.itemid).GetBuildingName());
 				}
 				break;
                 
@@ -191,7 +191,7 @@ public class MailBoxScrollItem : MonoBehaviour
                 {
                     GameDB.Items itemInfo;
                     bool exist = AbstractSingleton<GameDB>.Instance.GetData(mail.itemid, out itemInfo);
-                    mailMessage = string.Format(AbstractSingleton<GameDB>.Instance.GetString("DESC_MAIL_TYPE_2_PAY"), AbstractSingleton<GameDB>.Instance.GetText(itemInfo.ItemNameID));
+                    mailMessage = string.Format(GameDB.GetLocalizedString("DESC_MAIL_TYPE_2_PAY"), AbstractSingleton<GameDB>.Instance.GetText(itemInfo.ItemNameID));
                 }
                 break;
             case (byte)enCommonMailMailType.PAY_WINRATE_REWARD: //승률 보상
@@ -199,12 +199,12 @@ public class MailBoxScrollItem : MonoBehaviour
                 {
                     GameDB.Items itemInfo;
                     bool exist = AbstractSingleton<GameDB>.Instance.GetData(mail.itemid, out itemInfo);
-                    mailMessage = string.Format(AbstractSingleton<GameDB>.Instance.GetString("DESC_MAIL_TYPE_2_PAY"), AbstractSingleton<GameDB>.Instance.GetText(itemInfo.ItemNameID));
+                    mailMessage = string.Format(GameDB.GetLocalizedString("DESC_MAIL_TYPE_2_PAY"), AbstractSingleton<GameDB>.Instance.GetText(itemInfo.ItemNameID));
                 }
                 break;
             
             default:
-                mailMessage = AbstractSingleton<GameDB>.Instance.GetString("MSG_LABEL_500233");
+                mailMessage = GameDB.GetLocalizedString("MSG_LABEL_500233");
                 break;
 		}	
 		
@@ -264,7 +264,7 @@ public class MailBoxScrollItem : MonoBehaviour
 			case (byte) enCommonMailMailType.PAY_WEEKLY_REWARD:	// 부족 위클리 보상
 			case (byte) enCommonMailMailType.PVP_WEEK_WINNING_RATE_REWARD:	//승률 보상
 				{
-					string	sender = AbstractSingleton<GameDB>.Instance.GetString("MSG_SENDER_NAME_0");
+					string	sender = GameDB.GetLocalizedString("MSG_SENDER_NAME_0");
 					mClassIcon.SetSender( sender );
 					mPartnerIcon.gameObject.SetActive( false );
 					mClassIcon.gameObject.SetActive( true );
@@ -340,13 +340,13 @@ public class MailBoxScrollItem : MonoBehaviour
 		
 		if( remainHour > 0 )
 		{
-			timeRet += string.Format( AbstractSingleton<GameDB>.Instance.GetString("MSG_LABEL_500235"), remainHour ) + " ";
+			timeRet += string.Format( GameDB.GetLocalizedString("MSG_LABEL_500235"), remainHour ) + " ";
 		}
 		
 		
 		if( remainMin > 0 )
 		{
-			timeRet += string.Format( AbstractSingleton<GameDB>.Instance.GetString("MSG_LABEL_500234"), remainMin ) + " ";
+			timeRet += string.Format( GameDB.GetLocalizedString("MSG_LABEL_500234"), remainMin ) + " ";
 		}
 		
 		
@@ -354,7 +354,7 @@ public class MailBoxScrollItem : MonoBehaviour
 		// the value is formatted with that text.
 		if( remainHour <= 0 )
 		{
-			timeRet += string.Format( AbstractSingleton<GameDB>.Instance.GetString("MSG_LABEL_500234"), remainSec ) + " ";
+			timeRet += string.Format( GameDB.GetLocalizedString("MSG_LABEL_500234"), remainSec ) + " ";
 		}
 		
 		

@@ -384,7 +384,7 @@ public partial class Network : ZTCPPacket
 
 	public void SetChatChannel (int channel)
 	{
-		string msg = string.Format("{0} {1}", AbstractSingleton<GameDB>.Instance.GetString("UI_WORLD_CHANNEL_NO") /*"채널 : "*/, channel);
+		string msg = string.Format("{0} {1}", GameDB.GetLocalizedString("UI_WORLD_CHANNEL_NO") /*"채널 : "*/, channel);
 		ChatMessageCommand.ChatMessageCommandResult msgdata = new ChatMessageCommand.ChatMessageCommandResult (
 			PROTOCOLPARAM.CHAT_TYPE_SYSTEM_NOTICE, string.Empty, msg, 0, byte.MaxValue, 0, 0, null);
 		// The channel notice goes through the normal receive path, so it is stored in the 10-entry

@@ -36,8 +36,8 @@ public partial class Network : ZTCPPacket
                     if (this.retryMsgBoxShown == false)
                     {
                         this.retryMsgBoxShown = true;
-                        MainManager.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(string.Empty, GameDB.Instance.GetMessage("DISCONNECTED_DUE_TO_UNSTABLE_NETWORK"), true, this.gameObject, this.callbackMethod,
-                                                                                             UIWidget.Pivot.Center, GameDB.Instance.GetMessage("RETRY"), string.Empty, null, true);
+                        MainManager.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(string.Empty, GameDB.GetLocalizedString("DISCONNECTED_DUE_TO_UNSTABLE_NETWORK"), true, this.gameObject, this.callbackMethod,
+                                                                                             UIWidget.Pivot.Center, GameDB.GetLocalizedString("RETRY"), string.Empty, null, true);
 
                         // Play stays paused until the popup answer reaches
                         // NetworkRetryToSendStageFinishPacket, which unpauses in both branches.

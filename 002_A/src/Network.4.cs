@@ -265,8 +265,8 @@ public partial class Network : ZTCPPacket {
 			if(showPopup){
 				MainManager mainMan = AbstractSingleton<MainManager>.Instance;
 				mainMan.GetCommonGUIControl().ShowMessagePopupForJustText(
-					AbstractSingleton<GameDB>.Instance.GetString("POPUP_TEXT_STATIC_2")
-					, string.Format(AbstractSingleton<GameDB>.Instance.GetString("POPUP_TEXT_DYNAMIC_2"), Definitions.GetCurrencyName((int)currency))
+					GameDB.GetLocalizedString("POPUP_TEXT_STATIC_2")
+					, string.Format(GameDB.GetLocalizedString("POPUP_TEXT_DYNAMIC_2"), Definitions.GetCurrencyName((int)currency))
 					, true
 					, gameObject
 					, "GoToGoldShopFromPopup"
@@ -281,8 +281,8 @@ public partial class Network : ZTCPPacket {
 			if(showPopup){
 				MainManager mainMan = AbstractSingleton<MainManager>.Instance;
 				mainMan.GetCommonGUIControl().ShowMessagePopupForJustText(
-					AbstractSingleton<GameDB>.Instance.GetString("POPUP_TEXT_STATIC_2")
-					, string.Format(AbstractSingleton<GameDB>.Instance.GetString("POPUP_TEXT_DYNAMIC_3"), Definitions.GetCurrencyName((int)currency))
+					GameDB.GetLocalizedString("POPUP_TEXT_STATIC_2")
+					, string.Format(GameDB.GetLocalizedString("POPUP_TEXT_DYNAMIC_3"), Definitions.GetCurrencyName((int)currency))
 					, true
 					, gameObject
 					, "GoToGoldShopFromPopup"
@@ -297,11 +297,11 @@ public partial class Network : ZTCPPacket {
 				return true;
 			
 			if(showPopup){
-				string messageTip = "\n" + AbstractSingleton<GameDB>.Instance.GetString("SHOP_NOTICE") + "\n";
-				messageTip += AbstractSingleton<GameDB>.Instance.GetString("SHOP_TIP_1") + "\n";
+				string messageTip = "\n" + GameDB.GetLocalizedString("SHOP_NOTICE") + "\n";
+				messageTip += GameDB.GetLocalizedString("SHOP_TIP_1") + "\n";
 				AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(
-					AbstractSingleton<GameDB>.Instance.GetString("POPUP_TEXT_STATIC_2")
-					, string.Format(AbstractSingleton<GameDB>.Instance.GetString("POPUP_TEXT_DYNAMIC_1"), Definitions.GetCurrencyName((int)currency)) + messageTip
+					GameDB.GetLocalizedString("POPUP_TEXT_STATIC_2")
+					, string.Format(GameDB.GetLocalizedString("POPUP_TEXT_DYNAMIC_1"), Definitions.GetCurrencyName((int)currency)) + messageTip
 					, true
 					, gameObject
 					, "GoToGoldShopFromPopup"
@@ -318,8 +318,8 @@ public partial class Network : ZTCPPacket {
 			if(showPopup){
 				MainManager mainMan = AbstractSingleton<MainManager>.Instance;
 				mainMan.GetCommonGUIControl().ShowMessagePopupForJustText(
-					AbstractSingleton<GameDB>.Instance.GetString("POPUP_TEXT_STATIC_2")
-					, string.Format(AbstractSingleton<GameDB>.Instance.GetString("POPUP_TEXT_DYNAMIC_5"), Definitions.GetCurrencyName((int)currency))
+					GameDB.GetLocalizedString("POPUP_TEXT_STATIC_2")
+					, string.Format(GameDB.GetLocalizedString("POPUP_TEXT_DYNAMIC_5"), Definitions.GetCurrencyName((int)currency))
 					, true
 					, gameObject
 					, "GoToGoldShopFromPopup"

@@ -421,7 +421,7 @@ public class NewEarthMap : AbstractGlobalInstance<NewEarthMap>
             if (areaData == null
                 || areaData.Length <= 1)
             {
-                string data = AbstractSingleton<GameDB>.Instance.GetWord("String_1");
+                string data = GameDB.GetLocalizedString("String_1");
                 char[] splitToken = new char[1];
                 splitToken[0] = ':';
                 areaData = data.Split(splitToken);
@@ -1969,8 +1969,8 @@ public class NewEarthMap : AbstractGlobalInstance<NewEarthMap>
             if (targetMap.Plasma_Level > current.P_Level)
             {
                 AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(
-                    AbstractSingleton<GameDB>.Instance.GetWord("Stage_Click_Info_7"),
-                    string.Format(AbstractSingleton<GameDB>.Instance.GetWord("Stage_Click_Info_6"), targetMap.Plasma_Level),
+                    GameDB.GetLocalizedString("Stage_Click_Info_7"),
+                    string.Format(GameDB.GetLocalizedString("Stage_Click_Info_6"), targetMap.Plasma_Level),
                     true);
                 return false;
             }

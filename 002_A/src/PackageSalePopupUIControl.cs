@@ -33,9 +33,9 @@ public class PackageSalePopupUIControl : MonoBehaviour {
 
         m_agenShowNode = transform.FindChild("agenShowCheck").gameObject;
 
-        transform.FindChild("titleTxt").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetString("Feel_Free_to_Change_Popup");
-        transform.FindChild("leftTxt").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetString("Feel_Free_to_Change_Popup1");
-        transform.FindChild("againShowTxt").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetString("Start_Popup2");
+        transform.FindChild("titleTxt").GetComponent<UILabel>().text = GameDB.GetLocalizedString("Feel_Free_to_Change_Popup");
+        transform.FindChild("leftTxt").GetComponent<UILabel>().text = GameDB.GetLocalizedString("Feel_Free_to_Change_Popup1");
+        transform.FindChild("againShowTxt").GetComponent<UILabel>().text = GameDB.GetLocalizedString("Start_Popup2");
     }
     
 	public void SetProductList( List<SShopData> productList )

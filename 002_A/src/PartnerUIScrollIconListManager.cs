@@ -181,7 +181,7 @@ public class PartnerUIScrollIconListManager : MonoBehaviour
                 string getValue = Definitions.GetPriceText(currency, AddSlotInfo.Price);
                 // The popup answers by calling AskForPartnerSlot on this GameObject by name, so
                 // that method must keep its name.
-                MainManager.Instance.GetCommonGUIControl().ShowMessagePopupForJustTextGem(GameDB.Instance.GetMessageText("TXT08036"), GameDB.Instance.GetMessageText("TXT08001"), true, gameObject, "AskForPartnerSlot", UIWidget.Pivot.Center, getValue, currency);
+                MainManager.Instance.GetCommonGUIControl().ShowMessagePopupForJustTextGem(GameDB.GetLocalizedString("TXT08036"), GameDB.GetLocalizedString("TXT08001"), true, gameObject, "AskForPartnerSlot", UIWidget.Pivot.Center, getValue, currency);
             }
         }
     }

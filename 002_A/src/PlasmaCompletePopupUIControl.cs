@@ -96,7 +96,7 @@ public class PlasmaCompletePopupUIControl : MonoBehaviour
 
         // Button_OK is a label, separate from the OKButton transform that SetButtonsForBuy
         // toggles.
-        infoNode.FindChild("Button_OK").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.Localize("LABEL_CHECK");
+        infoNode.FindChild("Button_OK").GetComponent<UILabel>().text = GameDB.GetLocalizedString("LABEL_CHECK");
     }
 
     //! 세일 구매 팝업에 대한 버튼 설정.
@@ -121,12 +121,12 @@ public class PlasmaCompletePopupUIControl : MonoBehaviour
         {
             if (_BuyButton != null)
             {
-                _BuyButton.FindChild("Label_SaleNow").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.Localize("SHOP_LABEL_DISPLAY_BUY_GO_2");
+                _BuyButton.FindChild("Label_SaleNow").GetComponent<UILabel>().text = GameDB.GetLocalizedString("SHOP_LABEL_DISPLAY_BUY_GO_2");
             }
 
             if (_SallButton != null)
             {
-                _SallButton.FindChild("Label_SaleNow").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.Localize("SHOP_LABEL_DISPLAY_BUY_GO_2");
+                _SallButton.FindChild("Label_SaleNow").GetComponent<UILabel>().text = GameDB.GetLocalizedString("SHOP_LABEL_DISPLAY_BUY_GO_2");
 
                 GameDB.SShopData originalData;
                 if (AbstractSingleton<GameDB>.Instance.GetData(originalID, out originalData))
@@ -158,7 +158,7 @@ public class PlasmaCompletePopupUIControl : MonoBehaviour
                             AbstractSingleton<MainManager>.Instance.prevDiscountRate = saleValue;
                         }
 
-                        _SallButton.FindChild("Label_SalePersentValue").GetComponent<UILabel>().text = string.Format(AbstractSingleton<GameDB>.Instance.Localize("SHOP_LABEL_DICOUNT_DIYA"), AbstractSingleton<MainManager>.Instance.prevDiscountRate);
+                        _SallButton.FindChild("Label_SalePersentValue").GetComponent<UILabel>().text = string.Format(GameDB.GetLocalizedString("SHOP_LABEL_DICOUNT_DIYA"), AbstractSingleton<MainManager>.Instance.prevDiscountRate);
                     }
                 }
             }
@@ -284,7 +284,7 @@ public class PlasmaCompletePopupUIControl : MonoBehaviour
 		
 		ShowPopup (true);
 
-		_itemTitle.text = AbstractSingleton<GameDB>.Instance.Localize("LABEL_COMPLETED");
+		_itemTitle.text = GameDB.GetLocalizedString("LABEL_COMPLETED");
         
         GameDB.Items itemData;
         if ( AbstractSingleton<GameDB>.Instance.GetData(item.itemid, out itemData, true) == true )
@@ -304,7 +304,7 @@ public class PlasmaCompletePopupUIControl : MonoBehaviour
 		gameObject.SetActive(true);
 		ShowPopup (true);
 
-		_itemTitle.text = AbstractSingleton<GameDB>.Instance.Localize("LABEL_COMPLETED");
+		_itemTitle.text = GameDB.GetLocalizedString("LABEL_COMPLETED");
 
         GameDB.Items itemData;
         if (AbstractSingleton<GameDB>.Instance.GetData(item.itemid, out itemData, true) == true)
@@ -325,7 +325,7 @@ public class PlasmaCompletePopupUIControl : MonoBehaviour
         gameObject.SetActive(true);
         ShowPopup (true);
 
-        _itemTitle.text = AbstractSingleton<GameDB>.Instance.Localize("LABEL_COMPLETED");
+        _itemTitle.text = GameDB.GetLocalizedString("LABEL_COMPLETED");
         
         GameDB.Items itemData;
         if (AbstractSingleton<GameDB>.Instance.GetData(item.itemid, out itemData, true) == true)
@@ -367,15 +367,15 @@ public class PlasmaCompletePopupUIControl : MonoBehaviour
 		// 성공 또는 실패에 따른 다른 문구 표시
 		if(isSuccess)
 		{
-			_itemTitle.text = AbstractSingleton<GameDB>.Instance.Localize ("LABEL_SUCCEEDED");
+			_itemTitle.text = GameDB.GetLocalizedString ("LABEL_SUCCEEDED");
 			// 강화 전후 설명 비교
 			string upgradeAfterDesc = PlasmaItemUpgradeUIContorl.MakeEnchantItemDesc(item, CONSTANTS.UPGRADE_POTENTIAL);;			
 			SetDescCompare(upgradeBeforeDesc, upgradeAfterDesc);
 		}
 		else
 		{
-			_itemTitle.text = AbstractSingleton<GameDB>.Instance.Localize ("LABEL_FAILED");
-			SetDescCenter(AbstractSingleton<GameDB>.Instance.Localize ("DIND_LABEL_PLASMAWEAPONUPGRADEFIALURE"));
+			_itemTitle.text = GameDB.GetLocalizedString ("LABEL_FAILED");
+			SetDescCenter(GameDB.GetLocalizedString ("DIND_LABEL_PLASMAWEAPONUPGRADEFIALURE"));
 		}
 	}
 
@@ -414,7 +414,7 @@ public class PlasmaCompletePopupUIControl : MonoBehaviour
 		
 		ShowPopup (true);
 		
-		_itemTitle.text = AbstractSingleton<GameDB>.Instance.Localize("LABEL_GET");
+		_itemTitle.text = GameDB.GetLocalizedString("LABEL_GET");
         
         string descString = string.Empty;
         
@@ -446,28 +446,28 @@ public class PlasmaCompletePopupUIControl : MonoBehaviour
                 // appears only in the description.
                 _itemSlot.SetRubyText(rewardType);
                 SetItemName(string.Empty);
-                descString = string.Format(AbstractSingleton<GameDB>.Instance.Localize("DIND_LABEL_GETONTHEOFFICESTORE"), amount);
+                descString = string.Format(GameDB.GetLocalizedString("DIND_LABEL_GETONTHEOFFICESTORE"), amount);
                 break;
             case CONSTANTS.REWARD_DAIYA:
                 _itemSlot.SetRubyText(rewardType);
                 SetItemName(string.Empty);
-                descString = string.Format(AbstractSingleton<GameDB>.Instance.Localize("DIND_LABEL_GETONTHEOFFICESTORE"), amount);
+                descString = string.Format(GameDB.GetLocalizedString("DIND_LABEL_GETONTHEOFFICESTORE"), amount);
                 break;
             case CONSTANTS.REWARD_GOLD:
                 _itemSlot.SetGoldText(rewardType);
                 SetItemName(string.Empty);
-                descString = AbstractSingleton<GameDB>.Instance.Localize("LABEL_GAIN_ZENI") + amount.ToString();
+                descString = GameDB.GetLocalizedString("LABEL_GAIN_ZENI") + amount.ToString();
                 break;
 
             case CONSTANTS.REWARD_TICKET:
              _itemSlot.SetTicket(rewardType);
                 SetItemName(string.Empty);
-                descString = string.Format(AbstractSingleton<GameDB>.Instance.Localize("DIND_LABEL_GETONTHEOFFICESTORE"), amount);
+                descString = string.Format(GameDB.GetLocalizedString("DIND_LABEL_GETONTHEOFFICESTORE"), amount);
                 break;
             case CONSTANTS.REWARD_CHAOS:
                 _itemSlot.SetPlasmaText(rewardType);
                 SetItemName(string.Empty);
-                descString = string.Format(AbstractSingleton<GameDB>.Instance.Localize("DIND_LABEL_GETONTHEOFFICESTORE"), amount);
+                descString = string.Format(GameDB.GetLocalizedString("DIND_LABEL_GETONTHEOFFICESTORE"), amount);
                 break;
 
         }
@@ -493,7 +493,7 @@ public class PlasmaCompletePopupUIControl : MonoBehaviour
         ShowPopup(true);
 
         // A null or empty title falls back to the localized get label.
-        _itemTitle.text = string.IsNullOrEmpty(title) ? AbstractSingleton<GameDB>.Instance.Localize("LABEL_GET") : title;
+        _itemTitle.text = string.IsNullOrEmpty(title) ? GameDB.GetLocalizedString("LABEL_GET") : title;
 
         string descString = string.Empty;
         GameDB.Items itemData;
@@ -531,29 +531,29 @@ public class PlasmaCompletePopupUIControl : MonoBehaviour
             case CONSTANTS.REWARD_FREEDAIYA:
                 _itemSlot.SetRubyText(rewardType);
                 SetItemName(string.Empty);
-                descString = string.Format(AbstractSingleton<GameDB>.Instance.Localize("DIND_LABEL_OFFICESTOREREWARD_BONUSDAIYA"), amount);
+                descString = string.Format(GameDB.GetLocalizedString("DIND_LABEL_OFFICESTOREREWARD_BONUSDAIYA"), amount);
                 break;
             case CONSTANTS.REWARD_DAIYA:
                 _itemSlot.SetRubyText(rewardType);
                 SetItemName(string.Empty);
-                descString = string.Format(AbstractSingleton<GameDB>.Instance.Localize("DIND_LABEL_OFFICESTOREREWARD_FREEDAIYA"), amount);
+                descString = string.Format(GameDB.GetLocalizedString("DIND_LABEL_OFFICESTOREREWARD_FREEDAIYA"), amount);
 
                 break;
             case CONSTANTS.REWARD_GOLD:
                 _itemSlot.SetGoldText(rewardType);
                 SetItemName(string.Empty);
-                descString = AbstractSingleton<GameDB>.Instance.Localize("LABEL_GAIN_ZENI") + amount.ToString();
+                descString = GameDB.GetLocalizedString("LABEL_GAIN_ZENI") + amount.ToString();
                 break;
 
             case CONSTANTS.REWARD_TICKET:
                 _itemSlot.SetTicket(rewardType);
                 SetItemName(string.Empty);
-                descString = string.Format(AbstractSingleton<GameDB>.Instance.Localize("DIND_LABEL_OFFICESTOREREWARD_TICKET"), amount);
+                descString = string.Format(GameDB.GetLocalizedString("DIND_LABEL_OFFICESTOREREWARD_TICKET"), amount);
                 break;
             case CONSTANTS.REWARD_CHAOS:
                 _itemSlot.SetPlasmaText(rewardType);
                 SetItemName(string.Empty);
-                descString = string.Format(AbstractSingleton<GameDB>.Instance.Localize("DIND_LABEL_OFFICESTOREREWARD_ENERGY"), amount);
+                descString = string.Format(GameDB.GetLocalizedString("DIND_LABEL_OFFICESTOREREWARD_ENERGY"), amount);
                 break;
             case CONSTANTS.REWARD_PC:
                 // For PC rewards, amount carries the PC id and is used both for the slot and for
@@ -563,7 +563,7 @@ public class PlasmaCompletePopupUIControl : MonoBehaviour
                 GameDB.PC_Status pcStatus;
                 if (AbstractSingleton<GameDB>.Instance.GetData(amount, out pcStatus, true) == true)
                 {
-                    descString = string.Format(AbstractSingleton<GameDB>.Instance.Localize("DIND_LABEL_OFFICESTOREREWARD_PC"), pcStatus.GetKorName(), pcStatus.GetName());
+                    descString = string.Format(GameDB.GetLocalizedString("DIND_LABEL_OFFICESTOREREWARD_PC"), pcStatus.GetKorName(), pcStatus.GetName());
                 }
                 break;
 

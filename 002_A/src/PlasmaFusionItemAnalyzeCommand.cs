@@ -100,7 +100,7 @@ public class PlasmaFusionItemAnalyzeCommand : Command
                     break;
             }
 
-			string message = string.Format(AbstractSingleton<GameDB>.Instance.GetTranslation("STR_BATTLEINFO_FUSION_SUCCESS"), probNum);
+			string message = string.Format(GameDB.GetLocalizedString("STR_BATTLEINFO_FUSION_SUCCESS"), probNum);
             AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(message, false, CommonGUIControl.MessageBox.TOP_CENTER, null);
 
             Network.Instance.CallbackServerResponse((PROTOCOL)_data.Protocol, new PlasmaFusionItemAnalyzeCommandResult(nresult, rewardType, rewardMaterialID, newItem));

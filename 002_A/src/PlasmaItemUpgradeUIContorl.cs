@@ -135,7 +135,7 @@ public class PlasmaItemUpgradeUIContorl : AbstractGlobalInstance<PlasmaItemUpgra
 		baseLevel		= baseInfoParent.FindChild( "NotUpLEVEL" ).GetComponent<UILabel>();
 		currentCount	= baseInfoParent.FindChild( "NowCount" ).GetComponent<UILabel>();
 		maxCount		= baseInfoParent.FindChild( "MaxCount" ).GetComponent<UILabel>();
-		maxCount.text	= AbstractSingleton<GameDB>.Instance.GetLocalString( "TXT_QUEST_15" );
+		maxCount.text	= GameDB.GetLocalizedString( "TXT_QUEST_15" );
 		
 		divineGauge		= baseInfoParent.FindChild( "TitleDivine" ).gameObject;
 		divinePower		= divineGauge.transform.FindChild( "LableTableText" ).GetComponent<UILabel>();
@@ -146,7 +146,7 @@ public class PlasmaItemUpgradeUIContorl : AbstractGlobalInstance<PlasmaItemUpgra
 		
 		costRoot = baseInfoParent.FindChild( "Cost" ).gameObject;
 		buyStoneButton = costRoot.transform.FindChild( "ButtonBuyStrinstone" ).GetComponent<UI_TweenScaleButton>();
-		costRoot.transform.FindChild( "LabelStrinstone" ).GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetLocalString( "TXT_MAKE_ITEM_BUTTON_TOUCH" );
+		costRoot.transform.FindChild( "LabelStrinstone" ).GetComponent<UILabel>().text = GameDB.GetLocalizedString( "TXT_MAKE_ITEM_BUTTON_TOUCH" );
 		needCostText = costRoot.transform.FindChild( "PEBCost" ).GetComponent<UILabel>();
 		
 		detailInfoParent		= base.transform.FindChild( "DetailInfo" );
@@ -310,9 +310,9 @@ public class PlasmaItemUpgradeUIContorl : AbstractGlobalInstance<PlasmaItemUpgra
 		if( itemList.Count <= 0 )
 		{
 			if( baseInfoState == BaseInfoState.SELECT_TARGET_ITEM )
-				currentInfoObteianText.text = AbstractSingleton<GameDB>.Instance.GetLocalString( "TXT_UPGRADE_ILLUST_NM" );
+				currentInfoObteianText.text = GameDB.GetLocalizedString( "TXT_UPGRADE_ILLUST_NM" );
 			else
-				currentInfoObteianText.text = AbstractSingleton<GameDB>.Instance.GetLocalString( "TXT_MAKE_ILLUST_NM" );
+				currentInfoObteianText.text = GameDB.GetLocalizedString( "TXT_MAKE_ILLUST_NM" );
 		}
 		else
 		{
@@ -698,8 +698,8 @@ public class PlasmaItemUpgradeUIContorl : AbstractGlobalInstance<PlasmaItemUpgra
 						if( id != 0 )
 						{
 							AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(
-											AbstractSingleton<GameDB>.Instance.GetLocalString( "TXT_MAKE_ITEM" ), 
-											AbstractSingleton<GameDB>.Instance.GetLocalString( "TXT_MAKE_ITEM2" ), 
+											GameDB.GetLocalizedString( "TXT_MAKE_ITEM" ), 
+											GameDB.GetLocalizedString( "TXT_MAKE_ITEM2" ), 
 											true,
 								null, null, UIWidget.Pivot.Center );
 							
@@ -808,7 +808,7 @@ public class PlasmaItemUpgradeUIContorl : AbstractGlobalInstance<PlasmaItemUpgra
 		
 		currentItemSlot.SetItemSlotLevel( range );
 		itemStatText.text = MakeEnchantItemDesc( currentSelectedItem, range );
-		currentItemGrade.text = String.Format(AbstractSingleton<GameDB>.Instance.GetLocalString( "TXT_TOUCH_LEVEL_DESC"), range, CONSTANTS.ITEM_LEVEL_MAX );
+		currentItemGrade.text = String.Format(GameDB.GetLocalizedString( "TXT_TOUCH_LEVEL_DESC"), range, CONSTANTS.ITEM_LEVEL_MAX );
 		
 		currentItemExpBarFront.gameObject.SetActive( true );
 		
@@ -822,7 +822,7 @@ public class PlasmaItemUpgradeUIContorl : AbstractGlobalInstance<PlasmaItemUpgra
 			range += 1;
 			exp -= needExp;
 			
-			currentItemGrade.text = String.Format(AbstractSingleton<GameDB>.Instance.GetLocalString( "TXT_TOUCH_LEVEL_DESC"), range, CONSTANTS.ITEM_LEVEL_MAX );
+			currentItemGrade.text = String.Format(GameDB.GetLocalizedString( "TXT_TOUCH_LEVEL_DESC"), range, CONSTANTS.ITEM_LEVEL_MAX );
 			
 			currentItemSlot.SetItemSlotLevel( range );
 			itemStatText.text = MakeEnchantItemDesc( currentSelectedItem, range );
@@ -906,7 +906,7 @@ public class PlasmaItemUpgradeUIContorl : AbstractGlobalInstance<PlasmaItemUpgra
 			
 			currentItemSlot.SetItemSlot( item,	false, false, false, true, true );
 			
-			currentItemGrade.text = String.Format( AbstractSingleton<GameDB>.Instance.GetLocalString( "TXT_TOUCH_LEVEL_DESC" ), item.rank, CONSTANTS.ITEM_LEVEL_MAX );
+			currentItemGrade.text = String.Format( GameDB.GetLocalizedString( "TXT_TOUCH_LEVEL_DESC" ), item.rank, CONSTANTS.ITEM_LEVEL_MAX );
 			
 			if( AbstractSingleton<GameDB>.Instance.GetData( item.itemid, out additionalItem ) )
 			{
@@ -937,7 +937,7 @@ public class PlasmaItemUpgradeUIContorl : AbstractGlobalInstance<PlasmaItemUpgra
 				// a color.
 				int gradeIndex = Mathf.Min( CONSTANTS.ITEM_GRADE_COLOR.Length - 1, Mathf.Max( 0, additionalItem.I_Grade ) );
 				Color gradeColor = CONSTANTS.ITEM_GRADE_COLOR[ gradeIndex ];
-				string gradeName = AbstractSingleton<GameDB>.Instance.GetLocalString( "TXT_ITEM_GRADE_" + additionalItem.I_Grade );
+				string gradeName = GameDB.GetLocalizedString( "TXT_ITEM_GRADE_" + additionalItem.I_Grade );
 				
 				itemName.color = gradeColor;
 				itemGrade.text = string.Format( "{0} Lv.{1}", gradeName, additionalItem.I_Level );
@@ -963,21 +963,21 @@ public class PlasmaItemUpgradeUIContorl : AbstractGlobalInstance<PlasmaItemUpgra
 						if( option.WpnAttackSpd > 0f && itemOptions.Length > index )
 						{
 							itemOptions[ index ].SetActive( true );
-							itemOptionLabels[ index ].text = string.Format( "{0} {1}{2}", AbstractSingleton<GameDB>.Instance.GetLocalString( "TXT_ITEM_ATTACK_SPEED" ), option.WpnAttackSpd, AbstractSingleton<GameDB>.Instance.GetLocalString( "TXT_ITEM_SECOND" ) );
+							itemOptionLabels[ index ].text = string.Format( "{0} {1}{2}", GameDB.GetLocalizedString( "TXT_ITEM_ATTACK_SPEED" ), option.WpnAttackSpd, GameDB.GetLocalizedString( "TXT_ITEM_SECOND" ) );
 							index += 1;
 						}
 						
 						if( option.Ratiohit > 0f && itemOptions.Length > index )
 						{
 							itemOptions[ index ].SetActive( true );
-							itemOptionLabels[ index ].text = string.Format( "{0} {1}%", AbstractSingleton<GameDB>.Instance.GetLocalString( "TXT_ITEM_HIT" ), (int)option.Ratiohit );
+							itemOptionLabels[ index ].text = string.Format( "{0} {1}%", GameDB.GetLocalizedString( "TXT_ITEM_HIT" ), (int)option.Ratiohit );
 							index += 1;
 						}
 						
 						if( option.RatioCritical > 0f && itemOptions.Length > index )
 						{
 							itemOptions[ index ].SetActive( true );
-							itemOptionLabels[ index ].text = string.Format( "{0} {1}%", AbstractSingleton<GameDB>.Instance.GetLocalString( "TXT_ITEM_CRITICAL" ), (int)option.RatioCritical );
+							itemOptionLabels[ index ].text = string.Format( "{0} {1}%", GameDB.GetLocalizedString( "TXT_ITEM_CRITICAL" ), (int)option.RatioCritical );
 							index += 1;
 						}
 						
@@ -987,14 +987,14 @@ public class PlasmaItemUpgradeUIContorl : AbstractGlobalInstance<PlasmaItemUpgra
 						{
 							itemOptions[ index ].SetActive( true );
 							AbstractSingleton<Logger>.Instance.DE_LOG( "option index : " + index + " AddMaxHP : " + option.AddMaxHP );
-							itemOptionLabels[ index ].text = string.Format( "{0} {1}", AbstractSingleton<GameDB>.Instance.GetLocalString( "TXT_ITEM_HP" ), option.AddMaxHP );
+							itemOptionLabels[ index ].text = string.Format( "{0} {1}", GameDB.GetLocalizedString( "TXT_ITEM_HP" ), option.AddMaxHP );
 							index += 1;
 						}
 						
 						if( option.AddAttackPower > 0f && itemOptions.Length > index )
 						{
 							itemOptions[ index ].SetActive( true );
-							itemOptionLabels[ index ].text = string.Format( "{0} {1}", AbstractSingleton<GameDB>.Instance.GetLocalString( "TXT_ITEM_ATTACK" ), (int)option.AddAttackPower );
+							itemOptionLabels[ index ].text = string.Format( "{0} {1}", GameDB.GetLocalizedString( "TXT_ITEM_ATTACK" ), (int)option.AddAttackPower );
 							index += 1;
 						}
 						
@@ -1100,7 +1100,7 @@ public class PlasmaItemUpgradeUIContorl : AbstractGlobalInstance<PlasmaItemUpgra
 			MainPlasmaInfoUpdateParam( null );
 			
 			needCostTouchTutorial.text = string.Empty;
-			needCostTouchTutorial.text = AbstractSingleton<GameDB>.Instance.GetLocalString( "TXT_MAKE_ITEM_CHOOSE" );
+			needCostTouchTutorial.text = GameDB.GetLocalizedString( "TXT_MAKE_ITEM_CHOOSE" );
 			
 			ShowProcessEffect( false );
 			ShowResultEffect( false );
@@ -1108,13 +1108,13 @@ public class PlasmaItemUpgradeUIContorl : AbstractGlobalInstance<PlasmaItemUpgra
 		else if( state == BaseInfoState.SELECT_TARGET_ITEM )
 		{
 			needCostTouchTutorial.text = string.Empty;
-			needCostTouchTutorial.text = AbstractSingleton<GameDB>.Instance.GetLocalString( "TXT_UPGRADE_ITEM_CHOOSE" );
+			needCostTouchTutorial.text = GameDB.GetLocalizedString( "TXT_UPGRADE_ITEM_CHOOSE" );
 			SetSmeltableItemData( Network.Instance.GetMyInfo().GetAvailableItemsByDoctor( _currentUsingDoctorID, ItemPart.WEAPON, true ) );
 		}
 		else if( state == BaseInfoState.SELECTED_TARGET_ITEM )
 		{
 			needCostTouchTutorial.text = string.Empty;
-			needCostTouchTutorial.text = AbstractSingleton<GameDB>.Instance.GetLocalString( "TXT_MAKE_ITEM_CHOOSE" );
+			needCostTouchTutorial.text = GameDB.GetLocalizedString( "TXT_MAKE_ITEM_CHOOSE" );
 			
 			if( null != currentItemSlot )
 			{
@@ -1128,7 +1128,7 @@ public class PlasmaItemUpgradeUIContorl : AbstractGlobalInstance<PlasmaItemUpgra
 		else if( state == BaseInfoState.SELECT_INGREDIENT_ITEM )
 		{
 			needCostTouchTutorial.text = string.Empty;
-			needCostTouchTutorial.text = AbstractSingleton<GameDB>.Instance.GetLocalString( "TXT_MAKE_ITEM_BUTTON_TOUCH" );
+			needCostTouchTutorial.text = GameDB.GetLocalizedString( "TXT_MAKE_ITEM_BUTTON_TOUCH" );
 			AllSelectionReset();
 			SetBottonUIsPosition( true, null );
 			
@@ -1148,7 +1148,7 @@ public class PlasmaItemUpgradeUIContorl : AbstractGlobalInstance<PlasmaItemUpgra
 		else if( state == BaseInfoState.UPGRADING )
 		{
 			needCostTouchTutorial.text = string.Empty;
-			needCostTouchTutorial.text = AbstractSingleton<GameDB>.Instance.GetLocalString( "TXT_MAKE_ITEM_MAKING" );
+			needCostTouchTutorial.text = GameDB.GetLocalizedString( "TXT_MAKE_ITEM_MAKING" );
 			isShowScrollUI	= false;
 		}
 		
@@ -1201,14 +1201,14 @@ public class PlasmaItemUpgradeUIContorl : AbstractGlobalInstance<PlasmaItemUpgra
 			
 			buyStoneButton.SetDimmed( false );
 			buyStoneButton.EnableScaling( true , false );
-			buyStoneButton.transform.FindChild( "LabelText").GetComponent< UILabel >().text = AbstractSingleton<GameDB>.Instance.GetLocalString( "TXT_MAKE_ITEM_BUTTON_TOUCH" );
+			buyStoneButton.transform.FindChild( "LabelText").GetComponent< UILabel >().text = GameDB.GetLocalizedString( "TXT_MAKE_ITEM_BUTTON_TOUCH" );
 			buyStoneButton.SetOnClickFunction( this.gameObject, "TouchSelectedItem" );
 		}
 		else
 		{
 			buyStoneButton.SetDimmed( check );
 			buyStoneButton.EnableScaling( ( ( check == false ) ? true : false ), false );
-			buyStoneButton.transform.FindChild( "LabelText").GetComponent< UILabel >().text = AbstractSingleton<GameDB>.Instance.GetLocalString( "TXT_MAKE_ITEM_BUTTON_TOUCH" );
+			buyStoneButton.transform.FindChild( "LabelText").GetComponent< UILabel >().text = GameDB.GetLocalizedString( "TXT_MAKE_ITEM_BUTTON_TOUCH" );
 			buyStoneButton.SetOnClickFunction( this.gameObject, "TouchUpgradeButton" );
 		}
 		
@@ -1263,7 +1263,7 @@ public class PlasmaItemUpgradeUIContorl : AbstractGlobalInstance<PlasmaItemUpgra
 		
 		if( usedItem.Count == 0 )
 		{
-			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox( AbstractSingleton<GameDB>.Instance.GetLocalString( "WARRING_MSG_01" ), false, CommonGUIControl.MessageBox.TOP_CENTER );
+			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox( GameDB.GetLocalizedString( "WARRING_MSG_01" ), false, CommonGUIControl.MessageBox.TOP_CENTER );
 		}
 		else
 		{
@@ -1301,7 +1301,7 @@ public class PlasmaItemUpgradeUIContorl : AbstractGlobalInstance<PlasmaItemUpgra
 					
 					if( null != currentItemGrade )
 					{
-						currentItemGrade.text = String.Format( AbstractSingleton<GameDB>.Instance.GetLocalString( "TXT_TOUCH_LEVEL_DESC" ), currItem.rank, CONSTANTS.ITEM_LEVEL_MAX );
+						currentItemGrade.text = String.Format( GameDB.GetLocalizedString( "TXT_TOUCH_LEVEL_DESC" ), currItem.rank, CONSTANTS.ITEM_LEVEL_MAX );
 					}
 					
 					if( null != currentItemExpBarFront )
@@ -1638,7 +1638,7 @@ public class PlasmaItemUpgradeUIContorl : AbstractGlobalInstance<PlasmaItemUpgra
 					currentItemRank += 1;
 					currentItemSlot.SetItemSlotLevel( currentItemRank );
 					itemStatText.text = MakeEnchantItemDesc( currentSelectedItem, currentItemRank );
-					currentItemGrade.text = String.Format( AbstractSingleton<GameDB>.Instance.GetLocalString( "TXT_TOUCH_LEVEL_DESC" ), currentItemRank, CONSTANTS.ITEM_LEVEL_MAX );
+					currentItemGrade.text = String.Format( GameDB.GetLocalizedString( "TXT_TOUCH_LEVEL_DESC" ), currentItemRank, CONSTANTS.ITEM_LEVEL_MAX );
 					break;
 				}
 				
@@ -1852,7 +1852,7 @@ public class PlasmaItemUpgradeUIContorl : AbstractGlobalInstance<PlasmaItemUpgra
 							format = "{0} {1} (+{2})";
 						}
 						
-						desc = string.Format( format, AbstractSingleton<GameDB>.Instance.GetLocalString( "TXT_ITEM_ATTACK" ), attack, enchantAttack );
+						desc = string.Format( format, GameDB.GetLocalizedString( "TXT_ITEM_ATTACK" ), attack, enchantAttack );
 					}
 					else if( option.AddDefense > 0f )
 					{
@@ -1865,7 +1865,7 @@ public class PlasmaItemUpgradeUIContorl : AbstractGlobalInstance<PlasmaItemUpgra
 							format = "{0} {1} (+{2})";
 						}
 						
-						desc = string.Format( format, AbstractSingleton<GameDB>.Instance.GetLocalString( "TXT_ITEM_DEFENSE" ), defence, enchantDefence );
+						desc = string.Format( format, GameDB.GetLocalizedString( "TXT_ITEM_DEFENSE" ), defence, enchantDefence );
 					}
 					else if( option.AddMaxHP > 0 )
 					{
@@ -1878,7 +1878,7 @@ public class PlasmaItemUpgradeUIContorl : AbstractGlobalInstance<PlasmaItemUpgra
 							format = "{0} {1} (+{2})";
 						}
 						
-						desc = string.Format( format, AbstractSingleton<GameDB>.Instance.GetLocalString( "TXT_ITEM_HP" ), hp, enchantHp );
+						desc = string.Format( format, GameDB.GetLocalizedString( "TXT_ITEM_HP" ), hp, enchantHp );
 					}
 				}
 			}

@@ -92,7 +92,7 @@ public class PlasmaPromotionFriendListManager : MonoBehaviour
             // gives 13.
             if (m_currentPoint >= m_friendMaxValue)
             {
-                AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetUIString("FRIEND_1001"));
+                AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(GameDB.GetLocalizedString("FRIEND_1001"));
             }
             else
             {

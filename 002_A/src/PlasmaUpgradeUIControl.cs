@@ -81,7 +81,7 @@ public class PlasmaUpgradeUIControl : AbstractGlobalInstance<PlasmaUpgradeUICont
 		UpgradeDesc2.text = (string.IsNullOrEmpty(Author_s_Lv_number)) ?
 		                               string.Empty :
 		                               string.Format(
-		          AbstractSingleton<GameDB>.Instance.GetString("fusion_upgrade_guide2"),
+		          GameDB.GetLocalizedString("fusion_upgrade_guide2"),
 		          CONSTANTS.PHRASE_LV + Author_s_Lv_number);
 	}
 	
@@ -288,7 +288,7 @@ public class PlasmaUpgradeUIControl : AbstractGlobalInstance<PlasmaUpgradeUICont
 				if (limitLevel > -1)
 				{
 					AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(
-						string.Format(AbstractSingleton<GameDB>.Instance.GetString("fusion_uppgrade_mess8"),
+						string.Format(GameDB.GetLocalizedString("fusion_uppgrade_mess8"),
 						              limitLevel),true);
 				}
 				return ;
@@ -302,7 +302,7 @@ public class PlasmaUpgradeUIControl : AbstractGlobalInstance<PlasmaUpgradeUICont
 		if (Network.Instance.GetMyInfo().PEB == 0)
 		{
 			AbstractSingleton<Logger>.Instance.DE_LOG("MouseDownInjectionButton-(m_currentPlasma == 0)");
-			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetString("fusion_uppgrade_mess3"));
+			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(GameDB.GetLocalizedString("fusion_uppgrade_mess3"));
 			return;
 		}
 		if (Network.Instance.CanUpgradeFusion())
@@ -325,13 +325,13 @@ public class PlasmaUpgradeUIControl : AbstractGlobalInstance<PlasmaUpgradeUICont
 			else
 			{
 				AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(
-					AbstractSingleton<GameDB>.Instance.GetString("fusion_uppgrade_mess1"));
+					GameDB.GetLocalizedString("fusion_uppgrade_mess1"));
 			}
 		}
 		else
 		{
 			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(
-				AbstractSingleton<GameDB>.Instance.GetString("fusion_uppgrade_mess7"));
+				GameDB.GetLocalizedString("fusion_uppgrade_mess7"));
 		}
 	}
 	
@@ -395,7 +395,7 @@ public class PlasmaUpgradeUIControl : AbstractGlobalInstance<PlasmaUpgradeUICont
 					else
 					{
 						AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(
-							string.Format(AbstractSingleton<GameDB>.Instance.GetString("fusion_uppgrade_mess8"),
+							string.Format(GameDB.GetLocalizedString("fusion_uppgrade_mess8"),
 							              limitLevel),true);
 					}
 				}
@@ -415,7 +415,7 @@ public class PlasmaUpgradeUIControl : AbstractGlobalInstance<PlasmaUpgradeUICont
 							else
 							{
 								AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(
-									string.Format(AbstractSingleton<GameDB>.Instance.GetString("fusion_uppgrade_mess10"),
+									string.Format(GameDB.GetLocalizedString("fusion_uppgrade_mess10"),
 									              nextFusionData.Req_Level),true);
 							}
 						}
@@ -601,7 +601,7 @@ public class PlasmaUpgradeUIControl : AbstractGlobalInstance<PlasmaUpgradeUICont
 			{
 				if (doctorData.MaxLevel == doctorData.D_Level)
 				{
-					DoctorLvLabel.text = AbstractSingleton<GameDB>.Instance.GetString("system_msg_63");
+					DoctorLvLabel.text = GameDB.GetLocalizedString("system_msg_63");
 				}
 				else
 				{
@@ -617,22 +617,22 @@ public class PlasmaUpgradeUIControl : AbstractGlobalInstance<PlasmaUpgradeUICont
 				{
 				case 1:
 					{
-						nameTitle = AbstractSingleton<GameDB>.Instance.GetString("fusion_uppgrade_mess4");
+						nameTitle = GameDB.GetLocalizedString("fusion_uppgrade_mess4");
 					}
 					break;
 				case 2:
 					{
-						nameTitle = AbstractSingleton<GameDB>.Instance.GetString("fusion_uppgrade_mess5");
+						nameTitle = GameDB.GetLocalizedString("fusion_uppgrade_mess5");
 					}
 					break;
 				case 3:
 					{
-						nameTitle = AbstractSingleton<GameDB>.Instance.GetString("fusion_uppgrade_mess6");
+						nameTitle = GameDB.GetLocalizedString("fusion_uppgrade_mess6");
 					}
 					break;
 				case 5:
 					{
-						nameTitle = AbstractSingleton<GameDB>.Instance.GetString("fusion_uppgrade_mess11");
+						nameTitle = GameDB.GetLocalizedString("fusion_uppgrade_mess11");
 					}
 					break;
 				}
@@ -647,13 +647,13 @@ public class PlasmaUpgradeUIControl : AbstractGlobalInstance<PlasmaUpgradeUICont
 			{
 				if (fusionData.MaxLevel == fusionData.P_Level)
 				{
-					DoctorLvLabel.text = AbstractSingleton<GameDB>.Instance.GetString("system_msg_63");
+					DoctorLvLabel.text = GameDB.GetLocalizedString("system_msg_63");
 				}
 				else
 				{
 					DoctorLvLabel.text = "Lv. " + fusionData.P_Level;
 				}
-				DoctorNameLabel.text = AbstractSingleton<GameDB>.Instance.GetString("plasma_fusion_name");
+				DoctorNameLabel.text = GameDB.GetLocalizedString("plasma_fusion_name");
 				SetInjectionPlasmaData(fusionData.Req_PEB, fusionDoctorID, fusionData.P_Level < fusionData.MaxLevel);
 			}
 		}
@@ -672,7 +672,7 @@ public class PlasmaUpgradeUIControl : AbstractGlobalInstance<PlasmaUpgradeUICont
 		else
 		{
 			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(
-				AbstractSingleton<GameDB>.Instance.GetString("fusion_uppgrade_mess7"));
+				GameDB.GetLocalizedString("fusion_uppgrade_mess7"));
 		}
 	}
 	
@@ -689,7 +689,7 @@ public class PlasmaUpgradeUIControl : AbstractGlobalInstance<PlasmaUpgradeUICont
 		else
 		{
 			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(
-				AbstractSingleton<GameDB>.Instance.GetString("fusion_uppgrade_mess7"));
+				GameDB.GetLocalizedString("fusion_uppgrade_mess7"));
 		}
 	}
 	

@@ -783,7 +783,7 @@ public class SettingUIControl : AbstractGlobalInstance<SettingUIControl>
         else if (progressResult == ResourceManager.PATCH_COMPLETED_RESTART)
         {
             AbstractSingleton<Logger>.Instance.DE_LOG(CONSTANTS.PREFIX_LOG + "PatchProgress: the end of the patch");
-            AbstractSingleton<MainManager>.Instance.platform.SetLoadingProgress(GameDB.GetString(STRING_INDEX.PATCH_COMPLETED_RESTART));
+            AbstractSingleton<MainManager>.Instance.platform.SetLoadingProgress(AbstractSingleton<GameDB>.Instance.GetText(STRING_INDEX.PATCH_COMPLETED_RESTART));
             // Keeps the restart message on screen for 5 seconds before closing. Invoke finds the
             // method by name, so renaming ClosePatchProgress breaks this.
             Invoke("ClosePatchProgress", 5f);
@@ -793,7 +793,7 @@ public class SettingUIControl : AbstractGlobalInstance<SettingUIControl>
         {
             GamePlatform platform = AbstractSingleton<MainManager>.Instance.platform;
             object[] data_ = new object[4];
-            data_[0] = GameDB.GetString(STRING_INDEX.PATCH_PROGRESS);
+            data_[0] = AbstractSingleton<GameDB>.Instance.GetText(STRING_INDEX.PATCH_PROGRESS);
             data_[1] = "";
             data_[2] = progressResult;
             data_[3] = CONSTANTS.EXT;
@@ -802,7 +802,7 @@ public class SettingUIControl : AbstractGlobalInstance<SettingUIControl>
         }
         else if (progressResult == ResourceManager.PATCH_COMPLETED_DOWNLOAD_PATCH_FILE)
         {
-            AbstractSingleton<MainManager>.Instance.platform.SetLoadingProgress(GameDB.GetString(STRING_INDEX.PATCH_DOWNLOAD_PATCH_FILE));
+            AbstractSingleton<MainManager>.Instance.platform.SetLoadingProgress(AbstractSingleton<GameDB>.Instance.GetText(STRING_INDEX.PATCH_DOWNLOAD_PATCH_FILE));
             AbstractSingleton<MainManager>.Instance.platform.SetLoadingProgressRatio(progressResult);
         }
     }

@@ -290,7 +290,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 			// Seconds are the remainder after whole minutes, truncated: a clearTime of 125.7 gives
 			// minute 2, second 5.
 			int second = (int)c7c0e72f5bc88d93518af80017064713f.clearTime - minute * 60;
-			clearTimeText = string.Format(AbstractSingleton<GameDB>.Instance.GetTextFromUiTextTable("UI_TOXIC_ARENA_CLEAR_TIME"), minute, second);
+			clearTimeText = string.Format(GameDB.GetLocalizedString("UI_TOXIC_ARENA_CLEAR_TIME"), minute, second);
 		}
 
 		c1f1846522f5566b3d5423bc2cc7062e1.text		= score.ToString();

@@ -60,7 +60,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
             {
                 stageInfoRoot.localScale = Vector3.one;
                 stageInfoRoot.FindChild("BtnStartStage").GetComponent<UILabel>().text =
-                    string.Format(AbstractSingleton<GameDB>.Instance.GetLanguageText("alert_move_stage_lv"), stageLv);
+                    string.Format(GameDB.GetLocalizedString("alert_move_stage_lv"), stageLv);
 
                 foreach (TweenAlpha tween in blindTweens)
                 {

@@ -63,7 +63,7 @@ public class StageReadyUIItemListManager : MonoBehaviour
             else if (itemData.index == itemList.Count && plusIconBool)
             {
                 commonSlot.SetOnClickFunction(gameObject, "TouchMakePotion");
-                commonSlot.SetItemEmptySlot(true, true, AbstractSingleton<GameDB>.Instance.GetLanguageText("STR_MAKE_POTION"));
+                commonSlot.SetItemEmptySlot(true, true, GameDB.GetLocalizedString("STR_MAKE_POTION"));
             }
             else
             {

@@ -157,7 +157,7 @@ public class ZTCPPacket : MonoBehaviour
 			{
 				AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(
 					string.Empty,
-					GameDB.GetString(101),
+					AbstractSingleton<GameDB>.Instance.GetText(101),
 					true,
 					null,
 					null,
@@ -469,12 +469,12 @@ public class ZTCPPacket : MonoBehaviour
 			// method breaks the retry button.
 			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(
 				string.Empty,
-				GameDB.GetString(100),
+				AbstractSingleton<GameDB>.Instance.GetText(100),
 				true,
 				gameObject,
 				"NetworkRetryToConnect",
                 UIWidget.Pivot.Left,
-				GameDB.GetString(102),
+				AbstractSingleton<GameDB>.Instance.GetText(102),
 				string.Empty,
 				null,
 				true);

@@ -87,16 +87,16 @@ public class PlasmaGachaUIControl : AbstractGlobalInstance<PlasmaGachaUIControl>
         // init field.
         this.rootBG = this.transform.FindChild("PopupBG");
         this.itemRepairLevelText = this.rootBG.FindChild("ItemRepairLevel").GetComponent<UILabel>();
-        this.itemRepairLevelText.text = AbstractSingleton<GameDB>.Instance.GetString("PLASMA_SMELT_REPAIR_POS");
+        this.itemRepairLevelText.text = GameDB.GetLocalizedString("PLASMA_SMELT_REPAIR_POS");
         this.itemGradeText = this.rootBG.FindChild("ItemGrade").GetComponent<UILabel>();
         this.doctorLevelText = this.rootBG.FindChild("DoctorLevel").GetComponent<UILabel>();
         this.doctorGradeText = this.rootBG.FindChild("RemainTime").GetComponent<UILabel>();
         this.pebNumText = this.rootBG.FindChild("PebNum").GetComponent<UILabel>();
         this.buttonOpenBox = this.rootBG.FindChild("ButtonOpenBox").GetComponent<UI_TweenScaleButton>();
         this.buttonOpenBoxText = this.buttonOpenBox.transform.FindChild("LabelText").GetComponent<UILabel>();
-        this.buttonOpenBoxText.text = AbstractSingleton<GameDB>.Instance.GetString("PLASMA_GACHA_TITLE");
+        this.buttonOpenBoxText.text = GameDB.GetLocalizedString("PLASMA_GACHA_TITLE");
 
-        this.rootBG.FindChild("PebBg").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetString("COMMON_UI_WORD_PEB");
+        this.rootBG.FindChild("PebBg").GetComponent<UILabel>().text = GameDB.GetLocalizedString("COMMON_UI_WORD_PEB");
 
         Transform moveBorderEffect = this.transform.FindChild("ItemMoveBorderAnim");
         this.movingTopUI = moveBorderEffect.FindChild("UI").gameObject;
@@ -272,7 +272,7 @@ public class PlasmaGachaUIControl : AbstractGlobalInstance<PlasmaGachaUIControl>
             this.doctorLevelText.text = this.plasmaDoctor.D_Level.ToString();
             this.doctorGradeText.text = grade;
             this.itemGradeText.text = string.Format(
-                AbstractSingleton<GameDB>.Instance.GetString("PLASMA_SMELT_RANGE"),
+                GameDB.GetLocalizedString("PLASMA_SMELT_RANGE"),
                 grade,
                 this.plasmaDoctor.D_Level,
                 repairRange
@@ -341,7 +341,7 @@ public class PlasmaGachaUIControl : AbstractGlobalInstance<PlasmaGachaUIControl>
                 if (false == this.plasmaDoctor.IsEquipableItem(ref equipItem))
                 {
                     string message = string.Format(
-                        AbstractSingleton<GameDB>.Instance.GetString("PLASMA_SMELT_RANGE_OVER"),
+                        GameDB.GetLocalizedString("PLASMA_SMELT_RANGE_OVER"),
                         this.plasmaDoctor.GetDoctorRepairRangeString()
                     );
                     MainManager.Instance.GetCommonGUIControl().ShowMessageBox(
@@ -482,7 +482,7 @@ public class PlasmaGachaUIControl : AbstractGlobalInstance<PlasmaGachaUIControl>
         if (State.SELECTED_TARGET_ITEM != this.stateType)
         {
             MainManager.Instance.GetCommonGUIControl().ShowMessageBox(
-                AbstractSingleton<GameDB>.Instance.GetString("COMMON_UI_ERROR_852"),
+                GameDB.GetLocalizedString("COMMON_UI_ERROR_852"),
                 false,
                 CommonGUIControl.MessageBox.TOP_CENTER,
                 null
