@@ -308,12 +308,12 @@ public class AchievementManager : MonoBehaviour
 		{
 			// Reads the GameDB record, not the dictionary entry updated above.
 			int value1 = achievement.value + achievement.prevLvOffsetValue;
-			AbstractSingleton<MainManager>.Instance.osFunctions.UpdateScore(AbstractSingleton<GameDB>.Instance.GetLeaderboard().google_leaderboard_peb, value1);
+			AbstractSingleton<MainManager>.Instance.osFunctions.UpdateScore(AbstractSingleton<GameDB>.Instance.GetOtherData().google_leaderboard_peb, value1);
 		}
 		else if (achievement.ObjectType == 8)
 		{
 			int value2 = achievement.value + achievement.prevLvOffsetValue;
-			AbstractSingleton<MainManager>.Instance.osFunctions.UpdateScore(AbstractSingleton<GameDB>.Instance.GetLeaderboard().google_leaderboard_hostage, value2);
+			AbstractSingleton<MainManager>.Instance.osFunctions.UpdateScore(AbstractSingleton<GameDB>.Instance.GetOtherData().google_leaderboard_hostage, value2);
 		}
 	}
 	// Set Achievement progress && complete

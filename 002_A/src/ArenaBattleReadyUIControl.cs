@@ -93,7 +93,7 @@ public class ArenaBattleReadyUIControl : MonoBehaviour
 
         // With useScientist, only three class reward entries are built; the fourth entry in the
         // prefab is hidden inside the loop.
-        bool isScientist = AbstractSingleton<GameDB>.Instance.GetPlayerDB().useScientist;
+        bool isScientist = AbstractSingleton<GameDB>.Instance.GetOtherData().useScientist;
         int classCount = isScientist ? 3 : 4;
 
         int[] captions = {

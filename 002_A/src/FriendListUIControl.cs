@@ -748,7 +748,7 @@ public class FriendListUIControl : AbstractGlobalInstance< FriendListUIControl >
 				break;
 			case 2:					
 				// The generic share adds the Android app URL after a blank line.
-				if( !MainManager.Instance.osFunctions.ShareText( shareString + "\n\n" + AbstractSingleton< GameDB >.Instance.GetGameDefine().androidAppURL ) )
+				if( !MainManager.Instance.osFunctions.ShareText( shareString + "\n\n" + AbstractSingleton< GameDB >.Instance.GetOtherData().androidAppURL ) )
 					MainManager.Instance.GetCommonGUIControl().ShowMessageBox( GameDB.GetLocalizedString( "TXT_POPUP_NO_SEND_INVITE_ETC" ), false, CommonGUIControl.MessageBox.TOP_CENTER );
 				break;
 			}

@@ -434,6 +434,12 @@ public partial class GameDB : AbstractSingleton<GameDB> {
 
         public bool checkNicknameOnlyEng;
         public string cafeURLKR;
+
+        // Number of loading tips to pick from when no list is given.
+        public int loadingTipCount;
+        // Seconds a monster waits after its attack, and the distance it keeps from its target.
+        public float intervalSnakeAfterMonsterAttack;
+        public float noActionDistanceToAttackTargetWithNormal;
     }
 
     public struct RankingReward

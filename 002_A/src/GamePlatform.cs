@@ -320,7 +320,7 @@ public class GamePlatform : MonoBehaviour
         // depending on the SDK table. The no-wrapper variant then maps to no OAuth provider.
         if (login == RENRELIACore.RENRELIALoginType.NONE || login == RENRELIACore.RENRELIALoginType.GUEST)
         {
-            if (AbstractSingleton<GameDB>.Instance.GetSDKTables().useDefaultGoogleLogin)
+            if (AbstractSingleton<GameDB>.Instance.GetOtherData().useDefaultGoogleLogin)
             {
                 login = RENRELIACore.RENRELIALoginType.GOOGLE;
             }
@@ -1804,9 +1804,9 @@ public class GamePlatform : MonoBehaviour
             // browser opens.
             if (GameDB.lang == 0) // 0 : KOREAN
             {
-                if (!string.IsNullOrEmpty(AbstractSingleton<GameDB>.Instance.GetSDKTables().cafeURLKR))
+                if (!string.IsNullOrEmpty(AbstractSingleton<GameDB>.Instance.GetOtherData().cafeURLKR))
                 {
-                    Application.OpenURL(AbstractSingleton<GameDB>.Instance.GetSDKTables().cafeURLKR);
+                    Application.OpenURL(AbstractSingleton<GameDB>.Instance.GetOtherData().cafeURLKR);
                     return;
                 }
             }

@@ -510,7 +510,7 @@ public class InventoryBox : MonoBehaviour{
 	/// when the whole list is held. A set with an empty id list counts as complete.
 	/// </summary>
 	GameDB.SetItemData GetSetItemEffect () {
-		GameDB.OtherData data = AbstractSingleton<GameDB>.Instance.GetOtherSettingData();
+		GameDB.OtherData data = AbstractSingleton<GameDB>.Instance.GetOtherData();
 		Dictionary<string, GameDB.SetItemData> dics = data.setItemEffects;
 
 		foreach (KeyValuePair<string, GameDB.SetItemData> pair in dics) {

@@ -629,10 +629,10 @@ public class ItemDetailPopupUIControl : MonoBehaviour
             {
                 if (0 <= gradeForOption)
                 {
-                    if (gradeForOption < AbstractSingleton<GameDB>.Instance.StringTableItem().optionCountPerGrade.Count)
+                    if (gradeForOption < AbstractSingleton<GameDB>.Instance.GetOtherData().optionCountPerGrade.Count)
                     {
                         optionString = string.Format(AbstractSingleton<GameDB>.Instance.GetText(2201),
-                            AbstractSingleton<GameDB>.Instance.StringTableItem().optionCountPerGrade[ gradeForOption ]) + "\n";
+                            AbstractSingleton<GameDB>.Instance.GetOtherData().optionCountPerGrade[ gradeForOption ]) + "\n";
                     }
                 }
 

@@ -178,11 +178,11 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 		// 隠し機能ON
 		// 特典有効時はURLへ飛ぶ(フェイスブックへ飛ばす)
 		if( MainManager.Instance.couponActive ) {
-			string url =  GameDB.Instance.GetClientConstantParamData().facebookURL;
+			string url =  GameDB.Instance.GetOtherData().facebookURL;
 			
 			// 日本語判定
 			if( GameDB.lang == GameDB.LangJA ) {
-				url = GameDB.Instance.GetClientConstantParamData().facebookURLJA;
+				url = GameDB.Instance.GetOtherData().facebookURLJA;
 			}
 			
 			Application.OpenURL( url );

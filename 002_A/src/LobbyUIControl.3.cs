@@ -4,7 +4,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 {
 	public void ShowSaleEventPopup()
 	{
-		if (AbstractSingleton<GameDB>.Instance.GetMyGameDB().useRENRELIAEvent)
+		if (AbstractSingleton<GameDB>.Instance.GetOtherData().useRENRELIAEvent)
 		{
 			AbstractSingleton<MainManager>.Instance.platform.LinkToEvent();
 			return;

@@ -142,7 +142,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
 				// seq turns the 0-based flag index back into the 1-based class number that
 				// GetAnyPlayerInfo and DOCTOR_SEQ expect.
 				int seq = i+1;				
-				if ( seq == (int)Constants.DOCTOR_SEQ.CJM && AbstractSingleton<GameDB>.Instance.GetConfig().useScientist == false)
+				if ( seq == (int)Constants.DOCTOR_SEQ.CJM && AbstractSingleton<GameDB>.Instance.GetOtherData().useScientist == false)
 					continue;
 				Player pp = MainManager.GetAnyPlayerInfo(i+1, (byte)Constants.GRADE.GRADE_1, Constants.RETURN_0, Constants.RETURN_0, true);
 				// The slot stores the 0-based index, not the stand position i_1.
@@ -340,12 +340,12 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
 			}
 			
 			// friend/partner button enable by last stage & friend/partner count
-			if (mine.lastStage >= AbstractSingleton<GameDB>.Instance.GetConfig().showFriendButtonStage
+			if (mine.lastStage >= AbstractSingleton<GameDB>.Instance.GetOtherData().showFriendButtonStage
 				|| Network.Instance.GetFriendCount() > _mnLT)
 			{
 				cafd6ba0a3079a3abe02e744842db0c65.ToggleMenuButton(HomeUIControl.MENU_BUTTON_TYPE.FRIENDS, (_true != 0));
 			}
-			if (mine.lastStage >= AbstractSingleton<GameDB>.Instance.GetConfig().showPartnerButtonStage
+			if (mine.lastStage >= AbstractSingleton<GameDB>.Instance.GetOtherData().showPartnerButtonStage
 				|| (mine.partners != null && mine.partners.Length > _mnLT))
 			{
 				cafd6ba0a3079a3abe02e744842db0c65.ToggleMenuButton(HomeUIControl.MENU_BUTTON_TYPE.MY_PET, (_true != 0));

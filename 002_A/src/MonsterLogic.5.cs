@@ -166,7 +166,7 @@ public partial class MonsterLogic : AbstractLogic
     // The attack timer starts at monsterInitAttackTime from the game settings, so the first attack
     // waits that long rather than the AS interval. The command is kept in a field so it can be
     // reached again later.
-    resetAttackTimeCommand = new AIStateCommandResetAttackTime(this, AIParamKey.AS, (float)AbstractSingleton<GameDB>.Instance.GetGameSettings().monsterInitAttackTime);
+    resetAttackTimeCommand = new AIStateCommandResetAttackTime(this, AIParamKey.AS, (float)AbstractSingleton<GameDB>.Instance.GetOtherData().monsterInitAttackTime);
     groupInAction2.AddCommand(resetAttackTimeCommand);
 
     AIStateIdle stateIdleNextAction = new AIStateIdle(this, StringTable.Get(157536), ConstantTable.GetInt(117508) != 0, (ActionIndex)ConstantTable.GetInt(117512), ConstantTable.GetInt(117516) != 0);

@@ -489,7 +489,7 @@ public partial class NewCreateCharUIControl : AbstractTweenGUI<NewCreateCharUICo
 		// With the server's English-only rule, only ASCII digits and letters pass, plus underscore
 		// unless the caller passes false. Otherwise any character but a space is allowed. An empty
 		// name passes both ways.
-		if( AbstractSingleton<GameDB>.Instance.GetServerInfo().checkNicknameOnlyEng )
+		if( AbstractSingleton<GameDB>.Instance.GetOtherData().checkNicknameOnlyEng )
 		{
 			char[] charArr = _nickname.ToCharArray();
 			if( _checkNicknameOnlyEng )

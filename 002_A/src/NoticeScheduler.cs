@@ -28,7 +28,7 @@ public class NoticeScheduler : MonoBehaviour
     {
         getNoticeCallback = new CallbackHandler(gameObject, "GetNoticeCallback", GameDefine.ENABLE_PLAYMODE_TEST != 0);
         hiddenNoticeCallback = new CallbackHandler(gameObject, "HiddenNoticeCallback", GameDefine.ENABLE_PLAYMODE_TEST != 0);
-        getNoticeRepeatTime = (float)AbstractSingleton<GameDB>.Instance.GetMstDefineData().getNoticeSendRepeatTime;
+        getNoticeRepeatTime = (float)AbstractSingleton<GameDB>.Instance.GetOtherData().getNoticeSendRepeatTime;
     }
 
     // ---------------------------------------------------------

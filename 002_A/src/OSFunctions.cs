@@ -290,7 +290,7 @@ public class OSFunctions : MonoBehaviour
 		// The message is escaped before it is appended, so spaces and other reserved characters do
 		// not break the link.
 		messages = System.Uri.EscapeUriString (messages);
-		string url = AbstractSingleton<GameDB>.Instance.GetGameConfig ().lineURL + messages;
+		string url = AbstractSingleton<GameDB>.Instance.GetOtherData ().lineURL + messages;
 		// The link is opened only after the native text share reports success. Each branch then
 		// returns its own fixed result.
 		if (ShareText (url)) {

@@ -1194,14 +1194,14 @@ public partial class Parameter : MonoBehaviour
     {
         // Uses this unit's own level on both sides against the default mob HIT. The level term
         // cancels, so this is really the mob HIT minus EVD, clamped to 0–100.
-        return Mathf.Max(0, Mathf.Min(100, Mathf.RoundToInt(_GetBalanceWithLevel(GetLV(), AbstractSingleton<GameDB>.Instance.GetDefaultEng().basicMobHIT, GetLV(), EVD))));
+        return Mathf.Max(0, Mathf.Min(100, Mathf.RoundToInt(_GetBalanceWithLevel(GetLV(), AbstractSingleton<GameDB>.Instance.GetOtherData().basicMobHIT, GetLV(), EVD))));
     }
 
     public int GetCriPercent()
     {
         // The level term cancels here as well, giving CRT minus the default mob ANTI_CRT, clamped
         // to 0–100.
-        return Mathf.Max(0, Mathf.Min(100, Mathf.RoundToInt(_GetBalanceWithLevelCri(GetLV(), CRT, GetLV(), AbstractSingleton<GameDB>.Instance.GetDefaultEng().basicMobANTI_CRT))));
+        return Mathf.Max(0, Mathf.Min(100, Mathf.RoundToInt(_GetBalanceWithLevelCri(GetLV(), CRT, GetLV(), AbstractSingleton<GameDB>.Instance.GetOtherData().basicMobANTI_CRT))));
     }
 
     public int GetJumHitPercent()

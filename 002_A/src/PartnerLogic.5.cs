@@ -217,7 +217,7 @@ public partial class PartnerLogic : CharacterLogic
 			GameDB.Skills skillData = passiveEffects[ effectBits ];
 			// Heal-HP uses the largest-over-default revival ratio gathered above, which may come
 			// from a different skill than skillData.
-			RegisterPartnerHealHP( group1, ref skillData, effectHealHPRatio, GameDB.Instance.GetGameConstData().revivalSkillID );
+			RegisterPartnerHealHP( group1, ref skillData, effectHealHPRatio, GameDB.Instance.GetOtherData().revivalSkillID );
 		}
 
 		effectBits = cfeb1a239353c37e95eaf13692d1d9ee6 & GameDB.Skills.SE_POTENTIAL_UP;

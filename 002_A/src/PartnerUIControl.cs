@@ -1002,7 +1002,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 	{
 		MainManager.Instance.GetCommonGUIControl().ShowItemOrPartnerListUI
 			(
-				GameDB.Instance.GetGameSpeedData().partnerDictionaryIDs, 
+				GameDB.Instance.GetOtherData().partnerDictionaryIDs, 
 				false, true,
 				GameDB.Instance.GetText(64005),
 				false, 

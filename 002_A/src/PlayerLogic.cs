@@ -1078,10 +1078,10 @@ public partial class PlayerLogic : CharacterLogic
         {
             // vibrationRate is a percentage of max HP. Example: MAX_HP 1000 at rate 30 vibrates at
             // 300 HP or below.
-            int maximumHP = (int)(cmnVars.MAX_HP * AbstractSingleton<GameDB>.Instance.GetAdditionalGamePlayData().vibrationRate / 100);
+            int maximumHP = (int)(cmnVars.MAX_HP * AbstractSingleton<GameDB>.Instance.GetOtherData().vibrationRate / 100);
             if ( curHp <= maximumHP)
             {
-                int vibrationTimeInMilliSec = AbstractSingleton<GameDB>.Instance.GetAdditionalGamePlayData().vibrationTimeInMilliSec;
+                int vibrationTimeInMilliSec = AbstractSingleton<GameDB>.Instance.GetOtherData().vibrationTimeInMilliSec;
                 float cur = AbstractSingleton<MainManager>.Instance.GetTime();
                 // Vibrations are spaced at least one vibration length apart, so they do not
                 // overlap.

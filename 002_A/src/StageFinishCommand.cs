@@ -49,7 +49,7 @@ public class StageFinishCommand : Command
             int leverValue = _data.popInt();
             int sendFlag = _data.popInt();
             
-            AbstractSingleton<MainManager>.Instance.osFunctions.UpdateScore(AbstractSingleton<GameDB>.Instance.GoogleLeaderboardExp, addExp);
+            AbstractSingleton<MainManager>.Instance.osFunctions.UpdateScore(AbstractSingleton<GameDB>.Instance.GetOtherData().google_leaderboard_exp, addExp);
 
             // 최종 step 스테이지를 몇번했는지 알 수 있는 방법이 검색으로 안되서 서버에 물어봄. 완전히 반대편이 오류인지 확인할 방법 찾아야함.
             // 로컬 계산으로 대체 함. 계산 하는 사이 가이드 변경 될 수있으니 서버에 물어보면 좋겠지만..

@@ -65,7 +65,7 @@ public partial class UpsightControl : MonoBehaviour
         // For toast analytics
         ToastAnalyticsObject.PurchaseIAP(marketName, (float)price);
 
-        if (!GameDB.Instance.Server().useUpsightSDKForEvent)
+        if (!GameDB.Instance.GetOtherData().useUpsightSDKForEvent)
         {
             // Kontagent takes an integer amount. The price is scaled by CENT_TO_DOLLAR in double,
             // cast to float, then rounded to the nearest int. Mathf.RoundToInt rounds exact halves

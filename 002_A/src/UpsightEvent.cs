@@ -55,7 +55,7 @@ public class UpsightEvent : MonoBehaviour {
 		}
 		Logger.Instance.DE_LOG("eventName"+":"+logMsg);
 
-		if(GameDB.Instance.GetConst().useUpsightSDKForEvent) {
+		if(GameDB.Instance.GetOtherData().useUpsightSDKForEvent) {
 			Dictionary<string, object> u = MiniJSON.Json.Deserialize(logMsg) as Dictionary<string, object>;
 		} else {
 			int st1offset = eventNameSplit.Length;
