@@ -199,22 +199,22 @@ public class AIStateCommandRefreshRange : AIStateCommand
 
 public class AIStateCommandAction : AIStateCommand
 {
-	private GameDB.ActionIndex[] _attackActionIndex;
+	private ActionIndex[] _attackActionIndex;
 	private bool _repeat;
 	
-	public AIStateCommandAction(AbstractLogic owner, GameDB.ActionIndex attackActionIndex, bool repeat = true) : base(owner)
+	public AIStateCommandAction(AbstractLogic owner, ActionIndex attackActionIndex, bool repeat = true) : base(owner)
 	{
-		_attackActionIndex = new GameDB.ActionIndex[1] { attackActionIndex};
+		_attackActionIndex = new ActionIndex[1] { attackActionIndex};
 		_repeat = repeat;		
 	}
 	
-	public AIStateCommandAction(AbstractLogic owner, GameDB.ActionIndex[] attackActionIndex, bool repeat = true) : base(owner)
+	public AIStateCommandAction(AbstractLogic owner, ActionIndex[] attackActionIndex, bool repeat = true) : base(owner)
 	{
 		_attackActionIndex = attackActionIndex;
 		_repeat = repeat;		
 	}
 	
-	public static void TriggerAction(AbstractLogic _owner, GameDB.ActionIndex attackActionIndex)
+	public static void TriggerAction(AbstractLogic _owner, ActionIndex attackActionIndex)
 	{
 		ActionObject actionObject = _owner.GetComponent<ActionObject>();
 		if( actionObject)
@@ -354,9 +354,9 @@ public class AIStateCommandIdlePos : AIStateCommand
 
 public class AIStateCommandSetSkill : AIStateCommand
 {
-	GameDB.ActionIndex _actionIndex;
+	ActionIndex _actionIndex;
 	
-	public AIStateCommandSetSkill(AbstractLogic owner, GameDB.ActionIndex actionIndex) : base(owner)
+	public AIStateCommandSetSkill(AbstractLogic owner, ActionIndex actionIndex) : base(owner)
 	{
 		_actionIndex = actionIndex;
 	}

@@ -203,7 +203,7 @@ public class ArenaBattleReadyUIControl : MonoBehaviour
         rewardBodyTransform.FindChild("ViewRewardExBtn/Text").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetText(18642);
 
 		GameDB.PC_Status characterInfo;
-		if(AbstractSingleton<GameDB>.Instance.GetPC_StatusByClass(Network.Instance.GetMyInfo().byClass, out characterInfo))
+		if(AbstractSingleton<GameDB>.Instance.GetData(Network.Instance.GetMyInfo().byClass, out characterInfo))
 		{
             selectedClassNumber = characterInfo.Class;
 		}
@@ -1157,7 +1157,7 @@ public class ArenaBattleReadyUIControl : MonoBehaviour
 			ShowSlot(true);
 			
 			GameDB.PC_Status status;
-			if(AbstractSingleton<GameDB>.Instance.GetPC_StatusByClass(info.byClass, out status))
+			if(AbstractSingleton<GameDB>.Instance.GetData(info.byClass, out status))
 			{
 				classIcon.SetClassType(status.Class);
 			}

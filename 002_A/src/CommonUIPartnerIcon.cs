@@ -133,7 +133,7 @@ public class CommonUIPartnerIcon : MonoBehaviour {
         this.slotType = slotType;
         
         GameDB.PC_Status pcStatus;
-        bool containPCDB = AbstractSingleton<GameDB>.Instance.GetPlayerStat(partner.byClass, out pcStatus, true);
+        bool containPCDB = AbstractSingleton<GameDB>.Instance.GetData(partner.byClass, out pcStatus, true);
         SetPartnerIcon (pcStatus, showBackSlot);
         // The shown AP is the class maximum minus what the partner has used. For example, 5 - 2
         // shows 3.
@@ -256,7 +256,7 @@ public class CommonUIPartnerIcon : MonoBehaviour {
     /// </summary>
     public void SetEmptyPartner (int aClass, bool showBack = false) {
         GameDB.PC_Status pcStatus;
-        bool containPCDB = AbstractSingleton<GameDB>.Instance.GetPlayerStat(aClass, out pcStatus);
+        bool containPCDB = AbstractSingleton<GameDB>.Instance.GetData(aClass, out pcStatus);
 
         SetPartnerIcon (pcStatus, showBack);
         this.lvUpSlot = aClass;

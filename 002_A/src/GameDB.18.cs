@@ -262,7 +262,15 @@ public partial class GameDB : AbstractSingleton<GameDB> {
     {
         ANIMATION,
         EFFECT,
-        TIMER
+        TIMER,
+        // The names the action objects give them: the action ends with its clip, with its effect,
+        // or after the time the caller gives; an animation-held action goes back to idle instead.
+        DURATION_MIN_TAB = ANIMATION,
+        DURATION_EFFECT_TAB = EFFECT,
+        SpecifiedTime = TIMER,
+        SPECIFIED_RELATIVE_SECONDS = TIMER,
+        DURATION_ANIM_TAB,
+        LOOP
     };
 
     private struct CombineGroupData

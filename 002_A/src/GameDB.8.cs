@@ -10,6 +10,7 @@ public partial class GameDB : AbstractSingleton< GameDB >
 	{
 		_tAchievement.Clear();
 		_achievementMainMap.Clear();
+		_tAchievementByObjectType.Clear();
 
 		var prevLvOffsetMap = new Dictionary<int, int>();
 		var textAsset = ResourceManager.Instance.Load( CONSTANTS.SCRIPT_ACHIEVEMENT, typeof(TextAsset) ) as TextAsset;
@@ -76,6 +77,20 @@ public partial class GameDB : AbstractSingleton< GameDB >
 
 				list.Add( ach );
 			}
+
+			List<Achievement> sameType;
+			if ( !_tAchievementByObjectType.TryGetValue( ach.ObjectType, out sameType ) )
+			{
+				sameType = new List<Achievement>();
+				_tAchievementByObjectType[ach.ObjectType] = sameType;
+			}
+			sameType.Add( ach );
+		}
+
+		// Achievements of one object type are kept in the order of the count they ask for.
+		foreach ( List<Achievement> sameType in _tAchievementByObjectType.Values )
+		{
+			sameType.Sort( ( a, b ) => a.Object_Value.CompareTo( b.Object_Value ) );
 		}
 
 		// Runs only after every row is read, so a level's Next_ObjectID may point at a row that

@@ -201,7 +201,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
 	}
 
 	/// <summary>
-	/// Looks up the achievement of the given object type whose ObjectType field equals
+	/// Looks up the achievement of the given object type whose count (Object_Value) equals
 	/// nObjectCount, limited to the player's class or class 0. It still returns true when the type
 	/// exists but nothing matches, logging a warning and leaving a new empty Achievement in the out
 	/// value.
@@ -214,7 +214,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
 		{
 			foreach (Achievement tAchivement in tAchivements)
 			{
-				if (tAchivement.ObjectType == nObjectCount )
+				if (tAchivement.Object_Value == nObjectCount )
 				{
 					if (tAchivement.Req_Class == nClass || tAchivement.Req_Class == 0)
 					{

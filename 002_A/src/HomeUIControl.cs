@@ -437,7 +437,7 @@ public class HomeUIControl : MonoBehaviour
             return;
 
         GameDB.PC_Status status;
-        if( AbstractSingleton<GameDB>.Instance.TryGetValue(info.byClass, out status, false) == true)
+        if( AbstractSingleton<GameDB>.Instance.GetData(info.byClass, out status, false) == true)
         {
             m_playerInfo.SetClass(status.Class);
         }

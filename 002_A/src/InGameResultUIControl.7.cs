@@ -15,7 +15,7 @@ public partial class InGameResultUIControl : MonoBehaviour
 
 		GameDB.Plasma_Fusion fusionData;
 
-		if (AbstractSingleton<GameDB>.Instance.TryGetValueByKey(_beforeFusionLevel, out fusionData))
+		if (AbstractSingleton<GameDB>.Instance.GetData(_beforeFusionLevel, out fusionData))
 		{
 			maxFusionValue = fusionData.GetUsedPEB(_afterFusionForce);
 			fusionBarValue = fusionData.GetUsedPEB(_beforeFusionForce);	
@@ -33,7 +33,7 @@ public partial class InGameResultUIControl : MonoBehaviour
 		else
 		{
 			GameDB.Plasma_Fusion startFusionData;
-			if( AbstractSingleton<GameDB>.Instance.TryGetValueByKey(_fusionLevel, out startFusionData) )
+			if( AbstractSingleton<GameDB>.Instance.GetData(_fusionLevel, out startFusionData) )
 			{
 				addFusionLevel = startFusionData.Req_PEB - _beforeFusionForce;
 				fusionBarValue = startFusionData.GetUsedPEB(_beforeFusionForce);
@@ -58,7 +58,7 @@ public partial class InGameResultUIControl : MonoBehaviour
 			// Intermediate levels fill completely. Only the last level stops at its partial value.
 			if(step < _beforeFusionLevel)
 				curMaxFusionValue = 1f;
-			else if(AbstractSingleton<GameDB>.Instance.TryGetValueByKey(_beforeFusionLevel, out fusionData) )
+			else if(AbstractSingleton<GameDB>.Instance.GetData(_beforeFusionLevel, out fusionData) )
 				curMaxFusionValue = fusionData.GetUsedPEB(_afterFusionForce);
 
 			labelFusionText.text = step.ToString();

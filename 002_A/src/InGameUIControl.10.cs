@@ -284,7 +284,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 		{
 			// load resource
 			GameDB.SCharacterResourceData resourceData;
-			if (AbstractSingleton<GameDB>.Instance.TryGetValue(CacheInformation.SelectedCharacTempName, out resourceData))
+			if (AbstractSingleton<GameDB>.Instance.GetData(CacheInformation.SelectedCharacTempName, out resourceData))
 			{
 				GameDB.SAttackResource coinEffect;
 				if (resourceData.skills.TryGetValue(actionIndex, out coinEffect))

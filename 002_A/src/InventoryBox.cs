@@ -70,7 +70,7 @@ public class InventoryBox : MonoBehaviour{
 					needRefreshAppearance 	= false;
 				}else{
 					GameDB.Items _item_info;
-					if(AbstractSingleton<GameDB>.Instance.GetItemDataWithKey(pair.Value, out _item_info) == true){
+					if(AbstractSingleton<GameDB>.Instance.GetData(pair.Value, out _item_info) == true){
 						// Slot type 0 fits any slot. An item whose slot type differs from the
 						// part, or that is missing from the database, is skipped and left
 						// unchanged, yet the appearance is still refreshed.
@@ -192,7 +192,7 @@ public class InventoryBox : MonoBehaviour{
 		if(chkWeapon == true){
 			GameDB.PC_Status data;
 
-			AbstractSingleton<GameDB>.Instance.GetPCStatusWithClass(mClass, out data);
+			AbstractSingleton<GameDB>.Instance.GetData(mClass, out data);
 			
 			CommonItem node			= new CommonItem();
 			node.itemid 			= data.DefaultWeaponID;
@@ -330,7 +330,7 @@ public class InventoryBox : MonoBehaviour{
 		GameDB.Items cItemData;
 		
 		bool bFind = false;
-		if(AbstractSingleton<GameDB>.Instance.GetItemDataWithKey(cItemID,out cItemData)){
+		if(AbstractSingleton<GameDB>.Instance.GetData(cItemID,out cItemData)){
 			
 			if(cItemData.ResourceList != null && cItemData.ResourceList.Length > 0){
 				if(cItemData.ResourceList[Definitions.MODEL_TYPE] != string.Empty){

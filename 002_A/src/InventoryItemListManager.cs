@@ -68,7 +68,7 @@ public class InventoryItemListManager : MonoBehaviour {
 
 		GameDB.Items itemData;
 
-		if(AbstractSingleton<GameDB>.Instance.TryGetTable(addItem.itemid , out itemData))
+		if(AbstractSingleton<GameDB>.Instance.GetData(addItem.itemid , out itemData))
 		{
 			InventoryUIControl.INVENTORY_SORT_TYPE inven = GetInventoryType(itemData.I_Type1);
 			List<CommonItem> dicInvenItem;
@@ -90,7 +90,7 @@ public class InventoryItemListManager : MonoBehaviour {
 		InventoryUIControl.INVENTORY_SORT_TYPE inven = InventoryUIControl.INVENTORY_SORT_TYPE.Etc;
 		
 		GameDB.Items itemData;
-		if(AbstractSingleton<GameDB>.Instance.TryGetTable(addItem.itemid , out itemData))
+		if(AbstractSingleton<GameDB>.Instance.GetData(addItem.itemid , out itemData))
 		{
 			inven = GetInventoryType(itemData.I_Type1);
 		}
@@ -227,7 +227,7 @@ public class InventoryItemListManager : MonoBehaviour {
 				item.name = i.ToString();
 
 				GameDB.Items itemTable;
-				bool result = AbstractSingleton<GameDB>.Instance.TryGetTable(itemData.itemid, out itemTable);
+				bool result = AbstractSingleton<GameDB>.Instance.GetData(itemData.itemid, out itemTable);
 
 			}
 			else if (i == slotItemCnt && isAddSlot)

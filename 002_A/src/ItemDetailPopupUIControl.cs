@@ -977,7 +977,7 @@ public class ItemDetailPopupUIControl : MonoBehaviour
         if (isComparePopup)
         {
             GameDB.PC_Status playerStatusData;
-            AbstractSingleton<GameDB>.Instance.GetPlayerClassInfo(myInfo.byClass, out playerStatusData, true);
+            AbstractSingleton<GameDB>.Instance.GetData(myInfo.byClass, out playerStatusData, true);
 
             if (!moveItemTapButton)
             {

@@ -116,7 +116,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
 		{
 			GameDB.Maps m ;
 
-			if ( AbstractSingleton<GameDB>.Instance.HasMapData( Network.Instance.lastBattleStage, out m ) )
+			if ( AbstractSingleton<GameDB>.Instance.GetData( Network.Instance.lastBattleStage, out m ) )
 			{
 					showingAreaIndex = NewEarthMap.ConvertMapNoToAreaIndex( ref m ) ;
 					AbstractSingleton<MainManager>.Instance.stageHardLevel = m.HardLevel ;
@@ -127,13 +127,13 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
 			// 깬 스테이지가 없다면, 얻은 stage 보다 하나 앞쪽 버전부터 보여준다.
 			GameDB.Maps currentMapData ;
 			
-			if ( AbstractSingleton<GameDB>.Instance.HasMapData( p.lastStage, out currentMapData ) )
+			if ( AbstractSingleton<GameDB>.Instance.GetData( p.lastStage, out currentMapData ) )
 			{
 				GameDB.Maps nextMapData ;
 				
 				// Prefer the area of the stage after the player's last stage. When there is no
 				// next map entry, show the last stage's own area.
-				if ( AbstractSingleton<GameDB>.Instance.HasMapData( currentMapData.NextID, out nextMapData ) )
+				if ( AbstractSingleton<GameDB>.Instance.GetData( currentMapData.NextID, out nextMapData ) )
 				{
 					showingAreaIndex = NewEarthMap.ConvertMapNoToAreaIndex( ref nextMapData ) ;
 					AbstractSingleton<MainManager>.Instance.stageHardLevel = nextMapData.HardLevel ;

@@ -121,7 +121,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
 									this.cb16f38ba5dc21290331452b77aa932e6 = component.GetPlayerData();
 									this.c6730415b6bd37c626da482b08bb752f4 = component.gameObject;
 									GameDB.PC_Status pc_Status;
-									AbstractSingleton<GameDB>.Instance.GetPC_StatusFromClass(component.GetPlayerData().byClass, out pc_Status, false);
+									AbstractSingleton<GameDB>.Instance.GetData(component.GetPlayerData().byClass, out pc_Status, false);
 									// An already owned class only gets an information popup; the
 									// build offer follows only for classes the player lacks.
 									if (Network.Instance.HasCharacter(component.GetPlayerData().byClass)) {

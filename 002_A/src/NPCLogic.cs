@@ -236,7 +236,7 @@ public class NPCLogic : AbstractLogic
 		this.resourceName = modelName;
 		if(string.IsNullOrEmpty(resourceName) == false)
 		{
-			bool result = AbstractSingleton<GameDB>.Instance.GetCharacterData(resourceName, out resourceData);
+			bool result = AbstractSingleton<GameDB>.Instance.GetData(resourceName, out resourceData);
 		}
 		if(this.appearanceObject == null)
 		{

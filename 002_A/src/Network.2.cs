@@ -72,7 +72,7 @@ public partial class Network : ZTCPPacket
 		var info = MainManager.GetAnyPlayerInfo(c854b2145ce976f301f3c701233bb2aea, "TestCharForClientOnly", "", Util.RandomRangeWithException(0, 3), false);
 		
 		GameDB.PC_Status status;
-		var ret = AbstractSingleton<GameDB>.Instance.GetPCInfoByClassID(info.byClass, out status);
+		var ret = AbstractSingleton<GameDB>.Instance.GetData(info.byClass, out status);
 			
 		// The client-only login clears fusion, doctor and PEB data before the login result is set,
 		// so later code does not see values left over from the generated player.

@@ -181,7 +181,7 @@ public partial class NewCreateCharUIControl : AbstractTweenGUI<NewCreateCharUICo
 		// entries.
 		int cla = curIndex - 2;
 		GameDB.PC_Status curStatus;
-		bool result = AbstractSingleton<GameDB>.Instance.GetStatusInfoByClass( curIndex, out curStatus, false );
+		bool result = AbstractSingleton<GameDB>.Instance.GetData( curIndex, out curStatus, false );
 		className.text = "< " + AbstractSingleton<GameDB>.Instance.GetText( curStatus.ClassNameID ) + ">";
 		classDesciption.text = AbstractSingleton<GameDB>.Instance.GetText( 3019085 + cla ) + "\n" + AbstractSingleton<GameDB>.Instance.GetText( curStatus.ClassDescID );
 		if (thumbSprites != null)

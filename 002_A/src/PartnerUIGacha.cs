@@ -58,7 +58,7 @@ public class PartnerUIGacha : MonoBehaviour
             foreach (var box in results)
             {
                 GameDB.PC_Status data;
-                if (AbstractSingleton<GameDB>.Instance.getPC_StatusByPC_Class(box.Item_ID, out data, false))
+                if (AbstractSingleton<GameDB>.Instance.GetData(box.Item_ID, out data, false))
                 {
                     m_IconList.Add(data.PartnerIconID);
                     // The candidate's Grade is used as an index into ITEM_BACKGROUND, so it must
@@ -126,7 +126,7 @@ public class PartnerUIGacha : MonoBehaviour
 
         GameDB.PC_Status data;
 
-        if (AbstractSingleton<GameDB>.Instance.getPC_StatusByPC_Class(m_ResultPlayer.byClass, out data))
+        if (AbstractSingleton<GameDB>.Instance.GetData(m_ResultPlayer.byClass, out data))
         {
             m_ResultIcon.spriteName = data.PartnerIconID;
             m_ResultIconBG.spriteName = CONSTANTS.ITEM_BACKGROUND[data.Grade];

@@ -320,7 +320,7 @@ public class PlasmaPromotionUIControl : AbstractGlobalInstance<PlasmaPromotionUI
 		}
 		this.showingDoctorId = showingDoctorId;
 		GameDB.Plasma_Doctor plasma_Doctor;
-		if (AbstractSingleton<GameDB>.Instance.FindStaticPlasmaData(showingDoctorId, out plasma_Doctor))
+		if (AbstractSingleton<GameDB>.Instance.GetData(showingDoctorId, out plasma_Doctor))
 		{
 			this.targetDoctorLevel.text = plasma_Doctor.D_Level.ToString();
 			this.targetDoctorEnhancedRate.text = plasma_Doctor.GetDoctorDamagedRateString();

@@ -458,7 +458,7 @@ public class PlasmaSmeltUIControl : AbstractGlobalInstance<PlasmaSmeltUIControl>
 		
 		// Marks the doctor info as invalid before the lookup, in case no row is found.
 		doctorInfo.ID = (int)CONSTANTS.INVALID_CODE;
-		if( AbstractSingleton<GameDB>.Instance.GetPlasmaDoctorInfoByNo( idx, out doctorInfo ) )
+		if( AbstractSingleton<GameDB>.Instance.GetData( idx, out doctorInfo ) )
 		{
 			doctorLevelLabel.text = doctorInfo.D_Level.ToString();
 			doctorNameLabel.text = doctorInfo.GetName();

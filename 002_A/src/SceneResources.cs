@@ -208,7 +208,7 @@ public partial class SceneResources : AbstractGlobalInstance<SceneResources>
             foreach (int id in itemArray)
             {
                 GameDB.Props property;
-                if (AbstractSingleton<GameDB>.Instance.TryGetPropertyData(id, out property))
+                if (AbstractSingleton<GameDB>.Instance.GetData(id, out property))
                 {
                     GameDB.SCharacterResourceData dropItem;
                     if (AbstractSingleton<GameDB>.Instance.GetData(property.Resource, out dropItem))

@@ -222,7 +222,7 @@ public partial class ShopUIControl : AbstractGlobalInstance<ShopUIControl>
             // products with UseClass 0 match.
             int playerClass = 0;
             GameDB.PC_Status pcStatusData;
-            if (GameDB.Instance.GetStatusData(Network.Instance.GetMyInfo().byClass, out pcStatusData) == true)
+            if (GameDB.Instance.GetData(Network.Instance.GetMyInfo().byClass, out pcStatusData) == true)
                 playerClass = pcStatusData.Class;
 
             bool hasEventPartner = Network.Instance.HasShopCategoryEvent(ShopOpenCommand.SHOP_CATEGORY_EVENT_PARTNER);
@@ -773,7 +773,7 @@ public partial class ShopUIControl : AbstractGlobalInstance<ShopUIControl>
                 string bonusMsg = string.Empty;
 
                 GameDB.PC_Status pcStatusData;
-                if (GameDB.Instance.GetStatusData(productData.ItemID, out pcStatusData) == true)
+                if (GameDB.Instance.GetData(productData.ItemID, out pcStatusData) == true)
                 {
                     bonusMsg = pcStatusData.GetClassNameText();
                 }

@@ -57,7 +57,7 @@ public class SkillSettingUIScrollSkillIcon : MonoBehaviour
 			_newMark.localScale = Vector3.zero;
 			
 			GameDB.Skills skill;
-			if(AbstractSingleton<GameDB>.Instance.TryGetValue ( skillID, out skill)) 
+			if(AbstractSingleton<GameDB>.Instance.GetData ( skillID, out skill)) 
 			{
 				Player player = Network.Instance.GetMyInfo();
 				// 스킬 활성화 레벨 제한
@@ -78,7 +78,7 @@ public class SkillSettingUIScrollSkillIcon : MonoBehaviour
 				GameDB.Skills nextSkill;
 				// The upgradable mark wins over the new mark; the new mark is only checked when
 				// the next level is missing or still locked.
-				if( AbstractSingleton<GameDB>.Instance.TryGetValue( skill.NextID, out nextSkill) 
+				if( AbstractSingleton<GameDB>.Instance.GetData( skill.NextID, out nextSkill) 
 					&& nextSkill.Req_Level <= player.level
 					) 
 				{

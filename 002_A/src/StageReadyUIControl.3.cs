@@ -246,7 +246,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 			if (true == AbstractSingleton<GameDB>.Instance.GetData(Network.Instance.GetMyInfo().byClass, out player, false))
 			{
 				GameDB.Achievement achieveDB;
-				if (true == AbstractSingleton<GameDB>.Instance.GetAchievementDB(cf80cc581c50a009998b9d567793423fa, player.Class, 3, out achieveDB))
+				if (true == AbstractSingleton<GameDB>.Instance.GetAchievement(cf80cc581c50a009998b9d567793423fa, player.Class, 3, out achieveDB))
 				{
 					if (achieveDB.Reward_Type.Equals("DIA"))
 					{

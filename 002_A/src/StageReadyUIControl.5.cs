@@ -429,7 +429,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 
 
         GameDB.SCharacterResourceData resourceData;
-        if (GameDB.Instance.GetSkillResourceData(CONSTANTS.RESOURCE_ID_UI, out resourceData) == true)
+        if (GameDB.Instance.GetData(CONSTANTS.RESOURCE_ID_UI, out resourceData) == true)
         {
             GameDB.SAttackResource skillResource;
             if (resourceData.skills.TryGetValue(motion, out skillResource) == true)

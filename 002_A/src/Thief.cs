@@ -300,7 +300,7 @@ public class Thief : AbstractLogic
 				message = string.Format (AbstractSingleton<GameDB>.Instance.GetText(TextId.THIEF_LABEL_COMPLEX), result.amount);
 				break;
 			case 0:
-				if( AbstractSingleton<GameDB>.Instance.itemInfoForItemId(result.itemGot.itemid, out itemInfo, Varargs.ZERO_INT != 0) )
+				if( AbstractSingleton<GameDB>.Instance.GetData(result.itemGot.itemid, out itemInfo, Varargs.ZERO_INT != 0) )
 				{
 					message =  itemInfo.getItemName(Varargs.ZERO_INT != 0);
 				}
