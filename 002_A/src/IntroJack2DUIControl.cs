@@ -149,7 +149,7 @@ public class IntroJack2DUIControl : MonoBehaviour
         c_TweenAlphaMinorLine.enabled = (c_TweenAlphaMinorLine != false);
 
         // Korean swaps the touch-to-start sprite and sets its size to 770 x 176.
-        if ((int)GameDB.lang == (int)GameDB.LANGUAGE.KOREAN)
+        if ((int)GameDB.lang == (int)Language.KO)
         {
             // 터치 투 스타트 이미지 새로운 언어로 변경
             UISprite touchToStartSprite = transform.FindChild("Title_Touchscreen/[Lang]TouchtoStart").GetComponent<UISprite>();

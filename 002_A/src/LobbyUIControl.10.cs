@@ -181,7 +181,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 			string url =  GameDB.Instance.GetOtherData().facebookURL;
 			
 			// 日本語判定
-			if( GameDB.lang == GameDB.LangJA ) {
+			if( GameDB.lang == Language.JA ) {
 				url = GameDB.Instance.GetOtherData().facebookURLJA;
 			}
 			

@@ -65,7 +65,7 @@ public class PartnerGachaUIControl : MonoBehaviour
 			if(AbstractSingleton<GameDB>.Instance.GetData(partnerID, out pcInfo, true))
 			{
 				partnerIcon.SetPartnerIcon(pcInfo, false);
-				partnerName = pcInfo.GetPartnerClass();
+				partnerName = pcInfo.GetClassNameColor();
 			}
 		}
 	}
@@ -334,8 +334,8 @@ public class PartnerGachaUIControl : MonoBehaviour
 			int idx = Mathf.Min(Mathf.Max(pcInfo.Grade - 1, 0), CONSTANTS.PARTNER_GRADE_ICON.Length-1);
 			
 			spriteGrade.GetComponent<UISprite>().spriteName = CONSTANTS.PARTNER_GRADE_ICON[idx];
-			labelPartnerName.GetComponent<UILabel>().text = pcInfo.GetPartnerName();
-			labelPartnerClass.GetComponent<UILabel>().text = pcInfo.GetPartnerClass();
+			labelPartnerName.GetComponent<UILabel>().text = pcInfo.GetCharacterName();
+			labelPartnerClass.GetComponent<UILabel>().text = pcInfo.GetClassNameColor();
 			
 			int coolTimeType = 0;
 			int upTimeType = 1;
@@ -367,16 +367,16 @@ public class PartnerGachaUIControl : MonoBehaviour
 							assignedType = upTimeType;
 						}
 						
-						int playerSkillLevel = skill.GetSkillLevel(partnerinfo);
+						int playerSkillLevel = skill.NextSkillLevel(partnerinfo);
 						
 						if(-1 != assignedType)
 						{
-							GameDB.Skills playerSkills = skill.GetPlayerSkillData(partnerinfo);
+							GameDB.Skills playerSkills = skill.NextSkill(partnerinfo);
 							
 							skillIconName[assignedType] = playerSkills.S_Icon;
 							skillCost[assignedType] = playerSkills.S_Level + CONSTANTS.NEW_LINE + playerSkillLevel;
 							skillName[assignedType] = AbstractSingleton<GameDB>.Instance.GetText(playerSkills.NameID);
-							skillDis[assignedType] = playerSkills.GetDescriptionWithApplyedValue();
+							skillDis[assignedType] = playerSkills.GetDescription();
 						}
 						
 						if(skill.S_Level < playerSkillLevel)

@@ -226,7 +226,7 @@ public class PartnerInfoUIControl : MonoBehaviour
 
 			grade.spriteName			= CONSTANTS.PARTNER_GRADE_ICON[iconIDX];
 
-			name_label.text				= currentTargetStats.GetName();
+			name_label.text				= currentTargetStats.GetCharacterName();
 
 			ap_label.text				= currentTargetStats.GetPartnerSPCostText();
 
@@ -320,7 +320,7 @@ public class PartnerInfoUIControl : MonoBehaviour
 			
 			if (GameDB.Instance.GetData(targetID, out data))
 			{
-				int currentLevel		= data.GetSkillLevel(sTarget);
+				int currentLevel		= data.NextSkillLevel(sTarget);
 				
 				// Type2 1 is active and 2 is passive. If several IDs share a type, the last one in
 				// the array wins.
@@ -381,7 +381,7 @@ public class PartnerInfoUIControl : MonoBehaviour
 
 			skillPower_label.text		= GameDB.Instance.GetText((isActive) ? 64103 : 64104);
 
-			int currentLevel			= targetSkill.GetSkillLevel(sTarget);
+			int currentLevel			= targetSkill.NextSkillLevel(sTarget);
 
 			str							= string.Format(levelText, targetSkill.S_Level, currentLevel);
 

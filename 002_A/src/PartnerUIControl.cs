@@ -574,7 +574,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 			// reposition the grade-up and enchant buttons.
 			if(info.status != 0)
 			{
-				bool canGradeUp	= pcStatus.CanGradeUp(info);
+				bool canGradeUp	= pcStatus.CanTransEvolve(info);
 				
 				// The grade-up and enchant buttons share one spot, and exactly one of them is
 				// moved into view.
@@ -892,7 +892,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 			m_skillNameLabel.text	= GameDB.Instance.GetText(skillInfo.NameID);
 			m_skillTypeLabel.text	= isActive ? GameDB.Instance.GetText(2001) : GameDB.Instance.GetText(2002);
 			
-			int maxSkillLevel		= skillInfo.GetMaxSkillLevel(m_selectedPartnerInfo);
+			int maxSkillLevel		= skillInfo.NextSkillLevel(m_selectedPartnerInfo);
 			nowSkillInfo			= string.Format(nowFormat, skillInfo.S_Level, maxSkillLevel);
 			if(skillInfo.Type2 == (byte)GameDB.SkillTabType.FIRST_SKILL)
 				nowSkillInfo		= string.Concat(nowSkillInfo, "\n", string.Format(coolTimeFormat, skillInfo.CoolTime));
@@ -919,7 +919,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 			bool canSkillUp;
 			// When the price lookup fails, the button stays usable only if a gem price was still
 			// given.
-			if(!skillInfo.GetSkillPrice(m_selectedPartnerInfo, out needPEBForSkillUp, out needGEMForSkillUp))
+			if(!skillInfo.NextLearnable(m_selectedPartnerInfo, out needPEBForSkillUp, out needGEMForSkillUp))
 				canSkillUp			= needGEMForSkillUp > 0;
 			else
 				canSkillUp			= true;
@@ -1086,7 +1086,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 		GameDB.PC_Status	pcStatus;
 		if(GameDB.Instance.GetData(m_selectedPartnerInfo.byClass, out pcStatus, true))
 		{
-			if(!pcStatus.CanGradeUp(m_selectedPartnerInfo))
+			if(!pcStatus.CanTransEvolve(m_selectedPartnerInfo))
 				return;
 
 			MainManager.Instance.GetCommonGUIControl().ShowChargingPopup(
@@ -1173,7 +1173,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 					int	needPEBForEnchant	= 0;
 					int	needGEMForEnchant	= 0;
 				
-					bool isEnchantableGrade	= GameDB.Partner_Enchant.GetEnchantItemPrice(ref pcStatus, out needPEBForEnchant, out needGEMForEnchant);
+					bool isEnchantableGrade	= GameDB.Partner_Enchant.GetCost(ref pcStatus, out needPEBForEnchant, out needGEMForEnchant);
 					if (Network.Instance.CanBuy(enumCurrency, (enumCurrency == Currency.PEB ? needPEBForEnchant : needGEMForEnchant), true))
 					{
 						// Set before the request is sent, so a second enchant cannot start while
@@ -1306,7 +1306,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 			int needPEBForSkillUp		= 0;
 			int needGEMForSkillUp		= 0;
 			
-			bool isPartnerSkillUp		= skillInfo.GetSkillPrice(m_selectedPartnerInfo, out needPEBForSkillUp, out needGEMForSkillUp);
+			bool isPartnerSkillUp		= skillInfo.NextLearnable(m_selectedPartnerInfo, out needPEBForSkillUp, out needGEMForSkillUp);
 			
 			// Same rule as the skill-up button: with no normal price, it is gems only.
 			if(!isPartnerSkillUp && needGEMForSkillUp <= 0)
@@ -1348,7 +1348,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 					int needPEBForSkillUp		= 0;
 					int	needGEMForSkillUp		= 0;
 					
-					bool isPartnerSkillUp		= skillInfo.GetSkillPrice(m_selectedPartnerInfo, out needPEBForSkillUp, out needGEMForSkillUp);
+					bool isPartnerSkillUp		= skillInfo.NextLearnable(m_selectedPartnerInfo, out needPEBForSkillUp, out needGEMForSkillUp);
 					
 					if ((enumCurrency == Currency.CASH && Network.Instance.CanBuy(enumCurrency, needGEMForSkillUp, true)) || 
 					    (enumCurrency == Currency.PEB && Network.Instance.CanBuy(enumCurrency, needPEBForSkillUp, true)))

@@ -261,7 +261,7 @@ public class PartnerUIInfoPopupControl : MonoBehaviour {
 			int grade = Mathf.Min( Mathf.Max(m_cPartnerPC_Status.Grade-1, 0), CONSTANTS.PARTNER_GRADE_ICON.Length-1 );
 			transform.FindChild("Partner_GradeIcon").GetComponent<UISprite>().spriteName = CONSTANTS.PARTNER_GRADE_ICON[grade];	
 			transform.FindChild("Label_PartnerLevel").GetComponent<UILabel>().text = "";
-			transform.FindChild("Label_PartnerPower").GetComponent<UILabel>().text = "Lv."+ m_cPartnerPC_Status.PartnerMaxLevel.ToString() + " " + m_cPartnerPC_Status.GetGrade();
+			transform.FindChild("Label_PartnerPower").GetComponent<UILabel>().text = "Lv."+ m_cPartnerPC_Status.PartnerMaxLevel.ToString() + " " + m_cPartnerPC_Status.GetGradeColor();
 		}
 
 		{
@@ -301,12 +301,12 @@ public class PartnerUIInfoPopupControl : MonoBehaviour {
 							slotIdx = passiveSkillSlotNum;
 						}
 						
-						int maxLevel = skillDB.GetMaxLevel(partnerInfo);
+						int maxLevel = skillDB.NextSkillLevel(partnerInfo);
 						
 						
 						if( slotIdx != Constant.PARTNER_UNLOCK_SLOT )
 						{
-							GameDB.Skills _skillDB = skillDB.ExpendSkill( partnerInfo );
+							GameDB.Skills _skillDB = skillDB.NextSkill( partnerInfo );
 							
 							iconAtlas[slotIdx] = _skillDB.S_Icon;
 							skillLevelStr[slotIdx] = _skillDB.S_Level.ToString() +" / "+ maxLevel;

@@ -563,7 +563,7 @@ public class PlasmaCompletePopupUIControl : MonoBehaviour
                 GameDB.PC_Status pcStatus;
                 if (AbstractSingleton<GameDB>.Instance.GetData(amount, out pcStatus, true) == true)
                 {
-                    descString = string.Format(GameDB.GetLocalizedString("DIND_LABEL_OFFICESTOREREWARD_PC"), pcStatus.GetKorName(), pcStatus.GetName());
+                    descString = string.Format(GameDB.GetLocalizedString("DIND_LABEL_OFFICESTOREREWARD_PC"), pcStatus.GetKorName(), pcStatus.GetCharacterName());
                 }
                 break;
 

@@ -63,7 +63,7 @@ public class StageFailGuidePopupUI : MonoBehaviour
 			}
 			// Korean and English get a different pair of button labels for the buy-part and
 			// partner tips than every other language.
-			bool flag = GameDB.Language.Korean == GameDB.lang || GameDB.Language.English == GameDB.lang;
+			bool flag = Language.KO == GameDB.lang || Language.EN == GameDB.lang;
 			// When the buy-part tip is added, it replaces the equip-part and smelt-part tips, so
 			// at most one of these branches shows.
 			bool buyPartShown = false;
