@@ -72,5 +72,32 @@ namespace Game.Tests
                 GameDB.lang = before;
             }
         }
+
+        [Fact]
+        public void TextByKeyIsInTheLanguageAndAMissingKeyAnswersItself()
+        {
+            Language before = GameDB.lang;
+            try
+            {
+                GameDB.lang = Language.EN;
+                Assert.Equal("OK", GameDB.GetLocalizedString("btn_ok"));
+                GameDB.lang = Language.DE;
+                Assert.Equal("확인", GameDB.GetLocalizedString("btn_ok"));
+                Assert.Equal("TXT_NOT_IN_TABLE", GameDB.GetLocalizedString("TXT_NOT_IN_TABLE"));
+            }
+            finally
+            {
+                GameDB.lang = before;
+            }
+        }
+
+        [Fact]
+        public void AchievementOfAnObjectTypeIsFoundByItsCount()
+        {
+            GameDB.Achievement achievement;
+            Assert.True(Db.GetAchievement(1, 0, 10, out achievement));
+            Assert.Equal(2, achievement.ID);
+            Assert.False(Db.GetAchievement(424242, 0, 10, out achievement));
+        }
     }
 }
