@@ -292,7 +292,7 @@ public class AchievementManager : MonoBehaviour
 				{
 					GameDB.Achievement achievementNext;
 					if (AbstractSingleton<GameDB>.Instance.GetAchievement(achievementDic[key].Next_ObjectID, out achievementNext))
-						achievementDic[key].UpdateAchievement(achievementNext);
+						achievementDic[key].Clone(achievementNext);
 				}
 				else
 					achievementDic[key].value = achievement.Object_Value;

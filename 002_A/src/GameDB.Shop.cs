@@ -46,3 +46,38 @@ public partial class GameDB : AbstractSingleton<GameDB>
 		return new SShopData();
 	}
 }
+
+public partial class GameDB
+{
+	/// <summary>
+	/// Keeps the price text that the store shows for a product (in the player's currency), on
+	/// every shop product sold under that store product id.
+	/// </summary>
+	public void RegistLocalizedPriceString(string productID, string priceText)
+	{
+		foreach (SShopData data in _tShopData.Values)
+		{
+			if (data.ProductID == productID)
+				data.PriceText = priceText;
+		}
+	}
+
+	/// <summary>
+	/// The shop product sold under a store product id; false and an empty product when the table
+	/// has none.
+	/// </summary>
+	public bool GetShopDataForRENRELIA(string productID, out SShopData shopData)
+	{
+		foreach (SShopData data in _tShopData.Values)
+		{
+			if (data.ProductID == productID)
+			{
+				shopData = data;
+				return true;
+			}
+		}
+
+		shopData = new SShopData();
+		return false;
+	}
+}

@@ -1505,7 +1505,7 @@ public class GamePlatform : MonoBehaviour
 					bool hasShopData = AbstractSingleton<GameDB>.Instance.GetShopDataForRENRELIA(info.GetItemId(), out shopData);
 					// The shop data is used even when the lookup reports it was not found, so the
 					// gem count comes from whatever the out value holds.
-					UpsightControl.ContentOnPurchase( info.GetItemId(), shopData.GetNumberOfGemsWithBonusWithoutCountingMission(true));
+					UpsightControl.ContentOnPurchase( info.GetItemId(), shopData.GetItemValue(true));
                     // The price and currency come from the platform product info, not from the
                     // store's display text. This keeps analytics numeric regardless of how prices
                     // are localized.

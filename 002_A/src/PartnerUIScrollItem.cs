@@ -30,7 +30,7 @@ public class PartnerUIScrollItem : MonoBehaviour
     {
         info = item;
         GameDB.Items tm;
-        if (AbstractSingleton<GameDB>.Instance.GetCheckItem(item.itemid, out tm) == true)
+        if (AbstractSingleton<GameDB>.Instance.GetData(item.itemid, out tm) == true)
         {
             SetData(tm.I_Icon, tm.I_Level);
         }

@@ -391,7 +391,7 @@ public class SelectStageUIControl : MonoBehaviour
 	{
 		mapName = null;
 		GameDB.Plasma_Fusion plasma_Fusion;
-		bool flag = AbstractSingleton<GameDB>.Instance.TryGetJamSetData(Network.Instance.GetMyInfo().fusion_id, out plasma_Fusion);
+		bool flag = AbstractSingleton<GameDB>.Instance.GetData(Network.Instance.GetMyInfo().fusion_id, out plasma_Fusion);
 		GameDB.Maps maps;
 		if (AbstractSingleton<GameDB>.Instance.GetData(index, out maps))
 		{
