@@ -1,0 +1,49 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// Look-ups that callers name under the build's obfuscated names, and the box effect ids.
+/// </summary>
+public partial class GameDB : AbstractSingleton<GameDB>
+{
+	/// <summary>
+	/// Box effects whose finish event carries the box id as its data.
+	/// </summary>
+	public enum BoxEffectID
+	{
+		box_1023 = 1023,
+		box_2009 = 2009,
+		box_2010 = 2010
+	}
+
+	/// <summary>
+	/// The settings table (its contact and community addresses are read from it).
+	/// </summary>
+	public OtherData cbf44291c3da87fc9cd73d2f5cf9dc921()
+	{
+		return _tOtherData;
+	}
+
+	/// <summary>
+	/// The skill row of an id, as GetData gives it.
+	/// </summary>
+	public bool c220292aa69fd443eff6c389121528311(int nSkillID, out Skills skill)
+	{
+		return GetData(nSkillID, out skill);
+	}
+
+	public partial struct SAttackResource
+	{
+		/// <summary>
+		/// The attack entry of a skill resource name among a character's attack entries; false
+		/// when the character has none under that name.
+		/// </summary>
+		public static bool c17b062fc8190172cd131579bc78aabe8(string resourceName, Dictionary<string, SAttackResource> skills, out SAttackResource attackResource)
+		{
+			if (skills != null && resourceName != null && skills.TryGetValue(resourceName, out attackResource))
+				return true;
+
+			attackResource = new SAttackResource();
+			return false;
+		}
+	}
+}
