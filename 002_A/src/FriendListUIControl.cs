@@ -300,7 +300,7 @@ public class FriendListUIControl : AbstractGlobalInstance< FriendListUIControl >
 		Logger.Instance.DE_LOG( "RequestTryToDeleteFriend selectedFriendId: " + friendData.uuid.ToString() );
 		
 		string desc = string.Format( GameDB.GetLocalizedString( "TXT_POPUP_DELETE_FRIEND_1" ),
-										Network.Instance.GetMyInfo().todayFriendDeleteCount, GameDB.Formula.MaxDailyUnfriendCalc() );
+										Network.Instance.GetMyInfo().todayFriendDeleteCount, GameDB.Formula.GetMaxDeleteFriendCountOfDay() );
 		MainManager.Instance.GetCommonGUIControl().ShowMessagePopupForJustText
 			( GameDB.GetLocalizedString( "TXT_POPUP_DELETE_FRIEND_2" ), desc, true, gameObject, "ConfirmDeleteFriend",
 								   UIWidget.Pivot.Center, string.Empty, string.Empty );

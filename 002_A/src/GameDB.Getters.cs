@@ -271,6 +271,39 @@ public partial class GameDB : AbstractSingleton<GameDB>
 		public const int ID_FORMULA_DUNGEON_BONUS_MAX_NUM = 10;
 		public const int ID_FORMULA_PVP_BOOSTER_VALUE = 11;
 		public const int ID_FORMULA_PVP_BOOSTER_LEVEL = 12;
+		public const int ID_FORMULA_MAX_LEVEL = 13;
+		public const int ID_FORMULA_DUNGEON_UNLIMITED_PLAY_NUM = 14;
+		public const int ID_FORMULA_MAX_DELETE_FRIEND_COUNT_OF_DAY = 15;
+
+		/// <summary>
+		/// The highest character level.
+		/// </summary>
+		public static int GetMaxLevel()
+		{
+			Formula data;
+			GameDB.Instance.GetData(Formula.ID_FORMULA_MAX_LEVEL, out data);
+			return data.F_Value1;
+		}
+
+		/// <summary>
+		/// Plays of the unlimited dungeon a day.
+		/// </summary>
+		public static int GetDungeonUnlimitedPlayNum()
+		{
+			Formula data;
+			GameDB.Instance.GetData(Formula.ID_FORMULA_DUNGEON_UNLIMITED_PLAY_NUM, out data);
+			return data.F_Value1;
+		}
+
+		/// <summary>
+		/// Friends the player may delete in one day.
+		/// </summary>
+		public static int GetMaxDeleteFriendCountOfDay()
+		{
+			Formula data;
+			GameDB.Instance.GetData(Formula.ID_FORMULA_MAX_DELETE_FRIEND_COUNT_OF_DAY, out data);
+			return data.F_Value1;
+		}
 	}
 
 	public partial class Achievement

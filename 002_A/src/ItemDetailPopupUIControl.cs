@@ -410,7 +410,7 @@ public class ItemDetailPopupUIControl : MonoBehaviour
             {
                 // Fill is the exp divided by the exp needed for the current rank, clamped to the
                 // EXP_MIN to EXP_MAX range. For example, 30 exp out of 120 gives 0.25.
-                percent = Mathf.Min (CONSTANTS.EXP_MAX, Mathf.Max (CONSTANTS.EXP_MIN, (float)equipmentItem.exp / (float)GameDB.Item_Enchant.GetExp (ref itemData, equipmentItem.rank)));
+                percent = Mathf.Min (CONSTANTS.EXP_MAX, Mathf.Max (CONSTANTS.EXP_MIN, (float)equipmentItem.exp / (float)GameDB.Item_Enchant.GetMeltExp (ref itemData, equipmentItem.rank)));
             }
 
             transform.FindChild("ResultInfoUI/EquiptmentInfo/UpgradeInfo").gameObject.SetActive(false);

@@ -802,7 +802,7 @@ public class PlasmaItemUpgradeUIContorl : AbstractGlobalInstance<PlasmaItemUpgra
 		int range	= currentSelectedItem.rank;
 		int exp		= currentSelectedItem.exp + cost;
 		
-		int needExp	= GameDB.Item_Enchant.GetEnchantNeedExpFromItemData( ref additionalItem, range );
+		int needExp	= GameDB.Item_Enchant.GetMeltExp( ref additionalItem, range );
 		
 		float ratio = (float)exp / (float)needExp;
 		
@@ -835,7 +835,7 @@ public class PlasmaItemUpgradeUIContorl : AbstractGlobalInstance<PlasmaItemUpgra
 			}
 			else
 			{
-				needExp = GameDB.Item_Enchant.GetEnchantNeedExpFromItemData( ref additionalItem, range );
+				needExp = GameDB.Item_Enchant.GetMeltExp( ref additionalItem, range );
 			}
 			
 			ratio = (float)exp / (float)needExp;
@@ -912,7 +912,7 @@ public class PlasmaItemUpgradeUIContorl : AbstractGlobalInstance<PlasmaItemUpgra
 			{
 				SetCostUI( 0 );
 				
-				int needExp		= GameDB.Item_Enchant.GetEnchantNeedExpFromItemData( ref additionalItem, item.rank );
+				int needExp		= GameDB.Item_Enchant.GetMeltExp( ref additionalItem, item.rank );
 				float ratio		= ( (float)exp / (float)needExp );
 				
 				if( float.IsNaN(ratio))
@@ -1289,7 +1289,7 @@ public class PlasmaItemUpgradeUIContorl : AbstractGlobalInstance<PlasmaItemUpgra
 					{
 						// Resets the bar text and level labels from the preview back to the item's
 						// current values before the animation starts.
-						currentItemExpBarText.text = makeProgressBarText( currItem.exp, GameDB.Item_Enchant.GetEnchantNeedExpFromItemData( ref dbItem, currItem.rank ) );
+						currentItemExpBarText.text = makeProgressBarText( currItem.exp, GameDB.Item_Enchant.GetMeltExp( ref dbItem, currItem.rank ) );
 					}
 					
 					currentItemSlot.SetItemSlotLevel( currItem.rank );
@@ -1588,7 +1588,7 @@ public class PlasmaItemUpgradeUIContorl : AbstractGlobalInstance<PlasmaItemUpgra
 				if( AbstractSingleton<GameDB>.Instance.GetData( enchantResultItem.itemid, out items ) )
 				{
 					float targetRatio = 0f;
-					int needExp = GameDB.Item_Enchant.GetEnchantNeedExpFromItemData( ref items, enchantResultItem.rank );
+					int needExp = GameDB.Item_Enchant.GetMeltExp( ref items, enchantResultItem.rank );
 					
 					if( needExp > 0 )
 					{

@@ -360,7 +360,7 @@ public class Player {
 
                 // An item in the linked inventory slot that is not a potion, such as a stack that
                 // was replaced, is treated as an empty potion slot.
-                if (itemData.isPotion())
+                if (itemData.isSkill())
                     return item;
             }
             return null;
@@ -378,7 +378,7 @@ public class Player {
             GameDB.Items itemData;
             AbstractSingleton<GameDB>.Instance.GetData(item.itemid, out itemData);
 
-            if(itemData.isPotion() == false)
+            if(itemData.isSkill() == false)
             {
                 AbstractSingleton<Logger>.Instance.DE_LOG("SetPotionBySlot : not potion item, itemID : " + item.itemid);
                 return false;
@@ -450,7 +450,7 @@ public class Player {
                 GameDB.Items itemData;
                 AbstractSingleton<GameDB>.Instance.GetData(item.itemid, out itemData);
 
-                if (itemData.isPotion())
+                if (itemData.isSkill())
                 {
                     short occupied;
                     if (map.TryGetValue(item.slot, out occupied) == false)
