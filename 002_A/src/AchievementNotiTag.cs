@@ -37,7 +37,7 @@ public partial class AchievementNotiTag : MonoBehaviour
 		this.positionTween = base.GetComponent<TweenPosition>();
 		this.alpaTween = base.GetComponent<ToggleTweenAlpha>();
 		this.AchievementLabel = base.transform.FindChild("AchievementLabel").GetComponent<UILabel>();
-		this.AchievementLabel.text = GameDB.Instance.GetText("S_LIST_ACHIVE");
+		this.AchievementLabel.text = GameDB.GetLocalizedString("S_LIST_ACHIVE");
 		this.subLabel = base.transform.FindChild("SubLabel").GetComponent<UILabel>();
 	}
 

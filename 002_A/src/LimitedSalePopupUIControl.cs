@@ -27,10 +27,10 @@ public class LimitedSalePopupUIControl : MonoBehaviour
 		}
 		
 		showAgainObjectTable = transform.FindChild("ShowAgainTable").gameObject;
-		transform.FindChild("Label title").GetComponent<UILabel>().text = GameDB.Instance.GetText("UI_LIMITED_SALE_TITLE");
-		transform.FindChild("Label description").GetComponent<UILabel>().text = GameDB.Instance.GetText("UI_LIMITED_SALE_ANNOUNCE");
-		transform.FindChild("Label time remain").GetComponent<UILabel>().text = GameDB.Instance.GetText("UI_TIME_REMAINING");
-		transform.FindChild("Label show again").GetComponent<UILabel>().text = GameDB.Instance.GetText("UI_DONT_SHOW_ANYMORE");
+		transform.FindChild("Label title").GetComponent<UILabel>().text = GameDB.GetLocalizedString("UI_LIMITED_SALE_TITLE");
+		transform.FindChild("Label description").GetComponent<UILabel>().text = GameDB.GetLocalizedString("UI_LIMITED_SALE_ANNOUNCE");
+		transform.FindChild("Label time remain").GetComponent<UILabel>().text = GameDB.GetLocalizedString("UI_TIME_REMAINING");
+		transform.FindChild("Label show again").GetComponent<UILabel>().text = GameDB.GetLocalizedString("UI_DONT_SHOW_ANYMORE");
 	}
 
 	public void SetProductList(List<GameDB.SShopData> productList)

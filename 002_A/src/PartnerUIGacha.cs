@@ -38,7 +38,7 @@ public class PartnerUIGacha : MonoBehaviour
 		// The result grid stays hidden and the label empty until a result has been shown.
 		m_ResultGrid.SetActive(false);
 		m_DestroyFailLabel.text = string.Empty;
-		this.transform.FindChild("NoticeLabel").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetText("TEXT_50_NOTICE_GACHA");
+		this.transform.FindChild("NoticeLabel").GetComponent<UILabel>().text = GameDB.GetLocalizedString("TEXT_50_NOTICE_GACHA");
 	}
 	#endregion MonoBehaviour
 	
@@ -74,7 +74,7 @@ public class PartnerUIGacha : MonoBehaviour
         }
         else
         {
-            AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText("TEXT_50_ERROR_NETWORK"), false, CommonGUIControl.MessageBox.TOP_CENTER, delegate(GameObject go) { });
+            AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(GameDB.GetLocalizedString("TEXT_50_ERROR_NETWORK"), false, CommonGUIControl.MessageBox.TOP_CENTER, delegate(GameObject go) { });
             CloseGacha();
         }
 	}
@@ -86,7 +86,7 @@ public class PartnerUIGacha : MonoBehaviour
 		if (resultPartner[0] == null)
 		{
 			// 서버 오류로 결과 수신 실패한 경우
-            AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText("TEXT_50_ERROR_NETWORK"), false, CommonGUIControl.MessageBox.TOP_CENTER, delegate(GameObject go) { });
+            AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(GameDB.GetLocalizedString("TEXT_50_ERROR_NETWORK"), false, CommonGUIControl.MessageBox.TOP_CENTER, delegate(GameObject go) { });
 			CloseGacha();
 			return;
 		}
@@ -133,7 +133,7 @@ public class PartnerUIGacha : MonoBehaviour
         }
         
         ShowSuccessEffect();
-        string occupationFormat = AbstractSingleton<GameDB>.Instance.GetText("TEXT_50_OCCUPATION");
+        string occupationFormat = GameDB.GetLocalizedString("TEXT_50_OCCUPATION");
         // The text's first placeholder receives the class and the second the grade.
         m_DestroyFailLabel.text = string.Format(
                                     occupationFormat
