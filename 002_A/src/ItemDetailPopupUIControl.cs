@@ -410,7 +410,7 @@ public class ItemDetailPopupUIControl : MonoBehaviour
             {
                 // Fill is the exp divided by the exp needed for the current rank, clamped to the
                 // EXP_MIN to EXP_MAX range. For example, 30 exp out of 120 gives 0.25.
-                percent = Mathf.Min (CONSTANTS.EXP_MAX, Mathf.Max (CONSTANTS.EXP_MIN, (float)equipmentItem.exp / (float)GameDB.Item_Enchant.GetExp (ref itemData, equipmentItem.rank)));
+                percent = Mathf.Min (CONSTANTS.EXP_MAX, Mathf.Max (CONSTANTS.EXP_MIN, (float)equipmentItem.exp / (float)GameDB.Item_Enchant.GetMeltExp (ref itemData, equipmentItem.rank)));
             }
 
             transform.FindChild("ResultInfoUI/EquiptmentInfo/UpgradeInfo").gameObject.SetActive(false);
@@ -629,10 +629,10 @@ public class ItemDetailPopupUIControl : MonoBehaviour
             {
                 if (0 <= gradeForOption)
                 {
-                    if (gradeForOption < AbstractSingleton<GameDB>.Instance.StringTableItem().optionCountPerGrade.Count)
+                    if (gradeForOption < AbstractSingleton<GameDB>.Instance.GetOtherData().optionCountPerGrade.Count)
                     {
                         optionString = string.Format(AbstractSingleton<GameDB>.Instance.GetText(2201),
-                            AbstractSingleton<GameDB>.Instance.StringTableItem().optionCountPerGrade[ gradeForOption ]) + "\n";
+                            AbstractSingleton<GameDB>.Instance.GetOtherData().optionCountPerGrade[ gradeForOption ]) + "\n";
                     }
                 }
 
@@ -977,7 +977,7 @@ public class ItemDetailPopupUIControl : MonoBehaviour
         if (isComparePopup)
         {
             GameDB.PC_Status playerStatusData;
-            AbstractSingleton<GameDB>.Instance.GetPlayerClassInfo(myInfo.byClass, out playerStatusData, true);
+            AbstractSingleton<GameDB>.Instance.GetData(myInfo.byClass, out playerStatusData, true);
 
             if (!moveItemTapButton)
             {

@@ -181,7 +181,7 @@ public partial class NewCreateCharUIControl : AbstractTweenGUI<NewCreateCharUICo
 		// entries.
 		int cla = curIndex - 2;
 		GameDB.PC_Status curStatus;
-		bool result = AbstractSingleton<GameDB>.Instance.GetStatusInfoByClass( curIndex, out curStatus, false );
+		bool result = AbstractSingleton<GameDB>.Instance.GetData( curIndex, out curStatus, false );
 		className.text = "< " + AbstractSingleton<GameDB>.Instance.GetText( curStatus.ClassNameID ) + ">";
 		classDesciption.text = AbstractSingleton<GameDB>.Instance.GetText( 3019085 + cla ) + "\n" + AbstractSingleton<GameDB>.Instance.GetText( curStatus.ClassDescID );
 		if (thumbSprites != null)
@@ -489,7 +489,7 @@ public partial class NewCreateCharUIControl : AbstractTweenGUI<NewCreateCharUICo
 		// With the server's English-only rule, only ASCII digits and letters pass, plus underscore
 		// unless the caller passes false. Otherwise any character but a space is allowed. An empty
 		// name passes both ways.
-		if( AbstractSingleton<GameDB>.Instance.GetServerInfo().checkNicknameOnlyEng )
+		if( AbstractSingleton<GameDB>.Instance.GetOtherData().checkNicknameOnlyEng )
 		{
 			char[] charArr = _nickname.ToCharArray();
 			if( _checkNicknameOnlyEng )
