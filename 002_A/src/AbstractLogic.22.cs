@@ -88,6 +88,19 @@ public partial class AbstractLogic : MonoBehaviour
 		MOB_CRITICAL,
 		MOB_DOT,
 		MOB_HEAL,
+		// the kinds numberColor paints, and the callers' names for them
+		NORMAL,
+		CRITICAL,
+		RECOVER,
+		MISS,
+		BLOCK,
+		DAMAGED = NORMAL,
+		ENEMY_DAMAGED_TO_ME = BLOCK,
+		HEALED = RECOVER,
+		ME_HEALED = RECOVER,
+		SKILL_CRI_DAMAGE = CRITICAL,
+		SKILL_CRI_DAMAGE2 = CRITICAL,
+		YELLOW = CRITICAL,
 	}
 
 	public enum GlobalEffect {
@@ -109,7 +122,16 @@ public partial class AbstractLogic : MonoBehaviour
 	{
 		ANIMATION,
 		FADE_IN,
-		IMMEDIATELY
+		IMMEDIATELY,
+		// names the callers use
+		Normal = ANIMATION,
+		IS_NORMAL = ANIMATION,
+		Fade = FADE_IN,
+		SUDDEN = IMMEDIATELY,
+		IS_BACKUP,
+		LOGIC_DIRECT,
+		HOLE,
+		FallAndFadeIn,
 	}
 
 	public enum AttackButtonMode
@@ -117,7 +139,19 @@ public partial class AbstractLogic : MonoBehaviour
 		NONE,
 		RESERVED,
 		NORMAL_ATTACK,
-		CONTINUOUS_ATTACK
+		CONTINUOUS_ATTACK,
+		// names the callers use: the button's press modes in their order, then the auto play modes
+		Idle = NONE,
+		LongReady = RESERVED,
+		Normal = NORMAL_ATTACK,
+		normal = NORMAL_ATTACK,
+		Single = NORMAL_ATTACK,
+		Long = CONTINUOUS_ATTACK,
+		STOP,
+		AUTO_OFF,
+		AUTO_ON,
+		AUTO,
+		AUTO_WAIT_REMOTE,
 	}
 
 	private enum RenderEffectType

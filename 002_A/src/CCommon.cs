@@ -230,6 +230,25 @@ public class NUID : System.Object
     {
         return id.value;
     }
+
+    // The callers' names for the id the server knows the object by: the same int value.
+    public static NUID Get(int id) { return Create(id); }
+    public static NUID BuildNUID(int id) { return Create(id); }
+    public static int ToInt(NUID id) { return GetValue(id); }
+    public static int ToIndex(NUID id) { return GetValue(id); }
+    public static int GetPlayerNumberID(NUID id) { return GetValue(id); }
+    public static int GetOwnerNUID(NUID id) { return GetValue(id); }
+    public static int GetObjectID(NUID id) { return GetValue(id); }
+    public static int GetNetID(NUID id) { return GetValue(id); }
+    public static int GetComponentIDFromNUID(NUID id) { return GetValue(id); }
+    public static int GetSubID(NUID id) { return GetValue(id); }
+    public static int SyncMap(NUID id) { return GetValue(id); }
+    public static int extractNUID(NUID id) { return GetValue(id); }
+    public static int ConvertToHost(NUID id) { return GetValue(id); }
+    public static int Convert(NUID id) { return GetValue(id); }
+    public static int cb65260745ab3a6de996fa4e6c088e14c(NUID id) { return GetValue(id); }
+    public static long ToLong(NUID id) { return GetValue(id); }
+    public static string Serialize(NUID id) { return GetValue(id).ToString(); }
 }
 
 public class User

@@ -151,7 +151,6 @@ public enum ItemPart : int
 	HUD			= HELMET,
 	ARMOR		= SUIT,
 	BODY		= SUIT,
-	SHIRTS		= SUIT,
 	Face		= FACE,
 	PART_FACE	= FACE,
 	PART_HAIR	= HAIR,
@@ -166,7 +165,8 @@ public enum ItemPart : int
 	Tool,
 	sword,
 	staff,
-	warhammer
+	warhammer,
+	SHIRTS
 }
 
 public enum InGameItemType : int
@@ -516,7 +516,12 @@ public enum GameMode : int
 	TUTORIAL1,
 	TUTORIAL2,
 	Login,
-	Lobby
+	Lobby,
+	DUNGEON						= RAID_DUNGEON,
+	ARENA						= PVP,
+	SinglePlay					= NORMAL,
+	TeamDeathMatch				= Lobby + 1,
+	TerritoryBattle
 }
 
 public enum CommonNetworkIntData : int
