@@ -43,7 +43,7 @@ public partial class AbstractLogic : MonoBehaviour {
 				ControllableObject co = GetComponent<ControllableObject>();
 				if( co )
 					co.EnableInput(false, ControllableObject.DisableInputReason.TeleportDelay);
-				Invoke("UNREADABLE_METHOD_NAME", 0.5f);
+				Invoke("EnableInputAfterPoral", 0.5f);
 			}
 		}
 		

@@ -47,11 +47,9 @@ public partial class AbstractLogic : MonoBehaviour
 	protected Dictionary<AbstractLogic, bool> c8af990522c9f6f3964f68a13243d26bb;
 	protected bool c953a7536dce94c19cba9d817577aa707;
 	protected int c99453f0a40a5028019a3929c796d4036;
-	protected InGameHPBar c9c0ffb2df8a823fa3af83b35c4c885eb;
 	protected GameObject ca2b8175016660dac68b45cdf01532e1f;
 	protected ActionIndex cac3e8e74b261294c3fc88f52027f7cb1;
 	protected bool cacc96e3a584ac48bb6ec8adaa91c792e;
-	protected AppearanceObject cba90017ffd43b87251755c1518eca280;
 	protected List<Material> cbec11d3a8501e7a69cd442581ecd66c9;
 	protected bool cc0492854893f92f1327acd15ef57465c;
 	protected List<Material> cc330037ee087099f3538c0f178d431ad;
@@ -73,7 +71,7 @@ public partial class AbstractLogic : MonoBehaviour
 	public GameObject clickTargetEffect;
 	public ActionIndex currentActionIndex;
 	public ActionIndex currentActionIndexByActionObject;
-	public Dictionary<string, object> dicShareVariables;
+	public Dictionary<string, object> dicShareVariables = new Dictionary<string, object>();
 	public float effectThreshold;
 	public bool forceShowUI;
 	public bool hideUI;

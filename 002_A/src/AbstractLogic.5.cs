@@ -98,7 +98,7 @@ public partial class AbstractLogic : MonoBehaviour
 				SceneResources.Prefab prefab = SceneResources.Prefab.UI_STATUS_HEAVY_ATTACK;
 				// The heavy-attack icon is chosen per character when the table is built. Only the
 				// ARISTELLA_COMMON class of ARISTLA gets the gauge icon.
-				if (myNetworkObject.classType == (int)CLASS_TYPE.ARISTLA && myNetworkObject.classID == CHARACTER_TYPE.ARISTELLA_COMMON)
+				if ((int)myNetworkObject.classType == (int)CLASS_TYPE.ARISTLA && myNetworkObject.classID == CHARACTER_TYPE.ARISTELLA_COMMON)
 				{
 					prefab = SceneResources.Prefab.UI_STATUS_GAUGE_STATUS;
 				}

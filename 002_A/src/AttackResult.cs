@@ -1,0 +1,8 @@
+/// <summary>
+/// How an attack action ended.
+/// </summary>
+public enum AttackResult
+{
+	SUCCESS,
+	FAIL,
+}
