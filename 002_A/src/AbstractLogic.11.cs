@@ -202,7 +202,7 @@ public partial class AbstractLogic : MonoBehaviour {
 		}
 		else
 		{
-			Coroutine ie = StartCoroutine( RequestGuiStageDamageReceive( guiType, delayList ));
+			Coroutine ie = StartCoroutine( DamageCoroutine( delayList, guiType ));
 		}
 	}
 

@@ -18,7 +18,7 @@ public partial class AbstractLogic : MonoBehaviour {
 			if ( time > 0 ) {
 				yield return new WaitForSeconds(time);
 			}
-			ShowDamage(guiType);
+			RequestGuiStageObject(guiType);
 		}
 	}
 	public IEnumerator DamageField (List<float> delayTime, int damage, int isHit, float dieTime) {

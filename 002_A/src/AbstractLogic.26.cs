@@ -543,7 +543,7 @@ public partial class AbstractLogic : MonoBehaviour
 	{
 		if (Camera.main != null)
 		{
-			StartCoroutine("ShakeAction", new ShakeActionParam(duration, distance, 1, Camera.main.gameObject, true));
+			StartCoroutine("DoAttackAction", new ShakeActionParam(duration, distance, 1, Camera.main.gameObject, true));
 		}
 	}
 
@@ -560,7 +560,10 @@ public partial class AbstractLogic : MonoBehaviour
 
 	public Transform LionPositionObject() { return transform; }
 
-	protected void SetMaterialTargetPosition(Vector3 position)
+	/// <summary>
+	/// The blink's place along the body (0 to 1) goes to every material.
+	/// </summary>
+	protected void SetMaterialTargetPosition(float position)
 	{
 		foreach (Renderer renderer in GetRenderers())
 		{
@@ -570,9 +573,26 @@ public partial class AbstractLogic : MonoBehaviour
 			}
 			foreach (Material material in renderer.materials)
 			{
-				material.SetVector(PainterPositionVariableName, new Vector4(position.x, position.y, position.z, 1f));
+				material.SetFloat(PathCoordinateVariableName, position);
 			}
 		}
+	}
+
+	/// <summary>
+	/// The swing shake of a hit; afterAction is the action the hit returns to, which the action
+	/// object plays when the damage action ends.
+	/// </summary>
+	protected void SwingEffect(bool on, float duration, float distance, ActionIndex afterAction)
+	{
+		SwingEffect(on, duration, distance);
+	}
+
+	/// <summary>
+	/// Whether the target may be given the effect of the action: INVALID when it may not.
+	/// </summary>
+	public LogicState CanGiveTargetEffect(NetworkObject target, ActionIndex action)
+	{
+		return CanGiveTargetEffect(target, 0) == 0 ? LogicState.NORMAL : LogicState.INVALID;
 	}
 
 	protected bool CheckStateAppearReady(LogicState appearState) { return state != appearState; }
@@ -664,6 +684,37 @@ public partial class AbstractLogic : MonoBehaviour
 	}
 
 	protected bool checkDefenseHitType(ref GameDB.Skills skillData) { return true; }
+
+	#endregion
+
+	#region Overridden steps
+
+	/// <summary>
+	/// Where hits on this character are shown.
+	/// </summary>
+	public Transform GetHitEffectPosition() { return GetPivotBone(); }
+
+	/// <summary>
+	/// The box collider follows the position the character is about to move to.
+	/// </summary>
+	protected virtual void UpdateTransformOfBoxCollider(Vector3 plannedPosition, bool isPathFound, float realTurnInterpolation)
+	{
+		BoxCollider box = GetComponent<BoxCollider>();
+		if (box != null && isPathFound)
+		{
+			box.center = transform.InverseTransformPoint(plannedPosition);
+		}
+	}
+
+	/// <summary>
+	/// How long an action plays; the animation's own length.
+	/// </summary>
+	protected virtual float GetActionLength(ActionIndex actionIndex, float animationLength) { return animationLength; }
+
+	/// <summary>
+	/// The attack a combo input goes on with.
+	/// </summary>
+	protected virtual ActionIndex GetActionByComboInput(ActionIndex currentAttackType) { return UpdateContinuousSkillIndex(currentAttackType); }
 
 	#endregion
 }

@@ -186,8 +186,8 @@ public partial class AbstractLogic : MonoBehaviour {
 
         go.transform.localScale = Vector3.one;
 
-        EffectMove effectMove = go.AddComponent<EffectMove>();
-        effectMove.SetTarget(transform, true, false);
+        EffectMove bubbleMove = go.AddComponent<EffectMove>();
+        bubbleMove.SetTarget(transform, true, false);
         c4aa91107293065af7b355f3ad6a45e6f = go;
         return go;
     }

@@ -33,7 +33,7 @@ public static class PreGlobal
 
 	public const int LOGIC_SKILL_ATTACK_REPEAT_COUNT_MIN = 1;
 	public const float LOGIC_SKILL_DISTANCE_INVALID_DEFAULT = 0f;
-	public const double LOGIC_SKILL_ATTACKDATAFROM_TIME_DEFAULT = 0.0;
+	public const float LOGIC_SKILL_ATTACKDATAFROM_TIME_DEFAULT = 0f;
 	public const float LOGIC_SKILL_ATTACK_REPEAT_DELAY_DEFAULT = 0f;
 	public const float LOGIC_RECEIVEATTACK_INVOKE_DELAY_DEFAULT = 0f;
 	public const float LOGIC_TIME_THRESHOLD_DEFAULT = 0f;

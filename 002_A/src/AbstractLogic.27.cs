@@ -1,0 +1,198 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// The steps the kinds of character (player, monster, partner, NPC, jail, prop, barricade, air
+/// room) take over, with what a plain character does in each.
+/// </summary>
+public partial class AbstractLogic : MonoBehaviour
+{
+	/// <summary>
+	/// After its death a character waits for the death delay, then leaves the stage.
+	/// </summary>
+	protected virtual IEnumerator AfterDeath()
+	{
+		float delay = GetDelayDeathTime();
+		if (delay > 0f)
+		{
+			yield return new WaitForSeconds(delay);
+		}
+		OnCompleteDeath();
+	}
+
+	protected virtual float GetDelayDeathTime() { return GetDelayTime(); }
+
+	/// <summary>
+	/// Damage that bypasses the attack rolls: a barrier takes it first unless it is ignored.
+	/// </summary>
+	public virtual void ForceToDamage(int damage, bool ignoreBarrier = false, int element = 0, float elementResistance = 0)
+	{
+		if (parameter == null || IsDead())
+		{
+			return;
+		}
+		if (!ignoreBarrier && barrierHP > 0)
+		{
+			int absorbed = Mathf.Min(barrierHP, damage);
+			barrierHP -= absorbed;
+			damage -= absorbed;
+		}
+		ReceiveDamage(parameter.GetHP() - damage, damage, null, element, elementResistance);
+	}
+
+	/// <summary>
+	/// A character put on the stage comes to life and stands idle.
+	/// </summary>
+	public virtual void OnSpawned()
+	{
+		isDead = false;
+		ChangeState(LogicState.IDLE);
+	}
+
+	/// <summary>
+	/// With no condition of its own, a character appears at once.
+	/// </summary>
+	public virtual void CheckAppearCondition()
+	{
+		if (state == LogicState.APPEAR)
+		{
+			ChangeState(LogicState.IDLE);
+		}
+	}
+
+	protected virtual void HideEffects()
+	{
+		DestroyFireEffect();
+	}
+
+	public virtual void MakeCollider()
+	{
+		if (collider == null)
+		{
+			gameObject.AddComponent<CapsuleCollider>();
+		}
+	}
+
+	public virtual void MakeCollisionForMesh()
+	{
+		MakeCollider();
+	}
+
+	public virtual void MakeCollisionForHideAndSeek()
+	{
+		MakeCollider();
+	}
+
+	public virtual void TransformToNetworkObject()
+	{
+		if (networkObject == null)
+		{
+			networkObject = gameObject.AddComponent<NetworkObject>();
+		}
+	}
+
+	public virtual void SetupModel()
+	{
+		if (appearanceObject != null)
+		{
+			appearanceObject.ResetAppearance();
+		}
+	}
+
+	public virtual void RefreshModel()
+	{
+		SetupModel();
+	}
+
+	/// <summary>
+	/// A mob of this character's group is gone.
+	/// </summary>
+	public virtual void RemoveGroupMob(NUID mobNetworkID)
+	{
+		if (linkedLogics != null)
+		{
+			linkedLogics.Remove(mobNetworkID);
+		}
+	}
+
+	/// <summary>
+	/// A character comes back where it died.
+	/// </summary>
+	protected virtual Vector3 GetResurrectionPosition()
+	{
+		return cffbaf3c6ca86a72e7a67c3f5a95e4197;
+	}
+
+	/// <summary>
+	/// The summoned monster takes its summoner's target.
+	/// </summary>
+	protected virtual void FindSummonMonsterAggroTarget(AbstractLogic target)
+	{
+		if (target != null && IsAttackableTarget(target))
+		{
+			attackTarget = target;
+		}
+	}
+
+	/// <summary>
+	/// How long a move over the distance takes at the character's speed.
+	/// </summary>
+	protected virtual float CalculateTimeBySpeed(ActionIndex action, float distance)
+	{
+		float speed = getMoveSpeed();
+		return speed > 0f ? distance / speed : 0f;
+	}
+
+	protected virtual float RateSpeedup() { return 1f; }
+
+	protected virtual void ApplySpeedToActionSpeed(Vector3 targetPosition, bool calledByStateTransition, float movingDistance)
+	{
+		if (actionObject != null)
+		{
+			actionObject.SetAnimationSpeed(RateSpeedup());
+		}
+	}
+
+	protected virtual float GetOncePerAnimatingTimeRatio(ActionIndex actIndex, float animeSpeed) { return animeSpeed; }
+
+	/// <summary>
+	/// Whether the player's state lets this character change its own; a plain character always
+	/// may.
+	/// </summary>
+	protected virtual bool PlayerStateChangeTest() { return true; }
+
+	protected virtual ActionIndex GetAutoActionIndex(ref List<AbstractLogic> actionTargets) { return DequeueAction(ref actionTargets); }
+
+	/// <summary>
+	/// The effect of the character's action (a touch, an unlock) plays.
+	/// </summary>
+	public virtual void EffectAction()
+	{
+		if (actionObject != null)
+		{
+			actionObject.SetAction(ActionIndex.ACTION1);
+		}
+	}
+
+	/// <summary>
+	/// The others are told this character was killed.
+	/// </summary>
+	public virtual void SendKillNetworkMessage()
+	{
+		if (networkObject != null)
+		{
+			Network.Instance.SendComponentOut(networkObject.classType, NUID.ToInt(networkObject.networkID));
+		}
+	}
+
+	public virtual void DoForceOpenProp() { BeDead(); }
+
+	public virtual void InitPropResource() { SetupModel(); }
+
+	public virtual void OnResourceReady() { RefreshHPBar(); }
+
+	public virtual void OnConditionChanged() { RefreshStateObject(true); }
+
+	public virtual void OnCompleted() { ToIdle(); }
+}

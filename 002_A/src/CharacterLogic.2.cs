@@ -1,0 +1,92 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// A character's player data, its targets and its skill clips.
+/// </summary>
+public partial class CharacterLogic : AbstractLogic
+{
+	/// <summary>
+	/// The targets the current skill found, reused from one attack to the next.
+	/// </summary>
+	protected List<AbstractLogic> availableTargets;
+
+	/// <summary>
+	/// The character's network object: whose character it is, its class and id.
+	/// </summary>
+	protected NetworkObject characterInfo { get { return networkObject; } }
+
+	/// <summary>
+	/// The player the character is made of; outside a UI view the parameters follow its level.
+	/// </summary>
+	public virtual void SetPlayerData(Player d, bool forUI = false, bool use3DResource = true, bool forCreation = false)
+	{
+		this._player = d;
+		if (!forUI && d != null && base.parameter != null)
+		{
+			base.parameter.SetLV(d.level);
+			base.RefreshParameter(false);
+		}
+	}
+
+	/// <summary>
+	/// The parameters are worked out again from the player data and the look is set up anew.
+	/// </summary>
+	public void RefreshCharacter(bool isMine)
+	{
+		if (base.parameter != null)
+		{
+			base.RefreshParameter(false);
+		}
+		if (base.appearanceObject != null)
+		{
+			base.appearanceObject.ResetAppearance();
+		}
+	}
+
+	/// <summary>
+	/// Each skill's clip plays for its button action (from 16, in the list's order).
+	/// </summary>
+	protected void InsertAnimationClip(bool isMine, List<GameDB.SkillResourceName> skills, ActionIndex idleAction, bool loopIdle)
+	{
+		if (this.actionObject == null || skills == null)
+		{
+			return;
+		}
+		for (int i = 0; i < skills.Count; i++)
+		{
+			GameDB.SkillResourceName skill = skills[i];
+			this.actionObject.MapActionIndex((ActionIndex)(16 + i), skill.resource, false, null, 0f, skill.ID, skill.methodName);
+		}
+	}
+
+	/// <summary>
+	/// An enemy of a character is a monster.
+	/// </summary>
+	public bool IsEnemyTarget(AbstractLogic target)
+	{
+		if (target == null || target.GetNetworkObject() == null)
+		{
+			return false;
+		}
+		return target.GetNetworkObject().classType == ComponentType.MONSTER;
+	}
+
+	public void RemoveBuffAll()
+	{
+		base.RemoveAllEffects();
+	}
+
+	/// <summary>
+	/// How close the character comes to an enemy: its attack distance.
+	/// </summary>
+	public float GetEnemyDistance()
+	{
+		return this.getAttckDistance();
+	}
+
+	public void RefreshParameter(ActionIndex action)
+	{
+		base.RefreshParameter(false);
+	}
+}
