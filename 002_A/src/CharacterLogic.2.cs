@@ -84,9 +84,4 @@ public partial class CharacterLogic : AbstractLogic
 	{
 		return this.getAttckDistance();
 	}
-
-	public void RefreshParameter(ActionIndex action)
-	{
-		base.RefreshParameter(false);
-	}
 }

@@ -1,0 +1,354 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// What the AI states, the stages, the screens and the world objects ask of a character, under
+/// the names they ask it by.
+/// </summary>
+public partial class AbstractLogic : MonoBehaviour
+{
+	/// <summary>No action is chosen.</summary>
+	public const ActionIndex NO_ACTION = ActionIndex.CANT_USE;
+	/// <summary>A hit flashes from this colour back to the body's own.</summary>
+	public static readonly Color DEFAULT_DAMAGE_COLOR = new Color(1f, 0.3f, 0.3f, 1f);
+	public const float DEFAULT_DAMAGE_TIME = 0.25f;
+	public static readonly Color DamageColor = DEFAULT_DAMAGE_COLOR;
+	public static readonly Color DefaultColor = Color.white;
+
+	private Dictionary<int, bool> aiFlags;
+	private bool isLogicActive = true;
+	private bool isInCombat;
+	private bool dontAlert;
+	private float alertEndTime;
+	private bool continueObjectMode;
+	private bool isMine;
+
+	#region Shared variables
+
+	// The AI states keep their values in the shared variables (SetStateVariable), under these
+	// names.
+	public object GetVariable(string key) { return GetStateVariable(key); }
+
+	public bool SetVariable(string key, object value) { return SetStateVariable(key, value); }
+
+	public bool ResetVariable(string key) { return RemoveStateVariable(key); }
+
+	public object GetDictionaryObject(string key) { return GetStateVariable(key); }
+
+	public bool SetDictionaryObjectWithComparison(string key, object value) { return SetStateVariable(key, value); }
+
+	public object GetMindObject(string key) { return GetStateVariable(key); }
+
+	public bool SetMindObject(string key, object value) { return SetStateVariable(key, value); }
+
+	public object GetPublicVariable(string key) { return GetStateVariable(key); }
+
+	public object ParamValue(string key) { return GetStateVariable(key); }
+
+	public bool SetValue(object key, object value) { return SetStateVariable(key.ToString(), value); }
+
+	#endregion
+
+	#region Targets
+
+	public AbstractLogic GetEnemyTarget() { return attackTarget; }
+
+	public AbstractLogic GetTargetEnemy() { return attackTarget; }
+
+	public AbstractLogic GetAggroTarget() { return attackTarget; }
+
+	/// <summary>
+	/// The target of the one this character belongs to.
+	/// </summary>
+	public AbstractLogic GetOwnerTarget() { return ownerLogic != null ? ownerLogic.attackTarget : null; }
+
+	public float GetOwnerAttackRange() { return ownerLogic != null ? ownerLogic.GetAttackRange() : GetAttackRange(); }
+
+	public float GetAttackRange() { return getAttckDistance(); }
+
+	public void SetAttackDistance(float distance) { setAttackDistance(distance); }
+
+	public void RemoveAttackerTarget() { ClearTarget(true); }
+
+	/// <summary>
+	/// The nearest attackable character in the search range, which becomes the target.
+	/// </summary>
+	public AbstractLogic FindTarget()
+	{
+		NetworkObject target = AIStateFindEnemyForPlayer.GetTarget(networkObject, attackSearchRange, attackTarget, null, CAMERA_ANGLE_SEARCH_ATTACK, false, false);
+		if (target != null)
+		{
+			attackTarget = target.GetLogic();
+		}
+		return attackTarget;
+	}
+
+	public bool IsMonster() { return networkObject != null && networkObject.classType == ComponentType.MONSTER; }
+
+	#endregion
+
+	#region State
+
+	public bool CheckState(LogicState logicState) { return state == logicState; }
+
+	public bool IsLogicState(LogicState logicState) { return state == logicState; }
+
+	public bool CheckCurrentMode(LogicState logicState) { return state == logicState; }
+
+	public LogicState GetNetworkState() { return state; }
+
+	/// <summary>
+	/// A character whose AI is not running.
+	/// </summary>
+	public bool IsBrainDead() { return aiStateGroup == null; }
+
+	public bool IsReadyToRevive() { return IsDead(); }
+
+	public bool IsPlayingAction() { return actionObject != null && !actionObject.IsActionFinished(); }
+
+	public bool IsCancelableNow(bool byInput) { return CanCancelByInput() || CanCancelSkill(); }
+
+	public void SetAIFlag(int index)
+	{
+		if (aiFlags == null)
+		{
+			aiFlags = new Dictionary<int, bool>();
+		}
+		aiFlags[index] = true;
+	}
+
+	public void ResetAIFlag(int index)
+	{
+		if (aiFlags != null)
+		{
+			aiFlags.Remove(index);
+		}
+	}
+
+	public bool HasAIFlag(int index) { return aiFlags != null && aiFlags.ContainsKey(index); }
+
+	/// <summary>
+	/// The default AI runs (true) or stops (false).
+	/// </summary>
+	public void ActivateAI(bool on) { SetAIStateMachine(on ? defaultAIStateGroup : null); }
+
+	public void SetLogicActive(bool on) { isLogicActive = on; }
+
+	public void SetMobActive(bool on) { gameObject.SetActive(on); }
+
+	public void SetActive(bool on) { gameObject.SetActive(on); }
+
+	public void SetInCombat(bool on) { isInCombat = on; }
+
+	public void SetDontAlert(bool on) { dontAlert = on; }
+
+	/// <summary>
+	/// The character is alert for the given time unless told not to be.
+	/// </summary>
+	public void Alert(float alertTime, float delay)
+	{
+		if (!dontAlert)
+		{
+			alertEndTime = time.Current + delay + alertTime;
+		}
+	}
+
+	public bool IsInAlert() { return time.Current < alertEndTime; }
+
+	public void InvincibleMode(bool on) { isInvincible = on; }
+
+	public void SetContinueObjectMode(bool on) { continueObjectMode = on; }
+
+	public bool IsContinueObjectMode() { return continueObjectMode; }
+
+	public void setIsMine(bool mine) { isMine = mine; }
+
+	public bool isNetworkLocked() { return targetLocked; }
+
+	public void ReadyToDestory() { SetInteractable(false); }
+
+	public void OnDead() { BeDead(); }
+
+	#endregion
+
+	#region Body and moving
+
+	public Transform GetMotor() { return transform; }
+
+	public Transform GetHeart() { return GetPivotBone(); }
+
+	public Transform GetTopChildTransform() { return transform; }
+
+	public Vector3 GetPosition() { return transform.position; }
+
+	public float GetHeightHalfScale() { return GetObjectHeight() * 0.5f; }
+
+	public float GetHatchHeight() { return GetObjectHeight(); }
+
+	public MovableObject GetMovableObejct() { return movableObject; }
+
+	public NavMeshObstacle GetNavMeshObstcle() { return GetComponent<NavMeshObstacle>(); }
+
+	public Parameter GetStat() { return parameter; }
+
+	public Parameter GetStatus() { return parameter; }
+
+	public Parameter GetMindingParameter() { return parameter; }
+
+	public static AbstractLogic GetAbstractLogic(GameObject go) { return go != null ? go.GetComponent<AbstractLogic>() : null; }
+
+	public T AddObjectComponent<T>(bool onlyIfMissing) where T : Component
+	{
+		T component = GetComponent<T>();
+		if (component == null || !onlyIfMissing)
+		{
+			component = gameObject.AddComponent<T>();
+		}
+		return component;
+	}
+
+	public void EnableCollision(bool on) { SetInteractable(on); }
+
+	public void CollisionActive(bool on) { SetInteractable(on); }
+
+	public void EnableCollisionAction(bool on) { SetInteractable(on); }
+
+	public void SetControllable(bool on)
+	{
+		if (controllableObject != null)
+		{
+			controllableObject.enabled = on;
+		}
+	}
+
+	public void EnableActorInput(bool on) { SetControllable(on); }
+
+	public bool MoveToDestination(Vector3 position, bool isRun, float speed, bool checkPath) { return MoveTo(position, isRun, speed, checkPath); }
+
+	public bool UpdateMoving(Vector3 position, bool isRun, float speed, bool checkPath) { return MoveTo(position, isRun, speed, checkPath); }
+
+	public bool CheckAndSetTargetPosition(Vector3 position, bool isRun, float speed, bool checkPath) { return MoveTo(position, isRun, speed, checkPath); }
+
+	public bool FollowTarget(Vector3 position, bool isRun, float speed) { return MoveTo(position, isRun, speed, true); }
+
+	public void StopMove(bool immediately) { StopMoving(immediately); }
+
+	public void StopRun() { StopMoving(false); }
+
+	public void Stop() { StopMoving(true); }
+
+	public void StopAttack() { CancelAttack(true); }
+
+	/// <summary>
+	/// Where the mover arrived: the walk ends and the character stands.
+	/// </summary>
+	public virtual void OnArrive()
+	{
+		if (state == LogicState.WALK || state == LogicState.RUN || state == LogicState.Move || state == LogicState.move)
+		{
+			ToIdle();
+		}
+	}
+
+	public virtual void OnChangeDest(Vector3 destination) { moveTargetPosition = destination; }
+
+	public virtual void OnEndConnect() { OnArrive(); }
+
+	#endregion
+
+	#region Actions
+
+	public ActionIndex CurrentAction { get { return actionObject != null ? actionObject.GetCurrentActionIndex() : ActionIndex.CANT_USE; } }
+
+	public ActionIndex GetCurActionID() { return CurrentAction; }
+
+	public ActionObject GetResultActionObject() { return actionObject; }
+
+	/// <summary>
+	/// Plays an action: loop keeps it playing, and the character goes back to idle after it unless
+	/// it loops.
+	/// </summary>
+	public void PlayAnimation(bool loop, ActionIndex action, bool notifyIdle)
+	{
+		if (actionObject != null)
+		{
+			actionObject.SetAction(action, loop, notifyIdle);
+		}
+	}
+
+	public void OnAnimation(ActionIndex action, bool loop) { PlayAnimation(loop, action, !loop); }
+
+	public void EnableAction(ActionIndex action, bool notifyIdle) { PlayAnimation(false, action, notifyIdle); }
+
+	public void Move(bool loop, ActionIndex action, bool notifyIdle) { PlayAnimation(loop, action, notifyIdle); }
+
+	public void SetNavigationMoveAnimation(bool on, ActionIndex idleAction, bool loop)
+	{
+		if (!on)
+		{
+			PlayAnimation(loop, idleAction, false);
+		}
+	}
+
+	/// <summary>
+	/// The message is sent to this character after the delay.
+	/// </summary>
+	public void InvokeMessage(string methodName, float delay) { Invoke(methodName, delay); }
+
+	public void ResetSkillTime(ActionIndex action)
+	{
+		if (actionCooldowns != null)
+		{
+			actionCooldowns.Remove(action);
+		}
+	}
+
+	public int GetItemCount(InGameItemType itemType)
+	{
+		int count;
+		return itemCounts != null && itemCounts.TryGetValue(itemType, out count) ? count : 0;
+	}
+
+	public void SetStateAttack() { ChangeState(LogicState.ATTACK); }
+
+	public void SetStateRepeatAttack(bool on)
+	{
+		if (on)
+		{
+			ChangeState(LogicState.ATTACK);
+		}
+	}
+
+	public void TriggerAttackButton(AttackButtonMode mode)
+	{
+		SetAttackButtonMode(mode);
+		PressAttackButton(mode != AttackButtonMode.NONE);
+	}
+
+	/// <summary>
+	/// A speech balloon over the character with the message.
+	/// </summary>
+	public GameObject ShowChatBalloonEx(string message, bool showAlways) { return ShowSpeechBubble(message, showAlways); }
+
+	public void SetTypeInfo(bool useHPBar, ApperaType appearType, ActionIndex appearAction)
+	{
+		isShowHpBar = useHPBar;
+		StartCoroutine(AppearBody(0f, appearType, appearAction));
+	}
+
+	public void SetAppearMode(ApperaType appearType, ActionIndex appearAction)
+	{
+		StartCoroutine(AppearBody(appearWaitTime, appearType, appearAction));
+	}
+
+	#endregion
+
+	/// <summary>
+	/// The parameters are worked out again, keeping the HP the character has; action is the
+	/// action it stands in meanwhile.
+	/// </summary>
+	public void RefreshParameter(ActionIndex action)
+	{
+		RefreshParameter(false);
+	}
+}
