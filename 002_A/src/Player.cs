@@ -1244,4 +1244,54 @@ public class Player {
         return Const.NONE_SKILL_SEND_SERVER;
     }
     #endregion
+
+    #region Names the screens and commands use
+    /// <summary>Skill slots a player equips (the in-game skill buttons).</summary>
+    public const int AVAILABLE_SKILL_SLOT_NUM = 5;
+    /// <summary>A slot that holds no skill.</summary>
+    public const int INVALID_SKILL_ID = 0;
+    public const int INVALID_EQUIPED_SKILL_INDEX = Const.NONE_SKILL_SEND_SERVER;
+    /// <summary>The slot byte that ends a list of slots from the server.</summary>
+    public const byte InvalidSlot = byte.MaxValue;
+    /// <summary>SendSkillSlotChange modes: a skill put in a slot, two slots swapped, a slot emptied.</summary>
+    public const byte SLOT_CHANGE_MODE_EQUIP = 0;
+    public const byte SLOT_CHANGE_MODE_SWITCH = 1;
+    public const byte SLOT_CHANGE_MODE_UNEQUIP = 2;
+
+    /// <summary>
+    /// A partner's status (status).
+    /// </summary>
+    public enum STATUS
+    {
+        FREE = CONSTANTS.PARTNER_STATUS_FREE,
+        CONTRACT = CONSTANTS.PARTNER_STATUS_BATTLE_JOIN,
+        GOING = CONSTANTS.PARTNER_STATUS_GOING,
+        SKILL_TRANS = CONSTANTS.PARTNER_STATUS_SKILL_TRANS,
+    }
+
+    /// <summary>
+    /// The lab doctor a job goes to, by station (GetDoctorID).
+    /// </summary>
+    public enum DOCTOR_TYPE
+    {
+        UPGRADE = DoctorPosition.PROMOTION,
+        ENHANCE = DoctorPosition.SMELT,
+        PROMOTION = DoctorPosition.EXALT,
+        EXCHANGE = DoctorPosition.GACHA,
+    }
+
+    public int currLevel { get { return level; } }
+
+    public int GetLevel() { return level; }
+
+    /// <summary>
+    /// The experience the current level needs.
+    /// </summary>
+    public int getMaxExp() { return AbstractSingleton<GameDB>.Instance.GetExp(level); }
+
+    /// <summary>
+    /// The experience gained in the current level.
+    /// </summary>
+    public int getCurrentLevelExp() { return exp; }
+    #endregion
 };
