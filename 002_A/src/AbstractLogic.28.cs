@@ -351,4 +351,61 @@ public partial class AbstractLogic : MonoBehaviour
 	{
 		RefreshParameter(false);
 	}
+
+	#region Asked by one caller each
+
+	/// <summary>
+	/// A tamed character has a taming owner.
+	/// </summary>
+	public bool IsTaming() { return GetStateVariable(LOGIC_TAMING_OWNER) != null; }
+
+	/// <summary>
+	/// A monster whose logic the network has put to sleep.
+	/// </summary>
+	public bool IsNetworkSleepMonster() { return IsMonster() && !isLogicActive; }
+
+	/// <summary>
+	/// The jail (castle) this character is breaking: its attack target.
+	/// </summary>
+	public AbstractLogic GetCastleObject() { return attackTarget; }
+
+	/// <summary>
+	/// The character leaves the field jail it was attacking.
+	/// </summary>
+	public void TryEscapeFieldJailEnemy(bool notify) { ClearTarget(notify); }
+
+	/// <summary>
+	/// What the partner carries: its train target.
+	/// </summary>
+	public AbstractLogic GetCarryingObject() { return GetStateVariable(LOGIC_TRAIN_TARGET) as AbstractLogic; }
+
+	public bool isByPath() { return movableObject != null && movableObject.enabled; }
+
+	/// <summary>
+	/// Goes to the attack state with the skill of the given index queued.
+	/// </summary>
+	public bool StateGoto(string stateName, int actionIndex)
+	{
+		actionQueue.Enqueue((ActionIndex)actionIndex);
+		return ChangeState(LogicState.ATTACK);
+	}
+
+	public void LimitSwingTime() { SwingEffect(false); }
+
+	public void PlayHappyEffect() { PlayAnimation(false, ActionIndex.HAPPY, true); }
+
+	public void SetAlphaRate(float rate) { SetMeshTransparentAlpha(rate); }
+
+	public void SetDisappearPercent(float percent) { SetMeshTransparentAlpha(1f - percent); }
+
+	public void SetModelLocalScaleNonEffective(float scale)
+	{
+		GameObject model = GetAnimationChild();
+		if (model != null)
+		{
+			model.transform.localScale = Vector3.one * scale;
+		}
+	}
+
+	#endregion
 }
