@@ -29,14 +29,14 @@ public partial class AbstractLogic : MonoBehaviour
 	#region State
 
 	/// <summary>
-	/// A dead character changes state only to come back (appear or idle); any other change is
-	/// taken.
+	/// A dead character changes state only to come back (appear, idle or normal); any other change
+	/// is taken.
 	/// </summary>
 	public virtual bool CanChangeState(LogicState newState)
 	{
 		if (IsDead())
 		{
-			return newState == LogicState.APPEAR || newState == LogicState.IDLE;
+			return newState == LogicState.APPEAR || newState == LogicState.IDLE || newState == LogicState.NORMAL;
 		}
 		return true;
 	}
@@ -51,14 +51,6 @@ public partial class AbstractLogic : MonoBehaviour
 			return false;
 		}
 		state = newState;
-		if (newState == LogicState.DEATH || newState == LogicState.DEAD)
-		{
-			isDead = true;
-		}
-		else if (newState == LogicState.APPEAR || newState == LogicState.IDLE)
-		{
-			isDead = false;
-		}
 		return true;
 	}
 
