@@ -690,7 +690,7 @@ public partial class PlayerLogic : CharacterLogic
     private float GetDashDistance()
     {
         float distanceByAnim = cmnVars.RUN * animCtrl.dashAnimationLength;
-        return distanceByAnim + GetAttackDistance();
+        return distanceByAnim + getAttckDistance();
     }
 
     private bool CanDash(AbstractLogic target)
@@ -744,7 +744,7 @@ public partial class PlayerLogic : CharacterLogic
         {
             if(fsmSMWarrior.GetStateIndex() == ActionIndex.Run)
             {
-                if(Vector3.Distance(attackTarget.GetTransform().position, moveController.GetPosition(false)) < GetAttackDistance())
+                if(Vector3.Distance(attackTarget.GetTransform().position, moveController.GetPosition(false)) < getAttckDistance())
                 {
                     if (CanDash(attackTarget) == true)
                     {
@@ -809,7 +809,7 @@ public partial class PlayerLogic : CharacterLogic
         logic.partnerIndex = index;
         logic.ReserveUpdateBufSkillData();
         stageObject.RegisterNetworkObject(logic.GetComponent<NetworkObject>(), false, false);
-        logic.SetNetworkState((int)ActionResultIndex.Idle, logic.GetComponent<Parameter>().GetHP());
+        logic.SetNetworkState((int)LogicState.IDLE, logic.GetComponent<Parameter>().GetHP());
     }
 
 
@@ -849,7 +849,7 @@ public partial class PlayerLogic : CharacterLogic
 
             if(delta > 0)
             {
-                ShowDamagePrompt(delta, null, 0, 0f);
+                ShowDamage(delta, null, 0, 0f);
                 SetDamageEffect(true, AbstractLogic.DEFAULT_DAMAGE_COLOR, AbstractLogic.DEFAULT_DAMAGE_TIME, 0.0f);
             }
 
@@ -863,7 +863,7 @@ public partial class PlayerLogic : CharacterLogic
         {
             AbstractSingleton<Logger>.Instance.DE_LOG("Received HELP_ME:" + strData);
 
-            Vector3 toTarget = GetTransform().position - AbstractGlobalInstanceWithMission<StageObject>.GetInstance().GetMyPlayer().GetTransform().position;
+            Vector3 toTarget = GetTransform().position - AbstractGlobalInstanceWithMission<StageObject>.GetGlobalInstance().GetMyPlayer().GetTransform().position;
             AbstractGlobalInstance<InGameUIControl>.GetGlobalInstance().ShowAlarm(toTarget, null, true);
         }
         else if(intData == (int)NetworkIntData.MESSAGE)
@@ -930,13 +930,13 @@ public partial class PlayerLogic : CharacterLogic
                 Network.Instance.isHost = true; // change self host
             }
 
-            stageObject.MissionIsOver(false, MissionManager.FinishReason.PLAYER_DEATH, null);
+            stageObject.FinishMission(false, MissionManager.FinishReason.PLAYER_DEATH, null);
         }
         else
         {
             if (AbstractSingleton<MainManager>.Instance.gameMode == GameMode.ARENA)
             {
-                stageObject.MissionIsOver(false, MissionManager.FinishReason.PLAYER_DEATH, null);
+                stageObject.FinishMission(false, MissionManager.FinishReason.PLAYER_DEATH, null);
             }
         }
     }
@@ -948,7 +948,7 @@ public partial class PlayerLogic : CharacterLogic
             if(stageObject.isAutoAttack == true)
             {
                 Vector3 myNewDestination;
-                if(AIStateFindEnemyForPlayer.CanProperDestinationToTarget(this, GetAttackDistance(), target, out myNewDestination))
+                if(AIStateFindEnemyForPlayer.CanProperDestinationToTarget(this, getAttckDistance(), target, out myNewDestination))
                 {
                     bool moved = MoveToDestination(myNewDestination, false, 0f, false);
                 }
@@ -1005,7 +1005,7 @@ public partial class PlayerLogic : CharacterLogic
             int calculatedDamage = attacker.GetComponent<Parameter>().GetAtkMotionDmg(cmnVars, ref fullSkillData.skillData, hit);
 
             // for tutorial
-            float elementResistance = cmnVars.GetElResistance(fullSkillData.skillData.Attribute1);
+            float elementResistance = cmnVars.GetAppliedResistPer(fullSkillData.skillData.Attribute1);
             // On map 1000000 a hit that would be lethal does nothing, so the player cannot die
             // there.
             if (stageObject != null && stageObject.mapID == 1000000)
@@ -1055,7 +1055,7 @@ public partial class PlayerLogic : CharacterLogic
             else
             {
                 int attackStateIndex = GetAttackStateIndex(ref fullSkillData.skillData);
-                ActionIndex reaction = IsSkillAction(attackAction) ? ActionIndex.Flinch : ActionIndex.Damage;
+                ActionIndex reaction = ActionObject.IsSkill(attackAction) ? ActionIndex.Flinch : ActionIndex.Damage;
 
                 ActionObject.SetActionResult setAction = fsmSMWarrior.SetAction(reaction, true, false, 0f, false, 0f, null, 0f, 0f, attackStateIndex, null, 0f);
             }
@@ -1631,7 +1631,7 @@ public partial class PlayerLogic : CharacterLogic
         }
         else
         {
-            outRangeDistance = GetAttackDistance() + 0.2f;
+            outRangeDistance = getAttckDistance() + 0.2f;
             preferedAI = runAI;
             preferedDistance = cmnVars.AS;
         }
