@@ -194,7 +194,7 @@ public partial class PartnerLogic : CharacterLogic
 
         // The root group is stored under this skill's action index, and the generic skill setup
         // below uses the same index.
-        cf1e5e41ff31d3d90a1e459e3039c6e3f[actionIndex] = new c454d31b4522b4195137b0f979948b498(stateTraceStart, 0);
+        cf1e5e41ff31d3d90a1e459e3039c6e3f[actionIndex] = new BackupAIData(stateTraceStart, 0);
 
         CreateAIGenericSkill(ref _skill, actionIndex, 0);
     }

@@ -9,7 +9,7 @@ public partial class PartnerLogic : CharacterLogic
 	/// </summary>
 	void CreateAttackAIWithSelection(ref GameDB.Skills skillData, int skillEffectFlagForSelection)
 	{
-		ActionIndex actionIndex = ActionIndexUtility.ConvertFromSkillID(skillData.ID);
+		ActionIndex actionIndex = SkillLogic.GetActionIndexFromSkillDB(skillData.ID);
 		AbstractSingleton<Logger>.Instance.DE_LOG("CreateAttackAIWithSelection: " + this.name + " starts with actionIndex: " + actionIndex + " flag: " + skillEffectFlagForSelection);
 		
 		AIStateGroup mainGroup = new AIStateGroup(this, "AI state root");
@@ -94,7 +94,7 @@ public partial class PartnerLogic : CharacterLogic
 		
 		// Storing under actionIndex replaces any tree built earlier for the same skill, so calling
 		// this twice for one skill ID keeps only the last tree.
-		cf1e5e41ff31d3d90a1e459e3039c6e3f[actionIndex] = new AIStateGroupWithAttackTarget(mainGroup, skillEffectFlagForSelection);
+		cf1e5e41ff31d3d90a1e459e3039c6e3f[actionIndex] = new BackupAIData(mainGroup, skillEffectFlagForSelection);
 		
 		// HoverGUIを作成しておき、出現のタイミングは他に任せる
 		stageObject.PreCreateSelectionGUI();
@@ -110,7 +110,7 @@ public partial class PartnerLogic : CharacterLogic
 	/// </summary>
 	void	CreateAttackAIWithNewAIStates(ref GameDB.Skills skillData)
 	{
-		ActionIndex actionIndex = ActionIndexUtility.ConvertFromSkillID(skillData.ID);
+		ActionIndex actionIndex = SkillLogic.GetActionIndexFromSkillDB(skillData.ID);
 		AbstractSingleton<Logger>.Instance.DE_LOG("CreateAttackAIWithNewAIStates: " + this.name + " starts with actionIndex: " + actionIndex);
 		
 		AIStateGroup mainGroup = new AIStateGroup(this, "AI state root");
@@ -206,7 +206,7 @@ public partial class PartnerLogic : CharacterLogic
 		
 		// The same slot is shared with CreateAttackAIWithSelection, so whichever builder runs last
 		// for a skill ID owns its tree.
-		cf1e5e41ff31d3d90a1e459e3039c6e3f[actionIndex] = new AIStateGroupWithAttackTarget(mainGroup, FLAG_ATTACK_REALLY_NO_COST);
+		cf1e5e41ff31d3d90a1e459e3039c6e3f[actionIndex] = new BackupAIData(mainGroup, FLAG_ATTACK_REALLY_NO_COST);
 		
 		CreateAIWithParameterInfo(ref skillData, actionIndex, FLAG_ATTACK_PARAMETER & FLAG_ATTACK_PARAMETER);
 	}
@@ -221,13 +221,13 @@ public partial class PartnerLogic : CharacterLogic
 		// never runs.
 		if ((cfeb1a239353c37e95eaf13692d1d9ee6 & FLAG_USE_RESERVED_PARAMETER) != 0)
 		{
-			cc703777d2b33d8aeea5822d08076d2cf.ApplyToParameter(refParameterObject);
+			cc703777d2b33d8aeea5822d08076d2cf.ApplyTo(refParameterObject);
 		}
 		else if ((cfeb1a239353c37e95eaf13692d1d9ee6 & FLAG_COPY_OWNER_PARAMETER) != 0)
 		{
 			// オーナーの同パラメータをコピーする
 			int copyParameter = cdf36868d86e83e3190953d974fd77b19;
-			cc703777d2b33d8aeea5822d08076d2cf.ApplyToParameter(refParameterObject);
+			cc703777d2b33d8aeea5822d08076d2cf.ApplyTo(refParameterObject);
 			// The copied owner value is applied after the reserved parameters so that it overrides
 			// the matching field that ApplyToParameter just wrote; swapping these two calls would
 			// let the reserved value win.
@@ -242,11 +242,11 @@ public partial class PartnerLogic : CharacterLogic
 	}
 	
 	/// <summary>
-	/// Always passes true as the third argument to AddInstanceItem; count is passed on unchecked.
+	/// The item goes into the partner's own items, with no mission item; count is passed on unchecked.
 	/// </summary>
 	void AddItem(InGameItemType itemType, int count)
 	{
-		base.AddInstanceItem(itemType, count, true);
+		base.AddInstanceItem(itemType, count);
 	}
 	/// <summary>
 	/// Adds a chase child and a timer to targetGroup. The timer links targetGroup back to itself,

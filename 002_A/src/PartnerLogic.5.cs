@@ -104,18 +104,18 @@ public partial class PartnerLogic : CharacterLogic
 						c56cd1a3ddaca5eba17c101600caf64eb = data.addedPEBRatio;
 					if ( data.keyCount > 0 )
 					{
-						AddGameItem( InGameItemType.KEY, data.keyCount );
+						AddItem( InGameItemType.KEY, data.keyCount );
 						c38308dc6dea83a87a07d4afdd499dcda = data.S_Level;
 					}
 					if ( data.bombCount > 0 )
 					{
-						AddGameItem( InGameItemType.BOMB, data.bombCount );
+						AddItem( InGameItemType.BOMB, data.bombCount );
 						c75ee04efe1d66c823ff4450895c0ee44 = data.S_Level;
 					}
 					if ( data.RevivalCount > 0 )
-						AddGameItem( InGameItemType.REVIVAL, data.RevivalCount );
+						AddItem( InGameItemType.REVIVAL, data.RevivalCount );
 					if ( data.CleanCount > 0 )
-						AddGameItem( InGameItemType.CLEAN, data.CleanCount );
+						AddItem( InGameItemType.CLEAN, data.CleanCount );
 					if ( data.RevivalHPRatio > SkillDataManager.INGAME_SKILL_EFFECT_HEAL_HP_RATIO_DEFAULT )
 						effectHealHPRatio = data.RevivalHPRatio;
 					// Detect-good counts add up across skills, unlike the other values, which
@@ -413,7 +413,7 @@ public partial class PartnerLogic : CharacterLogic
 		{
 			ConnectTrapDamageWithPlayer( ca35143b203185cdc4c41ed780b5a4e0d );
 		}
-		visualUI.SetHP( hp, false );
+		SetHP( hp, false );
 	}
 	public override void ChangeNetworkState( int state, int hp, int damage )
 	{

@@ -87,7 +87,7 @@ public partial class PartnerLogic : CharacterLogic
 
 	protected override bool CanAddSkillEffect() { return true; }
 
-	protected override ActionIndex GetAutoActionIndex(ref List<AbstractLogic> actionTargets)
+	protected override ActionIndex getCurrentActionOnTarget(ref List<AbstractLogic> actionTargets)
 	{
 		// Defaults to the first normal attack when no key input supplies an action.
 		ActionIndex actionIndex = ActionIndex.Skill_NormalAttack_0;
@@ -342,7 +342,7 @@ public partial class PartnerLogic : CharacterLogic
 				
 				if (!string.IsNullOrEmpty(desc))
 				{
-					GameObject instancedPref = ShowChatBubble(desc);
+					GameObject instancedPref = ShowSpeechBubble(desc);
 				}
 			}
 		}

@@ -88,6 +88,8 @@ namespace UnityEngine
 
         /// <summary>There is no mesh: the bounds are a point at the object.</summary>
         public Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
+
+        public bool enabled { get; set; } = true;
     }
 
     public class SkinnedMeshRenderer : Renderer
