@@ -358,7 +358,7 @@ public partial class MonsterLogic : AbstractLogic
 		}
 	}
 
-	protected override void ApplySpeedToActionSpeed(Vector3 targetPosition, bool calledByStateTransition,
+	protected override void PlayMoveAction(Vector3 targetPosition, bool calledByStateTransition,
 		float movingDistance)
 	{
 		if (attackableActionObject != null)
@@ -370,7 +370,7 @@ public partial class MonsterLogic : AbstractLogic
 			ActionIndex selectIndex = movingDistance < runningDistance
 				? ActionIndex.Walk
 				: ActionIndex.Run;
-			var actionResult = attackableActionObject.SetActionIndex(selectIndex, true, false,
+			var actionResult = attackableActionObject.SetAction(selectIndex, true, false,
 				GetMoveActionSpeed(selectIndex, movingDistance), false, 0.0f, null, 0.0f, 0.0f, 0, null, 1.0f);
 		}
 	}

@@ -111,7 +111,7 @@ public partial class MonsterLogic : AbstractLogic {
 	}
 	void PrepareCutScene()
 	{
-		inGameUIControl.ShowModelCharacterName(gameAIController.GetMonsterName(uniqID), inGameUIControl.currentActiveTribeIcon);
+		inGameUIControl.ShowModelCharacterName(mobName, inGameUIControl.currentActiveTribeIcon);
 		Invoke("AppearCutScene", 0.5f);
 	}
 
@@ -155,7 +155,7 @@ public partial class MonsterLogic : AbstractLogic {
 
 	void ActivateAI()
 	{
-		aiROMControl.ActivateAI();
+		SetAIStateMachine(rootStateGroup);
 	}
 
 	// 평상시 상태 플래그 생성 AI

@@ -174,7 +174,7 @@ public partial class MonsterLogic : AbstractLogic
 
 			{
 				// 評価されたスキルのリスト.
-				var evaluatedSkills = new List<EvaluatedSkill>();
+				var evaluatedSkills = new List<SkillActionData>();
 
 				// 有効なスキルのマスク.
 				int effectiveSkillMask = 0;
@@ -183,13 +183,13 @@ public partial class MonsterLogic : AbstractLogic
 				{
 					// An id of 0 means the action has no skill and is skipped silently. A nonzero
 					// id with no DB entry is logged as an error and skipped.
-					int id = ActionSkillTable.GetSkillId( action );
+					int id = _actionObject.GetDatasheetid( action );
 					if( 0 != id )
 					{
 						GameDB.Skills data;
 						if( GameDB.Instance.GetData( id, out data ) )
 						{
-							evaluatedSkills.Add( new EvaluatedSkill( action, ref data ) );
+							evaluatedSkills.Add( new SkillActionData( action, ref data ) );
 							// The mask gathers the effect flags of every skill found in the DB,
 							// whether or not it is later used as the first skill.
 							effectiveSkillMask |= data.skillEffectFlags;
@@ -216,7 +216,7 @@ public partial class MonsterLogic : AbstractLogic
 				{
 					if( 0 < evalSkill.skillData.illusionCount ) 
 					{
-						AddToIllusionSkillState( evalSkill.skillAction, move, ref evalSkill.skillData, 0, 0, spawnOrderList );
+						CheckMonsterIllusionSkill( evalSkill.skillAction, move, ref evalSkill.skillData, 0, 0, spawnOrderList );
 					}
 					else
 					{

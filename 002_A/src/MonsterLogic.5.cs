@@ -223,7 +223,7 @@ public partial class MonsterLogic : AbstractLogic
     // Candidate action slots come from the constant table; a slot whose skill ID is zero is
     // skipped.
     ActionIndex[] cmddb = new ActionIndex[]{(ActionIndex)ConstantTable.GetInt(117744), (ActionIndex)ConstantTable.GetInt(117752), (ActionIndex)ConstantTable.GetInt(117760), (ActionIndex)ConstantTable.GetInt(117768), (ActionIndex)ConstantTable.GetInt(117776)};
-    List<SkillData> skillDataList = new List<SkillData>();
+    List<SkillActionData> skillDataList = new List<SkillActionData>();
     // The effect flags of every loaded skill are ORed into monEffFlags so the second loop can
     // react to effects from any skill on the monster.
     int monEffFlags = ConstantTable.GetInt(117780);
@@ -231,7 +231,7 @@ public partial class MonsterLogic : AbstractLogic
     foreach (ActionIndex action in cmddb)
     {
       // 使用するスキルを全部登録
-      int sk = SkillUtility.ActionIndexToSkillID(action);
+      int sk = _actionObject.GetDatasheetid(action);
       // Zero means no skill is assigned to this action.
       if (sk == 0)
       {
@@ -245,7 +245,7 @@ public partial class MonsterLogic : AbstractLogic
         AbstractSingleton<Logger>.Instance.DE_LOG(StringTable.Get(157866) + name + StringTable.Get(913) + sk);
         continue; 
       }
-      skillDataList.Add(new SkillData(action, ref sd));
+      skillDataList.Add(new SkillActionData(action, ref sd));
       monEffFlags |= sd.skillEffectFlags;
       // Records whether any cut-or-walk skill exists, because the second loop needs the result for
       // every skill, including ones listed before it.

@@ -9,7 +9,7 @@ using System.Collections.Generic;
 public partial class MonsterLogic : AbstractLogic
 {
 	//////////////////////////////////////////////////////////////////// overridden functions
-	protected override float CalculateTimeBySpeed( ActionIndex action, float distance )
+	protected override float GetMoveActionSpeed( ActionIndex action, float distance )
 	{
 		// This is the combined y scale of the action object and this transform. Larger monsters
 		// take proportionally less time.
@@ -204,7 +204,7 @@ public partial class MonsterLogic : AbstractLogic
 		// The local fallback keeps the hit from being lost when nothing was sent.
 		if (sent == false)
 		{
-			ReceiveDamage(damageApplied, hpRemained, null, element, elementResistance);
+			ReceiveDamage(damageApplied, damage, null, element, elementResistance);
 		}
 		
 		_objectEffect.Apply();
@@ -254,7 +254,7 @@ public partial class MonsterLogic : AbstractLogic
 	{
 		int damageApplied = CalculateDamage(damage, attacker, false);
 		
-		// Item drops and reward grants run only when the computed damage is zero.
+		// Item drops and reward grants run only when the hit leaves the monster no HP.
 		if (damageApplied == 0)
 		{
 			bool dropItem = AttachItemIfFavorable(gameObject, attachedItem, itemDropProb, attacker, 0);
