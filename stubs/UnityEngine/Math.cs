@@ -407,5 +407,19 @@ namespace UnityEngine
                 return v.normalized;
             }
         }
+
+        /// <summary>A float from 0 to 1, both included.</summary>
+        public static float value { get { return Range(0f, 1f); } }
+
+        /// <summary>A point inside the circle of radius 1.</summary>
+        public static Vector2 insideUnitCircle
+        {
+            get
+            {
+                Vector2 v;
+                do v = new Vector2(Range(-1f, 1f), Range(-1f, 1f)); while (v.sqrMagnitude > 1f);
+                return v;
+            }
+        }
     }
 }
