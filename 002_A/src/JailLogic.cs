@@ -215,7 +215,7 @@ public partial class JailLogic : AbstractLogic {
 	void Start () {
 		if (health.MAX_HP > 0) {
 			if (!IsClosedJail ()) {
-				GameObject model = MakeModelWithResource (SceneResources.Instance ().resources [CONSTANTS.STAGE_JAIL_MODEL_RESOURCE_INDEX]);
+				GameObject model = MakeModelWithResource (SceneResources.GetGlobalInstance ().resources [CONSTANTS.STAGE_JAIL_MODEL_RESOURCE_INDEX]);
 			}
 		}
 			
@@ -740,8 +740,8 @@ public partial class JailLogic : AbstractLogic {
 		}
 	}
 
-	public override void RemoveGroupMob (NUID mobNetworkID) {
-		base.RemoveGroupMob (mobNetworkID);
+	public override void RemovePlayerLogic (NUID mobNetworkID) {
+		base.RemovePlayerLogic (mobNetworkID);
 
 		if (missionManager != null) {
 			missionManager.UpdateMission (CompleteType.TOWN_NPC_FILED_MONSTER_KILL_ALL, groupMobs.Count);

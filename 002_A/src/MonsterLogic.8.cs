@@ -529,11 +529,27 @@ public partial class MonsterLogic : AbstractLogic
 	}
 
 	/// <summary>
-	/// The logic that holds this monster in its set.
+	/// The logic that let this monster out and counts it in its group (a jail).
 	/// </summary>
+	private AbstractLogic groupHolder;
+
 	public void cca015d132b756af4315e99e4c76977c2(AbstractLogic holder)
 	{
-		ownerLogic = holder;
+		groupHolder = holder;
+	}
+
+	/// <summary>
+	/// A dead monster leaves the group of the logic that let it out.
+	/// </summary>
+	public override bool BeDead()
+	{
+		bool dead = base.BeDead();
+		if (dead && groupHolder != null && networkObject != null)
+		{
+			groupHolder.RemovePlayerLogic(networkObject.networkID);
+			groupHolder = null;
+		}
+		return dead;
 	}
 
 	/// <summary>
