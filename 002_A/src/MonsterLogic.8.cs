@@ -522,8 +522,9 @@ public partial class MonsterLogic : AbstractLogic
 		{
 			return;
 		}
-		Vector2 direction = Random.insideUnitCircle.normalized;
-		Vector3 position = attackTarget.GetTransform().position + new Vector3(direction.x, 0f, direction.y) * distance;
+		Vector2 circle = Random.insideUnitCircle;
+		Vector3 direction = new Vector3(circle.x, 0f, circle.y).normalized;
+		Vector3 position = attackTarget.GetTransform().position + direction * distance;
 		GetTransform().position = position;
 		LookAtTarget(attackTarget.gameObject);
 	}
