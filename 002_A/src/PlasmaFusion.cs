@@ -1,5 +1,4 @@
 using UnityEngine;
-using Bleu = A;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;

@@ -68,4 +68,7 @@ public class StageInfo : MonoBehaviour {
 	void Update()
 	{
 	}
+
+	// The kind of the stage's ground (StageType: indoor, outdoor), that picks the footsteps.
+	public int stageType = 0;
 }

@@ -313,6 +313,7 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
 
 		gameStarted = true;
 		m_playTime = 0f;
+		AddZoneAccessCount(0);
 		StartMission();
 		if (stageSettings != null)
 			stageSettings.StartGame();
@@ -322,7 +323,10 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
 	{
 		base.Update();
 		if (gameStarted && !isFinished)
+		{
 			m_playTime += Time.deltaTime;
+			UpdateRegen();
+		}
 	}
 
 	/// <summary>
@@ -619,6 +623,644 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
 
 		void System.IDisposable.Dispose()
 		{
+		}
+	}
+
+	// ---- What the logics, the HUD and the result screen ask of the stage ----
+
+	// The enemy units of the stage (the boss bar shows the first one's name), set by the scene.
+	public GameObject[] enemyUnit;
+	// The walk effect of the stage's ground; none when empty.
+	public string walkEffectPath = string.Empty;
+	// Where the stage's top effects (HP bars, damage numbers) hang; the stage itself when unset.
+	public Transform topEffectPanel;
+	public float scaleRate = 1f;
+
+	List<CommonItem> m_collectedItems = new List<CommonItem>();
+	List<RegenData> m_regenList = new List<RegenData>();
+	Dictionary<int, int> m_zoneAccessCount = new Dictionary<int, int>();
+	Dictionary<string, bool> m_loopEffectMap = new Dictionary<string, bool>();
+	List<int> m_unlockedNPCs = new List<int>();
+	List<int> m_unlockedDoctors = new List<int>();
+	int m_lunchBoxCount;
+	int m_revivalCount;
+	int m_regenCount;
+	int m_expSpawned;
+	bool m_forceFinished;
+	bool m_finishSent;
+	bool m_reviveCheckShown;
+	AirRoomLogic m_resultBoardOwner;
+
+	public OneGUIData c05f21aba808cb520db450ad5f8dbadac(GUIType type)
+	{
+		return GetGUIData(type);
+	}
+
+	public string c3daf95bd2cb9ff60a314d8131dd26969()
+	{
+		return walkEffectPath;
+	}
+
+	public Transform GetTopEffectPanel()
+	{
+		return topEffectPanel != null ? topEffectPanel : transform;
+	}
+
+	public Dictionary<string, bool> GetLoopEffectMap()
+	{
+		return m_loopEffectMap;
+	}
+
+	public List<Player> GetPartners()
+	{
+		RefreshPartners();
+		return partnerInfos;
+	}
+
+	/// <summary>
+	/// The peer of an off-mesh link's end (its other end).
+	/// </summary>
+	public GameObject GetDest(GameObject linkEnd)
+	{
+		GameObject dest;
+		if (linkEnd != null && offMeshLinkPairs.TryGetValue(linkEnd, out dest))
+			return dest;
+		return null;
+	}
+
+	/// <summary>
+	/// The objects of a kind within range of center, nearest first: monsters, props, jails, barricades.
+	/// </summary>
+	public List<NetworkObject> GetNearObjects(ComponentType type, ref Vector3 center, float range, bool ignoreHeight, int max, MonsterLogic.MobType targetType)
+	{
+		if (type == ComponentType.Monster || type == ComponentType.Barricade)
+			return SearchTargetPair(type, ref center, 0f, range, max, targetType, true);
+
+		List<NetworkObject> found = new List<NetworkObject>();
+		float sqrRange = range * range;
+		foreach (NetworkObject obj in FindObjectsOfType(typeof(NetworkObject)))
+		{
+			if (obj == null || (int)obj.classType != (int)type)
+				continue;
+			Vector3 diff = obj.transform.position - center;
+			if (ignoreHeight)
+				diff.y = 0f;
+			if (diff.sqrMagnitude <= sqrRange)
+				found.Add(obj);
+		}
+		Vector3 origin = center;
+		found.Sort((a, b) => (a.transform.position - origin).sqrMagnitude.CompareTo((b.transform.position - origin).sqrMagnitude));
+		if (max > 0 && found.Count > max)
+			found.RemoveRange(max, found.Count - max);
+		return found;
+	}
+
+	// ---- The kind of the stage ----
+
+	public bool IsTutorialStage()
+	{
+		return AbstractSingleton<MainManager>.Instance.IsTutorial();
+	}
+
+	public static bool isInTutorial()
+	{
+		return AbstractSingleton<MainManager>.Instance.IsTutorial();
+	}
+
+	/// <summary>
+	/// The tutorial's last map: a tutorial stage after which no map follows.
+	/// </summary>
+	public bool IsTutorialLastMap()
+	{
+		return IsTutorialStage() && IsFinalStage();
+	}
+
+	public bool IsFinalStage()
+	{
+		return stageData.NextID == 0;
+	}
+
+	public bool isArena()
+	{
+		return stageSettings is SinglePVPStageObject;
+	}
+
+	public bool isArenaMode()
+	{
+		return isArena();
+	}
+
+	public bool IsArenaBattleStage()
+	{
+		return isArena();
+	}
+
+	public bool getMissionPvP()
+	{
+		return isArena();
+	}
+
+	public bool IsLocalPVP()
+	{
+		return isArena() && AbstractSingleton<MainManager>.Instance.clientOnly;
+	}
+
+	/// <summary>
+	/// A battle stage: the arena or the unlimited dungeon's waves.
+	/// </summary>
+	public bool IsBattleStage()
+	{
+		return isArena() || IsDungeon();
+	}
+
+	/// <summary>
+	/// A battle outside the game's maps (the arena), that has no mission banner.
+	/// </summary>
+	public bool IsOutGameBattle()
+	{
+		return isArena();
+	}
+
+	public bool IsPVEStage()
+	{
+		return !isArena();
+	}
+
+	public bool IsBossStage()
+	{
+		return stageData.AreaType == AREA_TYPE_BOSS;
+	}
+
+	public bool getMissionBoss()
+	{
+		return IsBossStage();
+	}
+
+	public bool IsBossMonster()
+	{
+		return IsBossStage();
+	}
+
+	public const int AREA_TYPE_NORMAL = 0;
+	public const int AREA_TYPE_ELITE = 1;
+	public const int AREA_TYPE_BOSS = 2;
+
+	// Stage kinds that no map of this game has.
+	public bool IsWTFGameType() { return false; }
+	public bool isPuzzle() { return false; }
+	public bool getArutega() { return false; }
+	public bool IsStoryDungeon() { return false; }
+	public bool IsCatch() { return false; }
+	public bool IsIceSlideEnabled() { return false; }
+
+	public static bool IsSpecialStage()
+	{
+		return AbstractGlobalInstance<ScenarioStage>.GetGlobalInstance() is SpecialDungeonStage;
+	}
+
+	/// <summary>
+	/// A wipe-out: a stage whose main mission is to destroy every monster, all of them destroyed.
+	/// </summary>
+	public bool getMissionWipeOut()
+	{
+		foreach (var mission in m_listProceedingMission)
+		{
+			if (mission.missionData.isMain && mission.missionData.missionType == CompleteType.DESTROY_ALL)
+				return mission.IsCleared();
+		}
+		return false;
+	}
+
+	public bool c_Is_Targeting_Stage()
+	{
+		return IsStageComplete(CompleteType.BOSS_CLEAR);
+	}
+
+	public int GetMainMissionType()
+	{
+		foreach (var mission in m_listProceedingMission)
+		{
+			if (mission.missionData.isMain)
+				return (int)mission.missionData.missionType;
+		}
+		return (int)CompleteType.DEFAULT;
+	}
+
+	public List<int> GetMissionsCode()
+	{
+		List<int> codes = new List<int>();
+		foreach (var mission in m_listProceedingMission)
+		{
+			if (mission.IsCleared())
+				codes.Add(mission.missionData.MissionID);
+		}
+		return codes;
+	}
+
+	public int GetStageType()
+	{
+		return currentInfo != null ? currentInfo.stageType : 0;
+	}
+
+	public int GetStageDifficulty()
+	{
+		return stageData.HardLevel;
+	}
+
+	public float GetScaleRate()
+	{
+		return scaleRate;
+	}
+
+	/// <summary>
+	/// The reward bonus of the stage's difficulty: one more share per level above the first.
+	/// </summary>
+	public int GetDifficultyBonus()
+	{
+		return Mathf.Max(0, stageData.HardLevel);
+	}
+
+	// The stage's place: its area is the chapter's count, its index the world's.
+	public int GetStageCountForWorld()
+	{
+		return stageData.StageIndex;
+	}
+
+	public int GetStageCountForChapter()
+	{
+		return stageData.AreaNumber;
+	}
+
+	public bool CanShowStarPreivew()
+	{
+		return !IsBattleStage() && !IsTutorialStage();
+	}
+
+	public bool IsRefreshEnemyHPBar()
+	{
+		return !isArena();
+	}
+
+	public bool IsUsingPotion()
+	{
+		return !isArena();
+	}
+
+	public bool IsPropAvailable()
+	{
+		return m_itemByNetID.Count > 0;
+	}
+
+	public bool IsStageActive()
+	{
+		return gameStarted && !isFinished;
+	}
+
+	public bool IsInitializeEnd()
+	{
+		return !isInitializing;
+	}
+
+	public bool isPaused
+	{
+		get { return AbstractSingleton<MainManager>.Instance.isPauseApp; }
+	}
+
+	public bool canWarpToNearPosWhenIsWrongPosition()
+	{
+		return !IsNowCutScene();
+	}
+
+	public Camera GetMainCamera()
+	{
+		return GetGameCamera();
+	}
+
+	// ---- Zones, regens and the field ----
+
+	public int GetZoneAccessCount(int zoneID)
+	{
+		int count;
+		m_zoneAccessCount.TryGetValue(zoneID, out count);
+		return count;
+	}
+
+	/// <summary>
+	/// The player came into a zone (the first at the game's start, the next each time one is completed).
+	/// </summary>
+	public void AddZoneAccessCount(int zoneID)
+	{
+		m_zoneAccessCount[zoneID] = GetZoneAccessCount(zoneID) + 1;
+	}
+
+	/// <summary>
+	/// A dead object comes back after regenTime seconds of play.
+	/// </summary>
+	public void ScheduleRegen(NetworkObject obj, float regenTime)
+	{
+		m_regenList.Add(new RegenData(obj, m_playTime + regenTime));
+	}
+
+	void UpdateRegen()
+	{
+		for (int i = m_regenList.Count - 1; i >= 0; i--)
+		{
+			if (m_regenList[i].monster == null || m_regenList[i].UpdateTime(m_playTime))
+				m_regenList.RemoveAt(i);
+		}
+	}
+
+	public void UpdateRengenCount(int count)
+	{
+		m_regenCount = count;
+	}
+
+	/// <summary>
+	/// An object is switched in or out of the stage; when asked, the stage's counts follow it.
+	/// </summary>
+	public void SetObjectActive(NetworkObject obj, bool active, bool checkObjectIn)
+	{
+		if (checkObjectIn)
+			CheckObjectInBody(obj, active);
+	}
+
+	// The stage's shadow objects, that a cut scene switches off; set by the scene.
+	public GameObject[] shadowObjects;
+
+	public void SetShadowEnable(bool enable)
+	{
+		if (shadowObjects == null)
+			return;
+		foreach (GameObject shadow in shadowObjects)
+		{
+			if (shadow != null)
+				shadow.SetActive(enable);
+		}
+	}
+
+	public void AcquireLunchBox()
+	{
+		m_lunchBoxCount++;
+	}
+
+	public int GetLunchBoxCount()
+	{
+		return m_lunchBoxCount;
+	}
+
+	public void AddItemCollection(CommonItem item)
+	{
+		m_collectedItems.Add(item);
+	}
+
+	/// <summary>
+	/// An item was picked up: it leaves the stage's drop list, so the field does not drop it again.
+	/// </summary>
+	public void ClearSameField(CommonItem item)
+	{
+		AddItemCollection(item);
+		if (enterInfo == null || enterInfo.dropInfos == null)
+			return;
+		List<CommonItem> drops = new List<CommonItem>(enterInfo.dropInfos);
+		drops.RemoveAll(drop => drop != null && drop.itemid == item.itemid);
+		enterInfo.dropInfos = drops.ToArray();
+	}
+
+	/// <summary>
+	/// The items the stage gave (the boss's among them) for the result.
+	/// </summary>
+	public List<CommonItem> GetBossItems()
+	{
+		return m_collectedItems;
+	}
+
+	public void SpawnObjectExpByClass(int exp)
+	{
+		m_expSpawned += exp;
+	}
+
+	public void SpawnObjectGoldGroup(int gold)
+	{
+		AddEscapeZombieCount(gold);
+	}
+
+	public void UnlockNPC(int npcID)
+	{
+		if (!m_unlockedNPCs.Contains(npcID))
+			m_unlockedNPCs.Add(npcID);
+	}
+
+	public void UnlockDoctor(int doctorID)
+	{
+		if (!m_unlockedDoctors.Contains(doctorID))
+			m_unlockedDoctors.Add(doctorID);
+	}
+
+	/// <summary>
+	/// The NPCs and doctors freed in this stage are kept for the next visit.
+	/// </summary>
+	public void SaveUnlockState()
+	{
+		PlayerPrefs.SetString("StageUnlockNPC_" + mapID, string.Join(",", m_unlockedNPCs.ConvertAll(id => id.ToString()).ToArray()));
+		PlayerPrefs.SetString("StageUnlockDoctor_" + mapID, string.Join(",", m_unlockedDoctors.ConvertAll(id => id.ToString()).ToArray()));
+		PlayerPrefs.Save();
+	}
+
+	public void RegisterShowResultBoard(bool show, AirRoomLogic owner)
+	{
+		if (show)
+			m_resultBoardOwner = owner;
+		else if (m_resultBoardOwner == owner)
+			m_resultBoardOwner = null;
+	}
+
+	// ---- Revival ----
+
+	public bool IsReviveLogic()
+	{
+		return !isArena();
+	}
+
+	/// <summary>
+	/// A revived partner gets the revival effect on the player.
+	/// </summary>
+	public void ShowReviveEffect()
+	{
+		if (GetMyPlayer() == null)
+			return;
+		bool isPoolObject;
+		ActionObject.ShowPrefabEffect(GetMyPlayer().gameObject, new SceneResources.Prefab[] { SceneResources.Prefab.HEAL }, null, out isPoolObject, 1f, true);
+	}
+
+	/// <summary>
+	/// The revivals so far; the first one is free.
+	/// </summary>
+	public int PerRevival(out bool free)
+	{
+		free = m_revivalCount == 0;
+		return m_revivalCount;
+	}
+
+	/// <summary>
+	/// The in-game shop's entry of the next revival (the first, second, ... revival); targeting
+	/// stages price it by their own text.
+	/// </summary>
+	public int CalculateRevivalPrice(out bool targeting)
+	{
+		targeting = c_Is_Targeting_Stage();
+		return m_revivalCount + 1;
+	}
+
+	public bool check_show_revive_check_popup()
+	{
+		return m_reviveCheckShown;
+	}
+
+	/// <summary>
+	/// The continue popup answered: yes revives the player, no ends the stage lost.
+	/// </summary>
+	public void ContinuePopupResult(bool revive)
+	{
+		m_reviveCheckShown = false;
+		if (revive)
+		{
+			m_revivalCount++;
+			missionPaused = false;
+		}
+		else
+		{
+			FinishMission(false, FinishReason.PLAYER_DEATH, null);
+		}
+	}
+
+	public void CancelInvokePause()
+	{
+		CancelInvoke();
+	}
+
+	public void EnableCharacterControl(bool enable)
+	{
+		if (GetMyPlayer() == null)
+			return;
+		ControllableObject control = GetMyPlayer().GetComponent<ControllableObject>();
+		if (control != null)
+			control.enabled = enable;
+	}
+
+	// ---- The end ----
+
+	public bool CanExitStage()
+	{
+		return gameStarted && !isFinished;
+	}
+
+	/// <summary>
+	/// The stage is quit (or ended by force): its missions end lost with the reason.
+	/// </summary>
+	public void SetForceStageFinished(bool finished, FinishReason finishReason, object sender)
+	{
+		m_forceFinished = finished;
+		if (finished)
+			FinishMission(false, finishReason, sender);
+	}
+
+	/// <summary>
+	/// The game ends by a rule (the leading partner died: GameOver): the missions end lost.
+	/// </summary>
+	public void EndGame(CompleteType type, int value)
+	{
+		AbstractSingleton<Logger>.Instance.DE_LOG("StageObject: EndGame " + type + " " + value);
+		FinishMission(false, FinishReason.by_die_partner, null);
+	}
+
+	public bool getIsFinishNetwork()
+	{
+		return m_finishSent;
+	}
+
+	public void SetFinishNetwork(bool sent)
+	{
+		m_finishSent = sent;
+	}
+
+	public bool isReachedGoal()
+	{
+		return isFinished && isCleared && !m_forceFinished;
+	}
+
+	/// <summary>
+	/// The score of the stage: its clear experience, the time bonus and what was gained.
+	/// </summary>
+	public int GetScore()
+	{
+		if (!isReachedGoal())
+			return 0;
+		return GetClearPoint() + GetPointCompleteTimeBonus() + m_killZombieCount + m_escapeZombieCount;
+	}
+
+	public int GetFinalRank()
+	{
+		return GetCompleteStarCount();
+	}
+
+	/// <summary>
+	/// The player's HP left, in percent.
+	/// </summary>
+	public int CalculateHPRate()
+	{
+		if (GetMyPlayer() == null || GetMyPlayer().GetParameter() == null)
+			return 0;
+		Parameter param = GetMyPlayer().GetParameter();
+		return param.MAX_HP > 0 ? param.GetHP() * 100 / param.MAX_HP : 0;
+	}
+
+	public float GetCarrierHP()
+	{
+		if (GetMyPlayer() == null || GetMyPlayer().GetParameter() == null)
+			return 0f;
+		return GetMyPlayer().GetParameter().GetHP();
+	}
+
+	public int CalculatePEB()
+	{
+		return GetGainPEB() + (isReachedGoal() ? stageData.ClearPEB : 0);
+	}
+
+	/// <summary>
+	/// The revivals that the stage paid for (the first is free).
+	/// </summary>
+	public int CalculateGCConsumed()
+	{
+		return Mathf.Max(0, m_revivalCount - 1);
+	}
+
+	/// <summary>
+	/// The gear ids the player ordered in the stage: the items collected.
+	/// </summary>
+	public List<int> GetOrderGearIdList()
+	{
+		return m_collectedItems.ConvertAll(item => item.itemid);
+	}
+
+	/// <summary>
+	/// A living being stands in the safety zone while the stage is not running (no revival then).
+	/// </summary>
+	public bool IsLivingBeingInSafetyZone()
+	{
+		return !IsStageActive();
+	}
+
+	/// <summary>
+	/// A mission's item was collected: what is left of the missions of that kind for that item goes down by one.
+	/// </summary>
+	public void CompleteMissionByID(CompleteType type, int itemID)
+	{
+		foreach (var mission in m_listProceedingMission)
+		{
+			if (mission.missionData.missionType != type || mission.missionData.M_ItemName != itemID)
+				continue;
+			int left = mission.GetCurrentScore() < 0 ? mission.missionData.M_ItemCount : mission.GetCurrentScore();
+			UpdateMission(type, Mathf.Max(0, left - 1));
 		}
 	}
 }

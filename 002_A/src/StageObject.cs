@@ -314,6 +314,7 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
     public void AddCompleteZoneCount()
     {
         m_completeZoneCount += 1;
+        AddZoneAccessCount(m_completeZoneCount);
         if (Logger.ENABLE_LOG)
         {
             AbstractSingleton<Logger>.Instance.DE_LOG("NetworkApp::m_comlpeteZoneCount::" + m_completeZoneCount);
