@@ -66,6 +66,41 @@ public partial class SceneResources : AbstractGlobalInstance<SceneResources>
         MONSTER_DARK_DAMAGE,
         ELECT_STORM,
         ATTACK_SPEED_BUFF,
+        // the selection markers of the stage
+        targetRingGreenEffect,
+        targetRingRedEffect,
+        targeted_green_low,
+        targeted_gold_low,
+        targeted_pink_low,
+        targeted_purpule_low,
+        targeted_yellow_low,
+        targetArrowEffect,
+        effect_FX_Selection,
+        // the status marks over a character
+        UI_STATUS_ATTACK_UP,
+        UI_STATUS_ATTACK_DOWN,
+        UI_STATUS_DEFENSE_UP,
+        UI_STATUS_DEFENSE_DOWN,
+        UI_STATUS_POISONED,
+        UI_STATUS_HEAVY_ATTACK,
+        UI_STATUS_GAUGE_STATUS,
+        UI_STATUS_GAIN_ENERGY,
+        UI_STATUS_TAUNT,
+        UI_STATUS_ASTRAFER,
+        UI_STATUS_BEASTKING,
+        UI_STATUS_SKELETON_HEADLESS,
+        UI_STATUS_RED_DRAGON,
+        UI_STATUS_ASSASSIN_SHADOW,
+        UI_STATUS_ALEXIA_COUNTERATTACK,
+        UI_STATUS_ALEXIA_DEFENSE_POTION,
+        UI_STATUS_SNOW_WHITE,
+        UI_COMMON_SHIELD,
+        // hit and skill effects
+        EFC_MISS,
+        EFC_BLOCKED,
+        EF_COM_FX_POISON,
+        EF_BOSS_DEVIL_REVIVAL,
+        EF_SKILL_LIFE_STEALING_NOADDRESS,
         // end flag, add before this
         LAST
     }
@@ -151,7 +186,7 @@ public partial class SceneResources : AbstractGlobalInstance<SceneResources>
         if (stageObject.IsDungeon())
         {
             //DB skill
-            GameDB.SCharacterResourceData dropData = null;
+            GameDB.SCharacterResourceData dropData;
             if (AbstractSingleton<GameDB>.Instance.GetData(CONSTANTS.KEY_DUMMY_PROP, out dropData))
             {
                 if (null != dropData.skills)
@@ -164,7 +199,7 @@ public partial class SceneResources : AbstractGlobalInstance<SceneResources>
                 }
             }
 
-            GameDB.SCharacterResourceData charResData = null;
+            GameDB.SCharacterResourceData charResData;
             if (AbstractSingleton<GameDB>.Instance.GetData(CONSTANTS.KEY_DUMMY_PROP2, out charResData))
             {
                 if (null != charResData.skills)
@@ -208,7 +243,7 @@ public partial class SceneResources : AbstractGlobalInstance<SceneResources>
             foreach (int id in itemArray)
             {
                 GameDB.Props property;
-                if (AbstractSingleton<GameDB>.Instance.TryGetPropertyData(id, out property))
+                if (AbstractSingleton<GameDB>.Instance.GetData(id, out property))
                 {
                     GameDB.SCharacterResourceData dropItem;
                     if (AbstractSingleton<GameDB>.Instance.GetData(property.Resource, out dropItem))
@@ -505,6 +540,7 @@ public partial class SceneResources : AbstractGlobalInstance<SceneResources>
                 return null;
             }
             poolObject.obj.SetActive(bObjActive);
+            poolObject.isClaimed = true;
             return poolObject;
         }
         return null;
@@ -658,6 +694,54 @@ public partial class SceneResources : AbstractGlobalInstance<SceneResources>
                 if (pool_object.obj != null)
                     pool_object.obj.SetActive(false);
             }
+        }
+    }
+
+    // The jail's detect sounds (resources indices): with friends it is the good detection.
+    public const int JAIL_DETECT = (int)Prefab.DETECT_BAD;
+    public const int INDEX_JAIL_DETECT_WITH_FRIENDS = (int)Prefab.DETECT_GOOD;
+
+    /// <summary>
+    /// The stage restarts in the same level (the unlimited dungeon's next wave): what the last
+    /// wave showed is hidden again, the loaded resources and pools stay for the next.
+    /// </summary>
+    public void CleanUpPrevStage()
+    {
+        foreach (KeyValuePair<string, DataPool> kv in dicByPoolEffect)
+            kv.Value.HideAll();
+
+        if (listAppearanceObjects != null)
+        {
+            foreach (AppearanceObject each in listAppearanceObjects)
+                if (each != null)
+                    each.HideAllPool();
+        }
+    }
+
+    public partial class PoolObject
+    {
+        // Handed out by the pool and not yet given back.
+        public bool isClaimed;
+
+        /// <summary>
+        /// A pooled copy with the particle systems, emitters and animation that RunSystemParticle restarts.
+        /// </summary>
+        public PoolObject(GameObject instance)
+        {
+            obj = instance;
+            transform = instance.transform;
+            particleSystems = new List<ParticleSystem>(instance.GetComponentsInChildren<ParticleSystem>());
+            particleEmitters = new List<ParticleEmitter>(instance.GetComponentsInChildren<ParticleEmitter>());
+            anim = instance.GetComponent<Animation>();
+            boxEffect = instance.GetComponent<BoxEffect>();
+        }
+
+        /// <summary>
+        /// The user is done with the object: the pool may hand it out again.
+        /// </summary>
+        public void Unclaim()
+        {
+            isClaimed = false;
         }
     }
 }

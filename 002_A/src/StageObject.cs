@@ -164,7 +164,7 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
 
                 foreach (var mission in m_listProceedingMission)
                 {
-                    if (mission.missionData.isMain && mission.missionData.missionType == (int)MISSION_TYPE.SCORT)
+                    if (mission.missionData.isMain && mission.missionData.missionType == CompleteType.GUARD_NPC)
                     {
                         if(mission.missionPartner == obj.gameObject)
                         {

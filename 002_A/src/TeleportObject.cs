@@ -10,6 +10,8 @@ public class TeleportObject : MonoBehaviour
 		IN,
 		OUT,
 		FOR_NPC_IN,
+		// A teleport of a cut scene: its clip plays, nothing follows.
+		NONE,
 	}
 	
 	public TeleportUsage usage;
