@@ -421,4 +421,25 @@ public class CameraSmoothRotate : MonoBehaviour
             this.decay = decay;
         }
     }
+
+    /// <summary>
+    /// After a cut scene the camera turns (its wanted yaw) toward the logic it showed.
+    /// </summary>
+    public void RotateAfterCutEnd(bool rotate, AbstractLogic lookAt)
+    {
+        if (!rotate || lookAt == null || target == null)
+            return;
+        Vector3 toTarget = lookAt.transform.position - target.position;
+        toTarget.y = 0;
+        toTarget.Normalize();
+        wantedRotationAngle = Definitions.getAngleXZ(ref toTarget);
+    }
+
+    /// <summary>
+    /// A hit's shake: it lasts the longer of its two axes' times.
+    /// </summary>
+    public void CameraShake(float yShake, float xShake)
+    {
+        Shake(DECAY, Mathf.Max(yShake, xShake));
+    }
 }

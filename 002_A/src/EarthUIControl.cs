@@ -147,7 +147,7 @@ public class EarthUIControl : MonoBehaviour
         {
             stageParentAlpha = stageParentObj.AddComponent<ToggleTweenAlpha>();
         }
-        stageParentAlpha.SetTweenGroupNameSuffixList(new string[]
+        stageParentAlpha.setExceptArray(new string[]
         {
             ".",
             "Anchor_return",
@@ -933,7 +933,7 @@ public class EarthUIControl : MonoBehaviour
                 if ( null == alphaTween )
                 {
                     alphaTween = stageParentObj.AddComponent<ToggleTweenAlpha>();
-                    alphaTween.SetTweenGroupNameSuffixList(new string[]
+                    alphaTween.setExceptArray(new string[]
                     {
                         ".",
                         "Anchor_return",
@@ -948,7 +948,7 @@ public class EarthUIControl : MonoBehaviour
                 // fades in while it slides.
                 alphaTween.duration = tweenPosition.duration;
                 alphaTween.delay = tweenPosition.delay;
-                alphaTween.Toggle(true, true, null, false);
+                alphaTween.ChangeTo(true, true, null, false);
             }
         }
         else if ( STATE.SHOW_STAGE_READY == uiState )
@@ -1049,7 +1049,7 @@ public class EarthUIControl : MonoBehaviour
                 // WorldButtonTweenCallbackForHide.
                 callback = new CallbackHandler(gameObject, "WorldButtonTweenCallbackForHide", true);
             }
-            tweenAlpha.Toggle(isShow, true, callback, false);
+            tweenAlpha.ChangeTo(isShow, true, callback, false);
 
             if ( isShow )
             {
@@ -1084,8 +1084,8 @@ public class EarthUIControl : MonoBehaviour
     {
         if ( true == isResolution_UI_Mode )
         {
-            stageParentAlphaTween.Toggle(false, true, null, false);
-            stageParentPosTween.Toggle(false, null, string.Empty, false);
+            stageParentAlphaTween.ChangeTo(false, true, null, false);
+            stageParentPosTween.ChangeTo(false, null, string.Empty, false);
         }
         stageReadyUI.SetShow(true, true, false);
     }
@@ -1098,8 +1098,8 @@ public class EarthUIControl : MonoBehaviour
     {
         if ( true == isResolution_UI_Mode )
         {
-            stageParentAlphaTween.Toggle(true, true, null, false);
-            stageParentPosTween.Toggle(true, null, string.Empty, false);
+            stageParentAlphaTween.ChangeTo(true, true, null, false);
+            stageParentPosTween.ChangeTo(true, null, string.Empty, false);
         }
         
         if ( null == stageReadyUI )

@@ -166,7 +166,7 @@ public class HomeUIControl : MonoBehaviour
         playerInfo.hidePos = new Vector3(236.0f, hideY, 0.0f);
         playerInfo.startPos = new Vector3(236.0f, hideY, 0.0f);
         // Starts the info panel in its hidden state.
-        playerInfo.Toggle(false, null, string.Empty, false);
+        playerInfo.ChangeTo(false, null, string.Empty, false);
 
         // Row 0 is the scene's own template object. The loop below clones it, so the template must
         // have its name text, value label and sub_info sprite filled in before it is copied.
@@ -419,7 +419,7 @@ public class HomeUIControl : MonoBehaviour
 
             // On hide, each tween calls MainUIHidden when it finishes, which zeroes the panel
             // alpha. On show no callback is passed.
-            tweens[loop].Toggle(toggle, this.gameObject, toggle ? string.Empty : "MainUIHidden", false);
+            tweens[loop].ChangeTo(toggle, this.gameObject, toggle ? string.Empty : "MainUIHidden", false);
             tweens[loop].transform.localScale = toggle ? Vector3.one : Vector3.zero;
         }
     }
@@ -547,8 +547,8 @@ public class HomeUIControl : MonoBehaviour
         {
             for (int i = 0; i < eventTween.Length; ++i)
             {
-                eventTween[i].Toggle(battleButtonToggle, null, string.Empty, false);
-                eventTweenAlpha[i].Toggle(battleButtonToggle, false, null, false);
+                eventTween[i].ChangeTo(battleButtonToggle, null, string.Empty, false);
+                eventTweenAlpha[i].ChangeTo(battleButtonToggle, false, null, false);
                 yield return new WaitForSeconds( timer );
             }
         }   
@@ -557,8 +557,8 @@ public class HomeUIControl : MonoBehaviour
         {
             for (int i = eventTween.Length - 1; i >= 0; --i)
             {
-                eventTween[i].Toggle(battleButtonToggle, null, string.Empty, false);
-                eventTweenAlpha[i].Toggle(battleButtonToggle, false, null, false);
+                eventTween[i].ChangeTo(battleButtonToggle, null, string.Empty, false);
+                eventTweenAlpha[i].ChangeTo(battleButtonToggle, false, null, false);
                 yield return new WaitForSeconds( timer );
             }
         }
@@ -649,7 +649,7 @@ public class HomeUIControl : MonoBehaviour
         if (!chatBG.gameObject.activeInHierarchy)
         {
             chatBG.gameObject.SetActive(true);
-            chatBG.Toggle(true, true, null, false);
+            chatBG.ChangeTo(true, true, null, false);
         }
         
         m_chat.overflowMethod = UILabel.Overflow.ClampContent;
@@ -682,7 +682,7 @@ public class HomeUIControl : MonoBehaviour
     {
         // The bubble is deactivated only in the fade-out callback, so the next SetOneLineChat sees
         // it as inactive and fades it in again.
-        chatBG.Toggle(false, true, new CallbackHandler(base.gameObject, "HideOneLineChatCallback", true), false);
+        chatBG.ChangeTo(false, true, new CallbackHandler(base.gameObject, "HideOneLineChatCallback", true), false);
     }
     
     public void HideOneLineChatCallback(object data)
@@ -766,12 +766,12 @@ public class HomeUIControl : MonoBehaviour
                 AbstractSingleton<MainManager>.Instance.osFunctions.GooglePlayConnect();
             }
             m_masterGoogleSymbol.spriteName = "icon_google_check";
-            m_StoreUI.Toggle(true, true, new CallbackHandler(base.gameObject, "EndChangeGooglePlayUI", true), false);
+            m_StoreUI.ChangeTo(true, true, new CallbackHandler(base.gameObject, "EndChangeGooglePlayUI", true), false);
         }
         else
         {
             m_masterGoogleSymbol.spriteName = "icon_google";
-            m_StoreUI.Toggle(false, true, new CallbackHandler(base.gameObject, "EndChangeGooglePlayUI", true), false);
+            m_StoreUI.ChangeTo(false, true, new CallbackHandler(base.gameObject, "EndChangeGooglePlayUI", true), false);
         }
     }
     
@@ -890,7 +890,7 @@ public class HomeUIControl : MonoBehaviour
         // Flips the info panel and turns its button 180° while the panel is shown.
         bool skillUIToggle = !m_PlayerInfoPos.IsShown();
         
-        m_PlayerInfoPos.Toggle(skillUIToggle, null, string.Empty, true);
+        m_PlayerInfoPos.ChangeTo(skillUIToggle, null, string.Empty, true);
         
         Transform target = m_PlayerInfoBtn.transform;
         target.localEulerAngles = new Vector3(0.0f, 0.0f, (skillUIToggle ? 180 : 0));

@@ -17,7 +17,7 @@ public partial class InGameResultUIControl : MonoBehaviour {
         this.cba410094d5bc8b824192fdc820564b3a = (DungeonUnlimitedFinishCommand.DungeonUnlimitedFinishCommandResult)data;
         // The fusion panel is slid in before the stage result is shown, and the stage list button
         // is hidden for both dungeon and arena results.
-        this.fusionInfoUI.GetComponent<ToggleTweenPosition>().Entrance(true, null, string.Empty, false);
+        this.fusionInfoUI.GetComponent<ToggleTweenPosition>().ChangeTo(true, null, string.Empty, false);
         this.ShowStageListButton(false);
         this.ShowStageResult();
     }
@@ -36,7 +36,7 @@ public partial class InGameResultUIControl : MonoBehaviour {
         }
         this.c0a05707031abdcce5006e7831039c7ef.Add(item);
         this.c47958b2ff120ba7e0849fa2da0eaf962 = MainManager.Instance.PvPTarget;
-        this.fusionInfoUI.GetComponent<ToggleTweenPosition>().Entrance(true, null, string.Empty, false);
+        this.fusionInfoUI.GetComponent<ToggleTweenPosition>().ChangeTo(true, null, string.Empty, false);
         this.ShowStageListButton(false);
         this.ShowStageResult();
     }

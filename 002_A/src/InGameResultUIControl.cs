@@ -208,7 +208,7 @@ public partial class InGameResultUIControl : MonoBehaviour
 		///</Learning Skill Data>
 
 		_partnerList = finishResult.partnerList;
-		fusionInfoUI.GetComponent<ToggleTweenPosition>().SetState( false, null, string.Empty, false );
+		fusionInfoUI.GetComponent<ToggleTweenPosition>().ChangeTo( false, null, string.Empty, false );
 		
 		fusionInfoUI.FindChild("Label_NextEP").GetComponent<UILabel>().text = AbstractSingleton<GameDB>.Instance.GetText(1947);
 		fusionInfoUI.FindChild("Label_FusionPower").GetComponent<UILabel>().text = oldFusionID.ToString();

@@ -275,4 +275,29 @@ public class MaterialController : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// Switches the fade of a shader switch (a 1/0 property) on or off.
+    /// </summary>
+    public void SetFadeEnable( string propertyName, bool enable )
+    {
+        renderer.material.SetFloat( propertyName, enable ? 1f : 0f );
+    }
+
+    /// <summary>
+    /// Tints to a colour at a strength (0.5 gives half of it), keeping the remembered alpha.
+    /// </summary>
+    public void SetFadeColor( UnityEngine.Color aColor, float strength )
+    {
+        var color = aColor * strength;
+        color.a = m_Alpha;
+        ChangeColor( color );
+    }
+
+    /// <summary>
+    /// Sets how far a shader property (the mix of the diffuse) has faded.
+    /// </summary>
+    public void SetFadeColorAlpha( float alpha, string propertyName )
+    {
+        renderer.material.SetFloat( propertyName, alpha );
+    }
 }

@@ -1777,7 +1777,7 @@ public class NewEarthMap : AbstractGlobalInstance<NewEarthMap>
                 if (null != areaNames
                     && areaNames.Length > currentArea)
                 {
-                    areaNames[currentArea].GetComponent<ToggleTweenAlpha>().SetEnable(false, true, null, false);
+                    areaNames[currentArea].GetComponent<ToggleTweenAlpha>().ChangeTo(false, true, null, false);
                 }
 
                 if (null != areaLines
@@ -1840,7 +1840,7 @@ public class NewEarthMap : AbstractGlobalInstance<NewEarthMap>
                 if (null != areaNames
                     && areaNames.Length > currentArea)
                 {
-                    areaNames[currentArea].GetComponent<ToggleTweenAlpha>().SetEnable(true, true, null, false);
+                    areaNames[currentArea].GetComponent<ToggleTweenAlpha>().ChangeTo(true, true, null, false);
                 }
 
                 if (null != areaLines

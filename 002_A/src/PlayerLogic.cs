@@ -897,7 +897,7 @@ public partial class PlayerLogic : CharacterLogic
                 stageObject.missionPaused = true;
 
                 CameraSmoothRotate cameraSmooth = Camera.main.GetComponent<CameraSmoothRotate>();
-                if (cameraSmooth.GetTarget() != null)
+                if (cameraSmooth.getCurrentTargetLogic() != null)
                 {
                     cameraSmooth.CloseUpToTarget(false);
                 }

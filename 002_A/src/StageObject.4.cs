@@ -322,7 +322,7 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
                     if (cameraRotate != null)
                     {
                         cameraRotate.Enabled = EncryptedValues.GetInt(186534) != 0;
-                        cameraRotate.Init();
+                        cameraRotate.setDefault();
                         cameraRotate.wantedRotationAngle = info.cameraAngle;
                         cameraRotate.currentRotationAngle = info.cameraAngle;
                         cameraRotate.distance = info.cameraDistance;
@@ -346,7 +346,7 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
                     {
                         // SetTarget runs after myObjectLogic is set, because it reads the avatar
                         // node from that logic.
-                        cameraRotate.SetTarget(myPlayerObject, EncryptedValues.GetInt(186538) != 0, EncryptedValues.GetInt(186542) != 0, owner.myObjectLogic.GetAvatar().FindNode(EncryptedStrings.Get(251798)));
+                        cameraRotate.setTarget(myPlayerObject, EncryptedValues.GetInt(186538) != 0, EncryptedValues.GetInt(186542) != 0, owner.myObjectLogic.GetAvatar().FindNode(EncryptedStrings.Get(251798)));
                     }
                     // The player is either announced to the server at its spawn pose or only
                     // registered locally. The choice depends on stageSettings.

@@ -60,7 +60,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 			cbbf70e86fc7b69a8507e5c2a8836d810.duration			= isPVMode ? 0.0f : 0.8f;
 		}
 		
-		cbbf70e86fc7b69a8507e5c2a8836d810.TogglePosition(show, this.gameObject, show ? "IN" : string.Empty, false);
+		cbbf70e86fc7b69a8507e5c2a8836d810.ChangeTo(show, this.gameObject, show ? "IN" : string.Empty, false);
 	}
 
 	public void SetStageData(int stageID, LobbyAreaStageListCommand.StageScoreData stageScoreData)

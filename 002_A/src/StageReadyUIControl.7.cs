@@ -52,8 +52,8 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 		if( itemDetailPopup.activeInHierarchy == false )
 		{
 			itemDetailPopup.SetActive( true );
-			itemDetailPopup.GetComponent< ToggleTweenAlpha >().Show( false, false );
-			itemDetailPopup.GetComponent< ToggleTweenPosition >().Show( false, gameObject, string.Empty, false );
+			itemDetailPopup.GetComponent< ToggleTweenAlpha >().ChangeTo( false, false );
+			itemDetailPopup.GetComponent< ToggleTweenPosition >().ChangeTo( false, gameObject, string.Empty, false );
 		}
 		else
 		{
@@ -77,10 +77,10 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 		if( null != itemDetailPopup ) {
 			if( itemDetailPopup.activeInHierarchy )
 			{
-				itemDetailPopup.GetComponent< ToggleTweenAlpha >().Show( true, false );
+				itemDetailPopup.GetComponent< ToggleTweenAlpha >().ChangeTo( true, false );
 				// The popup is deactivated only when the move tween finishes, so activeInHierarchy
 				// stays true while it fades out.
-				itemDetailPopup.GetComponent< ToggleTweenPosition >().Show( true, gameObject, "EndMovingItemDetailPopup", false );
+				itemDetailPopup.GetComponent< ToggleTweenPosition >().ChangeTo( true, gameObject, "EndMovingItemDetailPopup", false );
 			}
 		}
 	}
