@@ -48,7 +48,7 @@ public class FriendListCommand : Command
 			
 			Network.Instance.SetFriendList(receiveFriends);
 			
-			ToastAnalyticsObject.FriendListCommand(receiveFriends.Count);
+			ToastAnalyticsObject.FriendCountChange(receiveFriends.Count);
 		}
 		else
 		{

@@ -832,7 +832,7 @@ public class GamePlatform : MonoBehaviour
                 _gp.MemberNo = RENRELIACore.GetInstance().GetMemberNo().ToString();
                 _gp.EndAccountLink(true);
                 // The analytics user id is refreshed because a link changes the member number.
-                ToastAnalyticsObject.RefreshUserId();
+                ToastAnalyticsObject.trackUserId();
 
                 SetAgreeToAstTermsKey(GamePlatform.LOGIN_TYPE_KEY, (int)GamePlatform.ToAccountType(RENRELIACore.GetInstance().GetLoginType()));
                 Network.Instance.SendAccountInfoChange(_gp.GetCurrentLoginType(), null);

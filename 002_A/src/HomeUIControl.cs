@@ -290,12 +290,12 @@ public class HomeUIControl : MonoBehaviour
 
     public void RefreshPromotionButton()
     {
-        if (ToastAnalyticsObject.IsPromotionEnabled())
+        if (ToastAnalyticsObject.isAdsAvailable())
         {
             // Any download still in progress is stopped first, so only the latest URL can set the
             // banner. The string-named Start/Stop pair is needed for StopCoroutine to find it.
             StopCoroutine("DownloadPromotionImageInvoke");
-            string url = ToastAnalyticsObject.GetPromotionImageUrl();
+            string url = ToastAnalyticsObject.bannerAdsPath();
             AbstractSingleton<Logger>.Instance.LOG_WARNING("Promotion image url : " + url);
             if (!string.IsNullOrEmpty(url))
             {
@@ -338,7 +338,7 @@ public class HomeUIControl : MonoBehaviour
 
     private void TouchPromotionButton()
     {
-        ToastAnalyticsObject.ShowPromotion();
+        ToastAnalyticsObject.onClickAds();
     }
 
     /// <summary>

@@ -169,4 +169,8 @@ public static class UpsightConstants
     public const string US_BUY_PARTNER = "US_BUY_PARTNER";
     public const string US_SPEND_CONTENTS = "US_SPEND_CONTENTS";
     public const string US_SPEND_GOLD = "US_SPEND_GOLD";
+
+    // Currency earned as a reward (the arena's): soft is PEB, hard is cash.
+    public const string EARN_CURRENCY_SOFT = "EARN_CURRENCY_SOFT";
+    public const string EARN_CURRENCY_HARD = "EARN_CURRENCY_HARD";
 }

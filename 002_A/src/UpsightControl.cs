@@ -981,4 +981,22 @@ public partial class UpsightControl : MonoBehaviour
     }
 
     #endregion
+
+    /// <summary>
+    /// A reward gave soft currency (PEB): Toast traces it as POINT, Upsight gets the amount.
+    /// </summary>
+    public static void LogEarnCurrencySoft(int amount)
+    {
+        ToastAnalyticsObject.TraceMoneyAcquisitionEtc(UpsightConstants.EARN_CURRENCY_SOFT, amount);
+        UpsightEvent.ReportCustomEvent(UpsightConstants.EARN_CURRENCY_SOFT, amount, UpsightEvent.GENERIC_EVENT, UpsightManager.NO_NOTIFICATION);
+    }
+
+    /// <summary>
+    /// A reward gave hard currency (cash): Toast traces it as JEWEL, Upsight gets the amount.
+    /// </summary>
+    public static void LogEarnCurrencyHard(int amount)
+    {
+        ToastAnalyticsObject.AddJem(UpsightConstants.EARN_CURRENCY_HARD, amount);
+        UpsightEvent.ReportCustomEvent(UpsightConstants.EARN_CURRENCY_HARD, amount, UpsightEvent.GENERIC_EVENT, UpsightManager.NO_NOTIFICATION);
+    }
 }
