@@ -21,8 +21,8 @@ public class AIStateCommandUnlockTarget : AIStateCommand {
 			// without a log entry.
 			BarricadeWithKey	barricadeLogic	= barricade.GetComponent<BarricadeWithKey>();
 			if(barricadeLogic != null) {
-				if(barricadeLogic.IsHavingStatus() == false) {
-					barricadeLogic.DoUnlock(me, itemType);
+				if(barricadeLogic.IsDead() == false) {
+					barricadeLogic.KarmaShowBarricade(me, itemType);
 				} else {
 					AbstractSingleton<Logger>.Instance.DE_LOG("Already broken : " + barricade.name);
 				}

@@ -66,8 +66,8 @@ public class AIStateTransitionCheckUnlock : AIStateTransition
 					// 処理済みのバリケードを避ける
 					if( !barricade.IsDead() ) {
 						// 解除しようとしているのが通常アイテム+通常バリケード or 特殊アイテム+特殊バリケード の組み合わせの場合
-						if( ( itemType == InGameItemType.NORMAL && barricade.completeType == Barricade.CompleteType.NORMAL ) ||
-							( itemType == InGameItemType.SPECIAL && barricade.completeType == Barricade.CompleteType.SPECIAL ) ) {
+						if( ( itemType == InGameItemType.NORMAL && barricade.completeType == CompleteType.NORMAL ) ||
+							( itemType == InGameItemType.SPECIAL && barricade.completeType == CompleteType.SPECIAL ) ) {
 							// すでに他のAIパートナーが対象としているかをチェック
 							if( null == otherPartner || !otherPartner.GetAIController().IsAlreadyAnotherPartnerDoing( EAIStateType.UNLOCK.ToString(), barricade, otherPartner ) ) {
 								// キーが一致するものを探すフィルタ

@@ -68,7 +68,7 @@ public partial class AbstractLogic : MonoBehaviour {
 			OffLinkObject offlink = other.GetComponent<OffLinkObject>();
 			// A teleport gate that cannot teleport yet is ignored entirely, so the current
 			// off-link and its destination stay as they were.
-			if (offlink != null && !offlink.CanTeleport())
+			if (offlink != null && !offlink.CanEnter())
 			{
 				if (Logger.ENABLE_LOG)
 				{

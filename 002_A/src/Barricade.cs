@@ -291,4 +291,48 @@ public class Barricade : AbstractLogic {
             }
         }
     }
+
+    // Whether the stage this barricade stands in is still played or already completed.
+    public enum STAGE_STATE
+    {
+        STAGE_PLAYING,
+        STAGE_COMPLETE,
+    }
+
+    protected STAGE_STATE GetStageState()
+    {
+        if (stageObject != null && stageObject.isFinished && stageObject.isCleared)
+        {
+            return STAGE_STATE.STAGE_COMPLETE;
+        }
+        return STAGE_STATE.STAGE_PLAYING;
+    }
+
+    /// <summary>
+    /// Builds the barricade's model (and its path nodes) for the range preview of an ability.
+    /// </summary>
+    public virtual void InitializeRangeShowProp()
+    {
+        OnResourceReady();
+    }
+
+    /// <summary>
+    /// The barricade opens: it blocks the way no more and what it hid shows.
+    /// </summary>
+    public virtual void OpenBarricade()
+    {
+        SetEnabledForAllNavMeshObstacle( false );
+        OpenNextObject( true );
+    }
+
+    /// <summary>
+    /// After Awake the barricade catches up with its state: one already destroyed opens.
+    /// </summary>
+    public virtual void AfterAwakeSynchronizeCheck()
+    {
+        if (GetParameter() != null && GetParameter().GetHP() == DESTROYED)
+        {
+            OpenBarricade();
+        }
+    }
 }

@@ -164,7 +164,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 
         // When either lab check passes, a move to the lab scene is started during Awake. The rest
         // of Awake still runs afterwards.
-        if (FirstFusionLabObject.Validate() || IntroLabObject.Validate())
+        if (FirstFusionLabObject.IsProcessing() || IntroLabObject.Create())
         {
             GoToLabSceneAfterLoading((int)SceneType.LabByGnosia, null);
         }
