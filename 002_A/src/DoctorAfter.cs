@@ -137,7 +137,7 @@ public class DoctorAfter : MonoBehaviour {
 				bottomBtn.SetButtonsTouchable( false );
 			}
 
-			Doctor doctor = AbstractGlobalInstance<PlasmaFusion>.GetGlobalInstance().GetDoctor( doctorPosition );
+			Doctor doctor = AbstractGlobalInstance<PlasmaFusion>.GetGlobalInstance().GetDoctorObjectByPosition( doctorPosition );
 			if( null != doctor )
 			{
 				doctor.Focus();

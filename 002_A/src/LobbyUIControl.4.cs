@@ -65,7 +65,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
 			
 			// FindDoctor's result is used without a null check, so the id must belong to a doctor
 			// that exists.
-			Doctor doc = PlasmaFusion.GetGlobalInstance().FindDoctor(cf067f7fb5be2c9e55d5b73f977cd2ca1);
+			Doctor doc = PlasmaFusion.GetGlobalInstance().GetDoctorObject(cf067f7fb5be2c9e55d5b73f977cd2ca1);
 			PlasmaFusion.GetGlobalInstance().HideDoctorNameTag();
 			
 			doc.Touch(c7696b7a07945a70bbff63322b3a043d3, (Constants.USE_MAIN_SCREEN != 0));

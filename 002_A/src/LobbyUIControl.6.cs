@@ -169,7 +169,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
 
 		PlasmaFusion pm = AbstractGlobalInstance<PlasmaFusion>.GetGlobalInstance() ;
 
-		if ( pm != null && pm.currentScene == PlasmaFusion.Scene.LOBBY_SCENE )
+		if ( pm != null && pm.currentScene == PlasmaFusion.SceneType.HOME )
 		{
 			PlasmaFusionUIControl pf = AbstractGlobalInstance<PlasmaFusionUIControl>.GetGlobalInstance() ;
 
@@ -178,7 +178,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
 			else
 				return true ;		// Lobby Scene 에 왔지만, UI 가 아직 준비가 안되었을 때
 		}
-		else if ( pm != null && pm.currentScene == PlasmaFusion.Scene.BATTLE_SCENE )
+		else if ( pm != null && pm.currentScene == PlasmaFusion.SceneType.BATTLE )
 		{
 			// Any of the following flags, visible objects or shown popups blocks the swipe in the
 			// battle scene.

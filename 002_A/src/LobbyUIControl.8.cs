@@ -69,7 +69,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 		// its UI instance is null, so later panels never see it.
 		PlasmaFusion plasmaFusion = PlasmaFusion.GetGlobalInstance();
 		if( null != plasmaFusion &&
-			PlasmaFusion.Scene.LOBBY == plasmaFusion.currentScene )
+			PlasmaFusion.SceneType.HOME == plasmaFusion.currentScene )
 		{
 			PlasmaFusionUIControl ui = PlasmaFusionUIControl.GetGlobalInstance();
 			if( null != ui )

@@ -307,7 +307,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
             {
                 // The shared PlasmaFusion instance may not exist yet, so it is checked for null
                 // first.
-                plasmaFusion.SetFusedData(new CFusionData(playerInfo), false);
+                plasmaFusion.SetFusionInfo(new CFusionData(playerInfo), false);
             }
         }
         isFirstSetOwnerPlayer = false;

@@ -54,7 +54,7 @@ public partial class Network : ZTCPPacket
 		PlasmaFusion plasmaFusion = PlasmaFusion.GetGlobalInstance();
 
 		if (plasmaFusion != null)
-			plasmaFusion.RefreshGridboxes(new CFusionData(player), player.status == (byte)PlayerLocation.FUSION);
+			plasmaFusion.SetFusionInfo(new CFusionData(player), player.status == (byte)PlayerLocation.FUSION);
 	}
 
     public void AddPlayerDoctor(int doctorID, long doctor_cooltime)

@@ -20,6 +20,11 @@ public partial class PlasmaFusion : AbstractGlobalInstance<PlasmaFusion>
 		ZOOMOUT_CHAR2,
 		ZOOMIN_CHAR3,
 		ZOOMOUT_CHAR3,
+		// the lobby's scenes that a swipe moves between
+		BATTLE,
+		PREP,
+		BUY_MONITOR,
+		MAKE_MONITOR,
 	}
 
 	/// <summary>
@@ -999,5 +1004,137 @@ public partial class PlasmaFusion : AbstractGlobalInstance<PlasmaFusion>
 		{
 			doctor.Value.loadedShowGUI = A._52(133120) != 0;
 		}
+	}
+
+	// A screen wider than this (width / height) shows the lobby's border buttons.
+	public const float UI_BORDER_ASPECT_RATIO = 1.5f;
+
+	// The intro stage drives the lab (IntroLabObject); the upgrade screen is open over it; the
+	// doctor position the shown GUI belongs to; the finger's offset while the lobby swipes.
+	public bool isIntroStageObject;
+	public bool isUpgradeUIOpened;
+	public int screenPosition;
+	public GameObject upgradeEffect;
+	float m_swipeOffset;
+
+	public void SetIntroStageObject(bool on)
+	{
+		isIntroStageObject = on;
+	}
+
+	/// <summary>
+	/// A frozen lab takes no touch (while an intro plays).
+	/// </summary>
+	public void SetFreezing(bool freeze)
+	{
+		EnableTouch(!freeze);
+	}
+
+	public void SetScreenPosition(int position)
+	{
+		screenPosition = position;
+	}
+
+	public void SetUpgradeUIOpened(bool opened)
+	{
+		isUpgradeUIOpened = opened;
+		EnableTouch(!opened);
+	}
+
+	public void UpgradeEffectShow(bool show)
+	{
+		if (upgradeEffect != null)
+			upgradeEffect.SetActive(show);
+	}
+
+	public void ShowCameraAndLight(bool show)
+	{
+		if (labCamera != null)
+			labCamera.SetActive(show);
+	}
+
+	/// <summary>
+	/// A screen opens over the lab: the doctors' name tags and widgets go.
+	/// </summary>
+	public void HideAllBackground()
+	{
+		SetHideUI(true);
+		HideDoctorNameTag();
+	}
+
+	/// <summary>
+	/// In a friend's lobby the doctors' widgets are not shown.
+	/// </summary>
+	public void ProcActiveBottomUI(bool isFriendLobby)
+	{
+		SetHideUI(isFriendLobby);
+	}
+
+	/// <summary>
+	/// The selected doctor's close view ends (the lab camera goes back).
+	/// </summary>
+	public void ResetDoctorCamera(bool logic_handling)
+	{
+		BackupDoctor(logic_handling);
+	}
+
+	/// <summary>
+	/// A screen that used the lab closes (close false) or opens (close true) over it.
+	/// </summary>
+	public void OnClose(bool blur)
+	{
+		GUIShown(blur);
+	}
+
+	public void CloseLobbyForUseFusionDoctor(bool close)
+	{
+		if (close)
+			GUIHidden();
+		else
+			GUIShown();
+	}
+
+	public void CloseUIForGacha(bool close)
+	{
+		if (close)
+			GUIHidden();
+		else
+			GUIShown();
+	}
+
+	/// <summary>
+	/// A doctor was promoted: its slot holds the new id with its cool time, and the lab shows it.
+	/// </summary>
+	public void SetDoctorId(int doctorID, int newDoctorID, long coolTime)
+	{
+		if (m_FusionData == null || m_FusionData.doctorList == null)
+			return;
+		foreach (CDoctorData doctor in m_FusionData.doctorList)
+		{
+			if (doctor != null && doctor.doctorID == doctorID)
+			{
+				doctor.doctorID = newDoctorID;
+				doctor.doctor_cooltime = coolTime;
+			}
+		}
+		SetFusionInfo(m_FusionData, false);
+	}
+
+	// The lobby's swipe: the lab moves to the swiped-to scene at full speed, follows the finger
+	// while it is held, and stops following when it is released.
+	public void AdVelocityForMax(SceneType scene)
+	{
+		MoveScene(scene, false);
+	}
+
+	public void AdaptAbsVelocityToPosition(float offset)
+	{
+		m_swipeOffset = offset;
+	}
+
+	public void UpdateAbsVelocityFromTouchRelease(bool release)
+	{
+		if (release)
+			m_swipeOffset = 0f;
 	}
 }

@@ -1092,7 +1092,7 @@ public class SceneDialogue : MonoBehaviour
                 PlasmaFusion plasmaFusion = AbstractGlobalInstance<PlasmaFusion>.GetGlobalInstance();
                 if (plasmaFusion != null)
                 {
-                    Doctor doctor = plasmaFusion.GetMyDoctor(0);
+                    Doctor doctor = plasmaFusion.GetDoctorObjectByPosition(0);
                     if (doctor != null)
                     {
                         doctor.GetModel().PlayMotion(0);
