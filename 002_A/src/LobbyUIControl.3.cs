@@ -109,10 +109,10 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 						SceneDialogue.InitDialogue(1);
 						return;
 					}
-					if (SceneDialogue.CheckPlayForMainBuilding(Network.Instance.GetMyInfo().lastStage, null, 0) ||
+					if (SceneDialogue.CheckPlayByMap(Network.Instance.GetMyInfo().lastStage, null, 0) ||
 							 SceneDialogue.CheckPlayByMapForPartner(null) ||
 							 SceneDialogue.CheckPlayForMainGate(c2e2f9dc1f44f838c0f2114bdb3a67d41, shouldShowMainBuilding) ||
-							 SceneDialogue.CheckPlayForStageReady(Network.Instance.GetMyInfo().lastStage))
+							 SceneDialogue.CheckStageFinishLobbyGuide(Network.Instance.GetMyInfo().lastStage))
 					{
 						NowCutScene(true);
 					}

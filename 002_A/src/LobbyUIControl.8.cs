@@ -465,7 +465,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 
 			if( false == this.isFriendLobby )
 			{
-				bool dialogue = SceneDialogue.CheckDialogueScene( );
+				bool dialogue = SceneDialogue.CheckNotice( );
 			}
 		}
 

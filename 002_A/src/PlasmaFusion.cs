@@ -1079,13 +1079,14 @@ public partial class PlasmaFusion : AbstractGlobalInstance<PlasmaFusion>
 	}
 
 	/// <summary>
-	/// A screen that used the lab closes (close false) or opens (close true) over it.
+	/// A screen over the lab closed: the lab's GUI shows again.
 	/// </summary>
 	public void OnClose(bool blur)
 	{
 		GUIShown(blur);
 	}
 
+	// A screen that uses the lab's doctors opens (close true) or closes over the lobby.
 	public void CloseLobbyForUseFusionDoctor(bool close)
 	{
 		if (close)
