@@ -612,10 +612,10 @@ public class DungeonUnlimitedStage : ScenarioStage
 		ActionObject.SetActionResult result = targetActioninObject.SetAction(victory ? ActionIndex.VICTORY : ActionIndex.DEFEND,
 		                                                                     false,
 		                                                                     false,
+		                                                                     0f,
 		                                                                     true,
-		                                                                     false,
 		                                                                     4f,
-		                                                                     null, MovingObjectStatus.MoveSpeedUpgrade.NoneUpgrade);
+		                                                                     null);
 		
 		if(victory == false)
 		{
