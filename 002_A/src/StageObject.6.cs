@@ -813,9 +813,11 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
 	public bool IsCatch() { return false; }
 	public bool IsIceSlideEnabled() { return false; }
 
+	// The special dungeon's stage (SpecialDungeonStage) comes from another code base and is not
+	// built, so no stage here is a special one.
 	public static bool IsSpecialStage()
 	{
-		return AbstractGlobalInstance<ScenarioStage>.GetGlobalInstance() is SpecialDungeonStage;
+		return false;
 	}
 
 	/// <summary>
