@@ -279,4 +279,14 @@ public class AdXManager : MonoBehaviour {
 		Logger.Instance.DE_LOG ("reportCustomValue :" + value);
 		AdXTracking.SendAdXEvent(CLIENTID, AdXEventConstants.CustomValue, value, string.Empty);
 	}
+
+	// The platform kinds that Preference.GetPlatform answers.
+	private static class Util
+	{
+		public static class PLATFORMTYPE
+		{
+			public const int ANDROID = 0;
+			public const int IOS = 1;
+		}
+	}
 }
