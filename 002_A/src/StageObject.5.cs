@@ -21,6 +21,14 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
         NUMBER_PEB,
 
         LAST,
+
+        // names the callers use
+        DAMAGE = HP,
+        DODGE = MISS_PLAYER,
+        INGAME_STAGE_GUI_MONSTER_ATTACK = HP,
+        INGAME_STAGE_GUI_MONSTER_SKILL_DAMAGE = CRITICAL_MONSTER,
+        INGAME_STAGE_GUI_MONSTER_DAMAGE = HP,
+        INGAME_STAGE_GUI_MONSTER_DAMAGE_SUB = HP,
     }
 
     public enum CanNotRevivalType

@@ -115,7 +115,11 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
 	OneGUIPrefab[] cf9f13e47790b7be06a51316d748f7433 = new OneGUIPrefab[7];
 	Transform c8982cf81f0066e9ef40bb6657fab7c13;
 	ScenarioStage c3db981b63b6bbab53ea9be593a32cf42;
-	GUISortIndex[] sortIndex;
+	// The GUI pools by GUIType are the marker pools that InitializePrefab fills.
+	GUISortIndex[] sortIndex
+	{
+		get { return cf9f13e47790b7be06a51316d748f7433; }
+	}
 	int cameraIndex = 3;
 
 	// The in-game UI is the mode master and the way message of the stage.
