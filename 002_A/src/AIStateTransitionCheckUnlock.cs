@@ -50,7 +50,7 @@ public class AIStateTransitionCheckUnlock : AIStateTransition
 		Vector3 currentPos = partnerLogic.GetTransform().position;
 		// Barricades within 0 to range (default 20) of the partner logic's position, as listed by
 		// FindObjectsByDistance.
-		List<NetworkObject> findList = partner.stageObject.FindObjectsByDistance( ComponentType.Barricade, ref currentPos, 0f, range, 0, MonsterLogic.MobType.NONE, true );
+		List<NetworkObject> findList = partner.stageObject.SearchTargetPair( ComponentType.Barricade, ref currentPos, 0f, range, 0, MonsterLogic.MobType.NONE, true );
 		if( null != findList ) {
 			if( 0 < findList.Count ) {
 				// パートナーを取得

@@ -141,7 +141,7 @@ public partial class AbstractLogic : MonoBehaviour {
 		Vector3 GUIAddPos = new Vector3( 0.0f, Mathf.Min( GUI.MaxStageDamageNumY, y + GUI.StageGuiOffsetY ), 0.0f );
 		if( stageObject != null )
 		{
-			StageObject.OneGUIData oneGuiData = stageObject.GetOneGUIData( guiType );
+			StageObject.OneGUIData oneGuiData = stageObject.GetGUIData( guiType );
 			if( oneGuiData != null )
 			{
 				//	GUI演出表示位置を設定(中心はキャラの現在位置を原点としたステージ上）

@@ -711,9 +711,9 @@ public partial class ActionObject : MonoBehaviour {
 			sceneResource.InsertNewEffectForPreload(data.effectResource, ownerForPool);
 			sceneResource.InsertNewEffectForPreload(data.effectResource2, ownerForPool);
 			sceneResource.InsertNewEffectForPreload(data.endEffectResource, ownerForPool);
-			sceneResource.InsertNewSoundForPreload(data.sound);
-			sceneResource.InsertNewSoundForPreload(data.soundFemale);
-			sceneResource.InsertNewSoundForPreload(data.beHitSound);
+			sceneResource.AddAudioClipToLoadList(data.sound);
+			sceneResource.AddAudioClipToLoadList(data.soundFemale);
+			sceneResource.AddAudioClipToLoadList(data.beHitSound);
 			if (data.targetEffectLink) {
 				sceneResource.InsertNewEffectForPreload(data.targetEffectResource, ownerForPool);
 			} else {
@@ -1020,7 +1020,7 @@ public partial class ActionObject : MonoBehaviour {
 
 	public GameObject GetEffect(string effectName) {
 		if (scene != null) {
-			GameObject effect = scene.GetPreloadedEffect(effectName);
+			GameObject effect = scene.GetResource(effectName);
 			if (effect != null) {
 				return effect;
 			}

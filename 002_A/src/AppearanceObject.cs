@@ -279,7 +279,7 @@ public partial class AppearanceObject : MonoBehaviour
 			{
 				if (mPool.Count > 0)
 				{
-					mSceneResources.RegistGarbageCollector(this);
+					mSceneResources.InsertAppearanceObject(this);
 				}
 			}
 		}
@@ -319,12 +319,12 @@ public partial class AppearanceObject : MonoBehaviour
 			}
 
 			// The sound is registered for every appearance, including ones with no shown objects.
-			resources.RegisterSound(appearance.sound);
+			resources.AddAudioClipToLoadList(appearance.sound);
 		}
 
 		// 죽을때 소리
-		resources.RegisterSound(mCharacterResourceData.deathSound);
-		resources.RegisterSound(mCharacterResourceData.deathSoundFemale);
+		resources.AddAudioClipToLoadList(mCharacterResourceData.deathSound);
+		resources.AddAudioClipToLoadList(mCharacterResourceData.deathSoundFemale);
 		resources.InsertNewEffectForPreload(mCharacterResourceData.appearEffect);
 	}
 
@@ -411,7 +411,7 @@ public partial class AppearanceObject : MonoBehaviour
 			// While the stage is still running, removed equipment is moved onto the stage object
 			// and left active instead of being destroyed. It is destroyed when there is no stage
 			// or the stage has finished.
-			if (!MainManager.Instance.stageObject.IsFinished())
+			if (!MainManager.Instance.stageObject.isFinished)
 			{
 				instance.SetActive(true);
 
@@ -482,7 +482,7 @@ public partial class AppearanceObject : MonoBehaviour
 	{
 		if (mSceneResources != null)
 		{
-			return mSceneResources._GetPrefab(path);
+			return mSceneResources.GetResource(path);
 		}
 		else
 		{

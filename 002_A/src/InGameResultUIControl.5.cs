@@ -392,7 +392,7 @@ public partial class InGameResultUIControl : MonoBehaviour {
 		// opens.
 		enterMapID = (int)AbstractGlobalInstanceWithMission<StageObject>.GetInstance().mapID;
 		
-		if( true == MainManager.Instance.stageObject.IsUnlimitedDungeonStage() ) 
+		if( true == MainManager.Instance.stageObject.IsDungeon() ) 
 		{			
 			ShowDungeonUnlimitedUI(true);
 		}			

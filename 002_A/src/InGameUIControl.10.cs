@@ -187,12 +187,12 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 	{
 		if (ScaleAnimTarget.GOLD == target)
 		{
-			cc65088133ed4b2a85ec60f38e3984f1d.SetGold(currency);
+			cc65088133ed4b2a85ec60f38e3984f1d.SetEscapeZombieCount(currency);
 			AbstractSingleton<Sound>.Instance.PlayEffectSound(null, CONSTANTS.SOUND_GOLD, 0.2f, 0.5f);
 		}
 		else if (ScaleAnimTarget.COIN_BLUE == target)
 		{
-			cc65088133ed4b2a85ec60f38e3984f1d.SetPeb(currency);
+			cc65088133ed4b2a85ec60f38e3984f1d.SetKillZombieCount(currency);
 			AbstractSingleton<Sound>.Instance.PlayEffectSound(null, CONSTANTS.SOUND_PEB, 0.2f, 0.5f);
 		}
 	}

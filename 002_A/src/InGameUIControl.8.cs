@@ -163,7 +163,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 		SetGainPEBDirectly(peb);
 	}
 	public void SetGainScore(int score) {
-		if(cc65088133ed4b2a85ec60f38e3984f1d.IsUnlimitedMode()) {
+		if(cc65088133ed4b2a85ec60f38e3984f1d.IsDungeon()) {
 			// The best-score reaction happens only while this flag is false, and only when the new
 			// score is strictly above the stored endless best.
 			if(!cb0f9544b77998c4527e0d087f890c445) {

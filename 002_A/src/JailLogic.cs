@@ -215,7 +215,7 @@ public partial class JailLogic : AbstractLogic {
 	void Start () {
 		if (health.MAX_HP > 0) {
 			if (!IsClosedJail ()) {
-				GameObject model = MakeModelWithResource (SceneResources.Instance ().resources [CONSTANTS.STAGE_JAIL_MODEL_RESOURCE_INDEX]);
+				GameObject model = MakeModelWithResource (SceneResources.GetGlobalInstance ().resources [CONSTANTS.STAGE_JAIL_MODEL_RESOURCE_INDEX]);
 			}
 		}
 			

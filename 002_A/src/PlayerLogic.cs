@@ -930,13 +930,13 @@ public partial class PlayerLogic : CharacterLogic
                 Network.Instance.isHost = true; // change self host
             }
 
-            stageObject.MissionIsOver(false, MissionManager.FinishReason.PLAYER_DEATH, null);
+            stageObject.FinishMission(false, MissionManager.FinishReason.PLAYER_DEATH, null);
         }
         else
         {
             if (AbstractSingleton<MainManager>.Instance.gameMode == GameMode.ARENA)
             {
-                stageObject.MissionIsOver(false, MissionManager.FinishReason.PLAYER_DEATH, null);
+                stageObject.FinishMission(false, MissionManager.FinishReason.PLAYER_DEATH, null);
             }
         }
     }
@@ -2042,7 +2042,7 @@ public partial class PlayerLogic : CharacterLogic
     {
         Vector3 startPoint = GetTransform().position;
 
-        List<NetworkObject> list = stageObject.GetNetworkObjectsForMobArrow(type, ref startPoint, 40f, distance, maxCount, MonsterLogic.MobType.PASSTHROUGH_BOX, true);
+        List<NetworkObject> list = stageObject.SearchTargetPair(type, ref startPoint, 40f, distance, maxCount, MonsterLogic.MobType.PASSTHROUGH_BOX, true);
         List<MobArrowData> mobArrowList;
         if (list != null && list.Count > 0)
         {

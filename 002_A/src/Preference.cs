@@ -525,7 +525,7 @@ public class Preference : AbstractSingleton<Preference>
 				// up when one is created.
 				var stageObjectManager = StageObject.GetGlobalInstance();
 				if (stageObjectManager != null) {
-					stageObjectManager.ChangeCameraFov();
+					stageObjectManager.ChangeCameraAngleToFOV();
 				}
 				break;
 			}
