@@ -12,7 +12,7 @@ public partial class InGameResultUIControl : MonoBehaviour
     public void NextShowDialogue()
     {
         bool isShowDialogue = false;
-        int ShowMapID = AbstractGlobalInstanceWithMission<StageObject>.GetInstance().mapID;
+        int ShowMapID = AbstractGlobalInstanceWithMission<StageObject>.GetGlobalInstance().mapID;
         // Dialogue sources are tried in a fixed order: victory dialogue for this map, then partner
         // dialogue, then map dialogue. The first one that reports it is showing stops the chain,
         // so at most one starts.

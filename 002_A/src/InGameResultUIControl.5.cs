@@ -390,7 +390,7 @@ public partial class InGameResultUIControl : MonoBehaviour {
 				
 		// Replay re-enters the map of the stage just played. The stage type decides which ready UI
 		// opens.
-		enterMapID = (int)AbstractGlobalInstanceWithMission<StageObject>.GetInstance().mapID;
+		enterMapID = (int)AbstractGlobalInstanceWithMission<StageObject>.GetGlobalInstance().mapID;
 		
 		if( true == MainManager.Instance.stageObject.IsDungeon() ) 
 		{			

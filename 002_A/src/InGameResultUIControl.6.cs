@@ -29,7 +29,7 @@ public partial class InGameResultUIControl : MonoBehaviour {
 
 	void SetNextMapData()
 	{		
-		int currChapterID = AbstractGlobalInstanceWithMission<StageObject>.Instance.mapID;
+		int currChapterID = AbstractGlobalInstanceWithMission<StageObject>.GetGlobalInstance().mapID;
 		cf4fd4d87355125f4872834fb21eba74d = 0;
 
 		GameDB.Maps currMap;

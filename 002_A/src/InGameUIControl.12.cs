@@ -120,7 +120,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
             cd6e156ce189f0030fb8cc94452e8f3dd.SetActive(showPreparingItemsPopup);
 
             // dungeon
-            if (AbstractGlobalInstanceWithMission<StageObject>.GetInstance().GetStageGroup() == StageGroup.Dungeon)
+            if (AbstractGlobalInstanceWithMission<StageObject>.GetGlobalInstance().GetStageGroup() == StageGroup.Dungeon)
             {
                 // Dungeons cannot be retried, so the retry control is hidden and the remaining
                 // control is centred at x = 0.

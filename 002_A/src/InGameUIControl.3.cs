@@ -199,7 +199,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 		
 		if(show)
 		{
-			AbstractGlobalInstanceWithMission<StageObject>.Instance.PlayBGM();
+			AbstractGlobalInstanceWithMission<StageObject>.GetGlobalInstance().PlayBGM();
 		}
         if (show)
         {

@@ -323,9 +323,9 @@ public partial class MovableObject : MonoBehaviour {
 		}
 		else if (navMeshType == NavMeshType.AGENT_BY_MAINMANAGER)
 		{
-			if (AbstractGlobalInstanceWithMission<StageObject>.GetInstance() != null)
+			if (AbstractGlobalInstanceWithMission<StageObject>.GetGlobalInstance() != null)
 			{
-				navMeshAgent = AbstractGlobalInstanceWithMission<StageObject>.GetInstance().GetAgent();
+				navMeshAgent = AbstractGlobalInstanceWithMission<StageObject>.GetGlobalInstance().GetAgent();
 			}
 		}
 	}

@@ -441,7 +441,7 @@ public class NPCLogic : AbstractLogic
 		if (AbstractSingleton<MainManager>.Instance.clientOnly == false && Network.Instance.isHost == false)
 			return;
 			
-		bool result = FindTransitionToDestination ("LookAt", AbstractGlobalInstanceWithMission<StageObject>.GetInstance ().GetMyPlayer ());
+		bool result = FindTransitionToDestination ("LookAt", AbstractGlobalInstanceWithMission<StageObject>.GetGlobalInstance().GetMyPlayer ());
 		
 		AIStateGroup magnetNotCarriedGroup = new AIStateGroup (this, FUNC_WALK);
 		AIStateGroup followGroup = new AIStateGroup (this, "FolowStopFolow");

@@ -1269,4 +1269,35 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
 			UpdateMission(type, Mathf.Max(0, left - 1));
 		}
 	}
+
+	/// <summary>
+	/// The group of the stage: the unlimited dungeon (no retry), the arena, or a normal stage.
+	/// </summary>
+	public StageGroup GetStageGroup()
+	{
+		if (IsDungeon())
+			return StageGroup.Dungeon;
+		if (isArena())
+			return StageGroup.Arena;
+		return StageGroup.Normal;
+	}
+
+	/// <summary>
+	/// The stage's own navigation agent, that movers of NavMeshType.AGENT_BY_MAINMANAGER share.
+	/// </summary>
+	public NavMeshAgent GetAgent()
+	{
+		NavMeshAgent agent = GetComponent<NavMeshAgent>();
+		if (agent == null)
+			agent = gameObject.AddComponent<NavMeshAgent>();
+		return agent;
+	}
+
+	/// <summary>
+	/// The stage's name as the players read it (its map's name text).
+	/// </summary>
+	public string GetStageTypeName()
+	{
+		return AbstractSingleton<GameDB>.Instance.GetText(stageData.StageNameID);
+	}
 }
