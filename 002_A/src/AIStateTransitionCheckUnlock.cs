@@ -50,7 +50,7 @@ public class AIStateTransitionCheckUnlock : AIStateTransition
 		Vector3 currentPos = partnerLogic.GetTransform().position;
 		// Barricades within 0 to range (default 20) of the partner logic's position, as listed by
 		// FindObjectsByDistance.
-		List<NetworkObject> findList = partner.stageObject.FindObjectsByDistance( ComponentType.Barricade, ref currentPos, 0f, range, 0, MonsterLogic.MobType.NONE, true );
+		List<NetworkObject> findList = partner.stageObject.SearchTargetPair( ComponentType.Barricade, ref currentPos, 0f, range, 0, MonsterLogic.MobType.NONE, true );
 		if( null != findList ) {
 			if( 0 < findList.Count ) {
 				// パートナーを取得
@@ -66,8 +66,8 @@ public class AIStateTransitionCheckUnlock : AIStateTransition
 					// 処理済みのバリケードを避ける
 					if( !barricade.IsDead() ) {
 						// 解除しようとしているのが通常アイテム+通常バリケード or 特殊アイテム+特殊バリケード の組み合わせの場合
-						if( ( itemType == InGameItemType.NORMAL && barricade.completeType == Barricade.CompleteType.NORMAL ) ||
-							( itemType == InGameItemType.SPECIAL && barricade.completeType == Barricade.CompleteType.SPECIAL ) ) {
+						if( ( itemType == InGameItemType.NORMAL && barricade.completeType == CompleteType.NORMAL ) ||
+							( itemType == InGameItemType.SPECIAL && barricade.completeType == CompleteType.SPECIAL ) ) {
 							// すでに他のAIパートナーが対象としているかをチェック
 							if( null == otherPartner || !otherPartner.GetAIController().IsAlreadyAnotherPartnerDoing( EAIStateType.UNLOCK.ToString(), barricade, otherPartner ) ) {
 								// キーが一致するものを探すフィルタ

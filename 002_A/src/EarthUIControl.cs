@@ -147,7 +147,7 @@ public class EarthUIControl : MonoBehaviour
         {
             stageParentAlpha = stageParentObj.AddComponent<ToggleTweenAlpha>();
         }
-        stageParentAlpha.SetTweenGroupNameSuffixList(new string[]
+        stageParentAlpha.setExceptArray(new string[]
         {
             ".",
             "Anchor_return",
@@ -933,7 +933,7 @@ public class EarthUIControl : MonoBehaviour
                 if ( null == alphaTween )
                 {
                     alphaTween = stageParentObj.AddComponent<ToggleTweenAlpha>();
-                    alphaTween.SetTweenGroupNameSuffixList(new string[]
+                    alphaTween.setExceptArray(new string[]
                     {
                         ".",
                         "Anchor_return",

@@ -164,7 +164,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 
         // When either lab check passes, a move to the lab scene is started during Awake. The rest
         // of Awake still runs afterwards.
-        if (FirstFusionLabObject.Validate() || IntroLabObject.Validate())
+        if (FirstFusionLabObject.IsProcessing() || IntroLabObject.Create())
         {
             GoToLabSceneAfterLoading((int)SceneType.LabByGnosia, null);
         }
@@ -307,7 +307,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
             {
                 // The shared PlasmaFusion instance may not exist yet, so it is checked for null
                 // first.
-                plasmaFusion.SetFusedData(new CFusionData(playerInfo), false);
+                plasmaFusion.SetFusionInfo(new CFusionData(playerInfo), false);
             }
         }
         isFirstSetOwnerPlayer = false;

@@ -897,7 +897,7 @@ public partial class PlayerLogic : CharacterLogic
                 stageObject.missionPaused = true;
 
                 CameraSmoothRotate cameraSmooth = Camera.main.GetComponent<CameraSmoothRotate>();
-                if (cameraSmooth.GetTarget() != null)
+                if (cameraSmooth.getCurrentTargetLogic() != null)
                 {
                     cameraSmooth.CloseUpToTarget(false);
                 }
@@ -2042,7 +2042,7 @@ public partial class PlayerLogic : CharacterLogic
     {
         Vector3 startPoint = GetTransform().position;
 
-        List<NetworkObject> list = stageObject.GetNetworkObjectsForMobArrow(type, ref startPoint, 40f, distance, maxCount, MonsterLogic.MobType.PASSTHROUGH_BOX, true);
+        List<NetworkObject> list = stageObject.SearchTargetPair(type, ref startPoint, 40f, distance, maxCount, MonsterLogic.MobType.PASSTHROUGH_BOX, true);
         List<MobArrowData> mobArrowList;
         if (list != null && list.Count > 0)
         {

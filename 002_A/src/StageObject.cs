@@ -164,7 +164,7 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
 
                 foreach (var mission in m_listProceedingMission)
                 {
-                    if (mission.missionData.isMain && mission.missionData.missionType == (int)MISSION_TYPE.SCORT)
+                    if (mission.missionData.isMain && mission.missionData.missionType == CompleteType.GUARD_NPC)
                     {
                         if(mission.missionPartner == obj.gameObject)
                         {
@@ -314,6 +314,7 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
     public void AddCompleteZoneCount()
     {
         m_completeZoneCount += 1;
+        AddZoneAccessCount(m_completeZoneCount);
         if (Logger.ENABLE_LOG)
         {
             AbstractSingleton<Logger>.Instance.DE_LOG("NetworkApp::m_comlpeteZoneCount::" + m_completeZoneCount);
