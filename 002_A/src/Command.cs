@@ -73,4 +73,10 @@ public class Command
         INSUFFICIENT_PLASMA_ENERGY = 5,
         TARGET_FULL_POINT = 6,
     }
+
+    // Reply codes of the plasma make and smelt decoders: a material (numbered after the NEED_ codes),
+    // gem or gold short.
+    public const int RESULT_ERROR_ITEM_NOT_ENOUGH = NetworkResult.NEED_LEVEL + 1;
+    public const int RESULT_ERROR_NOT_ENOUGH_CASH = NetworkResult.NEED_GEM;
+    public const int RESULT_ERROR_NOT_ENOUGH_MONEY = NetworkResult.NEED_GOLD;
 }

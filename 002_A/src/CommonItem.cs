@@ -105,4 +105,45 @@ public class CommonItem
 	{
 		return part_id[0]-1;
 	}
+
+	// One item record per slot of a visit reply; a type byte of INVALID_ITEM_TYPE ends the records.
+	public const int CHAR_COMMON_BUFFER_SIZE = 1;
+	public const byte INVALID_ITEM_TYPE = byte.MaxValue;
+
+	// The slot of the item a new character starts with.
+	public static class SLOT
+	{
+		public const byte CHARACTER = 0;
+	}
+
+	// The entry of each option array that an upgrade writes.
+	public enum PART_OPTION_TYPE : byte
+	{
+		UPGRADE = 1,
+	}
+
+	/// <summary>
+	/// Brings the part option arrays to MAX_PARTS entries (a smelt result holds one), keeping what
+	/// they hold, so every option entry can be written.
+	/// </summary>
+	public void ParsePartOption1()
+	{
+		if (part_option1_id.Length < MAX_PARTS) System.Array.Resize(ref part_option1_id, MAX_PARTS);
+		if (part_option2_id.Length < MAX_PARTS) System.Array.Resize(ref part_option2_id, MAX_PARTS);
+		if (part_option3_id.Length < MAX_PARTS) System.Array.Resize(ref part_option3_id, MAX_PARTS);
+		if (part_id.Length < MAX_PARTS) System.Array.Resize(ref part_id, MAX_PARTS);
+	}
+
+	public void ReduceStackByOne()
+	{
+		count -= 1;
+	}
+
+	/// <summary>
+	/// Empties the record and keeps it in its slot, as an empty slot of the inventory.
+	/// </summary>
+	public void MarkToDelete()
+	{
+		Init(false);
+	}
 }

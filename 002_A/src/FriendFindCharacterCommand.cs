@@ -15,12 +15,12 @@ public class FriendFindCharacterCommand : Command
 		{
 			CommonFriend receiveCommonFriend = new CommonFriend(
 				_data.popLong(), // uuid
-				_data.popShort(), // name
+				_data.popString(), // name
 				_data.popInt(), // level
 				_data.popByte(), // classid
 				_data.popLong(), // lastLoginTime
 				_data.popInt(), // promoteValue
-				_data.popShort() // accountNickName
+				_data.popString() // accountNickName
 				);
 			
 			Logger.Instance.LOG_ERROR(ToString() + " receiveCommonFriend:" + receiveCommonFriend.ToString());

@@ -23,14 +23,14 @@ public class FriendListCommand : Command
 			{
 				CommonFriend receiveCommonFriend = new CommonFriend(
 					uuid, // uuid
-					_data.popShort(), // name
+					_data.popString(), // name
 					_data.popInt(), // level
 					_data.popByte(), // classid
 					_data.popLong(), // lastLoginTime
 					_data.popLong(), // lastSendTime
 					_data.popLong(), // lastPromoteTime
 					_data.popInt(), // promoteValue
-					_data.popShort() // accountNickName
+					_data.popString() // accountNickName
 				);
 				receiveFriends[uuid] = receiveCommonFriend;
 				if(Logger.ENABLE_LOG)

@@ -18,9 +18,9 @@ public class FriendRecommendListCommand : Command
 			// A NONE uuid ends the list. Recommended entries carry seven fields, without the two
 			// send and promote times that friend-list entries have.
 			while (uuid != NONE) {
-				CommonFriend receiveCommonFriendRecommended = new CommonFriend(uuid, _data.popShort(), _data.popInt(), _data.popByte(), _data.popLong(), // lastLoginTime
+				CommonFriend receiveCommonFriendRecommended = new CommonFriend(uuid, _data.popString(), _data.popInt(), _data.popByte(), _data.popLong(), // lastLoginTime
 					_data.popInt(), // promoteValue
-					_data.popShort() // accountNickName
+					_data.popString() // accountNickName
 				);
 
 				Logger.Instance.LOG_ERROR("FriendListCommand receiveCommonFriendRecommended:"+receiveCommonFriendRecommended.ToString());

@@ -32,14 +32,14 @@ public class FriendRequestAcceptCommand : Command
 		{
 			acceptFriend = new CommonFriend(
 			_data.popLong(), // uuid
-			_data.popShort(), // name
+			_data.popString(), // name
 			_data.popInt(), // level
 			_data.popByte(), // classid
 			_data.popLong(), // lastLoginTime
 			_data.popLong(), // lastSendTime
 			_data.popLong(), // lastPromoteTime
 			_data.popInt(), // promoteValue
-			_data.popShort() // accountNickName
+			_data.popString() // accountNickName
 			);
 			Logger.Instance.LOG_ERROR(ToString()+" acceptFriend:"+acceptFriend.ToString());
 		}

@@ -18,9 +18,9 @@ public class FriendRequestedListCommand : Command
 			// A NONE uuid ends the list. Entries use the seven-field layout, the same as
 			// recommended entries.
 			while (uuid != NONE) {
-				CommonFriend receiveCommonFriendRequested = new CommonFriend(uuid, _data.popShort(), _data.popInt(), _data.popByte(), _data.popLong(), // lastLoginTime
+				CommonFriend receiveCommonFriendRequested = new CommonFriend(uuid, _data.popString(), _data.popInt(), _data.popByte(), _data.popLong(), // lastLoginTime
 					_data.popInt(), // promoteValue
-					_data.popShort() // accountNickName
+					_data.popString() // accountNickName
 				);
 
 				receiveFriendRequesteds [uuid] = receiveCommonFriendRequested;

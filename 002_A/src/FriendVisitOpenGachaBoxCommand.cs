@@ -43,43 +43,43 @@ public class FriendVisitOpenGachaBoxCommand : Command
 			// item.
 			switch (rewardType)
 			{
-			case NItemGachaBoxAward.REWARD_TYPE_GOLD:
+			case SERVERCONSTANTS.GACHABOX_TYPE_GOLD:
 				Network.Instance.SetPlayerGold(gain, false, true);
 				Logger.Instance.DE_LOG("REWARD_TYPE_GOLD " + gain);
 				UpsightControl.OnTransaction(amount);
 				break;
 
-			case NItemGachaBoxAward.REWARD_TYPE_PEB:
+			case SERVERCONSTANTS.GACHABOX_TYPE_PEB:
 				Network.Instance.SetPlayerPEB(gain, true);
 				Logger.Instance.DE_LOG("REWARD_TYPE_PEB " + gain);
 				UpsightControl.OnBlitzCoinTransaction(amount);
 				break;
 
-			case NItemGachaBoxAward.REWARD_TYPE_FP:
+			case SERVERCONSTANTS.GACHABOX_TYPE_FP:
 				Network.Instance.SetPlayerFP(gain, true);
 				Logger.Instance.DE_LOG("REWARD_TYPE_FP " + gain);
 				break;
 
-			case NItemGachaBoxAward.REWARD_TYPE_TICKET:
+			case SERVERCONSTANTS.GACHABOX_TYPE_TICKET:
 				// Only the ticket count changes; the last-use date is kept from the current player
 				// info.
 				Network.Instance.SetPlayerTicketData(gain, Network.Instance.GetMyInfo().lastusedate, true);
 				Logger.Instance.DE_LOG("REWARD_TYPE_TICKET " + gain);
 				break;
 
-			case NItemGachaBoxAward.REWARD_TYPE_CASH:
+			case SERVERCONSTANTS.GACHABOX_TYPE_GEM:
 				Network.Instance.SetPlayerCash(gain, false, true);
 				Logger.Instance.DE_LOG("REWARD_TYPE_CASH " + gain);
 				UpsightControl.OnPaidTransaction(amount);
 				break;
 
-			case NItemGachaBoxAward.REWARD_TYPE_ITEM:
+			case SERVERCONSTANTS.GACHABOX_TYPE_ITEM:
 				CommonItem newItem = new CommonItem ();
 				
 				// The item's type byte comes before its body and tells the item reader how to
 				// parse the rest.
 				byte byType = _data.popByte (); 
-				if(InvenRefreshCommand.InitCommonItemFromPacket (_data, newItem, byType))
+				if(InvenRefreshCommand.GetItemBySlot (_data, newItem, byType))
 				{
 					// If the item fails to parse, it is not added to the inventory and the result
 					// carries a null item.

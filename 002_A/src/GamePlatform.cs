@@ -95,8 +95,8 @@ public class GamePlatform : MonoBehaviour
 
 	private void QuitCallback(object data)
 	{
-		// The quit is confirmed unless the user pressed No.
-		MainManager.Instance.QuitApplicationConfirm((int)data == InputAndDialog.PUSH_NO);
+		// The popup answers true for its OK button, which confirms the quit.
+		MainManager.Instance.QuitApplicationConfirm((bool)data);
 	}
 
 	public void SetLoadingProgress(string progress)
@@ -1296,7 +1296,7 @@ public class GamePlatform : MonoBehaviour
         {
             foreach (KeyValuePair<long, CommonFriend> kvp in friendListAPI) 
             {
-                long sno = kvp.Value.GetFriendNo();
+                long sno = kvp.Value.GetFriendAppId();
                 // Server friends with member number zero are ignored, so they never count as
                 // matched.
                 if (sno != 0) 

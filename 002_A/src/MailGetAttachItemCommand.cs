@@ -284,7 +284,7 @@ public class MailGetAttachItemCommand : Command
 							
 							CommonItem item = new CommonItem();
 							item.itemid = doctorId;
-							item.slot = Player.InvalidSlot;
+							item.slot = InvalidSlotNumber;
 							updatedItems.Add(item);
 
                             AbstractSingleton<Logger>.Instance.DE_LOG("Attach Item.doctorId =  " + doctorId);

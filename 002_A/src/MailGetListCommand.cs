@@ -21,7 +21,7 @@ public class MailGetListCommand : Command
 			byte slot = _data.popByte();			
 			// Mail records repeat until a slot equal to Player.InvalidSlot, so an empty mailbox
 			// sets an empty list.
-			while (slot != Player.InvalidSlot)
+			while (slot != InvalidSlotNumber)
 			{
 				// Field read order must match the server's record layout exactly; each field is
 				// read in sequence with no tags.

@@ -281,7 +281,7 @@ public partial class Network : ZTCPPacket
 		ZPacket packet = new ZPacket();
 		packet.StartPacket((int)protocol);
 
-		packet.AddByte((byte)Localization.currentLanguage);
+		packet.AddByte((byte)GameDB.lang);
 		packet.EndPacket(true);
 
 		bool same_ip = SendPacket(packet, true);
@@ -433,7 +433,7 @@ public partial class Network : ZTCPPacket
 		ZPacket packet = new ZPacket();
 		packet.StartPacket((int)protocol);
 		
-		packet.AddByte((byte)Localization.currentLanguage);
+		packet.AddByte((byte)GameDB.lang);
 		packet.EndPacket(true);
 
 		bool same_ip = SendPacket(packet, true);

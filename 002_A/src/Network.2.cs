@@ -227,7 +227,7 @@ public partial class Network : ZTCPPacket
 		// A last stage of 0 means "not sent" and keeps the stored stage.
 		if(lastStage != 0) c5e91d8e8d98583252067f5d9cefaa18f.lastStage = lastStage;
 		
-		var ui = AbstractGlobalInstance<CommonUITopBar>.Instance();
+		var ui = AbstractGlobalInstance<CommonUITopBar>.GetGlobalInstance();
 		if(null != ui) ui.RefreshTopbarUI(true);
 	}
 	
@@ -248,12 +248,12 @@ public partial class Network : ZTCPPacket
 		
 		if(refresh)
 		{
-			var ui = AbstractGlobalInstance<CommonUITopBar>.Instance();
+			var ui = AbstractGlobalInstance<CommonUITopBar>.GetGlobalInstance();
 			if(null != ui) ui.RefreshTopbarUI(true);
 			
-			var scs = AbstractGlobalInstance<StageReadyUIControl>.Instance();
+			var scs = AbstractGlobalInstance<StageReadyUIControl>.GetGlobalInstance();
 			if(null != scs) scs.RefreshTicketNum();
-			var unlimitedDungeonReady = AbstractGlobalInstance<DungeonUnlimitedReadyUIControl>.Instance();
+			var unlimitedDungeonReady = AbstractGlobalInstance<DungeonUnlimitedReadyUIControl>.GetGlobalInstance();
 			if(null != unlimitedDungeonReady)	unlimitedDungeonReady.RefreshTicketNum();
 		}
 	}
@@ -266,13 +266,13 @@ public partial class Network : ZTCPPacket
 		
 		if(refresh)
 		{
-			var ui = AbstractGlobalInstance<CommonUITopBar>.Instance();
+			var ui = AbstractGlobalInstance<CommonUITopBar>.GetGlobalInstance();
 			if(null != ui) ui.RefreshTopbarUI(true);
 			
-			var fusionCtrl = AbstractGlobalInstance<PlasmaFusionUIControl>.Instance();
+			var fusionCtrl = AbstractGlobalInstance<PlasmaFusionUIControl>.GetGlobalInstance();
 			if(null != fusionCtrl) fusionCtrl.Refresh();
 			
-			var InventoryCtrl = AbstractGlobalInstance<InventoryUIControl>.Instance();
+			var InventoryCtrl = AbstractGlobalInstance<InventoryUIControl>.GetGlobalInstance();
 			if(null != InventoryCtrl) InventoryCtrl.Refresh();
 		}
 	}
@@ -290,7 +290,7 @@ public partial class Network : ZTCPPacket
 		AbstractSingleton<Logger>.Instance.DE_LOG("FP value: "+ FP);
 		
 		if(refresh){
-			var ui = AbstractGlobalInstance<CommonUITopBar>.Instance();
+			var ui = AbstractGlobalInstance<CommonUITopBar>.GetGlobalInstance();
 			if(null != ui) ui.RefreshTopbarUI(true);
 		}
 	}
@@ -302,7 +302,7 @@ public partial class Network : ZTCPPacket
 		
 		if(refresh)
 		{
-			var ui = AbstractGlobalInstance<CommonUITopBar>.Instance();
+			var ui = AbstractGlobalInstance<CommonUITopBar>.GetGlobalInstance();
 			if(null != ui) ui.RefreshTopbarUI(true);
 		}
 		

@@ -147,11 +147,11 @@ public partial class Network : ZTCPPacket
         LobbyUIControl control = LobbyUIControl.GetInstanceNonCreate<LobbyUIControl>();
         if (control)
             control.RefreshChangableButton();
-        InventoryUIControl iNevUIControl = InventoryUIControl.GetInstanceNonCreate<InventoryUIControl>();
+        InventoryUIControl iNevUIControl = InventoryUIControl.GetGlobalInstance();
         if (iNevUIControl)
             iNevUIControl.RefreshTabButton(false);
 
-        PlasmaItemUpgradeUIContorl plasmaItemUpgradeUIContorl = PlasmaItemUpgradeUIContorl.GetInstanceNonCreate<PlasmaItemUpgradeUIContorl>();
+        PlasmaItemUpgradeUIContorl plasmaItemUpgradeUIContorl = PlasmaItemUpgradeUIContorl.GetGlobalInstance();
         if (null != plasmaItemUpgradeUIContorl && true == plasmaItemUpgradeUIContorl.IsShown())
             plasmaItemUpgradeUIContorl.RefreshDataFromPlayer();
     }
@@ -337,12 +337,12 @@ public partial class Network : ZTCPPacket
                 }
         }
 
-        CommonUITopBar topBar = CommonUITopBar.GetInstanceNonCreate<CommonUITopBar>();
+        CommonUITopBar topBar = CommonUITopBar.GetGlobalInstance();
         if (null != topBar)
             topBar.RefreshCash(false);
 
         AbstractSingleton<Sound>.Instance.PlayEffectSound(null, CONSTANTS.SOUND_GOLD);
-        InventoryUIControl iNevUIControl = InventoryUIControl.GetInstanceNonCreate<InventoryUIControl>();
+        InventoryUIControl iNevUIControl = InventoryUIControl.GetGlobalInstance();
         if (iNevUIControl)
             iNevUIControl.RefreshSkillData(request_skillid, result_skillid);
 
@@ -373,7 +373,7 @@ public partial class Network : ZTCPPacket
         if (lobbyControl)
             lobbyControl.RefreshPartnerSetting();
 
-        PartnerUIControl control = PartnerUIControl.GetInstanceNonCreate<PartnerUIControl>();
+        PartnerUIControl control = PartnerUIControl.GetGlobalInstance();
         if (control)
             control.DrawPartnerList();
     }

@@ -37,7 +37,7 @@ public partial class Network : ZTCPPacket {
 					partner.status = SERVERCONSTANTS.PARTNER_STATUS_DESELECTED;
 					// Battle slot is taken from the player's level at the moment of charging, so a
 					// later level-up does not move a partner charged earlier.
-					partner.battleslot = (byte)Utility.GetMaxPartnerSlot(c5e91d8e8d98583252067f5d9cefaa18f.GetLevel());
+					partner.battleslot = (byte)Utility.GetMaxPartnerSlot(c5e91d8e8d98583252067f5d9cefaa18f.level);
 					break;
 				}
 			}
@@ -46,7 +46,7 @@ public partial class Network : ZTCPPacket {
 	public void SetPlayerGold(int gold, bool playSound = true, bool refresh = true){
 		c5e91d8e8d98583252067f5d9cefaa18f.gold = gold;
 		if( refresh ){
-			CommonUITopBar topDialogue = AbstractGlobalInstance<CommonUITopBar>.GetGlobal(false);
+			CommonUITopBar topDialogue = AbstractGlobalInstance<CommonUITopBar>.GetGlobalInstance();
 			if( null != topDialogue ){
 				// The second argument is false only when gold is exactly 0.
 				topDialogue.SetGoldLabel(gold, (gold != 0));
@@ -244,7 +244,7 @@ public partial class Network : ZTCPPacket {
 		// Set before the lobby check so the flag is recorded even when no lobby UI exists.
 		c29c2cb1f15a897e8245f0566e6d9c8a4 = true;
 
-		var lobbyUI = AbstractGlobalInstance<LobbyUIControl>.GetGlobal(false);
+		var lobbyUI = AbstractGlobalInstance<LobbyUIControl>.GetGlobalInstance();
 		if( lobbyUI != null ) {
 			lobbyUI.StateReload();
 		}

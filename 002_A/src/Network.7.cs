@@ -269,7 +269,7 @@ public partial class Network : ZTCPPacket
                                     networkObject.gameObject.SetActive(true);
                                     networkObject.GetLogic().OnBecameVisible();
                                     networkObject.GetLogic().SetNetworkState(state, stage);
-                                    AbstractGlobalInstanceWithMission<StageObject>.Instance.StepInPlayer(networkObject, true, false);
+                                    AbstractGlobalInstanceWithMission<StageObject>.GetGlobalInstance().StepInPlayer(networkObject, true, false);
                                     AbstractSingleton<Logger>.Instance.DE_LOG("S_MOVE] 정보 갱신 " + networkObject.name);
                                 }
                             }

@@ -13,7 +13,7 @@ public partial class Network : ZTCPPacket
 		result = base.SendPacket(packet, mustRetry);
 		if(showLoading)
 		{
-			MainManager.Instance.OpenLoadingBox(MainManager.PAYMENT == 0, Localization.Get("20222"));
+			MainManager.Instance.OpenLoadingBox(MainManager.PAYMENT == 0, GameDB.Instance.GetText(20222));
 		}
 		return result;
 	}

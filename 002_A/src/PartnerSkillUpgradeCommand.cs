@@ -21,12 +21,12 @@ public class PartnerSkillUpgradeCommand : Command
             
 			// Only CASH and PEB update a balance; any other coin type still applies the new skill
 			// level.
-			if(coin_type == (int)PaymentCommand.PaymentTypeCustom.CASH)
+			if(coin_type == (int)Currency.CASH)
 			{
 				Network.Instance.SetPlayerCash(ncash);
                 UpsightControl.SendPartnerEvolutionSuccessEvent(1, nmtotal);
 			}
-			else if(coin_type == (int)PaymentCommand.PaymentTypeCustom.PEB)
+			else if(coin_type == (int)Currency.PEB)
 			{
 				Network.Instance.SetPlayerPEB(ncash);
                 UpsightControl.SendPartnerEvolutionSuccessEvent(2, nmtotal);

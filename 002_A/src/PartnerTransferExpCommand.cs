@@ -17,12 +17,12 @@ public class PartnerTransferExpCommand : Command
 			int nmtotal = _data.popInt();
 			int ncash = _data.popInt();
 
-			if(coin_type == (int)PaymentCommand.PaymentTypeCustom.CASH)
+			if(coin_type == (int)Currency.CASH)
 			{
 				Network.Instance.SetPlayerCash(ncash);
                 UpsightControl.SendPartnerExpTransferSuccessEvent(1, nmtotal);
 			}
-			else if(coin_type == (int)PaymentCommand.PaymentTypeCustom.PEB)
+			else if(coin_type == (int)Currency.PEB)
 			{
 				Network.Instance.SetPlayerPEB(ncash);
                 UpsightControl.SendPartnerExpTransferSuccessEvent(2, nmtotal);

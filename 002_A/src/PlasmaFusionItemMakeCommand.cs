@@ -55,13 +55,13 @@ public class PlasmaFusionItemMakeCommand : Command
 		
 			// Only PLATINUM and GOLD update a balance; any other currency kind leaves both
 			// untouched.
-			if (currencyKind == (int)CURRENCY.PLATINUM) {
+			if (currencyKind == (int)Currency.PEB) {
 				Logger.Instance.DE_LOG(_data.Protocol +
 				           ", price : " + price +
 				           ", amount : " + balance);
 				
 				Network.Instance.SetPlayerPEB(balance, true);
-			} else if (currencyKind == (int)CURRENCY.GOLD) {
+			} else if (currencyKind == (int)Currency.GOLD) {
 				Logger.Instance.DE_LOG(_data.Protocol +
 				           ", price : " + price +
 				           ", amount : " + balance);
@@ -74,9 +74,9 @@ public class PlasmaFusionItemMakeCommand : Command
 			Network.Instance.CallbackServerResponse ((PROTOCOL)_data.Protocol, new PlasmaFusionItemMakeResult (fusionItemID));
 			
 			// Only platinum spending is reported to analytics.
-			if (currencyKind == (int)CURRENCY.PLATINUM) {
+			if (currencyKind == (int)Currency.PEB) {
 				UpsightControl.SendFusionItemMakeByPlatinumIAPEvent(price, Network.Instance.GetMyInfo().lastStage);
-			} else if (currencyKind == (int)CURRENCY.GOLD) {
+			} else if (currencyKind == (int)Currency.GOLD) {
 				
 			}
 		} else {

@@ -45,7 +45,7 @@ public class ShopBuyItemCommand : Command
 					long uuiditem  = _data.popLong();
 					
 					CommonItem item = new CommonItem();
-					item.SetEmpty();
+					item.Init();
 					item.slot = i;
 					item.uuid = uuiditem;
 					

@@ -19,7 +19,7 @@ public class StageRevivalCommand : Command
 		
 		switch (result)
 		{
-		case Protocol.RESULT_SUCCESS:			
+		case NetworkResult.SUCCESS:			
 			// Type, item id and count must be read in this order even though the item id is
 			// unused, or the count would come from the wrong bytes.
 			int type = _data.popByte();

@@ -18,11 +18,11 @@ public class StageStartCommand : Command
 		
 		// The stage start is cleared from the retry set as soon as any reply arrives, whether it
 		// succeeded or failed.
-		Network.Instance.ResetRetryPacket(Protocol.STAGE_START);
+		Network.Instance.ResetRetryPacket(PROTOCOL.STAGE_START);
 		
 		int result = _data.popInt();
 		
-		if(result == Protocol.RESULT_SUCCESS)
+		if(result == NetworkResult.SUCCESS)
 		{
 			short stageID = _data.popShort();
 			string stageMode = _data.popString();

@@ -17,7 +17,7 @@ public class TicketChargeAllCommand : Command
 		
 		switch (result)
 		{
-		case Protocol.RESULT_SUCCESS:			
+		case NetworkResult.SUCCESS:			
 			// All three ints are read in wire order even though cash is not used afterwards.
 			int ticketCount = _data.popInt();
 			int cash = _data.popInt();

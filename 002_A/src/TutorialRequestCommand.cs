@@ -38,7 +38,7 @@ public class TutorialRequestCommand : Command
 				{
 					long AuxiliarySlotUuid = _data.popLong();
 					CommonItem Slot = new CommonItem();
-					Slot.Initialize();
+					Slot.Init();
 					Slot.slot = AuxiliarySlotId;
 					Slot.uuid = AuxiliarySlotUuid;
 
