@@ -21,7 +21,7 @@ public class FriendChargePromoteTimeCommand : Command
 				// The diamond value is passed as the cash amount; gold is read only so the
 				// following fields stay aligned, and is logged.
 				Network.Instance.SetPlayerCash( diamond, (byte)_data.popByte() != (int)NetworkAppShell.gToneType_DiamondGold, (byte)_data.popByte() != (int)NetworkAppShell.PREV_CASH_NONE	);
-				Network.Instance.SetFriendPromoteTime(promoteTime, false);
+				Network.Instance.SetFriendPromoteTime(Network.Instance.chargePromoteFriendUUID, promoteTime);
 				Network.Instance.CallbackServerResponse((PROTOCOL)_data.Protocol, result);
 			}
 			break;

@@ -17,7 +17,8 @@ public class GamePlatform : MonoBehaviour
 	public enum PlatformType
 	{
 		NONE,
-		NHN
+		NHN,
+		IOS
 	}
 
 	public enum AccountType
@@ -1790,7 +1791,7 @@ public class GamePlatform : MonoBehaviour
         AbstractSingleton<Logger>.Instance.DE_LOG("LaunchGoogleMarket");
         if ((int)platform == (int)PlatformType.NHN)
         {
-            RENRELIAUiUri uri = RENRELIAUiFactory.GetUiUri(Constants.HSPUIUri_NOTICE);
+            RENRELIAUiUri uri = RENRELIAUiFactory.GetUiUri(RENRELIAUiUriAction.SUPPORTS_NOTICE);
             bool ispossible = RENRELIAUiLauncher.GetInstance().Launch(uri);
         }
     }

@@ -146,11 +146,15 @@ public partial class Network : ZTCPPacket
 		SendPacket(sp, true);
 	}
 
+	// The friend whose promote time is charged: the reply carries only the new time.
+	public long chargePromoteFriendUUID = 0;
+
 	//## 친구 AP충전 상장 확인	
 	public void SendFriendChargePromoteTime(long uuid, CallbackHandler handler = null)
 	{
 		PROTOCOL pid = PROTOCOL.ReqFriendChargePromoteTime;
 		m_dicHandler[pid] = handler;
+		chargePromoteFriendUUID = uuid;
 		
 		ZPacket sp = new ZPacket();
 		sp.StartPacket((int)pid);

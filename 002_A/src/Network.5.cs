@@ -12,73 +12,73 @@ public partial class Network : ZTCPPacket
     public static bool ShowNetworkErrorMessage(int result, bool afterLoadLevels = false)
     {
         if (result == (int)NetworkResult.DATA_CORRUPT) {
-            MainManager.Instance.GetCommonGUIControl().ShowMessageBox(GameDB.Instance.GetText("Network:ErrorDataCorrupt"), afterLoadLevels, CommonGUIControl.MessageBox.TOP_CENTER);
+            MainManager.Instance.GetCommonGUIControl().ShowMessageBox(GameDB.GetLocalizedString("Network:ErrorDataCorrupt"), afterLoadLevels, CommonGUIControl.MessageBox.TOP_CENTER);
         } else if (result == (int)NetworkResult.SERVICE_STOP) {
-            MainManager.Instance.GetCommonGUIControl().ShowMessageBox(GameDB.Instance.GetText("Network:ServiceStop"), afterLoadLevels, CommonGUIControl.MessageBox.TOP_CENTER);
+            MainManager.Instance.GetCommonGUIControl().ShowMessageBox(GameDB.GetLocalizedString("Network:ServiceStop"), afterLoadLevels, CommonGUIControl.MessageBox.TOP_CENTER);
         } else if (result == (int)NetworkResult.API_LEVEL_UP) {
-            MainManager.Instance.GetCommonGUIControl().ShowMessageBox(GameDB.Instance.GetText("Network:ApiLevelUp"), afterLoadLevels, CommonGUIControl.MessageBox.TOP_CENTER);
+            MainManager.Instance.GetCommonGUIControl().ShowMessageBox(GameDB.GetLocalizedString("Network:ApiLevelUp"), afterLoadLevels, CommonGUIControl.MessageBox.TOP_CENTER);
         } else if (result == (int)NetworkResult.TITLE_VERSION) {
-            MainManager.Instance.GetCommonGUIControl().ShowMessageBox(GameDB.Instance.GetText("Network:TitleVersion"), afterLoadLevels, CommonGUIControl.MessageBox.TOP_CENTER);
+            MainManager.Instance.GetCommonGUIControl().ShowMessageBox(GameDB.GetLocalizedString("Network:TitleVersion"), afterLoadLevels, CommonGUIControl.MessageBox.TOP_CENTER);
         } else if (result == (int)NetworkResult.OPERATION_FAILED) {
-            MainManager.Instance.GetCommonGUIControl().ShowMessageBox(GameDB.Instance.GetText("Network:OperationFailed"), afterLoadLevels, CommonGUIControl.MessageBox.TOP_CENTER);
+            MainManager.Instance.GetCommonGUIControl().ShowMessageBox(GameDB.GetLocalizedString("Network:OperationFailed"), afterLoadLevels, CommonGUIControl.MessageBox.TOP_CENTER);
         } else if (result == (int)NetworkResult.OPERATION_FINISHED) {
-            MainManager.Instance.GetCommonGUIControl().ShowMessageBox(GameDB.Instance.GetText("Network:OperationFinished"), afterLoadLevels, CommonGUIControl.MessageBox.TOP_CENTER);
+            MainManager.Instance.GetCommonGUIControl().ShowMessageBox(GameDB.GetLocalizedString("Network:OperationFinished"), afterLoadLevels, CommonGUIControl.MessageBox.TOP_CENTER);
         } else if (result == (int)NetworkResult.INVALID_RIVAL_STAGE) {
-            MainManager.Instance.GetCommonGUIControl().ShowMessageBox(GameDB.Instance.GetText("Network:InvalidRivalStage"), afterLoadLevels, CommonGUIControl.MessageBox.TOP_CENTER);
+            MainManager.Instance.GetCommonGUIControl().ShowMessageBox(GameDB.GetLocalizedString("Network:InvalidRivalStage"), afterLoadLevels, CommonGUIControl.MessageBox.TOP_CENTER);
         } else if (result == (int)NetworkResult.ALREADY_FINISHED_STAGE) {
-            MainManager.Instance.GetCommonGUIControl().ShowMessageBox(GameDB.Instance.GetText("Network:AlreadyFinishedStage"), afterLoadLevels, CommonGUIControl.MessageBox.TOP_CENTER);
+            MainManager.Instance.GetCommonGUIControl().ShowMessageBox(GameDB.GetLocalizedString("Network:AlreadyFinishedStage"), afterLoadLevels, CommonGUIControl.MessageBox.TOP_CENTER);
         } else if (result == (int)NetworkResult.RIVAL_ERROR) {
-            MainManager.Instance.GetCommonGUIControl().ShowMessageBox(GameDB.Instance.GetText("Network:RivalError"), afterLoadLevels, CommonGUIControl.MessageBox.TOP_CENTER);
+            MainManager.Instance.GetCommonGUIControl().ShowMessageBox(GameDB.GetLocalizedString("Network:RivalError"), afterLoadLevels, CommonGUIControl.MessageBox.TOP_CENTER);
         } else if (result == (int)NetworkResult.BATTLE_SERIAL_ERROR) {
-            MainManager.Instance.GetCommonGUIControl().ShowMessageBox(GameDB.Instance.GetText("Network:BattleSerialError"), afterLoadLevels, CommonGUIControl.MessageBox.TOP_CENTER);
+            MainManager.Instance.GetCommonGUIControl().ShowMessageBox(GameDB.GetLocalizedString("Network:BattleSerialError"), afterLoadLevels, CommonGUIControl.MessageBox.TOP_CENTER);
         } else if (result == (int)NetworkResult.SERIAL_ERROR) {
-            MainManager.Instance.GetCommonGUIControl().ShowMessageBox(GameDB.Instance.GetText("Network:SerialError"), afterLoadLevels, CommonGUIControl.MessageBox.TOP_CENTER);
+            MainManager.Instance.GetCommonGUIControl().ShowMessageBox(GameDB.GetLocalizedString("Network:SerialError"), afterLoadLevels, CommonGUIControl.MessageBox.TOP_CENTER);
         } else if (result == (int)NetworkResult.BATTLE_PROGRESSING) {
-            MainManager.Instance.GetCommonGUIControl().ShowMessageBox(GameDB.Instance.GetText("Network:BattleProgressing"), afterLoadLevels, CommonGUIControl.MessageBox.TOP_CENTER);
+            MainManager.Instance.GetCommonGUIControl().ShowMessageBox(GameDB.GetLocalizedString("Network:BattleProgressing"), afterLoadLevels, CommonGUIControl.MessageBox.TOP_CENTER);
         } else if (result == (int)NetworkResult.ENERGY_LACK) {
-            MainManager.Instance.GetCommonGUIControl().ShowMessageBox(GameDB.Instance.GetText("Network:ErrorLackEnegy"), afterLoadLevels, CommonGUIControl.MessageBox.TOP_CENTER);
+            MainManager.Instance.GetCommonGUIControl().ShowMessageBox(GameDB.GetLocalizedString("Network:ErrorLackEnegy"), afterLoadLevels, CommonGUIControl.MessageBox.TOP_CENTER);
         } else if (result == (int)NetworkResult.COIN_LACK) {
-            MainManager.Instance.GetCommonGUIControl().ShowMessageBox(GameDB.Instance.GetText("Network:LackCoin"), afterLoadLevels, CommonGUIControl.MessageBox.TOP_CENTER);
+            MainManager.Instance.GetCommonGUIControl().ShowMessageBox(GameDB.GetLocalizedString("Network:LackCoin"), afterLoadLevels, CommonGUIControl.MessageBox.TOP_CENTER);
         } else if (result == (int)NetworkResult.ITEM_LACK) {
-            MainManager.Instance.GetCommonGUIControl().ShowMessageBox(GameDB.Instance.GetText("Network:ErrorItemLack"), afterLoadLevels, CommonGUIControl.MessageBox.TOP_CENTER);
+            MainManager.Instance.GetCommonGUIControl().ShowMessageBox(GameDB.GetLocalizedString("Network:ErrorItemLack"), afterLoadLevels, CommonGUIControl.MessageBox.TOP_CENTER);
         } else if (result == (int)NetworkResult.ITEM_FULL) {
-            MainManager.Instance.GetCommonGUIControl().ShowMessageBox(GameDB.Instance.GetText("Network:ErrorItemFull"), afterLoadLevels, CommonGUIControl.MessageBox.TOP_CENTER);
+            MainManager.Instance.GetCommonGUIControl().ShowMessageBox(GameDB.GetLocalizedString("Network:ErrorItemFull"), afterLoadLevels, CommonGUIControl.MessageBox.TOP_CENTER);
         } else if (result == (int)NetworkResult.EVIL_SOUL_LACK) {
-            MainManager.Instance.GetCommonGUIControl().ShowMessageBox(GameDB.Instance.GetText("Network:LackEvilSoul"), afterLoadLevels, CommonGUIControl.MessageBox.TOP_CENTER);
+            MainManager.Instance.GetCommonGUIControl().ShowMessageBox(GameDB.GetLocalizedString("Network:LackEvilSoul"), afterLoadLevels, CommonGUIControl.MessageBox.TOP_CENTER);
         } else if (result == (int)NetworkResult.CHARACTER_LIST_FULL || result == (int)NetworkResult.CHARACTER_LIST_FULL_2) {
-            MainManager.Instance.GetCommonGUIControl().ShowMessageBox(GameDB.Instance.GetText("Network:CharacterListFull") + "(" + result + ")", afterLoadLevels, CommonGUIControl.MessageBox.TOP_CENTER);
+            MainManager.Instance.GetCommonGUIControl().ShowMessageBox(GameDB.GetLocalizedString("Network:CharacterListFull") + "(" + result + ")", afterLoadLevels, CommonGUIControl.MessageBox.TOP_CENTER);
         } else if (result == (int)NetworkResult.CHARACTER_CANT_BE_SOLD) {
-            MainManager.Instance.GetCommonGUIControl().ShowMessageBox(GameDB.Instance.GetText("Network:CantBeSoldCharacter"), afterLoadLevels, CommonGUIControl.MessageBox.TOP_CENTER);
+            MainManager.Instance.GetCommonGUIControl().ShowMessageBox(GameDB.GetLocalizedString("Network:CantBeSoldCharacter"), afterLoadLevels, CommonGUIControl.MessageBox.TOP_CENTER);
         } else if (result == (int)NetworkResult.CHARACTER_NOT_EXIST) {
-            MainManager.Instance.GetCommonGUIControl().ShowMessageBox(GameDB.Instance.GetText("Network:NotExistCharacter"), afterLoadLevels, CommonGUIControl.MessageBox.TOP_CENTER);
+            MainManager.Instance.GetCommonGUIControl().ShowMessageBox(GameDB.GetLocalizedString("Network:NotExistCharacter"), afterLoadLevels, CommonGUIControl.MessageBox.TOP_CENTER);
         } else if (result == (int)NetworkResult.ENERGY_MAX) {
-            MainManager.Instance.GetCommonGUIControl().ShowMessageBox(GameDB.Instance.GetText("Network:MaximumEnergy"), afterLoadLevels, CommonGUIControl.MessageBox.TOP_CENTER);
+            MainManager.Instance.GetCommonGUIControl().ShowMessageBox(GameDB.GetLocalizedString("Network:MaximumEnergy"), afterLoadLevels, CommonGUIControl.MessageBox.TOP_CENTER);
         } else if (result == (int)NetworkResult.ENERGY_CHARGING) {
-            MainManager.Instance.GetCommonGUIControl().ShowMessageBox(GameDB.Instance.GetText("Network:EnergyNoFull"), afterLoadLevels, CommonGUIControl.MessageBox.TOP_CENTER);
+            MainManager.Instance.GetCommonGUIControl().ShowMessageBox(GameDB.GetLocalizedString("Network:EnergyNoFull"), afterLoadLevels, CommonGUIControl.MessageBox.TOP_CENTER);
         } else if (result == (int)NetworkResult.EVILSOUL_MAX) {
-            MainManager.Instance.GetCommonGUIControl().ShowMessageBox(GameDB.Instance.GetText("Network:MaximumEvilSoul"), afterLoadLevels, CommonGUIControl.MessageBox.TOP_CENTER);
+            MainManager.Instance.GetCommonGUIControl().ShowMessageBox(GameDB.GetLocalizedString("Network:MaximumEvilSoul"), afterLoadLevels, CommonGUIControl.MessageBox.TOP_CENTER);
         } else if (result == (int)NetworkResult.EVILSOUL_CHARGING) {
-            MainManager.Instance.GetCommonGUIControl().ShowMessageBox(GameDB.Instance.GetText("Network:EvilSoulNoFull"), afterLoadLevels, CommonGUIControl.MessageBox.TOP_CENTER);
+            MainManager.Instance.GetCommonGUIControl().ShowMessageBox(GameDB.GetLocalizedString("Network:EvilSoulNoFull"), afterLoadLevels, CommonGUIControl.MessageBox.TOP_CENTER);
         } else if (result == (int)NetworkResult.TOO_MANY_ITEMS) {
-            MainManager.Instance.GetCommonGUIControl().ShowMessageBox(GameDB.Instance.GetText("Network:TooManyItem"), afterLoadLevels, CommonGUIControl.MessageBox.TOP_CENTER);
+            MainManager.Instance.GetCommonGUIControl().ShowMessageBox(GameDB.GetLocalizedString("Network:TooManyItem"), afterLoadLevels, CommonGUIControl.MessageBox.TOP_CENTER);
         } else if (result == (int)NetworkResult.GACHA_NOT_AVAILABLE) {
-            MainManager.Instance.GetCommonGUIControl().ShowMessageBox(GameDB.Instance.GetText("Network:GachaNoAvailable"), afterLoadLevels, CommonGUIControl.MessageBox.TOP_CENTER);
+            MainManager.Instance.GetCommonGUIControl().ShowMessageBox(GameDB.GetLocalizedString("Network:GachaNoAvailable"), afterLoadLevels, CommonGUIControl.MessageBox.TOP_CENTER);
         } else if (result == (int)NetworkResult.GACHA_COOLTIME) {
-            MainManager.Instance.GetCommonGUIControl().ShowMessageBox(GameDB.Instance.GetText("Network:GachaCooltime"), afterLoadLevels, CommonGUIControl.MessageBox.TOP_CENTER);
+            MainManager.Instance.GetCommonGUIControl().ShowMessageBox(GameDB.GetLocalizedString("Network:GachaCooltime"), afterLoadLevels, CommonGUIControl.MessageBox.TOP_CENTER);
         } else if (result == (int)NetworkResult.NOT_AVAILABLE_IN_BETA) {
-            MainManager.Instance.GetCommonGUIControl().ShowMessageBox(GameDB.Instance.GetText("Network:NotAvailableInBeta"), afterLoadLevels, CommonGUIControl.MessageBox.TOP_CENTER);
+            MainManager.Instance.GetCommonGUIControl().ShowMessageBox(GameDB.GetLocalizedString("Network:NotAvailableInBeta"), afterLoadLevels, CommonGUIControl.MessageBox.TOP_CENTER);
         } else if (result == (int)NetworkResult.NO_MORE_CONTINUE) {
-            MainManager.Instance.GetCommonGUIControl().ShowMessageBox(GameDB.Instance.GetText("Network:NoMoreContinue"), afterLoadLevels, CommonGUIControl.MessageBox.TOP_CENTER);
+            MainManager.Instance.GetCommonGUIControl().ShowMessageBox(GameDB.GetLocalizedString("Network:NoMoreContinue"), afterLoadLevels, CommonGUIControl.MessageBox.TOP_CENTER);
         } else if (result == (int)NetworkResult.DECK_MAX) {
-            MainManager.Instance.GetCommonGUIControl().ShowMessageBox(GameDB.Instance.GetText("Network:DeckIsOver"), afterLoadLevels, CommonGUIControl.MessageBox.TOP_CENTER);
+            MainManager.Instance.GetCommonGUIControl().ShowMessageBox(GameDB.GetLocalizedString("Network:DeckIsOver"), afterLoadLevels, CommonGUIControl.MessageBox.TOP_CENTER);
         } else if (result == (int)NetworkResult.PLAYER_LIST_FULL) {
-            MainManager.Instance.GetCommonGUIControl().ShowMessageBox(GameDB.Instance.GetText("Network:PlayerListFull"), afterLoadLevels, CommonGUIControl.MessageBox.TOP_CENTER);
+            MainManager.Instance.GetCommonGUIControl().ShowMessageBox(GameDB.GetLocalizedString("Network:PlayerListFull"), afterLoadLevels, CommonGUIControl.MessageBox.TOP_CENTER);
         } else if (result == (int)NetworkResult.INSTANCE_FULL) {
-            MainManager.Instance.GetCommonGUIControl().ShowMessageBox(GameDB.Instance.GetText("Network:InstanceFull"), afterLoadLevels, CommonGUIControl.MessageBox.TOP_CENTER);
+            MainManager.Instance.GetCommonGUIControl().ShowMessageBox(GameDB.GetLocalizedString("Network:InstanceFull"), afterLoadLevels, CommonGUIControl.MessageBox.TOP_CENTER);
         } else {
             // Unknown codes fall through to the default text with the raw code appended, so a code
             // with no branch of its own still shows something traceable.
-            MainManager.Instance.GetCommonGUIControl().ShowMessageBox(GameDB.Instance.GetText("Network:ErrorDefault") + "(" + result + ")", afterLoadLevels, CommonGUIControl.MessageBox.TOP_CENTER);
+            MainManager.Instance.GetCommonGUIControl().ShowMessageBox(GameDB.GetLocalizedString("Network:ErrorDefault") + "(" + result + ")", afterLoadLevels, CommonGUIControl.MessageBox.TOP_CENTER);
         }
 
         // Every code, including SUCCESS, reaches a message box first, so callers should pass

@@ -630,4 +630,10 @@ public partial class Network : ZTCPPacket
     public const int CASH_GET_SLOT = 1023;
     public const int GOLD_GET_SLOT = 1024;
     public const int PEB_GET_SLOT = 1025;
+
+    /// <summary>The name of a protocol, for the logs.</summary>
+    public string GetProtocolString(PROTOCOL protocol)
+    {
+        return protocol.ToString();
+    }
 }

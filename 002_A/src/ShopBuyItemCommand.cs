@@ -116,7 +116,7 @@ public class ShopBuyItemCommand : Command
                 List<Player> plist = new List<Player>();
                 plist.Add(info);
                 Debug.Log(this + " : success purchase partner!!! : class(" + info.byClass + ")");
-                Network.Instance.CallbackServerResponse((PROTOCOL)_data.Protocol, new ShopGachaRequestCommand.ShopGachaRequestCommandResult(err, plist));
+                Network.Instance.CallbackServerResponse((PROTOCOL)_data.Protocol, new ShopGachaRequestCommand.ShopGachaRequestCommandResult((int)err, plist));
                 // 캐시일때만
                 disableShowResult = true;
                 if (cash_c == GameDB.CASH)
@@ -283,25 +283,25 @@ public class ShopBuyItemCommand : Command
 			{		
                 if (cash_c == GameDB.CASH)
 				{
-                    // Named arguments are evaluated left to right, so the renaming byte is read
-                    // before the refresh byte. Swapping them would swap the flags.
-                    Network.Instance.SetPlayerCash(cash_s, renaming: (byte)_data.popByte() != 0, refreshUpdate: (byte)_data.popByte() != 0);
+                    // Named arguments are evaluated left to right, so the refresh byte is read
+                    // before the sound byte. Swapping them would swap the flags.
+                    Network.Instance.SetPlayerCash(cash_s, refresh: (byte)_data.popByte() != 0, playSound: (byte)_data.popByte() != 0);
 					UpsightControl.OnUSSpendContents(shopid, Network.Instance.GetMyInfo().level, shopdata.Price);
 				}
 				else if (cash_c == GameDB.GOLD)
 				{
-                    Network.Instance.SetPlayerGold(cash_s, renaming: (byte)_data.popByte() != 0, refreshUpdate: (byte)_data.popByte() != 0);
+                    Network.Instance.SetPlayerGold(cash_s, refresh: (byte)_data.popByte() != 0, playSound: (byte)_data.popByte() != 0);
 					UpsightControl.OnUSSpendGold(shopid, Network.Instance.GetMyInfo().level, shopdata.Price);
 				}
 				else if (cash_c == GameDB.PEB)
 				{
                     // PEB and FP carry only one trailing flag byte, while cash and gold carry two.
-                    Network.Instance.SetPlayerPEB(cash_s, renaming: (byte)_data.popByte() != 0);
+                    Network.Instance.SetPlayerPEB(cash_s, refresh: (byte)_data.popByte() != 0);
 					UpsightControl.OnJPSpendContents(shopid, Network.Instance.GetMyInfo().level, shopdata.Price);
 				}
 				else if (cash_c == GameDB.FP)
 				{
-                    Network.Instance.SetPlayerFP(cash_s, renaming: (byte)_data.popByte() != 0);
+                    Network.Instance.SetPlayerFP(cash_s, refresh: (byte)_data.popByte() != 0);
 				}		
 			}
 			
@@ -309,16 +309,16 @@ public class ShopBuyItemCommand : Command
 			// spending bytes above.
 			if (count == Network.CASH_GET_SLOT)
 			{
-                Network.Instance.SetPlayerCash(menu, isAdd: true, renaming: (byte)_data.popByte() != 0);
+                Network.Instance.SetPlayerCash(Network.Instance.GetMyInfo().cash + menu, refresh: (byte)_data.popByte() != 0);
 
 			}
 			else if( count == Network.GOLD_GET_SLOT)
 			{
-                Network.Instance.SetPlayerGold(menu, isAdd: true, renaming: (byte)_data.popByte() != 0);
+                Network.Instance.SetPlayerGold(Network.Instance.GetMyInfo().gold + menu, refresh: (byte)_data.popByte() != 0);
 			}
 			else if (count == Network.PEB_GET_SLOT)
 			{
-                Network.Instance.SetPlayerPEB(menu, isAdd: true, renaming: (byte)_data.popByte() != 0);
+                Network.Instance.SetPlayerPEB(Network.Instance.GetMyInfo().PEB + menu, refresh: (byte)_data.popByte() != 0);
 			}
 
 			Debug.Log(this + " : menu(" + menu + ") " + count + "," + cash_c + "," + cash_s);
@@ -339,7 +339,7 @@ public class ShopBuyItemCommand : Command
 				Logger.Instance.LOG_ERROR(this + " : failed" + ", stage(" + err + ")");
 			}
             // The byte is a flag. Any nonzero value counts as true.
-            bool result = Network.ShowNetworkErrorMessage(err, int.Parse(_data.popByte().ToString()) != 0);
+            bool result = Network.ShowNetworkErrorMessage((int)err, int.Parse(_data.popByte().ToString()) != 0);
 			// Listeners always get ERR_FAIL here, whatever the specific error code was.
 			Network.Instance.CallbackServerResponse((PROTOCOL)_data.Protocol, FLASH_ERR.ERR_FAIL);
 		}

@@ -29,7 +29,7 @@ public class VersionInfoCommand : Command
 
 				if(Definitions.IsRealDevice())
 				{
-					if(MainManager.Instance.platform.platform == PlatformType.IOS)
+					if(MainManager.Instance.platform.platform == GamePlatform.PlatformType.IOS)
 						ResourceManager.Instance.patchVersion = int.Parse(info.patchversion);
 
                     else
