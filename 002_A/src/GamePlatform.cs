@@ -1791,7 +1791,7 @@ public class GamePlatform : MonoBehaviour
         AbstractSingleton<Logger>.Instance.DE_LOG("LaunchGoogleMarket");
         if ((int)platform == (int)PlatformType.NHN)
         {
-            RENRELIAUiUri uri = RENRELIAUiFactory.GetUiUri(RENRELIAUiUriAction.SUPPORTS_NOTICE);
+            RENRELIAUiUri uri = RENRELIAUiFactory.GetUiUri(RENRELIAUiUri.RENRELIAUiUriAction.SUPPORTS_NOTICE);
             bool ispossible = RENRELIAUiLauncher.GetInstance().Launch(uri);
         }
     }
@@ -1983,5 +1983,30 @@ public class GamePlatform : MonoBehaviour
     }   // End of ProfileImageRequestMessage
     #endregion
 
+    // The market rules this build runs under (none unless set), and the hidden public mode that the
+    // lobby's monitor tap turns on.
+    public eRegulation regulation = eRegulation.NONE;
+    public bool publicMode = false;
 
+    public eRegulation GetRegulation()
+    {
+        return regulation;
+    }
+
+    public void OnPublicMode()
+    {
+        AbstractSingleton<Logger>.Instance.DE_LOG("OnPublicMode");
+        publicMode = true;
+    }
+
+    /// <summary>The privacy policy page of the platform, as the notice page is shown.</summary>
+    public void ShowPrivacyDescription()
+    {
+        AbstractSingleton<Logger>.Instance.DE_LOG("ShowPrivacyDescription");
+        if ((int)platform == (int)PlatformType.NHN)
+        {
+            RENRELIAUiUri uri = RENRELIAUiFactory.GetUiUri(RENRELIAUiUri.RENRELIAUiUriAction.SUPPORTS_TERMS_PRIVACY);
+            bool ispossible = RENRELIAUiLauncher.GetInstance().Launch(uri);
+        }
+    }
 }

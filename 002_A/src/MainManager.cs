@@ -67,6 +67,35 @@ public class MainManager : AbstractSingleton<MainManager>
         AbstractSingleton<Logger>.Instance.DE_LOG("MainManager.Init clientOnly=" + clientOnly + " usePatch=" + usePatch);
     }
 
+    void Update()
+    {
+        // The back key (Escape) goes to the screen of the current level.
+        if (Input.GetKeyDown(KeyCode.Escape))
+        {
+            BackKeyFunction();
+        }
+    }
+
+    /// <summary>
+    /// Hands the back key to the current level's screen: the lobby (which passes it on to its open
+    /// panels) or the character creation.
+    /// </summary>
+    public void BackKeyFunction()
+    {
+        LobbyUIControl lobby = LobbyUIControl.GetGlobalInstance();
+        if (lobby != null)
+        {
+            lobby.BackKeyFunction();
+            return;
+        }
+
+        NewCreateCharUIControl creation = NewCreateCharUIControl.GetGlobalInstance();
+        if (creation != null)
+        {
+            creation.BackKeyFunction();
+        }
+    }
+
     /// <summary>The platform (sign-in, billing) object that the intro scene holds.</summary>
     public GamePlatform platform
     {

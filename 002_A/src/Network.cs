@@ -636,4 +636,16 @@ public partial class Network : ZTCPPacket
     {
         return protocol.ToString();
     }
+
+    // The success code under the shop's name.
+    public const int NET_RESULT_SUCCESS = NetworkResult.SUCCESS;
+
+    // Targets of a campaign mission check.
+    public enum MissionType : byte
+    {
+        GAME_ANALYTICS = 1,
+    }
+
+    // The character slot that a character creation sends.
+    public static int manualSlotIndex = 0;
 }

@@ -132,4 +132,39 @@ public class NetworkObject : MonoBehaviour {
         
     }
 
+    // classType (a ComponentType) under the names the logic and AI files give its kinds.
+    public static class TeamType
+    {
+        public const ComponentType PC_Client = ComponentType.PLAYER;
+    }
+
+    public static class ClassType
+    {
+        public const ComponentType MONSTER = ComponentType.MONSTER;
+        public const ComponentType Monster = ComponentType.MONSTER;
+        public const ComponentType Player = ComponentType.PLAYER;
+    }
+
+    public static class CLASS_TYPE
+    {
+        public const ComponentType Player = ComponentType.PLAYER;
+    }
+
+    // The metal kind of object (a barricade) that fights its aggro targets first.
+    public static class ObjectClassType
+    {
+        public const ComponentType METALIC = ComponentType.BARRICADE;
+    }
+
+    // Names of the AI controller's variables.
+    public static class VariableName
+    {
+        public const string POS = "POS";
+    }
+
+    /// <summary>The logic of this object (GetLogic).</summary>
+    public AbstractLogic CurLogic
+    {
+        get { return GetLogic(); }
+    }
 }

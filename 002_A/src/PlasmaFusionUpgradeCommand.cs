@@ -153,5 +153,6 @@ public class PlasmaFusionUpgradeCommand : Command {
 
 	}
 
-
+	// The experience that the upgrade screen's test result carries (none while a cooldown remains).
+	public const int COOLDOWN_REMAIN = 0;
 }

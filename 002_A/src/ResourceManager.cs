@@ -1627,4 +1627,10 @@ public class ResourceManager : AbstractSingleton<ResourceManager>
     {
         return defaultPatchData;
     }
+
+    // The loader under its obfuscated name, called with Load's arguments.
+    public UnityEngine.Object c241d0fee3bdbc9943b96c2262f871d75(string resourceName, Type type, bool retainAfterLevelChange, CallbackHandler callback)
+    {
+        return Load(resourceName, type, retainAfterLevelChange, callback);
+    }
 }

@@ -44,4 +44,9 @@ public class ShopOpenCommand : Command {
 		
 
 	}
+
+    // The two shop categories whose events Network.HasShopCategoryEvent answers: the special
+    // category events (the partner tab) and the gem bonus (the costume tab).
+    public const int SHOP_CATEGORY_EVENT_PARTNER = 11;
+    public const int SHOP_CATEGORY_EVENT_COSTUME = SERVERCONSTANTS.SHOP_CATEGORY_SPECIAL;
 }
