@@ -648,4 +648,26 @@ public partial class Network : ZTCPPacket
 
     // The character slot that a character creation sends.
     public static int manualSlotIndex = 0;
+
+    // loginResult under its states: logged in is the login reply's success code.
+    public enum Disconnect
+    {
+        Disconnected = 0,
+        Logined = NetworkResult.SUCCESS,
+    }
+
+    // Kinds of the int-and-string data a phase packet hands to a logic (SetIntStrData), numbered
+    // clear of the player's own kinds (PlayerLogic.NetworkIntData, 0..3).
+    public const int AUTHORITY_TRANSFER = 100;
+    public const int ACTION = 101;
+    public const int LOGIC = 102;
+    public const int STATUS = 103;
+
+    // The play time text of the last stage, as the HUD shows it.
+    public string playTime = string.Empty;
+
+    public void SetPlayTime(string playTime)
+    {
+        this.playTime = playTime;
+    }
 }
