@@ -41,24 +41,4 @@ public class CommonFriend
 
 		return -1;
 	}
-
-	// The record as a friend reply sends it: without the send and promote times (recommended and
-	// requested friends), or with them (the friend list).
-	public CommonFriend(long uuid, string name, int level, byte classid, long lastlogintime, int promotevalue, string accountnickname)
-		: this(uuid, name, level, classid, lastlogintime, 0, 0, promotevalue, accountnickname)
-	{
-	}
-
-	public CommonFriend(long uuid, string name, int level, byte classid, long lastlogintime, long lastsendtime, long lastpromotetime, int promotevalue, string accountnickname)
-	{
-		this.uuid = uuid;
-		this.name = name;
-		this.level = level;
-		this.classid = classid;
-		this.lastlogintime = lastlogintime;
-		this.lastsendtime = lastsendtime;
-		this.lastpromotetime = lastpromotetime;
-		this.promotevalue = promotevalue;
-		this.accountnickname = accountnickname;
-	}
 }

@@ -1,7 +1,7 @@
 /// <summary>
-/// Text ids of the friend and common error messages, and the look of the target markers.
+/// Text ids of the friend and common error messages, and the level the character screens go to.
 /// </summary>
-public static class GameConstants
+public static partial class GameConstants
 {
 	// Text ids of the error messages the friend replies show.
 	public const int UI_ID_ERROR_COMMON = 91001;
@@ -19,15 +19,4 @@ public static class GameConstants
 
 	// The level the character screens go to when they are done.
 	public static readonly string TOWN_SCENE_NAME = CONSTANTS.SCENE_LOBBY;
-
-	// Selection rings: play speed, and the time one ring takes to appear (a ring lasts twice that).
-	public const float SELECTION_GREEN_PARTICLE_DURATION = 1f;
-	public const float SELECTION_GREEN_PARTICLE_BIRTH = 0.5f;
-	public const float SELECTION_RED_PARTICLE_DURATION = 1f;
-	public const float SELECTION_RED_PARTICLE_BIRTH = 0.5f;
-
-	// The target arrow stands over the mob: Y is a factor of its half height.
-	public const float TARGET_EFFECT_OFFSET_X = 0f;
-	public const float TARGET_EFFECT_OFFSET_Y = 2f;
-	public const float TARGET_EFFECT_OFFSET_Z = 0f;
 }

@@ -2,7 +2,7 @@
 /// Sizes and switches of the game data: the part entries of an item record, and whether the HUD
 /// alarms snap their arrow to fixed angles (off, as ShowAlarmBody's default).
 /// </summary>
-public static class GameData
+public static partial class GameData
 {
 	public const int EVOLVE_COMMON_MAX = CommonItem.MAX_PARTS;
 
