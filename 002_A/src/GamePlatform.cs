@@ -17,7 +17,8 @@ public class GamePlatform : MonoBehaviour
 	public enum PlatformType
 	{
 		NONE,
-		NHN
+		NHN,
+		IOS
 	}
 
 	public enum AccountType
@@ -95,8 +96,8 @@ public class GamePlatform : MonoBehaviour
 
 	private void QuitCallback(object data)
 	{
-		// The quit is confirmed unless the user pressed No.
-		MainManager.Instance.QuitApplicationConfirm((int)data == InputAndDialog.PUSH_NO);
+		// The popup answers true for its OK button, which confirms the quit.
+		MainManager.Instance.QuitApplicationConfirm((bool)data);
 	}
 
 	public void SetLoadingProgress(string progress)
@@ -1296,7 +1297,7 @@ public class GamePlatform : MonoBehaviour
         {
             foreach (KeyValuePair<long, CommonFriend> kvp in friendListAPI) 
             {
-                long sno = kvp.Value.GetFriendNo();
+                long sno = kvp.Value.GetFriendAppId();
                 // Server friends with member number zero are ignored, so they never count as
                 // matched.
                 if (sno != 0) 
@@ -1790,7 +1791,7 @@ public class GamePlatform : MonoBehaviour
         AbstractSingleton<Logger>.Instance.DE_LOG("LaunchGoogleMarket");
         if ((int)platform == (int)PlatformType.NHN)
         {
-            RENRELIAUiUri uri = RENRELIAUiFactory.GetUiUri(Constants.HSPUIUri_NOTICE);
+            RENRELIAUiUri uri = RENRELIAUiFactory.GetUiUri(RENRELIAUiUri.RENRELIAUiUriAction.SUPPORTS_NOTICE);
             bool ispossible = RENRELIAUiLauncher.GetInstance().Launch(uri);
         }
     }
@@ -1982,5 +1983,30 @@ public class GamePlatform : MonoBehaviour
     }   // End of ProfileImageRequestMessage
     #endregion
 
+    // The market rules this build runs under (none unless set), and the hidden public mode that the
+    // lobby's monitor tap turns on.
+    public eRegulation regulation = eRegulation.NONE;
+    public bool publicMode = false;
 
+    public eRegulation GetRegulation()
+    {
+        return regulation;
+    }
+
+    public void OnPublicMode()
+    {
+        AbstractSingleton<Logger>.Instance.DE_LOG("OnPublicMode");
+        publicMode = true;
+    }
+
+    /// <summary>The privacy policy page of the platform, as the notice page is shown.</summary>
+    public void ShowPrivacyDescription()
+    {
+        AbstractSingleton<Logger>.Instance.DE_LOG("ShowPrivacyDescription");
+        if ((int)platform == (int)PlatformType.NHN)
+        {
+            RENRELIAUiUri uri = RENRELIAUiFactory.GetUiUri(RENRELIAUiUri.RENRELIAUiUriAction.SUPPORTS_TERMS_PRIVACY);
+            bool ispossible = RENRELIAUiLauncher.GetInstance().Launch(uri);
+        }
+    }
 }

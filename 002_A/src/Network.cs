@@ -630,4 +630,44 @@ public partial class Network : ZTCPPacket
     public const int CASH_GET_SLOT = 1023;
     public const int GOLD_GET_SLOT = 1024;
     public const int PEB_GET_SLOT = 1025;
+
+    /// <summary>The name of a protocol, for the logs.</summary>
+    public string GetProtocolString(PROTOCOL protocol)
+    {
+        return protocol.ToString();
+    }
+
+    // The success code under the shop's name.
+    public const int NET_RESULT_SUCCESS = NetworkResult.SUCCESS;
+
+    // Targets of a campaign mission check.
+    public enum MissionType : byte
+    {
+        GAME_ANALYTICS = 1,
+    }
+
+    // The character slot that a character creation sends.
+    public static int manualSlotIndex = 0;
+
+    // loginResult under its states: logged in is the login reply's success code.
+    public enum Disconnect
+    {
+        Disconnected = 0,
+        Logined = NetworkResult.SUCCESS,
+    }
+
+    // Kinds of the int-and-string data a phase packet hands to a logic (SetIntStrData), numbered
+    // clear of the player's own kinds (PlayerLogic.NetworkIntData, 0..3).
+    public const int AUTHORITY_TRANSFER = 100;
+    public const int ACTION = 101;
+    public const int LOGIC = 102;
+    public const int STATUS = 103;
+
+    // The play time text of the last stage, as the HUD shows it.
+    public string playTime = string.Empty;
+
+    public void SetPlayTime(string playTime)
+    {
+        this.playTime = playTime;
+    }
 }
