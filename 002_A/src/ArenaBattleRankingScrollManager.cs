@@ -161,4 +161,39 @@ public class ArenaBattleRankingScrollManager : MonoBehaviour
 			}
 		}
 	}
+
+	// The button that asks for the next page by hand; the ranking asks by itself at the list's end.
+	public GameObject downloadButton;
+
+	private bool _isInfinityScrollable;
+
+	public void SetInfinityScrollable(bool enable)
+	{
+		_isInfinityScrollable = enable;
+	}
+
+	public void HideDownloadButton()
+	{
+		if (downloadButton != null)
+			downloadButton.SetActive(false);
+	}
+
+	/// <summary>
+	/// Hands the players' profile picture addresses (by player id) to the rows shown.
+	/// </summary>
+	public void UpdateProfileImageUrls(Dictionary<long, string> urls)
+	{
+		if (_scrollMgr == null || _scrollMgr.GetUsedItemList() == null)
+			return;
+
+		foreach (var item in _scrollMgr.GetUsedItemList())
+		{
+			if (item.Value == null)
+				continue;
+
+			var slot = item.Value.GetComponent<DungeonRankingScrollSlot>();
+			if (slot != null)
+				slot.SetProfileImageUrls(urls);
+		}
+	}
 }

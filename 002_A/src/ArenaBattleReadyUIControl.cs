@@ -152,7 +152,7 @@ public class ArenaBattleReadyUIControl : MonoBehaviour
 		
 		scrollManager = transform.FindChild("BestRanking/ArenaMemberListSet/ArenaMemberList").GetComponent<ArenaBattleRankingScrollManager>();
         scrollManager.gameObject.SetActive(false);
-        scrollManager.SetParent(this);
+        scrollManager.SetBattleReadyUIControl(this);
 		
         Vector3[] slotPosition = {
             new Vector3(-378, -437, 0), new Vector3(378, -437, 0), new Vector3(0, -437, 0)
@@ -326,7 +326,7 @@ public class ArenaBattleReadyUIControl : MonoBehaviour
             totalRankingCount_Crew = -1;
             playerRanking_Crew.Clear();
             playerRanking_Day.Clear();
-            scrollManager.ResetDataInAllPosition();
+            scrollManager.ReqRankingListDataInit();
 
             scrollManager.SetInfinityScrollable(true);
         }
@@ -411,7 +411,7 @@ public class ArenaBattleReadyUIControl : MonoBehaviour
 		scrollManager.HideDownloadButton();
         if (downloadStart == 0)
         {
-            scrollManager.ResetDataInAllPosition();
+            scrollManager.ReqRankingListDataInit();
         }
 		
 		foreach(var eachPlayerRanking in playerRanking)
@@ -419,7 +419,7 @@ public class ArenaBattleReadyUIControl : MonoBehaviour
             // Each entry is tagged with the class being viewed, because the scroll items read the
             // class from the entry itself.
             eachPlayerRanking.classid = (byte)selectedClassNumber;
-            scrollManager.AddPlayerRanking(eachPlayerRanking);
+            scrollManager.AddRankingList(eachPlayerRanking);
 		}
 		
 		scrollManager.SetTotalItemNum(10);
@@ -427,7 +427,7 @@ public class ArenaBattleReadyUIControl : MonoBehaviour
 
         // Shows the no-ranking text only while the scroll list holds no items, and clears it
         // otherwise.
-        noRankingLabel.text = scrollManager.GetItemCount() <= 0 ? AbstractSingleton<GameDB>.Instance.GetText(273) : string.Empty;
+        noRankingLabel.text = scrollManager.GetRankingListCount() <= 0 ? AbstractSingleton<GameDB>.Instance.GetText(273) : string.Empty;
 	}
 	
 	public void SendArenaOpponentCallback(object data)
@@ -871,7 +871,7 @@ public class ArenaBattleReadyUIControl : MonoBehaviour
 				inventoryUI.gameObject.SetActive(show);
 			if(show)
 			{
-				inventoryUI.ShowBag(show);
+				inventoryUI.SetShow(show);
 				inventoryUI.InventoryShown();
 				inventoryUI.SetCloseCallbackHandler(new CallbackHandler(gameObject, "RootUIShown", true));
 			}
@@ -931,7 +931,7 @@ public class ArenaBattleReadyUIControl : MonoBehaviour
         if (null != inventoryUI)
         {
             if (inventoryUI.gameObject.activeInHierarchy)
-                inventoryUI.ShowBag(false);
+                inventoryUI.SetShow(false);
         }
         if(needTouchCloseButton)
             ShowReward(false);
@@ -948,7 +948,7 @@ public class ArenaBattleReadyUIControl : MonoBehaviour
         {
             if (inventoryUI.gameObject.activeInHierarchy)
             {
-                inventoryUI.ShowBag(false);
+                inventoryUI.SetShow(false);
                 return;
             }
         }
@@ -1009,7 +1009,7 @@ public class ArenaBattleReadyUIControl : MonoBehaviour
 		
 		tween.Play();
 		
-		PartnerUIControl.SetTouchBlock(show, bodyTransform.gameObject);
+		PartnerUIControl.SetEnableInputFieldForHideLayer(show, bodyTransform.gameObject);
 		
 		// Opponents are requested on every show. The reply refreshes the My Info tab.
 		if(show)
@@ -1159,11 +1159,11 @@ public class ArenaBattleReadyUIControl : MonoBehaviour
 			GameDB.PC_Status status;
 			if(AbstractSingleton<GameDB>.Instance.GetPC_StatusByClass(info.byClass, out status))
 			{
-				classIcon.SetClassType(status.Class);
+				classIcon.SetClassIcon(status.Class);
 			}
 			else
 			{
-			    classIcon.SetClassType(Definitions.CLASS_KNIGHT);
+			    classIcon.SetClassIcon(Definitions.CLASS_KNIGHT);
 			}
 				
 			nicknameLabel.text = info.accountname;
@@ -1221,5 +1221,17 @@ public class ArenaBattleReadyUIControl : MonoBehaviour
 			return unzippedString;
 		}
     }
-    
+
+    /// <summary>
+    /// The ranking list was scrolled to its end: with loadMore the next page of the class and
+    /// level shown is asked for; fromStart empties the list first.
+    /// </summary>
+    public void delMethodtoLoadMoreRank(bool loadMore, bool fromStart)
+    {
+        if (fromStart)
+            scrollManager.ReqRankingListDataInit();
+
+        if (loadMore)
+            RefreshPlayersRanking();
+    }
 }

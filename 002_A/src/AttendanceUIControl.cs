@@ -79,22 +79,22 @@ public class AttendanceUIControl : MonoBehaviour
                     GameDB.Items item;
                     if(AbstractSingleton<GameDB> .Instance.GetData(dtmp.itemID, out item))
                     {
-                        commonUIItemSlot.DataBind(item, false, false, true, true, true, true, false);
-                        commonUIItemSlot.SetItemCount(dtmp.value, false);
+                        commonUIItemSlot.SetItemSlot(item, false, 0, true, true, true, true, false);
+                        commonUIItemSlot.SetItemSlotCount(dtmp.value, false);
                     }
                     else
                     {
                         // 소환하려는 아이템이 없을 경우 처리
-                        commonUIItemSlot.SetNoItem(false, false);
+                        commonUIItemSlot.SetEmptyItemSlot(false, false);
                     }
                 }
                 else if(dtmp.itemType == DayBonus.TYPE_GOLD)
                 {
-                    commonUIItemSlot.SetGold(dtmp.value, false);
+                    commonUIItemSlot.SetGoldText(dtmp.value, false);
                 }
                 else if(dtmp.itemType == DayBonus.TYPE_JEWEL)
                 {
-                    commonUIItemSlot.SetJewel(dtmp.value, false);
+                    commonUIItemSlot.SetRubyText(dtmp.value, false);
                 }
                 else if(dtmp.itemType == DayBonus.TYPE_EXP)
                 {
@@ -112,7 +112,7 @@ public class AttendanceUIControl : MonoBehaviour
             else
             {
                 // 소환하려는 아이템이 없을 경우 처리
-                commonUIItemSlot.SetNoItem(false, false);
+                commonUIItemSlot.SetEmptyItemSlot(false, false);
             }
             attendanceItemSlotList.Add(commonUIItemSlot);
         }
@@ -164,7 +164,7 @@ public class AttendanceUIControl : MonoBehaviour
         int incurseDay = Mathf.Min(ATTENDANCE_MAX, (int)c_param.attendCount);
         for(int i = 0; i < incurseDay; ++i)
         {
-            attendanceItemSlotList[i].isAttendanceDay();
+            attendanceItemSlotList[i].ShowSelectionMart(true);
         }
 
         // 마지막 날이면 !!

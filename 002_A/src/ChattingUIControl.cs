@@ -277,7 +277,7 @@ public class ChattingUIControl : AbstractGlobalInstance< ChattingUIControl >
                 
                 CommonUIClassIcon cI = icon.GetComponent<CommonUIClassIcon>();
 
-                cI.SetIcon( item.senderclass );
+                cI.SetClassIcon( item.senderclass );
                 // The sender's database id is stored in the icon's object name so TouchClassIcon
                 // can parse it back from the clicked object.
                 icon.name = item.senderuuiddb.ToString();

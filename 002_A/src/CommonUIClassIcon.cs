@@ -74,4 +74,13 @@ public class CommonUIClassIcon : MonoBehaviour
 	{
 		this.m_icon.spriteName = "spt_unknown";
 	}
+
+	// A mail sent by the game's operators under a sender name: the administrator's icon stands for it.
+	public void SetSender(string sender)
+	{
+		this.m_sender = sender;
+		this.SetSpriteName(MailBoxScrollItem.SENDER_ICON_ADMIN);
+	}
+
+	private string m_sender;
 }

@@ -828,4 +828,36 @@ public class CommonUIItemSlot : MonoBehaviour
             tween_btn.EnableScaling(enable);
         }
     }
+
+    public void SetExpPotion(int amount = 0, bool showBackSlot = false)
+    {
+        SetSprite("gui_item_item_bg", "gui_icon_lv_item_exp", amount, showBackSlot);
+    }
+
+    // The buff ticket, beside the crystal ticket of SetTicket.
+    public void SetTicketB(int amount = 0, bool showBackSlot = false)
+    {
+        SetSprite("gui_item_item_bg", "gui_common_buff_ticket", amount, showBackSlot);
+    }
+
+    public void SetFame(int amount = 0, bool showBackSlot = false)
+    {
+        SetSprite("gui_item_item_bg", "gui_icon_lv_item_fame", amount, showBackSlot);
+    }
+
+    public void SetStar(int amount = 0, bool showBackSlot = false)
+    {
+        SetSprite("gui_item_item_bg", "gui_icon_lv_item_star", amount, showBackSlot);
+    }
+
+    // The cash mark on a slot bought with cash or on sale; two GameDB.NO hide it. A given name
+    // replaces the mark's sprite.
+    public void SetActiveCashImage(int isCash, int isSale, string spriteName)
+    {
+        ticket_spr.gameObject.SetActive(GameDB.NO != isCash || GameDB.NO != isSale);
+        if (!string.IsNullOrEmpty(spriteName))
+        {
+            ticket_spr.spriteName = spriteName;
+        }
+    }
 }

@@ -375,4 +375,21 @@ public class CommonUIPartnerIcon : MonoBehaviour {
         return selectedMark.activeInHierarchy;
     }
     #endregion
+
+    // The portraits of a mail's senders (enSenderType WARRIOR to YURISSA), in that order.
+    public const string ICON1_NAME = MailBoxScrollItem.SENDER_ICON_WARRIOR;
+    public const string ICON2_NAME = MailBoxScrollItem.SENDER_ICON_SHOOTER;
+    public const string ICON3_NAME = MailBoxScrollItem.SENDER_ICON_SCIENTIST;
+    public const string ICON4_NAME = "gui_icon_class_battlescars";
+    public const string ICON5_NAME = "gui_icon_class_yurissa";
+
+    /// <summary>
+    /// Shows the portrait of a mail's sender type; a sender with no portrait (none, the
+    /// administrator) leaves the icon blank.
+    /// </summary>
+    public void SetIconString(int sender) {
+        string[] icons = { ICON1_NAME, ICON2_NAME, ICON3_NAME, ICON4_NAME, ICON5_NAME };
+        int index = sender - (int)enSenderType.WARRIOR;
+        iconSprite.spriteName = (0 <= index && index < icons.Length) ? icons[index] : string.Empty;
+    }
 }

@@ -7,4 +7,19 @@ public static class Define
     {
         INTRO
     }
+
+    /// <summary>The separator between the fields of a lobby message.</summary>
+    public enum ProtocolToken
+    {
+        SPLIT_TOKEN = ','
+    }
+
+    /// <summary>The fields of a lobby message about one inventory slot, in their order.</summary>
+    public enum LobbyParsingData
+    {
+        USER_NO,
+        SLOT_INDEX,
+        COUNT,
+        ITEM_ID
+    }
 }

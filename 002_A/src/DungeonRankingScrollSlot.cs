@@ -62,4 +62,16 @@ public class DungeonRankingScrollSlot : MonoBehaviour
 		if (clearLevels != null && clearLevels.TryGetValue(uuid, out level))
 			clearLevelLabel.text = level;
 	}
+
+	private string profileImageUrl;
+
+	/// <summary>
+	/// The address of this row's player picture, from the table of addresses by player id.
+	/// </summary>
+	public void SetProfileImageUrls(Dictionary<long, string> urls)
+	{
+		string url;
+		if (urls != null && urls.TryGetValue(uuid, out url))
+			profileImageUrl = url;
+	}
 }

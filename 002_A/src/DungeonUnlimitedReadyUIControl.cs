@@ -83,7 +83,7 @@ public class DungeonUnlimitedReadyUIControl : AbstractGlobalInstance< DungeonUnl
 		readyPopupTransform = popupTransform.FindChild( "ReadyPopup" );
 		dungeonUnlimitedScrollManager = transform.FindChild( "ScrollView" ).GetComponent<DungeonUnlimitedScrollManager>();
 		dungeonUnlimitedScrollManager.gameObject.SetActive( true );
-		dungeonUnlimitedScrollManager.Init( this );
+		dungeonUnlimitedScrollManager.SetReady( this );
 
 		//나의 시즌랭킹
 		Transform totalRankingContainer = readyPopupTransform.FindChild( "TotalRankingContainer" );
@@ -728,7 +728,7 @@ public class DungeonUnlimitedReadyUIControl : AbstractGlobalInstance< DungeonUnl
 			rivalTotalNum = 0;
 			rankingList.Clear();
 			rivalList.Clear();
-			dungeonUnlimitedScrollManager.Clear();
+			dungeonUnlimitedScrollManager.ResetRankingList();
 			dungeonUnlimitedScrollManager.SetScrollTypeList( false );
 		}
 
@@ -814,13 +814,13 @@ public class DungeonUnlimitedReadyUIControl : AbstractGlobalInstance< DungeonUnl
 		// to the scroll list.
 		if( startIndex == 0 )
 		{
-			dungeonUnlimitedScrollManager.Clear();
+			dungeonUnlimitedScrollManager.ResetRankingList();
 		}
 
 		Player player = Network.Instance.GetMyInfo();
 		foreach( DungeonUnlimitedRankingCommand.DungeonUnlimitedRanking ranking in rankingList )
 		{
-			dungeonUnlimitedScrollManager.AddItem( ranking );
+			dungeonUnlimitedScrollManager.AddRankingList( ranking );
 		}
 
 		// 목록을 단다.
@@ -878,7 +878,7 @@ public class DungeonUnlimitedReadyUIControl : AbstractGlobalInstance< DungeonUnl
 		tweenPosition.callWhenFinished = isShow == true ? "EndMovingBGForShow" : "EndMovingBGForHide";
 		tweenPosition.Play();
 
-		PartnerUIControl.SetAllActiveInScene( isShow, popupTransform.gameObject );
+		PartnerUIControl.SetEnableInputFieldForHideLayer( isShow, popupTransform.gameObject );
 	}
 
 	/// <summary>
@@ -1035,6 +1035,17 @@ public class DungeonUnlimitedReadyUIControl : AbstractGlobalInstance< DungeonUnl
 		else
 		{
 			buffExplainLabel.text = GameDB.Instance.GetText( 798 );
+		}
+	}
+
+	/// <summary>
+	/// The ranking list was scrolled to its end: the next page of the tab shown is asked for.
+	/// </summary>
+	public void SetEndOfList( bool isEnd )
+	{
+		if( isEnd )
+		{
+			SelectTabType();
 		}
 	}
 }

@@ -158,4 +158,44 @@ public class DungeonUnlimitedScrollManager : MonoBehaviour {
 			}
 		}
 	}
+
+	private bool isTypeList;
+
+	// Whether the rows are listed by dungeon type rather than by rank.
+	public void SetScrollTypeList(bool isTypeList) {
+		this.isTypeList = isTypeList;
+	}
+
+	/// <summary>
+	/// Empties the rows shown; the ranking kept is shown again by SetTotalItemNum.
+	/// </summary>
+	public void ClearItem() {
+		this.itemScrollManager.SetTotalItem(0, true);
+	}
+
+	/// <summary>
+	/// The player's own rank in the list, 0 while the player is not in it.
+	/// </summary>
+	public int GetMyRankingString() {
+		var myInfo = Network.Instance.GetMyInfo();
+		var my = rankingList.Find(userdata => userdata.uuid == myInfo.uuiddb);
+		return (null != my) ? my.rank : 0;
+	}
+
+	/// <summary>
+	/// Hands the players' profile picture addresses (by player id) to the rows shown.
+	/// </summary>
+	public void UpdateProfileImageUrls(Dictionary<long, string> urls) {
+		if (null == this.itemScrollManager || null == this.itemScrollManager.GetUsedItemList()) {
+			return;
+		}
+		foreach (var item in this.itemScrollManager.GetUsedItemList()) {
+			if (null != item.Value) {
+				var scrollSlot = item.Value.GetComponent<DungeonRankingScrollSlot>();
+				if (null != scrollSlot) {
+					scrollSlot.SetProfileImageUrls(urls);
+				}
+			}
+		}
+	}
 }

@@ -162,7 +162,7 @@ public class FriendInfoUIControl : MonoBehaviour
 
                 CommonUIItemSlot commonItemSlot;
                 if(this.equipmentItemSlot.TryGetValue(item.slot, out commonItemSlot)) {
-                    commonItemSlot.SetData(item, false, true, false, false, false);
+                    commonItemSlot.SetItemSlot(item, false, true, false, false, false);
                 }
             }
         }
@@ -184,7 +184,7 @@ public class FriendInfoUIControl : MonoBehaviour
                 if((int)CHARACTER_EQUIPMENT.KNIFE <= slot && slot < (int)CHARACTER_EQUIPMENT.MAX) {
                     CommonUIItemSlot commonItemSlot;
                     if(this.equipmentItemSlot.TryGetValue(slot, out commonItemSlot)) {
-                        commonItemSlot.SetData(item, false, false, false, false, false);
+                        commonItemSlot.SetItemSlot(item, false, false, false, false, false);
                     }
                 }
             }
@@ -343,7 +343,7 @@ public class FriendInfoUIControl : MonoBehaviour
     {
         CommonUIItemSlot slot = sender.GetComponent<CommonUIItemSlot>();
         if(null != slot) {
-            ShowItemDetailPopup(slot.GetData());
+            ShowItemDetailPopup(slot.GetCommonItem());
         }
     }
     

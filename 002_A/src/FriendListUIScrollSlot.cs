@@ -102,7 +102,7 @@ public class FriendListUIScrollSlot : MonoBehaviour
 		// class icon but if it is player, no value
 		if ( !this.classIcon.gameObject.activeSelf )
 			this.classIcon.gameObject.SetActive( true );
-		this.classIcon.SetData(friend.classid);
+		this.classIcon.SetClassIcon(friend.classid);
 		
 		// market
 		// image bind
@@ -213,7 +213,7 @@ public class FriendListUIScrollSlot : MonoBehaviour
 		// class icon but if it is player, no value
 		if ( !this.classIcon.gameObject.activeSelf )
 			this.classIcon.gameObject.SetActive( true );
-		this.classIcon.SetData(CONSTANTS.classIconPlayer);
+		this.classIcon.SetClassIcon(CONSTANTS.classIconPlayer);
 		
 		// market
 		// image bind

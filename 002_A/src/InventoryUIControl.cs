@@ -371,7 +371,7 @@ public class InventoryUIControl : AbstractGlobalInstance<InventoryUIControl>
     {
         if (null != characterInfoUIControl)
         {
-            characterInfoUIControl.SetData(currentPlayerInfo, characterObject);
+            characterInfoUIControl.SetInfo(currentPlayerInfo, characterObject);
         }
     }
 
@@ -559,7 +559,7 @@ public class InventoryUIControl : AbstractGlobalInstance<InventoryUIControl>
         {
             if (null != characterObject)
             {
-                characterInfoUIControl.SetData(currentPlayerInfo, characterObject);
+                characterInfoUIControl.SetInfo(currentPlayerInfo, characterObject);
             }
         }
 
@@ -1402,5 +1402,14 @@ public class InventoryUIControl : AbstractGlobalInstance<InventoryUIControl>
                 popupLeft.RefreshPopup();
             }
         }
+    }
+
+    /// <summary>
+    /// Shows the bag (its background at the shown position, the character and the player's data)
+    /// or hides it through the close path, which calls the close callback.
+    /// </summary>
+    public void SetShow(bool isShow)
+    {
+        CloseEvent(!isShow);
     }
 }

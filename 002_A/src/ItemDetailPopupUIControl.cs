@@ -1348,7 +1348,7 @@ public class ItemDetailPopupUIControl : MonoBehaviour
     /// </summary>
     /// <param name="show">Show of Hide</param>
     /// <param name="endMovingCallback">Callback after end moving.</param>
-    public void TransitionPopupUI(bool show, CallbackHandler endMovingCallback)
+    public void TransitionPopupUI(bool show, CallbackHandler endMovingCallback = null)
     {
         this.tweenPosition.enabled = true;
         this.endMovingCallback = endMovingCallback;

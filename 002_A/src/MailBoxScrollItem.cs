@@ -229,17 +229,17 @@ public class MailBoxScrollItem : MonoBehaviour
 			{
 				GameDB.Items		itemInfo;
 				bool exist = AbstractSingleton<GameDB>.Instance.GetData( mail.itemid, out itemInfo );
-				itemSlot.SetItem( itemInfo, true, string.Empty, false, false, false, false, false );
+				itemSlot.SetItemSlot( itemInfo, true, 0, false, false, false, false, false );
 				break;
 			}
 			case (byte) enCommonMailAttachType.FAME : //명예 
 				itemSlot.SetFame( mail.amount, true );
 				break;
 			case (byte) enCommonMailAttachType.GOLD :
-				itemSlot.SetGold( mail.amount, true );
+				itemSlot.SetGoldText( mail.amount, true );
 				break;
 			case (byte) enCommonMailAttachType.GEM :
-				itemSlot.SetGem( mail.amount, true );
+				itemSlot.SetRubyText( mail.amount, true );
 				break;
 			case (byte) enCommonMailAttachType.TICKET :
 				itemSlot.SetTicket( mail.amount, true );
@@ -279,13 +279,13 @@ public class MailBoxScrollItem : MonoBehaviour
 			case (byte) enCommonMailMailType.BATTLE_BONUSSTAR_REWARD: // 전투 남은 시간 보너스 별정산 
 				mPartnerIcon.gameObject.SetActive( false );
 				mClassIcon.gameObject.SetActive( true );
-				mClassIcon.SetIconString();
+				mClassIcon.SetDefaultIcon();
 				break;
 			// Unknown mail types hide the class icon; the partner icon keeps whatever visibility
 			// it had before.
 			default:
 				mClassIcon.gameObject.SetActive( false );
-				mClassIcon.SetIconString();
+				mClassIcon.SetDefaultIcon();
                 break;
 		}
 		

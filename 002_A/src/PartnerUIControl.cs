@@ -1941,4 +1941,15 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 	void Update()
 	{
 	}
+
+	/// <summary>
+	/// A layer sliding out stops its text fields from taking input; shown, they take it again.
+	/// </summary>
+	public static void SetEnableInputFieldForHideLayer(bool enable, GameObject layer)
+	{
+		foreach(UIInput input in layer.GetComponentsInChildren<UIInput>(true))
+		{
+			input.enabled = enable;
+		}
+	}
 }

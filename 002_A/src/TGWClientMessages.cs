@@ -6,5 +6,5 @@ public static class TGWClientMessages
 {
 	public const string INIT_ITEM_SCROLLVIEW = "ScrollMangerReady";
 	public const string SHOW_ITEM_SCROLLVIEW = "SetData";
-	public const string MASTER_SCROLLVIEW_REACH_END = "ScrollViewReachEnd";
+	public const string MASTER_SCROLLVIEW_REACH_END = "InvokeEndOfList";
 }
