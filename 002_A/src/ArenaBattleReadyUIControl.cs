@@ -1082,7 +1082,7 @@ public class ArenaBattleReadyUIControl : MonoBehaviour
         BattleBuffItemUI selectedBuffUI = (BattleBuffItemUI)data;
         if (selectedBuffUI.IsSelected)
         {
-            buffDescLabel.text = selectedBuffUI.GetBuffDescriptionString();
+            buffDescLabel.text = selectedBuffUI.GetInfoMsg();
         }
         else
         {

@@ -48,7 +48,7 @@ public class ChattingUIControl : AbstractGlobalInstance< ChattingUIControl >
     private List< CHAT_ITEM > currentShowingItems = new List< CHAT_ITEM >();
 
 
-    private int               oldChannelID        = StageManager.LOGIN_CHATROOM_ID;
+    private int               oldChannelID        = LOGIN_CHATROOM_ID;
 
 
     private void Awake()
@@ -362,7 +362,7 @@ public class ChattingUIControl : AbstractGlobalInstance< ChattingUIControl >
 
         // Client commands are tried only in a game connection or in the lobby outside PVP mode; a
         // message starting with "@" is always sent as plain chat.
-        bool   bCheckForCommand     = NetworkLobby.Instance.IsConnectedToGame() || ( NetworkLobby.Instance.IsConnectionToLobby() && !StageManager.Instance.IsPVPMode() );
+        bool   bCheckForCommand     = Network.Instance.Connected && ( AbstractSingleton<MainManager>.Instance.IsInGameState() || AbstractSingleton<MainManager>.Instance.gameMode != GameMode.PVP );
 
         if ( chattingMessage.StartsWith( "@" ) )
             bCheckForCommand        = false;
@@ -370,7 +370,7 @@ public class ChattingUIControl : AbstractGlobalInstance< ChattingUIControl >
         if ( bCheckForCommand )
         {
             // 명령줄 처리 하도록
-            if ( AbstractSingleton<GameDB>.Instance.ProcessClientCommand( NetworkLobby.Instance.IsConnectedToGame(), chattingMessage, out resultingMessage ) )
+            if ( AbstractSingleton<GameDB>.Instance.ProcessClientCommand( AbstractSingleton<MainManager>.Instance.IsInGameState(), chattingMessage, out resultingMessage ) )
                 chattingMessage = resultingMessage;
         }
         
@@ -432,7 +432,7 @@ public class ChattingUIControl : AbstractGlobalInstance< ChattingUIControl >
 
     public void TouchClose(GameObject sender)
     {
-        LobbyUIControl lobby = AbstractGlobalInstance< LobbyUIControl >.Instance;
+        LobbyUIControl lobby = AbstractGlobalInstance< LobbyUIControl >.GetGlobalInstance();
         // Inside the lobby the lobby controls the window's visibility; elsewhere the window hides
         // itself.
         if ( lobby )
@@ -574,4 +574,8 @@ public class ChattingUIControl : AbstractGlobalInstance< ChattingUIControl >
         
         return message;
     }
+
+    // The chat room a player is in from login until a channel is chosen (Network.chatChannelID's
+    // first value).
+    private const int LOGIN_CHATROOM_ID = 0;
 }

@@ -132,12 +132,12 @@ public class DungeonUnlimitedReadyUIControl : AbstractGlobalInstance< DungeonUnl
 			buffIconObj.localScale = Vector3.one;
 
 			buffIconList.Add( buffIconObj.GetComponent<BattleBuffItemUI>() );
-			buffIconList[ i ].SetItemID( boardBuffItemID[ i ] );
+			buffIconList[ i ].DataBind( boardBuffItemID[ i ] );
 			buffIconList[ i ].SetOnClickCallback( callbackHandler );
 		}
 
 		buffIconList[ 0 ].SetOnClickCallback( callbackHandler );
-		buffIconList[ 0 ].SetItemID( boardBuffItemID[0] );
+		buffIconList[ 0 ].DataBind( boardBuffItemID[0] );
 
 		tabLabel[ TAB_BEST ].text = GameDB.Instance.GetText( 585 );
 		tabLabel[ TAB_FIND ].text = GameDB.Instance.GetText( 586 );
@@ -545,7 +545,7 @@ public class DungeonUnlimitedReadyUIControl : AbstractGlobalInstance< DungeonUnl
 		{
 			Logger.Instance.DE_LOG( "Start Dungeon Unlimited - StageID : " + stageStartResult.mapID );
 
-			if( null != AbstractGlobalInstance< CommonUITopBar >.GetInstance() )
+			if( null != AbstractGlobalInstance< CommonUITopBar >.GetGlobalInstance() )
 			{
 				// The ticket effect flies toward the top bar, so it is only played when the top
 				// bar exists; otherwise the scene changes at once.
@@ -652,7 +652,7 @@ public class DungeonUnlimitedReadyUIControl : AbstractGlobalInstance< DungeonUnl
 				// shown for 0.8 seconds.
 				playingAnimationCount += 1;
 				attackResource.tempWorldPosition = fxCamera.ViewportToWorldPoint(
-					AbstractGlobalInstance< CommonUITopBar >.GetInstance().GetTicketViewPos()
+					AbstractGlobalInstance< CommonUITopBar >.GetGlobalInstance().GetTicketViewPos()
 				);
 				ActionObject actionObject = scaleAnim.topGUI.GetComponent<ActionObject>();
 				if( null != actionObject )
@@ -973,7 +973,7 @@ public class DungeonUnlimitedReadyUIControl : AbstractGlobalInstance< DungeonUnl
 	{
 		isMoving = false;
 
-		LobbyUIControl lobbyUIControl = AbstractGlobalInstance< LobbyUIControl >.GetInstance();
+		LobbyUIControl lobbyUIControl = AbstractGlobalInstance< LobbyUIControl >.GetGlobalInstance();
 		if( null != lobbyUIControl )
 		{
 			lobbyUIControl.EnableGachaButton( true );
@@ -1030,7 +1030,7 @@ public class DungeonUnlimitedReadyUIControl : AbstractGlobalInstance< DungeonUnl
 		BattleBuffItemUI itemUI = (BattleBuffItemUI)data;
 		if( itemUI.IsSelected )
 		{
-			buffExplainLabel.text = itemUI.GetTooltipString();
+			buffExplainLabel.text = itemUI.GetInfoMsg();
 		}
 		else
 		{

@@ -163,7 +163,7 @@ public class RecordingUIControl : MonoBehaviour {
         string stageName = string.Empty;
         int stageID = 0;
 
-        var stage = AbstractGlobalInstanceWithMission<StageObject>.Instance;
+        var stage = AbstractGlobalInstanceWithMission<StageObject>.GetGlobalInstance();
         if (stage != null) {
             stageName = stage.GetStageTypeName();
             stageID = stage.mapID;
