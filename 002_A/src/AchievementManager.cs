@@ -401,4 +401,13 @@ public class AchievementManager : MonoBehaviour
 		}
 		return count;
 	}
+
+	/// <summary>
+	/// Reports progress of a mission the lab screens advance. The server adds what it is sent, so
+	/// the value goes as it is for either act type.
+	/// </summary>
+	public void Progress(AchievementMission.Definition mission, AchievementMissionActType actType, int value)
+	{
+		GetAchievement((int)mission, value);
+	}
 }

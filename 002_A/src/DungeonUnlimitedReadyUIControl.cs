@@ -366,7 +366,7 @@ public class DungeonUnlimitedReadyUIControl : AbstractGlobalInstance< DungeonUnl
 		DungeonUnlimitedRewardCommand.DungeonUnlimitedRewardCommandResult commandResult = (DungeonUnlimitedRewardCommand.DungeonUnlimitedRewardCommandResult)data;
 		isRequestedReward = false;
 
-		if( commandResult.result == ResultType.SUCCESS )
+		if( commandResult.result == (int)CommonCommandResult.RESULT_OK )
 		{
 			// On success the reward panel is hidden and the no-reward panel shown directly,
 			// without a refresh of the player info.
@@ -541,7 +541,7 @@ public class DungeonUnlimitedReadyUIControl : AbstractGlobalInstance< DungeonUnl
 	{
 		stageStartResult = (StageObject.StageStartResult)data;
 
-		if( stageStartResult.result == ResultType.SUCCESS )
+		if( stageStartResult.result == (int)CommonCommandResult.RESULT_OK )
 		{
 			Logger.Instance.DE_LOG( "Start Dungeon Unlimited - StageID : " + stageStartResult.mapID );
 
@@ -663,11 +663,11 @@ public class DungeonUnlimitedReadyUIControl : AbstractGlobalInstance< DungeonUnl
 					);
 				}
 
-				Coroutine showEffectBodyCoroutine = StartCoroutine( ShowGUIEffectBody( target, attackResource.hitFrame ) );
+				Coroutine showEffectBodyCoroutine = StartCoroutine( ShowGUIEffectBody( target, (float)attackResource.hitFrame ) );
 
 				// The caller waits this long before changing scene: the hit frame plus half a
 				// second, so a hit frame of 1.2 delays the scene change by 1.7 seconds.
-				return attackResource.hitFrame + 0.5f;
+				return (float)attackResource.hitFrame + 0.5f;
 			}
 		}
 
@@ -770,7 +770,7 @@ public class DungeonUnlimitedReadyUIControl : AbstractGlobalInstance< DungeonUnl
 		// Responses are dropped unless their start is exactly one past the cached count for the
 		// current tab, so a late page from a tab that was left or cleared can't be appended out of
 		// order.
-		if( commandResult.result == ResultType.SUCCESS )
+		if( commandResult.result == (int)CommonCommandResult.RESULT_OK )
 		{
 			if( totalRankingTabType == TAB_BEST )
 			{

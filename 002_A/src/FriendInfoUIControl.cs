@@ -255,7 +255,7 @@ public class FriendInfoUIControl : MonoBehaviour
         // data is unboxed as an int, so the cast throws if the callback passes anything else. A
         // message is shown only on success.
         int nResult = (int)data;
-        if (nResult == (int)RESPONSE_RESULT.SUCCESS)
+        if (nResult == (int)CommonCommandResult.RESULT_OK)
         {
             AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetString(GameDB.POPUP, 68), false, CommonGUIControl.MessageBox.TOP_CENTER, null);
         }

@@ -260,7 +260,7 @@ public class InventoryUIControl : AbstractGlobalInstance<InventoryUIControl>
     {
         if (characterObject)
         {
-            characterObject.GetComponent<ActionObject>().SetAction(ActionIndex.Play_Normal_Idle, true, UtilForGame.BoolToInt(false), "User inventory ui script. InventoryShown.");
+            characterObject.GetComponent<ActionObject>().SetAction(ActionIndex.Play_Normal_Idle, true, false);
         }
     }
 
@@ -551,7 +551,7 @@ public class InventoryUIControl : AbstractGlobalInstance<InventoryUIControl>
                 // cast yield null and the next line throws.
                 PlayerLogic playerLogic = characterObject.GetComponent<NetworkObject>().GetLogic() as PlayerLogic;
                 playerLogic.SetPlayerData(playerInfo, CONSTANTS.FALSE, CONSTANTS.FALSE, CONSTANTS.FALSE);
-                playerLogic.GetComponent<ActionObject>().SetAction(ActionIndex.Play_Normal_Idle, true, UtilForGame.BoolToInt(false), "User inventory ui script. RefreshInventory.");
+                playerLogic.GetComponent<ActionObject>().SetAction(ActionIndex.Play_Normal_Idle, true, false);
             }
         }
 

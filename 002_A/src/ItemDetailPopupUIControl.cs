@@ -715,7 +715,7 @@ public class ItemDetailPopupUIControl : MonoBehaviour
             // Builds a preview character with the player's class, face and hair, wearing only this
             // item.
             dummyEquipment = MainManager.CreateOtherPlayer(
-                MainManager.GetAnyPlayerInfo(myInfo.byClass, myInfo.face, myInfo.hair, 0, true, itemIDs),
+                MainManager.GetAnyPlayerInfo(myInfo.byClass, myInfo.face, myInfo.hair, 0, true, itemIDs.ToArray()),
                 false,
                 true,
                 true,

@@ -149,7 +149,7 @@ public class MailBoxUIControl : AbstractGlobalInstance<MailBoxUIControl>
                     CommonItem[] gainItems = mail.gainItems;
                     foreach (CommonItem item in gainItems)
                     {
-                        AchievementManager.MakeInfiniteDungeon_ItemReceiveArgs(item);
+                        AchievementManager.GetAchievementByItem(item);
                         mailAttachItem_Item.Add(item);
                     }
                 }

@@ -174,4 +174,25 @@ public class Mystery3DBoxControl : MonoBehaviour
         ARMOR       = 4,
         SR_WEAPON   = 5,
     }
+
+    /// <summary>
+    /// The box of what a gacha mail brought: the weapon box for a weapon, the accessory box for
+    /// another item, and the partner box for an id the item table does not hold (a partner's).
+    /// </summary>
+    public void ShowItem(int itemID)
+    {
+        GameDB.Items item;
+        if (false == AbstractSingleton<GameDB>.Instance.GetData(itemID, out item, false))
+        {
+            ShowMysteryBox((int)MysteryDropType.PARTNER);
+        }
+        else if ((int)ItemPart.WEAPON == item.I_Slot_Type)
+        {
+            ShowMysteryBox((int)MysteryDropType.WEAPON);
+        }
+        else
+        {
+            ShowMysteryBox((int)MysteryDropType.ACC);
+        }
+    }
 }

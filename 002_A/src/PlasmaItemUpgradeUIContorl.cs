@@ -1480,7 +1480,7 @@ public class PlasmaItemUpgradeUIContorl : AbstractGlobalInstance<PlasmaItemUpgra
 			
 			if( condition != -1 )
 			{
-				AbstractSingleton<MainManager>.Instance.achievementManager.CheckConditionAndSendCommand( condition, 1, 0 );
+				AbstractSingleton<MainManager>.Instance.achievementManager.GetAchievement( condition, 1, 0 );
 			}
 		}
 	}

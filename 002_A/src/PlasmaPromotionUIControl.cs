@@ -674,7 +674,7 @@ public class PlasmaPromotionUIControl : AbstractGlobalInstance<PlasmaPromotionUI
 			this.ShowProcessEffect(true);
 			AbstractGlobalInstance<CommonUITopBar>.GetGlobalInstance().RefreshCommonCurrencyInformation(false);
 			AbstractSingleton<MainManager>.Instance.achievementManager.Progress(AchievementMission.Definition.Plasma_Doctor_Promotion, AchievementMissionActType.Add, 1);
-			AchievementManager.CheckEquipGradeOfAllPlasmaDoctorMissionInItem(this.commandResult.item);
+			AchievementManager.GetAchievementByItem(this.commandResult.item);
 		}
 		else
 		{

@@ -1106,7 +1106,7 @@ public partial class ShopUIControl : AbstractGlobalInstance<ShopUIControl>
                         gainItem.count = (short)productData.ItemValue;
 
                         addedItemTableId = Definitions.SIZE_ITEM_LOOTING_ITEM;
-                        AchievementManager.VisitShopForGachaItem(gainItem);
+                        AchievementManager.GetAchievementByItem(gainItem);
                     }
                     else if (productData.ItemType == (int)Definitions.EShopItemType.PARTNER_GACHA || productData.ItemType == (int)Definitions.EShopItemType.TICKET_COIN)
                     {
@@ -1212,7 +1212,7 @@ public partial class ShopUIControl : AbstractGlobalInstance<ShopUIControl>
         {
             if (itemGachaResult.Count > 0)
             {
-                AchievementManager.VisitShopForGachaItem(itemGachaResult[0]);
+                AchievementManager.GetAchievementByItem(itemGachaResult[0]);
                 MainManager.Instance.GetCommonGUIControl().ShowGainItemPopup(Definitions.SIZE_ITEM_LOOTING_ITEM,
                                                             Definitions.ITEM_VALUE_EQUIPMENT,
                                                             itemGachaResult[0],

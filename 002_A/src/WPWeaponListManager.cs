@@ -67,7 +67,7 @@ public class WPWeaponListManager : MonoBehaviour {
     }
 
     public GameObject MakeList( CommonItem item, byte playerClass ){
-        GameObject obj = MainManager.CreateWeaponObject( playerClass, item, transform, C.OBJ_LAYERS.MINIMAP_ONLY );
+        GameObject obj = MainManager.CreateWeaponObject( playerClass, item, transform, (int)C.OBJ_LAYERS.MINIMAP_ONLY );
         return obj;
     }
 
@@ -110,7 +110,7 @@ public class WPWeaponListManager : MonoBehaviour {
                     // An inactive holder gets its layers later, when WPWeaponSlot.SetData shows
                     // it.
                     if( info.obj.activeInHierarchy ){
-                        MainManager.ChangeLayersRecursively2( weaponObj, info.obj.transform, C.OBJ_LAYERS.MINIMAP_ONLY );
+                        MainManager.ChangeLayersRecursively2( weaponObj, info.obj.transform, (int)C.OBJ_LAYERS.MINIMAP_ONLY );
 
                     }
                     // Stop after one model; the rest wait for the next interval.

@@ -81,7 +81,7 @@ public class WPWeaponSlot : MonoBehaviour
 		if(weaponObj)
 		{
             weaponObj.SetActive(true);
-            MainManager.ChangeLayersRecursively2(weaponObj, Weapon3DSlot.transform, C.OBJ_LAYERS.MINIMAP_ONLY);
+            MainManager.ChangeLayersRecursively2(weaponObj, Weapon3DSlot.transform, (int)C.OBJ_LAYERS.MINIMAP_ONLY);
         }
 		
 
