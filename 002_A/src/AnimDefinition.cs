@@ -4,5 +4,5 @@
 public static class AnimDefinition
 {
 	// The stand-in second attack that the ready screens play for a ticket flying to the top bar.
-	public const string SKILL_PLACEHOLDER_ATTACK2 = "placeholder_attack2";
+	public const string SKILL_PLACEHOLDER_ATTACK2 = "attack2";
 }

@@ -41,4 +41,28 @@ public class CommonFriend
 
 		return -1;
 	}
+
+	/// <summary>
+	/// A friend-list entry as the server sends it.
+	/// </summary>
+	public CommonFriend(long uuid, string name, int level, byte classid, long lastlogintime, long lastsendtime, long lastpromotetime, int promotevalue, string accountnickname)
+		: this(uuid, name, level, classid, lastlogintime, promotevalue, accountnickname)
+	{
+		this.lastsendtime = lastsendtime;
+		this.lastpromotetime = lastpromotetime;
+	}
+
+	/// <summary>
+	/// A requested, recommended or found player, which has no send or promote times.
+	/// </summary>
+	public CommonFriend(long uuid, string name, int level, byte classid, long lastlogintime, int promotevalue, string accountnickname)
+	{
+		this.uuid = uuid;
+		this.name = name;
+		this.level = level;
+		this.classid = classid;
+		this.lastlogintime = lastlogintime;
+		this.promotevalue = promotevalue;
+		this.accountnickname = accountnickname;
+	}
 }

@@ -256,4 +256,12 @@ public class ItemOrPartnerInfoUI : AbstractGlobalInstance<ItemOrPartnerInfoUI>
 		}
 		ShowAll(false, false);
 	}
+
+	/// <summary>
+	/// Shown while its window or its list's back button is anchored on screen.
+	/// </summary>
+	public bool IsShown()
+	{
+		return m_windowAnchor.enabled || m_anchorBackButton.enabled;
+	}
 }
