@@ -339,4 +339,12 @@ public class PlasmaDoctorRetention : MonoBehaviour
     {
 
     }
+
+    /// <summary>
+    /// True while the retention panel with its complete button is open (SetPlasmaRetentionState).
+    /// </summary>
+    public bool IsShownCompleteButton()
+    {
+        return m_cTweenPosPlasmaRetention.enabled;
+    }
 }
