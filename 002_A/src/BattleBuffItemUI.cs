@@ -167,22 +167,4 @@ public class BattleBuffItemUI : MonoBehaviour
 		transformItem.localScale = (bIsSelected) ? Vector3.one : Vector3.zero;
 	}
 
-	private int maxRankLevel = 0;
-
-	// The highest arena rank level this buff is offered to.
-	public void SetMaxRankLevel(int level)
-	{
-		maxRankLevel = level;
-	}
-
-	public void ShowPrice(bool show)
-	{
-		if (null == uiSpriteCurrency)
-		{
-			InitializeUI();
-		}
-
-		uiLabelPrice.gameObject.SetActive(show);
-		uiSpriteCurrency.gameObject.SetActive(show);
-	}
 }
