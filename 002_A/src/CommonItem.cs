@@ -105,17 +105,4 @@ public class CommonItem
 	{
 		return part_id[0]-1;
 	}
-
-	/// <summary>
-	/// A pet item, whose name is shown with the pet caption.
-	/// </summary>
-	public bool ispet;
-
-	/// <summary>
-	/// One of a stack is used up.
-	/// </summary>
-	public void ReduceStackByOne()
-	{
-		count -= 1;
-	}
 }
