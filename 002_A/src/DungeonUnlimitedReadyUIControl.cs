@@ -83,7 +83,7 @@ public class DungeonUnlimitedReadyUIControl : AbstractGlobalInstance< DungeonUnl
 		readyPopupTransform = popupTransform.FindChild( "ReadyPopup" );
 		dungeonUnlimitedScrollManager = transform.FindChild( "ScrollView" ).GetComponent<DungeonUnlimitedScrollManager>();
 		dungeonUnlimitedScrollManager.gameObject.SetActive( true );
-		dungeonUnlimitedScrollManager.Init( this );
+		dungeonUnlimitedScrollManager.SetReady( this );
 
 		//나의 시즌랭킹
 		Transform totalRankingContainer = readyPopupTransform.FindChild( "TotalRankingContainer" );
@@ -132,12 +132,12 @@ public class DungeonUnlimitedReadyUIControl : AbstractGlobalInstance< DungeonUnl
 			buffIconObj.localScale = Vector3.one;
 
 			buffIconList.Add( buffIconObj.GetComponent<BattleBuffItemUI>() );
-			buffIconList[ i ].SetItemID( boardBuffItemID[ i ] );
+			buffIconList[ i ].DataBind( boardBuffItemID[ i ] );
 			buffIconList[ i ].SetOnClickCallback( callbackHandler );
 		}
 
 		buffIconList[ 0 ].SetOnClickCallback( callbackHandler );
-		buffIconList[ 0 ].SetItemID( boardBuffItemID[0] );
+		buffIconList[ 0 ].DataBind( boardBuffItemID[0] );
 
 		tabLabel[ TAB_BEST ].text = GameDB.Instance.GetText( 585 );
 		tabLabel[ TAB_FIND ].text = GameDB.Instance.GetText( 586 );
@@ -366,7 +366,7 @@ public class DungeonUnlimitedReadyUIControl : AbstractGlobalInstance< DungeonUnl
 		DungeonUnlimitedRewardCommand.DungeonUnlimitedRewardCommandResult commandResult = (DungeonUnlimitedRewardCommand.DungeonUnlimitedRewardCommandResult)data;
 		isRequestedReward = false;
 
-		if( commandResult.result == ResultType.SUCCESS )
+		if( commandResult.result == (int)CommonCommandResult.RESULT_OK )
 		{
 			// On success the reward panel is hidden and the no-reward panel shown directly,
 			// without a refresh of the player info.
@@ -541,11 +541,11 @@ public class DungeonUnlimitedReadyUIControl : AbstractGlobalInstance< DungeonUnl
 	{
 		stageStartResult = (StageObject.StageStartResult)data;
 
-		if( stageStartResult.result == ResultType.SUCCESS )
+		if( stageStartResult.result == (int)CommonCommandResult.RESULT_OK )
 		{
 			Logger.Instance.DE_LOG( "Start Dungeon Unlimited - StageID : " + stageStartResult.mapID );
 
-			if( null != AbstractGlobalInstance< CommonUITopBar >.GetInstance() )
+			if( null != AbstractGlobalInstance< CommonUITopBar >.GetGlobalInstance() )
 			{
 				// The ticket effect flies toward the top bar, so it is only played when the top
 				// bar exists; otherwise the scene changes at once.
@@ -652,7 +652,7 @@ public class DungeonUnlimitedReadyUIControl : AbstractGlobalInstance< DungeonUnl
 				// shown for 0.8 seconds.
 				playingAnimationCount += 1;
 				attackResource.tempWorldPosition = fxCamera.ViewportToWorldPoint(
-					AbstractGlobalInstance< CommonUITopBar >.GetInstance().GetTicketViewPos()
+					AbstractGlobalInstance< CommonUITopBar >.GetGlobalInstance().GetTicketViewPos()
 				);
 				ActionObject actionObject = scaleAnim.topGUI.GetComponent<ActionObject>();
 				if( null != actionObject )
@@ -663,11 +663,11 @@ public class DungeonUnlimitedReadyUIControl : AbstractGlobalInstance< DungeonUnl
 					);
 				}
 
-				Coroutine showEffectBodyCoroutine = StartCoroutine( ShowGUIEffectBody( target, attackResource.hitFrame ) );
+				Coroutine showEffectBodyCoroutine = StartCoroutine( ShowGUIEffectBody( target, (float)attackResource.hitFrame ) );
 
 				// The caller waits this long before changing scene: the hit frame plus half a
 				// second, so a hit frame of 1.2 delays the scene change by 1.7 seconds.
-				return attackResource.hitFrame + 0.5f;
+				return (float)attackResource.hitFrame + 0.5f;
 			}
 		}
 
@@ -728,7 +728,7 @@ public class DungeonUnlimitedReadyUIControl : AbstractGlobalInstance< DungeonUnl
 			rivalTotalNum = 0;
 			rankingList.Clear();
 			rivalList.Clear();
-			dungeonUnlimitedScrollManager.Clear();
+			dungeonUnlimitedScrollManager.ResetRankingList();
 			dungeonUnlimitedScrollManager.SetScrollTypeList( false );
 		}
 
@@ -770,7 +770,7 @@ public class DungeonUnlimitedReadyUIControl : AbstractGlobalInstance< DungeonUnl
 		// Responses are dropped unless their start is exactly one past the cached count for the
 		// current tab, so a late page from a tab that was left or cleared can't be appended out of
 		// order.
-		if( commandResult.result == ResultType.SUCCESS )
+		if( commandResult.result == (int)CommonCommandResult.RESULT_OK )
 		{
 			if( totalRankingTabType == TAB_BEST )
 			{
@@ -814,13 +814,13 @@ public class DungeonUnlimitedReadyUIControl : AbstractGlobalInstance< DungeonUnl
 		// to the scroll list.
 		if( startIndex == 0 )
 		{
-			dungeonUnlimitedScrollManager.Clear();
+			dungeonUnlimitedScrollManager.ResetRankingList();
 		}
 
 		Player player = Network.Instance.GetMyInfo();
 		foreach( DungeonUnlimitedRankingCommand.DungeonUnlimitedRanking ranking in rankingList )
 		{
-			dungeonUnlimitedScrollManager.AddItem( ranking );
+			dungeonUnlimitedScrollManager.AddRankingList( ranking );
 		}
 
 		// 목록을 단다.
@@ -878,7 +878,7 @@ public class DungeonUnlimitedReadyUIControl : AbstractGlobalInstance< DungeonUnl
 		tweenPosition.callWhenFinished = isShow == true ? "EndMovingBGForShow" : "EndMovingBGForHide";
 		tweenPosition.Play();
 
-		PartnerUIControl.SetAllActiveInScene( isShow, popupTransform.gameObject );
+		PartnerUIControl.SetEnableInputFieldForHideLayer( isShow, popupTransform.gameObject );
 	}
 
 	/// <summary>
@@ -973,7 +973,7 @@ public class DungeonUnlimitedReadyUIControl : AbstractGlobalInstance< DungeonUnl
 	{
 		isMoving = false;
 
-		LobbyUIControl lobbyUIControl = AbstractGlobalInstance< LobbyUIControl >.GetInstance();
+		LobbyUIControl lobbyUIControl = AbstractGlobalInstance< LobbyUIControl >.GetGlobalInstance();
 		if( null != lobbyUIControl )
 		{
 			lobbyUIControl.EnableGachaButton( true );
@@ -1030,11 +1030,22 @@ public class DungeonUnlimitedReadyUIControl : AbstractGlobalInstance< DungeonUnl
 		BattleBuffItemUI itemUI = (BattleBuffItemUI)data;
 		if( itemUI.IsSelected )
 		{
-			buffExplainLabel.text = itemUI.GetTooltipString();
+			buffExplainLabel.text = itemUI.GetInfoMsg();
 		}
 		else
 		{
 			buffExplainLabel.text = GameDB.Instance.GetText( 798 );
+		}
+	}
+
+	/// <summary>
+	/// The ranking list was scrolled to its end: the next page of the tab shown is asked for.
+	/// </summary>
+	public void SetEndOfList( bool isEnd )
+	{
+		if( isEnd )
+		{
+			SelectTabType();
 		}
 	}
 }

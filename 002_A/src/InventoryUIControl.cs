@@ -260,7 +260,7 @@ public class InventoryUIControl : AbstractGlobalInstance<InventoryUIControl>
     {
         if (characterObject)
         {
-            characterObject.GetComponent<ActionObject>().SetAction(ActionIndex.Play_Normal_Idle, true, UtilForGame.BoolToInt(false), "User inventory ui script. InventoryShown.");
+            characterObject.GetComponent<ActionObject>().SetAction(ActionIndex.Play_Normal_Idle, true, false);
         }
     }
 
@@ -371,7 +371,7 @@ public class InventoryUIControl : AbstractGlobalInstance<InventoryUIControl>
     {
         if (null != characterInfoUIControl)
         {
-            characterInfoUIControl.SetData(currentPlayerInfo, characterObject);
+            characterInfoUIControl.SetInfo(currentPlayerInfo, characterObject);
         }
     }
 
@@ -551,7 +551,7 @@ public class InventoryUIControl : AbstractGlobalInstance<InventoryUIControl>
                 // cast yield null and the next line throws.
                 PlayerLogic playerLogic = characterObject.GetComponent<NetworkObject>().GetLogic() as PlayerLogic;
                 playerLogic.SetPlayerData(playerInfo, CONSTANTS.FALSE, CONSTANTS.FALSE, CONSTANTS.FALSE);
-                playerLogic.GetComponent<ActionObject>().SetAction(ActionIndex.Play_Normal_Idle, true, UtilForGame.BoolToInt(false), "User inventory ui script. RefreshInventory.");
+                playerLogic.GetComponent<ActionObject>().SetAction(ActionIndex.Play_Normal_Idle, true, false);
             }
         }
 
@@ -559,7 +559,7 @@ public class InventoryUIControl : AbstractGlobalInstance<InventoryUIControl>
         {
             if (null != characterObject)
             {
-                characterInfoUIControl.SetData(currentPlayerInfo, characterObject);
+                characterInfoUIControl.SetInfo(currentPlayerInfo, characterObject);
             }
         }
 
@@ -1402,5 +1402,14 @@ public class InventoryUIControl : AbstractGlobalInstance<InventoryUIControl>
                 popupLeft.RefreshPopup();
             }
         }
+    }
+
+    /// <summary>
+    /// Shows the bag (its background at the shown position, the character and the player's data)
+    /// or hides it through the close path, which calls the close callback.
+    /// </summary>
+    public void SetShow(bool isShow)
+    {
+        CloseEvent(!isShow);
     }
 }
