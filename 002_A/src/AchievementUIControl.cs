@@ -304,7 +304,7 @@ public class AchievementUIControl : AbstractGlobalInstance<AchievementUIControl>
         // AchievementRewardCommandResult.
         AchievementRewardCommand.AchievementRewardCommandResult rewardResult = (AchievementRewardCommand.AchievementRewardCommandResult)data;
         
-        if (rewardResult.result == (int)Defines.ServerRetCode.success)
+        if (rewardResult.result == (int)CommonCommandResult.RESULT_OK)
         {
             int ingameRewardType = AchievementRewardCommand.AchievementRewardCommandResult.GetRewardTypeForGacha((int)rewardResult.rewardType);
             

@@ -63,11 +63,11 @@ public class FriendListUIScrollSlot : MonoBehaviour
         classIcon = newClassIconInstance.GetComponent<CommonUIClassIcon>();
 
 		// Text
-		acceptButton.transform.FindChild(CONSTANTS.labelText).GetComponent<UILabel>().text = GameDB.Instance.GetText(CONSTANTS.PARTNER_BUTTON_ACCEPT);
-		refusalButton.transform.FindChild(CONSTANTS.labelText).GetComponent<UILabel>().text = GameDB.Instance.GetText(CONSTANTS.PARTNER_BUTTON_REJECT);
-		requestButton.transform.FindChild(CONSTANTS.labelText).GetComponent<UILabel>().text = GameDB.Instance.GetText(CONSTANTS.PARTNER_BUTTON_FRIEND_REQUEST);
+		acceptButton.transform.FindChild(CONSTANTS.labelText).GetComponent<UILabel>().text = GameDB.GetLocalizedString(CONSTANTS.PARTNER_BUTTON_ACCEPT);
+		refusalButton.transform.FindChild(CONSTANTS.labelText).GetComponent<UILabel>().text = GameDB.GetLocalizedString(CONSTANTS.PARTNER_BUTTON_REJECT);
+		requestButton.transform.FindChild(CONSTANTS.labelText).GetComponent<UILabel>().text = GameDB.GetLocalizedString(CONSTANTS.PARTNER_BUTTON_FRIEND_REQUEST);
 
-		this.sendTicketLabel.text			= GameDB.Instance.GetText(CONSTANTS.FRIEND_SEND_TICKET);
+		this.sendTicketLabel.text			= GameDB.GetLocalizedString(CONSTANTS.FRIEND_SEND_TICKET);
 
 		// external component connection
 		this.classmark = this.transform.FindChild(CONSTANTS.iconClassIcon);
@@ -149,7 +149,7 @@ public class FriendListUIScrollSlot : MonoBehaviour
 			// you can send ticket
 			this.sendTicketButton.SetDimmed(false);
 			this.sendTicketButton.EnableTouch(true);
-			this.sendTicketLabel.text		= GameDB.Instance.GetText(CONSTANTS.FRIEND_SEND_TICKET);
+			this.sendTicketLabel.text		= GameDB.GetLocalizedString(CONSTANTS.FRIEND_SEND_TICKET);
 		}
 		else
 		{
@@ -252,7 +252,7 @@ public class FriendListUIScrollSlot : MonoBehaviour
 		
 		this.sendTicketButton.SetDimmed(true);
 		this.sendTicketButton.EnableTouch(false);
-		this.sendTicketLabel.text		= GameDB.Instance.GetText(CONSTANTS.FRIEND_SEND_TICKET);
+		this.sendTicketLabel.text		= GameDB.GetLocalizedString(CONSTANTS.FRIEND_SEND_TICKET);
 
 		// new
 		bool fbDisplayFalg						= true;
@@ -390,15 +390,15 @@ public class FriendListUIScrollSlot : MonoBehaviour
 		// days, else whole weeks. The divisions are integer, so FloorToInt changes nothing.
 		if( pasttiem < (long)cmpTime1 )
 		{
-			date = string.Format(GameDB.Instance.GetText(CONSTANTS.COMMON_TIME_TEXT_MIN), pasttiem);
+			date = string.Format(GameDB.GetLocalizedString(CONSTANTS.COMMON_TIME_TEXT_MIN), pasttiem);
 		}
 		else if( pasttiem < (long)cmpTime2 )
 		{
-			date = string.Format(GameDB.Instance.GetText(CONSTANTS.COMMON_TIME_TEXT_DAY), Mathf.FloorToInt( (float)(pasttiem/cmpTime1)) );
+			date = string.Format(GameDB.GetLocalizedString(CONSTANTS.COMMON_TIME_TEXT_DAY), Mathf.FloorToInt( (float)(pasttiem/cmpTime1)) );
 		}
 		else
 		{
-			date = string.Format(GameDB.Instance.GetText(CONSTANTS.COMMON_TIME_TEXT_DAY2), Mathf.FloorToInt( (float)(pasttiem/cmpTime2)) );
+			date = string.Format(GameDB.GetLocalizedString(CONSTANTS.COMMON_TIME_TEXT_DAY2), Mathf.FloorToInt( (float)(pasttiem/cmpTime2)) );
 		}
         return date;
 	}
@@ -478,12 +478,12 @@ public class FriendListUIScrollSlot : MonoBehaviour
 		if ( result == 0 )
 		{
 			// Show Message
-			MainManager.Instance.GetCommonGUIControl().ShowMessageBox( string.Format(GameDB.Instance.GetText(CONSTANTS.FRIEND_SEND_TICKET_MESSAGE), this.mFriend.name), false, CommonGUIControl.MessageBox.TOP_CENTER, null);
+			MainManager.Instance.GetCommonGUIControl().ShowMessageBox( string.Format(GameDB.GetLocalizedString(CONSTANTS.FRIEND_SEND_TICKET_MESSAGE), this.mFriend.name), false, CommonGUIControl.MessageBox.TOP_CENTER, null);
 		}
 		// fail
 		else 
 		{
-			MainManager.Instance.GetCommonGUIControl().ShowMessageBox( GameDB.Instance.GetText(CONSTANTS.FRIEND_HEART_FAIL_OTHER), false, CommonGUIControl.MessageBox.TOP_CENTER, null);
+			MainManager.Instance.GetCommonGUIControl().ShowMessageBox( GameDB.GetLocalizedString(CONSTANTS.FRIEND_HEART_FAIL_OTHER), false, CommonGUIControl.MessageBox.TOP_CENTER, null);
 		}
 	}
 	

@@ -74,7 +74,7 @@ public class PartnerUIGacha : MonoBehaviour
         }
         else
         {
-            AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(GameDB.GetLocalizedString("TEXT_50_ERROR_NETWORK"), false, CommonGUIControl.MessageBox.TOP_CENTER, delegate(GameObject go) { });
+            AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(GameDB.GetLocalizedString("TEXT_50_ERROR_NETWORK"), false, CommonGUIControl.MessageBox.TOP_CENTER, null);
             CloseGacha();
         }
 	}
@@ -86,7 +86,7 @@ public class PartnerUIGacha : MonoBehaviour
 		if (resultPartner[0] == null)
 		{
 			// 서버 오류로 결과 수신 실패한 경우
-            AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(GameDB.GetLocalizedString("TEXT_50_ERROR_NETWORK"), false, CommonGUIControl.MessageBox.TOP_CENTER, delegate(GameObject go) { });
+            AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(GameDB.GetLocalizedString("TEXT_50_ERROR_NETWORK"), false, CommonGUIControl.MessageBox.TOP_CENTER, null);
 			CloseGacha();
 			return;
 		}

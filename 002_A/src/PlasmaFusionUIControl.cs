@@ -196,7 +196,7 @@ public partial class PlasmaFusionUIControl : AbstractGlobalInstance <PlasmaFusio
 		
 	public void TouchDoctorIconSearch( int positionID ) 
 	{
-		string doctorPrefabName = Doctor.GetDoctorPrefabName( positionID );
+		string doctorPrefabName = Doctor.ResourceName( positionID );
 		
 		int pos = positionID;
 		
@@ -269,7 +269,7 @@ public partial class PlasmaFusionUIControl : AbstractGlobalInstance <PlasmaFusio
 		GameDB.Plasma_Doctor t;
 		if( GameDB.Instance.GetData( useDoctorId, out t ) )
 		{
-			string doctorPrefabName = Doctor.GetDoctorPrefabName( t.Position );
+			string doctorPrefabName = Doctor.ResourceName( t.Position );
 			
 			int pos = t.Position;
 			

@@ -413,7 +413,7 @@ public class PlasmaGachaUIControl : AbstractGlobalInstance<PlasmaGachaUIControl>
 
                 Color gradeTextColor = CONSTANTS.ITEM_GRADE_COLOR[gradeColorIndex];
                 // The key is built from the number, for example grade 3 gives "3_GRADE".
-                string gradeString = AbstractSingleton<GameDB>.Instance.GetText(equipItem.I_Grade + "_GRADE");
+                string gradeString = GameDB.GetLocalizedString(equipItem.I_Grade + "_GRADE");
                 this.analyzingItemGradeText.text = gradeString;
                 this.analyzingItemGradeText.color = gradeTextColor;
 
