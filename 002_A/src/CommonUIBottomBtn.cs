@@ -126,4 +126,21 @@ public class CommonUIBottomBtn : AbstractGlobalInstance<CommonUIBottomBtn>
 			GameObject infomationButton = AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowGuidePoint(isEnable, this.m_scalingHomeBtn.transform, false);
 		}
 	}
+
+	/// <summary>
+	/// Lets the back and home buttons take touches again, or stops them (while a lab scene plays).
+	/// </summary>
+	public void SetButtonsTouchable(bool touchable)
+	{
+		this.m_scalingBackBtn.EnableTouch(touchable);
+		this.m_scalingHomeBtn.EnableTouch(touchable);
+	}
+
+	/// <summary>
+	/// The lobby's main screen is shown (true) or left: the bar's buttons are shown with it.
+	/// </summary>
+	public void UseMainScreen(bool use)
+	{
+		this.SetBtnVisibleAll(use, false);
+	}
 }

@@ -560,4 +560,43 @@ public class InventoryBox : MonoBehaviour{
 		}
 	}
 	
+	/// <summary>
+	/// Draws every equipped slot again: the weapon and its parts together, each other part alone.
+	/// </summary>
+	public void UpdateEquipmentSlot() {
+		foreach (ItemPart part in new List<ItemPart>(mPartInfo.Keys)) {
+			if (Definitions.IsPartWithFixedSlot(part) == false) {
+				RefreshAppearance(part);
+			}
+		}
+		RefreshAppearance();
+	}
+
+	/// <summary>
+	/// Takes off every equipped part (each is hidden and its listeners told).
+	/// </summary>
+	public void Clear () {
+		foreach (ItemPart part in new List<ItemPart>(mPartInfo.Keys)) {
+			RemoveItem(part);
+		}
+	}
+
+	/// <summary>
+	/// Puts a character's objects in its layers: all of them in layer, and the ones named as its
+	/// front, shadow or halo parts in frontLayer, shadowLayer or haloLayer.
+	/// </summary>
+	public static void SetLayer(GameObject cGameObject, int layer, int frontLayer, int shadowLayer, int haloLayer) {
+		foreach (Transform child in cGameObject.GetComponentsInChildren<Transform>(true)) {
+			string name = child.name.ToLower();
+			if (name.Contains("front")) {
+				child.gameObject.layer = frontLayer;
+			} else if (name.Contains("shadow")) {
+				child.gameObject.layer = shadowLayer;
+			} else if (name.Contains("halo")) {
+				child.gameObject.layer = haloLayer;
+			} else {
+				child.gameObject.layer = layer;
+			}
+		}
+	}
 }

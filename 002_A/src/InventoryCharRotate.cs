@@ -110,4 +110,10 @@ public class InventoryCharRotate : MonoBehaviour {
 		}
 	}
 
+	/// <summary>
+	/// Lets a press and drag on the character spin it, or stops it.
+	/// </summary>
+	public void ClickToRotate(bool enable){
+		enabled = enable;
+	}
 }

@@ -1412,4 +1412,20 @@ public class InventoryUIControl : AbstractGlobalInstance<InventoryUIControl>
     {
         CloseEvent(!isShow);
     }
+
+    /// <summary>
+    /// True while the bag's background is between its shown and hidden places.
+    /// </summary>
+    public bool IsUnitAnim()
+    {
+        return waitTransition;
+    }
+
+    /// <summary>
+    /// True once the bag's background has come to rest.
+    /// </summary>
+    public bool IsUnitAnimEnd()
+    {
+        return !waitTransition;
+    }
 }

@@ -1952,4 +1952,32 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 			input.enabled = enable;
 		}
 	}
+
+	/// <summary>
+	/// True while the root window slides in or out.
+	/// </summary>
+	public bool IsUnitAnim()
+	{
+		return m_isMovingRootUI;
+	}
+
+	/// <summary>
+	/// Points the guide finger at the owner's partner of the given class, for the player to choose;
+	/// false when the owner has no partner of that class or its icon is not in the list's view.
+	/// </summary>
+	public bool SelectPartner(int partnerClassID)
+	{
+		if(m_ownerPlayerInfo == null || m_ownerPlayerInfo.partners == null)
+			return false;
+
+		foreach(Player partnerInfo in m_ownerPlayerInfo.partners)
+		{
+			GameDB.PC_Status pcStatus;
+			if(partnerInfo != null && GameDB.Instance.GetData(partnerInfo.byClass, out pcStatus, true) && (int)pcStatus.Class == partnerClassID)
+			{
+				return ShowFingerGuidePartnerIcon((int)partnerInfo.uuiddb);
+			}
+		}
+		return false;
+	}
 }

@@ -802,4 +802,23 @@ public partial class PlasmaFusionUIControl : AbstractGlobalInstance <PlasmaFusio
 
 	// The last line's label child; its position tween sits on TOUCH_PANEL + "_On".
 	private const string TOUCH_PANEL = "TouchPanel";
+
+	/// <summary>
+	/// Reads the player's info again after a currency changed, and redraws the figures of the open
+	/// promotion and item upgrade panels that read it.
+	/// </summary>
+	public void Refresh()
+	{
+		myUser = Network.Instance.GetMyInfo();
+
+		if( null != cachedPromotionUIControl && cachedPromotionUIControl.IsShown() )
+		{
+			cachedPromotionUIControl.RefreshPromoteInformation();
+		}
+
+		if( null != cachedItemUpgradeUIControl && cachedItemUpgradeUIControl.IsShown() )
+		{
+			cachedItemUpgradeUIControl.RefreshBaseInfoState();
+		}
+	}
 }
