@@ -510,7 +510,7 @@ public class ChattingUIControl : AbstractGlobalInstance< ChattingUIControl >
                 GameDB.Items gainItemData;
                 if ( AbstractSingleton<GameDB>.Instance.GetData( item.gainItem.itemid, out gainItemData ) )
                 {
-                    string itemColor     = gainItemData.GetItemNameColorString( true );
+                    string itemColor     = gainItemData.GetItemNameColor( true );
                     string acquireWay    = string.Empty;
                     string stringFormat  = GameDB.GetLocalizedString("MSG_DECO_NOTICE_ACQUIRE_GENERAL");
                     

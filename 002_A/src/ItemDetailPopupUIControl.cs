@@ -1205,7 +1205,7 @@ public class ItemDetailPopupUIControl : MonoBehaviour
 
     public void TouchSellButton(GameObject sender)
     {
-        string colorCodedItemName = currentItemData.ColorCodingItemName(true);
+        string colorCodedItemName = currentItemData.GetItemNameColor(true);
         // The sell price is unit price times stack count. A count of 0 is treated as 1, so for
         // example a price of 50 with a count of 0 shows 50.
         string colorCodedMoney = CONSTANTS.ITEM_SELL_COLOR_CODE + string.Format(AbstractSingleton<GameDB>.Instance.GetText(2432), currentItemData.I_Price * Mathf.Max(1, (int)equipmentItem.count)) + CONSTANTS.COLOR_CODE_END;

@@ -547,7 +547,7 @@ public class ShopUIProductSlot : MonoBehaviour
                 if (mCurrentShopData.ItemType == (int)ESHOP_ITEM_TYPE.ePASSPORT)
                 {
                     List<GameDB.ShopPackage> packages;
-                    if (AbstractSingleton<GameDB>.Instance.GetPackageData(mCurrentShopData.ItemID, out packages))
+                    if (AbstractSingleton<GameDB>.Instance.GetShopPackage(mCurrentShopData.ItemID, out packages))
                         shopUIControl.ShowPackagePopup(packages);
                 }
                 else if (mCurrentShopData.ItemType == (int)ESHOP_ITEM_TYPE.ePACKAGE || mCurrentShopData.ItemType == (int)ESHOP_ITEM_TYPE.eCHOICE_ITEM)
