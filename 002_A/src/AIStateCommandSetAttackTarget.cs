@@ -9,6 +9,16 @@ public class AIStateCommandSetAttackTarget : AIStateCommand {
 		NORMAL,
 		TARGETS_ATTACK_TARGET,
 		SKILL_TARGET,
+		// names the builders use: the owner's or one's own current target, the given player
+		// as it is, the nearest enemy at any range or within one's attack range, and no target
+		// or a reset one before the given object is stored
+		Owner				= TARGETS_ATTACK_TARGET,
+		CURRENT				= TARGETS_ATTACK_TARGET,
+		SPECIFIED_PLAYER	= NORMAL,
+		Nearest,
+		AR_OF_SELF,
+		NO_TARGET,
+		RESET,
 	}
 	
 	float agrroRange;
@@ -51,6 +61,7 @@ public class AIStateCommandSetAttackTarget : AIStateCommand {
 	
 	public override void	Do() {
 		NetworkObject	findOutTarget	= networkTarget;
+		float			searchRange		= agrroRange;
 		// The target type is only looked at when an explicit target was given; with no explicit
 		// target the range search below runs.
 		if(networkTarget != null) {
@@ -72,13 +83,26 @@ public class AIStateCommandSetAttackTarget : AIStateCommand {
 				if(skillTargetObject != null) findOutTarget = ((AbstractLogic)skillTargetObject).GetNetworkObject();
 			}
 				break;
+			case TargetType.Nearest:
+				findOutTarget	= null;
+				break;
+			case TargetType.AR_OF_SELF:
+				findOutTarget	= null;
+				searchRange		= me.GetAttackRange();
+				break;
+			case TargetType.NO_TARGET:
+				if(comparisonTarget != null) me.RemoveStateVariable(comparisonTarget);
+				return;
+			case TargetType.RESET:
+				me.ClearTarget(true);
+				break;
 			}
 		}
 		
 		// The range search runs only when neither the given object nor the switch produced a
 		// target.
 		NetworkObject	validTarget	= findOutTarget != null ? findOutTarget : AIStateFindEnemyForPlayer.GetTarget(me.GetComponent<NetworkObject>(),
-		                                                                                               agrroRange,
+		                                                                                               searchRange,
 		                                                                                               me.GetEnemyTarget(),
 		                                                                                               null,
 		                                                                                               TagNames.ENEMY_SEARCH_LAYERMASK,
@@ -93,7 +117,7 @@ public class AIStateCommandSetAttackTarget : AIStateCommand {
 				if(bBroadcast) {
 					// The payload is "key:serializedNetworkID", so the key itself must not contain
 					// ':' if receivers split on it.
-					PvPMessageManager.Send(me.GetNetworkObject(), PvPMessageManager.MsgType.AGGRO, comparisonTarget + ":" + NUID.Serialize(validTarget.networkID));
+					AIState.SendPacket(me.GetNetworkObject(), (int)Defines.NetworkEvent.EventIndex.AGGRO, comparisonTarget + ":" + NUID.Serialize(validTarget.networkID));
 				}
 			}
 		}

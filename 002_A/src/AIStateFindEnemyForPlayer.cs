@@ -12,6 +12,19 @@ public class AIStateFindEnemyForPlayer : AIState
         AUTO,
         FORWARD,
         BACKWARD,
+        // names the callers use: a spot on either flank picked at random, and the plain stop on
+        // the line from the user
+        RANDOM,
+        None = NONE,
+        DistanceResult = NONE,
+    }
+
+    /// <summary>
+    /// Whose aggro a summoned monster takes over: its summoner's attackers, the enemies around it.
+    /// </summary>
+    public enum AggroCopyType
+    {
+        COPY_ATTACKER = CommonDefine.TargetEffectTypeCode.ENEMY,
     }
 
     NetworkObject m_center;
@@ -66,6 +79,10 @@ public class AIStateFindEnemyForPlayer : AIState
         if (distance > 0) {
             Vector3 targetDir = resultDest - user.GetTransform().position;
             float targetDistance = targetDir.magnitude;
+            if (useTargetForward == UseForwardType.RANDOM)
+            {
+                useTargetForward = (Random.value < 0.5f) ? UseForwardType.FORWARD : UseForwardType.BACKWARD;
+            }
             if (useTargetForward != UseForwardType.NONE)
             {
                 // Flank offsets are never shorter than 2 units, even when the requested distance
@@ -130,7 +147,7 @@ public class AIStateFindEnemyForPlayer : AIState
         NavMeshObstacle navMesh = null;
 
         //2. 로비, 레이드 인경우
-        if (MainManager.Instance.stageType == StageType.RAID|| MainManager.Instance.stageType == StageType.LOBBY )
+        if (MainManager.Instance.stageType == (int)StageType.RAID|| MainManager.Instance.stageType == (int)StageType.LOBBY )
 
 
         {
@@ -261,13 +278,13 @@ public class AIStateFindEnemyForPlayer : AIState
     public override void Do() {
             int targetType = (int)CommonDefine.TargetEffectTypeCode.ENEMY;
 
-            ActionIndex actInd = GetLogic().GetCurrentActionIndex();
+            ActionIndex actInd = GetLogic().GetCurActionID();
             ActionObject act = ((Component)GetLogic()).GetComponent<ActionObject>();
             if (act != null)
             {
                 int id = act.GetCurrentID(actInd);
                 GameDB.Skills skillData;
-                if (GetLogic().GetCurrentSkillData(id, out skillData))
+                if (GetLogic().TryGetSkill(id, out skillData))
                 {
                     // A skill with a valid target-effect code sets which side is searched;
                     // otherwise the default ENEMY is kept.
@@ -289,7 +306,7 @@ public class AIStateFindEnemyForPlayer : AIState
             {
                 // Key A is checked before key B; B is only tried when A gives no barricade.
                 InGameItemType barrType = InGameItemType.KEY_BARRICADE_A;
-                if (GetLogic().GetInGameInventoryCnt(barrType) > 0)
+                if (GetLogic().getInstanceItemCount(barrType) > 0)
                 {
                     barricadeBlocker = AIStateTransitionCheckUnlock.Search(GetLogic(), GetLogic(), barrType);
                 }
@@ -297,7 +314,7 @@ public class AIStateFindEnemyForPlayer : AIState
                 {
 
                     barrType = InGameItemType.KEY_BARRICADE_B;
-                    if (GetLogic().GetInGameInventoryCnt(barrType) > 0)
+                    if (GetLogic().getInstanceItemCount(barrType) > 0)
                     {
                         barricadeBlocker = AIStateTransitionCheckUnlock.Search(GetLogic(), GetLogic(), barrType);
                     }
@@ -307,7 +324,7 @@ public class AIStateFindEnemyForPlayer : AIState
 
             
              // Auto-attack objects keep their current target even in the far search.
-             NetworkObject closest = GetTarget(me, m_searchRange, GetLogic().GetCurrentTargetLogic(), m_center, targetType, m_checkHeight, ((Component)GetLogic()).GetComponent<NetworkObject>().stageObject.isAutoAttack);
+             NetworkObject closest = GetTarget(me, m_searchRange, GetLogic().GetTargetEnemy(), m_center, targetType, m_checkHeight, ((Component)GetLogic()).GetComponent<NetworkObject>().GetLogic().stageObject.isAutoAttack);
 
             if (closest != null)
             {
@@ -444,5 +461,13 @@ public class AIStateFindEnemyForPlayer : AIState
             }
             }
 
+    }
+
+    /// <summary>
+    /// The first aggro target around a character, by the side its copy type names.
+    /// </summary>
+    public static NetworkObject GetFirstAggroTarget(AbstractLogic me, AggroCopyType copyType)
+    {
+        return GetFirstAggroTarget(me.GetNetworkObject(), (int)copyType);
     }
 }
