@@ -43,6 +43,11 @@ public class AIState
 		ROTATION,
 		SPECIFIC_INDEX_FIRST,
 		SET = SPECIFIC_INDEX_FIRST,
+		// names the builders use: a given transition first, and a shuffle that the same seed
+		// always repeats
+		Override = SPECIFIC_INDEX_FIRST,
+		SELECT_CHANGEABLE_STATE = SPECIFIC_INDEX_FIRST,
+		AlwaysSameRandom,
 	};
 	
 	/// <summary>
@@ -83,6 +88,17 @@ public class AIState
 					{
 						transitionList.RemoveAt(foundIndex);
 						transitionList.Insert(0, foundTransition);
+					}
+					break;
+					
+				case MixType.AlwaysSameRandom:
+					System.Random random = new System.Random(specialTransitionID);
+					for(int i = transitionList.Count - 1; i > 0; --i)
+					{
+						int j = random.Next(i + 1);
+						AIStateTransition swapped = transitionList[i];
+						transitionList[i] = transitionList[j];
+						transitionList[j] = swapped;
 					}
 					break;
 					

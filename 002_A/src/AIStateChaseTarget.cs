@@ -16,6 +16,14 @@ public class AIStateChaseTarget : AIState
 		TO_DEFENCE,
 		TAMING_OWNER,
 		AWAY_FROM_TARGET,
+		// names the builders use: following or chasing a named target is the normal chase; with
+		// no name, a near-range chase keeps close to the owner, and a chase or a fixed target
+		// goes after the enemy (one's own, else the owner's)
+		FOLLOW			= NORMAL,
+		MonsterType		= NORMAL,
+		NearRange,
+		CHASE,
+		FIXED_TARGET,
 	}
 	
 	private string				targetName;
@@ -111,6 +119,14 @@ public class AIStateChaseTarget : AIState
 		
 		switch ( chaseType )
 		{
+			case ChaseType.NearRange:
+				if ( targetName != null ) goto case ChaseType.NORMAL;
+				goto case ChaseType.TAMING_OWNER;
+			case ChaseType.CHASE:
+				if ( targetName != null ) goto case ChaseType.NORMAL;
+				goto case ChaseType.CLOSE_TO_OWNERS_ENEMY;
+			case ChaseType.FIXED_TARGET:
+				goto case ChaseType.CLOSE_TO_OWNERS_ENEMY;
 			case ChaseType.NORMAL:
 			{
 				// ターゲットがいない場合は何もしない

@@ -260,7 +260,13 @@ public class AIStateCommandLookAt : AIStateCommand
 	{
 		TARGET,
 		VAR_LOOK_FORWARD,
-		SMOOTH_TARGET
+		SMOOTH_TARGET,
+		// names the builders use: the target, enemy or player kept in the variable, and the
+		// player's position
+		Target	= TARGET,
+		Enemy	= TARGET,
+		PLAYER	= TARGET,
+		CenterPlayerPos,
 	}
 	
 	private string _varname;
@@ -314,6 +320,13 @@ public class AIStateCommandLookAt : AIStateCommand
 			{
 				_owner.transform.LookAt( target.transform.position);	
 			}
+		}
+		break;
+		case LookAtMode.CenterPlayerPos:
+		AbstractLogic player = _owner.stageObject.GetMyPlayer();
+		if( player != null)
+		{
+			_owner.transform.LookAt( player.transform.position);
 		}
 		break;
 		}

@@ -47,8 +47,7 @@ public class AIStateTransitionCheckAttackEnemy : AIStateTransition
 	}
     
 	/// <summary>
-	/// This overload leaves m_cLogic null, and CanTransition reads m_cLogic, so it must be assigned
-	/// before use.
+	/// This overload leaves m_cLogic null; CanTransition then checks for the state's owner.
 	/// </summary>
 	public AIStateTransitionCheckAttackEnemy(float fConsiderAttack, float fSeekingRange, ActionIndex eAttackIDX,
 		bool bReturnIfTrue, float fCheckPeriod)
@@ -60,6 +59,15 @@ public class AIStateTransitionCheckAttackEnemy : AIStateTransition
 		m_fCheckPeriod = fCheckPeriod;
         m_fLastCheckedTime = 0f;
 		
+	}
+
+	/// <summary>
+	/// The partner's skill builders name the check and its skill instead of giving ranges: an
+	/// enemy is sought within the AI's find range, and the cooldown is not weighed.
+	/// </summary>
+	public AIStateTransitionCheckAttackEnemy(string checkName, string skillName, ActionIndex eAttackIDX, bool bReturnIfTrue, UpdateInterval checkPeriod)
+		: this(0f, AIState.FIND_RANGE, eAttackIDX, bReturnIfTrue, checkPeriod)
+	{
 	}
 
 	/// <summary>
@@ -84,6 +92,7 @@ public class AIStateTransitionCheckAttackEnemy : AIStateTransition
 		if ((m_fLastCheckedTime == 0) || (curTime - m_fLastCheckedTime > m_fCheckPeriod))
 		{
             m_fLastCheckedTime = curTime;
+			if (m_cLogic == null) m_cLogic = GetMyLogic();
 			AbstractLogic.LogicState eLogicState = m_cLogic.CurLogicState;
 			// Already defending or attacking counts as a hit without seeking, even when
 			// m_cReturnIfTrue is false.
@@ -92,7 +101,7 @@ public class AIStateTransitionCheckAttackEnemy : AIStateTransition
 				// do not need to seek target if already in defence or attack state
 				return true;
 			}
-			float m_fCoolDown = BattleManager.Instance.PlayerStateMachine.GetCoolDown(m_eAttackIDX);
+			float m_fCoolDown = m_cLogic.getCoolTime(m_eAttackIDX);
 			float m_fCDTime = curTime - m_fCoolDown;
 			
 			// Computed but not used in the decision below.
@@ -113,9 +122,9 @@ public class AIStateTransitionCheckAttackEnemy : AIStateTransition
 				if (CanApply(cTarget))
 				{
 					// Is having target already? yes go attack
-					if (BattleManager.Instance.CanGiveTargetEffect(cTarget.GetNetworkObject(), m_eAttackIDX) != eStatus.STATUS_NO_EFFECT)
+					if (m_cLogic.CanGiveTargetEffect(cTarget.GetNetworkObject(), m_eAttackIDX) != AbstractLogic.LogicState.INVALID)
 					{
-						Vector2 vDist = m_cLogic.Property.Position - cTarget.Property.Position;
+						Vector3 vDist = m_cLogic.GetTransform().position - cTarget.GetTransform().position;
 						// Compares squared distances to avoid a square root; range 5 means
 						// sqrMagnitude up to 25.
 						if (vDist.sqrMagnitude <= m_fSeekingRange * m_fSeekingRange)
@@ -131,20 +140,20 @@ public class AIStateTransitionCheckAttackEnemy : AIStateTransition
 					// the selected target.
 					NetworkObject cNetworkObject = Network.Instance.GetClosestTarget(
 						m_cLogic.GetNetworkObject(), m_fSeekingRange, 
-						TeamType.INVALID, null, null, m_NeedFilterInvaidClass);
+						CommonDefine.TargetEffectTypeCode.ENEMY, null, null, m_NeedFilterInvaidClass);
 					if (cNetworkObject != null)
 					{
 						cTarget = cNetworkObject.CurLogic as AbstractLogic;
-						BattleManager.Instance.SelectTargetObject(cTarget, false);
+						m_cLogic.SelectTargetObject(cTarget, false);
 					}
 				}
 
 				// Re-tests so a freshly found target gets the same effect and range checks.
 				if (CanApply(cTarget))
 				{
-					if (BattleManager.Instance.CanGiveTargetEffect(cTarget.GetNetworkObject(), m_eAttackIDX) != eStatus.STATUS_NO_EFFECT)
+					if (m_cLogic.CanGiveTargetEffect(cTarget.GetNetworkObject(), m_eAttackIDX) != AbstractLogic.LogicState.INVALID)
 					{
-						Vector2 vDist = m_cLogic.Property.Position - cTarget.Property.Position;
+						Vector3 vDist = m_cLogic.GetTransform().position - cTarget.GetTransform().position;
 						if (vDist.sqrMagnitude <= m_fSeekingRange * m_fSeekingRange)
 						{
 							bHasTarget = true;
@@ -155,7 +164,7 @@ public class AIStateTransitionCheckAttackEnemy : AIStateTransition
             else if (m_eCheckType == CheckType.CHECK_SKILL_TARGET)
 			{
 				// A lure skill target needs only a valid effect; range is not checked.
-				System.Object cSkillTarget = BattleManager.Instance.GetSkillTarget("lure");
+				System.Object cSkillTarget = m_cLogic.GetVariable("lure");
 				if (cSkillTarget != null)
 				{
 					cTarget = cSkillTarget as AbstractLogic;
@@ -164,8 +173,8 @@ public class AIStateTransitionCheckAttackEnemy : AIStateTransition
 				if (CanApply(cTarget))
 				{
 					// Is having target already? yes go attack
-					if (BattleManager.Instance.CanGiveTargetEffect(cTarget.GetNetworkObject(), m_eAttackIDX) != 
-						eStatus.STATUS_NO_EFFECT)
+					if (m_cLogic.CanGiveTargetEffect(cTarget.GetNetworkObject(), m_eAttackIDX) != 
+						AbstractLogic.LogicState.INVALID)
 					{
 						bHasTarget = true;
 					}
@@ -175,7 +184,7 @@ public class AIStateTransitionCheckAttackEnemy : AIStateTransition
 			bool bIsDoingIt = (bHasTarget == m_cReturnIfTrue);
 			if (bIsDoingIt)
 			{
-				Report("Target enemy check done", "LogicUtility");
+				Log("Target enemy check done", "LogicUtility");
 			}
 			return bIsDoingIt;
 		}

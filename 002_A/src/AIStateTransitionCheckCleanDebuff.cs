@@ -34,7 +34,7 @@ public class AIStateTransitionCheckCleanDebuff : AIStateTransition
 		// Without a GAGAKOTOIRE item, or without a PartnerLogic, defective stays false.
 		if( null != partner && partner.GetItemCount( InGameItemType.GAGAKOTOIRE ) > 0 )
 		{
-			defective = ( 0 != ( partner.GetAIController().GetSkillEffectDisplayFlag() & (int)StageSkillEffect.DefectMask.GLAGAKOTO ) );
+			defective = AbstractLogic.IsDebuffTargetEffect( partner.GetSkillEffectDisplayFlag() );
 		}
 		// One class serves both directions: defective_mode picks whether the transition fires
 		// while the flag is set or while it is clear.

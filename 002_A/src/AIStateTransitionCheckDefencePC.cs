@@ -58,7 +58,7 @@ public class AIStateTransitionCheckDefencePC : AIStateTransition
 		if (curTime - m_fLastCheckedTime > m_fCheckPeriod)
 		{
             m_fLastCheckedTime = curTime;
-			float m_fCoolDown = m_cLogic.Actions.GetCoolDown(m_eTransitDefenceIDX);
+			float m_fCoolDown = m_cLogic.getCoolTime(m_eTransitDefenceIDX);
 			// Time elapsed since the cooldown value, e.g. time 12 with value 10 gives 2, compared
 			// against m_fConsiderDefenceDurration.
 			float m_fCDTime = curTime - m_fCoolDown;
@@ -103,7 +103,7 @@ public class AIStateTransitionCheckDefencePC : AIStateTransition
 
             if (bOnCoolDown)
             {
-				Report("PC defence check done", "LogicUtility");
+				Log("PC defence check done", "LogicUtility");
 			}
 
 			return bOnCoolDown;

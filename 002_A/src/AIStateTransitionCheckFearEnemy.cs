@@ -12,6 +12,12 @@ public class AIStateTransitionCheckFearEnemy : AIStateTransitionCheckAttackEnemy
 		: base (cLogic, fConsiderAttack, fSeekingRange, eAttackIDX, bReturnIfTrue, fCheckPeriod)
 	{
 	}
+
+	public AIStateTransitionCheckFearEnemy(AbstractLogic cLogic, string checkName, string skillName, ActionIndex eAttackIDX,
+		bool bReturnIfTrue, UpdateInterval checkPeriod)
+		: base (cLogic, 0f, AIState.FIND_RANGE, eAttackIDX, bReturnIfTrue, checkPeriod)
+	{
+	}
 	
 	protected override bool CanApply(AbstractLogic cTarget)
 	{
@@ -22,8 +28,8 @@ public class AIStateTransitionCheckFearEnemy : AIStateTransitionCheckAttackEnemy
 
 		// The base check guarantees cTarget is non-null here.
 		AbstractLogic cLogic = cTarget as AbstractLogic;
-        return ((cLogic.GetSkillEffectDisplayFlag() & (int)eBufStatus.Fear) == 0)
-            && (cLogic.Property.Taming_Prob <= 0.5f);
+        return ((cLogic.GetSkillEffectDisplayFlag() & (int)AbnormalStateFlag.Fear) == 0)
+            && (cLogic.GetParameter().Taming_Prob <= 0.5f);
 	}
 
 }

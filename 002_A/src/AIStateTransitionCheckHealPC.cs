@@ -36,14 +36,14 @@ public class AIStateTransitionCheckHealPC : AIStateTransition
 		{
 			_rPrevCheckTime = rCheckTime;
 
-			float rActionTime = this.Parent.Parent.GetActionTime (_nHealAction);
+			float rActionTime = this.Parent.Parent.getCoolTime (_nHealAction);
 			Parameter param = _logicOwner.GetComponent<Parameter> ();
 			// Integer arithmetic: MAX_HP 250 at 30 percent gives 7500 / 100 = 75, so CurHP must be
 			// 75 or less.
 			bool bCheckResult = (rCheckTime - rActionTime >= _rCoolTime) && (param.GetHP() <= param.MAX_HP * _nPercentageHP / 100);
 			if( bCheckResult == _bResult )
 			{
-				PushMsg( "Debug del HealPCResult" , "" );
+				Log( "Debug del HealPCResult" , "" );
 			}
 			// bResult false makes this fire when healing is not possible.
 			return bCheckResult == _bResult;

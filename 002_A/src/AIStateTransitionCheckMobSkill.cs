@@ -44,9 +44,9 @@ public class AIStateTransitionCheckMobSkill : AIStateTransition
 				if( this.Parent.Parent.GetStateVariable(AISharedVariableName.KNOCKDOWN_TIME) == null )
 				{
 					float rCurTime = MainManager.Instance.GetTime();
-					float rActionTime = Parent.Parent.GetActionTime(_nSkillID);
+					float rActionTime = Parent.Parent.getCoolTime(_nSkillID);
 
-					float rTransitionActionTime = this.Parent.Parent.GetActionTime(ActionIndex.Transition);
+					float rTransitionActionTime = this.Parent.Parent.getCoolTime(ActionIndex.Transition);
 
 					Parameter param = this.Parent.Parent.GetComponent<Parameter>();
 					// A time of 0 means the action has never run and passes the cooldown.

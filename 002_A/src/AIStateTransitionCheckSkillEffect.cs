@@ -24,6 +24,15 @@ public class AIStateTransitionCheckSkillEffect : AIStateTransition
 	}
 
 	/// <summary>
+	/// The partner's skill builders ask for a cyclic check instead of a period: a cyclic one
+	/// checks once per typical skill logic interval, the other on every call.
+	/// </summary>
+	public AIStateTransitionCheckSkillEffect(string checkVar, int checkFlag, bool returnIfTrue, bool cycle)
+		: this(checkVar, checkFlag, returnIfTrue, cycle ? ConstantUtility.CycleTypicalSkillActionLogicIntervalDuration : 0f)
+	{
+	}
+
+	/// <summary>
 	/// Determines whether this transition is triggered.
 	/// </summary>
 	///<returns>
@@ -37,7 +46,7 @@ public class AIStateTransitionCheckSkillEffect : AIStateTransition
 		{
             m_fLastCheckedTime = curTime;
 			bool bIsContained = false;
-			System.Object cObject = BattleManager.Instance.GetSkillTarget(m_sCheckVar);
+			System.Object cObject = GetMyLogic().GetVariable(m_sCheckVar);
 			if (cObject != null)
 			{
 				// Direct cast: a non-null skill target that is not an AbstractLogic throws.
@@ -51,7 +60,7 @@ public class AIStateTransitionCheckSkillEffect : AIStateTransition
 			bool bIsDoingIt = (bIsContained == m_cReturnIfTrue);
 			if (bIsDoingIt)
 			{
-				Report("Skill effect check done", "LogicUtility");
+				Log("Skill effect check done", "LogicUtility");
 			}
 			
 			return bIsDoingIt;

@@ -69,7 +69,7 @@ public class AIStateTransitionCheckUnlock : AIStateTransition
 						if( ( itemType == InGameItemType.NORMAL && barricade.completeType == CompleteType.NORMAL ) ||
 							( itemType == InGameItemType.SPECIAL && barricade.completeType == CompleteType.SPECIAL ) ) {
 							// すでに他のAIパートナーが対象としているかをチェック
-							if( null == otherPartner || !otherPartner.GetAIController().IsAlreadyAnotherPartnerDoing( EAIStateType.UNLOCK.ToString(), barricade, otherPartner ) ) {
+							if( null == otherPartner || !otherPartner.GetPartnerStageLogic().IsAlreadyAnotherPartnerDoing( PartnerLogic.PARTNER.PARAM_UNLOCK_TARGET, barricade, otherPartner ) ) {
 								// キーが一致するものを探すフィルタ
 								BarricadeWithKey bk = barricade.GetComponent<BarricadeWithKey>();
 								if( null != bk ) {

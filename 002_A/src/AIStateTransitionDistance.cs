@@ -18,6 +18,10 @@ public class AIStateTransitionDistance : AIStateTransition {
         OWNER_ATTACK_TARGET,                            //待机状态转战斗状态时，战斗状态的部分计算因主战role为0而未执行，此时应使用主role计算
         CHECK_ENEMY_BY_MONSTER,
         CHECK_ACTIVE_BY_MONSTER,
+        // names the monster builders use: something of the component type within the distance,
+        // and the attack target farther than it
+        WITHIN = COMPONENT,
+        Longer = ATTACK_TARGET,
     };
 
 	public AIStateTransitionDistance(ComponentType type, float dist, bool farther, float checkTime, bool isMyOwner)
@@ -97,6 +101,20 @@ public class AIStateTransitionDistance : AIStateTransition {
 		this.lastCheckTime = 0f;
 		this.distType = distType;
 		this.isMyOwner = isMyOwner;
+	}
+
+	/// <summary>
+	/// The partner's skill builders ask for a cyclic check instead of a check time: a cyclic one
+	/// polls once per typical skill logic interval, the other every frame.
+	/// </summary>
+	public AIStateTransitionDistance(string varName, float dist, bool farther, bool cycle)
+		: this(varName, dist, farther, cycle ? ConstantUtility.CycleTypicalSkillActionLogicIntervalDuration : 0f)
+	{
+	}
+
+	public AIStateTransitionDistance(float dist, bool farther, bool cycle, AbstractLogic reqLogic)
+		: this(dist, farther, cycle ? ConstantUtility.CycleTypicalSkillActionLogicIntervalDuration : 0f, reqLogic)
+	{
 	}
 
 	public override void OnStart()
