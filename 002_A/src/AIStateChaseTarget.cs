@@ -19,11 +19,11 @@ public class AIStateChaseTarget : AIState
 		// names the builders use: following or chasing a named target is the normal chase; with
 		// no name, a near-range chase keeps close to the owner, and a chase or a fixed target
 		// goes after the enemy (one's own, else the owner's)
-		FOLLOW			= NORMAL,
-		MonsterType		= NORMAL,
 		NearRange,
 		CHASE,
 		FIXED_TARGET,
+		FOLLOW			= NORMAL,
+		MonsterType		= NORMAL,
 	}
 	
 	private string				targetName;

@@ -234,7 +234,7 @@ public class AIStateCommandSetSkillPos : AIStateCommand
 			PartnerLogic logic = _owner.GetComponent<PartnerLogic>();
 			if (logic != null && logic.GetOwner() != null)
 			{
-				Transform owner = logic.GetOwner().GetBodyTransform();
+				Transform owner = logic.GetOwner().GetTransform();
 
 				// The skill is placed the given distance ahead of where the partner's owner is
 				// facing, then moved back to the nearest reachable point so it does not go through

@@ -263,10 +263,10 @@ public class AIStateCommandLookAt : AIStateCommand
 		SMOOTH_TARGET,
 		// names the builders use: the target, enemy or player kept in the variable, and the
 		// player's position
+		CenterPlayerPos,
 		Target	= TARGET,
 		Enemy	= TARGET,
 		PLAYER	= TARGET,
-		CenterPlayerPos,
 	}
 	
 	private string _varname;

@@ -37,7 +37,7 @@ public class AIStateCommandDetectTarget : AIStateCommand {
 			if(jail != null) {
 				// Sound and detect call happen only for a real jail, but the action result, turn
 				// and voice happen for any stored object.
-				GameObject sound = (GameObject)GameObject.Instantiate(AbstractGlobalInstance<SceneResources>.Singleton().resources[bHaveFriends ? SceneResources.INDEX_JAIL_DETECT_WITH_FRIENDS : SceneResources.JAIL_DETECT]);
+				GameObject sound = (GameObject)GameObject.Instantiate(AbstractGlobalInstance<SceneResources>.GetGlobalInstance().resources[bHaveFriends ? SceneResources.INDEX_JAIL_DETECT_WITH_FRIENDS : SceneResources.JAIL_DETECT]);
 				jail.DetectJail(sound);
 			}
 			

@@ -12,13 +12,13 @@ public class AIStateCommandSetAttackTarget : AIStateCommand {
 		// names the builders use: the owner's or one's own current target, the given player
 		// as it is, the nearest enemy at any range or within one's attack range, and no target
 		// or a reset one before the given object is stored
-		Owner				= TARGETS_ATTACK_TARGET,
-		CURRENT				= TARGETS_ATTACK_TARGET,
-		SPECIFIED_PLAYER	= NORMAL,
 		Nearest,
 		AR_OF_SELF,
 		NO_TARGET,
 		RESET,
+		Owner				= TARGETS_ATTACK_TARGET,
+		CURRENT				= TARGETS_ATTACK_TARGET,
+		SPECIFIED_PLAYER	= NORMAL,
 	}
 	
 	float agrroRange;

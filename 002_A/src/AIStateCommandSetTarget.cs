@@ -32,9 +32,7 @@ public class AIStateCommandSetTarget : AIStateCommand
 		NetworkObject targetObject = Network.Instance.IsIn(
 			GetAIController().GetTransform().position,
 			viewRange,
-			searchObjectType,
-			ignoreWall: false,							// 壁を無視しない
-			ignoreBarricade: false );	// バリケードを無視しない
+			searchObjectType );
 
 		// With no variable name the search still runs but its result is thrown away.
 		if( variableName != null )
@@ -49,7 +47,7 @@ public class AIStateCommandSetTarget : AIStateCommand
 				if( outputLog )
 				{
 					// ログを出す
-					AIState.RecordEvent( GetAIController().GetNetworkObject(), (int)AILogger.Event.FIND_TARGET, variableName + " " + NUID.GetSubID( targetObject.networkID ).ToString() );
+					AbstractSingleton<Logger>.Instance.DE_LOG( "FIND_TARGET " + variableName + " " + NUID.GetSubID( targetObject.networkID ).ToString() );
 				}
 			}
 		}

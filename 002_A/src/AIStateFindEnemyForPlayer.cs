@@ -81,7 +81,7 @@ public class AIStateFindEnemyForPlayer : AIState
             float targetDistance = targetDir.magnitude;
             if (useTargetForward == UseForwardType.RANDOM)
             {
-                useTargetForward = (Random.value < 0.5f) ? UseForwardType.FORWARD : UseForwardType.BACKWARD;
+                useTargetForward = (UnityEngine.Random.value < 0.5f) ? UseForwardType.FORWARD : UseForwardType.BACKWARD;
             }
             if (useTargetForward != UseForwardType.NONE)
             {

@@ -36,14 +36,14 @@ public class AIStateSelectSkill : AIState
             float dist = Vector3.Distance(target.GetMotor().position, logic.GetMotor().position);
 
             NetworkObject no = logic.GetComponent<NetworkObject>();
-            if (no.classType == NetworkObjectClassType.ActionObject)
+            if (no.classType == ComponentType.MONSTER)
             {
                 // skill
                 ActionObject ao = logic.GetComponent<ActionObject>();
 
-                _skills[(int)ActionIndex.AttackJump] = ao.GetNumberData((ActionIndex)ATTrib.Skill1);
-                _skills[(int)ActionIndex.AttackMagic] = ao.GetNumberData((ActionIndex)ATTrib.Skill2);
-                _skills[(int)ActionIndex.AttackMelee] = ao.GetNumberData((ActionIndex)ATTrib.Skill3);
+                _skills[(int)ActionIndex.AttackJump] = ao.GetNumberData(ActionIndex.SKILL1);
+                _skills[(int)ActionIndex.AttackMagic] = ao.GetNumberData(ActionIndex.SKILL2);
+                _skills[(int)ActionIndex.AttackMelee] = ao.GetNumberData(ActionIndex.SKILL3);
 
                 float dMax = 0.0f;
                 float mMax = 0.0f;
@@ -63,7 +63,7 @@ public class AIStateSelectSkill : AIState
                         continue;
                     }
 
-                    GameDB.Skills lpSkill = null;
+                    GameDB.Skills lpSkill;
                     if (!logic.GetSkillData(skillID, out lpSkill))
                         continue;
 

@@ -22,4 +22,7 @@ public static class Define
         COUNT,
         ITEM_ID
     }
+
+    /// <summary>The margin under which the AI treats a float as zero.</summary>
+    public const float F_FLOAT_COMPARE = 0.0001f;
 }

@@ -232,9 +232,9 @@ public partial class PartnerLogic : CharacterLogic
 		SetAI(idleRoot);
 	}
 
-	public AIStateGroup GetAIController()
+	public AbstractLogic GetAIController()
 	{
-		return aiStateGroup;
+		return this;
 	}
 
 	/// <summary>
@@ -273,9 +273,9 @@ public partial class PartnerLogic : CharacterLogic
 	/// <summary>
 	/// Whether the partner is still alive in the stage.
 	/// </summary>
-	public bool isAlivePuppet
+	public bool isAlivePuppet()
 	{
-		get { return !IsDead() && gameObject.activeInHierarchy; }
+		return !IsDead() && gameObject.activeInHierarchy;
 	}
 
 	/// <summary>
@@ -576,5 +576,61 @@ public partial class PartnerLogic : CharacterLogic
 	{
 		worldPos.y = GetTransform().position.y;
 		return worldPos;
+	}
+
+	// Retreat and defence modes the AI's commands turn on and off.
+	private bool isRetreat;
+	private bool isDefence;
+
+	public void SetRetreat(bool retreat)
+	{
+		isRetreat = retreat;
+	}
+
+	public void SetDefence(bool defence)
+	{
+		isDefence = defence;
+	}
+
+	/// <summary>
+	/// The clean-debuff skill is over: the partner's own AI comes back.
+	/// </summary>
+	public void EndCleanDebuff()
+	{
+		RestoreAI();
+	}
+
+	/// <summary>
+	/// The partner's skill goes on cooldown on its skill button.
+	/// </summary>
+	public void SetCurrentCoolDown()
+	{
+		InGameUIControl ui = InGameUIControl.GetGlobalInstance();
+		if (ui != null && ui.SkillManager != null)
+		{
+			ui.SkillManager.StartPartnerSkillCoolDown(this);
+		}
+	}
+
+	public void CancelCoolDown()
+	{
+		InGameUIControl ui = InGameUIControl.GetGlobalInstance();
+		if (ui != null && ui.SkillManager != null)
+		{
+			ui.SkillManager.CancelPartnerSkillCoolDown(this);
+		}
+	}
+
+	/// <summary>
+	/// The partner calls out what it found: the scene's detect sound plays where it stands.
+	/// </summary>
+	public void PlayDetectVoice(AbstractLogic target)
+	{
+		SceneResources sceneResources = AbstractGlobalInstance<SceneResources>.GetGlobalInstance();
+		if (sceneResources != null && sceneResources.resources[SceneResources.INDEX_JAIL_DETECT_WITH_FRIENDS] != null)
+		{
+			GameObject voice = (GameObject)GameObject.Instantiate(sceneResources.resources[SceneResources.INDEX_JAIL_DETECT_WITH_FRIENDS]);
+			voice.transform.position = GetTransform().position;
+		}
 	}
 }
