@@ -70,7 +70,7 @@ public partial class MonsterLogic : AbstractLogic {
 				// just fades in without a close-up.
 				if (!stageObject.IsNowCutScene())
 				{
-					stageObject.NowCutScene();
+					stageObject.NowCutScene(true);
 
 					AbstractLogic player = stageObject.GetMyPlayer();
 					// The player is stopped and forced to idle so input does not move them while
@@ -120,7 +120,8 @@ public partial class MonsterLogic : AbstractLogic {
 		gameObject.SetActive(true);
 		SetAppear("Appear", ApperaType.Fade, ActionIndex.R001);
 
-		float du = animationAdapter.PlayAction(ActionIndex.R001);
+		animationAdapter.PlayAction(ActionIndex.R001);
+		float du = animationAdapter.GetActionTotalTime(ActionIndex.R001);
 		// The cut scene stays up for the length of the appear animation plus one second, e.g. a
 		// 2.5 s action closes after 3.5 s.
 		Invoke("CloseCutScene", du+1f);

@@ -101,7 +101,7 @@ public partial class MonsterLogic : AbstractLogic
 			var otherData = GameDB.Instance.GetOtherData();
 			// Kept in a field so the attack wait timer can be reset later using cached.AS and
 			// monsterInitAttackTime.
-			c8c64ff7a8651a55aa8abc91d71dec245 = new AIStateCommandResetAttackTime( this, cached.AS, otherData.monsterInitAttackTime );
+			c8c64ff7a8651a55aa8abc91d71dec245 = new AIStateCommandResetAttackTime( this, cached.AS, (float)otherData.monsterInitAttackTime );
 			attackWait.AddCommand( c8c64ff7a8651a55aa8abc91d71dec245 );
 
 			var idle = new AIStateIdle( this, "idle", System.Convert.ToInt32( "0" ) != 0, ActionIndex.STAND_IDLE, System.Convert.ToInt32( "1" ) != 0 );
@@ -121,7 +121,7 @@ public partial class MonsterLogic : AbstractLogic
 			// 攻撃待機. -> 攻撃.
 			// タイマー経過
 			{
-				float time = otherData.monsterInitAttackTime;
+				float time = (float)otherData.monsterInitAttackTime;
 				timer1 = new AIStateTransitionTime( time );
 				timer1.SetTransit( idle, System.Convert.ToInt32( "1" ) != 0, System.Convert.ToInt32( "0" ) );
 				attackWait.AddTransition( timer1 );

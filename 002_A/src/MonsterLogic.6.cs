@@ -124,7 +124,7 @@ public partial class MonsterLogic : AbstractLogic
 		
 		// The HP bar shows only outside IDLE, only when the monster can be attacked and the bar
 		// isn't forced hidden.
-		if (state != ActionIndex.IDLE)
+		if (state != LogicState.IDLE)
 		{
 			if (CanBeAttacked())
 			{
@@ -409,7 +409,7 @@ public partial class MonsterLogic : AbstractLogic
 		// target shared with neighbours below.
 		AbstractLogic originalAttackTarget = attackTarget;
 		
-		bool found = (bool)(MainManager.Instance.GetUserNUID().value == gameObject.name);
+		bool found = (bool)(MainManager.Instance.GetUserNUID().value.ToString() == gameObject.name);
 		bool isDragon = (bool)(gameObject.tag == "Dragon");
 		
 		if (hit == HitType.SKILL_WEAPON)

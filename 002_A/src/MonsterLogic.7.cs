@@ -60,7 +60,7 @@ public partial class MonsterLogic : AbstractLogic
 			if( transform.parent != null )
 				parent = transform.parent.gameObject;
 
-			GameObject cloned = MainManager.AddSummonPCToStage( ref mMobData, newID, parent, mGroupIndex != 0 );
+			GameObject cloned = MainManager.AddSummonPCToStage( ref mobData, newID, parent, mGroupIndex != 0 );
 			cloned.transform.position = go.transform.position;
 			cloned.transform.rotation = go.transform.rotation;
 
@@ -134,7 +134,7 @@ public partial class MonsterLogic : AbstractLogic
 				
 				Vector3 dir = Vector3.zero;
 
-				if( AbstractSingleton< MainManager >.Instance.stageType == Common.StageType.Adventure )
+				if( AbstractSingleton< MainManager >.Instance.stageType == CONSTANTS.STAGE_TYPE_STORY )
 				{
 					dir = stageObject.GetMyPlayer().transform.position;
 				}

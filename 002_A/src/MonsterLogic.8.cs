@@ -837,4 +837,27 @@ public partial class MonsterLogic : AbstractLogic
 	{
 		return targetEffect == (int)GameDB.Skills.FlagTarget.TO_ALL;
 	}
+
+	/// <summary>
+	/// The point a summon drew this monster's attention to (where it found its target).
+	/// </summary>
+	private Vector3 aggroPoint;
+
+	/// <summary>
+	/// Keeps the point the monster's attention is drawn to; with immediately set it also turns
+	/// to face it at once.
+	/// </summary>
+	public void AddAggroPoint(Vector3 point, bool immediately)
+	{
+		aggroPoint = point;
+		if (immediately)
+		{
+			Vector3 direction = point - GetTransform().position;
+			direction.y = 0f;
+			if (direction != Vector3.zero)
+			{
+				GetTransform().forward = direction.normalized;
+			}
+		}
+	}
 }

@@ -280,7 +280,7 @@ public partial class MonsterLogic : AbstractLogic
                     GetBodyTransform().position = target.GetTransform().position;
 
                     // 적을 바라보도록
-                    LookAtTarget();
+                    LookAtTarget(target.gameObject);
 
                     actionObject.SetFreeze(false);
 
