@@ -667,7 +667,7 @@ public partial class PlayerLogic : CharacterLogic
         // The jail check runs for my own character in dungeon mode, or for any player whose own
         // data says dungeon.
         if ((AbstractSingleton<MainManager>.Instance.gameMode == GameMode.DUNGEON && isMine == true)
-            || playerInfo.gameMode == (short)GameMode.DUNGEON
+            || playerInfo.gameMode == GameMode.DUNGEON
             )
         {
             // check jail
@@ -742,9 +742,9 @@ public partial class PlayerLogic : CharacterLogic
 
         if(attackTarget != null)
         {
-            if(fsmSMWarrior.GetStateIndex() == ActionIndex.Run)
+            if(fsmSMWarrior.GetCurrentActionIndex() == ActionIndex.Run)
             {
-                if(Vector3.Distance(attackTarget.GetTransform().position, moveController.GetPosition(false)) < getAttckDistance())
+                if(Vector3.Distance(attackTarget.GetTransform().position, moveController.cachedTransform.position) < getAttckDistance())
                 {
                     if (CanDash(attackTarget) == true)
                     {
@@ -850,7 +850,7 @@ public partial class PlayerLogic : CharacterLogic
             if(delta > 0)
             {
                 ShowDamage(delta, null, 0, 0f);
-                SetDamageEffect(true, AbstractLogic.DEFAULT_DAMAGE_COLOR, AbstractLogic.DEFAULT_DAMAGE_TIME, 0.0f);
+                SetDamageEffect(true, AbstractLogic.DEFAULT_DAMAGE_COLOR, Color.white, AbstractLogic.DEFAULT_DAMAGE_TIME);
             }
 
             if(hp <= 0)
@@ -1023,7 +1023,7 @@ public partial class PlayerLogic : CharacterLogic
 
             if (lastReceivedDamage > 0)
             {
-                SetDamageEffect(true, AbstractLogic.DEFAULT_DAMAGE_COLOR, AbstractLogic.DEFAULT_DAMAGE_TIME, 0.0f);
+                SetDamageEffect(true, AbstractLogic.DEFAULT_DAMAGE_COLOR, Color.white, AbstractLogic.DEFAULT_DAMAGE_TIME);
 
                 if (Definitions.IsDefended(hit))
                 {
