@@ -39,7 +39,7 @@ public class AIStateFindAttackPosition : AIState
 
 		AbstractLogic target = (AbstractLogic) curLogic.GetPublicVariable(StringManager.TARGET_VAR_NAME);
 		if(target) {
-			List<NetworkObject> neighbors = Network.Instance.GetNearObjects(target.GetTransform().position, enemyCheckDistance, compType, curLogic.GetSide());
+			List<NetworkObject> neighbors = Network.Instance.GetNearObjects(target.GetTransform().position, enemyCheckDistance, compType, curLogic.IsTaming());
 			// Upper bound on crowd size, e.g. fanRad 0.5 gives floor(6.28) = 6. Larger groups, or
 			// a lone unit, always return false.
 			int halfIndex = Mathf.FloorToInt((float) Math.PI / fanRad);

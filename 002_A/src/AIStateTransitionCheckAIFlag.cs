@@ -15,7 +15,7 @@ public class AIStateTransitionCheckAIFlag : AIStateTransition
 
 	protected override bool CanTransition()
 	{
-		bool bOriginResult = this.Parent.Parent.CheckAIFlag(_nFlagID);
+		bool bOriginResult = this.Parent.Parent.HasAIFlag(_nFlagID);
 		// With bReflect false this inverts the flag, so the transition fires while the flag is
 		// clear.
 		return _bReflect == bOriginResult;

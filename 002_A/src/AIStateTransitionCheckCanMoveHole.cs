@@ -39,9 +39,9 @@ public class AIStateTransitionCheckCanMoveHole : AIStateTransition
 			if( rDelta >= _rVirtualMoveHole )
 			{
 				// The flag and the blocking state must both hold as well as the delay.
-				if( this.Parent.Parent.CheckAIFlag(AIFlagCheckCanMoveHole) == true )
+				if( this.Parent.Parent.HasAIFlag(AbstractLogic.AI_FLAG_MOVING) == true )
 				{
-					if( this.Parent.Parent.CheckLogicState(AbstractLogic.LogicState.BLOCK_ATTACK) == true )
+					if( this.Parent.Parent.IsInLogicState(AbstractLogic.LogicState.BLOCK_ATTACK) == true )
 					{
 						Logger.Instance.LOG_WARNING( "Debug del out" + rDelta );
 						return true;

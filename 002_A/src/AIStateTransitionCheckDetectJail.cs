@@ -70,7 +70,7 @@ public class AIStateTransitionCheckDetectJail : AIStateTransition {
 		if (curTime - lastCheckTime > checkInterval) {
 			lastCheckTime = curTime;
 			AbstractLogic recentAttacker = null;
-			object obj = GetMyLogic ().GetBlackboard ().GetVar (recentPartnerString);
+			object obj = GetMyLogic ().GetVariable (recentPartnerString);
 			if (obj != null)
 				recentAttacker = (AbstractLogic)obj;
 

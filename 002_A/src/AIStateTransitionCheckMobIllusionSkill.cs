@@ -12,7 +12,7 @@ public class AIStateTransitionCheckMobIllusionSkill : AIStateTransitionCheckMobS
 	protected override bool CanPerform(bool bNotFailed = true)
 	{
         // Only while in the FOCUS_HP logic state does the base check run, including its roll.
-        if(this.Parent.Parent.CheckLogicState(AbstractLogic.LogicState.FOCUS_HP))
+        if(this.Parent.Parent.IsInLogicState(AbstractLogic.LogicState.FOCUS_HP))
         {
             return base.CanPerform(bNotFailed);
         }

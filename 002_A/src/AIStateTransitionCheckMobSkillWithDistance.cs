@@ -17,7 +17,7 @@ public class AIStateTransitionCheckMobSkillWithDistance : AIStateTransitionCheck
 
     protected override bool CanPerform(bool bNotFailed = true)
     {
-        AbstractLogic SyncedLogic = this.Parent.Parent.GetSyncedLogic();
+        AbstractLogic SyncedLogic = this.Parent.Parent.GetAttackTarget();
         if (SyncedLogic != null)
         {
             Vector3 vPosDist = SyncedLogic.GetTransform().position - this.Parent.Parent.GetTransform().position;

@@ -11,11 +11,11 @@ public class AIStateTransitionCheckRollSkill : AIStateTransitionCheckMobSkill
 	
 	protected override bool CanPerform(bool bNotFailed = true)
 	{
-		AbstractLogic SyncedLogic = this.Parent.Parent.MainTarget;
+		AbstractLogic SyncedLogic = this.Parent.Parent.GetAttackTarget();
 		if(SyncedLogic != null)
 		{
 			// Reacts only while the main target's current action is an attacking one.
-			if(ActionObject.CheckAttackingAction(SyncedLogic.CurrentActionObject.ActionIndex))
+			if(ActionObject.CheckAttackingAction(SyncedLogic.CurrentAction))
 			{
 				// A Failed action is allowed through when the skill can be cancelled.
 				if(this.Parent.Parent.CurrentAction != ActionIndex.Failed ||

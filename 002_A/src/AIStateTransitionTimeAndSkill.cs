@@ -12,7 +12,7 @@ public class AIStateTransitionTimeAndSkill : AIStateTransitionTime {
     /// </summary>
     protected override bool CanTransition()
     {
-        if (parentState.GetOwner().GetRoleStateValue() == ROLE_STATE_VALUE.ACTION)
+        if (parentState.GetOwner().IsInLogicState(AbstractLogic.LogicState.ATTACK))
         {
             if (ActionObject.IsNormalAttack(parentState.GetOwner().GetCurActionID()))
             {
