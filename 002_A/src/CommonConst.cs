@@ -5,4 +5,7 @@
 public static class CommonConst
 {
 	public const int INVENTORY_MAX_NUM = 6;
+
+	/// <summary>The taming chance of something that cannot be tamed (a parameter's default).</summary>
+	public const float TAMING_PROB_DUMMY = 0f;
 }

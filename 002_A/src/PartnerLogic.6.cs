@@ -257,7 +257,7 @@ public partial class PartnerLogic : CharacterLogic
 				{
 					// For taming, objects without a real taming chance or that cannot be attacked
 					// get no marker.
-					if(networkObj.GetLogic().GetTableData().Taming_Prob == CommonConst.TAMING_PROB_DUMMY || networkObj.GetLogic().CanBeAttacked() == false)
+					if(networkObj.GetLogic().GetParameter().Taming_Prob == CommonConst.TAMING_PROB_DUMMY || networkObj.GetLogic().CanBeAttacked() == false)
 						continue;
 				}
 
