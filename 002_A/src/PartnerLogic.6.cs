@@ -365,7 +365,7 @@ public partial class PartnerLogic : CharacterLogic
 	
 	IEnumerator DisappearBody() 
 	{
-		inGameUIControl.battleInfoDisplayer.ShowWarningMsg(string.Format (Localization.Get ("Match_Gorilla"), gorillageName));
+		inGameUIControl.battleInfoDisplayer.ShowWarningMsg(string.Format (GameDB.GetLocalizedString ("Match_Gorilla"), gorillageName));
 		
 		yield return new WaitForSeconds (2.0f); 
 	}

@@ -633,4 +633,12 @@ public partial class PartnerLogic : CharacterLogic
 			voice.transform.position = GetTransform().position;
 		}
 	}
+
+	/// <summary>
+	/// The unit a partner's attack is credited to: its owner (itself while it has none).
+	/// </summary>
+	public AbstractLogic c37e2b8cb13087b2b864ad951114cd865()
+	{
+		return ca35143b203185cdc4c41ed780b5a4e0d != null ? (AbstractLogic)ca35143b203185cdc4c41ed780b5a4e0d : this;
+	}
 }
