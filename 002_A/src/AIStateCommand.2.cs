@@ -410,3 +410,14 @@ public class AIStateCommandCheckMovingSkillAttack : AIStateCommand
 	private float _duration;
 	private int _repeatCount;
 }
+
+
+/// <summary>
+/// The slots the AI commands set on a logic: its last attack time, and a skill's spot and facing.
+/// </summary>
+public static class SLOT
+{
+	public const string attack_time = AbstractLogic.FLOAT_NORMAL_ATTACK_TIME;
+	public const string skill_pos = AbstractLogic.VECTOR3_SKILL_POS;
+	public const string skill_dir = AbstractLogic.VECTOR3_LOOK_FORWARD;
+}

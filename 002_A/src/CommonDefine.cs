@@ -9,6 +9,6 @@ public static class CommonDefine
 		public const int ENEMY = 1;
 	}
 
-	/// <summary>How far an AI sees an enemy before it widens the search: the AI's find range.</summary>
-	public const float RANGE_AI_SEE_ENEMY = AIState.FIND_RANGE;
+	/// <summary>How far an AI sees an enemy before it widens the search: the AI's find range (AIState.FIND_RANGE).</summary>
+	public const float RANGE_AI_SEE_ENEMY = 10f;
 }
