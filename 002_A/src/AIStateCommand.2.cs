@@ -234,7 +234,7 @@ public class AIStateCommandSetSkillPos : AIStateCommand
 			PartnerLogic logic = _owner.GetComponent<PartnerLogic>();
 			if (logic != null && logic.GetOwner() != null)
 			{
-				Transform owner = logic.GetOwner().GetBodyTransform();
+				Transform owner = logic.GetOwner().GetTransform();
 
 				// The skill is placed the given distance ahead of where the partner's owner is
 				// facing, then moved back to the nearest reachable point so it does not go through
@@ -409,4 +409,15 @@ public class AIStateCommandCheckMovingSkillAttack : AIStateCommand
 	private float _startTime;
 	private float _duration;
 	private int _repeatCount;
+}
+
+
+/// <summary>
+/// The slots the AI commands set on a logic: its last attack time, and a skill's spot and facing.
+/// </summary>
+public static class SLOT
+{
+	public const string attack_time = AbstractLogic.FLOAT_NORMAL_ATTACK_TIME;
+	public const string skill_pos = AbstractLogic.VECTOR3_SKILL_POS;
+	public const string skill_dir = AbstractLogic.VECTOR3_LOOK_FORWARD;
 }
