@@ -30,7 +30,7 @@ public partial class AbstractLogic : MonoBehaviour
         
         if ( Logger.ENABLE_LOG )
         {
-            Logger.Instance.DE_LOG( "name : " + parameter.heroName + " HP : " + resultHP + " / damage : " + damage );
+            Logger.Instance.DE_LOG( "name : " + parameter.name + " HP : " + resultHP + " / damage : " + damage );
         }
 
         // HP is set before the number is shown and before the death check, so BeDead sees the new

@@ -7,7 +7,7 @@ public partial class AbstractLogic : MonoBehaviour {
 			AbstractSingleton<Logger>.Instance.DE_LOG("Updating logic of " + name);
 		
 		if( c24f5840894b819b0221c61feef13c2b7 )
-			c24f5840894b819b0221c61feef13c2b7.UpdateAutoMoving(
+			c24f5840894b819b0221c61feef13c2b7.ApplyMove(
 				false,
 				false,
 				false,
@@ -84,7 +84,7 @@ public partial class AbstractLogic : MonoBehaviour {
 			c02f15ef189f4742b758390a17516bd12 = other.gameObject;
 			c71982b735aaa0a813d350f417847d65a = stageObject.GetDest(c02f15ef189f4742b758390a17516bd12);
 			
-			if( !c24f5840894b819b0221c61feef13c2b7.IsStandingOnWalkableGround() ) {
+			if( !c24f5840894b819b0221c61feef13c2b7.IsGrounded() ) {
 				if( Logger.ENABLE_LOG ) {
 					AbstractSingleton<Logger>.Instance.DE_LOG(
 						"Nothing to do while not standing on walkable ground: " + name
@@ -95,7 +95,7 @@ public partial class AbstractLogic : MonoBehaviour {
 			}
 			
 			if( c24f5840894b819b0221c61feef13c2b7.IsMoving() ) {
-				if( !TempCheckOffLinkForward( c24f5840894b819b0221c61feef13c2b7.GetClearTargetPosition( true ) ) )
+				if( !TempCheckOffLinkForward( c24f5840894b819b0221c61feef13c2b7.GetPredictBodyDestPos( true ) ) )
 				{
 					if (Logger.ENABLE_LOG)
 					{
@@ -141,8 +141,8 @@ public partial class AbstractLogic : MonoBehaviour {
 								float duration = distance / (cc9668cef7455982728b1fd176cd4b835.RUN * 1.0f);
 								c24f5840894b819b0221c61feef13c2b7.MoveToPosition(slideEnd, duration, true);
 								bool stateChanged = SetState(LogicState.FROZEN_FOR_ACTION);
-								caad3f6f3d9e3dc2f15400a5e6b0e271b.UpdateActionContexts(ActionIndex.MOVING, ActionIndex.MOVING);
-								ActionObject.SetActionResult actionResult = caad3f6f3d9e3dc2f15400a5e6b0e271b.SetTriggeredAction(
+								caad3f6f3d9e3dc2f15400a5e6b0e271b.BindActions(ActionIndex.MOVING, ActionIndex.MOVING);
+								ActionObject.SetActionResult actionResult = caad3f6f3d9e3dc2f15400a5e6b0e271b.SetAction(
 									ActionIndex.MOVING,
 									true,
 									true,
@@ -152,7 +152,7 @@ public partial class AbstractLogic : MonoBehaviour {
 									null,
 									1.0f,
 									1.0f,
-									false,
+									0,
 									null,
 									1.0f
 								);
@@ -196,7 +196,7 @@ public partial class AbstractLogic : MonoBehaviour {
 				if( c24f5840894b819b0221c61feef13c2b7 != null )
 					c24f5840894b819b0221c61feef13c2b7.MovingOnIce(false, Vector3.zero, 1.0f);
 				if( caad3f6f3d9e3dc2f15400a5e6b0e271b != null )
-					caad3f6f3d9e3dc2f15400a5e6b0e271b.UpdateActionContexts(ActionIndex.MOVEMENT, ActionIndex.NONE);
+					caad3f6f3d9e3dc2f15400a5e6b0e271b.BindActions(ActionIndex.MOVEMENT, ActionIndex.NONE);
 			} else if( other.CompareTag(Tags.FootStepTrigger) )
 				if( c24f5840894b819b0221c61feef13c2b7 != null ) {
 					c24f5840894b819b0221c61feef13c2b7.MovingOnSlow(false, 0.0f);
@@ -217,8 +217,8 @@ public partial class AbstractLogic : MonoBehaviour {
 			if( caad3f6f3d9e3dc2f15400a5e6b0e271b != null ) {
 				if( forward ) {
 					if( caad3f6f3d9e3dc2f15400a5e6b0e271b.GetMovingAction() == ActionIndex.MOVING ) {
-						caad3f6f3d9e3dc2f15400a5e6b0e271b.UpdateActionContexts(ActionIndex.MOVING, ActionIndex.MOVING);
-						ActionObject.SetActionResult actionResult = caad3f6f3d9e3dc2f15400a5e6b0e271b.SetTriggeredAction(
+						caad3f6f3d9e3dc2f15400a5e6b0e271b.BindActions(ActionIndex.MOVING, ActionIndex.MOVING);
+						ActionObject.SetActionResult actionResult = caad3f6f3d9e3dc2f15400a5e6b0e271b.SetAction(
 							ActionIndex.MOVING,
 							true,
 							true,
@@ -228,7 +228,7 @@ public partial class AbstractLogic : MonoBehaviour {
 							null,
 							1.0f,
 							1.0f,
-							false,
+							0,
 							null,
 							1.0f		
 						);
@@ -236,8 +236,8 @@ public partial class AbstractLogic : MonoBehaviour {
 				}
 				if( !forward ) {
 					if( caad3f6f3d9e3dc2f15400a5e6b0e271b.GetMovingAction() != ActionIndex.LEFTSIDEMOVING ) {
-						caad3f6f3d9e3dc2f15400a5e6b0e271b.UpdateActionContexts(ActionIndex.LEFTSIDEMOVING, ActionIndex.LEFTSIDEMOVING);
-						ActionObject.SetActionResult actionResult = caad3f6f3d9e3dc2f15400a5e6b0e271b.SetTriggeredAction(
+						caad3f6f3d9e3dc2f15400a5e6b0e271b.BindActions(ActionIndex.LEFTSIDEMOVING, ActionIndex.LEFTSIDEMOVING);
+						ActionObject.SetActionResult actionResult = caad3f6f3d9e3dc2f15400a5e6b0e271b.SetAction(
 							ActionIndex.LEFTSIDEMOVING,
 							true,
 							true,
@@ -247,7 +247,7 @@ public partial class AbstractLogic : MonoBehaviour {
 							null,
 							1.0f,
 							1.0f,
-							false,
+							0,
 							null,
 							1.0f
 						);
@@ -290,7 +290,7 @@ public partial class AbstractLogic : MonoBehaviour {
 						if( c5a0242e52d7661b2229ac0a1b72a457d.IsMyCharacter() && inGameUIControl.GetPressDownTouchPadDirectionOnWorld(out v) ) {
 						}
 						else {
-							NavMeshAgent ma = c24f5840894b819b0221c61feef13c2b7.GetCharacterNavigation();
+							NavMeshAgent ma = c24f5840894b819b0221c61feef13c2b7.GetAgent();
 							if( null != ma ) {
 								// For a moving navigation agent, only the path decides: it must
 								// reach the off-link corner and later the destination corner.

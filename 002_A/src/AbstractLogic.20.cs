@@ -57,11 +57,8 @@ public partial class AbstractLogic : MonoBehaviour
 		// Integer Range excludes the max, so the wait is 1 or 2 seconds.
 		yield return new WaitForSeconds(UnityEngine.Random.Range(1, 3));
 
-		actionObject.SetActionResult(
-            ActionIndex.Null,
-			animation: true,
-            target: false,
-            robotMindSupport: true
+		actionObject.SetAction(
+            ActionIndex.Null
             );
 	}
 
@@ -72,7 +69,7 @@ IEnumerator ActivateHypnoticLion(Vector3 circleCenter, Vector3 circleNormal, int
 
         GameObject animation = GetAnimationChild();
 
-        MovableObject.GetStretchPathCoordinations(this.gameObject, out startPosition, out targetPosition,
+        MovableObject.GetColliderColliderOrgPosAndColliderDestPos(this.gameObject, out startPosition, out targetPosition,
                                                                                            false);
 
         Vector3 innerDirection = targetPosition - startPosition;

@@ -31,7 +31,7 @@ public partial class AbstractLogic : MonoBehaviour
                 _ActionObject.DoAction(actionIndex, type == ApperaType.IS_BACKUP, true);
 
             yield return
-                new WaitForSeconds(_ActionObject.GetClipLength());
+                new WaitForSeconds(_ActionObject.GetCurrentActionTotalTime());
         }
         else
         {

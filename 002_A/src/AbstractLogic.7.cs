@@ -19,7 +19,7 @@ public partial class AbstractLogic : MonoBehaviour
 			return;
 
 		if(c24f5840894b819b0221c61feef13c2b7 != null) {
-			c24f5840894b819b0221c61feef13c2b7.CheckStuck( true, getMoveSpeed(), false, false );
+			c24f5840894b819b0221c61feef13c2b7.CheckStuck();
 		}
 		if(isHost() == true)
 		{

@@ -305,4 +305,84 @@ public partial class ActionObject : MonoBehaviour {
 	public static bool IsActionActivationTiming(ActionIndex action) {
 		return IsAttackAction(action);
 	}
+
+	/// <summary>
+	/// None before any action is mapped; Playing while a one-shot action runs; Ready once it has
+	/// finished or while a looping one plays, when another action may start.
+	/// </summary>
+	public ActionState GetActionState() {
+		if (!IsAnimationDictValid()) {
+			return ActionState.None;
+		}
+		if (!actionFinished && !currentActionData.loop && actionDatas.ContainsKey(currentAction)) {
+			return ActionState.Playing;
+		}
+		return ActionState.Ready;
+	}
+
+	/// <summary>
+	/// Plays the action only when it is mapped; otherwise the current one goes on (FAILED).
+	/// </summary>
+	public SetActionResult SetActionIfSuccess(ActionIndex action, bool loop, bool notifyIdle, float rotateTime, bool force,
+		float speed, GameObject target, float fadeLength, ActionChannel channel, bool useAttackTime, List<AbstractLogic> targets) {
+		if (!ActionMapped(action)) {
+			return SetActionResult.FAILED;
+		}
+		return SetAction(action, loop, notifyIdle, rotateTime, force, speed, target, fadeLength, 1f, 0, targets);
+	}
+
+	/// <summary>
+	/// A move or idle pose: played unless it is already the one playing.
+	/// </summary>
+	public SetActionResult RequestMoving(ActionIndex action, bool loop, bool notifyIdle, ActionPriority priority, bool force, ActionPriority nextPriority) {
+		if (currentAction == action && !actionFinished) {
+			return SetActionResult.ANIMATION_OK;
+		}
+		return SetAction(action, loop, notifyIdle, 0f, force);
+	}
+
+	// Who asked for a skill action.
+	public enum CommandFrom {
+		NONE = 0,
+		USER = 1,
+		AI = 2,
+	}
+
+	/// <summary>
+	/// Plays a skill's action (the lobby pose among them); skillNo names the skill the action plays.
+	/// The action's own sound plays with its clip.
+	/// </summary>
+	public SetActionResult SetSkillAction(ActionIndex action, bool loop, bool notifyIdle, AttackResult attackResult, bool force, SE sound,
+		GameObject target, bool playSound, bool sendSignal, int skillNo, List<AbstractLogic> targets, CommandFrom from) {
+		return SetAction(action, loop, notifyIdle, 0f, force, 1f, target, 0.25f, 1f, skillNo, targets);
+	}
+
+	// The names other logics give the mapping and look-ups above.
+	public void AddActionAndAnimation(ActionIndex actionIndex, string animName, bool loop,
+		string sound, float soundTime, int skillID, string finishMethod,
+		SceneResources.Prefab[] effectPrefabs = null, Vector3[] effectOffsetPos = null,
+		bool lightOn = false, PlayMode playMode = PlayMode.DONT_CARE, GameDB.ActionDurationType checkEffectDuration = 0,
+		float acionFinishTimer = 0f, float speed = 1f, string idleSound = null, List<RunSoundData> runSounds = null) {
+		MapActionIndex(actionIndex, animName, loop, sound, soundTime, skillID, finishMethod, effectPrefabs, effectOffsetPos, lightOn,
+			playMode, checkEffectDuration, acionFinishTimer, speed, idleSound, runSounds);
+	}
+	public bool GetActionResourceData(ActionIndex actionIndex, ref GameDB.SAttackResource data, float speed = 1f) { return GetAttackResource(actionIndex, ref data, speed); }
+	public float GetSkillAnimationLength(ActionIndex actionIndex) { return GetActionTotalTime(actionIndex); }
+	public int GetGLSkillID(ActionIndex action) { return GetSkillIDForAction(action); }
+	public ActionIndex GetStateIndex() { return GetCurrentActionIndex(); }
+
+	/// <summary>
+	/// The action plays the given clip (a server-sent skill's animation).
+	/// </summary>
+	public void ca919bcfc198b4395c5e136522f6599d3(ActionIndex actionIndex, string animName) {
+		MapActionIndex(actionIndex, animName, false, null, 0f, GetSkillIDForAction(actionIndex), string.Empty);
+	}
+
+	/// <summary>
+	/// A shown effect tinted by an attack element: it plays as any other prefab effect.
+	/// </summary>
+	public static GameObject ShowPrefabEffect(GameObject target, SceneResources.Prefab[] prefabs, Vector3[] offset,
+		out bool isPoolObject, float speed, bool autoDelete, bool posOnUIRoot, AttackInGameData.ATTACK_ELEMENT element, int showIndex) {
+		return ShowPrefabEffect(target, prefabs, offset, out isPoolObject, speed, autoDelete, posOnUIRoot, 0f, showIndex);
+	}
 }

@@ -64,6 +64,7 @@ public partial class ActionObject : MonoBehaviour {
 		CROSS = 1,
 		NONE = 2,
 		PLAY_ONCE = 3,
+		USE_ANIMATION_SPEED = 4,
 	}
 
 	public enum SetActionResult {
@@ -74,6 +75,8 @@ public partial class ActionObject : MonoBehaviour {
 		OK = ANIMATION_OK,
 		Change = ANIMATION_OK,
 		None = FAILED,
+		// an attack's after-delay was cancelled and no other action was forced
+		CANCEL_NONE_USE = 3,
 }
 
 	struct ActionInfo {

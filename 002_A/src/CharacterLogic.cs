@@ -51,7 +51,7 @@ public partial class CharacterLogic : AbstractLogic
 			InGameSkillManager component = inGameSkillManager;
 			if (component)
 			{
-				component.Reset();
+				component.Initialize();
 			}
 			List<GameDB.SkillResourceName> list = new List<GameDB.SkillResourceName>();
 			for (int i = 0; i < 5; i++)
@@ -105,13 +105,13 @@ public partial class CharacterLogic : AbstractLogic
 							{
 								controller = skillData.S_Icon_Back;
 							}
-							inGameSkillManager2.SetData(slot, controller, skillData.S_Icon, skillData.CoolTime, actionIndex, null, true, 1f, string.Empty, false, string.Empty);
+							inGameSkillManager2.ShowSlotButton(controller, skillData.S_Icon, skillData.CoolTime, actionIndex, null, true, 0, string.Empty, false, string.Empty);
 						}
 						// When the player's level is below the skill's required level, the button
 						// shows that requirement.
 						if (this._player.level < skillData.Req_Level)
 						{
-							component.SetSkillLevel(num2, skillData.Req_Level);
+							component.SetSkillLock(num2, skillData.Req_Level);
 						}
 					}
 					AbstractSingleton<GameDB>.Instance.ModifySkillTargetEffectForSkill(num);
@@ -125,7 +125,7 @@ public partial class CharacterLogic : AbstractLogic
 
 	protected override void RefreshParameterBody()
 	{
-		base.parameter.InitializeClassBaseParameter(this._player.byClass, this._player.level);
+		base.parameter.SetPCOption(this._player.byClass, this._player.level);
 		if (this._skillSlotInfo != null)
 		{
 			foreach (ushort num in this._skillSlotInfo)
@@ -171,7 +171,7 @@ public partial class CharacterLogic : AbstractLogic
 							base.parameter.AddMaxATK = 0;
 							// A weapon power ratio of 1 keeps the weapon from scaling the fixed
 							// stage attack.
-							base.parameter.RatioWpnPower = 1f;
+							base.parameter.RatioWpnPower = 1;
 						}
 						if (this.stageObject.currentInfo.finalDEF > 0)
 						{

@@ -326,7 +326,7 @@ public partial class MovableObject : MonoBehaviour {
 	/// <summary>
 	/// Puts the body at pos at once and ends any move.
 	/// </summary>
-	public bool SetTeleport2Pos(Vector3 pos, bool teleportable = true, GameObject target = null, float speed = 0f, bool backOff = false, float delay = 0f, bool blink = false)
+	public bool SetTeleport2Pos(Vector3 pos, bool teleportable = true, bool toTarget = false, float speed = 0f, bool backOff = false, float delay = 0f, bool blink = false)
 	{
 		EndOnlyServerPos(false);
 		if (useNavMesh && navMeshAgent != null)
@@ -351,5 +351,92 @@ public partial class MovableObject : MonoBehaviour {
 		NavMeshHit hit;
 		blocked = NavMesh.Raycast(transform.position, pos, out hit, navMeshAgent != null ? navMeshAgent.walkableMask : NavMesh.AllAreas);
 		return blocked ? hit.position : pos;
+	}
+
+	// The kind of object a class id names, as the logics compare it.
+	public enum State
+	{
+		Monster = ComponentType.MONSTER,
+	}
+
+	/// <summary>
+	/// The body is told where it will pop up next (the new owner's place): it goes there.
+	/// </summary>
+	public void ChangeInfoStatusToWillPop(Vector3 pos)
+	{
+		MoveTo(pos, true);
+	}
+
+	/// <summary>
+	/// The point this frame's move heads for (the touch pad's direction or the first target):
+	/// the body turns to it; removing it stops the turn where the body faces now.
+	/// </summary>
+	public void FrameRecordMoveMoment(Vector3 pos, bool byInput)
+	{
+		hasFrameMoveMoment = true;
+		LookAtPos(pos, !byInput);
+	}
+
+	public void FrameRemoveMoveMoment()
+	{
+		if (hasFrameMoveMoment)
+		{
+			hasFrameMoveMoment = false;
+			LookAtPos(transform.position + transform.forward, true);
+		}
+	}
+
+	private bool hasFrameMoveMoment;
+
+	/// <summary>
+	/// A dead body no longer blocks the others: its collider only triggers and it leaves the
+	/// nav mesh's avoidance.
+	/// </summary>
+	public void EnableMove_DeadRange(bool x, bool y, bool z, bool avoidance)
+	{
+		if (cachedCapsuleCollider != null)
+		{
+			cachedCapsuleCollider.isTrigger = true;
+		}
+		if (avoidance && navMeshAgent != null && useNavMesh)
+		{
+			navMeshAgent.enabled = false;
+		}
+	}
+
+	/// <summary>
+	/// Slides to pos so that it arrives after duration seconds (the speed is the distance over
+	/// the time).
+	/// </summary>
+	public bool MoveToPosition(Vector3 pos, float duration, bool rotate)
+	{
+		float speed = duration > 0f ? Vector3.Distance(transform.position, pos) / duration : 0f;
+		return MoveTo(pos, true, rotate, speed);
+	}
+
+	public static void ceb06fce3eded7b6ceba5ae1635353db6(GameObject obj, out Vector3 min, out Vector3 max, bool includeChildren)
+	{
+		GetColliderColliderOrgPosAndColliderDestPos(obj, out min, out max, includeChildren);
+	}
+
+	/// <summary>
+	/// The body's place; predicted gives where its move will bring it.
+	/// </summary>
+	public Vector3 GetPosition(bool predicted)
+	{
+		return predicted ? GetPredictBodyDestPos(true) : transform.position;
+	}
+
+	/// <summary>
+	/// Shows or hides an object; a shown one walks on the nav mesh only when asked.
+	/// </summary>
+	public static void SetActive(GameObject obj, bool active, bool useNavMesh)
+	{
+		obj.SetActive(active);
+		MovableObject movable = obj.GetComponent<MovableObject>();
+		if (movable != null)
+		{
+			movable.EnableNavMesh(active && useNavMesh);
+		}
 	}
 }

@@ -402,7 +402,7 @@ public partial class MovableObject : MonoBehaviour {
 		return height;
 	}
 
-	private bool CheckStuck()
+	public bool CheckStuck()
 	{
 		// Any movement beyond MIN_DISTANCE restarts the stuck timer from the new spot. Only a full
 		// CHECK_STUCK_TIME without that much progress sets stopByStuck.

@@ -73,4 +73,86 @@ public partial class Parameter : MonoBehaviour
 
     public void Setting(int maxHP) { RedefineHP(maxHP); }
     public void InitializeAwake(int maxHP) { RedefineHP(maxHP); }
+
+    // A stage's fixed stats (client-only play) under the names the character sets them by: each
+    // is the matching part of the stat, so a fixed base with its other parts zeroed is the stat.
+    public int FixHP { get { return GetBASE_MHP(); } set { SetBASE_MHP(value); } }
+    public int FixMaxHP { get { return GetRatio_MHP(); } set { SetRatio_MHP(value); } }
+    public int AddMaxHP { get { return GetADD_MHP(); } set { SetADD_MHP(value); } }
+    public int FixATK { get { return GetATK_BASE(); } set { SetATK_BASE(value); } }
+    public int FixMinATK { get { return GetATK_Ratio(); } set { SetATK_Ratio(value); } }
+    public int FixMaxATK { get { return GetATK_Ratio(); } set { SetATK_Ratio(value); } }
+    public int AddMaxATK { get { return GetATK_ADD(); } set { SetATK_ADD(value); } }
+    public int FixDEF { get { return GetDEF_BASE(); } set { SetDEF_BASE(value); } }
+    public int FixMinDEF { get { return GetDEF_Ratio(); } set { SetDEF_Ratio(value); } }
+    public int AddMinDEF { get { return GetDEF_ADD(); } set { SetDEF_ADD(value); } }
+
+    /// <summary>A bind holds the body in place: it is the immunity to being pushed.</summary>
+    public const int HAS_BIND_USE_INTERNAL_FIELD = IMMUNE_PUSH_PULL;
+
+    public bool HasBind(int flag) { return IsImmune(flag); }
+
+    /// <summary>The value the network state carries: the current HP.</summary>
+    public int ToInt() { return GetHP(); }
+
+    /// <summary>
+    /// The damage one hit of the skill does to target (a plain hit, before any roll for critical
+    /// or evasion), for the attacker's side and the opposite side alike.
+    /// </summary>
+    public int GetCalcedSkillAttackPower(Parameter target, ref GameDB.Skills skillData, ParameterRatioCoef.HitType hitType)
+    {
+        return GetAtkMotionDmg(target, ref skillData, HitType.Normal);
+    }
+
+    /// <summary>
+    /// The damage attacker's hit does to this character.
+    /// </summary>
+    public int CalcDamage(Parameter attacker, ref GameDB.Skills skillData, HitType hitType)
+    {
+        return attacker.GetAtkMotionDmg(this, ref skillData, hitType);
+    }
+
+    /// <summary>The attack range the AI keeps to.</summary>
+    public float ATTACK => AR;
+
+    /// <summary>A fixed maximum HP; the HP is full.</summary>
+    public void SetMaxHP(int maxHP) { RedefineHP(maxHP); }
+
+    public void CalculateHP(int hp, bool refreshHPBar) { SetCurrentHP(hp, refreshHPBar); }
+
+    /// <summary>Where the character stands on the ground plane.</summary>
+    public Vector2 Position { get { return new Vector2(transform.position.x, transform.position.z); } }
+
+    public int GetAttack(bool byRightHand = false) { return ATK; }
+    public float GetCriticalRate() { return CRT; }
+    public float GetResistWater() { return GetRatioResistE(); }
+    public float GetResistThunder() { return GetRatioResistI(); }
+    public float GetResistWind() { return GetRatioResistP(); }
+
+    // A weapon's damage span as an item shows it: its DPS at attack speed and spread asp and rng.
+    public static float ItemDPSOrDefenceMinValue(float asp, float wpnDPS, float rng) { return GetMyMinDMG(asp, wpnDPS, rng); }
+    public static float ItemDPSOrDefenceMaxValue(float asp, float wpnDPS, float rng) { return GetMyMaxDMG(asp, wpnDPS, rng); }
+
+    /// <summary>The partner's attack values are taken from these parameters.</summary>
+    public void SetDefaultPartnerParameter(ParameterForAttack paramForAttack) { GetParamForAttack(paramForAttack); }
+
+    /// <summary>An equipped item's stats, its three option lists and its enchant rank are added.</summary>
+    public void SetBasicItem(int itemID, short[] option1, short[] option2, short[] option3, int rank)
+    {
+        SetOption(itemID, option1, option2, option3, rank);
+    }
+
+    // A mob's added damage per second is its weapon DPS.
+    public float GetAddDamagePerSecond() { return GetWpnDPS(); }
+    public void SetAddDamagePerSecond(float dps) { SetWpnDPS(dps); }
+
+    // A prop's state and move (both start at its HP state).
+    public int state;
+    public int move;
+
+    // A barricade that cannot die or be destroyed.
+    public bool isDeath;
+    public bool isDestructible = true;
+    public void SetDeath(bool on) { isDeath = on; }
+    public void SetDestructible(bool on) { isDestructible = on; }
 }

@@ -1,0 +1,224 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// What the mover, the touch control, the AI states, the network and the screens ask of a
+/// character, under the names they ask it by.
+/// </summary>
+public partial class AbstractLogic : MonoBehaviour
+{
+	/// <summary>
+	/// Where the stage's GUI effects (combo, damage numbers) stand above a character.
+	/// </summary>
+	public static class GUI
+	{
+		/// <summary>The lift above the character's height.</summary>
+		public const float StageGuiOffsetY = 0.5f;
+		/// <summary>The highest an effect is lifted, however tall the character.</summary>
+		public const float MaxStageDamageNumY = 4f;
+	}
+
+	/// <summary>
+	/// The mover reached the place a cancelled move sent it to: the move has ended.
+	/// </summary>
+	public virtual void BodyScriptCancerTouch()
+	{
+		OnArrive();
+	}
+
+	/// <summary>
+	/// The touch went up: a move that followed the touched object ends with it.
+	/// </summary>
+	public virtual void IsUpSpecialMode()
+	{
+		SetContinueObjectMode(false);
+	}
+
+	// The state names other objects compare the logic state with.
+	public static class State
+	{
+		public const LogicState DEAD = LogicState.DEAD;
+	}
+
+	/// <summary>
+	/// What the character's pose is busy with: an attack, a skill, or nothing.
+	/// </summary>
+	public enum ActionPoseState
+	{
+		NONE,
+		ATTACK,
+		SKILL,
+	}
+
+	public ActionPoseState GetActionPoseState()
+	{
+		ActionIndex action = CurrentAction;
+		if (ActionObject.IsSkill(action))
+		{
+			return ActionPoseState.SKILL;
+		}
+		if (ActionObject.IsAttackAction(action))
+		{
+			return ActionPoseState.ATTACK;
+		}
+		return ActionPoseState.NONE;
+	}
+
+	// The order in which targets of a side are preferred (CanGiveTargetEffect's answer).
+	public enum GameTargetAffiliationPriorityType
+	{
+		NONE = 0,
+	}
+
+	public ActionIndex GetCurrentActionIndex() { return CurrentAction; }
+
+	public bool GetCurrentSkillData(int skillID, out GameDB.Skills skill) { return GetSkillData(skillID, out skill); }
+
+	/// <summary>
+	/// Whether a skill's target-effect code names a side to search (0 names none).
+	/// </summary>
+	public static bool IsTargetEffectCode(int targetEffect)
+	{
+		return targetEffect > 0;
+	}
+
+	public int GetInGameInventoryCnt(InGameItemType itemType) { return GetItemCount(itemType); }
+
+	public AbstractLogic GetCurrentTargetLogic() { return attackTarget; }
+
+	private Dictionary<object, AbstractLogic> targetsByKey;
+
+	/// <summary>
+	/// Keeps target under key (none clears it); true when that changes what was kept.
+	/// </summary>
+	public bool CheckTargetChange(object key, AbstractLogic target = null)
+	{
+		if (targetsByKey == null)
+		{
+			targetsByKey = new Dictionary<object, AbstractLogic>();
+		}
+		AbstractLogic kept;
+		targetsByKey.TryGetValue(key, out kept);
+		if (kept == target)
+		{
+			return false;
+		}
+		if (target == null)
+		{
+			targetsByKey.Remove(key);
+		}
+		else
+		{
+			targetsByKey[key] = target;
+		}
+		return true;
+	}
+
+	public bool CheckAIFlag(int index) { return HasAIFlag(index); }
+
+	public bool CheckLogicState(LogicState logicState) { return checkLogicState(logicState); }
+
+	/// <summary>
+	/// How long the action plays (its clip's length).
+	/// </summary>
+	public float GetActionTime(ActionIndex action)
+	{
+		return actionObject != null ? actionObject.GetActionTotalTime(action) : 0f;
+	}
+
+	/// <summary>The logic this one belongs to (a partner's or summon's owner).</summary>
+	public AbstractLogic Parent { get { return ownerLogic; } }
+
+	/// <summary>The target the AI acts against.</summary>
+	public AbstractLogic MainTarget { get { return attackTarget; } }
+
+	public AbstractLogic GetSyncedLogic() { return attackTarget; }
+
+	public ActionObject CurrentActionObject { get { return actionObject; } }
+
+	/// <summary>
+	/// Dead once the logic is in its dead state or has no HP left.
+	/// </summary>
+	public LifeState GetLifeState()
+	{
+		if (state == LogicState.DEAD || (parameter != null && parameter.GetHP() <= 0))
+		{
+			return LifeState.Dead;
+		}
+		return LifeState.Alive;
+	}
+
+	/// <summary>
+	/// A part of the character (a boss's) within dist of center; a character without parts has
+	/// none.
+	/// </summary>
+	public virtual NetworkObject FindPartInRange(ref Vector3 center, float dist)
+	{
+		return null;
+	}
+
+	/// <summary>
+	/// Which side the character searches with: a tamed one fights on its tamer's.
+	/// </summary>
+	public bool GetSide() { return IsTaming(); }
+
+	/// <summary>The character's table values (its parameters, read from its table row).</summary>
+	public Parameter GetTableData() { return parameter; }
+
+	public Parameter Property { get { return parameter; } }
+
+	public AppearanceObject GetAvatar() { return appearanceObject; }
+
+	/// <summary>
+	/// Only the device's own character is its first player.
+	/// </summary>
+	public PlayerIndex getMyPlayerIndex()
+	{
+		return networkObject != null && networkObject.IsMyCharacter() ? PlayerIndex.PLAYER1 : PlayerIndex.PLAYER2;
+	}
+
+	/// <summary>
+	/// The character appears (or goes) the given way, playing the action.
+	/// </summary>
+	public void SetUnitInfo(bool isReverse, ApperaType type, ActionIndex action)
+	{
+		StartCoroutine(DoAppearAction(0f, type, action));
+	}
+
+	/// <summary>
+	/// The stage's end pose: the character stops unless told to keep moving, then plays the action.
+	/// </summary>
+	public void KeepMoveWhenActionFinished(bool keepMove, ActionIndex action, bool loop)
+	{
+		if (!keepMove)
+		{
+			StopMoving(true);
+		}
+		if (actionObject != null)
+		{
+			actionObject.SetAction(action, loop);
+		}
+	}
+
+	/// <summary>
+	/// A new body for the character from prefab, put where the old one stood (a prisoner freed
+	/// from a broken jail).
+	/// </summary>
+	public GameObject CreatePrefabBodyForCrash(string prefab, bool keepOldBody, bool useNavMesh)
+	{
+		GameObject original = AbstractSingleton<ResourceManager>.Instance.Load(prefab, typeof(GameObject), false) as GameObject;
+		if (original == null)
+		{
+			return null;
+		}
+		GameObject body = Object.Instantiate(original) as GameObject;
+		body.transform.position = transform.position;
+		body.transform.rotation = transform.rotation;
+		if (!keepOldBody && appearanceObject != null && appearanceObject.GetResourceBody() != null)
+		{
+			appearanceObject.GetResourceBody().SetActive(false);
+		}
+		MovableObject.SetActive(body, true, useNavMesh);
+		return body;
+	}
+}
