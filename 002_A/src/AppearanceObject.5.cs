@@ -278,4 +278,60 @@ public partial class AppearanceObject : MonoBehaviour
 	{
 		_PreloadSound(ref data, resources);
 	}
+
+	// Under the names the logics and world objects use.
+	public bool Initialize(string resourceName, bool applyAppearance = true) { return LoadModel(resourceName, applyAppearance); }
+	public Transform FindNode(string nodeName) { return getNodeMap(nodeName); }
+	public void AddSkillResource(ActionObject actionObject, ActionIndex actionIndex, GameDB.SAttackResource resource) { SetupActionAnimation(actionObject, actionIndex, resource); }
+	public void c41cfbbb1949cb68d6dda452da8be16f9(ActionObject actionObject, ActionIndex actionIndex, GameDB.SAttackResource resource) { SetupActionAnimation(actionObject, actionIndex, resource); }
+	public void SetEnableObjects(bool enable) { SetBodyActive(enable); }
+
+	/// <summary>
+	/// The sound a prop makes when it opens (breaks): its resource's death sound.
+	/// </summary>
+	public string GetOpenSound() { return GetDeathSound(); }
+
+	/// <summary>
+	/// The body's bones are looked up once now, so a mesh fixed later finds them.
+	/// </summary>
+	public void CacheResourceData() { assert_prepareNodeMap(true); }
+
+	/// <summary>
+	/// After a load: the appearances' shown objects are pooled ahead.
+	/// </summary>
+	public void DoAfterLoad() { ApplyPrepool(); }
+
+	/// <summary>
+	/// A revived character shows its first appearance again.
+	/// </summary>
+	public void SetRespawnPcAppearance() { SetAppearance(0); }
+
+	/// <summary>
+	/// The kind of object the body is (its HP bar follows it); set on the object's view.
+	/// </summary>
+	public int objectType;
+
+	public int GetObjectType() { return objectType; }
+
+	/// <summary>
+	/// A mob's look follows its HP again (after its HP was set).
+	/// </summary>
+	public void ApplyChangeMobResource() { UpdateHPAppearance(); }
+
+	/// <summary>
+	/// The body is taken away, so a range preview shows nothing of it.
+	/// </summary>
+	public void DestroyForInitializeRangeShowProp()
+	{
+		if (GetResourceBody() != null)
+		{
+			Definitions.Destroy(resourceBody);
+			resourceBody = null;
+		}
+	}
+
+	/// <summary>
+	/// The look an NPC's equipment gives: its resource is loaded with its first appearance.
+	/// </summary>
+	public bool ChangeAppearanceByEquipInfo(string resourceName, bool lobbyOnly) { return LoadModel(resourceName, true); }
 }

@@ -584,6 +584,52 @@ public class InGameSkillManager : UnityEngine.MonoBehaviour {
     public void CloseForPartner(PartnerLogic partnerLogic, bool close) {
         SetPartnerSkillButtonVisible(partnerLogic, !close);
     }
+    // The item slot and the partner button under the names the logics use.
+    public void AddOtherSkillSlotData(GameDB.Items item, int count, float coolTime, ActionIndex actionIndex, bool disabled = false) {
+        ShowItemButton(item, count, coolTime, actionIndex, disabled);
+    }
+    /// <summary>
+    /// A partner's skill button: its icon and grade come from the partner's status row.
+    /// </summary>
+    public void AddSkillButton(PartnerLogic partnerLogic, int partnerID, float coolTime, ActionIndex actionIndex, int count = 0, bool useCoolTime = true) {
+        GameDB.PC_Status partnerStatus;
+        if (AbstractSingleton<GameDB>.Instance.GetData(partnerID, out partnerStatus, false)) {
+            ShowPartnerSkillButton(partnerLogic, partnerStatus, coolTime, actionIndex, count);
+        }
+    }
+    public void ApplyActive(bool active) { SetButtonsVisible(active); }
+    /// <summary>
+    /// The button fades in and out until BlinkStop (a tutorial's hint).
+    /// </summary>
+    public void BlinkStart(ActionIndex actionIndex, bool animate) {
+        UnityEngine.GameObject button = GetButton(actionIndex);
+        if (null == button)
+            return;
+        button.SetActive(true);
+        UI_TweenAlpha tweenAlpha = button.GetComponent<UI_TweenAlpha>();
+        if (null == tweenAlpha) {
+            tweenAlpha = button.AddComponent<UI_TweenAlpha>();
+        }
+        tweenAlpha.from = 1f;
+        tweenAlpha.to = 0.3f;
+        tweenAlpha.startDelay = 0f;
+        tweenAlpha.duration = 0.5f;
+        tweenAlpha.playStyle = UITweener.Style.PingPong;
+        tweenAlpha.Restart(true, true);
+    }
+    public void BlinkStop(ActionIndex actionIndex, bool animate) {
+        UnityEngine.GameObject button = GetButton(actionIndex);
+        if (null == button)
+            return;
+        UI_TweenAlpha tweenAlpha = button.GetComponent<UI_TweenAlpha>();
+        if (null == tweenAlpha)
+            return;
+        tweenAlpha.from = 1f;
+        tweenAlpha.to = 1f;
+        tweenAlpha.duration = 0f;
+        tweenAlpha.playStyle = UITweener.Style.Once;
+        tweenAlpha.Restart(true, true);
+    }
     public struct PartnerSkillBtn {
         public PartnerLogic logic;
         public ActionIndex actionIndex;

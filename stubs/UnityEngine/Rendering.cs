@@ -90,6 +90,9 @@ namespace UnityEngine
         public Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
 
         public bool enabled { get; set; } = true;
+
+        /// <summary>Nothing is drawn: a renderer counts as seen while it is on and its object active.</summary>
+        public bool isVisible { get { return enabled && gameObject.activeInHierarchy; } }
     }
 
     public class SkinnedMeshRenderer : Renderer
