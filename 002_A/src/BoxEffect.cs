@@ -11,6 +11,8 @@ public class BoxEffect : MonoBehaviour
 	{
 		public GameObject effect;
 		public string data;
+		// the way the effect faces when it finishes (what it gives flies off along it)
+		public Vector3 direction;
 	}
 
 	public float durationTime = 0f;
@@ -58,6 +60,7 @@ public class BoxEffect : MonoBehaviour
 			SFinishEventResult result;
 			result.effect = gameObject;
 			result.data = finishedEventData;
+			result.direction = transform.forward;
 			finishedEvent.Callback(result);
 		}
 

@@ -1294,4 +1294,7 @@ public class Player {
     /// </summary>
     public int getCurrentLevelExp() { return exp; }
     #endregion
-};
+
+    // The player's state in a room's battle (CONSTANTS.PLAYER_WAIT, PLAYER_DIE, ...).
+    public byte byState;
+}
