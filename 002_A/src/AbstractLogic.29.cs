@@ -221,4 +221,23 @@ public partial class AbstractLogic : MonoBehaviour
 		MovableObject.SetActive(body, true, useNavMesh);
 		return body;
 	}
+
+	// Settings the screens and the scenario give a character.
+	protected bool activateOverrideAnimation;
+	protected bool idleDirection;
+	protected bool renderAfterShow;
+	protected bool reactPlayer;
+	protected bool cameraZoomOut;
+
+	/// <summary>A previewed skill's clip plays over the idle pose while on.</summary>
+	public void SetActivateOverrideAnimation(bool on = false) { activateOverrideAnimation = on; }
+
+	public void SetIdleDirection(bool on) { idleDirection = on; }
+
+	public void SetRenderAfterShow(bool on) { renderAfterShow = on; }
+
+	/// <summary>Whether the character reacts to the player (a scenario's mob).</summary>
+	public void SetReactPlayer(bool on) { reactPlayer = on; }
+
+	public void SetCamearZoomOut(bool on) { cameraZoomOut = on; }
 }

@@ -385,4 +385,7 @@ public partial class ActionObject : MonoBehaviour {
 		out bool isPoolObject, float speed, bool autoDelete, bool posOnUIRoot, AttackInGameData.ATTACK_ELEMENT element, int showIndex) {
 		return ShowPrefabEffect(target, prefabs, offset, out isPoolObject, speed, autoDelete, posOnUIRoot, 0f, showIndex);
 	}
+
+	/// <summary>The action playing now.</summary>
+	public ActionIndex ActionIndex { get { return currentAction; } }
 }

@@ -155,4 +155,48 @@ public partial class Parameter : MonoBehaviour
     public bool isDestructible = true;
     public void SetDeath(bool on) { isDeath = on; }
     public void SetDestructible(bool on) { isDestructible = on; }
+
+    /// <summary>A ratio left at its base: it changes nothing.</summary>
+    public const int BASE_VALUE_NO_CHANGE = 0;
+
+    /// <summary>
+    /// The name the HP bar shows: the character's player name, else the object's.
+    /// </summary>
+    public string GetPlayerName()
+    {
+        CharacterLogic character = GetComponent<CharacterLogic>();
+        if (character != null && character.GetPlayerData() != null && !string.IsNullOrEmpty(character.GetPlayerData().playername))
+        {
+            return character.GetPlayerData().playername;
+        }
+        return name;
+    }
+
+    /// <summary>
+    /// What skills left on the character (invincibility, stun and element modifiers) is cleared,
+    /// as after a revival; keepInvincibleFlag keeps those invincibility bits.
+    /// </summary>
+    public void ClearStatus(int keepInvincibleFlag)
+    {
+        int kept = invincibleFlag & keepInvincibleFlag;
+        SetInvincible(false);
+        if (kept != 0)
+        {
+            SetInvincible(true, kept);
+        }
+        addedStunTime = 0f;
+        ElementDOTRatio = 0f;
+        decreasedStunTimeByAttack = 0f;
+    }
+
+    // What the equipment's options add up to (SetOption): attack, critical guard, defence,
+    // evasion and the six resistances.
+    public float GetSumAtt() { return GetATK_ADD(); }
+    public float GetSumInhibitAtt() { return Ratio_AntiCritical; }
+    public float GetSumDef() { return GetDEF_ADD(); }
+    public float GetSumEvasion() { return Ratio_Evade; }
+    public float GetResist()
+    {
+        return GetRatioResistF() + GetRatioResistE() + GetRatioResistI() + GetRatioResistP() + GetRatioResistR() + GetRatioResistD();
+    }
 }
