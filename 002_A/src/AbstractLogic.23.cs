@@ -276,8 +276,9 @@ public partial class AbstractLogic : MonoBehaviour
 
 	/// <summary>
 	/// A skill button: the action goes to the head of the queue, where the attack takes it from.
+	/// The player keeps its pressed buttons as well (its override), so its semi-auto attack starts.
 	/// </summary>
-	public void PressSkillButton(ActionIndex actionIndex, bool pressed = true)
+	public virtual void PressSkillButton(ActionIndex actionIndex, bool pressed = true)
 	{
 		if (!pressed)
 		{
