@@ -281,6 +281,8 @@ public partial class AppearanceObject : MonoBehaviour
 
 	// Under the names the logics and world objects use.
 	public bool Initialize(string resourceName, bool applyAppearance = true) { return LoadModel(resourceName, applyAppearance); }
+	/// <summary>The loaded resource shows another of its appearances (a broken jail's).</summary>
+	public void Initialize(int appearanceIndex) { SetAppearance(appearanceIndex); }
 	public Transform FindNode(string nodeName) { return getNodeMap(nodeName); }
 	public void AddSkillResource(ActionObject actionObject, ActionIndex actionIndex, GameDB.SAttackResource resource) { SetupActionAnimation(actionObject, actionIndex, resource); }
 	public void c41cfbbb1949cb68d6dda452da8be16f9(ActionObject actionObject, ActionIndex actionIndex, GameDB.SAttackResource resource) { SetupActionAnimation(actionObject, actionIndex, resource); }

@@ -124,7 +124,7 @@ public partial class Parameter : MonoBehaviour
     public Vector2 Position { get { return new Vector2(transform.position.x, transform.position.z); } }
 
     public int GetAttack(bool byRightHand = false) { return ATK; }
-    public float GetCriticalRate() { return CRT; }
+    public int GetCriticalRate() { return Mathf.RoundToInt(CRT); }
     public float GetResistWater() { return GetRatioResistE(); }
     public float GetResistThunder() { return GetRatioResistI(); }
     public float GetResistWind() { return GetRatioResistP(); }
