@@ -240,4 +240,22 @@ public partial class AbstractLogic : MonoBehaviour
 	public void SetReactPlayer(bool on) { reactPlayer = on; }
 
 	public void SetCamearZoomOut(bool on) { cameraZoomOut = on; }
+
+	/// <summary>
+	/// The combo attack queued next, counted from ATTACK1 (-1 when none is queued).
+	/// </summary>
+	public int GetParameterCA()
+	{
+		return actionQueue.Count > 0 ? (int)actionQueue.Peek() - (int)ActionIndex.ATTACK1 : -1;
+	}
+
+	/// <summary>
+	/// The AI's chosen combo attack (counted from ATTACK1) is queued and the attack starts.
+	/// </summary>
+	public void SelectAndStartAttack(int attackClassIndex)
+	{
+		actionQueue.Clear();
+		actionQueue.Enqueue((ActionIndex)((int)ActionIndex.ATTACK1 + attackClassIndex));
+		SetStateAttack();
+	}
 }

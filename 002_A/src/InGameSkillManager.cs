@@ -630,6 +630,17 @@ public class InGameSkillManager : UnityEngine.MonoBehaviour {
         tweenAlpha.playStyle = UITweener.Style.Once;
         tweenAlpha.Restart(true, true);
     }
+    /// <summary>
+    /// Whether the buttons take touches (a finished stage's screen turns them off).
+    /// </summary>
+    public void SetKey(bool enable) {
+        foreach (UnityEngine.GameObject button in buttons) {
+            UnityEngine.BoxCollider collider = button.GetComponent<UnityEngine.BoxCollider>();
+            if (collider != null) {
+                collider.enabled = enable;
+            }
+        }
+    }
     public struct PartnerSkillBtn {
         public PartnerLogic logic;
         public ActionIndex actionIndex;
