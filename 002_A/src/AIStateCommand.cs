@@ -134,7 +134,7 @@ public class AIStateCommandAppearHole : AIStateCommand
 			// The owner is placed on the hole before the appear mode is set, so the appear action
 			// starts at the hole and not at the old position.
 			_owner.transform.position = appearHolePoint.transform.position;
-			_owner.SetAppearMode( AbstractLogic.ApperaType.HOLE, GameDB.ActionAppearActionIndex.HOLE);
+			_owner.SetAppearMode( AbstractLogic.ApperaType.HOLE, ActionIndex.APPEAR);
 			
 			// Move to destination position
 			var targetLogic = _owner.GetAggroTarget();
@@ -392,7 +392,7 @@ public class AIStateCommandShowCommonEffect : AIStateCommand
 	public override void Do()
 	{
 		GameDB.SCharacterResourceData commonDB;
-		if(AbstractSingleton<GameDB>.Instance.TryGetCommonCharacterResourceData(GameDB.DefinedVariable.COMMON_SKILLS,out commonDB))
+		if(AbstractSingleton<GameDB>.Instance.GetData(GameDB.DefinedVariable.COMMON_SKILLS,out commonDB))
 		{
 			GameDB.SAttackResource skillResource;
 			if(commonDB.skills.TryGetValue(_effectName, out skillResource))

@@ -30,15 +30,15 @@ public partial class AbstractLogic : MonoBehaviour
 			// checked.
 			if (_fIgnoreRange)
 			{
-				if ((data.skillData.TargetEffect == Skills.FlagTarget.FlyingTarget) ||
-					(data.skillData.TargetEffect == Skills.FlagTarget.FlyingTargetNoRot))
+				if ((data.skillData.TargetEffect == (int)Skills.FlagTarget.FlyingTarget) ||
+					(data.skillData.TargetEffect == (int)Skills.FlagTarget.FlyingTargetNoRot))
 				{
 					// Flying shots count as in range only once the target is within 0.1 of the
 					// last position (0.01 is the squared distance).
 					return Vector3.SqrMagnitude(lastPos - selfTrans.position) < 0.01f;
 				}
-				else if ( (data.skillData.TargetEffect == Skills.FlagTarget.FlyingWall) ||
-					(data.skillData.TargetEffect == Skills.FlagTarget.FlyingNextWall) )
+				else if ( (data.skillData.TargetEffect == (int)Skills.FlagTarget.FlyingWall) ||
+					(data.skillData.TargetEffect == (int)Skills.FlagTarget.FlyingNextWall) )
 				{
 					float range2 = data.skillData.AR2;
 					// Both sides are squared to avoid a square root; e.g. AR2 3 gives a limit of 9

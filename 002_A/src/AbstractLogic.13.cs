@@ -236,7 +236,7 @@ public partial class AbstractLogic : MonoBehaviour
             return true;
 
         // True when the skill is self-only or its target flags include BIT_SELF.
-        return !(0 == (skillData.GetTargetFlag(Skills.FlagTarget.BIT_SELF) & Skills.FlagTarget.BIT_SELF));
+        return !(0 == (skillData.GetFlagTarget(Skills.FlagTarget.BIT_SELF) & Skills.FlagTarget.BIT_SELF));
     }
 
     public void SetActionFromInput(ActionIndex input, bool cancel = false)

@@ -60,7 +60,7 @@ public partial class AbstractLogic : MonoBehaviour {
 			for (int i = 0; i < this.cbecf3667419fa74912763868d0668aaa.Count; i++)
 			{
 				AbstractLogic.SkillEffect skillEffect = this.cbecf3667419fa74912763868d0668aaa[i];
-				int targetMode = skillEffect.skillData.GetTargetMode(skillEffect.targetMode);
+				int targetMode = skillEffect.skillData.GetDisplayFlag(skillEffect.targetMode);
 				// The mask is passed by ref, so each call may clear one of bits 2, 4 and 8. Only
 				// the bits that survive are OR-ed into the display flag.
 				this.ProcessSkillEffect(skillEffect, ref targetMode, 2, 2);

@@ -375,7 +375,7 @@ public partial class AbstractLogic : MonoBehaviour
 
 	protected bool IsSelfOnlySkill(ref GameDB.Skills skillData)
 	{
-		return skillData.TargetEffect == GameDB.Skills.FlagTarget.BIT_SELF;
+		return skillData.TargetEffect == (int)GameDB.Skills.FlagTarget.BIT_SELF;
 	}
 
 	protected void ShowHardCancelTime(ActionIndex action)

@@ -38,7 +38,7 @@ public class AttendanceUIControl : MonoBehaviour
 
         GameObject cellAsset = (AbstractSingleton<ResourceManager>.Instance.Load(CONSTANTS.PREFAB_ATTENDANCE_CALENDAR_SLOT, typeof(GameObject), false) as GameObject);
         GameObject itemSlotAsset = (AbstractSingleton<ResourceManager>.Instance.Load(CONSTANTS.PREFAB_ITEM_SLOT, typeof(GameObject), false) as GameObject);
-        attendanceBonusList = AbstractSingleton<GameDB> .Instance.GetBonusAllByGroup((GameDB.E_BonusGroup)result.bonus_group);
+        attendanceBonusList = AbstractSingleton<GameDB> .Instance.GetDayBonus(result.bonus_group);
 
         for (int i = 0; i < ATTENDANCE_MAX; ++i) 
         {

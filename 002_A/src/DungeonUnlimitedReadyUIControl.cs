@@ -396,7 +396,7 @@ public class DungeonUnlimitedReadyUIControl : AbstractGlobalInstance< DungeonUnl
 			int storeId = GameDB.Formula.GetDungeonUnlimitedPlayNumShopID();
 
 			GameDB.SShopData shopData;
-			if( GameDB.Instance.GetShopServerData( storeId, out shopData ) )
+			if( GameDB.Instance.GetData( storeId, out shopData ) )
 			{
 				string desc = GameDB.Instance.GetText( 835 );
 				// Fills the confirm text with quantity 1, the price, plays bought so far and the
@@ -433,7 +433,7 @@ public class DungeonUnlimitedReadyUIControl : AbstractGlobalInstance< DungeonUnl
 			int storeId = GameDB.Formula.GetDungeonUnlimitedPlayNumShopID();
 
 			GameDB.SShopData shopData;
-			if( GameDB.Instance.GetShopServerData( storeId, out shopData ) )
+			if( GameDB.Instance.GetData( storeId, out shopData ) )
 			{
 				if( Network.Instance.CanBuy( (Currency)shopData.PriceType, shopData.Price, false ) )
 				{

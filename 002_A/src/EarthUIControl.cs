@@ -485,7 +485,7 @@ public class EarthUIControl : MonoBehaviour
             }
 
             int mapID = GameDB.Instance.GetMapID(worldNumber, 1, AbstractSingleton < MainManager > .Instance.stageHardLevel);
-            string[] str = GameDB.Instance.GetStrings(mapID);
+            string[] str = GameDB.Instance.GetMapName(mapID);
             btnObj.transform.FindChild("txt_title").GetComponent<UILabel>().text = str[0].ToString();
             btnObj.transform.FindChild("txt_sub_title").GetComponent<UILabel>().text = str[1].ToString();
 
@@ -556,7 +556,7 @@ public class EarthUIControl : MonoBehaviour
             var bgButton = item.Value.transform;
             if ( 0 == item.Key )
             {
-                mapID = GameDB.Instance.GetWorldFirstStageID(worldIndex + 1, AbstractSingleton < MainManager > .Instance.stageHardLevel);
+                mapID = GameDB.Instance.GetMapID(worldIndex + 1, 1, AbstractSingleton < MainManager > .Instance.stageHardLevel);
                 bgButton.FindChild("banner_stage_select").gameObject.SetActive(isOpenedWorld);
             }
             else

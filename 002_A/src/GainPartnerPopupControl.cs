@@ -171,7 +171,7 @@ public class GainPartnerPopupControl : MonoBehaviour
         bool isAssetBundleBuild = false;
 
         GameDB.PC_Status status;
-        bool findStatus = AbstractSingleton<GameDB>.Instance.GetNextPCStatus(partnerClassID, out status, false);
+        bool findStatus = AbstractSingleton<GameDB>.Instance.GetData(partnerClassID, out status, false);
         if(findStatus)
         {
             isAssetBundleBuild = true;

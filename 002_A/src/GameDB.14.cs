@@ -17,7 +17,25 @@ public partial class GameDB : AbstractSingleton<GameDB>
 			TO_ME = 0,
 			TO_OTHER = 1,
 			TO_OWNER = 2,
-			TO_ALL = 3
+			TO_ALL = 3,
+			// 스킬 대상 비트 (TargetEffect 열)
+			NONE = 0,
+			Target = 4,
+			TargetOnly = 8,
+			Target_Self = 16,
+			EXCEPT_ME = 32,
+			WHOLE_PARTY = 64,
+			CHAIN_TARGET = 128,
+			Available = 256,
+			BIT_SELF = 512,
+			BitInvalidFlagIndex = 1024,
+			FlyingTarget = 2048,
+			FlyingTargetNoRot = 4096,
+			FlyingWall = 8192,
+			FlyingNextWall = 16384,
+			// 상태 플래그 (hasFlags)
+			stun = FLAG_STUN,
+			slow = FLAG_SLOW,
 		}
 		
 		public static int Compare(UInt16 left, UInt16 right)

@@ -173,6 +173,19 @@ public partial class GameDB : AbstractSingleton<GameDB> {
 				skill.S_Icon_Back = null;
 			}
 			skill.S_Icon_Position = Fruit.Util.Convert.toInt(row[j++]);
+			// Partner AI columns (times in milliseconds); rows without them read 0.
+			skill.ChaseCheckCycle = toInt(row, j++) * CONSTANTS.REAL_TIME_TO_SKILL_TIME;
+			skill.RepeatCheckCycle = toInt(row, j++) * CONSTANTS.REAL_TIME_TO_SKILL_TIME;
+			skill.NextCheckTime = toInt(row, j++) * CONSTANTS.REAL_TIME_TO_SKILL_TIME;
+			skill.IsExpiry = toInt(row, j++);
+			skill.PreMovement = toInt(row, j++);
+			skill.ChaseType = toInt(row, j++);
+			skill.IsNearestTarget = toInt(row, j++);
+			skill.GoodCondition = toInt(row, j++);
+			skill.ContinueAction = toInt(row, j++);
+			skill.Action1ChatKey = toInt(row, j++);
+			skill.Action2ChatKey = toInt(row, j++);
+			skill.Action3ChatKey = toInt(row, j++);
 #region displayOrder
 			skill.MaxLevel = skill.S_Level;
 			int prevSkillID;

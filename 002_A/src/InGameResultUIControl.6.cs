@@ -50,9 +50,9 @@ public partial class InGameResultUIControl : MonoBehaviour {
 				if( lastStageMapData.HardLevel < nextMap.HardLevel )
 				{
 					int nextLevel = 1;
-					string message = string.Format(AbstractSingleton<GameDB>.Instance.GetMessageOrErrorString(11126), 
-					                               AbstractSingleton<GameDB>.Instance.GetMessageOrErrorString(nextLevel + nextMap.HardLevel));
-					AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(AbstractSingleton<GameDB>.Instance.GetMessageOrErrorString(11116,null,null),message,false,null,null);		
+					string message = string.Format(AbstractSingleton<GameDB>.Instance.GetText(11126), 
+					                               AbstractSingleton<GameDB>.Instance.GetText(nextLevel + nextMap.HardLevel));
+					AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(AbstractSingleton<GameDB>.Instance.GetText(11116),message,false,null,null);		
 				}
 			}
 		}
@@ -157,7 +157,7 @@ public partial class InGameResultUIControl : MonoBehaviour {
 		if( cdd5e8a2caf96bea9acb608296f320344 || remainPenguin > 0)
 		{
 			if(GameDataManager.Instance.stageData.clearFastTime < InGameData.ClearRank.Rank2 )
-				withPenguin = AbstractSingleton<GameDB>.Instance.GetMessageOrErrorString(174);
+				withPenguin = AbstractSingleton<GameDB>.Instance.GetText(174);
 		}
 
 		c6b5b221c1189ff35afb77b004e1fe7f4.FindChild("Stage_Pos_Info_Back/Result_Condition_Text").GetComponent<UILabel>().text = withPenguin;

@@ -173,7 +173,7 @@ public partial class InGameResultUIControl : MonoBehaviour
 		}
 
 
-		var pcStatus = AbstractSingleton<GameDB>.Instance.GetValue<GameDB.PC_Status>(currPartner.byClass);
+		AbstractSingleton<GameDB>.Instance.GetData(currPartner.byClass, out GameDB.PC_Status pcStatus);
 
 		// 이전 파트너 합성 전 파트너 레벨과 합성 후 레벨이 같고 exp도 같으면 완료로 표기
 		if (currPartner.level == prevPartner.level && prevPartner.exp == currPartner.exp)

@@ -214,7 +214,7 @@ public partial class InGameResultUIControl : MonoBehaviour
 		fusionInfoUI.FindChild("Label_FusionPower").GetComponent<UILabel>().text = oldFusionID.ToString();
 		
 		GameDB.Plasma_Fusion fusionLvData;
-		if(AbstractSingleton<GameDB>.Instance.PlasmaFusionList(oldFusionID, out fusionLvData))
+		if(AbstractSingleton<GameDB>.Instance.GetData(oldFusionID, out fusionLvData))
 			fusionInfoUI.FindChild("SpriteBar_CurrentEP").GetComponent<UISprite>().fillAmount = fusionLvData.GetPercent(oldFusionExp);
 		fusionInfoUI.FindChild("Label_CurrentEP").GetComponent<UILabel>().text = string.Empty;
 
@@ -227,7 +227,7 @@ public partial class InGameResultUIControl : MonoBehaviour
 				foreach (Player partner in finishResult.partnerList)
 				{
 					GameDB.PC_Status pcData;
-					if (AbstractSingleton<GameDB>.Instance.PCStatusList(partner.byClass, out pcData))
+					if (AbstractSingleton<GameDB>.Instance.GetData(partner.byClass, out pcData))
 					{
 						int lv = AbstractSingleton<GameDB>.Instance.GetConstant(pcData.Class, 0);
 						if (lv != 0)
@@ -249,7 +249,7 @@ public partial class InGameResultUIControl : MonoBehaviour
 			Dictionary<string, int> datas = new Dictionary<string, int>();
 			bool findResult;
 			GameDB.Maps mapData;
-			findResult = AbstractSingleton<GameDB>.Instance.MapList(StageObject.GetGlobalInstance().mapID, out mapData);
+			findResult = AbstractSingleton<GameDB>.Instance.GetData(StageObject.GetGlobalInstance().mapID, out mapData);
 			_goldValues = new string[3];
 			//보상 S 점수 계산
 			for (int index = 0; index < _goldValues.Length; index++)

@@ -53,7 +53,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 		
 		// The message is built from the notice, the price text, the price value and the closing
 		// text, in that order.
-		SetRevivalPopupText( db.GetGameString( stringindex ) +
+		SetRevivalPopupText( db.GetText( stringindex ) +
 		                    AbstractSingleton<GameDB>.Instance.GetText((int)STRING_INDEX.CONTINUE_PRICE_TEXT) +
 		                    priceValue +
 		                    AbstractSingleton<GameDB>.Instance.GetText((int)STRING_INDEX.CONTINUE_PRICE_TEXT_2)

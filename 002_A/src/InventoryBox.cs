@@ -338,14 +338,14 @@ public class InventoryBox : MonoBehaviour{
 						int nModelIndex = Definitions.MODEL_TYPE;
 						
 						GameDB.SAppearancePart AppearancePart;
-						if(AbstractSingleton<GameDB>.Instance.GetAppearancePartClassWithKey(cItemData.ResourceList[nModelIndex], out AppearancePart)){
+						if(AbstractSingleton<GameDB>.Instance.GetData(cItemData.ResourceList[nModelIndex], out AppearancePart)){
 							appear.ApplyResourcePart(AppearancePart, bUpdateAppear);
 							bFind = true;
 						}
 					}else{
 						foreach(string sResIndex in cItemData.ResourceList)	{
 							GameDB.SAppearancePart AppearancePart;
-							if(AbstractSingleton<GameDB>.Instance.GetAppearancePartClassWithKey(sResIndex, out AppearancePart)){
+							if(AbstractSingleton<GameDB>.Instance.GetData(sResIndex, out AppearancePart)){
 								if(cPart == ItemPart.WEAPON){
 									// Grade and upgrade effects go only on the resource whose part
 									// name matches the weapon part, and only from ITEM_GRADE_4

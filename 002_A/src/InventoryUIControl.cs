@@ -518,7 +518,7 @@ public class InventoryUIControl : AbstractGlobalInstance<InventoryUIControl>
         }
 
         // 인벤토리 잠금슬롯 추가
-        GameDB.SShopData itemShop = AbstractSingleton<GameDB>.Instance.GetShopInventoryAddSlotDataForLevel(playerInfo.inventorySlotLevel+1);
+        GameDB.SShopData itemShop = AbstractSingleton<GameDB>.Instance.GetShopData(GameDB.SHOP_SLOT_LOCKING, playerInfo.inventorySlotLevel+1);
         // If there is no shop entry for the next slot level, the slots are at their maximum and
         // the lock entries are shown as not purchasable.
         bool isMaxInventorySlotLevel = GameDB.INVALID_ID == itemShop.ID;
@@ -831,7 +831,7 @@ public class InventoryUIControl : AbstractGlobalInstance<InventoryUIControl>
 
         Player playerInfo = Network.Instance.GetMyInfo();
 
-        GameDB.SShopData itemShop = AbstractSingleton<GameDB>.Instance.GetShopInventoryAddSlotDataForLevel(playerInfo.inventorySlotLevel+1);
+        GameDB.SShopData itemShop = AbstractSingleton<GameDB>.Instance.GetShopData(GameDB.SHOP_SLOT_LOCKING, playerInfo.inventorySlotLevel+1);
         if(0 == itemShop.ID)
         {
             return;
@@ -860,7 +860,7 @@ public class InventoryUIControl : AbstractGlobalInstance<InventoryUIControl>
         {
             Player playerInfo = Network.Instance.GetMyInfo();
 
-            GameDB.SShopData itemShop = AbstractSingleton<GameDB>.Instance.GetShopInventoryAddSlotDataForLevel(playerInfo.inventorySlotLevel+1);
+            GameDB.SShopData itemShop = AbstractSingleton<GameDB>.Instance.GetShopData(GameDB.SHOP_SLOT_LOCKING, playerInfo.inventorySlotLevel+1);
             if(0 == itemShop.ID)
             {
                 return;

@@ -361,7 +361,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 			if (target != null)
 			{
 				AbstractSingleton<MainManager>.Instance.PvPTarget = target;
-				AbstractSingleton<MainManager>.Instance.stageType = (int)(GameDB.StageType.ARENA);				
+				AbstractSingleton<MainManager>.Instance.stageType = Definitions.STAGE_TYPE_ARENA;				
 				AbstractSingleton<MainManager>.Instance.enteringStage = "EnemyIndexOrder";
 				AbstractSingleton<MainManager>.Instance.EnterStage(GameMode.PVP);
 			}

@@ -206,7 +206,7 @@ public partial class MonsterLogic : AbstractLogic
 			skillCheck.AttachState(skillGroup);
 		}
 
-		bool isBuffSkill = (skill.GetSkillTargetFlag(GameDB.Skills.FlagTarget.BitInvalidFlagIndex) & 1) == 1;
+		bool isBuffSkill = (skill.GetDisplayFlag(GameDB.Skills.FlagTarget.BitInvalidFlagIndex) & 1) == 1;
 
 		// Recovery time added after the cast. It is 0 for buff skills and for mobs with a mob
 		// count, 0.5 for Grade 2 AI, and 1.0 otherwise. For example, CastTime 1.2 on a melee mob

@@ -225,7 +225,7 @@ public partial class MonsterLogic : AbstractLogic {
 		AIStateGroup aiWakeUpStateGroup = new AIStateGroup(this, "WakeUp");
 		
 		// The first attack is delayed by the table's initial attack time rather than AS.
-		c8c64ff7a8651a55aa8abc91d71dec245 = new AIStateCommandResetAttackTime(this, AS, (float)AbstractSingleton<GameDB>.Instance.mobsTable.monsterInitAttackTime);
+		c8c64ff7a8651a55aa8abc91d71dec245 = new AIStateCommandResetAttackTime(this, AS, (float)AbstractSingleton<GameDB>.Instance.GetOtherData().monsterInitAttackTime);
 
 		aiWakeUpStateGroup.AddAIState(c8c64ff7a8651a55aa8abc91d71dec245);
 

@@ -240,7 +240,7 @@ public partial class MonsterLogic : AbstractLogic
       GameDB.Skills sd;
       // A skill that fails to load is logged with the monster name and ID, then left out of the
       // flag merge and out of registration.
-      if (!AbstractSingleton<GameDB>.Instance.ReadSkillData(sk, out sd)) 
+      if (!AbstractSingleton<GameDB>.Instance.GetData(sk, out sd)) 
       {
         AbstractSingleton<Logger>.Instance.DE_LOG(StringTable.Get(157866) + name + StringTable.Get(913) + sk);
         continue; 

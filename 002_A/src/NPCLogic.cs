@@ -222,7 +222,7 @@ public class NPCLogic : AbstractLogic
 			if(unlockCommentID != 0)
 			{
 				var ob = CreateAndGetSpeechBubble(
-					string.Format(AbstractSingleton<GameDB>.Instance.GetNPCCommentData(unlockCommentID))
+					string.Format(AbstractSingleton<GameDB>.Instance.GetText(unlockCommentID))
 					, false
 					, false
 					);
@@ -537,7 +537,7 @@ public class NPCLogic : AbstractLogic
 				
 				if (unlockCommentID != 0)
 				{
-					var ob = CreateAndGetSpeechBubble(string.Format(AbstractSingleton<GameDB>.Instance.GetNPCCommentData(unlockCommentID), "Player"), false, false);
+					var ob = CreateAndGetSpeechBubble(string.Format(AbstractSingleton<GameDB>.Instance.GetText(unlockCommentID), "Player"), false, false);
 				}
 				
 				// The NPC leaves the stage's object list but stays in the scene for its exit

@@ -759,7 +759,7 @@ public class NewEarthMap : AbstractGlobalInstance<NewEarthMap>
             for (int i = AREA_ASIA; i < mapID; ++i)
             {
                 visitedDungeon[i] = true;
-                int stageID = AbstractSingleton<GameDB>.Instance.GetStageID(i + 1, AbstractSingleton<MainManager>.Instance.stageHardLevel);
+                int stageID = AbstractSingleton<GameDB>.Instance.GetMapID(i + 1, 1, AbstractSingleton<MainManager>.Instance.stageHardLevel);
                 if (0 != stageID)
                 {
                     enabledMaps[stageID] = true;
@@ -1310,7 +1310,7 @@ public class NewEarthMap : AbstractGlobalInstance<NewEarthMap>
                                                     && dungeonIndex < dungeonCleanerObjects.Count)
                                                 {
                                                     // 클릭하면 Popup 체크.
-                                                    int stageID = AbstractSingleton<GameDB>.Instance.GetStageID(currentArea + 1, AbstractSingleton<MainManager>.Instance.stageHardLevel);
+                                                    int stageID = AbstractSingleton<GameDB>.Instance.GetMapID(currentArea + 1, 1, AbstractSingleton<MainManager>.Instance.stageHardLevel);
                                                     Logger.Instance.DE_LOG("click stageId" + stageID);
                                                     lastStageId = stageID;
                                                     

@@ -554,7 +554,7 @@ public partial class Parameter : MonoBehaviour
             // The target is treated as invincible only when the skill's SELF target flag has bit 1
             // and the stored flag lacks bit 0x40. INVINCIBLE_ALL (255) includes 0x40, so setting
             // it makes this return false.
-            return (skillData.GetTargetFlag(GameDB.Skills.FlagTarget.SELF) & INVINCIBLE_DAMAGE) != 0 && (invincibleFlag & 0x40) == 0;
+            return (skillData.GetDisplayFlag(GameDB.Skills.FlagTarget.TO_ME) & INVINCIBLE_DAMAGE) != 0 && (invincibleFlag & 0x40) == 0;
         }
 
         return false;
@@ -977,7 +977,7 @@ public partial class Parameter : MonoBehaviour
         }
         // Buffs on self apply only when the skill is marked to change its caster. Effects that are
         // applied again add on top of their earlier values.
-        if (targetMode == GameDB.Skills.FlagTarget.SELF && skillData.ChangeParameterToMe)
+        if (targetMode == GameDB.Skills.FlagTarget.TO_ME && skillData.ChangeParameterToMe)
         {
             for (int i = 0; i < skillData.EffectArray.Length; i++)
             {
@@ -1065,7 +1065,7 @@ public partial class Parameter : MonoBehaviour
                 }
             }
         }
-        else if (targetMode == GameDB.Skills.FlagTarget.OTHER && skillData.ChangeParameterToOther)
+        else if (targetMode == GameDB.Skills.FlagTarget.TO_OTHER && skillData.ChangeParameterToOther)
         {
             for (int i = 0; i < skillData.EffectArray.Length; i++)
             {

@@ -89,7 +89,7 @@ public partial class PartnerLogic : CharacterLogic
 		GameDB.Skills data;
 		if ( skillArray != null && skillArray.Length > 0 )
 			foreach ( ushort usValue in skillArray )
-				if ( GameDB.Instance.GetPartnerSkillList( usValue, out data ) )
+				if ( GameDB.Instance.GetData( usValue, out data ) )
 				{
 					// Passive skill effects
 					cfeb1a239353c37e95eaf13692d1d9ee6 |= data.skillEffectFlags;

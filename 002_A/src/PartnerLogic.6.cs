@@ -27,7 +27,7 @@ public partial class PartnerLogic : CharacterLogic
 			if(isServer)
 			{
 				int attackerID = attacker.GetComponent<NetworkObject>().networkID;
-				refusedSendDamage = Network.Instance.SendComponentDamage(networkObject.classType, NUID.ConvertToHost(networkObject.networkID), transform.position, combatLogicType, NUID.ConvertToHost(attackerID), (int)attackAction, damage, realDamage, fullSkillData.skillData.skill_Id);
+				refusedSendDamage = Network.Instance.SendComponentDamage(networkObject.classType, NUID.ConvertToHost(networkObject.networkID), transform.position, combatLogicType, NUID.ConvertToHost(attackerID), (int)attackAction, damage, realDamage, fullSkillData.skillData.ID);
 			}
 
 			// When the network layer refuses the send, local damage and its display are skipped,

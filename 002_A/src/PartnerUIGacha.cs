@@ -53,7 +53,7 @@ public class PartnerUIGacha : MonoBehaviour
 
         // 아이콘 표시 목록
         List<GameDB.Gacha_Box> results;
-        if (AbstractSingleton<GameDB>.Instance.getGachaSlotByGacha_Group(gachaGroupID, out results))        
+        if (AbstractSingleton<GameDB>.Instance.GetData(gachaGroupID, out results))        
         {
             foreach (var box in results)
             {

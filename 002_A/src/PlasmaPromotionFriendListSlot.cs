@@ -122,7 +122,7 @@ public class PlasmaPromotionFriendListSlot : MonoBehaviour
                 buttonLabel.gameObject.SetActive(false);
 
                 waitBg.SetActive(true);
-                GameDB.SShopData price = GameDB.Instance.GetShopItem(152463, 152467, 152471);
+                GameDB.SShopData price = GameDB.Instance.GetShopData(152463, 152467, 152471);
                 priceLabel.text = price.Price.ToString();
                 remainTimeLabel.text = string.Empty;
                 // Started by string name so that StopCoroutine(ShowRemainTimeInvokeName) elsewhere
@@ -141,7 +141,7 @@ public class PlasmaPromotionFriendListSlot : MonoBehaviour
     public void TouchReleaseLockPromote(GameObject sender)
     {        
         Logger.Instance.DE_LOG("PlasmaPromotionFriendListSlot::TouchReleaseLockPromote");
-        GameDB.SShopData priceData = GameDB.Instance.GetShopItem(152475, 152479, 152483);
+        GameDB.SShopData priceData = GameDB.Instance.GetShopData(152475, 152479, 152483);
         // An ID of 0 means no shop entry was found, so no request is sent.
         if(priceData.ID != 0)
         {

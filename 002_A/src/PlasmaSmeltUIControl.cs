@@ -1589,7 +1589,7 @@ public class PlasmaSmeltUIControl : AbstractGlobalInstance<PlasmaSmeltUIControl>
 		if( 0 != optionId )
 		{
 			GameDB.Combine_Data combineData;
-			if( AbstractSingleton<GameDB>.Instance.GetPartCombineInfoByKey(optionId,
+			if( AbstractSingleton<GameDB>.Instance.GetData(optionId,
 				out combineData ))
 			{
 					resultStr = string.Format(AbstractSingleton<GameDB>.Instance.GetText(combineData.textID), 
@@ -1609,7 +1609,7 @@ public class PlasmaSmeltUIControl : AbstractGlobalInstance<PlasmaSmeltUIControl>
 		if( 0 != optionId )
 		{
 			GameDB.Combine_Data combineData;
-			if( AbstractSingleton<GameDB>.Instance.GetPartCombineInfoByKey(optionId,
+			if( AbstractSingleton<GameDB>.Instance.GetData(optionId,
 				out combineData ))
 			{
 				cp_option = combineData.Option;

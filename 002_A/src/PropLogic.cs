@@ -168,7 +168,7 @@ public class PropLogic : AbstractLogic {
 		if(nID == 0)
 			return false;
 		
-		if( AbstractSingleton<GameDB>.Instance.InitPropData(nID, out propData) ) {
+		if( AbstractSingleton<GameDB>.Instance.GetData(nID, out propData) ) {
 			if( propData.reward != null ) {
 				// The reward array is cloned before prices are overridden, so the shared DB entry
 				// keeps its own values.
@@ -213,7 +213,7 @@ public class PropLogic : AbstractLogic {
 	
 	public override void InitPropResource() {
 		networkObject = GetComponent< NetworkObject >();
-		bool isFound = AbstractSingleton<GameDB>.Instance.InitPropData(networkObject.classID, out m_propData);
+		bool isFound = AbstractSingleton<GameDB>.Instance.GetData(networkObject.classID, out m_propData);
 		
 		AppearanceObject resource = this.GetOrAddComponent< AppearanceObject >( true );
 		appearanceObject.LoadResources( m_propData.Resource, true );
@@ -351,7 +351,7 @@ public class PropLogic : AbstractLogic {
 		if( propData.SkillIDs != null && propData.SkillIDs.Length > RUNTIME_CONSTANTS.ZERO ) {
 			foreach(int skillID in propData.SkillIDs) {
 				AbstractLogic.SFullSkillData fullSkillData = new AbstractLogic.SFullSkillData();
-				if( AbstractSingleton<GameDB>.Instance.InitSkillData(skillID, out fullSkillData.skillData) ) {
+				if( AbstractSingleton<GameDB>.Instance.GetData(skillID, out fullSkillData.skillData) ) {
 					if( !GameDB.SAttackResource.InitAttackData( fullSkillData.skillData.S_Resource, null, out fullSkillData.attackData ) ){
 						fullSkillData.attackData = new GameDB.SAttackResource();
 						fullSkillData.attackData._1vs1_none();

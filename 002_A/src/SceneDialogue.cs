@@ -75,7 +75,7 @@ public class SceneDialogue : MonoBehaviour
                 return false;
             }
 
-            int num = AbstractSingleton<GameDB>.Instance.CheckCondition(plasma_Doctor.Position, 2);
+            int num = AbstractSingleton<GameDB>.Instance.GetNextScene(plasma_Doctor.Position, 2);
             // All three conditions must hold: a scene exists, this session has not shown it, and
             // the player does not yet own a doctor at that position.
             if (num != 0 && !_shownPartnerTalk.ContainsKey(plasma_Doctor.Position) &&
@@ -120,7 +120,7 @@ public class SceneDialogue : MonoBehaviour
                 return false;
             }
 
-            int num = AbstractSingleton<GameDB>.Instance.CheckCondition(pc_Status.Class, 3);
+            int num = AbstractSingleton<GameDB>.Instance.GetNextScene(pc_Status.Class, 3);
             if (num != 0 && !_shownPartnerTalkInMission.ContainsKey(pc_Status.Class))
             {
                 GameObject gameObject = new GameObject("CheckSceneForPartnerDialogue");
@@ -153,7 +153,7 @@ public class SceneDialogue : MonoBehaviour
                     return false;
                 }
 
-                int num = AbstractSingleton<GameDB>.Instance.CheckCondition(pc_Status.Class, 4);
+                int num = AbstractSingleton<GameDB>.Instance.GetNextScene(pc_Status.Class, 4);
                 if (num != 0 && !_shownPartnerTalkAfterMission.ContainsKey(pc_Status.Class))
                 {
                     GameObject gameObject = new GameObject("CheckSceneAfterForPartnerDialogue");
@@ -234,7 +234,7 @@ public class SceneDialogue : MonoBehaviour
         }
         if (flag)
         {
-            int num = AbstractSingleton<GameDB>.Instance.CheckCondition(50143, 40);
+            int num = AbstractSingleton<GameDB>.Instance.GetNextScene(50143, 40);
             if (num != 0 && Preference.IsFirstEnterStageByMap(50143, 40))
             {
                 // The flag is saved before the talk starts, so the guide is not replayed even if
@@ -262,7 +262,7 @@ public class SceneDialogue : MonoBehaviour
     /// </summary>
     public static int GetSceneIDAtStagePlayByMap(int mapID, int sceneType)
     {
-        int num = AbstractSingleton<GameDB>.Instance.CheckCondition(mapID, sceneType);
+        int num = AbstractSingleton<GameDB>.Instance.GetNextScene(mapID, sceneType);
         if (num != 0)
         {
             if (Preference.IsFirstPlayStageByMap(mapID, sceneType))
@@ -358,7 +358,7 @@ public class SceneDialogue : MonoBehaviour
         {
             return 0;
         }
-        int num = AbstractSingleton<GameDB>.Instance.CheckCondition(pC_Status.Class, 5);
+        int num = AbstractSingleton<GameDB>.Instance.GetNextScene(pC_Status.Class, 5);
         if (num != 0 && Preference.IsFirstOpenByClass(pC_Status.Class))
         {
             return num;
@@ -394,7 +394,7 @@ public class SceneDialogue : MonoBehaviour
         {
             return false;
         }
-        int num = AbstractSingleton<GameDB>.Instance.CheckCondition(partnerClassID, 6);
+        int num = AbstractSingleton<GameDB>.Instance.GetNextScene(partnerClassID, 6);
         if (num != 0 && !Preference.readPartnerCommandCenter(partnerClassID))
         {
             GameObject gameObject = new GameObject("CheckPartnerCommandCenterGuideDialogue");
@@ -413,7 +413,7 @@ public class SceneDialogue : MonoBehaviour
     public static bool CheckCharacterTeamNewGuide(int mapID, InGameResultUIControl resultUI)
     {
         int sceneType = 28;
-        int num = AbstractSingleton<GameDB>.Instance.CheckCondition(mapID, sceneType);
+        int num = AbstractSingleton<GameDB>.Instance.GetNextScene(mapID, sceneType);
         if (num != 0 && Preference.IsFirstEnterStageByMap(mapID, sceneType))
         {
             Preference.SaveFirstEnterStageByMap(mapID, sceneType);
@@ -431,7 +431,7 @@ public class SceneDialogue : MonoBehaviour
     /// </summary>
     public static bool CanShowSpecialEvent(int mapID, int sceneType)
     {
-        int num = AbstractSingleton<GameDB>.Instance.CheckCondition(mapID, sceneType);
+        int num = AbstractSingleton<GameDB>.Instance.GetNextScene(mapID, sceneType);
         if (num != 0 && Preference.IsFirstEnterStageByMap(mapID, sceneType))
         {
             if (sceneType == 29 && Network.Instance.HasCharacter(50211))
@@ -488,7 +488,7 @@ public class SceneDialogue : MonoBehaviour
             // The flag is saved before the scene id is read again and the talk starts, so repeated
             // calls show the event only once.
             Preference.SaveFirstEnterStageByMap(mapID, sceneType);
-            int num = AbstractSingleton<GameDB>.Instance.CheckCondition(mapID, sceneType);
+            int num = AbstractSingleton<GameDB>.Instance.GetNextScene(mapID, sceneType);
             GameObject gameObject = new GameObject("CheckSceneDialogue");
             SceneDialogue sceneDialogue = gameObject.AddComponent<SceneDialogue>();
             if (sceneType == 29 || sceneType == 30)
@@ -512,7 +512,7 @@ public class SceneDialogue : MonoBehaviour
     {
         int num = 50141;
         int lastStageIDForMapID = SceneDialogue.GetLastStageIDForMapID(num, lastMapID);
-        int num2 = AbstractSingleton<GameDB>.Instance.CheckCondition(lastStageIDForMapID, num);
+        int num2 = AbstractSingleton<GameDB>.Instance.GetNextScene(lastStageIDForMapID, num);
         if (num2 != 0 && Preference.IsFirstStageFinishLobbyGuide(lastStageIDForMapID, num))
         {
             Preference.SaveFirstStageFinishLobbyGuide(lastStageIDForMapID, num);
@@ -532,7 +532,7 @@ public class SceneDialogue : MonoBehaviour
     public static int GetLastStageIDForMapID(int sceneType, int lastMapID)
     {
         int num = lastMapID;
-        IList<GameDB.STalkText> sceneByMapID = AbstractSingleton<GameDB>.Instance.GetSceneByMapID(sceneType);
+        IList<GameDB.STalkText> sceneByMapID = AbstractSingleton<GameDB>.Instance.GetDTalkTextList(sceneType);
         if (sceneByMapID != null && sceneByMapID.Count > 0)
         {
             while (num > 0)
@@ -1084,7 +1084,7 @@ public class SceneDialogue : MonoBehaviour
             {
                 instance.SetTouchLock(true);
                 yield return new WaitForSeconds(0.5f);
-                int guideScene = AbstractSingleton<GameDB>.Instance.CheckCondition(50142, 28);
+                int guideScene = AbstractSingleton<GameDB>.Instance.GetNextScene(50142, 28);
                 if (guideScene != 0)
                 {
                     this.PlayNormalGuide(guideScene, this._resultUI, 0, false);

@@ -277,7 +277,7 @@ public class ShopBuyItemCommand : Command
 			GameDB.SShopData shopdata;
 			// If the shop id is unknown, shopdata keeps its default value and that Price is
 			// reported.
-			bool found = GameDB.Instance.GetContentShop(shopid, out shopdata);
+			bool found = GameDB.Instance.GetData(shopid, out shopdata);
 			
 			if (err == FLASH_ERR.ERR_NONE)
 			{		

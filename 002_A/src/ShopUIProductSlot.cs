@@ -547,7 +547,7 @@ public class ShopUIProductSlot : MonoBehaviour
                 if (mCurrentShopData.ItemType == (int)ESHOP_ITEM_TYPE.ePASSPORT)
                 {
                     List<GameDB.ShopPackage> packages;
-                    if (AbstractSingleton<GameDB>.Instance.GetPackageData(mCurrentShopData.ItemID, out packages))
+                    if (AbstractSingleton<GameDB>.Instance.GetShopPackage(mCurrentShopData.ItemID, out packages))
                         shopUIControl.ShowPackagePopup(packages);
                 }
                 else if (mCurrentShopData.ItemType == (int)ESHOP_ITEM_TYPE.ePACKAGE || mCurrentShopData.ItemType == (int)ESHOP_ITEM_TYPE.eCHOICE_ITEM)
@@ -561,7 +561,7 @@ public class ShopUIProductSlot : MonoBehaviour
                 else if (mCurrentShopData.ItemType == (int)ESHOP_ITEM_TYPE.eITEM_PRODUCT || mCurrentShopData.ItemType == (int)ESHOP_ITEM_TYPE.eSELECT_PRODUCT)
                 {
                     List<GameDB.Gacha_Box> gachaBoxList;
-                    if (AbstractSingleton<GameDB>.Instance.GetGachaData(mCurrentShopData.ItemID, out gachaBoxList))
+                    if (AbstractSingleton<GameDB>.Instance.GetData(mCurrentShopData.ItemID, out gachaBoxList))
                     {
                         List<int> result = new List<int>();
                         foreach (GameDB.Gacha_Box iter in gachaBoxList)
@@ -580,7 +580,7 @@ public class ShopUIProductSlot : MonoBehaviour
                     int classID = Network.Instance.GetMyInfo().byClass;
                     int stageID = GameDB.Items_Area.GetStageIDForArea(Network.Instance.GetMyInfo().lastStage);
                     GameDB.Items_Area areaData;
-                    AbstractSingleton<GameDB>.Instance.GetItemAreaData(stageID, out areaData);
+                    AbstractSingleton<GameDB>.Instance.GetData(stageID, out areaData);
                     List<int> listItemID;
                     // A GachaGrade of zero or less lists every item for the class and type.
                     // Otherwise only items whose grade is at least GachaGrade are kept, and IDs

@@ -203,7 +203,7 @@ public partial class GameDB
         #endregion
 
         /// <summary>
-        /// Mixes FLAG_ values with an EFFECT_ value. EFFECT_BOMB (32) has the same number as
+        /// Mixes FLAG_ values with an EFFECT_ value and the SE_ bits. EFFECT_BOMB (32) has the same number as
         /// FLAG_DAMAGE_LOOP, so a lookup by value alone cannot tell them apart.
         /// </summary>
         public static readonly int[] ALL_PARTNER_EFFECTS = new int[]
@@ -212,6 +212,9 @@ public partial class GameDB
             FLAG_STUN, FLAG_STEALTH, FLAG_REPEAT_ACTION, FLAG_SLOW, FLAG_DEFENCE_DOWN, FLAG_BIND_FOOT, FLAG_POISON, FLAG_DAMAGE_LOOP, FLAG_LACK_AIR, FLAG_IGNORE_RANGED_ATTACK,
             //DamageEffect
             EFFECT_BOMB,
+            //PartnerSkillEffect
+            SE_HP_DETECT_ENEMY, SE_HIT_TANK, SE_ATTACK_TANKER_PLUS, SE_HEAL_KEY, SE_HEAL_BOMB, SE_HEAL_PEB, SE_HP_POTION_USE, SE_POTENTIAL_UP, SE_SORC_ATK_UP,
+            SE_SASSIN_AVOID, SE_TANKER_DEF_UP, SE_STAT_UP_1, SE_STAT_UP_2, SE_STAT_UP_3, SE_DETECT_ENEMY, SE_DETECT_TRAP, SE_DETECT_GOOD,
         };
         // 해당 타겟용 표시 플래그 필요 
         public int GetDisplayFlag(GameDB.Skills.FlagTarget target)
@@ -258,5 +261,188 @@ public partial class GameDB
 
             return MonsterLogic.MobType.Bad;
 		}
+
+        #region partner AI columns and target flags
+
+        // 파트너 AI 주기 (tbl_Skills 의 뒤쪽 열, 초 단위)
+        public float ChaseCheckCycle;       // 추적 중 대상 확인 주기
+        public float RepeatCheckCycle;      // 도착/만료 확인 주기
+        public float NextCheckTime;         // 다음 대상 찾기까지의 시간
+        public int IsExpiry;                // 시간이 지나면 다시 대상을 찾는다
+        public int PreMovement;             // 대상 앞쪽으로 미리 이동
+        public int ChaseType;               // AIStateChaseTarget.ChaseType
+        public int IsNearestTarget;         // 가장 가까운 대상
+        public int GoodCondition;           // 착한 몹 조건
+        public int ContinueAction;          // 동작 반복
+        public int Action1ChatKey;          // 파트너 대사 텍스트 ID
+        public int Action2ChatKey;
+        public int Action3ChatKey;
+
+        /// <summary>
+        /// Values of the Type2 column.
+        /// </summary>
+        public enum TYPE_2
+        {
+            ACTIVE_TARGET = 1,
+            IMMEDIATE,
+            PARTNER_SKILL,
+        }
+
+        /// <summary>
+        /// Values of the CastType column (1: hold, 2: first click then second click).
+        /// </summary>
+        public static class eCastType
+        {
+            public const int Hold = 1;
+            public const int Click = 2;
+            public const int Duration = 3;
+        }
+
+        /// <summary>
+        /// Partner effect flags that change the potion rewards and the time before death.
+        /// </summary>
+        public enum EffectFlag
+        {
+            INCREASE_BUFF_REWARD_DELAY = 1,
+            DECREASE_BUFF_GENERATION_DELAY = 2,
+            INCREASE_REWARD_DELAY = 4,
+            DECREASE_GENERATION_DELAY = 8,
+            INCREASE_ACTION_DURATION_BEFORE_DEATH = 16,
+        }
+
+        // 파트너 패시브 스킬 이펙트 비트 (skillEffectFlags)
+        public const int SE_HP_DETECT_ENEMY = 0x0001;
+        public const int SE_HIT_TANK = 0x0002;
+        public const int SE_ATTACK_TANKER_PLUS = 0x0004;
+        public const int SE_HEAL_KEY = 0x0008;
+        public const int SE_HEAL_BOMB = 0x0010;
+        public const int SE_HEAL_PEB = 0x0020;
+        public const int SE_HP_POTION_USE = 0x0040;
+        public const int SE_POTENTIAL_UP = 0x0080;
+        public const int SE_SORC_ATK_UP = 0x0100;
+        public const int SE_SASSIN_AVOID = 0x0200;
+        public const int SE_TANKER_DEF_UP = 0x0400;
+        public const int SE_STAT_UP_1 = 0x0800;
+        public const int SE_STAT_UP_2 = 0x1000;
+        public const int SE_STAT_UP_3 = 0x2000;
+        public const int SE_DETECT_ENEMY = 0x4000;
+        public const int SE_DETECT_TRAP = 0x8000;
+        public const int SE_DETECT_GOOD = 0x10000;
+
+        // 동물 소환 이펙트 (EFFECT_TARGET_FREEZE 다음 비트)
+        public const int EFFECT_NULL = 0;
+        public const int EFFECT_DOG = 0x01000000;
+        public const int EFFECT_CAT = 0x02000000;
+        public const int EFFECT_COW = 0x04000000;
+
+        /// <summary>
+        /// A check bit of GetEffectCheckFlagBits: the effect lasts and is kept on the target.
+        /// </summary>
+        public const int EFFECT_CHECK_BIT_KEEP = 1;
+
+        /// <summary>
+        /// The skill's target bits (the TargetEffect column) within the given mask.
+        /// </summary>
+        public FlagTarget GetFlagTarget(FlagTarget mask)
+        {
+            return (FlagTarget)TargetEffect & mask;
+        }
+
+        /// <summary>
+        /// Whether the skill shows an effect flag on the given target.
+        /// </summary>
+        public bool IsTarget(FlagTarget targetMode)
+        {
+            return GetDisplayFlag(targetMode) != 0;
+        }
+
+        /// <summary>
+        /// The check bits of an effect added in the given mode: a skill with a duration and
+        /// effects keeps them on the target.
+        /// </summary>
+        public int GetEffectCheckFlagBits(FlagTarget targetMode)
+        {
+            int bits = 0;
+            if (Duration > 0f && EffectArray != null && EffectArray.Length > 0)
+            {
+                bits |= EFFECT_CHECK_BIT_KEEP;
+            }
+            return bits;
+        }
+
+        /// <summary>
+        /// Whether the skill puts the given state flag (FLAG_STUN, FLAG_SLOW, …) on anyone.
+        /// </summary>
+        public bool hasFlags(FlagTarget flag)
+        {
+            return ((DisplayFlagToMe | DisplayFlagToOther) & (int)flag) != 0;
+        }
+
+        /// <summary>
+        /// The kind of monster the active skill acts on: pulled ones are good, pushed ones
+        /// guardians; a skill that does neither names none.
+        /// </summary>
+        public MonsterLogic.MobType AffectedEnemyType()
+        {
+            if (EffectArray != null)
+            {
+                for (int i = 0; i < EffectArray.Length; ++i)
+                {
+                    if (EffectArray[i].Effect == EFFECT_TARGET_PULL)
+                        return MonsterLogic.MobType.Good;
+                    if (EffectArray[i].Effect == EFFECT_TARGET_PUSH)
+                        return MonsterLogic.MobType.Guardian;
+                }
+            }
+            return MonsterLogic.MobType.None;
+        }
+
+        /// <summary>
+        /// Active skills go to the chosen (equippable) list, the others to the passive list.
+        /// </summary>
+        public bool IsChosenListSkill()
+        {
+            return Type1 == 1;
+        }
+
+        /// <summary>
+        /// The effect text of the skill (its description).
+        /// </summary>
+        public string GetEffect()
+        {
+            return AbstractSingleton<GameDB>.Instance.GetText(DescID);
+        }
+
+        /// <summary>
+        /// The text under a partner skill slot: its description.
+        /// </summary>
+        public string GetSkillDisableStr()
+        {
+            return AbstractSingleton<GameDB>.Instance.GetText(DescID);
+        }
+
+        /// <summary>
+        /// The skill point cost of learning this level.
+        /// </summary>
+        public string GetSPCostToString()
+        {
+            return Price.ToString();
+        }
+
+        /// <summary>
+        /// Orders skill ids by the level at which they are acquired, then by id.
+        /// </summary>
+        public static int SortByAcquisitionLevel(ushort left, ushort right)
+        {
+            Skills lft;
+            Skills rgh;
+            AbstractSingleton<GameDB>.Instance.GetData(left, out lft);
+            AbstractSingleton<GameDB>.Instance.GetData(right, out rgh);
+            if (lft.Req_Level != rgh.Req_Level)
+                return lft.Req_Level.CompareTo(rgh.Req_Level);
+            return left.CompareTo(right);
+        }
+
+        #endregion
     }
 }

@@ -166,7 +166,7 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
         int lFollowCount = 0;
         NavMeshPath lPath = null;
         int lminMonsterCountForShowAlarm
-            = AbstractSingleton<GameDB>.Instance.getGameDBStageParam().minMonsterCountForShowAlarm;
+            = AbstractSingleton<GameDB>.Instance.GetOtherData().minMonsterCountForShowAlarm;
 
         // The coroutine ends by itself once no monsters remain.
         while (this.monsterGroup.Count > 0)

@@ -20,7 +20,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
             return;
         }
 
-        GameDB.SShopData price = GameDB.Instance.GetPotionSlotPriceData(Network.Instance.GetMyInfo().potionMaxSlot, POTION_SLOT_UNLOCK_SHOP_TABID, POTION_SLOT_UNLOCK_SHOP_SUBID);
+        GameDB.SShopData price = GameDB.Instance.GetShopData(POTION_SLOT_UNLOCK_SHOP_TABID, Network.Instance.GetMyInfo().potionMaxSlot, POTION_SLOT_UNLOCK_SHOP_SUBID);
         // An ID of 0 means no shop entry exists for the current slot count, so there is nothing to
         // buy.
         if (price.ID == 0)
@@ -55,7 +55,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 
             // The price is looked up again at confirm time from the current slot count, rather
             // than kept from the touch handler.
-            GameDB.SShopData price = GameDB.Instance.GetPotionSlotPriceData(Network.Instance.GetMyInfo().potionMaxSlot, POTION_SLOT_UNLOCK_SHOP_TABID, POTION_SLOT_UNLOCK_SHOP_SUBID);
+            GameDB.SShopData price = GameDB.Instance.GetShopData(POTION_SLOT_UNLOCK_SHOP_TABID, Network.Instance.GetMyInfo().potionMaxSlot, POTION_SLOT_UNLOCK_SHOP_SUBID);
 
             Network.Instance.SendShopBuyItem(price.ID, POTION_SLOT_UNLOCK_SHOP_TABID, callback);
             return;
