@@ -133,7 +133,7 @@ public partial class AppearanceObject : MonoBehaviour {
          string methodName = crntActionSerial[i].methodName;
          
          GameDB.SAttackResource resource;
-         if (GameDB.SAttackResource.TryGetFieldByKey(skillResource, c51c1a8b189fd2f90d7b18c516aed27d7.skills, out resource)) {
+         if (GameDB.SAttackResource.TryGet(skillResource, c51c1a8b189fd2f90d7b18c516aed27d7.skills, out resource)) {
             ActionIndex targetAction = (ActionIndex)( (int) fromAction + i);
             // baseAnimSpeed is forced to 1 before setup, so the full-duration type and a speed of
             // 1 are always what is passed.

@@ -212,7 +212,7 @@ public class ChattingUIControl : AbstractGlobalInstance< ChattingUIControl >
         GameDB.PC_Status status;
         bool bSuccess = AbstractSingleton<GameDB>.Instance.GetData( item.partnerid, out status );
 
-        noticeLabel.text = string.Format( GameDB.GetLocalizedString( "MSG_CHAT_WHISPER" ), item.sender, status.GetClassName(), status.GetLevelString() );
+        noticeLabel.text = string.Format( GameDB.GetLocalizedString( "MSG_CHAT_WHISPER" ), item.sender, status.GetClassNameText(), status.GetLevelString() );
         
         go.transform.localPosition         = new Vector3( 0f, 0f ,2f );
         
@@ -470,31 +470,31 @@ public class ChattingUIControl : AbstractGlobalInstance< ChattingUIControl >
         
             if ( item.fromType == Definitions.WHISPER_TYPE_FROM_BATTLE )
             {
-                string statusString = status.GetLevelString() + "(" + status.GetClassName() + ")";
+                string statusString = status.GetLevelString() + "(" + status.GetClassNameText() + ")";
                 message = string.Format( GameDB.GetLocalizedString("MSG_DECO_WHISPER_BATTLE_FROM"), senderName, GameDB.GetLocalizedString("MSG_WHISPER_BATTLE_FROM"), statusString );
             }
             else if ( item.fromType == Definitions.WHISPER_TYPE_FROM_PARTY )
             {
-                string statusString = status.GetLevelString() + "(" + status.GetClassName() + ")";
+                string statusString = status.GetLevelString() + "(" + status.GetClassNameText() + ")";
                 message = string.Format( GameDB.GetLocalizedString("MSG_DECO_WHISPER_PARTY_FROM"), senderName, GameDB.GetLocalizedString("MSG_WHISPER_PARTY_FROM"), statusString );
             }
             else if ( item.fromType == Definitions.WHISPER_TYPE_FROM_SKILL )
             {
-                string statusString = status.GetLevelString() + "(" + status.GetClassName() + ")";
+                string statusString = status.GetLevelString() + "(" + status.GetClassNameText() + ")";
                 GameDB.SShopData profile;
                 if ( AbstractSingleton<GameDB>.Instance.GetData( item.fromTypeID, out profile ) )
                     message = string.Format( GameDB.GetLocalizedString("MSG_DECO_WHISPER_SKILL_FROM"), senderName, AbstractSingleton<GameDB>.Instance.GetText( profile.NameID ), statusString );
             }
             else if ( item.fromType == Definitions.WHISPER_TYPE_FROM_ENCHANT )
             {
-                string statusString = status.GetLevelString() + "(" + status.GetClassName() + ")";
+                string statusString = status.GetLevelString() + "(" + status.GetClassNameText() + ")";
                 GameDB.Items itemInfo;
                 if ( AbstractSingleton<GameDB>.Instance.GetData( item.fromTypeID, out itemInfo ) )
                     message = string.Format( GameDB.GetLocalizedString("MSG_DECO_WHISPER_ENCHANT_FROM"), senderName, AbstractSingleton<GameDB>.Instance.GetText( itemInfo.ItemNameID ), statusString );
             }
             else
             {
-                message = string.Format( GameDB.GetLocalizedString("MSG_DECO_WHISPER"), senderName, status.GetLevelString(), status.GetClassName() );
+                message = string.Format( GameDB.GetLocalizedString("MSG_DECO_WHISPER"), senderName, status.GetLevelString(), status.GetClassNameText() );
             }
             
             // Line breaks are stripped so a whisper always renders as a single line.
@@ -510,7 +510,7 @@ public class ChattingUIControl : AbstractGlobalInstance< ChattingUIControl >
                 GameDB.Items gainItemData;
                 if ( AbstractSingleton<GameDB>.Instance.GetData( item.gainItem.itemid, out gainItemData ) )
                 {
-                    string itemColor     = gainItemData.GetItemNameColorString( true );
+                    string itemColor     = gainItemData.GetItemNameColor( true );
                     string acquireWay    = string.Empty;
                     string stringFormat  = GameDB.GetLocalizedString("MSG_DECO_NOTICE_ACQUIRE_GENERAL");
                     

@@ -604,7 +604,7 @@ public class CommonUIItemSlot : MonoBehaviour
                 GameDB.ItemOption originOption = option;
                 // The rank's enchant bonus is applied to option before the calculation, so a
                 // higher rank yields a higher value for the same item.
-                GameDB.Item_Enchant.ModifyOption(_rank, ref _item, ref option);
+                GameDB.Item_Enchant.ExecuteStatusBonusFormula(_rank, ref _item, ref option);
 
                 if (option.WpnDPS > 0)
                 {

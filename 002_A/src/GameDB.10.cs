@@ -147,6 +147,13 @@ public partial class GameDB : AbstractSingleton<GameDB>
             tThis.RewardCooltime = split2[n++].ToInt();
             tThis.RewardItemid = split2[n++].ToInt();
             tThis.RewardValue = split2[n++].ToInt();
+            // Idle action times (seconds) and the resource of an upgraded doctor; rows without
+            // these columns read 0 and no resource.
+            tThis.ActionMinTime = toInt(split2, n++);
+            tThis.ActionMaxTime = toInt(split2, n++);
+            tThis.ActionLookChaiMinTime = toInt(split2, n++);
+            tThis.ActionLookChaiMaxTime = toInt(split2, n++);
+            tThis.NewResource = toStr(split2, n++);
             _tPlasma_Doctor.Add(tThis.ID, tThis);
 
         }

@@ -154,7 +154,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
 	/// <summary>
 	// 팔곤용 플레이어 캐릭터 데이터
 	/// </summary>
-	public struct PC_Status
+	public partial struct PC_Status
 	{
 		/// <summary>
 		/// ID

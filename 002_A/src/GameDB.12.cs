@@ -70,7 +70,7 @@ public partial class GameDB
     /// A loot list for one area. items holds item ids that are filtered by class and looting
     /// option.
     /// </summary>
-    public struct Items_Area
+    public partial struct Items_Area
     {
         public int Area;
         public int Level;

@@ -365,7 +365,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
 	/// <summary>
 	/// 스테이지 정보의 드랍 아이템 피일드 구조체
 	/// </summary>
-	public class MapItemDrop
+	public partial class MapItemDrop
 	{
 		public int		ItemID;			// Index가 드랍되는 아이템
 		public int		ClassType;		// 클래스

@@ -316,7 +316,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
 		}
 	}
 
-	public struct Plasma_Fusion
+	public partial struct Plasma_Fusion
 	{
 		public int 		ID;
 		public int 		P_Level;
@@ -338,7 +338,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
 		}
 	};
 	
-    public struct Plasma_Doctor
+    public partial struct Plasma_Doctor
     {
 		public const int ITEM_GRADE_NONE		= 0;
 		public const int ITEM_GRADE_NORMAL		= 1;

@@ -12,7 +12,7 @@ public partial class GameDB : AbstractSingleton<GameDB> {
     /// One monster row; the Prob fields and Taming_Prob are chances kept as floats, and reward
     /// lists the currencies the monster can drop.
     /// </summary>
-    public struct Mobs
+    public partial struct Mobs
     {
         public int ID;
         public int NameID;
@@ -270,7 +270,14 @@ public partial class GameDB : AbstractSingleton<GameDB> {
         SpecifiedTime = TIMER,
         SPECIFIED_RELATIVE_SECONDS = TIMER,
         DURATION_ANIM_TAB,
-        LOOP
+        LOOP,
+        USE_ORIGINAL_DURATION = ANIMATION,
+        ATTACK = ANIMATION,
+        e_ADT_BEGIN_TO_END = ANIMATION,
+        TIMING = EFFECT,
+        TO_REACH_GIVEN_DURATION = TIMER,
+        DURATION_TYPE_MILLE_SECONDS = TIMER,
+        e_ADT_FULL = DURATION_ANIM_TAB,
     };
 
     private struct CombineGroupData
@@ -507,7 +514,7 @@ public partial class GameDB : AbstractSingleton<GameDB> {
         public int PartnerGainExp;
     }
 
-    public struct DayBonus
+    public partial struct DayBonus
     {
         public int ID;
         public int itemType;

@@ -165,7 +165,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
 /// <summary>
 ///  아이템 강화 이넘
 /// </summary>
-    public struct Partner_Enchant
+    public partial struct Partner_Enchant
     {
         public int ID;
 		public int Enchant_PEB;

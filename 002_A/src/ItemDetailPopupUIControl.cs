@@ -862,7 +862,7 @@ public class ItemDetailPopupUIControl : MonoBehaviour
                 GameDB.Plasma_Doctor smeltDoctorInfo;
                 bool isSmeltDoctorInfo = AbstractSingleton<GameDB>.Instance.GetData(itemEnhanceDoctorID, out smeltDoctorInfo);
 
-                if(smeltDoctorInfo.CanSmelt(ref itemForButtonSet))
+                if(smeltDoctorInfo.IsCanUseItem(ref itemForButtonSet))
                 {
                     // doctorID is stored only when the action is allowed. Touch handlers use
                     // whatever value was last stored.
@@ -898,7 +898,7 @@ public class ItemDetailPopupUIControl : MonoBehaviour
                 GameDB.Plasma_Doctor gachaDoctorInfo;
                 bool isGachaDoctorInfo = AbstractSingleton<GameDB>.Instance.GetData(itemExchangeDoctorID, out gachaDoctorInfo);
 
-                if (gachaDoctorInfo.CanGacha(ref itemForButtonSet))
+                if (gachaDoctorInfo.IsCanUseItem(ref itemForButtonSet))
                 {
                     doctorID = itemExchangeDoctorID;
                 }
@@ -1107,7 +1107,7 @@ public class ItemDetailPopupUIControl : MonoBehaviour
         GameDB.Plasma_Doctor plasmaDoctorInfo;
         bool isDoctorInfo = AbstractSingleton<GameDB>.Instance.GetData(doctorID, out plasmaDoctorInfo);
 
-        int gradeOfEquipableItem = plasmaDoctorInfo.GetGradeAvailableForGacha(currentItemData.I_Grade);
+        int gradeOfEquipableItem = plasmaDoctorInfo.GetGradeAvailableUpTo(currentItemData.I_Grade);
         string message = string.Format(AbstractSingleton<GameDB>.Instance.GetText(3163), gradeOfEquipableItem);
 
         AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(message, false, CommonGUIControl.MessageBox.TOP_CENTER, null);
@@ -1205,7 +1205,7 @@ public class ItemDetailPopupUIControl : MonoBehaviour
 
     public void TouchSellButton(GameObject sender)
     {
-        string colorCodedItemName = currentItemData.ColorCodingItemName(true);
+        string colorCodedItemName = currentItemData.GetItemNameColor(true);
         // The sell price is unit price times stack count. A count of 0 is treated as 1, so for
         // example a price of 50 with a count of 0 shows 50.
         string colorCodedMoney = CONSTANTS.ITEM_SELL_COLOR_CODE + string.Format(AbstractSingleton<GameDB>.Instance.GetText(2432), currentItemData.I_Price * Mathf.Max(1, (int)equipmentItem.count)) + CONSTANTS.COLOR_CODE_END;

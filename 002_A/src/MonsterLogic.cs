@@ -190,19 +190,19 @@ public partial class MonsterLogic : AbstractLogic
         if (mobData.Grade == (int)MobGrade.ELITE)
         {
             if (AbstractSingleton<GameDB>.Instance.GetOtherData().mobGradeColorList.Count > 0)
-                SetOverlapEffect(true, JsonColor.Convert(AbstractSingleton<GameDB>.Instance.GetOtherData().mobGradeColorList[0]), 0f);
+                SetOverlapEffect(true, (Color)(AbstractSingleton<GameDB>.Instance.GetOtherData().mobGradeColorList[0]), 0f);
         }
 
         else if (mobData.Grade == (int)MobGrade.RARE)
         {
             if (AbstractSingleton<GameDB>.Instance.GetOtherData().mobGradeColorList.Count > 1)
-                SetOverlapEffect(true, JsonColor.Convert(AbstractSingleton<GameDB>.Instance.GetOtherData().mobGradeColorList[1]), 0f);
+                SetOverlapEffect(true, (Color)(AbstractSingleton<GameDB>.Instance.GetOtherData().mobGradeColorList[1]), 0f);
         }
 
         else if (mobData.Grade == (int)MobGrade.LEGEND)
         {
             if (AbstractSingleton<GameDB>.Instance.GetOtherData().mobGradeColorList.Count > 2)
-                SetOverlapEffect(true, JsonColor.Convert(AbstractSingleton<GameDB>.Instance.GetOtherData().mobGradeColorList[2]), 0f);
+                SetOverlapEffect(true, (Color)(AbstractSingleton<GameDB>.Instance.GetOtherData().mobGradeColorList[2]), 0f);
         }
     }
 

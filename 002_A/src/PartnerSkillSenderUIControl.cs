@@ -95,7 +95,7 @@ public class PartnerSkillSenderUIControl : MonoBehaviour
 			int GEMCost = Global.DummyParameter10;
 			// Both prices come from the receiver's class data, and the values set just above are
 			// always overwritten by the out parameters.
-			GameDB.Partner_Enchant.GetSkillTransPrice(ref targetPartnerPCInfo, out PEBCost, out GEMCost);
+			GameDB.Partner_Enchant.GetCost(ref targetPartnerPCInfo, out PEBCost, out GEMCost);
 
 			// NGUI colour markup: "[ff0000]" turns the price red and "[-]" restores the previous
 			// colour, marking a price the player cannot afford.

@@ -137,7 +137,7 @@ public class PartnerUIGacha : MonoBehaviour
         // The text's first placeholder receives the class and the second the grade.
         m_DestroyFailLabel.text = string.Format(
                                     occupationFormat
-                                    , data.GetClassText()
+                                    , data.GetClassNameText()
                                     , data.GetGradeText()
                                 );
 

@@ -983,7 +983,7 @@ public class PlasmaItemUpgradeUIContorl : AbstractGlobalInstance<PlasmaItemUpgra
 						
 						// For HP-enchant items the HP option is skipped here, since the stat text
 						// already shows HP.
-						if( !GameDB.Item_Enchant.IsEnchantHPItem( ref additionalItem ) && option.AddMaxHP > 0 && itemOptions.Length > index )
+						if( !GameDB.Item_Enchant.IsSlotTypeHP( ref additionalItem ) && option.AddMaxHP > 0 && itemOptions.Length > index )
 						{
 							itemOptions[ index ].SetActive( true );
 							AbstractSingleton<Logger>.Instance.DE_LOG( "option index : " + index + " AddMaxHP : " + option.AddMaxHP );
@@ -1392,7 +1392,7 @@ public class PlasmaItemUpgradeUIContorl : AbstractGlobalInstance<PlasmaItemUpgra
 			GameDB.Items itemDatabase;
 			if( AbstractSingleton<GameDB>.Instance.GetData( mainItem.itemid, out itemDatabase ) )
 			{
-				return GameDB.Item_Enchant.GetEnchantPriceByItemDefault( ref itemDatabase, mainItem.rank, itemCount );
+				return GameDB.Item_Enchant.GetRequiredPeb( ref itemDatabase, mainItem.rank, itemCount );
 			}
 		}
 		
@@ -1839,7 +1839,7 @@ public class PlasmaItemUpgradeUIContorl : AbstractGlobalInstance<PlasmaItemUpgra
 				if( AbstractSingleton<GameDB>.Instance.GetData( items.I_OptionID, out option ) )
 				{
 					GameDB.ItemOption baseOption = option;
-					GameDB.Item_Enchant.ApplyEnchantOption( rank, ref items, ref option );
+					GameDB.Item_Enchant.ExecuteStatusBonusFormula( rank, ref items, ref option );
 					
 					if( option.WpnDPS > 0f )
 					{

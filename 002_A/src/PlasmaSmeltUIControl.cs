@@ -564,7 +564,7 @@ public class PlasmaSmeltUIControl : AbstractGlobalInstance<PlasmaSmeltUIControl>
 				GameDB.Items info;
 				if( AbstractSingleton<GameDB>.Instance.GetData( dd.itemid, out info ) )
 				{
-					ableToWash = doctorInfo.CanSmelt(ref info);
+					ableToWash = doctorInfo.IsCanUseItem(ref info);
 				}
 			}
 			
@@ -587,7 +587,7 @@ public class PlasmaSmeltUIControl : AbstractGlobalInstance<PlasmaSmeltUIControl>
 			GameDB.Items info;
 			if( AbstractSingleton<GameDB>.Instance.GetData( item.itemid, out info ) )
 			{
-				if( ! doctorInfo.CanSmelt(ref info) )
+				if( ! doctorInfo.IsCanUseItem(ref info) )
 				{
 					AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(
 						string.Format(AbstractSingleton<GameDB>.Instance.GetText((int)GameDB.Text.OPTION_FIX_ERROR_04), doctorInfo.GetSmeltLimitText()), false );

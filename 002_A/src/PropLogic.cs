@@ -327,7 +327,7 @@ public class PropLogic : AbstractLogic {
 					if( item.ispet )
 						title = AbstractSingleton<GameDB>.Instance.GetText(54)+itemData.GetItemName();
 					else
-						title = AbstractSingleton<GameDB>.Instance.GetText(44)+AbstractSingleton<GameDB>.Instance.GetText(itemData.I_Name);
+						title = AbstractSingleton<GameDB>.Instance.GetText(44)+AbstractSingleton<GameDB>.Instance.GetText(itemData.ItemNameID);
 					
 					propLogic.inGameUIControl.propMessagePopupManager.ShowPropPopup(InGameUIControl.PROP_TYPE.ITEM, title, itemData.I_Icon, 0.0f, 0.0f, 0.0f, false, false);
 					
@@ -352,7 +352,7 @@ public class PropLogic : AbstractLogic {
 			foreach(int skillID in propData.SkillIDs) {
 				AbstractLogic.SFullSkillData fullSkillData = new AbstractLogic.SFullSkillData();
 				if( AbstractSingleton<GameDB>.Instance.GetData(skillID, out fullSkillData.skillData) ) {
-					if( !GameDB.SAttackResource.InitAttackData( fullSkillData.skillData.S_Resource, null, out fullSkillData.attackData ) ){
+					if( !GameDB.SAttackResource.TryGet( fullSkillData.skillData.S_Resource, null, out fullSkillData.attackData ) ){
 						fullSkillData.attackData = new GameDB.SAttackResource();
 						fullSkillData.attackData._1vs1_none();
 					}

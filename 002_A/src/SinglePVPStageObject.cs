@@ -111,8 +111,8 @@ public class SinglePVPStageObject : ScenarioStage
 		Invoke( "RunAIInvoke", CONSTANTS.SK_COMBO_WAIT_TIME );
 		
 		// RIGHT team color goes on the opponent and LEFT on the local player.
-		opponentPlayer.SetOverlapEffect( true, GameDB.JsonColor.ToColor( AbstractSingleton<GameDB>.Instance.GetOtherData().PVPColorList[ ( int )TEAM_INDEX.RIGHT ] ), CONSTANTS.BATTLE_START_NETWORK_SET_WAIT_TIME );
-		MainManager.Instance.stageObject.GetMyPlayer().SetOverlapEffect( true, GameDB.JsonColor.ToColor( AbstractSingleton<GameDB>.Instance.GetOtherData().PVPColorList[ ( int )TEAM_INDEX.LEFT ] ), CONSTANTS.BATTLE_START_NETWORK_SET_WAIT_TIME );
+		opponentPlayer.SetOverlapEffect( true, (Color)( AbstractSingleton<GameDB>.Instance.GetOtherData().PVPColorList[ ( int )TEAM_INDEX.RIGHT ] ), CONSTANTS.BATTLE_START_NETWORK_SET_WAIT_TIME );
+		MainManager.Instance.stageObject.GetMyPlayer().SetOverlapEffect( true, (Color)( AbstractSingleton<GameDB>.Instance.GetOtherData().PVPColorList[ ( int )TEAM_INDEX.LEFT ] ), CONSTANTS.BATTLE_START_NETWORK_SET_WAIT_TIME );
 	}
 	
 	public override bool EndGame(bool bWin)

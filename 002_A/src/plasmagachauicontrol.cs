@@ -315,7 +315,7 @@ public class PlasmaGachaUIControl : AbstractGlobalInstance<PlasmaGachaUIControl>
                     break;
                 }
 
-                isRecommand = false != this.plasmaDoctor.IsEquipableItem(ref equipItem);
+                isRecommand = false != this.plasmaDoctor.IsCanUseItem(ref equipItem);
             }
             while (false);
 
@@ -338,7 +338,7 @@ public class PlasmaGachaUIControl : AbstractGlobalInstance<PlasmaGachaUIControl>
             GameDB.Items equipItem;
             if (AbstractSingleton<GameDB>.Instance.GetData(item.itemid, out equipItem, true))
             {
-                if (false == this.plasmaDoctor.IsEquipableItem(ref equipItem))
+                if (false == this.plasmaDoctor.IsCanUseItem(ref equipItem))
                 {
                     string message = string.Format(
                         GameDB.GetLocalizedString("PLASMA_SMELT_RANGE_OVER"),
