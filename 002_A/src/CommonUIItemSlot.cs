@@ -596,7 +596,7 @@ public class CommonUIItemSlot : MonoBehaviour
     {
         int nValue = 0;
 
-        if (_item.IsCombat()) // 전투력에 영향을 주는 아이템 타입일때만
+        if (_item.IsEquipType()) // 전투력에 영향을 주는 아이템 타입일때만
         {
             GameDB.ItemOption option;
             if (GameDB.Instance.GetData(_item.I_OptionID, out option))

@@ -378,4 +378,22 @@ public partial class GameDB : AbstractSingleton<GameDB>
 			return found;
 		}
 	}
+	public partial struct Items
+	{
+		/// <summary>
+		/// Whether the item carries an option row.
+		/// </summary>
+		public bool HasOption()
+		{
+			return I_OptionID != 0;
+		}
+
+		/// <summary>
+		/// Weapons and armour: the items that are worn and count in the combat power.
+		/// </summary>
+		public bool IsEquipType()
+		{
+			return I_Type1 == (int)ITEM_TYPE_1.WEAPON || I_Type1 == (int)ITEM_TYPE_1.EQUIPMENT;
+		}
+	}
 }

@@ -430,7 +430,7 @@ public class ItemDetailPopupUIControl : MonoBehaviour
         enhanceIcon.fillAmount = percent;
 
         GameDB.ItemOption optionData;
-        if (itemData.IsOptionTargetItem() && AbstractSingleton<GameDB>.Instance.GetData(itemData.I_OptionID, out optionData))
+        if (itemData.HasOption() && AbstractSingleton<GameDB>.Instance.GetData(itemData.I_OptionID, out optionData))
         {
             // 무기나 방어구
             // 강화 테이블에 정한 강화 수치로 기초 스탯 데이터에 있는 값을 수정

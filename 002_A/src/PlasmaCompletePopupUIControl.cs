@@ -290,7 +290,7 @@ public class PlasmaCompletePopupUIControl : MonoBehaviour
         if ( AbstractSingleton<GameDB>.Instance.GetData(item.itemid, out itemData, true) == true )
         {
             SetItemName(AbstractSingleton<GameDB>.Instance.GetText(itemData.ItemNameID));
-            SetDescCenter(itemData.GetPotentialDesc());
+            SetDescCenter(itemData.GetItemDesc());
         }
 
         // The slot is filled even when the item data lookup fails. In that case only the name and

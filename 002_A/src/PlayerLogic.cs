@@ -545,7 +545,7 @@ public partial class PlayerLogic : CharacterLogic
                     if (AbstractSingleton<GameDB>.Instance.GetData(itemData.itemid, out gd, false))
                     {
                         ActionIndex action = slot == 0 ? ActionIndex.Potion : ActionIndex.Potion2;
-                        if (gd.IsUsableItemSkillType())
+                        if (gd.IsItemTypeSkill())
                         {
                             // Skill-type potions allow up to 2 uses per stage and buff-type up to
                             // 1, each capped by how many the player holds.

@@ -302,7 +302,7 @@ public class Thief : AbstractLogic
 			case 0:
 				if( AbstractSingleton<GameDB>.Instance.GetData(result.itemGot.itemid, out itemInfo, Varargs.ZERO_INT != 0) )
 				{
-					message =  itemInfo.getItemName(Varargs.ZERO_INT != 0);
+					message =  itemInfo.GetItemNameColor(Varargs.ZERO_INT != 0);
 				}
 				break;
 			}

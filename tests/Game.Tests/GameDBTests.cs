@@ -99,5 +99,37 @@ namespace Game.Tests
             Assert.Equal(2, achievement.ID);
             Assert.False(Db.GetAchievement(424242, 0, 10, out achievement));
         }
+
+        [Fact]
+        public void PartnerSkillCarriesItsAICyclesInSecondsAndItsTargetBits()
+        {
+            GameDB.Skills skill;
+            Assert.True(Db.GetData(301, out skill));
+            Assert.Equal(0.5f, skill.ChaseCheckCycle, 3);
+            Assert.Equal(0.25f, skill.RepeatCheckCycle, 3);
+            Assert.Equal(3f, skill.NextCheckTime, 3);
+            Assert.True(skill.IsExpiry > 0);
+            Assert.Equal("Woof!", Db.GetText(skill.Action1ChatKey));
+            Assert.Equal(GameDB.Skills.FlagTarget.CHAIN_TARGET, skill.GetFlagTarget(GameDB.Skills.FlagTarget.CHAIN_TARGET));
+            Assert.Equal(GameDB.Skills.FlagTarget.NONE, skill.GetFlagTarget(GameDB.Skills.FlagTarget.Available));
+        }
+
+        [Fact]
+        public void DoctorIdleTimesLoadFromItsTable()
+        {
+            GameDB.Plasma_Doctor doctor;
+            Assert.True(Db.GetData(1, out doctor));
+            Assert.Equal(3, doctor.ActionMinTime);
+            Assert.Equal(6, doctor.ActionMaxTime);
+            Assert.False(doctor.HasUpdatedResource());
+        }
+
+        [Fact]
+        public void BannedWordsAreCheckedInTheirOwnList()
+        {
+            Assert.True(Db.IsBadSentence(true, "MyBadWordName"));
+            Assert.False(Db.IsBadSentence(true, "chatbad"));
+            Assert.True(Db.IsBadSentence(false, "so chatbad"));
+        }
     }
 }
