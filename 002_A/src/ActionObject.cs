@@ -803,9 +803,9 @@ public partial class ActionObject : MonoBehaviour {
 		if (actionInfo.attackResource == null) {
 			return false;
 		}
-		// data is a copy of the stored resource, so TraceSpeed does not change the mapped entry.
+		// data is a copy of the stored resource, so SetSpeedScale does not change the mapped entry.
 		data = actionInfo.attackResource[0];
-		data.TraceSpeed(speed);
+		data.SetSpeedScale(speed);
 		return true;
 	}
 

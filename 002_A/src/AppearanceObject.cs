@@ -106,7 +106,7 @@ public partial class AppearanceObject : MonoBehaviour
 			if (action != null)
 			{
 				GameDB.SAttackResource attackOrigin = new GameDB.SAttackResource();
-				attackOrigin.InitDefault();
+				attackOrigin.Init();
 				attackOrigin.placeOnWorld = true;
 				attackOrigin.effectResource = mCharacterResourceData.appearEffect;
 				attackOrigin.duration = 3f;

@@ -396,4 +396,20 @@ public partial class GameDB : AbstractSingleton<GameDB>
 			return I_Type1 == (int)ITEM_TYPE_1.WEAPON || I_Type1 == (int)ITEM_TYPE_1.EQUIPMENT;
 		}
 	}
+	public partial struct SAttackResource
+	{
+		/// <summary>
+		/// The damage the attack deals to a prop.
+		/// </summary>
+		public int damage;
+		/// <summary>
+		/// The scale of the attack's range for this use of the skill.
+		/// </summary>
+		public float attackRate;
+
+		public void SetAttackRate(float rate)
+		{
+			attackRate = rate;
+		}
+	}
 }

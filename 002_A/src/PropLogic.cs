@@ -354,7 +354,7 @@ public class PropLogic : AbstractLogic {
 				if( AbstractSingleton<GameDB>.Instance.GetData(skillID, out fullSkillData.skillData) ) {
 					if( !GameDB.SAttackResource.TryGet( fullSkillData.skillData.S_Resource, null, out fullSkillData.attackData ) ){
 						fullSkillData.attackData = new GameDB.SAttackResource();
-						fullSkillData.attackData._1vs1_none();
+						fullSkillData.attackData.Init();
 					}
 
 					GameObject target = player.gameObject;
