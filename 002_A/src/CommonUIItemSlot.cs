@@ -596,7 +596,7 @@ public class CommonUIItemSlot : MonoBehaviour
     {
         int nValue = 0;
 
-        if (_item.IsCombat()) // 전투력에 영향을 주는 아이템 타입일때만
+        if (_item.IsEquipType()) // 전투력에 영향을 주는 아이템 타입일때만
         {
             GameDB.ItemOption option;
             if (GameDB.Instance.GetData(_item.I_OptionID, out option))
@@ -604,7 +604,7 @@ public class CommonUIItemSlot : MonoBehaviour
                 GameDB.ItemOption originOption = option;
                 // The rank's enchant bonus is applied to option before the calculation, so a
                 // higher rank yields a higher value for the same item.
-                GameDB.Item_Enchant.ModifyOption(_rank, ref _item, ref option);
+                GameDB.Item_Enchant.ExecuteStatusBonusFormula(_rank, ref _item, ref option);
 
                 if (option.WpnDPS > 0)
                 {

@@ -430,7 +430,7 @@ public class ItemDetailPopupUIControl : MonoBehaviour
         enhanceIcon.fillAmount = percent;
 
         GameDB.ItemOption optionData;
-        if (itemData.IsOptionTargetItem() && AbstractSingleton<GameDB>.Instance.GetData(itemData.I_OptionID, out optionData))
+        if (itemData.HasOption() && AbstractSingleton<GameDB>.Instance.GetData(itemData.I_OptionID, out optionData))
         {
             // 무기나 방어구
             // 강화 테이블에 정한 강화 수치로 기초 스탯 데이터에 있는 값을 수정
@@ -862,7 +862,7 @@ public class ItemDetailPopupUIControl : MonoBehaviour
                 GameDB.Plasma_Doctor smeltDoctorInfo;
                 bool isSmeltDoctorInfo = AbstractSingleton<GameDB>.Instance.GetData(itemEnhanceDoctorID, out smeltDoctorInfo);
 
-                if(smeltDoctorInfo.CanSmelt(ref itemForButtonSet))
+                if(smeltDoctorInfo.IsCanUseItem(ref itemForButtonSet))
                 {
                     // doctorID is stored only when the action is allowed. Touch handlers use
                     // whatever value was last stored.
@@ -898,7 +898,7 @@ public class ItemDetailPopupUIControl : MonoBehaviour
                 GameDB.Plasma_Doctor gachaDoctorInfo;
                 bool isGachaDoctorInfo = AbstractSingleton<GameDB>.Instance.GetData(itemExchangeDoctorID, out gachaDoctorInfo);
 
-                if (gachaDoctorInfo.CanGacha(ref itemForButtonSet))
+                if (gachaDoctorInfo.IsCanUseItem(ref itemForButtonSet))
                 {
                     doctorID = itemExchangeDoctorID;
                 }
@@ -1107,7 +1107,7 @@ public class ItemDetailPopupUIControl : MonoBehaviour
         GameDB.Plasma_Doctor plasmaDoctorInfo;
         bool isDoctorInfo = AbstractSingleton<GameDB>.Instance.GetData(doctorID, out plasmaDoctorInfo);
 
-        int gradeOfEquipableItem = plasmaDoctorInfo.GetGradeAvailableForGacha(currentItemData.I_Grade);
+        int gradeOfEquipableItem = plasmaDoctorInfo.GetGradeAvailableUpTo(currentItemData.I_Grade);
         string message = string.Format(AbstractSingleton<GameDB>.Instance.GetText(3163), gradeOfEquipableItem);
 
         AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(message, false, CommonGUIControl.MessageBox.TOP_CENTER, null);
