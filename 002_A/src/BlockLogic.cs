@@ -19,7 +19,7 @@ public class BlockLogic : AbstractLogic {
 	}
 	
 	public override void SetNetworkState(int state, int hp) {
-		Logger.Instance.DE_LOG(holder.OID + "->" + name + ".SetState=" + state + ",damage=" + hp);
+		Logger.Instance.DE_LOG(networkObject.networkID + "->" + name + ".SetState=" + state + ",damage=" + hp);
 		parameter.SetHP(hp);
 		psPool.Stop();
 	}
@@ -41,7 +41,7 @@ public class BlockLogic : AbstractLogic {
 	
 	public override void BeAttacked(AbstractLogic attacker, ActionIndex attackAction, ref AbstractLogic.SFullSkillData fullSkillData, HitType hit){
 		// A dead block ignores every hit, including the miss effect.
-		if (state == AbstractLogic.State.DEAD)
+		if (state == LogicState.DEATH)
 			return;
 		if (hit == HitType.MISS){
 			float hatchHeight = attacker.GetHatchHeight();
@@ -54,7 +54,7 @@ public class BlockLogic : AbstractLogic {
 			int resultHP = Mathf.Max(0, parameter.MAX_HP - damage);
 			bool damageShown = false;
 			if (!MainManager.Instance.clientOnly) {
-				damageShown = Network.Instance.SendComponentDamage(networkID.classType, networkID.id, transform.position, attackAction.actionID, attackAction.idx, hit, damage, resultHP);
+				damageShown = Network.Instance.SendComponentDamage(networkObject.classType, networkObject.networkID, transform.position, (int)attackAction, 0, (int)hit, damage, resultHP, (int)state);
 			}
 			// Damage is applied locally only when the network send did not report it shown, so a
 			// client-only game always applies it here.
@@ -74,5 +74,64 @@ public class BlockLogic : AbstractLogic {
 	public override int CanGiveTargetEffect(NetworkObject target, int targetEffect) {
 		// Returns -1 for every target and effect.
 		return -1;
+	}
+
+	// The hit effects' playback: normal speed, the effect's own length, its only prefab.
+	const float EFFECT_DURATION = 1.0F;
+	const float EFFECT_FADEOUT_MIN = 0.0F;
+	const int EFFECT_FADEOUT_MAX = -1;
+
+	// The block's particle effect (resourceName), stopped when its state or HP changes.
+	BlockParticlePool particlePool;
+	BlockParticlePool psPool { get { return particlePool ?? (particlePool = new BlockParticlePool(transform)); } }
+
+	// A block in transition drops network updates; nothing in this game puts one in transition.
+	bool inTransition = false;
+
+	/// <summary>
+	/// The component on this object, else on a child, else on the nearest parent that has one.
+	/// </summary>
+	T GetComponentFromChildOrParents<T>(bool includeInactive) where T : Component {
+		T[] found = GetComponentsInChildren<T>(includeInactive);
+		if (found.Length > 0)
+			return found[0];
+		for (Transform parent = transform.parent; parent != null; parent = parent.parent) {
+			T component = parent.GetComponent<T>();
+			if (component != null)
+				return component;
+		}
+		return null;
+	}
+
+	/// <summary>
+	/// The particle systems of one effect prefab, made under the block and played or stopped
+	/// together.
+	/// </summary>
+	class BlockParticlePool {
+		Transform owner;
+		ParticleSystem[] systems = new ParticleSystem[0];
+
+		public BlockParticlePool(Transform owner) {
+			this.owner = owner;
+		}
+
+		public void Setting(string resourceName, bool play) {
+			if (string.IsNullOrEmpty(resourceName))
+				return;
+			GameObject prefab = AbstractSingleton<ResourceManager>.Instance.Load(resourceName, typeof(GameObject), false, null) as GameObject;
+			if (prefab == null)
+				return;
+			GameObject effect = (GameObject)UnityEngine.Object.Instantiate(prefab);
+			effect.transform.parent = owner;
+			effect.transform.localPosition = Vector3.zero;
+			systems = effect.GetComponentsInChildren<ParticleSystem>(true);
+			foreach (ParticleSystem system in systems)
+				system.enableEmission = play;
+		}
+
+		public void Stop() {
+			foreach (ParticleSystem system in systems)
+				system.enableEmission = false;
+		}
 	}
 }

@@ -61,8 +61,8 @@ public class Doctor : AbstractLogic
 			return;
 
 		base.Awake();
-		ActionObject actionObject = GetComponent<ActionObject>(true);
-		AppearanceObject appearanceObject = GetComponent<AppearanceObject>(true);
+		ActionObject actionObject = GetComponent<ActionObject>();
+		AppearanceObject appearanceObject = GetComponent<AppearanceObject>();
 
 		GameObject cameraObj = GameObject.Find("CameraController");
 		if( null != cameraObj)
@@ -73,19 +73,19 @@ public class Doctor : AbstractLogic
 
 	public void SetPosition(int id)
 	{
-		a_nClassID.classID = id;
+		networkObject.classID = id;
 		Boolean res = AbstractSingleton<GameDB>.Instance.GetData(id, out plasma_doctor);
 	}
 
 	public int GetPosition()
 	{
-		if (null == a_nClassID)
+		if (null == networkObject)
 		{
 			return 0;
 		}
 		else
 		{
-			return a_nClassID.classID;
+			return networkObject.classID;
 		}
 	}
 
@@ -103,16 +103,16 @@ public class Doctor : AbstractLogic
 		{
 			plasma_doctor = outDoctor;
 			// change actionInfo with appearance resource
-			appearanceInfo.ChangeStatesActions(plasma_doctor.Resource, plasma_doctor.GetUpdatedAppearanceFlag());
+			appearanceObject.LoadModel(plasma_doctor.Resource, plasma_doctor.GetUpdatedAppearanceFlag());
 
 			if (plasma_doctor.HasUpdatedResource())
 			{
-				appearanceInfo.ChangeStatesActions(plasma_doctor.NewResource);
+				appearanceObject.LoadModel(plasma_doctor.NewResource);
 			}
-			appearanceInfo.InitComponentCopy();
+			appearanceObject.InitComponentCopy();
 
 			// database object initialize
-			a_nClassID.classID = classID;
+			networkObject.classID = classID;
 			dbLoaded = true;
 
 			// The class ID picks the starting idle state, so neighbouring doctors don't idle in
@@ -148,7 +148,7 @@ public class Doctor : AbstractLogic
 			// It is a trigger so it detects the pointer without physically blocking anything.
 			boxCol.isTrigger = true;
 
-			chairTransform = appearanceInfo.FindTransformByBoneName(strChairBone);
+			chairTransform = appearanceObject.GetBoneByName(strChairBone);
 
 			nPosition = plasma_doctor.Position;
 		}
@@ -198,7 +198,7 @@ public class Doctor : AbstractLogic
 			time = UnityEngine.Random.Range(plasma_doctor.ActionMinTime, plasma_doctor.ActionMaxTime);
 		}
 
-		actionInfo.SetAction(actionIndex, false, false, 1.0f, false, 1.0f);
+		actionObject.SetAction(actionIndex, false, false, 1.0f, false, 1.0f);
 
 		// Time is a whole number of seconds. With integer Range the maximum configured time is
 		// never drawn.
@@ -212,7 +212,7 @@ public class Doctor : AbstractLogic
 		{
 			CancelInvoke(strAction);
 			
-			actionInfo.SetAction(ActionIndex.Tag, false, false, 1.0f, false, 1.0f);
+			actionObject.SetAction(ActionIndex.Tag, false, false, 1.0f, false, 1.0f);
 		}
 		else
 		{
@@ -226,7 +226,7 @@ public class Doctor : AbstractLogic
 		{
 			CancelInvoke(strAction);
 
-			actionInfo.SetAction(ActionIndex.LookAroundLeft, false, false, 1.0f, false, 1.0f);
+			actionObject.SetAction(ActionIndex.LookAroundLeft, false, false, 1.0f, false, 1.0f);
 		}
 		else
 		{
@@ -241,7 +241,7 @@ public class Doctor : AbstractLogic
 		// The result animation stops the idle loop. Only a later hover change restarts it.
 		CancelInvoke(strAction);
 
-		actionInfo.SetAction(success ? ActionIndex.HappyClap : ActionIndex.SadHang, false, false, 1.0f, false, 1.0f);
+		actionObject.SetAction(success ? ActionIndex.HappyClap : ActionIndex.SadHang, false, false, 1.0f, false, 1.0f);
 	}
 
 	public void SetActiveGUI()
@@ -306,7 +306,7 @@ public class Doctor : AbstractLogic
 				plasmaFusionUIControl = AbstractGlobalInstance<PlasmaFusionUIControl>.GetGlobalInstance();
 			}
 
-			plasmaFusionUIControl.SetRequestInfo( plasma_doctor.Position);
+			plasmaFusionUIControl.TouchDoctorIconSearch( plasma_doctor.Position);
 
 			return true;
 		}
@@ -350,7 +350,7 @@ public class Doctor : AbstractLogic
 				plasmaFusionUIControl = AbstractGlobalInstance<PlasmaFusionUIControl>.GetGlobalInstance();
 			}
 
-			plasmaFusionUIControl.SetActiveGUI(a_nClassID.classID, this, ci, fusion);
+			plasmaFusionUIControl.TouchDoctorIcon(networkObject.classID, this, ci, fusion);
 
 			plasmaFusion.SetScreenPosition(plasma_doctor.Position);
 			plasmaFusion.GUIShown(true);
@@ -380,5 +380,131 @@ public class Doctor : AbstractLogic
 				}
 			}
 		}
+	}
+
+	/// <summary>Slots below this are the worn equipment (the doctors' screens list them first).</summary>
+	public const int DOCTOR_ITEM_TYPE_MAX = CONSTANTS.INVENTORY_EQUIPMENT_ITEM_END;
+
+	/// <summary>The doctor's panel prefab for a station position.</summary>
+	public static string GetDoctorPrefabName(int position)
+	{
+		return ResourceName(position);
+	}
+
+	/// <summary>
+	/// The doctor is touched: its panel opens, with the item the player chose (or none).
+	/// </summary>
+	public void OnMouseUpAction(CommonItem item, bool fusion)
+	{
+		ShowGUI(item, fusion);
+	}
+
+	public void Touch(CommonItem item, bool fusion)
+	{
+		OnMouseUpAction(item, fusion);
+	}
+
+	public void moveToNearbyCell(CommonItem item, bool fusion)
+	{
+		OnMouseUpAction(item, fusion);
+	}
+
+	/// <summary>
+	/// The doctor takes a new doctor ID (a fusion's doctor list or a promotion): it is built again
+	/// from that ID's row.
+	/// </summary>
+	public void ChangeModel(int doctorID, int doctorEXP, PlasmaFusion target)
+	{
+		PostBuildDoctor(doctorID, doctorEXP, target);
+	}
+
+	/// <summary>
+	/// The doctor of the given ID (its station's cool time was reset) answers with a gesture: the
+	/// clap, until a hover change restarts its idle loop.
+	/// </summary>
+	public void GestureByID(int doctorID)
+	{
+		if (dbLoaded)
+			MakeItemResultAction(true);
+	}
+
+	/// <summary>
+	/// The selected doctor holds the hover pose and turns to the camera; deselected, it idles again.
+	/// </summary>
+	public void PlayEffect(bool selected)
+	{
+		SetMouseMoveOn(selected);
+	}
+
+	/// <summary>Whether this is the doctor of the given station position.</summary>
+	public bool IsShowTalkGUI(int position)
+	{
+		return IsNPC(position);
+	}
+
+	/// <summary>
+	/// While a request to the server is at work the doctor stops its idle loop and keeps its pose;
+	/// afterwards the loop starts again.
+	/// </summary>
+	public void StopIdle(bool stop)
+	{
+		if (stop)
+			CancelInvoke(strAction);
+		else
+			ChangeChairAction();
+	}
+
+	public void SmeltingItemAction(bool working)
+	{
+		StopIdle(working);
+	}
+
+	public void SetCurStatus(bool working)
+	{
+		StopIdle(working);
+	}
+
+	public void Open(bool working)
+	{
+		StopIdle(working);
+	}
+
+	public void SetDivineItemDisplay(bool working)
+	{
+		StopIdle(working);
+	}
+
+	/// <summary>The lab camera turns to this doctor's station.</summary>
+	public void Focus()
+	{
+		AbstractGlobalInstance<PlasmaFusion>.GetGlobalInstance().SelectDoctor(nPosition);
+	}
+
+	/// <summary>The doctor's animated model.</summary>
+	public ActionObject GetModel()
+	{
+		return actionObject;
+	}
+
+	/// <summary>
+	/// The place of this doctor in the upgrade screen's list: the fusion first (0), then the
+	/// player's doctors in their order.
+	/// </summary>
+	public int GetUpgradedDoctorIndex()
+	{
+		int[] doctorIDs = Network.Instance.GetMyInfo().doctor_ids;
+		int index = 0;
+		if (doctorIDs != null)
+		{
+			foreach (int doctorID in doctorIDs)
+			{
+				if (doctorID == 0)
+					continue;
+				++index;
+				if (doctorID == plasma_doctor.ID)
+					return index;
+			}
+		}
+		return 0;
 	}
 }

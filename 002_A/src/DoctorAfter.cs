@@ -148,10 +148,8 @@ public class DoctorAfter : MonoBehaviour {
 				mTalkSystem.StartTalk( talkData ); // 소개 텍스트 출력
 
 				ActionObject.SetActionResult actionResult = doctor.GetActionObject().OnAction( ActionIndex.Tutorial,
-					isRun : false,
-					whenCompleteRunAction : true, delay : 1.0f,
-					notCooldown : true , 
-				                                             delayCooldown : 3.0f ); // 닥터 액션 실행
+					loop : false,
+					notifyIdle : true, delay : 1.0f ); // 닥터 액션 실행
 
 				if(doctorPosition == 98752)
 				{
@@ -162,7 +160,7 @@ public class DoctorAfter : MonoBehaviour {
 
 					// Each branch waits for both the doctor's action and the intro talk to finish
 					// before it changes any UI.
-					while( !doctor.IsActionCompleted(  ) ) // 닥터 액션 대기
+					while( doctor.IsPlayingAction() ) // 닥터 액션 대기
 						yield return new WaitForSeconds( 0.2f );
 
 					while( !talkData.completed )
@@ -198,7 +196,7 @@ public class DoctorAfter : MonoBehaviour {
 					while( !doctor.guiLoaded ) // 닥터 액션 대기
 					{ yield return null; }
 
-					doctor.SetOnlyOnePlayerTurn( null, false );
+					doctor.ShowGUI( null, false );
 
 					var itemUpgradeScene = AbstractGlobalInstance<PlasmaItemUpgradeUIContorl>.GetGlobalInstance();
 					itemUpgradeScene.isTutorialPlaying = true;
@@ -246,7 +244,7 @@ public class DoctorAfter : MonoBehaviour {
 					CommonItem selectedItem = null;
 					if(true == isCheckTutorialUpdateLevelUpUI )
 					{
-						itemUpgradeScene.ActiveTutorialUpdateLevelUpUI(PlasmaItemUpgradeUIContorl.TutorialState.TUTORIAL_LEVEL_COMPLETE, new CallbackHandler(gameObject, "CallbackDoctorStateLevelUp", false));
+						itemUpgradeScene.SetTutorialMode(PlasmaItemUpgradeUIContorl.TutorialState.PLUS, new CallbackHandler(gameObject, "CallbackDoctorStateLevelUp", false));
 						if(tmpItems != null)
 						{
 							// The flag is set again on the local item before searching the item
@@ -287,7 +285,7 @@ public class DoctorAfter : MonoBehaviour {
 						while( !talkData.completed ) // 닥터 세리프 출력 기다림
 							yield return null;
 
-						itemUpgradeScene.ActiveTutorialUpdateLevelUpUI(PlasmaItemUpgradeUIContorl.TutorialState.TUTORIAL_FINAL, new CallbackHandler(gameObject, "ProduceItemSelect", false));
+						itemUpgradeScene.SetTutorialMode(PlasmaItemUpgradeUIContorl.TutorialState.ENCHANT, new CallbackHandler(gameObject, "ProduceItemSelect", false));
 
 						while(doctorState != DoctorState.TUTORIAL_OK)
 						{
@@ -312,7 +310,7 @@ public class DoctorAfter : MonoBehaviour {
 					}
 					// Teardown order is: clear the tutorial state, close the fusion popup, drop
 					// isTutorialPlaying, then close the root UI.
-					itemUpgradeScene.ClearTutorial();
+					itemUpgradeScene.ResetTutorialMode();
 
 					//마지막으로 합성/강화 UI 닫기.
 					AbstractGlobalInstance<PlasmaFusionUIControl>.GetGlobalInstance().ClosePopup();
@@ -332,7 +330,7 @@ public class DoctorAfter : MonoBehaviour {
 					// the intro is still playing.
 					Network.Instance.SendTutorialRequest( (byte)doctorPosition, new CallbackHandler(gameObject, "CallbackDoctorState") );
 
-					while( !doctor.IsActionCompleted(  ) ) // 닥터 액션 대기
+					while( doctor.IsPlayingAction() ) // 닥터 액션 대기
 					{ yield return new WaitForSeconds( 0.2f ); }
 
 					while( !talkData.completed ) //닥터 세리프 출력 기다림
@@ -362,7 +360,7 @@ public class DoctorAfter : MonoBehaviour {
 					PlasmaProduceUIControl itemProduceUIControl = null;
 					if(true == isCheckTutorialUpdateLevelUpUI )
 					{
-						doctor.SetOnlyOnePlayerTurn( null, false );
+						doctor.ShowGUI( null, false );
 
 						itemProduceUIControl = AbstractGlobalInstance<PlasmaProduceUIControl>.GetGlobalInstance();
 						itemProduceUIControl.isTutorialPlaying = true;
@@ -390,7 +388,7 @@ public class DoctorAfter : MonoBehaviour {
 
 					if( null != itemProduceUIControl )
 					{
-						itemProduceUIControl.ClearTutorial();
+						itemProduceUIControl.ResetTutorialState();
 					}
 
 					//마지막으로 합성/강화 UI 닫기.
@@ -409,7 +407,7 @@ public class DoctorAfter : MonoBehaviour {
 					doctorState = DoctorState.NONE;
 					Network.Instance.SendTutorialRequest( (byte)doctorPosition, new CallbackHandler(gameObject, "CallbackDoctorState") );
 
-					while( !doctor.IsActionCompleted(  ) ) // 닥터 액션 대기
+					while( doctor.IsPlayingAction() ) // 닥터 액션 대기
 					{ yield return new WaitForSeconds( 0.2f ); }
 
 					while( !talkData.completed ) //닥터 세리프 출력 기다림
@@ -455,7 +453,7 @@ public class DoctorAfter : MonoBehaviour {
 					PlasmaSmeltUIControl itemSmeltUIControl = null;
 					if(true == isCheckTutorialUpdateLevelUpUI )
 					{
-						doctor.SetOnlyOnePlayerTurn( null, false );
+						doctor.ShowGUI( null, false );
 
 						itemSmeltUIControl = AbstractGlobalInstance<PlasmaSmeltUIControl>.GetGlobalInstance();
 						itemSmeltUIControl.isTutorialPlaying = true;
@@ -473,7 +471,7 @@ public class DoctorAfter : MonoBehaviour {
 
 						itemSmeltUIControl.ResetSelectOnlyItem();
 						// The smelt step moves on only when SmeltResult sets SMELT_OK.
-						itemSmeltUIControl.ActiveTutorialUpdateLevelUpUI(PlasmaSmeltUIControl.TutorialState.TUTORIAL_SMELT, new CallbackHandler( gameObject, "SmeltResult", false ));
+						itemSmeltUIControl.SetTutorialState(PlasmaSmeltUIControl.TutorialState.SMELT, new CallbackHandler( gameObject, "SmeltResult", false ));
 
 						AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().GetCommonUIIntroDialogue().SetTouchable();
 						talkData = new TalkSystem.TalkData(98819);
@@ -487,7 +485,7 @@ public class DoctorAfter : MonoBehaviour {
 						while( doctorState != DoctorState.SMELT_OK ) //분해 버튼을 끝까지  눌러 주시기를...
 							yield return null;
 
-						itemSmeltUIControl.ActiveTutorialUpdateLevelUpUI(PlasmaSmeltUIControl.TutorialState.TUTORIAL_FINAL, new CallbackHandler( gameObject, "ProduceItemSelect", false ));
+						itemSmeltUIControl.SetTutorialState(PlasmaSmeltUIControl.TutorialState.DECIDE, new CallbackHandler( gameObject, "ProduceItemSelect", false ));
 
 						AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().GetCommonUIIntroDialogue().SetTouchable();
 						talkData = new TalkSystem.TalkData(98848 );
@@ -513,7 +511,7 @@ public class DoctorAfter : MonoBehaviour {
 					}
 					if( null != itemSmeltUIControl )
 					{
-						itemSmeltUIControl.ClearTutorial();
+						itemSmeltUIControl.ResetTutorialState();
 					}
 
 					//마지막으로 합성/강화/분해 UI 닫기.
@@ -532,7 +530,7 @@ public class DoctorAfter : MonoBehaviour {
 					doctorState = DoctorState.NONE;
 					Network.Instance.SendTutorialRequest( (byte)doctorPosition, new CallbackHandler(gameObject, "CallbackDoctorState") );
 
-					while( !doctor.IsActionCompleted(  ) ) // 닥터 액션 대기
+					while( doctor.IsPlayingAction() ) // 닥터 액션 대기
 						yield return new WaitForSeconds( 0.2f );
 
 					while( !talkData.completed ) // 닥터 세리프 출력 기다림
@@ -580,7 +578,7 @@ public class DoctorAfter : MonoBehaviour {
 					PlasmaPromotionUIControl itemUpgradeScene = null;
 					if(true == isCheckTutorialUpdateLevelUpUI )
 					{
-						doctor.SetOnlyOnePlayerTurn( null, false );
+						doctor.ShowGUI( null, false );
 
 						itemUpgradeScene = AbstractGlobalInstance<PlasmaPromotionUIControl>.GetGlobalInstance();
 						itemUpgradeScene.isTutorialPlaying = true;
@@ -596,7 +594,7 @@ public class DoctorAfter : MonoBehaviour {
 						while( doctorState != DoctorState.ITEM_SELECTED )
 							yield return null;
 
-						itemUpgradeScene.ActiveTutorialUpdateLevelUpUI(PlasmaPromotionUIControl.TutorialState.TUTORIAL_FINAL, new CallbackHandler(gameObject, "ProduceItemSelect", false));
+						itemUpgradeScene.SetTutorialState(PlasmaPromotionUIControl.TutorialState.PROMOTION, new CallbackHandler(gameObject, "ProduceItemSelect", false));
 
 						while( doctorState != DoctorState.TUTORIAL_OK )
 							yield return null;
@@ -614,7 +612,7 @@ public class DoctorAfter : MonoBehaviour {
 					}
 					if( null != itemUpgradeScene )
 					{
-						itemUpgradeScene.ClearTutorial();
+						itemUpgradeScene.ReleaseTutorialState();
 					}
 
 					//마지막으로 합성/강화 UI 닫기.
@@ -634,7 +632,7 @@ public class DoctorAfter : MonoBehaviour {
 					doctorState = DoctorState.NONE;
 					Network.Instance.SendTutorialRequest( (byte)doctorPosition, new CallbackHandler(gameObject, "CallbackDoctorState") );
 
-					while( !doctor.IsActionCompleted(  ) ) // 닥터 액션 대기
+					while( doctor.IsPlayingAction() ) // 닥터 액션 대기
 						yield return new WaitForSeconds( 0.2f );
 
 					while( !talkData.completed ) // 닥터 세리프 출력 기다림
@@ -682,7 +680,7 @@ public class DoctorAfter : MonoBehaviour {
 					PlasmaGachaUIControl itemGachaUIControl = null;
 					if(true == isCheckTutorialUpdateLevelUpUIABC )
 					{
-						doctor.SetOnlyOnePlayerTurn( null, false );
+						doctor.ShowGUI( null, false );
 
 						itemGachaUIControl = AbstractGlobalInstance<PlasmaGachaUIControl>.GetGlobalInstance();
 						itemGachaUIControl.isTutorialPlaying = true;
@@ -699,7 +697,7 @@ public class DoctorAfter : MonoBehaviour {
 						while( doctorState != DoctorState.ITEM_SELECTED )
 							yield return null;
 
-						itemGachaUIControl.ActiveTutorialUpdateLevelUpUI(PlasmaGachaUIControl.TutorialState.TUTORIAL_FINAL, new CallbackHandler(gameObject, "ProduceItemSelect", false));
+						itemGachaUIControl.SetTutorialState(PlasmaGachaUIControl.TutorialState.FINAL, new CallbackHandler(gameObject, "ProduceItemSelect", false));
 
 						while( doctorState != DoctorState.TUTORIAL_OK )
 							yield return null;
@@ -718,7 +716,7 @@ public class DoctorAfter : MonoBehaviour {
 					}
 					if( null != itemGachaUIControl )
 					{
-						itemGachaUIControl.ClearTutorial();
+						itemGachaUIControl.ResetTutorialState();
 					}
 
 					//마지막으로 합성/강화 UI 닫기.
@@ -775,15 +773,15 @@ public class DoctorAfter : MonoBehaviour {
 		TUTORIAL_OK,
 	}
 	DoctorState doctorState = DoctorState.NONE;
-	void ItemSelected( object data)//아이템 선택이 완료되었다면, 다음 튜토리얼을 플레임한다.
+	void TaskItemSelect( object data)//아이템 선택이 완료되었다면, 다음 튜토리얼을 플레임한다.
 	{
 		doctorState = DoctorState.ITEM_SELECTED;
 	}
-	void ItemGiven( object data)
+	void CallbackDoctorState( object data)
 	{
 		doctorState = DoctorState.ITEM_GIVEN;
 	}
-	void IngredientSelected( object data)
+	void SmeltItemSelect( object data)
 	{
 		doctorState = DoctorState.INGREDIENT_SELECTED;
 	}
@@ -791,7 +789,7 @@ public class DoctorAfter : MonoBehaviour {
 	/// Besides ending the tutorial, this makes the common popups touchable again so the player can
 	/// dismiss the result.
 	/// </summary>
-	void FinalResult( object data)
+	void ProduceItemSelect( object data)
 	{
 		doctorState = DoctorState.TUTORIAL_OK;
 		if( null != AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().GetCommonPopupControl() )
@@ -810,5 +808,19 @@ public class DoctorAfter : MonoBehaviour {
 	void SmeltResult( object tdata )
 	{
 		doctorState = DoctorState.SMELT_OK;
+	}
+
+	/// <summary>
+	/// The lobby's checks for a doctor's tutorial still to play (CheckPlays): with the flag it only
+	/// reports one, without it it starts it.
+	/// </summary>
+	public static bool CheckDrAfterFirstCure (bool forceCheckPlay)
+	{
+		return CheckPlays (forceCheckPlay);
+	}
+
+	public static bool CheckPlayLast (bool forceCheckPlay)
+	{
+		return CheckPlays (forceCheckPlay);
 	}
 }

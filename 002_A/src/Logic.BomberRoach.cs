@@ -138,7 +138,7 @@ public partial class MonsterLogic : AbstractLogic
 		skillCheck.AttachLogic(new AIStateCommandSetAttackTarget(this,
 			staticInfo,
 			false,
-			AIStateCommandSetAttackTarget.TargetType.Nearest,
+			AIStateCommandSetAttackTarget.TargetType.NORMAL,
 			CarrotsConstants.NEED_REFRESH_DIRECTION_INTERIOR)); // 타겟 설정
 
 		var skillGroup = new AIStateGroup(this, "Skill");
@@ -156,14 +156,14 @@ public partial class MonsterLogic : AbstractLogic
 		if (currentMobCount > 0)
 		{
 			endGroup.AttachLogic(new AIStateCommandMixTransitionOrder(this, nextState,
-				AIState.MixType.Override,
+				AIState.MixType.SET,
 				currentMobCount));
 		}
 		else
 		{
 			// 다음 상태로 전환
 			endGroup.AttachLogic(new AIStateCommandMixTransitionOrder(this, nextState,
-				AIState.MixType.Override,
+				AIState.MixType.SET,
 				0));
 		}
 
@@ -178,7 +178,7 @@ public partial class MonsterLogic : AbstractLogic
 			AIStateChaseTarget chaseAround = new AIStateChaseTarget(this,
 				CarrotsConstants.CHASE_NAME,
 				CarrotsConstants.NEED_CHANGE_TARGET_INTERIOR, skill.AR * 0.8f, true,
-				AIStateChaseTarget.ChaseType.MonsterType);
+				AIStateChaseTarget.ChaseType.NORMAL);
 			skillCheck.AttachState(chaseAround); // 점진 추격으로 이동
 
 			AIStateTransitionDistance arriveAroundTransition =
