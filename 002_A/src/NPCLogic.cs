@@ -173,7 +173,7 @@ public class NPCLogic : AbstractLogic
 		this.AddComponentPaired<ActionObject>(false);
 		// NPCs on layer 10 are set not to collide with each other.
 		gameObject.layer = 10;
-		GameConfig.IgnoreLayerCollision(10, 10);
+		Physics.IgnoreLayerCollision(10, 10);
 		this.appearanceObject.ApplySurfaceState();
 	}
 	
@@ -221,8 +221,8 @@ public class NPCLogic : AbstractLogic
 		{
 			if(unlockCommentID != 0)
 			{
-				var ob = CreateAndGetSpeechBubble(
-					string.Format(AbstractSingleton<GameDB>.Instance.GetNPCCommentData(unlockCommentID))
+				titleMessageInGame = ShowSpeechBubble(
+					string.Format(AbstractSingleton<GameDB>.Instance.GetText(unlockCommentID))
 					, false
 					, false
 					);
@@ -314,7 +314,7 @@ public class NPCLogic : AbstractLogic
 	{
 		base.Update();
 		
-		if (GetCurrentLogicState () == LogicState.CHASE)
+		if (GetState () == LogicState.CHASE)
 		{
 			if (assessmentFinished) 
 			{
@@ -332,14 +332,14 @@ public class NPCLogic : AbstractLogic
 					// when it is idle.
 					if (dirDelta < DETECT_RANGE) 
 					{
-						this.movableObject.RequestActionEx (ActionIndex.ATTACK, true, true, 0.1f, false, 1.0f, null, 1.0f, 0.8f, 0, null, 1.0f);
+						this.actionObject.SetAction (ActionIndex.ATTACK, true, true, 0.1f, false, 1.0f, null, 1.0f, 0.8f, 0, null, 1.0f);
 						this.transform.forward = dir;
 						attackCoolTime = 1.0f;
 					}
-					else if (this.movableObject.GetCurrentActionIndex () == ActionIndex.IDLE)
+					else if (this.actionObject.GetCurrentActionIndex () == ActionIndex.IDLE)
 					{
 						attackCoolTime = 1.0f;
-						ActionObject.SetActionResult result =  this.movableObject.RequestActionEx (ActionIndex.ATTACK, true, true, 0.1f, false, 1.0f, null, 1.0f, 0.8f, 0, null, 1.0f);
+						ActionObject.SetActionResult result =  this.actionObject.SetAction (ActionIndex.ATTACK, true, true, 0.1f, false, 1.0f, null, 1.0f, 0.8f, 0, null, 1.0f);
 					}		
 				}			
 			}				
@@ -355,7 +355,7 @@ public class NPCLogic : AbstractLogic
 		EffectAction ();
 		if (movableObject) 
 		{
-			ActionObject.SetActionResult result = this.movableObject.RequestActionEx (ActionIndex.WINK01, true, true, 0.1f, false, 1.0f, null, 1.0f, 0.8f, 0, null, 1.0f);
+			ActionObject.SetActionResult result = this.actionObject.SetAction (ActionIndex.WINK01, true, true, 0.1f, false, 1.0f, null, 1.0f, 0.8f, 0, null, 1.0f);
 		}
 	}
 	
@@ -370,7 +370,7 @@ public class NPCLogic : AbstractLogic
 		AIStateGroup follwStopFollow = new AIStateGroup (this, "FolowStopFolow");
 		AIStateGroup celebrateFollow = new AIStateGroup (this, "CelebrateFollow");
 		
-		follwStopFollow.AddCommand (new AIStateCommandLookAt (this, "LookAt", AIStateCommandLookAt.LookAtMode.PLAYER));
+		follwStopFollow.AddCommand (new AIStateCommandLookAt (this, "LookAt", AIStateCommandLookAt.LookAtMode.TARGET));
 		dragIdleFollowGroup.AddState (follwStopFollow);
 		
 		// The NPC starts following beyond 5 units and stops within 1.2. Both groups also switch by
@@ -394,13 +394,13 @@ public class NPCLogic : AbstractLogic
 		var idle_search = new AIStateIdle (this, "Idle", false, ActionIndex.IDLE, true);  	
 		follwStopFollow.AddState (idle_search);
 		
-		var chaseTarget = new AIStateChaseTarget (this, "Chase", "LookAt", 1.2f, false, AIStateChaseTarget.ChaseType.FOLLOW);		
+		var chaseTarget = new AIStateChaseTarget (this, "Chase", "LookAt", 1.2f, false, AIStateChaseTarget.ChaseType.NORMAL);		
 		celebrateFollow.AddState (chaseTarget);
 	}
 	
 	public override void EffectAction ()
 	{
-		var playerUnitLogic = (AbstractLogic)GetCurrentTargetAI (FUNC_CHASE);
+		var playerUnitLogic = (AbstractLogic)GetMindObject (FUNC_CHASE);
 		if (playerUnitLogic != null) 
 		{
 			if (IsState (LogicState.CHASE))
@@ -415,7 +415,7 @@ public class NPCLogic : AbstractLogic
 		{
 			if (movableObject != null) 
 			{
-				ActionObject.SetActionResult AOResult = movableObject.RequestActionEx (
+				ActionObject.SetActionResult AOResult = actionObject.SetAction (
 					ActionIndex.WINK01, 
 					true, 
 					true,
@@ -441,7 +441,7 @@ public class NPCLogic : AbstractLogic
 		if (AbstractSingleton<MainManager>.Instance.clientOnly == false && Network.Instance.isHost == false)
 			return;
 			
-		bool result = FindTransitionToDestination ("LookAt", AbstractGlobalInstanceWithMission<StageObject>.GetGlobalInstance().GetMyPlayer ());
+		bool result = SetMindObject ("LookAt", AbstractGlobalInstanceWithMission<StageObject>.GetGlobalInstance().GetMyPlayer ());
 		
 		AIStateGroup magnetNotCarriedGroup = new AIStateGroup (this, FUNC_WALK);
 		AIStateGroup followGroup = new AIStateGroup (this, "FolowStopFolow");
@@ -465,10 +465,10 @@ public class NPCLogic : AbstractLogic
 		var idle_search = new AIStateIdle (this, "Idle", false, ActionIndex.IDLE, true);
 		followGroup.AddState(idle_search);
 		
-		var chaseTarget = new AIStateChaseTarget (this, "Chase", "LookAt", 3.0f, false, AIStateChaseTarget.ChaseType.FOLLOW);		
+		var chaseTarget = new AIStateChaseTarget (this, "Chase", "LookAt", 3.0f, false, AIStateChaseTarget.ChaseType.NORMAL);		
 		celebrateFollow.AddState(chaseTarget);
 
-		SetAIStateExclusive(magnetNotCarriedGroup);
+		SetAIStateMachine(magnetNotCarriedGroup);
 	}
 	
 	public override void Lock(bool isLock, GameObject actor = null)
@@ -485,7 +485,7 @@ public class NPCLogic : AbstractLogic
 			// Locking puts the NPC back at its spawn position. It can chase only when its model
 			// has an attack action.
 			this.transform.position = initPos;
-			assessmentFinished = this.movableObject.HasAction(ActionIndex.ATTACK);
+			assessmentFinished = this.actionObject.ActionMapped(ActionIndex.ATTACK);
 		}
 		
 		if (isLock == false)
@@ -502,7 +502,7 @@ public class NPCLogic : AbstractLogic
 				PlayerLogic owner = PlayerLogic.GetOwnerPlayer(actor);
 				if (owner)
 				{
-					bool result = FindTransitionToDestination("LookAt", owner);
+					bool result = SetMindObject("LookAt", owner);
 					// Reparenting to the owner's parent keeps the NPC alive outside the jail
 					// hierarchy.
 					this.gameObject.transform.parent = owner.transform.parent;
@@ -532,12 +532,12 @@ public class NPCLogic : AbstractLogic
 				
 				if (this.movableObject)
 				{
-					ActionObject.SetActionResult actionResult = this.movableObject.RequestActionEx(ActionIndex.HAPPY, true, true, 0.1f, false, 1.0f, null, 1.0f, 1.0f, 0, null, 1.0f);
+					ActionObject.SetActionResult actionResult = this.actionObject.SetAction(ActionIndex.HAPPY, true, true, 0.1f, false, 1.0f, null, 1.0f, 1.0f, 0, null, 1.0f);
 				}
 				
 				if (unlockCommentID != 0)
 				{
-					var ob = CreateAndGetSpeechBubble(string.Format(AbstractSingleton<GameDB>.Instance.GetNPCCommentData(unlockCommentID), "Player"), false, false);
+					var ob = ShowSpeechBubble(string.Format(AbstractSingleton<GameDB>.Instance.GetText(unlockCommentID), "Player"), false, false);
 				}
 				
 				// The NPC leaves the stage's object list but stays in the scene for its exit
@@ -578,7 +578,7 @@ public class NPCLogic : AbstractLogic
 		
 		if(followAfterUnlock == true)
 		{
-			SetAIStateExclusive (dragIdleFollowGroup);
+			SetAIStateMachine (dragIdleFollowGroup);
 			base.Invoke(FUNC_SET_SEARCH_MODE, HAPPY_CONTINUE_SEC);
 		}
 		else if(HasGift() == true)
@@ -606,7 +606,7 @@ public class NPCLogic : AbstractLogic
 		// Stops half a unit to the player's right, not on the player's position.
 		Vector3 destination = target.position + target.right * 0.5f;
 		
-		this.GotoDestination(destination, false, 0.3f, false);
+		this.MoveTo(destination, false, 0.3f, false);
 		return;
 	}
 	
@@ -621,7 +621,7 @@ public class NPCLogic : AbstractLogic
 		destination.Normalize();
 		destination = this.transform.position + destination * distanceFromTarget;
 		
-		this.GotoDestination(destination, false, 0.3f, false);
+		this.MoveTo(destination, false, 0.3f, false);
 		return;
 	}
 	
@@ -721,7 +721,7 @@ public class NPCLogic : AbstractLogic
 	private void GoToStartPoint()
 	{
 		Vector3 destination = stageObject.currentInfo.transform.position;
-		bool result = GotoDestination(destination, false, 0.3f, false);
+		bool result = MoveTo(destination, false, 0.3f, false);
 		// Invoke needs an active object, so the fade is scheduled only while the object is active.
 		if(this.gameObject.activeInHierarchy == true)
 		{
@@ -746,7 +746,7 @@ public class NPCLogic : AbstractLogic
 		while (true)
 		{
 			curTime = Mathf.Max(0.0f, curTime - FADE_STEP);
-			SetAlpha(curTime);
+			SetAlphaRate(curTime);
 			if (curTime == 0.0f)
 			{
 				break;
@@ -778,7 +778,7 @@ public class NPCLogic : AbstractLogic
 	{
 		// The message id marks whether the NPC was a free pet. Only a non-pet locks itself
 		// locally.
-		Network.Instance.SendComponentIn(this.networkObject.classType, NUID.SyncMap(this.networkObject.networkID), this.gameObject, (isFreePet ? 63 : 64), Network.RpcMode.All, 0);
+		Network.Instance.SendComponentIn(this.networkObject.classType, NUID.SyncMap(this.networkObject.networkID), this.gameObject, (isFreePet ? 63 : 64), this.networkObject.classID, 0);
 		
 		if (isFreePet == false)
 		{
@@ -788,13 +788,13 @@ public class NPCLogic : AbstractLogic
 	
 	protected override float GetOncePerAnimatingTimeRatio(ActionIndex actIndex, float animeSpeed)
 	{
-		float adjusterScale = this.movableObject.GetTargetNonClone().transform.localScale.y * transform.localScale.y;
+		float adjusterScale = this.actionObject.GetModelObject().transform.localScale.y * transform.localScale.y;
 		if(actIndex == ActionIndex.MOVE)
 		{
 			// A default speed of 1 stands for run speed.
 			if(animeSpeed == 1.0f)
 			{
-				animeSpeed = GameConfig.RUN;
+				animeSpeed = (float)resourceData.runSpeed;
 			}
 			
 			// Dividing by run speed and combined scale keeps the animation in step with movement.
@@ -808,5 +808,81 @@ public class NPCLogic : AbstractLogic
 	public override int CanGiveTargetEffect (NetworkObject target, int targetEffect)
 	{
 		return 1;
+	}
+	
+	// The AI variable the NPC's follow and chase states keep their target under, and the methods
+	// the happy animation's end invokes by name.
+	private const string FUNC_CHASE = "LookAt";
+	private const string FUNC_SET_SEARCH_MODE = "SetSearchMode";
+	private const string FUNC_GO_START_POINT = "GoToStartPoint";
+	
+	// The NPC's comment bubble, made once by FindAndCreateCommentBubble.
+	private GameObject titleMessageInGame;
+	// The gift spawn points start from the first candidate again (GiveGift).
+	private bool randomSpawnGiftStart;
+	// The NPC's marker of its chase target.
+	private NPCTargetEffect unitGui
+	{
+		get
+		{
+			NPCTargetEffect marker = GetComponent<NPCTargetEffect>();
+			return marker != null ? marker : gameObject.AddComponent<NPCTargetEffect>();
+		}
+	}
+	
+	/// <summary>
+	/// The component of the type, added when the NPC has none, and taken into the logic's own
+	/// components (movableObject, appearanceObject, …). With inChildren a child's counts too.
+	/// </summary>
+	public T AddComponentPaired<T>(bool inChildren) where T : Component
+	{
+		T component = inChildren ? GetComponentInChildren<T>() : GetComponent<T>();
+		if(component == null)
+		{
+			component = gameObject.AddComponent<T>();
+		}
+		CacheComponents();
+		return component;
+	}
+	
+	/// <summary>
+	/// The freed NPC following the player looks for the local player from now on.
+	/// </summary>
+	private void SetSearchMode()
+	{
+		SetMindObject(FUNC_CHASE, this.stageObject.GetMyPlayer());
+	}
+	
+	public void SetRandomSpawnGiftStartIndex(bool fromStart)
+	{
+		randomSpawnGiftStart = fromStart;
+	}
+	
+	/// <summary>
+	/// The NPC's model children shown or hidden (around its fade out).
+	/// </summary>
+	private void ToggleChild(bool show)
+	{
+		foreach(Transform child in transform)
+		{
+			child.gameObject.SetActive(show);
+		}
+	}
+	
+	/// <summary>
+	/// The green target ring where the NPC's chase target stands; one that does not loop goes away
+	/// by itself.
+	/// </summary>
+	private class NPCTargetEffect : MonoBehaviour
+	{
+		public void MakeTargetEffect(Vector3 position, bool loop)
+		{
+			bool isPoolObject;
+			GameObject effect = ActionObject.ShowPrefabEffect(null, new SceneResources.Prefab[] { SceneResources.Prefab.targetRingGreenEffect }, null, out isPoolObject, 1f, !loop);
+			if (effect != null)
+			{
+				effect.transform.position = position;
+			}
+		}
 	}
 }//NPCLogic

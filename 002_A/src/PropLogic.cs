@@ -36,14 +36,13 @@ public class PropLogic : AbstractLogic {
 		if( PropLogic.InitPropData(networkObject.classID, out m_propData, currency, rareCurrency, currency2, rareCurrency2) )
 			propType = Mathf.Max( m_propData.HP, RUNTIME_CONSTANTS.CONTAINER_CLOSED_STATE );
 		
-		AppearanceObject resource = gameObject.GetOrAddComponent< AppearanceObject >( true );
+		AppearanceObject resource = GetOrAddComponent< AppearanceObject >( true );
 		resource.LoadResources( m_propData.Resource, true );
 		resource.DoAfterLoad();
 		
-		Parameter parameter = gameObject.GetOrAddComponent< Parameter >( true );
-		// State and move both take the same starting value.
-		parameter.state	= propType;
-		parameter.move	= propType;
+		Parameter parameter = GetOrAddComponent< Parameter >( true );
+		// Its full HP and its HP both take the starting value.
+		parameter.RedefineHP( propType );
 		
 		if( m_propData.propType == (int)PROP_TYPE.ProductContainer )
 		{
@@ -168,7 +167,7 @@ public class PropLogic : AbstractLogic {
 		if(nID == 0)
 			return false;
 		
-		if( AbstractSingleton<GameDB>.Instance.InitPropData(nID, out propData) ) {
+		if( AbstractSingleton<GameDB>.Instance.GetData(nID, out propData) ) {
 			if( propData.reward != null ) {
 				// The reward array is cloned before prices are overridden, so the shared DB entry
 				// keeps its own values.
@@ -179,7 +178,7 @@ public class PropLogic : AbstractLogic {
 					// normal amounts, index 1 the rare ones, and a zero argument keeps the DB
 					// price. For example, nCurrency 50 on a gold entry at index 0 sets I_Price to
 					// 50.
-					if( propData.reward[rewardIndex].I_PriceType != (int)CURRENCY_TYPE.NONE ) {
+					if( propData.reward[rewardIndex].I_PriceType != (int)Currency.NONE ) {
 						if( rewardIndex == 0 && nCurrency != RUNTIME_CONSTANTS.ZERO )
 							propData.reward[rewardIndex].I_Price	= nCurrency;
 						else if( rewardIndex == 1 && nRareCurrency != RUNTIME_CONSTANTS.ZERO )
@@ -213,7 +212,7 @@ public class PropLogic : AbstractLogic {
 	
 	public override void InitPropResource() {
 		networkObject = GetComponent< NetworkObject >();
-		bool isFound = AbstractSingleton<GameDB>.Instance.InitPropData(networkObject.classID, out m_propData);
+		bool isFound = AbstractSingleton<GameDB>.Instance.GetData(networkObject.classID, out m_propData);
 		
 		AppearanceObject resource = this.GetOrAddComponent< AppearanceObject >( true );
 		appearanceObject.LoadResources( m_propData.Resource, true );
@@ -228,7 +227,7 @@ public class PropLogic : AbstractLogic {
 		// already zero.
 		if( hp == 0 ) {
 			if( appearanceObject )
-				appearanceObject.LoadResources( RUNTIME_CONSTANTS.HP_VAL_DEAD );
+				appearanceObject.ChangeAppearance( RUNTIME_CONSTANTS.HP_VAL_DEAD );
 			BeDead();
 		}
 		
@@ -275,11 +274,11 @@ public class PropLogic : AbstractLogic {
 		{
 			list.Add(
 				new GameDB.AcquireCurrency(
-						(int)CURRENCY_TYPE.GOLD,
+						(int)Currency.GOLD,
 						nCurrency,
 						RUNTIME_CONSTANTS.DEFAULT_BREAK_RATE,
 						nCurrency2,
-						nCurrency2 > RUNTIME_CONSTANTS.ZERO ? (int)CURRENCY_TYPE.GOLD: (int)CURRENCY_TYPE.NONE,
+						nCurrency2 > RUNTIME_CONSTANTS.ZERO ? (int)Currency.GOLD: (int)Currency.NONE,
 						isNotable
 					)
 				);
@@ -289,11 +288,11 @@ public class PropLogic : AbstractLogic {
 		{
 			list.Add(
 				new GameDB.AcquireCurrency(
-						(int)CURRENCY_TYPE.RUBY,
+						(int)Currency.CASH,
 						nRareCurrency,
 						RUNTIME_CONSTANTS.DEFAULT_BREAK_RATE,
 						nRareCurrency2,
-						nRareCurrency2 > RUNTIME_CONSTANTS.ZERO ? (int)CURRENCY_TYPE.RUBY: (int)CURRENCY_TYPE.NONE,
+						nRareCurrency2 > RUNTIME_CONSTANTS.ZERO ? (int)Currency.CASH: (int)Currency.NONE,
 						isNotable
 						)
 				);
@@ -327,9 +326,9 @@ public class PropLogic : AbstractLogic {
 					if( item.ispet )
 						title = AbstractSingleton<GameDB>.Instance.GetText(54)+itemData.GetItemName();
 					else
-						title = AbstractSingleton<GameDB>.Instance.GetText(44)+AbstractSingleton<GameDB>.Instance.GetText(itemData.I_Name);
+						title = AbstractSingleton<GameDB>.Instance.GetText(44)+itemData.GetItemName();
 					
-					propLogic.inGameUIControl.propMessagePopupManager.ShowPropPopup(InGameUIControl.PROP_TYPE.ITEM, title, itemData.I_Icon, 0.0f, 0.0f, 0.0f, false, false);
+					propLogic.inGameUIControl.propMessagePopupManager.ShowPropPopup(InGameUIControl.PROP_TYPE.ITEM, title, itemData.I_Icon, 0.0f, 0.0f, 0.0f, false);
 					
 					propLogic.stageObject.ClearSameField(item);
 					
@@ -351,8 +350,8 @@ public class PropLogic : AbstractLogic {
 		if( propData.SkillIDs != null && propData.SkillIDs.Length > RUNTIME_CONSTANTS.ZERO ) {
 			foreach(int skillID in propData.SkillIDs) {
 				AbstractLogic.SFullSkillData fullSkillData = new AbstractLogic.SFullSkillData();
-				if( AbstractSingleton<GameDB>.Instance.InitSkillData(skillID, out fullSkillData.skillData) ) {
-					if( !GameDB.SAttackResource.InitAttackData( fullSkillData.skillData.S_Resource, null, out fullSkillData.attackData ) ){
+				if( AbstractSingleton<GameDB>.Instance.GetData(skillID, out fullSkillData.skillData) ) {
+					if( !GameDB.SAttackResource.TryGet( fullSkillData.skillData.S_Resource, null, out fullSkillData.attackData ) ){
 						fullSkillData.attackData = new GameDB.SAttackResource();
 						fullSkillData.attackData._1vs1_none();
 					}
@@ -360,7 +359,7 @@ public class PropLogic : AbstractLogic {
 					GameObject target = player.gameObject;
 					// A partner hitting a prop with a ContainerFoundPartner skill applies the
 					// effect to its master instead of itself.
-					if( (int)player.GetNetworkObject().classType == (int)NETWORK_CLASS_TYPE.PARTNER
+					if( (int)player.GetNetworkObject().classType == (int)ComponentType.PARTNER
 						&& fullSkillData.skillData.Type1 == (int)TYPE1.PROP_ContainerFoundPartner ) {
 						PartnerLogic partnerLogic = (PartnerLogic)player;
 						target = partnerLogic.GetMasterObject().gameObject;
@@ -386,6 +385,8 @@ public class PropLogic : AbstractLogic {
 	
 	private void AcquireImmediatelyBody(AbstractLogic attacker) {
 		bool isAcquired = GrantReward( this, attacker, m_propData, m_item, false );
+		if( gainExp > RUNTIME_CONSTANTS.ZERO && HasMyCharacter(attacker) )
+			stageObject.SpawnObjectExpByClass( gainExp );
 		
 		attacker.ApplyPropEffect();
 	}
@@ -404,7 +405,7 @@ public class PropLogic : AbstractLogic {
 			GrantSkill( this, attacker, m_propData );
 
 			if( m_propData.GainTextID != (int)GAME_STRING.ZERO ) {
-				inGameUIControl.propMessagePopupManager.ShowPropPopup(InGameUIControl.PROP_TYPE.NONE, AbstractSingleton<GameDB>.Instance.GetText( m_propData.GainTextID ), string.Empty, 4.0f, 3.0f, 1.0f, true, true);
+				inGameUIControl.propMessagePopupManager.ShowPropPopup(InGameUIControl.PROP_TYPE.NONE, AbstractSingleton<GameDB>.Instance.GetText( m_propData.GainTextID ), string.Empty, 4.0f, 3.0f, 1.0f, true);
 			}
 
 			if( networkObject.classID == (int)NETWORK_CLASS_ID.LUNCH_BOX )
@@ -418,9 +419,9 @@ public class PropLogic : AbstractLogic {
 		if( !CanBeAttacked() )
 			return;
 		
-		// New HP is current HP minus skill damage, floored at zero; for example, 3 HP and 5 damage
-		// gives 0.
-		BeAttackedBody(attacker, Mathf.Max(parameter.GetHP() - fullSkillData.attackData.damage, 0));
+		// Each hit takes DAMAGE_PER_HIT, floored at zero; for example, a 3 HP box opens on the third
+		// hit.
+		BeAttackedBody(attacker, Mathf.Max(parameter.GetHP() - DAMAGE_PER_HIT, 0));
 
 		SwingEffect(
 			true,
@@ -465,5 +466,143 @@ public class PropLogic : AbstractLogic {
 		} else {
 			Network.Instance.SendComponentIn( networkObject.classType, NUID.Convert( networkObject.networkID ), gameObject, hp, networkObject.classID, hp );
 		}
+	}
+
+	// The prop kinds, prop class ids and tutorial the prop logic checks that no row of this game's
+	// prop table is; the hard level of a normal stage (Maps.HardLevel); no gain text.
+	enum PROP_TYPE { ProductContainer = -1 }
+	enum NETWORK_CLASS_ID { CHILD_CATCH_THEM_ALL_ZONE = -1, CHILD_BURN_HIDE_ZONE = -2, LUNCH_BOX = -3 }
+	enum TUTORIAL_ID { CHILD_CATCH_THEM_ALL = -1 }
+	enum TYPE1 { PROP_ContainerFoundPartner = -1 }
+	enum LEVEL_OPTION { NORMAL = 0 }
+	enum GAME_STRING { ZERO = 0 }
+
+	// The experience the prop gives its taker (an NPC's gift), and whether it is a free prop or
+	// pet's.
+	private int gainExp;
+	private bool isFreePropOrPet;
+
+	/// <summary>
+	/// The component of the type, added when the prop has none.
+	/// </summary>
+	public T GetOrAddComponent<T>(bool cache) where T : Component {
+		T component = GetComponent<T>();
+		if( component == null )
+			component = gameObject.AddComponent<T>();
+		if( cache )
+			CacheComponents();
+		return component;
+	}
+
+	/// <summary>
+	/// A stopped stage (a cut scene or the paused app) freezes its props: no touch or hit opens
+	/// them.
+	/// </summary>
+	private bool IsFreeze() {
+		return stageObject != null && ( stageObject.IsNowCutScene() || stageObject.isPaused );
+	}
+
+	/// <summary>
+	/// The prop's table row with its currency amounts (InitPropData).
+	/// </summary>
+	public static bool GetData(int nID, out GameDB.Props propData, int nCurrency = 0, int nRareCurrency = 0, int nCurrency2 = 0, int nRareCurrency2 = 0) {
+		return InitPropData(nID, out propData, nCurrency, nRareCurrency, nCurrency2, nRareCurrency2);
+	}
+
+	/// <summary>
+	/// propData becomes the row of propID, its reward replaced by the given amounts.
+	/// </summary>
+	public static void SetProp(string namedStaticHash, ref GameDB.Props propData, int propID, int nCurrency, int nRareCurrency, int nCurrency2, bool isNotable = false) {
+		InitPropData(propID, out propData);
+		InitPropData(namedStaticHash, ref propData, nCurrency, nRareCurrency, nCurrency2, RUNTIME_CONSTANTS.ZERO, isNotable);
+	}
+
+	/// <summary>
+	/// A prop of the row stands before the owner (a jail), to be opened for its reward.
+	/// </summary>
+	public static GameObject CreateProps(AbstractLogic owner, AbstractLogic attacker, GameDB.Props propData) {
+		if( propData.ID == RUNTIME_CONSTANTS.ZERO )
+			return null;
+		GameObject prop = MainManager.CreateObject( ref propData, owner.stageObject.GetNewNetworkID(), true );
+		prop.transform.position = owner.transform.position + owner.transform.forward;
+		return prop;
+	}
+
+	/// <summary>
+	/// The owner (a jail) is destroyed: its prop's reward and skills go straight to the attacker.
+	/// </summary>
+	public static bool CreatePropsOnDestroy(AbstractLogic owner, AbstractLogic attacker, GameDB.Props propData, CommonItem item = null, bool isNotable = false) {
+		bool isAcquired = GrantReward( owner, attacker, propData, item, isNotable );
+		GrantSkill( owner, attacker, propData );
+		return isAcquired;
+	}
+
+	/// <summary>
+	/// The currencies of the rewards go to the stage when the taker is the local player's: each
+	/// entry's amount times its rate, and its second amount times its second rate, one share more
+	/// per bonus level. Gold counts as the stage's gold, PEB as its PEB. True when any was given.
+	/// </summary>
+	public static bool AcquireReward(AbstractLogic propLogic, AbstractLogic player, GameDB.AcquireCurrency[] rewards, int bonus, bool isNotable) {
+		if( rewards == null || !HasMyCharacter(player) )
+			return false;
+		bool isAcquired = false;
+		foreach( GameDB.AcquireCurrency reward in rewards ) {
+			int amount = Mathf.RoundToInt( reward.I_Price * reward.Price_RATE + reward.I_Price2 * reward.Price_RATE2 ) * ( 1 + bonus );
+			if( amount <= RUNTIME_CONSTANTS.ZERO )
+				continue;
+			if( reward.I_PriceType == (int)Currency.GOLD ) {
+				propLogic.stageObject.SpawnObjectGoldGroup( amount );
+				isAcquired = true;
+			} else if( reward.I_PriceType == (int)Currency.PEB ) {
+				propLogic.stageObject.AddKillZombieCount( amount );
+				isAcquired = true;
+			}
+		}
+		return isAcquired;
+	}
+
+	private static bool RoundItems(AbstractLogic propLogic, AbstractLogic player, GameDB.AcquireCurrency[] rewards, bool applyReward, bool isNotable) {
+		return applyReward && AcquireReward( propLogic, player, rewards, RUNTIME_CONSTANTS.ZERO, isNotable );
+	}
+
+	/// <summary>
+	/// An NPC's gift: the exp and gold (and second amounts) the prop gives.
+	/// </summary>
+	public void SetExpGold(int exp, int gold, int gold2, int rareCurrency2, bool isNotable) {
+		gainExp = exp;
+		InitPropData( gold, RUNTIME_CONSTANTS.ZERO, gold2, rareCurrency2, isNotable );
+	}
+
+	public void AddItem(CommonItem item) {
+		SetItem( item );
+	}
+
+	public void SetIsFreePropOrPet(bool isFree) {
+		isFreePropOrPet = isFree;
+	}
+
+	/// <summary>
+	/// The taker collects the prop without hitting it: its reward is given at once.
+	/// </summary>
+	public void CollectedRpc(AbstractLogic taker) {
+		AcquireImmediatelyBody( taker );
+	}
+
+	/// <summary>
+	/// Opened or broken already.
+	/// </summary>
+	public bool IsHavingStatus() {
+		return parameter != null && parameter.GetHP() <= RUNTIME_CONSTANTS.HP_VAL_DEAD;
+	}
+
+	/// <summary>
+	/// A partner opens the prop as a touch would.
+	/// </summary>
+	public void OpenDrawer(AbstractLogic opener) {
+		TouchBeAttackByUser( opener );
+	}
+
+	public bool IsTargetableByMe() {
+		return CanBeAttacked();
 	}
 }

@@ -160,5 +160,13 @@ namespace UnityEngine
         }
 
         public static Vector3 gravity { get; set; } = new Vector3(0f, -9.81f, 0f);
+
+        // The layer pairs that do not collide; plain: kept, no collision is computed.
+        static readonly HashSet<int> ignoredLayerPairs = new HashSet<int>();
+
+        public static void IgnoreLayerCollision(int layer1, int layer2)
+        {
+            ignoredLayerPairs.Add(Mathf.Min(layer1, layer2) * 32 + Mathf.Max(layer1, layer2));
+        }
     }
 }
