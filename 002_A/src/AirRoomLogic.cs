@@ -36,7 +36,7 @@ public partial class AirRoomLogic : AbstractLogic
 
         int fullHP = 10;
         AddCachedComponent<AppearanceObject>();
-        appearance.ChangeEffect(resourceName, true);
+        appearanceObject.LoadModel(resourceName, true);
         AddCachedComponent<Parameter>();
         parameter.RedefineHP(fullHP);
         parameter.SetCurrentHP(fullHP);
@@ -65,7 +65,7 @@ public partial class AirRoomLogic : AbstractLogic
     public override void MakeCollider()
     {
         AddCachedComponent<AppearanceObject>();
-        appearance.ChangeEffect(resourceName, true);
+        appearanceObject.LoadModel(resourceName, true);
         if (string.IsNullOrEmpty(resourceName))
         {
             BoxCollider bounds = GetComponent<BoxCollider>();
@@ -107,9 +107,9 @@ public partial class AirRoomLogic : AbstractLogic
 
         if (hp == 0)
         {
-            if (appearance)
+            if (appearanceObject)
             {
-                appearance.ChangeEffect(ClassState.DEAD);
+                appearanceObject.ChangeAppearance(ClassState.DEAD);
             }
 
             BeDead();
@@ -299,5 +299,64 @@ public partial class AirRoomLogic : AbstractLogic
             }
             chargingCharacter = null;
         }
+    }
+
+    // The HP of a used-up room; its appearance and network states; the popup texts of the two
+    // kinds of room (an oasis completes the charge, a bodyguard does not).
+    const int DEAD_HP = 0;
+
+    static class ClassState
+    {
+        public const int IN = RUNTIME_CONSTANTS.STATE_NORMAL;
+        public const int DEAD = RUNTIME_CONSTANTS.HP_VAL_DEAD;
+    }
+
+    enum InGDB
+    {
+        KEY_PROP_OASIS_CANCEL = 205005,
+        KEY_PROP_OASIS_SUCCESS = 205006,
+        KEY_PROP_BODYGUARD_CANCEL = 205007,
+        KEY_PROP_BODYGUARD_SUCCESS = 205008,
+    }
+
+    // A natural damage (no attacker, no skill); the room gives no target effect (see
+    // AbstractLogic.CanGiveTargetEffect: above 0 is not given).
+    static class NetworkCommand
+    {
+        public const int DAMAGE_KIND_NATURAL = 0;
+        public const int TARGET_EFFECT_NONE = 1;
+    }
+
+    /// <summary>
+    /// The component of the type, added when the room has none, and taken into the logic's own
+    /// components.
+    /// </summary>
+    T AddCachedComponent<T>() where T : Component
+    {
+        T component = GetComponent<T>();
+        if (component == null)
+        {
+            component = gameObject.AddComponent<T>();
+        }
+        CacheComponents();
+        return component;
+    }
+
+    /// <summary>
+    /// The local player is charging in the room: it is safe there, and damage from the network
+    /// does not reach the room meanwhile.
+    /// </summary>
+    bool IsSafeArea()
+    {
+        return chargingCharacter != null && chargingCharacter.GetNetworkObject() != null
+            && chargingCharacter.GetNetworkObject().IsMyCharacter();
+    }
+
+    /// <summary>
+    /// A room that still has HP can be charged in.
+    /// </summary>
+    bool CanStartCharge()
+    {
+        return parameter != null && parameter.GetHP() > DEAD_HP;
     }
 }

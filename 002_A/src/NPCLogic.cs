@@ -885,4 +885,33 @@ public class NPCLogic : AbstractLogic
 			}
 		}
 	}
+	
+	/// <summary>The jail's prisoner is the lab doctor of the row.</summary>
+	public void SetAsPlasmaDoctor(ref GameDB.Plasma_Doctor data)
+	{
+		LoadDoctorData(ref data);
+	}
+	
+	/// <summary>The partner prisoner of the given character (PC_Status) id.</summary>
+	public void ApplyModelFromStatic(int npcID)
+	{
+		LoadNPCData(npcID);
+	}
+	
+	public void SetResourceBodyName(string modelName, bool enableLobbyOnly)
+	{
+		BrandishModel(modelName, enableLobbyOnly);
+	}
+	
+	/// <summary>A prisoner of a closed jail cannot be touched until the jail opens.</summary>
+	public void HideInteractorCollider()
+	{
+		SetInteractable(false);
+	}
+	
+	/// <summary>The intro's prisoner walks up to the player to put down the tablet.</summary>
+	public void PutTablet()
+	{
+		GoToPutDown();
+	}
 }//NPCLogic
