@@ -181,4 +181,36 @@ public class BattleBuffItemUI : MonoBehaviour
         public const string ICON_BUFF_JEWEL = "icon_buff_jewel";
         public const string ICON_BUFF_GOLD = "icon_buff_gold";
     }
+
+    private BoosterKey balloonOptionKey;
+    private int maxRankLevel;
+
+    /// <summary>
+    /// The ticket booster option this balloon stands for on the stage ready screen.
+    /// </summary>
+    public void SetBalloonOptionKey(BoosterKey key)
+    {
+        balloonOptionKey = key;
+    }
+
+    /// <summary>
+    /// The price (value and currency icon) shows or not.
+    /// </summary>
+    public void ShowPrice(bool show)
+    {
+        if (null == uiSpriteCurrency)
+        {
+            InitializeUI();
+        }
+        uiLabelPrice.gameObject.SetActive(show);
+        uiSpriteCurrency.gameObject.SetActive(show);
+    }
+
+    /// <summary>
+    /// The highest arena rank level this buff is offered up to.
+    /// </summary>
+    public void SetMaxRankLevel(int level)
+    {
+        maxRankLevel = level;
+    }
 }

@@ -342,7 +342,7 @@ public class DungeonUnlimitedStage : ScenarioStage
 					}
 				}
 
-				AbstractSingleton<MainManager>.Instance.gameUI.SetMissionForDungeonUnlimited(displayIndex, string.Concat(score, "/", maxScore, " PTS (", TotalDungeonScore, ")"), null);
+				AbstractSingleton<MainManager>.Instance.gameUI.SetMissionUIMessageAndBg(displayIndex, string.Concat(score, "/", maxScore, " PTS (", TotalDungeonScore, ")"), null);
 				break;
 		}
 	}

@@ -84,6 +84,15 @@ public class InGameArenaBattleUI : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// The battle time left, under the target's bar or the player's own.
+    /// </summary>
+    public void SetArenaTimer(bool isTarget, string value)
+    {
+        Transform bottomNode = isTarget ? opponentHPBar.parent : myHPBar.parent;
+        bottomNode.FindChild("TimerLabel").GetComponent<UILabel>().text = value;
+    }
+
     private IEnumerator SetMyHPRatioInvoke()
     {
         HPBarInfo barInfo = myHPBar;

@@ -14,6 +14,7 @@ public class InGameHPBar : MonoBehaviour {
   public enum HP_SPRITE {
     PC,
     MONSTER,
+    TARGET,
   }
 
   public enum MONSTER_TYPE {
@@ -80,5 +81,31 @@ public class InGameHPBar : MonoBehaviour {
     default:
       return MONSTER_TYPE.NONE;
     }
+  }
+
+  /// <summary>
+  /// The bar of a kind of object: the player's side (players, partners, the party) gets the PC bar,
+  /// every other kind the monster bar.
+  /// </summary>
+  public static HP_SPRITE GetHPBarType(int objectType) {
+    switch ((ComponentType)objectType) {
+    case ComponentType.PLAYER:
+    case ComponentType.PARTNER:
+    case ComponentType.PLAYER_PARTY:
+      return HP_SPRITE.PC;
+    default:
+      return HP_SPRITE.MONSTER;
+    }
+  }
+
+  public void SetHP(HP_SPRITE type) {
+    ChangeHPSprite(type);
+  }
+
+  /// <summary>
+  /// The bar's look while its owner is (TARGET) or stops being (MONSTER) the attack target.
+  /// </summary>
+  public void c192cc6d62aed529af6755a88c5b82c9d(HP_SPRITE type) {
+    ChangeHPSprite(type);
   }
 }

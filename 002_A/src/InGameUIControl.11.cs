@@ -13,7 +13,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 		{
 			this.SetTimerGUIState(true);
 		}
-		this.cf55b51407aa32f023fe9e995d6930fde.UpdateTimerText(aniInTimerText, aniLoopTimerText);
+		this.cf55b51407aa32f023fe9e995d6930fde.SetTime(aniInTimerText, aniLoopTimerText);
 	}
 
 	public void ViewMainMatch(bool isTutorial, bool isRecording = true)

@@ -103,7 +103,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
                     // Slot i is offset by a full slot plus gap, so with 3 items the x positions
                     // are -29, 81 and 191.
                     itemSlot.transform.localPosition = new Vector3(endSetIconX + (itemSlotSizeX + gapX) * i, 0.0f, 0.0f);
-                    itemSlot.GetComponent<CommonUIItemSlot>().Set(getItems[i], true, false, false, false, false);
+                    itemSlot.GetComponent<CommonUIItemSlot>().SetItemSlot(getItems[i], true, false, false, false, false);
                 }
                 ((UILabel)c57a61768cc2b1ae1d81f91a16b703303.transform.FindChild("itemEmptyLabel").GetComponent<UILabel>()).text = string.Empty;
             }

@@ -50,7 +50,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 		this.c58b495c1508d45ff31e3b06b2922057a.width	= WIDTH_TEXT_CHAT_ONELINE + (int)region.x;
 		this.c58b495c1508d45ff31e3b06b2922057a.height	= HEIGHT_TEXT_CHAT_ONELINE + (int)region.y;
 
-		this.c033746fd66f1b626801baac228cff6a8.SetChatSenderClass( chatSenderClass );
+		this.c033746fd66f1b626801baac228cff6a8.SetClassIcon( chatSenderClass );
 
 		// 일정 시간 후에 사라짐.
 		this.CancelInvoke( "HideOneLineChat" );
@@ -92,7 +92,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 		if( null != this.c14d1e4f94e0b300a6590ba5ffd55d255 && this.c14d1e4f94e0b300a6590ba5ffd55d255.gameObject.activeInHierarchy )
 		{
 			// 딸려있는 채팅 UI가 있을 경우.
-			this.c14d1e4f94e0b300a6590ba5ffd55d255.ReceiveChat( receiveData );
+			this.c14d1e4f94e0b300a6590ba5ffd55d255.OnReceiveChat( receiveData );
 		}
 		else
 		{

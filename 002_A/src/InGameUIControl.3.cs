@@ -229,7 +229,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 	{		
 		if( null == c960081273863f260b1c408ab452df061 ) return;
 		
-		c960081273863f260b1c408ab452df061.SetArenaPlayerHpGage(isTarget, value);
+		c960081273863f260b1c408ab452df061.SetHPRatio(!isTarget, value);
 	}
 
 	//Player1

@@ -144,7 +144,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 	}
 	int c16c4cfccdb20373f817629967f51f9af;
 	Vector3 ceeec8b7de5b4fe9cc15bb9c9495c2156;
-	string currentActiveTribeIcon;
+	public string currentActiveTribeIcon;
 	int adrenalinGauge;
 	GameObject autoChainBurstObj;
 	TweenAlpha battleEffectAlpha;
@@ -705,4 +705,173 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 		public int animCount;
 	}
 	Dictionary<ScaleAnimTarget, AddedLabelInfo> addedLabelTable = new Dictionary<ScaleAnimTarget, AddedLabelInfo>();
+
+	// The one-line chat panel: its toggle tween, its bubble and the sender's class icon.
+	ToggleSpringTween cc170bbefd0fa592f18d865a7d0d98ce1;
+	UISprite c58b495c1508d45ff31e3b06b2922057a;
+	CommonUIClassIcon c033746fd66f1b626801baac228cff6a8;
+	// The offset from a counter at which its coin fly starts.
+	Vector3 cf2f304dd704724c1f44a3af4c0e8dd0e;
+	// The sprite of each prop's icon.
+	Dictionary<PROP_TYPE, string> cdcd7190d5c97dffdd097733c5a942b27 = new Dictionary<PROP_TYPE, string>();
+	// The combat partners' level and level-up percent before the battle, by partner id.
+	Dictionary<long, PartnerLvExp> c931fe7d0caaefcbbaa42fc57b01bee41 = new Dictionary<long, PartnerLvExp>();
+	// The fades of the boss HP bar's three icons.
+	TweenAlpha[] mob_hp_Icon_Obj = new TweenAlpha[3];
+	// The tutorial step's coroutine while one runs.
+	Coroutine handleTutorialEventCoroutine;
+	// The action effects that the result sequence shows, by action index.
+	Dictionary<int, ActionData> actions = new Dictionary<int, ActionData>();
+
+	class ActionData
+	{
+		public GameObject topGUI;
+	}
+
+	class PartnerLvExp
+	{
+		public int level;
+		public float exp;
+
+		public PartnerLvExp(int level, float exp)
+		{
+			this.level = level;
+			this.exp = exp;
+		}
+	}
+
+	// One sampled ray of GetMeshIntersectionPoint: where it ends and how far (or an open run of
+	// angles and its width). The widest (farthest) sorts first.
+	struct RaySt
+	{
+		public Vector3 target;
+		public float distance;
+
+		public RaySt(Vector3 target, float distance)
+		{
+			this.target = target;
+			this.distance = distance;
+		}
+
+		public static int Comparison(RaySt a, RaySt b)
+		{
+			return b.distance.CompareTo(a.distance);
+		}
+	}
+
+	// The revival product of the in-game shop: shop category 2 (as NetworkRevival looks it up), any item kind.
+	enum ECASH_SHOP_ITEM { TOKEN = 2 }
+	enum SHOP_TYPE { INGAME = 0 }
+
+	// Text ids of the result score line.
+	enum MMO_STRING { SCORE_5 = 90201 }
+
+	// The stage scenes are named SceneGame_*; the in-game scene itself is SceneGame.
+	static class LOADING_SCENE
+	{
+		public const string _INGAME = "SceneGame";
+	}
+
+	// The buff icons stand as far apart as the prop icons.
+	static class DEFAULT
+	{
+		public const float CROSSPROMO_GRID_TO_GRID = MPConstants.PROP_INGAMEUI_INTERVAL;
+	}
+
+	// The percent texts of the character info.
+	public const string FORMAT_PERCENT = "{0}%";
+
+	/// <summary>
+	/// The intro's states: a story part takes the controls away, a controllable part gives them back;
+	/// the tutorial states go through ChangeUIState.
+	/// </summary>
+	public void SetUIState(UI_STATE state)
+	{
+		if (state == UI_STATE.STORY)
+			SetUIDisable(false);
+		else if (state == UI_STATE.CONTROLLABLE)
+			SetUIDisable(true);
+		else
+			ChangeUIState(state);
+	}
+
+	/// <summary>
+	/// The touch pad shows at the given alpha (0 while a touch holds it or input is off).
+	/// </summary>
+	public void ShowTouchPad(float alpha = 1f)
+	{
+		c399eea4637a4c23ff1c54ceeb6646f32.alpha = alpha;
+	}
+
+	/// <summary>
+	/// The arrow toward the target the player is to act on (the monster alarm's).
+	/// </summary>
+	public void ShowPress(Vector3 direction, GameObject target = null, bool directionIsWorldPos = false)
+	{
+		ShowMonsterAlarm(direction, target, directionIsWorldPos);
+	}
+
+	/// <summary>
+	/// A prop the player picked up: its icon is there and bright while owned, dimmed when not.
+	/// </summary>
+	public void SetPropOwned(PROP_TYPE type, bool owned)
+	{
+		if (owned && !c45b5d07d0a5eae0641a2cf0e5ae6d80b.ContainsKey(type))
+			AddProp(type, true);
+		ActivePropAnimation(type, owned);
+	}
+
+	/// <summary>
+	/// The action buttons (attack, and with skill the skill slots) follow the player's action lock.
+	/// </summary>
+	public void MakeActionEnabled(bool enabled, bool skill)
+	{
+		attackUI.SetActive(enabled);
+		if (skill)
+			SkillManager.gameObject.SetActive(enabled);
+	}
+
+	// The keys of the key actions (KeyAction) and their action indexes.
+	static readonly KeyCode[] ACTION_KEYS = { KeyCode.K, KeyCode.L, KeyCode.I, KeyCode.J, KeyCode.Q, KeyCode.W, KeyCode.E, KeyCode.A, KeyCode.S };
+	static readonly ActionIndex[] ACTION_KEY_INDEXES = { ActionIndex.ACTION_1, ActionIndex.ACTION_2, ActionIndex.ACTION_3, ActionIndex.ACTION_4, ActionIndex.ACTION_5, ActionIndex.ACTION_6, ActionIndex.ACTION_7, ActionIndex.ACTION_8, ActionIndex.ACTION_9 };
+
+	/// <summary>
+	/// The action index of the action key held now, or null when no key asks for an action.
+	/// </summary>
+	public object GetActionIndex()
+	{
+		for (int i = 0; i < ACTION_KEYS.Length; i++)
+		{
+			if (Input.GetKey(ACTION_KEYS[i]))
+				return ACTION_KEY_INDEXES[i];
+		}
+		return null;
+	}
+
+	/// <summary>
+	/// A cut scene hides the HUD (all of it, or only its controls) and gives it back when it ends.
+	/// </summary>
+	public void PlayCutScene(bool on, bool allGUI)
+	{
+		if (allGUI)
+			MakeMainGUIVisible(MainGUI.GAME, !on);
+		else
+			SetUIDisable(!on);
+	}
+
+	/// <summary>
+	/// Opens the help-me alarm (closed by HelpMeGUIOut).
+	/// </summary>
+	public void OpenMissionGuideWindow()
+	{
+		helpMeAlarm.SetActive(true);
+	}
+
+	/// <summary>
+	/// Opens the monster alarm (closed by MonsterAlarmGUIOut).
+	/// </summary>
+	public void OpenOpinion_ActionMessageWindow()
+	{
+		monsterAlarm.SetActive(true);
+	}
 }

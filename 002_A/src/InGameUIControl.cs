@@ -308,6 +308,14 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 		MESSAGE_PATTERN1,
 		REBIRTH_POTION,
 		REVIVE_POTION,
+		MISSION_SLOT_LOCK,
+		// the barricade's messages by skill level (0 to 2), plain and with the level-2 buff
+		BARRICADE_NORMAL,
+		BARRICADE_NORMAL_LV1,
+		BARRICADE_NORMAL_LV2,
+		BARRICADE_NORMAL_LV2_BUFF,
+		BARRICADE_NORMAL_LV2_BUFF_LV1,
+		BARRICADE_NORMAL_LV2_BUFF_LV2,
 		NONE = PROP_TYPE_NONE,
 	}
 	

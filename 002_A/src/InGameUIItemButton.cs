@@ -50,7 +50,7 @@ public class InGameUIItemButton : MonoBehaviour
         obj.transform.localPosition = Vector3.zero;
 
         slot = obj.GetComponent<CommonUIItemSlot>();
-        slot.Setup(false, false, string.Empty);
+        slot.SetEmptyItemSlot(false, false, string.Empty);
 
         bg = transform.FindChild("bg_time").GetComponent<UISprite>();
         bg.alpha = START_ALPHA;
@@ -82,7 +82,7 @@ public class InGameUIItemButton : MonoBehaviour
         // A button set up with no uses can never be tapped, whatever the cooldown.
         is_touchable= (touch_count > 0);
 
-        slot.SetData(data, false, touch_count, false, false, false, false, false);
+        slot.SetItemSlot(data, false, touch_count, false, false, false, false, false);
         slot.SetOnClickFunction(gameObject, CONSTANTS.EVENT_UI_CLICK, false);
 
         bg.alpha = START_ALPHA;
@@ -155,7 +155,7 @@ public class InGameUIItemButton : MonoBehaviour
             {
                 --touch_count ;
 
-                slot.SetTouchCount(touch_count, true);
+                slot.SetItemSlotCount(touch_count, true);
 
                 // With the last use spent, the per-frame update stops, and a one-time button is
                 // moved off screen.
@@ -244,5 +244,26 @@ public class InGameUIItemButton : MonoBehaviour
                 }
             }
         }
-    }                
+    }
+
+    /// <summary>
+    /// The name the skill manager starts an item's cooldown under (OverTheCoolTime).
+    /// </summary>
+    public void StartCoolDown()
+    {
+        OverTheCoolTime();
+    }
+
+    public bool IsCoolingDown()
+    {
+        return cooltime_left > 0.0f;
+    }
+
+    /// <summary>
+    /// An item button is there to use while it has uses left.
+    /// </summary>
+    public bool IsAvailable()
+    {
+        return is_touchable && touch_count > 0;
+    }
 }

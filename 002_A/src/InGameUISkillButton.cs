@@ -446,4 +446,68 @@ public class InGameUISkillButton : MonoBehaviour
 			}
 		}
 	}
+
+	/// <summary>
+	/// The name the skill manager starts a skill's cooldown under (OnSkillActivate).
+	/// </summary>
+	public void StartCoolDown()
+	{
+		OnSkillActivate();
+	}
+
+	/// <summary>
+	/// Ends a running cooldown; the next Update puts the button back to its idle look.
+	/// </summary>
+	public void CancelCoolDown()
+	{
+		remainTime = 0.0f;
+	}
+
+	public bool IsCoolingDown()
+	{
+		return remainTime > 0.0f;
+	}
+
+	/// <summary>
+	/// The name the dialogues check the button's input under (CheckInputEnable).
+	/// </summary>
+	public bool CanExecuteSkill()
+	{
+		return CheckInputEnable();
+	}
+
+	/// <summary>
+	/// The button takes touches (and shows its outline) or not.
+	/// </summary>
+	public void SetEnable(bool enable)
+	{
+		if (null != skillBoxCollider)
+		{
+			skillBoxCollider.enabled = enable;
+		}
+		SetOutlineEnabled(enable);
+	}
+
+	/// <summary>
+	/// A new cool time for the next cooldowns.
+	/// </summary>
+	public void UpdateCoolDown(float coolTime)
+	{
+		skillCoolTime = coolTime;
+	}
+
+	/// <summary>
+	/// A skill locked until a level shows that level on the button and takes no touches; 0 unlocks it.
+	/// </summary>
+	public void SetLockLevel(int lockLevel)
+	{
+		InitSkillUI();
+		bool locked = lockLevel > 0;
+		skillCountNGUILabel.gameObject.SetActive(locked);
+		if (locked)
+		{
+			skillCountNGUILabel.text = "Lv." + lockLevel;
+		}
+		SetEnable(!locked);
+	}
 }

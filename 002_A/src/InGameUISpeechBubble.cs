@@ -138,6 +138,16 @@ public class InGameUISpeechBubble : MonoBehaviour
 		return tweenAlpha;
 	}
 
-
-
+	/// <summary>
+	/// A character's line: it stays when shown always, else it fades out after SHOW_TIME; turned to
+	/// the camera when asked.
+	/// </summary>
+	public void ShowText(string text, bool showAlways = true, bool alwaysFaceToCamera = true)
+	{
+		ShowMessage(text, !showAlways);
+		if (alwaysFaceToCamera && null != Camera.main)
+		{
+			transform.rotation = Camera.main.transform.rotation;
+		}
+	}
 }

@@ -105,8 +105,8 @@ public class IntroLabObject : MonoBehaviour
 	private IEnumerator PlayScene()
 	{
 		// タイトルを消す
-		CommonUITopBar.Instance.Show( false );
-		CommonUITopBar.Instance.ShowBackBtn( false );
+		CommonUITopBar.GetGlobalInstance().ShowTopBar( false );
+		CommonUITopBar.GetGlobalInstance().SetVisibleTopBarBackButton( false );
 
 		CommonUIBottomBtn.GetGlobalInstance().Show( false,
 										 false,
@@ -249,7 +249,7 @@ public class IntroLabObject : MonoBehaviour
 
 			AbstractGlobalInstance<LobbyUIControl>.GetGlobalInstance().ShowScene(LobbyUIControl.SceneType.LOBBY_CHARACTER_EDIT, false, false);
 			firstCharSelectUIControl.ShowClassSelection(false, m_ObjEarthMasterRoot, m_Chars);
-			firstCharSelectUIControl.IntroSetData(loadPlayer, joinChar, true, true);
+			firstCharSelectUIControl.Init(loadPlayer, joinChar, true, true);
 
 			// The create request must be sent before the login wait below. Otherwise a stale
 			// loginResult could end the branch before the edited character exists.

@@ -339,8 +339,8 @@ public class InventoryUIControl : AbstractGlobalInstance<InventoryUIControl>
         bool isWarrior = Definitions.IsWarrior(playerInfo.byClass);
         // Shows experience within the current level against the amount needed for the next one;
         // the warrior flag selects which table the helpers use.
-        SetUIControlButtonInfo(InGameUIControl.GetLevelExp(isWarrior, playerInfo.level, playerInfo.exp),
-            InGameUIControl.GetLevelUpExp(isWarrior, playerInfo.level));
+        SetUIControlButtonInfo(InGameUIControl.GetPlayerLevelUpNextNeedExp(isWarrior, playerInfo.level, playerInfo.exp),
+            InGameUIControl.GetPlayerLevelUpNeedExp(isWarrior, playerInfo.level));
         // Must run after SetUIControlButtonInfo, since at max level it overwrites the experience
         // text that call just set.
         SetUIControlBarInfo(playerInfo.level);

@@ -339,7 +339,7 @@ public partial class Network : ZTCPPacket
 
         CommonUITopBar topBar = CommonUITopBar.GetGlobalInstance();
         if (null != topBar)
-            topBar.RefreshCash(false);
+            topBar.RefreshTopBarUI();
 
         AbstractSingleton<Sound>.Instance.PlayEffectSound(null, CONSTANTS.SOUND_GOLD);
         InventoryUIControl iNevUIControl = InventoryUIControl.GetGlobalInstance();

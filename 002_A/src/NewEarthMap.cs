@@ -898,7 +898,7 @@ public class NewEarthMap : AbstractGlobalInstance<NewEarthMap>
                     SettingWorld(currentAreaNumber);
                     StartCoroutine("BlinkSpecialDungeonInvoke", currentAreaNumber);
 
-                    TalkSystem.TalkData firstViewData = new TalkSystem.TalkData("WorldFirstView", null, null, null);
+                    TalkSystem.TalkData firstViewData = new TalkSystem.TalkData(TALK_ID_WORLD_FIRST_VIEW, null, null, null);
                     talkSystem.StartTalk(firstViewData);
 
                     // The talk is polled every 0.5 s; the coroutine stays here until TalkSystem
@@ -945,7 +945,7 @@ public class NewEarthMap : AbstractGlobalInstance<NewEarthMap>
                         uiControl.ShowWorldUnLockEffect(nextMap.AreaNumber);
                     }
 
-                    TalkSystem.TalkData data = new TalkSystem.TalkData("UnLockNewWorld", null, null, areaMessages);
+                    TalkSystem.TalkData data = new TalkSystem.TalkData(TALK_ID_UNLOCK_NEW_WORLD, null, null, areaMessages);
                     talkSystem.StartTalk(data);
 
                     while (false == data.completed)
@@ -2058,5 +2058,29 @@ public class NewEarthMap : AbstractGlobalInstance<NewEarthMap>
         {
             SettingWorld(ToAreaNumber(ref map));
         }
+    }
+
+    // The talks of the world map: its first view, and a new world unlocked.
+    const int TALK_ID_WORLD_FIRST_VIEW = 10000101;
+    const int TALK_ID_UNLOCK_NEW_WORLD = 10000102;
+
+    // The scene a declined stage entry goes back to.
+    static class STAGE
+    {
+        public const string NAME_STAGE = CONSTANTS.SCENE_LOBBY;
+    }
+
+    // The render queue of the clouds and stage marks (Unity's transparent queue).
+    enum RenderQueue
+    {
+        ForceTransparent = 3000,
+    }
+
+    /// <summary>
+    /// Whether the world map in use is this one (the Atlantis earth map): true while it stands.
+    /// </summary>
+    public static bool IsUsingAtlantisEarthMap()
+    {
+        return null != GetGlobalInstance();
     }
 }

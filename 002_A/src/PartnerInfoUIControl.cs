@@ -247,8 +247,8 @@ public class PartnerInfoUIControl : MonoBehaviour
 
 		skillClass_level.text			= string.Format("Lv.{0}", info.level);
 
-		PartnerClassExpControl(InGameUIControl.GetExp(false, info.level, info.exp),
-				   InGameUIControl.GetMaxExp(false, info.level),
+		PartnerClassExpControl(InGameUIControl.GetPlayerLevelUpNextNeedExp(false, info.level, info.exp),
+				   InGameUIControl.GetPlayerLevelUpNeedExp(false, info.level),
 				   skillExpNotMaxed);
 		
 		ShowPartnerModel();

@@ -608,7 +608,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 			string.Format(GameDB.Instance.GetText(3016), info.level);
 		
 		// At max level the experience label shows the grade-up text and the gauge is drawn full.
-		SetLevelInfoData(InGameUIControl.GetNecessaryExpOfLevel(true, info.level, info.exp), InGameUIControl.GetTotalExpOfLevel(true, info.level), isMaxLevel);
+		SetLevelInfoData(InGameUIControl.GetPlayerLevelUpNextNeedExp(true, info.level, info.exp), InGameUIControl.GetPlayerLevelUpNeedExp(true, info.level), isMaxLevel);
 		
 		ShowPartnerModel();
 		
@@ -1225,8 +1225,8 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 			}
 		}
 		
-		float beforeExpRate					= InGameUIControl.GetExpRateOfLevel(true, m_beforeLevel, m_beforeExp);
-		float afterExpRate					= InGameUIControl.GetExpRateOfLevel(true, m_selectedPartnerInfo.level, m_selectedPartnerInfo.exp);
+		float beforeExpRate					= InGameUIControl.GetPlayerLevelUpPercent(true, m_beforeLevel, m_beforeExp);
+		float afterExpRate					= InGameUIControl.GetPlayerLevelUpPercent(true, m_selectedPartnerInfo.level, m_selectedPartnerInfo.exp);
 		// Overall progress is measured in levels, and one twentieth of it is added per step. Going
 		// from level 3 at 0.5 to level 5 at 0.25 is (5 - 3 + 0.25 - 0.5) / 20 = 0.0875 per step.
 		float intervalExp					= (m_selectedPartnerInfo.level - m_beforeLevel + afterExpRate - beforeExpRate) / 20.0f;

@@ -634,7 +634,7 @@ public class PlasmaCompletePopupUIControl : MonoBehaviour
 			return;
 
 		// 뒤로 가기 키
-		if(InGameUIControl.IsBackKeyDown())
+		if(InGameUIControl.IsAndroidBackKeyDown())
 		{
 			this.TouchDimLayer(null);
 		}

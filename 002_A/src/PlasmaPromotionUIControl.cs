@@ -672,7 +672,7 @@ public class PlasmaPromotionUIControl : AbstractGlobalInstance<PlasmaPromotionUI
 			AbstractSingleton<Logger>.Instance.DE_LOG("SUCCESS TYPE: " + this.commandResult.item.itemid);
 			this.ShowPromotionEffectBar(true);
 			this.ShowProcessEffect(true);
-			AbstractGlobalInstance<CommonUITopBar>.GetGlobalInstance().RefreshCommonCurrencyInformation(false);
+			AbstractGlobalInstance<CommonUITopBar>.GetGlobalInstance().RefreshTopBarUI();
 			AbstractSingleton<MainManager>.Instance.achievementManager.Progress(AchievementMission.Definition.Plasma_Doctor_Promotion, AchievementMissionActType.Add, 1);
 			AchievementManager.GetAchievementByItem(this.commandResult.item);
 		}

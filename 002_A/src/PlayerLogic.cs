@@ -864,7 +864,7 @@ public partial class PlayerLogic : CharacterLogic
             AbstractSingleton<Logger>.Instance.DE_LOG("Received HELP_ME:" + strData);
 
             Vector3 toTarget = GetTransform().position - AbstractGlobalInstanceWithMission<StageObject>.GetGlobalInstance().GetMyPlayer().GetTransform().position;
-            AbstractGlobalInstance<InGameUIControl>.GetGlobalInstance().ShowAlarm(toTarget, null, true);
+            AbstractGlobalInstance<InGameUIControl>.GetGlobalInstance().ShowHelpMeAlarm(toTarget, null, true);
         }
         else if(intData == (int)NetworkIntData.MESSAGE)
         {

@@ -896,7 +896,7 @@ public class SceneDialogue : MonoBehaviour
             HomeUIControl homeUI = instance.GetHomeUI();
             if (null != homeUI)
             {
-                homeUI.ShowGuideFinger(HomeUIControl.MENU_BUTTON_TYPE.PARTNER);
+                homeUI.ShowMenuButtonGuide(HomeUIControl.MENU_BUTTON_TYPE.PARTNER);
             }
             while (null == instance.GetPartnerUI() || !instance.GetPartnerUI().gameObject.activeInHierarchy)
             {
@@ -921,7 +921,7 @@ public class SceneDialogue : MonoBehaviour
             }
             if (showGuidePointOnBattle)
             {
-                homeUI.ShowBattleGuidePoint(true);
+                homeUI.ShowBattleButtonGuide(true);
             }
             this.CheckStagePlayByMap2();
         }
@@ -1152,7 +1152,7 @@ public class SceneDialogue : MonoBehaviour
                     typeof(GameObject), true, null) as GameObject;
             GameObject UI_Skill = UnityEngine.Object.Instantiate(cretePrefab) as GameObject;
             NewCreateCharUIControl refCreateCharUI = UI_Skill.GetComponentInChildren<NewCreateCharUIControl>();
-            refCreateCharUI.ShowMainCreateChar(player, itc_Skill, false, true);
+            refCreateCharUI.Init(player, itc_Skill, false, true);
             // Checks once per second until serverResult is exactly 1, with no timeout or failure
             // path.
             while (refCreateCharUI.serverResult != 1)

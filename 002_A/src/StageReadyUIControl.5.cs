@@ -291,7 +291,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
     {
         // CheckPartnerAp shows its own popup when it fails and fills enterStageName on the way.
         // Entry is attempted only when it returns true.
-        if (NewEarthMap.CheckPartnerAp(selectedStageID, out enterStageName, this.gameObject, CALLBACK_MESSAGE_PARTNER_AP_CHECK))
+        if (NewEarthMap.setLowPlasmaCheck(selectedStageID, out enterStageName, this.gameObject, CALLBACK_MESSAGE_PARTNER_AP_CHECK))
         {
             TryToEnterStage();
         }

@@ -56,7 +56,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
         if (curStageID != 0)
         {
             GameObject stageReadyUI = GameObject.Find("uiStageReady");
-            int stageLv = NewEarthMap.GetStageLevel(curStageID);
+            int stageLv = NewEarthMap.setLowPlasmaLevel(curStageID);
             if (stageLv > 0)
             {
                 stageInfoRoot.localScale = Vector3.one;

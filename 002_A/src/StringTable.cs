@@ -2,4 +2,5 @@
 public static class StringTable
 {
 	public static string Get(int id) { return string.Empty; }
+	public static string Get(eLANGUAGE_TYPE type, int id) { return string.Empty; }
 }

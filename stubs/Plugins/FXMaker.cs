@@ -27,3 +27,18 @@ public class NcParticleSystem : NcEffectBehaviour
 {
     public bool m_bBurst;
 }
+
+/// <summary>
+/// FXMaker's effect kit maker: places an effect object on a target (under it, or at its place in the
+/// world) and hands it back. Nothing is drawn.
+/// </summary>
+public class FxKitCreator : MonoBehaviour
+{
+    public GameObject _ShowEffect(bool inWorld, Transform target, bool loop = false)
+    {
+        GameObject effect = new GameObject("FxKit");
+        effect.transform.parent = inWorld ? NcEffectBehaviour.GetRootInstanceEffect().transform : target;
+        effect.transform.position = target.position;
+        return effect;
+    }
+}
