@@ -110,7 +110,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 			
 			criterionUIItemSlot[i] = go.GetComponent<CommonUIItemSlot>();
 			criterionUIItemSlot[i].SetOnClickFunction( gameObject, "OnTouchItemSlot_CollectItem", (isWideScreen ? true : false) );
-			criterionUIItemSlot[i].ShowItemNeedAmount(false, false, string.Empty);
+			criterionUIItemSlot[i].SetEmptyItemSlot(false, false, string.Empty);
 			
 			// The slot is named by its index, the same as the balloons and the ticket boosters.
 			criterionUIItemSlot[i].name = i.ToString();

@@ -152,7 +152,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 			}
 
 			// The bottom buttons stay hidden while either of the two overlay objects is active.
-			bottomUIInstance.ShowBottomBtn(enable, true, ce4c585b5f72875be0648b513636c5c6e ? true : false, false);
+			bottomUIInstance.SetBtnVisibleAll(enable, true, ce4c585b5f72875be0648b513636c5c6e ? true : false, false);
 		}
 
 		RefreshReadyUI();

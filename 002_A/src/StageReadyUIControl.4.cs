@@ -62,6 +62,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
         // -2 and gets the red colour and the down arrow.
         cf4ae7f9a2ef65c1ad9b1c4165429106a.color = LevelTextColor(player.level - findMapStat.Recommend_Level);
         cb242773d427f53ea4cecd88aadcbcb56.spriteName = LevelTextSpriteName(player.level - findMapStat.Recommend_Level);
+        {
         TweenAlpha ta;
         ta = cf4ae7f9a2ef65c1ad9b1c4165429106a.GetComponent<TweenAlpha>();
 
@@ -152,6 +153,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 
         c8e60590aab7e2df7d298b81cd020d45c.spriteName = attIconSpriteName;
         cd3a135d7ba7b361c9ca266c071db57fe.spriteName = LevelTextSpriteName(partyPower - findMapStat.ReqAtt2);
+        }
     }
 
     #region Functions STAGE READY
@@ -208,7 +210,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
             // decides between filled and empty slots.
             if (player.usingPotions != null && player.usingPotions.Length > i)
             {
-                c768fe3bedd4199e1a58dc48bb03ea47b[i].SetItemSlotValue(player.usingPotions[i], false, false, false, false, true);
+                c768fe3bedd4199e1a58dc48bb03ea47b[i].SetItemSlot(player.usingPotions[i], false, false, false, false, true);
                 c768fe3bedd4199e1a58dc48bb03ea47b[i].SetOnClickFunction(gameObject, "TouchPotionItemSlot", false);
                 cb6955f84e2f5209104c4025220e66197[i].text = AbstractSingleton<GameDB>.Instance.GetText(156670);
                 cefa55d55e0af3880cb2153764753bc2c[i].spriteName = "ui_16_29_btnDropZone";
@@ -216,7 +218,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
             else
             {
                 c768fe3bedd4199e1a58dc48bb03ea47b[i].SetOnClickFunction(gameObject, "TouchPotionUnequip", false);
-                c768fe3bedd4199e1a58dc48bb03ea47b[i].SetEmpty(false, false, string.Empty);
+                c768fe3bedd4199e1a58dc48bb03ea47b[i].SetEmptyItemSlot(false, false, string.Empty);
                 cb6955f84e2f5209104c4025220e66197[i].text = AbstractSingleton<GameDB>.Instance.GetText(156690);
                 cefa55d55e0af3880cb2153764753bc2c[i].spriteName = "ui_16_29_btnDropZone";
             }
@@ -228,11 +230,11 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
         {
             if (itemData != null && itemData.itemid != 0)
             {
-                c768fe3bedd4199e1a58dc48bb03ea47b[consumableSlotCount].SetItemSlotValue(itemData, false, false, false, false, true);
+                c768fe3bedd4199e1a58dc48bb03ea47b[consumableSlotCount].SetItemSlot(itemData, false, false, false, false, true);
             }
             else
             {
-                c768fe3bedd4199e1a58dc48bb03ea47b[consumableSlotCount].SetEmpty(false, false, string.Empty);
+                c768fe3bedd4199e1a58dc48bb03ea47b[consumableSlotCount].SetEmptyItemSlot(false, false, string.Empty);
             }
 
             consumableSlotCount += 1;
@@ -249,25 +251,25 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 
         if (leftPartner == null)
         {
-            cf7c0dc465708deb6241ebe4ee2fd312e[0].SetEmpty(false, 0);
+            cf7c0dc465708deb6241ebe4ee2fd312e[0].ResetPartnerData(false, 0);
             c6606eae944e20d0bb83e0845374d59bf[0].transform.localScale = Vector3.one;
             c6606eae944e20d0bb83e0845374d59bf[0].text = AbstractSingleton<GameDB>.Instance.GetText(156697);
         }
         else
         {
-            cf7c0dc465708deb6241ebe4ee2fd312e[0].SetPartner(leftPartner, 0, false, false, false);
+            cf7c0dc465708deb6241ebe4ee2fd312e[0].Refresh(leftPartner, 0, false, false, false);
             c6606eae944e20d0bb83e0845374d59bf[0].transform.localScale = Vector3.zero;
         }
 
         if (rightPartner == null)
         {
-            cf7c0dc465708deb6241ebe4ee2fd312e[1].SetEmpty(false, 0);
+            cf7c0dc465708deb6241ebe4ee2fd312e[1].ResetPartnerData(false, 0);
             c6606eae944e20d0bb83e0845374d59bf[1].transform.localScale = Vector3.one;
             c6606eae944e20d0bb83e0845374d59bf[1].text = AbstractSingleton<GameDB>.Instance.GetText(156698);
         }
         else
         {
-            cf7c0dc465708deb6241ebe4ee2fd312e[1].SetPartner(rightPartner, 0, false, false, false);
+            cf7c0dc465708deb6241ebe4ee2fd312e[1].Refresh(rightPartner, 0, false, false, false);
             c6606eae944e20d0bb83e0845374d59bf[1].transform.localScale = Vector3.zero;
         }
     }

@@ -20,7 +20,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
             return;
         }
 
-        GameDB.SShopData price = GameDB.Instance.GetPotionSlotPriceData(Network.Instance.GetMyInfo().potionMaxSlot, POTION_SLOT_UNLOCK_SHOP_TABID, POTION_SLOT_UNLOCK_SHOP_SUBID);
+        GameDB.SShopData price = GameDB.Instance.GetShopData(POTION_SLOT_UNLOCK_SHOP_TABID, Network.Instance.GetMyInfo().potionMaxSlot, POTION_SLOT_UNLOCK_SHOP_SUBID);
         // An ID of 0 means no shop entry exists for the current slot count, so there is nothing to
         // buy.
         if (price.ID == 0)
@@ -48,14 +48,14 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 
     private void AddPotionSlotCallback(bool result)
     {
-        Cs.Logging.Logger.Instance.DE_LOG("AddPotionSlotCallbak result : " + result);
+        AbstractSingleton<Logger>.Instance.DE_LOG("AddPotionSlotCallbak result : " + result);
         if (result == true)
         {
             CallbackHandler callback = new CallbackHandler(this.gameObject, CALLBACK_POTION_SLOT_RESULT, false);
 
             // The price is looked up again at confirm time from the current slot count, rather
             // than kept from the touch handler.
-            GameDB.SShopData price = GameDB.Instance.GetPotionSlotPriceData(Network.Instance.GetMyInfo().potionMaxSlot, POTION_SLOT_UNLOCK_SHOP_TABID, POTION_SLOT_UNLOCK_SHOP_SUBID);
+            GameDB.SShopData price = GameDB.Instance.GetShopData(POTION_SLOT_UNLOCK_SHOP_TABID, Network.Instance.GetMyInfo().potionMaxSlot, POTION_SLOT_UNLOCK_SHOP_SUBID);
 
             Network.Instance.SendShopBuyItem(price.ID, POTION_SLOT_UNLOCK_SHOP_TABID, callback);
             return;
@@ -69,7 +69,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
     private void PotionSlotResult(object data)
     {
         int result = (int)data;
-        Cs.Logging.Logger.Instance.DE_LOG("SetPotionSlotResult() result: " + result);
+        AbstractSingleton<Logger>.Instance.DE_LOG("SetPotionSlotResult() result: " + result);
         // The list is redrawn only for a non-zero result.
         if (result != 0)
         {
@@ -80,9 +80,9 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 
     public void TouchPotionSlot(GameObject sender)
     {
-        Cs.Logging.Logger.Instance.DE_LOG("TouchPotionSlot()");
+        AbstractSingleton<Logger>.Instance.DE_LOG("TouchPotionSlot()");
 
-        CommonItem item = sender.GetComponent<CommonUIItemSlot>().GetSlotData();
+        CommonItem item = sender.GetComponent<CommonUIItemSlot>().GetCommonItem();
         Player player = Network.Instance.GetMyInfo();
         // The slot GameObject's name must parse as an integer slot index, or int.Parse throws.
         changeableSlotIndex = int.Parse(sender.name);
@@ -100,18 +100,18 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
         }
 
         SetPotionSeleteUIPosition(PotionState.STATE_POTION);
-        this.potionListMgr.Reset();
+        this.potionListMgr.ClearItem();
 
         List<CommonItem> availablePotionList = player.GetAvailablePotions();
         if (availablePotionList != null)
         {
             foreach (CommonItem potion in availablePotionList)
             {
-                this.potionListMgr.CreateAndInsertItem(potion);
+                this.potionListMgr.AddItem(potion);
             }
         }
 
-        this.potionListMgr.SetTotalItemNum(ITEM_TAPSUBMENU.POTION, ScrollList_Result);
+        this.potionListMgr.SetTotalItemNum(-1, ScrollList_Result);
 
         // 보유한 물약이 슬롯 갯수보다 적을 때 처리
         noPotionText.text = string.Empty;
@@ -124,7 +124,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
     }
     public void TouchPotionListItem(GameObject sender)
     {
-        CommonItem item = sender.GetComponent<CommonUIItemSlot>().GetSlotData();
+        CommonItem item = sender.GetComponent<CommonUIItemSlot>().GetCommonItem();
         if (item != null)
         {
             // INT_VALUE_NONE means no slot was chosen through TouchPotionSlot, so the picked item
@@ -200,7 +200,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
     {
         if (Network.Instance.GetMyInfo().IsInventorySlotFull())
         {
-            Cs.Logging.Logger.Instance.DE_LOG("InventorySlot is full!");
+            AbstractSingleton<Logger>.Instance.DE_LOG("InventorySlot is full!");
             MainManager.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(GameDB.Instance.GetText(ID.UI_INVENTORY_FULL_TITLE), GameDB.Instance.GetText(ID.POPUP_INVENTORY_SLOT_CHECK), true,
                                                                                 this.gameObject, CALLBACK_MESSAGE_CHECK_INVENTORY_SLOT, UIWidget.Pivot.Center);
             return;
@@ -303,7 +303,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
     {
         if (reservedQuit == true)
         {
-            Cs.Logging.Logger.Instance.DE_LOG("Already Called EnterStage !");
+            AbstractSingleton<Logger>.Instance.DE_LOG("Already Called EnterStage !");
             return;
         }
 
@@ -319,7 +319,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
     private void EnterStageResult(object data)
     {
         StageObject.StageStartResult result = (StageObject.StageStartResult)data;
-        Cs.Logging.Logger.Instance.DE_LOG("Reserve Quit Result : " + result.result);
+        AbstractSingleton<Logger>.Instance.DE_LOG("Reserve Quit Result : " + result.result);
 
         if (result.result == (int)PacketResult.SUCCESS)
         {
@@ -354,7 +354,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 
     private void ChangeSceneToEnter()
     {
-        Cs.Logging.Logger.Instance.DE_LOG("Next area name: " + enterStageName);
+        AbstractSingleton<Logger>.Instance.DE_LOG("Next area name: " + enterStageName);
         NewEarthMap.EnterStageBody(enterStageName, selectedStageID, null);
     }
 
@@ -367,7 +367,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
                 target = GameObject.Instantiate(ObjectPool.Instance.Spawn(CONSTANTS.PREFAB_USE_TICKET_EFFECT, true)) as GameObject;
                 break;
             default:
-                Cs.Logging.Logger.Instance.LOG_ERROR("Not suppoted target FXAnim:" + type);
+                AbstractSingleton<Logger>.Instance.LOG_ERROR("Not suppoted target FXAnim:" + type);
                 return;
         }
 
@@ -396,7 +396,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
                 motion = CONSTANTS.CASH_CHONG_REGULAR_MOTION;
                 break;
             default:
-                Cs.Logging.Logger.Instance.LOG_ERROR("Not suppoted target FXAnim:" + target);
+                AbstractSingleton<Logger>.Instance.LOG_ERROR("Not suppoted target FXAnim:" + target);
                 return FLOAT_VALUE_NONE;
         }
 
@@ -443,10 +443,10 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
                     actionObj.ShowSkillEffectBody(ref skillResource, GameDB.ActionDurationType.DURATION_TYPE_MILLE_SECONDS, FLAME_SPEED_NOMAL, obj.topGUI);
                 }
 
-                Coroutine ret = StartCoroutine(ShowGUIEffectBody(target, skillResource.hitFrame));
+                Coroutine ret = StartCoroutine(ShowGUIEffectBody(target, (float)skillResource.hitFrame));
                 // The caller waits this long before changing scene. For example, a hitFrame of 0.5
                 // plus the fixed motion delay gives the wait in seconds.
-                return skillResource.hitFrame + FX_MOTION_DELAY_SECOND;
+                return (float)skillResource.hitFrame + FX_MOTION_DELAY_SECOND;
             }
         }
 

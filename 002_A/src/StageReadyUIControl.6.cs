@@ -12,7 +12,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 		{
 			// All bottom buttons are disabled while the partner panel is open; ClosedPartnerUI
 			// turns them back on.
-			bottomBtnControl.SetBtnStatus(false, false, false, false);
+			bottomBtnControl.SetBtnVisibleAll(false, false, false, false);
 		}
 
 		if(null == c867da0c936b8da939991b0ecb7b4879f)
@@ -49,7 +49,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 		{
 			// The third button follows the ce4c585b5f72875be0648b513636c5c6e flag; the second and
 			// fourth stay off.
-			bottomBtnControl.SetBtnStatus(true, false, (ce4c585b5f72875be0648b513636c5c6e ? true : false), false);
+			bottomBtnControl.SetBtnVisibleAll(true, false, (ce4c585b5f72875be0648b513636c5c6e ? true : false), false);
 		}
 
 		ShowFriendButtonGuide();
@@ -74,7 +74,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 		
 		if(null != bottomBtnControl)
 		{
-			bottomBtnControl.SetBtnStatus(true, false, (ce4c585b5f72875be0648b513636c5c6e ? true : false), false);
+			bottomBtnControl.SetBtnVisibleAll(true, false, (ce4c585b5f72875be0648b513636c5c6e ? true : false), false);
 		}
 		
 		if(null == cebee44fa3053c3f197c505ac92b931d7)
@@ -135,7 +135,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 		
 		if(null != bottomBtnControl)
 		{
-			bottomBtnControl.SetBtnStatus(true, false, (ce4c585b5f72875be0648b513636c5c6e ? true : false), false);
+			bottomBtnControl.SetBtnVisibleAll(true, false, (ce4c585b5f72875be0648b513636c5c6e ? true : false), false);
 		}
 
 		ShowDimLayerForPopup(false);
@@ -242,7 +242,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 	
 	void ShowRoundUIDropItemList(List<GameDB.MapItemDrop> choiceDropList, List<GameDB.MapItemDrop> roundDropList)
 	{
-		c0c9f65d0f9bf5410ad810cb12895300a.DeleteAllItemSlots();
+		c0c9f65d0f9bf5410ad810cb12895300a.ClearItem();
 		
 		List<GameDB.MapItemDrop> arrangedItemList = new List<GameDB.MapItemDrop>();
 		
@@ -274,7 +274,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 		
 		foreach(GameDB.MapItemDrop drop in arrangedItemList)
 		{
-			c0c9f65d0f9bf5410ad810cb12895300a.MakeOneItemSlot(drop);
+			c0c9f65d0f9bf5410ad810cb12895300a.AddItem(drop);
 		}
 
 		// The total passed is always 2, whatever the number of slots made.
@@ -293,7 +293,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 		}
 		else
 		{
-			GameDB.Items item = itemSlot.GetItemInfo();
+			GameDB.Items item = itemSlot.GetItemTable();
 			
 			if(item.ID != 0)
 			{
@@ -304,7 +304,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 	
 	public void TouchDropPartnerSlotInList(GameObject sender)
 	{
-		int id = sender.GetComponent<CommonUIPartnerIcon>().GetPartnerID();
+		int id = sender.GetComponent<CommonUIPartnerIcon>().GetPartnerClass();
 		MainManager.Instance.GetCommonGUIControl().ShowItemOrPartnerListUI(new int[]{id}, false, false, string.Empty, false, false);
 	}
 

@@ -523,7 +523,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 			// earlier timer cannot hide the new text.
 			CancelInvoke( "BuffDescHideForInvoke" );
 
-			descTextBuffIcon.text = buffIcon.GetEquipBuffDesc();
+			descTextBuffIcon.text = buffIcon.GetInfoMsg();
 
 			// Adding 12 px to the rendered text width leaves padding on the sprite.
 			sprTextBuffPopup.width = ( int ) descTextBuffIcon.printedSize.x + 12;

@@ -38,7 +38,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 	Transform cd11ef498d77f1d8f2442e2cc96e1506a;
 	UISprite cd3a135d7ba7b361c9ca266c071db57fe;
 	bool ce4c585b5f72875be0648b513636c5c6e;
-	List<Transform> cecfb235931eeb1c49f00ca94c0bd0684;
+	Transform[] cecfb235931eeb1c49f00ca94c0bd0684;
 	UILabel cf2cf7f420829129a0541b914be1c52f1;
 	UILabel cf4ae7f9a2ef65c1ad9b1c4165429106a;
 	CommonUIItemSlot[] criterionUIItemSlot;
@@ -124,7 +124,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 	Transform[] cb9e834e68da1dab7f5b4a155c2f27844;
 	CommonUIPartnerIcon[] cf7c0dc465708deb6241ebe4ee2fd312e;
 	UILabel[] c6606eae944e20d0bb83e0845374d59bf;
-	StageReadyUIItemListManager c0c9f65d0f9bf5410ad810cb12895300a;
+	StageReadyUIDropItemListManager c0c9f65d0f9bf5410ad810cb12895300a;
 	StageReadyUIDropItemListManager c3768f2b588e8a86e2a92960822336012;
 	InventoryUIControl inventoryUI;
 	PartnerUIControl partnerUI;
@@ -318,4 +318,116 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 	{
 		gameObject.SetActive(active);
 	}
+
+	// The potion slots: as many as the screen shows can be opened, each bought from the shop's
+	// potion-slot products (category 3, any item kind) at the level of the slots already open.
+	const int MAX_POTION_COUNT = MAX_POTION_SLOT;
+	const int POTION_SLOT_UNLOCK_SHOP_TABID = 3;
+	const int POTION_SLOT_UNLOCK_SHOP_SUBID = 0;
+
+	// Text ids of the screen's popups (and the first home-touch talk).
+	static class ID
+	{
+		public const int POTION_ADD_PANAL_TITLE = 92001;
+		public const int POTION_ADD_PANAL_CONTENTS = 92002;
+		public const int POTION_CHANGE_NO_POTION = 92003;
+		public const int UI_INVENTORY_FULL_TITLE = 92004;
+		public const int POPUP_INVENTORY_SLOT_CHECK = 92005;
+		public const int UI_PARTNER_FULL_TITLE = 92006;
+		public const int POPUP_PARTNER_SLOT_CHECK = 92007;
+		public const int UI_PARTNER_STATUS_TITLE = 92008;
+		public const int POPUP_PARTNER_DIE = 92009;
+		public const int TICKET_NOT_USE_POPUP_TITLE = 92010;
+		public const int TICKET_NOT_USE_POPUP_CONTENTS = 92011;
+		public const int TUTORIAL_FIRST_HOMETOUCH = 92012;
+	}
+
+	// The methods the screen's popups and requests call back by name.
+	const string CALLBACK_MESSAGE_CONFIRM = "AddPotionSlotCallback";
+	const string CALLBACK_POTION_SLOT_RESULT = "PotionSlotResult";
+	const string CALLBACK_MESSAGE_CHECK_INVENTORY_SLOT = "CheckInventorySlotCallback";
+	const string CALLBACK_MESSAGE_CHECK_PARTNER_FULL = "CheckPartnerFullCallback";
+	const string CALLBACK_MESSAGE_CHECK_PARTNER_STATUS = "CheckPartnerAPCallback";
+	const string CALLBACK_MESSAGE_PARTNER_AP_CHECK = "LowPlasmaLevelConfirm";
+	const string STAGE_READY_RESULT = "EnterStageResult";
+	const string MAKE_DELAY_CHANGE_CALL = "ChangeSceneToEnter";
+	const string CALLBACK_CHARGE_TICKET = "ChargeTicketCallback";
+	const string CHECK_COLLECTION_EFFECT = "CheckCollectionEffect";
+	// A popup with no callback and no button text.
+	const string CONSTANS_EMPTT_MSG = "";
+	const string COMMON_MESSAGE_EMPTY = "";
+
+	static string MSG_POPUP_WILL_LOBBY { get { return GameDB.GetLocalizedString("MSG_POPUP_WILL_LOBBY"); } }
+
+	// No slot chosen; one more; no time.
+	const int INT_VALUE_NONE = -1;
+	const int INT_VALUE_ONE = 1;
+	const float FLOAT_VALUE_NONE = 0f;
+
+	// Where the stage panel stands when the screen is in place (before the potion slot offset).
+	const float HOME_STATE_POS_X = 0f;
+	const float HOME_STATE_POS_Y = 0f;
+	const float HOME_STATE_POS_Z = 0f;
+
+	// The first stage of the game (the map table's first map); the preference of its home-touch talk.
+	const int GAME_START_INIT_STAGE_ID = 10001;
+	const string PREFERENCE_TUTORIALGUIDE_HOMEONE = "TUTORIALGUIDE_HOMEONE";
+
+	// The two battle slots of the partners.
+	enum SELECTED_PARTNER_SLOT_INDEX { FIRST = 0, SECOND = 1 }
+
+	// A partner that fell in battle is charging until it can fight again.
+	const byte PLAYER_STATE_DEAD = SERVERCONSTANTS.PARTNER_STATUS_CHARGING;
+
+	enum PacketResult { SUCCESS = NetworkResult.SUCCESS }
+
+	// The ticket-use effect: the depth of the effect in the fx camera, its play speed and the wait
+	// after its hit frame; the effects made so far by target, and the shots fired.
+	const float ACTOR_Z_VALUE = 10f;
+	const float FLAME_SPEED_NOMAL = 1f;
+	const float FX_MOTION_DELAY_SECOND = 0.5f;
+	Dictionary<ScaleAnimTarget, ActionControllTarget> effectControllers = new Dictionary<ScaleAnimTarget, ActionControllTarget>();
+	int effectActionIndex;
+
+	// The fly root of an effect (with its ActionObject) and the effect under it.
+	class ActionControllTarget
+	{
+		public GameObject topGUI;
+		public GameObject target;
+
+		public ActionControllTarget(GameObject topGUI, GameObject target)
+		{
+			this.topGUI = topGUI;
+			this.target = target;
+		}
+	}
+
+	// The potion picker is the screen's potion list; whether it carries its make-potion row.
+	StageReadyUIItemListManager potionListMgr { get { return itemListManager; } }
+	bool ScrollList_Result;
+
+	// The hero's Parameter that GetMainHeroParam keeps.
+	Parameter cdfc448cfabbef571f94ce447a2f9e063 { get { return mainHeroParam; } }
+
+	// The potion slots' name labels and drop-zone sprites, beside the slots.
+	UILabel[] cb6955f84e2f5209104c4025220e66197;
+	UISprite[] cefa55d55e0af3880cb2153764753bc2c;
+
+	// The ticket boosters as the formula gives them (Awake): their multipliers and open levels.
+	int[] ce58a6efa0d30f52fe943386145d8ec8c { get { return ticketBosterMultipleValue; } }
+	int[] boosterValue { get { return ticketBosterMultipleValue; } }
+	int[] boosterOpenLv { get { return ticketBoosterLevel; } }
+	// A booster button's check icon and title label.
+	const string BoosterButtonComponent = "ICON-iconCheck";
+	const string BoosterLabel = "LABEL-title";
+
+	// The stage whose map the suggestion reads.
+	int mapLevel { get { return cf80cc581c50a009998b9d567793423fa; } }
+
+	// The danger UI (the one TouchDangerUI closes), as the screen's GUI at MapGui.
+	const int MapGui = 0;
+	GameObject[] uiSprites { get { return new GameObject[] { dangerModeUI.gameObject }; } }
+
+	// The buff description popup's sprite, sized to its text.
+	UISprite sprTextBuffPopup { get { return textBuffPopup.GetComponent<UISprite>(); } }
 }

@@ -72,17 +72,17 @@ public class StageReadyUIDropItemListManager : MonoBehaviour
                     else
                     {
                         // An item ID missing from the database still takes a slot, shown empty.
-                        commonSlot.SetItemEmptySlot(false, false, string.Empty);
+                        commonSlot.SetEmptyItemSlot(false, false, string.Empty);
                     }
                 }
                 else if (itemList[itemData.index].PartnerID != 0)
                 {
-                    commonSlot.SetPartnerSlot(itemList[itemData.index].PartnerID);
+                    commonSlot.SetPartnerInfo(itemList[itemData.index].PartnerID);
                 }
             }
             else
             {
-                commonSlot.SetItemEmptySlot(false, false, string.Empty);
+                commonSlot.SetEmptyItemSlot(false, false, string.Empty);
             }
         }
     }

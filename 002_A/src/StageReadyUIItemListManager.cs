@@ -58,18 +58,18 @@ public class StageReadyUIItemListManager : MonoBehaviour
             if (itemList.Count > itemData.index)
             {
                 commonSlot.SetOnClickFunction(gameObject, "TouchItem");
-                commonSlot.SetCSHItemSlot(itemList[itemData.index], true);
+                commonSlot.SetItemSlot(itemList[itemData.index], true);
             }
             else if (itemData.index == itemList.Count && plusIconBool)
             {
                 commonSlot.SetOnClickFunction(gameObject, "TouchMakePotion");
-                commonSlot.SetItemEmptySlot(true, true, GameDB.GetLocalizedString("STR_MAKE_POTION"));
+                commonSlot.SetEmptyItemSlot(true, true, GameDB.GetLocalizedString("STR_MAKE_POTION"));
             }
             else
             {
                 // Clearing the click target stops reused rows from keeping an earlier handler.
                 commonSlot.SetOnClickFunction(gameObject, string.Empty);
-                commonSlot.SetItemEmptySlot(false, false, string.Empty);
+                commonSlot.SetEmptyItemSlot(false, false, string.Empty);
             }
         }
     }
