@@ -11,7 +11,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
 	public void ZoomInCharForCreationCallback(object data = null) {
 		c9072cc4be2da4db647de3fca22a594b5 = false;
 		c274da50eb581e3c0ffaf49328c11e4c5.enabled = false;
-		AbstractGlobalInstance<CommonUIBottomBtn>.GetGlobalInstance().SetBottomBtnVisible(false, false, false, false);
+		AbstractGlobalInstance<CommonUIBottomBtn>.GetGlobalInstance().SetBtnVisibleAll(false, false, false, false);
 
 		if (c4f1fb10a09acf2585dee2ebe4d1abfb5 == null) {
 			if (cb16f38ba5dc21290331452b77aa932e6 != null) {

@@ -8,7 +8,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 	public void EnterLobby()
 	{
 		//try to find lobby grid node and login
-		if(c274da50eb581e3c0ffaf49328c11e4c5 != null && Network.Instance.loginResult == true) {
+		if(c274da50eb581e3c0ffaf49328c11e4c5 != null && Network.Instance.loginResult == NetworkResult.SUCCESS) {
 
 				RefreshTopBarContents(true);
 

@@ -97,7 +97,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 				// panel is hidden only when it reports nothing was handled.
 				if( !this.inventoryUIControl.BackKeyFunction() )
 				{
-					this.inventoryUIControl.ShowBody( false );
+					this.inventoryUIControl.SetShow( false );
 				}
 
 				return true;
@@ -310,7 +310,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 
 			if( show )
 			{
-				this.inventoryUIControl.SetClickBlock( show );
+				this.inventoryUIControl.SetShow( show );
 				this.inventoryUIControl.InventoryShown();
 
 				if( this.showSkillPopup )

@@ -308,7 +308,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 		// The achievement manager may not exist yet; in that case the fame button is left as it
 		// was.
 		if ( null != AbstractSingleton<MainManager>.Instance.achievementManager )
-			cafd6ba0a3079a3abe02e744842db0c65.RefreshHomeFameButtonUI(AbstractSingleton<MainManager>.Instance.achievementManager.isAchievementCompleteAll());
+			cafd6ba0a3079a3abe02e744842db0c65.RefreshHomeFameButtonUI(AbstractSingleton<MainManager>.Instance.achievementManager.CheckAchievementAlert());
 
 		CallbackHandler l_callback = new CallbackHandler(gameObject, PostProcess.HOMEUICONTROL_SHOWFRIENDUI, true);
 		// The friend badge is set later, when the reply reaches NetworkFriendRequestList.

@@ -25,7 +25,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 	AchievementUIControl c06f81be740df1421ee4be92556557282 { get { return achievementUIControl; } set { achievementUIControl = value; } }
 	List<GameObject> c0d7c727476fb51bcc264031b6c4d9273;
 	PlasmaFusionUIControl c14d1e4f94e0b300a6590ba5ffd55d255 { get { return plasmaFusionUIControl; } set { plasmaFusionUIControl = value; } }
-	bool c1a6f6166a7f6b8cb1b617060f9f359ab;
+	GameObject c1a6f6166a7f6b8cb1b617060f9f359ab;
 	List<Transform> c1baad15634e4aacdac6979e955334bbb = new List<Transform>();
 	ArenaBattleReadyUIControl c1e688bb03604457a29152fbc0905022c { get { return arenaBattleReadyUIControl; } set { arenaBattleReadyUIControl = value; } }
 	SceneType c1f5540729e264e6df2721bfc2181281f;
@@ -221,4 +221,47 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 	public void ChangeChannelType(bool show) { ShowChatting(show); }
 
 	enum ServerListState { INIT }
+
+	// The lobby's state (kept for the lobby's own use).
+	enum LobbyState { NONE }
+
+	// The server's codes the lobby reads: chat kinds, a visit's result, the gacha box flag.
+	static class Protocol
+	{
+		public static class Chat
+		{
+			public static class TYPE
+			{
+				public const byte GENERAL = Definitions.CHAT_TYPE_NORMAL;
+				public const byte PARTY = CONSTANTS.SND_TYPE_CHAT_PARTY;
+				public const byte NOTIFY = Definitions.CHAT_TYPE_NOTICE;
+				public const byte WORLD = 3;
+			}
+		}
+
+		public static class Result
+		{
+			public const int SUCCESS = NetworkResult.SUCCESS;
+		}
+
+		public static class Player
+		{
+			public enum GACHA_BOX_TYPE { NOTHING = 0 }
+		}
+	}
+
+	// The prefab a spawned partner pet is made from.
+	static class Prefabs
+	{
+		public const string PartnerPetSpawn = "Prefabs/PartnerPetSpawn";
+	}
+
+	/// <summary>
+	/// After the character list came in, the lobby shows the player's data and currencies again.
+	/// </summary>
+	public void StateReload()
+	{
+		RefreshLobbyPlayerData();
+		RefreshTopBarContents(true);
+	}
 }

@@ -251,7 +251,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
         //텍스트 슬롯 매시지 응답처리 로비 or 라이브러리 or 채팅
         if (chattingUIControl != null && chattingUIControl.gameObject.activeInHierarchy)
         {
-            chattingUIControl.ReceiveChatData(result);
+            chattingUIControl.OnReceiveChat(result);
         }
         else
         {
@@ -263,7 +263,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
                         // of the home chat.
                         if (result.IsChannelChangedMsg() == false)
                         {
-                            var chatMessage = ChattingUIControl.GetChatMessageFromOwnerChatMessage(result);
+                            var chatMessage = ChattingUIControl.GetMessageFullString(result);
                             homeUIControl.SetOneLineChat(chatMessage, result.senderclass, string.Empty);
                         }
                     }
@@ -271,7 +271,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
                 case Protocol.Chat.TYPE.WORLD:
                 case Protocol.Chat.TYPE.PARTY:
                     {
-                        var oriChatMessage = ChattingUIControl.GetChatMessageFromOwnerChatMessage(result);
+                        var oriChatMessage = ChattingUIControl.GetMessageFullString(result);
                         // World and party lines whose converted text is empty are skipped.
                         if (string.IsNullOrEmpty(oriChatMessage) == false)
                         {
@@ -412,6 +412,6 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
         nowCutScene = true;
         charImage_sphereCollider.enabled = true;
 
-        AbstractGlobalInstance<CommonUIBottomBtn>.GetGlobalInstance().chageModeBottom(false, false, false, false);
+        AbstractGlobalInstance<CommonUIBottomBtn>.GetGlobalInstance().SetBtnVisibleAll(false, false, false, false);
     }
 }
