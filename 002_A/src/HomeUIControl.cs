@@ -670,7 +670,7 @@ public class HomeUIControl : MonoBehaviour
         Vector3 size = m_chat.printedSize;
         m_chatUnreadBar.width = 50 + (int)size.x;
         m_chatUnreadBar.height = 50 + (int)size.y;
-        m_masterIcon.SetClass(chat_master_id);
+        m_masterIcon.SetClassIcon(chat_master_id);
         
         // Cancelling first restarts the 5 s hide timer on every new line, so the bubble stays up
         // until 5 s after the last message.

@@ -348,7 +348,7 @@ public class StageFailGuidePopupUI : MonoBehaviour
 					if (AbstractSingleton<GameDB>.Instance.GetData(commonItemArray[i].itemid, out items, false) && (items.I_Type1 != 3 && items.I_Type1 != 1) && 2 != items.I_Type1)
 					{
 						int num2;
-						if (CommonUIItemSlot.CompareItemEquipPower(ref items, commonItemArray[i], out num2) > 0)
+						if (CommonUIItemSlot.GetCompareItemAttackValue(ref items, commonItemArray[i], out num2) > 0)
 						{
 							return true;
 						}
