@@ -213,7 +213,8 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 	public void GetMyBitMark() { RefreshPlayerNewContentsData(); }
 	public void ShowPatchNote() { ShowEventPopup(); }
 	public void HidePatchNote() { if (eventPopup != null) eventPopup.gameObject.SetActive(false); }
-	public void ShowProbabilityPopup(bool show, int doctorID, CommonItem targetItem, bool forTutorial) { if (show) GoToSceneAfterLoading(false, doctorID, targetItem, forTutorial); }
+	// The lab doctor's probability popup, as MainManager opens it outside the lobby.
+	public void ShowProbabilityPopup(bool show, int doctorID, CommonItem targetItem, bool forTutorial) { AbstractSingleton<MainManager>.Instance.ShowProbabilityPopup(doctorID, null); }
 	public void showTutorialUIObjects(bool show, int doctorID, CommonItem targetItem, bool forTutorial) { ShowHomeBar(show); }
 	// Nothing in this version of the lobby has a bookshelf, private rooms or channel types; the buttons only refresh the lobby.
 	public void ShowBookshelf(bool show) { ShowHomeMainMenu(); }
