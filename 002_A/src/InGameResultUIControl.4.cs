@@ -393,7 +393,7 @@ public partial class InGameResultUIControl : MonoBehaviour
             go.transform.localScale = Vector3.one;
             go.transform.localPosition = currentPos;
 
-            go.GetComponent<CommonUIItemSlot>().SetData(cData);
+            go.GetComponent<CommonUIItemSlot>().SetItemSlot(cData);
             // Clicks are routed to this object, which is where TouchGainItem receives the sender
             // slot.
             go.GetComponent<CommonUIItemSlot>().SetOnClickFunction(gameObject, "", false);
@@ -436,7 +436,7 @@ public partial class InGameResultUIControl : MonoBehaviour
         if (!cd52a43ff87652405e22f4e9a2d57d46f)
             return;
 
-        CommonItem cData = sender.GetComponent<CommonUIItemSlot>().itemData;
+        CommonItem cData = sender.GetComponent<CommonUIItemSlot>().GetCommonItem();
 
         // An itemid of 0 is treated as an empty slot, so no popup opens.
         if (cData == null || cData.itemid == 0)

@@ -10,9 +10,9 @@ public partial class InGameResultUIControl : MonoBehaviour
 	List<CommonItem> c0a05707031abdcce5006e7831039c7ef;
 	int c0b0a0e2cc17b9e97ca894c68c638848f;
 	string c273fe075b9e49a31d9fcd004a6ac8a66;
-	Object c2a0584bfb6eba46b432048c894c2fa2f;
+	GameObject c2a0584bfb6eba46b432048c894c2fa2f;
 	int c32c5574e9bce9972c800ebaead5e51ef;
-	Object c46fd3fcd80de954628a923b01c8dac59;
+	GameObject c46fd3fcd80de954628a923b01c8dac59;
 	int c644f3535decb9749f62aaedb62071407;
 	string c6b5261385873772273633751bb94a983;
 	Transform c6b5b221c1189ff35afb77b004e1fe7f4;

@@ -288,13 +288,13 @@ public partial class InGameResultUIControl : MonoBehaviour
 			{
 				if (MainManager.Instance.achievementManager != null)
 				{
-					MainManager.Instance.achievementManager.ReportAchievement(datas, null);
+					MainManager.Instance.achievementManager.GetAchievement(datas, null);
 				}
 			}
 			//업적 처리
 			foreach (CommonItem item in _items)
 			{
-				AchievementManager.CollectionReport(item);
+				AchievementManager.GetAchievementByItem(item);
 			}
 
 			bool result2 = ShowGainDoctorPopup(doctorID);
