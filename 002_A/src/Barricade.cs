@@ -24,22 +24,21 @@ public class Barricade : AbstractLogic {
 
 		base.Awake();
 
-		AppearanceObject appearance = GetComponent< AppearanceObject >(true);
+		AppearanceObject appearance = GetComponent< AppearanceObject >();
 		if ( string.IsNullOrEmpty( resourceName ) == false )
-            resource.SwitchResourceTo( resourceName , true );
+            appearance.LoadModel( resourceName , true );
 
-		Parameter param = GetComponent< Parameter >(true);
+		Parameter param = GetComponent< Parameter >();
 
-		logic.SaveCurrentHP( param.MAX_HP );
-		logic.SaveMAX_HP( param.MAX_HP );
+		param.RedefineHP( param.MAX_HP );
 	}
 		
 	public override void OnResourceReady()
 	{
-		AppearanceObject appearance = GetComponent< AppearanceObject >(true);
+		AppearanceObject appearance = GetComponent< AppearanceObject >();
 		if ( string.IsNullOrEmpty( resourceName ) == false )
         {
-            resource.SwitchResourceTo( resourceName , true );
+            appearance.LoadModel( resourceName , true );
         }
         CreatePathFindNodes();
 	}
@@ -62,7 +61,7 @@ public class Barricade : AbstractLogic {
     {
         base.OnConditionChanged();
 
-        if ( objectInfo.zoneID >= 1 )
+        if ( networkObject.zoneID >= 1 )
         {
             OpenNextObject( true );
         }
@@ -97,17 +96,17 @@ public class Barricade : AbstractLogic {
     {
         // Captured before the base call so the network message below only goes out when the HP
         // really changed.
-        int preHP = logic.currentHP;
+        int preHP = parameter.GetHP();
         base.SetHP(hp, share);
 
-        bool isHPChanged = (logic.currentHP != preHP);
+        bool isHPChanged = (parameter.GetHP() != preHP);
         if (Logger.ENABLE_LOG)
         {
             Logger.Instance.DE_LOG("[Barricade][Support OE HP] " + this.name + ", " + preHP + ", HP:" + hp);
         }
-        if (resource)
+        if (appearanceObject)
         {
-            resource.UpdateHP();
+            appearanceObject.UpdateHPAppearance();
         }
 
         // 改變占路型
@@ -124,7 +123,7 @@ public class Barricade : AbstractLogic {
             BeDead();
         }
         else{
-            if (isDying())
+            if (IsDead())
             {
                 state = LogicState.ATTACKED;
             }
@@ -136,7 +135,7 @@ public class Barricade : AbstractLogic {
             {
                 // Only the host broadcasts; clients apply HP through SetNetworkState with share
                 // false, so they never echo it back.
-                Network.Instance.SendComponentDamage(objectInfo.classType, objectInfo.networkID , this.transform.position, networkView.viewID, Network.NetworkMessage.ModifyState , logic.currentState, hp);
+                Network.Instance.SendComponentDamage(networkObject.classType, NUID.GetNetID(networkObject.networkID), this.transform.position, 0, 0, 0, 0, hp, (int)state);
             }
         }
     }
@@ -150,7 +149,7 @@ public class Barricade : AbstractLogic {
 
     public override void ChangeNetworkState(int state, int hp, int damage)
     {
-        if (isDying() == false)
+        if (IsDead() == false)
         {
             // Negative HP values from the network are ignored.
             if (hp >= 0)
@@ -172,9 +171,9 @@ public class Barricade : AbstractLogic {
             // Only a barricade already at zero HP reacts, and only when GetNextZoneID returns 0,
             // which leads to either destroyed (0) or MAX_DAMAGE (3) depending on
             // autoDestroyAfterCompletion.
-            if (logic.currentHP == 0)
+            if (parameter.GetHP() == 0)
             {
-                var nextZoneID = stageObject.GetNextZoneID(objectInfo.zoneID);
+                var nextZoneID = stageObject.GetNextZoneID(networkObject.zoneID);
                 if (Logger.ENABLE_LOG)
                 {
                     Logger.Instance.DE_LOG("[Barricade][OnCompleted] nextZoneID = " + nextZoneID);
@@ -198,7 +197,7 @@ public class Barricade : AbstractLogic {
 
     public override int CanGiveTargetEffect(NetworkObject target , int targetEffect)
     {
-        return (int)NetworkEnum.GiveEffectFailedReason.NULL;
+        return CONSTANTS.DISABLED;
     }
 
     public override bool CanBeAttacked()
@@ -216,14 +215,14 @@ public class Barricade : AbstractLogic {
         {
             // Otherwise only a barricade at full HP (3) can be hit, and one hit drops it straight
             // to DESTROYED.
-            return logic != null && logic.currentHP == MAX_HP;
+            return parameter != null && parameter.GetHP() == MAX_HP;
         }
         return false;
     }
     
     public void ChangeToDestroyMobs()
     {
-        if (logic.currentHP == 0)
+        if (parameter.GetHP() == 0)
         {
             Logger.Instance.DE_LOG("[Barricade] Change To Destroy Mobs Failed, mobs had already been destroyed: " + name);
             return;

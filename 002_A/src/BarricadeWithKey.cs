@@ -174,7 +174,7 @@ public class BarricadeWithKey : Barricade
       CollisionNotifier triggerNotifier = trigger.AddComponent<CollisionNotifier>();
       triggerNotifier.noticeTarger = gameObject;
 
-      var resouceBody = playerLogic.GetResourceBody();
+      var resouceBody = appearanceObject.GetResourceBody();
       if(resouceBody != null)
       {
          Transform eyeCatchByCameraBody = AppearanceObject.FindChildRecurse("cube_face",resouceBody.transform);
@@ -373,7 +373,7 @@ public class BarricadeWithKey : Barricade
          type = (InGameUIControl.PROP_TYPE)(InGameUIControl.PROP_TYPE.BARRICADE_NORMAL_LV2_BUFF + skillLevel);
       }
       inGameUIControl.propMessagePopupManager.ShowPropPopup(
-         type,text,string.Empty,2f,0.7f,-0.3f,true,string.Empty);
+         type,text,string.Empty,2f,0.7f,-0.3f,true);
    }
 
    public void NotifyMessageBoxHidden(System.Object o)
@@ -396,7 +396,7 @@ public class BarricadeWithKey : Barricade
          {
             // The partner must hold at least skillLevel of the item; with skillLevel 2 a count of
             // 1 is refused.
-            if(partner.GetStatus(itemType) >= skillLevel)
+            if(partner.getInstanceItemCount(itemType) >= skillLevel)
             {
                return true;
             }
@@ -424,7 +424,7 @@ public class BarricadeWithKey : Barricade
                {
                   // A character holding none of the item skips opening and falls through to the
                   // tutorial hint.
-                  if(_noticedLogic.GetStatus(itemType) > 0)
+                  if(_noticedLogic.getInstanceItemCount(itemType) > 0)
                   {
                      if(ContainsBarricadeKey(_noticedLogic,itemType))
                      {
@@ -554,7 +554,7 @@ public class BarricadeWithKey : Barricade
          {
             // After a resync, a local player who already holds the key has the barricade opened at
             // once, without consuming the item.
-            if(stageObject.GetMyPlayer().GetStatus(itemType) > 0)
+            if(stageObject.GetMyPlayer().getInstanceItemCount(itemType) > 0)
             {
                AbstractSingleton<Logger>.Instance.DE_LOG("Keybox localPlayerが所有しているので破壊可能になる " + name + " / " + itemType);
                SetHP(0);

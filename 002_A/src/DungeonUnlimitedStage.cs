@@ -574,11 +574,8 @@ public class DungeonUnlimitedStage : ScenarioStage
 			}
 			
 			AbstractSingleton<MainManager>.Instance.gameUI.propMessagePopupManager.ShowPropPopup(InGameUIControl.PROP_TYPE.MESSAGE_OK,
-			                                                                                     AbstractSingleton<GameDB>.Instance.GetText(CONSTANTS.STAGE_TEXT_DUNGEON_CLEAR), string.Empty,
-			                                                                                     CONSTANTS.PROP_MESSAGE_CLEAR_MESSAGE, CommonString.COMMON_OK,
-			                                                                                     CommonString.COMMON_OK,
-			                                                                                     false, 0);
-			AbstractSingleton<Sound>.Instance.PlayEffectSound(null, CONSTANTS.SOUND_RESULT_WIN, false, false);
+			                                                                                     AbstractSingleton<GameDB>.Instance.GetText(CONSTANTS.STAGE_TEXT_DUNGEON_CLEAR), string.Empty);
+			AbstractSingleton<Sound>.Instance.PlayEffectSound(null, CONSTANTS.SOUND_RESULT_WIN);
 			
 			ChangeResultPlayerAction(true);
 		}
@@ -728,19 +725,13 @@ public class DungeonUnlimitedStage : ScenarioStage
 		if(enoughGuildPoint)
 		{
 			AbstractSingleton<MainManager>.Instance.gameUI.propMessagePopupManager.ShowPropPopup(InGameUIControl.PROP_TYPE.MESSAGE_OK,
-			                                                                                     AbstractSingleton<GameDB>.Instance.GetText(CONSTANTS.STAGE_TEXT_DUNGEON_CLEAR), string.Empty,
-			                                                                                     CONSTANTS.PROP_MESSAGE_CLEAR_MESSAGE, CommonString.COMMON_OK,
-			                                                                                     CommonString.COMMON_OK,
-			                                                                                     false, 0);
+			                                                                                     AbstractSingleton<GameDB>.Instance.GetText(CONSTANTS.STAGE_TEXT_DUNGEON_CLEAR), string.Empty);
 			UpsightControl.UpsightDungeonStageClear(stageStartResult.mapID);
 		}
 		else
 		{
 			AbstractSingleton<MainManager>.Instance.gameUI.propMessagePopupManager.ShowPropPopup(InGameUIControl.PROP_TYPE.MESSAGE_OK,
-			                                                                                     AbstractSingleton<GameDB>.Instance.GetText(CONSTANTS.STAGE_TEXT_DUNGEON_FAIL), string.Empty,
-			                                                                                     CONSTANTS.PROP_MESSAGE_GAME_OVER, CommonString.COMMON_OK,
-			                                                                                     CommonString.COMMON_OK,
-			                                                                                     false, 0);
+			                                                                                     AbstractSingleton<GameDB>.Instance.GetText(CONSTANTS.STAGE_TEXT_DUNGEON_FAIL), string.Empty);
 			UpsightControl.UpsightDungeonStageDefeat(stageStartResult.mapID);
 		}
 		

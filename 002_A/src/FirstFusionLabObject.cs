@@ -81,10 +81,10 @@ public class FirstFusionLabObject : MonoBehaviour
         //미니팝업 숨기기
 		AbstractGlobalInstance<CommonUITopBar>.GetGlobalInstance().SetActiveMiniPopupAll(false);
         AbstractGlobalInstance<CommonUITopBar>.GetGlobalInstance().SetVisibleTopBarBackButton(false);
-        AbstractGlobalInstance<CommonUIBottomBtn>.GetGlobalInstance().SetVisibleLabbitManual(false, false, false, true);
+        AbstractGlobalInstance<CommonUIBottomBtn>.GetGlobalInstance().SetBtnVisibleAll(false, false, false, true);
 
         //가데이터
-        Player myPlayer = MainManager.GetAnyPlayerInfo(0, Network.Instance.GetMyInfo().uin, Network.Instance.GetMyInfo().nickName, MainManager.GetRaceIndex(Network.Instance.GetMyInfo().race), Network.Instance.GetMyInfo().sex == 1, false);
+        Player myPlayer = MainManager.GetAnyPlayerInfo(0, Network.Instance.GetMyInfo().playername, Network.Instance.GetMyInfo().userid, Network.Instance.GetMyInfo().level, false);
 
 		myPlayer.uuid = Network.Instance.GetMyInfo().uuid;
 		
@@ -97,7 +97,7 @@ public class FirstFusionLabObject : MonoBehaviour
         myPlayerObject.transform.localPosition = Vector3.zero;
         myPlayerObject.transform.localRotation = Quaternion.identity;
 
-		myPlayerObject.InventoryBox(myPlayer.goodsB, myPlayer.goodsO, myPlayer.goods, myPlayer.preLoadingResource_5, myPlayer.preLoadingResource_10, myPlayer.fusion_rank1, myPlayer.is_otp, myPlayer.language);
+		myPlayerObject.GetComponent<InventoryBox>().SetPC(myPlayer);
 
         //Lab
         GameObject selectedPlayerObject = MainManager.CreateOtherPlayer(player, false, false,false, false);
@@ -106,7 +106,7 @@ public class FirstFusionLabObject : MonoBehaviour
         selectedPlayerObject.transform.localPosition = Vector3.zero;
         selectedPlayerObject.transform.localRotation = Quaternion.identity;
 
-		selectedPlayerObject.InventoryBox(player.goodsB, player.goodsO, player.goods, player.preLoadingResource_5, player.preLoadingResource_10, player.fusion_rank1, player.is_otp, player.language);
+		selectedPlayerObject.GetComponent<InventoryBox>().SetPC(player);
 
 		// Gives the two newly created characters time to appear before effects and dialogue start.
 		yield return new WaitForSeconds(1.5f);
@@ -114,7 +114,7 @@ public class FirstFusionLabObject : MonoBehaviour
         Dictionary<int, AbstractLogic> logicList = null;
 
         //이펙트 Start
-        myPlayerObject.GetComponent<ActionObject>().SetActionResult(ActionIndex.IDLE, false, false, 0.01f, false, 1.0f, null, 1.0f, 0.0f, null, false);
+        myPlayerObject.GetComponent<ActionObject>().SetAction(ActionIndex.IDLE, false, false, 0.01f, false, 1.0f, null, 1.0f, 0.0f, 0, null);
         
         //전범위 대사 시전~~
         TalkSystem.TalkData data = new TalkSystem.TalkData(90001, logicList, null, null);
@@ -128,7 +128,7 @@ public class FirstFusionLabObject : MonoBehaviour
         }
 
         // 이펙트 Off
-        myPlayerObject.GetComponent<ActionObject>().SetActionResult(ActionIndex.SELECT_GOOD, false, false, 0.01f, false, 1.0f, null, 1.0f, 0.0f, null, false);
+        myPlayerObject.GetComponent<ActionObject>().SetAction(ActionIndex.SELECT_GOOD, false, false, 0.01f, false, 1.0f, null, 1.0f, 0.0f, 0, null);
 
         // 퓨전 정보 대기
         while (player.fusion_id == 0)
@@ -146,13 +146,13 @@ public class FirstFusionLabObject : MonoBehaviour
         yield return new WaitForSeconds(3.0f);
 
         // 이펙트
-        myPlayerObject.GetComponent<ActionObject>().SetActionResult(ActionIndex.SELECT_GOOD, false, false, 0.01f, false, 1.0f, null, 1.0f, 0.0f, null, false);
+        myPlayerObject.GetComponent<ActionObject>().SetAction(ActionIndex.SELECT_GOOD, false, false, 0.01f, false, 1.0f, null, 1.0f, 0.0f, 0, null);
 
 
         yield return new WaitForSeconds(3.0f);
 
         // 이펙트 Off
-        myPlayerObject.GetComponent<ActionObject>().SetActionResult(ActionIndex.IDLE, false, false, 0.01f, false, 1.0f, null, 1.0f, 0.0f, null, false);
+        myPlayerObject.GetComponent<ActionObject>().SetAction(ActionIndex.IDLE, false, false, 0.01f, false, 1.0f, null, 1.0f, 0.0f, 0, null);
 
         data = new TalkSystem.TalkData(90002, logicList, null, null);
         talkSystem.StartTalk(data);
@@ -162,8 +162,7 @@ public class FirstFusionLabObject : MonoBehaviour
             yield return new WaitForSeconds(0.1f);
         }
 
-        // Always true here, so talk 90003 always plays and the progress bar is always told there
-        // was a following talk.
+        // Always true here, so talk 90003 always plays.
         bool hasNextTalk = true;
 
         if (hasNextTalk)
@@ -181,11 +180,11 @@ public class FirstFusionLabObject : MonoBehaviour
         MainManager.Instance.StopAllActionEffect();
 
         // 이펙트 Off
-        myPlayerObject.GetComponent<ActionObject>().SetActionResult(ActionIndex.SELECT_SPECIAL, false, false, 0.01f, false, 1.0f, null, 1.0f, 0.0f, null, false);
+        myPlayerObject.GetComponent<ActionObject>().SetAction(ActionIndex.SELECT_SPECIAL, false, false, 0.01f, false, 1.0f, null, 1.0f, 0.0f, 0, null);
 
         @PF.StopEffectSoundLoop();
 
-        // If patching is already done it leaves at once; otherwise it shows the progress bar and
+        // If patching is already done it leaves at once; otherwise it shows the loading tip and
         // ToLobby runs by name through the callback when patching finishes.
         if (AbstractSingleton<ResourceManager>.Instance.IsInitPatchFinished())
         {
@@ -193,8 +192,8 @@ public class FirstFusionLabObject : MonoBehaviour
         }
         else
         {
-            AbstractSingleton<MainManager>.Instance.ShowProgressBarLayer().SetShow(true, Localization.Get(TextForm.TitleMsg.PatchWaiting));
-            AbstractSingleton<MainManager>.Instance.ShowProgressBarLayer().SetConnectCompleted(false, false, null, hasNextTalk);
+            AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowLoadingTip(true);
+            AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().SetLoadingProgress(GameDB.GetLocalizedString("PatchWaiting"));
 
             AbstractSingleton<ResourceManager>.Instance.CheckInitScenePatchFinished(new CallbackHandler(this.gameObject, "ToLobby", false));
         }
@@ -212,7 +211,7 @@ public class FirstFusionLabObject : MonoBehaviour
         playThis = false;
 
 		Network.Instance.ParseLoginPacket();
-		AbstractSingleton<MainManager>.Instance.ChangeScene((int)BaseScene.FUSION, false);
+		AbstractSingleton<MainManager>.Instance.LoadLobbyScene(false);
 	}
 
     TalkSystem talkSystem;

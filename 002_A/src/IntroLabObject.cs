@@ -105,10 +105,10 @@ public class IntroLabObject : MonoBehaviour
 	private IEnumerator PlayScene()
 	{
 		// タイトルを消す
-		CommonUITopBar.Instance.Show( false );
-		CommonUITopBar.Instance.ShowBackBtn( false );
+		AbstractGlobalInstance<CommonUITopBar>.GetGlobalInstance().ShowTopBar( false );
+		AbstractGlobalInstance<CommonUITopBar>.GetGlobalInstance().SetVisibleTopBarBackButton( false );
 
-		CommonUIBottomBtn.GetGlobalInstance().Show( false,
+		CommonUIBottomBtn.GetGlobalInstance().SetBtnVisibleAll( false,
 										 false,
 										 false,
 										 false );

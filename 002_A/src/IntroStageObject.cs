@@ -140,7 +140,7 @@ public class IntroStageObject : ScenarioStage {
         }
 
         //ここでUIタイプを決定します
-        AbstractGlobalInstance<InGameUIControl>.GetGlobalInstance().SetUIState
+        AbstractGlobalInstance<InGameUIControl>.GetGlobalInstance().ChangeUIState
         (
             InGameUIControl.UI_STATE.STORY
         );
@@ -250,7 +250,7 @@ public class IntroStageObject : ScenarioStage {
 
         InGameUIControl inGameUIControl = AbstractGlobalInstance<InGameUIControl>.GetGlobalInstance();
 
-        inGameUIControl.SetUIState(InGameUIControl.UI_STATE.STORY);
+        inGameUIControl.ChangeUIState(InGameUIControl.UI_STATE.STORY);
 
         yield return new WaitForSeconds(1f);
 
@@ -364,7 +364,7 @@ public class IntroStageObject : ScenarioStage {
 
         // The approach point lies 2 units from the guard, and the same point is used later to put
         // the player back if the attack stalls.
-        movePosition = AIStateFindEnemyForPlayer.GetTargetDestination(player, targetNetworkObject.GetLogic(), 2f, AIStateFindEnemyForPlayer.UseForwardType.None);
+        movePosition = AIStateFindEnemyForPlayer.GetTargetDestination(player, targetNetworkObject.GetLogic(), 2f, AIStateFindEnemyForPlayer.UseForwardType.NONE);
 
         while(Vector3.Distance(player.transform.position, movePosition ) >= 2.5f)
         {
@@ -496,7 +496,7 @@ public class IntroStageObject : ScenarioStage {
         // below waits until a direction is held.
         if(! inGameUIControl.GetPressDownTouchPadDirectionOnWorld(out worldDirection))
         {
-            inGameUIControl.SetUIState(InGameUIControl.UI_STATE.CONTROLLABLE);
+            inGameUIControl.ChangeUIState(InGameUIControl.UI_STATE.CONTROLLABLE);
         }
 
         yield return new WaitForSeconds(0.5f);
@@ -508,7 +508,7 @@ public class IntroStageObject : ScenarioStage {
             yield return null;
         }
 
-        inGameUIControl.SetUIState(InGameUIControl.UI_STATE.STORY);
+        inGameUIControl.ChangeUIState(InGameUIControl.UI_STATE.STORY);
 
         yield return new WaitForSeconds(0.5f);
 
@@ -603,9 +603,9 @@ public class IntroStageObject : ScenarioStage {
 
         // Switching to CONTROLLABLE and straight back to STORY in the same frame; the order
         // matters because STORY must be the state left in place.
-        inGameUIControl.SetUIState(InGameUIControl.UI_STATE.CONTROLLABLE);
+        inGameUIControl.ChangeUIState(InGameUIControl.UI_STATE.CONTROLLABLE);
 
-        inGameUIControl.SetUIState(InGameUIControl.UI_STATE.STORY);
+        inGameUIControl.ChangeUIState(InGameUIControl.UI_STATE.STORY);
 
         while(! targetNetworkObject.GetLogic().IsDead())
         {
@@ -769,5 +769,19 @@ public class IntroStageObject : ScenarioStage {
 
     public override bool IsClickPlayerModel() {
         return true;
+    }
+}
+
+/// <summary>
+/// The intro's scripted walks in the form its coroutines give them: a walk (or a run, unless
+/// slowWalkMode) to targetPoint, on the navigation mesh when useNaviMeshPath; true when it starts.
+/// Its characters are moved by the scene, not by input, so there is no click marker to face
+/// (lookDirection), and each walk is reissued by the caller until it arrives.
+/// </summary>
+static class IntroStageWalk
+{
+    public static bool GoToPoint(this AbstractLogic logic, Vector3 targetPoint, Vector3 lookDirection, bool useNaviMeshPath, bool slowWalkMode, float repeatTargetReachedHaltSec, bool lookTarget)
+    {
+        return logic.MoveTo(targetPoint, !slowWalkMode, 0f, useNaviMeshPath);
     }
 }

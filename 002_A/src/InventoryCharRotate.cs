@@ -110,4 +110,11 @@ public class InventoryCharRotate : MonoBehaviour {
 		}
 	}
 
+	/// <summary>
+	/// Turns the press-and-drag spin on or off.
+	/// </summary>
+	public void ClickToRotate(bool on)
+	{
+		enabled = on;
+	}
 }

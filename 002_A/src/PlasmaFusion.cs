@@ -446,12 +446,12 @@ public partial class PlasmaFusion : AbstractGlobalInstance<PlasmaFusion>
 
 			if( m_dicDoctorNameTag.ContainsKey(doctor_data.Position) )
 			{
-				m_dicDoctorNameTag[doctor_data.Position].OnChangedFusionDoctor(doctor_data.D_Level, AbstractSingleton<GameDB>.Instance.GetDoctorNameByID(A._52(132868) + doctor_data.Position));
+				m_dicDoctorNameTag[doctor_data.Position].Reset(doctor_data.D_Level, AbstractSingleton<GameDB>.Instance.GetDoctorNameByID(A._52(132868) + doctor_data.Position));
 			}
 
 			if( m_dicRetention.ContainsKey(doctor_data.Position))
 			{
-				m_dicRetention[doctor_data.Position].SetCoolTime(doctor_data,reset_FCTime);
+				m_dicRetention[doctor_data.Position].SetPlasmaBonus(doctor_data,reset_FCTime);
 			}
 		}
 		else
@@ -625,7 +625,7 @@ public partial class PlasmaFusion : AbstractGlobalInstance<PlasmaFusion>
 			
 			Invoke(Bleu._10(173274), A._186(132932));
 			
-			m_InventoryBox.ChangeInventoryList(fusion_data);
+			m_InventoryBox.SetPC(fusion_data);
 			
 			CommonUITopBar  commonUITopBar = AbstractGlobalInstance<CommonUITopBar>.GetGlobalInstance();
 			if( null != commonUITopBar)
@@ -644,13 +644,13 @@ public partial class PlasmaFusion : AbstractGlobalInstance<PlasmaFusion>
 							PlasmaDoctorNameTag namtag;
 							if (m_dicDoctorNameTag.TryGetValue(doctor_data.Position,out namtag))
 							{
-								namtag.SetFusionDoctor(doctor_data.D_Level, AbstractSingleton<GameDB>.Instance.GetDoctorNameByID(A._52(132944) + doctor_data.Position), doctor);
+								namtag.Initiate(doctor_data.D_Level, AbstractSingleton<GameDB>.Instance.GetDoctorNameByID(A._52(132944) + doctor_data.Position), doctor);
 							}
 
 							PlasmaDoctorRetention retention_item;
 							if(m_dicRetention.TryGetValue(doctor_data.Position,out retention_item))
 							{
-								retention_item.SetCoolTime(doctor_data,data.doctor_cooltime);
+								retention_item.SetPlasmaBonus(doctor_data,data.doctor_cooltime);
 							}
 
 							doctor.ChangeModel(data.doctorID, data.doctorEXP, this);
@@ -848,7 +848,7 @@ public partial class PlasmaFusion : AbstractGlobalInstance<PlasmaFusion>
 	private void ShowFusionGUI()
 	{
 		BackupDoctor(A._52(133048) != 0);
-		m_fusionUI.ShowFusionUI(A._52(133052) != 0, A._52(133056));
+		m_fusionUI.ToggleAllDoctorGUI(A._52(133052) != 0, A._52(133056));
 
 		GUIShown(A._52(133060) != 0);
 	}
@@ -970,7 +970,7 @@ public partial class PlasmaFusion : AbstractGlobalInstance<PlasmaFusion>
 
 		foreach (var doctor in m_dicDoctorNameTag.AsEnumerable())
 		{
-			doctor.Value.ShowDoctorNameTag(A._52(133104) != 0);
+			doctor.Value.SuccessOn(A._52(133104) != 0);
 		}
 
 		if (m_DCTagEnabled == false)
@@ -986,7 +986,7 @@ public partial class PlasmaFusion : AbstractGlobalInstance<PlasmaFusion>
 	{
 		foreach (var doctor in m_dicDoctorNameTag.AsEnumerable())
 		{
-			doctor.Value.ShowDoctorNameTag(A._52(133112) != 0);
+			doctor.Value.SuccessOn(A._52(133112) != 0);
 		}
 
 		if (m_DCTagEnabled == false)

@@ -128,7 +128,7 @@ public partial class ScalableWall : BarricadeWithKey
         {
             _elePlayer.Stop();
         }
-        AbstractSingleton<Sound>.Instance.PlayEffectSound(this.gameObject, CONSTANTS.SOUND_ELECT_DOOR_OPEN, false, 1.0f);
+        AbstractSingleton<Sound>.Instance.PlayEffectSound(this.gameObject, CONSTANTS.SOUND_ELECT_DOOR_OPEN, 1.0f);
         yield return new WaitForSeconds(1.0f);
 
         //to make a side door become fall
@@ -150,7 +150,7 @@ public partial class ScalableWall : BarricadeWithKey
 
         if (this.completedBGM)
         {
-            AbstractSingleton<Sound>.Instance.PlayBGM(this.completedBGM, true);
+            AbstractSingleton<Sound>.Instance.PlayBGM(this.completedBGM, 1f, true);
 
         }
     }

@@ -75,7 +75,7 @@ public class SceneDialogue : MonoBehaviour
                 return false;
             }
 
-            int num = AbstractSingleton<GameDB>.Instance.CheckCondition(plasma_Doctor.Position, 2);
+            int num = AbstractSingleton<GameDB>.Instance.GetNextScene(plasma_Doctor.Position, 2);
             // All three conditions must hold: a scene exists, this session has not shown it, and
             // the player does not yet own a doctor at that position.
             if (num != 0 && !_shownPartnerTalk.ContainsKey(plasma_Doctor.Position) &&
@@ -120,7 +120,7 @@ public class SceneDialogue : MonoBehaviour
                 return false;
             }
 
-            int num = AbstractSingleton<GameDB>.Instance.CheckCondition(pc_Status.Class, 3);
+            int num = AbstractSingleton<GameDB>.Instance.GetNextScene(pc_Status.Class, 3);
             if (num != 0 && !_shownPartnerTalkInMission.ContainsKey(pc_Status.Class))
             {
                 GameObject gameObject = new GameObject("CheckSceneForPartnerDialogue");
@@ -153,7 +153,7 @@ public class SceneDialogue : MonoBehaviour
                     return false;
                 }
 
-                int num = AbstractSingleton<GameDB>.Instance.CheckCondition(pc_Status.Class, 4);
+                int num = AbstractSingleton<GameDB>.Instance.GetNextScene(pc_Status.Class, 4);
                 if (num != 0 && !_shownPartnerTalkAfterMission.ContainsKey(pc_Status.Class))
                 {
                     GameObject gameObject = new GameObject("CheckSceneAfterForPartnerDialogue");
@@ -234,7 +234,7 @@ public class SceneDialogue : MonoBehaviour
         }
         if (flag)
         {
-            int num = AbstractSingleton<GameDB>.Instance.CheckCondition(50143, 40);
+            int num = AbstractSingleton<GameDB>.Instance.GetNextScene(50143, 40);
             if (num != 0 && Preference.IsFirstEnterStageByMap(50143, 40))
             {
                 // The flag is saved before the talk starts, so the guide is not replayed even if
@@ -262,7 +262,7 @@ public class SceneDialogue : MonoBehaviour
     /// </summary>
     public static int GetSceneIDAtStagePlayByMap(int mapID, int sceneType)
     {
-        int num = AbstractSingleton<GameDB>.Instance.CheckCondition(mapID, sceneType);
+        int num = AbstractSingleton<GameDB>.Instance.GetNextScene(mapID, sceneType);
         if (num != 0)
         {
             if (Preference.IsFirstPlayStageByMap(mapID, sceneType))
@@ -358,7 +358,7 @@ public class SceneDialogue : MonoBehaviour
         {
             return 0;
         }
-        int num = AbstractSingleton<GameDB>.Instance.CheckCondition(pC_Status.Class, 5);
+        int num = AbstractSingleton<GameDB>.Instance.GetNextScene(pC_Status.Class, 5);
         if (num != 0 && Preference.IsFirstOpenByClass(pC_Status.Class))
         {
             return num;
@@ -394,7 +394,7 @@ public class SceneDialogue : MonoBehaviour
         {
             return false;
         }
-        int num = AbstractSingleton<GameDB>.Instance.CheckCondition(partnerClassID, 6);
+        int num = AbstractSingleton<GameDB>.Instance.GetNextScene(partnerClassID, 6);
         if (num != 0 && !Preference.readPartnerCommandCenter(partnerClassID))
         {
             GameObject gameObject = new GameObject("CheckPartnerCommandCenterGuideDialogue");
@@ -413,7 +413,7 @@ public class SceneDialogue : MonoBehaviour
     public static bool CheckCharacterTeamNewGuide(int mapID, InGameResultUIControl resultUI)
     {
         int sceneType = 28;
-        int num = AbstractSingleton<GameDB>.Instance.CheckCondition(mapID, sceneType);
+        int num = AbstractSingleton<GameDB>.Instance.GetNextScene(mapID, sceneType);
         if (num != 0 && Preference.IsFirstEnterStageByMap(mapID, sceneType))
         {
             Preference.SaveFirstEnterStageByMap(mapID, sceneType);
@@ -431,7 +431,7 @@ public class SceneDialogue : MonoBehaviour
     /// </summary>
     public static bool CanShowSpecialEvent(int mapID, int sceneType)
     {
-        int num = AbstractSingleton<GameDB>.Instance.CheckCondition(mapID, sceneType);
+        int num = AbstractSingleton<GameDB>.Instance.GetNextScene(mapID, sceneType);
         if (num != 0 && Preference.IsFirstEnterStageByMap(mapID, sceneType))
         {
             if (sceneType == 29 && Network.Instance.HasCharacter(50211))
@@ -472,7 +472,7 @@ public class SceneDialogue : MonoBehaviour
         return result;
     }
 
-    public static bool CheckSpecialEvent(int mapID, int sceneType, InGameResultUIControl resultUI)
+    public static bool CheckSpecialEvent(int mapID, int sceneType, InGameResultUIControl resultUI = null)
     {
         if (sceneType == 29)
         {
@@ -488,7 +488,7 @@ public class SceneDialogue : MonoBehaviour
             // The flag is saved before the scene id is read again and the talk starts, so repeated
             // calls show the event only once.
             Preference.SaveFirstEnterStageByMap(mapID, sceneType);
-            int num = AbstractSingleton<GameDB>.Instance.CheckCondition(mapID, sceneType);
+            int num = AbstractSingleton<GameDB>.Instance.GetNextScene(mapID, sceneType);
             GameObject gameObject = new GameObject("CheckSceneDialogue");
             SceneDialogue sceneDialogue = gameObject.AddComponent<SceneDialogue>();
             if (sceneType == 29 || sceneType == 30)
@@ -512,7 +512,7 @@ public class SceneDialogue : MonoBehaviour
     {
         int num = 50141;
         int lastStageIDForMapID = SceneDialogue.GetLastStageIDForMapID(num, lastMapID);
-        int num2 = AbstractSingleton<GameDB>.Instance.CheckCondition(lastStageIDForMapID, num);
+        int num2 = AbstractSingleton<GameDB>.Instance.GetNextScene(lastStageIDForMapID, num);
         if (num2 != 0 && Preference.IsFirstStageFinishLobbyGuide(lastStageIDForMapID, num))
         {
             Preference.SaveFirstStageFinishLobbyGuide(lastStageIDForMapID, num);
@@ -532,7 +532,7 @@ public class SceneDialogue : MonoBehaviour
     public static int GetLastStageIDForMapID(int sceneType, int lastMapID)
     {
         int num = lastMapID;
-        IList<GameDB.STalkText> sceneByMapID = AbstractSingleton<GameDB>.Instance.GetSceneByMapID(sceneType);
+        IList<GameDB.STalkText> sceneByMapID = AbstractSingleton<GameDB>.Instance.GetDTalkTextList(sceneType);
         if (sceneByMapID != null && sceneByMapID.Count > 0)
         {
             while (num > 0)
@@ -739,7 +739,7 @@ public class SceneDialogue : MonoBehaviour
                     if (null != gameObject)
                     {
                         InGameUISkillButton component = gameObject.GetComponent<InGameUISkillButton>();
-                        if (null != component && component.CanExecuteSkill())
+                        if (null != component && component.CheckInputEnable())
                         {
                             AbstractSingleton<MainManager>.Instance.GetCommonGUIControl()
                                 .ShowGuidePoint(true, gameObject.transform, true);
@@ -1084,7 +1084,7 @@ public class SceneDialogue : MonoBehaviour
             {
                 instance.SetTouchLock(true);
                 yield return new WaitForSeconds(0.5f);
-                int guideScene = AbstractSingleton<GameDB>.Instance.CheckCondition(50142, 28);
+                int guideScene = AbstractSingleton<GameDB>.Instance.GetNextScene(50142, 28);
                 if (guideScene != 0)
                 {
                     this.PlayNormalGuide(guideScene, this._resultUI, 0, false);
@@ -1192,5 +1192,118 @@ public class SceneDialogue : MonoBehaviour
             UnityEngine.Object.Destroy(itc_Skill);
         }
         yield break;
+    }
+
+    /// <summary>
+    /// The moments of a stage at which its map's dialogue starts, as the scene types of the talk
+    /// table.
+    /// </summary>
+    public enum StartDiaplogType
+    {
+        game_victory = CONSTANTS.TALK_SCENE_STAGE_FINISH,
+    }
+
+    /// <summary>
+    /// The lobby's talks around the first cure sit under this scene type, keyed by the index the
+    /// lobby passes: 0 right after the first cure, 1 when the player comes back to the game
+    /// after it. The main gate's talk sits under the stage-entry type, keyed by its map.
+    /// </summary>
+    private const int FIRST_CURE_SCENE_TYPE = CONSTANTS.TALK_SCENE_DOCTOR_AFTER;
+    private const int MAIN_GATE_SCENE_TYPE = CONSTANTS.TALK_SCENE_ENTER_STAGE;
+
+    /// <summary>
+    /// Set when the first cure's talk plays in this process, so the come-back talk waits for a
+    /// later run of the game.
+    /// </summary>
+    private static bool _firstCureTalkShownInThisRun = false;
+
+    /// <summary>
+    /// Plays the map's talk of this stage moment once, with the result screen's buttons locked
+    /// while it runs; true when it starts.
+    /// </summary>
+    public static bool CheckShowInGame(int mapID, InGameResultUIControl resultUI, StartDiaplogType type)
+    {
+        int sceneType = (int)type;
+        int num = AbstractSingleton<GameDB>.Instance.GetNextScene(mapID, sceneType);
+        if (num != 0 && Preference.IsFirstEnterStageByMap(mapID, sceneType))
+        {
+            Preference.SaveFirstEnterStageByMap(mapID, sceneType);
+            GameObject gameObject = new GameObject("CheckSceneDialogue");
+            SceneDialogue sceneDialogue = gameObject.AddComponent<SceneDialogue>();
+            sceneDialogue.PlayNormalGuide(num, resultUI, sceneType, false);
+            return true;
+        }
+        return false;
+    }
+
+    /// <summary>
+    /// Whether the map still has a talk of the stage-entry chain to play (type 7 or what
+    /// CheckNewByMap reports for it and the classes in l_up).
+    /// </summary>
+    public static bool CheckIsExistDialogue(int mapID, List<Player> l_up)
+    {
+        return SceneDialogue.GetSceneIDAtStagePlayByMap(mapID, 7) != 0 || SceneDialogue.CheckNewByMap(mapID, l_up);
+    }
+
+    /// <summary>
+    /// Plays the lobby's first-cure talk of this index and marks it shown.
+    /// </summary>
+    public static void InitDialogue(int index)
+    {
+        if (index == 0)
+        {
+            _firstCureTalkShownInThisRun = true;
+        }
+        Preference.SaveFirstEnterStageByMap(index, FIRST_CURE_SCENE_TYPE);
+        int num = AbstractSingleton<GameDB>.Instance.GetNextScene(index, FIRST_CURE_SCENE_TYPE);
+        if (num != 0)
+        {
+            GameObject gameObject = new GameObject("InitSceneDialogue" + index);
+            SceneDialogue sceneDialogue = gameObject.AddComponent<SceneDialogue>();
+            sceneDialogue.PlayNormalGuide(num, null, FIRST_CURE_SCENE_TYPE, false);
+        }
+    }
+
+    /// <summary>
+    /// The come-back talk (index 1) is due when the first cure's talk was shown in an earlier run
+    /// and the come-back talk not yet.
+    /// </summary>
+    public static bool ShouldShowOnRegameFirstCure()
+    {
+        return !_firstCureTalkShownInThisRun &&
+               !Preference.IsFirstEnterStageByMap(0, FIRST_CURE_SCENE_TYPE) &&
+               Preference.IsFirstEnterStageByMap(1, FIRST_CURE_SCENE_TYPE) &&
+               AbstractSingleton<GameDB>.Instance.GetNextScene(1, FIRST_CURE_SCENE_TYPE) != 0;
+    }
+
+    /// <summary>
+    /// Plays the main gate's talk of mapID once, while the lobby shows its main building; map 0
+    /// has none.
+    /// </summary>
+    public static bool CheckPlayForMainGate(int mapID, bool showMainBuilding)
+    {
+        if (mapID == 0 || !showMainBuilding)
+        {
+            return false;
+        }
+        int num = AbstractSingleton<GameDB>.Instance.GetNextScene(mapID, MAIN_GATE_SCENE_TYPE);
+        if (num != 0 && Preference.IsFirstEnterStageByMap(mapID, MAIN_GATE_SCENE_TYPE))
+        {
+            Preference.SaveFirstEnterStageByMap(mapID, MAIN_GATE_SCENE_TYPE);
+            GameObject gameObject = new GameObject("CheckSceneDialogue");
+            SceneDialogue sceneDialogue = gameObject.AddComponent<SceneDialogue>();
+            sceneDialogue.PlayNormalGuide(num, null, MAIN_GATE_SCENE_TYPE, false);
+            return true;
+        }
+        return false;
+    }
+
+    /// <summary>
+    /// The special events a won stage may bring: the new-character events (types 29 and 30); the
+    /// first one due plays.
+    /// </summary>
+    public static bool CheckSpecialEvent(int mapID)
+    {
+        return CheckSpecialEvent(mapID, 29) || CheckSpecialEvent(mapID, 30);
     }
 }

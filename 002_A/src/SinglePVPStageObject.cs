@@ -77,9 +77,9 @@ public class SinglePVPStageObject : ScenarioStage
 				false,
 				null
 			);
-			// Suffix keeps the spawned copy's id distinct from the local player's, so both can be
+			// A new stage id keeps the spawned copy apart from the local player, so both can be
 			// registered as network objects without clashing.
-			this.myPlayerInfo.uuid = myPlayerInfo.uuid + "_pvp";
+			this.myPlayerInfo.uuid = MainManager.Instance.stageObject.GetNewNetworkID();
 			this.myPlayerInfo.level = myPlayerInfo.level;	//레벨 바꾼다.
 			this.myPlayerInfo.skillIDs = myPlayerInfo.skillIDs;
 			this.myPlayerInfo.invensize = myPlayerInfo.invensize;
@@ -89,10 +89,9 @@ public class SinglePVPStageObject : ScenarioStage
 		}
 		else
 		{
-			// A chosen rival is used as given, but its uuid is still replaced with the local one
-			// plus the suffix.
+			// A chosen rival is used as given, but it still takes a new stage id.
 			this.myPlayerInfo = MainManager.Instance.PvPTarget;
-			this.myPlayerInfo.uuid = myPlayerInfo.uuid + "_pvp";
+			this.myPlayerInfo.uuid = MainManager.Instance.stageObject.GetNewNetworkID();
 		}
 
 		GameObject player = MainManager.CreateOtherPlayer( this.myPlayerInfo, false, false, false, false );
@@ -111,8 +110,8 @@ public class SinglePVPStageObject : ScenarioStage
 		Invoke( "RunAIInvoke", CONSTANTS.SK_COMBO_WAIT_TIME );
 		
 		// RIGHT team color goes on the opponent and LEFT on the local player.
-		opponentPlayer.SetOverlapEffect( true, GameDB.JsonColor.ToColor( AbstractSingleton<GameDB>.Instance.GetOtherData().PVPColorList[ ( int )TEAM_INDEX.RIGHT ] ), CONSTANTS.BATTLE_START_NETWORK_SET_WAIT_TIME );
-		MainManager.Instance.stageObject.GetMyPlayer().SetOverlapEffect( true, GameDB.JsonColor.ToColor( AbstractSingleton<GameDB>.Instance.GetOtherData().PVPColorList[ ( int )TEAM_INDEX.LEFT ] ), CONSTANTS.BATTLE_START_NETWORK_SET_WAIT_TIME );
+		opponentPlayer.SetOverlapEffect( true, ( Color )( AbstractSingleton<GameDB>.Instance.GetOtherData().PVPColorList[ ( int )TEAM_INDEX.RIGHT ] ), CONSTANTS.BATTLE_START_NETWORK_SET_WAIT_TIME );
+		MainManager.Instance.stageObject.GetMyPlayer().SetOverlapEffect( true, ( Color )( AbstractSingleton<GameDB>.Instance.GetOtherData().PVPColorList[ ( int )TEAM_INDEX.LEFT ] ), CONSTANTS.BATTLE_START_NETWORK_SET_WAIT_TIME );
 	}
 	
 	public override bool EndGame(bool bWin)

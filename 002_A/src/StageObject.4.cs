@@ -346,7 +346,7 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
                     {
                         // SetTarget runs after myObjectLogic is set, because it reads the avatar
                         // node from that logic.
-                        cameraRotate.setTarget(myPlayerObject, EncryptedValues.GetInt(186538) != 0, EncryptedValues.GetInt(186542) != 0, owner.myObjectLogic.GetAvatar().FindNode(EncryptedStrings.Get(251798)));
+                        cameraRotate.setTarget(myPlayerObject, EncryptedValues.GetInt(186538) != 0, EncryptedValues.GetInt(186542) != 0, owner.myObjectLogic.GetAppearanceObject().GetBoneByName(EncryptedStrings.Get(251798)));
                     }
                     // The player is either announced to the server at its spawn pose or only
                     // registered locally. The choice depends on stageSettings.
@@ -457,7 +457,7 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
                         owner.navIndicator.SetActive(EncryptedValues.GetInt(186646) != 0);
                     }
                     // Gear stats are logged once, after the player's stats have been set up.
-                    UpsightControl.LogStartStageGear(owner.mapID, owner.GetMyPlayer().GetStat().GetAttack(EncryptedValues.GetInt(186650) != 0), owner.GetMyPlayer().GetStat().DEF, owner.GetMyPlayer().GetStat().GetMaxHP(), owner.GetMyPlayer().GetStat().GetCriticalRate());
+                    UpsightControl.LogStartStageGear(owner.mapID, owner.GetMyPlayer().GetStat().GetATK(EncryptedValues.GetInt(186650) != 0), owner.GetMyPlayer().GetStat().DEF, owner.GetMyPlayer().GetStat().GetMaxHP(), owner.GetMyPlayer().GetStat().GetCriticalRate());
                     state = EncryptedValues.GetInt(186654);
                     break;
             }

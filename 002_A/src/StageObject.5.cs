@@ -131,7 +131,7 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
                     // around at the target itself.
                     if (lDiff.magnitude > 3.0f)
                     {
-                        this.wayMessage.SetHelpMeDirection(lDiff, null, false);
+                        this.wayMessage.ShowHelpMeAlarm(lDiff, null, false);
                     }
                     yield return null;
                 } while (AbstractSingleton<MainManager>.Instance.GetTime() - lStartTime < 1.0f &&
@@ -166,7 +166,7 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
         int lFollowCount = 0;
         NavMeshPath lPath = null;
         int lminMonsterCountForShowAlarm
-            = AbstractSingleton<GameDB>.Instance.getGameDBStageParam().minMonsterCountForShowAlarm;
+            = AbstractSingleton<GameDB>.Instance.GetOtherData().minMonsterCountForShowAlarm;
 
         // The coroutine ends by itself once no monsters remain.
         while (this.monsterGroup.Count > 0)
@@ -225,7 +225,7 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
                     var lDiff = lTargetPos - GetMyPlayer().transform.position;
                     if (lDiff.magnitude > 3.0f)
                     {
-                        this.wayMessage.SetMonsterAlarmDirection(lDiff, null, false);
+                        this.wayMessage.ShowMonsterAlarm(lDiff, null, false);
                     }
                     yield return null;
                 } while (AbstractSingleton<MainManager>.Instance.GetTime() - lStartTime < 1.0f &&

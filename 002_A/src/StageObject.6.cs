@@ -425,19 +425,25 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
 	}
 
 	/// <summary>
-	/// The help-me alarm: the nearest help-me target with a route from the player.
+	/// The help-me alarm: the nearest help-me target with a route from the player; the alarm shows
+	/// toward it (the loop then keeps its direction up to date).
 	/// </summary>
 	void CheckTargetInfoForPlayer(ref List<Network._TempTargetDistanceData> except, ref NavMeshPath path, ref NetworkObject target, ref float distance, ref bool locked, bool canChange)
 	{
 		CheckNearestTarget(targetGroup, ref path, ref target, ref distance, ref locked, canChange);
+		if (path != null && target != null && wayMessage != null && !wayMessage.IsHelpMeAlarmShown())
+			wayMessage.ShowHelpMeAlarm(target.transform.position - GetMyPlayer().transform.position);
 	}
 
 	/// <summary>
-	/// The monster alarm: the nearest monster with a route from the player.
+	/// The monster alarm: the nearest monster with a route from the player; the alarm shows toward
+	/// it.
 	/// </summary>
 	void checkMonsterAlarm(ref List<Network._TempTargetDistanceData> except, ref NavMeshPath path, ref NetworkObject target, ref float distance, ref bool locked, bool canChange)
 	{
 		CheckNearestTarget(monsterGroup, ref path, ref target, ref distance, ref locked, canChange);
+		if (path != null && target != null && wayMessage != null && !wayMessage.IsMonsterAlarmShown())
+			wayMessage.ShowMonsterAlarm(target.transform.position - GetMyPlayer().transform.position);
 	}
 
 	void CheckNearestTarget(Dictionary<int, NetworkObject> group, ref NavMeshPath path, ref NetworkObject target, ref float distance, ref bool locked, bool canChange)
@@ -1299,5 +1305,31 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
 	public string GetStageTypeName()
 	{
 		return AbstractSingleton<GameDB>.Instance.GetText(stageData.StageNameID);
+	}
+
+	/// <summary>
+	/// The stars the play so far earns (the result screen's live preview).
+	/// </summary>
+	public int GetScoreStar()
+	{
+		return GetCompleteStarCount();
+	}
+
+	/// <summary>
+	/// An object leaves the stage's counts by its number (the player number of its network id).
+	/// </summary>
+	public void RemoveStageObject(int objectIndex, bool share, bool force)
+	{
+		NetworkObject obj = Network.Instance.FindObject(NUID.Create(objectIndex));
+		if (obj != null)
+			RemoveObject(obj, share, force);
+	}
+
+	/// <summary>
+	/// A cut scene starts (a boss's close-up), with all the GUI out of the way.
+	/// </summary>
+	public void NowCutScene()
+	{
+		NowCutScene(true);
 	}
 }

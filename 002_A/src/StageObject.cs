@@ -384,7 +384,7 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
 
     public int GetCompleteStarCount()
     {
-        return m_currStage.GetStarCount(GetPointCompleteTimeBonus());
+        return m_currStage.GetStar(GetPointCompleteTimeBonus());
     }
 #endregion
 
@@ -453,7 +453,7 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
     private bool GetRoutePathBody(AbstractLogic target, out Vector3 targetPos, out NavMeshPath navPath)
     {
         Vector3 startPos = GetMyPlayer().GetHeart().position;
-        targetPos = AIStateFindEnemyForPlayer.GetTargetDestination(GetMyPlayer(), target, 5.0f, AIStateFindEnemyForPlayer.UseForwardType.DistanceResult);
+        targetPos = AIStateFindEnemyForPlayer.GetTargetDestination(GetMyPlayer(), target, 5.0f, AIStateFindEnemyForPlayer.UseForwardType.NONE);
         navPath = new NavMeshPath();
 
         if (true == MovableObject.CalculateNavigationPath(ref startPos, ref targetPos, ref navPath, 300, true))
@@ -502,6 +502,7 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
             {
                 check = true;
                 m_modeMaster.OpenMissionGuideWindow();
+                StartCoroutine(OnJoinRoom());
             }
         }
     }
@@ -533,6 +534,7 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
                 if (IsStageComplete(CompleteType.CITY_STAGE) == false)
                 {
                    m_modeMaster.OpenOpinion_ActionMessageWindow();
+                   StartCoroutine(OnMonsterGroupChanged());
                 }
             }
         }
