@@ -342,7 +342,7 @@ public class DungeonUnlimitedStage : ScenarioStage
 					}
 				}
 
-				AbstractSingleton<MainManager>.Instance.gameUI.SetMissionForDungeonUnlimited(displayIndex, string.Concat(score, "/", maxScore, " PTS (", TotalDungeonScore, ")"), null);
+				AbstractSingleton<MainManager>.Instance.gameUI.SetMissionUIMessageAndBg(displayIndex, string.Concat(score, "/", maxScore, " PTS (", TotalDungeonScore, ")"), null);
 				break;
 		}
 	}
@@ -679,12 +679,12 @@ public class DungeonUnlimitedStage : ScenarioStage
 		{
 			AbstractSingleton<Logger>.Instance.DE_LOG("NEXT DESTINATION ! : " + Application.loadedLevelName + " / " + mapData.Resource_Name);
 			
-			// Score, drops, kill count and auto mode are handed to Network before loading, and
+			// Score, drops, the player's HP and auto mode are handed to Network before loading, and
 			// StartStage and StartGame read the carried values back from it.
 			Network.Instance.SetDungeonTempData(TotalDungeonScore,
 			                                    AbstractSingleton<MainManager>.Instance.stageObject.GetGainPEB(),
 			                                    AbstractSingleton<MainManager>.Instance.stageObject.GetGainGold(),
-			                                    AbstractSingleton<MainManager>.Instance.stageObject.GetMyPlayer().GetLogData().GetKillMonsterCount(),
+			                                    AbstractSingleton<MainManager>.Instance.stageObject.GetMyPlayer().GetParameter().GetHP(),
 			                                    AbstractSingleton<MainManager>.Instance.stageObject.isAutoAttack);
 			
 			// 레벨이 다르면 로딩, 같으면 게임을 재시작한다
