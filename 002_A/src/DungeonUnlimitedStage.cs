@@ -574,11 +574,8 @@ public class DungeonUnlimitedStage : ScenarioStage
 			}
 			
 			AbstractSingleton<MainManager>.Instance.gameUI.propMessagePopupManager.ShowPropPopup(InGameUIControl.PROP_TYPE.MESSAGE_OK,
-			                                                                                     AbstractSingleton<GameDB>.Instance.GetText(CONSTANTS.STAGE_TEXT_DUNGEON_CLEAR), string.Empty,
-			                                                                                     CONSTANTS.PROP_MESSAGE_CLEAR_MESSAGE, CommonString.COMMON_OK,
-			                                                                                     CommonString.COMMON_OK,
-			                                                                                     false, 0);
-			AbstractSingleton<Sound>.Instance.PlayEffectSound(null, CONSTANTS.SOUND_RESULT_WIN, false, false);
+			                                                                                     AbstractSingleton<GameDB>.Instance.GetText(CONSTANTS.STAGE_TEXT_DUNGEON_CLEAR), string.Empty);
+			AbstractSingleton<Sound>.Instance.PlayEffectSound(null, CONSTANTS.SOUND_RESULT_WIN);
 			
 			ChangeResultPlayerAction(true);
 		}
@@ -682,12 +679,12 @@ public class DungeonUnlimitedStage : ScenarioStage
 		{
 			AbstractSingleton<Logger>.Instance.DE_LOG("NEXT DESTINATION ! : " + Application.loadedLevelName + " / " + mapData.Resource_Name);
 			
-			// Score, drops, kill count and auto mode are handed to Network before loading, and
+			// Score, drops, the player's HP and auto mode are handed to Network before loading, and
 			// StartStage and StartGame read the carried values back from it.
 			Network.Instance.SetDungeonTempData(TotalDungeonScore,
 			                                    AbstractSingleton<MainManager>.Instance.stageObject.GetGainPEB(),
 			                                    AbstractSingleton<MainManager>.Instance.stageObject.GetGainGold(),
-			                                    AbstractSingleton<MainManager>.Instance.stageObject.GetMyPlayer().GetLogData().GetKillMonsterCount(),
+			                                    AbstractSingleton<MainManager>.Instance.stageObject.GetMyPlayer().GetParameter().GetHP(),
 			                                    AbstractSingleton<MainManager>.Instance.stageObject.isAutoAttack);
 			
 			// 레벨이 다르면 로딩, 같으면 게임을 재시작한다
@@ -728,19 +725,13 @@ public class DungeonUnlimitedStage : ScenarioStage
 		if(enoughGuildPoint)
 		{
 			AbstractSingleton<MainManager>.Instance.gameUI.propMessagePopupManager.ShowPropPopup(InGameUIControl.PROP_TYPE.MESSAGE_OK,
-			                                                                                     AbstractSingleton<GameDB>.Instance.GetText(CONSTANTS.STAGE_TEXT_DUNGEON_CLEAR), string.Empty,
-			                                                                                     CONSTANTS.PROP_MESSAGE_CLEAR_MESSAGE, CommonString.COMMON_OK,
-			                                                                                     CommonString.COMMON_OK,
-			                                                                                     false, 0);
+			                                                                                     AbstractSingleton<GameDB>.Instance.GetText(CONSTANTS.STAGE_TEXT_DUNGEON_CLEAR), string.Empty);
 			UpsightControl.UpsightDungeonStageClear(stageStartResult.mapID);
 		}
 		else
 		{
 			AbstractSingleton<MainManager>.Instance.gameUI.propMessagePopupManager.ShowPropPopup(InGameUIControl.PROP_TYPE.MESSAGE_OK,
-			                                                                                     AbstractSingleton<GameDB>.Instance.GetText(CONSTANTS.STAGE_TEXT_DUNGEON_FAIL), string.Empty,
-			                                                                                     CONSTANTS.PROP_MESSAGE_GAME_OVER, CommonString.COMMON_OK,
-			                                                                                     CommonString.COMMON_OK,
-			                                                                                     false, 0);
+			                                                                                     AbstractSingleton<GameDB>.Instance.GetText(CONSTANTS.STAGE_TEXT_DUNGEON_FAIL), string.Empty);
 			UpsightControl.UpsightDungeonStageDefeat(stageStartResult.mapID);
 		}
 		

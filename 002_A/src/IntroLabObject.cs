@@ -105,10 +105,10 @@ public class IntroLabObject : MonoBehaviour
 	private IEnumerator PlayScene()
 	{
 		// タイトルを消す
-		CommonUITopBar.GetGlobalInstance().ShowTopBar( false );
-		CommonUITopBar.GetGlobalInstance().SetVisibleTopBarBackButton( false );
+		AbstractGlobalInstance<CommonUITopBar>.GetGlobalInstance().ShowTopBar( false );
+		AbstractGlobalInstance<CommonUITopBar>.GetGlobalInstance().SetVisibleTopBarBackButton( false );
 
-		CommonUIBottomBtn.GetGlobalInstance().Show( false,
+		CommonUIBottomBtn.GetGlobalInstance().SetBtnVisibleAll( false,
 										 false,
 										 false,
 										 false );

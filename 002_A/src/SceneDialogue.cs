@@ -472,7 +472,7 @@ public class SceneDialogue : MonoBehaviour
         return result;
     }
 
-    public static bool CheckSpecialEvent(int mapID, int sceneType, InGameResultUIControl resultUI)
+    public static bool CheckSpecialEvent(int mapID, int sceneType, InGameResultUIControl resultUI = null)
     {
         if (sceneType == 29)
         {
@@ -739,7 +739,7 @@ public class SceneDialogue : MonoBehaviour
                     if (null != gameObject)
                     {
                         InGameUISkillButton component = gameObject.GetComponent<InGameUISkillButton>();
-                        if (null != component && component.CanExecuteSkill())
+                        if (null != component && component.CheckInputEnable())
                         {
                             AbstractSingleton<MainManager>.Instance.GetCommonGUIControl()
                                 .ShowGuidePoint(true, gameObject.transform, true);
@@ -1192,5 +1192,118 @@ public class SceneDialogue : MonoBehaviour
             UnityEngine.Object.Destroy(itc_Skill);
         }
         yield break;
+    }
+
+    /// <summary>
+    /// The moments of a stage at which its map's dialogue starts, as the scene types of the talk
+    /// table.
+    /// </summary>
+    public enum StartDiaplogType
+    {
+        game_victory = CONSTANTS.TALK_SCENE_STAGE_FINISH,
+    }
+
+    /// <summary>
+    /// The lobby's talks around the first cure sit under this scene type, keyed by the index the
+    /// lobby passes: 0 right after the first cure, 1 when the player comes back to the game
+    /// after it. The main gate's talk sits under the stage-entry type, keyed by its map.
+    /// </summary>
+    private const int FIRST_CURE_SCENE_TYPE = CONSTANTS.TALK_SCENE_DOCTOR_AFTER;
+    private const int MAIN_GATE_SCENE_TYPE = CONSTANTS.TALK_SCENE_ENTER_STAGE;
+
+    /// <summary>
+    /// Set when the first cure's talk plays in this process, so the come-back talk waits for a
+    /// later run of the game.
+    /// </summary>
+    private static bool _firstCureTalkShownInThisRun = false;
+
+    /// <summary>
+    /// Plays the map's talk of this stage moment once, with the result screen's buttons locked
+    /// while it runs; true when it starts.
+    /// </summary>
+    public static bool CheckShowInGame(int mapID, InGameResultUIControl resultUI, StartDiaplogType type)
+    {
+        int sceneType = (int)type;
+        int num = AbstractSingleton<GameDB>.Instance.GetNextScene(mapID, sceneType);
+        if (num != 0 && Preference.IsFirstEnterStageByMap(mapID, sceneType))
+        {
+            Preference.SaveFirstEnterStageByMap(mapID, sceneType);
+            GameObject gameObject = new GameObject("CheckSceneDialogue");
+            SceneDialogue sceneDialogue = gameObject.AddComponent<SceneDialogue>();
+            sceneDialogue.PlayNormalGuide(num, resultUI, sceneType, false);
+            return true;
+        }
+        return false;
+    }
+
+    /// <summary>
+    /// Whether the map still has a talk of the stage-entry chain to play (type 7 or what
+    /// CheckNewByMap reports for it and the classes in l_up).
+    /// </summary>
+    public static bool CheckIsExistDialogue(int mapID, List<Player> l_up)
+    {
+        return SceneDialogue.GetSceneIDAtStagePlayByMap(mapID, 7) != 0 || SceneDialogue.CheckNewByMap(mapID, l_up);
+    }
+
+    /// <summary>
+    /// Plays the lobby's first-cure talk of this index and marks it shown.
+    /// </summary>
+    public static void InitDialogue(int index)
+    {
+        if (index == 0)
+        {
+            _firstCureTalkShownInThisRun = true;
+        }
+        Preference.SaveFirstEnterStageByMap(index, FIRST_CURE_SCENE_TYPE);
+        int num = AbstractSingleton<GameDB>.Instance.GetNextScene(index, FIRST_CURE_SCENE_TYPE);
+        if (num != 0)
+        {
+            GameObject gameObject = new GameObject("InitSceneDialogue" + index);
+            SceneDialogue sceneDialogue = gameObject.AddComponent<SceneDialogue>();
+            sceneDialogue.PlayNormalGuide(num, null, FIRST_CURE_SCENE_TYPE, false);
+        }
+    }
+
+    /// <summary>
+    /// The come-back talk (index 1) is due when the first cure's talk was shown in an earlier run
+    /// and the come-back talk not yet.
+    /// </summary>
+    public static bool ShouldShowOnRegameFirstCure()
+    {
+        return !_firstCureTalkShownInThisRun &&
+               !Preference.IsFirstEnterStageByMap(0, FIRST_CURE_SCENE_TYPE) &&
+               Preference.IsFirstEnterStageByMap(1, FIRST_CURE_SCENE_TYPE) &&
+               AbstractSingleton<GameDB>.Instance.GetNextScene(1, FIRST_CURE_SCENE_TYPE) != 0;
+    }
+
+    /// <summary>
+    /// Plays the main gate's talk of mapID once, while the lobby shows its main building; map 0
+    /// has none.
+    /// </summary>
+    public static bool CheckPlayForMainGate(int mapID, bool showMainBuilding)
+    {
+        if (mapID == 0 || !showMainBuilding)
+        {
+            return false;
+        }
+        int num = AbstractSingleton<GameDB>.Instance.GetNextScene(mapID, MAIN_GATE_SCENE_TYPE);
+        if (num != 0 && Preference.IsFirstEnterStageByMap(mapID, MAIN_GATE_SCENE_TYPE))
+        {
+            Preference.SaveFirstEnterStageByMap(mapID, MAIN_GATE_SCENE_TYPE);
+            GameObject gameObject = new GameObject("CheckSceneDialogue");
+            SceneDialogue sceneDialogue = gameObject.AddComponent<SceneDialogue>();
+            sceneDialogue.PlayNormalGuide(num, null, MAIN_GATE_SCENE_TYPE, false);
+            return true;
+        }
+        return false;
+    }
+
+    /// <summary>
+    /// The special events a won stage may bring: the new-character events (types 29 and 30); the
+    /// first one due plays.
+    /// </summary>
+    public static bool CheckSpecialEvent(int mapID)
+    {
+        return CheckSpecialEvent(mapID, 29) || CheckSpecialEvent(mapID, 30);
     }
 }
