@@ -1284,9 +1284,9 @@ public partial class CONSTANTS
     public const int GOLDEN_DOCTOR_ORIGINAL_ID = 0;
     public const int GOLDEN_PARTNER_ORIGINAL_ID = 0;
     public static readonly string BGM_TOWN_HALL = SOUND_BGM;
-    public const int RESOURCE_ID_UI = 0;
-    public const int KEY_DUMMY_PROP = 0;
-    public const int KEY_DUMMY_PROP2 = 1;
+    public const string RESOURCE_ID_UI = "UI";
+    public const string KEY_DUMMY_PROP = "DummyProp";
+    public const string KEY_DUMMY_PROP2 = "DummyProp2";
     public const int ITEM_TYPE1_WEAPON = 1;
     public const int ITEM_TYPE1_GREAVES = 5;
     public const int ITEM_TYPE2_WEAPON_BODY = 10;

@@ -742,7 +742,7 @@ public class CommonGUIControl : UnityEngine.MonoBehaviour
     /// <summary>
     /// 텍스트만 있는 팝업 상자를 표시
     /// </summary>
-    public void ShowMessagePopupForJustText(string titleText, string contentsText, bool isOnlyOK,
+    public void ShowMessagePopupForJustText(string titleText, string contentsText, bool isOnlyOK = true,
         GameObject callbackReceiver = null, string callbackMethod = null, UIWidget.Pivot pivot = UIWidget.Pivot.Top,
         string okBtnText = "", string cancelBtnText = "", CallbackHandler closeHandler = null, bool canTouchBackground = true)
     {
@@ -1550,7 +1550,7 @@ public class CommonGUIControl : UnityEngine.MonoBehaviour
                 if (tag.IsShown())
                 {
                     // maxOffset 에는 표시할 수 있는 가장 높은 오프셋 값을 저장
-                    maxOffset = Mathf.Max(maxOffset, tag.GetOffsetY() + 180);
+                    maxOffset = Mathf.Max(maxOffset, tag.GetMyData() + 180);
                 }
                 else
                 {
@@ -1576,7 +1576,7 @@ public class CommonGUIControl : UnityEngine.MonoBehaviour
 
         ActivateCommonGUI();
         guiFlags |= FLAG_ACHIEVEMENT_TAG;
-        validTag.ShowAchievementNoti(achievementTitle, maxOffset, string.Empty);
+        validTag.ShowMessage(achievementTitle, maxOffset, string.Empty);
     }
 
     /// <summary>
@@ -2019,7 +2019,7 @@ public class CommonGUIControl : UnityEngine.MonoBehaviour
         }
         else
         {
-            itemOrPartnerListUIControl.ShowItemOrPartnerListUI(dataArray, isItem, messageTag, isUpgrade);
+            itemOrPartnerListUIControl.InitItemList(dataArray, isItem, messageTag);
         }
 
         ActivateCommonGUI();
@@ -2058,7 +2058,7 @@ public class CommonGUIControl : UnityEngine.MonoBehaviour
             itemOrPartnerListUIControl.gameObject.SetActive(true);
         }
 
-        itemOrPartnerListUIControl.ShowItemOrPartnerListUI(comonItems, messageTag);
+        itemOrPartnerListUIControl.InitPackageList(comonItems, messageTag);
 
         ActivateCommonGUI();
         guiFlags |= FLAG_ITEM_OR_PARTNER_LIST;

@@ -146,4 +146,9 @@ public class CommonItem
 	{
 		Init(false);
 	}
+
+	/// <summary>
+	/// A pet item, whose name is shown with the pet caption when it is picked up.
+	/// </summary>
+	public bool ispet;
 }

@@ -329,4 +329,6 @@ public class Definitions : MonoBehaviour {
 	public const string NEW_MIX_DIFUSE = "_MixDiffuse";
 	public const float COLOR = 0.5f;
 	public const float COLOR2 = 0.8f;
+	// A building of the player's town, as a mail names it by its item id.
+	public enum BUILDING_ID { NONE = 0 }
 }

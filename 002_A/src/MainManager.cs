@@ -1138,4 +1138,15 @@ public class MainManager : AbstractSingleton<MainManager>
     private int enhanceDoctorID = 0;
     private CommonItem enhanceItem = null;
     private readonly List<WebCamObject> activeWebCams = new List<WebCamObject>();
+
+    // What a button's touch depends on (UI_TweenScaleButton.uiType).
+    public enum UI_CONDITION_TYPE { NONE }
+
+    // The MP that using a skill costs (AbstractLogic's skill step spends it from the "MP" state variable).
+    private int mpForSkillUsing = 0;
+
+    public int UI_MP_type_SkillUsing()
+    {
+        return mpForSkillUsing;
+    }
 }

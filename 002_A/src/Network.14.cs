@@ -37,6 +37,16 @@ public partial class Network : ZTCPPacket
         public NetworkObject target;
         public float distance;
         public int priority;
+
+        /// <summary>
+        /// A target of no priority, with the place in the code that found it, for the logs.
+        /// </summary>
+        public _TempTargetDistanceData(NetworkObject t, float dist, string caller) : this(t, dist, 0)
+        {
+            this.caller = caller;
+        }
+
+        public string caller;
     }
 
     private sealed partial class _RetryForStageFinish

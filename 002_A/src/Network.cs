@@ -670,4 +670,29 @@ public partial class Network : ZTCPPacket
     {
         this.playTime = playTime;
     }
+
+    // What the lobby holds for the stage screens: the stage scores (the stage ready popup fills the
+    // map from GetStageDataMap on first use) and the player's entrance ticket feature.
+    public class LobbyData
+    {
+        public Dictionary<int, LobbyAreaStageListCommand.StageScoreData> StageScoreMap;
+        public LobbyUserData UserData = new LobbyUserData();
+    }
+
+    public class LobbyUserData
+    {
+        public int EntranceFeature;
+    }
+
+    public LobbyData LobbyInfo = new LobbyData();
+
+    // The lobby's bottom buttons: whether a push notice may be asked for now, and whether something
+    // waits to be done after the last battle.
+    private bool _isNowPushNotiChance;
+    public bool AfterBattleToBeDone;
+
+    public bool IsNowPushNotiChance()
+    {
+        return _isNowPushNotiChance;
+    }
 }

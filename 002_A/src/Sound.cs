@@ -638,4 +638,18 @@ public class Sound : AbstractSingleton<Sound>
   {
     return this.isActiveBGM || this.isActiveEffectSound;
   }
+
+  /// <summary>An effect sound that loops on its target when loop is set.</summary>
+  public void PlayEffectSound(UnityEngine.GameObject target, string path, bool loop, float volume = 1f)
+  {
+    if (loop)
+      PlayEffectSoundLoop(target, path, volume);
+    else
+      PlayEffectSound(target, path, volume);
+  }
+
+  public void PlayBGM(UnityEngine.AudioClip clip, bool isFadeChange)
+  {
+    PlayBGM(clip, 1f, isFadeChange);
+  }
 }

@@ -81,6 +81,7 @@ public class WebCamObject : MonoBehaviour
 				if (Application.HasUserAuthorization(UserAuthorization.WebCam))
 				{
 					_currentCam.Play();
+					s_playingName = name;
 				}
 			}
 		}
@@ -92,6 +93,7 @@ public class WebCamObject : MonoBehaviour
 		{
 			AbstractSingleton<Logger>.Instance.DE_LOG("_currentCam.Stop()" + name);
 			_currentCam.Stop();
+			if (s_playingName == name) s_playingName = null;
 		}
 	}
 
@@ -106,6 +108,7 @@ public class WebCamObject : MonoBehaviour
 			{
 				AbstractSingleton<Logger>.Instance.DE_LOG("_currentCam.Pause()" + name);
 				_currentCam.Pause();
+				if (s_playingName == name) s_playingName = null;
 			}
 		}
 	}
@@ -132,5 +135,13 @@ public class WebCamObject : MonoBehaviour
 	{
 		Stop();
 		AbstractSingleton<MainManager>.Instance.RemoveActiveObject(this);
+	}
+
+	// The name of the webcam object whose texture is playing now; null when none plays.
+	private static string s_playingName;
+
+	public static string WebCamTexturePlayingName()
+	{
+		return s_playingName;
 	}
 }
