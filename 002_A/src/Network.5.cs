@@ -99,7 +99,7 @@ public partial class Network : ZTCPPacket
 	{
 		// Stage ids that GameDB does not accept are ignored, so no area is ever flagged for them.
 		GameDB.Maps tData;
-		if( !GameDB.Instance.IsValidStageID( stage, out tData ) )
+		if( !GameDB.Instance.GetData( stage, out tData ) )
 			return;
 
 		// While a load is running, a changed area goes to the deferred set; writing to the request

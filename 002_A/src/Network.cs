@@ -261,7 +261,7 @@ public partial class Network : ZTCPPacket
                 AbstractLogic logic = obj.GetLogic();
                 if (logic.IsBrainDead())
                     continue;
-                if (logic.GetLifeState() == LifeState.Dead)
+                if (logic.IsDead())
                     continue;
 
                 // When checkAll is false, objects with bit 1 set in their skill effect display

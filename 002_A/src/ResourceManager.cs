@@ -1633,4 +1633,10 @@ public class ResourceManager : AbstractSingleton<ResourceManager>
     {
         return Load(resourceName, type, retainAfterLevelChange, callback);
     }
+
+    /// <summary>A resource of any type, kept after a level change.</summary>
+    public UnityEngine.Object Load(string resourceName)
+    {
+        return Load(resourceName, typeof(UnityEngine.Object));
+    }
 }
