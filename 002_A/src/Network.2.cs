@@ -228,7 +228,7 @@ public partial class Network : ZTCPPacket
 		if(lastStage != 0) c5e91d8e8d98583252067f5d9cefaa18f.lastStage = lastStage;
 		
 		var ui = AbstractGlobalInstance<CommonUITopBar>.GetGlobalInstance();
-		if(null != ui) ui.RefreshUI(true);
+		if(null != ui) ui.RefreshTopbarUI(true);
 	}
 	
 	public void SetPlayerTicketData(int ticket, long lastTime = 0, bool refresh = true)
@@ -249,7 +249,7 @@ public partial class Network : ZTCPPacket
 		if(refresh)
 		{
 			var ui = AbstractGlobalInstance<CommonUITopBar>.GetGlobalInstance();
-			if(null != ui) ui.RefreshUI(true);
+			if(null != ui) ui.RefreshTopbarUI(true);
 			
 			var scs = AbstractGlobalInstance<StageReadyUIControl>.GetGlobalInstance();
 			if(null != scs) scs.RefreshTicketNum();
@@ -267,7 +267,7 @@ public partial class Network : ZTCPPacket
 		if(refresh)
 		{
 			var ui = AbstractGlobalInstance<CommonUITopBar>.GetGlobalInstance();
-			if(null != ui) ui.RefreshUI(true);
+			if(null != ui) ui.RefreshTopbarUI(true);
 			
 			var fusionCtrl = AbstractGlobalInstance<PlasmaFusionUIControl>.GetGlobalInstance();
 			if(null != fusionCtrl) fusionCtrl.Refresh();
@@ -291,7 +291,7 @@ public partial class Network : ZTCPPacket
 		
 		if(refresh){
 			var ui = AbstractGlobalInstance<CommonUITopBar>.GetGlobalInstance();
-			if(null != ui) ui.RefreshUI(true);
+			if(null != ui) ui.RefreshTopbarUI(true);
 		}
 	}
 	
@@ -303,7 +303,7 @@ public partial class Network : ZTCPPacket
 		if(refresh)
 		{
 			var ui = AbstractGlobalInstance<CommonUITopBar>.GetGlobalInstance();
-			if(null != ui) ui.RefreshUI(true);
+			if(null != ui) ui.RefreshTopbarUI(true);
 		}
 		
 		// The gold sound plays even when refresh is false; pass playSound false to silence it.

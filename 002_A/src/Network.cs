@@ -695,4 +695,10 @@ public partial class Network : ZTCPPacket
     {
         return _isNowPushNotiChance;
     }
+
+    // The highest character level of the experience table, where a result's experience bar stays full.
+    public static int EXPMasterInfo_Max
+    {
+        get { return GameDB.Formula.GetMaxLevel(); }
+    }
 }

@@ -119,12 +119,12 @@ public class ShopBuyItemCommand : Command
                 Network.Instance.CallbackServerResponse((PROTOCOL)_data.Protocol, new ShopGachaRequestCommand.ShopGachaRequestCommandResult((int)err, plist));
                 // 캐시일때만
                 disableShowResult = true;
-                if (cash_c == SERVERCONSTANTS.PRICE_TYPE_CASH)
+                if (cash_c == GameDB.CASH)
                 {
                     UpsightControl.OnUSBuyPartner(info.byClass, Network.Instance.GetMyInfo().lastStage);
                     MainManager.Instance.SetMovePartner();
                 }
-                else if (cash_c == SERVERCONSTANTS.PRICE_TYPE_PEB)
+                else if (cash_c == GameDB.PEB)
                 {
                     UpsightControl.OnJPBuyPartner(info.byClass, Network.Instance.GetMyInfo().lastStage);
                     MainManager.Instance.SetMovePartnerPromote();      // 하드코딩...
@@ -281,25 +281,25 @@ public class ShopBuyItemCommand : Command
 			
 			if (err == FLASH_ERR.ERR_NONE)
 			{		
-                if (cash_c == SERVERCONSTANTS.PRICE_TYPE_CASH)
+                if (cash_c == GameDB.CASH)
 				{
                     // Named arguments are evaluated left to right, so the refresh byte is read
                     // before the sound byte. Swapping them would swap the flags.
                     Network.Instance.SetPlayerCash(cash_s, refresh: (byte)_data.popByte() != 0, playSound: (byte)_data.popByte() != 0);
 					UpsightControl.OnUSSpendContents(shopid, Network.Instance.GetMyInfo().level, shopdata.Price);
 				}
-				else if (cash_c == SERVERCONSTANTS.PRICE_TYPE_GOLD)
+				else if (cash_c == GameDB.GOLD)
 				{
                     Network.Instance.SetPlayerGold(cash_s, refresh: (byte)_data.popByte() != 0, playSound: (byte)_data.popByte() != 0);
 					UpsightControl.OnUSSpendGold(shopid, Network.Instance.GetMyInfo().level, shopdata.Price);
 				}
-				else if (cash_c == SERVERCONSTANTS.PRICE_TYPE_PEB)
+				else if (cash_c == GameDB.PEB)
 				{
                     // PEB and FP carry only one trailing flag byte, while cash and gold carry two.
                     Network.Instance.SetPlayerPEB(cash_s, refresh: (byte)_data.popByte() != 0);
 					UpsightControl.OnJPSpendContents(shopid, Network.Instance.GetMyInfo().level, shopdata.Price);
 				}
-				else if (cash_c == SERVERCONSTANTS.PRICE_TYPE_FP)
+				else if (cash_c == GameDB.FP)
 				{
                     Network.Instance.SetPlayerFP(cash_s, refresh: (byte)_data.popByte() != 0);
 				}		
