@@ -153,7 +153,7 @@ public partial class Network : ZTCPPacket
 
         PlasmaItemUpgradeUIContorl plasmaItemUpgradeUIContorl = PlasmaItemUpgradeUIContorl.GetGlobalInstance();
         if (null != plasmaItemUpgradeUIContorl && true == plasmaItemUpgradeUIContorl.IsShown())
-            plasmaItemUpgradeUIContorl.RefreshDataFromPlayer();
+            plasmaItemUpgradeUIContorl.RefreshBaseInfoState();
     }
 
     public void SetPlayerPotionSlot(byte maxSlot)
@@ -375,7 +375,7 @@ public partial class Network : ZTCPPacket
 
         PartnerUIControl control = PartnerUIControl.GetGlobalInstance();
         if (control)
-            control.DrawPartnerList();
+            control.ReloadDataAndShowPartnerUI();
     }
 
     /// <summary>
