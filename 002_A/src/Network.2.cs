@@ -273,7 +273,7 @@ public partial class Network : ZTCPPacket
 			if(null != fusionCtrl) fusionCtrl.Refresh();
 			
 			var InventoryCtrl = AbstractGlobalInstance<InventoryUIControl>.GetGlobalInstance();
-			if(null != InventoryCtrl) InventoryCtrl.Refresh();
+			if(null != InventoryCtrl) InventoryCtrl.RefreshInventory(true);
 		}
 	}
 	

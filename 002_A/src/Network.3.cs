@@ -149,7 +149,7 @@ public partial class Network : ZTCPPacket
             control.RefreshChangableButton();
         InventoryUIControl iNevUIControl = InventoryUIControl.GetGlobalInstance();
         if (iNevUIControl)
-            iNevUIControl.RefreshTabButton(false);
+            iNevUIControl.RefreshInventory(true);
 
         PlasmaItemUpgradeUIContorl plasmaItemUpgradeUIContorl = PlasmaItemUpgradeUIContorl.GetGlobalInstance();
         if (null != plasmaItemUpgradeUIContorl && true == plasmaItemUpgradeUIContorl.IsShown())
