@@ -149,11 +149,11 @@ public partial class Network : ZTCPPacket
             control.RefreshChangableButton();
         InventoryUIControl iNevUIControl = InventoryUIControl.GetGlobalInstance();
         if (iNevUIControl)
-            iNevUIControl.RefreshTabButton(false);
+            iNevUIControl.RefreshInventory(true);
 
         PlasmaItemUpgradeUIContorl plasmaItemUpgradeUIContorl = PlasmaItemUpgradeUIContorl.GetGlobalInstance();
         if (null != plasmaItemUpgradeUIContorl && true == plasmaItemUpgradeUIContorl.IsShown())
-            plasmaItemUpgradeUIContorl.RefreshDataFromPlayer();
+            plasmaItemUpgradeUIContorl.RefreshBaseInfoState();
     }
 
     public void SetPlayerPotionSlot(byte maxSlot)
@@ -375,7 +375,7 @@ public partial class Network : ZTCPPacket
 
         PartnerUIControl control = PartnerUIControl.GetGlobalInstance();
         if (control)
-            control.DrawPartnerList();
+            control.ReloadDataAndShowPartnerUI();
     }
 
     /// <summary>

@@ -261,7 +261,7 @@ public partial class Network : ZTCPPacket
                 AbstractLogic logic = obj.GetLogic();
                 if (logic.IsBrainDead())
                     continue;
-                if (logic.GetLifeState() == LifeState.Dead)
+                if (logic.IsDead())
                     continue;
 
                 // When checkAll is false, objects with bit 1 set in their skill effect display
@@ -669,5 +669,36 @@ public partial class Network : ZTCPPacket
     public void SetPlayTime(string playTime)
     {
         this.playTime = playTime;
+    }
+
+    // What the lobby holds for the stage screens: the stage scores (the stage ready popup fills the
+    // map from GetStageDataMap on first use) and the player's entrance ticket feature.
+    public class LobbyData
+    {
+        public Dictionary<int, LobbyAreaStageListCommand.StageScoreData> StageScoreMap;
+        public LobbyUserData UserData = new LobbyUserData();
+    }
+
+    public class LobbyUserData
+    {
+        public int EntranceFeature;
+    }
+
+    public LobbyData LobbyInfo = new LobbyData();
+
+    // The lobby's bottom buttons: whether a push notice may be asked for now, and whether something
+    // waits to be done after the last battle.
+    private bool _isNowPushNotiChance;
+    public bool AfterBattleToBeDone;
+
+    public bool IsNowPushNotiChance()
+    {
+        return _isNowPushNotiChance;
+    }
+
+    // The highest character level of the experience table, where a result's experience bar stays full.
+    public static int EXPMasterInfo_Max
+    {
+        get { return GameDB.Formula.GetMaxLevel(); }
     }
 }
