@@ -678,3 +678,13 @@ public class AIStateGroup : AIState
 	public void AddStateObject(object item) { Add(item); }
 	public void AddTransitions(object item) { Add(item); }
 }
+
+/// <summary>
+/// Kinds of the AI's relay messages (AIState.SendPacket's packetType): a reset AI variable and a
+/// triggered character skill.
+/// </summary>
+public enum AIRelayMessage
+{
+	AIVARIABLE_RESET = 1,
+	AICHARSKILL_TRIGGER = 2,
+}

@@ -178,7 +178,7 @@ public class AIStateCommandResetVariable : AIStateCommand
 		{
 			if(_sendNetwork == true )
 			{
-				AIState.SetAIMessageInt32(_owner.GetComponent<NetworkObject>(), (int)GameDB.Network.AIVARIABLE_RESET,_varname);			
+				AIState.SetAIMessageInt32(_owner.GetComponent<NetworkObject>(), (int)AIRelayMessage.AIVARIABLE_RESET,_varname);			
 			}
 		}	
 		
@@ -193,7 +193,7 @@ public class AIStateCommandRefreshRange : AIStateCommand
 	
 	public override void Do()
 	{
-		_owner.RefreshRange( GameDB.ActionActionIndex.REFRESH_RANGE);
+		_owner.setAttackDistance( GameDB.ActionActionIndex.REFRESH_RANGE);
 	}
 }
 
@@ -224,7 +224,7 @@ public class AIStateCommandAction : AIStateCommand
 		
 		// The skill trigger is sent even when there is no ActionObject on the owner, so the
 		// network message does not depend on the local action being set.
-		AIState.SetAIMessageInt32(_owner.GetComponent<NetworkObject>(), (int)GameDB.Network.AICHARSKILL_TRIGGER, ((int)attackActionIndex).ToString());
+		AIState.SetAIMessageInt32(_owner.GetComponent<NetworkObject>(), (int)AIRelayMessage.AICHARSKILL_TRIGGER, ((int)attackActionIndex).ToString());
 	}
 	
 	public override void Do()

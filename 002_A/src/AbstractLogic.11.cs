@@ -311,9 +311,9 @@ public partial class AbstractLogic : MonoBehaviour {
 				{
 					// The speed is negated, so JobStart passes no target to the jump and the move
 					// is not a trace toward the attacker.
-					JobStart(target, fullSkillData.attackData.moveDuration, 
+					JobStart(target, (float)fullSkillData.attackData.moveDuration, 
 					         -fullSkillData.attackData.GetPlaybackSpeed(),
-					         fullSkillData.attackData.moveDistance,
+					         (float)fullSkillData.attackData.moveDistance,
 					         fullSkillData.attackData.moveCurve);
 					// Returning here skips the hit stop below, so knockback and hit stop never
 					// both start from one hit.

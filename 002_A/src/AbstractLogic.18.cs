@@ -425,10 +425,10 @@ public partial class AbstractLogic : MonoBehaviour
 		if( fsd.attackData.hitFrame2 > 0)
 		{
 			ListHitDelay.@Add(0);
-			ListHitDelay.@Add(fsd.attackData.hitFrame2 - fsd.attackData.hitFrame);
+			ListHitDelay.@Add((float)(fsd.attackData.hitFrame2 - fsd.attackData.hitFrame));
 			if( fsd.attackData.hitFrame3 > 0)
 			{
-				ListHitDelay.@Add(fsd.attackData.hitFrame3 - fsd.attackData.hitFrame);
+				ListHitDelay.@Add((float)(fsd.attackData.hitFrame3 - fsd.attackData.hitFrame));
 			}
 		}
 	}

@@ -229,7 +229,7 @@ public partial class AbstractLogic : MonoBehaviour
 
 	public bool CheckAndSetTargetPosition(Vector3 position, bool isRun, float speed, bool checkPath) { return MoveTo(position, isRun, speed, checkPath); }
 
-	public bool FollowTarget(Vector3 position, bool isRun, float speed) { return MoveTo(position, isRun, speed, true); }
+	public bool FollowTarget(Vector3 position, bool isRun, float speed, bool checkPath = true) { return MoveTo(position, isRun, speed, checkPath); }
 
 	public void StopMove(bool immediately) { StopMoving(immediately); }
 

@@ -258,4 +258,27 @@ public partial class AbstractLogic : MonoBehaviour
 		actionQueue.Enqueue((ActionIndex)((int)ActionIndex.ATTACK1 + attackClassIndex));
 		SetStateAttack();
 	}
+
+	/// <summary>
+	/// An action played at once from outside the logic (an AI check); force plays it without the
+	/// state check that an input goes through.
+	/// </summary>
+	public bool DoAction(ActionIndex action, bool byInput, bool force)
+	{
+		return DoAction(action, byInput && !force);
+	}
+
+	// The event the main AI was last given (1 turns a partner's retreat or defence on); none is
+	// 0.
+	protected int mainAIEvent;
+
+	public int GetMainAIEvent() { return mainAIEvent; }
+
+	/// <summary>
+	/// A character that took a prop at once shows it: it plays its happy action.
+	/// </summary>
+	public void ApplyPropEffect()
+	{
+		PlayHappyEffect();
+	}
 }

@@ -336,4 +336,24 @@ public partial class AppearanceObject : MonoBehaviour
 	/// The look an NPC's equipment gives: its resource is loaded with its first appearance.
 	/// </summary>
 	public bool ChangeAppearanceByEquipInfo(string resourceName, bool lobbyOnly) { return LoadModel(resourceName, true); }
+
+	/// <summary>
+	/// Puts on the parts of an item (its resource list), as a worn item shows them.
+	/// </summary>
+	public void AddItemData(int itemID, bool refresh)
+	{
+		GameDB.Items item;
+		if (itemID == 0 || !GameDB.Instance.GetData(itemID, out item) || item.ResourceList == null)
+		{
+			return;
+		}
+		foreach (string resource in item.ResourceList)
+		{
+			GameDB.SAppearancePart part;
+			if (GameDB.Instance.GetData(resource, out part))
+			{
+				ApplyResourcePart(part, refresh);
+			}
+		}
+	}
 }

@@ -144,7 +144,7 @@ public partial class CharacterLogic : AbstractLogic
 		InventoryBox component = base.GetComponent<InventoryBox>();
 		// Equipment is applied after the class base and skills, and before the stage overrides and
 		// the final refresh.
-		component.AddEquipmentStatus(base.parameter);
+		component.MakeParameter(base.parameter);
 		if (AbstractSingleton<MainManager>.Instance.clientOnly)
 		{
 			if (this.stageObject != null)

@@ -109,7 +109,7 @@ public class Doctor : AbstractLogic
 			{
 				appearanceObject.LoadModel(plasma_doctor.NewResource);
 			}
-			appearanceObject.InitComponentCopy();
+			appearanceObject.DoAfterLoad();
 
 			// database object initialize
 			networkObject.classID = classID;

@@ -388,7 +388,7 @@ public class DoctorAfter : MonoBehaviour {
 
 					if( null != itemProduceUIControl )
 					{
-						itemProduceUIControl.ResetTutorialState();
+						itemProduceUIControl.BeginOffCallback();
 					}
 
 					//마지막으로 합성/강화 UI 닫기.
@@ -697,7 +697,7 @@ public class DoctorAfter : MonoBehaviour {
 						while( doctorState != DoctorState.ITEM_SELECTED )
 							yield return null;
 
-						itemGachaUIControl.SetTutorialState(PlasmaGachaUIControl.TutorialState.FINAL, new CallbackHandler(gameObject, "ProduceItemSelect", false));
+						itemGachaUIControl.SetForTutorial(PlasmaGachaUIControl.TutorialState.FINAL, new CallbackHandler(gameObject, "ProduceItemSelect", false));
 
 						while( doctorState != DoctorState.TUTORIAL_OK )
 							yield return null;
@@ -716,7 +716,7 @@ public class DoctorAfter : MonoBehaviour {
 					}
 					if( null != itemGachaUIControl )
 					{
-						itemGachaUIControl.ResetTutorialState();
+						itemGachaUIControl.ResetForTutorial();
 					}
 
 					//마지막으로 합성/강화 UI 닫기.

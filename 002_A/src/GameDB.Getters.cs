@@ -342,6 +342,43 @@ public partial class GameDB : AbstractSingleton<GameDB>
 		{
 			return I_Type2 == CONSTANTS.ITEM_TYPE2_PEB_PICK;
 		}
+
+		/// <summary>
+		/// An item the weapon doctor (Const.RIGHT_HAND) works on: one of the weapon-hand kinds, of
+		/// a rank it can still be raised from.
+		/// </summary>
+		public bool calculateDoctorRight44_Validty(CommonItem item)
+		{
+			bool weaponHand = I_Type1 == Const.RIGHT_HAND_WEAPON_KNIFE || I_Type1 == Const.RIGHT_HAND_WEAPON_ARMOR
+				|| I_Type1 == Const.RIGHT_HAND_WEAPON_GUN || I_Type1 == Const.RIGHT_HAND_WEAPON_STAFF
+				|| I_Type1 == Const.RIGHT_HAND_WEAPON_XBOW || I_Type1 == Const.RIGHT_HAND_PIELD;
+			return weaponHand && item.rank < CONSTANTS.ITEM_SYSTEM.MAX_RANK;
+		}
+
+		/// <summary>
+		/// An item the smelting doctor takes: one with options to smelt.
+		/// </summary>
+		public bool checkDoctorSmeltValidty(CommonItem item)
+		{
+			return HasOption();
+		}
+
+		/// <summary>
+		/// A star item: one of the highest grade.
+		/// </summary>
+		public bool isItemStar()
+		{
+			return I_Grade >= CONSTANTS.ITEM_SYSTEM.UR;
+		}
+
+		/// <summary>
+		/// A usable item that casts a buff: it carries a skill (I_Skill1ID) without being a
+		/// skill-type item.
+		/// </summary>
+		public bool IsUsableItemBuffType()
+		{
+			return !IsItemTypeSkill() && I_Skill1ID != 0;
+		}
 	}
 }
 

@@ -676,4 +676,24 @@ public partial class GameDB : AbstractSingleton<GameDB>
 	}
 
 	#endregion
+
+	/// <summary>
+	/// Kinds of character (NetworkObject.classType) by how their attacks go: a player character
+	/// may swing a skill into empty space when no in-game screen drives it (Skill), and the host
+	/// does not send the attacks of players for them (DESIRE_WAIT).
+	/// </summary>
+	public static class MotionType
+	{
+		public const ComponentType Skill = ComponentType.PLAYER;
+		public const ComponentType DESIRE_WAIT = ComponentType.PLAYER;
+	}
+
+	/// <summary>
+	/// The action an AI's attack range is taken from again after a special skill: LAST, which
+	/// AbstractLogic.setAttackDistance reads as the next queued action (or the body's own range).
+	/// </summary>
+	public static class ActionActionIndex
+	{
+		public const ActionIndex REFRESH_RANGE = ActionIndex.LAST;
+	}
 }

@@ -653,4 +653,14 @@ public class InGameSkillManager : UnityEngine.MonoBehaviour {
             initSkillBtnPos = UnityEngine.Vector3.zero;
         }
     }
+    /// <summary>
+    /// A revived player's item and costume slots are there again: their buttons shown, ready to use.
+    /// </summary>
+    public void RefreshRevivedPropSlot() {
+        foreach (var kvp in actionButtonIndices) {
+            if ((int)kvp.Key == CONSTANTS.ITEM_SLOT_START_INDEX || (int)kvp.Key == CONSTANTS.COSTUME_SLOT_START_INDEX) {
+                buttons[kvp.Value].SetActive(true);
+            }
+        }
+    }
 }

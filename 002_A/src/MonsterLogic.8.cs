@@ -860,4 +860,13 @@ public partial class MonsterLogic : AbstractLogic
 			}
 		}
 	}
+
+	/// <summary>
+	/// Whether the monster's being in a fight (it has a target) is inBattle: a fight speeds its
+	/// swings up and slows time on a blocked hit.
+	/// </summary>
+	protected bool CheckState(bool inBattle)
+	{
+		return (attackTarget != null) == inBattle;
+	}
 }

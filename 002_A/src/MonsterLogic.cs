@@ -269,7 +269,7 @@ public partial class MonsterLogic : AbstractLogic
             if (target != null)
             {
                 Skills skill;
-                if (TryGetSkill(ActionIndex.SKILL, suddenAttackSkillID, ref resourceData, out skill))
+                if (CreateActionData(ActionIndex.SKILL, suddenAttackSkillID, ref resourceData, out skill))
                 {
                     AbstractSingleton<Logger>.Instance.DE_LOG(string.Concat(new object[] { "몹의 선제 공격 시도 중 > ", name, " / ", suddenAttackSkillID }));
 

@@ -439,4 +439,36 @@ public partial class MovableObject : MonoBehaviour {
 			movable.EnableNavMesh(active && useNavMesh);
 		}
 	}
+
+	/// <summary>
+	/// A new body may bring another collider: its radius and height are read again.
+	/// </summary>
+	public void OnAppearanceChanged()
+	{
+		cachedCapsuleCollider = GetComponent<CapsuleCollider>();
+		cachedCharacterController = cachedRigidBody == null ? GetComponent<CharacterController>() : null;
+		if (cachedCapsuleCollider)
+		{
+			capsuleRadius = cachedCapsuleCollider.radius;
+			capsuleHeight = cachedCapsuleCollider.height;
+		}
+		else if (cachedCharacterController)
+		{
+			capsuleRadius = cachedCharacterController.radius;
+			capsuleHeight = cachedCharacterController.height;
+		}
+	}
+
+	/// <summary>
+	/// An active object's mover made ready after its body changed: it walks on the nav mesh only
+	/// when asked (a body shown for the lobby only changes nothing of the mover).
+	/// </summary>
+	public static void ApplyActive(GameObject obj, bool lobbyOnly, bool useNavMesh)
+	{
+		MovableObject movable = obj.GetComponent<MovableObject>();
+		if (movable != null)
+		{
+			movable.EnableNavMesh(useNavMesh);
+		}
+	}
 }

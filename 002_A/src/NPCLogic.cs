@@ -174,7 +174,7 @@ public class NPCLogic : AbstractLogic
 		// NPCs on layer 10 are set not to collide with each other.
 		gameObject.layer = 10;
 		Physics.IgnoreLayerCollision(10, 10);
-		this.appearanceObject.ApplySurfaceState();
+		this.appearanceObject.RefreshAppearance();
 	}
 	
 	public override void RefreshModel()
@@ -260,7 +260,7 @@ public class NPCLogic : AbstractLogic
 			pendingLobbyOnly = enableLobbyOnly;
 		}
 		
-		this.appearanceObject.ApplySurfaceState();
+		this.appearanceObject.RefreshAppearance();
 	}
 	
 	public void EventItemChanged(object itemPart)

@@ -199,4 +199,33 @@ public partial class Parameter : MonoBehaviour
     {
         return GetRatioResistF() + GetRatioResistE() + GetRatioResistI() + GetRatioResistP() + GetRatioResistR() + GetRatioResistD();
     }
+
+    /// <summary>
+    /// The stat changes a skill makes to its caster, by the skill's id (none for an unknown id).
+    /// </summary>
+    public void ApplySkillParameter(int skillID)
+    {
+        GameDB.Skills skillData;
+        if (skillID != 0 && AbstractSingleton<GameDB>.Instance.GetData(skillID, out skillData))
+        {
+            SetSkillData(ref skillData, GameDB.Skills.FlagTarget.TO_ME);
+        }
+    }
+
+    /// <summary>The maximum HP scaled by hpRate; the HP is full.</summary>
+    public void SetMaxHP(float hpRate) { RedefineHP(Mathf.RoundToInt(MAX_HP * hpRate)); }
+
+    // The gemstone a monster class has enabled (its class and the stage's target-order info), and
+    // the stage's scale rate, as the monster's refresh sets them.
+    public int gemstoneClassID;
+    public int gemstoneInfo;
+    public float scaleRate = 1f;
+
+    public void SetEnableGemstone(int classID, int info)
+    {
+        gemstoneClassID = classID;
+        gemstoneInfo = info;
+    }
+
+    public void SetScaleRate(float rate) { scaleRate = rate; }
 }

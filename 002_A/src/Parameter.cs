@@ -833,7 +833,7 @@ public partial class Parameter : MonoBehaviour
             {
                 // This adjusts the option record for the enchant level before its values are
                 // added. Calling SetOption twice for the same item adds the bonuses twice.
-                GameDB.Item_Enchant.GetEnchantStat(__Mix_FinalLV, ref outData, ref outData2);
+                GameDB.Item_Enchant.ExecuteStatusBonusFormula(__Mix_FinalLV, ref outData, ref outData2);
                 SetWpnDPS(GetWpnDPS() + outData2.WpnDPS);
                 WpnDmgRNG += outData2.WpnDmgRng;
                 BASE_AttackSPD += outData2.WpnAttackSpd;

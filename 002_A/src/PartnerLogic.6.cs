@@ -194,7 +194,7 @@ public partial class PartnerLogic : CharacterLogic
 					{
 						if(ca35143b203185cdc4c41ed780b5a4e0d.GetComponent<NetworkObject>().IsMyCharacter())
 						{
-							inGameUIControl.SkillManager.SetAttackAction(this);
+							inGameUIControl.SkillManager.StartPartnerSkillCoolDown(this);
 						}
 					}
 				}
@@ -365,7 +365,7 @@ public partial class PartnerLogic : CharacterLogic
 	
 	IEnumerator DisappearBody() 
 	{
-		inGameUIControl.battleInfoDisplayer.ShowWarningMsg(string.Format (GameDB.GetLocalizedString ("Match_Gorilla"), gorillageName));
+		inGameUIControl.ShowMessageBox(string.Format (GameDB.GetLocalizedString ("Match_Gorilla"), gorillageName));
 		
 		yield return new WaitForSeconds (2.0f); 
 	}

@@ -366,4 +366,18 @@ public partial class PlayerLogic : CharacterLogic
 	{
 		return lastAttacker;
 	}
+
+	/// <summary>
+	/// A pressed skill button is kept on the button stack, and the semi-auto AI built for it
+	/// carries the attack on; then the base queues the action.
+	/// </summary>
+	public override void PressSkillButton(ActionIndex actionIndex, bool pressed = true)
+	{
+		if (pressed)
+		{
+			pressButtonStack.Push(actionIndex);
+			SetSemiAutoAI(true);
+		}
+		base.PressSkillButton(actionIndex, pressed);
+	}
 }
