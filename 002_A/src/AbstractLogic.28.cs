@@ -344,12 +344,18 @@ public partial class AbstractLogic : MonoBehaviour
 	#endregion
 
 	/// <summary>
-	/// The parameters are worked out again, keeping the HP the character has; action is the
-	/// action it stands in meanwhile.
+	/// The parameters that go with an action, on top of the stats a refresh has just worked out:
+	/// the stat changes its skill makes to the character (none for an action without a skill) and
+	/// the attack range it reaches. The refresh bodies end with it, so it starts no refresh.
 	/// </summary>
 	public void RefreshParameter(ActionIndex action)
 	{
-		RefreshParameter(false);
+		GameDB.Skills skill;
+		if (parameter != null && TryGetSkill(actionSkillMap.GetSkillIndexFromAction(action), out skill))
+		{
+			parameter.SetSkillData(ref skill, GameDB.Skills.FlagTarget.TO_ME);
+		}
+		setAttackDistance(action);
 	}
 
 	#region Asked by one caller each
