@@ -263,7 +263,7 @@ public partial class MonsterLogic : AbstractLogic
 		// A classID of 0 skips all stage bonuses and immunity flags.
 		if (staticInfo.classID != 0)
 		{
-			characterInformation.SetEnableGemstone(staticInfo.classID, cc1d9276cc287eecf6f07d55f5056d31c);
+			characterInformation.SetMobOption(staticInfo.classID, cc1d9276cc287eecf6f07d55f5056d31c);
 
 			// Story dungeons keep the base scale, and stage scaling applies only elsewhere.
 			if (!stageObject.IsStoryDungeon())

@@ -245,6 +245,8 @@ public partial class MonsterLogic : AbstractLogic
 	private void FinishSetup()
 	{
 		spawnPosition = GetTransform().position;
+		// The monster's stats from its table row and the stage, with full HP.
+		RefreshParameter(true);
 	}
 
 	public bool IsBoss()

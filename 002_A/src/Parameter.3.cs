@@ -215,17 +215,8 @@ public partial class Parameter : MonoBehaviour
     /// <summary>The maximum HP scaled by hpRate; the HP is full.</summary>
     public void SetMaxHP(float hpRate) { RedefineHP(Mathf.RoundToInt(MAX_HP * hpRate)); }
 
-    // The gemstone a monster class has enabled (its class and the stage's target-order info), and
-    // the stage's scale rate, as the monster's refresh sets them.
-    public int gemstoneClassID;
-    public int gemstoneInfo;
+    // The stage's scale rate, as the monster's refresh sets it.
     public float scaleRate = 1f;
-
-    public void SetEnableGemstone(int classID, int info)
-    {
-        gemstoneClassID = classID;
-        gemstoneInfo = info;
-    }
 
     public void SetScaleRate(float rate) { scaleRate = rate; }
 }
