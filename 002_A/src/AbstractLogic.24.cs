@@ -14,7 +14,8 @@ public partial class AbstractLogic : MonoBehaviour
 	public bool _updatedAttackAction;
 	public Dictionary<AbstractLogic, bool> addedAttackTargetedFromObjectist;
 	public float attackSearchRange;
-	public NetworkObject attackableByPlayer;
+	// The character itself as the player's side sees it: its selections show for the local player.
+	public NetworkObject attackableByPlayer { get { return networkObject; } }
 	public bool bUseAttackCrystal;
 	public bool beginCancelNormalAttack;
 	protected GameObject c02f15ef189f4742b758390a17516bd12;
@@ -34,7 +35,8 @@ public partial class AbstractLogic : MonoBehaviour
 	protected Vector3 c5d440b14291ebe9b96ff53a078f46289;
 	protected BlinkMode c5f2b4296bf94021ac503dad544fd8684;
 	protected ActionIndex c5ffdd3cd0124d930c51e7e29bee2e275;
-	protected Dictionary<ActionIndex, float> c68f2f1984307ac6e099eb02030b25993;
+	// The cooldown stamps by action (actionCooldowns) under the name the cooldown pieces use.
+	protected Dictionary<ActionIndex, float> c68f2f1984307ac6e099eb02030b25993 { get { return actionCooldowns; } set { actionCooldowns = value; } }
 	protected bool c6ba301bd633055491be485cc8f827aac;
 	protected bool c6eaa798a44cc7286af09702e42e304d8;
 	protected GameObject c71982b735aaa0a813d350f417847d65a;

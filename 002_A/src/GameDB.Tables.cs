@@ -188,13 +188,14 @@ public partial class GameDB : AbstractSingleton<GameDB>
 	#endregion
 
 	/// <summary>
-	/// Scale of the rates in the monster tables.
+	/// Scale of the rates in the monster tables: they are given in basis points, and the game reads
+	/// them as fractions (a damage reduction of 1000 is 0.1, a probability of 10000 is 1).
 	/// </summary>
 	static class DataController
 	{
 		public static class Define
 		{
-			public const float BasisPoint = 100f;
+			public const float BasisPoint = 0.0001f;
 		}
 	}
 

@@ -36,8 +36,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
 				// Values are scaled by 1000, so a file value of 1.5 is stored as 1500.
 				sInfo.MobAttackSPD = convertToFloat( strChildArray[ i++ ] ) * 1000f;
 				sInfo.MobAttackRadius = convertToFloat( strChildArray[ i++ ] ) * 1000f;
-		        // Rates are multiplied by BasisPoint, so the stored value is the file value in
-		        // basis-point units.
+		        // The file gives the rate in basis points; BasisPoint turns it into a fraction.
 		        sInfo.MobDamageReductRate = convertToFloat(strChildArray[i++]) * DataController.Define.BasisPoint;
 
 				sInfo.BASE_MHP = convertToInt(strChildArray[ i++ ]);//BaseHP

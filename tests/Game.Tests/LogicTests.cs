@@ -1,0 +1,91 @@
+using UnityEngine;
+using UnityEngine.StandIn;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// A player and a monster built on the shipped tables (class 1, mob 5001, skill 101) in a
+    /// stage: the monster's stats come from its table row, a hit takes the HP the damage formula
+    /// gives, and a skill the monster uses goes on cooldown.
+    /// </summary>
+    [Collection("EngineLoop")]
+    public class LogicTests
+    {
+        static GameObject Character(string name)
+        {
+            // The components a character prefab carries; the network object makes its logic.
+            GameObject go = new GameObject(name);
+            go.AddComponent<NetworkObject>();
+            go.AddComponent<CapsuleCollider>();
+            go.AddComponent<Parameter>();
+            go.AddComponent<AppearanceObject>();
+            go.AddComponent<InventoryBox>();
+            go.AddComponent<MovableObject>();
+            go.AddComponent<ActionObject>();
+            return go;
+        }
+
+        static void Stage()
+        {
+            EngineLoop.Reset();
+            new GameObject("Stage").AddComponent<StageObject>().currentInfo = new StageInfo();
+        }
+
+        static MonsterLogic Monster()
+        {
+            GameObject mob = Character("5001");
+            mob.GetComponent<NetworkObject>().Init(ComponentType.MONSTER, 5001);
+            return mob.GetComponent<MonsterLogic>();
+        }
+
+        [Fact]
+        public void APlayersHitTakesTheMonsterHPItsDamageFormulaGives()
+        {
+            Stage();
+            MonsterLogic monster = Monster();
+            GameObject pc = Character("pc");
+            pc.GetComponent<NetworkObject>().Init(ComponentType.PLAYER, 1);
+            PlayerLogic player = pc.GetComponent<PlayerLogic>();
+            player.SetPlayerData(MainManager.GetAnyPlayerInfo(1, 1, 0, 0, true));
+            EngineLoop.RunFrame();
+
+            Parameter mobStats = monster.GetComponent<Parameter>();
+            Parameter playerStats = pc.GetComponent<Parameter>();
+            GameDB.Mobs mobRow;
+            Assert.True(GameDB.Instance.GetData(5001, out mobRow));
+            Assert.Equal(mobRow.Level, mobStats.GetLV());
+            Assert.True(mobStats.GetHP() > 0);
+            Assert.Equal(mobStats.MAX_HP, mobStats.GetHP());
+
+            AbstractLogic.SFullSkillData hit = new AbstractLogic.SFullSkillData();
+            Assert.True(GameDB.Instance.GetData(101, out hit.skillData));
+            // The skill's damage ratio is a hidden balance value (0 here): the test gives it 1, and
+            // a weapon without spread makes the formula's roll fixed.
+            hit.skillData.DamageRatio = 1f;
+            playerStats.WpnDmgRNG = 0f;
+            int damage = playerStats.GetAtkMotionDmg(mobStats, ref hit.skillData, HitType.Normal);
+            Assert.True(damage > 0);
+
+            int before = mobStats.GetHP();
+            monster.BeAttacked(player, ActionIndex.ATTACK, ref hit, HitType.Normal);
+
+            Assert.Equal(before - damage, mobStats.GetHP());
+        }
+
+        [Fact]
+        public void ASkillTheMonsterUsesGoesOnCooldown()
+        {
+            Stage();
+            MonsterLogic monster = Monster();
+            EngineLoop.RunFrame();
+            Assert.Equal(0f, monster.getCoolTime(ActionIndex.SKILL1));
+
+            EngineLoop.RunFrames(3);
+            monster.DoAction(ActionIndex.SKILL1, false, true);
+
+            Assert.Equal(MainManager.Instance.GetTime(), monster.getCoolTime(ActionIndex.SKILL1));
+            Assert.True(monster.getCoolTime(ActionIndex.SKILL1) > 0f);
+        }
+    }
+}
