@@ -245,6 +245,8 @@ public partial class MonsterLogic : AbstractLogic
 	private void FinishSetup()
 	{
 		spawnPosition = GetTransform().position;
+		// The monster's stats from its table row and the stage, with full HP.
+		RefreshParameter(true);
 	}
 
 	public bool IsBoss()
@@ -859,5 +861,14 @@ public partial class MonsterLogic : AbstractLogic
 				GetTransform().forward = direction.normalized;
 			}
 		}
+	}
+
+	/// <summary>
+	/// Whether the monster's being in a fight (it has a target) is inBattle: a fight speeds its
+	/// swings up and slows time on a blocked hit.
+	/// </summary>
+	protected bool CheckState(bool inBattle)
+	{
+		return (attackTarget != null) == inBattle;
 	}
 }
