@@ -410,4 +410,9 @@ public class AchievementManager : MonoBehaviour
 	{
 		GetAchievement((int)mission, value);
 	}
+
+	public static string GetKey(AchievementType type, int stepType)
+	{
+		return GetKey((int)type, stepType);
+	}
 }

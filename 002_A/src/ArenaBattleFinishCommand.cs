@@ -84,5 +84,7 @@ public class ArenaBattleFinishCommand : Command
 			this.totalranking = totalranking;
 			this.itemid = itemid;
 		}
+		// The rank tier of the arena's top table, 0 the best (the result's stars count down from it).
+		public int top_rank;
 	}
 }

@@ -11,4 +11,13 @@ public class GameDataManager : AbstractSingleton<GameDataManager>
 		long.TryParse(PlayerPrefs.GetString(key, "0"), out value);
 		return value;
 	}
+
+	/// <summary>The stage just played: its clear rate (percent) and the clear-time rank it reached.</summary>
+	public class StageData
+	{
+		public float clearRate;
+		public InGameData.ClearRank clearFastTime;
+	}
+
+	public StageData stageData = new StageData();
 }

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections.Generic;
 
 public partial class InGameResultUIControl : MonoBehaviour {
 
@@ -113,10 +114,7 @@ public partial class InGameResultUIControl : MonoBehaviour {
     {
         // Returns true when the doctor popup opened, in which case its close callback continues
         // with the partner chain; on false the chain continues at once.
-        if (MainManager.Instance.GetCommonGUIControl().ShowGainPartnerPopup(doctorID, true, new CallbackHandler(base.gameObject, delegate(object result)
-        {
-            this.ShowGainPartnerPopup();
-        }, false), true, true, 0, 0, null, true))
+        if (MainManager.Instance.GetCommonGUIControl().ShowGainPartnerPopup(doctorID, true, new CallbackHandler(base.gameObject, "ShowGainPartnerPopupCallback", false), true, true, 0, 0, null, true))
         {
             this.c8863188482cb6d26100af413821d94b3 = InGameResultUIControl.UIState.P_ONEPOPUPDISPLAY;
             return true;
@@ -141,10 +139,7 @@ public partial class InGameResultUIControl : MonoBehaviour {
         // Each popup's close callback re-enters this method, so partners are shown one at a time
         // in list order; if the popup does not open, the state stays unchanged and the chain stops
         // here.
-        if (MainManager.Instance.GetCommonGUIControl().ShowGainPartnerPopup(player.byClass, false, new CallbackHandler(base.gameObject, delegate(object result)
-        {
-            this.ShowGainPartnerPopup();
-        }, false), true, true, 0, 0, null, true))
+        if (MainManager.Instance.GetCommonGUIControl().ShowGainPartnerPopup(player.byClass, false, new CallbackHandler(base.gameObject, "ShowGainPartnerPopupCallback", false), true, true, 0, 0, null, true))
         {
             this.c8863188482cb6d26100af413821d94b3 = InGameResultUIControl.UIState.P_ONEPOPUPDISPLAY;
         }
@@ -162,10 +157,7 @@ public partial class InGameResultUIControl : MonoBehaviour {
                 Logger.Instance.DE_LOG("DungeonCleared Scene" + this.c8286b682026fd3d66777998f21da0c43.Count);
                 this.c8863188482cb6d26100af413821d94b3 = InGameResultUIControl.UIState.P_ONEPOPUPDISPLAY;
                 string skillName = GameDB.Instance.GetText(this.c8286b682026fd3d66777998f21da0c43[0].NameID);
-                MainManager.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(GameDB.Instance.GetText(5017), GameDB.Instance.GetText(5018) + skillName + ".", true, base.gameObject, delegate
-                {
-                    this.ShowRewardPopup();
-                }, UIWidget.Pivot.Left, string.Empty, string.Empty, null, true);
+                MainManager.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(GameDB.Instance.GetText(5017), GameDB.Instance.GetText(5018) + skillName + ".", true, base.gameObject, "ShowRewardPopup", UIWidget.Pivot.Left, string.Empty, string.Empty, null, true);
                 return;
             }
         }
@@ -207,10 +199,7 @@ public partial class InGameResultUIControl : MonoBehaviour {
             {
                 this.c8863188482cb6d26100af413821d94b3 = InGameResultUIControl.UIState.P_ONEPOPUPDISPLAY;
             }
-            MainManager.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(GameDB.Instance.GetText(5017), this.c6b5261385873772273633751bb94a983, true, base.gameObject, delegate
-            {
-                this.ShowGainPartnerPopupCallback(true);
-            }, UIWidget.Pivot.Left, string.Empty, string.Empty, null, true);
+            MainManager.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(GameDB.Instance.GetText(5017), this.c6b5261385873772273633751bb94a983, true, base.gameObject, "ShowGainPartnerPopupCallback", UIWidget.Pivot.Left, string.Empty, string.Empty, null, true);
             this.c6b5261385873772273633751bb94a983 = null;
         }
     }

@@ -354,7 +354,7 @@ public partial class InGameResultUIControl : MonoBehaviour
 
         for (int i = 0; i < star_count; i++)
         {
-            AudioManager.instance.PlayEffect(CONSTANTS.EFFECT_RESULT_STAR);
+            AbstractSingleton<Sound>.Instance.PlayEffectSound(null, CONSTANTS.EFFECT_RESULT_STAR);
 
             // Arena counts are clamped to 3, so slot_star must have at least three children or
             // GetChild throws.
@@ -446,7 +446,7 @@ public partial class InGameResultUIControl : MonoBehaviour
         GameObject go = CreatePopup(prefab, true);
 
         ItemDetailPopupUIControl iControl = go.GetComponent<ItemDetailPopupUIControl>();
-        iControl.SetData(cData);
+        iControl.SetData(cData, false, true);
     }
 
     public void TouchEquipmentDetailCloseButton(GameObject sender)

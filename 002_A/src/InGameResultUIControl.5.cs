@@ -248,7 +248,7 @@ public partial class InGameResultUIControl : MonoBehaviour {
 				{
 					if( cb1cdaafbb1ec722067ec959d3c7f98e1.items.Count > 0 )
 					{
-						GameDB.PC_Status statusData = null;
+						GameDB.PC_Status statusData;
 						bool isFoundClass = GameDB.Instance.GetData( Network.Instance.GetMyInfo().byClass, out statusData );
 
 						// Only the first reward item that the player's class needs triggers the
@@ -257,12 +257,12 @@ public partial class InGameResultUIControl : MonoBehaviour {
 
 						while( counter < cb1cdaafbb1ec722067ec959d3c7f98e1.items.Count )
 						{
-							GameDB.Items itemData = null;
+							GameDB.Items itemData;
 							bool isFound = GameDB.Instance.GetData( cb1cdaafbb1ec722067ec959d3c7f98e1.items[counter].itemid, out itemData );
 						
 							if( true == isFound )
 							{
-								if( true == itemData.DoesItemNeedPC(ref statusData) )
+								if( true == itemData.IsItemTypeCostume(ref statusData) )
 								{
 									// 플래그 설정 및 안내 메시지 출력
 									Preference.SetItemListItemInfoGuide(cf4fd4d87355125f4872834fb21eba74d);

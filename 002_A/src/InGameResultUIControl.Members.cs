@@ -9,7 +9,7 @@ public partial class InGameResultUIControl : MonoBehaviour
 	int c01300f5a0e8d35f4fe674181e0056f36;
 	List<CommonItem> c0a05707031abdcce5006e7831039c7ef;
 	int c0b0a0e2cc17b9e97ca894c68c638848f;
-	string c273fe075b9e49a31d9fcd004a6ac8a66;
+	bool c273fe075b9e49a31d9fcd004a6ac8a66;
 	GameObject c2a0584bfb6eba46b432048c894c2fa2f;
 	int c32c5574e9bce9972c800ebaead5e51ef;
 	GameObject c46fd3fcd80de954628a923b01c8dac59;
@@ -18,13 +18,13 @@ public partial class InGameResultUIControl : MonoBehaviour
 	Transform c6b5b221c1189ff35afb77b004e1fe7f4;
 	Transform c71577254cb8b29fc579d6e4b256ca93f;
 	int c767c77243511cabb961d5920c0921d5f;
-	GameDB.MapItemDrop c8286b682026fd3d66777998f21da0c43;
+	List<GameDB.Skills> c8286b682026fd3d66777998f21da0c43;
 	Transform c8807877448fb1f7997ef633cc4d6727d;
 	UIState c8863188482cb6d26100af413821d94b3;
 	Transform c8ddaec71c408ac30d837324be4394f2b;
 	Transform cachedTransform;
 	DungeonUnlimitedFinishCommand.DungeonUnlimitedFinishCommandResult cba410094d5bc8b824192fdc820564b3a;
-	GameDB.MapItemDrop cc5afb0c26cb76dd17dfa2b9df10d5943;
+	List<Player> cc5afb0c26cb76dd17dfa2b9df10d5943;
 	bool cdd5e8a2caf96bea9acb608296f320344;
 	Transform cfc633bdbe58b2102f5a2a17bd6203036;
 	string m_afterLevel;
@@ -52,7 +52,7 @@ public partial class InGameResultUIControl : MonoBehaviour
 	bool c2b8ecee67d98aa31f308316161f5c6e3;
 	DungeonUnlimitedReadyUIControl c34865430629995a49cf1a0509636291e;
 	Player c47958b2ff120ba7e0849fa2da0eaf962;
-	ArenaBattleFinishCommand c65b73c4f169c838ec0cb9a009647919f;
+	ArenaBattleFinishCommand.ArenaBattleFinishCommandResult c65b73c4f169c838ec0cb9a009647919f;
 	StageReadyUIControl ca2ed02dd376799c86bebec6b918c9016;
 	bool cd52a43ff87652405e22f4e9a2d57d46f;
 	bool ce986242c504b144defc89bd78d07b27c;
@@ -66,6 +66,29 @@ public partial class InGameResultUIControl : MonoBehaviour
 	Player[] c5b32423e2374974e91a4613425553591;
 	List<int> m_lisyMissionAchieved = new List<int>();
 	Dictionary<int, LobbyAreaStageListCommand.StageScoreData> c8da4c4fad0908ca37e132dfbd1053219;
+	Dictionary<string, UIFont> c7c5d324932cd28068552744476289894 = new Dictionary<string, UIFont>();
+	List<AchievementRewardCommand.AchievementRewardCommandResult> c0ac9ae82bd1b562475502b8ba5f86512 = new List<AchievementRewardCommand.AchievementRewardCommandResult>();
+	Dictionary<long, Transform> ca345ad61b54c6bc006ddabffb7a61113 = new Dictionary<long, Transform>();
+	object cccebe864d62dd8285774182b691fc693;
+	int c2e2f9dc1f44f838c0f2114bdb3a67d41;
+	CoinResult m_kCoinResult;
+
+	public enum ResultType { InGameResult }
+
+	/// <summary>The boss stage's coin reward; a3 is the coin count the result shows.</summary>
+	public class CoinResult
+	{
+		public int a3;
+	}
+
+	/// <summary>
+	/// Slides target in from one place to another after delay, over the time of the named tween kind
+	/// (every kind the result uses slides in at CONSTANTS.TWEEN_TYPE_IN).
+	/// </summary>
+	public static TweenPosition AddPositionComp(GameObject target, Vector3 from, Vector3 to, string tweenType, float delay)
+	{
+		return AddPositionComp(target, from, to, CONSTANTS.TWEEN_TYPE_IN, delay);
+	}
 
 	public bool isGameClear()
 	{

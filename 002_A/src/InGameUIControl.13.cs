@@ -322,6 +322,10 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 			this.PEBBonus		= PEBBonus;
 			this.doctorID		= doctorID;
 		}
+		// The event the stage belonged to, the stage's number in it and the event points it earned.
+		public Defines.EventType	EventType;
+		public int			StageNum;
+		public int			EventPoint;
 	}
 	
 	public class AlarmSpriteData

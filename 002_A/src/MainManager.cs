@@ -1149,4 +1149,13 @@ public class MainManager : AbstractSingleton<MainManager>
     {
         return mpForSkillUsing;
     }
+
+    /// <summary>The main manager under its base's name (the result screen reaches the scene through it).</summary>
+    public static MainManager AbstractMainManager
+    {
+        get { return Instance; }
+    }
+
+    /// <summary>The manager of the scene now shown.</summary>
+    public SceneManager currSceneManager = new SceneManager();
 }

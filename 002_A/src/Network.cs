@@ -701,4 +701,15 @@ public partial class Network : ZTCPPacket
     {
         get { return GameDB.Formula.GetMaxLevel(); }
     }
+
+    // The live-cookie event's master info: a stage's full purification is its map row's
+    // Stage_Purification (0 for a stage the table lacks).
+    public static class LivecookieMasterInfo
+    {
+        public static int getMaxPoint(int stageNum)
+        {
+            GameDB.Maps map;
+            return AbstractSingleton<GameDB>.Instance.GetData(stageNum, out map) ? map.Stage_Purification : 0;
+        }
+    }
 }

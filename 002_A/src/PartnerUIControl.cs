@@ -1980,4 +1980,15 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 		}
 		return false;
 	}
+
+	/// <summary>
+	/// A stage clear's popup draws all its sprites while it shows, none while it hides.
+	/// </summary>
+	public static void OnAllSpriteForStageClear(bool isShow, GameObject target)
+	{
+		foreach (UISprite sprite in target.GetComponentsInChildren<UISprite>(true))
+		{
+			sprite.enabled = isShow;
+		}
+	}
 }
