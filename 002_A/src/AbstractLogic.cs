@@ -306,4 +306,15 @@ public partial class AbstractLogic : MonoBehaviour
             Logger.Instance.DE_LOG("[AbstractLogic][CreateFireLevelEffect] " + base.name + " level=" + level);
         }
     }
+
+    /// <summary>The blue coins (PEB) this character picked up in the stage, bonus ones among them.</summary>
+    public int gainedBlueCoins;
+
+    /// <summary>
+    /// A blue coin picked up: its value is added to what the character gathered.
+    /// </summary>
+    public virtual void OnBlueCoinGain(int currency, bool isBonus, Vector3 pos)
+    {
+        gainedBlueCoins += currency;
+    }
 }

@@ -143,4 +143,23 @@ public class CommonUIBottomBtn : AbstractGlobalInstance<CommonUIBottomBtn>
 	{
 		this.SetBtnVisibleAll(use, false);
 	}
+
+	/// <summary>
+	/// The lobby's bottom UI changed: the bar shows with the bottom (or top and bottom) UI; the home
+	/// button is kept out of a battle view and the back button out of the inbox.
+	/// </summary>
+	public void ProcChangeBottomUI(bool isInbox, bool isBattle, bool isBottomUI, bool isTopAndBottomUI)
+	{
+		this.SetBtnVisibleAll(isBottomUI || isTopAndBottomUI, false, !isBattle, !isInbox);
+	}
+
+	/// <summary>
+	/// The bar comes up unless a cut scene plays (sliding on a wide screen); the information mark
+	/// shows while a push notice may be asked for or something waits after the last battle.
+	/// </summary>
+	public void ShowUpButton(bool isPushNotiChance, bool afterBattleToBeDone, bool isWideScreen, bool nowCutScene)
+	{
+		this.SetBtnVisibleAll(!nowCutScene, isWideScreen);
+		this.SetInfomationButtonEnable(isPushNotiChance || afterBattleToBeDone);
+	}
 }

@@ -860,4 +860,13 @@ public class CommonUIItemSlot : MonoBehaviour
             ticket_spr.spriteName = spriteName;
         }
     }
+
+    /// <summary>
+    /// An item's level as its slot shows it (its rank); value receives its combat value at that rank.
+    /// </summary>
+    public static int SetItemInfo(ref GameDB.Items itemData, CommonItem item, out int value)
+    {
+        value = GetItemValue_Atk(ref itemData, item.rank);
+        return item.rank;
+    }
 }

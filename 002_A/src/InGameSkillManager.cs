@@ -653,4 +653,22 @@ public class InGameSkillManager : UnityEngine.MonoBehaviour {
             initSkillBtnPos = UnityEngine.Vector3.zero;
         }
     }
+    /// <summary>
+    /// The skill buttons of the partners linked to the player are all put away, or brought back.
+    /// </summary>
+    public void HideAllConnect(bool show) {
+        foreach (PartnerLogic partnerLogic in new System.Collections.Generic.List<PartnerLogic>(partnerSkillBtns.Keys)) {
+            SetPartnerSkillButtonVisible(partnerLogic, show);
+        }
+    }
+    /// <summary>
+    /// The action the buttons stand at: every other button's blink stops (Idle: all of them).
+    /// </summary>
+    public void SetActionIndex(ActionIndex actionIndex, bool animate) {
+        foreach (ActionIndex managed in new System.Collections.Generic.List<ActionIndex>(actionButtonIndices.Keys)) {
+            if (managed != actionIndex) {
+                BlinkStop(managed, animate);
+            }
+        }
+    }
 }

@@ -104,17 +104,17 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 				// 채널 채팅일 경우 채널 변경 시도 시 나오는 메시지는 표시하지 않는다.
 				if( !receiveData.IsChannelChangedMsg() )
 				{
-					this.ShowOneLineChat( ChattingUIControl.GetSenderName(receiveData), receiveData.senderclass );
+					this.ShowOneLineChat( ChattingUIControl.GetMessageFullString(receiveData), receiveData.senderclass );
 				}
 				break;
 				
 			// An empty sender name means there was no one to show the message for, so nothing pops
 			// up.
 			case CONSTANTS.SND_TYPE_CHAT_PARTY :
-				text = ChattingUIControl.GetSenderName(receiveData);
+				text = ChattingUIControl.GetMessageFullString(receiveData);
 				if( false == string.IsNullOrEmpty( text ) )	// 파티원은 있지만 받을 사람이 없을 경우.
 				{
-					this.ShowOneLineChat( ChattingUIControl.GetSenderName(receiveData), receiveData.senderclass );
+					this.ShowOneLineChat( ChattingUIControl.GetMessageFullString(receiveData), receiveData.senderclass );
 				}
 				break;
 				

@@ -262,7 +262,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 			
 			// The PEB reported to the server is capped at the stage's maxPEB.
 			int total = Mathf.Min(cc65088133ed4b2a85ec60f38e3984f1d.GetStageStartResult().maxPEB, cc65088133ed4b2a85ec60f38e3984f1d.CalculatePEB());
-			Network.Instance.SendStageFinish((int)GAME_RESULT.WIN, cc65088133ed4b2a85ec60f38e3984f1d.CalculateHPRate(), cc65088133ed4b2a85ec60f38e3984f1d.GetPlayTime(), cc65088133ed4b2a85ec60f38e3984f1d.GetScore(), cc65088133ed4b2a85ec60f38e3984f1d.GetFinalRank(), total, cc65088133ed4b2a85ec60f38e3984f1d.GetMissionsCode().ToArray(), cc65088133ed4b2a85ec60f38e3984f1d.GetOrderGearIdList(), cc65088133ed4b2a85ec60f38e3984f1d.CalculateGCConsumed(), null);
+			Network.Instance.SendStageFinish((int)GAME_RESULT.WIN, cc65088133ed4b2a85ec60f38e3984f1d.GetScore(), cc65088133ed4b2a85ec60f38e3984f1d.GetPlayTime(), cc65088133ed4b2a85ec60f38e3984f1d.GetGainGold(), cc65088133ed4b2a85ec60f38e3984f1d.GetBossItems(), total, null, cc65088133ed4b2a85ec60f38e3984f1d.GetMissionsCode().Count > 0, -1, null);
 		} else {
 			// On a loss, only the LOSE code is sent, with zeroed or null stats.
 			Network.Instance.SendStageFinish((int)GAME_RESULT.LOSE, 0, 0, 0, null, 0, null, false, 0, null);
@@ -319,7 +319,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 		ShowResult(true);
 		GameObject uiObj = c215b1f09b19459e0a9adafbd9624095a[(int)MainGUI.RESULT];
 		PlayerLogic pLogic = player.GetComponent<PlayerLogic>();
-		AbstractSingleton<Logger>.Instance.DE_LOG("_player.GetPlayerCardGetExpPercent()..." + pLogic.GetPlayerCardGetExpPercent());
+		AbstractSingleton<Logger>.Instance.DE_LOG("_player.GetPlayerCardGetExpPercent()..." + pLogic.GetKillCount());
 		Player myself = Network.Instance.GetMyInfo();
 		int fromLv = myself.level;
 		int fromExp = myself.exp;
@@ -339,7 +339,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 
 		// c5b32423e2374974e91a4613425553591 is only filled in ChangeResultScene when
 		// joinPartnerIDs exist. Otherwise it may be null here.
-		uiObj.GetComponent<InGameResultUIControl>().SetResultData(fromLv, c402def661fa5ea0d61a6c92fdcec56d4, myself.fusion_id, c644f3535decb9749f62aaedb62071407, myself.fusion_exp, c4c99747dda883772d374454263a31b60, fromExp, c16c4cfccdb20373f817629967f51f9af, c5b32423e2374974e91a4613425553591.ToArray(), c767c77243511cabb961d5920c0921d5f, result, pLogic.GetPlayerCardGetExpPercent(), relationExist, cdd5e8a2caf96bea9acb608296f320344, ce448ac9766f50d8f6d5027f1ff54084e.PEB, ce448ac9766f50d8f6d5027f1ff54084e.doctorID, c29427dbd9a38141f19b43487e016fb6e == UI_STATE.STATE_REVIVE, cfc51095e794067d48a4d70f56893fe64, oldHP);
+		uiObj.GetComponent<InGameResultUIControl>().SetResultData(fromLv, c402def661fa5ea0d61a6c92fdcec56d4, myself.fusion_id, c644f3535decb9749f62aaedb62071407, myself.fusion_exp, c4c99747dda883772d374454263a31b60, fromExp, c16c4cfccdb20373f817629967f51f9af, c5b32423e2374974e91a4613425553591.ToArray(), c767c77243511cabb961d5920c0921d5f, result, pLogic.GetKillCount(), relationExist, cdd5e8a2caf96bea9acb608296f320344, ce448ac9766f50d8f6d5027f1ff54084e.PEB, ce448ac9766f50d8f6d5027f1ff54084e.doctorID, c29427dbd9a38141f19b43487e016fb6e == UI_STATE.STATE_REVIVE, cfc51095e794067d48a4d70f56893fe64, oldHP);
 
 		//獲得戰鬥中成就獎勵
 		foreach(AchievementRewardCommand.AchievementRewardCommandResult completeData in ca4cca13d8c8e01e26f46a6647c52a49d) {

@@ -438,7 +438,7 @@ public class ItemDetailPopupUIControl : MonoBehaviour
 
             // Applies the enhance table for the item's rank. Rank 0 is used when there is no owned
             // item, so shop views show base stats.
-            GameDB.Item_Enchant.CalculateItemOptionByEnhance(
+            GameDB.Item_Enchant.ExecuteStatusBonusFormula(
                 (equipmentItem == null) ? 0 : equipmentItem.rank,
                 ref itemData,
                 ref optionData);

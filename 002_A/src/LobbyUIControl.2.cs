@@ -80,7 +80,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
 		// calls, so it reads true even if they are absent.
 		c8b21b5d4dce08f392f5221ae05459201 = true;
 		if (null != cebee44fa3053c3f197c505ac92b931d7) {
-			cebee44fa3053c3f197c505ac92b931d7.InitBaseRoot();
+			cebee44fa3053c3f197c505ac92b931d7.RefreshPlayerData();
 		}
 
 		if (null != cc93d7323aee1369c0cecd7a55451b1ec) {
@@ -192,7 +192,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
 		ccd8b54b8eff0874775ce639ffc1cbfcf = 3;
 		
 		// 플랫폼 shop 데이터
-		AbstractSingleton<MainManager>.Instance.platform.StoreShopData(CONSTANTS.IS_USE_CUMULATIVE_SHOP_DATA_ON_STORE, new CallbackHandler(gameObject, "StoreShopDataResult", true));
+		AbstractSingleton<MainManager>.Instance.platform.GetProductInfos(CONSTANTS.IS_USE_CUMULATIVE_SHOP_DATA_ON_STORE, new CallbackHandler(gameObject, "StoreShopDataResult", true));
 
 		// 서버 ShopData
 		Network.Instance.SendShopOpen(false, new CallbackHandler(gameObject, "NetworkShopDataResult", true));
@@ -292,8 +292,8 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
 
 			// Sorting happens after both sources are merged, so server and extra entries share one
 			// ordering.
-			c2d7dcb26d446bb9759a938a3faf46516.Sort(new Comparison<GameDB.SShopData>(ShopUIControl.SortByOrder));
-			c6f7ba7d0ea2c3b1831992fa578ed9ddc.Sort(new Comparison<GameDB.SShopData>(ShopUIControl.SortByOrder));
+			c2d7dcb26d446bb9759a938a3faf46516.Sort(new Comparison<GameDB.SShopData>(ShopUIControl.CompareSShopData));
+			c6f7ba7d0ea2c3b1831992fa578ed9ddc.Sort(new Comparison<GameDB.SShopData>(ShopUIControl.CompareSShopData));
 
 			// These flags are only ever set to true here, never reset, so once a list came back
 			// empty the flag stays set for later refreshes.

@@ -288,7 +288,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 		if (show && c8ab9433194d0782e0141c0158679d214 != null)
 		{
 			c913ed8a7e0c5bb0e757c9d89f3c7cc9b.gameObject.SetActive(true);
-			c913ed8a7e0c5bb0e757c9d89f3c7cc9b.SetAttendanceInfo(c8ab9433194d0782e0141c0158679d214);
+			c913ed8a7e0c5bb0e757c9d89f3c7cc9b.InitializeMessageCompleted(c8ab9433194d0782e0141c0158679d214);
 		}
 		
 		if (show == false)

@@ -356,7 +356,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
 			if (cebee44fa3053c3f197c505ac92b931d7 != null
 				&& cebee44fa3053c3f197c505ac92b931d7.gameObject.activeInHierarchy)
 			{
-				cebee44fa3053c3f197c505ac92b931d7.NotifyInventoryItem();
+				cebee44fa3053c3f197c505ac92b931d7.RefreshInventory(true);
 			}
 		}
 		// This runs in a friend lobby as well, and then binds whatever player the field already
@@ -366,7 +366,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
 			c867da0c936b8da939991b0ecb7b4879f.SetOwnerPlayer(c44fbe630d2df4b8f74fbba5596412656);
 			if (c867da0c936b8da939991b0ecb7b4879f.gameObject.activeInHierarchy)
 			{
-				c867da0c936b8da939991b0ecb7b4879f.ReloadPartner();
+				c867da0c936b8da939991b0ecb7b4879f.ReloadDataAndShowPartnerUI();
 			}
 		}
 	}

@@ -328,7 +328,7 @@ public partial class NewCreateCharUIControl : AbstractTweenGUI<NewCreateCharUICo
 				iteComm.slot = (byte)ItemPart.Face;
 				// Puts the chosen face on the preview model; it is skipped before Init has given a
 				// preview object.
-				fakeGO.GetComponent<InventoryBox>().SelectSlot( (ItemPart) iteComm.slot, iteComm );
+				fakeGO.GetComponent<InventoryBox>().PutItem( (ItemPart) iteComm.slot, iteComm );
 			}
 		}
 	}
@@ -345,7 +345,7 @@ public partial class NewCreateCharUIControl : AbstractTweenGUI<NewCreateCharUICo
 				CommonItem iteComm = new CommonItem();
 				iteComm.itemid = id;
 				iteComm.slot = (byte)ItemPart.Head;
-				fakeGO.GetComponent<InventoryBox>().SelectSlot( (ItemPart) iteComm.slot, iteComm );
+				fakeGO.GetComponent<InventoryBox>().PutItem( (ItemPart) iteComm.slot, iteComm );
 			}
 		}
 	}
@@ -616,7 +616,7 @@ public partial class NewCreateCharUIControl : AbstractTweenGUI<NewCreateCharUICo
 			return;
 
 		settingUI.gameObject.SetActive(true);
-		settingUI.OpenUI(false);
+		settingUI.Show();
 	}
 	
 	
@@ -632,7 +632,7 @@ public partial class NewCreateCharUIControl : AbstractTweenGUI<NewCreateCharUICo
 		{
 			if( settingUI.gameObject.activeInHierarchy )
 			{
-				settingUI.OpenUI(false);
+				settingUI.TouchCancel(null);
 				return true;
 			}
 		}

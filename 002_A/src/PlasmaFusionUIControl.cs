@@ -821,4 +821,9 @@ public partial class PlasmaFusionUIControl : AbstractGlobalInstance <PlasmaFusio
 			cachedItemUpgradeUIControl.RefreshBaseInfoState();
 		}
 	}
+
+	public bool IsShown()
+	{
+		return gameObject.activeInHierarchy;
+	}
 }

@@ -794,7 +794,7 @@ public class PlasmaItemUpgradeUIContorl : AbstractGlobalInstance<PlasmaItemUpgra
 				AbstractSingleton<Logger>.Instance.DE_LOG( "get cost : " + i + " itemInfo " + selectedItem[i].item );
 				// Each ingredient adds at least 1 exp, even when the enchant table returns 0 or
 				// less for it.
-				int addCost = Mathf.Max( 1, GameDB.Item_Enchant.GetPowerRatePer( selectedItem[i].item, currentUsingDoctorData.D_Level ) );
+				int addCost = Mathf.Max( 1, GameDB.Item_Enchant.CalcIngredientReward( selectedItem[i].item, currentUsingDoctorData.D_Level ) );
 				cost += addCost;
 			}
 		}

@@ -25,7 +25,7 @@ public class StageFailGuidePopupScrollManager : MonoBehaviour
 		// The count is set to zero before the position reset, so the scroll starts from the top
 		// with no items.
 		SetTotalItemNum(0);
-		_scrollManager.ResetItemPosition();
+		_scrollManager.ResetItemScrollPos();
 	}
 	
 	public void ScrollMangerReady()

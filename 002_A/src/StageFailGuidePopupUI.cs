@@ -281,7 +281,7 @@ public class StageFailGuidePopupUI : MonoBehaviour
 		{
 			this.CloseUI();
 			// Opens the shop popup at tab 1.
-			AbstractSingleton<MainManager>.Instance.GetGameMode().ShowShopPopup(true, 1);
+			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowCommonShopUI(true, 1);
 		}
 	}
 
@@ -377,7 +377,7 @@ public class StageFailGuidePopupUI : MonoBehaviour
 			if (item != null)
 			{
 				GameDB.Items items;
-				if (AbstractSingleton<GameDB>.Instance.GetData(item.itemid, out items, false) && items.GetItemUpgradeHisutDrug(item))
+				if (AbstractSingleton<GameDB>.Instance.GetData(item.itemid, out items, false) && items.CanPromotionByMyItemSlot(item))
 				{
 					return true;
 				}
@@ -403,7 +403,7 @@ public class StageFailGuidePopupUI : MonoBehaviour
 			if (item != null)
 			{
 				GameDB.Items items;
-				if (AbstractSingleton<GameDB>.Instance.GetData(item.itemid, out items, false) && items.GetItemUpgradeGold(item))
+				if (AbstractSingleton<GameDB>.Instance.GetData(item.itemid, out items, false) && items.CanEnhanceByMyItemSlot(item))
 				{
 					return true;
 				}

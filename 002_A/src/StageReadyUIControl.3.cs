@@ -305,7 +305,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 		
 		c2c371bfd7f3af51d289262013ded4b85.fillAmount = f;
 
-		string[] clear_str = AbstractSingleton<GameDB>.Instance.GetText(cf80cc581c50a009998b9d567793423fa);
+		string[] clear_str = AbstractSingleton<GameDB>.Instance.GetClearText(cf80cc581c50a009998b9d567793423fa);
 		int second_str = 0;
 		// If the third clear-text part does not parse as a number, 0 is shown in its place.
 		bool resultParseInt = int.TryParse(clear_str[2], out second_str);

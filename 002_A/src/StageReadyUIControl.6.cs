@@ -32,7 +32,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 		}
 		c867da0c936b8da939991b0ecb7b4879f.gameObject.SetActive(true);
 
-		c867da0c936b8da939991b0ecb7b4879f.UpdateUI(true);
+		c867da0c936b8da939991b0ecb7b4879f.RootUIShown();
 		// The close callback is re-registered on every open, so ClosedPartnerUI is called by name
 		// on this object when the panel closes.
 		c867da0c936b8da939991b0ecb7b4879f.SetCloseCallbackHandler(new CallbackHandler(gameObject, "ClosedPartnerUI", false));
@@ -94,7 +94,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 			cebee44fa3053c3f197c505ac92b931d7.gameObject.SetActive(true);
 		}
 
-		cebee44fa3053c3f197c505ac92b931d7.UpdateUI(false);
+		cebee44fa3053c3f197c505ac92b931d7.RefreshInventory(false);
 		cebee44fa3053c3f197c505ac92b931d7.InventoryShown();
 		cebee44fa3053c3f197c505ac92b931d7.SetCloseCallbackHandler(new CallbackHandler(gameObject, "ClosedInventory", false));
 
@@ -224,7 +224,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 		{
 			AbstractSingleton<Logger>.Instance.DE_LOG("I can Clsoe Inventory Menu");
 			
-			cebee44fa3053c3f197c505ac92b931d7.CloseInGameMenu();
+			cebee44fa3053c3f197c505ac92b931d7.ClosePopupForGoLab(false);
 			cebee44fa3053c3f197c505ac92b931d7.gameObject.SetActive(false);
 			
 			// Each open panel is hidden along with the popup dim layer; calling this with neither

@@ -125,7 +125,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 			// consumed.
 			if( !inventoryUI.IsUnitAnim() )
 			{
-				inventoryUI.CloseInventory( false );
+				inventoryUI.SetShow( false );
 			}
 			
 			inventoryUI.IsUnitAnimEnd();
@@ -328,7 +328,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 	/// </summary>
 	public void TouchEmptyItemAddButton( object data = null )
 	{
-		int doctorId = Network.Instance.GetMyInfo().GetDoctorID();
+		int doctorId = Network.Instance.GetMyInfo().GetDoctorID((int)DoctorPosition.PRODUCE);
 		
 		if( doctorId != 0 )
 		{
