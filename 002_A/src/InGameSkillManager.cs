@@ -641,18 +641,6 @@ public class InGameSkillManager : UnityEngine.MonoBehaviour {
             }
         }
     }
-    public struct PartnerSkillBtn {
-        public PartnerLogic logic;
-        public ActionIndex actionIndex;
-        public InGameUISkillButton skillBtnComp;
-        public UnityEngine.Vector3 initSkillBtnPos;
-        public PartnerSkillBtn(PartnerLogic logic, ActionIndex actionIndex, InGameUISkillButton skillBtnComp) {
-            this.logic = logic;
-            this.actionIndex = actionIndex;
-            this.skillBtnComp = skillBtnComp;
-            initSkillBtnPos = UnityEngine.Vector3.zero;
-        }
-    }
     /// <summary>
     /// The skill buttons of the partners linked to the player are all put away, or brought back.
     /// </summary>
@@ -669,6 +657,18 @@ public class InGameSkillManager : UnityEngine.MonoBehaviour {
             if (managed != actionIndex) {
                 BlinkStop(managed, animate);
             }
+        }
+    }
+    public struct PartnerSkillBtn {
+        public PartnerLogic logic;
+        public ActionIndex actionIndex;
+        public InGameUISkillButton skillBtnComp;
+        public UnityEngine.Vector3 initSkillBtnPos;
+        public PartnerSkillBtn(PartnerLogic logic, ActionIndex actionIndex, InGameUISkillButton skillBtnComp) {
+            this.logic = logic;
+            this.actionIndex = actionIndex;
+            this.skillBtnComp = skillBtnComp;
+            initSkillBtnPos = UnityEngine.Vector3.zero;
         }
     }
 }

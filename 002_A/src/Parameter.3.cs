@@ -199,11 +199,4 @@ public partial class Parameter : MonoBehaviour
     {
         return GetRatioResistF() + GetRatioResistE() + GetRatioResistI() + GetRatioResistP() + GetRatioResistR() + GetRatioResistD();
     }
-
-    // The stage ready screen's party power by the stat a stage asks for: a character has one attack
-    // (ATK) and one defence (DEF), which stand for both the physical and the magic kind.
-    public float GetAttackPhysic() { return ATK; }
-    public float GetAttackMagic() { return ATK; }
-    public float GetPhysiceDefence() { return DEF; }
-    public float GetMagicDefence() { return DEF; }
 }

@@ -347,12 +347,4 @@ public class PlasmaDoctorRetention : MonoBehaviour
     {
         return m_cTweenPosPlasmaRetention.enabled;
     }
-
-    /// <summary>
-    /// The retention's remaining-time view shows (true) or is put off screen.
-    /// </summary>
-    public void ChangeShowLifeTimeLimit(bool show)
-    {
-        m_cRetensionCoolTime.localPosition = show ? Vector3.zero : InGameUIControl.UI_HIDE_POS;
-    }
 }
