@@ -91,7 +91,8 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 	object initWindowParam;
 	bool isEventCheck;
 	Vector3 lastTouchPos;
-	SceneType lobbyType;
+	// The lobby's kind follows the scene it was loaded in (Awake's isFriendLobby): a friend's lobby or the home.
+	SceneType lobbyType { get { return isFriendLobby ? SceneType.FRIEND : SceneType.HOME; } }
 	HomeUIControl monitorLeft;
 	GameObject monitorLeft_BtnBattle;
 	bool r_init;
@@ -179,7 +180,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 	public void RefreshPartnerSetting() { RefreshPartnerPetSpace(); }
 	public void SetPartnerOnHomeFilld() { RefreshPartnerPetSpace(); }
 	public void OnRefreshPartner(bool withTween) { RefreshPartnerPetSpace(); }
-	public void RefreshNewContentsUI() { RefreshPlayerNewContentsData(); }
+	public void RefreshNewContentsUI() { ShowHomeMainMenu(); }
 	public void RefreshFreindList() { if (friendListUIControl != null && friendListUIControl.gameObject.activeInHierarchy) ShowFriendList(true); }
 	public void RefreshChangableButton() { RefreshCommunityButtons(); }
 	public void RefreshButtonColors() { RefreshCommunityButtons(); }
