@@ -13,15 +13,13 @@ namespace Game.Tests
         [Fact]
         public void TheLobbysHomeOpensTheInventoryFromItsMenuButton()
         {
+            // The intro's managers and client-only login, then the lobby level as the player lays it out.
             var options = UnityPlayer.Options.Parse(new[] { "--frames", "5", "--quiet" });
             UnityPlayer.Player.Start(options);
             UnityPlayer.Player.Run(options);
-            // The lobby scene's own objects that the lobby looks up when it wakes.
-            new GameObject("PlayerChar").AddComponent<BoxCollider>();
-            new GameObject("PlasmaFusionUI").AddComponent<PlasmaFusionUIControl>();
-            GameObject lobby = new GameObject("Lobby");
-            lobby.AddComponent<LobbyUIControl>();
+            UnityEngine.StandIn.EngineLoop.LoadLevelNow(CONSTANTS.SCENE_LOBBY);
             UnityEngine.StandIn.EngineLoop.RunFrame();
+            LobbyUIControl lobby = Object.FindObjectOfType<LobbyUIControl>();
             Assert.NotNull(lobby.transform.FindChild("HomeUI").GetComponent<HomeUIControl>());
 
             UnityPlayer.Player.Tap("LobbyUIControl/HomeUI/InventoryButton");
