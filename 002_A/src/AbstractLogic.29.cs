@@ -258,4 +258,21 @@ public partial class AbstractLogic : MonoBehaviour
 		actionQueue.Enqueue((ActionIndex)((int)ActionIndex.ATTACK1 + attackClassIndex));
 		SetStateAttack();
 	}
+
+	/// <summary>
+	/// The character's kind, as the stage guides wait for it (SceneDialogue).
+	/// </summary>
+	public Character.Type characterType;
+
+	public Character.Type GetCharacterType() { return characterType; }
+
+	/// <summary>
+	/// The skill on the character's partner skill button, the one the stage guides point at.
+	/// </summary>
+	public GameDB.Skills GetCommonSkill()
+	{
+		GameDB.Skills skill;
+		TryGetSkill(actionObject.GetSkillIDForAction(ActionIndex.PARTNER_SKILL), out skill);
+		return skill;
+	}
 }

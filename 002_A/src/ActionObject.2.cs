@@ -388,4 +388,7 @@ public partial class ActionObject : MonoBehaviour {
 
 	/// <summary>The action playing now.</summary>
 	public ActionIndex ActionIndex { get { return currentAction; } }
+
+	/// <summary>Plays the motion of an action by its index.</summary>
+	public void PlayMotion(int motion) { SetAction((ActionIndex)motion); }
 }

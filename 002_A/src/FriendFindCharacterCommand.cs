@@ -36,7 +36,7 @@ public class FriendFindCharacterCommand : Command
 			
 			// The text is looked up again with a "{0}({1})" prefix, so the message carries both
 			// the text id and the server code.
-			MainManager.Instance.GetCommonGUIControl().ShowMessageBox(GameDB.GetTextFormat(errorTextId, "{0}({1})"+GameDB.Instance.GetText(errorTextId), errorTextId, response), /*_displayCancle*/true, /*_onOkCommand*/null, /*_onCancleCommand*/null);
+			MainManager.Instance.GetCommonGUIControl().ShowMessageBox(GameDB.GetTextFormat(errorTextId, "{0}({1})"+GameDB.Instance.GetText(errorTextId), errorTextId, response));
 		}
 	}
 }

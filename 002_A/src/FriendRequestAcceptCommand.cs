@@ -69,7 +69,7 @@ public class FriendRequestAcceptCommand : Command
 			else if( result == ERROR_2)
 				errorTextId = GameConstants.UI_ID_FRIEND_ERROR_UPDATE_FAIL;
 			
-			MainManager.Instance.GetCommonGUIControl().ShowMessageBox(GameDB.GetTextFormat(errorTextId, "{0}({1})"+GameDB.Instance.GetText(errorTextId), errorTextId, result), /*_displayCancle*/true, /*_onOkCommand*/null, /*_onCancleCommand*/null);
+			MainManager.Instance.GetCommonGUIControl().ShowMessageBox(GameDB.GetTextFormat(errorTextId, "{0}({1})"+GameDB.Instance.GetText(errorTextId), errorTextId, result));
 		}
 		
 		// This runs for every status, including errors, so the caller can always close its pending

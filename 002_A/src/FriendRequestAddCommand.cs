@@ -40,7 +40,7 @@ public class FriendRequestAddCommand : Command
 			else if( result == ERROR_2)
 				errorTextId = GameConstants.UI_ID_FRIEND_ERROR_UPDATE_FAIL;
 
-			MainManager.Instance.GetCommonGUIControl().ShowMessageBox(GameDB.GetTextFormat(errorTextId, "{0}({1})"+GameDB.Instance.GetText(errorTextId), errorTextId, result), /*_displayCancle*/true, /*_onOkCommand*/null, /*_onCancleCommand*/null);
+			MainManager.Instance.GetCommonGUIControl().ShowMessageBox(GameDB.GetTextFormat(errorTextId, "{0}({1})"+GameDB.Instance.GetText(errorTextId), errorTextId, result));
 		}
 		
 		// The bare status code is handed on for every outcome, since no friend data is read for an

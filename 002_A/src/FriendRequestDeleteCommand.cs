@@ -22,12 +22,12 @@ public class FriendRequestDeleteCommand : Command
 		else if ( result == ERROR_1)
 		{
 			Logger.Instance.LOG_ERROR(ToString()+" response:"+result);
-			MainManager.Instance.GetCommonGUIControl().ShowMessageBox(GameDB.GetTextFormat(GameConstants.UI_ID_ERROR_TOO_MUCH, "{0}({1})"+GameDB.Instance.GetText(GameConstants.UI_ID_ERROR_TOO_MUCH), GameConstants.UI_ID_ERROR_TOO_MUCH, result), /*_displayCancle*/true, /*_onOkCommand*/null, /*_onCancleCommand*/null);
+			MainManager.Instance.GetCommonGUIControl().ShowMessageBox(GameDB.GetTextFormat(GameConstants.UI_ID_ERROR_TOO_MUCH, "{0}({1})"+GameDB.Instance.GetText(GameConstants.UI_ID_ERROR_TOO_MUCH), GameConstants.UI_ID_ERROR_TOO_MUCH, result));
 		}
 		else
 		{
 			Logger.Instance.LOG_ERROR(ToString()+" response:"+result);
-			MainManager.Instance.GetCommonGUIControl().ShowMessageBox(GameDB.GetTextFormat(GameConstants.UI_ID_ERROR_COMMON, "{0}({1})"+GameDB.Instance.GetText(GameConstants.UI_ID_ERROR_COMMON), GameConstants.UI_ID_ERROR_COMMON, result), /*_displayCancle*/true, /*_onOkCommand*/null, /*_onCancleCommand*/null);
+			MainManager.Instance.GetCommonGUIControl().ShowMessageBox(GameDB.GetTextFormat(GameConstants.UI_ID_ERROR_COMMON, "{0}({1})"+GameDB.Instance.GetText(GameConstants.UI_ID_ERROR_COMMON), GameConstants.UI_ID_ERROR_COMMON, result));
 		}
 	}
 }

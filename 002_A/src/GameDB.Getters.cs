@@ -247,6 +247,8 @@ public partial class GameDB : AbstractSingleton<GameDB>
 			AR = this.Radius + this.Radius_Slv * S_Level;
 			AR2 = AR;
 		}
+
+		public int GetSkillID() { return ID; }
 	}
 
 	public partial struct Maps_Mission

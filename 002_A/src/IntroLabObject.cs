@@ -132,7 +132,8 @@ public class IntroLabObject : MonoBehaviour
 		}
 		else
 		{
-			loadPlayer = IntroStageObject.GetInitPlayer();
+			// The intro jail stage's first player (IntroStageObject, another version, stays out of the build).
+			loadPlayer = MainManager.GetAnyPlayerInfo( 12, 1, 0, 0, false, new int[] { 800 } );
 			// Only the non-zero branch loads this prefab, and only that branch instantiates it. On
 			// loginResult 0, loadModel stays null and is never used.
 			loadModel = AbstractSingleton<ResourceManager>.Instance.Load( CONSTANTS.PREFAB_CREATE_CHAR_UI, typeof(GameObject) ) as GameObject;

@@ -347,4 +347,13 @@ public class PlasmaDoctorRetention : MonoBehaviour
     {
         return m_cTweenPosPlasmaRetention.enabled;
     }
+
+    /// <summary>
+    /// Shows or hides the retention's remaining time (its cooldown view), as the lab's doctor name
+    /// tags are shown or hidden (PlasmaFusion.ShowDoctorNameTag/HideDoctorNameTag).
+    /// </summary>
+    public void ChangeShowLifeTimeLimit(bool show)
+    {
+        m_cRetensionCoolTime.gameObject.SetActive(show);
+    }
 }

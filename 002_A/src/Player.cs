@@ -1297,4 +1297,7 @@ public class Player {
 
     // The player's state in a room's battle (CONSTANTS.PLAYER_WAIT, PLAYER_DIE, ...).
     public byte byState;
+
+    // The partner gacha's counts; a gacha reply counts toward gachaData once it is loaded.
+    public PlayerPartnerGacha playerPartnerGacha = new PlayerPartnerGacha();
 }
