@@ -86,7 +86,9 @@ public class ZPacket
 		byte[] raw = m_stream.ToArray();
 		byte[] payload = new byte[raw.Length - 8];
 		Array.Copy(raw, 8, payload, 0, payload.Length);
-		if (encrypt)
+		// The DES key is a hidden value (ZEncrypt.encryptKey, A.Strings): while it is empty there is
+		// no key to encrypt with, and the payload goes plain.
+		if (encrypt && !string.IsNullOrEmpty(ZEncrypt.encryptKey))
 		{
 			payload = ZEncrypt.Encrypt(payload, 0, payload.Length, ZEncrypt.encryptKey);
 		}

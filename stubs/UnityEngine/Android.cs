@@ -59,7 +59,7 @@ namespace UnityEngine
 
         static Type FindType(string name)
         {
-            return StandIn.Assemblies.All().Select(a => a.GetType(name)).FirstOrDefault(t => t != null);
+            return string.IsNullOrEmpty(name) ? null : StandIn.Assemblies.All().Select(a => a.GetType(name)).FirstOrDefault(t => t != null);
         }
     }
 }
