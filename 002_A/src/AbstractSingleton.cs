@@ -11,7 +11,7 @@ public class AbstractSingleton<Type> : MonoBehaviour
 		{
 			// A destroyed Unity object compares equal to null here, so a destroyed instance is
 			// looked up again.
-			if (instance == null)
+			if ((instance as UnityEngine.Object) == null)
 			{
 				instance = (Type)(object)FindObjectOfType(typeof(Type));
 				if (instance == null)
