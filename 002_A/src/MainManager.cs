@@ -969,11 +969,13 @@ public class MainManager : AbstractSingleton<MainManager>
         return info;
     }
 
-    /// <summary>A character object of the player data, its logic set up from it.</summary>
+    /// <summary>A character object of the player data (the player prefab), its logic set up from it.</summary>
     public static GameObject CreateOtherPlayer(Player playerInfo, bool isFemale = false, bool forCreation = false, bool inLobby = false, bool forUI = false)
     {
-        GameObject playerObject = new GameObject(CONSTANTS.OTHER_PLAYER_NAME);
-        PlayerLogic logic = playerObject.AddComponent<PlayerLogic>();
+        GameObject prefab = AbstractSingleton<ResourceManager>.Instance.Load(CONSTANTS.PREFAB_PLAYER, typeof(GameObject)) as GameObject;
+        GameObject playerObject = Instantiate(prefab) as GameObject;
+        playerObject.name = CONSTANTS.OTHER_PLAYER_NAME;
+        PlayerLogic logic = playerObject.GetComponent<PlayerLogic>();
         logic.SetPlayerData(playerInfo, forUI, true, forCreation);
         return playerObject;
     }

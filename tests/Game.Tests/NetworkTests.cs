@@ -17,7 +17,9 @@ namespace Game.Tests
             using (var server = new GameServer())
             using (var client = new TcpClient("127.0.0.1", server.Port))
             {
-                // The login as Network.SendLogin builds it (plain: PRODUCTION_MODE is false).
+                // The login as Network.SendLogin builds it (plain: PRODUCTION_MODE is false), after
+                // Network's Awake switched the session key on for every packet.
+                ZPacket.UseSessionKey = true;
                 ZPacket packet = new ZPacket();
                 packet.StartPacket((int)PROTOCOL.LOGIN_S);
                 packet.AddString("user-1");
@@ -33,6 +35,7 @@ namespace Game.Tests
                 Assert.True(server.Requests.TryTake(out request, 5000));
                 Assert.Equal((int)PROTOCOL.LOGIN, request.Protocol);
                 int pos = 0;
+                Assert.Equal(ZPacket.sessionKey, ReadString(request.Payload, ref pos));
                 Assert.Equal("user-1", ReadString(request.Payload, ref pos));
                 Assert.Equal("null", ReadString(request.Payload, ref pos));
                 Assert.Equal("GUEST", ReadString(request.Payload, ref pos));

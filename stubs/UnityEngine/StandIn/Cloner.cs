@@ -105,7 +105,9 @@ namespace UnityEngine.StandIn
             }
             if (type.IsValueType) return true;
             if (!type.IsDefined(typeof(SerializableAttribute), false)) return false;
-            copy = Activator.CreateInstance(type, true);
+            // Unity's serializer makes the copy without a constructor when the class has no parameterless one.
+            copy = type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
+                ? Activator.CreateInstance(type, true) : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type);
             CopyFields(value, copy, type, map);
             return true;
         }
