@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
@@ -45,6 +47,45 @@ namespace Game.Tests
             EngineLoop.RunFrames(10);
             Assert.Equal(1f, sprite.alpha);
             Assert.True(icon.activeSelf);
+        }
+
+        [Fact]
+        public void AJumpCarriesThePadAwayByItsJump()
+        {
+            EngineLoop.Reset();
+            var pad = new GameObject("JumpPad");
+            pad.transform.position = new Vector3(10f, 0f, 0f);
+            JumpPad jumpPad = pad.AddComponent<JumpPad>();
+            EngineLoop.RunFrame();
+
+            jumpPad.OnJump();
+            EngineLoop.RunFrames(30 * 621);
+
+            Assert.True(Vector3.Distance(new Vector3(-475f, -665f, 2055f), pad.transform.position) < 0.01f);
+            Assert.False(jumpPad.CanJump);
+        }
+
+        [Fact]
+        public void TheIntroScenesAdXManagerReportsTheFirstPlayToKontagent()
+        {
+            var options = UnityPlayer.Options.Parse(new[]
+            {
+                "--frames", "5", "--quiet", "--place", CONSTANTS.SCENE_INTRO + "=AdXManager",
+            });
+            var log = new StringWriter();
+            TextWriter console = Console.Out;
+            Console.SetOut(log);
+            try
+            {
+                UnityPlayer.Player.Start(options);
+                UnityPlayer.Player.Run(options);
+            }
+            finally
+            {
+                Console.SetOut(console);
+            }
+
+            Assert.Contains("[Kontagent stand-in] customEvent " + AdXEventConstants.UpsightFirstEasyQuizPlayedEvent, log.ToString());
         }
     }
 }
