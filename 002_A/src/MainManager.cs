@@ -225,14 +225,21 @@ public class MainManager : AbstractSingleton<MainManager>
     }
 
     /// <summary>
-    /// Called right after the login request is sent. In client-only mode no server answers, so the
+    /// Called when the login request is sent. In client-only mode no server answers, so a frame later,
+    /// as a reply would come, the login held for resending is let go as the login reply does, and the
     /// login made up by Network.Restart is handed to the platform's login callback as a success.
     /// </summary>
     public void HandleLoginResult()
     {
         AbstractSingleton<Logger>.Instance.DE_LOG("MainManager.HandleLoginResult clientOnly=" + clientOnly);
         if (clientOnly && platform != null)
-            platform.SendMessage(GamePlatform.LOGIN_RESULT_METHOD, 0);
+            Invoke("ClientOnlyLoginReply", 0f);
+    }
+
+    private void ClientOnlyLoginReply()
+    {
+        Network.Instance.ResetRetryPacket(PROTOCOL.LOGIN_S);
+        platform.SendMessage(GamePlatform.LOGIN_RESULT_METHOD, 0);
     }
 
     public void OnLoginResponse()

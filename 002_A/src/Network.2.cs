@@ -16,9 +16,10 @@ public partial class Network : ZTCPPacket
 {
 	private void ConnectServer(bool getVersion = true)
 	{
-		// The server address is a setting, so no run reaches the address coded above.
+		// The server address is a setting (the stand-in game server's port unless set), so no run
+		// reaches the address coded above or the one the platform names.
 		IP = System.Environment.GetEnvironmentVariable("GAME_SERVER_HOST") ?? "127.0.0.1";
-		port = int.Parse(System.Environment.GetEnvironmentVariable("GAME_SERVER_PORT") ?? port.ToString());
+		port = int.Parse(System.Environment.GetEnvironmentVariable("GAME_SERVER_PORT") ?? "7908");
 		ConnectToServer(IP, port);
 		AbstractSingleton<Logger>.Instance.DE_LOG("connecting to.. "+ IP +":"+ port +"/"+ getVersion);
 		

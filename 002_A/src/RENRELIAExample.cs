@@ -11,6 +11,12 @@ public class RENRELIAExample : MonoBehaviour
 
 	string _session = string.Empty;
 
+	/// <summary>The sample scene starts the SDK with the plugin's settings when its menu starts.</summary>
+	void Start()
+	{
+		RENRELIACore.CreateInstance();
+	}
+
 	/// <summary>Reads the session again after a sample screen logged in or changed the account.</summary>
 	public void UpdateRENRELIAViewObject()
 	{

@@ -386,7 +386,7 @@ namespace com.drametor.renrelia.unityPlugin
         static void DefaultServers()
         {
             ServerAddresses.Clear();
-            ServerAddresses["GAMESVR"] = "GAMESVR:TCP:0:0:127.0.0.1:10000";
+            ServerAddresses["GAMESVR"] = "GAMESVR:TCP:0:0:127.0.0.1:7908";
         }
 
         public static void renrelia_serviceProperties_loadServiceProperties(int handlerNum)

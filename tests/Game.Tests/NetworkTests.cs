@@ -1,71 +1,157 @@
 using System;
-using System.Net.Sockets;
 using System.Text;
 using GameServerStandIn;
+using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>The request side of the network layer against the game server stand-in on 127.0.0.1.</summary>
-    [Collection("Engine")]
-    public class NetworkTests
+    /// <summary>Records the replies a screen's handler gets (the handlers are reached by method name).</summary>
+    public class ReplyWatcher : MonoBehaviour
     {
-        [Fact]
-        public void TheLoginRequestReachesTheServerAndItsReplyComesBackUnderItsProtocol()
-        {
-            using (var server = new GameServer())
-            using (var client = new TcpClient("127.0.0.1", server.Port))
-            {
-                // The login as Network.SendLogin builds it (plain: PRODUCTION_MODE is false), after
-                // Network's Awake switched the session key on for every packet.
-                ZPacket.UseSessionKey = true;
-                ZPacket packet = new ZPacket();
-                packet.StartPacket((int)PROTOCOL.LOGIN_S);
-                packet.AddString("user-1");
-                packet.AddString("null");
-                packet.AddString("GUEST");
-                packet.AddByte((byte)Language.EN);
-                packet.AddByte((byte)0);
-                packet.EndPacket(false);
-                NetworkStream stream = client.GetStream();
-                stream.Write(packet.Data, 0, packet.Size);
+        public object Got;
+        public void OnReply(object data) { Got = data; }
+    }
 
-                GameServer.Request request;
-                Assert.True(server.Requests.TryTake(out request, 5000));
-                Assert.Equal((int)PROTOCOL.LOGIN, request.Protocol);
-                int pos = 0;
-                Assert.Equal(ZPacket.sessionKey, ReadString(request.Payload, ref pos));
-                Assert.Equal("user-1", ReadString(request.Payload, ref pos));
-                Assert.Equal("null", ReadString(request.Payload, ref pos));
-                Assert.Equal("GUEST", ReadString(request.Payload, ref pos));
-                Assert.Equal(new byte[] { (byte)Language.EN, 0 }, new[] { request.Payload[pos], request.Payload[pos + 1] });
+    /// <summary>
+    /// One job of each group (network.md §2), sent by the game's own sender to the game server stand-in on
+    /// 127.0.0.1: the request reaches the socket as the game builds it, the decoder registered for the reply's
+    /// protocol (the server answers under the request's) is the job's, and what the decoder hands on under that
+    /// protocol reaches the handler the sender registered.
+    /// </summary>
+    [Collection("Engine")]
+    public class NetworkTests : IDisposable
+    {
+        readonly GameServer server = new GameServer();
+        readonly ReplyWatcher watcher;
 
-                byte[] header = new byte[8];
-                int read = 0;
-                while (read < 8) read += stream.Read(header, read, 8 - read);
-                Assert.Equal(8, BitConverter.ToInt32(header, 0));
-                Assert.Equal((int)PROTOCOL.LOGIN, BitConverter.ToInt32(header, 4));
-            }
-        }
-
-        [Fact]
-        public void AReplyProtocolFindsTheDecoderRegisteredForIt()
+        public NetworkTests()
         {
             EngineLoop.Reset();
-            Command decoder;
-            Assert.True(CommandManager.Instance.commands.TryGetValue((int)PROTOCOL.CS_AUTH_PLATFORM_ACCOUNTINFO, out decoder));
-            Assert.IsType<AccountInfoChangeCommand>(decoder);
-            Assert.IsType<PlayerLoginCommand>(CommandManager.Instance.commands[(int)PROTOCOL.CHAR_LOGIN]);
+            Environment.SetEnvironmentVariable("GAME_SERVER_HOST", "127.0.0.1");
+            Environment.SetEnvironmentVariable("GAME_SERVER_PORT", server.Port.ToString());
+            MainManager.Instance.clientOnly = false;
+            Network.Instance.Restart(true, false);
+            for (int frame = 0; frame < 500 && !Network.Instance.Connected; frame++)
+            {
+                EngineLoop.RunFrame();
+                System.Threading.Thread.Sleep(2);
+            }
+            Assert.True(Network.Instance.Connected);
+            watcher = new GameObject("screen").AddComponent<ReplyWatcher>();
         }
 
-        // A string as ZPacket writes it: an i16 byte length, then UTF-8.
-        static string ReadString(byte[] data, ref int pos)
+        public void Dispose()
         {
-            int length = BitConverter.ToInt16(data, pos);
-            string text = Encoding.UTF8.GetString(data, pos + 2, length);
-            pos += 2 + length;
-            return text;
+            Network.Instance.DisconnectSocket();
+            server.Dispose();
+            Environment.SetEnvironmentVariable("GAME_SERVER_PORT", null);
+        }
+
+        CallbackHandler Handler() { return new CallbackHandler(watcher.gameObject, "OnReply"); }
+
+        /// <summary>The request the server read, its payload after the session key every packet starts with.</summary>
+        Payload Sent(PROTOCOL protocol, Type decoder)
+        {
+            GameServer.Request request;
+            Assert.True(server.Requests.TryTake(out request, 5000));
+            Assert.Equal((int)protocol, request.Protocol);
+            Assert.IsType(decoder, CommandManager.Instance.commands[request.Protocol]);
+            var payload = new Payload(request.Payload);
+            Assert.Equal(ZPacket.sessionKey, payload.Str());
+            return payload;
+        }
+
+        /// <summary>The reply's decoder hands its result on under the reply's protocol, as the commands do.</summary>
+        void Replies(PROTOCOL reply)
+        {
+            Network.Instance.CallbackServerResponse(reply, "reply");
+            Assert.Equal("reply", watcher.Got);
+        }
+
+        [Fact]
+        public void SessionTheLoginGoesOutWithTheAccountAndLanguage()
+        {
+            Network.Instance.SendLogin("user-1", Handler(), null, GamePlatform.AccountType.GUEST);
+
+            Payload p = Sent(PROTOCOL.LOGIN, typeof(LoginCommand));
+            Assert.Equal("user-1", p.Str());
+            Assert.Equal("null", p.Str());
+            Assert.Equal("GUEST", p.Str());
+            Assert.Equal((byte)GameDB.lang, p.U8());
+            Assert.Equal(0, p.U8());
+            Replies(PROTOCOL.kLogin);
+        }
+
+        [Fact]
+        public void StagesTheStageStartCarriesTheMapAndItsKinds()
+        {
+            Network.Instance.SendStageStart(101, 2, 3, Handler());
+
+            Payload p = Sent(PROTOCOL.STAGE_START, typeof(StageStartCommand));
+            Assert.Equal(101, p.U16());
+            Assert.Equal(2, p.U8());
+            Assert.Equal(3, p.U8());
+            Assert.Equal(0L, p.I64());
+            Replies(PROTOCOL.GAME_START);
+        }
+
+        [Fact]
+        public void EconomyAShopPurchaseNamesTheProductAndItsTarget()
+        {
+            Network.Instance.SendShopBuyItem(77, 5L, Handler());
+
+            Payload p = Sent(PROTOCOL.SHOP_BUY_ITEM, typeof(ShopBuyItemCommand));
+            Assert.Equal(77, p.I32());
+            Assert.Equal(5L, p.I64());
+            Replies(PROTOCOL.SHOP_BUY_ITEM);
+        }
+
+        [Fact]
+        public void SocialTheFriendListIsAskedForAndAnsweredToTheFriendScreen()
+        {
+            Network.Instance.SendFriendList(true, Handler());
+
+            Sent(PROTOCOL.FRIEND_LIST, typeof(FriendListCommand));
+            Replies(PROTOCOL.GC_FRIEND_LIST_RSP);
+        }
+
+        [Fact]
+        public void InventoryEquippingSendsTheItemsSlot()
+        {
+            Network.Instance.SendItemEquip(new CommonItem { slot = 7 });
+
+            Payload p = Sent(PROTOCOL.INVEN_EQUIP, typeof(InvenEquipCommand));
+            Assert.Equal(7, p.U8());
+        }
+
+        [Fact]
+        public void ModesTheArenaIsReadiedAndAnswered()
+        {
+            Network.Instance.SendArenaReady(Handler());
+
+            Payload p = Sent(PROTOCOL.ARENA_BATTLE_READY, typeof(ArenaBattleReadyCommand));
+            Assert.Equal(0, p.I32());
+            Replies(PROTOCOL.ARENA_READY);
+        }
+
+        /// <summary>Reads a payload as ZPacket writes it: little-endian numbers, a string as an i16 byte length and UTF-8.</summary>
+        class Payload
+        {
+            readonly byte[] data;
+            int pos;
+            public Payload(byte[] data) { this.data = data; }
+            public byte U8() { return data[pos++]; }
+            public int U16() { pos += 2; return BitConverter.ToUInt16(data, pos - 2); }
+            public int I32() { pos += 4; return BitConverter.ToInt32(data, pos - 4); }
+            public long I64() { pos += 8; return BitConverter.ToInt64(data, pos - 8); }
+            public string Str()
+            {
+                int length = BitConverter.ToInt16(data, pos);
+                pos += 2 + length;
+                return Encoding.UTF8.GetString(data, pos - length, length);
+            }
         }
     }
 }

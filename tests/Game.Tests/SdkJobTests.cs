@@ -18,9 +18,16 @@ namespace Game.Tests
         public static void Start()
         {
             EngineLoop.Reset();
-            RENRELIAUnityPluginActivity.Reset();
+            Fresh();
             new GameObject("RENRELIAUnityPlugin").AddComponent<RENRELIAUnityPluginController>();
             RENRELIACore.CreateInstance();
+        }
+
+        /// <summary>A fresh platform service and no SDK instance yet, as in a new process.</summary>
+        public static void Fresh()
+        {
+            RENRELIAUnityPluginActivity.Reset();
+            typeof(RENRELIACore).GetField("instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
         }
 
         public static void Reply() { EngineLoop.RunFrames(2); }

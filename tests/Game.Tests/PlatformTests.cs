@@ -1,0 +1,79 @@
+using System.Collections.Generic;
+using com.drametor.renrelia.unityPlugin;
+using UnityEngine.StandIn;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>GamePlatform's SDK path (platform NHN) as the player starts it, in client-only mode.</summary>
+    [Collection("Engine")]
+    public class PlatformTests
+    {
+        static GamePlatform StartOnThePlatform()
+        {
+            Sdk.Fresh();
+            RENRELIAUnityPluginActivity.AddFriend(0, "fb-7", "Seven");
+            RENRELIAUnityPluginActivity.AddProduct("gem_100", "100 gems", 0.99, "USD");
+            var options = UnityPlayer.Options.Parse(new[] { "--frames", "40", "--quiet", "--platform", "NHN" });
+            UnityPlayer.Player.Start(options);
+            UnityPlayer.Player.Run(options);
+            return MainManager.Instance.platform;
+        }
+
+        [Fact]
+        public void TheStartLogsInThroughTheSdkAndLoadsTheFriendsWithTheirPictures()
+        {
+            GamePlatform platform = StartOnThePlatform();
+
+            Assert.True(RENRELIACore.IsLoggedIn);
+            Assert.Equal(RENRELIAUnityPluginActivity.DeviceMemberNo.ToString(), platform.MemberNo);
+            long friend = Assert.Single(platform.GetUnusedFriendList());
+            Assert.Equal("Seven", platform.GetFriendInfo(friend).socialNickname);
+
+            var screen = new UnityEngine.GameObject("friends").AddComponent<ReplyWatcher>();
+            platform.GetSocialIdOfFriends(new List<long> { friend }, new CallbackHandler(screen.gameObject, "OnReply"));
+            EngineLoop.RunFrames(2);
+            Assert.False(string.IsNullOrEmpty(((Dictionary<long, string>)screen.Got)[friend]));
+
+            MainManager.Instance.couponActive = true;
+            platform.LinkToEvent();
+            Assert.True(RENRELIAUiLauncher.GetInstance().IsShow());
+            RENRELIAUiLauncher.GetInstance().CloseAllView();
+        }
+
+        [Fact]
+        public void APurchaseIsUnpaidUntilPaidThenDeliveredAndFinishedOnceTheServerCreditsIt()
+        {
+            GamePlatform platform = StartOnThePlatform();
+            var shop = new UnityEngine.GameObject("shop").AddComponent<ReplyWatcher>();
+            platform.GetProductInfos(true, new CallbackHandler(shop.gameObject, "OnReply"));
+            EngineLoop.RunFrames(3);
+            Assert.Equal(true, shop.Got);
+
+            platform.Purchase("gem_100", new CallbackHandler(shop.gameObject, "OnReply"));
+            EngineLoop.RunFrames(2);
+            Assert.Equal((int)RENRELIAPaymentGemCommand.RENRELIAPurchaseResultCode.USER_CANCELED,
+                ((RENRELIAPaymentGemCommand.RENRELIAPaymentGemCommandResult)shop.Got).result);
+
+            RENRELIAUnityPluginActivity.PayPurchases = true;
+            shop.Got = null;
+            platform.Purchase("gem_100", new CallbackHandler(shop.gameObject, "OnReply"));
+            EngineLoop.RunFrames(3);
+            Assert.Null(shop.Got);
+
+            // The delivery went to the game server; its payment decoder hands the credited delivery back.
+            var pending = new Calls();
+            RENRELIAItemDelivery.RequestItemDelivery(pending);
+            Sdk.Reply();
+            long transaction = pending.Arg<long>("OnRequestItemDelivery", 1);
+            var item = Assert.Single(pending.Arg<List<RENRELIAItemDelivery.RENRELIAItemInfo>>("OnRequestItemDelivery", 2));
+            Network.Instance.CallbackServerResponse(PROTOCOL.RENRELIA_PAYMENT_GEM, new RENRELIAPaymentGemCommand.RENRELIAPaymentGemCommandResult(
+                0, new List<RENRELIAPaymentGemCommand.RENRELIAPaymentGemRewardData>(), transaction, new List<long> { item.GetItemSequence() }));
+            Assert.Equal(transaction, ((RENRELIAPaymentGemCommand.RENRELIAPaymentGemCommandResult)shop.Got).transactionId);
+
+            RENRELIAItemDelivery.RequestItemDelivery(pending);
+            Sdk.Reply();
+            Assert.Empty(pending.Arg<List<RENRELIAItemDelivery.RENRELIAItemInfo>>("OnRequestItemDelivery", 2));
+        }
+    }
+}
