@@ -35,10 +35,26 @@ namespace Game.Tests
             EngineLoop.RunFrames(2);
             Assert.False(string.IsNullOrEmpty(((Dictionary<long, string>)screen.Got)[friend]));
 
+            platform.LaunchGoogleMarket();
+            Assert.Equal(RENRELIAUiUri.RENRELIAUiUriAction.SUPPORTS_NOTICE, RENRELIAUiLauncher.GetInstance().GetCurrentView().GetAction());
+            RENRELIAUiLauncher.GetInstance().CloseAllView();
             MainManager.Instance.couponActive = true;
             platform.LinkToEvent();
             Assert.True(RENRELIAUiLauncher.GetInstance().IsShow());
             RENRELIAUiLauncher.GetInstance().CloseAllView();
+        }
+
+        [Fact]
+        public void AnAccountLinkWithoutAMemberMapsTheAccountOntoTheSession()
+        {
+            GamePlatform platform = StartOnThePlatform();
+            platform.MemberNo = null;
+
+            Assert.True(platform.RequestAccountLink(GamePlatform.AccountType.GOOGLE));
+            EngineLoop.RunFrames(2);
+
+            Assert.Equal(GamePlatform.AccountType.GOOGLE, platform.GetCurrentLoginType());
+            Assert.Equal(RENRELIAUnityPluginActivity.DeviceMemberNo.ToString(), platform.MemberNo);
         }
 
         [Fact]
