@@ -44,6 +44,10 @@ namespace Game.Tests
 
         public void Dispose()
         {
+            // The stand-in's reply closes the client's socket on its receive thread (see the README's hidden
+            // values); it is let finish before the next test resets the engine.
+            for (int wait = 0; wait < 200 && Network.Instance.Connected; wait++) System.Threading.Thread.Sleep(10);
+            System.Threading.Thread.Sleep(50);
             Network.Instance.DisconnectSocket();
             server.Dispose();
             Environment.SetEnvironmentVariable("GAME_SERVER_PORT", null);
@@ -115,6 +119,20 @@ namespace Game.Tests
 
             Sent(PROTOCOL.FRIEND_LIST, typeof(FriendListCommand));
             Replies(PROTOCOL.GC_FRIEND_LIST_RSP);
+        }
+
+        [Fact]
+        public void AFriendListAskedForAgainWithinTwoSecondsIsAnsweredFromTheLastOne()
+        {
+            EngineLoop.RunFrames(3);  // a send stamped at the clock's zero counts as none
+            Network.Instance.SendFriendList(true, Handler());
+            Sent(PROTOCOL.FRIEND_LIST, typeof(FriendListCommand));
+
+            Network.Instance.SendFriendList(false, Handler());
+            EngineLoop.RunFrames(20);
+            Assert.Equal(Network.Instance.GetFriendList(), watcher.Got);
+            GameServer.Request again;
+            Assert.False(server.Requests.TryTake(out again, 100));
         }
 
         [Fact]

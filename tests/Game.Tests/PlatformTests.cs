@@ -91,5 +91,23 @@ namespace Game.Tests
             Sdk.Reply();
             Assert.Empty(pending.Arg<List<RENRELIAItemDelivery.RENRELIAItemInfo>>("OnRequestItemDelivery", 2));
         }
+
+        [Fact]
+        public void ADeliveryTheServerDoesNotCreditStaysOpenForTheNextRequest()
+        {
+            GamePlatform platform = StartOnThePlatform();
+            var shop = new UnityEngine.GameObject("shop").AddComponent<ReplyWatcher>();
+            RENRELIAUnityPluginActivity.PayPurchases = true;
+            platform.Purchase("gem_100", new CallbackHandler(shop.gameObject, "OnReply"));
+            EngineLoop.RunFrames(3);
+
+            Network.Instance.CallbackServerResponse(PROTOCOL.RENRELIA_PAYMENT_GEM, new RENRELIAPaymentGemCommand.RENRELIAPaymentGemCommandResult(3));
+            Assert.Equal(3, ((RENRELIAPaymentGemCommand.RENRELIAPaymentGemCommandResult)shop.Got).result);
+
+            var pending = new Calls();
+            RENRELIAItemDelivery.RequestItemDelivery(pending);
+            Sdk.Reply();
+            Assert.Equal("gem_100", Assert.Single(pending.Arg<List<RENRELIAItemDelivery.RENRELIAItemInfo>>("OnRequestItemDelivery", 2)).GetItemId());
+        }
     }
 }
