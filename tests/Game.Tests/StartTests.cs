@@ -25,5 +25,27 @@ namespace Game.Tests
 
             Assert.Equal(CONSTANTS.SCENE_LOBBY, Application.loadedLevelName);
         }
+
+        [Fact]
+        public void OnlineTheIntroConnectsToTheServerAndSendsTheLogin()
+        {
+            using (var server = new GameServerStandIn.GameServer())
+            {
+                System.Environment.SetEnvironmentVariable("GAME_SERVER_PORT", server.Port.ToString());
+                UnityPlayer.Player.Start(UnityPlayer.Options.Parse(new[] { "--quiet", "--online" }));
+                for (int frame = 0; frame < 150 && server.Requests.Count == 0; frame++)
+                {
+                    UnityEngine.StandIn.EngineLoop.RunFrame();
+                    System.Threading.Thread.Sleep(2);
+                }
+
+                GameServerStandIn.GameServer.Request login;
+                Assert.True(server.Requests.TryTake(out login, 5000));
+                Assert.Equal((int)PROTOCOL.LOGIN, login.Protocol);
+                for (int wait = 0; wait < 200 && Network.Instance.Connected; wait++) System.Threading.Thread.Sleep(10);
+                Network.Instance.DisconnectSocket();
+                System.Environment.SetEnvironmentVariable("GAME_SERVER_PORT", null);
+            }
+        }
     }
 }
