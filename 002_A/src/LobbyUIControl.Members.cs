@@ -192,7 +192,9 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 	public void ChangeAvatar() { RefreshLobbyPlayerData(); }
 	public void ShowChangeAvatarItemPlayer() { RefreshLobbyPlayerData(); }
 	public void InitEarth() { if (earthMap == null && c696fa31210aa652bc75c3abf629db48f != null) earthMap = c696fa31210aa652bc75c3abf629db48f.GetComponentInChildren<NewEarthMap>(); }
-	public void SceneResourceLoadStart(bool withTween) { InitBaseRoot(); }
+	// The scene's resources are at hand (no patch here): the base is readied (InitBaseRoot holds the panels
+	// while it is), then the lobby is at its home with the panels free.
+	public void SceneResourceLoadStart(bool withTween) { InitBaseRoot(); c2f549e3dc4c0d2aeacbaf1ddc910ee4d = false; ChangeSceneFocusTarget(SceneType.HOME, false, withTween); }
 	public void SetCrystalUI(bool show) { RefreshTopBarContents(show); }
 	public void SetHomeLobbyInfoUI(bool show, bool dataMergeOpen) { if (homeUIControl != null) homeUIControl.ShowPlayerInfoUI(show); }
 	public void SetEndBanner(bool update) { c9072cc4be2da4db647de3fca22a594b5 = false; }

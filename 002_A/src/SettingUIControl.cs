@@ -258,10 +258,10 @@ public class SettingUIControl : AbstractGlobalInstance<SettingUIControl>
 
         Dictionary<int, string> cameraFovInfos = new Dictionary<int, string>();
         // Keys are the FOV values themselves, so TouchCameraFOVIcon can parse sender.name straight
-        // into the FOV to store.
+        // into the FOV to store; a FOV the table lists twice gets one icon.
         foreach (int fov in CONSTANTS.CAMERA_FOV)
         {
-            cameraFovInfos.Add(fov, CONSTANTS.URL_ICON_CAMERA_FOV);
+            cameraFovInfos[fov] = CONSTANTS.URL_ICON_CAMERA_FOV;
         }
 
         int cameraFOVHeight = _cameraFOVIcons.createUI("", AbstractSingleton<GameDB>.Instance.GetText(STRING_INDEX.OPTION_CAMERA), cameraFovInfos, _cameraFOV, _callbackCameraFOV);

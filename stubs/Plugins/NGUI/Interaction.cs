@@ -105,3 +105,35 @@ public class UISpriteAnimation : MonoBehaviour
 
     public int framesPerSecond { get { return mFPS; } set { mFPS = value; } }
 }
+
+/// <summary>
+/// NGUI's toggle: a tap flips its state, and the state goes to `functionName` on `eventReceiver` (the toggle's
+/// message form, which the lobby scene's panel buttons use to send their open/close flag).
+/// </summary>
+public class UIToggle : MonoBehaviour
+{
+    public bool startsActive;
+    public GameObject eventReceiver;
+    public string functionName = "OnActivate";
+
+    bool mIsActive;
+    bool mStarted;
+
+    public bool value
+    {
+        get { return mStarted ? mIsActive : startsActive; }
+        set
+        {
+            if (!mStarted) { mStarted = true; mIsActive = startsActive; }
+            if (mIsActive == value) return;
+            mIsActive = value;
+            if (eventReceiver != null && !string.IsNullOrEmpty(functionName))
+                eventReceiver.SendMessage(functionName, mIsActive, SendMessageOptions.DontRequireReceiver);
+        }
+    }
+
+    void OnClick()
+    {
+        if (enabled) value = !value;
+    }
+}

@@ -1,0 +1,170 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using GameServerStandIn;
+using UnityEngine;
+using UnityEngine.StandIn;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// Issue 11's screens open in the player from their openers (the home's buttons, the lobby scene's panel
+    /// buttons), and a tap reaches the handler: its request leaves through Network to the game server stand-in
+    /// on 127.0.0.1, or its setting is kept in Preference.
+    /// </summary>
+    [Collection("EngineLoop")]
+    public class SocialScreenTests
+    {
+        /// <summary>The player from the intro to the lobby level (client-only login), as the start test runs it.</summary>
+        static LobbyUIControl ToLobby()
+        {
+            var options = UnityPlayer.Options.Parse(new[] { "--frames", "5", "--quiet" });
+            UnityPlayer.Player.Start(options);
+            UnityPlayer.Player.Run(options);
+            EngineLoop.LoadLevelNow(CONSTANTS.SCENE_LOBBY);
+            EngineLoop.RunFrames(2);
+            return UnityEngine.Object.FindObjectOfType<LobbyUIControl>();
+        }
+
+        /// <summary>Network leaves client-only mode and connects to the server stand-in.</summary>
+        static void Connect(GameServer server)
+        {
+            MainManager.Instance.clientOnly = false;
+            Network.Instance.ConnectToServer("127.0.0.1", server.Port);
+            for (int i = 0; i < 300 && !Network.Instance.Connected; i++)
+            {
+                EngineLoop.RunFrame();
+                System.Threading.Thread.Sleep(1);
+            }
+            Assert.True(Network.Instance.Connected);
+        }
+
+        /// <summary>The first request of that protocol the server got (others are skipped), the player's frames
+        /// running meanwhile (a packet held while Network reconnects goes out from its coroutine).</summary>
+        static byte[] Received(GameServer server, PROTOCOL protocol)
+        {
+            var clock = System.Diagnostics.Stopwatch.StartNew();
+            while (clock.ElapsedMilliseconds < 10000)
+            {
+                GameServer.Request request;
+                while (server.Requests.TryTake(out request, 5))
+                    if (request.Protocol == (int)protocol) return request.Payload;
+                EngineLoop.RunFrame();
+            }
+            throw new Xunit.Sdk.XunitException("no " + protocol + " request reached the server");
+        }
+
+        static T Shown<T>() where T : Component
+        {
+            T screen = UnityEngine.Object.FindObjectOfType<T>();
+            Assert.NotNull(screen);
+            Assert.True(screen.gameObject.activeInHierarchy);
+            return screen;
+        }
+
+        [Fact]
+        public void TheFriendsScreenSendsAFriendRequestForARecommendedPlayer()
+        {
+            using (var server = new GameServer())
+            {
+                ToLobby();
+                Connect(server);
+                UnityPlayer.Player.Tap("LobbyUIControl/HomeUI/MenuInfoButton");
+                EngineLoop.RunFrames(2);
+                FriendListUIControl friends = Shown<FriendListUIControl>();
+
+                // The recommendation tab asks for its list; the reply's list is what the decoder hands Network.
+                UICamera.Tap(friends.transform.FindChild("Background/tab/3").gameObject);
+                EngineLoop.RunFrames(2);
+                Network.Instance.SetFriendRecommendedList(new Dictionary<long, CommonFriend>
+                {
+                    { 7001, new CommonFriend(7001, "Rival", 12, 1, 0, 0, "rival") },
+                });
+                EngineLoop.RunFrames(2);
+
+                FriendListUIScrollSlot row = UnityEngine.Object.FindObjectsOfType<FriendListUIScrollSlot>()
+                    .Single(s => s.gameObject.activeInHierarchy && s.transform.FindChild("Name").GetComponent<UILabel>().text.Contains("Rival"));
+                UICamera.Tap(row.transform.FindChild("RequestButton").gameObject);
+                EngineLoop.RunFrames(2);
+
+                byte[] payload = Received(server, PROTOCOL.FRIEND_REQUEST_ADD);
+                Assert.Contains(Windows(payload, 8), w => w.SequenceEqual(BitConverter.GetBytes(7001L)));
+            }
+        }
+
+        [Fact]
+        public void TheMailBoxAsksForTheAttachmentOfTheMailWhoseButtonIsTapped()
+        {
+            using (var server = new GameServer())
+            {
+                ToLobby();
+                Connect(server);
+                UnityPlayer.Player.Tap("LobbyUIControl/MailButton");
+                EngineLoop.RunFrames(2);
+                MailBoxUIControl mailBox = Shown<MailBoxUIControl>();
+                // The list the reply's decoder hands Network.
+                Network.Instance.SetMailList(new List<CommonMail>
+                {
+                    new CommonMail { uuid = 9001, attachtype = (byte)CommonMail.ATTACH_TYPE.COIN, amount = 50 },
+                });
+                EngineLoop.RunFrames(2);
+
+                // The row the list filled with the mail (the list lays out rows up to its cap).
+                var mailOfRow = typeof(MailBoxScrollItem).GetField("m_pMail", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+                MailBoxScrollItem row = mailBox.GetComponentsInChildren<MailBoxScrollItem>()
+                    .Single(r => r.gameObject.activeInHierarchy && mailOfRow.GetValue(r) is CommonMail m && m.uuid == 9001);
+                UICamera.Tap(row.transform.FindChild("GetButton").gameObject);
+                EngineLoop.RunFrames(2);
+
+                byte[] payload = Received(server, PROTOCOL.MAIL_GET_ATTACHITEM);
+                Assert.Equal(BitConverter.GetBytes(9001L), payload.Skip(payload.Length - 8).ToArray());
+            }
+        }
+
+        [Fact]
+        public void TheChatWindowSendsTheTypedLine()
+        {
+            using (var server = new GameServer())
+            {
+                ToLobby();
+                Connect(server);
+                UnityPlayer.Player.Tap("LobbyUIControl/HomeUI/btn_chat");
+                EngineLoop.RunFrames(2);
+                ChattingUIControl chat = Shown<ChattingUIControl>();
+
+                chat.transform.FindChild("TextInput").GetComponent<UIInput>().value = "@hello all";
+                UICamera.Tap(chat.transform.FindChild("SendButton").gameObject);
+                EngineLoop.RunFrames(2);
+
+                byte[] payload = Received(server, PROTOCOL.CHAT_MESSAGE);
+                Assert.Contains("@hello all", System.Text.Encoding.UTF8.GetString(payload));
+                Assert.Equal(string.Empty, chat.transform.FindChild("TextInput").GetComponent<UIInput>().value);
+            }
+        }
+
+        [Fact]
+        public void ASettingToggledInTheOptionsIsKeptInPreference()
+        {
+            ToLobby();
+            bool before = Preference.Instance.IsBGMOn;
+            UnityPlayer.Player.Tap("LobbyUIControl/OptionButton");
+            EngineLoop.RunFrames(2);
+            SettingUIControl settings = Shown<SettingUIControl>();
+
+            // The sound tab's first row is the music toggle.
+            UICamera.Tap(settings.transform.FindChild("TabButtons/ButtonContainer/1").gameObject);
+            Transform musicRow = settings.transform.FindChild("Sound").GetComponentsInChildren<SettingUILineToggle>()[0].transform;
+            UICamera.Tap(musicRow.FindChild("Toggle_FunctionOff").gameObject);
+            EngineLoop.RunFrame();
+
+            Assert.Equal(!before, Preference.Instance.IsBGMOn);
+            Assert.Equal(before ? 0 : 1, PlayerPrefs.GetInt("z21.BGMOn", -1));
+        }
+
+        static IEnumerable<byte[]> Windows(byte[] data, int size)
+        {
+            for (int i = 0; i + size <= data.Length; i++) yield return data.Skip(i).Take(size).ToArray();
+        }
+    }
+}
