@@ -1,6 +1,6 @@
 // Stand-in for NGUI (the Unity UI plug-in): its input side. No screen is touched; UICamera.Tap delivers a tap to an
 // object the way NGUI's UICamera does when a finger goes down and up on it, and the components that answer taps
-// (UIButtonMessage) or hold input state (UIInput, UISlider, UIButtonScale, the anchors and drag cameras) keep what
+// (UIButtonMessage, UIToggle) or hold input state (UIInput, UISlider, UIButtonScale, the anchors and drag cameras) keep what
 // the game sets.
 using UnityEngine;
 
