@@ -1,6 +1,6 @@
 // Stand-in for NGUI (the Unity UI plug-in): its input side. No screen is touched; UICamera.Tap delivers a tap to an
 // object the way NGUI's UICamera does when a finger goes down and up on it, and the components that answer taps
-// (UIButtonMessage) or hold input state (UIInput, UISlider, UIButtonScale, the anchors and drag cameras) keep what
+// (UIButtonMessage, UIToggle) or hold input state (UIInput, UISlider, UIButtonScale, the anchors and drag cameras) keep what
 // the game sets.
 using UnityEngine;
 
@@ -104,4 +104,36 @@ public class UISpriteAnimation : MonoBehaviour
     [SerializeField] int mFPS = 30;
 
     public int framesPerSecond { get { return mFPS; } set { mFPS = value; } }
+}
+
+/// <summary>
+/// NGUI's toggle: a tap flips its state, and the state goes to `functionName` on `eventReceiver` (the toggle's
+/// message form, which the lobby scene's panel buttons use to send their open/close flag).
+/// </summary>
+public class UIToggle : MonoBehaviour
+{
+    public bool startsActive;
+    public GameObject eventReceiver;
+    public string functionName = "OnActivate";
+
+    bool mIsActive;
+    bool mStarted;
+
+    public bool value
+    {
+        get { return mStarted ? mIsActive : startsActive; }
+        set
+        {
+            if (!mStarted) { mStarted = true; mIsActive = startsActive; }
+            if (mIsActive == value) return;
+            mIsActive = value;
+            if (eventReceiver != null && !string.IsNullOrEmpty(functionName))
+                eventReceiver.SendMessage(functionName, mIsActive, SendMessageOptions.DontRequireReceiver);
+        }
+    }
+
+    void OnClick()
+    {
+        if (enabled) value = !value;
+    }
 }
