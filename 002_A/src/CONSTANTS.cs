@@ -1015,7 +1015,7 @@ public partial class CONSTANTS
     public static readonly string EFFECT_INGAME_RESULT_PARTNER_LV_UP;
     public static readonly string PREFAB_ITEM_OR_PARTNER_INFO_UI2;
     public static readonly string SCRIPT_PARTNER_ENCHANT = "Scripts/tbl_Partner_Enchant";
-    public static readonly string ATLAS_SHOP_PRODUCT;
+    public static readonly string ATLAS_SHOP_PRODUCT = "CommonGUI/Atlas/Shop_Atlas";
     public static readonly string PREFAB_EFFECT_MON_DARK;
     public static readonly string TEXTURE_EVENT_BANNER_LAST2;
     public static readonly string PREFAB_SKILL_SETTING_UI;

@@ -171,7 +171,7 @@ public class Definitions : MonoBehaviour {
 	}
 	public static string GetThousandCommaString (int number, int group) { return GetThousandCommaString(number.ToString(), group); }
 
-	public enum EShopType { FREE = 0, GOLD = (int)Currency.GOLD, CASH = (int)Currency.CASH, GEM = (int)Currency.CASH, PEB = (int)Currency.PEB }
+	public enum EShopType { FREE = 0, GOLD = (int)Currency.GOLD, CASH = 5, GEM = (int)Currency.CASH, PEB = (int)Currency.PEB }
 	public enum EPRODUCT_TYPE { GEM = (int)Currency.CASH, PEB = (int)Currency.PEB }
 	public enum EShopItemType { ITEM = 1, GEM, PARTNER_GACHA, PLASMA_MATERIAL, BAG_INVENTORY, TICKET_COIN }
 	public enum EShopData { PARTNER_GACHA = 3 }

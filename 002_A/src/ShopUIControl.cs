@@ -411,7 +411,7 @@ public partial class ShopUIControl : AbstractGlobalInstance<ShopUIControl>
             SetShownNewItemPreference(productList2, currentCategory);
         }
 
-        productListManager.SetTotalItemNum(0);
+        productListManager.SetTotalItemNum(-2);
     }
 
     /// <summary>
