@@ -1,0 +1,112 @@
+using System.Collections.Generic;
+using System.Linq;
+using com.drametor.renrelia.unityPlugin;
+using EVDANO.Renrelia;
+using UnityEngine;
+using UnityEngine.StandIn;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The shop and the partners screen open in the lobby the player lays out, and a tap gives what its
+    /// handler sets. Replies that a game server would send are handed on as its decoder hands them on.
+    /// </summary>
+    [Collection("EngineLoop")]
+    public class ShopAndPartnerTests
+    {
+        const string Shop = "Managers/Common_GUI/UI_Shop(Clone)";
+        const string PopupOk = "Managers/Common_GUI/CommonPopupUI/PopupBg/BtnOk";
+
+        static void Lobby()
+        {
+            var options = UnityPlayer.Options.Parse(new[] { "--frames", "5", "--quiet" });
+            UnityPlayer.Player.Start(options);
+            UnityPlayer.Player.Run(options);
+            EngineLoop.LoadLevelNow(CONSTANTS.SCENE_LOBBY);
+            EngineLoop.RunFrame();
+        }
+
+        /// <summary>The home's shop button, the gem tab, and the server's list of the store products 101 and 102.</summary>
+        static List<ShopUIProductSlot> OpenGemTab()
+        {
+            Lobby();
+            UnityPlayer.Player.Tap("LobbyUIControl/HomeUI/ShopButton");
+            EngineLoop.RunFrames(30);
+            UnityPlayer.Player.Tap(Shop + "/Anchor_1_MC/bg_panel/Group_Tab/TweenColor_Tab_5/5");
+            EngineLoop.RunFrame();
+            Network.Instance.SetShopOpenList(new List<ShopOpenCommand.ShopOpenResult>
+            {
+                new ShopOpenCommand.ShopOpenResult(3, 0), new ShopOpenCommand.ShopOpenResult(4, 0),
+            });
+            EngineLoop.RunFrames(3);
+            return Object.FindObjectsOfType<ShopUIProductSlot>().Where(s => s.transform.parent.name == "Grid").ToList();
+        }
+
+        static string Price(ShopUIProductSlot slot) { return slot.transform.FindChild("text_price").GetComponent<UILabel>().text; }
+
+        [Fact]
+        public void TheShopsGemTabShowsTheStorePriceOfEachProduct()
+        {
+            List<string> prices = OpenGemTab().Select(Price).ToList();
+
+            // Off the platform GamePlatform registers the store's price texts itself.
+            Assert.Contains("$1", prices);
+            Assert.Contains("$5", prices);
+        }
+
+        [Fact]
+        public void AStorePurchaseTheStoreLeavesUnpaidShowsThePurchaseFailure()
+        {
+            ShopUIProductSlot product = OpenGemTab().First(s => Price(s) == "$1");
+            // The platform build: the SDK's plugin object (under the name every SDK test gives it, which the
+            // plugin stand-in keeps for its replies) and the core that GamePlatform's Start makes.
+            GamePlatform platform = MainManager.Instance.platform;
+            platform.platform = GamePlatform.PlatformType.NHN;
+            RENRELIAUnityPluginActivity.Reset();
+            new GameObject("RENRELIAUnityPlugin").AddComponent<RENRELIAUnityPluginController>();
+            RENRELIACore.CreateInstance(platform.gameNO, platform.gameID, platform.gameVersion);
+            int cash = Network.Instance.GetMyInfo().cash;
+
+            product.SendMessage("OnClick");
+            EngineLoop.RunFrame();
+            CommonPopupUIControl popup = Object.FindObjectOfType<CommonPopupUIControl>();
+            UILabel contents = popup.transform.FindChild("PopupBg/ContentsCase/Contents").GetComponent<UILabel>();
+            string confirm = contents.text;
+            UnityPlayer.Player.Tap(PopupOk);
+            EngineLoop.RunFrames(3);
+
+            Assert.True(popup.gameObject.activeInHierarchy);
+            Assert.NotEqual(confirm, contents.text);
+            Assert.Equal(GameDB.Instance.GetText(AlertText.ERROR_UNKNOWN_ERROR), contents.text);
+            Assert.Equal(cash, Network.Instance.GetMyInfo().cash);
+        }
+
+        [Fact]
+        public void ThePartnersScreenSelectsTheTappedPartner()
+        {
+            Lobby();
+            Player me = Network.Instance.GetMyInfo();
+            Player first = new Player { uuiddb = 11, byClass = 1, level = 3 };
+            Player second = new Player { uuiddb = 12, byClass = 1, level = 7 };
+            me.partners = new[] { first, second };
+            me.partnerMaxslot = 4;
+            LobbyUIControl lobby = Object.FindObjectOfType<LobbyUIControl>();
+            lobby.SetOwnerPlayerInfo(me);
+
+            // The stage-fail guide's partner button opens the screen through the lobby.
+            lobby.ShowPartnerPopup(true);
+            EngineLoop.RunFrames(30);
+            List<PartnerUIScrollIcon> icons = Object.FindObjectsOfType<PartnerUIScrollIcon>().Where(i => i.partnerInfo != null).ToList();
+            PartnerUIScrollIcon tapped = icons.Single(i => i.partnerInfo.uuiddb == 12);
+            PartnerUIScrollIcon other = icons.Single(i => i.partnerInfo.uuiddb == 11);
+            Assert.True(other.GetComponentInChildren<CommonUIPartnerIcon>().IsSelected());
+
+            tapped.SendMessage("OnClick");
+            EngineLoop.RunFrame();
+
+            Assert.True(tapped.GetComponentInChildren<CommonUIPartnerIcon>().IsSelected());
+            Assert.False(other.GetComponentInChildren<CommonUIPartnerIcon>().IsSelected());
+        }
+    }
+}
