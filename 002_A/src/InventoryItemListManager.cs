@@ -170,7 +170,8 @@ public class InventoryItemListManager : MonoBehaviour {
 			//카테고리가 바뀌었을 경우
 			if( -1 == num && 0 == slotItemCnt)
 			{
-				maxLineItemNum = dicInven[sortType].Count;
+				// A category the bag holds nothing of has no list (the equip of its last item empties it).
+				maxLineItemNum = dicInven.ContainsKey(sortType) ? dicInven[sortType].Count : 0;
 			}
 			else
 			{

@@ -1,0 +1,42 @@
+using UnityEngine;
+using UnityEngine.StandIn;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>The inventory opened from the home shows what the equip reply puts on.</summary>
+    [Collection("EngineLoop")]
+    public class InventoryEquipTests
+    {
+        [Fact]
+        public void AnItemTheEquipReplyPutsOnShowsInTheWeaponSlot()
+        {
+            var options = UnityPlayer.Options.Parse(new[] { "--frames", "5", "--quiet" });
+            UnityPlayer.Player.Start(options);
+            UnityPlayer.Player.Run(options);
+            EngineLoop.LoadLevelNow(CONSTANTS.SCENE_LOBBY);
+            EngineLoop.RunFrame();
+            // The sword (item 3001) in the bag, the weapon slot (0) empty.
+            Network.Instance.GetMyInfo().items = new[]
+            {
+                new CommonItem { slot = 0, itemid = 0 },
+                new CommonItem { slot = 30, itemid = 3001, count = 1 },
+            };
+            UnityPlayer.Player.Tap("LobbyUIControl/HomeUI/InventoryButton");
+            EngineLoop.RunFrames(30);
+            InventoryUIControl inventory = Object.FindObjectOfType<InventoryUIControl>();
+            CommonUIItemSlot weapon = inventory.transform.FindChild("EquipmentItemSlot/0").GetComponentInChildren<CommonUIItemSlot>();
+            Assert.True(weapon.GetCommonItem() == null || weapon.GetCommonItem().itemid == 0);
+
+            // The server's equip reply: the sword in slot 0, its bag slot emptied (the items as its decoder hands them on).
+            Network.Instance.UpdatePlayerItems(new[]
+            {
+                new CommonItem { slot = 0, itemid = 3001, count = 1 },
+                new CommonItem { slot = 30, itemid = 0 },
+            });
+            EngineLoop.RunFrame();
+
+            Assert.Equal(3001, weapon.GetCommonItem().itemid);
+        }
+    }
+}
