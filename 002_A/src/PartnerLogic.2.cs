@@ -10,7 +10,7 @@ public partial class PartnerLogic : CharacterLogic
 	{
 			AbstractSingleton<Logger>.Instance.DE_LOG ("Create Kill Mob State:"+name);
 			AIStateGroup chase_clear = new AIStateGroup(this,"Group_ChaseKillMob");
-			AIStateTransitionCheckKillMob check_mob = new AIStateTransitionCheckKillMob(mPlayerLogic,"KillMobState",monsterType);
+			AIStateTransitionCheckKillMob check_mob = new AIStateTransitionCheckKillMob(mPlayerLogic,ConstantUtility.CycleTypicalSkillActionLogicIntervalDuration,monsterType);
 			// The boolean and colour passed to AddState are kept as given; the colours only vary
 			// by branch, magenta for entry, red for exits back to the parent, blue and green for
 			// the steps in between.
@@ -24,7 +24,7 @@ public partial class PartnerLogic : CharacterLogic
 			// The target variable is set when the group runs, so the chase below reads a value the
 			// check just before it can act on.
 			chase_clear.AddCommands(new AIStateCommandSetKillMobTarget(this,mPlayerLogic,PARTNER.PARAM_KILLMOB_TARGET,monsterType));
-			AIStateChaseTarget chase = new AIStateChaseTarget(this,PARTNER.STATE_CHASE_TARGET,PARTNER.PARAM_KILLMOB_TARGET,"KillMob",true);
+			AIStateChaseTarget chase = new AIStateChaseTarget(this,PARTNER.STATE_CHASE_TARGET,PARTNER.PARAM_KILLMOB_TARGET,searchRange,true);
 			chase_clear.AddTransitions(chase);
 
 			AIStateGroup process = new AIStateGroup(this,PARTNER.STATE_PROCESS_ACTION);
@@ -35,27 +35,27 @@ public partial class PartnerLogic : CharacterLogic
 			attack.AddCommands(new AIStateCommandKillMobTarget(this,PARTNER.PARAM_KILLMOB_TARGET,mPlayerLogic,searchRange));
       	// The final false makes this an arrival test; the same type built with true serves as the
       	// target-lost exits below.
-      	AIStateTransitionCheckArrivedToUnlock check_target = new AIStateTransitionCheckArrivedToUnlock("KillMob",PARTNER.PARAM_KILLMOB_TARGET,"KillMob",false);
+      	AIStateTransitionCheckArrivedToUnlock check_target = new AIStateTransitionCheckArrivedToUnlock(ConstantUtility.CycleTypicalSkillActionLogicIntervalDuration,PARTNER.PARAM_KILLMOB_TARGET,searchRange,false);
 
 			check_target.AddState (attack,true,Color.blue);
 			chase.AddTransitions(check_target);
 			// If arrival never fires, this timer moves the partner to the battle-idle group
 			// anyway, so a chase cannot hang forever.
-			AIStateTransitionTime delay = new AIStateTransitionTime("KillMob");
+			AIStateTransitionTime delay = new AIStateTransitionTime(ConstantUtility.AIStateWaitOnAttackUnableTimeMax);
 			delay.AddState (process,true,Color.green);
 			chase.AddTransitions (delay);
 
-			AIStateTransitionTime delay2 = new AIStateTransitionTime("KillMob");
+			AIStateTransitionTime delay2 = new AIStateTransitionTime(ConstantUtility.AIStateWaitOnAttackUnableTimeMax);
 			delay2.AddState (parentGroup,true,Color.blue);
 			attack.AddTransitions(delay2);
 
-			AIStateTransitionCheckArrivedToUnlock check_target_lost = new AIStateTransitionCheckArrivedToUnlock("KillMob",PARTNER.PARAM_KILLMOB_TARGET,"KillMob",true);
+			AIStateTransitionCheckArrivedToUnlock check_target_lost = new AIStateTransitionCheckArrivedToUnlock(ConstantUtility.CycleTypicalSkillActionLogicIntervalDuration,PARTNER.PARAM_KILLMOB_TARGET,searchRange,true);
 			check_target_lost.AddState (parentGroup,true,Color.red);
 			attack.AddTransitions(check_target_lost);
 
 			// The idle group needs its own lost-target exit; without it the partner would stand in
 			// battle idle after its target is gone.
-			AIStateTransitionCheckArrivedToUnlock check_target_lost_2 = new AIStateTransitionCheckArrivedToUnlock("KillMob",PARTNER.PARAM_KILLMOB_TARGET,"KillMob",true);
+			AIStateTransitionCheckArrivedToUnlock check_target_lost_2 = new AIStateTransitionCheckArrivedToUnlock(ConstantUtility.CycleTypicalSkillActionLogicIntervalDuration,PARTNER.PARAM_KILLMOB_TARGET,searchRange,true);
 			check_target_lost_2.AddState (parentGroup,true,Color.red);
 			process.AddTransitions(check_target_lost_2);
 	}
@@ -75,14 +75,14 @@ public partial class PartnerLogic : CharacterLogic
       AIStateTransitionCheckUnlock.CheckOther otherCheck = AIStateTransitionCheckUnlock.CheckOther.NONE;
 		// HAS_LESS is tested first, so when both bits are set in _unlockMask, HAS_MORE is ignored.
 		if ((_unlockMask & (int)ClanSkillDB.UnlockType.HAS_LESS) != 0) {
-		  otherCheck = AIStateTransitionCheckUnlock.CheckOther.HAS_LESS;
+		  otherCheck = AIStateTransitionCheckUnlock.CheckOther.JAIL;
 		}
 		else if((_unlockMask & (int)ClanSkillDB.UnlockType.HAS_MORE) != 0)
 		{
-		  otherCheck = AIStateTransitionCheckUnlock.CheckOther.HAS_MORE;
+		  otherCheck = AIStateTransitionCheckUnlock.CheckOther.PROP;
 		}
 
-		AIStateTransitionCheckUnlock check_parent = new AIStateTransitionCheckUnlock(mPlayerLogic,itemType,action,PARTNER.PARAM_UNLOCK_TARGET,otherCheck);
+		AIStateTransitionCheckUnlock check_parent = new AIStateTransitionCheckUnlock(mPlayerLogic,itemType,skill.ChaseCheckCycle,PARTNER.PARAM_UNLOCK_TARGET,otherCheck);
 			check_parent.AddState(state,true);
 				parentGroup.AddTransitions(check_parent);
 
@@ -94,7 +94,7 @@ public partial class PartnerLogic : CharacterLogic
 			// to the command.
 			state.AddCommands(new AIStateCommandSetUnlockTarget(this,mPlayerLogic,PARTNER.PARAM_KILLMOB_TARGET,PARTNER.PARAM_UNLOCK_TARGET,itemType,PARTNER.PARAM_UNLOCK_TARGET));
 
-			AIStateChaseTarget chase = new AIStateChaseTarget(this,PARTNER.STATE_CHASE_TARGET,PARTNER.PARAM_UNLOCK_TARGET,"Unlock",true);
+			AIStateChaseTarget chase = new AIStateChaseTarget(this,PARTNER.STATE_CHASE_TARGET,PARTNER.PARAM_UNLOCK_TARGET,skill.AR,true);
 			state.AddTransitions(chase);
 
 			AIStateGroup process = new AIStateGroup(this,PARTNER.STATE_PROCESS_ACTION);
@@ -110,23 +110,23 @@ public partial class PartnerLogic : CharacterLogic
 			restore.AddCommands (new AIStateCommandResetVariable(this,PARTNER.PARAM_KILLMOB_TARGET));
 			restore.AddCommands (new AIStateCommandResetVariable(this,PARTNER.PARAM_UNLOCK_TARGET));
 
-			AIStateTransitionCheckArrivedToUnlock check_target = new AIStateTransitionCheckArrivedToUnlock("Unlock",PARTNER.PARAM_UNLOCK_TARGET,"Unlock",false);
+			AIStateTransitionCheckArrivedToUnlock check_target = new AIStateTransitionCheckArrivedToUnlock(skill.RepeatCheckCycle,PARTNER.PARAM_UNLOCK_TARGET,skill.AR,false);
 
 			check_target.AddState (process,true,Color.blue);
 			chase.AddTransitions(check_target);
-			AIStateTransitionTime delay = new AIStateTransitionTime("Unlock");
+			AIStateTransitionTime delay = new AIStateTransitionTime(skill.NextCheckTime);
 			delay.AddState (process_unlock,true,Color.green);
 			chase.AddTransitions (delay);
 
-			AIStateTransitionTime delay2 = new AIStateTransitionTime("Unlock");
+			AIStateTransitionTime delay2 = new AIStateTransitionTime(skill.NextCheckTime);
 			delay2.AddState (restore,true,Color.blue);
 			process.AddTransitions(delay2);
 
 
-			AIStateTransitionCheckArrivedToUnlock check_target_lost = new AIStateTransitionCheckArrivedToUnlock("Unlock",PARTNER.PARAM_UNLOCK_TARGET,"Unlock",false);
+			AIStateTransitionCheckArrivedToUnlock check_target_lost = new AIStateTransitionCheckArrivedToUnlock(skill.RepeatCheckCycle,PARTNER.PARAM_UNLOCK_TARGET,skill.AR,false);
 			check_target_lost.AddState (restore,true,Color.red);
 			process.AddTransitions(check_target_lost);
-			AIStateTransitionCheckArrivedToUnlock check_target_lost_2 = new AIStateTransitionCheckArrivedToUnlock("Unlock",PARTNER.PARAM_UNLOCK_TARGET,"Unlock",false);
+			AIStateTransitionCheckArrivedToUnlock check_target_lost_2 = new AIStateTransitionCheckArrivedToUnlock(skill.RepeatCheckCycle,PARTNER.PARAM_UNLOCK_TARGET,skill.AR,false);
 			check_target_lost_2.AddState (restore,true,Color.red);
 			process_unlock.AddTransitions(check_target_lost_2);
 
@@ -142,7 +142,7 @@ public partial class PartnerLogic : CharacterLogic
 		ActionIndex action = SkillLogic.GetActionIndexFromSkillDB(skill.ID);
 			AbstractSingleton<Logger>.Instance.DE_LOG ("Create Train State:"+name+" --- "+action);
 			AIStateGroup state =new AIStateGroup(this,PARTNER.STATE_PROCESS_TRAIN);
-			AIStateTransitionCheckTrain check_parent = new AIStateTransitionCheckTrain(mPlayerLogic,PARTNER.PARAM_TRAIN_TARGET);
+			AIStateTransitionCheckTrain check_parent = new AIStateTransitionCheckTrain(mPlayerLogic,skill.ChaseCheckCycle);
 			check_parent.AddState(state,true);
 			parentGroup.AddTransitions(check_parent);
 
@@ -152,7 +152,7 @@ public partial class PartnerLogic : CharacterLogic
   				
 			state.AddCommands(new AIStateCommandSetTrainTarget(this,mPlayerLogic,PARTNER.PARAM_TRAIN_TARGET));
 
-			AIStateChaseTarget chase = new AIStateChaseTarget(this,PARTNER.STATE_CHASE_TRAINER,PARTNER.PARAM_TRAIN_TARGET,"Train",true);
+			AIStateChaseTarget chase = new AIStateChaseTarget(this,PARTNER.STATE_CHASE_TRAINER,PARTNER.PARAM_TRAIN_TARGET,skill.AR,true);
 			state.AddTransitions(chase);
 
 			AIStateGroup process = new AIStateGroup(this,PARTNER.STATE_TRAINER_ACTION);
@@ -170,7 +170,7 @@ public partial class PartnerLogic : CharacterLogic
 
 			// This timer is the only exit from the trainer pose; without it the partner would stay
 			// there.
-			AIStateTransitionTime delay = new AIStateTransitionTime("Train");
+			AIStateTransitionTime delay = new AIStateTransitionTime(skill.NextCheckTime);
 			delay.AddState (restore,true,Color.blue);
 			process.AddTransitions(delay);
 	}

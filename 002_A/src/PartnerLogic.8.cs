@@ -86,7 +86,8 @@ public partial class PartnerLogic : CharacterLogic
 	}
 
 	/// <summary>
-	/// The unlock checks a partner skill can ask for: fewer or more items than the other partners.
+	/// The unlock checks a partner skill can ask for: HAS_LESS compares the barricade with the nearest
+	/// jail (AIStateTransitionCheckUnlock.CheckOther.JAIL), HAS_MORE with the nearest prop (PROP).
 	/// </summary>
 	public static class ClanSkillDB
 	{

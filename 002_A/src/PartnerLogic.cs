@@ -85,7 +85,7 @@ public partial class PartnerLogic : CharacterLogic
 
         // Arrival is measured against the rescue target game object, using the same "is_jailed"
         // variable as the chase.
-        AIStateTransitionCheckArrivedToUnlock checkMoved = new AIStateTransitionCheckArrivedToUnlock(AIStateTransitionCheckArrivedToUnlock.TargetType.RESCUE_TARGET_GAMEOBJECT, "is_jailed", AIStateTransitionCheckArrivedToUnlock.ConditionType.AMAZING, skillDefinition.IsNearestTarget>0);
+        AIStateTransitionCheckArrivedToUnlock checkMoved = new AIStateTransitionCheckArrivedToUnlock(skillDefinition.RepeatCheckCycle, "is_jailed", skillDefinition.AR, skillDefinition.IsNearestTarget>0);
 		checkMoved.SetNextState(atkFoundTargetState, skillDefinition.GoodCondition>0, skillDefinition.RepeatCheckCycle);
 		// Two transitions sit on the chase state: this arrival check and the timer that follows.
 		aiChaseState.AddTransition(checkMoved);
@@ -137,8 +137,8 @@ public partial class PartnerLogic : CharacterLogic
         AIStateGroup findTargetState = new AIStateGroup(this, "Find Target");
         findTargetState.AddCommand(new AIStateCommandResetVariable(this, "is_jailed", true));
 
-        // Differs from rescue only in the target type and the condition type passed here.
-        AIStateTransitionCheckArrivedToUnlock checkMoved = new AIStateTransitionCheckArrivedToUnlock(AIStateTransitionCheckArrivedToUnlock.TargetType.UNLOCK_TARGET_GAMEOBJECT, "is_jailed", AIStateTransitionCheckArrivedToUnlock.ConditionType.FANTASTIC, skillDefinition.IsNearestTarget>0);
+        // The same arrival check as the rescue branch, on the prop held in "is_jailed".
+        AIStateTransitionCheckArrivedToUnlock checkMoved = new AIStateTransitionCheckArrivedToUnlock(skillDefinition.RepeatCheckCycle, "is_jailed", skillDefinition.AR, skillDefinition.IsNearestTarget>0);
 		checkMoved.SetNextState(atkFoundTargetState, skillDefinition.GoodCondition>0, skillDefinition.RepeatCheckCycle);
 		aiChaseState.AddTransition(checkMoved);
 
