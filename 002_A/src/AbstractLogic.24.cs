@@ -102,7 +102,8 @@ public partial class AbstractLogic : MonoBehaviour
 	public bool prevAutoPlay;
 	public int skillEffectFlag;
 	public Dictionary<int, SkillEffectInfo> skillEffectInfo;
-	public Renderer[] targetRenderers;
+	// The renderers a damage flash colours: the character's own (the set SetOverlapEffect shades).
+	public Renderer[] targetRenderers { get { return GetRenderers(); } }
 	public Vector3 tempWaitDir;
 	public Vector3 tempWaitPos;
 	public Renderer visibleCheckRenderer;

@@ -113,7 +113,8 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
 	List<Network._TempTargetDistanceData> c20f587d8c8526fb31af5df27dbc7732d = new List<Network._TempTargetDistanceData>();
 	List<NetworkObject> c91c4bc0f8317f6c193a7f687e0ed14e8 = new List<NetworkObject>();
 	OneGUIPrefab[] cf9f13e47790b7be06a51316d748f7433 = new OneGUIPrefab[7];
-	Transform c8982cf81f0066e9ef40bb6657fab7c13;
+	// The parent of InitializePrefab's GUI pools: the stage's top effect panel.
+	Transform c8982cf81f0066e9ef40bb6657fab7c13 { get { return GetTopEffectPanel(); } }
 	ScenarioStage c3db981b63b6bbab53ea9be593a32cf42;
 	// The GUI pools by GUIType are the marker pools that InitializePrefab fills.
 	GUISortIndex[] sortIndex
@@ -194,6 +195,10 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
 		// start themselves with EventStageStarted.
 		if (enterInfo != null)
 			EventStageStarted(enterInfo);
+
+		// The GUI pools that the characters' damage numbers and markers take their objects from
+		// (GetGUIData), made from the scene's resources.
+		InitializePrefab();
 	}
 
 	/// <summary>

@@ -29,6 +29,19 @@ namespace Game.Tests
         static void Stage()
         {
             EngineLoop.Reset();
+            GameObject camera = new GameObject("Main Camera");
+            camera.tag = "MainCamera";
+            camera.AddComponent<Camera>();
+            // The scene's resources hold the prefabs of the stage's GUI pools: a damage number
+            // (the two rings) and a marker (the five targeted marks).
+            SceneResources scene = new GameObject("SceneResources").AddComponent<SceneResources>();
+            GameObject number = new GameObject("DamageNumber");
+            number.AddComponent<UILabel>();
+            number.AddComponent<DamageEffect>();
+            GameObject marker = new GameObject("Marker");
+            marker.AddComponent<InGame2DEffect>();
+            for (var p = SceneResources.Prefab.targetRingGreenEffect; p <= SceneResources.Prefab.targeted_yellow_low; p++)
+                scene.resources[(int)p] = p <= SceneResources.Prefab.targetRingRedEffect ? number : marker;
             new GameObject("Stage").AddComponent<StageObject>().currentInfo = new StageInfo();
         }
 
