@@ -210,7 +210,7 @@ public class AIStateTransitionDistance : AIStateTransition {
 			this.lastCheckTime = curUTCTimer;
 			// Default makes the final comparison false when no target is found, whichever way
 			// farther is set.
-			bool flag = !this.farther;
+			bool flag = this.farther;
 			if (this.distType == AIStateTransitionDistance.DistanceType.ATTACK_TARGET)
 			{
 				if (base.parentState.GetOwner().GetOwnerTarget() != null)
@@ -329,7 +329,7 @@ public class AIStateTransitionDistance : AIStateTransition {
 				}
 			}
 			// farther=true fires when out of range, farther=false when in range.
-			return flag == this.farther;
+			return flag != this.farther;
 		}
 		return false;
 	}

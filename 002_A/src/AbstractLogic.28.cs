@@ -98,9 +98,9 @@ public partial class AbstractLogic : MonoBehaviour
 	public LogicState GetNetworkState() { return state; }
 
 	/// <summary>
-	/// A character whose AI is not running.
+	/// A character whose logic is switched off (SetLogicActive); the searches pass it by.
 	/// </summary>
-	public bool IsBrainDead() { return aiStateGroup == null; }
+	public bool IsBrainDead() { return !isLogicActive; }
 
 	public bool IsReadyToRevive() { return IsDead(); }
 

@@ -20,7 +20,8 @@ public enum ComponentType : int
 	// names the callers use
 	NONE				= LAST + 1,
 	All,
-	ROLE,
+	// the player's character (the role), that the monsters' distance checks look for
+	ROLE				= PLAYER,
 	MOB					= MONSTER,
 	Monster				= MONSTER,
 	CT_Monster			= MONSTER,

@@ -12,10 +12,12 @@ namespace Game.Tests
     [Collection("EngineLoop")]
     public class LogicTests
     {
-        static GameObject Character(string name)
+        static MonsterLogic Monster(bool ambush = false)
         {
-            // The components a character prefab carries; the network object makes its logic.
-            GameObject go = new GameObject(name);
+            // The components a monster placed in a stage carries; its network object makes its
+            // logic, which wakes (Awake) with the object.
+            GameObject go = new GameObject("5001");
+            go.SetActive(false);
             go.AddComponent<NetworkObject>();
             go.AddComponent<CapsuleCollider>();
             go.AddComponent<Parameter>();
@@ -23,7 +25,10 @@ namespace Game.Tests
             go.AddComponent<InventoryBox>();
             go.AddComponent<MovableObject>();
             go.AddComponent<ActionObject>();
-            return go;
+            go.GetComponent<NetworkObject>().Init(ComponentType.MONSTER, 5001);
+            go.GetComponent<MonsterLogic>().suddenAttack = ambush;
+            go.SetActive(true);
+            return go.GetComponent<MonsterLogic>();
         }
 
         static void Stage()
@@ -45,22 +50,13 @@ namespace Game.Tests
             new GameObject("Stage").AddComponent<StageObject>().currentInfo = new StageInfo();
         }
 
-        static MonsterLogic Monster()
-        {
-            GameObject mob = Character("5001");
-            mob.GetComponent<NetworkObject>().Init(ComponentType.MONSTER, 5001);
-            return mob.GetComponent<MonsterLogic>();
-        }
-
         [Fact]
         public void APlayersHitTakesTheMonsterHPItsDamageFormulaGives()
         {
             Stage();
             MonsterLogic monster = Monster();
-            GameObject pc = Character("pc");
-            pc.GetComponent<NetworkObject>().Init(ComponentType.PLAYER, 1);
+            GameObject pc = MainManager.CreateOtherPlayer(MainManager.GetAnyPlayerInfo(1, 1, 0, 0, true));
             PlayerLogic player = pc.GetComponent<PlayerLogic>();
-            player.SetPlayerData(MainManager.GetAnyPlayerInfo(1, 1, 0, 0, true));
             EngineLoop.RunFrame();
 
             Parameter mobStats = monster.GetComponent<Parameter>();
@@ -99,6 +95,27 @@ namespace Game.Tests
 
             Assert.Equal(MainManager.Instance.GetTime(), monster.getCoolTime(ActionIndex.SKILL1));
             Assert.True(monster.getCoolTime(ActionIndex.SKILL1) > 0f);
+        }
+
+        [Fact]
+        public void AnAmbushMonsterLeavesItsWaitWhenThePlayerComesInSight()
+        {
+            Stage();
+            MonsterLogic monster = Monster(true);
+            EngineLoop.RunFrames(60);
+            Assert.Equal("Monster_Root", monster.GetAIStateMachine().GetName());
+            Assert.True(monster.suddenAttack);
+
+            // The player enters the stage within the monster's sight (its table's aggro radius).
+            GameObject pc = MainManager.CreateOtherPlayer(MainManager.GetAnyPlayerInfo(1, 1, 0, 0, true));
+            pc.GetComponent<NetworkObject>().networkID = NUID.Create(1);
+            AbstractGlobalInstanceWithMission<StageObject>.GetGlobalInstance().RegisterNetworkObject(pc.GetComponent<NetworkObject>(), false, false);
+            EngineLoop.RunFrames(60);
+
+            // The distance transition took the AI to its sudden attack, which hands the monster
+            // to its normal (idle) AI.
+            Assert.False(monster.suddenAttack);
+            Assert.Equal("IdleState", monster.GetAIStateMachine().GetName());
         }
     }
 }
