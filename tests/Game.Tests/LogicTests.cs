@@ -7,7 +7,8 @@ namespace Game.Tests
     /// <summary>
     /// A player and a monster built on the shipped tables (class 1, mob 5001, skill 101) in a
     /// stage: the monster's stats come from its table row, a hit takes the HP the damage formula
-    /// gives, and a skill the monster uses goes on cooldown.
+    /// gives, a skill the monster uses goes on cooldown, and an ambush monster's AI leaves its wait
+    /// on its distance transition when the player comes in sight.
     /// </summary>
     [Collection("EngineLoop")]
     public class LogicTests
