@@ -293,7 +293,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 			// have already returned.
 			if ( c7130fb8b67fb64b3cd3e84f1c92cd7cc != "NormalButton" )
 			{
-			Network.Instance.LoadStageList( new CallbackHandler(this.gameObject, "StageViewCallback", true) );
+			Network.Instance.LoadStageList( new CallbackHandler(this.gameObject, "GoEarthCallback", true) );
 			}
 		}
 

@@ -76,7 +76,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 	EventPopupUIControl cc56d035af32dd3482636ba9008a570a0 { get { return eventPopup; } set { eventPopup = value; } }
 	EarthUIControl cc93d7323aee1369c0cecd7a55451b1ec { get { return m_earthUIControl; } set { m_earthUIControl = value; } }
 	int ccd8b54b8eff0874775ce639ffc1cbfcf;
-	GameObject cce6d92279c53c174924e8202161bf514;
+	Camera cce6d92279c53c174924e8202161bf514 { get { return mainCam; } set { mainCam = value; } }
 	List<GameObject> cd6c277767c9c2764ffbff4f6feb0f5d5 = new List<GameObject>();
 	LimitedSalePopupUIControl ce15f7c93639593b44d4a9b4bf1052b52 { get { return limitedSalePopup; } set { limitedSalePopup = value; } }
 	InventoryUIControl cebee44fa3053c3f197c505ac92b931d7 { get { return inventoryUIControl; } set { inventoryUIControl = value; } }

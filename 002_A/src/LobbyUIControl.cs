@@ -227,6 +227,10 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 
         }
 
+        // The own lobby shows the logged-in player; a friend's lobby gets its owner from the visit reply.
+        if (isFriendLobby == false)
+            SetOwnerPlayerInfo(Network.Instance.GetMyInfo());
+
         CheckInitRequestUserData();
         //로드 데이타를 초기화 시켜준다 ( 여기서..)
 

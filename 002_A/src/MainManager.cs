@@ -232,7 +232,10 @@ public class MainManager : AbstractSingleton<MainManager>
     {
         AbstractSingleton<Logger>.Instance.DE_LOG("MainManager.HandleLoginResult clientOnly=" + clientOnly);
         if (clientOnly && platform != null)
+        {
+            Network.Instance.OnLoginAnswered();
             platform.SendMessage(GamePlatform.LOGIN_RESULT_METHOD, 0);
+        }
     }
 
     public void OnLoginResponse()
@@ -466,9 +469,11 @@ public class MainManager : AbstractSingleton<MainManager>
         ChangeScene(pendingSceneName);
     }
 
+    /// <summary>Enters a map's own scene when the build holds it; the earth's worlds and stages stay on the lobby's world map.</summary>
     public void EnterMapWithCheckingHistory(string sceneName)
     {
-        StartUIStageMoveScene(sceneName, null, true, true);
+        if (Application.CanStreamedLevelBeLoaded(sceneName))
+            StartUIStageMoveScene(sceneName, null, true, true);
     }
 
     public void LoadLobbySceneForStageResult(LastStageResult result)
@@ -964,6 +969,9 @@ public class MainManager : AbstractSingleton<MainManager>
     public static Player GetAnyPlayerInfo(int classID_, string playername_, string userid_, int level_, bool isReal_)
     {
         Player info = GetAnyPlayerInfo(classID_, Mathf.Max(1, level_), 0, 0, isReal_);
+        // As a login's player data: no items or partners yet, but their lists.
+        info.items = new CommonItem[0];
+        info.partners = new Player[0];
         info.playername = playername_;
         info.userid = userid_;
         return info;

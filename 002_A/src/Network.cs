@@ -712,4 +712,14 @@ public partial class Network : ZTCPPacket
             return AbstractSingleton<GameDB>.Instance.GetData(stageNum, out map) ? map.Stage_Purification : 0;
         }
     }
+
+    /// <summary>
+    /// The login is answered (the client-only login answers it at once): its packet is no longer
+    /// kept for resending.
+    /// </summary>
+    public void OnLoginAnswered()
+    {
+        if (ccaafb585d2d6010dd221bf65de423ee8 != null)
+            ccaafb585d2d6010dd221bf65de423ee8.ResetStageFinishPacket();
+    }
 }

@@ -168,7 +168,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 		
 		if (null == c557fd7a3209551601198c556c897e5d7)
 		{
-			c3c95b88e5f2eefb15716f2b62cf59cdf.SetOnClickFunction(this.gameObject, "OnBtnPVPlay");
+			c3c95b88e5f2eefb15716f2b62cf59cdf.SetOnClickFunction(this.gameObject, "TouchStart");
 		}
 		else
 		{
@@ -186,7 +186,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 			playNumText = Defines.GetTextFromUiTextTable("UI_TICKET_NOT_ENOUGH");
 			// This overrides the click target set just above, so a short ticket count always opens
 			// the shortage popup instead of starting play.
-			c3c95b88e5f2eefb15716f2b62cf59cdf.SetOnClickFunction(this.gameObject, "OnBtnCheckTicketPopup");
+			c3c95b88e5f2eefb15716f2b62cf59cdf.SetOnClickFunction(this.gameObject, "CanNotStartShortTicket");
 		}
 
 		c6de677859e4a609dfb4ae923bb6746dc.text = string.Format(playNumText, needTicket); 

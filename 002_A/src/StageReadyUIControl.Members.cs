@@ -1,7 +1,8 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-// Members that the other StageReadyUIControl pieces use and that no piece declared.
+// Members that the other StageReadyUIControl pieces use and that no piece declared. The window's widgets that no
+// code binds are serialized fields, wired by the window's view (CommonGUI/StageReady/UI_StageReady) as a prefab wires them.
 public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUIControl>
 {
 	List<BattleBuffItemUI> activeBalloons;
@@ -9,36 +10,36 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 	Transform boosterParent;
 	GameObject c02b842e0a658a0c8a7bd563f1ee50d88;
 	UILabel c12e827588072441ccb0d1412633007e7;
-	List<BattleBuffItemUI> c1e4eb2235d466303921817590b43c783;
-	UILabel c1f1846522f5566b3d5423bc2cc7062e1;
-	UILabel c22308ada3af587447597b193b11f969f;
+	[SerializeField] List<BattleBuffItemUI> c1e4eb2235d466303921817590b43c783;
+	[SerializeField] UILabel c1f1846522f5566b3d5423bc2cc7062e1;
+	[SerializeField] UILabel c22308ada3af587447597b193b11f969f;
 	GameObject c2342c36281c421f384ed24934505cd8b;
 	Transform c258bdc1e101538292a2cb615938c02e1;
 	UILabel c2ae853d4bcecbeb17dff3406f6da876e;
-	UISprite c2c371bfd7f3af51d289262013ded4b85;
-	UI_TweenScaleButton c3c95b88e5f2eefb15716f2b62cf59cdf;
-	Transform c3f9c3053991b42f385b8958e2041cd0f;
+	[SerializeField] UISprite c2c371bfd7f3af51d289262013ded4b85;
+	[SerializeField] UI_TweenScaleButton c3c95b88e5f2eefb15716f2b62cf59cdf;
+	[SerializeField] Transform c3f9c3053991b42f385b8958e2041cd0f;
 	GameObject c531745bc3480acfba491d37480ca5d56;
-	GameObject c544fa555ca448366e29d9b2db0d990de;
+	[SerializeField] GameObject c544fa555ca448366e29d9b2db0d990de;
 	int c60c281ee362be9dd4ba6b45b8517bc66;
 	Player c639e38bc3f42fc23e4f45e79e426c826;
 	eHowToShowUI c6685277f8b6d4d86750088d1b5ec4838;
-	UILabel c6de677859e4a609dfb4ae923bb6746dc;
-	UILabel c76ef8343ae1885890f18947411224c41;
+	[SerializeField] UILabel c6de677859e4a609dfb4ae923bb6746dc;
+	[SerializeField] UILabel c76ef8343ae1885890f18947411224c41;
 	LobbyAreaStageListCommand.StageScoreData c7c0e72f5bc88d93518af80017064713f;
 	GameObject c7ea1ef020697600461f66c60c1a8365c;
 	bool c8d8156c99097b38204db3dd271aacb3d;
 	UISprite c8e60590aab7e2df7d298b81cd020d45c;
-	UILabel c8feb944825c4be6fdbd4d48177d4aeac;
+	[SerializeField] UILabel c8feb944825c4be6fdbd4d48177d4aeac;
 	bool cace5d76a4c3ef1527f6534dfb8696ceb;
 	UISprite cb242773d427f53ea4cecd88aadcbcb56;
 	ToggleTweenPosition cbbf70e86fc7b69a8507e5c2a8836d810;
-	UILabel cc23009ecb06f042be27fc2810d7aee5a;
+	[SerializeField] UILabel cc23009ecb06f042be27fc2810d7aee5a;
 	GameObject cce666af9c8ca975e8c00931760f52096;
 	Transform cd11ef498d77f1d8f2442e2cc96e1506a;
 	UISprite cd3a135d7ba7b361c9ca266c071db57fe;
 	bool ce4c585b5f72875be0648b513636c5c6e;
-	Transform[] cecfb235931eeb1c49f00ca94c0bd0684;
+	[SerializeField] Transform[] cecfb235931eeb1c49f00ca94c0bd0684;
 	UILabel cf2cf7f420829129a0541b914be1c52f1;
 	UILabel cf4ae7f9a2ef65c1ad9b1c4165429106a;
 	CommonUIItemSlot[] criterionUIItemSlot;
@@ -58,7 +59,8 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 	Transform[] resultTicketBooster;
 	Transform ruby_UI_BackMapObj;
 	GameObject ruby_UI_BackObj;
-	int selectedStageID;
+	// The stage the window shows (SetStageData's), which the start checks and a ticket charge reopen.
+	int selectedStageID { get { return cf80cc581c50a009998b9d567793423fa; } set { cf80cc581c50a009998b9d567793423fa = value; } }
 	Transform stageUIRootTransform;
 	Transform textBuffPopup;
 	int[] ticketBoosterLevel;
@@ -74,8 +76,9 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 	UISprite[] uiSprite_questCollectPartnerType;
 
 	enum eHowToShowUI { STAGE_READY_TO_GAME, GAME_TO_STAGE_READY }
-	string c11d2bc7d0af7c53cbc2c18eb5ce863ba;
-	GameObject c557fd7a3209551601198c556c897e5d7;
+	// The start button's handler as SetStartButtonHandler sets it (RefreshTicketNum gives the button back to it).
+	string c11d2bc7d0af7c53cbc2c18eb5ce863ba { get { return startHandlerFunctionName; } }
+	GameObject c557fd7a3209551601198c556c897e5d7 { get { return startHandlerTarget; } }
 	Transform c118766e95a3ddf9ae203af575c34b060;
 	int c17cbf8ccd266d5ecd7454092dc6cbefb;
 	bool c273fe075b9e49a31d9fcd004a6ac8a66;
@@ -122,17 +125,17 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 
 	CommonUIItemSlot[] c768fe3bedd4199e1a58dc48bb03ea47b;
 	Transform[] cb9e834e68da1dab7f5b4a155c2f27844;
-	CommonUIPartnerIcon[] cf7c0dc465708deb6241ebe4ee2fd312e;
-	UILabel[] c6606eae944e20d0bb83e0845374d59bf;
+	[SerializeField] CommonUIPartnerIcon[] cf7c0dc465708deb6241ebe4ee2fd312e;
+	[SerializeField] UILabel[] c6606eae944e20d0bb83e0845374d59bf;
 	StageReadyUIDropItemListManager c0c9f65d0f9bf5410ad810cb12895300a;
 	StageReadyUIDropItemListManager c3768f2b588e8a86e2a92960822336012;
 	InventoryUIControl inventoryUI;
 	PartnerUIControl partnerUI;
-	UI_TweenScaleButton usbGameStartButton;
+	UI_TweenScaleButton usbGameStartButton { get { return c3c95b88e5f2eefb15716f2b62cf59cdf; } }
 
 	public enum PotionState { STATE_NONE, STATE_POTION }
 	PotionState potionState;
-	LobbyAreaStageListCommand.StageScoreData selectedStage;
+	LobbyAreaStageListCommand.StageScoreData selectedStage { get { return c7c0e72f5bc88d93518af80017064713f; } set { c7c0e72f5bc88d93518af80017064713f = value; } }
 	int entranceTicketFeatureType;
 	int[] heroList;
 	int[] meonList;
@@ -177,10 +180,12 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 	}
 
 	/// <summary>
-	/// After the bottom buttons change, the ticket count and partner slots show the current state.
+	/// The stage stored while the window was hidden reaches the UI here, with the ticket count and
+	/// partner slots in their current state.
 	/// </summary>
 	public void RefreshReadyUI()
 	{
+		SetStageDataBody();
 		RefreshTicketNum();
 		SetPartner();
 	}

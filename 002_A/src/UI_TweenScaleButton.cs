@@ -81,7 +81,7 @@ public class UI_TweenScaleButton : MonoBehaviour
 		UIButtonMessage pressMsgComp = gameObject.AddComponent<UIButtonMessage>();
 		pressMsgComp.trigger = UIButtonMessage.Trigger.OnPress;
 		pressMsgComp.target = gameObject;
-		pressMsgComp.functionName = "SendOnPress";
+		pressMsgComp.functionName = "CheckTouchButton";
 		
 		// Evaluated in Awake, so isCloseButton must be set before the object awakens for the close
 		// sound to apply.

@@ -24,6 +24,9 @@ namespace UnityEngine
 
         public static int levelCount { get { return EngineLoop.Levels.Count; } }
 
+        /// <summary>Whether the build holds a level of that name.</summary>
+        public static bool CanStreamedLevelBeLoaded(string levelName) { return EngineLoop.Levels.Contains(levelName); }
+
         /// <summary>Adds a level's contents to the current one (nothing is destroyed).</summary>
         public static void LoadLevelAdditive(string name)
         {

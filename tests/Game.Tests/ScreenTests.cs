@@ -10,25 +10,81 @@ namespace Game.Tests
     [Collection("EngineLoop")]
     public class ScreenTests
     {
-        [Fact]
-        public void TheLobbysHomeOpensTheInventoryFromItsMenuButton()
+        const string Home = "LobbyUIControl/HomeUI";
+        const string BattleButtons = Home + "/TopMenu/InfoBoards/btn_character_info/btns/";
+        const string Earth = "LobbyUIControl/UI_Earth(Clone)/UI Root/";
+
+        /// <summary>The intro's managers and client-only login, then the lobby level as the player lays it out.</summary>
+        static LobbyUIControl OpenLobby()
         {
-            // The intro's managers and client-only login, then the lobby level as the player lays it out.
             var options = UnityPlayer.Options.Parse(new[] { "--frames", "5", "--quiet" });
             UnityPlayer.Player.Start(options);
             UnityPlayer.Player.Run(options);
             UnityEngine.StandIn.EngineLoop.LoadLevelNow(CONSTANTS.SCENE_LOBBY);
             UnityEngine.StandIn.EngineLoop.RunFrame();
-            LobbyUIControl lobby = Object.FindObjectOfType<LobbyUIControl>();
+            return Object.FindObjectOfType<LobbyUIControl>();
+        }
+
+        [Fact]
+        public void TheLobbysHomeOpensTheInventoryFromItsMenuButton()
+        {
+            LobbyUIControl lobby = OpenLobby();
             Assert.NotNull(lobby.transform.FindChild("HomeUI").GetComponent<HomeUIControl>());
 
-            UnityPlayer.Player.Tap("LobbyUIControl/HomeUI/InventoryButton");
+            UnityPlayer.Player.Tap(Home + "/InventoryButton");
             UnityEngine.StandIn.EngineLoop.RunFrame();
 
             InventoryUIControl inventory = Object.FindObjectOfType<InventoryUIControl>();
             Assert.NotNull(inventory);
             Assert.True(inventory.gameObject.activeInHierarchy);
             Assert.Same(lobby.transform, inventory.transform.parent);
+        }
+
+        [Fact]
+        public void TheHomesBattleButtonOpensTheWorldMapAndAWorldListsItsStages()
+        {
+            OpenLobby();
+
+            UnityPlayer.Player.Tap(BattleButtons + "EventButton");
+            UnityEngine.StandIn.EngineLoop.RunFrames(3);
+
+            EarthUIControl earth = Object.FindObjectOfType<EarthUIControl>();
+            Assert.True(earth.transform.FindChild("Anchor_return/world").gameObject.activeInHierarchy);
+            Assert.Equal(GameMode.PVE_EVENT, AbstractSingleton<MainManager>.Instance.gameMode);
+
+            UnityPlayer.Player.Tap(Earth + "Anchor_return/world/List/0");
+            UnityEngine.StandIn.EngineLoop.RunFrames(3);
+
+            // The first world's eleven stage buttons carry its map ids, from its first map on.
+            Assert.NotNull(earth.transform.FindChild("Anchor_return/stage/10001"));
+            Assert.NotNull(earth.transform.FindChild("Anchor_return/stage/10011"));
+            Assert.Equal(CONSTANTS.SCENE_LOBBY, Application.loadedLevelName);
+        }
+
+        [Fact]
+        public void AStageOpensItsReadyWindowWhoseStartWantsATicket()
+        {
+            OpenLobby();
+            UnityPlayer.Player.Tap(BattleButtons + "EventButton");
+            UnityEngine.StandIn.EngineLoop.RunFrames(3);
+            UnityPlayer.Player.Tap(Earth + "Anchor_return/world/List/0");
+            UnityEngine.StandIn.EngineLoop.RunFrames(3);
+
+            UnityPlayer.Player.Tap(Earth + "Anchor_return/stage/10001");
+            UnityEngine.StandIn.EngineLoop.RunFrames(10);
+
+            StageReadyUIControl ready = Object.FindObjectOfType<StageReadyUIControl>();
+            Assert.True(ready.gameObject.activeInHierarchy);
+            Assert.Equal(GameDB.Instance.GetText(5002), ready.transform.FindChild("StageInfo/LABEL-desc").GetComponent<UILabel>().text);
+
+            // The client-only player holds no ticket, and the stage costs one: the start asks for tickets.
+            CommonGUIControl gui = AbstractSingleton<MainManager>.Instance.GetCommonGUIControl();
+            Assert.False(gui.IsShown(CommonGUIControl.FLAG_POPUP));
+            UnityPlayer.Player.Tap(Earth + "UI_StageReady(Clone)/BTN-start");
+            UnityEngine.StandIn.EngineLoop.RunFrame();
+
+            Assert.True(gui.IsShown(CommonGUIControl.FLAG_POPUP));
+            Assert.Equal(CONSTANTS.SCENE_LOBBY, Application.loadedLevelName);
         }
     }
 }
