@@ -1,7 +1,9 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-// Members that the other InGameResultUIControl pieces use and that no piece declared.
+// Members that the other InGameResultUIControl pieces use and that no piece declared. The result screen's
+// objects that no code binds (ui_result and its waits, the boss-kill banners, the panels) are serialized
+// fields, wired by the view that holds the result (the HUD's result object) as a prefab wires them.
 public partial class InGameResultUIControl : MonoBehaviour
 {
 	int _beforeFusionForce;
@@ -15,33 +17,33 @@ public partial class InGameResultUIControl : MonoBehaviour
 	GameObject c46fd3fcd80de954628a923b01c8dac59;
 	int c644f3535decb9749f62aaedb62071407;
 	string c6b5261385873772273633751bb94a983;
-	Transform c6b5b221c1189ff35afb77b004e1fe7f4;
-	Transform c71577254cb8b29fc579d6e4b256ca93f;
+	[SerializeField] Transform c6b5b221c1189ff35afb77b004e1fe7f4;
+	[SerializeField] Transform c71577254cb8b29fc579d6e4b256ca93f;
 	int c767c77243511cabb961d5920c0921d5f;
 	List<GameDB.Skills> c8286b682026fd3d66777998f21da0c43;
-	Transform c8807877448fb1f7997ef633cc4d6727d;
+	[SerializeField] Transform c8807877448fb1f7997ef633cc4d6727d;
 	UIState c8863188482cb6d26100af413821d94b3;
-	Transform c8ddaec71c408ac30d837324be4394f2b;
+	[SerializeField] Transform c8ddaec71c408ac30d837324be4394f2b;
 	Transform cachedTransform;
 	DungeonUnlimitedFinishCommand.DungeonUnlimitedFinishCommandResult cba410094d5bc8b824192fdc820564b3a;
 	List<Player> cc5afb0c26cb76dd17dfa2b9df10d5943;
 	bool cdd5e8a2caf96bea9acb608296f320344;
-	Transform cfc633bdbe58b2102f5a2a17bd6203036;
+	[SerializeField] Transform cfc633bdbe58b2102f5a2a17bd6203036;
 	string m_afterLevel;
 	bool m_bDead;
 	float m_beforeLevel;
-	GameObject m_levelUpEffect;
+	[SerializeField] GameObject m_levelUpEffect;
 	List<Player> m_listPlayerClient;
 	List<Player> m_listPlayerServer;
-	GameObject m_objBossKill;
-	GameObject m_objBossKillBackBanner;
-	GameObject m_objBossKilled;
-	GameObject m_objBossKillTitle;
+	[SerializeField] GameObject m_objBossKill;
+	[SerializeField] GameObject m_objBossKillBackBanner;
+	[SerializeField] GameObject m_objBossKilled;
+	[SerializeField] GameObject m_objBossKillTitle;
 	Transform resultRootTransform;
 	string[] starTimers;
-	GameObject ui_result;
-	GameObject ui_result_loading;
-	GameObject ui_result_wait;
+	[SerializeField] GameObject ui_result;
+	[SerializeField] GameObject ui_result_loading;
+	[SerializeField] GameObject ui_result_wait;
 
 	public enum UIState { P_NONE, P_ONEPOPUPDISPLAY }
 	string m_afterExp;
