@@ -1,7 +1,8 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-// Members that the other InGameUIControl pieces use and that no piece declared.
+// Members that the other InGameUIControl pieces use and that no piece declared; those marked
+// [SerializeField] are the HUD's parts that its view (Resources/Scenes/InGameUI) sets.
 public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 {
 	Transform _GD;
@@ -17,22 +18,22 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 	CommonUIClassIcon[] bossIcons;
 	List<CommonUIClassIcon> bossIconsList;
 	Transform bossUIObj;
-	Transform btnAuto;
+	[SerializeField] Transform btnAuto;
 	GameObject btnPotion;
 	GameObject buttonLine;
 	Vector3 buttonLineOffset;
-	GameObject c022d19b062a4f57aaf24f91358cf478b;
-	UILabel c047a18cad3fd5a2fb703a67848114ead;
+	[SerializeField] GameObject c022d19b062a4f57aaf24f91358cf478b;
+	[SerializeField] UILabel c047a18cad3fd5a2fb703a67848114ead;
 	int c08cec0a69f926c1f9e3b259e1b5e3a6e;
 	bool c190126772efd92b1141d87b9c97ebeec;
 	GameObject c21ff5e2009eef0d181a8bb4e9fe0c701;
 	UILabel c2262a411906a7ace080aad6acdc222eb;
 	UI_STATE c29427dbd9a38141f19b43487e016fb6e;
 	float c2b0c7802833638340200c4dc5003b319;
-	GameObject c2db2b97726cd5e09c29d61f912f935a8;
+	[SerializeField] GameObject c2db2b97726cd5e09c29d61f912f935a8;
 	GameObject c2dca6396d3ef06be8263ed8e84a3655c;
 	UISprite c3483b7a0cbdf5c6fa35f668b0133af67;
-	UILabel c363f376c1775fbbf66924f38b138c304;
+	[SerializeField] UILabel c363f376c1775fbbf66924f38b138c304;
 	UILabel c36e1040d47a1e8b7a4fcf16f54bfb232;
 	UISprite c398eb27e7b8aa9c1464b063849b7ea2b;
 	int c402def661fa5ea0d61a6c92fdcec56d4;
@@ -42,18 +43,18 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 	GameObject c4dda8c846c42e1f7e2a8b614180f8528;
 	UISprite c5227ecc9dbbc2d170f7ac571acfc08d3;
 	float c55de079164a997b991514c2990f5735e;
-	GameObject c57a61768cc2b1ae1d81f91a16b703303;
+	[SerializeField] GameObject c57a61768cc2b1ae1d81f91a16b703303;
 	List<Player> c5b32423e2374974e91a4613425553591;
-	UILabel c5bcd03fe7b222ba557fdfc076d590272;
+	[SerializeField] UILabel c5bcd03fe7b222ba557fdfc076d590272;
 	GameObject c63d3e8234167a69e55b552ea0b212b7a;
 	List<GameObject> c64e5ef6a99eed4c041542e36a3ab27d3 = new List<GameObject>();
-	GameObject c663373ea94a902fbfe0cac772879de11;
+	[SerializeField] GameObject c663373ea94a902fbfe0cac772879de11;
 	GameObject c6aeeae0fd70d4a2c1d15a681a4f093b2;
 	GameObject c73f0c50eec48fd98a24be67c6a4f4ea8;
-	Transform c76fa2c04ff5b8d9ec52a39e00b7d96f4;
+	[SerializeField] Transform c76fa2c04ff5b8d9ec52a39e00b7d96f4;
 	GameObject c78d51e7756577e2fa4c0b985b0398052;
 	int c8d233816f2f25dc76704a8d6dd172436;
-	GameObject c94870837c9f5967f06d1d381013faff2;
+	[SerializeField] GameObject c94870837c9f5967f06d1d381013faff2;
 	int c990ebd19e8ab75c44c15f17350f751f8;
 	GameObject ca18365c4b6d64795f4f5df525684b8e6;
 	Dictionary<ScaleAnimTarget, ScaleAnimObject> ca1c57c0464226f2a58a703c1fec5f1ca = new Dictionary<ScaleAnimTarget, ScaleAnimObject>();
@@ -63,7 +64,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 	GameObject callbackMsgBox;
 	Transform cardSpriteObj;
 	GameObject cb1bc6a82cfde83c367c3142feca8f73e;
-	GameObject cb9b7374b62312705cfc1230886ad8fab;
+	[SerializeField] GameObject cb9b7374b62312705cfc1230886ad8fab;
 	Transform cbb01da5986fac84d5200382b91f6d6a4;
 	Transform cc2316cb54839f592140a3cddfb0240dd;
 	GameObject cc644906fc8a6fc2f2e7fe77a4ce9161b;
@@ -72,7 +73,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 	GameObject cce6d92279c53c174924e8202161bf514;
 	MainManager.LastStageResult cd2b7f477d3ee4dd4d0292a194adeb1d1;
 	GameObject cd3fe68d206bc43c584b617c17f705893;
-	UILabel cd44f4437f24651a035f7ba9145fa782d;
+	[SerializeField] UILabel cd44f4437f24651a035f7ba9145fa782d;
 	GameObject cd6e156ce189f0030fb8cc94452e8f3dd;
 	GameObject cd954ca34860df39291760c3b30f8c899;
 	UILabel cdaf4dd0745d98a2004a2f4f153c3403c;
@@ -80,7 +81,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 	TweenRotation cdb97760d86339672761d7fe808aca583;
 	bool cdd5e8a2caf96bea9acb608296f320344;
 	StageFinishResult ce448ac9766f50d8f6d5027f1ff54084e;
-	UIPlayerInfo cea656e8160e8b287346ae6eeb11bbda5;
+	[SerializeField] UIPlayerInfo cea656e8160e8b287346ae6eeb11bbda5;
 	Transform classIconAtlasObj;
 	GameObject clickTargetMaker;
 	UILabel comboVALUEhitNumberTxt;
@@ -99,7 +100,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 	Transform friendOrderBarObj;
 	Vector3 friendOrderBarPos;
 	UILabel fullScreenModeTxt;
-	GameObject helpMeAlarm;
+	[SerializeField] GameObject helpMeAlarm;
 	bool isEndAndShowTutorialEffect;
 	UILabel itemAfterTurnObj;
 	UILabel itemBeforeTurnObj;
@@ -111,7 +112,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 	GameObject missionMark;
 	GameObject missionMark2;
 	GameObject mobAlarmObj;
-	GameObject monsterAlarm;
+	[SerializeField] GameObject monsterAlarm;
 	TweenScale optionTargetSprite;
 	Transform optionTargetUIData;
 	GameObject optionTargetUISupervise;
@@ -202,7 +203,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 	Camera mainCamera;
 	GameObject mainCameraObj;
 	Transform partyInfoObj;
-	Transform questName;
+	[SerializeField] Transform questName;
 	UILabel quickLogTxt;
 	GameObject recoveryAlarmObj;
 	UISprite recoveryAlarmSprite;
@@ -215,13 +216,14 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 	GameObject unitSearchObj;
 	UILabel unitSearchTxtObj;
 
-	StageObject cc65088133ed4b2a85ec60f38e3984f1d;
-	StageObject stageManager;
+	// The stage of the HUD's level (its pieces name it three ways).
+	StageObject cc65088133ed4b2a85ec60f38e3984f1d { get { return AbstractSingleton<MainManager>.Instance.stageObject; } }
+	StageObject stageManager { get { return AbstractSingleton<MainManager>.Instance.stageObject; } }
 	UIWidget c399eea4637a4c23ff1c54ceeb6646f32;
 	UIWidget ce1bd5526af957e726fcfd4a7f386aad4;
 	Dictionary<PROP_TYPE, int> cb911f90db204ff51ab91891e69f60514 = new Dictionary<PROP_TYPE, int>();
-	GameObject[] c215b1f09b19459e0a9adafbd9624095a = new GameObject[(int)MainGUI.MAX + 1];
-	TweenAlpha c22fad95aa0a679e5e475c3b311aa8a8b;
+	[SerializeField] GameObject[] c215b1f09b19459e0a9adafbd9624095a = new GameObject[(int)MainGUI.MAX + 1];
+	[SerializeField] TweenAlpha c22fad95aa0a679e5e475c3b311aa8a8b;
 	Dictionary<PROP_TYPE, GameObject> c45b5d07d0a5eae0641a2cf0e5ae6d80b = new Dictionary<PROP_TYPE, GameObject>();
 	Dictionary<BUFF_TYPE, GameObject> c1e4eb2235d466303921817590b43c783 = new Dictionary<BUFF_TYPE, GameObject>();
 	StageObject _rightResultGui;

@@ -29,7 +29,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 	/// </summary>
 	public const string SET_PLAY_TIME_METHOD = "SetPlayTimeCoroutine";
 	
-	UIPlayerInfo playerInfo;
+	[SerializeField] UIPlayerInfo playerInfo;
 	
 	UILabel HPLabel = null;
 	

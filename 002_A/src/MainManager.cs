@@ -330,6 +330,9 @@ public class MainManager : AbstractSingleton<MainManager>
     void OnLevelWasLoaded(int level)
     {
         AbstractSingleton<Logger>.Instance.DE_LOG("MainManager.OnLevelWasLoaded " + level + " " + Application.loadedLevelName);
+        // The in-game loading level goes on to the level of the stage entered (enteringStage).
+        if (Application.loadedLevelName == CONSTANTS.SCENE_LOADING_INGAME)
+            ChangeScene(enteringStage);
         if (commonGUIControl == null)
             return;
         commonGUIControl.InitCommonUI();
@@ -421,6 +424,12 @@ public class MainManager : AbstractSingleton<MainManager>
     public void LoadStage(int mapID)
     {
         this.mapID = mapID;
+        // The level of the map, or of the map that an unlimited dungeon's stage id plays on.
+        GameDB.Maps map;
+        GameDB.DungeonUnlimitedData dungeon;
+        if (AbstractSingleton<GameDB>.Instance.GetData(mapID, out map)
+            || AbstractSingleton<GameDB>.Instance.GetData(mapID, out dungeon) && AbstractSingleton<GameDB>.Instance.GetData(dungeon.mapID, out map))
+            enteringStage = map.Resource_Name;
         EnterStage(gameMode);
     }
 
@@ -1059,6 +1068,12 @@ public class MainManager : AbstractSingleton<MainManager>
         monster.name = networkID.ToString();
         if (parent != null)
             monster.transform.parent = parent.transform;
+        // The model carries a character's components; its network object is the mob's, under the
+        // network id the stage gave it, before the monster's logic reads it.
+        NetworkObject networkObject = monster.GetComponent<NetworkObject>();
+        networkObject.classType = ComponentType.MONSTER;
+        networkObject.classID = mobData.ID;
+        networkObject.networkID = NUID.Create(networkID);
         monster.AddComponent<MonsterLogic>();
         monster.SetActive(active);
         return monster;

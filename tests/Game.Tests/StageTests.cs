@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
@@ -5,71 +6,52 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// A scenario stage runs from its start on the shipped tables (map 10001, its monster 5001): the
-    /// intro's client-only login gives the player, the network hands the stage its start, and the
-    /// stage's level holds what a stage scene holds (its camera, the stage with its settings, info
-    /// and resources, the HUD); a monster comes into the stage as a spawned one does.
+    /// Stages run from their start as the program starts them: after the intro's client-only login,
+    /// MainManager.LoadStage goes through the in-game loading level to the map's level (its view, with
+    /// the HUD), and the stage starts on the shipped tables (map 10001 with its monster 5001; the
+    /// unlimited dungeon's stage 1 on map 10002).
     /// </summary>
     [Collection("EngineLoop")]
     public class StageTests
     {
-        const string Level = "SceneGame_Test";
-
         static StageObject StartStage(int mapID)
         {
             var options = UnityPlayer.Options.Parse(new[] { "--frames", "20", "--quiet" });
             UnityPlayer.Player.Start(options);
             UnityPlayer.Player.Run(options);
-            EngineLoop.Levels.Add(Level);
-            EngineLoop.LevelContents[Level] = () =>
-            {
-                GameObject camera = new GameObject("Main Camera");
-                camera.tag = "MainCamera";
-                camera.AddComponent<Camera>();
-                GameObject stage = new GameObject("Stage");
-                stage.SetActive(false);
-                stage.AddComponent<StageObject>();
-                stage.AddComponent<ScenarioStage>();
-                stage.AddComponent<StageInfo>();
-                stage.AddComponent<SceneResources>();
-                stage.SetActive(true);
-                new GameObject("InGameUI").AddComponent<InGameUIControl>();
-            };
-            Network.Instance.StageStart(true, mapID, string.Empty, 0, null, null, 0, 0, null, null);
-            Application.LoadLevel(Level);
-            for (int i = 0; i < 5; i++) EngineLoop.RunFrame();
+            MainManager.Instance.LoadStage(mapID);
+            EngineLoop.RunFrames(60);
             return AbstractGlobalInstanceWithMission<StageObject>.GetGlobalInstance();
         }
 
-        static MonsterLogic SpawnMonster(StageObject stage, int mobID)
+        /// <summary>A monster comes into the stage as a spawned one does.</summary>
+        static NetworkObject SpawnMonster(StageObject stage, int mobID)
         {
-            GameObject mob = new GameObject(mobID.ToString());
-            mob.AddComponent<NetworkObject>();
-            mob.AddComponent<CapsuleCollider>();
-            mob.AddComponent<Parameter>();
-            mob.AddComponent<AppearanceObject>();
-            mob.AddComponent<InventoryBox>();
-            mob.AddComponent<MovableObject>();
-            mob.AddComponent<ActionObject>();
-            NetworkObject networkObject = mob.GetComponent<NetworkObject>();
-            networkObject.Init(ComponentType.MONSTER, mobID);
-            stage.RegisterNetworkObject(networkObject, false, false);
-            return mob.GetComponent<MonsterLogic>();
+            GameDB.Mobs mob;
+            AbstractSingleton<GameDB>.Instance.GetData(mobID, out mob);
+            NetworkObject monster = MainManager.SpawnMonster(ref mob, stage.GetNewNetworkID(), null, true).GetComponent<NetworkObject>();
+            stage.RegisterNetworkObject(monster, false, false);
+            return monster;
         }
 
         [Fact]
         public void KillingTheLastMonsterClearsTheStage()
         {
             StageObject stage = StartStage(10001);
-            MonsterLogic monster = SpawnMonster(stage, 5001);
-            for (int i = 0; i < 60; i++) EngineLoop.RunFrame();
+            NetworkObject monster = SpawnMonster(stage, 5001);
+            EngineLoop.RunFrames(30);
+            Assert.Equal("id_0001_city_normal", Application.loadedLevelName);
             Assert.True(stage.IsStageActive());
+            Assert.False(stage.isFinished);
 
-            monster.BeDead();
-            for (int i = 0; i < 120; i++) EngineLoop.RunFrame();
+            monster.GetLogic().BeDead();
+            // The death's report to the stage (its flags are hidden values, off by default).
+            stage.SetObjectActive(monster, false, true);
+            EngineLoop.RunFrames(60);
 
             Assert.True(stage.isFinished);
             Assert.True(stage.isCleared);
+            Assert.True(MainManager.Instance.gameUI.ResultReceived());
         }
 
         [Fact]
@@ -77,13 +59,30 @@ namespace Game.Tests
         {
             StageObject stage = StartStage(10001);
             SpawnMonster(stage, 5001);
-            for (int i = 0; i < 60; i++) EngineLoop.RunFrame();
+            EngineLoop.RunFrames(30);
 
             stage.GetMyPlayer().BeDead();
-            for (int i = 0; i < 10; i++) EngineLoop.RunFrame();
+            // The player takes no revival.
+            stage.ContinuePopupResult(false);
+            EngineLoop.RunFrames(10);
 
             Assert.True(stage.isFinished);
+            Assert.False(stage.isCleared);
             Assert.Equal(MissionManager.FinishReason.PLAYER_DEATH, stage.reason);
+            Assert.True(MainManager.Instance.gameUI.ResultReceived());
+        }
+
+        [Fact]
+        public void AnUnlimitedDungeonWaveStartsWithItsMonsters()
+        {
+            StageObject stage = StartStage(1);
+            EngineLoop.RunFrames(30);
+
+            Assert.Equal("id_0099_city_du", Application.loadedLevelName);
+            Assert.True(stage.IsDungeon());
+            // The wave's score mission counts the monsters its spawn list makes (two rows of three).
+            MissionManager wave = stage.GetComponents<MissionManager>().Single(m => !(m is StageObject));
+            Assert.Equal(6, wave.m_listProceedingMission[0].GetCurrentScore());
         }
     }
 }
