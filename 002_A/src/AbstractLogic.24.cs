@@ -31,7 +31,7 @@ public partial class AbstractLogic : MonoBehaviour
 	protected GameObject c4aa91107293065af7b355f3ad6a45e6f;
 	protected SFullSkillData c4cfda184071c08b286d13e4a8e506d7a;
 	protected List<AbstractLogic> c4ff6c4a27b33694f565f6892e3738458;
-	protected Dictionary<Material, CachedMaterial> c585ab0037a6f8bee879a96fd57355c97;
+	protected Dictionary<Material, CachedMaterial> c585ab0037a6f8bee879a96fd57355c97 = new Dictionary<Material, CachedMaterial>();
 	protected Vector3 c5d440b14291ebe9b96ff53a078f46289;
 	protected BlinkMode c5f2b4296bf94021ac503dad544fd8684;
 	protected ActionIndex c5ffdd3cd0124d930c51e7e29bee2e275;
