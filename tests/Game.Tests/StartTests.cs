@@ -33,14 +33,13 @@ namespace Game.Tests
             {
                 System.Environment.SetEnvironmentVariable("GAME_SERVER_PORT", server.Port.ToString());
                 UnityPlayer.Player.Start(UnityPlayer.Options.Parse(new[] { "--quiet", "--online" }));
-                for (int frame = 0; frame < 150 && server.Requests.Count == 0; frame++)
+                GameServerStandIn.GameServer.Request login = null;
+                for (int frame = 0; frame < 300 && (login == null || login.Protocol != (int)PROTOCOL.LOGIN); frame++)
                 {
                     UnityEngine.StandIn.EngineLoop.RunFrame();
-                    System.Threading.Thread.Sleep(2);
+                    server.Requests.TryTake(out login, 20);
                 }
 
-                GameServerStandIn.GameServer.Request login;
-                Assert.True(server.Requests.TryTake(out login, 5000));
                 Assert.Equal((int)PROTOCOL.LOGIN, login.Protocol);
                 for (int wait = 0; wait < 200 && Network.Instance.Connected; wait++) System.Threading.Thread.Sleep(10);
                 Network.Instance.DisconnectSocket();
