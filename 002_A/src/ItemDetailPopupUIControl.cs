@@ -987,7 +987,7 @@ public class ItemDetailPopupUIControl : MonoBehaviour
 
             buttons[ 3 ].target = this.gameObject;
             buttons[ 3 ].EnableScaling(true, true);
-            buttons[ 3 ].onClickFunction = "ItemTapButtonClicked";
+            buttons[ 3 ].onClickFunction = "TouchPutOnButton";
             buttonTitles[ 3 ].text = AbstractSingleton<GameDB>.Instance.GetText(1300);
 
             if (!itemForButtonSet.IsAvailableByPlayerStatus(ref playerStatusData))
@@ -1008,7 +1008,7 @@ public class ItemDetailPopupUIControl : MonoBehaviour
 
             buttons[ 3 ].target = this.gameObject;
             buttons[ 3 ].EnableScaling(true, true);
-            buttons[ 3 ].onClickFunction = "TouchPopupCloseButton";
+            buttons[ 3 ].onClickFunction = "TouchClose";
             buttonTitles[ 3 ].text = AbstractSingleton<GameDB>.Instance.GetText(1376);
 
             // Parts cannot be equipped from this button. It stays visible but dimmed with an

@@ -1,0 +1,80 @@
+using System.Linq;
+using GameServerStandIn;
+using UnityEngine;
+using UnityEngine.StandIn;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The item detail popup, the skill setting, the lab's screens, weapon production and the partner gacha open in
+    /// the lobby the player lays out, from their openers, and a tap gives what its handler sets.
+    /// </summary>
+    [Collection("EngineLoop")]
+    public class ItemAndLabScreenTests
+    {
+        static void Lobby()
+        {
+            var options = UnityPlayer.Options.Parse(new[] { "--frames", "5", "--quiet" });
+            UnityPlayer.Player.Start(options);
+            UnityPlayer.Player.Run(options);
+            EngineLoop.LoadLevelNow(CONSTANTS.SCENE_LOBBY);
+            EngineLoop.RunFrame();
+            // The player of the class and level a login gives.
+            Network.Instance.GetMyInfo().byClass = 1;
+            Network.Instance.GetMyInfo().level = 1;
+        }
+
+        /// <summary>Network leaves client-only mode for the game server stand-in on 127.0.0.1.</summary>
+        static void Connect(GameServer server)
+        {
+            MainManager.Instance.clientOnly = false;
+            Network.Instance.ConnectToServer("127.0.0.1", server.Port);
+            for (int i = 0; i < 300 && !Network.Instance.Connected; i++)
+            {
+                EngineLoop.RunFrame();
+                System.Threading.Thread.Sleep(1);
+            }
+        }
+
+        /// <summary>The first request of that protocol the server got, the frames running meanwhile.</summary>
+        static byte[] Received(GameServer server, PROTOCOL protocol)
+        {
+            var clock = System.Diagnostics.Stopwatch.StartNew();
+            while (clock.ElapsedMilliseconds < 10000)
+            {
+                GameServer.Request request;
+                while (server.Requests.TryTake(out request, 5))
+                    if (request.Protocol == (int)protocol) return request.Payload;
+                EngineLoop.RunFrame();
+            }
+            throw new Xunit.Sdk.XunitException("no " + protocol + " request reached the server");
+        }
+
+        [Fact]
+        public void TheItemDetailPopupsPutOnButtonSendsTheEquipRequestOfTheItem()
+        {
+            using (var server = new GameServer())
+            {
+                Lobby();
+                Connect(server);
+                // The armour (item 3005) in bag slot 30, nothing worn.
+                Network.Instance.GetMyInfo().items = new[]
+                {
+                    new CommonItem { slot = 0, itemid = 0 },
+                    new CommonItem { slot = 30, itemid = 3005, count = 1 },
+                };
+                UnityPlayer.Player.Tap("LobbyUIControl/HomeUI/InventoryButton");
+                EngineLoop.RunFrames(30);
+                CommonUIItemSlot stored = Object.FindObjectsOfType<CommonUIItemSlot>()
+                    .Single(s => s.GetCommonItem() != null && s.GetCommonItem().itemid == 3005);
+                UICamera.Tap(stored.gameObject);
+                EngineLoop.RunFrames(30);
+
+                UnityPlayer.Player.Tap("ItemDetailPopupRight/Buttons/3");
+
+                Assert.Equal(30, Received(server, PROTOCOL.ITEM_EQUIP).Last());
+            }
+        }
+    }
+}
