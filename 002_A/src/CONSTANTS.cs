@@ -1018,7 +1018,7 @@ public partial class CONSTANTS
     public static readonly string ATLAS_SHOP_PRODUCT = "CommonGUI/Atlas/Shop_Atlas";
     public static readonly string PREFAB_EFFECT_MON_DARK;
     public static readonly string TEXTURE_EVENT_BANNER_LAST2;
-    public static readonly string PREFAB_SKILL_SETTING_UI;
+    public static readonly string PREFAB_SKILL_SETTING_UI = "Prefabs/UI_SkillSetting";
     public static readonly string PREFAB_FONT_72_EXBOLD;
 
     // The start path: the intro title's view, the background level the intro adds, the common GUI's timings.

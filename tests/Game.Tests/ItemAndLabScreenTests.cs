@@ -76,5 +76,29 @@ namespace Game.Tests
                 Assert.Equal(30, Received(server, PROTOCOL.ITEM_EQUIP).Last());
             }
         }
+        [Fact]
+        public void TheSkillSettingOpensFromTheInventoryAndSelectsTheTappedSkill()
+        {
+            Lobby();
+            // A login's skills: 101 (a slot skill, in slot 0) and 103 (another).
+            Player me = Network.Instance.GetMyInfo();
+            me.skillIDs = me.passiveSkillIDs = new ushort[] { 101, 103 };
+            me.activeSkillIDs = new ushort[0];
+            me.usingSkillIdxs = new[] { 1, 0, 0, 0, 0 };
+            UnityPlayer.Player.Tap("LobbyUIControl/HomeUI/InventoryButton");
+            EngineLoop.RunFrames(30);
+            UnityPlayer.Player.Tap("LobbyUIControl/UI_Inventory(Clone)/CharacterInfoUIControl/SkillButton");
+            EngineLoop.RunFrames(2);
+            Assert.True(Object.FindObjectOfType<SkillSettingUIControl>().gameObject.activeInHierarchy);
+            SkillSettingUIScrollSkillIcon Icon(int id) { return Object.FindObjectsOfType<SkillSettingUIScrollSkillIcon>().Single(i => i.skillID == id); }
+            bool Marked(int id) { return Icon(id).transform.FindChild("SelectedMark").localScale == Vector3.one; }
+            Assert.True(Marked(101));
+
+            UICamera.Tap(Icon(103).gameObject);
+            EngineLoop.RunFrame();
+
+            Assert.True(Marked(103));
+            Assert.False(Marked(101));
+        }
     }
 }
