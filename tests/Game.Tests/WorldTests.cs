@@ -70,7 +70,7 @@ namespace Game.Tests
         {
             var options = UnityPlayer.Options.Parse(new[]
             {
-                "--frames", "5", "--quiet", "--place", CONSTANTS.SCENE_INTRO + "=AdXManager",
+                "--frames", "5", "--quiet",
             });
             var log = new StringWriter();
             TextWriter console = Console.Out;
