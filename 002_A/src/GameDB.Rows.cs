@@ -287,11 +287,12 @@ public partial class GameDB : AbstractSingleton<GameDB>
 		}
 
 		/// <summary>
-		/// A product sold for a limited time.
+		/// A product on sale at all times (it has no sale period), as the server's list sells it;
+		/// one with a period is an event product, which the shop takes from the table.
 		/// </summary>
 		public bool IsTimeIncluded()
 		{
-			return Period > 0;
+			return Period <= 0;
 		}
 
 		/// <summary>

@@ -56,6 +56,17 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheGemTabShowsEachProductOfTheServersListOnce()
+        {
+            OpenGemTab();
+            ItemScrollManager list = Object.FindObjectOfType<ShopUIProductListManager>().GetComponent<ItemScrollManager>();
+            List<string> prices = list.GetShownItem().Values.Select(o => Price(o.GetComponent<ShopUIProductSlot>())).OrderBy(p => p).ToList();
+
+            // 104 is in the table but not in the server's list; none of the three has a sale period.
+            Assert.Equal(new[] { "$1", "$5" }, prices);
+        }
+
+        [Fact]
         public void AStorePurchaseTheStoreLeavesUnpaidShowsThePurchaseFailure()
         {
             ShopUIProductSlot product = OpenGemTab().First(s => Price(s) == "$1");
