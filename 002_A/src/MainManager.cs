@@ -1013,6 +1013,15 @@ public class MainManager : AbstractSingleton<MainManager>
     public static GameObject GenerateCharacter(string objectName, Player playerInfo, bool forUI = true, bool use3DResource = true)
     {
         GameObject character = new GameObject(objectName);
+        // The parts of a character that its logic reads: its parameters at the partner's level (as
+        // its update keeps the player data), look and equipment, and its network object, a
+        // partner's of the partner's class, before the partner's logic takes them.
+        character.AddComponent<Parameter>().SetLV(playerInfo.level);
+        character.AddComponent<AppearanceObject>();
+        character.AddComponent<InventoryBox>();
+        NetworkObject networkObject = character.AddComponent<NetworkObject>();
+        networkObject.classType = ComponentType.PARTNER;
+        networkObject.classID = playerInfo.byClass;
         CharacterLogic logic = character.AddComponent<PartnerLogic>();
         logic.SetPlayerData(playerInfo, forUI, use3DResource, false);
         return character;

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using com.drametor.renrelia.unityPlugin;
 using EVDANO.Renrelia;
@@ -118,6 +119,36 @@ namespace Game.Tests
 
             Assert.True(tapped.GetComponentInChildren<CommonUIPartnerIcon>().IsSelected());
             Assert.False(other.GetComponentInChildren<CommonUIPartnerIcon>().IsSelected());
+        }
+
+        [Fact]
+        public void ThePartnersScreensModelRunsItsLogicAtThePartnersClassAndLevel()
+        {
+            Lobby();
+            Player me = Network.Instance.GetMyInfo();
+            Player partner = new Player { uuiddb = 11, byClass = 1, level = 3 };
+            me.partners = new[] { partner };
+            me.partnerMaxslot = 4;
+            LobbyUIControl lobby = Object.FindObjectOfType<LobbyUIControl>();
+            lobby.SetOwnerPlayerInfo(me);
+            lobby.ShowPartnerPopup(true);
+            EngineLoop.RunFrames(30);
+
+            var log = new StringWriter();
+            TextWriter console = System.Console.Out;
+            System.Console.SetOut(log);
+            try
+            {
+                EngineLoop.RunFrames(3);
+            }
+            finally
+            {
+                System.Console.SetOut(console);
+            }
+
+            // The client-only update checks the model's class and level against the partner's every frame.
+            Assert.DoesNotContain("PartnerLogic.Update", log.ToString());
+            Assert.Equal(3, partner.level);
         }
     }
 }
