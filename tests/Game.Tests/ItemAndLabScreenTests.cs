@@ -100,5 +100,28 @@ namespace Game.Tests
             Assert.True(Marked(103));
             Assert.False(Marked(101));
         }
+
+        [Fact]
+        public void TheShopsTicketTabOpensTheWaitingPartnerGachaWhoseRecruitButtonSendsTheGacha()
+        {
+            using (var server = new GameServer())
+            {
+                Lobby();
+                Connect(server);
+                // Six cards (partner class and ticket price) a partner purchase left waiting.
+                Network.Instance.GetMyInfo().partnerGachaData = new[] { "1,1", "2,1", "3,1", "1,2", "2,2", "3,2" };
+                UnityPlayer.Player.Tap("LobbyUIControl/HomeUI/ShopButton");
+                EngineLoop.RunFrames(30);
+                UnityPlayer.Player.Tap("Managers/Common_GUI/UI_Shop(Clone)/Anchor_1_MC/bg_panel/Group_Tab/TweenColor_Tab_7/7");
+                EngineLoop.RunFrames(30);
+                PartnerGachaUIControl gacha = Object.FindObjectOfType<PartnerGachaUIControl>();
+                Assert.True(gacha.gameObject.activeInHierarchy);
+
+                UnityPlayer.Player.Tap("Managers/Common_GUI/UI_GachaMultiple(Clone)/box_select_card/btn_recruit");
+
+                // The cards are collected and shuffled before the gacha request goes out.
+                Assert.NotNull(Received(server, PROTOCOL.ReqShopGacha));
+            }
+        }
     }
 }
