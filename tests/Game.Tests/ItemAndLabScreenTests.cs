@@ -123,5 +123,44 @@ namespace Game.Tests
                 Assert.NotNull(Received(server, PROTOCOL.ReqShopGacha));
             }
         }
+
+        /// <summary>The lobby with the lab's hall (PlasmaFusion), whose doctors open the lab's screens through its fusion UI.</summary>
+        static PlasmaFusionUIControl Lab()
+        {
+            var options = UnityPlayer.Options.Parse(new[] { "--frames", "5", "--quiet", "--place", CONSTANTS.SCENE_LOBBY + "=PlasmaFusion" });
+            UnityPlayer.Player.Start(options);
+            UnityPlayer.Player.Run(options);
+            EngineLoop.LoadLevelNow(CONSTANTS.SCENE_LOBBY);
+            EngineLoop.RunFrame();
+            // The lobby keeps the lab's fusion UI hidden until the lab is entered (its focus change does not show it yet).
+            var fusionUI = (PlasmaFusionUIControl)typeof(LobbyUIControl)
+                .GetField("plasmaFusionUIControl", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .GetValue(Object.FindObjectOfType<LobbyUIControl>());
+            fusionUI.gameObject.SetActive(true);
+            EngineLoop.RunFrame();
+            return fusionUI;
+        }
+
+        [Fact]
+        public void TheProduceDoctorsScreenListsWhatItMakesAndItsProduceButtonSendsTheMakeRequest()
+        {
+            using (var server = new GameServer())
+            {
+                PlasmaFusionUIControl lab = Lab();
+                Connect(server);
+
+                // Doctor 1 (the produce position, level 1) makes the item of list 1: item 3, one at a time, for 100 gold.
+                Network.Instance.GetMyInfo().gold = 100;
+                lab.TouchDoctorIcon(1, null);
+                EngineLoop.RunFrames(30);
+                PlasmaProduceUIScrollItem row = Object.FindObjectsOfType<PlasmaProduceUIScrollItem>().Single(r => r.doctorID == 1);
+                Assert.True(row.gameObject.activeInHierarchy);
+
+                UICamera.Tap(row.ProduceBtnComp.gameObject);
+
+                byte[] make = Received(server, PROTOCOL.CG_ITEM_MAKE_REQ);
+                Assert.Equal(new byte[] { 1, 0, 3, 0, 0, 0, 1, 0 }, make.Skip(make.Length - 8).ToArray());
+            }
+        }
     }
 }
