@@ -162,5 +162,28 @@ namespace Game.Tests
                 Assert.Equal(new byte[] { 1, 0, 3, 0, 0, 0, 1, 0 }, make.Skip(make.Length - 8).ToArray());
             }
         }
+
+        [Fact]
+        public void TheAnalysisDoctorsScreenTakesTheItemItIsOpenedWithAndItsOpenButtonSendsTheAnalysis()
+        {
+            using (var server = new GameServer())
+            {
+                PlasmaFusionUIControl lab = Lab();
+                Connect(server);
+                // The sword (item 3001) in bag slot 30, brought to doctor 51 (the gacha position).
+                var sword = new CommonItem { slot = 30, itemid = 3001, count = 1 };
+                Network.Instance.GetMyInfo().items = new[] { new CommonItem { slot = 0, itemid = 0 }, sword };
+                Network.Instance.GetMyInfo().PEB = 1000;
+                lab.TouchDoctorIcon(51, null, sword);
+                EngineLoop.RunFrames(30);
+                PlasmaGachaUIControl analysis = Object.FindObjectOfType<PlasmaGachaUIControl>();
+                Assert.True(analysis.transform.FindChild("ItemMoveBorderAnim/UI").gameObject.activeInHierarchy);
+
+                UICamera.Tap(analysis.transform.FindChild("PopupBG/ButtonOpenBox").gameObject);
+
+                byte[] analyze = Received(server, PROTOCOL.CG_ITEM_ANALYZE_REQ);
+                Assert.Equal(new byte[] { 51, 0, 30 }, analyze.Skip(analyze.Length - 3).ToArray());
+            }
+        }
     }
 }
