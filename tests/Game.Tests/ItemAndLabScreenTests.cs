@@ -100,5 +100,90 @@ namespace Game.Tests
             Assert.True(Marked(103));
             Assert.False(Marked(101));
         }
+
+        [Fact]
+        public void TheShopsTicketTabOpensTheWaitingPartnerGachaWhoseRecruitButtonSendsTheGacha()
+        {
+            using (var server = new GameServer())
+            {
+                Lobby();
+                Connect(server);
+                // Six cards (partner class and ticket price) a partner purchase left waiting.
+                Network.Instance.GetMyInfo().partnerGachaData = new[] { "1,1", "2,1", "3,1", "1,2", "2,2", "3,2" };
+                UnityPlayer.Player.Tap("LobbyUIControl/HomeUI/ShopButton");
+                EngineLoop.RunFrames(30);
+                UnityPlayer.Player.Tap("Managers/Common_GUI/UI_Shop(Clone)/Anchor_1_MC/bg_panel/Group_Tab/TweenColor_Tab_7/7");
+                EngineLoop.RunFrames(30);
+                PartnerGachaUIControl gacha = Object.FindObjectOfType<PartnerGachaUIControl>();
+                Assert.True(gacha.gameObject.activeInHierarchy);
+
+                UnityPlayer.Player.Tap("Managers/Common_GUI/UI_GachaMultiple(Clone)/box_select_card/btn_recruit");
+
+                // The cards are collected and shuffled before the gacha request goes out.
+                Assert.NotNull(Received(server, PROTOCOL.ReqShopGacha));
+            }
+        }
+
+        /// <summary>The lobby with the lab's hall (PlasmaFusion), whose doctors open the lab's screens through its fusion UI.</summary>
+        static PlasmaFusionUIControl Lab()
+        {
+            var options = UnityPlayer.Options.Parse(new[] { "--frames", "5", "--quiet", "--place", CONSTANTS.SCENE_LOBBY + "=PlasmaFusion" });
+            UnityPlayer.Player.Start(options);
+            UnityPlayer.Player.Run(options);
+            EngineLoop.LoadLevelNow(CONSTANTS.SCENE_LOBBY);
+            EngineLoop.RunFrame();
+            // The lobby keeps the lab's fusion UI hidden until the lab is entered (its focus change does not show it yet).
+            var fusionUI = (PlasmaFusionUIControl)typeof(LobbyUIControl)
+                .GetField("plasmaFusionUIControl", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .GetValue(Object.FindObjectOfType<LobbyUIControl>());
+            fusionUI.gameObject.SetActive(true);
+            EngineLoop.RunFrame();
+            return fusionUI;
+        }
+
+        [Fact]
+        public void TheProduceDoctorsScreenListsWhatItMakesAndItsProduceButtonSendsTheMakeRequest()
+        {
+            using (var server = new GameServer())
+            {
+                PlasmaFusionUIControl lab = Lab();
+                Connect(server);
+
+                // Doctor 1 (the produce position, level 1) makes the item of list 1: item 3, one at a time, for 100 gold.
+                Network.Instance.GetMyInfo().gold = 100;
+                lab.TouchDoctorIcon(1, null);
+                EngineLoop.RunFrames(30);
+                PlasmaProduceUIScrollItem row = Object.FindObjectsOfType<PlasmaProduceUIScrollItem>().Single(r => r.doctorID == 1);
+                Assert.True(row.gameObject.activeInHierarchy);
+
+                UICamera.Tap(row.ProduceBtnComp.gameObject);
+
+                byte[] make = Received(server, PROTOCOL.CG_ITEM_MAKE_REQ);
+                Assert.Equal(new byte[] { 1, 0, 3, 0, 0, 0, 1, 0 }, make.Skip(make.Length - 8).ToArray());
+            }
+        }
+
+        [Fact]
+        public void TheAnalysisDoctorsScreenTakesTheItemItIsOpenedWithAndItsOpenButtonSendsTheAnalysis()
+        {
+            using (var server = new GameServer())
+            {
+                PlasmaFusionUIControl lab = Lab();
+                Connect(server);
+                // The sword (item 3001) in bag slot 30, brought to doctor 51 (the gacha position).
+                var sword = new CommonItem { slot = 30, itemid = 3001, count = 1 };
+                Network.Instance.GetMyInfo().items = new[] { new CommonItem { slot = 0, itemid = 0 }, sword };
+                Network.Instance.GetMyInfo().PEB = 1000;
+                lab.TouchDoctorIcon(51, null, sword);
+                EngineLoop.RunFrames(30);
+                PlasmaGachaUIControl analysis = Object.FindObjectOfType<PlasmaGachaUIControl>();
+                Assert.True(analysis.transform.FindChild("ItemMoveBorderAnim/UI").gameObject.activeInHierarchy);
+
+                UICamera.Tap(analysis.transform.FindChild("PopupBG/ButtonOpenBox").gameObject);
+
+                byte[] analyze = Received(server, PROTOCOL.CG_ITEM_ANALYZE_REQ);
+                Assert.Equal(new byte[] { 51, 0, 30 }, analyze.Skip(analyze.Length - 3).ToArray());
+            }
+        }
     }
 }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using com.drametor.renrelia.unityPlugin;
 using EVDANO.Renrelia;
@@ -56,6 +57,17 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheGemTabShowsEachProductOfTheServersListOnce()
+        {
+            OpenGemTab();
+            ItemScrollManager list = Object.FindObjectOfType<ShopUIProductListManager>().GetComponent<ItemScrollManager>();
+            List<string> prices = list.GetShownItem().Values.Select(o => Price(o.GetComponent<ShopUIProductSlot>())).OrderBy(p => p).ToList();
+
+            // 104 is in the table but not in the server's list; none of the three has a sale period.
+            Assert.Equal(new[] { "$1", "$5" }, prices);
+        }
+
+        [Fact]
         public void AStorePurchaseTheStoreLeavesUnpaidShowsThePurchaseFailure()
         {
             ShopUIProductSlot product = OpenGemTab().First(s => Price(s) == "$1");
@@ -107,6 +119,36 @@ namespace Game.Tests
 
             Assert.True(tapped.GetComponentInChildren<CommonUIPartnerIcon>().IsSelected());
             Assert.False(other.GetComponentInChildren<CommonUIPartnerIcon>().IsSelected());
+        }
+
+        [Fact]
+        public void ThePartnersScreensModelRunsItsLogicAtThePartnersClassAndLevel()
+        {
+            Lobby();
+            Player me = Network.Instance.GetMyInfo();
+            Player partner = new Player { uuiddb = 11, byClass = 1, level = 3 };
+            me.partners = new[] { partner };
+            me.partnerMaxslot = 4;
+            LobbyUIControl lobby = Object.FindObjectOfType<LobbyUIControl>();
+            lobby.SetOwnerPlayerInfo(me);
+            lobby.ShowPartnerPopup(true);
+            EngineLoop.RunFrames(30);
+
+            var log = new StringWriter();
+            TextWriter console = System.Console.Out;
+            System.Console.SetOut(log);
+            try
+            {
+                EngineLoop.RunFrames(3);
+            }
+            finally
+            {
+                System.Console.SetOut(console);
+            }
+
+            // The client-only update checks the model's class and level against the partner's every frame.
+            Assert.DoesNotContain("PartnerLogic.Update", log.ToString());
+            Assert.Equal(3, partner.level);
         }
     }
 }
