@@ -136,7 +136,10 @@ public partial class AbstractLogic : MonoBehaviour
 
 	public void SetMobActive(bool on) { gameObject.SetActive(on); }
 
-	public void SetActive(bool on) { gameObject.SetActive(on); }
+	/// <summary>
+	/// The logic's AI reaction is switched on or off (an AI state's active flag); the object stays.
+	/// </summary>
+	public void SetActive(bool on) { SetLogicActive(on); }
 
 	public void SetInCombat(bool on) { isInCombat = on; }
 

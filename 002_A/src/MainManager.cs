@@ -1088,6 +1088,8 @@ public class MainManager : AbstractSingleton<MainManager>
         networkObject.networkID = NUID.Create(networkID);
         monster.AddComponent<MonsterLogic>();
         monster.SetActive(active);
+        // Placed in the stage under its network id, the monster builds its AI (Init).
+        networkObject.GetLogic().Init(networkObject.networkID);
         return monster;
     }
 

@@ -542,7 +542,8 @@ public partial class MonsterLogic : AbstractLogic
 	}
 
 	/// <summary>
-	/// A dead monster leaves the group of the logic that let it out.
+	/// A dead monster leaves the group of the logic that let it out, and the stage hears of it:
+	/// the monster leaves the stage's counts (its missions), and the spawner of a wave scores it.
 	/// </summary>
 	public override bool BeDead()
 	{
@@ -551,6 +552,14 @@ public partial class MonsterLogic : AbstractLogic
 		{
 			groupHolder.RemovePlayerLogic(networkObject.networkID);
 			groupHolder = null;
+		}
+		if (stageObject != null && networkObject != null)
+		{
+			stageObject.SetObjectActive(networkObject, false, true);
+		}
+		if (spawnManager != null && networkObject != null)
+		{
+			spawnManager.NotifyDestroy(networkObject.networkID);
 		}
 		return dead;
 	}

@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
@@ -8,7 +10,9 @@ namespace Game.Tests
     /// A player and a monster built on the shipped tables (class 1, mob 5001, skill 101) in a
     /// stage: the monster's stats come from its table row, a hit takes the HP the damage formula
     /// gives, a skill the monster uses goes on cooldown, and an ambush monster's AI leaves its wait
-    /// on its distance transition when the player comes in sight.
+    /// on its distance transition when the player comes in sight. In a stage started as the program
+    /// starts it: a spawned monster wakes without a fault, runs the AI its Init builds, and its
+    /// death clears the stage's mission.
     /// </summary>
     [Collection("EngineLoop")]
     public class LogicTests
@@ -117,6 +121,87 @@ namespace Game.Tests
             // to its normal (idle) AI.
             Assert.False(monster.suddenAttack);
             Assert.Equal("IdleState", monster.GetAIStateMachine().GetName());
+        }
+
+        /// <summary>A stage started as the program starts it (StageTests), on map 10001.</summary>
+        static StageObject StartStage()
+        {
+            var options = UnityPlayer.Options.Parse(new[] { "--frames", "20", "--quiet" });
+            UnityPlayer.Player.Start(options);
+            UnityPlayer.Player.Run(options);
+            MainManager.Instance.LoadStage(10001);
+            EngineLoop.RunFrames(60);
+            return AbstractGlobalInstanceWithMission<StageObject>.GetGlobalInstance();
+        }
+
+        /// <summary>Mob 5001 spawned into the stage as a spawner does, and registered.</summary>
+        static MonsterLogic SpawnMonster(StageObject stage)
+        {
+            GameDB.Mobs mob;
+            GameDB.Instance.GetData(5001, out mob);
+            NetworkObject monster = MainManager.SpawnMonster(ref mob, stage.GetNewNetworkID(), null, true).GetComponent<NetworkObject>();
+            stage.RegisterNetworkObject(monster, false, false);
+            return (MonsterLogic)monster.GetLogic();
+        }
+
+        [Fact]
+        public void AMonsterSpawnsAndThePlayerPlaysOnWithoutAFault()
+        {
+            StageObject stage = StartStage();
+            var log = new StringWriter();
+            TextWriter console = Console.Out;
+            Console.SetOut(log);
+            MonsterLogic monster;
+            try
+            {
+                // The model wakes with its logic (MovableObject reads it), and the player's
+                // equipment refresh finds the shipped set items each frame.
+                monster = SpawnMonster(stage);
+                EngineLoop.RunFrames(30);
+            }
+            finally
+            {
+                Console.SetOut(console);
+            }
+
+            Assert.DoesNotContain("Exception", log.ToString());
+            Parameter stats = monster.GetParameter();
+            Assert.Equal(stats.MAX_HP, stats.GetHP());
+        }
+
+        [Fact]
+        public void ASpawnedMonsterRunsTheAIItsInitBuilds()
+        {
+            StageObject stage = StartStage();
+            MonsterLogic monster = SpawnMonster(stage);
+
+            // The stage placed it under its network id: its own AI runs, not the group it waits in.
+            Assert.Same(monster.rootStateGroup, monster.GetAIStateMachine());
+            // Its first state switches its reaction off; the AI ticks on out of it.
+            Assert.True(monster.IsBrainDead());
+            bool left = false;
+            for (int i = 0; i < 2; i++)
+            {
+                EngineLoop.RunFrame();
+                left |= !monster.IsBrainDead();
+            }
+            Assert.True(left);
+        }
+
+        [Fact]
+        public void KillingTheStagesMonsterClearsItsMission()
+        {
+            StageObject stage = StartStage();
+            MonsterLogic monster = SpawnMonster(stage);
+            EngineLoop.RunFrames(30);
+            Assert.False(stage.isFinished);
+
+            // Its death (its flags in the base are hidden values) reaches the stage from the monster.
+            monster.BeDead();
+            EngineLoop.RunFrames(60);
+
+            Assert.True(stage.isFinished);
+            Assert.True(stage.isCleared);
         }
     }
 }
