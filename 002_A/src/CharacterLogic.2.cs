@@ -26,6 +26,9 @@ public partial class CharacterLogic : AbstractLogic
 		{
 			base.parameter.SetLV(d.level);
 			base.RefreshParameter(false);
+			// The character is set up from its data: its skills (and, for the own character, the
+			// HUD's buttons, which a subclass then fills further).
+			AfterCharacterCreated(d.byClass, this.characterInfo.IsMyCharacter());
 		}
 	}
 

@@ -363,7 +363,7 @@ public class InGameSkillManager : UnityEngine.MonoBehaviour {
             if (itemButton == null) {
                 itemButton = button.AddComponent<InGameUIItemButton>();
             }
-            itemButton.SetData(item, count, coolTime, receiver, frameName, actionIndex, disabled);
+            itemButton.SetData(item, count, coolTime, receiver, InGameUIControl.SKILL_HANDLER, actionIndex, disabled);
         }
     }
     /// <summary>
@@ -388,7 +388,7 @@ public class InGameSkillManager : UnityEngine.MonoBehaviour {
             if (skillButton == null) {
                 skillButton = button.AddComponent<InGameUISkillButton>();
             }
-            skillButton.SetSkillInfo(bgIconName, iconName, coolTime, receiver, frameName, actionIndex, useCoolTime, count, disabled, string.Empty, 1f);
+            skillButton.SetSkillInfo(bgIconName, iconName, coolTime, receiver, InGameUIControl.SKILL_HANDLER, actionIndex, useCoolTime, count, disabled, string.Empty, 1f);
         }
     }
     /// <summary>

@@ -380,4 +380,21 @@ public partial class PlayerLogic : CharacterLogic
 		}
 		base.PressSkillButton(actionIndex, pressed);
 	}
+
+	/// <summary>
+	/// A used potion heals by its skill's heal-pack value (GameDB.Skills.EFFECT_HEAL_PC).
+	/// </summary>
+	private void RecoveryHPByPotion(UsedItemData usedItem)
+	{
+		GameDB.Items itemData;
+		GameDB.Skills skillData;
+		if (AbstractSingleton<GameDB>.Instance.GetData(usedItem.item.itemid, out itemData, false) && GetSkillData(itemData.I_Skill1ID, out skillData))
+		{
+			int recoveryHP = skillData.GetEffectValue(GameDB.Skills.EFFECT_HEAL_PC);
+			if (recoveryHP > 0)
+			{
+				RecoveryHP(recoveryHP);
+			}
+		}
+	}
 }

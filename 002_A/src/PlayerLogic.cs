@@ -513,6 +513,8 @@ public partial class PlayerLogic : CharacterLogic
 
                             if(Logger.ENABLE_LOG)
                             AbstractSingleton<Logger>.Instance.DE_LOG("potion count go up! slot=" + uid.item.slot + " item id=" + uid.item.itemid + " count=" + uid.count);
+
+                            RecoveryHPByPotion(uid);
                         }
                     }
                 }

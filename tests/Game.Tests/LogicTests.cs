@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
@@ -12,7 +13,7 @@ namespace Game.Tests
     /// gives, a skill the monster uses goes on cooldown, and an ambush monster's AI leaves its wait
     /// on its distance transition when the player comes in sight. In a stage started as the program
     /// starts it: a spawned monster wakes without a fault, runs the AI its Init builds, and its
-    /// death clears the stage's mission.
+    /// death clears the stage's mission; a potion used from the HUD's item button heals and is used up.
     /// </summary>
     [Collection("EngineLoop")]
     public class LogicTests
@@ -124,11 +125,13 @@ namespace Game.Tests
         }
 
         /// <summary>A stage started as the program starts it (StageTests), on map 10001.</summary>
-        static StageObject StartStage()
+        static StageObject StartStage(System.Action<Player> login = null)
         {
             var options = UnityPlayer.Options.Parse(new[] { "--frames", "20", "--quiet" });
             UnityPlayer.Player.Start(options);
             UnityPlayer.Player.Run(options);
+            if (login != null)
+                login(Network.Instance.GetMyInfo());
             MainManager.Instance.LoadStage(10001);
             EngineLoop.RunFrames(60);
             return AbstractGlobalInstanceWithMission<StageObject>.GetGlobalInstance();
@@ -202,6 +205,32 @@ namespace Game.Tests
 
             Assert.True(stage.isFinished);
             Assert.True(stage.isCleared);
+        }
+
+        [Fact]
+        public void APotionUsedFromTheHUDsItemButtonHealsAndIsUsedUp()
+        {
+            // The logged-in class 1 player holds three potions (item 3003) in its potion slot.
+            StageObject stage = StartStage(me =>
+            {
+                me.byClass = 1;
+                me.items = new[] { new CommonItem { slot = 20, itemid = 3003, count = 3 } };
+                me.potionMaxSlot = 1;
+                me.potion_invenslot = new byte[] { 20 };
+            });
+            AbstractLogic player = stage.GetMyPlayer();
+            Parameter stats = player.GetParameter();
+            stats.SetCurrentHP(stats.MAX_HP / 2, false);
+            int before = stats.GetHP();
+
+            InGameUIItemButton button = UnityEngine.Object.FindObjectsOfType<InGameUIItemButton>().Single(b => b.CheckTouchable());
+            UICamera.Tap(button.GetComponentInChildren<CommonUIItemSlot>().gameObject);
+            EngineLoop.RunFrames(10);
+
+            // Its skill's heal pack (the shipped ability row: 100) is restored, and the use is counted.
+            Assert.Equal(before + 100, stats.GetHP());
+            Assert.Equal(1, player.GetUsedItem()[ActionIndex.Potion].count);
+            Assert.Equal(2, Network.Instance.GetMyInfo().items[0].count);
         }
     }
 }
