@@ -8,8 +8,10 @@ public partial class InGameResultUIControl : MonoBehaviour
 {
 	int _beforeFusionForce;
 	int _beforeFusionLevel;
-	int c01300f5a0e8d35f4fe674181e0056f36;
-	List<CommonItem> c0a05707031abdcce5006e7831039c7ef;
+	// The monster kill count that SetResultData stores (the kill routine reads it under this name).
+	int c01300f5a0e8d35f4fe674181e0056f36 { get { return MonsterKillCount; } }
+	// The reward items: the stage finish's items that SetResultData stores (the arena adds its own).
+	List<CommonItem> c0a05707031abdcce5006e7831039c7ef { get { return _items; } set { _items = value; } }
 	int c0b0a0e2cc17b9e97ca894c68c638848f;
 	bool c273fe075b9e49a31d9fcd004a6ac8a66;
 	GameObject c2a0584bfb6eba46b432048c894c2fa2f;
@@ -27,7 +29,8 @@ public partial class InGameResultUIControl : MonoBehaviour
 	Transform cachedTransform;
 	DungeonUnlimitedFinishCommand.DungeonUnlimitedFinishCommandResult cba410094d5bc8b824192fdc820564b3a;
 	List<Player> cc5afb0c26cb76dd17dfa2b9df10d5943;
-	bool cdd5e8a2caf96bea9acb608296f320344;
+	// Whether the stage was won, as SetResultData stores it.
+	bool cdd5e8a2caf96bea9acb608296f320344 { get { return IsWin; } }
 	[SerializeField] Transform cfc633bdbe58b2102f5a2a17bd6203036;
 	string m_afterLevel;
 	bool m_bDead;
@@ -56,7 +59,8 @@ public partial class InGameResultUIControl : MonoBehaviour
 	Player c47958b2ff120ba7e0849fa2da0eaf962;
 	ArenaBattleFinishCommand.ArenaBattleFinishCommandResult c65b73c4f169c838ec0cb9a009647919f;
 	StageReadyUIControl ca2ed02dd376799c86bebec6b918c9016;
-	bool cd52a43ff87652405e22f4e9a2d57d46f;
+	// The buttons answer unless a talk locks them (EnableButtons).
+	bool cd52a43ff87652405e22f4e9a2d57d46f = true;
 	bool ce986242c504b144defc89bd78d07b27c;
 	bool ce98717be4141f96388ad727fe6c09363;
 	int cf4fd4d87355125f4872834fb21eba74d;
@@ -64,8 +68,9 @@ public partial class InGameResultUIControl : MonoBehaviour
 	bool m_bRewardGettingNear;
 	int remainPenguin;
 
-	InGameUIControl.StageFinishResult cb1cdaafbb1ec722067ec959d3c7f98e1;
-	Player[] c5b32423e2374974e91a4613425553591;
+	// The stage finish result and the partners' state before the stage, as SetResultData stores them.
+	InGameUIControl.StageFinishResult cb1cdaafbb1ec722067ec959d3c7f98e1 { get { return finishResult; } }
+	Player[] c5b32423e2374974e91a4613425553591 { get { return _oldPartnerInfos; } }
 	List<int> m_lisyMissionAchieved = new List<int>();
 	Dictionary<int, LobbyAreaStageListCommand.StageScoreData> c8da4c4fad0908ca37e132dfbd1053219;
 	Dictionary<string, UIFont> c7c5d324932cd28068552744476289894 = new Dictionary<string, UIFont>();
@@ -150,5 +155,30 @@ public partial class InGameResultUIControl : MonoBehaviour
 	public void SetRankMyFriend()
 	{
 		ui_result.transform.FindChild("Rank/Friend").gameObject.SetActive(_oldPartnerInfos != null && _oldPartnerInfos.Length > 0);
+	}
+
+	/// <summary>
+	/// The battle gains' panel has come in (its tween's finish): the exp, gold, kill count and PEB
+	/// that the stage finish gave count up, with the exp gauges, and its reward items show.
+	/// </summary>
+	public void OpenNetTween()
+	{
+		StartCoroutine(CountUP(c6b5b221c1189ff35afb77b004e1fe7f4.FindChild("Gain_exp").GetComponent<UILabel>(), 0, finishResult.exp + finishResult.expBonus, true));
+		StartScoreRoutine();
+		StartGainGoldRoutine();
+		StartMonsterKillRoutine();
+		StartGainPEBRoutine();
+		StartGainItemRoutine();
+	}
+
+	/// <summary>
+	/// The item box has come in (its tween's finish): it opens, its slots that ResetItemOpen hid show.
+	/// </summary>
+	public void OpenAnimOnTween()
+	{
+		foreach (Transform slot in ui_result.transform.FindChild("Result/ItemBox"))
+		{
+			slot.gameObject.SetActive(true);
+		}
 	}
 }

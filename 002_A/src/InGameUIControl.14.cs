@@ -27,7 +27,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 			int exp = 0;
 			// In client-only mode a placeholder result with zero experience is built and shown,
 			// since no server result exists.
-			result = new StageFinishResult(0, 0, 0, 0, null, 0, 0, null, 0, exp, 0);
+			result = new StageFinishResult(0, 0, 0, 0, new List<CommonItem>(), 0, 0, null, 0, exp, 0);
 			ShowResultGUI(result);
 
 			Player player = Network.Instance.GetMyInfo();

@@ -337,8 +337,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 		bool relationExist = (list.Length > 0) ? true : false;
 		int oldHP = (int)cc65088133ed4b2a85ec60f38e3984f1d.GetCarrierHP();
 
-		// c5b32423e2374974e91a4613425553591 is only filled in ChangeResultScene when
-		// joinPartnerIDs exist. Otherwise it may be null here.
+		// c5b32423e2374974e91a4613425553591 is filled in ChangeResultScene from joinPartnerIDs.
 		uiObj.GetComponent<InGameResultUIControl>().SetResultData(fromLv, c402def661fa5ea0d61a6c92fdcec56d4, myself.fusion_id, c644f3535decb9749f62aaedb62071407, myself.fusion_exp, c4c99747dda883772d374454263a31b60, fromExp, c16c4cfccdb20373f817629967f51f9af, c5b32423e2374974e91a4613425553591.ToArray(), c767c77243511cabb961d5920c0921d5f, result, pLogic.GetKillCount(), relationExist, cdd5e8a2caf96bea9acb608296f320344, ce448ac9766f50d8f6d5027f1ff54084e.PEB, ce448ac9766f50d8f6d5027f1ff54084e.doctorID, c29427dbd9a38141f19b43487e016fb6e == UI_STATE.STATE_REVIVE, cfc51095e794067d48a4d70f56893fe64, oldHP);
 
 		//獲得戰鬥中成就獎勵

@@ -79,7 +79,8 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 	UILabel cdaf4dd0745d98a2004a2f4f153c3403c;
 	GameObject cdb92df3c11ea3843eec724fe8ec9f5be;
 	TweenRotation cdb97760d86339672761d7fe808aca583;
-	bool cdd5e8a2caf96bea9acb608296f320344;
+	// Whether the stage was won, as the result sequence keeps it (the result screen takes it as its resultWin).
+	bool cdd5e8a2caf96bea9acb608296f320344 { get { return stageSuccess; } }
 	StageFinishResult ce448ac9766f50d8f6d5027f1ff54084e;
 	[SerializeField] UIPlayerInfo cea656e8160e8b287346ae6eeb11bbda5;
 	Transform classIconAtlasObj;
@@ -207,7 +208,8 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 	UILabel quickLogTxt;
 	GameObject recoveryAlarmObj;
 	UISprite recoveryAlarmSprite;
-	StageFinishResult result;
+	// The stage's finish result: the one ShowResultGUI keeps (a reply may come before or after the sequence shows it).
+	StageFinishResult result { get { return ce448ac9766f50d8f6d5027f1ff54084e; } set { ce448ac9766f50d8f6d5027f1ff54084e = value; } }
 	bool resultReady;
 	bool setPositionAsCriteria;
 	StageObject stageObject;

@@ -188,9 +188,9 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
 		// The network hands its start result out once: the stage keeps it.
 		stageSettings = AbstractGlobalInstance<ScenarioStage>.GetGlobalInstance();
 		enterInfo = Network.Instance.GetStageStartResult();
-		// In client-only mode no server starts the stage: it starts on the map entered.
+		// In client-only mode no server starts the stage: it starts on the map entered, with no partner joined.
 		if (enterInfo == null && AbstractSingleton<MainManager>.Instance.clientOnly)
-			enterInfo = new StageStartResult(AbstractSingleton<MainManager>.Instance.mapID, 0, null, null, 0, 0, 0, null, null);
+			enterInfo = new StageStartResult(AbstractSingleton<MainManager>.Instance.mapID, 0, null, null, 0, 0, 0, new long[0], null);
 		if (stageSettings != null)
 			stageSettings.StartStage();
 

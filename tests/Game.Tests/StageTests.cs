@@ -55,6 +55,33 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AClearedStageShowsItsResultAndGoesBackToTheLobby()
+        {
+            StageObject stage = StartStage(10001);
+            NetworkObject monster = SpawnMonster(stage, 5001);
+            EngineLoop.RunFrames(30);
+            monster.GetLogic().BeDead();
+            stage.SetObjectActive(monster, false, true);
+            for (int n = 0; n < 120 && !MainManager.Instance.gameUI.ResultReceived(); n++) EngineLoop.RunFrame();
+
+            // The stage finish's reply comes while the clear plays, as StageFinishCommand hands it on.
+            var item = new CommonItem { itemid = 3005, count = 1 };
+            MainManager.Instance.gameUI.ShowResultGUI(new InGameUIControl.StageFinishResult(120, 30, 300, 50,
+                new System.Collections.Generic.List<CommonItem> { item }, 900, 1, null, 7, 0, 0));
+            EngineLoop.RunFrames(150);
+
+            Transform gains = GameObject.Find("InGameUI").transform.FindChild("Result/ResultUI");
+            Assert.True(gains.gameObject.activeInHierarchy);
+            Assert.Equal("350", gains.FindChild("Gain_gold").GetComponent<UILabel>().text);
+            Assert.Equal("150", gains.FindChild("Gain_exp").GetComponent<UILabel>().text);
+            Assert.Equal(3005, gains.FindChild("slot_reward").GetComponentInChildren<CommonUIItemSlot>().GetCommonItem().itemid);
+
+            UnityPlayer.Player.Tap("InGameUI/Result/ResultUI/ButtonBox/Home_Btn");
+            EngineLoop.RunFrames(60);
+            Assert.Equal("SceneNewLobby", Application.loadedLevelName);
+        }
+
+        [Fact]
         public void ThePlayersDeathFailsTheStage()
         {
             StageObject stage = StartStage(10001);
