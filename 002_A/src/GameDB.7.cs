@@ -71,12 +71,12 @@ public partial class GameDB : AbstractSingleton<GameDB>
 			addItem.Portal = toInt(arrRow, column++);
 			addItem.Score_Max = toInt(arrRow, column++);
 			addItem.Score_Min = toInt(arrRow, column++);
-			// The table gives seconds and this stores milliseconds, so 3 becomes 3000. The same
-			// applies to ClearTime and MonsterTime.
-			addItem.AppearTime = toInt(arrRow, column++) * 1000;
-			addItem.ClearTime = toInt(arrRow, column++) * 1000;
+			// The table gives seconds, as the dungeon's clock counts them; the same applies to
+			// ClearTime and MonsterTime.
+			addItem.AppearTime = toInt(arrRow, column++);
+			addItem.ClearTime = toInt(arrRow, column++);
 			addItem.MonsterCount = toInt(arrRow, column++);
-			addItem.MonsterTime = toInt(arrRow, column++) * 1000;
+			addItem.MonsterTime = toInt(arrRow, column++);
 			addItem.AddDPS = toInt(arrRow, column++);
 			addItem.AddMHP = toInt(arrRow, column++);
 			addItem.PriceAmount_Each = toInt(arrRow, column++);

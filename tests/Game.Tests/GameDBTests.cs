@@ -34,7 +34,7 @@ namespace Game.Tests
             List<GameDB.DungeonMobs> waves = Db.GetDungeonMobs(1);
             GameDB.Mobs mob;
             Assert.True(Db.GetData(waves[0].MobsID, out mob));
-            Assert.Equal(1000f, waves[0].AppearTime);
+            Assert.Equal(1f, waves[0].AppearTime);
         }
 
         [Fact]

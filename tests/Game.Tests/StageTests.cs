@@ -9,7 +9,7 @@ namespace Game.Tests
     /// Stages run from their start as the program starts them: after the intro's client-only login,
     /// MainManager.LoadStage goes through the in-game loading level to the map's level (its view, with
     /// the HUD), and the stage starts on the shipped tables (map 10001 with its monster 5001; the
-    /// unlimited dungeon's stage 1 on map 10002).
+    /// unlimited dungeon's stages 1 and 2, its first two waves, on map 10002).
     /// </summary>
     [Collection("EngineLoop")]
     public class StageTests
@@ -108,8 +108,28 @@ namespace Game.Tests
             Assert.Equal("id_0099_city_du", Application.loadedLevelName);
             Assert.True(stage.IsDungeon());
             // The wave's score mission counts the monsters its spawn list makes (two rows of three).
-            MissionManager wave = stage.GetComponents<MissionManager>().Single(m => !(m is StageObject));
+            MissionManager wave = stage.GetComponentInChildren<DungeonUnlimitedStage>().GetComponent<MissionManager>();
             Assert.Equal(6, wave.m_listProceedingMission[0].GetCurrentScore());
+        }
+
+        [Fact]
+        public void AWaveWhoseMonstersAreAllDestroyedStartsTheNextWave()
+        {
+            StageObject stage = StartStage(1);
+            DungeonUnlimitedStage dungeon = stage.GetComponentInChildren<DungeonUnlimitedStage>();
+            // The wave's monsters come out through the gates on their times (the last after 9 s).
+            EngineLoop.RunFrames(330);
+            MonsterLogic[] monsters = Object.FindObjectsOfType<MonsterLogic>();
+            Assert.Equal(6, monsters.Length);
+
+            foreach (MonsterLogic monster in monsters)
+                dungeon.NotifyDestroy(monster.GetNetworkObject().networkID);
+            EngineLoop.RunFrames(120);
+
+            // The client-only check goes on to the next wave (stage 2: four monsters) on the same level.
+            Assert.Equal("id_0099_city_du", Application.loadedLevelName);
+            Assert.False(stage.isFinished);
+            Assert.Equal(4, dungeon.GetComponent<MissionManager>().m_listProceedingMission[0].GetCurrentScore());
         }
     }
 }
