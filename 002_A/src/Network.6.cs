@@ -428,6 +428,6 @@ public partial class Network : ZTCPPacket {
         
         this.c0a8c5e7feadfcf94fefc7cc278ca0691 = new StageObject.StageStartResult(9001, 0, null, null, 0, 0, targetuuid, null, usingBuffItems);
         
-        CallbackServerResponse(PROTOCOL.GAME_START, this.c0a8c5e7feadfcf94fefc7cc278ca0691);
+        CallbackServerResponse(PROTOCOL.ARENA_START, this.c0a8c5e7feadfcf94fefc7cc278ca0691);
     }
 }

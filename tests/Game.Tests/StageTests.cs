@@ -1,4 +1,5 @@
 using System.Linq;
+using GameServerStandIn;
 using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
@@ -97,6 +98,50 @@ namespace Game.Tests
             Assert.False(stage.isCleared);
             Assert.Equal(MissionManager.FinishReason.PLAYER_DEATH, stage.reason);
             Assert.True(MainManager.Instance.gameUI.ResultReceived());
+        }
+
+        [Fact]
+        public void TheArenaStartsWithItsOpponentAndItsEndSendsTheArenaFinish()
+        {
+            using (var server = new GameServer())
+            {
+                var options = UnityPlayer.Options.Parse(new[] { "--frames", "20", "--quiet" });
+                UnityPlayer.Player.Start(options);
+                UnityPlayer.Player.Run(options);
+                MainManager.Instance.clientOnly = false;
+                Network.Instance.ConnectToServer("127.0.0.1", server.Port);
+                for (int i = 0; i < 300 && !Network.Instance.Connected; i++)
+                {
+                    EngineLoop.RunFrame();
+                    System.Threading.Thread.Sleep(1);
+                }
+                // The arena's start reply (ArenaBattleStartCommand), then its handler enters the arena.
+                Network.Instance.ArenaStart(777, "arena-key", null);
+                MainManager.Instance.stageType = Definitions.STAGE_TYPE_ARENA;
+                MainManager.Instance.enteringStage = Definitions.STAGE_MARKET;
+                MainManager.Instance.EnterStage(GameMode.COMMON_STAGE);
+                EngineLoop.RunFrames(90);
+                // The stage scene's camera follows the player as in a stage scene (the player stand-in places a bare one).
+                Camera.main.gameObject.AddComponent<CameraSmoothRotate>();
+
+                StageObject stage = AbstractGlobalInstanceWithMission<StageObject>.GetGlobalInstance();
+                Assert.True(stage.isArena());
+                Assert.Equal(2, Object.FindObjectsOfType<PlayerLogic>().Length);
+
+                stage.GetMyPlayer().BeDead();
+                EngineLoop.RunFrames(90);
+                stage.ContinuePopupResult(false);
+
+                var clock = System.Diagnostics.Stopwatch.StartNew();
+                GameServer.Request request = null;
+                while (clock.ElapsedMilliseconds < 10000 && (request == null || request.Protocol != (int)PROTOCOL.ARENA_FINISH))
+                {
+                    EngineLoop.RunFrame();
+                    server.Requests.TryTake(out request, 1);
+                }
+                Assert.Equal((int)PROTOCOL.ARENA_FINISH, request.Protocol);
+                Assert.Equal(CONSTANTS.ARENA_BATTLE_RESULT_LOSE, request.Payload.Last());
+            }
         }
 
         [Fact]
