@@ -363,7 +363,7 @@ public partial class Network : ZTCPPacket {
         
         this.c0a8c5e7feadfcf94fefc7cc278ca0691 = new StageObject.StageStartResult(stageID, 1, null, null, 0, 0, 0, null, this.cc44c313257646c79bde3e6ffda4395a2);
         
-        CallbackServerResponse(PROTOCOL.GAME_START, this.c0a8c5e7feadfcf94fefc7cc278ca0691);
+        CallbackServerResponse(PROTOCOL.CS_DUNGEONUNLIMITED_CHECK, this.c0a8c5e7feadfcf94fefc7cc278ca0691);
     }
 
     public StageObject.StageStartResult GetStageStartResult() {
