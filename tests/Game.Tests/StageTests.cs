@@ -25,6 +25,35 @@ namespace Game.Tests
             return AbstractGlobalInstanceWithMission<StageObject>.GetGlobalInstance();
         }
 
+        /// <summary>The player leaves client-only mode for the game server stand-in on 127.0.0.1.</summary>
+        static void Connect(GameServer server)
+        {
+            var options = UnityPlayer.Options.Parse(new[] { "--frames", "20", "--quiet" });
+            UnityPlayer.Player.Start(options);
+            UnityPlayer.Player.Run(options);
+            MainManager.Instance.clientOnly = false;
+            Network.Instance.ConnectToServer("127.0.0.1", server.Port);
+            for (int i = 0; i < 300 && !Network.Instance.Connected; i++)
+            {
+                EngineLoop.RunFrame();
+                System.Threading.Thread.Sleep(1);
+            }
+        }
+
+        /// <summary>The next request of that protocol the server gets, the frames running meanwhile.</summary>
+        static GameServer.Request Received(GameServer server, PROTOCOL protocol)
+        {
+            var clock = System.Diagnostics.Stopwatch.StartNew();
+            GameServer.Request request;
+            while (clock.ElapsedMilliseconds < 10000)
+            {
+                while (server.Requests.TryTake(out request, 1))
+                    if (request.Protocol == (int)protocol) return request;
+                EngineLoop.RunFrame();
+            }
+            throw new Xunit.Sdk.XunitException("no " + protocol + " request reached the server");
+        }
+
         /// <summary>A monster comes into the stage as a spawned one does.</summary>
         static NetworkObject SpawnMonster(StageObject stage, int mobID)
         {
@@ -105,16 +134,7 @@ namespace Game.Tests
         {
             using (var server = new GameServer())
             {
-                var options = UnityPlayer.Options.Parse(new[] { "--frames", "20", "--quiet" });
-                UnityPlayer.Player.Start(options);
-                UnityPlayer.Player.Run(options);
-                MainManager.Instance.clientOnly = false;
-                Network.Instance.ConnectToServer("127.0.0.1", server.Port);
-                for (int i = 0; i < 300 && !Network.Instance.Connected; i++)
-                {
-                    EngineLoop.RunFrame();
-                    System.Threading.Thread.Sleep(1);
-                }
+                Connect(server);
                 // The arena's start reply (ArenaBattleStartCommand), then its handler enters the arena.
                 Network.Instance.ArenaStart(777, "arena-key", null);
                 MainManager.Instance.stageType = Definitions.STAGE_TYPE_ARENA;
@@ -132,15 +152,7 @@ namespace Game.Tests
                 EngineLoop.RunFrames(90);
                 stage.ContinuePopupResult(false);
 
-                var clock = System.Diagnostics.Stopwatch.StartNew();
-                GameServer.Request request = null;
-                while (clock.ElapsedMilliseconds < 10000 && (request == null || request.Protocol != (int)PROTOCOL.ARENA_FINISH))
-                {
-                    EngineLoop.RunFrame();
-                    server.Requests.TryTake(out request, 1);
-                }
-                Assert.Equal((int)PROTOCOL.ARENA_FINISH, request.Protocol);
-                Assert.Equal(CONSTANTS.ARENA_BATTLE_RESULT_LOSE, request.Payload.Last());
+                Assert.Equal(CONSTANTS.ARENA_BATTLE_RESULT_LOSE, Received(server, PROTOCOL.ARENA_FINISH).Payload.Last());
             }
         }
 
