@@ -1,4 +1,5 @@
 using System.Linq;
+using GameServerStandIn;
 using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
@@ -9,7 +10,7 @@ namespace Game.Tests
     /// Stages run from their start as the program starts them: after the intro's client-only login,
     /// MainManager.LoadStage goes through the in-game loading level to the map's level (its view, with
     /// the HUD), and the stage starts on the shipped tables (map 10001 with its monster 5001; the
-    /// unlimited dungeon's stage 1 on map 10002).
+    /// unlimited dungeon's stages 1 and 2, its first two waves, on map 10002).
     /// </summary>
     [Collection("EngineLoop")]
     public class StageTests
@@ -22,6 +23,35 @@ namespace Game.Tests
             MainManager.Instance.LoadStage(mapID);
             EngineLoop.RunFrames(60);
             return AbstractGlobalInstanceWithMission<StageObject>.GetGlobalInstance();
+        }
+
+        /// <summary>The player leaves client-only mode for the game server stand-in on 127.0.0.1.</summary>
+        static void Connect(GameServer server)
+        {
+            var options = UnityPlayer.Options.Parse(new[] { "--frames", "20", "--quiet" });
+            UnityPlayer.Player.Start(options);
+            UnityPlayer.Player.Run(options);
+            MainManager.Instance.clientOnly = false;
+            Network.Instance.ConnectToServer("127.0.0.1", server.Port);
+            for (int i = 0; i < 300 && !Network.Instance.Connected; i++)
+            {
+                EngineLoop.RunFrame();
+                System.Threading.Thread.Sleep(1);
+            }
+        }
+
+        /// <summary>The next request of that protocol the server gets, the frames running meanwhile.</summary>
+        static GameServer.Request Received(GameServer server, PROTOCOL protocol)
+        {
+            var clock = System.Diagnostics.Stopwatch.StartNew();
+            GameServer.Request request;
+            while (clock.ElapsedMilliseconds < 10000)
+            {
+                while (server.Requests.TryTake(out request, 1))
+                    if (request.Protocol == (int)protocol) return request;
+                EngineLoop.RunFrame();
+            }
+            throw new Xunit.Sdk.XunitException("no " + protocol + " request reached the server");
         }
 
         /// <summary>A monster comes into the stage as a spawned one does.</summary>
@@ -55,6 +85,33 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AClearedStageShowsItsResultAndGoesBackToTheLobby()
+        {
+            StageObject stage = StartStage(10001);
+            NetworkObject monster = SpawnMonster(stage, 5001);
+            EngineLoop.RunFrames(30);
+            monster.GetLogic().BeDead();
+            stage.SetObjectActive(monster, false, true);
+            for (int n = 0; n < 120 && !MainManager.Instance.gameUI.ResultReceived(); n++) EngineLoop.RunFrame();
+
+            // The stage finish's reply comes while the clear plays, as StageFinishCommand hands it on.
+            var item = new CommonItem { itemid = 3005, count = 1 };
+            MainManager.Instance.gameUI.ShowResultGUI(new InGameUIControl.StageFinishResult(120, 30, 300, 50,
+                new System.Collections.Generic.List<CommonItem> { item }, 900, 1, null, 7, 0, 0));
+            EngineLoop.RunFrames(150);
+
+            Transform gains = GameObject.Find("InGameUI").transform.FindChild("Result/ResultUI");
+            Assert.True(gains.gameObject.activeInHierarchy);
+            Assert.Equal("350", gains.FindChild("Gain_gold").GetComponent<UILabel>().text);
+            Assert.Equal("150", gains.FindChild("Gain_exp").GetComponent<UILabel>().text);
+            Assert.Equal(3005, gains.FindChild("slot_reward").GetComponentInChildren<CommonUIItemSlot>().GetCommonItem().itemid);
+
+            UnityPlayer.Player.Tap("InGameUI/Result/ResultUI/ButtonBox/Home_Btn");
+            EngineLoop.RunFrames(60);
+            Assert.Equal("SceneNewLobby", Application.loadedLevelName);
+        }
+
+        [Fact]
         public void ThePlayersDeathFailsTheStage()
         {
             StageObject stage = StartStage(10001);
@@ -73,6 +130,33 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheArenaStartsWithItsOpponentAndItsEndSendsTheArenaFinish()
+        {
+            using (var server = new GameServer())
+            {
+                Connect(server);
+                // The arena's start reply (ArenaBattleStartCommand), then its handler enters the arena.
+                Network.Instance.ArenaStart(777, "arena-key", null);
+                MainManager.Instance.stageType = Definitions.STAGE_TYPE_ARENA;
+                MainManager.Instance.enteringStage = Definitions.STAGE_MARKET;
+                MainManager.Instance.EnterStage(GameMode.COMMON_STAGE);
+                EngineLoop.RunFrames(90);
+                // The stage scene's camera follows the player as in a stage scene (the player stand-in places a bare one).
+                Camera.main.gameObject.AddComponent<CameraSmoothRotate>();
+
+                StageObject stage = AbstractGlobalInstanceWithMission<StageObject>.GetGlobalInstance();
+                Assert.True(stage.isArena());
+                Assert.Equal(2, Object.FindObjectsOfType<PlayerLogic>().Length);
+
+                stage.GetMyPlayer().BeDead();
+                EngineLoop.RunFrames(90);
+                stage.ContinuePopupResult(false);
+
+                Assert.Equal(CONSTANTS.ARENA_BATTLE_RESULT_LOSE, Received(server, PROTOCOL.ARENA_FINISH).Payload.Last());
+            }
+        }
+
+        [Fact]
         public void AnUnlimitedDungeonWaveStartsWithItsMonsters()
         {
             StageObject stage = StartStage(1);
@@ -81,8 +165,28 @@ namespace Game.Tests
             Assert.Equal("id_0099_city_du", Application.loadedLevelName);
             Assert.True(stage.IsDungeon());
             // The wave's score mission counts the monsters its spawn list makes (two rows of three).
-            MissionManager wave = stage.GetComponents<MissionManager>().Single(m => !(m is StageObject));
+            MissionManager wave = stage.GetComponentInChildren<DungeonUnlimitedStage>().GetComponent<MissionManager>();
             Assert.Equal(6, wave.m_listProceedingMission[0].GetCurrentScore());
+        }
+
+        [Fact]
+        public void AWaveWhoseMonstersAreAllDestroyedStartsTheNextWave()
+        {
+            StageObject stage = StartStage(1);
+            DungeonUnlimitedStage dungeon = stage.GetComponentInChildren<DungeonUnlimitedStage>();
+            // The wave's monsters come out through the gates on their times (the last after 9 s).
+            EngineLoop.RunFrames(330);
+            MonsterLogic[] monsters = Object.FindObjectsOfType<MonsterLogic>();
+            Assert.Equal(6, monsters.Length);
+
+            foreach (MonsterLogic monster in monsters)
+                dungeon.NotifyDestroy(monster.GetNetworkObject().networkID);
+            EngineLoop.RunFrames(120);
+
+            // The client-only check goes on to the next wave (stage 2: four monsters) on the same level.
+            Assert.Equal("id_0099_city_du", Application.loadedLevelName);
+            Assert.False(stage.isFinished);
+            Assert.Equal(4, dungeon.GetComponent<MissionManager>().m_listProceedingMission[0].GetCurrentScore());
         }
     }
 }
