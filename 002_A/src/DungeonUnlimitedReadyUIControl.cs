@@ -574,7 +574,7 @@ public class DungeonUnlimitedReadyUIControl : AbstractGlobalInstance< DungeonUnl
 
 	void ChangeSceneToEnter()
 	{
-		bool result = MainManager.Instance.ChangeScene( stageStartResult.mapID );
+		MainManager.Instance.LoadStage( stageStartResult.mapID );
 	}
 
 	void CreateAndStoreScaleAnim( ScaleAnimTarget target )

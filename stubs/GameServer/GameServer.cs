@@ -54,6 +54,10 @@ namespace GameServerStandIn
 			catch (ObjectDisposedException)
 			{
 			}
+			catch (InvalidOperationException)
+			{
+				// Stopped between two accepts.
+			}
 		}
 
 		private void Serve(TcpClient client)

@@ -162,6 +162,53 @@ namespace Game.Tests
             Assert.Equal(before ? 0 : 1, PlayerPrefs.GetInt("z21.BGMOn", -1));
         }
 
+        [Fact]
+        public void TheAttendanceReplyOfANewDayOpensTheCalendarWithTheDaysAttendedMarked()
+        {
+            LobbyUIControl lobby = ToLobby();
+            // The attendance reply as EventAttendanceCommand hands it on (its handler's name is a hidden string).
+            lobby.NetworkAttendaceResult(new EventAttendanceCommand.EventAttendanceResult(2, 1, 0, 5, 0));
+            EngineLoop.RunFrames(2);
+
+            AttendanceUIControl attendance = Shown<AttendanceUIControl>();
+            Transform items = attendance.transform.FindChild("AttendanceControl/Item");
+            Assert.Equal(AttendanceUIControl.ATTENDANCE_MAX, items.childCount);
+            CommonUIItemSlot[] days = items.GetComponentsInChildren<CommonUIItemSlot>(true);
+            Assert.Equal(new[] { true, true, false }, days.Take(3).Select(d => d.transform.FindChild("lock_sprite").gameObject.activeSelf));
+
+            UnityPlayer.Player.Tap("LobbyUIControl/UI_Attendance(Clone)/BtnClose");
+            EngineLoop.RunFrame();
+            Assert.Null(UnityEngine.Object.FindObjectOfType<AttendanceUIControl>());
+        }
+
+        [Fact]
+        public void TheUnlimitedDungeonOpensFromItsReadyReplyAndItsStartEntersTheStagesLevel()
+        {
+            using (var server = new GameServer())
+            {
+                ToLobby();
+                Connect(server);
+                Network.Instance.GetMyInfo().level = (ushort)GameDB.Formula.GetWorldPlayLimitedLevel();
+                UnityPlayer.Player.Tap("LobbyUIControl/HomeUI/TopMenu/InfoBoards/btn_character_info/btns/WorldButton");
+                Received(server, PROTOCOL.DUNGEON_UNLIMITED_READY);
+
+                // The ready reply as DungeonUnlimitedReadyCommand hands it on.
+                Network.Instance.SetDungeonUnlimitedData(0, 0, 0, 0, 0, 0);
+                Network.Instance.SetDungeonUnlimitedResetPlayCount(0);
+                Network.Instance.CallbackForDungeonUnlimitedReady(0);
+                EngineLoop.RunFrames(2);
+                DungeonUnlimitedReadyUIControl ready = Shown<DungeonUnlimitedReadyUIControl>();
+
+                UICamera.Tap(ready.transform.GetComponentsInChildren<UIButtonMessage>().Single(b => b.functionName == "TouchStart").gameObject);
+                Received(server, PROTOCOL.STAGE_START);
+                // The start reply as StageStartCommand hands it on: the dungeon's first stage (on map 10002).
+                Network.Instance.StageStart(false, 1, string.Empty, 0, new StageObject.JailInfo[0], new CommonItem[0], 0, 0, new long[0], new List<int>());
+                EngineLoop.RunFrames(60);
+
+                Assert.Equal("id_0099_city_du", Application.loadedLevelName);
+            }
+        }
+
         static IEnumerable<byte[]> Windows(byte[] data, int size)
         {
             for (int i = 0; i + size <= data.Length; i++) yield return data.Skip(i).Take(size).ToArray();
