@@ -227,9 +227,12 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 
         }
 
-        // The own lobby shows the logged-in player; a friend's lobby gets its owner from the visit reply.
+        // The own lobby shows the logged-in player and enters with its avatar; a friend's lobby gets its owner from the visit reply.
         if (isFriendLobby == false)
+        {
             SetOwnerPlayerInfo(Network.Instance.GetMyInfo());
+            EnterLobby();
+        }
 
         CheckInitRequestUserData();
         //로드 데이타를 초기화 시켜준다 ( 여기서..)

@@ -209,6 +209,20 @@ namespace Game.Tests
             }
         }
 
+        [Fact]
+        public void TheArenaShowsThePlayersOwnBestScoreFromTheLobbysAvatar()
+        {
+            ToLobby();
+            Network.Instance.GetMyInfo().arenaRanking = 3;
+            Network.Instance.GetMyInfo().arenaBestScore = 1200;
+            UnityPlayer.Player.Tap("LobbyUIControl/ArenaReadyButton");
+            EngineLoop.RunFrames(2);
+
+            // The my-info tab, which its Awake shows after reading the lobby avatar's parameters.
+            ArenaBattleReadyUIControl arena = Shown<ArenaBattleReadyUIControl>();
+            Assert.Equal("1200", arena.transform.FindChild("Body/BestRanking/MyBestRanking/BestScore").GetComponent<UILabel>().text);
+        }
+
         static IEnumerable<byte[]> Windows(byte[] data, int size)
         {
             for (int i = 0; i + size <= data.Length; i++) yield return data.Skip(i).Take(size).ToArray();
