@@ -33,7 +33,7 @@ public class MailBoxScrollManager : MonoBehaviour
 
     public void SetTotalItemNum(int num = -1, bool isRefresh = true)
     {
-        itemScrollManager.SetTotalItem(num == -1 ? mailList.Count : num, isRefresh);
+        itemScrollManager.SetTotalItem(num == -1 ? mailList.Count : Mathf.Min(num, mailList.Count), isRefresh);
         RestoreCameraPos();
     }
 

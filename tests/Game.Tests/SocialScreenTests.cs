@@ -110,10 +110,12 @@ namespace Game.Tests
                 });
                 EngineLoop.RunFrames(2);
 
-                // The row the list filled with the mail (the list lays out rows up to its cap).
+                // The row the list filled with the mail (the list lays out rows up to its cap, no more than its mails).
                 var mailOfRow = typeof(MailBoxScrollItem).GetField("m_pMail", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
                 MailBoxScrollItem row = mailBox.GetComponentsInChildren<MailBoxScrollItem>()
                     .Single(r => r.gameObject.activeInHierarchy && mailOfRow.GetValue(r) is CommonMail m && m.uuid == 9001);
+                // One mail, one row laid out (the rest of the pool stays hidden at scale zero).
+                Assert.Equal(1, mailBox.GetComponentsInChildren<MailBoxScrollItem>().Count(r => r.transform.localScale == Vector3.one));
                 UICamera.Tap(row.transform.FindChild("GetButton").gameObject);
                 EngineLoop.RunFrames(2);
 
