@@ -214,7 +214,8 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 	public void UpdateAWhale(bool show) { RefrashMailCount(show); }
 	public void TouchItemRegister() { ShowInventory(true); }
 	public void GetMyBitMark() { RefreshPlayerNewContentsData(); }
-	public void ShowPatchNote() { ShowEventPopup(); }
+	// The event popups, one after another while events are left (the lobby's popup check goes on after them).
+	public void ShowPatchNote() { CheckEventPopup(null); }
 	public void HidePatchNote() { if (eventPopup != null) eventPopup.gameObject.SetActive(false); }
 	// The lab doctor's probability popup, as MainManager opens it outside the lobby.
 	public void ShowProbabilityPopup(bool show, int doctorID, CommonItem targetItem, bool forTutorial) { AbstractSingleton<MainManager>.Instance.ShowProbabilityPopup(doctorID, null); }

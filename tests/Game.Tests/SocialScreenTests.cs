@@ -63,6 +63,17 @@ namespace Game.Tests
             return screen;
         }
 
+        /// <summary>What the engine logs while the steps run (an exception in a handler or a frame is logged, not thrown).</summary>
+        static string Logged(Action steps)
+        {
+            var log = new System.IO.StringWriter();
+            var console = Console.Out;
+            Console.SetOut(log);
+            try { steps(); }
+            finally { Console.SetOut(console); }
+            return log.ToString();
+        }
+
         [Fact]
         public void TheFriendsScreenSendsAFriendRequestForARecommendedPlayer()
         {
@@ -223,6 +234,23 @@ namespace Game.Tests
             // The my-info tab, which its Awake shows after reading the lobby avatar's parameters.
             ArenaBattleReadyUIControl arena = Shown<ArenaBattleReadyUIControl>();
             Assert.Equal("1200", arena.transform.FindChild("Body/BestRanking/MyBestRanking/BestScore").GetComponent<UILabel>().text);
+        }
+
+        [Fact]
+        public void TheAppReviewPopupClosesOnNoAndTheLobbysCheckGoesOn()
+        {
+            ToLobby();
+            MainManager.Instance.GetCommonGUIControl().ShowAppReviewPopup();
+            AppReviewPopup review = Shown<AppReviewPopup>();
+
+            string log = Logged(() =>
+            {
+                UICamera.Tap(review.transform.FindChild("ui_review_no").gameObject);
+                EngineLoop.RunFrames(2);
+            });
+
+            Assert.Null(UnityEngine.Object.FindObjectOfType<AppReviewPopup>());
+            Assert.DoesNotContain("Exception", log);
         }
 
         static IEnumerable<byte[]> Windows(byte[] data, int size)
