@@ -253,6 +253,36 @@ namespace Game.Tests
             Assert.DoesNotContain("Exception", log);
         }
 
+        [Fact]
+        public void TheOptionsCouponPopupSendsTheTypedCouponAndClosesOnItsRedemption()
+        {
+            using (var server = new GameServer())
+            {
+                ToLobby();
+                Connect(server);
+                // The version reply's coupon flag, as VersionInfoCommand sets it.
+                MainManager.Instance.couponActive = true;
+                UnityPlayer.Player.Tap("LobbyUIControl/OptionButton");
+                EngineLoop.RunFrames(2);
+                SettingUIControl settings = Shown<SettingUIControl>();
+                UICamera.Tap(settings.transform.FindChild("TabButtons/ButtonContainer/0").gameObject);
+                UICamera.Tap(settings.transform.FindChild("General/General_Top/Coupon").gameObject);
+                EngineLoop.RunFrame();
+
+                CouponUIControl coupon = Shown<CouponUIControl>();
+                coupon.transform.FindChild("BG/Input").GetComponent<UIInput>().value = "SPRING-2024";
+                UICamera.Tap(coupon.transform.FindChild("BG/OK").gameObject);
+                byte[] payload = Received(server, PROTOCOL.COUPON_REGISTER);
+                Assert.Contains("SPRING-2024", System.Text.Encoding.UTF8.GetString(payload));
+
+                // The redeemed coupon's reply as CouponRegisterCommand hands it on.
+                Network.Instance.CallbackServerResponse(PROTOCOL.COUPON_REGISTER, new CouponRegisterCommand.CouponRegisterResult(0, 0, 0));
+                EngineLoop.RunFrame();
+                Assert.False(coupon.gameObject.activeInHierarchy);
+                MainManager.Instance.couponActive = false;
+            }
+        }
+
         static IEnumerable<byte[]> Windows(byte[] data, int size)
         {
             for (int i = 0; i + size <= data.Length; i++) yield return data.Skip(i).Take(size).ToArray();
