@@ -63,6 +63,17 @@ namespace Game.Tests
             return screen;
         }
 
+        /// <summary>What the engine logs while the steps run (an exception in a handler or a frame is logged, not thrown).</summary>
+        static string Logged(Action steps)
+        {
+            var log = new System.IO.StringWriter();
+            var console = Console.Out;
+            Console.SetOut(log);
+            try { steps(); }
+            finally { Console.SetOut(console); }
+            return log.ToString();
+        }
+
         [Fact]
         public void TheFriendsScreenSendsAFriendRequestForARecommendedPlayer()
         {
@@ -110,10 +121,12 @@ namespace Game.Tests
                 });
                 EngineLoop.RunFrames(2);
 
-                // The row the list filled with the mail (the list lays out rows up to its cap).
+                // The row the list filled with the mail (the list lays out rows up to its cap, no more than its mails).
                 var mailOfRow = typeof(MailBoxScrollItem).GetField("m_pMail", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
                 MailBoxScrollItem row = mailBox.GetComponentsInChildren<MailBoxScrollItem>()
                     .Single(r => r.gameObject.activeInHierarchy && mailOfRow.GetValue(r) is CommonMail m && m.uuid == 9001);
+                // One mail, one row laid out (the rest of the pool stays hidden at scale zero).
+                Assert.Equal(1, mailBox.GetComponentsInChildren<MailBoxScrollItem>().Count(r => r.transform.localScale == Vector3.one));
                 UICamera.Tap(row.transform.FindChild("GetButton").gameObject);
                 EngineLoop.RunFrames(2);
 
@@ -160,6 +173,114 @@ namespace Game.Tests
 
             Assert.Equal(!before, Preference.Instance.IsBGMOn);
             Assert.Equal(before ? 0 : 1, PlayerPrefs.GetInt("z21.BGMOn", -1));
+        }
+
+        [Fact]
+        public void TheAttendanceReplyOfANewDayOpensTheCalendarWithTheDaysAttendedMarked()
+        {
+            LobbyUIControl lobby = ToLobby();
+            // The attendance reply as EventAttendanceCommand hands it on (its handler's name is a hidden string).
+            lobby.NetworkAttendaceResult(new EventAttendanceCommand.EventAttendanceResult(2, 1, 0, 5, 0));
+            EngineLoop.RunFrames(2);
+
+            AttendanceUIControl attendance = Shown<AttendanceUIControl>();
+            Transform items = attendance.transform.FindChild("AttendanceControl/Item");
+            Assert.Equal(AttendanceUIControl.ATTENDANCE_MAX, items.childCount);
+            CommonUIItemSlot[] days = items.GetComponentsInChildren<CommonUIItemSlot>(true);
+            Assert.Equal(new[] { true, true, false }, days.Take(3).Select(d => d.transform.FindChild("lock_sprite").gameObject.activeSelf));
+
+            UnityPlayer.Player.Tap("LobbyUIControl/UI_Attendance(Clone)/BtnClose");
+            EngineLoop.RunFrame();
+            Assert.Null(UnityEngine.Object.FindObjectOfType<AttendanceUIControl>());
+        }
+
+        [Fact]
+        public void TheUnlimitedDungeonOpensFromItsReadyReplyAndItsStartEntersTheStagesLevel()
+        {
+            using (var server = new GameServer())
+            {
+                ToLobby();
+                Connect(server);
+                Network.Instance.GetMyInfo().level = (ushort)GameDB.Formula.GetWorldPlayLimitedLevel();
+                UnityPlayer.Player.Tap("LobbyUIControl/HomeUI/TopMenu/InfoBoards/btn_character_info/btns/WorldButton");
+                Received(server, PROTOCOL.DUNGEON_UNLIMITED_READY);
+
+                // The ready reply as DungeonUnlimitedReadyCommand hands it on.
+                Network.Instance.SetDungeonUnlimitedData(0, 0, 0, 0, 0, 0);
+                Network.Instance.SetDungeonUnlimitedResetPlayCount(0);
+                Network.Instance.CallbackForDungeonUnlimitedReady(0);
+                EngineLoop.RunFrames(2);
+                DungeonUnlimitedReadyUIControl ready = Shown<DungeonUnlimitedReadyUIControl>();
+
+                UICamera.Tap(ready.transform.GetComponentsInChildren<UIButtonMessage>().Single(b => b.functionName == "TouchStart").gameObject);
+                Received(server, PROTOCOL.STAGE_START);
+                // The start reply as StageStartCommand hands it on: the dungeon's first stage (on map 10002).
+                Network.Instance.StageStart(false, 1, string.Empty, 0, new StageObject.JailInfo[0], new CommonItem[0], 0, 0, new long[0], new List<int>());
+                EngineLoop.RunFrames(60);
+
+                Assert.Equal("id_0099_city_du", Application.loadedLevelName);
+            }
+        }
+
+        [Fact]
+        public void TheArenaShowsThePlayersOwnBestScoreFromTheLobbysAvatar()
+        {
+            ToLobby();
+            Network.Instance.GetMyInfo().arenaRanking = 3;
+            Network.Instance.GetMyInfo().arenaBestScore = 1200;
+            UnityPlayer.Player.Tap("LobbyUIControl/ArenaReadyButton");
+            EngineLoop.RunFrames(2);
+
+            // The my-info tab, which its Awake shows after reading the lobby avatar's parameters.
+            ArenaBattleReadyUIControl arena = Shown<ArenaBattleReadyUIControl>();
+            Assert.Equal("1200", arena.transform.FindChild("Body/BestRanking/MyBestRanking/BestScore").GetComponent<UILabel>().text);
+        }
+
+        [Fact]
+        public void TheAppReviewPopupClosesOnNoAndTheLobbysCheckGoesOn()
+        {
+            ToLobby();
+            MainManager.Instance.GetCommonGUIControl().ShowAppReviewPopup();
+            AppReviewPopup review = Shown<AppReviewPopup>();
+
+            string log = Logged(() =>
+            {
+                UICamera.Tap(review.transform.FindChild("ui_review_no").gameObject);
+                EngineLoop.RunFrames(2);
+            });
+
+            Assert.Null(UnityEngine.Object.FindObjectOfType<AppReviewPopup>());
+            Assert.DoesNotContain("Exception", log);
+        }
+
+        [Fact]
+        public void TheOptionsCouponPopupSendsTheTypedCouponAndClosesOnItsRedemption()
+        {
+            using (var server = new GameServer())
+            {
+                ToLobby();
+                Connect(server);
+                // The version reply's coupon flag, as VersionInfoCommand sets it.
+                MainManager.Instance.couponActive = true;
+                UnityPlayer.Player.Tap("LobbyUIControl/OptionButton");
+                EngineLoop.RunFrames(2);
+                SettingUIControl settings = Shown<SettingUIControl>();
+                UICamera.Tap(settings.transform.FindChild("TabButtons/ButtonContainer/0").gameObject);
+                UICamera.Tap(settings.transform.FindChild("General/General_Top/Coupon").gameObject);
+                EngineLoop.RunFrame();
+
+                CouponUIControl coupon = Shown<CouponUIControl>();
+                coupon.transform.FindChild("BG/Input").GetComponent<UIInput>().value = "SPRING-2024";
+                UICamera.Tap(coupon.transform.FindChild("BG/OK").gameObject);
+                byte[] payload = Received(server, PROTOCOL.COUPON_REGISTER);
+                Assert.Contains("SPRING-2024", System.Text.Encoding.UTF8.GetString(payload));
+
+                // The redeemed coupon's reply as CouponRegisterCommand hands it on.
+                Network.Instance.CallbackServerResponse(PROTOCOL.COUPON_REGISTER, new CouponRegisterCommand.CouponRegisterResult(0, 0, 0));
+                EngineLoop.RunFrame();
+                Assert.False(coupon.gameObject.activeInHierarchy);
+                MainManager.Instance.couponActive = false;
+            }
         }
 
         static IEnumerable<byte[]> Windows(byte[] data, int size)
