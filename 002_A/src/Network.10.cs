@@ -410,7 +410,7 @@ public partial class Network : ZTCPPacket
 	// 퓨전 장비 강화 용 OK - 스캔 결과와 함께 호출함
 	public bool CanUpgradeFusion()
 	{
-		return this.cebaa3301c0ed04694e99059560f4a351;
+		return !this.cebaa3301c0ed04694e99059560f4a351;
 	}
 
 	// 스캔 이벤트를 지우기 위해 사용 - 회피용

@@ -185,5 +185,24 @@ namespace Game.Tests
                 Assert.Equal(new byte[] { 51, 0, 30 }, analyze.Skip(analyze.Length - 3).ToArray());
             }
         }
+
+        [Fact]
+        public void TheFusionUIsUpgradeButtonOpensTheInjectionScreenWhoseNextButtonFocusesTheDoctor()
+        {
+            Lab();
+            // The lab at fusion level 1 (of 2) with produce doctor 1 (level 1 of 2).
+            Player me = Network.Instance.GetMyInfo();
+            me.fusion_id = 1;
+            me.doctor_ids = new[] { 1 };
+            me.doctor_exps = new[] { 0 };
+            UnityPlayer.Player.Tap("PlasmaFusionUI/UpgradeButton");
+            EngineLoop.RunFrames(60);
+            PlasmaUpgradeUIControl injection = Object.FindObjectOfType<PlasmaUpgradeUIControl>();
+            Assert.Equal("Lv. 1", injection.DoctorLvLabel.text);
+
+            UnityPlayer.Player.Tap("PlasmaFusionUI/UI_Plasma_Upgrade_(NEW)(Clone)/DoctorBG/NextButton");
+
+            Assert.Equal("Lv. 1/2", injection.DoctorLvLabel.text);
+        }
     }
 }
