@@ -204,5 +204,31 @@ namespace Game.Tests
 
             Assert.Equal("Lv. 1/2", injection.DoctorLvLabel.text);
         }
+
+        [Fact]
+        public void ThePromotionDoctorsScreenTakesTheItemItIsOpenedWithAndItsPromoteButtonSendsThePromotion()
+        {
+            using (var server = new GameServer())
+            {
+                PlasmaFusionUIControl lab = Lab();
+                Connect(server);
+                // The sword (item 3001) in bag slot 30, brought to doctor 41 (the exalt position) with points and PEB to spare.
+                var sword = new CommonItem { slot = 30, itemid = 3001, count = 1 };
+                Player me = Network.Instance.GetMyInfo();
+                me.items = new[] { new CommonItem { slot = 0, itemid = 0 }, sword };
+                me.PEB = 100000;
+                me.promotevalue = 100000;
+                lab.TouchDoctorIcon(41, null, sword);
+                EngineLoop.RunFrames(30);
+                PlasmaPromotionUIControl promotion = Object.FindObjectOfType<PlasmaPromotionUIControl>();
+                Assert.True(promotion.transform.FindChild("Bg/Moving_Top/BtnOff").gameObject.activeInHierarchy);
+
+                UICamera.Tap(promotion.transform.FindChild("Top/BtnPromote").gameObject);
+
+                // The doctor, the item's slot and the friend list's end (no friend chosen).
+                byte[] promote = Received(server, PROTOCOL.ReqPlasmaFusionItemPromote);
+                Assert.Equal(new byte[] { 41, 0, 30, 0, 0, 0, 0, 0, 0, 0, 0 }, promote.Skip(promote.Length - 11).ToArray());
+            }
+        }
     }
 }
