@@ -275,7 +275,7 @@ public class PlasmaItemUpgradeUIContorl : AbstractGlobalInstance<PlasmaItemUpgra
 		itemScrollBorder.SetActive(true);
 		
 		ToggleTweenPosition tweenPosition			= bottomPanel.GetComponent<ToggleTweenPosition>();
-		tweenPosition.ChangeTo( moveToUp, ( ( callBack == null ) ? bottomMovingCallback : callBack ), true );
+		tweenPosition.ChangeTo( moveToUp, ( ( callBack == null ) ? bottomMovingCallback : callBack ), false );
 		
 		bottomPanel.GetComponent<ToggleTweenAlpha>().ChangeTo( moveToUp, true, null, true );
 	}

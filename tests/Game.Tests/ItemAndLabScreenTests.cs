@@ -230,5 +230,25 @@ namespace Game.Tests
                 Assert.Equal(new byte[] { 41, 0, 30, 0, 0, 0, 0, 0, 0, 0, 0 }, promote.Skip(promote.Length - 11).ToArray());
             }
         }
+
+        [Fact]
+        public void TheItemUpgradeDoctorsScreenShowsTheItemItIsOpenedWithAndAsksForAnIngredientFirst()
+        {
+            PlasmaFusionUIControl lab = Lab();
+            // The sword (item 3001) in bag slot 30, brought to doctor 21 (the promotion position).
+            var sword = new CommonItem { slot = 30, itemid = 3001, count = 1 };
+            Network.Instance.GetMyInfo().items = new[] { new CommonItem { slot = 0, itemid = 0 }, sword };
+            lab.TouchDoctorIcon(21, null, sword);
+            EngineLoop.RunFrames(30);
+            PlasmaItemUpgradeUIContorl upgrade = Object.FindObjectOfType<PlasmaItemUpgradeUIContorl>();
+            Assert.Same(sword, upgrade.transform.FindChild("DetailInfo/RightPosition/SelectItem/ItemSlotLocation")
+                .GetComponentInChildren<CommonUIItemSlot>().GetCommonItem());
+
+            UICamera.Tap(upgrade.transform.FindChild("BaseInfo/Cost/ButtonBuyStrinstone").gameObject);
+            EngineLoop.RunFrame();
+
+            Assert.Equal(GameDB.GetLocalizedString("WARRING_MSG_01"),
+                GameObject.Find("Managers/Common_GUI/CommonMessageBoxPanel/Label").GetComponent<UILabel>().text);
+        }
     }
 }
