@@ -185,5 +185,70 @@ namespace Game.Tests
                 Assert.Equal(new byte[] { 51, 0, 30 }, analyze.Skip(analyze.Length - 3).ToArray());
             }
         }
+
+        [Fact]
+        public void TheFusionUIsUpgradeButtonOpensTheInjectionScreenWhoseNextButtonFocusesTheDoctor()
+        {
+            Lab();
+            // The lab at fusion level 1 (of 2) with produce doctor 1 (level 1 of 2).
+            Player me = Network.Instance.GetMyInfo();
+            me.fusion_id = 1;
+            me.doctor_ids = new[] { 1 };
+            me.doctor_exps = new[] { 0 };
+            UnityPlayer.Player.Tap("PlasmaFusionUI/UpgradeButton");
+            EngineLoop.RunFrames(60);
+            PlasmaUpgradeUIControl injection = Object.FindObjectOfType<PlasmaUpgradeUIControl>();
+            Assert.Equal("Lv. 1", injection.DoctorLvLabel.text);
+
+            UnityPlayer.Player.Tap("PlasmaFusionUI/UI_Plasma_Upgrade_(NEW)(Clone)/DoctorBG/NextButton");
+
+            Assert.Equal("Lv. 1/2", injection.DoctorLvLabel.text);
+        }
+
+        [Fact]
+        public void ThePromotionDoctorsScreenTakesTheItemItIsOpenedWithAndItsPromoteButtonSendsThePromotion()
+        {
+            using (var server = new GameServer())
+            {
+                PlasmaFusionUIControl lab = Lab();
+                Connect(server);
+                // The sword (item 3001) in bag slot 30, brought to doctor 41 (the exalt position) with points and PEB to spare.
+                var sword = new CommonItem { slot = 30, itemid = 3001, count = 1 };
+                Player me = Network.Instance.GetMyInfo();
+                me.items = new[] { new CommonItem { slot = 0, itemid = 0 }, sword };
+                me.PEB = 100000;
+                me.promotevalue = 100000;
+                lab.TouchDoctorIcon(41, null, sword);
+                EngineLoop.RunFrames(30);
+                PlasmaPromotionUIControl promotion = Object.FindObjectOfType<PlasmaPromotionUIControl>();
+                Assert.True(promotion.transform.FindChild("Bg/Moving_Top/BtnOff").gameObject.activeInHierarchy);
+
+                UICamera.Tap(promotion.transform.FindChild("Top/BtnPromote").gameObject);
+
+                // The doctor, the item's slot and the friend list's end (no friend chosen).
+                byte[] promote = Received(server, PROTOCOL.ReqPlasmaFusionItemPromote);
+                Assert.Equal(new byte[] { 41, 0, 30, 0, 0, 0, 0, 0, 0, 0, 0 }, promote.Skip(promote.Length - 11).ToArray());
+            }
+        }
+
+        [Fact]
+        public void TheItemUpgradeDoctorsScreenShowsTheItemItIsOpenedWithAndAsksForAnIngredientFirst()
+        {
+            PlasmaFusionUIControl lab = Lab();
+            // The sword (item 3001) in bag slot 30, brought to doctor 21 (the promotion position).
+            var sword = new CommonItem { slot = 30, itemid = 3001, count = 1 };
+            Network.Instance.GetMyInfo().items = new[] { new CommonItem { slot = 0, itemid = 0 }, sword };
+            lab.TouchDoctorIcon(21, null, sword);
+            EngineLoop.RunFrames(30);
+            PlasmaItemUpgradeUIContorl upgrade = Object.FindObjectOfType<PlasmaItemUpgradeUIContorl>();
+            Assert.Same(sword, upgrade.transform.FindChild("DetailInfo/RightPosition/SelectItem/ItemSlotLocation")
+                .GetComponentInChildren<CommonUIItemSlot>().GetCommonItem());
+
+            UICamera.Tap(upgrade.transform.FindChild("BaseInfo/Cost/ButtonBuyStrinstone").gameObject);
+            EngineLoop.RunFrame();
+
+            Assert.Equal(GameDB.GetLocalizedString("WARRING_MSG_01"),
+                GameObject.Find("Managers/Common_GUI/CommonMessageBoxPanel/Label").GetComponent<UILabel>().text);
+        }
     }
 }
