@@ -1300,7 +1300,7 @@ public partial class CONSTANTS
     public const int ITEM_WEAPONS_STOCK_ID = 7;
     public enum ItemSlotType { Null = 0, PartsCore = ITEM_TYPE2_WEAPON_BODY }
     public const int ITEM_SLOT_START_INDEX = (int)ActionIndex.Potion;
-    public const int COSTUME_SLOT_START_INDEX = 101;
+    public const int COSTUME_SLOT_START_INDEX = (int)ActionIndex.Potion2;
     public const int INVENTORY_EQUIPMENT_ITEM_START = 0;
     public const int INVENTORY_EQUIPMENT_ITEM_END = 10;
     public const int INVENTORY_SLOT_TYPE_MAX = 1;

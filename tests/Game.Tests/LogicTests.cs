@@ -232,5 +232,22 @@ namespace Game.Tests
             Assert.Equal(1, player.GetUsedItem()[ActionIndex.Potion].count);
             Assert.Equal(2, Network.Instance.GetMyInfo().items[0].count);
         }
+
+        [Fact]
+        public void ASecondPotionSlotHasTheHUDsSecondItemButton()
+        {
+            // Two potion slots on two stacks: the second is the HUD's other item button.
+            StageObject stage = StartStage(me =>
+            {
+                me.byClass = 1;
+                me.items = new[] { new CommonItem { slot = 20, itemid = 3003, count = 3 }, new CommonItem { slot = 21, itemid = 3003, count = 1 } };
+                me.potionMaxSlot = 2;
+                me.potion_invenslot = new byte[] { 20, 21 };
+            });
+
+            Assert.NotNull(stage.GetMyPlayer());
+            Assert.Equal(2, UnityEngine.Object.FindObjectsOfType<InGameUIItemButton>().Count(b => b.CheckTouchable()));
+            Assert.Equal(2, stage.GetMyPlayer().GetUsedItem().Count);
+        }
     }
 }
