@@ -112,7 +112,7 @@ public partial class InGameResultUIControl : MonoBehaviour
 		GameDB.Maps map;
 		if (AbstractSingleton<GameDB>.Instance.GetData(AbstractSingleton<MainManager>.Instance.stageObject.mapID, out map))
 		{
-			stars = map.GetStar(finishResult.score);
+			stars = map.GetStar(GetResultScore());
 		}
 		bool shown = false;
 		for (int i = firstStar; i < firstStar + starCount; i++)
@@ -146,7 +146,7 @@ public partial class InGameResultUIControl : MonoBehaviour
 	{
 		Transform rank = ui_result.transform.FindChild("Rank/Me");
 		rank.FindChild("Name").GetComponent<UILabel>().text = Network.Instance.GetMyInfo().playername;
-		rank.FindChild("Score").GetComponent<UILabel>().text = finishResult.score.ToString();
+		rank.FindChild("Score").GetComponent<UILabel>().text = GetResultScore().ToString();
 	}
 
 	/// <summary>
@@ -158,11 +158,33 @@ public partial class InGameResultUIControl : MonoBehaviour
 	}
 
 	/// <summary>
+	/// The score of the result shown: the stage finish's, the unlimited dungeon's or the arena's.
+	/// </summary>
+	int GetResultScore()
+	{
+		if (finishResult != null)
+			return finishResult.score;
+		if (cba410094d5bc8b824192fdc820564b3a != null)
+			return cba410094d5bc8b824192fdc820564b3a.score;
+		if (c65b73c4f169c838ec0cb9a009647919f != null)
+			return c65b73c4f169c838ec0cb9a009647919f.this_score;
+		return 0;
+	}
+
+	/// <summary>
 	/// The battle gains' panel has come in (its tween's finish): the exp, gold, kill count and PEB
-	/// that the stage finish gave count up, with the exp gauges, and its reward items show.
+	/// that the stage finish gave count up, with the exp gauges, and its reward items show; an
+	/// unlimited dungeon's result counts its score (and its PEB when its goal was reached).
 	/// </summary>
 	public void OpenNetTween()
 	{
+		if (cba410094d5bc8b824192fdc820564b3a != null)
+		{
+			StartLastScoreRoutine();
+			if (AbstractSingleton<MainManager>.Instance.stageObject.isReachedGoal())
+				StartGainPEBRoutine();
+			return;
+		}
 		StartCoroutine(CountUP(c6b5b221c1189ff35afb77b004e1fe7f4.FindChild("Gain_exp").GetComponent<UILabel>(), 0, finishResult.exp + finishResult.expBonus, true));
 		StartScoreRoutine();
 		StartGainGoldRoutine();

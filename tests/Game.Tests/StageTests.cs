@@ -112,6 +112,20 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AnUnlimitedDungeonsFinishShowsItsScoreOnTheResultScreen()
+        {
+            StartStage(1);
+            // The finish reply's result, as DungeonUnlimitedFinishResult hands it to the HUD.
+            MainManager.Instance.gameUI.ShowDungeonUnlimitedResultGUI(
+                new DungeonUnlimitedFinishCommand.DungeonUnlimitedFinishCommandResult(1) { score = 1234 });
+            EngineLoop.RunFrames(150);
+
+            Transform gains = GameObject.Find("InGameUI").transform.FindChild("Result/ResultUI");
+            Assert.Equal("1234", gains.FindChild("Gain_score").GetComponent<UILabel>().text);
+            Assert.Equal("1234", GameObject.Find("InGameUI").transform.FindChild("Result/ui_result/Rank/Me/Score").GetComponent<UILabel>().text);
+        }
+
+        [Fact]
         public void ThePlayersDeathFailsTheStage()
         {
             StageObject stage = StartStage(10001);
