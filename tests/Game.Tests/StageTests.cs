@@ -155,8 +155,6 @@ namespace Game.Tests
                 MainManager.Instance.enteringStage = Definitions.STAGE_MARKET;
                 MainManager.Instance.EnterStage(GameMode.COMMON_STAGE);
                 EngineLoop.RunFrames(90);
-                // The stage scene's camera follows the player as in a stage scene (the player stand-in places a bare one).
-                Camera.main.gameObject.AddComponent<CameraSmoothRotate>();
 
                 StageObject stage = AbstractGlobalInstanceWithMission<StageObject>.GetGlobalInstance();
                 Assert.True(stage.isArena());
