@@ -61,6 +61,7 @@ public class FriendListUIScrollSlot : MonoBehaviour
         newClassIconInstance.transform.localScale = Vector3.one;
         newClassIconInstance.transform.localPosition = Vector3.zero;
         classIcon = newClassIconInstance.GetComponent<CommonUIClassIcon>();
+        classIcon.SetOnClickFunction(gameObject, "TouchClassIcon");
 
 		// Text
 		acceptButton.transform.FindChild(CONSTANTS.labelText).GetComponent<UILabel>().text = GameDB.GetLocalizedString(CONSTANTS.PARTNER_BUTTON_ACCEPT);

@@ -283,6 +283,44 @@ namespace Game.Tests
             }
         }
 
+        [Fact]
+        public void AFriendsClassIconOpensTheFriendsInformationWithItsCharacter()
+        {
+            using (var server = new GameServer())
+            {
+                ToLobby();
+                Connect(server);
+                UnityPlayer.Player.Tap("LobbyUIControl/HomeUI/MenuInfoButton");
+                EngineLoop.RunFrames(2);
+                FriendListUIControl friends = Shown<FriendListUIControl>();
+                UICamera.Tap(friends.transform.FindChild("Background/tab/3").gameObject);
+                EngineLoop.RunFrames(2);
+                Network.Instance.SetFriendRecommendedList(new Dictionary<long, CommonFriend>
+                {
+                    { 7001, new CommonFriend(7001, "Rival", 12, 1, 0, 0, "rival") },
+                });
+                EngineLoop.RunFrames(2);
+                FriendListUIScrollSlot row = UnityEngine.Object.FindObjectsOfType<FriendListUIScrollSlot>()
+                    .Single(s => s.gameObject.activeInHierarchy && s.transform.FindChild("Name").GetComponent<UILabel>().text.Contains("Rival"));
+
+                // The row's class icon (the shown one; the row's own ClassIcon mark is a platform friend's picture).
+                UICamera.Tap(row.transform.FindChild("LevelGroup").GetComponentInChildren<CommonUIClassIcon>().gameObject);
+                byte[] payload = Received(server, PROTOCOL.LOBBY_PLAYER_INFO);
+                Assert.Contains(Windows(payload, 8), w => w.SequenceEqual(BitConverter.GetBytes(7001L)));
+
+                // The player's information as RequestPlayerInfoCommand hands it on.
+                Player rival = MainManager.GetAnyPlayerInfo(1, 12, 0, 0, false, null);
+                rival.uuiddb = 7001;
+                Network.Instance.CallbackServerResponse(PROTOCOL.ReqPlayerInfo,
+                    new RequestPlayerInfoCommand.RequestPlayerInfoCommandResult(Network.RESULT_OK, rival));
+                string log = Logged(() => EngineLoop.RunFrames(5));
+
+                FriendInfoUIControl info = Shown<FriendInfoUIControl>();
+                Assert.Equal("12", info.transform.FindChild("Top/LabelLevel").GetComponent<UILabel>().text);
+                Assert.DoesNotContain("Exception", log);
+            }
+        }
+
         static IEnumerable<byte[]> Windows(byte[] data, int size)
         {
             for (int i = 0; i + size <= data.Length; i++) yield return data.Skip(i).Take(size).ToArray();
