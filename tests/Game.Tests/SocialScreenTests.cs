@@ -321,6 +321,33 @@ namespace Game.Tests
             }
         }
 
+        [Fact]
+        public void TheLobbysNoticeSchedulerAsksForNoticesAndShowsOne()
+        {
+            using (var server = new GameServer())
+            {
+                ToLobby();
+                Connect(server);
+                // The scheduler asks at once and again each repeat time (tbl_ETC_data's minute), not every frame.
+                float step = EngineLoop.FrameStep;
+                EngineLoop.FrameStep = 1f;
+                try { EngineLoop.RunFrames(61); }
+                finally { EngineLoop.FrameStep = step; }
+                System.Threading.Thread.Sleep(200);
+                Assert.InRange(server.Requests.ToArray().Count(r => r.Protocol == (int)PROTOCOL.NOTICE_LIST), 1, 2);
+
+                // The notices as NoticeActiveListCommand hands them on.
+                Network.Instance.CallbackServerResponse(PROTOCOL.NOTICE_LIST, new Dictionary<int, NoticeActiveListCommand.NoticeActiveListResult>
+                {
+                    { 3, new NoticeActiveListCommand.NoticeActiveListResult(3, 600, 2, "Notice", "Maintenance at noon") },
+                });
+                EngineLoop.RunFrame();
+
+                Assert.True(MainManager.Instance.GetCommonGUIControl().NoticeIsShown());
+                Assert.Contains(MainManager.Instance.GetCommonGUIControl().GetComponentsInChildren<UILabel>(true), l => l.text == "Maintenance at noon");
+            }
+        }
+
         static IEnumerable<byte[]> Windows(byte[] data, int size)
         {
             for (int i = 0; i + size <= data.Length; i++) yield return data.Skip(i).Take(size).ToArray();
