@@ -348,6 +348,37 @@ namespace Game.Tests
             }
         }
 
+        [Fact]
+        public void TheHudsRecordingBarRecordsPausesAndStops()
+        {
+            var options = UnityPlayer.Options.Parse(new[] { "--frames", "20", "--quiet" });
+            UnityPlayer.Player.Start(options);
+            UnityPlayer.Player.Run(options);
+            MainManager.Instance.LoadStage(10001);
+            EngineLoop.RunFrames(60);
+            // The options' record setting, and the recorder plug-in's object.
+            Preference.Instance.RecordOn(true);
+            MainManager.Instance.kamcord = new GameObject("Kamcord");
+            try
+            {
+                MainManager.Instance.gameUI.ShowRecordingUI();
+                RecordingUIControl bar = Shown<RecordingUIControl>();
+
+                UICamera.Tap(bar.transform.FindChild("btn_Icon").gameObject);
+                Assert.True(Kamcord.IsRecording());
+                // The same button pauses while recording.
+                UICamera.Tap(bar.transform.FindChild("btn_Icon").gameObject);
+                Assert.True(Kamcord.IsPaused());
+                UICamera.Tap(bar.transform.FindChild("btn_Screenshot").gameObject);
+                Assert.False(Kamcord.IsRecording() || Kamcord.IsPaused());
+            }
+            finally
+            {
+                Preference.Instance.RecordOn(false);
+                MainManager.Instance.kamcord = null;
+            }
+        }
+
         static IEnumerable<byte[]> Windows(byte[] data, int size)
         {
             for (int i = 0; i + size <= data.Length; i++) yield return data.Skip(i).Take(size).ToArray();
