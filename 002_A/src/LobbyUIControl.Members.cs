@@ -53,7 +53,8 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 	GameObject c617736bf2eb61d33311616b558d4a358;
 	GameObject c6730415b6bd37c626da482b08bb752f4;
 	GameObject c696fa31210aa652bc75c3abf629db48f { get { return earthUIObject; } set { earthUIObject = value; } }
-	List<EventActiveListCommand.EventListResult> c6d7327b93e6b06bed0a715c6353aefd0;
+	// The events the popup check reads are those WaitAndCheckPopup took from Network for it.
+	List<EventActiveListCommand.EventListResult> c6d7327b93e6b06bed0a715c6353aefd0 { get { return activeEvents; } set { activeEvents = value; } }
 	List<GameDB.SShopData> c6f7ba7d0ea2c3b1831992fa578ed9ddc;
 	bool c704f8005c39a64e6bde4353b15cd9f28;
 	string c7130fb8b67fb64b3cd3e84f1c92cd7cc;
@@ -86,10 +87,12 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 	Vector3 cf4dde9374ab7f1aac33694293539f8c5;
 	StageFailGuidePopupUI cfec69ce3b7252089c2e6f5405330bff6 { get { return stageFailGuidePopup; } set { stageFailGuidePopup = value; } }
 	bool currentlyMainGUIShown;
-	GameObject currentView;
+	// The view the lobby shows: its home.
+	GameObject currentView { get { return homeUIControl != null ? homeUIControl.gameObject : null; } }
 	INIT_WINDOW initWindowFlag;
 	object initWindowParam;
-	bool isEventCheck;
+	// The lobby's popup check reads the events Network holds (nothing switches it off).
+	bool isEventCheck = true;
 	Vector3 lastTouchPos;
 	// The lobby's kind follows the scene it was loaded in (Awake's isFriendLobby): a friend's lobby or the home.
 	SceneType lobbyType { get { return isFriendLobby ? SceneType.FRIEND : SceneType.HOME; } }
@@ -193,8 +196,8 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 	public void ShowChangeAvatarItemPlayer() { RefreshLobbyPlayerData(); }
 	public void InitEarth() { if (earthMap == null && c696fa31210aa652bc75c3abf629db48f != null) earthMap = c696fa31210aa652bc75c3abf629db48f.GetComponentInChildren<NewEarthMap>(); }
 	// The scene's resources are at hand (no patch here): the base is readied (InitBaseRoot holds the panels
-	// while it is), then the lobby is at its home with the panels free.
-	public void SceneResourceLoadStart(bool withTween) { InitBaseRoot(); c2f549e3dc4c0d2aeacbaf1ddc910ee4d = false; ChangeSceneFocusTarget(SceneType.HOME, false, withTween); }
+	// while it is), then the lobby is at its home with the panels free and its initialisation done.
+	public void SceneResourceLoadStart(bool withTween) { InitBaseRoot(); c2f549e3dc4c0d2aeacbaf1ddc910ee4d = false; ChangeSceneFocusTarget(SceneType.HOME, false, withTween); r_init = true; }
 	public void SetCrystalUI(bool show) { RefreshTopBarContents(show); }
 	public void SetHomeLobbyInfoUI(bool show, bool dataMergeOpen) { if (homeUIControl != null) homeUIControl.ShowPlayerInfoUI(show); }
 	public void SetEndBanner(bool update) { c9072cc4be2da4db647de3fca22a594b5 = false; }

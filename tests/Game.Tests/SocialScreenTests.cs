@@ -379,6 +379,32 @@ namespace Game.Tests
             }
         }
 
+        [Fact]
+        public void AnEventTheLobbysCheckShowsKeepsItsDontShowAgain()
+        {
+            LobbyUIControl lobby = ToLobby();
+            // An event whose popup the player kept showing, in the list EventActiveListCommand hands Network.
+            Preference.SetShowEventPopup(77, true);
+            Network.Instance.SetActiveEventList(new List<EventActiveListCommand.EventListResult>
+            {
+                new EventActiveListCommand.EventListResult { eventNo = 77, viewType = 1, title = "Spring", contents1 = "Sale" },
+            });
+            // The lobby's lists are in (their reply hides the loading tip, which the check waits out),
+            // and an attendance reply of no new day starts the lobby's popup check.
+            MainManager.Instance.GetCommonGUIControl().LobbyCallBackHandle(true);
+            lobby.NetworkAttendaceResult(new EventAttendanceCommand.EventAttendanceResult(2, 0, 0, 5, 0));
+            EngineLoop.RunFrames(60);
+
+            EventPopupUIControl popup = Shown<EventPopupUIControl>();
+            Assert.Equal("Spring", popup.transform.FindChild("Label_Title").GetComponent<UILabel>().text);
+            UICamera.Tap(popup.transform.FindChild("CheckBox").gameObject);
+            UICamera.Tap(popup.transform.FindChild("BtnClose").gameObject);
+            EngineLoop.RunFrame();
+
+            Assert.False(Preference.CanShowEventPopup(77));
+            Assert.False(popup.gameObject.activeInHierarchy);
+        }
+
         static IEnumerable<byte[]> Windows(byte[] data, int size)
         {
             for (int i = 0; i + size <= data.Length; i++) yield return data.Skip(i).Take(size).ToArray();
