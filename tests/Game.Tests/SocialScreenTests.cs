@@ -283,6 +283,128 @@ namespace Game.Tests
             }
         }
 
+        [Fact]
+        public void AFriendsClassIconOpensTheFriendsInformationWithItsCharacter()
+        {
+            using (var server = new GameServer())
+            {
+                ToLobby();
+                Connect(server);
+                UnityPlayer.Player.Tap("LobbyUIControl/HomeUI/MenuInfoButton");
+                EngineLoop.RunFrames(2);
+                FriendListUIControl friends = Shown<FriendListUIControl>();
+                UICamera.Tap(friends.transform.FindChild("Background/tab/3").gameObject);
+                EngineLoop.RunFrames(2);
+                Network.Instance.SetFriendRecommendedList(new Dictionary<long, CommonFriend>
+                {
+                    { 7001, new CommonFriend(7001, "Rival", 12, 1, 0, 0, "rival") },
+                });
+                EngineLoop.RunFrames(2);
+                FriendListUIScrollSlot row = UnityEngine.Object.FindObjectsOfType<FriendListUIScrollSlot>()
+                    .Single(s => s.gameObject.activeInHierarchy && s.transform.FindChild("Name").GetComponent<UILabel>().text.Contains("Rival"));
+
+                // The row's class icon (the shown one; the row's own ClassIcon mark is a platform friend's picture).
+                UICamera.Tap(row.transform.FindChild("LevelGroup").GetComponentInChildren<CommonUIClassIcon>().gameObject);
+                byte[] payload = Received(server, PROTOCOL.LOBBY_PLAYER_INFO);
+                Assert.Contains(Windows(payload, 8), w => w.SequenceEqual(BitConverter.GetBytes(7001L)));
+
+                // The player's information as RequestPlayerInfoCommand hands it on.
+                Player rival = MainManager.GetAnyPlayerInfo(1, 12, 0, 0, false, null);
+                rival.uuiddb = 7001;
+                Network.Instance.CallbackServerResponse(PROTOCOL.ReqPlayerInfo,
+                    new RequestPlayerInfoCommand.RequestPlayerInfoCommandResult(Network.RESULT_OK, rival));
+                string log = Logged(() => EngineLoop.RunFrames(5));
+
+                FriendInfoUIControl info = Shown<FriendInfoUIControl>();
+                Assert.Equal("12", info.transform.FindChild("Top/LabelLevel").GetComponent<UILabel>().text);
+                Assert.DoesNotContain("Exception", log);
+            }
+        }
+
+        [Fact]
+        public void TheLobbysNoticeSchedulerAsksForNoticesAndShowsOne()
+        {
+            using (var server = new GameServer())
+            {
+                ToLobby();
+                Connect(server);
+                // The scheduler asks at once and again each repeat time (tbl_ETC_data's minute), not every frame.
+                float step = EngineLoop.FrameStep;
+                EngineLoop.FrameStep = 1f;
+                try { EngineLoop.RunFrames(61); }
+                finally { EngineLoop.FrameStep = step; }
+                System.Threading.Thread.Sleep(200);
+                Assert.InRange(server.Requests.ToArray().Count(r => r.Protocol == (int)PROTOCOL.NOTICE_LIST), 1, 2);
+
+                // The notices as NoticeActiveListCommand hands them on.
+                Network.Instance.CallbackServerResponse(PROTOCOL.NOTICE_LIST, new Dictionary<int, NoticeActiveListCommand.NoticeActiveListResult>
+                {
+                    { 3, new NoticeActiveListCommand.NoticeActiveListResult(3, 600, 2, "Notice", "Maintenance at noon") },
+                });
+                EngineLoop.RunFrame();
+
+                Assert.True(MainManager.Instance.GetCommonGUIControl().NoticeIsShown());
+                Assert.Contains(MainManager.Instance.GetCommonGUIControl().GetComponentsInChildren<UILabel>(true), l => l.text == "Maintenance at noon");
+            }
+        }
+
+        [Fact]
+        public void TheHudsRecordingBarRecordsPausesAndStops()
+        {
+            var options = UnityPlayer.Options.Parse(new[] { "--frames", "20", "--quiet" });
+            UnityPlayer.Player.Start(options);
+            UnityPlayer.Player.Run(options);
+            MainManager.Instance.LoadStage(10001);
+            EngineLoop.RunFrames(60);
+            // The options' record setting, and the recorder plug-in's object.
+            Preference.Instance.RecordOn(true);
+            MainManager.Instance.kamcord = new GameObject("Kamcord");
+            try
+            {
+                MainManager.Instance.gameUI.ShowRecordingUI();
+                RecordingUIControl bar = Shown<RecordingUIControl>();
+
+                UICamera.Tap(bar.transform.FindChild("btn_Icon").gameObject);
+                Assert.True(Kamcord.IsRecording());
+                // The same button pauses while recording.
+                UICamera.Tap(bar.transform.FindChild("btn_Icon").gameObject);
+                Assert.True(Kamcord.IsPaused());
+                UICamera.Tap(bar.transform.FindChild("btn_Screenshot").gameObject);
+                Assert.False(Kamcord.IsRecording() || Kamcord.IsPaused());
+            }
+            finally
+            {
+                Preference.Instance.RecordOn(false);
+                MainManager.Instance.kamcord = null;
+            }
+        }
+
+        [Fact]
+        public void AnEventTheLobbysCheckShowsKeepsItsDontShowAgain()
+        {
+            LobbyUIControl lobby = ToLobby();
+            // An event whose popup the player kept showing, in the list EventActiveListCommand hands Network.
+            Preference.SetShowEventPopup(77, true);
+            Network.Instance.SetActiveEventList(new List<EventActiveListCommand.EventListResult>
+            {
+                new EventActiveListCommand.EventListResult { eventNo = 77, viewType = 1, title = "Spring", contents1 = "Sale" },
+            });
+            // The lobby's lists are in (their reply hides the loading tip, which the check waits out),
+            // and an attendance reply of no new day starts the lobby's popup check.
+            MainManager.Instance.GetCommonGUIControl().LobbyCallBackHandle(true);
+            lobby.NetworkAttendaceResult(new EventAttendanceCommand.EventAttendanceResult(2, 0, 0, 5, 0));
+            EngineLoop.RunFrames(60);
+
+            EventPopupUIControl popup = Shown<EventPopupUIControl>();
+            Assert.Equal("Spring", popup.transform.FindChild("Label_Title").GetComponent<UILabel>().text);
+            UICamera.Tap(popup.transform.FindChild("CheckBox").gameObject);
+            UICamera.Tap(popup.transform.FindChild("BtnClose").gameObject);
+            EngineLoop.RunFrame();
+
+            Assert.False(Preference.CanShowEventPopup(77));
+            Assert.False(popup.gameObject.activeInHierarchy);
+        }
+
         static IEnumerable<byte[]> Windows(byte[] data, int size)
         {
             for (int i = 0; i + size <= data.Length; i++) yield return data.Skip(i).Take(size).ToArray();
