@@ -105,11 +105,15 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 	bool touchLocked;
 	bool clickBlocked;
 
-	// One focus change under the names the callers use: the target scene becomes the current one.
+	// One focus change under the names the callers use: the target scene becomes the current one. A focus that
+	// moves to the lab arrives there the next frame (GoLabCallback: the lab's UI and the doctor it was entered for).
 	public void ChangeSceneFocusTarget(SceneType sceneType, bool toEarthGrid, bool withTween)
 	{
+		bool toLab = sceneType == SceneType.LAB && cefbb214ce76235d6dc8c189574025465 != SceneType.LAB;
 		cc3b9f1392da616107cecc29f60e8cee0 = toEarthGrid;
 		cefbb214ce76235d6dc8c189574025465 = sceneType;
+		if (toLab)
+			Invoke("GoLabCallback", 0.0f);
 	}
 
 	public void SwitchScene(SceneType sceneType, bool withTween, bool toEarthGrid) { ChangeSceneFocusTarget(sceneType, toEarthGrid, withTween); }
@@ -128,7 +132,8 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 	// The lab is entered through GoToSceneAfterLoading under these names (same four arguments).
 	public void TouchLabButton(bool moveToRandom, int labInitDoctorID, CommonItem targetItem, bool forTutorial) { GoToSceneAfterLoading(moveToRandom, labInitDoctorID, targetItem, forTutorial); }
 	public void EnterPlasmaEnhanceUI(bool moveToRandom, int labInitDoctorID, CommonItem targetItem, bool forTutorial = false) { GoToSceneAfterLoading(moveToRandom, labInitDoctorID, targetItem, forTutorial); }
-	public void ProcGoLab(bool useMainScreen) { ChangeSceneFocusTarget(SceneType.LAB, false, useMainScreen); }
+	// The lab is reached: its fusion UI, hidden by Awake until then, shows.
+	public void ProcGoLab(bool useMainScreen) { plasmaFusionUIControl.gameObject.SetActive(true); }
 	public void EnterLabTutorial(bool forTutorial) { GoToSceneAfterLoading(false, 0, null, forTutorial); }
 	public void ExitLab(bool moveToRandom, int labInitDoctorID, CommonItem targetItem, bool forTutorial) { ChangeSceneFocusTarget(SceneType.HOME, moveToRandom, true); }
 

@@ -132,13 +132,10 @@ namespace Game.Tests
             UnityPlayer.Player.Run(options);
             EngineLoop.LoadLevelNow(CONSTANTS.SCENE_LOBBY);
             EngineLoop.RunFrame();
-            // The lobby keeps the lab's fusion UI hidden until the lab is entered (its focus change does not show it yet).
-            var fusionUI = (PlasmaFusionUIControl)typeof(LobbyUIControl)
-                .GetField("plasmaFusionUIControl", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-                .GetValue(Object.FindObjectOfType<LobbyUIControl>());
-            fusionUI.gameObject.SetActive(true);
+            // The lobby keeps the lab's fusion UI hidden until its focus moves to the lab.
+            Object.FindObjectOfType<LobbyUIControl>().GoToLabSceneAfterLoading();
             EngineLoop.RunFrame();
-            return fusionUI;
+            return Object.FindObjectOfType<PlasmaFusionUIControl>();
         }
 
         [Fact]
