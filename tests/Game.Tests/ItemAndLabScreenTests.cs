@@ -184,7 +184,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheFusionUIsUpgradeButtonOpensTheInjectionScreenWhoseNextButtonFocusesTheDoctor()
+        public void TheFusionUIsUpgradeButtonOpensTheInjectionScreenWhoseInjectionButtonHoldsThePagingWhilePressed()
         {
             Lab();
             // The lab at fusion level 1 (of 2) with produce doctor 1 (level 1 of 2).
@@ -200,6 +200,15 @@ namespace Game.Tests
             UnityPlayer.Player.Tap("PlasmaFusionUI/UI_Plasma_Upgrade_(NEW)(Clone)/DoctorBG/NextButton");
 
             Assert.Equal("Lv. 1/2", injection.DoctorLvLabel.text);
+
+            // While the injection button is held the list does not page; its release lets it page again.
+            GameObject inject = GameObject.Find("PlasmaFusionUI/UI_Plasma_Upgrade_(NEW)(Clone)/LevelUPBG/InjectionButton");
+            inject.SendMessage("OnPress", true);
+            UnityPlayer.Player.Tap("PlasmaFusionUI/UI_Plasma_Upgrade_(NEW)(Clone)/DoctorBG/PrevButton");
+            Assert.Equal("Lv. 1/2", injection.DoctorLvLabel.text);
+            inject.SendMessage("OnPress", false);
+            UnityPlayer.Player.Tap("PlasmaFusionUI/UI_Plasma_Upgrade_(NEW)(Clone)/DoctorBG/PrevButton");
+            Assert.Equal("Lv. 1", injection.DoctorLvLabel.text);
         }
 
         [Fact]
