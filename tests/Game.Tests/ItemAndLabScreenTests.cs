@@ -132,13 +132,10 @@ namespace Game.Tests
             UnityPlayer.Player.Run(options);
             EngineLoop.LoadLevelNow(CONSTANTS.SCENE_LOBBY);
             EngineLoop.RunFrame();
-            // The lobby keeps the lab's fusion UI hidden until the lab is entered (its focus change does not show it yet).
-            var fusionUI = (PlasmaFusionUIControl)typeof(LobbyUIControl)
-                .GetField("plasmaFusionUIControl", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-                .GetValue(Object.FindObjectOfType<LobbyUIControl>());
-            fusionUI.gameObject.SetActive(true);
+            // The lobby keeps the lab's fusion UI hidden until its focus moves to the lab.
+            Object.FindObjectOfType<LobbyUIControl>().GoToLabSceneAfterLoading();
             EngineLoop.RunFrame();
-            return fusionUI;
+            return Object.FindObjectOfType<PlasmaFusionUIControl>();
         }
 
         [Fact]
@@ -187,7 +184,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheFusionUIsUpgradeButtonOpensTheInjectionScreenWhoseNextButtonFocusesTheDoctor()
+        public void TheFusionUIsUpgradeButtonOpensTheInjectionScreenWhoseInjectionButtonHoldsThePagingWhilePressed()
         {
             Lab();
             // The lab at fusion level 1 (of 2) with produce doctor 1 (level 1 of 2).
@@ -203,6 +200,15 @@ namespace Game.Tests
             UnityPlayer.Player.Tap("PlasmaFusionUI/UI_Plasma_Upgrade_(NEW)(Clone)/DoctorBG/NextButton");
 
             Assert.Equal("Lv. 1/2", injection.DoctorLvLabel.text);
+
+            // While the injection button is held the list does not page; its release lets it page again.
+            GameObject inject = GameObject.Find("PlasmaFusionUI/UI_Plasma_Upgrade_(NEW)(Clone)/LevelUPBG/InjectionButton");
+            inject.SendMessage("OnPress", true);
+            UnityPlayer.Player.Tap("PlasmaFusionUI/UI_Plasma_Upgrade_(NEW)(Clone)/DoctorBG/PrevButton");
+            Assert.Equal("Lv. 1/2", injection.DoctorLvLabel.text);
+            inject.SendMessage("OnPress", false);
+            UnityPlayer.Player.Tap("PlasmaFusionUI/UI_Plasma_Upgrade_(NEW)(Clone)/DoctorBG/PrevButton");
+            Assert.Equal("Lv. 1", injection.DoctorLvLabel.text);
         }
 
         [Fact]
