@@ -996,6 +996,7 @@ public class MainManager : AbstractSingleton<MainManager>
         GameObject prefab = AbstractSingleton<ResourceManager>.Instance.Load(CONSTANTS.PREFAB_PLAYER, typeof(GameObject)) as GameObject;
         GameObject playerObject = Instantiate(prefab) as GameObject;
         playerObject.name = CONSTANTS.OTHER_PLAYER_NAME;
+        playerObject.GetComponent<NetworkObject>().classID = playerInfo.byClass;
         PlayerLogic logic = playerObject.GetComponent<PlayerLogic>();
         logic.SetPlayerData(playerInfo, forUI, true, forCreation);
         return playerObject;

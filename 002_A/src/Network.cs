@@ -474,7 +474,7 @@ public partial class Network : ZTCPPacket
         DisconnectSocket();
         ResetData();
         // A class ID of 0 is stored as 1, so the stored value is never 0.
-        _partyKillCount = initClassID == 0 ? 1 : initClassID;
+        c854b2145ce976f301f3c701233bb2aea = initClassID == 0 ? 1 : initClassID;
 
         if (AbstractSingleton<MainManager>.Instance.clientOnly)
         {

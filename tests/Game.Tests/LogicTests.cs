@@ -213,7 +213,6 @@ namespace Game.Tests
             // The logged-in class 1 player holds three potions (item 3003) in its potion slot.
             StageObject stage = StartStage(me =>
             {
-                me.byClass = 1;
                 me.items = new[] { new CommonItem { slot = 20, itemid = 3003, count = 3 } };
                 me.potionMaxSlot = 1;
                 me.potion_invenslot = new byte[] { 20 };
@@ -234,12 +233,25 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheClientOnlyLoginsCharacterPlaysItsClassInTheStage()
+        {
+            // The program starts client-only as class 1 (its restart's default class): the stage's
+            // player is of that class, on its network object too, which its level check reads.
+            StageObject stage = StartStage();
+            EngineLoop.RunFrames(10);
+
+            AbstractLogic player = stage.GetMyPlayer();
+            Assert.Equal(1, Network.Instance.GetMyInfo().byClass);
+            Assert.Equal(1, player.GetComponent<NetworkObject>().classID);
+            Assert.True(player.GetParameter().MAX_HP > 1);
+        }
+
+        [Fact]
         public void ASecondPotionSlotHasTheHUDsSecondItemButton()
         {
             // Two potion slots on two stacks: the second is the HUD's other item button.
             StageObject stage = StartStage(me =>
             {
-                me.byClass = 1;
                 me.items = new[] { new CommonItem { slot = 20, itemid = 3003, count = 3 }, new CommonItem { slot = 21, itemid = 3003, count = 1 } };
                 me.potionMaxSlot = 2;
                 me.potion_invenslot = new byte[] { 20, 21 };
