@@ -153,10 +153,11 @@ public partial class ActionObject : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The actions of the player's buttons: attacks, skills and potions.
+	/// The actions of the player's buttons: attacks, skills and potions (the skill slots' buttons
+	/// play actions 16 to 20, as CharacterLogic.AfterCharacterCreated maps them).
 	/// </summary>
 	public static bool IsPlayerActionIndex(ActionIndex action) {
-		return IsAttackAction(action);
+		return IsAttackAction(action) || ((int)action >= 16 && (int)action < 16 + 5);
 	}
 
 	public static bool IsAvailableDoAction(ActionIndex action) {

@@ -59,7 +59,7 @@ public partial class CharacterLogic : AbstractLogic
 		for (int i = 0; i < skills.Count; i++)
 		{
 			GameDB.SkillResourceName skill = skills[i];
-			this.actionObject.MapActionIndex((ActionIndex)(16 + i), skill.resource, false, null, 0f, skill.ID, skill.methodName);
+			this.actionObject.MapActionIndex((ActionIndex)(16 + i), skill.resource, false, null, 0f, skill.ID, skill.methodName ?? string.Empty);
 		}
 	}
 

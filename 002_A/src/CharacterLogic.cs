@@ -464,7 +464,7 @@ public partial class CharacterLogic : AbstractLogic
 	{
 		// Anything the base rejects returns 0 straight away. Only targets that pass the base check
 		// get the class-specific codes below.
-		if (base.CanGiveTargetEffect(target, targetEffect) <= 0)
+		if (base.CanGiveTargetEffect(target, targetEffect) > 0)
 		{
 			return 0;
 		}

@@ -2,7 +2,7 @@
 /// Owns the combat buttons. The parallel lists filled in Awake describe nine layout slots, and
 /// Initialize turns them into buttons. Non-partner slots go into buttons in slot order, so item
 /// slots 5 and 6 become buttons[0] and buttons[1] and the skill slots follow from index 2. On a
-/// special stage the item slots are skipped and the skill slots become buttons[0] and buttons[1].
+/// special stage the item slots are skipped and the skill slots become buttons[0] to buttons[2].
 /// </summary>
 public class InGameSkillManager : UnityEngine.MonoBehaviour {
     private const string ATTACK_ICON_1 = "gui_ingame_btn_attack_01";
@@ -37,9 +37,10 @@ public class InGameSkillManager : UnityEngine.MonoBehaviour {
         UnityEngine.Vector2 itemSize = new UnityEngine.Vector2(96.8f, 75.3f);
         UnityEngine.Vector2 mainSize = new UnityEngine.Vector2(116f, 86.3f);
         // Positions are top-left based with y growing downward; ToLocalPosition converts them.
-        // Slots 0-4 are partner slots, 5 and 6 are the item and costume slots, and 7 and 8 are
-        // skill slots. The order argument (9 down to 1) keys buttonsByOrder and sets the intro
-        // slide delay.
+        // Slots 0-4 are partner slots, 5 and 6 are the item and costume slots, and 7 to 9 are the
+        // SKILL_BUTTON_NUM skill slots (the third takes the character's first skill after the two
+        // fixed buttons). The order argument (9 down to 1, then 10) keys buttonsByOrder and sets
+        // the intro slide delay.
         AddButtonPosition(new UnityEngine.Vector3(30 + marginX, 18 + marginY, -9), mainSize, 9, true);
         AddButtonPosition(new UnityEngine.Vector3(80 + scaledWidth + marginX, 17 + scaledHeight + marginY, -8), smallSize, 8, true);
         AddButtonPosition(new UnityEngine.Vector3(47 + scaledWidth + marginX, 62 + scaledHeight + marginY, -7), largeSize, 7, true);
@@ -49,6 +50,7 @@ public class InGameSkillManager : UnityEngine.MonoBehaviour {
         AddButtonPosition(new UnityEngine.Vector3(-35f, 27 + marginY, 5), itemSize, 3, false);
         AddButtonPosition(new UnityEngine.Vector3(10 + scaledWidth + marginX, -40 + scaledHeight + marginY, 6), largeSize, 2, false);
         AddButtonPosition(new UnityEngine.Vector3(80 + scaledWidth + marginX, 18 + scaledHeight + marginY, 8), largeSize, 1, false);
+        AddButtonPosition(new UnityEngine.Vector3(45 + scaledWidth + marginX, -11 + scaledHeight + marginY, 7), largeSize, 10, false);
     }
     private void Update() {
     }
@@ -152,7 +154,7 @@ public class InGameSkillManager : UnityEngine.MonoBehaviour {
             AbstractSingleton<Logger>.Instance.DE_LOG("InGameSkillManager::Initialize - Position Count = " + buttonPositions.Count + " SkillPositionCount = " + partnerButtons.Count + " ItemPositionCount = " + buttons.Count);
         }
         // The two fixed slot buttons below take positions 2 and 3. On a special stage buttons
-        // holds only two entries, so ShowSkillButton logs these positions and skips them.
+        // holds only the three skill entries, so ShowSkillButton logs position 3 and skips it.
         nextSkillIndex = 2;
         Player myInfo = Network.Instance.GetMyInfo();
         string attackIcon = "gui_ingame_btn_attack_01";

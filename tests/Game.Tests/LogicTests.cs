@@ -13,7 +13,8 @@ namespace Game.Tests
     /// gives, a skill the monster uses goes on cooldown, and an ambush monster's AI leaves its wait
     /// on its distance transition when the player comes in sight. In a stage started as the program
     /// starts it: a spawned monster wakes without a fault, runs the AI its Init builds, and its
-    /// death clears the stage's mission; a potion used from the HUD's item button heals and is used up.
+    /// death clears the stage's mission; a potion used from the HUD's item button heals and is used up;
+    /// the client-only login's player plays its class; a tapped skill button hits a monster in range.
     /// </summary>
     [Collection("EngineLoop")]
     public class LogicTests
@@ -244,6 +245,40 @@ namespace Game.Tests
             Assert.Equal(1, Network.Instance.GetMyInfo().byClass);
             Assert.Equal(1, player.GetComponent<NetworkObject>().classID);
             Assert.True(player.GetParameter().MAX_HP > 1);
+        }
+
+        [Fact]
+        public void ATappedSkillButtonHitsAMonsterInRangeAndShowsItsCooldown()
+        {
+            // The logged-in player holds its class's whirl slash (skill 101) in its first slot.
+            StageObject stage = StartStage(me =>
+            {
+                me.activeSkillIDs = new ushort[] { 101 };
+                me.usingSkillIdxs = new[] { 1 };
+            });
+            // The skill's damage ratio is a hidden balance value (0 here): the test gives it 1.
+            var skills = (System.Collections.Generic.Dictionary<int, GameDB.Skills>)typeof(GameDB)
+                .GetField("_tSkills", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(GameDB.Instance);
+            GameDB.Skills whirl = skills[101];
+            whirl.DamageRatio = 1f;
+            skills[101] = whirl;
+
+            // A monster stands next to the player, who has it in its sights.
+            AbstractLogic player = stage.GetMyPlayer();
+            MonsterLogic monster = SpawnMonster(stage);
+            monster.transform.position = player.transform.position + new Vector3(1f, 0f, 0f);
+            player.SelectTargetObject(monster);
+            EngineLoop.RunFrames(5);
+            Parameter stats = monster.GetParameter();
+            int before = stats.GetHP();
+
+            // The first skill slot's button (action 16) sends the skill through the HUD to the player.
+            GameObject button = MainManager.Instance.gameUI.SkillManager.GetButton((ActionIndex)16);
+            UICamera.Tap(button);
+            EngineLoop.RunFrames(30);
+
+            Assert.True(stats.GetHP() < before);
+            Assert.True(button.GetComponent<InGameUISkillButton>().IsCoolingDown());
         }
 
         [Fact]
