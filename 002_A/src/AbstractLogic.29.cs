@@ -89,7 +89,8 @@ public partial class AbstractLogic : MonoBehaviour
 	private Dictionary<object, AbstractLogic> targetsByKey;
 
 	/// <summary>
-	/// Keeps target under key (none clears it); true when that changes what was kept.
+	/// Keeps target under key (none clears it) as the one the character aims at; true when that
+	/// changes what was kept.
 	/// </summary>
 	public bool CheckTargetChange(object key, AbstractLogic target = null)
 	{
@@ -106,10 +107,12 @@ public partial class AbstractLogic : MonoBehaviour
 		if (target == null)
 		{
 			targetsByKey.Remove(key);
+			SelectTargetObjectRelease();
 		}
 		else
 		{
 			targetsByKey[key] = target;
+			SelectTargetObject(target);
 		}
 		return true;
 	}

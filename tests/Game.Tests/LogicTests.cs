@@ -14,7 +14,8 @@ namespace Game.Tests
     /// on its distance transition when the player comes in sight. In a stage started as the program
     /// starts it: a spawned monster wakes without a fault, runs the AI its Init builds, and its
     /// death clears the stage's mission; a potion used from the HUD's item button heals and is used up;
-    /// the client-only login's player plays its class; a tapped skill button hits a monster in range.
+    /// the client-only login's player plays its class; a tapped skill button hits a monster in range;
+    /// auto play aims the player at the monster next to it.
     /// </summary>
     [Collection("EngineLoop")]
     public class LogicTests
@@ -279,6 +280,26 @@ namespace Game.Tests
 
             Assert.True(stats.GetHP() < before);
             Assert.True(button.GetComponent<InGameUISkillButton>().IsCoolingDown());
+        }
+
+        [Fact]
+        public void AutoPlayAimsThePlayerAtTheMonsterNextToIt()
+        {
+            StageObject stage = StartStage();
+            AbstractLogic player = stage.GetMyPlayer();
+            MonsterLogic monster = SpawnMonster(stage);
+            monster.transform.position = player.transform.position + new Vector3(1f, 0f, 0f);
+            // The click mark the player's walk shows (the stage view ships none yet).
+            MainManager.Instance.sceneResources.resources[(int)SceneResources.Prefab.CLICK] = new GameObject("Click");
+            EngineLoop.RunFrames(5);
+            Assert.Null(player.GetAttackTarget());
+
+            // The HUD's auto switch hands the player to its auto AI, which finds the enemy for it.
+            MainManager.Instance.gameUI.SetAutoPlay(true);
+            EngineLoop.RunFrames(30);
+
+            Assert.True(stage.isAutoAttack);
+            Assert.Same(monster, player.GetAttackTarget());
         }
 
         [Fact]
