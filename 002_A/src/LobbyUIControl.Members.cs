@@ -50,7 +50,8 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 	PlasmaFusion c5ac3c23d403b7426bc647a3f9bd7d2a4;
 	List<GameObject> c5be84ea95506a130170fc510b5ead0a8;
 	bool c5e634b0812320626ce047e97b5b84a8c;
-	GameObject c617736bf2eb61d33311616b558d4a358;
+	// The options panel (ShowOptionBG builds it) is the one the back key closes.
+	GameObject c617736bf2eb61d33311616b558d4a358 { get { return settingUI; } set { settingUI = value; } }
 	GameObject c6730415b6bd37c626da482b08bb752f4;
 	GameObject c696fa31210aa652bc75c3abf629db48f { get { return earthUIObject; } set { earthUIObject = value; } }
 	// The events the popup check reads are those WaitAndCheckPopup took from Network for it.

@@ -176,6 +176,20 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheBackKeyClosesTheOpenOptions()
+        {
+            ToLobby();
+            UnityPlayer.Player.Tap("LobbyUIControl/OptionButton");
+            EngineLoop.RunFrames(2);
+            SettingUIControl settings = Shown<SettingUIControl>();
+
+            EngineLoop.PressKey(KeyCode.Escape);
+            EngineLoop.RunFrames(2);
+
+            Assert.False(settings != null && settings.gameObject.activeInHierarchy);
+        }
+
+        [Fact]
         public void TheAttendanceReplyOfANewDayOpensTheCalendarWithTheDaysAttendedMarked()
         {
             LobbyUIControl lobby = ToLobby();
