@@ -176,6 +176,47 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheCharacterCreationSendsTheNamedCharacterAndTakesTheLoginsReply()
+        {
+            using (var server = new GameServer())
+            {
+                ToLobby();
+                Connect(server);
+                // The login's reply, as LoginCommand hands it on, ends the login in flight.
+                Network.Instance.SetLoginResult(LoginResult.SUCCESS, Network.Instance.GetMyInfo());
+                // As the intro lab opens it: the class carousel over the lab's characters, then the character edit.
+                GameObject view = UnityEngine.Object.Instantiate(ResourceManager.Instance.Load(CONSTANTS.PREFAB_CREATE_CHAR_UI, typeof(GameObject))) as GameObject;
+                NewCreateCharUIControl creation = view.GetComponentInChildren<NewCreateCharUIControl>();
+                var chars = new List<GameObject>();
+                for (int i = 0; i < 4; i++)
+                {
+                    GameObject character = MainManager.CreateOtherPlayer(MainManager.GetAnyPlayerInfo(1, 2, 0, 0, false, null));
+                    character.transform.parent = new GameObject("IntroLabStage" + i * 4).transform;
+                    chars.Add(character);
+                }
+                creation.ShowClassSelection(true, new GameObject("IntroLabStage"), chars);
+                EngineLoop.RunFrame();
+                UICamera.Tap(view.transform.FindChild("ClassSelectionPanel/ButtonSelect").gameObject);
+                Assert.Equal((int)Definitions.Class.Knight, creation.GetSelectedClass());
+
+                Player player = MainManager.GetAnyPlayerInfo(creation.GetSelectedClass(), 1, 0, 0, false, null);
+                creation.ShowClassSelection(false, null, chars);
+                creation.Init(player, MainManager.CreateOtherPlayer(player), true, true);
+                view.transform.FindChild("CreateCharPanel/InputNickname").GetComponent<UIInput>().value = "Jack01";
+                UICamera.Tap(view.transform.FindChild("CreateCharPanel/ButtonCreate").gameObject);
+
+                byte[] request = Received(server, PROTOCOL.CHARACTER_CREATE);
+                Assert.Contains("Jack01", System.Text.Encoding.UTF8.GetString(request));
+                Assert.True(Network.Instance.IsCreateCharacterSent());
+
+                // The creation is answered as a login: the reply reaches the screen's result handler.
+                Network.Instance.SetLoginResult(LoginResult.SUCCESS, player);
+                EngineLoop.RunFrame();
+                Assert.Equal(LoginResult.SUCCESS, creation.serverResult);
+            }
+        }
+
+        [Fact]
         public void TheBackKeyClosesTheOpenOptions()
         {
             ToLobby();

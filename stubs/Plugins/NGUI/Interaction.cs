@@ -68,7 +68,10 @@ public class UIInput : MonoBehaviour
 
     [SerializeField] string mValue = "";
 
-    public string value { get { return mValue; } set { mValue = value ?? ""; } }
+    public string value { get { return mValue; } set { mValue = value ?? ""; if (label != null) label.text = mValue; } }
+
+    /// <summary>The label that shows what is typed.</summary>
+    public UILabel label;
 }
 
 public class UISlider : MonoBehaviour
