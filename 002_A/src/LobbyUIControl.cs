@@ -119,9 +119,9 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 
     void Awake()
     {
-        // The scene name decides which mode this is. Only "FriendScene" counts as a friend's
-        // lobby, and SetOwnerPlayerInfo gets its own flag separately.
-        isFriendLobby = Application.loadedLevelName == "FriendScene";
+        // The scene name decides which mode this is. Only the friend lobby's scene counts as a
+        // friend's lobby, and SetOwnerPlayerInfo gets its own flag separately.
+        isFriendLobby = Application.loadedLevelName == CONSTANTS.SCENE_LOBBY_FRIEND;
 
         MainManager.Instance.IsFinishGame = false;
 
@@ -232,6 +232,10 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
         {
             SetOwnerPlayerInfo(Network.Instance.GetMyInfo());
             EnterLobby();
+        }
+        else
+        {
+            NetworkFriendUnlockVisit(MainManager.Instance.GetFriendLobbyUUID());
         }
 
         CheckInitRequestUserData();
@@ -386,6 +390,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
                 }
 
                 SetOwnerPlayerInfo(visiRoomResult.friendInfo, true);
+                EnterLobby();
 
                 // The partner request goes out only after the room reply has set playerInfo.
                 // SetDeckMember returns early while playerInfo is null, so sending this earlier

@@ -1198,4 +1198,10 @@ public class MainManager : AbstractSingleton<MainManager>
 
     /// <summary>The manager of the scene now shown.</summary>
     public SceneManager currSceneManager = new SceneManager();
+
+    /// <summary>The friend whose lobby GoToFriendLobbyScene went to (the friend lobby asks for the friend's room).</summary>
+    public long GetFriendLobbyUUID()
+    {
+        return friendLobbyUUID;
+    }
 }

@@ -217,6 +217,32 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AFriendsLobbyShowsTheFriendsAvatarFromTheVisitReply()
+        {
+            using (var server = new GameServer())
+            {
+                ToLobby();
+                Connect(server);
+                // The friend's lobby is a lobby scene too.
+                EngineLoop.LevelContents[CONSTANTS.SCENE_LOBBY_FRIEND] = EngineLoop.LevelContents[CONSTANTS.SCENE_LOBBY];
+                MainManager.Instance.GoToFriendLobbyScene(7001, Vector3.zero);
+                byte[] payload = Received(server, PROTOCOL.ReqFriendVisitRoom);
+                Assert.Contains(Windows(payload, 8), w => w.SequenceEqual(BitConverter.GetBytes(7001L)));
+                LobbyUIControl lobby = Shown<LobbyUIControl>();
+                Assert.True(lobby.isFriendLobby);
+
+                // The friend's room as FriendVisitRoomCommand hands it on.
+                Player friend = MainManager.GetAnyPlayerInfo(1, 12, 0, 0, false, null);
+                friend.uuiddb = 7001;
+                Network.Instance.CallbackServerResponse(PROTOCOL.ReqFriendVisitRoom,
+                    new FriendVisitRoomCommand.FriendVisitRoomCommandResult(Network.RESULT_OK, friend, 0));
+                EngineLoop.RunFrame();
+
+                Assert.Same(friend, lobby.GetMyLobbyPlayer().GetComponent<PlayerLogic>().GetPlayerData());
+            }
+        }
+
+        [Fact]
         public void TheBackKeyClosesTheOpenOptions()
         {
             ToLobby();
