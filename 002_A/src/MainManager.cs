@@ -448,13 +448,13 @@ public class MainManager : AbstractSingleton<MainManager>
         EnterStage(gameMode);
     }
 
-    /// <summary>Asks the server to start the stage; the handler hears the answer. False when a start is already on its way.</summary>
+    /// <summary>Asks the server to start the unlimited dungeon (its ready screen's start); the handler hears the answer. False when a start is already on its way.</summary>
     public bool BeginStageByAct(CallbackHandler handler)
     {
         if (stageStartPending)
             return false;
         stageStartPending = true;
-        Network.Instance.SendStageStart((short)mapID, (int)gameMode, stageType, handler, ticketBooster);
+        Network.Instance.SendDungeonUnlimitedStart(handler);
         return true;
     }
 

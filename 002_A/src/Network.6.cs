@@ -352,7 +352,7 @@ public partial class Network : ZTCPPacket {
         this.ResetDungeonTempData();
         this.c0a8c5e7feadfcf94fefc7cc278ca0691 = new StageObject.StageStartResult(stageID, 0, null, null, 0, 0, 0, null, usingBuffItems);
         
-        CallbackServerResponse(PROTOCOL.GAME_START, this.c0a8c5e7feadfcf94fefc7cc278ca0691);
+        CallbackServerResponse(PROTOCOL.CS_DUNGEONUNLIMITED_START, this.c0a8c5e7feadfcf94fefc7cc278ca0691);
     }
 
     public void DungeonNext(int stageID) {

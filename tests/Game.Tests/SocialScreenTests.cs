@@ -276,7 +276,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheUnlimitedDungeonOpensFromItsReadyReplyAndItsStartEntersTheStagesLevel()
+        public void TheUnlimitedDungeonOpensFromItsReadyReplyAndItsDungeonStartEntersTheStagesLevel()
         {
             using (var server = new GameServer())
             {
@@ -294,9 +294,9 @@ namespace Game.Tests
                 DungeonUnlimitedReadyUIControl ready = Shown<DungeonUnlimitedReadyUIControl>();
 
                 UICamera.Tap(ready.transform.GetComponentsInChildren<UIButtonMessage>().Single(b => b.functionName == "TouchStart").gameObject);
-                Received(server, PROTOCOL.STAGE_START);
-                // The start reply as StageStartCommand hands it on: the dungeon's first stage (on map 10002).
-                Network.Instance.StageStart(false, 1, string.Empty, 0, new StageObject.JailInfo[0], new CommonItem[0], 0, 0, new long[0], new List<int>());
+                Received(server, PROTOCOL.DUNGEON_UNLIMITED_START);
+                // The start reply as DungeonUnlimitedStartCommand hands it on: the dungeon's first stage (on map 10002).
+                Network.Instance.DungeonStart(1, string.Empty, new List<int>());
                 EngineLoop.RunFrames(60);
 
                 Assert.Equal("id_0099_city_du", Application.loadedLevelName);
