@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -85,6 +86,30 @@ namespace Game.Tests
 
             Assert.True(gui.IsShown(CommonGUIControl.FLAG_POPUP));
             Assert.Equal(CONSTANTS.SCENE_LOBBY, Application.loadedLevelName);
+        }
+
+        [Fact]
+        public void TheStageFailGuidesTipTakesThePlayerToItsScreen()
+        {
+            LobbyUIControl lobby = OpenLobby();
+            Assert.True(StageFailGuidePopupUI.CanShowGuidePopup(Network.Instance.GetMyInfo()));
+            lobby.ShowStageFailGuidePopup(true);
+            UnityEngine.StandIn.EngineLoop.RunFrames(2);
+
+            StageFailGuidePopupUI guide = Object.FindObjectOfType<StageFailGuidePopupUI>();
+            Assert.True(guide.IsShown());
+            // The list's rows are made for the tips that apply to the player (the row template stays as it is).
+            StageFailGuidePopupScrollItem[] rows = guide.GetComponentsInChildren<StageFailGuidePopupScrollItem>()
+                .Where(r => r.name.EndsWith("(Clone)")).ToArray();
+            Assert.NotEmpty(rows);
+
+            // A row's button takes the player to its tip's screen, closing the guide: the client-only player,
+            // with no parts, is told to buy one in the shop.
+            UICamera.Tap(rows[0].transform.FindChild("BtnMove").gameObject);
+            UnityEngine.StandIn.EngineLoop.RunFrame();
+            ShopUIControl shop = Object.FindObjectOfType<ShopUIControl>();
+            Assert.True(shop != null && shop.gameObject.activeInHierarchy);
+            Assert.False(guide.IsShown());
         }
     }
 }
