@@ -448,13 +448,13 @@ public class MainManager : AbstractSingleton<MainManager>
         EnterStage(gameMode);
     }
 
-    /// <summary>Asks the server to start the stage; the handler hears the answer. False when a start is already on its way.</summary>
+    /// <summary>Asks the server to start the unlimited dungeon (its ready screen's start); the handler hears the answer. False when a start is already on its way.</summary>
     public bool BeginStageByAct(CallbackHandler handler)
     {
         if (stageStartPending)
             return false;
         stageStartPending = true;
-        Network.Instance.SendStageStart((short)mapID, (int)gameMode, stageType, handler, ticketBooster);
+        Network.Instance.SendDungeonUnlimitedStart(handler);
         return true;
     }
 
@@ -1199,4 +1199,10 @@ public class MainManager : AbstractSingleton<MainManager>
 
     /// <summary>The manager of the scene now shown.</summary>
     public SceneManager currSceneManager = new SceneManager();
+
+    /// <summary>The friend whose lobby GoToFriendLobbyScene went to (the friend lobby asks for the friend's room).</summary>
+    public long GetFriendLobbyUUID()
+    {
+        return friendLobbyUUID;
+    }
 }

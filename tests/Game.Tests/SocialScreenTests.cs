@@ -176,6 +176,87 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheCharacterCreationSendsTheNamedCharacterAndTakesTheLoginsReply()
+        {
+            using (var server = new GameServer())
+            {
+                ToLobby();
+                Connect(server);
+                // The login's reply, as LoginCommand hands it on, ends the login in flight.
+                Network.Instance.SetLoginResult(LoginResult.SUCCESS, Network.Instance.GetMyInfo());
+                // As the intro lab opens it: the class carousel over the lab's characters, then the character edit.
+                GameObject view = UnityEngine.Object.Instantiate(ResourceManager.Instance.Load(CONSTANTS.PREFAB_CREATE_CHAR_UI, typeof(GameObject))) as GameObject;
+                NewCreateCharUIControl creation = view.GetComponentInChildren<NewCreateCharUIControl>();
+                var chars = new List<GameObject>();
+                for (int i = 0; i < 4; i++)
+                {
+                    GameObject character = MainManager.CreateOtherPlayer(MainManager.GetAnyPlayerInfo(1, 2, 0, 0, false, null));
+                    character.transform.parent = new GameObject("IntroLabStage" + i * 4).transform;
+                    chars.Add(character);
+                }
+                creation.ShowClassSelection(true, new GameObject("IntroLabStage"), chars);
+                EngineLoop.RunFrame();
+                UICamera.Tap(view.transform.FindChild("ClassSelectionPanel/ButtonSelect").gameObject);
+                Assert.Equal((int)Definitions.Class.Knight, creation.GetSelectedClass());
+
+                Player player = MainManager.GetAnyPlayerInfo(creation.GetSelectedClass(), 1, 0, 0, false, null);
+                creation.ShowClassSelection(false, null, chars);
+                creation.Init(player, MainManager.CreateOtherPlayer(player), true, true);
+                view.transform.FindChild("CreateCharPanel/InputNickname").GetComponent<UIInput>().value = "Jack01";
+                UICamera.Tap(view.transform.FindChild("CreateCharPanel/ButtonCreate").gameObject);
+
+                byte[] request = Received(server, PROTOCOL.CHARACTER_CREATE);
+                Assert.Contains("Jack01", System.Text.Encoding.UTF8.GetString(request));
+                Assert.True(Network.Instance.IsCreateCharacterSent());
+
+                // The creation is answered as a login: the reply reaches the screen's result handler.
+                Network.Instance.SetLoginResult(LoginResult.SUCCESS, player);
+                EngineLoop.RunFrame();
+                Assert.Equal(LoginResult.SUCCESS, creation.serverResult);
+            }
+        }
+
+        [Fact]
+        public void AFriendsLobbyShowsTheFriendsAvatarFromTheVisitReply()
+        {
+            using (var server = new GameServer())
+            {
+                ToLobby();
+                Connect(server);
+                // The friend's lobby is a lobby scene too.
+                EngineLoop.LevelContents[CONSTANTS.SCENE_LOBBY_FRIEND] = EngineLoop.LevelContents[CONSTANTS.SCENE_LOBBY];
+                MainManager.Instance.GoToFriendLobbyScene(7001, Vector3.zero);
+                byte[] payload = Received(server, PROTOCOL.ReqFriendVisitRoom);
+                Assert.Contains(Windows(payload, 8), w => w.SequenceEqual(BitConverter.GetBytes(7001L)));
+                LobbyUIControl lobby = Shown<LobbyUIControl>();
+                Assert.True(lobby.isFriendLobby);
+
+                // The friend's room as FriendVisitRoomCommand hands it on.
+                Player friend = MainManager.GetAnyPlayerInfo(1, 12, 0, 0, false, null);
+                friend.uuiddb = 7001;
+                Network.Instance.CallbackServerResponse(PROTOCOL.ReqFriendVisitRoom,
+                    new FriendVisitRoomCommand.FriendVisitRoomCommandResult(Network.RESULT_OK, friend, 0));
+                EngineLoop.RunFrame();
+
+                Assert.Same(friend, lobby.GetMyLobbyPlayer().GetComponent<PlayerLogic>().GetPlayerData());
+            }
+        }
+
+        [Fact]
+        public void TheBackKeyClosesTheOpenOptions()
+        {
+            ToLobby();
+            UnityPlayer.Player.Tap("LobbyUIControl/OptionButton");
+            EngineLoop.RunFrames(2);
+            SettingUIControl settings = Shown<SettingUIControl>();
+
+            EngineLoop.PressKey(KeyCode.Escape);
+            EngineLoop.RunFrames(2);
+
+            Assert.False(settings != null && settings.gameObject.activeInHierarchy);
+        }
+
+        [Fact]
         public void TheAttendanceReplyOfANewDayOpensTheCalendarWithTheDaysAttendedMarked()
         {
             LobbyUIControl lobby = ToLobby();
@@ -195,7 +276,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheUnlimitedDungeonOpensFromItsReadyReplyAndItsStartEntersTheStagesLevel()
+        public void TheUnlimitedDungeonOpensFromItsReadyReplyAndItsDungeonStartEntersTheStagesLevel()
         {
             using (var server = new GameServer())
             {
@@ -213,9 +294,9 @@ namespace Game.Tests
                 DungeonUnlimitedReadyUIControl ready = Shown<DungeonUnlimitedReadyUIControl>();
 
                 UICamera.Tap(ready.transform.GetComponentsInChildren<UIButtonMessage>().Single(b => b.functionName == "TouchStart").gameObject);
-                Received(server, PROTOCOL.STAGE_START);
-                // The start reply as StageStartCommand hands it on: the dungeon's first stage (on map 10002).
-                Network.Instance.StageStart(false, 1, string.Empty, 0, new StageObject.JailInfo[0], new CommonItem[0], 0, 0, new long[0], new List<int>());
+                Received(server, PROTOCOL.DUNGEON_UNLIMITED_START);
+                // The start reply as DungeonUnlimitedStartCommand hands it on: the dungeon's first stage (on map 10002).
+                Network.Instance.DungeonStart(1, string.Empty, new List<int>());
                 EngineLoop.RunFrames(60);
 
                 Assert.Equal("id_0099_city_du", Application.loadedLevelName);
