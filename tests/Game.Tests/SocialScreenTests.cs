@@ -223,8 +223,6 @@ namespace Game.Tests
             {
                 ToLobby();
                 Connect(server);
-                // The friend's lobby is a lobby scene too.
-                EngineLoop.LevelContents[CONSTANTS.SCENE_LOBBY_FRIEND] = EngineLoop.LevelContents[CONSTANTS.SCENE_LOBBY];
                 MainManager.Instance.GoToFriendLobbyScene(7001, Vector3.zero);
                 byte[] payload = Received(server, PROTOCOL.ReqFriendVisitRoom);
                 Assert.Contains(Windows(payload, 8), w => w.SequenceEqual(BitConverter.GetBytes(7001L)));
