@@ -85,6 +85,36 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ThePlayersHitsKillTheLastMonsterAndTheStageClears()
+        {
+            var options = UnityPlayer.Options.Parse(new[] { "--frames", "20", "--quiet" });
+            UnityPlayer.Player.Start(options);
+            UnityPlayer.Player.Run(options);
+            Network.Instance.GetMyInfo().byClass = 1;
+            MainManager.Instance.LoadStage(10001);
+            EngineLoop.RunFrames(60);
+            StageObject stage = AbstractGlobalInstanceWithMission<StageObject>.GetGlobalInstance();
+            AbstractLogic monster = SpawnMonster(stage, 5001).GetLogic();
+            EngineLoop.RunFrames(30);
+
+            // The player's basic attack (skill 101; its damage ratio is a hidden balance value, 1 here)
+            // hits until the monster's HP is gone: each hit shows its number from the stage's pools.
+            for (int n = 0; n < 20 && monster.GetParameter().GetHP() > 0; n++)
+            {
+                var hit = new AbstractLogic.SFullSkillData();
+                GameDB.Instance.GetData(101, out hit.skillData);
+                hit.skillData.DamageRatio = 1f;
+                monster.BeAttacked(stage.GetMyPlayer(), ActionIndex.ATTACK, ref hit, HitType.Normal);
+                EngineLoop.RunFrames(5);
+            }
+            EngineLoop.RunFrames(60);
+
+            Assert.Equal(0, monster.GetParameter().GetHP());
+            Assert.True(stage.isCleared);
+            Assert.True(MainManager.Instance.gameUI.ResultReceived());
+        }
+
+        [Fact]
         public void AClearedStageShowsItsResultAndGoesBackToTheLobby()
         {
             StageObject stage = StartStage(10001);
