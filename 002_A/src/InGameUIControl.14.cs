@@ -61,7 +61,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 
 			stageManager.SetShadowEnable(false);
 
-			GameObject eventHandler = (Instantiate(AbstractGlobalInstance<SceneResources>.GetGlobalInstance().resources[0]) as GameObject);
+			GameObject eventHandler = (Instantiate(AbstractGlobalInstance<SceneResources>.GetGlobalInstance().resources[(int)SceneResources.Prefab.END_CALL_CAM]) as GameObject);
 			eventHandler.transform.parent = ownPlayer.transform;
 			eventHandler.transform.localPosition = Vector3.zero;
 			eventHandler.transform.localRotation = Quaternion.identity;
@@ -84,7 +84,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 			// is moved to the camera front.
 			ownPlayer.gameObject.SetActive(false);
 
-			GameObject tvCamera = (Instantiate(AbstractGlobalInstance<SceneResources>.GetGlobalInstance().resources[1]) as GameObject);
+			GameObject tvCamera = (Instantiate(AbstractGlobalInstance<SceneResources>.GetGlobalInstance().resources[(int)SceneResources.Prefab.END_CLEANER]) as GameObject);
 			tvCamera.transform.parent = ownPlayer.transform.parent;
 			tvCamera.transform.position = lookat;
 			tvCamera.transform.localRotation = Quaternion.identity;
@@ -97,7 +97,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 			// camera exists.
 			Destroy( eventHandler );
 
-			eventHandler = (Instantiate(AbstractGlobalInstance<SceneResources>.GetGlobalInstance().resources[2])) as GameObject;
+			eventHandler = (Instantiate(AbstractGlobalInstance<SceneResources>.GetGlobalInstance().resources[(int)SceneResources.Prefab.END_CLEANER_CAM])) as GameObject;
 			eventHandler.transform.parent = tvCamera.transform;
 			eventHandler.transform.localPosition = Vector3.zero;
 			eventHandler.transform.localRotation = Quaternion.identity;

@@ -135,10 +135,39 @@ namespace Game.Tests
             Assert.Equal("350", gains.FindChild("Gain_gold").GetComponent<UILabel>().text);
             Assert.Equal("150", gains.FindChild("Gain_exp").GetComponent<UILabel>().text);
             Assert.Equal(3005, gains.FindChild("slot_reward").GetComponentInChildren<CommonUIItemSlot>().GetCommonItem().itemid);
+            // The clear's cutscene (the call, the cleaner and its camera) played to the result's end.
+            Assert.True(MainManager.Instance.IsFinishGame);
+            Assert.NotNull(GameObject.Find("END_CLEANER(Clone)"));
 
             UnityPlayer.Player.Tap("InGameUI/Result/ResultUI/ButtonBox/Home_Btn");
             EngineLoop.RunFrames(60);
             Assert.Equal("SceneNewLobby", Application.loadedLevelName);
+        }
+
+        [Fact]
+        public void AStageTheServerStartedSendsItsFinishWhenCleared()
+        {
+            using (var server = new GameServer())
+            {
+                Connect(server);
+                // The stage start's reply (StageStartCommand) gives the stage its key; the map's level loads.
+                Network.Instance.StageStart(true, 10001, "stage-key", 0, null, null, 0, 0, new long[0], null);
+                MainManager.Instance.LoadStage(10001);
+                EngineLoop.RunFrames(60);
+                StageObject stage = AbstractGlobalInstanceWithMission<StageObject>.GetGlobalInstance();
+                NetworkObject monster = SpawnMonster(stage, 5001);
+                EngineLoop.RunFrames(30);
+
+                monster.GetLogic().BeDead();
+                stage.SetObjectActive(monster, false, true);
+
+                // The finish carries the stage's key, after the result: a win (the HUD's GAME_RESULT.WIN, 1).
+                byte[] finish = Received(server, PROTOCOL.STAGE_FINISH2).Payload;
+                int key = System.Text.Encoding.ASCII.GetString(finish).IndexOf("stage-key");
+                Assert.True(key > 2);
+                Assert.Equal(1, finish[key - 3]);
+                Assert.True(stage.isCleared);
+            }
         }
 
         [Fact]
