@@ -200,6 +200,9 @@ namespace Game.Tests
             Assert.False(stage.isCleared);
             Assert.Equal(MissionManager.FinishReason.PLAYER_DEATH, stage.reason);
             Assert.True(MainManager.Instance.gameUI.ResultReceived());
+            // The loss plays its close-up (the main camera's follow script) to the result's end.
+            for (int n = 0; n < 300 && !MainManager.Instance.IsFinishGame; n++) EngineLoop.RunFrame();
+            Assert.True(MainManager.Instance.IsFinishGame);
         }
 
         [Fact]
