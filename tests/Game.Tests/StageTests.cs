@@ -171,13 +171,28 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void AnUnlimitedDungeonsFinishShowsItsScoreOnTheResultScreen()
+        public void ThePlayersDeathEndsAnUnlimitedDungeonWithItsScoreOnTheResultScreen()
         {
-            StartStage(1);
-            // The finish reply's result, as DungeonUnlimitedFinishResult hands it to the HUD.
-            MainManager.Instance.gameUI.ShowDungeonUnlimitedResultGUI(
-                new DungeonUnlimitedFinishCommand.DungeonUnlimitedFinishCommandResult(1) { score = 1234 });
-            EngineLoop.RunFrames(150);
+            using (var server = new GameServer())
+            {
+                Connect(server);
+                // The dungeon's start reply (DungeonUnlimitedStartCommand) gives it its key; its level loads.
+                Network.Instance.DungeonStart(1, "dungeon-key", new System.Collections.Generic.List<int>());
+                MainManager.Instance.LoadStage(1);
+                EngineLoop.RunFrames(60);
+                StageObject stage = AbstractGlobalInstanceWithMission<StageObject>.GetGlobalInstance();
+
+                // The player's death ends the dungeon: its finish goes out with the dungeon's key.
+                stage.GetMyPlayer().BeDead();
+                stage.ContinuePopupResult(false);
+                byte[] finish = Received(server, PROTOCOL.DUNGEON_UNLIMITED_FINISH).Payload;
+                Assert.Contains("dungeon-key", System.Text.Encoding.ASCII.GetString(finish));
+
+                // The finish reply's result, as DungeonUnlimitedFinishCommand hands it on.
+                Network.Instance.CallbackServerResponse(PROTOCOL.DUNGEON_UNLIMITED_FINISH,
+                    new DungeonUnlimitedFinishCommand.DungeonUnlimitedFinishCommandResult(1) { score = 1234 });
+                EngineLoop.RunFrames(150);
+            }
 
             Transform gains = GameObject.Find("InGameUI").transform.FindChild("Result/ResultUI");
             Assert.Equal("1234", gains.FindChild("Gain_score").GetComponent<UILabel>().text);
