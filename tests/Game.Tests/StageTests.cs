@@ -135,9 +135,11 @@ namespace Game.Tests
             Assert.Equal("350", gains.FindChild("Gain_gold").GetComponent<UILabel>().text);
             Assert.Equal("150", gains.FindChild("Gain_exp").GetComponent<UILabel>().text);
             Assert.Equal(3005, gains.FindChild("slot_reward").GetComponentInChildren<CommonUIItemSlot>().GetCommonItem().itemid);
-            // The clear's cutscene (the call, the cleaner and its camera) played to the result's end.
+            // The clear's cutscene (the call, the cleaner and its camera) played to the result's end: its
+            // cleaner stands on the level (the preload's copies of the resources stand before the camera).
             Assert.True(MainManager.Instance.IsFinishGame);
-            Assert.NotNull(GameObject.Find("END_CLEANER(Clone)"));
+            Assert.Contains(Object.FindObjectsOfType<Animation>(), a => a.name == "END_CLEANER(Clone)" &&
+                (a.transform.parent == null || a.transform.parent.GetComponent<Camera>() == null));
 
             UnityPlayer.Player.Tap("InGameUI/Result/ResultUI/ButtonBox/Home_Btn");
             EngineLoop.RunFrames(60);
