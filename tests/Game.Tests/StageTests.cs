@@ -85,6 +85,36 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ThePlayersHitsKillTheLastMonsterAndTheStageClears()
+        {
+            var options = UnityPlayer.Options.Parse(new[] { "--frames", "20", "--quiet" });
+            UnityPlayer.Player.Start(options);
+            UnityPlayer.Player.Run(options);
+            Network.Instance.GetMyInfo().byClass = 1;
+            MainManager.Instance.LoadStage(10001);
+            EngineLoop.RunFrames(60);
+            StageObject stage = AbstractGlobalInstanceWithMission<StageObject>.GetGlobalInstance();
+            AbstractLogic monster = SpawnMonster(stage, 5001).GetLogic();
+            EngineLoop.RunFrames(30);
+
+            // The player's basic attack (skill 101; its damage ratio is a hidden balance value, 1 here)
+            // hits until the monster's HP is gone: each hit shows its number from the stage's pools.
+            for (int n = 0; n < 20 && monster.GetParameter().GetHP() > 0; n++)
+            {
+                var hit = new AbstractLogic.SFullSkillData();
+                GameDB.Instance.GetData(101, out hit.skillData);
+                hit.skillData.DamageRatio = 1f;
+                monster.BeAttacked(stage.GetMyPlayer(), ActionIndex.ATTACK, ref hit, HitType.Normal);
+                EngineLoop.RunFrames(5);
+            }
+            EngineLoop.RunFrames(60);
+
+            Assert.Equal(0, monster.GetParameter().GetHP());
+            Assert.True(stage.isCleared);
+            Assert.True(MainManager.Instance.gameUI.ResultReceived());
+        }
+
+        [Fact]
         public void AClearedStageShowsItsResultAndGoesBackToTheLobby()
         {
             StageObject stage = StartStage(10001);
@@ -105,6 +135,11 @@ namespace Game.Tests
             Assert.Equal("350", gains.FindChild("Gain_gold").GetComponent<UILabel>().text);
             Assert.Equal("150", gains.FindChild("Gain_exp").GetComponent<UILabel>().text);
             Assert.Equal(3005, gains.FindChild("slot_reward").GetComponentInChildren<CommonUIItemSlot>().GetCommonItem().itemid);
+            // The clear's cutscene (the call, the cleaner and its camera) played to the result's end: its
+            // cleaner stands on the level (the preload's copies of the resources stand before the camera).
+            Assert.True(MainManager.Instance.IsFinishGame);
+            Assert.Contains(Object.FindObjectsOfType<Animation>(), a => a.name == "END_CLEANER(Clone)" &&
+                (a.transform.parent == null || a.transform.parent.GetComponent<Camera>() == null));
 
             UnityPlayer.Player.Tap("InGameUI/Result/ResultUI/ButtonBox/Home_Btn");
             EngineLoop.RunFrames(60);
@@ -112,13 +147,54 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void AnUnlimitedDungeonsFinishShowsItsScoreOnTheResultScreen()
+        public void AStageTheServerStartedSendsItsFinishWhenCleared()
         {
-            StartStage(1);
-            // The finish reply's result, as DungeonUnlimitedFinishResult hands it to the HUD.
-            MainManager.Instance.gameUI.ShowDungeonUnlimitedResultGUI(
-                new DungeonUnlimitedFinishCommand.DungeonUnlimitedFinishCommandResult(1) { score = 1234 });
-            EngineLoop.RunFrames(150);
+            using (var server = new GameServer())
+            {
+                Connect(server);
+                // The stage start's reply (StageStartCommand) gives the stage its key; the map's level loads.
+                Network.Instance.StageStart(true, 10001, "stage-key", 0, null, null, 0, 0, new long[0], null);
+                MainManager.Instance.LoadStage(10001);
+                EngineLoop.RunFrames(60);
+                StageObject stage = AbstractGlobalInstanceWithMission<StageObject>.GetGlobalInstance();
+                NetworkObject monster = SpawnMonster(stage, 5001);
+                EngineLoop.RunFrames(30);
+
+                monster.GetLogic().BeDead();
+                stage.SetObjectActive(monster, false, true);
+
+                // The finish carries the stage's key, after the result: a win (the HUD's GAME_RESULT.WIN, 1).
+                byte[] finish = Received(server, PROTOCOL.STAGE_FINISH2).Payload;
+                int key = System.Text.Encoding.ASCII.GetString(finish).IndexOf("stage-key");
+                Assert.True(key > 2);
+                Assert.Equal(1, finish[key - 3]);
+                Assert.True(stage.isCleared);
+            }
+        }
+
+        [Fact]
+        public void ThePlayersDeathEndsAnUnlimitedDungeonWithItsScoreOnTheResultScreen()
+        {
+            using (var server = new GameServer())
+            {
+                Connect(server);
+                // The dungeon's start reply (DungeonUnlimitedStartCommand) gives it its key; its level loads.
+                Network.Instance.DungeonStart(1, "dungeon-key", new System.Collections.Generic.List<int>());
+                MainManager.Instance.LoadStage(1);
+                EngineLoop.RunFrames(60);
+                StageObject stage = AbstractGlobalInstanceWithMission<StageObject>.GetGlobalInstance();
+
+                // The player's death ends the dungeon: its finish goes out with the dungeon's key.
+                stage.GetMyPlayer().BeDead();
+                stage.ContinuePopupResult(false);
+                byte[] finish = Received(server, PROTOCOL.DUNGEON_UNLIMITED_FINISH).Payload;
+                Assert.Contains("dungeon-key", System.Text.Encoding.ASCII.GetString(finish));
+
+                // The finish reply's result, as DungeonUnlimitedFinishCommand hands it on.
+                Network.Instance.CallbackServerResponse(PROTOCOL.DUNGEON_UNLIMITED_FINISH,
+                    new DungeonUnlimitedFinishCommand.DungeonUnlimitedFinishCommandResult(1) { score = 1234 });
+                EngineLoop.RunFrames(150);
+            }
 
             Transform gains = GameObject.Find("InGameUI").transform.FindChild("Result/ResultUI");
             Assert.Equal("1234", gains.FindChild("Gain_score").GetComponent<UILabel>().text);
@@ -141,6 +217,9 @@ namespace Game.Tests
             Assert.False(stage.isCleared);
             Assert.Equal(MissionManager.FinishReason.PLAYER_DEATH, stage.reason);
             Assert.True(MainManager.Instance.gameUI.ResultReceived());
+            // The loss plays its close-up (the main camera's follow script) to the result's end.
+            for (int n = 0; n < 300 && !MainManager.Instance.IsFinishGame; n++) EngineLoop.RunFrame();
+            Assert.True(MainManager.Instance.IsFinishGame);
         }
 
         [Fact]
