@@ -24,6 +24,19 @@ public partial class AbstractLogic : MonoBehaviour
 	protected virtual float GetDelayDeathTime() { return GetDelayTime(); }
 
 	/// <summary>
+	/// The after-death steps under the name PrepareCoroutine starts them by (at a stage player's
+	/// Awake): a character that is not dead leaves at once; a dead one takes its AfterDeath.
+	/// </summary>
+	protected IEnumerator AfterDead(AttackUpdateParam param)
+	{
+		if (!IsDead())
+		{
+			yield break;
+		}
+		yield return StartCoroutine(AfterDeath());
+	}
+
+	/// <summary>
 	/// Damage that bypasses the attack rolls: a barrier takes it first unless it is ignored.
 	/// </summary>
 	public virtual void ForceToDamage(int damage, bool ignoreBarrier = false, int element = 0, float elementResistance = 0)

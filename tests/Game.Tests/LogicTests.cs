@@ -15,7 +15,8 @@ namespace Game.Tests
     /// starts it: a spawned monster wakes without a fault, runs the AI its Init builds, and its
     /// death clears the stage's mission; a potion used from the HUD's item button heals and is used up;
     /// the client-only login's player plays its class; a tapped skill button hits a monster in range;
-    /// auto play aims the player at the monster next to it.
+    /// auto play aims the player at the monster next to it; a stage player wakes with its
+    /// after-death steps and plays on alive.
     /// </summary>
     [Collection("EngineLoop")]
     public class LogicTests
@@ -280,6 +281,39 @@ namespace Game.Tests
 
             Assert.True(stats.GetHP() < before);
             Assert.True(button.GetComponent<InGameUISkillButton>().IsCoolingDown());
+        }
+
+        static string Logged(System.Action run)
+        {
+            var log = new StringWriter();
+            TextWriter console = Console.Out;
+            Console.SetOut(log);
+            try
+            {
+                run();
+            }
+            finally
+            {
+                Console.SetOut(console);
+            }
+            return log.ToString();
+        }
+
+        [Fact]
+        public void AStagePlayerWakesWithItsAfterDeathStepsAndPlaysOnAlive()
+        {
+            // The stage player's Awake starts its after-death steps by name (AfterDead); alive, it
+            // leaves them at once, so the stage runs on past the two seconds a death takes to end it.
+            StageObject stage = null;
+            string log = Logged(() =>
+            {
+                stage = StartStage();
+                EngineLoop.RunFrames(90);
+            });
+
+            Assert.DoesNotContain("Coroutine 'AfterDead' couldn't be started", log);
+            Assert.True(stage.IsStageActive());
+            Assert.False(stage.GetMyPlayer().IsDead());
         }
 
         [Fact]
