@@ -68,7 +68,7 @@ public partial class CharacterLogic : AbstractLogic
 					num = (int)this._skillSlotInfo[i];
 				}
 				GameDB.Skills skillData;
-				if (AbstractSingleton<GameDB>.Instance.GetData((ushort)num, out skillData))
+				if (AbstractSingleton<GameDB>.Instance.GetData(num, out skillData))
 				{
 					AbstractSingleton<Logger>.Instance.DE_LOG("AfterCharacterCreated character.name : " + base.name + " slotNumber: " + num + " skillInfo.ReqLevel : " + skillData.Req_Level);
 					string text = null;

@@ -75,7 +75,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
 	public bool GetData(int _nSkillID, out Skills _dataSkill)
 	{
 		bool bResult = _tSkills.TryGetValue(_nSkillID, out _dataSkill);
-		if (bResult == false && _nSkillID != 0)
+		if (bResult == false && _nSkillID > 0)
 		{
 			AbstractSingleton<Logger>.Instance.LOG_ERROR("GameDB에 해당 스킬이 정의되어 있지 않음 ID : " + _nSkillID);
 		}

@@ -16,7 +16,7 @@ namespace Game.Tests
     /// death clears the stage's mission; a potion used from the HUD's item button heals and is used up;
     /// the client-only login's player plays its class; a tapped skill button hits a monster in range;
     /// auto play aims the player at the monster next to it; a stage player wakes with its
-    /// after-death steps and plays on alive.
+    /// after-death steps and plays on alive; empty skill slots look up no skill.
     /// </summary>
     [Collection("EngineLoop")]
     public class LogicTests
@@ -314,6 +314,17 @@ namespace Game.Tests
             Assert.DoesNotContain("Coroutine 'AfterDead' couldn't be started", log);
             Assert.True(stage.IsStageActive());
             Assert.False(stage.GetMyPlayer().IsDead());
+        }
+
+        [Fact]
+        public void TheStagePlayersEmptySkillSlotsLookUpNoSkill()
+        {
+            // The logged-in player has no skill in its slots (-1, "no skill"): no slot asks the
+            // skill table for a skill it lacks.
+            string log = Logged(() => StartStage());
+
+            Assert.DoesNotContain("ID : 65535", log);
+            Assert.DoesNotContain("ID : -1", log);
         }
 
         [Fact]
