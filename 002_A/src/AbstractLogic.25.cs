@@ -107,7 +107,9 @@ public partial class AbstractLogic : MonoBehaviour
 
 	/// <summary>
 	/// The logic step of each frame: an attack or skill whose action has played out goes back to
-	/// idle.
+	/// idle. While the character holds a live attack target, the AI's attackable-lost timer reads
+	/// now, so once the target is lost it keeps the moment it was lost (the attack-range
+	/// transitions look within their interval of it).
 	/// </summary>
 	protected virtual void UpdateLogicState()
 	{
@@ -115,6 +117,10 @@ public partial class AbstractLogic : MonoBehaviour
 		{
 			currentSkillAction = ActionIndex.CANT_USE;
 			ChangeState(LogicState.IDLE);
+		}
+		if (attackTarget != null && !attackTarget.IsDead())
+		{
+			SetVariable(MacroDefine.ROLE_LOGIC_ATTACKABLE_LOST_TIMER, MainManager.Instance.GetTime());
 		}
 	}
 

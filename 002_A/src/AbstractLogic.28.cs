@@ -58,9 +58,10 @@ public partial class AbstractLogic : MonoBehaviour
 	public AbstractLogic GetAggroTarget() { return attackTarget; }
 
 	/// <summary>
-	/// The target of the one this character belongs to.
+	/// The target of the one this character belongs to; a character that belongs to no one is its
+	/// own owner (as its owner's attack range is its own), so its own target.
 	/// </summary>
-	public AbstractLogic GetOwnerTarget() { return ownerLogic != null ? ownerLogic.attackTarget : null; }
+	public AbstractLogic GetOwnerTarget() { return ownerLogic != null ? ownerLogic.attackTarget : attackTarget; }
 
 	public float GetOwnerAttackRange() { return ownerLogic != null ? ownerLogic.GetAttackRange() : GetAttackRange(); }
 
@@ -312,7 +313,16 @@ public partial class AbstractLogic : MonoBehaviour
 		return itemCounts != null && itemCounts.TryGetValue(itemType, out count) ? count : 0;
 	}
 
-	public void SetStateAttack() { ChangeState(LogicState.ATTACK); }
+	/// <summary>
+	/// The AI's attack command: an attack on the selected target starts unless one is under way.
+	/// </summary>
+	public void SetStateAttack()
+	{
+		if (!WillDoAttackTiming())
+		{
+			StartSkillEffect(true);
+		}
+	}
 
 	public void SetStateRepeatAttack(bool on)
 	{

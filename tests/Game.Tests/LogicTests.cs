@@ -15,8 +15,8 @@ namespace Game.Tests
     /// starts it: a spawned monster wakes without a fault, runs the AI its Init builds, and its
     /// death clears the stage's mission; a potion used from the HUD's item button heals and is used up;
     /// the client-only login's player plays its class; a tapped skill button hits a monster in range;
-    /// auto play aims the player at the monster next to it; a stage player wakes with its
-    /// after-death steps and plays on alive; empty skill slots look up no skill.
+    /// auto play aims the player at the monster next to it and goes on to attack it; a stage
+    /// player wakes with its after-death steps and plays on alive; empty skill slots look up no skill.
     /// </summary>
     [Collection("EngineLoop")]
     public class LogicTests
@@ -328,7 +328,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void AutoPlayAimsThePlayerAtTheMonsterNextToIt()
+        public void AutoPlayAimsThePlayerAtTheMonsterNextToItAndAttacksIt()
         {
             StageObject stage = StartStage();
             AbstractLogic player = stage.GetMyPlayer();
@@ -345,6 +345,8 @@ namespace Game.Tests
 
             Assert.True(stage.isAutoAttack);
             Assert.Same(monster, player.GetAttackTarget());
+            // With the monster in reach, the auto AI goes on from finding to its attack.
+            Assert.True(player.IsInLogicState(AbstractLogic.LogicState.ATTACK));
         }
 
         [Fact]
