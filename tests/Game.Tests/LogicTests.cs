@@ -15,7 +15,8 @@ namespace Game.Tests
     /// starts it: a spawned monster wakes without a fault, runs the AI its Init builds, and its
     /// death clears the stage's mission; a potion used from the HUD's item button heals and is used up;
     /// the client-only login's player plays its class; a tapped skill button hits a monster in range;
-    /// auto play aims the player at the monster next to it.
+    /// auto play aims the player at the monster next to it and goes on to attack it; a stage
+    /// player wakes with its after-death steps and plays on alive; empty skill slots look up no skill.
     /// </summary>
     [Collection("EngineLoop")]
     public class LogicTests
@@ -282,8 +283,52 @@ namespace Game.Tests
             Assert.True(button.GetComponent<InGameUISkillButton>().IsCoolingDown());
         }
 
+        static string Logged(System.Action run)
+        {
+            var log = new StringWriter();
+            TextWriter console = Console.Out;
+            Console.SetOut(log);
+            try
+            {
+                run();
+            }
+            finally
+            {
+                Console.SetOut(console);
+            }
+            return log.ToString();
+        }
+
         [Fact]
-        public void AutoPlayAimsThePlayerAtTheMonsterNextToIt()
+        public void AStagePlayerWakesWithItsAfterDeathStepsAndPlaysOnAlive()
+        {
+            // The stage player's Awake starts its after-death steps by name (AfterDead); alive, it
+            // leaves them at once, so the stage runs on past the two seconds a death takes to end it.
+            StageObject stage = null;
+            string log = Logged(() =>
+            {
+                stage = StartStage();
+                EngineLoop.RunFrames(90);
+            });
+
+            Assert.DoesNotContain("Coroutine 'AfterDead' couldn't be started", log);
+            Assert.True(stage.IsStageActive());
+            Assert.False(stage.GetMyPlayer().IsDead());
+        }
+
+        [Fact]
+        public void TheStagePlayersEmptySkillSlotsLookUpNoSkill()
+        {
+            // The logged-in player has no skill in its slots (-1, "no skill"): no slot asks the
+            // skill table for a skill it lacks.
+            string log = Logged(() => StartStage());
+
+            Assert.DoesNotContain("ID : 65535", log);
+            Assert.DoesNotContain("ID : -1", log);
+        }
+
+        [Fact]
+        public void AutoPlayAimsThePlayerAtTheMonsterNextToItAndAttacksIt()
         {
             StageObject stage = StartStage();
             AbstractLogic player = stage.GetMyPlayer();
@@ -300,6 +345,8 @@ namespace Game.Tests
 
             Assert.True(stage.isAutoAttack);
             Assert.Same(monster, player.GetAttackTarget());
+            // With the monster in reach, the auto AI goes on from finding to its attack.
+            Assert.True(player.IsInLogicState(AbstractLogic.LogicState.ATTACK));
         }
 
         [Fact]
