@@ -175,6 +175,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 			}
 			resultReady = true;
 			ShowResultGUI(result);
+			ShowRevivalPopup();
 			yield return new WaitForSeconds(1.0f);
 
 			// The music comes back only after the result GUI has been up for a second.

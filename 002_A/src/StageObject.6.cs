@@ -1137,15 +1137,19 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
 	}
 
 	/// <summary>
-	/// The continue popup answered: yes revives the player, no ends the stage lost.
+	/// The continue popup answered: going on (false: the HUD's revival and its retry) revives the
+	/// player and the stage's missions go on; giving up ends the stage lost.
 	/// </summary>
-	public void ContinuePopupResult(bool revive)
+	public void ContinuePopupResult(bool giveUp)
 	{
 		m_reviveCheckShown = false;
-		if (revive)
+		if (!giveUp)
 		{
 			m_revivalCount++;
 			missionPaused = false;
+			AbstractSingleton<MainManager>.Instance.IsFinishGame = false;
+			GetMyPlayer().Revive();
+			StartMission();
 		}
 		else
 		{

@@ -186,7 +186,9 @@ namespace Game.Tests
 
                 // The player's death ends the dungeon: its finish goes out with the dungeon's key.
                 stage.GetMyPlayer().BeDead();
-                stage.ContinuePopupResult(false);
+                // The death's report to the stage, as the player's AfterDeath makes it (the name its
+                // coroutine starts under is a hidden string, empty by default).
+                stage.FinishMission(false, MissionManager.FinishReason.PLAYER_DEATH, null);
                 byte[] finish = Received(server, PROTOCOL.DUNGEON_UNLIMITED_FINISH).Payload;
                 Assert.Contains("dungeon-key", System.Text.Encoding.ASCII.GetString(finish));
 
@@ -209,8 +211,9 @@ namespace Game.Tests
             EngineLoop.RunFrames(30);
 
             stage.GetMyPlayer().BeDead();
-            // The player takes no revival.
-            stage.ContinuePopupResult(false);
+            // The death's report to the stage, as the player's AfterDeath makes it (the name its
+            // coroutine starts under is a hidden string, empty by default).
+            stage.FinishMission(false, MissionManager.FinishReason.PLAYER_DEATH, null);
             EngineLoop.RunFrames(10);
 
             Assert.True(stage.isFinished);
@@ -220,6 +223,37 @@ namespace Game.Tests
             // The loss plays its close-up (the main camera's follow script) to the result's end.
             for (int n = 0; n < 300 && !MainManager.Instance.IsFinishGame; n++) EngineLoop.RunFrame();
             Assert.True(MainManager.Instance.IsFinishGame);
+        }
+
+        [Fact]
+        public void ThePlayerRevivesFromTheLossPopupAndTheStageGoesOn()
+        {
+            StageObject stage = StartStage(10001);
+            NetworkObject monster = SpawnMonster(stage, 5001);
+            EngineLoop.RunFrames(30);
+
+            // The death fails the stage; its result offers the revival popup.
+            stage.GetMyPlayer().BeDead();
+            stage.FinishMission(false, MissionManager.FinishReason.PLAYER_DEATH, null);
+            Transform popup = GameObject.Find("InGameUI").transform.FindChild("Result/RevivalPopup");
+            for (int n = 0; n < 300 && !popup.gameObject.activeInHierarchy; n++) EngineLoop.RunFrame();
+            Assert.True(stage.isFinished);
+            Assert.True(popup.gameObject.activeInHierarchy);
+
+            // Client-only, the revival needs no purchase: the player lives again and the match is back.
+            UnityPlayer.Player.Tap("InGameUI/Result/RevivalPopup/btn_revival");
+            EngineLoop.RunFrames(10);
+            Assert.False(stage.GetMyPlayer().IsDead());
+            Assert.True(stage.GetMyPlayer().GetParameter().GetHP() > 0);
+            Assert.False(stage.isFinished);
+            Assert.False(popup.gameObject.activeInHierarchy);
+            Assert.True(MainManager.Instance.IsGameStarted());
+
+            // The stage goes on: its last monster's death clears it.
+            monster.GetLogic().BeDead();
+            stage.SetObjectActive(monster, false, true);
+            EngineLoop.RunFrames(60);
+            Assert.True(stage.isCleared);
         }
 
         [Fact]
@@ -241,7 +275,7 @@ namespace Game.Tests
 
                 stage.GetMyPlayer().BeDead();
                 EngineLoop.RunFrames(90);
-                stage.ContinuePopupResult(false);
+                stage.FinishMission(false, MissionManager.FinishReason.PLAYER_DEATH, null);
 
                 Assert.Equal(CONSTANTS.ARENA_BATTLE_RESULT_LOSE, Received(server, PROTOCOL.ARENA_FINISH).Payload.Last());
             }
