@@ -307,11 +307,20 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
 	}
 
 	/// <summary>
-	/// The end of the stage init: the game of the stage starts.
+	/// The end of the stage init: what Preload queued is loaded (with the dungeon's pools) and its
+	/// warm-up copies are put away after their first frame; the game of the stage starts.
 	/// </summary>
 	void OnStageReady()
 	{
+		AbstractGlobalInstance<SceneResources>.GetGlobalInstance().LoadModelDone();
+		StartCoroutine(PutAwayPreloadedResources());
 		StartGame();
+	}
+
+	IEnumerator PutAwayPreloadedResources()
+	{
+		yield return null;
+		AbstractGlobalInstance<SceneResources>.GetGlobalInstance().RemoveAll();
 	}
 
 	/// <summary>

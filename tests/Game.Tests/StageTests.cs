@@ -295,6 +295,21 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheDungeonsPreloadBuildsItsPoolsAndPutsItsWarmUpCopiesAway()
+        {
+            StageObject stage = StartStage(1);
+            EngineLoop.RunFrames(5);
+
+            // The preload's warm-up copies (before the camera) are hidden once the stage has started.
+            Assert.DoesNotContain(Camera.main.GetComponentsInChildren<Transform>(), t => t.name.EndsWith("(Clone)"));
+            // A damage number comes from the dungeon's pool, hidden as asked.
+            SceneResources.PoolObject number = MainManager.Instance.sceneResources.GetPoolObject(SceneResources.Prefab.DAMAGE_NUMBER, false);
+            Assert.NotNull(number);
+            Assert.Equal("DAMAGE_NUMBER(Clone)", number.obj.name);
+            Assert.False(number.obj.activeSelf);
+        }
+
+        [Fact]
         public void AWaveWhoseMonstersAreAllDestroyedStartsTheNextWave()
         {
             StageObject stage = StartStage(1);
