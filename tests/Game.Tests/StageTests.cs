@@ -247,6 +247,7 @@ namespace Game.Tests
             Assert.True(stage.GetMyPlayer().GetParameter().GetHP() > 0);
             Assert.False(stage.isFinished);
             Assert.False(popup.gameObject.activeInHierarchy);
+            Assert.False(GameObject.Find("InGameUI").transform.FindChild("Result/ResultDim").gameObject.activeInHierarchy);
             Assert.True(MainManager.Instance.IsGameStarted());
 
             // The stage goes on: its last monster's death clears it.
