@@ -307,11 +307,20 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
 	}
 
 	/// <summary>
-	/// The end of the stage init: the game of the stage starts.
+	/// The end of the stage init: what Preload queued is loaded (with the dungeon's pools) and its
+	/// warm-up copies are put away after their first frame; the game of the stage starts.
 	/// </summary>
 	void OnStageReady()
 	{
+		AbstractGlobalInstance<SceneResources>.GetGlobalInstance().LoadModelDone();
+		StartCoroutine(PutAwayPreloadedResources());
 		StartGame();
+	}
+
+	IEnumerator PutAwayPreloadedResources()
+	{
+		yield return null;
+		AbstractGlobalInstance<SceneResources>.GetGlobalInstance().RemoveAll();
 	}
 
 	/// <summary>
@@ -1137,15 +1146,19 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
 	}
 
 	/// <summary>
-	/// The continue popup answered: yes revives the player, no ends the stage lost.
+	/// The continue popup answered: going on (false: the HUD's revival and its retry) revives the
+	/// player and the stage's missions go on; giving up ends the stage lost.
 	/// </summary>
-	public void ContinuePopupResult(bool revive)
+	public void ContinuePopupResult(bool giveUp)
 	{
 		m_reviveCheckShown = false;
-		if (revive)
+		if (!giveUp)
 		{
 			m_revivalCount++;
 			missionPaused = false;
+			AbstractSingleton<MainManager>.Instance.IsFinishGame = false;
+			GetMyPlayer().Revive();
+			StartMission();
 		}
 		else
 		{
