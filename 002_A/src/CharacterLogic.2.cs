@@ -17,7 +17,8 @@ public partial class CharacterLogic : AbstractLogic
 	protected NetworkObject characterInfo { get { return networkObject; } }
 
 	/// <summary>
-	/// The player the character is made of; outside a UI view the parameters follow its level.
+	/// The player the character is made of; outside a UI view the parameters follow its level and
+	/// the character takes its class's resource.
 	/// </summary>
 	public virtual void SetPlayerData(Player d, bool forUI = false, bool use3DResource = true, bool forCreation = false)
 	{
@@ -26,6 +27,12 @@ public partial class CharacterLogic : AbstractLogic
 		{
 			base.parameter.SetLV(d.level);
 			base.RefreshParameter(false);
+			// The class's row names the character's resource: its look and its attacks' clips.
+			if (use3DResource && base.appearanceObject != null && AbstractSingleton<GameDB>.Instance.GetData(d.byClass, out this._status, false))
+			{
+				AbstractSingleton<GameDB>.Instance.GetData(this._status.Resource, out this.characterResource);
+				base.appearanceObject.LoadModel(this._status.Resource);
+			}
 			// The character is set up from its data: its skills (and, for the own character, the
 			// HUD's buttons, which a subclass then fills further).
 			AfterCharacterCreated(d.byClass, this.characterInfo.IsMyCharacter());
@@ -48,13 +55,19 @@ public partial class CharacterLogic : AbstractLogic
 	}
 
 	/// <summary>
-	/// Each skill's clip plays for its button action (from 16, in the list's order).
+	/// Each skill's clip plays for its button action (from 16, in the list's order); the class's
+	/// attack series (its particle skills) plays from the first attack, so each attack has its skill.
 	/// </summary>
 	protected void InsertAnimationClip(bool isMine, List<GameDB.SkillResourceName> skills, ActionIndex idleAction, bool loopIdle)
 	{
 		if (this.actionObject == null || skills == null)
 		{
 			return;
+		}
+		List<GameDB.SkillResourceName> attackSerial;
+		if (base.appearanceObject != null && AbstractSingleton<GameDB>.Instance.GetData(this._player.byClass, out attackSerial))
+		{
+			base.appearanceObject.SetupSkillAnimation(this.actionObject, attackSerial, ActionIndex.ATTACK1);
 		}
 		for (int i = 0; i < skills.Count; i++)
 		{

@@ -46,4 +46,13 @@ public partial class GameDB : AbstractSingleton<GameDB>
 			return false;
 		}
 	}
+
+	/// <summary>
+	/// A class's attack series: the resource names of its particle skills (Type2
+	/// SKILL_TYPE2_PARTICLE), in name order, as the skill table's load gathers them.
+	/// </summary>
+	public bool GetData(int _nClassID, out List<SkillResourceName> _dataSkillResourceNames)
+	{
+		return _tSkillResourceNames.TryGetValue(_nClassID, out _dataSkillResourceNames);
+	}
 }

@@ -16,7 +16,8 @@ namespace Game.Tests
     /// death clears the stage's mission; a potion used from the HUD's item button heals and is used up;
     /// the client-only login's player plays its class; a tapped skill button hits a monster in range;
     /// auto play aims the player at the monster next to it and goes on to attack it; a stage
-    /// player wakes with its after-death steps and plays on alive; empty skill slots look up no skill.
+    /// player wakes with its after-death steps and plays on alive; empty skill slots look up no skill;
+    /// auto play's normal attacks (the class's attack skill) take the monster's HP down to its death.
     /// </summary>
     [Collection("EngineLoop")]
     public class LogicTests
@@ -346,7 +347,38 @@ namespace Game.Tests
             Assert.True(stage.isAutoAttack);
             Assert.Same(monster, player.GetAttackTarget());
             // With the monster in reach, the auto AI goes on from finding to its attack.
-            Assert.True(player.IsInLogicState(AbstractLogic.LogicState.ATTACK));
+            Assert.Equal(ActionIndex.ATTACK, player.GetComponent<ActionObject>().GetCurrentActionIndex());
+        }
+
+        [Fact]
+        public void AutoPlaysNormalAttacksTakeTheMonsterNextToThePlayersHPDown()
+        {
+            StageObject stage = StartStage();
+            AbstractLogic player = stage.GetMyPlayer();
+            MonsterLogic monster = SpawnMonster(stage);
+            monster.transform.position = player.transform.position + new Vector3(1f, 0f, 0f);
+            MainManager.Instance.sceneResources.resources[(int)SceneResources.Prefab.CLICK] = new GameObject("Click");
+            // The class's attack (its immediate skill 100) has a hidden damage ratio (0 here): the
+            // test gives it 1.
+            var skills = (System.Collections.Generic.Dictionary<int, GameDB.Skills>)typeof(GameDB)
+                .GetField("_tSkills", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(GameDB.Instance);
+            GameDB.Skills attack = skills[100];
+            attack.DamageRatio = 1f;
+            skills[100] = attack;
+            EngineLoop.RunFrames(5);
+            Parameter stats = monster.GetParameter();
+            int before = stats.GetHP();
+
+            // The player's first attack plays its class's attack skill, lands on the monster and
+            // ends, so the auto AI attacks again.
+            MainManager.Instance.gameUI.SetAutoPlay(true);
+            EngineLoop.RunFrames(5);
+
+            Assert.Equal(100, player.GetComponent<ActionObject>().GetSkillIDForAction(ActionIndex.ATTACK));
+            Assert.True(stats.GetHP() < before);
+            // The attacks go on until the monster has no HP left.
+            EngineLoop.RunFrames(30);
+            Assert.Equal(0, stats.GetHP());
         }
 
         [Fact]
