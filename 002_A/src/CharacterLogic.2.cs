@@ -17,8 +17,8 @@ public partial class CharacterLogic : AbstractLogic
 	protected NetworkObject characterInfo { get { return networkObject; } }
 
 	/// <summary>
-	/// The player the character is made of; outside a UI view the parameters follow its level and
-	/// the character takes its class's resource.
+	/// The player the character is made of; outside a UI view the parameters follow its level (with
+	/// full HP, as a monster's setup gives it) and the character takes its class's resource.
 	/// </summary>
 	public virtual void SetPlayerData(Player d, bool forUI = false, bool use3DResource = true, bool forCreation = false)
 	{
@@ -26,7 +26,7 @@ public partial class CharacterLogic : AbstractLogic
 		if (!forUI && d != null && base.parameter != null)
 		{
 			base.parameter.SetLV(d.level);
-			base.RefreshParameter(false);
+			base.RefreshParameter(true);
 			// The class's row names the character's resource: its look and its attacks' clips.
 			if (use3DResource && base.appearanceObject != null && AbstractSingleton<GameDB>.Instance.GetData(d.byClass, out this._status, false))
 			{

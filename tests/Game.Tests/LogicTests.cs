@@ -76,6 +76,8 @@ namespace Game.Tests
             Assert.Equal(mobRow.Level, mobStats.GetLV());
             Assert.True(mobStats.GetHP() > 0);
             Assert.Equal(mobStats.MAX_HP, mobStats.GetHP());
+            // A character made from player data starts with full HP, as a monster does.
+            Assert.Equal(playerStats.MAX_HP, playerStats.GetHP());
 
             AbstractLogic.SFullSkillData hit = new AbstractLogic.SFullSkillData();
             Assert.True(GameDB.Instance.GetData(101, out hit.skillData));
