@@ -203,7 +203,8 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 	public void InitEarth() { if (earthMap == null && c696fa31210aa652bc75c3abf629db48f != null) earthMap = c696fa31210aa652bc75c3abf629db48f.GetComponentInChildren<NewEarthMap>(); }
 	// The scene's resources are at hand (no patch here): the base is readied (InitBaseRoot holds the panels
 	// while it is), then the lobby is at its home with the panels free and its initialisation done.
-	public void SceneResourceLoadStart(bool withTween) { InitBaseRoot(); c2f549e3dc4c0d2aeacbaf1ddc910ee4d = false; ChangeSceneFocusTarget(SceneType.HOME, false, withTween); r_init = true; }
+	// The load starts at home unless Awake already set where the lobby goes after loading (the intro lab's lab).
+	public void SceneResourceLoadStart(bool withTween) { InitBaseRoot(); c2f549e3dc4c0d2aeacbaf1ddc910ee4d = false; if (cefbb214ce76235d6dc8c189574025465 == SceneType.NONE) ChangeSceneFocusTarget(SceneType.HOME, false, withTween); r_init = true; }
 	public void SetCrystalUI(bool show) { RefreshTopBarContents(show); }
 	public void SetHomeLobbyInfoUI(bool show, bool dataMergeOpen) { if (homeUIControl != null) homeUIControl.ShowPlayerInfoUI(show); }
 	public void SetEndBanner(bool update) { c9072cc4be2da4db647de3fca22a594b5 = false; }

@@ -53,7 +53,7 @@ public partial class NewCreateCharUIControl : AbstractTweenGUI<NewCreateCharUICo
 	List<int[]> listBloodLine02 = new List<int[]>();
 	int[] curBloodLine01 = new int[(int)HairIndex.Max];
 	int[] curBloodLine02 = new int[(int)HairIndex.Max];
-	int curclassIndex = (int)Definitions.Class.Knight;
+	int curclassIndex = -1;
 	
 	public int serverResult = 0;
 	
@@ -289,8 +289,8 @@ public partial class NewCreateCharUIControl : AbstractTweenGUI<NewCreateCharUICo
 	
 	void TouchSelectClass( GameObject sender )
 	{		
-		// Only this touch commits the browsed class; GetSelectedClass returns Knight until it is
-		// pressed.
+		// Only this touch commits the browsed class; GetSelectedClass returns -1 (none picked, which
+		// the intro lab waits on) until it is pressed.
 		curclassIndex = curIndex;
 	}
 	

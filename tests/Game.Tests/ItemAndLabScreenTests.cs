@@ -127,7 +127,7 @@ namespace Game.Tests
         /// <summary>The lobby with the lab's hall (PlasmaFusion), whose doctors open the lab's screens through its fusion UI.</summary>
         static PlasmaFusionUIControl Lab()
         {
-            var options = UnityPlayer.Options.Parse(new[] { "--frames", "5", "--quiet", "--place", CONSTANTS.SCENE_LOBBY + "=PlasmaFusion" });
+            var options = UnityPlayer.Options.Parse(new[] { "--frames", "5", "--quiet" });
             UnityPlayer.Player.Start(options);
             UnityPlayer.Player.Run(options);
             EngineLoop.LoadLevelNow(CONSTANTS.SCENE_LOBBY);

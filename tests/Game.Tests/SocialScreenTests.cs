@@ -217,6 +217,41 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ANewPlayersLobbyPlaysTheIntroLabAndItsCreationSendsTheCharacter()
+        {
+            using (var server = new GameServer())
+            {
+                ToLobby();
+                Connect(server);
+                // A new player: logged in, its last stage the one after which the intro lab plays.
+                Player me = Network.Instance.GetMyInfo();
+                me.lastStage = (int)BaseStage.RAB;
+                Network.Instance.SetLoginResult(LoginResult.SUCCESS, me);
+                EngineLoop.LoadLevelNow(CONSTANTS.SCENE_LOBBY);
+                NewCreateCharUIControl creation = null;
+                for (int i = 0; i < 300 && creation == null; i++)
+                {
+                    EngineLoop.RunFrame();
+                    creation = UnityEngine.Object.FindObjectOfType<NewCreateCharUIControl>();
+                }
+                Assert.NotNull(creation);
+
+                // The lab waits on the class carousel until a class is picked, then opens the character edit.
+                Transform view = creation.transform;
+                EngineLoop.RunFrames(10);
+                Assert.True(view.FindChild("ClassSelectionPanel").gameObject.activeInHierarchy);
+                UICamera.Tap(view.FindChild("ClassSelectionPanel/ButtonSelect").gameObject);
+                EngineLoop.RunFrames(10);
+                Assert.False(view.FindChild("ClassSelectionPanel").gameObject.activeInHierarchy);
+
+                view.FindChild("CreateCharPanel/InputNickname").GetComponent<UIInput>().value = "Jack02";
+                UICamera.Tap(view.FindChild("CreateCharPanel/ButtonCreate").gameObject);
+                byte[] request = Received(server, PROTOCOL.CHARACTER_CREATE);
+                Assert.Contains("Jack02", System.Text.Encoding.UTF8.GetString(request));
+            }
+        }
+
+        [Fact]
         public void AFriendsLobbyShowsTheFriendsAvatarFromTheVisitReply()
         {
             using (var server = new GameServer())
