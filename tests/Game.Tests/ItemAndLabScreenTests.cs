@@ -3,6 +3,7 @@ using GameServerStandIn;
 using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
+using static Game.Tests.PlayerSteps;
 
 namespace Game.Tests
 {
@@ -15,40 +16,10 @@ namespace Game.Tests
     {
         static void Lobby()
         {
-            var options = UnityPlayer.Options.Parse(new[] { "--frames", "5", "--quiet" });
-            UnityPlayer.Player.Start(options);
-            UnityPlayer.Player.Run(options);
-            EngineLoop.LoadLevelNow(CONSTANTS.SCENE_LOBBY);
-            EngineLoop.RunFrame();
+            PlayerSteps.Lobby();
             // The player of the class and level a login gives.
             Network.Instance.GetMyInfo().byClass = 1;
             Network.Instance.GetMyInfo().level = 1;
-        }
-
-        /// <summary>Network leaves client-only mode for the game server stand-in on 127.0.0.1.</summary>
-        static void Connect(GameServer server)
-        {
-            MainManager.Instance.clientOnly = false;
-            Network.Instance.ConnectToServer("127.0.0.1", server.Port);
-            for (int i = 0; i < 300 && !Network.Instance.Connected; i++)
-            {
-                EngineLoop.RunFrame();
-                System.Threading.Thread.Sleep(1);
-            }
-        }
-
-        /// <summary>The first request of that protocol the server got, the frames running meanwhile.</summary>
-        static byte[] Received(GameServer server, PROTOCOL protocol)
-        {
-            var clock = System.Diagnostics.Stopwatch.StartNew();
-            while (clock.ElapsedMilliseconds < 10000)
-            {
-                GameServer.Request request;
-                while (server.Requests.TryTake(out request, 5))
-                    if (request.Protocol == (int)protocol) return request.Payload;
-                EngineLoop.RunFrame();
-            }
-            throw new Xunit.Sdk.XunitException("no " + protocol + " request reached the server");
         }
 
         [Fact]

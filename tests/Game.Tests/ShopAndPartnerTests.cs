@@ -6,6 +6,7 @@ using EVDANO.Renrelia;
 using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
+using static Game.Tests.PlayerSteps;
 
 namespace Game.Tests
 {
@@ -18,15 +19,6 @@ namespace Game.Tests
     {
         const string Shop = "Managers/Common_GUI/UI_Shop(Clone)";
         const string PopupOk = "Managers/Common_GUI/CommonPopupUI/PopupBg/BtnOk";
-
-        static void Lobby()
-        {
-            var options = UnityPlayer.Options.Parse(new[] { "--frames", "5", "--quiet" });
-            UnityPlayer.Player.Start(options);
-            UnityPlayer.Player.Run(options);
-            EngineLoop.LoadLevelNow(CONSTANTS.SCENE_LOBBY);
-            EngineLoop.RunFrame();
-        }
 
         /// <summary>The home's shop button, the gem tab, and the server's list of the store products 101 and 102.</summary>
         static List<ShopUIProductSlot> OpenGemTab()

@@ -5,6 +5,7 @@ using GameServerStandIn;
 using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
+using static Game.Tests.PlayerSteps;
 
 namespace Game.Tests
 {
@@ -27,32 +28,22 @@ namespace Game.Tests
             return UnityEngine.Object.FindObjectOfType<LobbyUIControl>();
         }
 
-        /// <summary>Network leaves client-only mode and connects to the server stand-in.</summary>
-        static void Connect(GameServer server)
+        /// <summary>The friends screen, opened from home, on its recommendation tab, which asks for its list; the
+        /// reply's list (what the decoder hands Network) shows player 7001, "Rival", whose row this is.</summary>
+        static FriendListUIScrollSlot RecommendedRivalRow()
         {
-            MainManager.Instance.clientOnly = false;
-            Network.Instance.ConnectToServer("127.0.0.1", server.Port);
-            for (int i = 0; i < 300 && !Network.Instance.Connected; i++)
+            UnityPlayer.Player.Tap("LobbyUIControl/HomeUI/MenuInfoButton");
+            EngineLoop.RunFrames(2);
+            FriendListUIControl friends = Shown<FriendListUIControl>();
+            UICamera.Tap(friends.transform.FindChild("Background/tab/3").gameObject);
+            EngineLoop.RunFrames(2);
+            Network.Instance.SetFriendRecommendedList(new Dictionary<long, CommonFriend>
             {
-                EngineLoop.RunFrame();
-                System.Threading.Thread.Sleep(1);
-            }
-            Assert.True(Network.Instance.Connected);
-        }
-
-        /// <summary>The first request of that protocol the server got (others are skipped), the player's frames
-        /// running meanwhile (a packet held while Network reconnects goes out from its coroutine).</summary>
-        static byte[] Received(GameServer server, PROTOCOL protocol)
-        {
-            var clock = System.Diagnostics.Stopwatch.StartNew();
-            while (clock.ElapsedMilliseconds < 10000)
-            {
-                GameServer.Request request;
-                while (server.Requests.TryTake(out request, 5))
-                    if (request.Protocol == (int)protocol) return request.Payload;
-                EngineLoop.RunFrame();
-            }
-            throw new Xunit.Sdk.XunitException("no " + protocol + " request reached the server");
+                { 7001, new CommonFriend(7001, "Rival", 12, 1, 0, 0, "rival") },
+            });
+            EngineLoop.RunFrames(2);
+            return UnityEngine.Object.FindObjectsOfType<FriendListUIScrollSlot>()
+                .Single(s => s.gameObject.activeInHierarchy && s.transform.FindChild("Name").GetComponent<UILabel>().text.Contains("Rival"));
         }
 
         static T Shown<T>() where T : Component
@@ -81,21 +72,7 @@ namespace Game.Tests
             {
                 ToLobby();
                 Connect(server);
-                UnityPlayer.Player.Tap("LobbyUIControl/HomeUI/MenuInfoButton");
-                EngineLoop.RunFrames(2);
-                FriendListUIControl friends = Shown<FriendListUIControl>();
-
-                // The recommendation tab asks for its list; the reply's list is what the decoder hands Network.
-                UICamera.Tap(friends.transform.FindChild("Background/tab/3").gameObject);
-                EngineLoop.RunFrames(2);
-                Network.Instance.SetFriendRecommendedList(new Dictionary<long, CommonFriend>
-                {
-                    { 7001, new CommonFriend(7001, "Rival", 12, 1, 0, 0, "rival") },
-                });
-                EngineLoop.RunFrames(2);
-
-                FriendListUIScrollSlot row = UnityEngine.Object.FindObjectsOfType<FriendListUIScrollSlot>()
-                    .Single(s => s.gameObject.activeInHierarchy && s.transform.FindChild("Name").GetComponent<UILabel>().text.Contains("Rival"));
+                FriendListUIScrollSlot row = RecommendedRivalRow();
                 UICamera.Tap(row.transform.FindChild("RequestButton").gameObject);
                 EngineLoop.RunFrames(2);
 
@@ -404,18 +381,7 @@ namespace Game.Tests
             {
                 ToLobby();
                 Connect(server);
-                UnityPlayer.Player.Tap("LobbyUIControl/HomeUI/MenuInfoButton");
-                EngineLoop.RunFrames(2);
-                FriendListUIControl friends = Shown<FriendListUIControl>();
-                UICamera.Tap(friends.transform.FindChild("Background/tab/3").gameObject);
-                EngineLoop.RunFrames(2);
-                Network.Instance.SetFriendRecommendedList(new Dictionary<long, CommonFriend>
-                {
-                    { 7001, new CommonFriend(7001, "Rival", 12, 1, 0, 0, "rival") },
-                });
-                EngineLoop.RunFrames(2);
-                FriendListUIScrollSlot row = UnityEngine.Object.FindObjectsOfType<FriendListUIScrollSlot>()
-                    .Single(s => s.gameObject.activeInHierarchy && s.transform.FindChild("Name").GetComponent<UILabel>().text.Contains("Rival"));
+                FriendListUIScrollSlot row = RecommendedRivalRow();
 
                 // The row's class icon (the shown one; the row's own ClassIcon mark is a platform friend's picture).
                 UICamera.Tap(row.transform.FindChild("LevelGroup").GetComponentInChildren<CommonUIClassIcon>().gameObject);

@@ -3,6 +3,7 @@ using GameServerStandIn;
 using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
+using static Game.Tests.PlayerSteps;
 
 namespace Game.Tests
 {
@@ -25,33 +26,13 @@ namespace Game.Tests
             return AbstractGlobalInstanceWithMission<StageObject>.GetGlobalInstance();
         }
 
-        /// <summary>The player leaves client-only mode for the game server stand-in on 127.0.0.1.</summary>
-        static void Connect(GameServer server)
+        /// <summary>The player starts and leaves client-only mode for the game server stand-in.</summary>
+        static void StartOnline(GameServer server)
         {
             var options = UnityPlayer.Options.Parse(new[] { "--frames", "20", "--quiet" });
             UnityPlayer.Player.Start(options);
             UnityPlayer.Player.Run(options);
-            MainManager.Instance.clientOnly = false;
-            Network.Instance.ConnectToServer("127.0.0.1", server.Port);
-            for (int i = 0; i < 300 && !Network.Instance.Connected; i++)
-            {
-                EngineLoop.RunFrame();
-                System.Threading.Thread.Sleep(1);
-            }
-        }
-
-        /// <summary>The next request of that protocol the server gets, the frames running meanwhile.</summary>
-        static GameServer.Request Received(GameServer server, PROTOCOL protocol)
-        {
-            var clock = System.Diagnostics.Stopwatch.StartNew();
-            GameServer.Request request;
-            while (clock.ElapsedMilliseconds < 10000)
-            {
-                while (server.Requests.TryTake(out request, 1))
-                    if (request.Protocol == (int)protocol) return request;
-                EngineLoop.RunFrame();
-            }
-            throw new Xunit.Sdk.XunitException("no " + protocol + " request reached the server");
+            Connect(server);
         }
 
         /// <summary>A monster comes into the stage as a spawned one does.</summary>
@@ -151,7 +132,7 @@ namespace Game.Tests
         {
             using (var server = new GameServer())
             {
-                Connect(server);
+                StartOnline(server);
                 // The stage start's reply (StageStartCommand) gives the stage its key; the map's level loads.
                 Network.Instance.StageStart(true, 10001, "stage-key", 0, null, null, 0, 0, new long[0], null);
                 MainManager.Instance.LoadStage(10001);
@@ -164,7 +145,7 @@ namespace Game.Tests
                 stage.SetObjectActive(monster, false, true);
 
                 // The finish carries the stage's key, after the result: a win (the HUD's GAME_RESULT.WIN, 1).
-                byte[] finish = Received(server, PROTOCOL.STAGE_FINISH2).Payload;
+                byte[] finish = Received(server, PROTOCOL.STAGE_FINISH2);
                 int key = System.Text.Encoding.ASCII.GetString(finish).IndexOf("stage-key");
                 Assert.True(key > 2);
                 Assert.Equal(1, finish[key - 3]);
@@ -177,7 +158,7 @@ namespace Game.Tests
         {
             using (var server = new GameServer())
             {
-                Connect(server);
+                StartOnline(server);
                 // The dungeon's start reply (DungeonUnlimitedStartCommand) gives it its key; its level loads.
                 Network.Instance.DungeonStart(1, "dungeon-key", new System.Collections.Generic.List<int>());
                 MainManager.Instance.LoadStage(1);
@@ -189,7 +170,7 @@ namespace Game.Tests
                 // The death's report to the stage, as the player's AfterDeath makes it (the name its
                 // coroutine starts under is a hidden string, empty by default).
                 stage.FinishMission(false, MissionManager.FinishReason.PLAYER_DEATH, null);
-                byte[] finish = Received(server, PROTOCOL.DUNGEON_UNLIMITED_FINISH).Payload;
+                byte[] finish = Received(server, PROTOCOL.DUNGEON_UNLIMITED_FINISH);
                 Assert.Contains("dungeon-key", System.Text.Encoding.ASCII.GetString(finish));
 
                 // The finish reply's result, as DungeonUnlimitedFinishCommand hands it on.
@@ -262,7 +243,7 @@ namespace Game.Tests
         {
             using (var server = new GameServer())
             {
-                Connect(server);
+                StartOnline(server);
                 // The arena's start reply (ArenaBattleStartCommand), then its handler enters the arena.
                 Network.Instance.ArenaStart(777, "arena-key", null);
                 MainManager.Instance.stageType = Definitions.STAGE_TYPE_ARENA;
@@ -278,7 +259,7 @@ namespace Game.Tests
                 EngineLoop.RunFrames(90);
                 stage.FinishMission(false, MissionManager.FinishReason.PLAYER_DEATH, null);
 
-                Assert.Equal(CONSTANTS.ARENA_BATTLE_RESULT_LOSE, Received(server, PROTOCOL.ARENA_FINISH).Payload.Last());
+                Assert.Equal(CONSTANTS.ARENA_BATTLE_RESULT_LOSE, Received(server, PROTOCOL.ARENA_FINISH).Last());
             }
         }
 
