@@ -13,8 +13,6 @@ public static class AlvaTixReporter
 
     public static void ReportException(string message, Object context) { Log("Exception", message, context); }
 
-    public static void SendWarningReport(string message, Object context) { Log("Warning", message, context); }
-
     public static void AddExceptionNewToOld(string message, Object context) { Log("Exception", message, context); }
 }
 

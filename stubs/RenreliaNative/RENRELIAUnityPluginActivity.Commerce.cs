@@ -105,15 +105,6 @@ namespace com.drametor.renrelia.unityPlugin
             return list;
         }
 
-        /// <summary>Items waiting for the member (a test may leave some, as a coupon would).</summary>
-        public static void AddDelivery(long member, string itemId, int quantity)
-        {
-            Deliveries(member).Add(new Delivery { ItemId = itemId, Sequence = nextSequence++, Quantity = quantity, StoreId = renrelia_configuration_getMarketCode() });
-        }
-
-        /// <summary>How many items wait for the member.</summary>
-        public static int PendingDeliveries(long member) { return Deliveries(member).Count; }
-
         /// <summary>Answers result, transaction id, each waiting item (id, sequence, quantity, store id, sender) and the receipt.</summary>
         public static void renrelia_itemDelivery_requestItemDelivery(int handlerNum)
         {

@@ -16,8 +16,6 @@ namespace UnityEngine
 
         public static string loadedLevelName { get { return EngineLoop.LoadedLevelName; } }
 
-        public static int loadedLevel { get { return EngineLoop.Levels.IndexOf(EngineLoop.LoadedLevelName); } }
-
         public static void LoadLevel(string name) { EngineLoop.RequestLevel(name); }
 
         public static void LoadLevel(int index) { LoadLevel(EngineLoop.Levels[index]); }

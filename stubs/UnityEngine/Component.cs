@@ -23,8 +23,6 @@ namespace UnityEngine
 
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
 
-        public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
-
         public T GetComponentInChildren<T>() { return gameObject.GetComponentInChildren<T>(); }
 
         public T[] GetComponentsInChildren<T>() { return gameObject.GetComponentsInChildren<T>(); }
@@ -49,8 +47,6 @@ namespace UnityEngine
         public Camera camera { get { return gameObject.camera; } }
         public Rigidbody rigidbody { get { return gameObject.rigidbody; } }
         public ParticleSystem particleSystem { get { return gameObject.particleSystem; } }
-        public ParticleEmitter particleEmitter { get { return gameObject.particleEmitter; } }
-        public NetworkView networkView { get { return gameObject.networkView; } }
     }
 
     public class Behaviour : Component
@@ -83,10 +79,6 @@ namespace UnityEngine
         }
 
         public void StopCoroutine(string methodName) { Coroutines.Stop(this, c => c.methodName == methodName); }
-
-        public void StopCoroutine(IEnumerator routine) { Coroutines.Stop(this, c => c.Runs(routine)); }
-
-        public void StopCoroutine(Coroutine routine) { Coroutines.Stop(this, c => c == routine); }
 
         public void StopAllCoroutines() { Coroutines.Stop(this, c => true); }
 

@@ -22,11 +22,4 @@ namespace UnityEngine
 
         public void Stop() { isPlaying = false; }
     }
-
-    public struct NetworkViewID { }
-
-    public class NetworkView : Behaviour
-    {
-        public NetworkViewID viewID { get; internal set; }
-    }
 }

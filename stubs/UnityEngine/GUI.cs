@@ -17,8 +17,6 @@ namespace UnityEngine
         public static readonly List<string> Shown = new List<string>();
         static readonly List<string> showing = new List<string>();
 
-        public static bool enabled = true;
-        public static Color color = Color.white;
         public static GUISkin skin = new GUISkin();
 
         /// <summary>Types text into the field drawn after this label (the next time it is drawn), as the player would.</summary>
@@ -140,16 +138,8 @@ namespace UnityEngine
     public class GUIStyle
     {
         public int fontSize;
-        public Vector2 contentOffset;
 
         public GUIStyle() { }
-
-        public GUIStyle(GUIStyle other)
-        {
-            if (other == null) return;
-            fontSize = other.fontSize;
-            contentOffset = other.contentOffset;
-        }
     }
 
     public sealed class GUISkin

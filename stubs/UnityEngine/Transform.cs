@@ -63,12 +63,6 @@ namespace UnityEngine
 
         public Transform FindChild(string path) { return Find(path); }
 
-        public bool IsChildOf(Transform other)
-        {
-            for (Transform t = this; t != null; t = t.parentValue) if (t == other) return true;
-            return false;
-        }
-
         public Vector3 position
         {
             get { return parentValue == null ? localPosition : parentValue.TransformPoint(localPosition); }
@@ -112,8 +106,6 @@ namespace UnityEngine
         public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
 
         public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
-
-        public void Translate(Vector3 translation) { localPosition += localRotation * translation; }
 
         public void Rotate(Vector3 eulerAngles) { localRotation = localRotation * Quaternion.Euler(eulerAngles); }
 

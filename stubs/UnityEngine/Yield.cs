@@ -33,8 +33,6 @@ namespace UnityEngine
             this.methodName = methodName;
             stack.Push(routine);
         }
-
-        internal bool Runs(IEnumerator r) { return routine == r; }
     }
 
     public class AsyncOperation : YieldInstruction

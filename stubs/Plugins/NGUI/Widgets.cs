@@ -126,8 +126,6 @@ public class UILabel : UIWidget
 
     public UIFont font { get { return mFont; } set { mFont = value; } }
 
-    public int fontSize { get { return mFontSize; } set { mFontSize = value; } }
-
     public Overflow overflowMethod { get { return mOverflow; } set { mOverflow = value; } }
 
     /// <summary>At most this many lines are shown; 0 is no limit.</summary>
