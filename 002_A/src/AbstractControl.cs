@@ -3,7 +3,6 @@
 /// </summary>
 public static class AbstractControl
 {
-	public const int INPUT_NONE = 0;
 	public const int INPUT_UP = 1;
 	public const int INPUT_DOWN = 2;
 }

@@ -62,8 +62,6 @@ public partial class AbstractLogic : MonoBehaviour
 
 	public LogicState GetCurrentState() { return state; }
 
-	public LogicState GetLogicState() { return state; }
-
 	public bool IsInLogicState(LogicState logicState) { return state == logicState; }
 
 	protected bool checkLogicState(LogicState logicState) { return state == logicState; }
@@ -432,8 +430,6 @@ public partial class AbstractLogic : MonoBehaviour
 	public float GetHeight() { return GetObjectHeight(); }
 
 	public float GetCharacterHeight() { return GetObjectHeight(); }
-
-	protected float getMoveSpeed() { return movableObject != null ? movableObject.GetMoveSpeed() : 0f; }
 
 	/// <summary>
 	/// The collider takes hits and touches only while the character is interactable.

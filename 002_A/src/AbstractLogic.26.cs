@@ -179,15 +179,11 @@ public partial class AbstractLogic : MonoBehaviour
 
 	protected void SetCanNotUsingSkill(bool on) { canNotUseSkill = on; }
 
-	public bool IsCanNotUsingSkill() { return canNotUseSkill; }
-
 	protected void SetIsBlind(bool on) { isBlind = on; }
 
 	protected void SetIsInvinicible(bool on) { isInvincible = on; }
 
 	protected void SetIsSkeletonWarriorInvinicible(bool on) { isSkeletonWarriorInvincible = on; }
-
-	public bool IsInvincible() { return isInvincible || isSkeletonWarriorInvincible; }
 
 	/// <summary>
 	/// The mover may walk again once a stun or poison lock ends.
@@ -227,8 +223,6 @@ public partial class AbstractLogic : MonoBehaviour
 	/// A barrier skill on oneself: its HP takes hits before the character does.
 	/// </summary>
 	protected void UpdateBarrier(int barrierHP) { this.barrierHP = barrierHP; }
-
-	public int GetBarrierHP() { return barrierHP; }
 
 	/// <summary>
 	/// Auto aim is on while the stage attacks by itself.

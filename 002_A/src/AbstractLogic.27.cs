@@ -119,17 +119,6 @@ public partial class AbstractLogic : MonoBehaviour
 	}
 
 	/// <summary>
-	/// A mob of this character's group is gone.
-	/// </summary>
-	public virtual void RemoveGroupMob(NUID mobNetworkID)
-	{
-		if (linkedLogics != null)
-		{
-			linkedLogics.Remove(mobNetworkID);
-		}
-	}
-
-	/// <summary>
 	/// A character comes back where it died.
 	/// </summary>
 	protected virtual Vector3 GetResurrectionPosition()
@@ -148,24 +137,7 @@ public partial class AbstractLogic : MonoBehaviour
 		}
 	}
 
-	/// <summary>
-	/// How long a move over the distance takes at the character's speed.
-	/// </summary>
-	protected virtual float CalculateTimeBySpeed(ActionIndex action, float distance)
-	{
-		float speed = getMoveSpeed();
-		return speed > 0f ? distance / speed : 0f;
-	}
-
 	protected virtual float RateSpeedup() { return 1f; }
-
-	protected virtual void ApplySpeedToActionSpeed(Vector3 targetPosition, bool calledByStateTransition, float movingDistance)
-	{
-		if (actionObject != null)
-		{
-			actionObject.SetAnimationSpeed(RateSpeedup());
-		}
-	}
 
 	protected virtual float GetOncePerAnimatingTimeRatio(ActionIndex actIndex, float animeSpeed) { return animeSpeed; }
 
@@ -174,8 +146,6 @@ public partial class AbstractLogic : MonoBehaviour
 	/// may.
 	/// </summary>
 	protected virtual bool PlayerStateChangeTest() { return true; }
-
-	protected virtual ActionIndex GetAutoActionIndex(ref List<AbstractLogic> actionTargets) { return DequeueAction(ref actionTargets); }
 
 	/// <summary>
 	/// The effect of the character's action (a touch, an unlock) plays.

@@ -92,8 +92,6 @@ public partial class AbstractLogic : MonoBehaviour
 
 	public bool CheckState(LogicState logicState) { return state == logicState; }
 
-	public bool IsLogicState(LogicState logicState) { return state == logicState; }
-
 	public bool CheckCurrentMode(LogicState logicState) { return state == logicState; }
 
 	public LogicState GetNetworkState() { return state; }
@@ -135,8 +133,6 @@ public partial class AbstractLogic : MonoBehaviour
 
 	public void SetLogicActive(bool on) { isLogicActive = on; }
 
-	public void SetMobActive(bool on) { gameObject.SetActive(on); }
-
 	/// <summary>
 	/// The logic's AI reaction is switched on or off (an AI state's active flag); the object stays.
 	/// </summary>
@@ -145,17 +141,6 @@ public partial class AbstractLogic : MonoBehaviour
 	public void SetInCombat(bool on) { isInCombat = on; }
 
 	public void SetDontAlert(bool on) { dontAlert = on; }
-
-	/// <summary>
-	/// The character is alert for the given time unless told not to be.
-	/// </summary>
-	public void Alert(float alertTime, float delay)
-	{
-		if (!dontAlert)
-		{
-			alertEndTime = time.Current + delay + alertTime;
-		}
-	}
 
 	public bool IsInAlert() { return time.Current < alertEndTime; }
 
@@ -166,8 +151,6 @@ public partial class AbstractLogic : MonoBehaviour
 	public bool IsContinueObjectMode() { return continueObjectMode; }
 
 	public void setIsMine(bool mine) { isMine = mine; }
-
-	public bool isNetworkLocked() { return targetLocked; }
 
 	public void ReadyToDestory() { SetInteractable(false); }
 
@@ -211,8 +194,6 @@ public partial class AbstractLogic : MonoBehaviour
 		return component;
 	}
 
-	public void EnableCollision(bool on) { SetInteractable(on); }
-
 	public void CollisionActive(bool on) { SetInteractable(on); }
 
 	public void EnableCollisionAction(bool on) { SetInteractable(on); }
@@ -234,8 +215,6 @@ public partial class AbstractLogic : MonoBehaviour
 	public bool CheckAndSetTargetPosition(Vector3 position, bool isRun, float speed, bool checkPath) { return MoveTo(position, isRun, speed, checkPath); }
 
 	public bool FollowTarget(Vector3 position, bool isRun, float speed, bool checkPath = true) { return MoveTo(position, isRun, speed, checkPath); }
-
-	public void StopMove(bool immediately) { StopMoving(immediately); }
 
 	public void StopRun() { StopMoving(false); }
 
@@ -414,8 +393,6 @@ public partial class AbstractLogic : MonoBehaviour
 	public void PlayHappyEffect() { PlayAnimation(false, ActionIndex.HAPPY, true); }
 
 	public void SetAlphaRate(float rate) { SetMeshTransparentAlpha(rate); }
-
-	public void SetDisappearPercent(float percent) { SetMeshTransparentAlpha(1f - percent); }
 
 	public void SetModelLocalScaleNonEffective(float scale)
 	{

@@ -34,12 +34,6 @@ public partial class AbstractLogic : MonoBehaviour
 		SetContinueObjectMode(false);
 	}
 
-	// The state names other objects compare the logic state with.
-	public static class State
-	{
-		public const LogicState DEAD = LogicState.DEAD;
-	}
-
 	/// <summary>
 	/// What the character's pose is busy with: an attack, a skill, or nothing.
 	/// </summary>
@@ -70,10 +64,6 @@ public partial class AbstractLogic : MonoBehaviour
 		NONE = 0,
 	}
 
-	public ActionIndex GetCurrentActionIndex() { return CurrentAction; }
-
-	public bool GetCurrentSkillData(int skillID, out GameDB.Skills skill) { return GetSkillData(skillID, out skill); }
-
 	/// <summary>
 	/// Whether a skill's target-effect code names a side to search (0 names none).
 	/// </summary>
@@ -81,10 +71,6 @@ public partial class AbstractLogic : MonoBehaviour
 	{
 		return targetEffect > 0;
 	}
-
-	public int GetInGameInventoryCnt(InGameItemType itemType) { return GetItemCount(itemType); }
-
-	public AbstractLogic GetCurrentTargetLogic() { return attackTarget; }
 
 	private Dictionary<object, AbstractLogic> targetsByKey;
 
@@ -117,39 +103,8 @@ public partial class AbstractLogic : MonoBehaviour
 		return true;
 	}
 
-	public bool CheckAIFlag(int index) { return HasAIFlag(index); }
-
-	public bool CheckLogicState(LogicState logicState) { return checkLogicState(logicState); }
-
-	/// <summary>
-	/// How long the action plays (its clip's length).
-	/// </summary>
-	public float GetActionTime(ActionIndex action)
-	{
-		return actionObject != null ? actionObject.GetActionTotalTime(action) : 0f;
-	}
-
 	/// <summary>The logic this one belongs to (a partner's or summon's owner).</summary>
 	public AbstractLogic Parent { get { return ownerLogic; } }
-
-	/// <summary>The target the AI acts against.</summary>
-	public AbstractLogic MainTarget { get { return attackTarget; } }
-
-	public AbstractLogic GetSyncedLogic() { return attackTarget; }
-
-	public ActionObject CurrentActionObject { get { return actionObject; } }
-
-	/// <summary>
-	/// Dead once the logic is in its dead state or has no HP left.
-	/// </summary>
-	public LifeState GetLifeState()
-	{
-		if (state == LogicState.DEAD || (parameter != null && parameter.GetHP() <= 0))
-		{
-			return LifeState.Dead;
-		}
-		return LifeState.Alive;
-	}
 
 	/// <summary>
 	/// A part of the character (a boss's) within dist of center; a character without parts has
@@ -161,31 +116,11 @@ public partial class AbstractLogic : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Which side the character searches with: a tamed one fights on its tamer's.
-	/// </summary>
-	public bool GetSide() { return IsTaming(); }
-
-	/// <summary>The character's table values (its parameters, read from its table row).</summary>
-	public Parameter GetTableData() { return parameter; }
-
-	public Parameter Property { get { return parameter; } }
-
-	public AppearanceObject GetAvatar() { return appearanceObject; }
-
-	/// <summary>
 	/// Only the device's own character is its first player.
 	/// </summary>
 	public PlayerIndex getMyPlayerIndex()
 	{
 		return networkObject != null && networkObject.IsMyCharacter() ? PlayerIndex.PLAYER1 : PlayerIndex.PLAYER2;
-	}
-
-	/// <summary>
-	/// The character appears (or goes) the given way, playing the action.
-	/// </summary>
-	public void SetUnitInfo(bool isReverse, ApperaType type, ActionIndex action)
-	{
-		StartCoroutine(DoAppearAction(0f, type, action));
 	}
 
 	/// <summary>
@@ -229,8 +164,6 @@ public partial class AbstractLogic : MonoBehaviour
 	protected bool activateOverrideAnimation;
 	protected bool idleDirection;
 	protected bool renderAfterShow;
-	protected bool reactPlayer;
-	protected bool cameraZoomOut;
 
 	/// <summary>A previewed skill's clip plays over the idle pose while on.</summary>
 	public void SetActivateOverrideAnimation(bool on = false) { activateOverrideAnimation = on; }
@@ -238,11 +171,6 @@ public partial class AbstractLogic : MonoBehaviour
 	public void SetIdleDirection(bool on) { idleDirection = on; }
 
 	public void SetRenderAfterShow(bool on) { renderAfterShow = on; }
-
-	/// <summary>Whether the character reacts to the player (a scenario's mob).</summary>
-	public void SetReactPlayer(bool on) { reactPlayer = on; }
-
-	public void SetCamearZoomOut(bool on) { cameraZoomOut = on; }
 
 	/// <summary>
 	/// The combo attack queued next, counted from ATTACK1 (-1 when none is queued).

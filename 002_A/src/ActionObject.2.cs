@@ -370,7 +370,6 @@ public partial class ActionObject : MonoBehaviour {
 	public bool GetActionResourceData(ActionIndex actionIndex, ref GameDB.SAttackResource data, float speed = 1f) { return GetAttackResource(actionIndex, ref data, speed); }
 	public float GetSkillAnimationLength(ActionIndex actionIndex) { return GetActionTotalTime(actionIndex); }
 	public int GetGLSkillID(ActionIndex action) { return GetSkillIDForAction(action); }
-	public ActionIndex GetStateIndex() { return GetCurrentActionIndex(); }
 
 	/// <summary>
 	/// The action plays the given clip (a server-sent skill's animation).
@@ -386,9 +385,6 @@ public partial class ActionObject : MonoBehaviour {
 		out bool isPoolObject, float speed, bool autoDelete, bool posOnUIRoot, AttackInGameData.ATTACK_ELEMENT element, int showIndex) {
 		return ShowPrefabEffect(target, prefabs, offset, out isPoolObject, speed, autoDelete, posOnUIRoot, 0f, showIndex);
 	}
-
-	/// <summary>The action playing now.</summary>
-	public ActionIndex ActionIndex { get { return currentAction; } }
 
 	/// <summary>Plays the motion of an action by its index.</summary>
 	public void PlayMotion(int motion) { SetAction((ActionIndex)motion); }

@@ -231,8 +231,6 @@ public class NUID : System.Object
         return id.value;
     }
 
-    // The callers' names for the id the server knows the object by: the same int value.
-    public static NUID Get(int id) { return Create(id); }
     public static NUID BuildNUID(int id) { return Create(id); }
     public static int ToInt(NUID id) { return GetValue(id); }
     public static int ToIndex(NUID id) { return GetValue(id); }

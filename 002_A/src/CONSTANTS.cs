@@ -1038,8 +1038,6 @@ public partial class CONSTANTS
     // Text ids read with GameDB.GetText.
     public const int PROP_MESSAGE_BUY_DESC = 9031;
     public const int PROP_MESSAGE_ITEM_DESC = 9032;
-    public const int PROP_MESSAGE_CLEAR_MESSAGE = 9033;
-    public const int PROP_MESSAGE_GAME_OVER = 9034;
     public const int PROP_MSG_DIA_LOCK_MISSION_TITLE = 9035;
     public const int PROP_MSG_DIA_LOCK_MISSION_OK = 9036;
     public const int PROP_MSG_DIA_LOCK_MISSION_CANCEL = 9037;
@@ -1273,14 +1271,11 @@ public partial class CONSTANTS
     public const int MAPS_AREATYPE_PUZZLE_NORMAL = 3;
     public const int MAPS_AREATYPE_PUZZLE_HARD = 4;
     public const int PVP_DEFAULT_SPAWN = 0;
-    public const int STAR_MAX = 3;
     public const int APP_REVIEW_TIMING_1 = 10;
     public const int APP_REVIEW_TIMING_3 = 30;
     public const int PC_CLASS_INDEX_FIGHTER = 1;
     public const int PC_CLASS_INDEX_GUNNER = 2;
     public const int PC_CLASS_INDEX_MECHANICIAN = 3;
-    public const int LANGUAGE_ENGLISH = (int)Language.EN;
-    public const int LANGUAGE_JAPAN = (int)Language.JA;
     public const int GOLDEN_DOCTOR_ORIGINAL_ID = 0;
     public const int GOLDEN_PARTNER_ORIGINAL_ID = 0;
     public static readonly string BGM_TOWN_HALL = SOUND_BGM;
@@ -1334,12 +1329,6 @@ public partial class CONSTANTS
     public const int PREFAB_MONSTER_SKILL_DAMAGE_COUNT = 10;
     public const int PREFAB_PLAYER_DAMAGE_COUNT = 10;
 
-    // The jail stage.
-    public const int DEFAULT_JAIL_ROOM_NUM = 4;
-    public const int DEFAULT_JAIL_ROOM_PRIS_NUM = 2;
-    public const int EXIST_UP_STAIR = 1;
-    public const int EXIST_DOWN_STAIR = 1;
-    public const int OFFSET_ITEM_NUM_PER_JAIL = 1;
     public const int CASE_30 = 30;
     public const int STAGE_JAIL_DEFAULT_HP = 100;
     public const int STAGE_JAIL_BASIC_PLUS_HP = 0;
@@ -1368,7 +1357,6 @@ public partial class CONSTANTS
     public const float BATTLE_START_NETWORK_SET_WAIT_TIME = 1f;
     public const float BUTTON_PING_PONG_HELP_SHOW_DURATION_TIME = 3f;
     public const float CLIENT_ONLY_DELAY_RESULT_GUI = 2f;
-    public const float GUILD_SCORE_RESULT_EXP_BAR_MOVE_FPS = 30f;
     public const float MYSTERY_BOX_APEAR_DURATION = 0.5f;
     public const float MYSTERY_BOX_WAIT_FOR_OPEN_DURATION = 1f;
     public const float MYSTERY_BOX_OPENED_DURATION = 0.5f;

@@ -42,13 +42,4 @@ public class CommandsController : MonoBehaviour
 		}
 	}
 
-	public bool IsTalkEnabled(string tag)
-	{
-		return enabledTags.Contains(tag);
-	}
-
-	public string GetCurrentSay()
-	{
-		return currentSay;
-	}
 }

@@ -2331,12 +2331,6 @@ public class CommonGUIControl : UnityEngine.MonoBehaviour
             HideLoadingTip();
     }
 
-    /// <summary>The detail popup of one item (isItem) or partner, from a list of ids.</summary>
-    public void RequestItemDetailPopup(int[] ids, bool isItem, bool isUpgrade, string title = "")
-    {
-        ShowItemOrPartnerListUI(ids, true, isItem, title, isItem, isUpgrade);
-    }
-
     /// <summary>The partner recruit (the partner gacha) with the player's recruit data.</summary>
     public void CreatePartnerRecruitPopup(bool show, int originalID)
     {

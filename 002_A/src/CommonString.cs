@@ -6,6 +6,5 @@ public static class CommonString
 {
 	public const string Empty = "";
 	public const string UnderBar = "_";
-	public const string COMMON_OK = "OK";
 	public const string ERROR_NO_STAGEOBJECT = "No stage object in this level.";
 }

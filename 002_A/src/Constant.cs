@@ -5,11 +5,6 @@
 /// </summary>
 public static class Constant
 {
-	public enum ePartnerTable
-	{
-		NONE = 0,
-		CLASS = 1,
-	}
 
 	public const int PARTNER_ACTIVESKILL_SLOT_DEF = 0;
 	public const int PARTNER_PASSIVESKILL_SLOT_DEF = 1;

@@ -8,7 +8,6 @@ public partial class ControllableObject : MonoBehaviour
 	// Input on or off for a reason (SetInput).
 	public void EnableInput(bool enable, DisableInputReason reason) { SetInput(enable, reason); }
 	public void SetEnableInput(bool enable, DisableInputReason reason) { SetInput(enable, reason); }
-	public void SetEnable(bool enable, DisableInputReason reason) { SetInput(enable, reason); }
 	public void DisableInput(bool disable, DisableInputReason reason) { SetInput(!disable, reason); }
 
 	/// <summary>

@@ -169,7 +169,6 @@ public class Definitions : MonoBehaviour {
 			number = number.Insert(i, ",");
 		return number;
 	}
-	public static string GetThousandCommaString (int number, int group) { return GetThousandCommaString(number.ToString(), group); }
 
 	public enum EShopType { FREE = 0, GOLD = (int)Currency.GOLD, CASH = 5, GEM = (int)Currency.CASH, PEB = (int)Currency.PEB }
 	public enum EPRODUCT_TYPE { GEM = (int)Currency.CASH, PEB = (int)Currency.PEB }
@@ -194,7 +193,6 @@ public class Definitions : MonoBehaviour {
 	public const byte PC_CLASS_ID_NOVICE = 1;
 	public const byte CHARACTER_INDEX_DOCTOR = 100;
 	public const int CAN_NOT_RESELECT = -1;
-	public const int MAX_PARTNER_NUM_IN_FORMATION = 2;
 	/// <summary>Index of the model resource in an item's resource list.</summary>
 	public const int MODEL_TYPE = 0;
 
@@ -204,15 +202,6 @@ public class Definitions : MonoBehaviour {
 	public static bool IsAvatar (byte c) { return IsPlayerClass(c); }
 	public static bool IsWarrior (byte c) { return c == CONSTANTS.PC_CLASS_INDEX_FIGHTER; }
 	public static bool IsArcherClass (byte c) { return c == CONSTANTS.PC_CLASS_INDEX_GUNNER; }
-	/// <summary>A character that rides: one with an item in the vehicle slot.</summary>
-	public static bool IsCarsCharacterByPlayer (Player p) {
-		if (p == null || p.items == null)
-			return false;
-		foreach (CommonItem item in p.items)
-			if (item != null && item.slot == (byte)ItemPart.VEHICLE && item.itemid != 0)
-				return true;
-		return false;
-	}
 	public static int ItemPartToInt (ItemPart p) { return (int)p; }
 	/// <summary>The part whose slot is always the same: the equipment from the weapon to the suit.</summary>
 	public static bool IsPartWithFixedSlot (ItemPart p) { return (int)p >= (int)ItemPart.WEAPON && (int)p <= (int)ItemPart.SUIT; }
@@ -254,7 +243,6 @@ public class Definitions : MonoBehaviour {
 	public static float GetScreenSensitivity () { return Screen.width / CONSTANTS.VIEW_X_SIZE; }
 	public static float getPixelDragDistance () { return 10f * GetScreenSensitivity(); }
 	public static float CheckAccumulateTouchThreshold () { return getPixelDragDistance(); }
-	public static float MOVE_DISTANCE_MIN () { return getPixelDragDistance(); }
 	public static float GetDefaultClickBlockDiff () { return getPixelDragDistance(); }
 	/// <summary>Whether a point is far enough from the camera that its object loads when it comes near.</summary>
 	public static bool CheckNeedLoading (GameObject target, Vector3 position) {

@@ -385,12 +385,6 @@ public class Doctor : AbstractLogic
 	/// <summary>Slots below this are the worn equipment (the doctors' screens list them first).</summary>
 	public const int DOCTOR_ITEM_TYPE_MAX = CONSTANTS.INVENTORY_EQUIPMENT_ITEM_END;
 
-	/// <summary>The doctor's panel prefab for a station position.</summary>
-	public static string GetDoctorPrefabName(int position)
-	{
-		return ResourceName(position);
-	}
-
 	/// <summary>
 	/// The doctor is touched: its panel opens, with the item the player chose (or none).
 	/// </summary>

@@ -17,6 +17,4 @@ public static partial class GameConstants
 	public const int UI_ID_FRIEND_ERROR_NOT_FIND_CHARACTER = 91011;
 	public const int UI_ID_FRIEND_ERROR_UPDATE_FAIL = 91012;
 
-	// The level the character screens go to when they are done.
-	public static readonly string TOWN_SCENE_NAME = CONSTANTS.SCENE_LOBBY;
 }

@@ -176,10 +176,6 @@ public partial class GameDB : AbstractSingleton<GameDB>
 		public const long FUSION_DEFAULT_COOLTIME = 3600;
 	}
 
-	// Seconds a thief waits before it runs, and how long it runs.
-	public const float THIEF_RUN_AWAY_AFTER_SECONDS = 3f;
-	public const float THIEF_RUN_AWAY_DURATION = 2f;
-
 	/// <summary>
 	/// Item kinds (Items.I_Type1), as the server's shop kinds.
 	/// </summary>
@@ -232,16 +228,6 @@ public partial class GameDB : AbstractSingleton<GameDB>
 	{
 		public const int N = 1;
 		public const int S = 2;
-	}
-
-	/// <summary>
-	/// Playable classes (PC_Status.Class).
-	/// </summary>
-	public enum Class
-	{
-		Miner = 1,
-		Fighter,
-		Sniper,
 	}
 
 	public enum EUnitClass

@@ -252,14 +252,6 @@ public partial class GameDB : AbstractSingleton<GameDB>
 		}
 
 		/// <summary>
-		/// Stars of a clear: one per third of the best score reached.
-		/// </summary>
-		public int GetStarCount(int score)
-		{
-			return GetStar(score);
-		}
-
-		/// <summary>
 		/// The reward grade of an accumulated score: its stars.
 		/// </summary>
 		public int GetRewardGrade(int score)

@@ -26,30 +26,23 @@ public partial class InGameResultUIControl : MonoBehaviour
 	[SerializeField] Transform c8807877448fb1f7997ef633cc4d6727d;
 	UIState c8863188482cb6d26100af413821d94b3;
 	[SerializeField] Transform c8ddaec71c408ac30d837324be4394f2b;
-	Transform cachedTransform;
 	DungeonUnlimitedFinishCommand.DungeonUnlimitedFinishCommandResult cba410094d5bc8b824192fdc820564b3a;
 	List<Player> cc5afb0c26cb76dd17dfa2b9df10d5943;
 	// Whether the stage was won, as SetResultData stores it.
 	bool cdd5e8a2caf96bea9acb608296f320344 { get { return IsWin; } }
 	[SerializeField] Transform cfc633bdbe58b2102f5a2a17bd6203036;
-	string m_afterLevel;
 	bool m_bDead;
-	float m_beforeLevel;
-	[SerializeField] GameObject m_levelUpEffect;
 	List<Player> m_listPlayerClient;
 	List<Player> m_listPlayerServer;
 	[SerializeField] GameObject m_objBossKill;
 	[SerializeField] GameObject m_objBossKillBackBanner;
 	[SerializeField] GameObject m_objBossKilled;
 	[SerializeField] GameObject m_objBossKillTitle;
-	Transform resultRootTransform;
-	string[] starTimers;
 	[SerializeField] GameObject ui_result;
 	[SerializeField] GameObject ui_result_loading;
 	[SerializeField] GameObject ui_result_wait;
 
 	public enum UIState { P_NONE, P_ONEPOPUPDISPLAY }
-	string m_afterExp;
 	int _afterFusionForce;
 	int _fusionLevel;
 	ArenaBattleReadyUIControl c1e688bb03604457a29152fbc0905022c;
@@ -64,7 +57,6 @@ public partial class InGameResultUIControl : MonoBehaviour
 	bool ce986242c504b144defc89bd78d07b27c;
 	bool ce98717be4141f96388ad727fe6c09363;
 	int cf4fd4d87355125f4872834fb21eba74d;
-	string m_beforeExp;
 	bool m_bRewardGettingNear;
 	int remainPenguin;
 

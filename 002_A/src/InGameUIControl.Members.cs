@@ -262,8 +262,6 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 	const int HEIGHT_TEXT_CHAT_ONELINE = 30;
 	const int WIDTH_TEXT_CHAT_ONELINE = 600;
 
-	// Seconds a mission notice stays on the HUD when the caller gives no time.
-	const float MISSION_NOTICE_TIME = 3f;
 	Vector3 skillSlotPos;
 	bool skillSlotPosRecorded;
 
@@ -287,15 +285,6 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 	{
 		if (stageSuccess)
 			ShowStageClearEffect();
-	}
-
-	/// <summary>
-	/// Applies a UI state unless a tutorial step holds the HUD in its own state.
-	/// </summary>
-	public void ChangeUIStateIfAvailable(UI_STATE uI_STATE)
-	{
-		if (tutorialState == UI_STATE.NONE)
-			ChangeUIState(uI_STATE);
 	}
 
 	/// <summary>
@@ -557,11 +546,6 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 		monsterAbilityUI_frame.gameObject.SetActive(show);
 	}
 
-	public void ShowMissionNotice(string missionName)
-	{
-		ShowMissionNotice(MISSION_NOTICE_TIME, missionName);
-	}
-
 	/// <summary>
 	/// A mission line that stays for the given seconds.
 	/// </summary>
@@ -786,33 +770,11 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 	public const string FORMAT_PERCENT = "{0}%";
 
 	/// <summary>
-	/// The intro's states: a story part takes the controls away, a controllable part gives them back;
-	/// the tutorial states go through ChangeUIState.
-	/// </summary>
-	public void SetUIState(UI_STATE state)
-	{
-		if (state == UI_STATE.STORY)
-			SetUIDisable(false);
-		else if (state == UI_STATE.CONTROLLABLE)
-			SetUIDisable(true);
-		else
-			ChangeUIState(state);
-	}
-
-	/// <summary>
 	/// The touch pad shows at the given alpha (0 while a touch holds it or input is off).
 	/// </summary>
 	public void ShowTouchPad(float alpha = 1f)
 	{
 		c399eea4637a4c23ff1c54ceeb6646f32.alpha = alpha;
-	}
-
-	/// <summary>
-	/// The arrow toward the target the player is to act on (the monster alarm's).
-	/// </summary>
-	public void ShowPress(Vector3 direction, GameObject target = null, bool directionIsWorldPos = false)
-	{
-		ShowMonsterAlarm(direction, target, directionIsWorldPos);
 	}
 
 	/// <summary>

@@ -469,14 +469,6 @@ public class InGameUISkillButton : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The name the dialogues check the button's input under (CheckInputEnable).
-	/// </summary>
-	public bool CanExecuteSkill()
-	{
-		return CheckInputEnable();
-	}
-
-	/// <summary>
 	/// The button takes touches (and shows its outline) or not.
 	/// </summary>
 	public void SetEnable(bool enable)

@@ -190,7 +190,6 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 	public void SetPartnerOnHomeFilld() { RefreshPartnerPetSpace(); }
 	public void OnRefreshPartner(bool withTween) { RefreshPartnerPetSpace(); }
 	public void RefreshNewContentsUI() { ShowHomeMainMenu(); }
-	public void RefreshFreindList() { if (friendListUIControl != null && friendListUIControl.gameObject.activeInHierarchy) ShowFriendList(true); }
 	public void RefreshChangableButton() { RefreshCommunityButtons(); }
 	public void RefreshButtonColors() { RefreshCommunityButtons(); }
 	public void RefreshMissionButtonStates(bool show) { ShowHomeMainMenu(); }

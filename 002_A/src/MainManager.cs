@@ -7,7 +7,6 @@ using UnityEngine;
 /// </summary>
 public class MainManager : AbstractSingleton<MainManager>
 {
-    public enum CreationSceneType { Create, Select }
 
     public enum LastStageResult { None, Win, Clear, Fail, DungeonFail, Main }
 
@@ -55,7 +54,6 @@ public class MainManager : AbstractSingleton<MainManager>
     private AchievementManager _achievementManager;
     private SceneResources _sceneResources;
     private CommonGUIControl commonGUIControl;
-    private int pendingSceneIndex;
 
     // Buttons blocked from a second touch until ResetAllTouchableButtons.
     private readonly List<GameObject> untouchableButtons = new List<GameObject>();
@@ -292,18 +290,6 @@ public class MainManager : AbstractSingleton<MainManager>
             Application.LoadLevelAdditive(sceneName);
     }
 
-    /// <summary>Loads a level by its build index; false when there is no such level.</summary>
-    public bool ChangeScene(int sceneIndex, object sceneData = null, bool fade = false, bool single = true)
-    {
-        if (sceneIndex < 0 || sceneIndex >= Application.levelCount)
-            return false;
-        if (fade)
-            FadeChangeScene(sceneIndex);
-        else
-            Application.LoadLevel(sceneIndex);
-        return true;
-    }
-
     /// <summary>
     /// Leaves the intro for the lobby: with fade the dim layer fades in first and the level
     /// changes when it is dark.
@@ -315,17 +301,6 @@ public class MainManager : AbstractSingleton<MainManager>
             GetCommonGUIControl().FadeDimLayer(true, 0.6f, new CallbackHandler(gameObject, "LoadLobbyLevel", true));
         else
             LoadLobbyLevel(null);
-    }
-
-    private void FadeChangeScene(int sceneIndex)
-    {
-        pendingSceneIndex = sceneIndex;
-        GetCommonGUIControl().FadeDimLayer(true, 0.6f, new CallbackHandler(gameObject, "LoadPendingLevel", true));
-    }
-
-    private void LoadPendingLevel(object data)
-    {
-        Application.LoadLevel(pendingSceneIndex);
     }
 
     private void LoadLobbyLevel(object data)
@@ -440,14 +415,6 @@ public class MainManager : AbstractSingleton<MainManager>
         EnterStage(gameMode);
     }
 
-    /// <summary>After a stage: the next one (a map id other than 0) or the same one again.</summary>
-    public void StartNextStage(int nextMapID, object sceneData, bool fade, bool single)
-    {
-        if (nextMapID != 0)
-            mapID = nextMapID;
-        EnterStage(gameMode);
-    }
-
     /// <summary>Asks the server to start the unlimited dungeon (its ready screen's start); the handler hears the answer. False when a start is already on its way.</summary>
     public bool BeginStageByAct(CallbackHandler handler)
     {
@@ -547,18 +514,6 @@ public class MainManager : AbstractSingleton<MainManager>
             LoadLobbyScene(true);
     }
 
-    public void ShowCharacterSelect(bool fade, int slot)
-    {
-        ChangeScene(CONSTANTS.SCENE_SELECT_CHARACTER);
-    }
-
-    public void ShowCharacterCreation(CreationSceneType type, byte slot)
-    {
-        creationSceneType = type;
-        creationSlot = slot;
-        ChangeScene(CONSTANTS.SCENE_CREATE_CHARACTER);
-    }
-
     /// <summary>After the version check: the start scene's flow goes on to the login.</summary>
     public void StartApplication()
     {
@@ -647,18 +602,6 @@ public class MainManager : AbstractSingleton<MainManager>
         return currentEnemyHpRate;
     }
 
-    public void SetCurrentEnemyHpRate(float rate)
-    {
-        currentEnemyHpRate = rate;
-    }
-
-    /// <summary>The mission's title on the HUD; a forced one shows even when the HUD shows another.</summary>
-    public void ActivateMissionText(string missionName, bool forceActivate)
-    {
-        if (gameUI != null)
-            gameUI.gameObject.SendMessage("ShowMissionNotice", missionName, SendMessageOptions.DontRequireReceiver);
-    }
-
     public void StopAllActionEffect()
     {
         foreach (ActionObject actionObject in FindObjectsOfType(typeof(ActionObject)))
@@ -700,11 +643,6 @@ public class MainManager : AbstractSingleton<MainManager>
         guideProgress = progress;
     }
 
-    public void PlayerCreateNnnGuide(bool show)
-    {
-        GetCommonGUIControl().ShowGuideEffect(show);
-    }
-
     public bool IsFirstTimeEvent(object eventName)
     {
         string key = "FirstTimeEvent_" + eventName;
@@ -721,22 +659,10 @@ public class MainManager : AbstractSingleton<MainManager>
             bottom.gameObject.SetActive(show);
     }
 
-    public void ShowParts(string partsName)
-    {
-        GameObject parts = GameObject.Find(partsName);
-        if (parts != null)
-            parts.SetActive(true);
-    }
-
     public void HideGstarResult(bool hide)
     {
         if (hide)
             LoadLobbyScene(true);
-    }
-
-    public IntroJack2DUIControl GetJack2DUIControl()
-    {
-        return GetCommonGUIControl().ShowIntroJack2DUI(true);
     }
 
     // ---------------------------------------------------------------------------------------
@@ -1158,8 +1084,6 @@ public class MainManager : AbstractSingleton<MainManager>
     private bool openHomeUIGroup = false;
     private long friendLobbyUUID = 0;
     private Vector3 friendLobbyCameraPosition = Vector3.zero;
-    private CreationSceneType creationSceneType = CreationSceneType.Create;
-    private byte creationSlot = 0;
     private byte ingameState = 0;
     private float currentEnemyHpRate = 1f;
     private string currentMenu = string.Empty;

@@ -168,7 +168,6 @@ public partial class MovableObject : MonoBehaviour {
 	public static void GetBounds(GameObject obj, out Vector3 min, out Vector3 max, bool includeChildren = true) { GetColliderColliderOrgPosAndColliderDestPos(obj, out min, out max, includeChildren); }
 	public static void GetMinMax(GameObject obj, out Vector3 min, out Vector3 max, bool includeChildren = true) { GetColliderColliderOrgPosAndColliderDestPos(obj, out min, out max, includeChildren); }
 	public static void GetMinAndMaxPoint(GameObject obj, out Vector3 min, out Vector3 max) { GetColliderColliderOrgPosAndColliderDestPos(obj, out min, out max, true); }
-	public static void calculateMinMax(GameObject obj, out Vector3 min, out Vector3 max, bool includeChildren = true) { GetColliderColliderOrgPosAndColliderDestPos(obj, out min, out max, includeChildren); }
 	public static void GetComponentInChildrenGOBounds(GameObject obj, out Vector3 min, out Vector3 max, bool includeChildren = true) { GetColliderColliderOrgPosAndColliderDestPos(obj, out min, out max, includeChildren); }
 
 	// A nav mesh path under the names its callers use.
@@ -417,14 +416,6 @@ public partial class MovableObject : MonoBehaviour {
 	public static void ceb06fce3eded7b6ceba5ae1635353db6(GameObject obj, out Vector3 min, out Vector3 max, bool includeChildren)
 	{
 		GetColliderColliderOrgPosAndColliderDestPos(obj, out min, out max, includeChildren);
-	}
-
-	/// <summary>
-	/// The body's place; predicted gives where its move will bring it.
-	/// </summary>
-	public Vector3 GetPosition(bool predicted)
-	{
-		return predicted ? GetPredictBodyDestPos(true) : transform.position;
 	}
 
 	/// <summary>

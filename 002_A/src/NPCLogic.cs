@@ -909,9 +909,4 @@ public class NPCLogic : AbstractLogic
 		SetInteractable(false);
 	}
 	
-	/// <summary>The intro's prisoner walks up to the player to put down the tablet.</summary>
-	public void PutTablet()
-	{
-		GoToPutDown();
-	}
 }//NPCLogic

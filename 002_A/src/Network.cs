@@ -646,9 +646,6 @@ public partial class Network : ZTCPPacket
         GAME_ANALYTICS = 1,
     }
 
-    // The character slot that a character creation sends.
-    public static int manualSlotIndex = 0;
-
     // loginResult under its states: logged in is the login reply's success code.
     public enum Disconnect
     {

@@ -27,11 +27,6 @@ public enum ZNET : int
 	M_OFF = 255,
 }
 
-public static class SERVER_RETURN
-{
-	public const int LOGIN = LoginResult.SUCCESS;
-}
-
 public enum PACKETRESULT
 {
 	FAIL = -1,

@@ -168,9 +168,4 @@ public class NetworkObject : MonoBehaviour {
         get { return GetLogic(); }
     }
 
-    // The stage this object plays in.
-    public StageObject stageObject
-    {
-        get { return AbstractSingleton<MainManager>.Instance.stageObject; }
-    }
 }

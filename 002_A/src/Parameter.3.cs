@@ -123,7 +123,6 @@ public partial class Parameter : MonoBehaviour
     /// <summary>Where the character stands on the ground plane.</summary>
     public Vector2 Position { get { return new Vector2(transform.position.x, transform.position.z); } }
 
-    public int GetAttack(bool byRightHand = false) { return ATK; }
     public int GetCriticalRate() { return Mathf.RoundToInt(CRT); }
     public float GetResistWater() { return GetRatioResistE(); }
     public float GetResistThunder() { return GetRatioResistI(); }
@@ -146,8 +145,6 @@ public partial class Parameter : MonoBehaviour
     public float GetAddDamagePerSecond() { return GetWpnDPS(); }
     public void SetAddDamagePerSecond(float dps) { SetWpnDPS(dps); }
 
-    // A prop's state and move (both start at its HP state).
-    public int state;
     public int move;
 
     // A barricade that cannot die or be destroyed.

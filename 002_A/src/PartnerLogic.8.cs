@@ -26,10 +26,7 @@ public partial class PartnerLogic : CharacterLogic
 	public int combatLogicType;
 	public bool exCombatState;
 	public string gorillageName;
-	public bool isSelected;
-	public NetworkObject network_target_id;
 	public int partnerIndex;
-	public int saveTargetGroupID;
 
 	// The owner and the partner's own objects under the names the pieces give them.
 	protected PlayerLogic mPlayerLogic { get { return ca35143b203185cdc4c41ed780b5a4e0d; } set { ca35143b203185cdc4c41ed780b5a4e0d = value; } }
@@ -233,11 +230,6 @@ public partial class PartnerLogic : CharacterLogic
 		SetAI(idleRoot);
 	}
 
-	public AbstractLogic GetAIController()
-	{
-		return this;
-	}
-
 	/// <summary>
 	/// The partner's place in the owner's formation.
 	/// </summary>
@@ -259,16 +251,6 @@ public partial class PartnerLogic : CharacterLogic
 	public GameObject GetMasterObject()
 	{
 		return ca35143b203185cdc4c41ed780b5a4e0d != null ? ca35143b203185cdc4c41ed780b5a4e0d.gameObject : null;
-	}
-
-	public Parameter GetStatus()
-	{
-		return parameter;
-	}
-
-	public AbstractLogic GetTargetEnemy()
-	{
-		return attackTarget;
 	}
 
 	/// <summary>

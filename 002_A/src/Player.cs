@@ -1251,10 +1251,6 @@ public class Player {
     /// <summary>A slot that holds no skill.</summary>
     public const int INVALID_SKILL_ID = 0;
     public const int INVALID_EQUIPED_SKILL_INDEX = Const.NONE_SKILL_SEND_SERVER;
-    /// <summary>The slot byte that ends a list of slots from the server.</summary>
-    public const byte InvalidSlot = byte.MaxValue;
-    /// <summary>SendSkillSlotChange modes: a skill put in a slot, two slots swapped, a slot emptied.</summary>
-    public const byte SLOT_CHANGE_MODE_EQUIP = 0;
     public const byte SLOT_CHANGE_MODE_SWITCH = 1;
     public const byte SLOT_CHANGE_MODE_UNEQUIP = 2;
 
@@ -1281,8 +1277,6 @@ public class Player {
     }
 
     public int currLevel { get { return level; } }
-
-    public int GetLevel() { return level; }
 
     /// <summary>
     /// The experience the current level needs.

@@ -602,7 +602,4 @@ public class PropLogic : AbstractLogic {
 		TouchBeAttackByUser( opener );
 	}
 
-	public bool IsTargetableByMe() {
-		return CanBeAttacked();
-	}
 }

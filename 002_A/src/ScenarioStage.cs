@@ -181,21 +181,6 @@ public class ScenarioStage : AbstractGlobalInstance<ScenarioStage>
     {
     }
 
-    public virtual bool IsRestoreStage()
-    {
-        return false;
-    }
-
-    public virtual bool IsClickPlayerModel()
-    {
-        return false;
-    }
-
-    public virtual bool IsBlockedMyAction()
-    {
-        return false;
-    }
-
     // The in-stage items and skills the stage allows.
     public virtual bool useChargeBattery() { return false; }
     public virtual bool useStealth() { return false; }

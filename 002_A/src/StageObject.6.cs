@@ -160,11 +160,6 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
 		return myObjectLogic;
 	}
 
-	public void SetMyPlayer(AbstractLogic logic)
-	{
-		myObjectLogic = logic;
-	}
-
 	public StageStartResult GetStageStartResult()
 	{
 		return enterInfo;
@@ -828,8 +823,6 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
 		return IsBossStage();
 	}
 
-	public const int AREA_TYPE_NORMAL = 0;
-	public const int AREA_TYPE_ELITE = 1;
 	public const int AREA_TYPE_BOSS = 2;
 
 	// Stage kinds that no map of this game has.
@@ -1032,11 +1025,6 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
 		m_lunchBoxCount++;
 	}
 
-	public int GetLunchBoxCount()
-	{
-		return m_lunchBoxCount;
-	}
-
 	public void AddItemCollection(CommonItem item)
 	{
 		m_collectedItems.Add(item);
@@ -1211,11 +1199,6 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
 		return m_finishSent;
 	}
 
-	public void SetFinishNetwork(bool sent)
-	{
-		m_finishSent = sent;
-	}
-
 	public bool isReachedGoal()
 	{
 		return isFinished && isCleared && !m_forceFinished;
@@ -1231,22 +1214,6 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
 		return GetClearPoint() + GetPointCompleteTimeBonus() + m_killZombieCount + m_escapeZombieCount;
 	}
 
-	public int GetFinalRank()
-	{
-		return GetCompleteStarCount();
-	}
-
-	/// <summary>
-	/// The player's HP left, in percent.
-	/// </summary>
-	public int CalculateHPRate()
-	{
-		if (GetMyPlayer() == null || GetMyPlayer().GetParameter() == null)
-			return 0;
-		Parameter param = GetMyPlayer().GetParameter();
-		return param.MAX_HP > 0 ? param.GetHP() * 100 / param.MAX_HP : 0;
-	}
-
 	public float GetCarrierHP()
 	{
 		if (GetMyPlayer() == null || GetMyPlayer().GetParameter() == null)
@@ -1257,22 +1224,6 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
 	public int CalculatePEB()
 	{
 		return GetGainPEB() + (isReachedGoal() ? stageData.ClearPEB : 0);
-	}
-
-	/// <summary>
-	/// The revivals that the stage paid for (the first is free).
-	/// </summary>
-	public int CalculateGCConsumed()
-	{
-		return Mathf.Max(0, m_revivalCount - 1);
-	}
-
-	/// <summary>
-	/// The gear ids the player ordered in the stage: the items collected.
-	/// </summary>
-	public List<int> GetOrderGearIdList()
-	{
-		return m_collectedItems.ConvertAll(item => item.itemid);
 	}
 
 	/// <summary>
@@ -1346,11 +1297,4 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
 			RemoveObject(obj, share, force);
 	}
 
-	/// <summary>
-	/// A cut scene starts (a boss's close-up), with all the GUI out of the way.
-	/// </summary>
-	public void NowCutScene()
-	{
-		NowCutScene(true);
-	}
 }

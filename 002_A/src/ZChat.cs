@@ -5,7 +5,6 @@
 public static class ZChat
 {
 	public const byte CHAT_NORMAL = Definitions.CHAT_TYPE_NORMAL;
-	public const byte CHAT_WHISPER = Definitions.CHAT_TYPE_WHISPER;
 	public const byte CHAT_NOTICE_CHANNEL = Definitions.CHAT_TYPE_NOTICE;
 	public const byte CHAT_PARTY = 3;
 	public const byte CHAT_BUDDY_EVENT = 4;

@@ -57,7 +57,6 @@ public class ZPacket
 		}
 	}
 
-	public void AddBool(bool value) { AddByte(value ? (byte)1 : (byte)0); }
 	public void AddByte(byte value) { m_stream.WriteByte(value); }
 	public void AddShort(short value) { Put(BitConverter.GetBytes(value)); }
 	public void AddUshort(ushort value) { Put(BitConverter.GetBytes(value)); }

@@ -10,7 +10,6 @@ namespace RENRELIA.XDR
 	/// </summary>
 	public abstract class IMessage
 	{
-		public const int nMsgID = 0;
 
 		public abstract int GetID();
 
