@@ -465,7 +465,7 @@ public class PlasmaSmeltUIControl : AbstractGlobalInstance<PlasmaSmeltUIControl>
 			levelPrefixLabel.text = AbstractSingleton<GameDB>.Instance.GetText((int)GameDB.Text.LEVEL);
 		}
 		
-		string selectedPartName = "Button_suzie";
+		string selectedPartName = "1";
 		if( item != null )
 		{
 			GameDB.Items info;
@@ -473,11 +473,11 @@ public class PlasmaSmeltUIControl : AbstractGlobalInstance<PlasmaSmeltUIControl>
 			{
 				if( info.I_Type2 == (int)ITEM_SPECIES.ORBITER )
 				{
-					selectedPartName = "Button_suzie";
+					selectedPartName = "1";
 				}
 				else if( info.I_Type2 == (int)ITEM_SPECIES.WEAPON )
 				{
-					selectedPartName = "Button_gardeum";
+					selectedPartName = "2";
 				}
 			}
 		}
@@ -492,11 +492,11 @@ public class PlasmaSmeltUIControl : AbstractGlobalInstance<PlasmaSmeltUIControl>
 		string addPartName;
 		if( isGrip )
 		{
-			addPartName = "Button_suzie";
+			addPartName = "1";
 		}
 		else
 		{
-			addPartName = "Button_gardeum";
+			addPartName = "2";
 		}
 		
 		UnityEngine.GameObject sender = topUI.FindChild(addPartName).gameObject;

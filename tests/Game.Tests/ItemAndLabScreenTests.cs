@@ -209,6 +209,38 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheSmeltDoctorsScreenShowsTheItemItIsOpenedWithAndItsSmeltButtonSendsTheSmelt()
+        {
+            using (var server = new GameServer())
+            {
+                PlasmaFusionUIControl lab = Lab();
+                Connect(server);
+                // The sword (item 3001) in bag slot 30 with its first option chosen to smelt (part 1), brought to
+                // doctor 31 (the smelt position) with PEB to spare; another sword in slot 31.
+                var sword = new CommonItem { slot = 30, itemid = 3001, count = 1, rank = 1 };
+                sword.part_id[0] = 1;
+                Player me = Network.Instance.GetMyInfo();
+                me.items = new[] { new CommonItem { slot = 0, itemid = 0 }, sword, new CommonItem { slot = 31, itemid = 3001, count = 1, rank = 1, uuid = 2 } };
+                me.PEB = 100000;
+                lab.TouchDoctorIcon(31, null, sword);
+                EngineLoop.RunFrames(30);
+                PlasmaSmeltUIControl smelt = Object.FindObjectOfType<PlasmaSmeltUIControl>();
+                Assert.Same(sword, smelt.transform.FindChild("WindowOrbitItem_Popup/Moving_window_top/item_icon")
+                    .GetComponentInChildren<CommonUIItemSlot>().GetCommonItem());
+                // The part list shows both swords.
+                Assert.Equal(new byte[] { 30, 31 }, Object.FindObjectsOfType<PlasmaSmeltUIScrollPartLine>()
+                    .SelectMany(l => l.GetComponentsInChildren<CommonUIItemSlot>()).Where(i => i.GetCommonItem() != null)
+                    .Select(i => i.GetCommonItem().slot).OrderBy(i => i).ToArray());
+
+                UICamera.Tap(smelt.transform.FindChild("TopUI/Button_start").gameObject);
+
+                // The doctor, the item's slot and the option (the first).
+                byte[] request = Received(server, PROTOCOL.CG_ITEM_SMELTING_INIT_REQ);
+                Assert.Equal(new byte[] { 31, 0, 30, 0 }, request.Skip(request.Length - 4).ToArray());
+            }
+        }
+
+        [Fact]
         public void TheItemUpgradeDoctorsScreenShowsTheItemItIsOpenedWithAndAsksForAnIngredientFirst()
         {
             PlasmaFusionUIControl lab = Lab();
