@@ -286,7 +286,7 @@ public class PlasmaSmeltUIControl : AbstractGlobalInstance<PlasmaSmeltUIControl>
 				{
 					int needGas = GetSmeltCost( selectedItem );
 										
-					if( Network.Instance.CanBuy( Currency.GAS, needGas, true ) )
+					if( Network.Instance.CanBuy( Currency.PEB, needGas, true ) )
 					{
 						startButton.SetPingPongEffect(true);
 					}
@@ -700,7 +700,7 @@ public class PlasmaSmeltUIControl : AbstractGlobalInstance<PlasmaSmeltUIControl>
 				partOptionSlots[optionLabelIdx].nameLabel.text = optionStr;
 				partOptionSlots[optionLabelIdx].nameLabel.color = white_000;
 				partOptionSlots[optionLabelIdx].msgComp.SetOnClickFunction( 
-					this.gameObject, "TouchOptionSetButton" + optionLabelIdx );
+					this.gameObject, "TouchOptionHelp" + optionLabelIdx );
 				// Option rows can be tapped only on parts already smelted.
 				partOptionSlots[optionLabelIdx].rootObj.GetComponent<UnityEngine.BoxCollider>().enabled = isSmelted;
 				
@@ -886,7 +886,7 @@ public class PlasmaSmeltUIControl : AbstractGlobalInstance<PlasmaSmeltUIControl>
 		
 		int smeltNeedGas = GetSmeltCost( selectedItem );
 		if( false == AbstractSingleton<MainManager>.Instance.clientOnly &&
-		    Network.Instance.CanBuy( Currency.GAS, smeltNeedGas, true ) == false )
+		    Network.Instance.CanBuy( Currency.PEB, smeltNeedGas, true ) == false )
 		{
 			return;
 		}

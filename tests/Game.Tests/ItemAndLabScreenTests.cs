@@ -208,23 +208,31 @@ namespace Game.Tests
             }
         }
 
+        /// <summary>The smelt doctor's screen (doctor 31, the smelt position) opened with the sword (item 3001, grade 1:
+        /// a smelt of 100 PEB) in bag slot 30, whose first option (attack, 101) is chosen to smelt (part 1); another
+        /// sword in slot 31.</summary>
+        static PlasmaSmeltUIControl SmeltScreen(GameServer server, int peb, out CommonItem sword)
+        {
+            PlasmaFusionUIControl lab = Lab();
+            Connect(server);
+            sword = new CommonItem { slot = 30, itemid = 3001, count = 1, rank = 1 };
+            sword.part_id[0] = 1;
+            sword.part_option1_id[0] = 101;
+            Player me = Network.Instance.GetMyInfo();
+            me.items = new[] { new CommonItem { slot = 0, itemid = 0 }, sword, new CommonItem { slot = 31, itemid = 3001, count = 1, rank = 1, uuid = 2 } };
+            me.PEB = peb;
+            lab.TouchDoctorIcon(31, null, sword);
+            EngineLoop.RunFrames(30);
+            return Object.FindObjectOfType<PlasmaSmeltUIControl>();
+        }
+
         [Fact]
         public void TheSmeltDoctorsScreenShowsTheItemItIsOpenedWithAndItsSmeltButtonSendsTheSmelt()
         {
             using (var server = new GameServer())
             {
-                PlasmaFusionUIControl lab = Lab();
-                Connect(server);
-                // The sword (item 3001) in bag slot 30 with its first option chosen to smelt (part 1), brought to
-                // doctor 31 (the smelt position) with PEB to spare; another sword in slot 31.
-                var sword = new CommonItem { slot = 30, itemid = 3001, count = 1, rank = 1 };
-                sword.part_id[0] = 1;
-                Player me = Network.Instance.GetMyInfo();
-                me.items = new[] { new CommonItem { slot = 0, itemid = 0 }, sword, new CommonItem { slot = 31, itemid = 3001, count = 1, rank = 1, uuid = 2 } };
-                me.PEB = 100000;
-                lab.TouchDoctorIcon(31, null, sword);
-                EngineLoop.RunFrames(30);
-                PlasmaSmeltUIControl smelt = Object.FindObjectOfType<PlasmaSmeltUIControl>();
+                CommonItem sword;
+                PlasmaSmeltUIControl smelt = SmeltScreen(server, 1000, out sword);
                 Assert.Same(sword, smelt.transform.FindChild("WindowOrbitItem_Popup/Moving_window_top/item_icon")
                     .GetComponentInChildren<CommonUIItemSlot>().GetCommonItem());
                 // The part list shows both swords.
@@ -237,6 +245,40 @@ namespace Game.Tests
                 // The doctor, the item's slot and the option (the first).
                 byte[] request = Received(server, PROTOCOL.CG_ITEM_SMELTING_INIT_REQ);
                 Assert.Equal(new byte[] { 31, 0, 30, 0 }, request.Skip(request.Length - 4).ToArray());
+            }
+        }
+
+        [Fact]
+        public void TheSmeltButtonOfAPlayerShortOfTheSmeltsPEBAsksForPEBAndSendsNothing()
+        {
+            using (var server = new GameServer())
+            {
+                CommonItem sword;
+                PlasmaSmeltUIControl smelt = SmeltScreen(server, 99, out sword);
+
+                UICamera.Tap(smelt.transform.FindChild("TopUI/Button_start").gameObject);
+                EngineLoop.RunFrames(5);
+
+                Assert.Equal(string.Format(GameDB.GetLocalizedString("POPUP_TEXT_DYNAMIC_5"), Definitions.GetCurrencyName((int)Currency.PEB)),
+                    Object.FindObjectOfType<CommonPopupUIControl>().transform.FindChild("PopupBg/ContentsCase/Contents").GetComponent<UILabel>().text);
+                Assert.DoesNotContain(server.Requests.ToArray(), r => r.Protocol == (int)PROTOCOL.CG_ITEM_SMELTING_INIT_REQ);
+            }
+        }
+
+        [Fact]
+        public void TheSmeltScreensOptionHelpButtonShowsTheOptionsHelp()
+        {
+            using (var server = new GameServer())
+            {
+                CommonItem sword;
+                PlasmaSmeltUIControl smelt = SmeltScreen(server, 1000, out sword);
+
+                UICamera.Tap(smelt.transform.FindChild("WindowOrbitItem_Popup/Moving_window_bottom/option_select_state/0/option_msg_button").gameObject);
+
+                // The sword's option group (1) names the attack and its range.
+                Transform help = smelt.transform.FindChild("WindowOrbitItem_Popup/Dim_BackGround");
+                Assert.True(help.gameObject.activeInHierarchy);
+                Assert.Equal(GameDB.Instance.GetText(3005), help.FindChild("option_text_0").GetComponent<UILabel>().text);
             }
         }
 
