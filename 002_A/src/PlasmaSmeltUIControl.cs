@@ -286,7 +286,7 @@ public class PlasmaSmeltUIControl : AbstractGlobalInstance<PlasmaSmeltUIControl>
 				{
 					int needGas = GetSmeltCost( selectedItem );
 										
-					if( Network.Instance.CanBuy( Currency.GAS, needGas, true ) )
+					if( Network.Instance.CanBuy( Currency.PEB, needGas, true ) )
 					{
 						startButton.SetPingPongEffect(true);
 					}
@@ -465,7 +465,7 @@ public class PlasmaSmeltUIControl : AbstractGlobalInstance<PlasmaSmeltUIControl>
 			levelPrefixLabel.text = AbstractSingleton<GameDB>.Instance.GetText((int)GameDB.Text.LEVEL);
 		}
 		
-		string selectedPartName = "Button_suzie";
+		string selectedPartName = "1";
 		if( item != null )
 		{
 			GameDB.Items info;
@@ -473,11 +473,11 @@ public class PlasmaSmeltUIControl : AbstractGlobalInstance<PlasmaSmeltUIControl>
 			{
 				if( info.I_Type2 == (int)ITEM_SPECIES.ORBITER )
 				{
-					selectedPartName = "Button_suzie";
+					selectedPartName = "1";
 				}
 				else if( info.I_Type2 == (int)ITEM_SPECIES.WEAPON )
 				{
-					selectedPartName = "Button_gardeum";
+					selectedPartName = "2";
 				}
 			}
 		}
@@ -492,11 +492,11 @@ public class PlasmaSmeltUIControl : AbstractGlobalInstance<PlasmaSmeltUIControl>
 		string addPartName;
 		if( isGrip )
 		{
-			addPartName = "Button_suzie";
+			addPartName = "1";
 		}
 		else
 		{
-			addPartName = "Button_gardeum";
+			addPartName = "2";
 		}
 		
 		UnityEngine.GameObject sender = topUI.FindChild(addPartName).gameObject;
@@ -700,7 +700,7 @@ public class PlasmaSmeltUIControl : AbstractGlobalInstance<PlasmaSmeltUIControl>
 				partOptionSlots[optionLabelIdx].nameLabel.text = optionStr;
 				partOptionSlots[optionLabelIdx].nameLabel.color = white_000;
 				partOptionSlots[optionLabelIdx].msgComp.SetOnClickFunction( 
-					this.gameObject, "TouchOptionSetButton" + optionLabelIdx );
+					this.gameObject, "TouchOptionHelp" + optionLabelIdx );
 				// Option rows can be tapped only on parts already smelted.
 				partOptionSlots[optionLabelIdx].rootObj.GetComponent<UnityEngine.BoxCollider>().enabled = isSmelted;
 				
@@ -886,7 +886,7 @@ public class PlasmaSmeltUIControl : AbstractGlobalInstance<PlasmaSmeltUIControl>
 		
 		int smeltNeedGas = GetSmeltCost( selectedItem );
 		if( false == AbstractSingleton<MainManager>.Instance.clientOnly &&
-		    Network.Instance.CanBuy( Currency.GAS, smeltNeedGas, true ) == false )
+		    Network.Instance.CanBuy( Currency.PEB, smeltNeedGas, true ) == false )
 		{
 			return;
 		}
