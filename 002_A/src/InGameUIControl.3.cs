@@ -87,7 +87,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 				
                 GameDB.PC_Status PCStatus;
                 AbstractSingleton<GameDB>.Instance.GetData(targetInfo.byClass, out PCStatus);
-				c960081273863f260b1c408ab452df061.SetPlayerInfo(true, targetInfo.accountname, targetInfo.level, PCStatus.Class);
+				c960081273863f260b1c408ab452df061.SetPlayerInfo(false, targetInfo.accountname, targetInfo.level, PCStatus.Class);
 				
 				Player MyInfo = Network.Instance.GetMyInfo();
 				
@@ -96,7 +96,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 				SetArenaPlayerHpGage(false, 1.0f);
 				
                 AbstractSingleton<GameDB>.Instance.GetData(MyInfo.byClass, out PCStatus);
-                c960081273863f260b1c408ab452df061.SetPlayerInfo(false, MyInfo.accountname, MyInfo.level, PCStatus.Class);
+                c960081273863f260b1c408ab452df061.SetPlayerInfo(true, MyInfo.accountname, MyInfo.level, PCStatus.Class);
 			}
 		}
 		else
