@@ -1216,12 +1216,13 @@ public partial class CONSTANTS
     public const int OUTGAME_GACHA = 7;
     public const int OUTGAME_GACHA_TICKET = 8;
     public const int PVP_MEDAL = 9;
-    public const int REWARD_GOLD = 1;
-    public const int REWARD_DAIYA = 2;
+    // The gain popup's reward kinds, in the codes GetRewardTypeForGacha gives (item 2, gold 6, PEB 7, ticket 9, cash 32).
+    public const int REWARD_GOLD = 6;
+    public const int REWARD_DAIYA = 0x20;
     public const int REWARD_FREEDAIYA = 3;
-    public const int REWARD_ITEM = 4;
+    public const int REWARD_ITEM = 2;
     public const int REWARD_PC = 5;
-    public const int REWARD_TICKET = 6;
+    public const int REWARD_TICKET = 9;
     public const int REWARD_CHAOS = 7;
     public const Currency CURRENCY_TYPE_NORMAL = Currency.GOLD;
     public const int PRICE_TYPE_GOLD = (int)Currency.GOLD;

@@ -81,6 +81,34 @@ namespace Game.Tests
             }
         }
 
+        /// <summary>The mail box, opened from the lobby, lists one mail of 50 coins (9001) and its get button is
+        /// tapped: the request of its attachment reaches the server.</summary>
+        static MailBoxUIControl TapGetOfACoinMail(GameServer server)
+        {
+            UnityPlayer.Player.Tap("LobbyUIControl/MailButton");
+            EngineLoop.RunFrames(2);
+            MailBoxUIControl mailBox = Shown<MailBoxUIControl>();
+            // The list the reply's decoder hands Network.
+            Network.Instance.SetMailList(new List<CommonMail>
+            {
+                new CommonMail { uuid = 9001, attachtype = (byte)CommonMail.ATTACH_TYPE.COIN, amount = 50 },
+            });
+            EngineLoop.RunFrames(2);
+
+            // The row the list filled with the mail (the list lays out rows up to its cap, no more than its mails).
+            var mailOfRow = typeof(MailBoxScrollItem).GetField("m_pMail", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+            MailBoxScrollItem row = mailBox.GetComponentsInChildren<MailBoxScrollItem>()
+                .Single(r => r.gameObject.activeInHierarchy && mailOfRow.GetValue(r) is CommonMail m && m.uuid == 9001);
+            // One mail, one row laid out (the rest of the pool stays hidden at scale zero).
+            Assert.Equal(1, mailBox.GetComponentsInChildren<MailBoxScrollItem>().Count(r => r.transform.localScale == Vector3.one));
+            UICamera.Tap(row.transform.FindChild("GetButton").gameObject);
+            EngineLoop.RunFrames(2);
+
+            byte[] payload = Received(server, PROTOCOL.MAIL_GET_ATTACHITEM);
+            Assert.Equal(BitConverter.GetBytes(9001L), payload.Skip(payload.Length - 8).ToArray());
+            return mailBox;
+        }
+
         [Fact]
         public void TheMailBoxAsksForTheAttachmentOfTheMailWhoseButtonIsTapped()
         {
@@ -88,27 +116,33 @@ namespace Game.Tests
             {
                 ToLobby();
                 Connect(server);
-                UnityPlayer.Player.Tap("LobbyUIControl/MailButton");
-                EngineLoop.RunFrames(2);
-                MailBoxUIControl mailBox = Shown<MailBoxUIControl>();
-                // The list the reply's decoder hands Network.
-                Network.Instance.SetMailList(new List<CommonMail>
-                {
-                    new CommonMail { uuid = 9001, attachtype = (byte)CommonMail.ATTACH_TYPE.COIN, amount = 50 },
-                });
-                EngineLoop.RunFrames(2);
+                TapGetOfACoinMail(server);
+            }
+        }
 
-                // The row the list filled with the mail (the list lays out rows up to its cap, no more than its mails).
-                var mailOfRow = typeof(MailBoxScrollItem).GetField("m_pMail", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
-                MailBoxScrollItem row = mailBox.GetComponentsInChildren<MailBoxScrollItem>()
-                    .Single(r => r.gameObject.activeInHierarchy && mailOfRow.GetValue(r) is CommonMail m && m.uuid == 9001);
-                // One mail, one row laid out (the rest of the pool stays hidden at scale zero).
-                Assert.Equal(1, mailBox.GetComponentsInChildren<MailBoxScrollItem>().Count(r => r.transform.localScale == Vector3.one));
-                UICamera.Tap(row.transform.FindChild("GetButton").gameObject);
-                EngineLoop.RunFrames(2);
+        [Fact]
+        public void AReceivedMailsCoinsShowInTheGainPopupWhoseOKClosesIt()
+        {
+            using (var server = new GameServer())
+            {
+                ToLobby();
+                Connect(server);
+                TapGetOfACoinMail(server);
+                // The reply of the one mail received, as MailGetAttachItemCommand hands it on.
+                Network.Instance.CallbackServerResponse(PROTOCOL.MAIL_GET_ATTACHITEM, new MailGetAttachItemCommand.MailGetAttachItemResult(NetworkResult.SUCCESS, 9001L));
+                EngineLoop.RunFrame();
 
-                byte[] payload = Received(server, PROTOCOL.MAIL_GET_ATTACHITEM);
-                Assert.Equal(BitConverter.GetBytes(9001L), payload.Skip(payload.Length - 8).ToArray());
+                CommonGUIControl common = MainManager.Instance.GetCommonGUIControl();
+                PlasmaCompletePopupUIControl popup = Shown<PlasmaCompletePopupUIControl>();
+                Assert.Same(popup, common.GetCommonCompletePopupControl());
+                Assert.True(common.IsShown(CommonGUIControl.FLAG_REWARD));
+                Assert.Equal(GameDB.GetLocalizedString("LABEL_GAIN_ZENI") + "50", popup.transform.FindChild("Info_Node/Label_DescCenter").GetComponent<UILabel>().text);
+
+                // OK hides the popup and clears the common layer's reward flag.
+                UICamera.Tap(popup.transform.FindChild("Info_Node/OKButton").gameObject);
+                EngineLoop.RunFrame();
+                Assert.False(popup.IsShown());
+                Assert.False(common.IsShown(CommonGUIControl.FLAG_REWARD));
             }
         }
 
