@@ -147,6 +147,26 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AGainPopupWithAFollowUpOfferShowsItsBuyButtonsAndBuyHandsOnToTheOfferOnly()
+        {
+            ToLobby();
+            ReplyWatcher gain = new GameObject("Gain").AddComponent<ReplyWatcher>();
+            ReplyWatcher offer = new GameObject("Offer").AddComponent<ReplyWatcher>();
+            // As the shop shows a bought product that has a discounted next product.
+            MainManager.Instance.GetCommonGUIControl().ShowGainItemPopup(CONSTANTS.REWARD_GOLD, 100, null, null,
+                new CallbackHandler(gain.gameObject, "OnReply"), 1, 2, new CallbackHandler(offer.gameObject, "OnReply"));
+            PlasmaCompletePopupUIControl popup = Shown<PlasmaCompletePopupUIControl>();
+            Transform info = popup.transform.FindChild("Info_Node");
+            Assert.False(info.FindChild("OKButton").gameObject.activeSelf);
+            Assert.True(info.FindChild("SaleDisplayBuyButton").gameObject.activeSelf);
+
+            UICamera.Tap(info.FindChild("SaleDisplayBuyButton").gameObject);
+            Assert.False(popup.IsShown());
+            Assert.Equal(true, offer.Got);
+            Assert.Null(gain.Got);
+        }
+
+        [Fact]
         public void TheChatWindowSendsTheTypedLine()
         {
             using (var server = new GameServer())
