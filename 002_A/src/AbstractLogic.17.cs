@@ -74,9 +74,9 @@ public partial class AbstractLogic : MonoBehaviour {
 		}
 		else
 		{
-			// With no first handler, a Player's items go to the stage's own player rather than to
-			// this object's table.
-			if (c5a0242e52d7661b2229ac0a1b72a457d.classType == NetworkObject.CLASS_TYPE.Player)
+			// With no first handler, another Player's items go to the stage's own player rather than
+			// to this object's table; the stage's own player keeps them in its table.
+			if (c5a0242e52d7661b2229ac0a1b72a457d.classType == NetworkObject.CLASS_TYPE.Player && this.stageObject.GetMyPlayer() != this)
 			{
 				AbstractSingleton<Logger>.Instance.LOG_WARNING("AddInstanceItem to parent : " + this.name);
 				this.stageObject.GetMyPlayer().AddInstanceItem(t, count, missionItemNameID);

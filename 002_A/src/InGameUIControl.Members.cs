@@ -158,7 +158,8 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 	Transform c09881f8befb1f93d2e989c76bcad05a6;
 	AbstractLogic c130e9420d72019730830ce966b1c65bd;
 	ChattingUIControl c14d1e4f94e0b300a6590ba5ffd55d255;
-	Transform c19d5cc8d6fd555df35f104cd4999ae4f;
+	// The row the prop icons (AddProp) stand in.
+	[SerializeField] Transform c19d5cc8d6fd555df35f104cd4999ae4f;
 	bool c273fe075b9e49a31d9fcd004a6ac8a66;
 	Vector3 c275a1f17713a473d793e4e8af77f488d;
 	int c4c99747dda883772d374454263a31b60;
@@ -174,9 +175,10 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 	bool cb0f9544b77998c4527e0d087f890c445;
 	float cba1d46faeffa94cfa89d726f79127b20;
 	float cbaef289bccd9885d87b4b1cec264692f;
-	Transform cbe66ed8930e8d49f0e6c3ee0edb79e50;
+	// The PEB and gold counters that the coin flies (StartEffectFly) go to.
+	[SerializeField] Transform cbe66ed8930e8d49f0e6c3ee0edb79e50;
 	Vector3 cd0bbe5c3a3307dde326810b9bae1dbc2;
-	Transform cd992a519861ca88e987408c878a220fb;
+	[SerializeField] Transform cd992a519861ca88e987408c878a220fb;
 	float cdf247072659403a6d91176742e939b71;
 	InGameTimerUIControl cf55b51407aa32f023fe9e995d6930fde;
 	bool cf60e16eaa6592e5108df5f30ccfc929d;
@@ -666,9 +668,12 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 		public const float PROP_INGAMEUI_INIT_POSY = 0f;
 		public const float PROP_INGAMEUI_INIT_POSZ = 0f;
 		public const float PROP_INGAMEUI_TWEEN_DURATION = 0.3f;
-		public const float PROP_INGAMEUI_GOLD_INTERPOLATE_DURATION = 0.5f;
-		public const float PROP_INGAMEUI_PEB_INTERPOLATE_DURATION = 0.5f;
-		public const float PROP_INGAMEUI_SCORE_INTERPOLATE_DURATION = 0.5f;
+		// A counter's count-up (SetGainGoldBody and its kin) floors each step, so it lands on its
+		// target only when one frame's step covers the whole gap: one frame, the 0.0166 s the HUD's
+		// fly times count in (a longer one left the counter short of its target for good).
+		public const float PROP_INGAMEUI_GOLD_INTERPOLATE_DURATION = 0.0166f;
+		public const float PROP_INGAMEUI_PEB_INTERPOLATE_DURATION = 0.0166f;
+		public const float PROP_INGAMEUI_SCORE_INTERPOLATE_DURATION = 0.0166f;
 		public const int NEED_LOCK_FOR_ANIM_TWISTER = 1;
 		public const int NEED_LOCK_AFTER_ANIM_TWISTER = 0;
 		public const float EFFECT_POSITION_X = 0f;
@@ -700,8 +705,13 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 	CommonUIClassIcon c033746fd66f1b626801baac228cff6a8;
 	// The offset from a counter at which its coin fly starts.
 	Vector3 cf2f304dd704724c1f44a3af4c0e8dd0e;
-	// The sprite of each prop's icon.
-	Dictionary<PROP_TYPE, string> cdcd7190d5c97dffdd097733c5a942b27 = new Dictionary<PROP_TYPE, string>();
+	// The sprite of each prop's icon: the props the HUD shows as icons (the potions the player
+	// carries); the sprites are art, left blank.
+	Dictionary<PROP_TYPE, string> cdcd7190d5c97dffdd097733c5a942b27 = new Dictionary<PROP_TYPE, string>
+	{
+		{ PROP_TYPE.REVIVE_POTION, string.Empty },
+		{ PROP_TYPE.REBIRTH_POTION, string.Empty },
+	};
 	// The combat partners' level and level-up percent before the battle, by partner id.
 	Dictionary<long, PartnerLvExp> c931fe7d0caaefcbbaa42fc57b01bee41 = new Dictionary<long, PartnerLvExp>();
 	// The fades of the boss HP bar's three icons.

@@ -539,22 +539,24 @@ public class PropLogic : AbstractLogic {
 
 	/// <summary>
 	/// The currencies of the rewards go to the stage when the taker is the local player's: each
-	/// entry's amount times its rate, and its second amount times its second rate, one share more
-	/// per bonus level. Gold counts as the stage's gold, PEB as its PEB. True when any was given.
+	/// entry's amount times its rate (a monster's drop has none: its amount as it stands), and its
+	/// second amount times its second rate, one share more per bonus level. Gold and PEB fly from
+	/// where they were taken to the HUD's counter, which then shows the stage's new total (the HUD's
+	/// StartEffectFly sets the stage's gold or PEB). True when any was given.
 	/// </summary>
 	public static bool AcquireReward(AbstractLogic propLogic, AbstractLogic player, GameDB.AcquireCurrency[] rewards, int bonus, bool isNotable) {
 		if( rewards == null || !HasMyCharacter(player) )
 			return false;
 		bool isAcquired = false;
 		foreach( GameDB.AcquireCurrency reward in rewards ) {
-			int amount = Mathf.RoundToInt( reward.I_Price * reward.Price_RATE + reward.I_Price2 * reward.Price_RATE2 ) * ( 1 + bonus );
+			int amount = Mathf.RoundToInt( reward.I_Price * ( reward.Price_RATE > 0f ? reward.Price_RATE : 1f ) + reward.I_Price2 * reward.Price_RATE2 ) * ( 1 + bonus );
 			if( amount <= RUNTIME_CONSTANTS.ZERO )
 				continue;
 			if( reward.I_PriceType == (int)Currency.GOLD ) {
-				propLogic.stageObject.SpawnObjectGoldGroup( amount );
+				propLogic.inGameUIControl.StartEffectFly( InGameUIControl.ScaleAnimTarget.GOLD, propLogic.transform.position, propLogic.stageObject.GetGainGold() + amount, false, reward.isBonus );
 				isAcquired = true;
 			} else if( reward.I_PriceType == (int)Currency.PEB ) {
-				propLogic.stageObject.AddKillZombieCount( amount );
+				propLogic.inGameUIControl.StartEffectFly( InGameUIControl.ScaleAnimTarget.COIN_BLUE, propLogic.transform.position, propLogic.stageObject.GetGainPEB() + amount, false, reward.isBonus );
 				isAcquired = true;
 			}
 		}

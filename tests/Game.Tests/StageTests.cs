@@ -45,6 +45,19 @@ namespace Game.Tests
             return monster;
         }
 
+        /// <summary>The player's basic attack (skill 101, its hidden damage ratio 1 here) hits until the monster's HP is gone.</summary>
+        static void HitUntilDead(StageObject stage, AbstractLogic monster)
+        {
+            for (int n = 0; n < 50 && monster.GetParameter().GetHP() > 0; n++)
+            {
+                var hit = new AbstractLogic.SFullSkillData();
+                GameDB.Instance.GetData(101, out hit.skillData);
+                hit.skillData.DamageRatio = 1f;
+                monster.BeAttacked(stage.GetMyPlayer(), ActionIndex.ATTACK, ref hit, HitType.Normal);
+                EngineLoop.RunFrames(5);
+            }
+        }
+
         [Fact]
         public void KillingTheLastMonsterClearsTheStage()
         {
@@ -78,16 +91,8 @@ namespace Game.Tests
             AbstractLogic monster = SpawnMonster(stage, 5001).GetLogic();
             EngineLoop.RunFrames(30);
 
-            // The player's basic attack (skill 101; its damage ratio is a hidden balance value, 1 here)
-            // hits until the monster's HP is gone: each hit shows its number from the stage's pools.
-            for (int n = 0; n < 20 && monster.GetParameter().GetHP() > 0; n++)
-            {
-                var hit = new AbstractLogic.SFullSkillData();
-                GameDB.Instance.GetData(101, out hit.skillData);
-                hit.skillData.DamageRatio = 1f;
-                monster.BeAttacked(stage.GetMyPlayer(), ActionIndex.ATTACK, ref hit, HitType.Normal);
-                EngineLoop.RunFrames(5);
-            }
+            // The player's hits take the monster's HP away: each hit shows its number from the stage's pools.
+            HitUntilDead(stage, monster);
             EngineLoop.RunFrames(60);
 
             Assert.Equal(0, monster.GetParameter().GetHP());
@@ -309,6 +314,45 @@ namespace Game.Tests
             Assert.Equal("id_0099_city_du", Application.loadedLevelName);
             Assert.False(stage.isFinished);
             Assert.Equal(4, dungeon.GetComponent<MissionManager>().m_listProceedingMission[0].GetCurrentScore());
+        }
+        [Fact]
+        public void TheGoldADungeonMonsterDropsFliesToTheHUDsGoldCounter()
+        {
+            StageObject stage = StartStage(1);
+            // The wave's first monster comes out of its gate after a second; it drops the dungeon's
+            // gold (5 a monster, the shipped map table's wave 1) to the player who kills it.
+            MonsterLogic monster = null;
+            for (int n = 0; n < 120 && monster == null; n++)
+            {
+                EngineLoop.RunFrame();
+                monster = Object.FindObjectsOfType<MonsterLogic>().FirstOrDefault(m => m.gameObject.activeInHierarchy);
+            }
+            HitUntilDead(stage, monster);
+            EngineLoop.RunFrames(30);
+
+            // The coin's fly-in: its coin under the fly's root, at the gold counter; the counter shows the gain.
+            Transform gold = GameObject.Find("InGameUI").transform.FindChild("Gain/gold");
+            Transform coin = Object.FindObjectsOfType<ActionObject>().Select(a => a.transform.FindChild("Coin_GUI(Clone)")).Single(t => t != null);
+            Assert.Equal(new Vector3(50f, 50f, 50f), coin.parent.localScale);
+            Assert.Equal(gold.position, coin.parent.position);
+            Assert.Equal(5, stage.GetGainGold());
+            Assert.Equal("5", gold.GetComponent<UILabel>().text);
+        }
+
+        [Fact]
+        public void APotionTheKilledMonsterCarriedShowsItsIconOnTheHUD()
+        {
+            StageObject stage = StartStage(10001);
+            MonsterLogic monster = (MonsterLogic)SpawnMonster(stage, 5001).GetLogic();
+            // The monster carries a revival potion (its prefab's item), which goes to its killer.
+            monster.attachedItem = InGameItemType.REVIVAL;
+            EngineLoop.RunFrames(30);
+            HitUntilDead(stage, monster);
+
+            Transform icon = GameObject.Find("InGameUI").transform.FindChild("PropIcons/Item_prop_ingame(Clone)");
+            Assert.NotNull(icon);
+            Assert.Equal("1", icon.FindChild("count").GetComponent<UILabel>().text);
+            Assert.Equal(1f, icon.FindChild("icon").GetComponent<UISprite>().alpha);
         }
     }
 }
