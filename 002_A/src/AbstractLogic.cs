@@ -311,10 +311,11 @@ public partial class AbstractLogic : MonoBehaviour
     public int gainedBlueCoins;
 
     /// <summary>
-    /// A blue coin picked up: its value is added to what the character gathered.
+    /// A blue coin picked up: the HUD hands on the stage's PEB with it (the total its counter then
+    /// shows), which is what the character has gathered.
     /// </summary>
     public virtual void OnBlueCoinGain(int currency, bool isBonus, Vector3 pos)
     {
-        gainedBlueCoins += currency;
+        gainedBlueCoins = currency;
     }
 }
