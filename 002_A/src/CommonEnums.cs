@@ -518,11 +518,11 @@ public enum GameMode : int
 	TUTORIAL2,
 	Login,
 	Lobby,
-	DUNGEON						= RAID_DUNGEON,
 	ARENA						= PVP,
 	SinglePlay					= NORMAL,
 	TeamDeathMatch				= Lobby + 1,
-	TerritoryBattle
+	TerritoryBattle,
+	DUNGEON
 }
 
 public enum CommonNetworkIntData : int

@@ -364,6 +364,9 @@ namespace Game.Tests
                 EngineLoop.RunFrames(60);
 
                 Assert.Equal("id_0099_city_du", Application.loadedLevelName);
+                // The stage's start runs through to its game: the first wave counts its monsters (two rows of three).
+                MissionManager wave = UnityEngine.Object.FindObjectOfType<DungeonUnlimitedStage>().GetComponent<MissionManager>();
+                Assert.Equal(6, wave.m_listProceedingMission[0].GetCurrentScore());
             }
         }
 
