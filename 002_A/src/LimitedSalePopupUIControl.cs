@@ -46,7 +46,7 @@ public class LimitedSalePopupUIControl : MonoBehaviour
 			if(null != productList && productList.Count > i)
 			{
 				slotList[i].gameObject.SetActive(true);
-				slotList[i].ShowPackageProductSlot(productList[i]);
+				slotList[i].ShowPackageProductSlot(productList[i], null, null, this);
 			}
 			else
 			{
@@ -67,7 +67,7 @@ public class LimitedSalePopupUIControl : MonoBehaviour
 		LobbyUIControl ctl = AbstractGlobalInstance<LobbyUIControl>.GetGlobalInstance();
 		if(null != ctl)
 		{
-			ctl.ShowLimitedSalePopup(false,false);
+			ctl.ShowLimitedSalePopup(false,true);
 		}
 	}
 

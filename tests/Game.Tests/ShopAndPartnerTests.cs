@@ -142,5 +142,31 @@ namespace Game.Tests
             Assert.DoesNotContain("PartnerLogic.Update", log.ToString());
             Assert.Equal(3, partner.level);
         }
+
+        [Fact]
+        public void TheLobbysShopCheckShowsTheLimitedSaleWhoseProductOpensTheShop()
+        {
+            Lobby();
+            AbstractSingleton<Preference>.Instance.SetLimitedProductPopupShowTime(false);
+            // The lab's upgrade screen going home asks again for the store's and the server's shop and the events;
+            // the server's list holds the special (limited) products 101 and 102, and no event.
+            Object.FindObjectOfType<LobbyUIControl>().StartLobbyActiveEvent(false);
+            Network.Instance.SetShopOpenList(new List<ShopOpenCommand.ShopOpenResult>
+            {
+                new ShopOpenCommand.ShopOpenResult(3, 0), new ShopOpenCommand.ShopOpenResult(4, 0),
+            });
+            Network.Instance.SetActiveEventList(new List<EventActiveListCommand.EventListResult>());
+            EngineLoop.RunFrames(60);
+            LimitedSalePopupUIControl popup = Object.FindObjectOfType<LimitedSalePopupUIControl>();
+            Assert.True(popup.IsShown());
+            List<ShopUIProductSlot> products = popup.GetComponentsInChildren<ShopUIProductSlot>().Where(s => s.gameObject.activeSelf).ToList();
+            Assert.Equal(2, products.Count);
+
+            UICamera.Tap(products[0].gameObject);
+            EngineLoop.RunFrames(30);
+
+            Assert.Null(Object.FindObjectOfType<LimitedSalePopupUIControl>());
+            Assert.True(AbstractGlobalInstance<ShopUIControl>.GetGlobalInstance().IsShown());
+        }
     }
 }
