@@ -68,7 +68,7 @@ public class PackageSalePopupUIControl : MonoBehaviour {
 		LobbyUIControl lobbyUI = AbstractGlobalInstance<LobbyUIControl>.GetGlobalInstance();
 		if(null != lobbyUI)
 		{
-            lobbyUI.ShowPackageSalePopup(true, false);
+            lobbyUI.ShowPackageSalePopup(false, true);
         }
 	}
 	
@@ -87,7 +87,7 @@ public class PackageSalePopupUIControl : MonoBehaviour {
 
         // The checkmark is visible only while m_bIsAgainShow is false.
         m_agenShowNode.SetActive(m_bIsAgainShow == false);
-        AbstractSingleton<Preference>.Instance.SetPackageProductPopupShowTime(m_bIsAgainShow);
+        AbstractSingleton<Preference>.Instance.SetPackageProductPopupShowTime(m_bIsAgainShow == false);
     }
 
     public bool IsShown()

@@ -168,5 +168,29 @@ namespace Game.Tests
             Assert.Null(Object.FindObjectOfType<LimitedSalePopupUIControl>());
             Assert.True(AbstractGlobalInstance<ShopUIControl>.GetGlobalInstance().IsShown());
         }
+
+        [Fact]
+        public void TheLobbysShopCheckShowsThePackageSaleWhoseProductOpensTheShop()
+        {
+            Lobby();
+            AbstractSingleton<Preference>.Instance.SetPackageProductPopupShowTime(false);
+            // As above, with the normal (package) product potion_5 on the server's list.
+            Object.FindObjectOfType<LobbyUIControl>().StartLobbyActiveEvent(false);
+            Network.Instance.SetShopOpenList(new List<ShopOpenCommand.ShopOpenResult> { new ShopOpenCommand.ShopOpenResult(2, 0) });
+            Network.Instance.SetActiveEventList(new List<EventActiveListCommand.EventListResult>());
+            EngineLoop.RunFrames(60);
+            PackageSalePopupUIControl popup = Object.FindObjectOfType<PackageSalePopupUIControl>();
+            Assert.True(popup.IsShown());
+            // Opening it leaves the don't-show choice unchecked and unsaved.
+            Assert.False(popup.transform.FindChild("agenShowCheck").gameObject.activeSelf);
+            Assert.True(AbstractSingleton<Preference>.Instance.isSpecialPackage_i());
+            ShopUIProductSlot product = popup.GetComponentsInChildren<ShopUIProductSlot>().Single(s => s.gameObject.activeSelf);
+
+            UICamera.Tap(product.gameObject);
+            EngineLoop.RunFrames(30);
+
+            Assert.Null(Object.FindObjectOfType<PackageSalePopupUIControl>());
+            Assert.True(AbstractGlobalInstance<ShopUIControl>.GetGlobalInstance().IsShown());
+        }
     }
 }
