@@ -104,7 +104,7 @@ public class ItemOrPartnerInfoUI : AbstractGlobalInstance<ItemOrPartnerInfoUI>
 		{
 			m_itemListManager.AddCommonData(id, isItemList);
 		}
-		// Entries were added one by one above, so the total is reset to zero here.
+		// The list's rows follow the entries added above (their count is the least SetTotalItemNum takes).
 		m_itemListManager.SetTotalItemNum(0);
 	}
 

@@ -57,6 +57,7 @@ public class ItemOrPartnerScrollManager : MonoBehaviour
 	public void SetTotalItemNum(int num = -1)            // 부모 class인 ItemScrollManager에게 전체 슬롯 오브젝트의 개수, totalNum을 알리는 함수
 	{
 		int count = isShop ? (shopItemData == null ? 0 : shopItemData.Count) : (commonItemData == null ? 0 : commonItemData.Count);                // ShopPackage 리스트 vs 아이템 리스트
+		TotalItemCount = count;
 		// -1 means use the current list count. TotalItemCount acts as a floor, so the row count
 		// never drops below it.
 		num = Mathf.Max(TotalItemCount, (num == -1) ? count : num);    // 싱크 맞추기 위해

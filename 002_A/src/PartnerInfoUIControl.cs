@@ -8,7 +8,7 @@ using UnityEngine;
 public class PartnerInfoUIControl : MonoBehaviour
 {
 	/// <summary>
-	/// Name of a method passed as a string to Invoke, CancelInvoke and the tween handler. Renaming
+	/// Name of a method passed as a string to Invoke and CancelInvoke. Renaming
 	/// DescriptionHideForInvoke without updating this breaks hiding silently, with no compile
 	/// error.
 	/// </summary>
@@ -76,9 +76,9 @@ public class PartnerInfoUIControl : MonoBehaviour
 								   GetComponent<UISprite>();
 		tween_description		= baseSetTransform.FindChild("info_group_set/info_description/indicator/Label").
 								   GetComponent<UILabel>();
-		// The handler refers to this object by the method-name string above, not by a delegate.
+		// The description, once shown, starts its own hide timer (DescriptionShown).
 		tween_handler			= new CallbackHandler(gameObject, 
-									      HIDE_INVOKE_METHOD, 
+									      "DescriptionShown", 
 									      false);
 
 		skillClass_image		= baseSetTransform.FindChild("skill_class_exp/class_texture").

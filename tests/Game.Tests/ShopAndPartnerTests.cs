@@ -192,5 +192,35 @@ namespace Game.Tests
             Assert.Null(Object.FindObjectOfType<PackageSalePopupUIControl>());
             Assert.True(AbstractGlobalInstance<ShopUIControl>.GetGlobalInstance().IsShown());
         }
+
+        [Fact]
+        public void TheShopsPartnerInfoShowsThePartnerWithItsDescriptionForFiveSeconds()
+        {
+            Lobby();
+            UnityPlayer.Player.Tap("LobbyUIControl/HomeUI/ShopButton");
+            EngineLoop.RunFrames(30);
+            // A partner product's info tap: the shop's list of the one partner (class 1), whose slot opens its info.
+            AbstractGlobalInstance<ShopUIControl>.GetGlobalInstance().ShowPartnerInfoPopup(1);
+            EngineLoop.RunFrame();
+            GameObject line = Object.FindObjectOfType<ItemOrPartnerScrollManager>().GetComponent<ItemScrollManager>().GetShownItem()[0];
+            UICamera.Tap(line.transform.FindChild("0").gameObject);
+            EngineLoop.RunFrames(30);
+            PartnerInfoUIControl info = Object.FindObjectOfType<PartnerInfoUIControl>();
+            GameDB.PC_Status status;
+            GameDB.Instance.GetData(1, out status, false);
+
+            Assert.True(info.IsShown());
+            Assert.Equal(status.GetCharacterName(), info.transform.FindChild("Base Set/info_group_set/grade_set/info_name").GetComponent<UILabel>().text);
+            GameObject description = info.transform.FindChild("Base Set/info_group_set/info_description/info_btn").gameObject;
+            Assert.True(description.activeSelf);
+            EngineLoop.RunFrames(150);
+            Assert.False(description.activeSelf);
+
+            UnityPlayer.Player.Tap("Managers/Common_GUI/UI_PartnerInformation(Clone)/CloseButton");
+            EngineLoop.RunFrame();
+
+            Assert.False(info.IsShown());
+            Assert.False(line.activeInHierarchy);
+        }
     }
 }
