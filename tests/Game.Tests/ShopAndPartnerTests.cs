@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using com.drametor.renrelia.unityPlugin;
 using EVDANO.Renrelia;
+using GameServerStandIn;
 using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
@@ -221,6 +222,32 @@ namespace Game.Tests
 
             Assert.False(info.IsShown());
             Assert.False(line.activeInHierarchy);
+        }
+
+        [Fact]
+        public void ThePartnersDispatchButtonAsksAndItsOkSendsTheDispatchOfTheSelectedPartner()
+        {
+            using (var server = new GameServer())
+            {
+                Lobby();
+                Connect(server);
+                Player me = Network.Instance.GetMyInfo();
+                me.partners = new[] { new Player { uuiddb = 12, byClass = 1, level = 7, playername = "Scout" } };
+                me.partnerMaxslot = 4;
+                LobbyUIControl lobby = Object.FindObjectOfType<LobbyUIControl>();
+                lobby.SetOwnerPlayerInfo(me);
+                lobby.ShowPartnerPopup(true);
+                EngineLoop.RunFrames(30);
+                PartnerUIControl partners = Object.FindObjectOfType<PartnerUIControl>();
+
+                UICamera.Tap(partners.transform.FindChild("InfoUIPosition/DispatchButton").gameObject);
+                EngineLoop.RunFrame();
+                Transform contents = Object.FindObjectOfType<CommonPopupUIControl>().transform.GetComponentsInChildren<Transform>(true).Single(t => t.name == "NameLabel" && t.parent.name.StartsWith("UI_PartnerDispatch"));
+                Assert.Equal("Scout", contents.GetComponent<UILabel>().text);
+                UnityPlayer.Player.Tap(PopupOk);
+
+                Assert.Equal(System.BitConverter.GetBytes(12L), Received(server, PROTOCOL.CG_PARTNER_EXPLORE_REQ).TakeLast(8).ToArray());
+            }
         }
     }
 }
