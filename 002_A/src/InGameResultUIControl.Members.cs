@@ -15,13 +15,16 @@ public partial class InGameResultUIControl : MonoBehaviour
 	int c0b0a0e2cc17b9e97ca894c68c638848f;
 	bool c273fe075b9e49a31d9fcd004a6ac8a66;
 	GameObject c2a0584bfb6eba46b432048c894c2fa2f;
-	int c32c5574e9bce9972c800ebaead5e51ef;
+	// The fusion level after the stage, as SetResultData stores it (the fusion level-up check compares it with the one before).
+	int c32c5574e9bce9972c800ebaead5e51ef { get { return _fusionID; } }
 	GameObject c46fd3fcd80de954628a923b01c8dac59;
-	int c644f3535decb9749f62aaedb62071407;
+	// The fusion level before the stage (the HUD hands its field of this name to SetResultData as oldFusionID).
+	int c644f3535decb9749f62aaedb62071407 { get { return _oldFusionID; } }
 	string c6b5261385873772273633751bb94a983;
 	[SerializeField] Transform c6b5b221c1189ff35afb77b004e1fe7f4;
 	[SerializeField] Transform c71577254cb8b29fc579d6e4b256ca93f;
-	int c767c77243511cabb961d5920c0921d5f;
+	// The tickets before the stage (the HUD hands its field of this name to SetResultData as oldTicketNum).
+	int c767c77243511cabb961d5920c0921d5f { get { return _oldTicketNum; } }
 	List<GameDB.Skills> c8286b682026fd3d66777998f21da0c43;
 	[SerializeField] Transform c8807877448fb1f7997ef633cc4d6727d;
 	UIState c8863188482cb6d26100af413821d94b3;

@@ -301,5 +301,45 @@ namespace Game.Tests
             Assert.Equal(GameDB.GetLocalizedString("WARRING_MSG_01"),
                 GameObject.Find("Managers/Common_GUI/CommonMessageBoxPanel/Label").GetComponent<UILabel>().text);
         }
+
+        [Fact]
+        public void AStageThatRaisedTheFusionLevelShowsTheLevelUpPopupWhoseOkClosesIt()
+        {
+            var options = UnityPlayer.Options.Parse(new[] { "--frames", "20", "--quiet" });
+            UnityPlayer.Player.Start(options);
+            UnityPlayer.Player.Run(options);
+            Network.Instance.GetMyInfo().fusion_id = 1;
+            MainManager.Instance.LoadStage(10001);
+            EngineLoop.RunFrames(60);
+            StageObject stage = AbstractGlobalInstanceWithMission<StageObject>.GetGlobalInstance();
+            GameDB.Mobs mob;
+            GameDB.Instance.GetData(5001, out mob);
+            NetworkObject monster = MainManager.SpawnMonster(ref mob, stage.GetNewNetworkID(), null, true).GetComponent<NetworkObject>();
+            stage.RegisterNetworkObject(monster, false, false);
+            EngineLoop.RunFrames(30);
+            monster.GetLogic().BeDead();
+            stage.SetObjectActive(monster, false, true);
+            for (int n = 0; n < 120 && !MainManager.Instance.gameUI.ResultReceived(); n++) EngineLoop.RunFrame();
+            // The stage finish's reply raised the fusion level to 2.
+            Network.Instance.GetMyInfo().fusion_id = 2;
+            MainManager.Instance.gameUI.ShowResultGUI(new InGameUIControl.StageFinishResult(120, 30, 300, 50,
+                new System.Collections.Generic.List<CommonItem>(), 900, 1, null, 7, 0, 0));
+            EngineLoop.RunFrames(150);
+
+            // The result's fusion level check (the end of its friendship bar, which nothing starts).
+            Object.FindObjectOfType<InGameResultUIControl>().CheckFusionLevelup();
+            EngineLoop.RunFrame();
+            FusionLevelUPPopup popup = Object.FindObjectOfType<FusionLevelUPPopup>();
+            Assert.True(popup.IsShown());
+            Transform levelRow = popup.transform.FindChild("Bg").GetComponentsInChildren<Transform>()
+                .Single(t => t.name == "Level" && t.parent.localPosition.y == -175 - 47);
+            Assert.Equal("Lv.1", levelRow.GetComponent<UILabel>().text);
+            Assert.Equal("Lv.2", levelRow.parent.FindChild("Level_m").GetComponent<UILabel>().text);
+
+            UnityPlayer.Player.Tap("Managers/Common_GUI/UI_fusionLevelUpPopup(Clone)/Bg/OkButton");
+
+            Assert.False(popup.IsShown());
+            Assert.False(MainManager.Instance.GetCommonGUIControl().IsShown(CommonGUIControl.FLAG_FUSION_LEVEL_POPUP));
+        }
     }
 }
