@@ -186,7 +186,7 @@ public class Mystery3DBoxControl : MonoBehaviour
         {
             ShowMysteryBox((int)MysteryDropType.PARTNER);
         }
-        else if ((int)ItemPart.WEAPON == item.I_Slot_Type)
+        else if ((int)GameDB.ITEM_SLOT_TYPE.SLOT_SWORD_WEAPON == item.I_Slot_Type)
         {
             ShowMysteryBox((int)MysteryDropType.WEAPON);
         }

@@ -341,5 +341,35 @@ namespace Game.Tests
             Assert.False(popup.IsShown());
             Assert.False(MainManager.Instance.GetCommonGUIControl().IsShown(CommonGUIControl.FLAG_FUSION_LEVEL_POPUP));
         }
+
+        [Fact]
+        public void AGachaMailsPartnerComesOutOfItsMysteryBoxBeforeItsGainPopup()
+        {
+            Lobby();
+            UnityPlayer.Player.Tap("LobbyUIControl/MailButton");
+            EngineLoop.RunFrames(2);
+            MailBoxUIControl mailBox = Object.FindObjectOfType<MailBoxUIControl>();
+            // A gacha mail that brought the partner of class 1 (an id the item table does not hold).
+            var mail = new CommonMail { uuid = 9001, attachtype = (byte)CommonMail.ATTACH_TYPE.COIN, itemid = 1, isGachaMail = true,
+                gainPartner = new Player { uuiddb = 21, byClass = 1, level = 1 } };
+            Network.Instance.SetMailList(new System.Collections.Generic.List<CommonMail> { mail });
+            EngineLoop.RunFrames(2);
+            mailBox.TouchGetButton(mail);
+            // The reply, as MailGetAttachItemCommand hands it on.
+            Network.Instance.CallbackServerResponse(PROTOCOL.MAIL_GET_ATTACHITEM, new MailGetAttachItemCommand.MailGetAttachItemResult(0, 9001L));
+            EngineLoop.RunFrame();
+
+            Transform box = mailBox.transform.FindChild("GachaEffect_Node/UI_BoxPartner(Clone)");
+            Assert.Equal(Vector3.zero, box.localPosition);
+            Assert.True(box.FindChild("Bunny").gameObject.activeSelf);
+            Assert.False(box.FindChild("Coron").gameObject.activeSelf);
+            Assert.Null(Object.FindObjectOfType<GainPartnerPopupControl>());
+
+            // Its appear, wait and open steps (0.5 s, 1 s, 0.5 s).
+            EngineLoop.RunFrames(75);
+
+            Assert.Equal(InGameUIControl.UI_HIDE_POS, box.localPosition);
+            Assert.True(Object.FindObjectOfType<GainPartnerPopupControl>().gameObject.activeInHierarchy);
+        }
     }
 }
