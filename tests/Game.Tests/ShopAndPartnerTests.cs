@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using com.drametor.renrelia.unityPlugin;
 using EVDANO.Renrelia;
+using GameServerStandIn;
 using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
@@ -141,6 +142,112 @@ namespace Game.Tests
             // The client-only update checks the model's class and level against the partner's every frame.
             Assert.DoesNotContain("PartnerLogic.Update", log.ToString());
             Assert.Equal(3, partner.level);
+        }
+
+        [Fact]
+        public void TheLobbysShopCheckShowsTheLimitedSaleWhoseProductOpensTheShop()
+        {
+            Lobby();
+            AbstractSingleton<Preference>.Instance.SetLimitedProductPopupShowTime(false);
+            // The lab's upgrade screen going home asks again for the store's and the server's shop and the events;
+            // the server's list holds the special (limited) products 101 and 102, and no event.
+            Object.FindObjectOfType<LobbyUIControl>().StartLobbyActiveEvent(false);
+            Network.Instance.SetShopOpenList(new List<ShopOpenCommand.ShopOpenResult>
+            {
+                new ShopOpenCommand.ShopOpenResult(3, 0), new ShopOpenCommand.ShopOpenResult(4, 0),
+            });
+            Network.Instance.SetActiveEventList(new List<EventActiveListCommand.EventListResult>());
+            EngineLoop.RunFrames(60);
+            LimitedSalePopupUIControl popup = Object.FindObjectOfType<LimitedSalePopupUIControl>();
+            Assert.True(popup.IsShown());
+            List<ShopUIProductSlot> products = popup.GetComponentsInChildren<ShopUIProductSlot>().Where(s => s.gameObject.activeSelf).ToList();
+            Assert.Equal(2, products.Count);
+
+            UICamera.Tap(products[0].gameObject);
+            EngineLoop.RunFrames(30);
+
+            Assert.Null(Object.FindObjectOfType<LimitedSalePopupUIControl>());
+            Assert.True(AbstractGlobalInstance<ShopUIControl>.GetGlobalInstance().IsShown());
+        }
+
+        [Fact]
+        public void TheLobbysShopCheckShowsThePackageSaleWhoseProductOpensTheShop()
+        {
+            Lobby();
+            AbstractSingleton<Preference>.Instance.SetPackageProductPopupShowTime(false);
+            // As above, with the normal (package) product potion_5 on the server's list.
+            Object.FindObjectOfType<LobbyUIControl>().StartLobbyActiveEvent(false);
+            Network.Instance.SetShopOpenList(new List<ShopOpenCommand.ShopOpenResult> { new ShopOpenCommand.ShopOpenResult(2, 0) });
+            Network.Instance.SetActiveEventList(new List<EventActiveListCommand.EventListResult>());
+            EngineLoop.RunFrames(60);
+            PackageSalePopupUIControl popup = Object.FindObjectOfType<PackageSalePopupUIControl>();
+            Assert.True(popup.IsShown());
+            // Opening it leaves the don't-show choice unchecked and unsaved.
+            Assert.False(popup.transform.FindChild("agenShowCheck").gameObject.activeSelf);
+            Assert.True(AbstractSingleton<Preference>.Instance.isSpecialPackage_i());
+            ShopUIProductSlot product = popup.GetComponentsInChildren<ShopUIProductSlot>().Single(s => s.gameObject.activeSelf);
+
+            UICamera.Tap(product.gameObject);
+            EngineLoop.RunFrames(30);
+
+            Assert.Null(Object.FindObjectOfType<PackageSalePopupUIControl>());
+            Assert.True(AbstractGlobalInstance<ShopUIControl>.GetGlobalInstance().IsShown());
+        }
+
+        [Fact]
+        public void TheShopsPartnerInfoShowsThePartnerWithItsDescriptionForFiveSeconds()
+        {
+            Lobby();
+            UnityPlayer.Player.Tap("LobbyUIControl/HomeUI/ShopButton");
+            EngineLoop.RunFrames(30);
+            // A partner product's info tap: the shop's list of the one partner (class 1), whose slot opens its info.
+            AbstractGlobalInstance<ShopUIControl>.GetGlobalInstance().ShowPartnerInfoPopup(1);
+            EngineLoop.RunFrame();
+            GameObject line = Object.FindObjectOfType<ItemOrPartnerScrollManager>().GetComponent<ItemScrollManager>().GetShownItem()[0];
+            UICamera.Tap(line.transform.FindChild("0").gameObject);
+            EngineLoop.RunFrames(30);
+            PartnerInfoUIControl info = Object.FindObjectOfType<PartnerInfoUIControl>();
+            GameDB.PC_Status status;
+            GameDB.Instance.GetData(1, out status, false);
+
+            Assert.True(info.IsShown());
+            Assert.Equal(status.GetCharacterName(), info.transform.FindChild("Base Set/info_group_set/grade_set/info_name").GetComponent<UILabel>().text);
+            GameObject description = info.transform.FindChild("Base Set/info_group_set/info_description/info_btn").gameObject;
+            Assert.True(description.activeSelf);
+            EngineLoop.RunFrames(150);
+            Assert.False(description.activeSelf);
+
+            UnityPlayer.Player.Tap("Managers/Common_GUI/UI_PartnerInformation(Clone)/CloseButton");
+            EngineLoop.RunFrame();
+
+            Assert.False(info.IsShown());
+            Assert.False(line.activeInHierarchy);
+        }
+
+        [Fact]
+        public void ThePartnersDispatchButtonAsksAndItsOkSendsTheDispatchOfTheSelectedPartner()
+        {
+            using (var server = new GameServer())
+            {
+                Lobby();
+                Connect(server);
+                Player me = Network.Instance.GetMyInfo();
+                me.partners = new[] { new Player { uuiddb = 12, byClass = 1, level = 7, playername = "Scout" } };
+                me.partnerMaxslot = 4;
+                LobbyUIControl lobby = Object.FindObjectOfType<LobbyUIControl>();
+                lobby.SetOwnerPlayerInfo(me);
+                lobby.ShowPartnerPopup(true);
+                EngineLoop.RunFrames(30);
+                PartnerUIControl partners = Object.FindObjectOfType<PartnerUIControl>();
+
+                UICamera.Tap(partners.transform.FindChild("InfoUIPosition/DispatchButton").gameObject);
+                EngineLoop.RunFrame();
+                Transform contents = Object.FindObjectOfType<CommonPopupUIControl>().transform.GetComponentsInChildren<Transform>(true).Single(t => t.name == "NameLabel" && t.parent.name.StartsWith("UI_PartnerDispatch"));
+                Assert.Equal("Scout", contents.GetComponent<UILabel>().text);
+                UnityPlayer.Player.Tap(PopupOk);
+
+                Assert.Equal(System.BitConverter.GetBytes(12L), Received(server, PROTOCOL.CG_PARTNER_EXPLORE_REQ).TakeLast(8).ToArray());
+            }
         }
     }
 }
