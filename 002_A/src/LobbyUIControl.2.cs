@@ -295,10 +295,9 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
 			c2d7dcb26d446bb9759a938a3faf46516.Sort(new Comparison<GameDB.SShopData>(ShopUIControl.CompareSShopData));
 			c6f7ba7d0ea2c3b1831992fa578ed9ddc.Sort(new Comparison<GameDB.SShopData>(ShopUIControl.CompareSShopData));
 
-			// A list with products sets its popup to show at the popup check below (unless the player chose not to see
-			// it for a day); showing it clears the flag.
-			if(c2d7dcb26d446bb9759a938a3faf46516 != null && c2d7dcb26d446bb9759a938a3faf46516.Count > 0 && AbstractSingleton<Preference>.Instance.isTimeLimited_i()) c2f60b6d8000435442a0b818aca158ed2 = true;
-			if(c6f7ba7d0ea2c3b1831992fa578ed9ddc != null && c6f7ba7d0ea2c3b1831992fa578ed9ddc.Count > 0 && AbstractSingleton<Preference>.Instance.isSpecialPackage_i()) c26e2c9f9692f24b287f3ed452a8992ef = true;
+			// A list with products sets its popup to show at the popup check below; showing it clears the flag.
+			if(c2d7dcb26d446bb9759a938a3faf46516 != null && c2d7dcb26d446bb9759a938a3faf46516.Count > 0) c2f60b6d8000435442a0b818aca158ed2 = true;
+			if(c6f7ba7d0ea2c3b1831992fa578ed9ddc != null && c6f7ba7d0ea2c3b1831992fa578ed9ddc.Count > 0) c26e2c9f9692f24b287f3ed452a8992ef = true;
 			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().LobbyCallBackHandle(true);
 			
 			c448521735c867684dcfff577a2dbaf0d = false;
