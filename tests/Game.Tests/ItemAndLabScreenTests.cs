@@ -305,17 +305,8 @@ namespace Game.Tests
         [Fact]
         public void AStageThatRaisedTheFusionLevelShowsTheLevelUpPopupWhoseOkClosesIt()
         {
-            var options = UnityPlayer.Options.Parse(new[] { "--frames", "20", "--quiet" });
-            UnityPlayer.Player.Start(options);
-            UnityPlayer.Player.Run(options);
-            Network.Instance.GetMyInfo().fusion_id = 1;
-            MainManager.Instance.LoadStage(10001);
-            EngineLoop.RunFrames(60);
-            StageObject stage = AbstractGlobalInstanceWithMission<StageObject>.GetGlobalInstance();
-            GameDB.Mobs mob;
-            GameDB.Instance.GetData(5001, out mob);
-            NetworkObject monster = MainManager.SpawnMonster(ref mob, stage.GetNewNetworkID(), null, true).GetComponent<NetworkObject>();
-            stage.RegisterNetworkObject(monster, false, false);
+            StageObject stage = StartStage(10001, me => me.fusion_id = 1);
+            NetworkObject monster = SpawnMonster(stage, 5001);
             EngineLoop.RunFrames(30);
             monster.GetLogic().BeDead();
             stage.SetObjectActive(monster, false, true);

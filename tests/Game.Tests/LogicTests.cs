@@ -4,6 +4,7 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
+using static Game.Tests.PlayerSteps;
 
 namespace Game.Tests
 {
@@ -130,33 +131,16 @@ namespace Game.Tests
             Assert.Equal("IdleState", monster.GetAIStateMachine().GetName());
         }
 
-        /// <summary>A stage started as the program starts it (StageTests), on map 10001.</summary>
-        static StageObject StartStage(System.Action<Player> login = null)
+        /// <summary>Mob 5001 of map 10001's stage, spawned as a spawner brings it.</summary>
+        static MonsterLogic SpawnMob5001(StageObject stage)
         {
-            var options = UnityPlayer.Options.Parse(new[] { "--frames", "20", "--quiet" });
-            UnityPlayer.Player.Start(options);
-            UnityPlayer.Player.Run(options);
-            if (login != null)
-                login(Network.Instance.GetMyInfo());
-            MainManager.Instance.LoadStage(10001);
-            EngineLoop.RunFrames(60);
-            return AbstractGlobalInstanceWithMission<StageObject>.GetGlobalInstance();
-        }
-
-        /// <summary>Mob 5001 spawned into the stage as a spawner does, and registered.</summary>
-        static MonsterLogic SpawnMonster(StageObject stage)
-        {
-            GameDB.Mobs mob;
-            GameDB.Instance.GetData(5001, out mob);
-            NetworkObject monster = MainManager.SpawnMonster(ref mob, stage.GetNewNetworkID(), null, true).GetComponent<NetworkObject>();
-            stage.RegisterNetworkObject(monster, false, false);
-            return (MonsterLogic)monster.GetLogic();
+            return (MonsterLogic)SpawnMonster(stage, 5001).GetLogic();
         }
 
         [Fact]
         public void AMonsterSpawnsAndThePlayerPlaysOnWithoutAFault()
         {
-            StageObject stage = StartStage();
+            StageObject stage = StartStage(10001);
             var log = new StringWriter();
             TextWriter console = Console.Out;
             Console.SetOut(log);
@@ -165,7 +149,7 @@ namespace Game.Tests
             {
                 // The model wakes with its logic (MovableObject reads it), and the player's
                 // equipment refresh finds the shipped set items each frame.
-                monster = SpawnMonster(stage);
+                monster = SpawnMob5001(stage);
                 EngineLoop.RunFrames(30);
             }
             finally
@@ -181,8 +165,8 @@ namespace Game.Tests
         [Fact]
         public void ASpawnedMonsterRunsTheAIItsInitBuilds()
         {
-            StageObject stage = StartStage();
-            MonsterLogic monster = SpawnMonster(stage);
+            StageObject stage = StartStage(10001);
+            MonsterLogic monster = SpawnMob5001(stage);
 
             // The stage placed it under its network id: its own AI runs, not the group it waits in.
             Assert.Same(monster.rootStateGroup, monster.GetAIStateMachine());
@@ -200,8 +184,8 @@ namespace Game.Tests
         [Fact]
         public void KillingTheStagesMonsterClearsItsMission()
         {
-            StageObject stage = StartStage();
-            MonsterLogic monster = SpawnMonster(stage);
+            StageObject stage = StartStage(10001);
+            MonsterLogic monster = SpawnMob5001(stage);
             EngineLoop.RunFrames(30);
             Assert.False(stage.isFinished);
 
@@ -217,7 +201,7 @@ namespace Game.Tests
         public void APotionUsedFromTheHUDsItemButtonHealsAndIsUsedUp()
         {
             // The logged-in class 1 player holds three potions (item 3003) in its potion slot.
-            StageObject stage = StartStage(me =>
+            StageObject stage = StartStage(10001, me =>
             {
                 me.items = new[] { new CommonItem { slot = 20, itemid = 3003, count = 3 } };
                 me.potionMaxSlot = 1;
@@ -243,7 +227,7 @@ namespace Game.Tests
         {
             // The program starts client-only as class 1 (its restart's default class): the stage's
             // player is of that class, on its network object too, which its level check reads.
-            StageObject stage = StartStage();
+            StageObject stage = StartStage(10001);
             EngineLoop.RunFrames(10);
 
             AbstractLogic player = stage.GetMyPlayer();
@@ -256,7 +240,7 @@ namespace Game.Tests
         public void ATappedSkillButtonHitsAMonsterInRangeAndShowsItsCooldown()
         {
             // The logged-in player holds its class's whirl slash (skill 101) in its first slot.
-            StageObject stage = StartStage(me =>
+            StageObject stage = StartStage(10001, me =>
             {
                 me.activeSkillIDs = new ushort[] { 101 };
                 me.usingSkillIdxs = new[] { 1 };
@@ -270,7 +254,7 @@ namespace Game.Tests
 
             // A monster stands next to the player, who has it in its sights.
             AbstractLogic player = stage.GetMyPlayer();
-            MonsterLogic monster = SpawnMonster(stage);
+            MonsterLogic monster = SpawnMob5001(stage);
             monster.transform.position = player.transform.position + new Vector3(1f, 0f, 0f);
             player.SelectTargetObject(monster);
             EngineLoop.RunFrames(5);
@@ -310,7 +294,7 @@ namespace Game.Tests
             StageObject stage = null;
             string log = Logged(() =>
             {
-                stage = StartStage();
+                stage = StartStage(10001);
                 EngineLoop.RunFrames(90);
             });
 
@@ -324,7 +308,7 @@ namespace Game.Tests
         {
             // The logged-in player has no skill in its slots (-1, "no skill"): no slot asks the
             // skill table for a skill it lacks.
-            string log = Logged(() => StartStage());
+            string log = Logged(() => StartStage(10001));
 
             Assert.DoesNotContain("ID : 65535", log);
             Assert.DoesNotContain("ID : -1", log);
@@ -333,9 +317,9 @@ namespace Game.Tests
         [Fact]
         public void AutoPlayAimsThePlayerAtTheMonsterNextToItAndAttacksIt()
         {
-            StageObject stage = StartStage();
+            StageObject stage = StartStage(10001);
             AbstractLogic player = stage.GetMyPlayer();
-            MonsterLogic monster = SpawnMonster(stage);
+            MonsterLogic monster = SpawnMob5001(stage);
             monster.transform.position = player.transform.position + new Vector3(1f, 0f, 0f);
             // The click mark the player's walk shows (the stage view ships none yet).
             MainManager.Instance.sceneResources.resources[(int)SceneResources.Prefab.CLICK] = new GameObject("Click");
@@ -355,9 +339,9 @@ namespace Game.Tests
         [Fact]
         public void AutoPlaysNormalAttacksTakeTheMonsterNextToThePlayersHPDown()
         {
-            StageObject stage = StartStage();
+            StageObject stage = StartStage(10001);
             AbstractLogic player = stage.GetMyPlayer();
-            MonsterLogic monster = SpawnMonster(stage);
+            MonsterLogic monster = SpawnMob5001(stage);
             monster.transform.position = player.transform.position + new Vector3(1f, 0f, 0f);
             MainManager.Instance.sceneResources.resources[(int)SceneResources.Prefab.CLICK] = new GameObject("Click");
             // The class's attack (its immediate skill 100) has a hidden damage ratio (0 here): the
@@ -387,7 +371,7 @@ namespace Game.Tests
         public void ASecondPotionSlotHasTheHUDsSecondItemButton()
         {
             // Two potion slots on two stacks: the second is the HUD's other item button.
-            StageObject stage = StartStage(me =>
+            StageObject stage = StartStage(10001, me =>
             {
                 me.items = new[] { new CommonItem { slot = 20, itemid = 3003, count = 3 }, new CommonItem { slot = 21, itemid = 3003, count = 1 } };
                 me.potionMaxSlot = 2;

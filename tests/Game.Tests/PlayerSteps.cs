@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>The steps the tests share: the start to the lobby, and the game server stand-in on 127.0.0.1.</summary>
+    /// <summary>The steps the tests share: the start to the lobby or to a stage, and the game server stand-in on 127.0.0.1.</summary>
     static class PlayerSteps
     {
         /// <summary>The player runs the intro's client-only login, then the lobby level.</summary>
@@ -15,6 +15,30 @@ namespace Game.Tests
             UnityPlayer.Player.Run(options);
             EngineLoop.LoadLevelNow(CONSTANTS.SCENE_LOBBY);
             EngineLoop.RunFrame();
+        }
+
+        /// <summary>The player starts in client-only mode (its login's player handed to login first) and enters the
+        /// map's stage as MainManager.LoadStage does.</summary>
+        public static StageObject StartStage(int mapID, System.Action<Player> login = null)
+        {
+            var options = UnityPlayer.Options.Parse(new[] { "--frames", "20", "--quiet" });
+            UnityPlayer.Player.Start(options);
+            UnityPlayer.Player.Run(options);
+            if (login != null)
+                login(Network.Instance.GetMyInfo());
+            MainManager.Instance.LoadStage(mapID);
+            EngineLoop.RunFrames(60);
+            return AbstractGlobalInstanceWithMission<StageObject>.GetGlobalInstance();
+        }
+
+        /// <summary>A monster of the mob table comes into the stage as a spawner brings it, and is registered.</summary>
+        public static NetworkObject SpawnMonster(StageObject stage, int mobID)
+        {
+            GameDB.Mobs mob;
+            AbstractSingleton<GameDB>.Instance.GetData(mobID, out mob);
+            NetworkObject monster = MainManager.SpawnMonster(ref mob, stage.GetNewNetworkID(), null, true).GetComponent<NetworkObject>();
+            stage.RegisterNetworkObject(monster, false, false);
+            return monster;
         }
 
         /// <summary>Network leaves client-only mode and connects to the server stand-in.</summary>

@@ -16,16 +16,6 @@ namespace Game.Tests
     [Collection("EngineLoop")]
     public class StageTests
     {
-        static StageObject StartStage(int mapID)
-        {
-            var options = UnityPlayer.Options.Parse(new[] { "--frames", "20", "--quiet" });
-            UnityPlayer.Player.Start(options);
-            UnityPlayer.Player.Run(options);
-            MainManager.Instance.LoadStage(mapID);
-            EngineLoop.RunFrames(60);
-            return AbstractGlobalInstanceWithMission<StageObject>.GetGlobalInstance();
-        }
-
         /// <summary>The player starts and leaves client-only mode for the game server stand-in.</summary>
         static void StartOnline(GameServer server)
         {
@@ -33,16 +23,6 @@ namespace Game.Tests
             UnityPlayer.Player.Start(options);
             UnityPlayer.Player.Run(options);
             Connect(server);
-        }
-
-        /// <summary>A monster comes into the stage as a spawned one does.</summary>
-        static NetworkObject SpawnMonster(StageObject stage, int mobID)
-        {
-            GameDB.Mobs mob;
-            AbstractSingleton<GameDB>.Instance.GetData(mobID, out mob);
-            NetworkObject monster = MainManager.SpawnMonster(ref mob, stage.GetNewNetworkID(), null, true).GetComponent<NetworkObject>();
-            stage.RegisterNetworkObject(monster, false, false);
-            return monster;
         }
 
         /// <summary>The player's basic attack (skill 101, its hidden damage ratio 1 here) hits until the monster's HP is gone.</summary>
@@ -81,13 +61,7 @@ namespace Game.Tests
         [Fact]
         public void ThePlayersHitsKillTheLastMonsterAndTheStageClears()
         {
-            var options = UnityPlayer.Options.Parse(new[] { "--frames", "20", "--quiet" });
-            UnityPlayer.Player.Start(options);
-            UnityPlayer.Player.Run(options);
-            Network.Instance.GetMyInfo().byClass = 1;
-            MainManager.Instance.LoadStage(10001);
-            EngineLoop.RunFrames(60);
-            StageObject stage = AbstractGlobalInstanceWithMission<StageObject>.GetGlobalInstance();
+            StageObject stage = StartStage(10001, me => me.byClass = 1);
             AbstractLogic monster = SpawnMonster(stage, 5001).GetLogic();
             EngineLoop.RunFrames(30);
 
@@ -353,6 +327,38 @@ namespace Game.Tests
             Assert.NotNull(icon);
             Assert.Equal("1", icon.FindChild("count").GetComponent<UILabel>().text);
             Assert.Equal(1f, icon.FindChild("icon").GetComponent<UISprite>().alpha);
+        }
+
+        [Fact]
+        public void TheArenasHUDShowsThePlayerAndTheChosenRivalOnTheirOwnBars()
+        {
+            using (var server = new GameServer())
+            {
+                var options = UnityPlayer.Options.Parse(new[] { "--frames", "20", "--quiet" });
+                UnityPlayer.Player.Start(options);
+                UnityPlayer.Player.Run(options);
+                Connect(server);
+                Player me = Network.Instance.GetMyInfo();
+                me.accountname = "Me";
+                me.level = 3;
+                // The arena's start reply, then its handler enters the arena with the rival chosen on the ready screen.
+                Player rival = MainManager.GetAnyPlayerInfo(1, 1, 0, 0, true);
+                rival.accountname = "Rival";
+                rival.level = 7;
+                Network.Instance.ArenaStart(777, "arena-key", null);
+                MainManager.Instance.PvPTarget = rival;
+                MainManager.Instance.stageType = Definitions.STAGE_TYPE_ARENA;
+                MainManager.Instance.enteringStage = Definitions.STAGE_MARKET;
+                MainManager.Instance.EnterStage(GameMode.COMMON_STAGE);
+                EngineLoop.RunFrames(90);
+            }
+
+            Transform hud = GameObject.Find("InGameUI").transform.FindChild("UI_Position/UI_ArenaBattleUI(Clone)");
+            Assert.NotNull(hud.GetComponent<InGameArenaBattleUI>());
+            Assert.Equal("Me", hud.FindChild("MyHP/NameLabel").GetComponent<UILabel>().text);
+            Assert.Equal("3", hud.FindChild("MyHP/LevelLabel").GetComponent<UILabel>().text);
+            Assert.Equal("Rival", hud.FindChild("OppHP/NameLabel").GetComponent<UILabel>().text);
+            Assert.Equal("7", hud.FindChild("OppHP/LevelLabel").GetComponent<UILabel>().text);
         }
     }
 }
