@@ -174,9 +174,9 @@ public class Definitions : MonoBehaviour {
 	public enum EPRODUCT_TYPE { GEM = (int)Currency.CASH, PEB = (int)Currency.PEB }
 	public enum EShopItemType { ITEM = 1, GEM, PARTNER_GACHA, PLASMA_MATERIAL, BAG_INVENTORY, TICKET_COIN }
 	public enum EShopData { PARTNER_GACHA = 3 }
-	// What a purchase adds, as the gain popup's reward kind.
+	// What a purchase adds, as the gain popup's reward kind (the shop gives FREE_CASH for its PEB rewards and products).
 	public const int SIZE_ITEM_GEM = CONSTANTS.REWARD_DAIYA;
-	public const int SIZE_ITEM_FREE_CASH = CONSTANTS.REWARD_FREEDAIYA;
+	public const int SIZE_ITEM_FREE_CASH = CONSTANTS.REWARD_CHAOS;
 	public const int SIZE_ITEM_LOOTING_ITEM = CONSTANTS.REWARD_ITEM;
 	public const int SIZE_ITEM_PARTNER_BOX = 4;
 	public const int SIZE_ITEM_BAG = 5;
