@@ -11,11 +11,7 @@ namespace Game.Tests
         [Fact]
         public void AnItemTheEquipReplyPutsOnShowsInTheWeaponSlot()
         {
-            var options = UnityPlayer.Options.Parse(new[] { "--frames", "5", "--quiet" });
-            UnityPlayer.Player.Start(options);
-            UnityPlayer.Player.Run(options);
-            EngineLoop.LoadLevelNow(CONSTANTS.SCENE_LOBBY);
-            EngineLoop.RunFrame();
+            PlayerSteps.Lobby();
             // The sword (item 3001) in the bag, the weapon slot (0) empty.
             Network.Instance.GetMyInfo().items = new[]
             {

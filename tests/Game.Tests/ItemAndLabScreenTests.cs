@@ -98,15 +98,21 @@ namespace Game.Tests
         /// <summary>The lobby with the lab's hall (PlasmaFusion), whose doctors open the lab's screens through its fusion UI.</summary>
         static PlasmaFusionUIControl Lab()
         {
-            var options = UnityPlayer.Options.Parse(new[] { "--frames", "5", "--quiet" });
-            UnityPlayer.Player.Start(options);
-            UnityPlayer.Player.Run(options);
-            EngineLoop.LoadLevelNow(CONSTANTS.SCENE_LOBBY);
-            EngineLoop.RunFrame();
+            Lobby();
             // The lobby keeps the lab's fusion UI hidden until its focus moves to the lab.
             Object.FindObjectOfType<LobbyUIControl>().GoToLabSceneAfterLoading();
             EngineLoop.RunFrame();
             return Object.FindObjectOfType<PlasmaFusionUIControl>();
+        }
+
+        /// <summary>The sword (item 3001) in bag slot 30 is brought to the lab's doctor, whose screen opens.</summary>
+        static T SwordAtDoctor<T>(PlasmaFusionUIControl lab, int doctorID, out CommonItem sword) where T : Object
+        {
+            sword = new CommonItem { slot = 30, itemid = 3001, count = 1 };
+            Network.Instance.GetMyInfo().items = new[] { new CommonItem { slot = 0, itemid = 0 }, sword };
+            lab.TouchDoctorIcon(doctorID, null, sword);
+            EngineLoop.RunFrames(30);
+            return Object.FindObjectOfType<T>();
         }
 
         [Fact]
@@ -138,13 +144,9 @@ namespace Game.Tests
             {
                 PlasmaFusionUIControl lab = Lab();
                 Connect(server);
-                // The sword (item 3001) in bag slot 30, brought to doctor 51 (the gacha position).
-                var sword = new CommonItem { slot = 30, itemid = 3001, count = 1 };
-                Network.Instance.GetMyInfo().items = new[] { new CommonItem { slot = 0, itemid = 0 }, sword };
+                // The sword brought to doctor 51 (the gacha position).
                 Network.Instance.GetMyInfo().PEB = 1000;
-                lab.TouchDoctorIcon(51, null, sword);
-                EngineLoop.RunFrames(30);
-                PlasmaGachaUIControl analysis = Object.FindObjectOfType<PlasmaGachaUIControl>();
+                PlasmaGachaUIControl analysis = SwordAtDoctor<PlasmaGachaUIControl>(lab, 51, out _);
                 Assert.True(analysis.transform.FindChild("ItemMoveBorderAnim/UI").gameObject.activeInHierarchy);
 
                 UICamera.Tap(analysis.transform.FindChild("PopupBG/ButtonOpenBox").gameObject);
@@ -189,15 +191,11 @@ namespace Game.Tests
             {
                 PlasmaFusionUIControl lab = Lab();
                 Connect(server);
-                // The sword (item 3001) in bag slot 30, brought to doctor 41 (the exalt position) with points and PEB to spare.
-                var sword = new CommonItem { slot = 30, itemid = 3001, count = 1 };
+                // The sword brought to doctor 41 (the exalt position) with points and PEB to spare.
                 Player me = Network.Instance.GetMyInfo();
-                me.items = new[] { new CommonItem { slot = 0, itemid = 0 }, sword };
                 me.PEB = 100000;
                 me.promotevalue = 100000;
-                lab.TouchDoctorIcon(41, null, sword);
-                EngineLoop.RunFrames(30);
-                PlasmaPromotionUIControl promotion = Object.FindObjectOfType<PlasmaPromotionUIControl>();
+                PlasmaPromotionUIControl promotion = SwordAtDoctor<PlasmaPromotionUIControl>(lab, 41, out _);
                 Assert.True(promotion.transform.FindChild("Bg/Moving_Top/BtnOff").gameObject.activeInHierarchy);
 
                 UICamera.Tap(promotion.transform.FindChild("Top/BtnPromote").gameObject);
@@ -286,12 +284,9 @@ namespace Game.Tests
         public void TheItemUpgradeDoctorsScreenShowsTheItemItIsOpenedWithAndAsksForAnIngredientFirst()
         {
             PlasmaFusionUIControl lab = Lab();
-            // The sword (item 3001) in bag slot 30, brought to doctor 21 (the promotion position).
-            var sword = new CommonItem { slot = 30, itemid = 3001, count = 1 };
-            Network.Instance.GetMyInfo().items = new[] { new CommonItem { slot = 0, itemid = 0 }, sword };
-            lab.TouchDoctorIcon(21, null, sword);
-            EngineLoop.RunFrames(30);
-            PlasmaItemUpgradeUIContorl upgrade = Object.FindObjectOfType<PlasmaItemUpgradeUIContorl>();
+            // The sword brought to doctor 21 (the promotion position).
+            CommonItem sword;
+            PlasmaItemUpgradeUIContorl upgrade = SwordAtDoctor<PlasmaItemUpgradeUIContorl>(lab, 21, out sword);
             Assert.Same(sword, upgrade.transform.FindChild("DetailInfo/RightPosition/SelectItem/ItemSlotLocation")
                 .GetComponentInChildren<CommonUIItemSlot>().GetCommonItem());
 

@@ -315,34 +315,13 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void AutoPlayAimsThePlayerAtTheMonsterNextToItAndAttacksIt()
-        {
-            StageObject stage = StartStage(10001);
-            AbstractLogic player = stage.GetMyPlayer();
-            MonsterLogic monster = SpawnMob5001(stage);
-            monster.transform.position = player.transform.position + new Vector3(1f, 0f, 0f);
-            // The click mark the player's walk shows (the stage view ships none yet).
-            MainManager.Instance.sceneResources.resources[(int)SceneResources.Prefab.CLICK] = new GameObject("Click");
-            EngineLoop.RunFrames(5);
-            Assert.Null(player.GetAttackTarget());
-
-            // The HUD's auto switch hands the player to its auto AI, which finds the enemy for it.
-            MainManager.Instance.gameUI.SetAutoPlay(true);
-            EngineLoop.RunFrames(30);
-
-            Assert.True(stage.isAutoAttack);
-            Assert.Same(monster, player.GetAttackTarget());
-            // With the monster in reach, the auto AI goes on from finding to its attack.
-            Assert.Equal(ActionIndex.ATTACK, player.GetComponent<ActionObject>().GetCurrentActionIndex());
-        }
-
-        [Fact]
         public void AutoPlaysNormalAttacksTakeTheMonsterNextToThePlayersHPDown()
         {
             StageObject stage = StartStage(10001);
             AbstractLogic player = stage.GetMyPlayer();
             MonsterLogic monster = SpawnMob5001(stage);
             monster.transform.position = player.transform.position + new Vector3(1f, 0f, 0f);
+            // The click mark the player's walk shows (the stage view ships none yet).
             MainManager.Instance.sceneResources.resources[(int)SceneResources.Prefab.CLICK] = new GameObject("Click");
             // The class's attack (its immediate skill 100) has a hidden damage ratio (0 here): the
             // test gives it 1.
@@ -354,12 +333,16 @@ namespace Game.Tests
             EngineLoop.RunFrames(5);
             Parameter stats = monster.GetParameter();
             int before = stats.GetHP();
+            Assert.Null(player.GetAttackTarget());
 
-            // The player's first attack plays its class's attack skill, lands on the monster and
+            // The HUD's auto switch hands the player to its auto AI, which finds the enemy next to it;
+            // the player's first attack plays its class's attack skill, lands on the monster and
             // ends, so the auto AI attacks again.
             MainManager.Instance.gameUI.SetAutoPlay(true);
             EngineLoop.RunFrames(5);
 
+            Assert.True(stage.isAutoAttack);
+            Assert.Same(monster, player.GetAttackTarget());
             Assert.Equal(100, player.GetComponent<ActionObject>().GetSkillIDForAction(ActionIndex.ATTACK));
             Assert.True(stats.GetHP() < before);
             // The attacks go on until the monster has no HP left.

@@ -18,11 +18,7 @@ namespace Game.Tests
         /// <summary>The intro's managers and client-only login, then the lobby level as the player lays it out.</summary>
         static LobbyUIControl OpenLobby()
         {
-            var options = UnityPlayer.Options.Parse(new[] { "--frames", "5", "--quiet" });
-            UnityPlayer.Player.Start(options);
-            UnityPlayer.Player.Run(options);
-            UnityEngine.StandIn.EngineLoop.LoadLevelNow(CONSTANTS.SCENE_LOBBY);
-            UnityEngine.StandIn.EngineLoop.RunFrame();
+            PlayerSteps.Lobby();
             return Object.FindObjectOfType<LobbyUIControl>();
         }
 

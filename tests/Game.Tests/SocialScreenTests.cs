@@ -20,11 +20,8 @@ namespace Game.Tests
         /// <summary>The player from the intro to the lobby level (client-only login), as the start test runs it.</summary>
         static LobbyUIControl ToLobby()
         {
-            var options = UnityPlayer.Options.Parse(new[] { "--frames", "5", "--quiet" });
-            UnityPlayer.Player.Start(options);
-            UnityPlayer.Player.Run(options);
-            EngineLoop.LoadLevelNow(CONSTANTS.SCENE_LOBBY);
-            EngineLoop.RunFrames(2);
+            Lobby();
+            EngineLoop.RunFrame();
             return UnityEngine.Object.FindObjectOfType<LobbyUIControl>();
         }
 
