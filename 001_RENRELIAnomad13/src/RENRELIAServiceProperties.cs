@@ -29,15 +29,15 @@ public class RENRELIAServiceProperties {
         RENRELIA_WEBNAME_WEBUIBASE,
         RENRELIA_WEBNAME_TOAST_EVENT_URL,
         RENRELIA_WEBNAME_PERSONAL_INFO_COLLECTION_URL,
-        // Names the sample screens use.
-        SupportUrl = RENRELIA_WEBNAME_WEB_CS_URL,
-        PrivacyTerms = RENRELIA_WEBNAME_PRIVACY_URL,
+        // Names the sample screens use: these of their own, then two other names of web names above.
         MAIN,
         LOGOUT,
         RESET_PASSWORD,
         NEW_ACCOUNT,
         ShopServerDomain,
-        ServerDomain
+        ServerDomain,
+        SupportUrl = RENRELIA_WEBNAME_WEB_CS_URL,
+        PrivacyTerms = RENRELIA_WEBNAME_PRIVACY_URL
     };
 
     /// <summary>
@@ -157,6 +157,24 @@ public class RENRELIAServiceProperties {
                 break;
             case RENRELIAServiceProperties.RENRELIAWebName.RENRELIA_WEBNAME_PERSONAL_INFO_COLLECTION_URL:
                 key = "personalInfoCollectionUrl";
+                break;
+            case RENRELIAServiceProperties.RENRELIAWebName.MAIN:
+                key = "mainUrl";
+                break;
+            case RENRELIAServiceProperties.RENRELIAWebName.LOGOUT:
+                key = "logoutUrl";
+                break;
+            case RENRELIAServiceProperties.RENRELIAWebName.RESET_PASSWORD:
+                key = "resetPasswordUrl";
+                break;
+            case RENRELIAServiceProperties.RENRELIAWebName.NEW_ACCOUNT:
+                key = "newAccountUrl";
+                break;
+            case RENRELIAServiceProperties.RENRELIAWebName.ShopServerDomain:
+                key = "shopServerDomain";
+                break;
+            case RENRELIAServiceProperties.RENRELIAWebName.ServerDomain:
+                key = "serverDomain";
                 break;
             // An unmapped value leaves key as string.Empty and still makes the native call.
             default:

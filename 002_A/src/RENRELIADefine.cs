@@ -1,8 +1,9 @@
 /// <summary>
-/// The services the SDK sample is built with: the social service screen, not the 5PB menu.
+/// The services the SDK sample is built with: the menu build (5PB), whose menu opens each sample screen; the social
+/// service screen starts disabled and its main-menu button goes back to the menu.
 /// </summary>
 public static class RENRELIADefine
 {
-	public const bool RENRELIA_SERVICE_SOCIAL = true;
-	public const bool RENRELIA_SERVICE_5PB = false;
+	public const bool RENRELIA_SERVICE_SOCIAL = false;
+	public const bool RENRELIA_SERVICE_5PB = true;
 }

@@ -173,12 +173,13 @@ namespace com.drametor.renrelia.unityPlugin
             Send("renrelia_coin_jp_requestChargeCoin_onCoin", handlerNum, data, result);
         }
 
-        /// <summary>Spends the amount from the coin kinds in order; a balance too small refuses.</summary>
+        /// <summary>Spends the amount from the coin kinds in order; an amount of zero or less, or a balance too small, refuses.</summary>
         public static void renrelia_coin_jp_requestUseCoin(string renreliaUseCoinData, int handlerNum)
         {
             Reader r = new Reader(renreliaUseCoinData);
             r.S(); r.L(); r.S(); string cpId = r.S(); string itemId = r.S(); long useAmt = r.I(); r.S(); string title = r.S(); string memo = r.S(); string mgrId = r.S();
-            int result = Result(useAmt > coinBalance.Sum() ? 1245203 : 0);     // RENRELIA_RESULT_CODE_COIN_ADDCOIN_NOT_ENOUGH_BALANCE
+            // RENRELIA_RESULT_CODE_COIN_ADDCOIN_INVALID_ARGUMENT (as a charge of zero or less), RENRELIA_RESULT_CODE_COIN_ADDCOIN_NOT_ENOUGH_BALANCE
+            int result = Result(useAmt <= 0 ? 1245205 : useAmt > coinBalance.Sum() ? 1245203 : 0);
             int data = -1;
             if (Succeeded(result))
             {

@@ -267,7 +267,7 @@ namespace com.drametor.renrelia.unityPlugin
 
         public static void renrelia_core_withdrawAccount(int handlerNum)
         {
-            int result = Result();
+            int result = Result(memberNo == 0 ? 4105 : 0);      // RENRELIA_RESULT_CODE_NOT_LOGIN
             if (Succeeded(result))
             {
                 LogOut();
@@ -276,11 +276,11 @@ namespace com.drametor.renrelia.unityPlugin
             Send("renrelia_core_withdrawAccount_onAccountWithdraw", handlerNum, result);
         }
 
-        /// <summary>RENRELIAMappingType position → RENRELIALoginType position (Facebook, Google; else kept).</summary>
+        /// <summary>RENRELIAMappingType position → RENRELIALoginType position (Facebook, Google; else kept); needs a member logged in.</summary>
         static int Map(int mappingType)
         {
             Before("MappingToAccount");
-            int result = Result();
+            int result = Result(memberNo == 0 ? 4105 : 0);      // RENRELIA_RESULT_CODE_NOT_LOGIN
             if (Succeeded(result))
             {
                 if (mappingType == 2) loginType = 3;

@@ -231,9 +231,15 @@ namespace Game.Tests
             RENRELIACoinJp.RequestChargeCoin(new RENRELIAChargeCoinData { chnl = "GG", pgId = "p", coinType = "c", payAmt = 100, location = "", title = "", memo = "", mgrId = "", svcInf = "", chkDup = "NONE", reserved = "" }, calls);
             Sdk.Reply();
             Assert.Equal(100, calls.Arg<RENRELIACoinData>("onCoin", 0).GetChrg1Bal());
-            RENRELIACoinJp.RequestUseCoin(new RENRELIAUseCoinData { chnl = "GG", coinType = "c", cpId = "cp", itemId = "sword", useAmt = 30, location = "", title = "", memo = "", mgrId = "", svcInf = "", chkDup = "NONE", reserved = "" }, calls);
+            RENRELIAUseCoinData use = new RENRELIAUseCoinData { chnl = "GG", coinType = "c", cpId = "cp", itemId = "sword", useAmt = -1, location = "", title = "", memo = "", mgrId = "", svcInf = "", chkDup = "NONE", reserved = "" };
+            RENRELIACoinJp.RequestUseCoin(use, calls);
+            Sdk.Reply();
+            Assert.Equal(RENRELIAResult.RENRELIAResultCode.RENRELIA_RESULT_CODE_COIN_ADDCOIN_INVALID_ARGUMENT, calls.Arg<RENRELIAResult>("onCoin", 1).GetCode());
+            use.useAmt = 30;
+            RENRELIACoinJp.RequestUseCoin(use, calls);
             Sdk.Reply();
             Assert.Equal(30, calls.Arg<RENRELIACoinData>("onCoin", 0).GetMinusAmt());
+            Assert.Equal(70, calls.Arg<RENRELIACoinData>("onCoin", 0).GetChrg1Bal());
 
             RENRELIACoinJp.QueryUseCoinHistory(new RENRELIAUseCoinHistoryData { chnl = "GG", coinType = "c", stDt = "", edDt = "", itemId = "", reserved = "" }, calls);
             Sdk.Reply();
@@ -366,6 +372,19 @@ namespace Game.Tests
             Assert.Contains("Code=0", result.ToString());
             result.Dispose();
             Assert.Equal(held - 1, RENRELIAUnityPluginActivity.ObjectCount);
+        }
+
+        [Fact]
+        public void EachWebNameHasAUrlOfItsOwn()
+        {
+            Sdk.Start();
+            RENRELIAServiceProperties properties = RENRELIACore.GetInstance().GetServiceProperties();
+            // SupportUrl and PrivacyTerms are the samples' other names of two platform names.
+            List<string> urls = new List<string>();
+            foreach (string name in Enum.GetNames(typeof(RENRELIAServiceProperties.RENRELIAWebName)))
+                if (name != "SupportUrl" && name != "PrivacyTerms")
+                    urls.Add(properties.GetWebURL((RENRELIAServiceProperties.RENRELIAWebName)Enum.Parse(typeof(RENRELIAServiceProperties.RENRELIAWebName), name)));
+            Assert.Equal(urls.Count, new HashSet<string>(urls).Count);
         }
     }
 }
