@@ -1,6 +1,7 @@
 // Stand-in for the RENRELIA SDK's native Java plugin (part of RENRELIAUnityPluginActivity): billing. A product
-// catalogue a test or the player fills, purchases that answer unpaid (user canceled) unless PayPurchases is set,
-// the item deliveries a paid purchase leaves for the member, and the Japanese coin balance with its histories.
+// catalogue that only a test's own AddProduct fills (empty in the player's runs), purchases that answer unpaid
+// (user canceled) unless PayPurchases is set, the item deliveries a paid purchase leaves for the member, and the
+// Japanese coin balance with its histories.
 using System;
 using System.Collections.Generic;
 using System.Globalization;

@@ -26,7 +26,7 @@ namespace com.drametor.renrelia.unityPlugin
                 members[no] = m = new Dictionary<string, object>
                 {
                     { "MemberNo", no }, { "Nickname", "member" + no }, { "TodayWords", string.Empty }, { "LastLoginDate", Now() },
-                    { "RecentPlayedGameNo", gameNo }, { "Valid", true }, { "OnlineExposed", true }, { "Age", 0 }, { "Gender", 0 },
+                    { "RecentPlayedGameNo", 0 }, { "Valid", true }, { "OnlineExposed", true }, { "Age", 0 }, { "Gender", 0 },
                     { "GameUserData", string.Empty }, { "AgeExposed", false }, { "GenderExposed", false }, { "Admin", false },
                     { "NicknameChanged", false }, { "PhoneNo", string.Empty }, { "DrametorID", "id" + no }, { "UseAddressBook", false },
                     { "BirthDate", 0 }, { "IdpIDs", new Dictionary<int, string>() }
@@ -84,9 +84,9 @@ namespace com.drametor.renrelia.unityPlugin
         public static bool renrelia_detailedProfile_isAgeExposed(int detailedProfileNum) { return P<bool>(detailedProfileNum); }
         public static bool renrelia_detailedProfile_isGenderExposed(int detailedProfileNum) { return P<bool>(detailedProfileNum); }
         public static bool renrelia_detailedProfile_isNicknameChanged(int detailedProfileNum) { return P<bool>(detailedProfileNum); }
-        public static string renrelia_detailedProfile_getPlayedGameNoList(int detailedProfileNum) { return "1$" + gameNo + "$"; }
-        public static int renrelia_detailedProfile_getRelationTypeFromMe(int detailedProfileNum) { return Relation(memberNo, MemberOf(detailedProfileNum)); }
-        public static int renrelia_detailedProfile_getRelationTypeToMe(int detailedProfileNum) { return Relation(MemberOf(detailedProfileNum), memberNo); }
+        public static string renrelia_detailedProfile_getPlayedGameNoList(int detailedProfileNum) { return firstPlayed.ContainsKey(MemberOf(detailedProfileNum)) ? "1$" + gameNo + "$" : "0$"; }
+        public static int renrelia_detailedProfile_getRelationTypeFromMe(int detailedProfileNum) { return RelationType(memberNo, MemberOf(detailedProfileNum)); }
+        public static int renrelia_detailedProfile_getRelationTypeToMe(int detailedProfileNum) { return RelationType(MemberOf(detailedProfileNum), memberNo); }
         public static string renrelia_detailedProfile_toString(int detailedProfileNum) { return Describe(detailedProfileNum); }
 
         static Dictionary<int, string> IdpIDs(int num) { Obj o = At(num); return o == null ? new Dictionary<int, string>() : (Dictionary<int, string>)o["IdpIDs"]; }
@@ -127,10 +127,14 @@ namespace com.drametor.renrelia.unityPlugin
         public static void renrelia_myProfile_reportTodayWords(int myProfileNum, string todayWords, int handlerNum) { Report(myProfileNum, "renrelia_myProfile_reportTodayWords_onReport", handlerNum, "TodayWords", todayWords, "TodayWords", todayWords); }
         public static void renrelia_myProfile_reportGameUserData(int myProfileNum, string gameUserData, int handlerNum) { Report(myProfileNum, "renrelia_myProfile_reportGameUserData_onReport", handlerNum, "GameUserData", gameUserData, "GameUserData", gameUserData); }
         public static void renrelia_myProfile_reportGender(int myProfileNum, int gender, int handlerNum) { Report(myProfileNum, "renrelia_myProfile_reportGender_onReport", handlerNum, "Gender", gender, "Gender", gender); }
+        /// <summary>Stores the birth date and the age it makes today; the change listeners hear the age.</summary>
         public static void renrelia_myProfile_reportBirthDate(int myProfileNum, int year, int month, int day, int handlerNum)
         {
             int birthDate = year * 10000 + month * 100 + day;
-            Report(myProfileNum, "renrelia_myProfile_reportBirthDate_onReport", handlerNum, "BirthDate", birthDate, "BirthDate", birthDate);
+            DateTime today = DateTime.Today;
+            int age = today.Year - year - (today.Month * 100 + today.Day < month * 100 + day ? 1 : 0);
+            if (At(myProfileNum) != null) Member(MemberOf(myProfileNum))["BirthDate"] = At(myProfileNum)["BirthDate"] = birthDate;
+            Report(myProfileNum, "renrelia_myProfile_reportBirthDate_onReport", handlerNum, "Age", age, "BirthDate", age);
         }
         public static void renrelia_myProfile_reportIdpID(int myProfileNum, int idpCode, string id, int handlerNum)
         {
@@ -258,8 +262,8 @@ namespace com.drametor.renrelia.unityPlugin
             Send("renrelia_social_queryMembersWithNickname_onMembersReceive", handlerNum,
                  Counted(Page(members.Where(kv => ((string)kv.Value["Nickname"]).Contains(nickname ?? string.Empty)).Select(kv => kv.Key), index, count)), Result());
         }
-        public static void renrelia_social_queryMembersPlayedGame(int gameNo, int index, int count, int handlerNum) { Send("renrelia_social_queryMembersPlayedGame_onMembersReceive", handlerNum, Counted(Page(members.Keys, index, count)), Result()); }
-        public static void renrelia_social_queryFollowingMembersPlayedGame(int gameNo, int index, int count, int handlerNum) { Send("renrelia_social_queryFollowingMembersPlayedGame_onMembersReceive", handlerNum, Counted(Page(Following(memberNo), index, count)), Result()); }
+        public static void renrelia_social_queryMembersPlayedGame(int gameNo, int index, int count, int handlerNum) { Send("renrelia_social_queryMembersPlayedGame_onMembersReceive", handlerNum, Counted(Page(firstPlayed.Keys, index, count)), Result()); }
+        public static void renrelia_social_queryFollowingMembersPlayedGame(int gameNo, int index, int count, int handlerNum) { Send("renrelia_social_queryFollowingMembersPlayedGame_onMembersReceive", handlerNum, Counted(Page(Following(memberNo).Where(firstPlayed.ContainsKey), index, count)), Result()); }
         public static void renrelia_social_queryFollowingMemberIDs(int idpCode, int index, int count, int handlerNum)
         {
             List<long> nos = Page(Following(memberNo), index, count).ToList();
@@ -796,8 +800,8 @@ namespace com.drametor.renrelia.unityPlugin
         public static void renrelia_gameLog_loadGameLogs(int[] gameNos, long memberNo, int handlerNum)
         {
             Send("renrelia_gameLog_loadGameLogs_onGameLogsLoad", handlerNum,
-                 Counted((gameNos ?? new int[0]).Where(no => no == gameNo && members.ContainsKey(memberNo)),
-                         no => New("gameLog", "GameNo", no, "FirstPlayedDate", Member(memberNo)["LastLoginDate"], "LastPlayedDate", Now())), Result());
+                 Counted((gameNos ?? new int[0]).Where(no => no == gameNo && firstPlayed.ContainsKey(memberNo)),
+                         no => New("gameLog", "GameNo", no, "FirstPlayedDate", firstPlayed[memberNo], "LastPlayedDate", Now())), Result());
         }
 
         public static string renrelia_gameLog_getFirstPlayedDate(int gameLogNum) { return P<string>(gameLogNum); }
@@ -916,6 +920,23 @@ namespace com.drametor.renrelia.unityPlugin
             achieved.Clear();
             storage.Clear();
             Reports.Clear();
+            firstPlayed.Clear();
+        }
+
+        /// <summary>The members who logged in to this game, with the date of their first login: they have played it.</summary>
+        static readonly Dictionary<long, string> firstPlayed = new Dictionary<long, string>();
+
+        /// <summary>A member's login here: this game becomes its recent game, and it has played it from its first login.</summary>
+        static void Played(long no)
+        {
+            if (!firstPlayed.ContainsKey(no)) firstPlayed[no] = Now();
+            Member(no)["RecentPlayedGameNo"] = gameNo;
+        }
+
+        /// <summary>RENRELIARelationType position from one member to another: 2 blocked, 1 followed, else 0.</summary>
+        static int RelationType(long from, long to)
+        {
+            return blocking.Contains(Tuple.Create(from, to)) ? 2 : following.Contains(Tuple.Create(from, to)) ? 1 : 0;
         }
     }
 }

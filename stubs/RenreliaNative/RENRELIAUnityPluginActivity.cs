@@ -206,6 +206,7 @@ namespace com.drametor.renrelia.unityPlugin
                 memberNo = deviceMemberNo;
                 ticket = "ticket-" + memberNo;
                 Member(memberNo)["LastLoginDate"] = Now();
+                Played(memberNo);
                 state = 1;
                 loginType = type;
             }
@@ -260,6 +261,7 @@ namespace com.drametor.renrelia.unityPlugin
                 memberNo = deviceMemberNo;
                 ticket = "ticket-" + memberNo;
                 loginType = 1;
+                Played(memberNo);
             }
             Send("renrelia_core_resetAccount_onAccountReset", handlerNum, result);
             if (Succeeded(result)) After("ResetAccount");

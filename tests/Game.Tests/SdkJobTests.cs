@@ -50,7 +50,8 @@ namespace Game.Tests
         RENRELIASocial.RENRELIAQueryRENRELIAMemberNosCB, RENRELIASocial.RENRELIAQueryIdpIdsCB, RENRELIAFacebook.RENRELIAFacebookUploadScreenShotByUICB,
         RENRELIAGameMail.RENRELIASendGameMailCB, RENRELIAGameMail.RENRELIALoadGameMailsForPageCB, RENRELIARanking.RENRELIAReportRankingCB,
         RENRELIARanking.RENRELIALoadRankingCB, RENRELIARanking.RENRELIAQueryScoresByScopeCB, RENRELIAUiLauncher.RENRELIAUiEventListener,
-        RENRELIAUtil.RENRELIAAlertViewWithToastTermsCB, RENRELIAMessage.RENRELIASendPacketCB, RENRELIAMessage.RENRELIAReceivePacketListener
+        RENRELIAUtil.RENRELIAAlertViewWithToastTermsCB, RENRELIAMessage.RENRELIASendPacketCB, RENRELIAMessage.RENRELIAReceivePacketListener,
+        RENRELIASocial.RENRELIAFollowMembersCB
     {
         public readonly List<string> Names = new List<string>();
         public readonly Dictionary<string, object[]> Args = new Dictionary<string, object[]>();
@@ -94,6 +95,7 @@ namespace Game.Tests
         public void onCheckResult(bool agreeTrueFalse) { Got("onCheckResult", agreeTrueFalse); }
         public void OnPacketSend(RENRELIAResult result) { Got("OnPacketSend", result); }
         public void OnPacketReceive(int gameNo, int type, long senderMemberNo, byte[] data) { Got("OnPacketReceive", gameNo, type, senderMemberNo, data); }
+        public void OnMembersFollow(List<long> memberNos, RENRELIAResult result) { Got("OnMembersFollow", memberNos, result); }
     }
 
     [Collection("Engine")]
@@ -391,11 +393,11 @@ namespace Game.Tests
 
 namespace Game.Tests
 {
-    /// <summary>Records the birth dates the profile-change event hands each listener.</summary>
+    /// <summary>Records the ages the birth-date change event hands each listener.</summary>
     class ProfileWatcher : RENRELIAMyProfile.RENRELIAChangeMyProfileListener, RENRELIAMyProfile.RENRELIAReportBirthDateCB
     {
-        public readonly List<int> BirthDates = new List<int>();
-        public void OnMyProfileBirthDateChange(int age) { BirthDates.Add(age); }
+        public readonly List<int> Ages = new List<int>();
+        public void OnMyProfileBirthDateChange(int age) { Ages.Add(age); }
         public void OnReport(RENRELIAResult result) { }
         public void OnMyProfileAllPropertiesChange() { }
         public void OnMyProfileNicknameChange(string nickname) { }
@@ -430,8 +432,38 @@ namespace Game.Tests
             calls.Arg<RENRELIAMyProfile>("OnMyProfileLoad", 0).ReportBirthDate(1990, 5, 17, first);
             Sdk.Reply();
 
-            Assert.Single(first.BirthDates);
-            Assert.Equal(first.BirthDates, second.BirthDates);
+            Assert.Single(first.Ages);
+            Assert.Equal(first.Ages, second.Ages);
+        }
+
+        [Fact]
+        public void TheAgeComesFromTheBirthDateAndOnlyALoginMakesAPlayer()
+        {
+            Sdk.Start();
+            Sdk.LogIn();
+            ProfileWatcher watcher = new ProfileWatcher();
+            RENRELIAMyProfile.AddMyProfileChangeListener(watcher);
+            Calls calls = new Calls();
+            RENRELIAMyProfile.LoadMyProfile(calls);
+            RENRELIASocial.FollowMembers(new List<long> { 42 }, calls);
+            Sdk.Reply();
+            calls.Arg<RENRELIAMyProfile>("OnMyProfileLoad", 0).ReportBirthDate(1994, 5, 17, watcher);
+            RENRELIAMyProfile.LoadMyProfile(calls);
+            RENRELIAProfile.LoadProfiles(new List<long> { 42, 43 }, calls);
+            Sdk.Reply();
+            RENRELIAEventListener.sChangeMyProfileListenerSet.Remove(watcher);
+
+            DateTime today = DateTime.Today;
+            int age = today.Year - 1994 - (today < new DateTime(today.Year, 5, 17) ? 1 : 0);
+            Assert.Equal(new List<int> { age }, watcher.Ages);
+            RENRELIADetailedProfile mine = calls.Arg<RENRELIAMyProfile>("OnMyProfileLoad", 0).GetDetailedProfile();
+            Assert.Equal(age, mine.GetAge());
+            Assert.Equal(new List<int> { RENRELIACore.GetInstance().GetGameNo() }, mine.GetPlayedGameNoList());
+
+            List<RENRELIAProfile> others = calls.Arg<List<RENRELIAProfile>>("OnProfilesLoad", 0);
+            Assert.Equal(RENRELIADetailedProfile.RENRELIARelationType.RENRELIA_RELATIONTYPE_FOLLOW, others[0].GetDetailedProfile().GetRelationTypeFromMe());
+            Assert.Equal(RENRELIADetailedProfile.RENRELIARelationType.RENRELIA_RELATIONTYPE_NONE, others[1].GetDetailedProfile().GetRelationTypeFromMe());
+            Assert.Empty(others[1].GetDetailedProfile().GetPlayedGameNoList());
         }
     }
 }
