@@ -50,7 +50,8 @@ namespace Game.Tests
         RENRELIASocial.RENRELIAQueryRENRELIAMemberNosCB, RENRELIASocial.RENRELIAQueryIdpIdsCB, RENRELIAFacebook.RENRELIAFacebookUploadScreenShotByUICB,
         RENRELIAGameMail.RENRELIASendGameMailCB, RENRELIAGameMail.RENRELIALoadGameMailsForPageCB, RENRELIARanking.RENRELIAReportRankingCB,
         RENRELIARanking.RENRELIALoadRankingCB, RENRELIARanking.RENRELIAQueryScoresByScopeCB, RENRELIAUiLauncher.RENRELIAUiEventListener,
-        RENRELIAUtil.RENRELIAAlertViewWithToastTermsCB, RENRELIAMessage.RENRELIASendPacketCB, RENRELIAMessage.RENRELIAReceivePacketListener
+        RENRELIAUtil.RENRELIAAlertViewWithToastTermsCB, RENRELIAMessage.RENRELIASendPacketCB, RENRELIAMessage.RENRELIAReceivePacketListener,
+        RENRELIASocial.RENRELIAFollowMembersCB
     {
         public readonly List<string> Names = new List<string>();
         public readonly Dictionary<string, object[]> Args = new Dictionary<string, object[]>();
@@ -94,6 +95,7 @@ namespace Game.Tests
         public void onCheckResult(bool agreeTrueFalse) { Got("onCheckResult", agreeTrueFalse); }
         public void OnPacketSend(RENRELIAResult result) { Got("OnPacketSend", result); }
         public void OnPacketReceive(int gameNo, int type, long senderMemberNo, byte[] data) { Got("OnPacketReceive", gameNo, type, senderMemberNo, data); }
+        public void OnMembersFollow(List<long> memberNos, RENRELIAResult result) { Got("OnMembersFollow", memberNos, result); }
     }
 
     [Collection("Engine")]
@@ -231,9 +233,15 @@ namespace Game.Tests
             RENRELIACoinJp.RequestChargeCoin(new RENRELIAChargeCoinData { chnl = "GG", pgId = "p", coinType = "c", payAmt = 100, location = "", title = "", memo = "", mgrId = "", svcInf = "", chkDup = "NONE", reserved = "" }, calls);
             Sdk.Reply();
             Assert.Equal(100, calls.Arg<RENRELIACoinData>("onCoin", 0).GetChrg1Bal());
-            RENRELIACoinJp.RequestUseCoin(new RENRELIAUseCoinData { chnl = "GG", coinType = "c", cpId = "cp", itemId = "sword", useAmt = 30, location = "", title = "", memo = "", mgrId = "", svcInf = "", chkDup = "NONE", reserved = "" }, calls);
+            RENRELIAUseCoinData use = new RENRELIAUseCoinData { chnl = "GG", coinType = "c", cpId = "cp", itemId = "sword", useAmt = -1, location = "", title = "", memo = "", mgrId = "", svcInf = "", chkDup = "NONE", reserved = "" };
+            RENRELIACoinJp.RequestUseCoin(use, calls);
+            Sdk.Reply();
+            Assert.Equal(RENRELIAResult.RENRELIAResultCode.RENRELIA_RESULT_CODE_COIN_ADDCOIN_INVALID_ARGUMENT, calls.Arg<RENRELIAResult>("onCoin", 1).GetCode());
+            use.useAmt = 30;
+            RENRELIACoinJp.RequestUseCoin(use, calls);
             Sdk.Reply();
             Assert.Equal(30, calls.Arg<RENRELIACoinData>("onCoin", 0).GetMinusAmt());
+            Assert.Equal(70, calls.Arg<RENRELIACoinData>("onCoin", 0).GetChrg1Bal());
 
             RENRELIACoinJp.QueryUseCoinHistory(new RENRELIAUseCoinHistoryData { chnl = "GG", coinType = "c", stDt = "", edDt = "", itemId = "", reserved = "" }, calls);
             Sdk.Reply();
@@ -367,16 +375,29 @@ namespace Game.Tests
             result.Dispose();
             Assert.Equal(held - 1, RENRELIAUnityPluginActivity.ObjectCount);
         }
+
+        [Fact]
+        public void EachWebNameHasAUrlOfItsOwn()
+        {
+            Sdk.Start();
+            RENRELIAServiceProperties properties = RENRELIACore.GetInstance().GetServiceProperties();
+            // SupportUrl and PrivacyTerms are the samples' other names of two platform names.
+            List<string> urls = new List<string>();
+            foreach (string name in Enum.GetNames(typeof(RENRELIAServiceProperties.RENRELIAWebName)))
+                if (name != "SupportUrl" && name != "PrivacyTerms")
+                    urls.Add(properties.GetWebURL((RENRELIAServiceProperties.RENRELIAWebName)Enum.Parse(typeof(RENRELIAServiceProperties.RENRELIAWebName), name)));
+            Assert.Equal(urls.Count, new HashSet<string>(urls).Count);
+        }
     }
 }
 
 namespace Game.Tests
 {
-    /// <summary>Records the birth dates the profile-change event hands each listener.</summary>
+    /// <summary>Records the ages the birth-date change event hands each listener.</summary>
     class ProfileWatcher : RENRELIAMyProfile.RENRELIAChangeMyProfileListener, RENRELIAMyProfile.RENRELIAReportBirthDateCB
     {
-        public readonly List<int> BirthDates = new List<int>();
-        public void OnMyProfileBirthDateChange(int age) { BirthDates.Add(age); }
+        public readonly List<int> Ages = new List<int>();
+        public void OnMyProfileBirthDateChange(int age) { Ages.Add(age); }
         public void OnReport(RENRELIAResult result) { }
         public void OnMyProfileAllPropertiesChange() { }
         public void OnMyProfileNicknameChange(string nickname) { }
@@ -411,8 +432,38 @@ namespace Game.Tests
             calls.Arg<RENRELIAMyProfile>("OnMyProfileLoad", 0).ReportBirthDate(1990, 5, 17, first);
             Sdk.Reply();
 
-            Assert.Single(first.BirthDates);
-            Assert.Equal(first.BirthDates, second.BirthDates);
+            Assert.Single(first.Ages);
+            Assert.Equal(first.Ages, second.Ages);
+        }
+
+        [Fact]
+        public void TheAgeComesFromTheBirthDateAndOnlyALoginMakesAPlayer()
+        {
+            Sdk.Start();
+            Sdk.LogIn();
+            ProfileWatcher watcher = new ProfileWatcher();
+            RENRELIAMyProfile.AddMyProfileChangeListener(watcher);
+            Calls calls = new Calls();
+            RENRELIAMyProfile.LoadMyProfile(calls);
+            RENRELIASocial.FollowMembers(new List<long> { 42 }, calls);
+            Sdk.Reply();
+            calls.Arg<RENRELIAMyProfile>("OnMyProfileLoad", 0).ReportBirthDate(1994, 5, 17, watcher);
+            RENRELIAMyProfile.LoadMyProfile(calls);
+            RENRELIAProfile.LoadProfiles(new List<long> { 42, 43 }, calls);
+            Sdk.Reply();
+            RENRELIAEventListener.sChangeMyProfileListenerSet.Remove(watcher);
+
+            DateTime today = DateTime.Today;
+            int age = today.Year - 1994 - (today < new DateTime(today.Year, 5, 17) ? 1 : 0);
+            Assert.Equal(new List<int> { age }, watcher.Ages);
+            RENRELIADetailedProfile mine = calls.Arg<RENRELIAMyProfile>("OnMyProfileLoad", 0).GetDetailedProfile();
+            Assert.Equal(age, mine.GetAge());
+            Assert.Equal(new List<int> { RENRELIACore.GetInstance().GetGameNo() }, mine.GetPlayedGameNoList());
+
+            List<RENRELIAProfile> others = calls.Arg<List<RENRELIAProfile>>("OnProfilesLoad", 0);
+            Assert.Equal(RENRELIADetailedProfile.RENRELIARelationType.RENRELIA_RELATIONTYPE_FOLLOW, others[0].GetDetailedProfile().GetRelationTypeFromMe());
+            Assert.Equal(RENRELIADetailedProfile.RENRELIARelationType.RENRELIA_RELATIONTYPE_NONE, others[1].GetDetailedProfile().GetRelationTypeFromMe());
+            Assert.Empty(others[1].GetDetailedProfile().GetPlayedGameNoList());
         }
     }
 }
