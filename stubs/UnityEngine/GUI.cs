@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine: immediate-mode GUI. Nothing is drawn; a button returns true in the OnGUI pass
-// in which its label is the one the player was told to click (EngineLoop.ClickButton), a text field returns what
+// Stand-in for the Unity engine: immediate-mode GUI. Nothing is drawn; the first button drawn with the label the
+// player was told to click (EngineLoop.ClickButton) returns true, and no other, a text field returns what
 // the player typed after the label drawn just before it (GUI.TypeText), and the text areas keep what they show
 // (GUI.Shown) so a test can read a screen's result area.
 using System.Collections.Generic;
@@ -43,7 +43,9 @@ namespace UnityEngine
         {
             lastLabel = label;
             if (label == null || label != pendingClick) return false;
+            // As IMGUI uses the event at the first button that takes it, no other button sees the click.
             clicked = true;
+            pendingClick = null;
             return true;
         }
 

@@ -54,5 +54,18 @@ namespace Game.Tests
             Assert.Contains("Launch(https://page.invalid/) success.", shown);
             Assert.Equal("https://page.invalid/", RENRELIAUiLauncher.GetInstance().GetCurrentView().GetParameter(RENRELIAUiUri.RENRELIA_UIPARA_CUSTOM_URI));
         }
+
+        [Fact]
+        public void TheSampleScenesClickIsTakenByTheFirstButtonOfItsLabelAlone()
+        {
+            Sdk.Fresh();
+            // The README's sample command: the menu opens the login screen, whose Login is clicked.
+            var options = UnityPlayer.Options.Parse(new[] { "--frames", "30", "--quiet", "--samples",
+                "--click", "KakaoGameCoreExample@3", "--click", "Login@6" });
+            UnityPlayer.Player.Start(options);
+            UnityPlayer.Player.Run(options);
+
+            Assert.Single(GUI.Shown, shown => shown.StartsWith("IsSuccess : True"));
+        }
     }
 }
