@@ -107,5 +107,34 @@ namespace Game.Tests
             Assert.True(shop != null && shop.gameObject.activeInHierarchy);
             Assert.False(guide.IsShown());
         }
+
+        [Fact]
+        public void ALockedWorldTakesNoTapAndItsStagesStayShut()
+        {
+            OpenLobby();
+            UnityPlayer.Player.Tap(BattleButtons + "EventButton");
+            UnityEngine.StandIn.EngineLoop.RunFrames(3);
+
+            // The second world's first map is not opened: the map turned its button's collider off.
+            UnityPlayer.Player.Tap(Earth + "Anchor_return/world/List/1");
+            UnityEngine.StandIn.EngineLoop.RunFrames(3);
+
+            EarthUIControl earth = Object.FindObjectOfType<EarthUIControl>();
+            Assert.Null(earth.transform.FindChild("Anchor_return/stage/20001"));
+        }
+
+        [Fact]
+        public void TheBackKeyClosesTheScreenOpenInTheLobby()
+        {
+            OpenLobby();
+            UnityPlayer.Player.Tap(Home + "/InventoryButton");
+            UnityEngine.StandIn.EngineLoop.RunFrame();
+            InventoryUIControl inventory = Object.FindObjectOfType<InventoryUIControl>();
+
+            // The device's back key, as the player's option presses it.
+            UnityPlayer.Player.Run(UnityPlayer.Options.Parse(new[] { "--frames", "2", "--key", "Escape@1" }));
+
+            Assert.False(inventory.gameObject.activeInHierarchy);
+        }
     }
 }

@@ -174,7 +174,7 @@ namespace Game.Tests
                 EngineLoop.RunFrames(2);
                 ChattingUIControl chat = Shown<ChattingUIControl>();
 
-                chat.transform.FindChild("TextInput").GetComponent<UIInput>().value = "@hello all";
+                UnityPlayer.Player.Type("LobbyUIControl/UI_ChatBox(Clone)/TextInput", "@hello all");
                 UICamera.Tap(chat.transform.FindChild("SendButton").gameObject);
                 EngineLoop.RunFrames(2);
 
@@ -542,6 +542,24 @@ namespace Game.Tests
         static IEnumerable<byte[]> Windows(byte[] data, int size)
         {
             for (int i = 0; i + size <= data.Length; i++) yield return data.Skip(i).Take(size).ToArray();
+        }
+
+        [Fact]
+        public void TheSettingsSecondSoundRowTakesItsTapByItsPlaceInThePath()
+        {
+            ToLobby();
+            bool music = Preference.Instance.IsBGMOn, effects = Preference.Instance.IsEffectSoundOn;
+            const string Settings = "LobbyUIControl/UI_Congfig(Clone)/";
+            UnityPlayer.Player.Tap("LobbyUIControl/OptionButton");
+            EngineLoop.RunFrames(2);
+            UnityPlayer.Player.Tap(Settings + "TabButtons/ButtonContainer/1");
+
+            // The sound tab's rows are clones of one view: the second is the effect sound's.
+            UnityPlayer.Player.Tap(Settings + "Sound/UI_Lock_Option_Button(Clone)[2]/Toggle_FunctionOff");
+            EngineLoop.RunFrame();
+
+            Assert.Equal(music, Preference.Instance.IsBGMOn);
+            Assert.Equal(!effects, Preference.Instance.IsEffectSoundOn);
         }
     }
 }

@@ -1,18 +1,30 @@
 // Stand-in for NGUI (the Unity UI plug-in): its input side. No screen is touched; UICamera.Tap delivers a tap to an
-// object the way NGUI's UICamera does when a finger goes down and up on it, and the components that answer taps
-// (UIButtonMessage, UIToggle) or hold input state (UIInput, UISlider, UIButtonScale, the anchors and drag cameras) keep what
+// object the way NGUI's UICamera does when a finger goes down and up on it where its raycast hits, and the components
+// that answer taps (UIButtonMessage, UIToggle) or hold input state (UIInput, UISlider, UIButtonScale, the anchors and drag cameras) keep what
 // the game sets.
 using UnityEngine;
 
 public class UICamera : MonoBehaviour
 {
-    /// <summary>Taps the object: OnPress(true), OnPress(false), then OnClick, each sent to it by name.</summary>
-    public static void Tap(GameObject target)
+    /// <summary>
+    /// Taps the object: OnPress(true), OnPress(false), then OnClick, each sent to it by name. As NGUI's raycast, the tap
+    /// hits only an active object whose collider is enabled and not of zero size; false when it hits nothing there.
+    /// </summary>
+    public static bool Tap(GameObject target)
     {
-        if (target == null) return;
+        if (!CanHit(target)) return false;
         target.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
         target.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
         target.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+        return true;
+    }
+
+    /// <summary>Whether a ray can hit the object: active, with an enabled collider whose world box is not of zero size.</summary>
+    public static bool CanHit(GameObject target)
+    {
+        if (target == null || !target.activeInHierarchy) return false;
+        Collider collider = target.GetComponent<Collider>();
+        return collider != null && collider.enabled && collider.bounds.size != Vector3.zero;
     }
 }
 
