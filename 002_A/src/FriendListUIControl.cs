@@ -666,7 +666,7 @@ public class FriendListUIControl : AbstractGlobalInstance< FriendListUIControl >
 	{
 		isPlayingTweenAnimation = false;
 		var lobby = LobbyUIControl.GetGlobalInstance();
-		if( lobby ) lobby.ShowFriendList( true );
+		if( lobby ) lobby.ShowFriendList( false );
 	}
 	
 	

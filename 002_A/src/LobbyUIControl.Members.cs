@@ -207,20 +207,23 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 	public void SetCrystalUI(bool show) { RefreshTopBarContents(show); }
 	public void SetHomeLobbyInfoUI(bool show, bool dataMergeOpen) { if (homeUIControl != null) homeUIControl.ShowPlayerInfoUI(show); }
 	public void SetEndBanner(bool update) { c9072cc4be2da4db647de3fca22a594b5 = false; }
-	public void AchievementUIShown(bool show) { ShowHomeBar(!show); }
+	// The screens' closes hand the lobby back its panel: its own Show…(false) of that screen clears what its show set.
+	public void AchievementUIShown(bool show) { ShowAchievementUI(show); }
 	// The account link is done in the options screen.
 	public void AccountLinkSuggest(bool confirmed) { if (confirmed) ShowOptionBG(true); }
 	public void SendArenaOpponent(bool show) { Network.Instance.SendArenaOpponent(new CallbackHandler(gameObject, "SendArenaOpponentCallback", true)); }
 	public void StartLobbyActiveEvent(bool show) { ReqShopDataAndEventInfo(); }
 	public void StartOfferCouponForPC(bool show) { CheckEventPopup(null); }
-	public void ShowBannerAndRadar(bool show) { ShowHomeBar(show); }
+	// The home's banner and radar come back as the options close.
+	public void ShowBannerAndRadar(bool show) { ShowOptionBG(!show); }
 	public void ShowFloorName(bool show) { ShowTopBar(show); }
 	public void EnableGachaButton(bool enable) { if (homeUIControl != null) homeUIControl.ToggleMenuButton(HomeUIControl.MENU_BUTTON_TYPE.Gacha, enable); }
 	public void DestoryAllExceptTokenScreen() { ChangeAllUIState(false); }
 	public void Reset() { ClearSwipe(); }
 	public void PopSpeechBubble(bool show) { if (homeUIControl != null) homeUIControl.ShowPlayerInfoUI(show); }
 	public void PopSpeechBubbleForProductBuy() { PopSpeechBubble(true); }
-	public void UpdateAWhale(bool show) { RefrashMailCount(show); }
+	// The mail box closed: the lobby hides it and refreshes the mail count.
+	public void UpdateAWhale(bool show) { ShowMailListUI(show); }
 	public void TouchItemRegister() { ShowInventory(true); }
 	public void GetMyBitMark() { RefreshPlayerNewContentsData(); }
 	// The event popups, one after another while events are left (the lobby's popup check goes on after them).

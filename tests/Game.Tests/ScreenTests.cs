@@ -107,5 +107,27 @@ namespace Game.Tests
             Assert.True(shop != null && shop.gameObject.activeInHierarchy);
             Assert.False(guide.IsShown());
         }
+
+        [Theory]
+        [InlineData("AchievementButton", "UI_Achievement(Clone)", "Bubble/BtnClose")]
+        [InlineData("OptionButton", "UI_Congfig(Clone)", "Contents/General/General_Bottom/BtnCancel")]
+        [InlineData("MailButton", "UI_Mh(Clone)", "Background/CloseButton")]
+        [InlineData("HomeUI/MenuInfoButton", "UI_FriendList(Clone)", "Background/CloseButton")]
+        public void AScreensCloseGivesTheLobbyBackAndTheHomeThenOpensTheInventory(string opener, string screen, string close)
+        {
+            LobbyUIControl lobby = OpenLobby();
+            UnityPlayer.Player.Tap("LobbyUIControl/" + opener);
+            UnityEngine.StandIn.EngineLoop.RunFrames(2);
+            Assert.True(lobby.transform.FindChild(screen).gameObject.activeInHierarchy);
+
+            UnityPlayer.Player.Tap("LobbyUIControl/" + screen + "/" + close);
+            UnityEngine.StandIn.EngineLoop.RunFrames(2);
+            Assert.False(lobby.transform.FindChild(screen).gameObject.activeSelf);
+
+            // The home is back, and its panels open again.
+            UnityPlayer.Player.Tap(Home + "/InventoryButton");
+            UnityEngine.StandIn.EngineLoop.RunFrame();
+            Assert.True(Object.FindObjectOfType<InventoryUIControl>() != null);
+        }
     }
 }
