@@ -284,6 +284,9 @@ public class MainManager : AbstractSingleton<MainManager>
         {
             GetCommonGUIControl().DestroyHiddenPopups();
             prevSceneName = Application.loadedLevelName;
+            // The intro's title, which SceneIntro showed in the common layer, goes with the intro level.
+            if (prevSceneName == CONSTANTS.SCENE_INTRO)
+                GetCommonGUIControl().ShowIntroJack2DUI(false);
             Application.LoadLevel(sceneName);
         }
         else
@@ -321,6 +324,12 @@ public class MainManager : AbstractSingleton<MainManager>
         commonGUIControl.ShowHiddenMessageBox(level);
         if (commonGUIControl.IsShown(CommonGUIControl.FLAG_DIM_LAYER))
             commonGUIControl.FadeDimLayer(false, 0.6f);
+        // A lab load with apply set goes on to the lab once the lobby is there (before its Start sends it home).
+        if (enterLabOnLobby && Application.loadedLevelName == CONSTANTS.SCENE_LOBBY)
+        {
+            enterLabOnLobby = false;
+            AbstractGlobalInstance<LobbyUIControl>.GetGlobalInstance().GoToLabSceneAfterLoading();
+        }
         // A screen asked for on the way home opens once the lobby is there.
         if (openHomeUIGroup && Application.loadedLevelName == CONSTANTS.SCENE_LOBBY)
         {

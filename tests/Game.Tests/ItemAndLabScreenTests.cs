@@ -357,5 +357,17 @@ namespace Game.Tests
             Assert.Equal(InGameUIControl.UI_HIDE_POS, box.localPosition);
             Assert.True(Object.FindObjectOfType<GainPartnerPopupControl>().gameObject.activeInHierarchy);
         }
+
+        [Fact]
+        public void ALabLoadWithApplySetShowsTheLab()
+        {
+            StartStage(10001);
+            // As a stage's result leaves for the lab.
+            MainManager.Instance.LoadLabScene(null, null, true, false);
+            for (int n = 0; n < 120 && Application.loadedLevelName != CONSTANTS.SCENE_LOBBY; n++) EngineLoop.RunFrame();
+            EngineLoop.RunFrames(2);
+
+            Assert.NotNull(Object.FindObjectOfType<PlasmaFusionUIControl>());
+        }
     }
 }

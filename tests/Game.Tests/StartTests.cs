@@ -24,6 +24,8 @@ namespace Game.Tests
             UnityPlayer.Player.Run(options);
 
             Assert.Equal(CONSTANTS.SCENE_LOBBY, Application.loadedLevelName);
+            // The intro's title left with the intro level.
+            Assert.False(MainManager.Instance.GetCommonGUIControl().transform.FindChild("IntroJack2D").gameObject.activeSelf);
         }
 
         [Fact]
