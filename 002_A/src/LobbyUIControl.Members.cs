@@ -70,6 +70,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 	AttendanceUIControl c913ed8a7e0c5bb0e757c9d89f3c7cc9b { get { return attendancePopup; } set { attendancePopup = value; } }
 	bool c918ac91af415dfcb03a3e3bc7bc87a77;
 	bool c987b237245b6e10b29f8a156a92d9224;
+	// The lobby's bottom bar: the one of its shared top and bottom UI, which Awake takes.
 	CommonUIBottomBtn c98e10a7def6adac529cd151ed4c3b488;
 	HomeUIControl cafd6ba0a3079a3abe02e744842db0c65 { get { return homeUIControl; } set { homeUIControl = value; } }
 	Player cb16f38ba5dc21290331452b77aa932e6;

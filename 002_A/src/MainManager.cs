@@ -917,9 +917,13 @@ public class MainManager : AbstractSingleton<MainManager>
     public static Player GetAnyPlayerInfo(int classID_, string playername_, string userid_, int level_, bool isReal_)
     {
         Player info = GetAnyPlayerInfo(classID_, Mathf.Max(1, level_), 0, 0, isReal_);
-        // As a login's player data: no items or partners yet, but their lists.
+        // As a login's player data: no items, partners or skills yet, but their lists.
         info.items = new CommonItem[0];
         info.partners = new Player[0];
+        info.skillIDs = new ushort[0];
+        info.activeSkillIDs = new ushort[0];
+        info.passiveSkillIDs = new ushort[0];
+        info.usingSkillIdxs = new int[0];
         info.playername = playername_;
         info.userid = userid_;
         return info;

@@ -359,6 +359,21 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheSkillSettingOpensFromTheInventoryForTheClientOnlyLoginsPlayer()
+        {
+            PlayerSteps.Lobby();
+            UnityPlayer.Player.Tap("LobbyUIControl/HomeUI/InventoryButton");
+            EngineLoop.RunFrames(30);
+            UnityPlayer.Player.Tap("LobbyUIControl/UI_Inventory(Clone)/CharacterInfoUIControl/SkillButton");
+            EngineLoop.RunFrames(2);
+
+            // The player has no skills yet: its slots show their empty frames.
+            SkillSettingUIControl setting = Object.FindObjectOfType<SkillSettingUIControl>();
+            Assert.True(setting.gameObject.activeInHierarchy);
+            Assert.Equal("alwaysgrayframe", setting.transform.FindChild("BackGround/Selecteds/o0/Frame").GetComponent<UISprite>().spriteName);
+        }
+
+        [Fact]
         public void ALabLoadWithApplySetShowsTheLab()
         {
             StartStage(10001);
@@ -368,6 +383,29 @@ namespace Game.Tests
             EngineLoop.RunFrames(2);
 
             Assert.NotNull(Object.FindObjectOfType<PlasmaFusionUIControl>());
+        }
+
+        [Fact]
+        public void TheItemDetailsUpgradeButtonTakesTheItemToTheLabWhoseDoctorsSceneStarts()
+        {
+            Lobby();
+            // The armour (item 3005) in bag slot 30, and the upgrade doctor 21, whose first visit has not played.
+            Player me = Network.Instance.GetMyInfo();
+            me.doctor_ids = new[] { 21 };
+            me.doctor_exps = new[] { 0 };
+            me.items = new[] { new CommonItem { slot = 0, itemid = 0 }, new CommonItem { slot = 30, itemid = 3005, count = 1 } };
+            UnityPlayer.Player.Tap("LobbyUIControl/HomeUI/InventoryButton");
+            EngineLoop.RunFrames(30);
+            UICamera.Tap(Object.FindObjectsOfType<CommonUIItemSlot>().Single(s => s.GetCommonItem() != null && s.GetCommonItem().itemid == 3005).gameObject);
+            EngineLoop.RunFrames(30);
+
+            UnityPlayer.Player.Tap("ItemDetailPopupRight/Buttons/2");
+            EngineLoop.RunFrames(5);
+
+            // The lab shows, and its doctor's cut scene starts with the lobby's bottom bar up.
+            Assert.NotNull(Object.FindObjectOfType<PlasmaFusionUIControl>());
+            Assert.True(Object.FindObjectOfType<LobbyUIControl>().nowCutScene);
+            Assert.True(GameObject.Find("ImperialLobbyUI/BottomBtn").activeInHierarchy);
         }
     }
 }
