@@ -25,7 +25,8 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 	[SerializeField] GameObject c022d19b062a4f57aaf24f91358cf478b;
 	[SerializeField] UILabel c047a18cad3fd5a2fb703a67848114ead;
 	int c08cec0a69f926c1f9e3b259e1b5e3a6e;
-	bool c190126772efd92b1141d87b9c97ebeec;
+	// The auto button's toggle state after a tap (NGUI's toggle on the button keeps it).
+	bool c190126772efd92b1141d87b9c97ebeec { get { return btnAuto.GetComponent<UIToggle>().value; } }
 	[SerializeField] GameObject c21ff5e2009eef0d181a8bb4e9fe0c701;
 	UILabel c2262a411906a7ace080aad6acdc222eb;
 	UI_STATE c29427dbd9a38141f19b43487e016fb6e;

@@ -335,10 +335,10 @@ namespace Game.Tests
             int before = stats.GetHP();
             Assert.Null(player.GetAttackTarget());
 
-            // The HUD's auto switch hands the player to its auto AI, which finds the enemy next to it;
+            // The HUD's auto button hands the player to its auto AI, which finds the enemy next to it;
             // the player's first attack plays its class's attack skill, lands on the monster and
             // ends, so the auto AI attacks again.
-            MainManager.Instance.gameUI.SetAutoPlay(true);
+            UICamera.Tap(GameObject.Find("InGameUI/btn_auto"));
             EngineLoop.RunFrames(5);
 
             Assert.True(stage.isAutoAttack);

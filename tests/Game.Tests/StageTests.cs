@@ -360,5 +360,26 @@ namespace Game.Tests
             Assert.Equal("Rival", hud.FindChild("OppHP/NameLabel").GetComponent<UILabel>().text);
             Assert.Equal("7", hud.FindChild("OppHP/LevelLabel").GetComponent<UILabel>().text);
         }
+
+        [Fact]
+        public void TheAutoButtonsTapTurnsAutoPlayOnAndASecondTapOff()
+        {
+            StageObject stage = StartStage(10001);
+            Assert.False(stage.isAutoAttack);
+
+            // The HUD's auto button keeps its toggle's state: the first tap turns auto play on (the
+            // player, the saved preference and the button's look with it), the second off.
+            GameObject autoButton = GameObject.Find("InGameUI/btn_auto");
+            UICamera.Tap(autoButton);
+            EngineLoop.RunFrames(5);
+            Assert.True(stage.isAutoAttack);
+            Assert.True(Preference.Instance.IsAutoPlayOn);
+            Assert.Equal(CONSTANTS.ATLAS_INGAME_BTN_AUTO_ON, GameObject.Find("InGameUI/btn_auto/Label").GetComponent<UISprite>().spriteName);
+
+            UICamera.Tap(autoButton);
+            EngineLoop.RunFrames(5);
+            Assert.False(stage.isAutoAttack);
+            Assert.False(Preference.Instance.IsAutoPlayOn);
+        }
     }
 }
