@@ -40,13 +40,15 @@ public partial class AbstractLogic : MonoBehaviour
 	protected bool c6ba301bd633055491be485cc8f827aac;
 	protected bool c6eaa798a44cc7286af09702e42e304d8;
 	protected GameObject c71982b735aaa0a813d350f417847d65a;
-	protected AttackButtonMode c72229457c87dd10d2a4795511c578c5b;
+	// The attack button's mode (mAttackMode) under the name the attack pieces use.
+	protected AttackButtonMode c72229457c87dd10d2a4795511c578c5b { get { return mAttackMode; } }
 	protected bool c747ef8db71626b0e92d2116bfcc45456;
 	protected float c7a97b0160d6e232936877c6039d14f14;
 	protected Dictionary<AbstractLogic, bool> c862fb2286e592f62f74b84b086da01d3;
 	protected float c883831543b5fc570bbf83fe9785a9788;
 	protected CallbackHandler c8a60bed55c9215a3d7c97a063ad8904d;
-	protected Dictionary<AbstractLogic, bool> c8af990522c9f6f3964f68a13243d26bb;
+	// The characters that have this one as their attack target (AddAttackTargetedFrom keeps them).
+	protected Dictionary<AbstractLogic, bool> c8af990522c9f6f3964f68a13243d26bb { get { return addedAttackTargetedFromObjectist; } }
 	protected bool c953a7536dce94c19cba9d817577aa707;
 	protected int c99453f0a40a5028019a3929c796d4036;
 	protected GameObject ca2b8175016660dac68b45cdf01532e1f;
@@ -78,7 +80,8 @@ public partial class AbstractLogic : MonoBehaviour
 	public bool forceShowUI;
 	public bool hideUI;
 	public Renderer[] hitObjects;
-	public GameObject hpbarEffect;
+	// The HP bar over the character (AttachHPBarToBone's, which follows it by its EffectMove).
+	public GameObject hpbarEffect { get { return hpBar != null ? hpBar.gameObject : null; } }
 	public bool isClickTargetEffectActive;
 	public bool isShowHpBar;
 	public bool isSkillCancel;
@@ -92,7 +95,8 @@ public partial class AbstractLogic : MonoBehaviour
 	public bool m_IsDown;
 	public ActionIndex m_SkillOnGoing;
 	public GameObject meshObj;
-	public AttackButtonMode mode;
+	// The mode SetAttackButtonMode sets, under its short name.
+	public AttackButtonMode mode { get { return mAttackMode; } set { mAttackMode = value; } }
 	public GameObject music3DTarget;
 	public bool needWaitSync;
 	public List<HitType> newHitTypeList;
@@ -106,7 +110,8 @@ public partial class AbstractLogic : MonoBehaviour
 	public Renderer[] targetRenderers { get { return GetRenderers(); } }
 	public Vector3 tempWaitDir;
 	public Vector3 tempWaitPos;
-	public Renderer visibleCheckRenderer;
+	// The body's renderer whose visibility the HP bar follows (found when the bar is attached or the body appears).
+	public Renderer visibleCheckRenderer { get { return cf49fbcb1382c71013fad28e88c43322a; } }
 
 	public int hp { get { return parameter != null ? parameter.GetHP() : 0; } }
 	public LogicState CurLogicState { get { return state; } }

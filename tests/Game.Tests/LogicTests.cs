@@ -18,7 +18,8 @@ namespace Game.Tests
     /// the client-only login's player plays its class; a tapped skill button hits a monster in range;
     /// auto play aims the player at the monster next to it and goes on to attack it; a stage
     /// player wakes with its after-death steps and plays on alive; empty skill slots look up no skill;
-    /// auto play's normal attacks (the class's attack skill) take the monster's HP down to its death.
+    /// auto play's normal attacks (the class's attack skill) take the monster's HP down to its death;
+    /// a monster's death lets go of the player that aimed at it.
     /// </summary>
     [Collection("EngineLoop")]
     public class LogicTests
@@ -364,6 +365,23 @@ namespace Game.Tests
             Assert.NotNull(stage.GetMyPlayer());
             Assert.Equal(2, UnityEngine.Object.FindObjectsOfType<InGameUIItemButton>().Count(b => b.CheckTouchable()));
             Assert.Equal(2, stage.GetMyPlayer().GetUsedItem().Count);
+        }
+
+        [Fact]
+        public void AMonsterThatDiesIsNoLongerThePlayersTarget()
+        {
+            // The player aims at the monster (as its tap on it does); the monster keeps the player
+            // among those that target it, and its death lets them go.
+            StageObject stage = StartStage(10001);
+            AbstractLogic player = stage.GetMyPlayer();
+            MonsterLogic monster = SpawnMob5001(stage);
+            player.SelectTargetObject(monster);
+            EngineLoop.RunFrames(5);
+            Assert.Same(monster, player.GetAttackTarget());
+
+            monster.BeDead();
+            EngineLoop.RunFrames(5);
+            Assert.Null(player.GetAttackTarget());
         }
     }
 }
