@@ -6,8 +6,9 @@ using System.Collections.Generic;
 // fields, wired by the view that holds the result (the HUD's result object) as a prefab wires them.
 public partial class InGameResultUIControl : MonoBehaviour
 {
-	int _beforeFusionForce;
-	int _beforeFusionLevel;
+	// The fusion exp and level before the stage, as SetResultData stores them (the fusion bar reads them under these names).
+	int _beforeFusionForce { get { return _oldFusionExp; } }
+	int _beforeFusionLevel { get { return _oldFusionID; } }
 	// The monster kill count that SetResultData stores (the kill routine reads it under this name).
 	int c01300f5a0e8d35f4fe674181e0056f36 { get { return MonsterKillCount; } }
 	// The reward items: the stage finish's items that SetResultData stores (the arena adds its own).
@@ -25,12 +26,14 @@ public partial class InGameResultUIControl : MonoBehaviour
 	[SerializeField] Transform c71577254cb8b29fc579d6e4b256ca93f;
 	// The tickets before the stage (the HUD hands its field of this name to SetResultData as oldTicketNum).
 	int c767c77243511cabb961d5920c0921d5f { get { return _oldTicketNum; } }
-	List<GameDB.Skills> c8286b682026fd3d66777998f21da0c43;
+	// The skills the stage's level-up taught, as SetResultData looks them up (the learned-skill popup names the first).
+	List<GameDB.Skills> c8286b682026fd3d66777998f21da0c43 { get { return _learningSkills; } }
 	[SerializeField] Transform c8807877448fb1f7997ef633cc4d6727d;
 	UIState c8863188482cb6d26100af413821d94b3;
 	[SerializeField] Transform c8ddaec71c408ac30d837324be4394f2b;
 	DungeonUnlimitedFinishCommand.DungeonUnlimitedFinishCommandResult cba410094d5bc8b824192fdc820564b3a;
-	List<Player> cc5afb0c26cb76dd17dfa2b9df10d5943;
+	// The stage finish's partners, as SetResultData stores them (the gain-partner popups show them one by one).
+	List<Player> cc5afb0c26cb76dd17dfa2b9df10d5943 { get { return _partnerList; } }
 	// Whether the stage was won, as SetResultData stores it.
 	bool cdd5e8a2caf96bea9acb608296f320344 { get { return IsWin; } }
 	[SerializeField] Transform cfc633bdbe58b2102f5a2a17bd6203036;
@@ -46,8 +49,9 @@ public partial class InGameResultUIControl : MonoBehaviour
 	[SerializeField] GameObject ui_result_wait;
 
 	public enum UIState { P_NONE, P_ONEPOPUPDISPLAY }
-	int _afterFusionForce;
-	int _fusionLevel;
+	// The fusion exp and level after the stage, as SetResultData stores them.
+	int _afterFusionForce { get { return _fusionExp; } }
+	int _fusionLevel { get { return _fusionID; } }
 	ArenaBattleReadyUIControl c1e688bb03604457a29152fbc0905022c;
 	bool c2b5042b0ed63314263109104b9aa4dca;
 	bool c2b8ecee67d98aa31f308316161f5c6e3;
