@@ -6,9 +6,10 @@ using System.Collections.Generic;
 public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 {
 	Transform _GD;
-	int actualGainCoins;
-	int actualGainPEB;
-	int actualGainScore;
+	// The gold, PEB and score the counters show now (SetGain*Directly set them).
+	int actualGainCoins { get { return (int)c55de079164a997b991514c2990f5735e; } }
+	int actualGainPEB { get { return (int)c45eda4dbdffd917063b1116f0324392f; } }
+	int actualGainScore { get { return (int)c2b0c7802833638340200c4dc5003b319; } }
 	GameObject adrenalinObject;
 	GameObject attackUI;
 	Dictionary<PROP_TYPE, string> autoObjs = new Dictionary<PROP_TYPE, string>();
@@ -29,7 +30,8 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 	bool c190126772efd92b1141d87b9c97ebeec { get { return btnAuto.GetComponent<UIToggle>().value; } }
 	[SerializeField] GameObject c21ff5e2009eef0d181a8bb4e9fe0c701;
 	UILabel c2262a411906a7ace080aad6acdc222eb;
-	UI_STATE c29427dbd9a38141f19b43487e016fb6e;
+	// The HUD's UI state, as ChangeUIState stores it.
+	UI_STATE c29427dbd9a38141f19b43487e016fb6e { get { return tutorialState; } }
 	float c2b0c7802833638340200c4dc5003b319;
 	[SerializeField] GameObject c2db2b97726cd5e09c29d61f912f935a8;
 	GameObject c2dca6396d3ef06be8263ed8e84a3655c;
@@ -71,7 +73,8 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 	GameObject cc644906fc8a6fc2f2e7fe77a4ce9161b;
 	Vector3 cc8eff067652c5597531fe74bdcec9c8c;
 	UISprite ccc1c8245e432dab61887e0788d7fd649;
-	GameObject cce6d92279c53c174924e8202161bf514;
+	// The main camera's object (the lobby's screen gives the same name to its main camera).
+	GameObject cce6d92279c53c174924e8202161bf514 { get { return mainCameraObj; } }
 	MainManager.LastStageResult cd2b7f477d3ee4dd4d0292a194adeb1d1;
 	GameObject cd3fe68d206bc43c584b617c17f705893;
 	[SerializeField] UILabel cd44f4437f24651a035f7ba9145fa782d;
