@@ -55,9 +55,9 @@ public partial class MonsterLogic : AbstractLogic
 	protected Dictionary<NUID, AbstractLogic> _monsterSet { get { return linkedLogics; } }
 
 	/// <summary>
-	/// The timer of the second attack interval, when the AI has one.
+	/// The attack interval's timer, paced by the monster's AS (InitAI's attackIntervalTransition), when the AI has one.
 	/// </summary>
-	protected AIStateTransitionTime c1d1e6ba9ab05013fd0350dee6dfd4ddb;
+	protected AIStateTransitionTime c1d1e6ba9ab05013fd0350dee6dfd4ddb { get { return attackIntervalTransition; } }
 
 	/// <summary>
 	/// The wall that holds the monster, when one does; with none, a push into a wall kills the

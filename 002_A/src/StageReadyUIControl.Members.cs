@@ -13,7 +13,8 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 	[SerializeField] List<BattleBuffItemUI> c1e4eb2235d466303921817590b43c783;
 	[SerializeField] UILabel c1f1846522f5566b3d5423bc2cc7062e1;
 	[SerializeField] UILabel c22308ada3af587447597b193b11f969f;
-	GameObject c2342c36281c421f384ed24934505cd8b;
+	// The ticket booster button chosen (TouchTicketBooster keeps it), whose name is its index.
+	GameObject c2342c36281c421f384ed24934505cd8b { get { return sprCurBoosterBtn; } }
 	Transform c258bdc1e101538292a2cb615938c02e1;
 	UILabel c2ae853d4bcecbeb17dff3406f6da876e;
 	[SerializeField] UISprite c2c371bfd7f3af51d289262013ded4b85;
