@@ -109,7 +109,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 			go.transform.localScale = Vector3.one;
 			
 			criterionUIItemSlot[i] = go.GetComponent<CommonUIItemSlot>();
-			criterionUIItemSlot[i].SetOnClickFunction( gameObject, "OnTouchItemSlot_CollectItem", (isWideScreen ? true : false) );
+			criterionUIItemSlot[i].SetOnClickFunction( gameObject, "TouchDropItemSlot", (isWideScreen ? true : false) );
 			criterionUIItemSlot[i].SetEmptyItemSlot(false, false, string.Empty);
 			
 			// The slot is named by its index, the same as the balloons and the ticket boosters.
@@ -139,13 +139,13 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 		// Touch callbacks are set only after the list objects are active.
 		if ( !itemListManager.gameObject.activeInHierarchy )
 			itemListManager.gameObject.SetActive(true);
-		itemListManager.SetTouchItemCallback( new CallbackHandler( this.gameObject, "OnTouchCollctionItem", true ) );
-		itemListManager.SetTouchMakeItemCallback( new CallbackHandler( this.gameObject, "OnTouchCollectionMakeItem", true ) );
+		itemListManager.SetTouchItemCallback( new CallbackHandler( this.gameObject, "TouchPotionListItem", true ) );
+		itemListManager.SetTouchMakeItemCallback( new CallbackHandler( this.gameObject, "TouchEmptyItemAddButton", true ) );
 		
 		dropItemListManager = transform.FindChild("ANCHOR-dropItemList").GetComponent<StageReadyUIDropItemListManager>();
 		if ( dropItemListManager.gameObject.activeInHierarchy == false )
 			dropItemListManager.gameObject.SetActive(true);
-		dropItemListManager.SetTouchItemCallback( new CallbackHandler( this.gameObject, "OnTouchDropItem", true ) );
+		dropItemListManager.SetTouchItemCallback( new CallbackHandler( this.gameObject, "TouchDropItemSlot", true ) );
 		uiTexture_itemSlotBg = transform.FindChild("UIRoot-UI/anchor-connecting/ANCHOR-infoUsableItem/TEXTURE-itemSlotBg").GetComponent<UITexture>();
 		uiSprite_itemListCurrentItem_Slot = transform.FindChild("UIRoot-UI/anchor-connecting/ANCHOR-infoUsableItem/TEXTURE-itemSlotBg/PLANE-slot/Texture_ItemIcon/Sprite_CurrentItemIcon").GetComponent<UISprite>();
 		uiLabel_itemListCurrentItem_Count = transform.FindChild("UIRoot-UI/anchor-connecting/ANCHOR-infoUsableItem/TEXTURE-itemSlotBg/PLANE-slot/Texture_ItemIcon/Label_CurrentUseItemCount").GetComponent<UILabel>();

@@ -286,7 +286,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 		CommonUIItemSlot itemSlot = sender.GetComponent<CommonUIItemSlot>();
 
 		// A slot with a non-zero partnerID opens the partner popup. Otherwise only an item with a
-		// non-zero ID opens the item popup, so an empty slot does nothing.
+		// table ID (an empty slot holds -1) opens the item popup, so an empty slot does nothing.
 		if(itemSlot.partnerID != 0)
 		{
 			MainManager.Instance.GetCommonGUIControl().ShowItemOrPartnerListUI(new int[]{itemSlot.partnerID}, false, false, string.Empty, false, false);
@@ -295,7 +295,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 		{
 			GameDB.Items item = itemSlot.GetItemTable();
 			
-			if(item.ID != 0)
+			if(item.ID > 0)
 			{
 				ShowItemDetailPopup(item);
 			}
