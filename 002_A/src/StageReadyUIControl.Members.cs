@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections;
 using System.Collections.Generic;
 
 // Members that the other StageReadyUIControl pieces use and that no piece declared. The window's widgets that no
@@ -436,4 +437,24 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 
 	// The buff description popup's sprite, sized to its text.
 	UISprite sprTextBuffPopup { get { return textBuffPopup.GetComponent<UISprite>(); } }
+
+	/// <summary>
+	/// The best score counts up on the score label, from the 0 that Show leaves there to the score
+	/// SetStageDataBody shows (0 without a record), a twentieth of it every 0.05 seconds.
+	/// </summary>
+	IEnumerator ScoreAnimation()
+	{
+		int score = 0 != selectedStage.stageid ? selectedStage.score : 0;
+		int step = Mathf.Max(1, Mathf.CeilToInt(score / 20f));
+
+		// SetStageDataBody writes the whole score right after starting this; the count starts a frame later.
+		yield return null;
+
+		for (int shown = 0; shown < score; shown += step)
+		{
+			c1f1846522f5566b3d5423bc2cc7062e1.text = shown.ToString();
+			yield return new WaitForSeconds(0.05f);
+		}
+		c1f1846522f5566b3d5423bc2cc7062e1.text = score.ToString();
+	}
 }

@@ -158,5 +158,55 @@ namespace Game.Tests
             UnityEngine.StandIn.EngineLoop.RunFrame();
             Assert.True(Object.FindObjectOfType<InventoryUIControl>() != null);
         }
+
+        /// <summary>The world map's first world, then a stage's ready window.</summary>
+        static StageReadyUIControl OpenStageReady(string stage)
+        {
+            UnityPlayer.Player.Tap(BattleButtons + "EventButton");
+            UnityEngine.StandIn.EngineLoop.RunFrames(3);
+            UnityPlayer.Player.Tap(Earth + "Anchor_return/world/List/0");
+            UnityEngine.StandIn.EngineLoop.RunFrames(3);
+            UnityPlayer.Player.Tap(Earth + "Anchor_return/stage/" + stage);
+            UnityEngine.StandIn.EngineLoop.RunFrames(3);
+            return Object.FindObjectOfType<StageReadyUIControl>();
+        }
+
+        [Fact]
+        public void AStagesReadyWindowCountsItsBestScoreUp()
+        {
+            OpenLobby();
+            // The player's record of the stage, as a finished stage leaves it.
+            Network.Instance.ModifyStageData(10001, 1200, 80, 95);
+            StageReadyUIControl ready = OpenStageReady("10001");
+
+            // The window's opening shows the record at once; the count from 0 runs from the next frame.
+            UILabel score = ready.transform.FindChild("StageInfo/LABEL-score").GetComponent<UILabel>();
+            UnityEngine.StandIn.EngineLoop.RunFrames(5);
+            int shown = int.Parse(score.text);
+            Assert.InRange(shown, 0, 1199);
+            UnityEngine.StandIn.EngineLoop.RunFrames(40);
+            Assert.Equal("1200", score.text);
+        }
+
+        [Fact]
+        public void ATicketBoosterTapMultipliesTheStartsTicketCostAndASecondTapDropsIt()
+        {
+            OpenLobby();
+            StageReadyUIControl ready = OpenStageReady("10001");
+            UILabel cost = ready.transform.FindChild("BTN-start/LABEL-ticket").GetComponent<UILabel>();
+            string shortage = Defines.GetTextFromUiTextTable("UI_TICKET_NOT_ENOUGH");
+            Assert.Equal(string.Format(shortage, 1), cost.text);
+
+            // The first booster (open from level 1, x10 in the formula table) is the Awake's anchor named "0".
+            string booster = Earth + "UI_StageReady(Clone)/UIRoot-UI/anchor-connecting/0";
+            UnityPlayer.Player.Tap(booster);
+            UnityEngine.StandIn.EngineLoop.RunFrame();
+            Assert.Equal(10, AbstractSingleton<MainManager>.Instance.ticketBooster);
+            Assert.Equal(string.Format(shortage, 10), cost.text);
+
+            UnityPlayer.Player.Tap(booster);
+            UnityEngine.StandIn.EngineLoop.RunFrame();
+            Assert.Equal(string.Format(shortage, 1), cost.text);
+        }
     }
 }
