@@ -211,10 +211,12 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
 		isInitializing = true;
 		enterInfo = result;
 		mapID = result.mapID;
-		AbstractSingleton<GameDB>.Instance.GetData(mapID, out stageData);
 		currentInfo = (StageInfo)FindObjectOfType(typeof(StageInfo));
 		if (stageSettings == null)
 			stageSettings = AbstractGlobalInstance<ScenarioStage>.GetGlobalInstance();
+		// The map's row; the unlimited dungeon's start carries its stage id (tbl_Map_info's), whose row names the map.
+		GameDB.DungeonUnlimitedData dungeon;
+		AbstractSingleton<GameDB>.Instance.GetData(IsDungeon() && AbstractSingleton<GameDB>.Instance.GetData(mapID, out dungeon) ? dungeon.mapID : mapID, out stageData);
 		StartCoroutine(InitStage(transform.root.name, result));
 	}
 

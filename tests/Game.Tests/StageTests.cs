@@ -381,5 +381,15 @@ namespace Game.Tests
             Assert.False(stage.isAutoAttack);
             Assert.False(Preference.Instance.IsAutoPlayOn);
         }
+
+        [Fact]
+        public void TheUnlimitedDungeonsStageReadsItsMapsRowForItsMissionTitle()
+        {
+            // The dungeon's start (as DungeonUnlimitedStartCommand hands it on) carries its stage id 1, on map 10002.
+            StageObject stage = StartStage(1, player => Network.Instance.DungeonStart(1, string.Empty, new System.Collections.Generic.List<int>()));
+
+            Assert.True(stage.IsDungeon());
+            Assert.Equal(GameDB.Instance.GetText(8002), stage.mainMissionTitle);
+        }
     }
 }
