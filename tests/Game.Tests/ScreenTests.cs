@@ -158,5 +158,41 @@ namespace Game.Tests
             UnityEngine.StandIn.EngineLoop.RunFrame();
             Assert.True(Object.FindObjectOfType<InventoryUIControl>() != null);
         }
+
+        [Fact]
+        public void TheHomesCharacterButtonFlipsTheInfoBoardAndItsBattleButtons()
+        {
+            HomeUIControl home = OpenLobby().transform.FindChild("HomeUI").GetComponent<HomeUIControl>();
+            Transform board = home.transform.FindChild("TopMenu/InfoBoards/btn_character_info");
+
+            UnityPlayer.Player.Tap(Home + "/TopMenu/InfoBoards/btn_character_info/btn_character");
+            UnityEngine.StandIn.EngineLoop.RunFrame();
+            Assert.True(board.GetComponent<ToggleTweenPosition>().IsShown());
+            Assert.Equal(180f, board.FindChild("btn_character").localEulerAngles.z, 3);
+            Assert.True(home.IsBattleButtonShown());
+
+            UnityPlayer.Player.Tap(Home + "/TopMenu/InfoBoards/btn_character_info/btn_character");
+            UnityEngine.StandIn.EngineLoop.RunFrame();
+            Assert.False(board.GetComponent<ToggleTweenPosition>().IsShown());
+            Assert.Equal(0f, board.FindChild("btn_character").localEulerAngles.z, 3);
+            Assert.False(home.IsBattleButtonShown());
+        }
+
+        [Fact]
+        public void TheHomesGooglePlayButtonOpensItsMenuAndTheNextTapClosesIt()
+        {
+            Transform home = OpenLobby().transform.FindChild("HomeUI");
+            GameObject menu = home.FindChild("MenuUI_pannel/storeUI_parent").gameObject;
+
+            UnityPlayer.Player.Tap(Home + "/btn_google");
+            UnityEngine.StandIn.EngineLoop.RunFrames(10);
+            Assert.True(menu.activeSelf);
+            Assert.Equal("icon_google_check", home.FindChild("btn_google/iconlogin").GetComponent<UISprite>().spriteName);
+
+            UnityPlayer.Player.Tap(Home + "/btn_google");
+            UnityEngine.StandIn.EngineLoop.RunFrames(10);
+            Assert.False(menu.activeSelf);
+            Assert.Equal("icon_google", home.FindChild("btn_google/iconlogin").GetComponent<UISprite>().spriteName);
+        }
     }
 }
