@@ -561,5 +561,23 @@ namespace Game.Tests
             Assert.Equal(music, Preference.Instance.IsBGMOn);
             Assert.Equal(!effects, Preference.Instance.IsEffectSoundOn);
         }
+
+        [Fact]
+        public void TheFriendsScreensInviteButtonsShareTheInvitationByTheirNames()
+        {
+            ToLobby();
+            const string Friends = "LobbyUIControl/UI_FriendList(Clone)/Background/";
+            UnityPlayer.Player.Tap("LobbyUIControl/HomeUI/MenuInfoButton");
+            EngineLoop.RunFrames(2);
+
+            // Facebook's request (its stand-in has nobody logged in, so it is not sent).
+            string log = Logged(() => { UnityPlayer.Player.Tap(Friends + "Invite_Facebook"); EngineLoop.RunFrame(); });
+            Assert.Contains("AppRequest", log);
+            // The device's share finds no native helper (see Hidden values, OSFunctions): the screen says so.
+            UnityPlayer.Player.Tap(Friends + "Invite_Etc");
+            EngineLoop.RunFrame();
+            Assert.Equal(GameDB.GetLocalizedString("TXT_POPUP_NO_SEND_INVITE_ETC"),
+                GameObject.Find("Managers").transform.FindChild("Common_GUI/CommonMessageBoxPanel/Label").GetComponent<UILabel>().text);
+        }
     }
 }
