@@ -194,5 +194,25 @@ namespace Game.Tests
             Assert.False(menu.activeSelf);
             Assert.Equal("icon_google", home.FindChild("btn_google/iconlogin").GetComponent<UISprite>().spriteName);
         }
+
+        [Fact]
+        public void TheInventorysCharacterInfoSlidesOpenFromItsBackgroundAndBack()
+        {
+            OpenLobby();
+            UnityPlayer.Player.Tap(Home + "/InventoryButton");
+            UnityEngine.StandIn.EngineLoop.RunFrame();
+            Transform info = Object.FindObjectOfType<InventoryUIControl>().transform.FindChild("CharacterInfoUIControl");
+
+            // The panel slides by its tween to its open place, and its background tilts at the end.
+            UnityPlayer.Player.Tap("LobbyUIControl/UI_Inventory(Clone)/CharacterInfoUIControl/CharInfoBG");
+            UnityEngine.StandIn.EngineLoop.RunFrames(40);
+            Assert.Equal(378f, info.localPosition.x, 3);
+            Assert.Equal(340f, info.FindChild("CharInfoBG").localEulerAngles.x, 3);
+
+            UnityPlayer.Player.Tap("LobbyUIControl/UI_Inventory(Clone)/CharacterInfoUIControl/CharInfoBG");
+            UnityEngine.StandIn.EngineLoop.RunFrames(40);
+            Assert.Equal(0f, info.localPosition.x, 3);
+            Assert.Equal(0f, info.FindChild("CharInfoBG").localEulerAngles.x, 3);
+        }
     }
 }
