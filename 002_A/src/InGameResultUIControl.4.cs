@@ -396,7 +396,7 @@ public partial class InGameResultUIControl : MonoBehaviour
             go.GetComponent<CommonUIItemSlot>().SetItemSlot(cData);
             // Clicks are routed to this object, which is where TouchGainItem receives the sender
             // slot.
-            go.GetComponent<CommonUIItemSlot>().SetOnClickFunction(gameObject, "", false);
+            go.GetComponent<CommonUIItemSlot>().SetOnClickFunction(gameObject, "TouchGainItem", false);
 
             UISprite[] sprites = go.transform.GetComponentsInChildren<UISprite>();
             UILabel[] labels = go.transform.GetComponentsInChildren<UILabel>();

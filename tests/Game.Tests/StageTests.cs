@@ -74,8 +74,9 @@ namespace Game.Tests
             Assert.True(MainManager.Instance.gameUI.ResultReceived());
         }
 
-        [Fact]
-        public void AClearedStageShowsItsResultAndGoesBackToTheLobby()
+        /// <summary>Stage 10001 cleared by its monster's death, and the stage finish's reply (one item 3005 among its
+        /// rewards) handed on while the clear plays, as StageFinishCommand does; the result screen then shows.</summary>
+        static Transform ClearedStagesResult()
         {
             StageObject stage = StartStage(10001);
             NetworkObject monster = SpawnMonster(stage, 5001);
@@ -84,13 +85,17 @@ namespace Game.Tests
             stage.SetObjectActive(monster, false, true);
             for (int n = 0; n < 120 && !MainManager.Instance.gameUI.ResultReceived(); n++) EngineLoop.RunFrame();
 
-            // The stage finish's reply comes while the clear plays, as StageFinishCommand hands it on.
             var item = new CommonItem { itemid = 3005, count = 1 };
             MainManager.Instance.gameUI.ShowResultGUI(new InGameUIControl.StageFinishResult(120, 30, 300, 50,
                 new System.Collections.Generic.List<CommonItem> { item }, 900, 1, null, 7, 0, 0));
             EngineLoop.RunFrames(150);
+            return GameObject.Find("InGameUI").transform.FindChild("Result");
+        }
 
-            Transform gains = GameObject.Find("InGameUI").transform.FindChild("Result/ResultUI");
+        [Fact]
+        public void AClearedStageShowsItsResultAndGoesBackToTheLobby()
+        {
+            Transform gains = ClearedStagesResult().FindChild("ResultUI");
             Assert.True(gains.gameObject.activeInHierarchy);
             Assert.Equal("350", gains.FindChild("Gain_gold").GetComponent<UILabel>().text);
             Assert.Equal("150", gains.FindChild("Gain_exp").GetComponent<UILabel>().text);
@@ -380,6 +385,18 @@ namespace Game.Tests
             EngineLoop.RunFrames(5);
             Assert.False(stage.isAutoAttack);
             Assert.False(Preference.Instance.IsAutoPlayOn);
+        }
+
+        [Fact]
+        public void AClearedStagesRewardSlotOpensTheItemsDetail()
+        {
+            Transform result = ClearedStagesResult();
+            UICamera.Tap(result.FindChild("ResultUI/slot_reward").GetComponentInChildren<CommonUIItemSlot>().gameObject);
+            EngineLoop.RunFrame();
+
+            ItemDetailPopupUIControl detail = result.FindChild("PopupLayer").GetComponentInChildren<ItemDetailPopupUIControl>();
+            Assert.NotNull(detail);
+            Assert.Equal(3005, detail.GetComponentInChildren<CommonUIItemSlot>().GetCommonItem().itemid);
         }
     }
 }
