@@ -208,5 +208,61 @@ namespace Game.Tests
             UnityEngine.StandIn.EngineLoop.RunFrame();
             Assert.Equal(string.Format(shortage, 1), cost.text);
         }
+
+        [Fact]
+        public void TheHomesCharacterButtonFlipsTheInfoBoardAndItsBattleButtons()
+        {
+            HomeUIControl home = OpenLobby().transform.FindChild("HomeUI").GetComponent<HomeUIControl>();
+            Transform board = home.transform.FindChild("TopMenu/InfoBoards/btn_character_info");
+
+            UnityPlayer.Player.Tap(Home + "/TopMenu/InfoBoards/btn_character_info/btn_character");
+            UnityEngine.StandIn.EngineLoop.RunFrame();
+            Assert.True(board.GetComponent<ToggleTweenPosition>().IsShown());
+            Assert.Equal(180f, board.FindChild("btn_character").localEulerAngles.z, 3);
+            Assert.True(home.IsBattleButtonShown());
+
+            UnityPlayer.Player.Tap(Home + "/TopMenu/InfoBoards/btn_character_info/btn_character");
+            UnityEngine.StandIn.EngineLoop.RunFrame();
+            Assert.False(board.GetComponent<ToggleTweenPosition>().IsShown());
+            Assert.Equal(0f, board.FindChild("btn_character").localEulerAngles.z, 3);
+            Assert.False(home.IsBattleButtonShown());
+        }
+
+        [Fact]
+        public void TheHomesGooglePlayButtonOpensItsMenuAndTheNextTapClosesIt()
+        {
+            Transform home = OpenLobby().transform.FindChild("HomeUI");
+            GameObject menu = home.FindChild("MenuUI_pannel/storeUI_parent").gameObject;
+
+            UnityPlayer.Player.Tap(Home + "/btn_google");
+            UnityEngine.StandIn.EngineLoop.RunFrames(10);
+            Assert.True(menu.activeSelf);
+            Assert.Equal("icon_google_check", home.FindChild("btn_google/iconlogin").GetComponent<UISprite>().spriteName);
+
+            UnityPlayer.Player.Tap(Home + "/btn_google");
+            UnityEngine.StandIn.EngineLoop.RunFrames(10);
+            Assert.False(menu.activeSelf);
+            Assert.Equal("icon_google", home.FindChild("btn_google/iconlogin").GetComponent<UISprite>().spriteName);
+        }
+
+        [Fact]
+        public void TheInventorysCharacterInfoSlidesOpenFromItsBackgroundAndBack()
+        {
+            OpenLobby();
+            UnityPlayer.Player.Tap(Home + "/InventoryButton");
+            UnityEngine.StandIn.EngineLoop.RunFrame();
+            Transform info = Object.FindObjectOfType<InventoryUIControl>().transform.FindChild("CharacterInfoUIControl");
+
+            // The panel slides by its tween to its open place, and its background tilts at the end.
+            UnityPlayer.Player.Tap("LobbyUIControl/UI_Inventory(Clone)/CharacterInfoUIControl/CharInfoBG");
+            UnityEngine.StandIn.EngineLoop.RunFrames(40);
+            Assert.Equal(378f, info.localPosition.x, 3);
+            Assert.Equal(340f, info.FindChild("CharInfoBG").localEulerAngles.x, 3);
+
+            UnityPlayer.Player.Tap("LobbyUIControl/UI_Inventory(Clone)/CharacterInfoUIControl/CharInfoBG");
+            UnityEngine.StandIn.EngineLoop.RunFrames(40);
+            Assert.Equal(0f, info.localPosition.x, 3);
+            Assert.Equal(0f, info.FindChild("CharInfoBG").localEulerAngles.x, 3);
+        }
     }
 }
