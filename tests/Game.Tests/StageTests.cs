@@ -408,5 +408,14 @@ namespace Game.Tests
             Assert.NotNull(detail);
             Assert.Equal(3005, detail.GetComponentInChildren<CommonUIItemSlot>().GetCommonItem().itemid);
         }
+
+        [Fact]
+        public void TheHUDShowsNoSkillButtonForAnEmptySkillSlot()
+        {
+            // The logged-in player has no skill in its slots: the HUD shows its two fixed buttons, and
+            // the third skill button, given no skill and so no receiver for a tap, stays hidden.
+            StartStage(10001);
+            Assert.Equal(2, GameObject.Find("InGameUI/SkillUI").GetComponentsInChildren<InGameUISkillButton>().Length);
+        }
     }
 }
