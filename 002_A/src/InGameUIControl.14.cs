@@ -33,6 +33,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 			Player player = Network.Instance.GetMyInfo();
 			player.doctor_ids = new int[] { exp };
 			Network.Instance.GetMyInfo().doctor_exps = new int[] { 0 };
+			Network.Instance.GetMyInfo().doctor_cooltimes = new long[] { 0 };
 			Network.Instance.GetMyInfo().lastStage = stageManager.mapID;
 		}
 

@@ -109,6 +109,8 @@ namespace Game.Tests
             UnityPlayer.Player.Tap("InGameUI/Result/ResultUI/ButtonBox/Home_Btn");
             EngineLoop.RunFrames(60);
             Assert.Equal("SceneNewLobby", Application.loadedLevelName);
+            // The lobby enters with the player's character (its start reads the doctor lists the stage's result left).
+            Assert.NotNull(GameObject.Find("PlayerChar/Player"));
         }
 
         [Fact]
