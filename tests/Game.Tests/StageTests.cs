@@ -109,6 +109,8 @@ namespace Game.Tests
             UnityPlayer.Player.Tap("InGameUI/Result/ResultUI/ButtonBox/Home_Btn");
             EngineLoop.RunFrames(60);
             Assert.Equal("SceneNewLobby", Application.loadedLevelName);
+            // The lobby enters with the player's character (its start reads the doctor lists the stage's result left).
+            Assert.NotNull(GameObject.Find("PlayerChar/Player"));
         }
 
         [Fact]
@@ -407,6 +409,15 @@ namespace Game.Tests
             ItemDetailPopupUIControl detail = result.FindChild("PopupLayer").GetComponentInChildren<ItemDetailPopupUIControl>();
             Assert.NotNull(detail);
             Assert.Equal(3005, detail.GetComponentInChildren<CommonUIItemSlot>().GetCommonItem().itemid);
+        }
+
+        [Fact]
+        public void TheHUDShowsNoSkillButtonForAnEmptySkillSlot()
+        {
+            // The logged-in player has no skill in its slots: the HUD shows its two fixed buttons, and
+            // the third skill button, given no skill and so no receiver for a tap, stays hidden.
+            StartStage(10001);
+            Assert.Equal(2, GameObject.Find("InGameUI/SkillUI").GetComponentsInChildren<InGameUISkillButton>().Length);
         }
     }
 }
