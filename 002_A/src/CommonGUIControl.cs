@@ -296,9 +296,9 @@ public class CommonGUIControl : UnityEngine.MonoBehaviour
 
                 Transform commonPopup = transform.FindChild("CommonPopupUI");
 
-                // The dialogue is parented under CommonPopupUI, so it also borrows that object's
-                // camera for its anchor below.
-                dialogueObj.transform.parent = commonPopup;
+                // The dialogue is parented under the common GUI, which its flag keeps shown, and
+                // borrows CommonPopupUI's camera for its anchor below.
+                dialogueObj.transform.parent = transform;
                 dialogueObj.transform.localPosition = UnityEngine.Vector3.zero;
                 dialogueObj.transform.localRotation = UnityEngine.Quaternion.identity;
                 dialogueObj.transform.localScale = UnityEngine.Vector3.one;

@@ -90,7 +90,7 @@ public class CommonUIIntroDialogue : MonoBehaviour {
 		if (_Dialogue != null) {
 			if (!_IsShown) {
 				transformSetActive(_BG.transform,true);
-				// The background tween's finish message "SetContentLabelShown" chains the text
+				// The background tween's finish message "DialogueBGShown" chains the portrait and text
 				// animation. ContentLabelShown then sets canTouch, so taps are ignored until the
 				// text has arrived.
 				SetDialogueBGShown(true);
@@ -238,9 +238,9 @@ public class CommonUIIntroDialogue : MonoBehaviour {
 		_BGTP.hidePos = new Vector3(0, -35, 0);
 		_BGTP.showPos = Vector3.zero;
 		_BGTP.duration = 0.1f;
-		// On hide, the finish message "SetDialogueBGHidden" is sent, and no method with that name
-		// appears in this class.
-		_BGTP.ChangeTo(show, base.gameObject, show ? "SetContentLabelShown" : "SetDialogueBGHidden");
+		// On hide, the finish message "DialogueBGHidden" parks the window and calls the close
+		// callback.
+		_BGTP.ChangeTo(show, base.gameObject, show ? "DialogueBGShown" : "DialogueBGHidden");
 		if (null == _BGTween) {
 			_BGTween = _BG.gameObject.AddComponent<TweenAlpha>();
 		}

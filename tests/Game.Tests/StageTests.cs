@@ -75,8 +75,9 @@ namespace Game.Tests
         }
 
         /// <summary>Stage 10001 cleared by its monster's death, and the stage finish's reply (one item 3005 among its
-        /// rewards) handed on while the clear plays, as StageFinishCommand does; the result screen then shows.</summary>
-        static Transform ClearedStagesResult()
+        /// rewards) handed on while the clear plays, as StageFinishCommand does; the result screen then shows, with the
+        /// first clear's finish talk (its two lines, tapped through unless asked not to).</summary>
+        static Transform ClearedStagesResult(bool tapThroughTalk = true)
         {
             StageObject stage = StartStage(10001);
             NetworkObject monster = SpawnMonster(stage, 5001);
@@ -89,7 +90,15 @@ namespace Game.Tests
             MainManager.Instance.gameUI.ShowResultGUI(new InGameUIControl.StageFinishResult(120, 30, 300, 50,
                 new System.Collections.Generic.List<CommonItem> { item }, 900, 1, null, 7, 0, 0));
             EngineLoop.RunFrames(150);
+            for (int n = 0; tapThroughTalk && n < 2; n++) TapTalk();
             return GameObject.Find("InGameUI").transform.FindChild("Result");
+        }
+
+        /// <summary>A tap on the talk window, as the user goes on to the next line.</summary>
+        static void TapTalk()
+        {
+            UnityPlayer.Player.Tap("Managers/Common_GUI/IntroDialogue/Root/dialogue_window");
+            EngineLoop.RunFrames(20);
         }
 
         [Fact]
@@ -407,6 +416,30 @@ namespace Game.Tests
             ItemDetailPopupUIControl detail = result.FindChild("PopupLayer").GetComponentInChildren<ItemDetailPopupUIControl>();
             Assert.NotNull(detail);
             Assert.Equal(3005, detail.GetComponentInChildren<CommonUIItemSlot>().GetCommonItem().itemid);
+        }
+
+        /// <summary>Map 10001's finish talk (tbl_npc_talk's scene 2) shows in the talk window on the common GUI, one line
+        /// a tap, while the result screen's buttons are locked; at its end the window closes and they work again.</summary>
+        [Fact]
+        public void AStagesFirstClearTalksLineByLineFromTapsAndThenGivesTheResultItsButtonsBack()
+        {
+            ClearedStagesResult(false);
+            CommonUIIntroDialogue window = GameObject.Find("Managers/Common_GUI/IntroDialogue").GetComponent<CommonUIIntroDialogue>();
+            UILabel line = window.transform.FindChild("Root_untouch/bg_left_top/lbl_in_news_text").GetComponent<UILabel>();
+            Assert.Equal(GameDB.Instance.GetText(6004), line.text);
+            UnityPlayer.Player.Tap("InGameUI/Result/ResultUI/ButtonBox/Home_Btn");
+            EngineLoop.RunFrames(60);
+            Assert.Equal("id_0001_city_normal", Application.loadedLevelName);
+
+            TapTalk();
+            Assert.Equal(GameDB.Instance.GetText(6005), line.text);
+            TapTalk();
+            Assert.False(window.IsShown());
+            Assert.False(MainManager.Instance.GetCommonGUIControl().IsShown(CommonGUIControl.FLAG_DIALOGUE));
+
+            UnityPlayer.Player.Tap("InGameUI/Result/ResultUI/ButtonBox/Home_Btn");
+            EngineLoop.RunFrames(60);
+            Assert.Equal("SceneNewLobby", Application.loadedLevelName);
         }
     }
 }
