@@ -923,7 +923,7 @@ public class ArenaBattleReadyUIControl : MonoBehaviour
     
     public void RootUIShown()
     {
-        ShowBattleReadyUI(false);
+        ShowBattleReadyUI(true);
     }
 
     public void CloseForGoLab()

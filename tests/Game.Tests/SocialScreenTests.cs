@@ -579,5 +579,23 @@ namespace Game.Tests
             Assert.Equal(GameDB.GetLocalizedString("TXT_POPUP_NO_SEND_INVITE_ETC"),
                 GameObject.Find("Managers").transform.FindChild("Common_GUI/CommonMessageBoxPanel/Label").GetComponent<UILabel>().text);
         }
+
+        /// <summary>The arena's opening slides its body in, and at the slide's end its first opening plays the reward
+        /// talk (talk 1, one line) in the talk window, which a tap closes.</summary>
+        [Fact]
+        public void TheArenasFirstOpeningPlaysItsRewardTalk()
+        {
+            ToLobby();
+            UnityPlayer.Player.Tap("LobbyUIControl/ArenaReadyButton");
+            EngineLoop.RunFrames(60);
+            CommonUIIntroDialogue window = Shown<CommonUIIntroDialogue>();
+            Assert.True(window.IsShown());
+            Assert.Equal(GameDB.Instance.GetText(6003),
+                window.transform.FindChild("Root_untouch/bg_left_top/lbl_in_news_text").GetComponent<UILabel>().text);
+
+            UnityPlayer.Player.Tap("Managers/Common_GUI/IntroDialogue/Root/dialogue_window");
+            EngineLoop.RunFrames(20);
+            Assert.False(window.IsShown());
+        }
     }
 }
