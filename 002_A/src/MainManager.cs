@@ -76,7 +76,7 @@ public class MainManager : AbstractSingleton<MainManager>
 
     /// <summary>
     /// Hands the back key to the current level's screen: the lobby (which passes it on to its open
-    /// panels) or the character creation.
+    /// panels), the character creation or a stage's HUD.
     /// </summary>
     public void BackKeyFunction()
     {
@@ -91,6 +91,14 @@ public class MainManager : AbstractSingleton<MainManager>
         if (creation != null)
         {
             creation.BackKeyFunction();
+            return;
+        }
+
+        // In a stage, the HUD's back handler (its open popup, the result screen, the revival check).
+        InGameUIControl hud = InGameUIControl.GetGlobalInstance();
+        if (hud != null)
+        {
+            hud.TouchPause(null);
         }
     }
 
