@@ -62,15 +62,7 @@ namespace Game.Tests
         public void AStageOpensItsReadyWindowWhoseStartWantsATicket()
         {
             OpenLobby();
-            UnityPlayer.Player.Tap(BattleButtons + "EventButton");
-            UnityEngine.StandIn.EngineLoop.RunFrames(3);
-            UnityPlayer.Player.Tap(Earth + "Anchor_return/world/List/0");
-            UnityEngine.StandIn.EngineLoop.RunFrames(3);
-
-            UnityPlayer.Player.Tap(Earth + "Anchor_return/stage/10001");
-            UnityEngine.StandIn.EngineLoop.RunFrames(10);
-
-            StageReadyUIControl ready = Object.FindObjectOfType<StageReadyUIControl>();
+            StageReadyUIControl ready = OpenStageReady("10001");
             Assert.True(ready.gameObject.activeInHierarchy);
             Assert.Equal(GameDB.Instance.GetText(5002), ready.transform.FindChild("StageInfo/LABEL-desc").GetComponent<UILabel>().text);
 
