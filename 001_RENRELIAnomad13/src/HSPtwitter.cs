@@ -55,6 +55,25 @@ public interface RENRELIATwitterRequestFriendInfosCB {
     void OnFriendInfosReceive(List<long> idArray, List<string> nameArray, List<string> imageUrlArray, RENRELIAResult result);
 }
 
+private class RENRELIATwitterCaptureWaiter : MonoBehaviour {
+    private static RENRELIATwitterCaptureWaiter instance;
+
+    public static void Run(System.Action action) {
+        if (instance == null) {
+            GameObject go = new GameObject("RENRELIATwitterCaptureWaiter");
+            Object.DontDestroyOnLoad(go);
+            instance = go.AddComponent<RENRELIATwitterCaptureWaiter>();
+        }
+        instance.StartCoroutine(instance.RunAfterCapture(action));
+    }
+
+    private System.Collections.IEnumerator RunAfterCapture(System.Action action) {
+        yield return new WaitForEndOfFrame();
+        yield return null;
+        action();
+    }
+}
+
 
 				/// <summary>
 				/// The force flag is passed to the native login unchanged, and its meaning is
@@ -100,7 +119,7 @@ public interface RENRELIATwitterRequestFriendInfosCB {
 
 				/// <summary>
 				/// The screenshot is requested before the native post. Unity writes the capture at
-				/// the end of the frame, so the file may not exist yet when the native side runs.
+				/// the end of the frame, so the native post is deferred until the next frame.
 				/// </summary>
 				public static void FeedScreenShot (bool doAuthentication, string message, RENRELIATwitterFeedScreenShotCB callback) {
 
@@ -112,7 +131,7 @@ public interface RENRELIATwitterRequestFriendInfosCB {
 
                     int handlerNum = RENRELIACallbackHandler.RegisterCallback(callback);
 
-					renrelia_twitter_feedScreenShot(doAuthentication, message, handlerNum);
+					RENRELIATwitterCaptureWaiter.Run(() => renrelia_twitter_feedScreenShot(doAuthentication, message, handlerNum));
 				}
 
 				/// <summary>
@@ -145,7 +164,7 @@ public interface RENRELIATwitterRequestFriendInfosCB {
 
                     int handlerNum = RENRELIACallbackHandler.RegisterCallback(callback);
 
-					renrelia_twitter_feedScreenShotByUI(doAuthentication, message, handlerNum);
+					RENRELIATwitterCaptureWaiter.Run(() => renrelia_twitter_feedScreenShotByUI(doAuthentication, message, handlerNum));
 				}
 
 				/// <summary>
