@@ -10,8 +10,8 @@ using EVDANO.Renrelia;
 public class RENRELIACore
 {
     /// <summary>
-    /// Set once by CreateInstance and never cleared here, so a second CreateInstance call in the
-    /// same process never reaches the native side again.
+    /// Set by CreateInstance and cleared only when the parameterless overload's native start-up
+    /// fails, so a later CreateInstance call after a successful start never reaches the native side again.
     /// </summary>
     private static RENRELIACore instance = null;
 
@@ -283,11 +283,16 @@ public class RENRELIACore
 
             RENRELIALog.Debug("Initialize");
 
-            return renrelia_core_createInstance(
+            bool created = renrelia_core_createInstance(
                 RENRELIAUnityPlugin.GameNo,
                 RENRELIAUnityPlugin.GameId,
                 RENRELIAUnityPlugin.GameVersion,
                 RENRELIAUnityPlugin.ObjectName);        
+            if (!created)
+            {
+                instance = null;
+            }
+            return created;
         }
         else
         {
