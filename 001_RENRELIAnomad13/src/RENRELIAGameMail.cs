@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 using EVDANO.Renrelia;
 
@@ -99,9 +100,9 @@ public class RENRELIAGameMail : IDisposable
 		string sentDateString = Util.GetSystemString(renrelia_gameMail_getSentDate(gameMailNum));
 
 		DateTime sentDate = new DateTime();
-		// A null provider means the current culture's format info is used; the pattern has only
-		// digits, so the culture does not change the result.
-		sentDate = DateTime.ParseExact(sentDateString, "yyyyMMddHHmmss", null);
+		// The invariant culture is used so that the year is read as a Gregorian year whatever
+		// calendar the current culture uses.
+		sentDate = DateTime.ParseExact(sentDateString, "yyyyMMddHHmmss", CultureInfo.InvariantCulture);
 
 		return sentDate;
 	}
@@ -115,7 +116,7 @@ public class RENRELIAGameMail : IDisposable
 		string receivedDateString = Util.GetSystemString(renrelia_gameMail_getReceivedDate(gameMailNum));
 
 		DateTime receivedDate = new DateTime();
-		receivedDate = DateTime.ParseExact(receivedDateString, "yyyyMMddHHmmss", null);
+		receivedDate = DateTime.ParseExact(receivedDateString, "yyyyMMddHHmmss", CultureInfo.InvariantCulture);
 
 		return receivedDate;
 	}
@@ -146,7 +147,7 @@ public class RENRELIAGameMail : IDisposable
 		// and matched when the result comes back.
 		int callbackNum = RENRELIACallbackHandler.RegisterCallback(callback);
 
-		renrelia_gameMail_loadGameMails(contentType, (int)targetMailBox, baseDate.ToString("yyyyMMddHHmmss"), pageNo, pageSize, updateReadTime, callbackNum);
+		renrelia_gameMail_loadGameMails(contentType, (int)targetMailBox, baseDate.ToString("yyyyMMddHHmmss", CultureInfo.InvariantCulture), pageNo, pageSize, updateReadTime, callbackNum);
 	}
 
 
