@@ -107,7 +107,7 @@ public class RENRELIARanking : IDisposable {
         if (extraData == null) { extraData = String.Empty; }
         RENRELIALog.Debug(string.Format("Report ranking score. Score : {0}, Factor : {1}", score, factor));
         int handlerNum = RENRELIACallbackHandler.RegisterCallback(callback);
-        renrelia_ranking_reportRankingScore(5337, (int)score, factor, extraData, handlerNum);
+        renrelia_ranking_reportRankingScore(5337, score, factor, extraData, handlerNum);
     }
 
     /// <summary>
@@ -171,9 +171,9 @@ public class RENRELIARanking : IDisposable {
         }
             
         // Expects exactly 14 digits, for example 20240101093000 for 09:30:00 on that day. Any
-        // other shape, including an empty string, makes ParseExact throw FormatException. A null
-        // provider means the current culture is used.
-        dateTime = DateTime.ParseExact(resetDate,  "yyyyMMddHHmmss" , null);
+        // other shape, including an empty string, makes ParseExact throw FormatException. The
+        // invariant culture reads the year as a Gregorian year.
+        dateTime = DateTime.ParseExact(resetDate,  "yyyyMMddHHmmss" , System.Globalization.CultureInfo.InvariantCulture);
         return dateTime;
     }
 
