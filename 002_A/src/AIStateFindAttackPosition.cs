@@ -120,7 +120,7 @@ public class AIStateFindAttackPosition : AIState
 						_SAngles a = angles[i];
 						if(a.index == originalIndex) {
 							int adjust = i - centerIndex;
-							float sign = angles[centerIndex].angle + (adjust * fanRad);
+							float sign = angles[centerIndex].angle + (adjust * fanRad * Mathf.Rad2Deg);
 							Vector3 newPosition = target.GetTransform().position + (Quaternion.Euler(new Vector3(0, sign, 0)) * Vector3.forward * distance);
 							GetParent().CheckAndSetTargetPosition(newPosition, true, 0, false);
 							return;
