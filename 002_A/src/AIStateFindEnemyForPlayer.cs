@@ -187,7 +187,7 @@ public class AIStateFindEnemyForPlayer : AIState
                 // alternative.
                 if (equalPosCheck != UseForwardType.NONE && navMesh != null)
                 {
-                    if (equalPosCheck == UseForwardType.BACKWARD) {
+                    if (equalPosCheck == UseForwardType.BACKWARD || equalPosCheck == UseForwardType.AUTO) {
                         // Swap to the other side of the target for a second try.
                         equalPosCheck = UseForwardType.FORWARD;
                     }
