@@ -43,7 +43,8 @@ public class AIStateTransitionCheckArrivedToUnlock : AIStateTransition
 				// check sends anything else to the AbstractLogic cast.
 				if( typeof(GameObject) == objUnlocker.GetType() )
 				{
-					tf = ( (GameObject)objUnlocker ).transform;
+					GameObject goUnlocker = (GameObject)objUnlocker;
+					tf = ( goUnlocker != null ) ? goUnlocker.transform : null;
 				}
 				else
 				{
