@@ -94,12 +94,12 @@ public class AIStateTransitionCheckAttackEnemy : AIStateTransition
             m_fLastCheckedTime = curTime;
 			if (m_cLogic == null) m_cLogic = GetMyLogic();
 			AbstractLogic.LogicState eLogicState = m_cLogic.CurLogicState;
-			// Already defending or attacking counts as a hit without seeking, even when
-			// m_cReturnIfTrue is false.
+			// Already defending or attacking counts as having a target without seeking, and is
+			// compared with m_cReturnIfTrue.
 			if ((eLogicState == AbstractLogic.LogicState.DEFENCE) || (eLogicState == AbstractLogic.LogicState.ATTACK)) 
 			{
 				// do not need to seek target if already in defence or attack state
-				return true;
+				return m_cReturnIfTrue;
 			}
 			float m_fCoolDown = m_cLogic.getCoolTime(m_eAttackIDX);
 			float m_fCDTime = curTime - m_fCoolDown;
