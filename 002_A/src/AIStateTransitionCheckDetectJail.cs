@@ -26,6 +26,8 @@ public class AIStateTransitionCheckDetectJail : AIStateTransition {
 		List<NetworkObject> list = Network.Instance.GetNearObjects (myLogic.GetMovableObject ().cachedTransform.position, DISTANCE_TO_FIND_JAIL, ComponentType.Jail, true);
 		if (list != null && list.Count > 0) {
 			PartnerLogic partnerLogic = logic.GetComponent<PartnerLogic> ();
+			if (partnerLogic == null)
+				return null;
 			MovableObject hisMovableObject = partnerLogic.GetMovableObject ();
 			for (int i = 0; i < list.Count; ++i) {
 				NetworkObject networkObject = list [i];
