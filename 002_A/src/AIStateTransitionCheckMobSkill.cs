@@ -50,9 +50,9 @@ public class AIStateTransitionCheckMobSkill : AIStateTransition
 
 					Parameter param = this.Parent.Parent.GetComponent<Parameter>();
 					// A time of 0 means the action has never run and passes the cooldown.
-					if( rTransitionActionTime == 0 || rCurTime - rTransitionActionTime >= _rSkillCoolTime )
+					if( rTransitionActionTime == 0 || rCurTime - rTransitionActionTime >= _rTransitionCoolTime )
 					{
-						if( rActionTime == 0 || rCurTime - rActionTime >= _rTransitionCoolTime )
+						if( rActionTime == 0 || rCurTime - rActionTime >= _rSkillCoolTime )
 						{
 							// The HP threshold is MAX_HP * rCounterAttackTime * 2 / 3 floored,
 							// e.g. 300 * 0.5 * 2 / 3 = 100.
