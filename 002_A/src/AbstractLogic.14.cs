@@ -141,7 +141,8 @@ public partial class AbstractLogic : MonoBehaviour
 
                     // The stored partner attack time is offset so that attackElapse measures from
                     // the end of the last attack cycle.
-                    var attackElapse = attackVolumn - (float)GetStateVariable(KeyNames.partnerAttackVolumn);
+                    var storedVolumn = GetStateVariable(KeyNames.partnerAttackVolumn);
+                    var attackElapse = storedVolumn != null ? attackVolumn - (float)storedVolumn : continuousPeriod;
                     float pinkTime = 0;
 
                     // Pink Line
