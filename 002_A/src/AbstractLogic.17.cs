@@ -8,10 +8,10 @@ public partial class AbstractLogic : MonoBehaviour {
 
 	public float getHpRecoveryTime()
 	{
-		// An empty or missing attacker set returns the base of 75 itself, not HP divided by 75 as
-		// the loop path would.
+		// An empty or missing attacker set returns HP divided by the base of 75, as the loop path
+		// would.
 		if (c8af990522c9f6f3964f68a13243d26bb == null || c8af990522c9f6f3964f68a13243d26bb.Count == 0)
-			return 75.0f;
+			return cc9668cef7455982728b1fd176cd4b835.GetHP() / 75.0f;
 		float tentative_hpRecoveryTime = 75.0f;		
 		foreach( var killInfo in c8af990522c9f6f3964f68a13243d26bb )
 		{
