@@ -65,9 +65,9 @@ public partial class AbstractLogic : MonoBehaviour
 			
 			if( (flag & SKILL_EFFECT_SLEEP.FLAG) != 0 )
 			{
-				// myMovableObject is not null-checked here, unlike the poisoned and stunned
-				// branches. Sleep locks movement only if the character is moving at that moment.
-				if (myMovableObject.IsMoving())
+				// Sleep locks movement only if the character has a movable object and is moving
+				// at that moment.
+				if (myMovableObject && myMovableObject.IsMoving())
 				{
 					myMovableObject.SetCanNotMove( true, true, true, false );
 				}
@@ -157,9 +157,12 @@ public partial class AbstractLogic : MonoBehaviour
 				// add no icon of their own through this method.
 				DeleteSkillEffectObject( skillEffectType );
 				bool isRoot = IsInState(STATE_STUNED);
-				// Movement is restored whenever poison or stun clears. This happens even if the
-				// other of the two is still set.
-				RestoreMoveState();
+				// Movement is restored when poison clears unless stun is still set, and whenever
+				// stun clears.
+				if( (skillEffectFlag & SKILL_EFFECT_STUNED.FLAG) == 0 )
+				{
+					RestoreMoveState();
+				}
 
 			}
 			
@@ -169,6 +172,12 @@ public partial class AbstractLogic : MonoBehaviour
 				bool isNormalAttack = IsInState(STATE_SILENCED);
 				RestoreMoveState();
 
+			}
+			
+			skillEffectType = SKILL_EFFECT_SLEEP.FLAG;
+			if( (flag & skillEffectType) != 0 && (skillEffectFlag & (SKILL_EFFECT_STUNED.FLAG | SKILL_EFFECT_POISONED.FLAG)) == 0 )
+			{
+				RestoreMoveState();
 			}
 			
 
