@@ -88,7 +88,7 @@ public partial class AbstractLogic : MonoBehaviour
     /// <summary>
     /// Indexed by the integer value of LogicState for both the from and to state.
     /// </summary>
-    protected bool[,] stateTransitionTable = new bool[(int)LogicState.WaitFade, (int)LogicState.WaitFade];
+    protected bool[,] stateTransitionTable = new bool[(int)LogicState.WaitFade + 1, (int)LogicState.WaitFade + 1];
     protected InGameHPBar hpBar;
     private SkinnedMeshRenderer skinnedMeshRenderer;
     public string AIStateName;
