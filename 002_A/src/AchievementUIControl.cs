@@ -250,7 +250,7 @@ public class AchievementUIControl : AbstractGlobalInstance<AchievementUIControl>
 		float gradeMoveYPos = isShow ? ON_YPOS : OFF_HEIGHT;
 		
 		Vector3 moveValP1 = new Vector3(OFF_XPOS, moveYPos, (float)GameDefine.IN_GAME_VALUE.ZERO);
-		Vector3 moveValP2 = new Vector3((float)GameDefine.IN_GAME_VALUE.ZERO, gradeMoveYPos, OFF_YPOS);
+		Vector3 moveValP2 = new Vector3(OFF_XPOS, gradeMoveYPos, (float)GameDefine.IN_GAME_VALUE.ZERO);
 		cachedSelf.GetComponent<TweenPosition>().enabled = true;
 		cachedSelf.localPosition = moveValP2;
 		// The end handler is invoked right away through SendMessage rather than when a tween
