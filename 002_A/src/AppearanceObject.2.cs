@@ -178,7 +178,7 @@ public partial class AppearanceObject : MonoBehaviour {
                   if (!string.IsNullOrEmpty(c2b099b993e055b829c76dabb53993fd2[skillResourceIndex])) {
                      // The old-to-new position pair is recorded so later skill actions using the
                      // old position get the override.
-                     if (resource.effectPosition != c2b099b993e055b829c76dabb53993fd2[skillResourceIndex]) {
+                     if (resource.effectPosition != null && resource.effectPosition != c2b099b993e055b829c76dabb53993fd2[skillResourceIndex]) {
                         if (c5507604beb678693804a5fe67d9c13ca == null) {
                            c5507604beb678693804a5fe67d9c13ca = new Dictionary<string, string>();
                         }
