@@ -248,7 +248,7 @@ public partial class AppearanceObject : MonoBehaviour
 							GameObject exist = _GetShownObject(file.resourcePath, out fileName);
 
 
-							if (exist != null)
+							if (exist != null || (mPool != null && mPool.ContainsKey(file.resourcePath)))
 							{
 								continue;
 							}
