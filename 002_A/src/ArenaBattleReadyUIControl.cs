@@ -578,7 +578,7 @@ public class ArenaBattleReadyUIControl : MonoBehaviour
         tabButtonsTransform.localPosition = isShow ? InGameUIControl.UI_HIDE_POS : new Vector3(0, -437, 0);
         bottomMenuTransform.localPosition = isShow ? InGameUIControl.UI_HIDE_POS : new Vector3(0, 0, 0);
 
-        scrollManager.gameObject.SetActive(!isShow);
+        scrollManager.gameObject.SetActive(!isShow && (currentTabNumber == TAB_DAY_RANKING || currentTabNumber == TAB_CREW_RANKING));
 
         if (isShow)
         {
