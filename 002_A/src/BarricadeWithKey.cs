@@ -354,7 +354,7 @@ public class BarricadeWithKey : Barricade
          keyBox.GetComponent<AppearanceObject>().ApplyChangeMobResource();
       }
       // HP 0 disables the trigger so the item check no longer gets new entries.
-      if(hp == 0)
+      if(hp == 0 && trigger != null)
       {
          trigger.SetActive(false);
       }
