@@ -123,7 +123,7 @@ public class BattleBuffItemUI : MonoBehaviour
 	public void Touch(GameObject sender)
 	{
 		// Without a valid code there is no shopData, so touches are ignored.
-		if(0 == giftCode)
+		if(0 == giftCode || null == shopData)
 			return;
 
 		bIsSelected = (bIsSelected)? false : true;
