@@ -256,7 +256,7 @@ public partial class CONSTANTS
 
     public static readonly string PREFAB_PARTNER_GRADE_N = "CommonGUI/PartnerGrade/Grade_N";
     public static readonly string PREFAB_PARTNER_GRADE_R = "CommonGUI/PartnerGrade/Grade_R";
-    public static readonly string PREFAB_PARTNER_GRADE_SR = "CommonGUI/PartnerGrade/Grade_R";
+    public static readonly string PREFAB_PARTNER_GRADE_SR = "CommonGUI/PartnerGrade/Grade_SR";
     public static readonly string PREFAB_PARTNER_GRADE_UR = "CommonGUI/PartnerGrade/Grade_UR";
 
     public static readonly string PREFAB_DOCTOR_NAME_TAG = "CommonGUI/UI_DoctorNameTag";
