@@ -73,6 +73,7 @@ public class CameraFollow2 : MonoBehaviour
                 Quaternion camRotation = transform.rotation;
                 transform.position = objectToFollow.transform.position;
                 transform.position -= camRotation * Vector3.forward * distance;
+                transform.position = new Vector3(transform.position.x, objectToFollow.transform.position.y + height, transform.position.z);
                 cameraOffset = -objectToFollow.transform.position + transform.position;
             }
         }
