@@ -233,8 +233,8 @@ public class CameraSmoothRotate : MonoBehaviour
             ROTATION_PERIOD = zoomRotation_Period;
 
             // Returning from the boss close-up eases back rather than snapping, because
-            // resetCamera is false.
-            setTarget(pl_Target.gameObject, false,true,boss_Target);
+            // resetCamera and teleport are false.
+            setTarget(pl_Target.gameObject, false,false,boss_Target);
         }
     }
 
