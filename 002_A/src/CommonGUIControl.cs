@@ -623,9 +623,8 @@ public class CommonGUIControl : UnityEngine.MonoBehaviour
     /// </summary>
     public void HideLoadingTip()
     {
-        // Hides with force, and passes no callback. The callback stored by the earlier hide
-        // request is overwritten with null.
-        ShowLoadingTip(false, true, null, false);
+        // Hides with force, and passes on the callback stored by the earlier hide request.
+        ShowLoadingTip(false, true, loadingTipHiddenCallback, false);
     }
 
     /// <summary>
@@ -643,8 +642,8 @@ public class CommonGUIControl : UnityEngine.MonoBehaviour
     public void FinishedDimLayerFade()
     {
         // Called by the dim tween at the end of each fade. The dim flag is cleared only when the
-        // tween ends at alpha 1.
-        if (commonDimLayer.alpha == 1.0f)
+        // tween ends at alpha 0.
+        if (commonDimLayer.alpha == 0.0f)
         {
             guiFlags &= ~FLAG_DIM_LAYER;
             CheckPopupBody();
@@ -1059,20 +1058,16 @@ public class CommonGUIControl : UnityEngine.MonoBehaviour
             TweenAlpha tweenAlpha = messageBoxObjects[index].GetComponent<TweenAlpha>();
             tweenAlpha.duration = messageBoxAlphaDurations[index];
             float currentAlpha = tweenAlpha.animationCurve.Evaluate(tweenAlpha.tweenFactor);
+            // The fade runs linearly from where the tween stood down to zero.
             tweenAlpha.animationCurve = AnimationCurve.Linear(0.0f, currentAlpha, 1.0f, 0.0f);
-            // The curve assigned on the line above is replaced straight away with the cached
-            // curve. The fade therefore replays the cached curve, and only currentAlpha is
-            // computed from where the tween stood.
-            tweenAlpha.animationCurve = messageBoxAlphaCurves[index];
             tweenAlpha.Reset();
             tweenAlpha.Play();
 
             TweenAlpha labelAlpha = messageBoxLabels[index].GetComponent<TweenAlpha>();
             if (null == labelAlpha)
                 labelAlpha = messageBoxLabels[index].gameObject.AddComponent<TweenAlpha>();
-            float currentLabelAlpha = tweenAlpha.animationCurve.Evaluate(labelAlpha.tweenFactor);
+            float currentLabelAlpha = labelAlpha.animationCurve.Evaluate(labelAlpha.tweenFactor);
             labelAlpha.animationCurve = AnimationCurve.Linear(0.0f, currentLabelAlpha, 1.0f, 0.0f);
-            labelAlpha.animationCurve = messageBoxAlphaCurves[index];
             labelAlpha.Reset();
             labelAlpha.Play();
         }
