@@ -171,6 +171,9 @@ public class CommonPopupUIControl : MonoBehaviour
 	{
 		isThirdPopup = false;
 
+		closeButtonCallback = null;
+		centerButtonCallback = null;
+
 		ButtonOK.gameObject.SetActive(true);
 		if(ButtonPrice != null)
 		{
@@ -751,7 +754,14 @@ public class CommonPopupUIControl : MonoBehaviour
 	{
 		if (canTouchDimLayer)
 		{
-			ClosePopup(false);
+			if (is2ndPopup)
+			{
+				CancelPopup();
+			}
+			else
+			{
+				ClosePopup(false);
+			}
 		}
 	}
 		
