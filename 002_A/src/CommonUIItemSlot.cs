@@ -666,6 +666,10 @@ public class CommonUIItemSlot : MonoBehaviour
         }
         else
         {
+            if (null != amount_grp)
+            {
+                amount_grp.SetActive(true);
+            }
             grade_spr.gameObject.SetActive(true);
             grade_spr.text = String.Format("{0}", level);
         }
