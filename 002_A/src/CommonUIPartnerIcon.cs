@@ -107,15 +107,23 @@ public class CommonUIPartnerIcon : MonoBehaviour {
     }
 
     /// <summary>
-    /// An empty slot set up by SetEmptyPartner redraws when re-enabled. Other slots only gain a
-    /// collider so NGUI can receive taps.
+    /// An empty slot set up by SetEmptyPartner redraws when re-enabled. Other slots gain a collider
+    /// so NGUI can receive taps, and a partner's running countdown starts again.
     /// </summary>
     void OnEnable() {
         if (isDisableTouchEvent) {
-            Refresh();
+            if (null == partner) {
+                SetEmptyPartner(lvUpSlot, showBackSlot);
+            }
+            else {
+                Refresh();
+            }
         }
         else {
 		    NGUITools.AddWidgetCollider(gameObject);
+            if (null != partner && transTime > 0) {
+                Refresh();
+            }
         }
     }
 
