@@ -38,7 +38,7 @@ public class CutSceneController : MonoBehaviour
 		{
 			if(animationState != null)
 			{			
-				// Ending is detected by polling, because WrapMode.Once stops at the clip end;
+				// Ending is detected by polling, because WrapMode.ClampForever holds at the clip end;
 				// endAnimation makes NotifyFinished run only once per play.
 				if((animationState.time >= animationState.clip.length) && (endAnimation == false))
 				{
@@ -88,7 +88,7 @@ public class CutSceneController : MonoBehaviour
 			 animationState = jailAnim[jailAnim.clip.name];			
 		}
 		
-		animationState.wrapMode = WrapMode.Once;
+		animationState.wrapMode = WrapMode.ClampForever;
 		animationState.time = 0.0f;
 		
 		// Assigned only after time is reset to zero, so Update never sees the previous play's
@@ -96,7 +96,7 @@ public class CutSceneController : MonoBehaviour
 		this.animationState = animationState;	
 		endAnimation = false;
 		
-		bool st = jailAnim.Play(jailAnimation);
+		bool st = jailAnim.Play(animationState.name);
 		
 		PlayOther();
 
