@@ -88,15 +88,15 @@ public class Definitions : MonoBehaviour {
 	}
 
 	public static byte[] FixPaddingTo16 (string s) {
-		// Encodes the decimal length of s as ASCII, not the characters of s. An input of 16 or
-		// more digits comes back as is, unpadded.
-		byte[] result = System.Text.Encoding.ASCII.GetBytes(s.Length.ToString());
+		// Encodes the characters of s as ASCII. An input of 16 or
+		// more characters comes back as is, unpadded.
+		byte[] result = System.Text.Encoding.ASCII.GetBytes(s);
 		if (result.Length >= 16)
 			return result;
 		byte[] padded = new Byte[16];
 		System.Array.Copy(result, padded, result.Length);
-		// Writes the same digits right-aligned at the end of the 16-byte array; the copy above
-		// left-aligns them at the start. Example: length 42 gives "42" at bytes 0-1 and 14-15,
+		// Writes the same bytes right-aligned at the end of the 16-byte array; the copy above
+		// left-aligns them at the start. Example: "42" gives "42" at bytes 0-1 and 14-15,
 		// zeros between.
 		System.Array.Copy(result, 0, padded, padded.Length - result.Length, result.Length);
 		return padded;
