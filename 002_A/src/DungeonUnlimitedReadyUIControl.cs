@@ -457,9 +457,9 @@ public class DungeonUnlimitedReadyUIControl : AbstractGlobalInstance< DungeonUnl
 		// 0/N and not a negative value.
 		remainPlayNumLabel.text = string.Format( "{0}/{1}", Mathf.Max( 0, requestPlayNum - player.dungeonUnlimitedPlayCount ), requestPlayNum );
 
-		// The buy button is active only when free plays remain and the buy limit is not reached
+		// The buy button is active only when every free play is used and the buy limit is not reached
 		// yet; when dimmed, its tap shows a message for whichever of the two is blocking.
-		bool isShowImmediatePlayButton = requestPlayNum > Network.Instance.GetMyInfo().dungeonUnlimitedPlayCount;
+		bool isShowImmediatePlayButton = requestPlayNum <= Network.Instance.GetMyInfo().dungeonUnlimitedPlayCount;
 		bool isEnoughResetPlayNum = GameDB.Formula.GetDungeonUnlimitedCanResetPlayNum() > player.dungeonUnlimitedResetPlayCount;
 
 		isShowImmediatePlayButton = isShowImmediatePlayButton && isEnoughResetPlayNum;
