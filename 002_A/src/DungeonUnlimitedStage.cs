@@ -33,7 +33,7 @@ public class DungeonUnlimitedStage : ScenarioStage
 		public bool CheckAppear()
 		{
 			if(appeared)
-				return true;
+				return false;
 
 			float t = MainManager.Instance.GetTime();
 			// Strictly greater, so a mob with zero delay still waits for the next check after
@@ -811,9 +811,8 @@ public class DungeonUnlimitedStage : ScenarioStage
 					{
 						foreach(var pair in SpawnMobDataDictionary)
 						{
-							// CheckAppear stays true once a mob has appeared, so an appeared mob
-							// is re-placed at a gate every half second until it is destroyed and
-							// removed from the dictionary.
+							// CheckAppear is true only on the tick a mob first appears, so each
+							// mob is placed at a gate once.
 							if(pair.Value.CheckAppear())
 							{
 								GameObject gateObject = null;
