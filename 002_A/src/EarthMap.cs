@@ -121,6 +121,7 @@ public class EarthMap : MonoBehaviour
 			
 			// Reached only when the event for the target area fires, so the spin stops on that
 			// area's frame and its close-up model plays its intro from the start, once.
+			detailModels[currentArea].SetActive(true);
 			Animation modelAni = detailModels[currentArea].animation;
 			AnimationState state = modelAni[CONST_LOCAL_IN];
 			state.time = 0.0f;
