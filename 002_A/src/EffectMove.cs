@@ -152,7 +152,7 @@ public class EffectMove : MonoBehaviour
                         // Viewport 0..1 is recentred to -0.5..0.5 and scaled into UI local units;
                         // viewport (0.75, 0.5) gives x = 0.25 * WANGGE_RELATION_REF.x and y = 0.
                         viewportPos.x = (viewportPos.x - 0.5f) * UIConstant.WANGGE_RELATION_REF.x;
-                        viewportPos.y = (viewportPos.y - 0.5f) / UIConstant.WANGGE_RELATION_REF.y;
+                        viewportPos.y = (viewportPos.y - 0.5f) * UIConstant.WANGGE_RELATION_REF.y;
                         viewportPos.z = 0;
                         // localPosition is set here, so the result depends on the parent being the
                         // UI space.
@@ -231,7 +231,7 @@ public class EffectMove : MonoBehaviour
                         if (viewportPos.z >= 0)
                         {
                             viewportPos.x = (viewportPos.x - 0.5f) * UIConstant.WANGGE_RELATION_REF.x;
-                            viewportPos.y = (viewportPos.y - 0.5f) / UIConstant.WANGGE_RELATION_REF.y;
+                            viewportPos.y = (viewportPos.y - 0.5f) * UIConstant.WANGGE_RELATION_REF.y;
                             viewportPos.z = 0;
                             transform.localPosition = viewportPos + screenOffset;
                         }
