@@ -294,10 +294,10 @@ public class FriendInfoUIControl : MonoBehaviour
         float hidePos = 900;
         float duration = 0.5f;
 
-        // With applyMove true the layer tweens from 250 to 900; with false it tweens from 900 to
-        // 250.
-        Vector3 startPos = new Vector3(applyMove ? showPos : hidePos, 0, 0);
-        Vector3 endPos = new Vector3(applyMove ? hidePos : showPos, 0, 0);
+        // With applyMove true the layer tweens from 900 to 250; with false it tweens from 250 to
+        // 900.
+        Vector3 startPos = new Vector3(applyMove ? hidePos : showPos, 0, 0);
+        Vector3 endPos = new Vector3(applyMove ? showPos : hidePos, 0, 0);
         TweenPosition tweenPos = mLayerTop.GetComponent<TweenPosition>();
         // The tween is reset and the layer is placed at startPos before from and to are set. This
         // makes the slide start from startPos rather than from wherever the last tween stopped.
