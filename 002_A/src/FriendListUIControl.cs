@@ -405,9 +405,9 @@ public class FriendListUIControl : AbstractGlobalInstance< FriendListUIControl >
 		Logger.Instance.DE_LOG( "NetworkAcceptRequestResult" );
 		MainManager.Instance.GetCommonGUIControl().HideMessageBox( CommonGUIControl.MessageBox.TOP_CENTER, false );
 		FriendRequestAcceptCommand.FriendRequestAcceptResult result = (FriendRequestAcceptCommand.FriendRequestAcceptResult)data;
-		// Codes 8, 14 and 4 all remove the request locally; only code 5 also adds the returned
+		// Codes 8, 14, 4 and 5 all remove the request locally; only code 5 also adds the returned
 		// friend to the friend list.
-		if( result.result == 8 || result.result == 14 || result.result == 4 )
+		if( result.result == 8 || result.result == 14 || result.result == 4 || result.result == 5 )
 		{
 			NetworkFriendRequestList( Network.Instance.RemoveFriendRequest( selectedFriendId ) );
 		}
