@@ -267,13 +267,13 @@ public class FriendListUIScrollSlot : MonoBehaviour
 	IEnumerator ShowRemainTime()
 	{
 		sendTicketLabel.text = "";
-		// The loop subtracts one from mRemainTime per one-second wait although SetData stored
-		// minutes, so a value of 10 finishes after about ten seconds.
+		// The loop subtracts one from mRemainTime per sixty-second wait because SetData stored
+		// minutes, so a value of 10 finishes after about ten minutes.
 		while( this.mRemainTime > 0)
 		{
 			sendTicketLabel.text	= PartnerUIControl.GetRemainTimeFormatString( this.mRemainTime, string.Empty );
 			this.mRemainTime		-= 1;
-			yield return new WaitForSeconds(1.0f);
+			yield return new WaitForSeconds(60.0f);
 		}
 
 		// change to send ticket image
