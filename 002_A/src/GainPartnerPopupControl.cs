@@ -189,9 +189,8 @@ public class GainPartnerPopupControl : MonoBehaviour
             AbstractSingleton<Logger>.Instance.LOG_WARNING("GainPartner - not found partner[" + partnerClassID);
         }
 
-        // The mark shows only on upgrade, but its sprite is set only when not upgrading, so an
-        // upgrade keeps whichever sprite was set last.
-        _rescueMark.gameObject.SetActive(upgrade == true);
+        // The mark shows only when not upgrading, which is also when its sprite is set.
+        _rescueMark.gameObject.SetActive(upgrade == false);
 
         if(false == upgrade)
             _rescueMark.spriteName = (isRescued == true) ? CONSTANTS.SPRITE_HIREDMODAL_PARTNER_UI_RESCUED : CONSTANTS.SPRITE_HIREDMODAL_PARTNER_UI_HIRED;      
