@@ -25,9 +25,9 @@ public partial class GameDB : AbstractSingleton< GameDB >
 		for ( int i = 1; i < lines.Length; i+=1 )
 		{
 			string[] message = lines[ i ].Split( separator );
-			// Split always returns at least one element, so this never skips; an empty line, such
-			// as one after a trailing newline, reaches int.Parse and throws.
-			if ( message.Length <= 0 )
+			// Split always returns at least one element, so blank lines, such as one after a
+			// trailing newline, are skipped by checking the trimmed line.
+			if ( message.Length <= 0 || lines[ i ].Trim().Length == 0 )
 				continue;
 
 			int pos = 0;
@@ -125,7 +125,7 @@ public partial class GameDB : AbstractSingleton< GameDB >
 		for( int i = 1 ; i < lines.Length ; i += 1 )
 		{
 			string[] message = lines[ i ].Split( separator );
-			if( message.Length <= 0 ) 
+			if( message.Length <= 0 || lines[ i ].Trim().Length == 0 ) 
 				continue;
 
 			int pos = 0;
@@ -183,7 +183,7 @@ public partial class GameDB : AbstractSingleton< GameDB >
 		for ( int i = 1; i < lines.Length; i+=1 )
 		{
 			string[] message = lines[ i ].Split( separator );
-			if ( message.Length <= 0 )
+			if ( message.Length <= 0 || lines[ i ].Trim().Length == 0 )
 				continue;
 
 			int pos = 0;
@@ -218,7 +218,7 @@ public partial class GameDB : AbstractSingleton< GameDB >
 		for ( int i = 1; i < lines.Length; i += 1 )
 		{
 			String[] message = lines[ i ].Split( separator );
-			if ( message.Length <= 0 )
+			if ( message.Length <= 0 || lines[ i ].Trim().Length == 0 )
 				continue;
 
 			int pos = 0;
