@@ -48,7 +48,7 @@ public class InGameGstarResult : MonoBehaviour
 		int m = (int) time / 60;
 		time -= m * 60;
 		int s = (int) time / 1;
-		int ms = (int) time % 1;
+		int ms = (int) ((time % 1) * 1000);
 		string format = (m <= 0) ? "{0}:{1}" : "{2}:{0}:{1}";
 		playTimeLabel.text = new System.Text.StringBuilder().AppendFormat(format, s, ms, m).ToString();
 	}
