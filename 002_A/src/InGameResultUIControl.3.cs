@@ -16,7 +16,7 @@ public partial class InGameResultUIControl : MonoBehaviour {
 
         GameObject tagRet = ui_result.transform.FindChild("Result").gameObject; // 정상 처리 또는 패배.
         
-		tagRet.SetActive(bPvP || bArutega || (bBoss == true));
+		tagRet.SetActive(true);
         
 		
 		bool bCheckDead = false;
