@@ -114,6 +114,8 @@ public class InGameSkillManager : UnityEngine.MonoBehaviour {
         partnerButtons.Clear();
         partnerSkillBtns.Clear();
         buttonsByOrder.Clear();
+        nextPartnerIndex = 0;
+        unlockEffects = null;
         UnityEngine.GameObject skillPrefab = AbstractSingleton<ResourceManager>.Instance.Load(CONSTANTS.PREFAB_SKILL_BUTTON, typeof(UnityEngine.GameObject), false) as UnityEngine.GameObject;
         UnityEngine.GameObject itemPrefab = AbstractSingleton<ResourceManager>.Instance.Load(CONSTANTS.PREFAB_INGAME_ITEM_BUTTON, typeof(UnityEngine.GameObject), false) as UnityEngine.GameObject;
         UnityEngine.GameObject partnerPrefab = AbstractSingleton<ResourceManager>.Instance.Load(CONSTANTS.PREFAB_INGAME_PARTNER_BUTTON, typeof(UnityEngine.GameObject), false) as UnityEngine.GameObject;
@@ -266,8 +268,9 @@ public class InGameSkillManager : UnityEngine.MonoBehaviour {
         return button;
     }
     /// <summary>
-    /// Takes the next partner slot in call order. nextPartnerIndex only increases, so once it
-    /// passes partnerButtons.Count every later call returns without showing anything.
+    /// Takes the next partner slot in call order. nextPartnerIndex only increases until Initialize
+    /// resets it, so once it passes partnerButtons.Count every later call returns without showing
+    /// anything.
     /// </summary>
     public void ShowPartnerSkillButton(PartnerLogic partnerLogic, GameDB.PC_Status partnerStatus, float coolTime, ActionIndex actionIndex, int count = 0, bool disabled = false) {
         UnityEngine.GameObject receiver = gameObject;
@@ -409,8 +412,8 @@ public class InGameSkillManager : UnityEngine.MonoBehaviour {
         }
     }
     /// <summary>
-    /// Creates at most one effect per index. Entries are never removed, so a second call for the
-    /// same index reuses the existing effect, even after it has been moved to the hide position.
+    /// Creates at most one effect per index. Entries are kept until Initialize, so a second call for
+    /// the same index reuses the existing effect, even after it has been moved to the hide position.
     /// </summary>
     public void ShowUnlockEffect(int actionIndex) {
         UnityEngine.GameObject unlockEffect = null;
