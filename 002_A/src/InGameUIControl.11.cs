@@ -204,7 +204,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 
 	/// <summary>
 	/// On a win, any earlier queued result display is cancelled before a new one is scheduled; the
-	/// unconditional Invoke below queues a second one.
+	/// Invoke below queues the display only on a loss.
 	/// </summary>
 	public void ShowGstarResult(bool win)
 	{
@@ -219,6 +219,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 		{
 			AbstractSingleton<Sound>.Instance.PlayBGM(CONSTANTS.SOUND_RESULT_LOSE, 1, true, false, false);
 		}
+		if (!win)
 		base.Invoke("ShowGstarResultInvoke", 1.2f);
 	}
 
