@@ -86,13 +86,14 @@ public partial class InGameUIControl :AbstractGlobalInstance<InGameUIControl> {
 
 		initialTimewiseInterval = .05f;
 		float lastEnemyHpRate = AbstractSingleton<MainManager>.Instance.GetCurrentEnemyHpRate();
+		float minimumFlow = (actualEnemyHpRate - targetEnemyHpRate) * initialTimewiseInterval;
 		
 		while(actualEnemyHpRate > targetEnemyHpRate) {
 			var newValue = AbstractSingleton<MainManager>.Instance.GetCurrentEnemyHpRate();
-			float decFlow = newValue - lastEnemyHpRate;
+			float decFlow = lastEnemyHpRate - newValue;
 			lastEnemyHpRate = newValue;
 
-			actualEnemyHpRate -= decFlow * 3f;
+			actualEnemyHpRate -= Mathf.Max(decFlow * 3f, minimumFlow);
 			// Max keeps the trailing bar from going below the target rate.
 			ActualEnemyHpBar.fillAmount = Mathf.Max(actualEnemyHpRate, targetEnemyHpRate);
 
