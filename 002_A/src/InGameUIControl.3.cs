@@ -312,8 +312,8 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 			if( returnvalue==false )
 			{
 				cf7e830619a9bd3cb6ebd659e5b031cb7 += 1;
-				// Invoke calls by name with no arguments, while AskForQuitGame takes a parameter.
-				base.Invoke("AskForQuitGame",1);
+				// Invoke calls by name with no arguments, so a parameterless wrapper is invoked.
+				base.Invoke("AskForQuitGameDelayed",1);
 			}
 			else
 			{
@@ -358,6 +358,11 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 	void AskForQuitGame(object data)
 	{
 		AbstractSingleton<MainManager>.Instance.QuitApplicationConfirm(true);
+	}
+	
+	private void AskForQuitGameDelayed()
+	{
+		AskForQuitGame(null);
 	}
 	
     public void CheckCancelRevival()
