@@ -113,7 +113,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 
                 if (rotationSnap)
                 {
-                    targetSprite.transform.localRotation = Quaternion.FromToRotation(Vector3.up, new Vector3(0.0f, 0.0f, -1.0f));
+                    targetSprite.transform.localRotation = Quaternion.Euler(0.0f, 0.0f, 180.0f);
                 }
             }
             else if (dotSide >= 0.0f && fWidthDot < fHeightDot)
