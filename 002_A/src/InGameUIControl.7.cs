@@ -15,7 +15,7 @@ public partial class InGameUIControl : AbstractGlobalInstance< InGameUIControl >
 		{
 			Vector3 targetPos = center + Quaternion.AngleAxis( angle, Vector3.up ) * Vector3.forward * radius;
 			NavMeshHit hit;
-			if(NavMesh.Raycast( center, targetPos, out hit, 1 << LayerMask.NameToLayer(CONSTANTS.LAYER_NAME_NAVMESH_OBSTACLE)))
+			if(NavMesh.Raycast( center, targetPos, out hit, -1 ))
 			{	
 				rayToPoint.Add( new RaySt( hit.position, hit.distance ) );
 				if(terPointAngle != -1)
