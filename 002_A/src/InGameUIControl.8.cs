@@ -49,7 +49,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 				position.to = new Vector3(targetObject.transform.localPosition.x,MPConstants.PROP_INGAMEUI_INIT_POSY, MPConstants.PROP_INGAMEUI_INIT_POSZ);
 				
 				// The slot index comes from the current x divided by the interval. Icons to the
-				// right of the removed slot each move one slot left, and from_pos moves with them.
+				// right of the removed slot each move one slot left.
 				int from_pos = Mathf.FloorToInt(targetObject.transform.localPosition.x / MPConstants.PROP_INGAMEUI_INTERVAL);
 				foreach(KeyValuePair<PROP_TYPE, int> order in cb911f90db204ff51ab91891e69f60514) {
 					if(order.Key != type) {
@@ -66,8 +66,6 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 								anim.to = new Vector3(MPConstants.PROP_INGAMEUI_INTERVAL * to,icon.transform.localPosition.y,icon.transform.localPosition.z);
 								anim.Reset();
 								anim.Play();
-								
-								from_pos = to;
 							}
 						}
 					}
@@ -94,9 +92,9 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 	IEnumerator SetGainGoldBody(int gold) {
 		float ratio = MPConstants.PROP_INGAMEUI_GOLD_INTERPOLATE_DURATION > 0.0f ? 1.0f / MPConstants.PROP_INGAMEUI_GOLD_INTERPOLATE_DURATION : 0.0f;
 		// Each frame i moves a deltaTime*ratio fraction of the remaining gap toward gold and is
-		// floored, so the loop only ends when the floor lands exactly on gold. With a zero
+		// rounded toward gold, so the loop only ends when it lands exactly on gold. With a zero
 		// duration ratio is 0 and i never changes.
-		for(int i = Mathf.FloorToInt(c55de079164a997b991514c2990f5735e); i != gold; i = Mathf.FloorToInt(Mathf.Lerp(i, gold, Time.deltaTime * ratio))) {
+		for(int i = Mathf.FloorToInt(c55de079164a997b991514c2990f5735e); i != gold; i = (i < gold ? Mathf.CeilToInt(Mathf.Lerp(i, gold, Time.deltaTime * ratio)) : Mathf.FloorToInt(Mathf.Lerp(i, gold, Time.deltaTime * ratio)))) {
 			yield return null;
 			c55de079164a997b991514c2990f5735e = i;
 			c047a18cad3fd5a2fb703a67848114ead.text = c55de079164a997b991514c2990f5735e.ToString("#,0");
@@ -127,7 +125,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 	}
 	IEnumerator SetGainScoreBody(int score) {
 		float ratio = MPConstants.PROP_INGAMEUI_SCORE_INTERPOLATE_DURATION > 0.0f ? 1.0f / MPConstants.PROP_INGAMEUI_SCORE_INTERPOLATE_DURATION : 0.0f;
-		for(int i = Mathf.FloorToInt(c2b0c7802833638340200c4dc5003b319); i != score; i = Mathf.FloorToInt(Mathf.Lerp(i, score, Time.deltaTime * ratio))) {
+		for(int i = Mathf.FloorToInt(c2b0c7802833638340200c4dc5003b319); i != score; i = (i < score ? Mathf.CeilToInt(Mathf.Lerp(i, score, Time.deltaTime * ratio)) : Mathf.FloorToInt(Mathf.Lerp(i, score, Time.deltaTime * ratio)))) {
 			yield return null;
 			c2b0c7802833638340200c4dc5003b319 = i;
 			cd44f4437f24651a035f7ba9145fa782d.text = Definitions.GetThousandCommaString(c2b0c7802833638340200c4dc5003b319.ToString(), 3);

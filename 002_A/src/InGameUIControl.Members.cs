@@ -672,9 +672,8 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 		public const float PROP_INGAMEUI_INIT_POSY = 0f;
 		public const float PROP_INGAMEUI_INIT_POSZ = 0f;
 		public const float PROP_INGAMEUI_TWEEN_DURATION = 0.3f;
-		// A counter's count-up (SetGainGoldBody and its kin) floors each step, so it lands on its
-		// target only when one frame's step covers the whole gap: one frame, the 0.0166 s the HUD's
-		// fly times count in (a longer one left the counter short of its target for good).
+		// A counter's count-up (SetGainGoldBody and its kin) covers the whole gap in one frame's
+		// step: one frame, the 0.0166 s the HUD's fly times count in.
 		public const float PROP_INGAMEUI_GOLD_INTERPOLATE_DURATION = 0.0166f;
 		public const float PROP_INGAMEUI_PEB_INTERPOLATE_DURATION = 0.0166f;
 		public const float PROP_INGAMEUI_SCORE_INTERPOLATE_DURATION = 0.0166f;
