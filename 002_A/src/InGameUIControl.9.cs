@@ -26,9 +26,9 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 			
 			string[] tbl_mission = AbstractSingleton<GameDB>.Instance.GetMissionData( cc65088133ed4b2a85ec60f38e3984f1d.mapID );
 			
-			// The guard admits a row of length 3, yet indices 3 and 5 are read below, so the row
-			// needs at least six entries for the description and condition lines to work.
-			if( null != tbl_mission && tbl_mission.Length >= 3 ) {
+			// Indices 3 and 5 are read below, so the row needs at least six entries for the
+			// description and condition lines to work.
+			if( null != tbl_mission && tbl_mission.Length >= 6 ) {
 				c43899ac19a31c761443a7069bbca48f8.FindChild( "Text_title" ).GetComponent<UILabel>().text = tbl_mission[2];
 				c43899ac19a31c761443a7069bbca48f8.FindChild( "Text_Description" ).GetComponent<UILabel>().text = tbl_mission[3];
 				
@@ -170,7 +170,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 							   IN_GAME_UI_FADE_ALPHA_INIT_VALUE, 
 							   false );
 			} else {
-				cea656e8160e8b287346ae6eeb11bbda5.gameObject.SetActive( false );
+				cea656e8160e8b287346ae6eeb11bbda5.gameObject.SetActive( true );
 				delay += 0.25f;
 				SetTweenPosition( cea656e8160e8b287346ae6eeb11bbda5.gameObject, 
 							 new Vector3( IN_GAME_UI_X_INIT_VALUE,
