@@ -201,6 +201,8 @@ public class InGameUIPropMessagePopup : MonoBehaviour
     {
 		this.transform.localPosition = new Vector3(x, y, 0);
         InitPropPopup(propType, message, itemIconName, false, labelHeight);
+		messageBG.SetActive(true);
+		this.messageLabel.gameObject.SetActive(true);
 
 		_hiddenCallback = hiddenCallback;
 
