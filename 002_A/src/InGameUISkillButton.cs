@@ -130,16 +130,16 @@ public class InGameUISkillButton : MonoBehaviour
 		else if (null == skillBoxCollider)
 		{
 			skillBoxCollider = NGUITools.AddWidgetCollider(gameObject);
-			// Cross product of the widget size with (0.4, 0.4, 0.4). For a size of (x, y, z) this
-			// gives (0.4(y−z), 0.4(z−x), 0.4(x−y)), not a uniform scale of each axis.
-			skillBoxCollider.size = Vector3.Cross(skillBoxCollider.size, minSize);
+			// Scales each axis of the widget size by 0.4. For a size of (x, y, z) this
+			// gives (0.4x, 0.4y, 0.4z).
+			skillBoxCollider.size = Vector3.Scale(skillBoxCollider.size, minSize);
 		}
 		else if (Vector3.zero == skillBoxCollider.size)
 		{
 			// Reached when an existing collider has zero size. A widget collider is requested
 			// again and resized the same way.
 			skillBoxCollider = NGUITools.AddWidgetCollider(gameObject);
-			skillBoxCollider.size = Vector3.Cross(skillBoxCollider.size, minSize);
+			skillBoxCollider.size = Vector3.Scale(skillBoxCollider.size, minSize);
 		}
 
 		// Runs on every path. Guard and energy buttons get fixed center and size values, which
@@ -219,10 +219,10 @@ public class InGameUISkillButton : MonoBehaviour
 		remainCoolTimeNGUISprite.alpha = 1f;
 		remainTimeNGUILabel.alpha = 0.5f;
 
-		// Stores the overlay positions and then parks the overlay at the hide position.
+		// Stores the overlay positions, unless already parked, and then parks the overlay at the hide position.
 		// OnSkillActivate later restores these stored positions.
-		positionBG = remainCoolTimeNGUISprite.transform.localPosition;
-		positionCoolTime = remainTimeNGUILabel.transform.localPosition;
+		if (remainCoolTimeNGUISprite.transform.position != InGameUIControl.UI_HIDE_POS) { positionBG = remainCoolTimeNGUISprite.transform.localPosition; }
+		if (remainTimeNGUILabel.transform.position != InGameUIControl.UI_HIDE_POS) { positionCoolTime = remainTimeNGUILabel.transform.localPosition; }
 
 		// Uses a world position here, while the restore in OnSkillActivate sets localPosition.
 		remainCoolTimeNGUISprite.transform.position = InGameUIControl.UI_HIDE_POS;
@@ -233,7 +233,7 @@ public class InGameUISkillButton : MonoBehaviour
 
 		if (null != soulGauge)
 		{
-			positionGauge = soulGauge.transform.localPosition;
+			if (soulGauge.transform.localPosition != InGameUIControl.UI_HIDE_POS) { positionGauge = soulGauge.transform.localPosition; }
 			soulGauge.transform.localPosition = InGameUIControl.UI_HIDE_POS;
 		}
 	}
