@@ -595,11 +595,11 @@ public class IntroStageObject : ScenarioStage {
         int maskItemIndex = player.GetComponent<InventoryBox>().GetItemPartIndex(ItemPart.Mask);
 
         // The mask swap runs in this order: the guide's mask index is read first, then
-        // MASK_ITEM_ID goes from the guide back to storage, and the read index is moved to Jack
-        // with his classID as the set index.
+        // MASK_ITEM_ID goes from the guide back to storage, and then from storage to Jack
+        // into an empty set.
         InventoryBox.MoveItem(player.gameObject, MASK_ITEM_ID, InventoryBox.LOCATION_MINE, 0, InventoryBox.LOCATION_ONLY_STORAGE, InventoryBox.SET_INDEX_TO_EMPTY, false, true, 0, null);
 
-        InventoryBox.MoveItem(jackNetworkObject.gameObject, maskItemIndex, InventoryBox.LOCATION_ONLY_STORAGE, 0, InventoryBox.LOCATION_MINE, jackNetworkObject.classID, false, true, 0, null);
+        InventoryBox.MoveItem(jackNetworkObject.gameObject, MASK_ITEM_ID, InventoryBox.LOCATION_ONLY_STORAGE, 0, InventoryBox.LOCATION_MINE, InventoryBox.SET_INDEX_TO_EMPTY, false, true, 0, null);
 
         // Switching to CONTROLLABLE and straight back to STORY in the same frame; the order
         // matters because STORY must be the state left in place.
