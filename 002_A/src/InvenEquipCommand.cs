@@ -26,24 +26,33 @@ public class InvenEquipCommand : Command
                 itemList[i.slot] = i;
             }
 
-            // Both slots must hold an item, otherwise the indexer throws before any change is
-            // made.
+            // The source slot must hold an item, otherwise the indexer throws before any change is
+            // made; the target slot may be empty.
             CommonItem it1 = itemList[slot1];
             long uuid = it1.uuid;
 
-            CommonItem it2 = itemList[slot2];
-            long uuid2 = it2.uuid;
+            CommonItem it2;
+            if (!itemList.TryGetValue(slot2, out it2))
+            {
+                itemList.Remove(slot1);
+                it1.slot = slot2;
+                itemList[slot2] = it1;
+            }
+            else
+            {
+                long uuid2 = it2.uuid;
 
 
-            // The items swap slots but each takes the other's uuid, so each uuid stays with its
-            // slot; the uuids are captured first because the fields are overwritten.
-            it2.slot = slot1;
-            it2.uuid = uuid;
-            itemList[slot1] = it2;
+                // The items swap slots but each takes the other's uuid, so each uuid stays with its
+                // slot; the uuids are captured first because the fields are overwritten.
+                it2.slot = slot1;
+                it2.uuid = uuid;
+                itemList[slot1] = it2;
 
-            it1.slot = slot2;
-            it1.uuid = uuid2;
-            itemList[slot2] = it1;
+                it1.slot = slot2;
+                it1.uuid = uuid2;
+                itemList[slot2] = it1;
+            }
 
             // The rebuilt array follows dictionary order, not the player's original item order.
             CommonItem[] newItems = new CommonItem[itemList.Count];
