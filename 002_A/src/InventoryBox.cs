@@ -356,7 +356,7 @@ public class InventoryBox : MonoBehaviour{
 										string parent			= null;
 										string effectModel		= null;
 										
-										if(cItemData.Req_Class == CONSTANTS.PC_CLASS_INDEX_GUNNER)
+										if(cItemData.Req_Class == CONSTANTS.PC_CLASS_INDEX_FIGHTER)
 										{
 											parent 		   = DEFINE.RESID_RIGHTHAND;
 											
@@ -367,7 +367,7 @@ public class InventoryBox : MonoBehaviour{
 											}else if(cItemData.I_Grade == DEFINE.ITEM_GRADE_4){
 												effectModel	   = CONSTANTS.PREFAB_SWORD_EFFECT_3;
 											}
-										}else if(cItemData.Req_Class == CONSTANTS.PC_CLASS_INDEX_FIGHTER) {
+										}else if(cItemData.Req_Class == CONSTANTS.PC_CLASS_INDEX_GUNNER) {
 											parent 		   = DEFINE.RESID_RIGHTHAND;
 											
 											if(cItemData.I_Grade == DEFINE.ITEM_GRADE_5){
