@@ -15,14 +15,23 @@ public class InventoryPartnerSlot : MonoBehaviour {
 	GameObject characterObj;
 
 	/// <summary>
-	/// These lookups run once by scene-wide name, so every slot shares the same level label and
+	/// These lookups run once by name within this slot, so each slot has its own level label and
 	/// status sprite.
 	/// </summary>
 	void Awake()
 	{
 		systemCommondObj = (GameObject)GameObject.Find(StringKey.OBJECT_SYSTEM_COMMONEFFECT);
-		lblLv = NGUITools.FindInParents<UILabel>(GameObject.Find(StringKey.PARTNER_LV));
-		spStatus = NGUITools.FindInParents<UISprite> (GameObject.Find (StringKey.PARTNER_SPRITE));
+		lblLv = NGUITools.FindInParents<UILabel>(FindChildObject(StringKey.PARTNER_LV));
+		spStatus = NGUITools.FindInParents<UISprite> (FindChildObject (StringKey.PARTNER_SPRITE));
+	}
+
+	private GameObject FindChildObject(string childName)
+	{
+		foreach (Transform t in GetComponentsInChildren<Transform>(true)) {
+			if (t.name == childName)
+				return t.gameObject;
+		}
+		return null;
 	}
 
 	public void SetData( Player playerInfo, GameObject obj )
@@ -37,7 +46,7 @@ public class InventoryPartnerSlot : MonoBehaviour {
 		// Only partners passing IsCarsCharacterByPlayer can toggle formation; others fall through
 		// to the info popup in TouchUseIcon.
 		spStatus.spriteName = (isCarsChar==true)?(StringKey.UI_TEXTURE_MENU_INFORMATION_SELECT_0):(StringKey.UI_TEXTURE_MENU_INFORMATION_MISSING);
-		((Component)spStatus).gameObject.SetActive((isCarsChar==true)?(true):(false));
+		((Component)spStatus).gameObject.SetActive((isCarsChar==true && playerInfo.status == PartnerStatus.INITIAL_PARTNER_BUSY)?(true):(false));
 
 		// 캐릭터 모델 boning
 		obj.transform.parent = charPos.transform;
