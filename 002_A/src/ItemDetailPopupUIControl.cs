@@ -821,6 +821,12 @@ public class ItemDetailPopupUIControl : MonoBehaviour
             buttons[ 1 ].EnableScaling(true, true);
             buttons[ 1 ].SetDimmed(false);
         }
+        else
+        {
+            buttons[ 1 ].SetOnClickFunction(this.gameObject, "ShowMessageCanNotTakeOff");
+            buttons[ 1 ].EnableScaling(true, true);
+            buttons[ 1 ].SetDimmed(true);
+        }
 
         Player myInfo = Network.Instance.GetMyInfo();
         int itemUpgradeDoctorID = myInfo.GetDoctorID((int)Player.DOCTOR_TYPE.UPGRADE);
