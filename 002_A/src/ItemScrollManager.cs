@@ -277,6 +277,10 @@ public class ItemScrollManager : MonoBehaviour {
 			// 기존에 보여지던 Item들보다 아래쪽 Item들을 MASTER 스크롤 뷰에서 보여줘야할 경우.
 			HidePartialItem(showItemStartIndex, viewItemStartIndex - NGUIConst.INDEX_MINUS);
 			ShowPartialItem(showItemEndIndex + NGUIConst.INDEX_PLUS, viewItemEndIndex);
+		} else if (viewItemEndIndex > showItemEndIndex) {
+			ShowPartialItem(showItemEndIndex + NGUIConst.INDEX_PLUS, viewItemEndIndex);
+		} else if (viewItemEndIndex < showItemEndIndex) {
+			HidePartialItem(viewItemEndIndex + NGUIConst.INDEX_PLUS, showItemEndIndex);
 		}
 		showItemStartIndex = viewItemStartIndex;
 		showItemEndIndex = viewItemEndIndex;
