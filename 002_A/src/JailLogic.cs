@@ -393,7 +393,7 @@ public partial class JailLogic : AbstractLogic {
 				prefabName = CONSTANTS.PREFAB_RESOURCEBASENAME + jailInfo.jailValue;
 			}
 
-			if (GameDB.Instance.HasResource (resourceName) == false) {
+			if (GameDB.Instance.HasResource (prefabName) == false) {
 				prefabName = CONSTANTS.PREFAB_HUMAN_DOCTOR;
 			}
 
