@@ -37,7 +37,8 @@ public class LimitedSalePopupUIControl : MonoBehaviour
 	{
 		// Clears the previously held list, which may be a list a caller passed in before, then
 		// keeps a reference to the new one.
-		this.productList.Clear();
+		if (!ReferenceEquals(this.productList, productList))
+			this.productList.Clear();
 		this.productList = productList;
 		for (int i = 0; i < slotList.Count; ++i) 
 		{
