@@ -98,7 +98,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 			// The player may be null here, and then nothing is shown; only players of level 50 or
 			// more qualify.
 			if ( player != null && player.level >= 50) {
-				if( Random.Range( 1, 101 ) == 0 ){
+				if( Random.Range( 1, 101 ) == 1 ){
 					MainManager.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(GameDB.Instance.GetText(0x0045), GameDB.Instance.GetText(0x0048), false, gameObject,
 						"None", UIWidget.Pivot.Center, GameDB.Instance.GetText(0x0039), string.Empty, null, false );
 				}
