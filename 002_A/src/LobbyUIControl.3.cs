@@ -79,7 +79,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 			}
 		}
 		
-		if(MainManager.LastStageResult.Win == AbstractSingleton<MainManager>.Instance.stageResultWin)
+		if(MainManager.LastStageResult.Fail == AbstractSingleton<MainManager>.Instance.stageResultWin || MainManager.LastStageResult.DungeonFail == AbstractSingleton<MainManager>.Instance.stageResultWin)
 		{
 			if(!AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().IsShown(CommonGUIControl.FLAG_MASK_RECT))
 			{
