@@ -126,7 +126,7 @@ public class MaterialController : MonoBehaviour
 
             var nextAlpha = argu.In ? newAlpha : 1f - newAlpha;
 
-            ChangeAlpha( m_Alpha * nextAlpha );
+            ChangeAlpha( m_Alpha * nextAlpha, false );
 
             if ( newAlpha == 1f )
             {
