@@ -242,7 +242,7 @@ public partial class MonsterLogic : AbstractLogic
 				var appear = new AIStateGroup( this, "appear" );
 				// Steps run in order: pick the hole, adjust the attack time, reset the first
 				// skill's timer, then mix the transitions of move. The "skill action" and
-				// "attacked" variables and AI flag 0 are cleared after that.
+				// "attacked" variables and AI flag 1 are cleared after that.
 				appear.AddCommand( new AIStateCommandAppearHole( this, ccd28c3bd28252df09a29186278830294, spawnOrderList ) );
 				appear.AddCommand( new AIStateCommandAttackTimeAdjust( this, cached.AS ) );
 				// With no qualifying skill, first stays NONE and no skill timer is reset on
@@ -254,7 +254,7 @@ public partial class MonsterLogic : AbstractLogic
 				appear.AddCommand( new AIStateCommandMixTransitionOrder( this, move, AIState.MixType.AlwaysSameRandom, firstIntervalSec ) );
 				appear.AddCommand( new AIStateCommandResetVariable( this, "skill action", System.Convert.ToInt32( "0" ) != 0 ) );
 				appear.AddCommand( new AIStateCommandResetVariable( this, "attacked", System.Convert.ToInt32( "0" ) != 0 ) );
-				appear.AddCommand( new AIStateCommandResetAIFlag( this, 0 ) );
+				appear.AddCommand( new AIStateCommandResetAIFlag( this, 1 ) );
 				appear.AddCommand( new AIStateCommandLookAt( this, "", AIStateCommandLookAt.LookAtMode.CenterPlayerPos ) );
 
 				// After cached.AS in common, the monster reappears through a hole, and this
