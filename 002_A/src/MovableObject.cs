@@ -312,12 +312,12 @@ public partial class MovableObject : MonoBehaviour {
 			// The agent only plans paths. The transform is moved by UpdateBody through Warp.
 			navMeshAgent.updatePosition = false ;
 			navMeshAgent.updateRotation = false;
-			navMeshAgent.walkableMask = NavMesh.GetNavMeshLayerFromName(Const.Area.Ground.ToString());
+			navMeshAgent.walkableMask = 1 << NavMesh.GetNavMeshLayerFromName(Const.Area.Ground.ToString());
 
 			if (!networkObject.GetLogic().isByPath())
 			{
 				navMeshAgent.autoTraverseOffMeshLink = false;
-				navMeshAgent.walkableMask = NavMesh.GetNavMeshLayerFromName(Const.Area.Ground.ToString());
+				navMeshAgent.walkableMask = 1 << NavMesh.GetNavMeshLayerFromName(Const.Area.Ground.ToString());
 			}
 
 		}
@@ -869,11 +869,11 @@ public partial class MovableObject : MonoBehaviour {
 		if (isValid)
         {
 			int count = path.corners.Length;
-			// A two-corner path is a straight line, so the limit is measured from the current
-			// position. Longer paths use only their last segment.
+			// A two-corner path is a straight line, so the point is maxDistance back from its end
+			// toward the current position. Longer paths use only their last segment.
 			if (count == 2)
             {
-				end = AdjustMaxDistancePos(path.corners[0], transform.position, maxDistance);
+				end = AdjustMaxDistancePos(path.corners[1], transform.position, maxDistance);
             }else if (count > 2)
             {
 				end = AdjustMaxDistancePos(path.corners[count - 2], path.corners[count - 1], maxDistance);
@@ -1480,7 +1480,7 @@ public partial class MovableObject : MonoBehaviour {
 			v.Normalize();
 			
 			dest = transform.position + v * moveDistance;
-			moveSpeedForAttack = moveDistance/updateTime;
+			moveSpeedForAttack = Mathf.Abs(moveDistance)/updateTime;
 		} else {
 			// A negative speed moves the unit backward. The speed is stored as a positive value
 			// afterward.
