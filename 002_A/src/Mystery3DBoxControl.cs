@@ -37,7 +37,7 @@ public class Mystery3DBoxControl : MonoBehaviour
             case MysteryAnimStage.NONE:        m_currentGachaBoxObject.PlayAppear();       m_currentAnimStage = MysteryAnimStage.APPEAR;           break;
             case MysteryAnimStage.APPEAR:      m_currentGachaBoxObject.PlayWaitForOpen();  m_currentAnimStage = MysteryAnimStage.WAIT_FOR_OPEN;    break;
             case MysteryAnimStage.WAIT_FOR_OPEN: m_currentGachaBoxObject.PlayOpened();     m_currentAnimStage = MysteryAnimStage.OPENED;           break;
-            case MysteryAnimStage.OPENED:      FinishedCallback();                         m_currentAnimStage = MysteryAnimStage.FINISHED;         break;
+            case MysteryAnimStage.OPENED:      m_currentAnimStage = MysteryAnimStage.FINISHED; CancelInvoke(NEXT_BOX_STEP_INVOKE); FinishedCallback(); return;
         }
 
         // Cancelling first leaves at most one pending step. Without it, calling ShowMysteryBox
@@ -56,13 +56,13 @@ public class Mystery3DBoxControl : MonoBehaviour
 
     public void FinishedCallback()
     {
+        HideMysteryBox();
+
         if (null != m_finishedCallback)
         {
-            // The listener runs before the box is hidden.
+            // The box is hidden before the listener runs.
             m_finishedCallback.Callback(false != CONSTANTS.MYSTERY_BOX_USE_HIDE_POS);
         }
-
-        HideMysteryBox();
     }
 
     public void HideMysteryBox()
