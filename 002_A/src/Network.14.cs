@@ -339,7 +339,7 @@ public partial class Network : ZTCPPacket
         if (retentionFinishResult.result == CacheProtocol.TRUE)
         {
             CallbackHandler handler;
-            if (c650f6edead6c6238952cb8302a435f53.TryGetValue(retentionFinishResult.doctorID, out handler))
+            if (c650f6edead6c6238952cb8302a435f53.TryGetValue(retentionFinishResult.doctorID, out handler) && handler != null)
                 handler.Callback(data);
         }
 
