@@ -179,10 +179,10 @@ public partial class Network : ZTCPPacket
 		// has no entry, and Remove then does nothing.
 		ca257c18d31db6def26a3384ad7613350.Remove( tResult.area );
 
-		// Areas flagged while requests were in flight are moved into the request set only now,
-		// after this area's removal, so a change that arrives mid-load is reloaded on the next
+		// Areas flagged while requests were in flight are moved into the request set only after
+		// the last reply of the round, so a change that arrives mid-load is reloaded on the next
 		// LoadStageList instead of being lost.
-		if( c55ea5795ebad7f746327fcdf78ad5f4c.Count > 0 ){
+		if( c3d5292eb076b9f90c710f9c2efbb2bb3 == 0 && c55ea5795ebad7f746327fcdf78ad5f4c.Count > 0 ){
 			foreach( KeyValuePair<int,bool> pair in c55ea5795ebad7f746327fcdf78ad5f4c ){
 				ca257c18d31db6def26a3384ad7613350[pair.Key] = pair.Value;
 			}
