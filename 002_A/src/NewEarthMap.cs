@@ -497,7 +497,7 @@ public class NewEarthMap : AbstractGlobalInstance<NewEarthMap>
                 if (null != enumObj)
                 {
                     MaterialController cont = enumObj.GetComponent<MaterialController>();
-                    cont.SetFadeEnable(Definitions.NEW_COLOR_INT_NAME, true);
+                    cont.SetFadeEnable(Definitions.NEW_COLOR_INT_NAME, false);
                     cont.SetFadeColor(Color.white, Definitions.COLOR);
                 }
             }
@@ -510,7 +510,7 @@ public class NewEarthMap : AbstractGlobalInstance<NewEarthMap>
                 if (null != enumObj)
                 {
                     MaterialController cont = enumObj.GetComponent<MaterialController>();
-                    cont.SetFadeColor(Color.white, Definitions.COLOR);
+                    cont.SetFadeColor(Color.white, Definitions.COLOR2);
                 }
             }
         }
@@ -868,7 +868,7 @@ public class NewEarthMap : AbstractGlobalInstance<NewEarthMap>
         int charType = Network.Instance.GetMyInfo().byClass;
 		int nextAreaAreaId = Network.Instance.GetMyInfo().lastStage;
 
-        if (Preference.STAGE_ID_MAX <= nextAreaAreaId)
+        if (Preference.STAGE_ID_MAX > nextAreaAreaId)
         {
             GameDB.Maps currentMap, nextMap;
             if (AbstractSingleton<GameDB>.Instance.GetData(nextAreaAreaId, out currentMap)
