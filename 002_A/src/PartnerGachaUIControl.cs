@@ -586,9 +586,9 @@ public class PartnerGachaUIControl : MonoBehaviour
 		
 		int result = (int)data;
 		
-		// Any nonzero result turns the picked card face down. pickCard is set by a touch during
-		// FEAR, before the confirm popup.
-		if(0 != result)
+		// Any result but ERR_FAIL (a success hands on the shop id) turns the picked card face down.
+		// pickCard is set by a touch during FEAR, before the confirm popup.
+		if((int)FLASH_ERR.ERR_FAIL != result)
 		{
 			pickCard.SetData(0, 0);
 		}
