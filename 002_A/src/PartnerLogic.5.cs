@@ -20,7 +20,7 @@ public partial class PartnerLogic : CharacterLogic
 		// Two distance transitions give hysteresis: move switches to attack within 300, attack
 		// falls back to move only beyond 500, so a target between the two does not flip states
 		// every frame.
-		AIStateTransitionDistance transition0 = new AIStateTransitionDistance( "AST_pt_0_move", 300.0f, true, 0.0f );
+		AIStateTransitionDistance transition0 = new AIStateTransitionDistance( "AST_pt_0_move", 300.0f, false, 0.0f );
 		transition0.AddNextState( group1, true, 0 );
 		group0.AddTransition( transition0 );
 		AIStateTransitionDistance transition1 = new AIStateTransitionDistance( "AST_pt_0_move", 500.0f, true, 0.0f );
