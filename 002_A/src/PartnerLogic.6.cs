@@ -91,7 +91,7 @@ public partial class PartnerLogic : CharacterLogic
 	{
 		// Defaults to the first normal attack when no key input supplies an action.
 		ActionIndex actionIndex = ActionIndex.Skill_NormalAttack_0;
-		object actionIndexFromInput = inGameUIControl.GetActionIndex();
+		object actionIndexFromInput = (inGameUIControl != null) ? inGameUIControl.GetActionIndex() : null;
 		if(actionIndexFromInput != null)
 			// 키입력에 의한 경우
 			actionIndex = (ActionIndex)actionIndexFromInput;
