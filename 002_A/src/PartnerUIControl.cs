@@ -570,9 +570,9 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 			
 			m_infoUIPartnerIconSprite.spriteName			= pcStatus.PartnerIconID;
 			
-			// A status of zero keeps the button placement set earlier; only other statuses
+			// A status of 3 keeps the button placement set earlier; only other statuses
 			// reposition the grade-up and enchant buttons.
-			if(info.status != 0)
+			if(info.status != 3)
 			{
 				bool canGradeUp	= pcStatus.CanTransEvolve(info);
 				
@@ -1762,7 +1762,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 				bool isUsePCStatus02			= GameDB.Instance.GetData(battleSlot01Partner.byClass, out parnerPCStatus02, true);
 				if(parnerPCStatus02.Class == parnerPCStatus01.Class)
 				{
-					battleSlot					= CONSTANTS.PARTNER_BATTLE_SLOT_NO_02;
+					battleSlot					= CONSTANTS.PARTNER_BATTLE_SLOT_NO_01;
 					isJoin						= true;
 				}
 			}
@@ -1777,7 +1777,7 @@ public class PartnerUIControl : AbstractGlobalInstance<PartnerUIControl>
 					
 					if(parnerPCStatus03.Class == parnerPCStatus01.Class)
 					{
-						battleSlot					= CONSTANTS.PARTNER_BATTLE_SLOT_NO_01;
+						battleSlot					= CONSTANTS.PARTNER_BATTLE_SLOT_NO_02;
 						isJoin						= true;
 					}
 				}
