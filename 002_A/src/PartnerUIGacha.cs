@@ -45,6 +45,7 @@ public class PartnerUIGacha : MonoBehaviour
 	#region functions
 	public void StartPartnerGacha(int gachaGroupID = 11)
 	{
+		m_ResultPlayer = null;
 		m_ResultGrid.SetActive(false);
 		m_DestroyFailLabel.text = string.Empty;
 
