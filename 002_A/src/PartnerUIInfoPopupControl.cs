@@ -324,10 +324,10 @@ public class PartnerUIInfoPopupControl : MonoBehaviour {
 				}
 				
 				// The gem button's handler is chosen in this order: the skill screen by default,
-				// then the message handler while upgrading, then the max-level message when any
+				// then the message handler while upgrading, then the max-level message when no
 				// skill can still level. This last step runs after the status branches, so it
 				// overrides the dimmed state set for an upgrade or recharge too.
-				if( isUpgradeable )
+				if( !isUpgradeable )
 				{
 					m_cBtnGem.SetOnClickFunction(this.gameObject, "ShowMessageMaxSkillLevel");
 					m_cBtnGem.SetDimmed( false );
