@@ -129,14 +129,14 @@ public class PartnerUIScrollIconListManager : MonoBehaviour
         if (null != itemData.item)
         {
             PartnerUIScrollIcon scrollObj = itemData.item.GetComponent<PartnerUIScrollIcon>();
-            // Cells past the partner list become empty slots; only the cell at index m_empty_num
-            // becomes the add button.
+            // Cells past the partner list become empty slots; only the last cell, after both partners
+            // and empty slots, becomes the add button.
             if (m_PartnerDataList.Count > itemData.index)
             {
                 scrollObj.SetData(m_PartnerDataList[itemData.index], m_PartnerDataList[itemData.index].battleslot, this, m_center_pos, isForce);
                 scrollObj.ShowSelectedMark((m_PartnerDataList[itemData.index].uuiddb == m_SelectedUuiddb));
             }
-            else if (itemData.index == m_empty_num && showAdd)
+            else if (itemData.index == Mathf.Max(m_PartnerDataList.Count, m_empty_num) && showAdd)
             {
                 scrollObj.SetData(this, m_center_pos, true); 
             }
