@@ -200,14 +200,20 @@ public class PlasmaCompletePopupUIControl : MonoBehaviour
             // Listeners are called only when the popup hides, never when it opens.
             if (_gainItemListener != null && isShow == false)
             {
-                _gainItemListener.Callback(true);
+                CallbackHandler gainListener = _gainItemListener;
+                _gainItemListener = null;
+                _costItemListener = null;
+                gainListener.Callback(true);
             }
         }
         else
         {
             if (_costItemListener != null && isShow == false)
             {
-                _costItemListener.Callback(true);
+                CallbackHandler costListener = _costItemListener;
+                _gainItemListener = null;
+                _costItemListener = null;
+                costListener.Callback(true);
             }
         }
         ShowWhiteLayer(isShow);
