@@ -72,8 +72,8 @@ public partial class PlasmaDoctorNameTag : MonoBehaviour {
 	{
 		isInitiated = (1 != 0);
 		pointLabel.text = point.ToString();
-		// Unlike Initiate, a null nick is not replaced with an empty string here.
-		nameLabel.text = nick.ToString();
+		// As in Initiate, a null nick is replaced with an empty string here.
+		nameLabel.text = (string.IsNullOrEmpty(nick) ? string.Empty : nick.ToString());
 	}
 	
 	public void SuccessOn(bool is_enable)
