@@ -335,8 +335,8 @@ public class PlasmaItemUpgradeUIContorl : AbstractGlobalInstance<PlasmaItemUpgra
 			scrollManager.addItem( item );
 		}
 		
-		// Passes 0 as the total count after the items are added.
-		scrollManager.SetTotalItemNum( 0 );
+		// Passes the item count as the total after the items are added.
+		scrollManager.SetTotalItemNum( itemList.Count );
 	}
 	
 	public void SetSelectOnlyItem( CommonItem item,  CallbackHandler handler )
@@ -591,7 +591,7 @@ public class PlasmaItemUpgradeUIContorl : AbstractGlobalInstance<PlasmaItemUpgra
 	}
 	
 	/// <summary>
-	/// Always parks the base info offscreen at HIDE_POSITION_X. The show and hide continuation then
+	/// Places the base info at the show position when showing, otherwise offscreen at HIDE_POSITION_X. The show and hide continuation then
 	/// runs synchronously through SendMessage.
 	/// </summary>
 	public void ShowScrollUIForShow( bool isShown )
@@ -600,7 +600,7 @@ public class PlasmaItemUpgradeUIContorl : AbstractGlobalInstance<PlasmaItemUpgra
 		
 		Vector3 hidePosition 		= new Vector3( HIDE_POSITION_X, 0, 0 );
 		Vector3 showPosition 		= new Vector3( 0, 0, 0 );
-		baseInfoParent.localPosition = hidePosition;
+		baseInfoParent.localPosition = isShown ? showPosition : hidePosition;
 		
 		base.gameObject.SendMessage( isShown ? "EndMovingBGForShow" : "EndMovingBGForHide" );
 	}
