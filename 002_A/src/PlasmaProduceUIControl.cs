@@ -111,7 +111,7 @@ public class PlasmaProduceUIControl : AbstractGlobalInstance<PlasmaProduceUICont
             }
         }
 		
-		produceScrollManager.SetTotalItemNum(0);
+		produceScrollManager.SetTotalItemNum();
 	}
 
     public void SetSelectOnlyItem(int listID, CallbackHandler handler)
@@ -186,6 +186,7 @@ public class PlasmaProduceUIControl : AbstractGlobalInstance<PlasmaProduceUICont
 		
 		if (lh.canMake && rh.canMake) return 1;
 		if (lh.canMake) return - 1;
+		if (rh.canMake) return 1;
 		return - 1;
 	}
 
