@@ -74,9 +74,8 @@ public class PlasmaPromotionFriendListSlot : MonoBehaviour
         }
         else
         {            
-            // NONE has no case in SetButtonState, so only the stored state changes and the button
-            // visuals and click target stay as they were.
-            SetButtonState(BUTTON_STATE.NONE, true);            
+            // LOCK shows the unlock button and price and starts the countdown.
+            SetButtonState(BUTTON_STATE.LOCK, true);            
         }
     }
 
