@@ -153,8 +153,8 @@ public class PlasmaUpgradeUIControl : AbstractGlobalInstance<PlasmaUpgradeUICont
 		TweenPosition localTweenBack = this.AddTweenPosition(this.LevelUPBG, (bRight) ? v3HidePos : v3ShowPos,
 		                                                     (bRight) ? v3ShowPos : v3HidePos, fMovingTime, fDelay);
 		this.AddTweenAlpha(this.LevelUPBG,
-		          (!bRight) ? 0.0f : 1.0f,
-		          (!bRight) ? 1.0f : 0.0f, fMovingTime, fDelay);
+		          (bRight) ? 0.0f : 1.0f,
+		          (bRight) ? 1.0f : 0.0f, fMovingTime, fDelay);
 		
 		fDelay = ConstIncreaseTime;
 		
@@ -166,8 +166,8 @@ public class PlasmaUpgradeUIControl : AbstractGlobalInstance<PlasmaUpgradeUICont
 			(bRight) ? v3ShowPos : v3HidePos, fMovingTime, fDelay);
 		
 		this.AddTweenAlpha(this.DoctorBG,
-		                   (!bRight) ? 0.0f : 1.0f,
-		                   (!bRight) ? 1.0f : 0.0f, fMovingTime, fDelay);
+		                   (bRight) ? 0.0f : 1.0f,
+		                   (bRight) ? 1.0f : 0.0f, fMovingTime, fDelay);
 		
 		localTweenPosition2.eventReceiver = base.gameObject;
 		localTweenPosition2.callWhenFinished = ((bRight) ? "EndMovingRootUIForShow" : "EndMovingRootUIForHide");
