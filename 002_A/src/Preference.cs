@@ -492,8 +492,8 @@ public class Preference : AbstractSingleton<Preference>
 	 */
 	private void UpdateQualityState()
 	{
-		// CanUseHighQuality returns true, so this always picks QUALITY_NORMAL (level 1).
-		var newQuality = CanUseHighQuality() ? QUALITY_NORMAL : QUALITY_LOW;
+		// Picks QUALITY_NORMAL (level 1) only when the device allows it and the saved setting is high.
+		var newQuality = (CanUseHighQuality() && IsHighQuality()) ? QUALITY_NORMAL : QUALITY_LOW;
 
 		// avoid spam
 		if (QualitySettings.GetQualityLevel() != newQuality) {
