@@ -57,6 +57,8 @@ public class ResourceRepository : AbstractGlobalInstance<ResourceRepository>
             return;
         }
 
+        UpdateAndCacheResourceIfNeeded();
+
         // An asset whose name is already cached is skipped, even if it is a different object.
         if (!_resourceMap.ContainsKey(obj.name))
         {
