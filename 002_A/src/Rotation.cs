@@ -14,10 +14,10 @@ public class Rotation : MonoBehaviour
 	// Update is called once per frame
 	void Update () {
 		Transform trf = transform;
-		Vector3 vRot = trf.localEulerAngles;
+		Vector3 vRot = Vector3.zero;
 		// Adds angleSpeed degrees per second on the chosen axis; unscaled time keeps spinning
 		// while the game is paused.
-		vRot[(int)axis] += angleSpeed * (ignoreTimeScale ? Time.unscaledDeltaTime : Time.deltaTime);
-		trf.localEulerAngles = vRot;
+		vRot[(int)axis] = angleSpeed * (ignoreTimeScale ? Time.unscaledDeltaTime : Time.deltaTime);
+		trf.Rotate(vRot);
 	}
 }
