@@ -711,8 +711,8 @@ public class SceneDialogue : MonoBehaviour
             {
                 stageObject.NowCutScene(true, true);
             }
-            // This runs even when stageObject is null.
-            ControllableObject controllable = stageObject.GetMyPlayer().GetComponent<ControllableObject>();
+            // Without a stageObject there is no player input to lock.
+            ControllableObject controllable = stageObject != null ? stageObject.GetMyPlayer().GetComponent<ControllableObject>() : null;
             if (controllable != null)
             {
                 controllable.EnableInput(false, ControllableObject.DisableInputReason.CUTSCENE_DIALOG);
@@ -835,7 +835,7 @@ public class SceneDialogue : MonoBehaviour
                 stageObject.NowCutScene(true, true);
             }
             yield return new WaitForSeconds(0.2f);
-            ControllableObject controllable = stageObject.GetMyPlayer().GetComponent<ControllableObject>();
+            ControllableObject controllable = stageObject != null ? stageObject.GetMyPlayer().GetComponent<ControllableObject>() : null;
             if (controllable != null)
             {
                 controllable.EnableInput(false, ControllableObject.DisableInputReason.CUTSCENE_DIALOG);
@@ -1078,11 +1078,14 @@ public class SceneDialogue : MonoBehaviour
                 }
             }
             // The type 28 follow-up locks touch and, after 0.5 s, starts guide 50142 on this same
-            // object. It then plays motion 0 on the player's first doctor. instance is not
-            // null-checked here.
+            // object. It then plays motion 0 on the player's first doctor. The touch lock is set
+            // only when a lobby exists.
             if (sceneType == 28)
             {
-                instance.SetTouchLock(true);
+                if (instance != null)
+                {
+                    instance.SetTouchLock(true);
+                }
                 yield return new WaitForSeconds(0.5f);
                 int guideScene = AbstractSingleton<GameDB>.Instance.GetNextScene(50142, 28);
                 if (guideScene != 0)
