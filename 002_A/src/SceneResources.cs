@@ -471,8 +471,14 @@ public partial class SceneResources : AbstractGlobalInstance<SceneResources>
             AbstractSingleton<Logger>.Instance.LOG_WARNING("Try Create Pool But Name is Empty");
             return;
         }
+        GameObject resource = GetResource(resourceName);
+        if (resource == null)
+        {
+            AbstractSingleton<Logger>.Instance.LOG_WARNING("Try Create Pool But Resource is Null : " + resourceName);
+            return;
+        }
         // The key is reduced to the file name so it matches the lookup done in GetObjectFromPool.
-        CreateResourcePoolBody(GetResource(resourceName), Path.GetFileName(resourceName), total);
+        CreateResourcePoolBody(resource, Path.GetFileName(resourceName), total);
     }
 
     private void CreateResourcePoolBody(GameObject resource, string name, int total)
