@@ -37,14 +37,14 @@ public class SettingUILineIcon : MonoBehaviour
 		// takes effect at end of frame, but the maps are emptied now.
 		foreach( var item in m_ToggleTweenAlpha )
 		{
-			Destroy( item.Value.gameObject );
+			Destroy( item.Value.transform.parent.gameObject );
 		}
 		m_ToggleTweenAlpha.Clear();
 		m_UILabel.Clear();
 		
-		// Integer (n + 5) / 6 is already the ceiling of n / 6, e.g. 7 icons give 12 / 6 = 2 rows.
-		int NUMBER_ICON = Mathf.CeilToInt( 
-			( icons.Count + NUMBER_ROW ) / NUMBER_COL ); // row控件
+		// The first row holds six icons and each later row five, e.g. 22 icons give 5 rows.
+		int NUMBER_ICON = icons.Count <= NUMBER_COL ? Mathf.CeilToInt( (float)icons.Count / NUMBER_COL ) :
+			1 + Mathf.CeilToInt( (float)( icons.Count - NUMBER_COL ) / NUMBER_ROW ); // row控件
 		
 		float COL0_POSX 	= 0f;
 		float COL_INTERVAL 	= 75f;
