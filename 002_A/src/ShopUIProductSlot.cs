@@ -6,7 +6,7 @@ public class ShopUIProductSlot : MonoBehaviour
 {
 
 	/// <summary>
-	/// Keyed by ItemType. SetCustomBonus indexes this table directly for positive bonuses.
+	/// Keyed by ItemType. SetCustomBonus looks up this table for positive bonuses.
 	/// </summary>
 	private Dictionary<int, string> CUSTOM_BONUS_SPRITE = new Dictionary<int, string>();
 	private Dictionary<int, Color> PACKAGE_NAME_COLOR = new Dictionary<int, Color>();
@@ -317,8 +317,7 @@ public class ShopUIProductSlot : MonoBehaviour
 						} else {
 							strColor = "[FFFFFF]";
 						}
-						iconAtlas = strColor;
-						uiLabelBonusGrade.text = item.GetTypeName();
+						uiLabelBonusGrade.text = strColor + item.GetTypeName() + "[-]";
 						// The stat group is shown only when the prefab has it. Once shown, it
 						// stays visible until the next call hides it again.
 						if (uiEquipStatRoot != null && item.I_Type1 != (int)EItemType.ACCCLE)
@@ -454,8 +453,7 @@ public class ShopUIProductSlot : MonoBehaviour
 		}
 		#endregion
 
-		// Runs last so that a value set in the equipment branch reaches InitSlot as the icon
-		// override.
+		// Runs last, after the labels and price above are set.
 		InitSlot(_shopData, iconAtlas);
 	}
 
@@ -469,17 +467,17 @@ public class ShopUIProductSlot : MonoBehaviour
 		string typeString = string.Empty;
 		if (_statType == 0)
 		{
-			typeString = "FF8B8B" + _statType + "[-]";
+			typeString = "[FF8B8B]" + _value + "[-]";
 			icon.spriteName = "statIcon20";
 		}
 		else if (_statType > 1)
 		{
-			typeString = "FF8B8B" + _statType + "[-]";
+			typeString = "[FF8B8B]" + _value + "[-]";
 			icon.spriteName = "statIcon19";
 		}
 		else if (_statType < 1)
 		{
-			typeString = "55A7E5" + _statType + "[-]";
+			typeString = "[55A7E5]" + _value + "[-]";
 			icon.spriteName = "statIcon20";
 		}
 
@@ -488,8 +486,7 @@ public class ShopUIProductSlot : MonoBehaviour
 
 	/// <summary>
 	/// A bonus of zero or less clears all three bonus widgets without touching the dictionary. A
-	/// positive bonus needs _type as a key in CUSTOM_BONUS_SPRITE, or the indexer throws
-	/// KeyNotFoundException.
+	/// positive bonus whose _type has no key in CUSTOM_BONUS_SPRITE gets an empty bonus sprite.
 	/// </summary>
 	private void SetCustomBonus(int _bonus, int _type)
 	{
@@ -502,7 +499,8 @@ public class ShopUIProductSlot : MonoBehaviour
 		}
 		else
 		{
-			uiBonusCustom.spriteName = CUSTOM_BONUS_SPRITE[_type];
+			string bonusSprite;
+			uiBonusCustom.spriteName = CUSTOM_BONUS_SPRITE.TryGetValue(_type, out bonusSprite) ? bonusSprite : string.Empty;
 			// A bonus of 15 is shown as "15%".
 			uiLabelBonusCustom.text = string.Format("{0}%", _bonus);
 			uiLabelBonusTitle.text = AbstractSingleton<GameDB>.Instance.GetText(27928);
