@@ -69,7 +69,7 @@ public class SocialExample : MonoBehaviour
 		}
 		scrollPosition1 = GUILayout.BeginScrollView (scrollPosition1, GUILayout.MinWidth(HSPGUI.MenuWidth));
 		{
-			if (HSPGUI.Button ("<< Back")) { GetComponent<RENRELIAExample> ().enabled = RENRELIAExampleSample.isExampleSample; enabled = false; }
+			if (HSPGUI.Button ("<< Back")) { GetComponent<RENRELIAExample> ().enabled = true; enabled = false; }
 		} 
 		
 		GUILayout.Space (RENRELIAExample.ScreenSpace);
