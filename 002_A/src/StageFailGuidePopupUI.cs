@@ -138,7 +138,7 @@ public class StageFailGuidePopupUI : MonoBehaviour
 				{
 					this.scrollMgr.AddOneItem(guide);
 				}
-				this.scrollMgr.SetTotalItemNum(0);
+				this.scrollMgr.SetTotalItemNum(this.guideList.Count);
 			}
 		}
 	}
