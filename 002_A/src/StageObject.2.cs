@@ -37,12 +37,12 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
 				if (ignoreMinCheck)
 				{
 					if (p.Value.GetLogic().IsNetworkSleepMonster())
-						return null;
+						continue;
 				}
 				else
 				{
 					if (distance < sqrMin)
-						return null;
+						continue;
 
 				}
 
@@ -61,7 +61,7 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
 			{
 				var distance = (p.Value.transform.position - center).sqrMagnitude;
 				if (distance < sqrMin)
-					return null;
+					continue;
 
 				if (distance < sqrMax)
 				{
@@ -78,7 +78,7 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
 			{
 				var distance = (p.Value.transform.position - center).sqrMagnitude;
 				if (distance < sqrMin)
-					return null;
+					continue;
 
 				if (distance < sqrMax)
                 {
@@ -92,7 +92,7 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
 			{
 				var distance = (p.Value.transform.position - center).sqrMagnitude;
 				if (distance < sqrMin)
-					return null;
+					continue;
 
 				if (distance < sqrMax)
 				{
@@ -110,7 +110,7 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
 				{
 					var distance = (p2.transform.position - center).sqrMagnitude;
 					if (distance < sqrMin)
-						return null;
+						continue;
 
 					if (distance < sqrMax)
 					{
