@@ -191,7 +191,7 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
         }
         InObjectCheck = false;
 
-        if (m_otherInOut.Count > 700)
+        if (m_otherInOut.Count > 0)
         {
             var newdic = new Dictionary<NetworkObject, bool>(m_otherInOut);
 
@@ -545,7 +545,7 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
     public NetworkObject GetNearlyMonsterNetworkObject(NetworkObject curTarget_, float radius_)
     {
         float radiusSqure = radius_ * radius_;
-        foreach (var item in m_trapByNetID)
+        foreach (var item in m_monByNetID)
         {
             if (curTarget_ == item.Value)
                 continue;
