@@ -47,7 +47,7 @@ public class TeleportObject : MonoBehaviour
 		{
 			if (!animationCompleted)
 			{
-				if (effectState.time >= effectState.clip.length)
+				if (effectState.time >= effectState.clip.length || !effectState.enabled)
 				{
 					animationCompleted = true;
 					AnimationFinished();
@@ -245,7 +245,7 @@ public class TeleportObject : MonoBehaviour
 		{
 			if (sceneCamera != null)
 			{
-				sceneCamera.SetActive(true);
+				sceneCamera.SetActive(false);
 			}
 			
 			if (inEffect != null)
