@@ -131,6 +131,9 @@ public class Thief : AbstractLogic
 		// Show animation outline
 		this.SetOutlineEffect(Varargs.NULL_INT != 0, Color.yellow, Color.red, Varargs.ZERO_INT, Varargs.ZERO_INT, Random.Range(Varargs.ZERO_INT, Varargs.ONE_INT));
 		
+		// The thief is ready, so taps may now collect the reward.
+		_allowTouch = Varargs.ONE_INT != 0;
+		
 		base.Invoke(RUN_AWAY, Varargs.POS_INT);
 		
 		// Starting the coroutine by its name string is what lets StopCoroutine(RUN_AWAY) stop it
