@@ -18,14 +18,14 @@ public class TicketChargeAllCommand : Command
 		switch (result)
 		{
 		case NetworkResult.SUCCESS:			
-			// All three ints are read in wire order even though cash is not used afterwards.
+			// All three ints are read in wire order.
 			int ticketCount = _data.popInt();
 			int cash = _data.popInt();
 			int revivalTicket = _data.popInt();
 			
 			Logger.Instance.DE_LOG(ToString() + " : ticketCount : " + ticketCount);
 			
-			Network.Instance.SetPlayerCash(revivalTicket, true, false);
+			Network.Instance.SetPlayerCash(cash, true, false);
 			Network.Instance.SetPlayerTicketData(ticketCount);
 			// The callback fires only on success. On an error the message is shown, but no
 			// callback follows.
