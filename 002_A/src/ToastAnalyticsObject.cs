@@ -122,6 +122,8 @@ public class ToastAnalyticsObject : MonoBehaviour
 	
 	public static void ConsumeJem( string reason, int jem )
 	{
+		if( !mEnable ){ return; }
+
 		int fusion_id = getFusionID();
         if (Logger.ENABLE_LOG)
 		{
