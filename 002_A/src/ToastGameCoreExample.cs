@@ -200,12 +200,14 @@ public class ToastGameCoreExample : MonoBehaviour
 		if (HSPGUI.Button ("RunReqMapping")){
 			// choosed which type to map
 			var typeName = RENRELIACore.RENRELIAMappingType.USERID;
-			// Only case 0 sets a type explicitly; any other index falls through and keeps USERID,
-			// so the second grid entry still maps as USERID.
+			// Cases 0 and 1 set a type explicitly; any other index falls through and keeps USERID.
 			switch(selectedItem)
 			{
 			case 0:
 				typeName = RENRELIACore.RENRELIAMappingType.USERID;
+				break;
+			case 1:
+				typeName = RENRELIACore.RENRELIAMappingType.TWITTER_USERID;
 				break;
 			default:
 				break;
