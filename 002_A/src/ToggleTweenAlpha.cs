@@ -152,9 +152,8 @@ public class ToggleTweenAlpha : MonoBehaviour {
             tweener.gameObject.SetActive( true );
             tweener.Reset();
             tweener.enabled = false;
-            tweener.eventReceiver = this.gameObject;
-            // Every tweener reports finishing, so the end callback runs once per tweener, not once
-            // per fade.
+            tweener.eventReceiver = ( i == tweenerList.Count - 1 ) ? this.gameObject : null;
+            // Only the last tweener reports finishing, so the end callback runs once per fade.
             tweener.callWhenFinished = isShow ? "EndChangeForShow" : "EndChangeForHide";
             // isQuick uses a zero duration, still going through Play, so the callbacks still
             // arrive.
