@@ -41,7 +41,7 @@ public class ToggleTweenPosition : MonoBehaviour {
         if( isQuick ) {
             currentTweener.Reset();
             currentTweener.position = toShow ? showPos : hidePos;
-            currentTweener.enabled = true;
+            currentTweener.enabled = false;
 
             EndMoving();
             return;
@@ -97,7 +97,7 @@ public class ToggleTweenPosition : MonoBehaviour {
         if( isQuick ) {
             currentTweener.Reset();
             currentTweener.position = toShow ? showPos : hidePos;
-            currentTweener.enabled = true;
+            currentTweener.enabled = false;
             return;
         }
         else {
