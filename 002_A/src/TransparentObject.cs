@@ -104,7 +104,7 @@ public class TransparentObject : MonoBehaviour {
             // fade rate holds even if the wait runs long.
             float addedTime = curTime - prevTime;
             prevTime = curTime;
-            this.curTransparentValue = Mathf.Min(1f, Mathf.Max(0f, this.curTransparentValue + step * addedTime));
+            this.curTransparentValue = Mathf.Min(1f, Mathf.Max(0f, this.curTransparentValue + (period > 0f ? step * addedTime : step)));
             // Clamps at the target so that the exact equality check below can end the loop.
             if (step > 0 && this.curTransparentValue > destAlpha)
             {
@@ -126,9 +126,9 @@ public class TransparentObject : MonoBehaviour {
             yield return new WaitForSeconds(1.0f);
         }
 
-        // Original materials are restored only on a fade to fully invisible or before
-        // self-destroy; a partial or full fade-in keeps the transparent shader.
-        if (this.curTransparentValue == 0f || destroyAfterFinished)
+        // Original materials are restored only on a fade back to full opacity or before
+        // self-destroy; a partial fade or a fade to invisible keeps the transparent shader.
+        if (this.curTransparentValue == 1f || destroyAfterFinished)
         {
             this.SwitchTransarentMode(false);
         }
