@@ -157,6 +157,8 @@ public class UIPlayerInfo : MonoBehaviour
         // The front bar jumps at once; only the back bar drains, leaving a visible strip of lost
         // health.
         hpProgressBar.fillAmount = hpRatio;
+        if (null == hpProgressBarBack)
+            yield break;
 
         // On healing the back bar is raised to the new ratio, so the loop below does not run.
         if (hpProgressBarBack.fillAmount <= hpRatio)
