@@ -210,6 +210,8 @@ public class UI_TweenAlpha : MonoBehaviour
 	
 	private bool alreadyFinishedProcess = false;
 	
+	private bool isFadingOut = false;
+	
 	private void Awake()
 	{
 
@@ -230,9 +232,9 @@ public class UI_TweenAlpha : MonoBehaviour
 		// initFadeOutDelay after the fade-in.
 		this.autoFadeOutDelay = isFadeOut ? 0.0f : initFadeOutDelay;
 		
-		AddAlphaComponent(gameObject);
-		
 		ResetHandler();
+		
+		AddAlphaComponent(gameObject);
 		
 		if (isApplyToChild)
 		{
@@ -286,8 +288,12 @@ public class UI_TweenAlpha : MonoBehaviour
 		autoFadeOutDelay = 0.0f;
 		
 		// from and to are kept so FinishedFadeOut can restore the settings for the next fade-in.
-		originalFrom = from;
-		originalTo = to;
+		if (!isFadingOut)
+		{
+			originalFrom = from;
+			originalTo = to;
+			isFadingOut = true;
+		}
 		
 		TweenAlpha tween = GetComponent<TweenAlpha>();
 		if (tween != null)
@@ -314,9 +320,13 @@ public class UI_TweenAlpha : MonoBehaviour
 	private void ResetHandler()
 	{
 		// Cancels an automatic fade-out that is still waiting so it cannot fire after a restart.
-		CancelInvoke("FadeOutForInvoke");
+		CancelInvoke("FadeOut");
 		
 		TweenAlpha ta = GetComponent<TweenAlpha>();
+		if (ta == null)
+		{
+			return;
+		}
 		ta.alpha = from;
 		ta.eventReceiver = null;
 		ta.callWhenFinished = null;
@@ -333,6 +343,7 @@ public class UI_TweenAlpha : MonoBehaviour
 		
 		from = originalFrom;
 		to = originalTo;
+		isFadingOut = false;
 		
 		if (fadeOutThenHidePos)
 		{
