@@ -26,6 +26,7 @@ public class UI_BounceScale : MonoBehaviour {
 #region INTERFACE
     public void PlayTweenScaleBounce()
     {
+        bounceCount = 0;
         currentFrom = from;
         currentTo = to;
         // Shrinking tweens use diminishTime, growing ones expandTime, judged by the x scale only.
