@@ -16,6 +16,7 @@ public class UI_ProgressFixedValue : MonoBehaviour {
 	private float stopRatio;
 	
 	private float time;
+	private bool hasValues;
 	
 	private void Awake()
 	{		
@@ -29,6 +30,7 @@ public class UI_ProgressFixedValue : MonoBehaviour {
 		this.startRatio = startRatio;
 		this.stopRatio = stopRatio;
 		this.addRatioUnit = addRatioUnit;
+		hasValues = true;
 		currentRatio = startRatio;
 		
 		if(start)
@@ -95,6 +97,9 @@ public class UI_ProgressFixedValue : MonoBehaviour {
 	{
 		// Re-enabling restarts from startRatio using the last stored values, not from where it
 		// stopped.
-		SetProgressValue(startRatio, stopRatio, addRatioUnit, time, true);
+		if(hasValues)
+		{
+			SetProgressValue(startRatio, stopRatio, addRatioUnit, time, true);
+		}
 	}
 }
