@@ -15,15 +15,15 @@ public class UI_RandomScaleAnimCurve : MonoBehaviour {
 	
 	private void Awake()
 	{
-		if(null != curve1)
+		if(null != curve1 && curve1.length > 0)
 		{
 			curveList.Add(curve1);
 		}
-		if(null != curve2)
+		if(null != curve2 && curve2.length > 0)
 		{
 			curveList.Add(curve2);
 		}
-		if(null != curve3)
+		if(null != curve3 && curve3.length > 0)
 		{
 			curveList.Add(curve3);
 		}
