@@ -251,9 +251,9 @@ public class UI_TweenScaleButton : MonoBehaviour
 				widget.alpha = preAlpha;
 			}
 
-			// Any call that finds widgets keeps the dimmed flag on, even SetDimmed(false), so
-			// OnEnable dims the button again.
-			setDimmedKeep = true;
+			// The dimmed flag follows the last call, so OnEnable dims the button again only if
+			// it was left dimmed.
+			setDimmedKeep = set;
 		}
 		else
 		{
