@@ -15,8 +15,12 @@ public class UpsightEvent : MonoBehaviour {
 
 	public UpsightEvent()
 	{
+	}
+
+	void Awake()
+	{
 		// A zero tutorial play status turns on automatic sending for this instance.
-		sendAfterShown = (PlayerPrefs.GetInt("Tuto_PlayStatus") == 0);
+		if(PlayerPrefs.GetInt("Tuto_PlayStatus") == 0)		sendAfterShown = true;
 	}
 	// Use this for initialization
 	void Start () {
@@ -89,8 +93,9 @@ public class UpsightEvent : MonoBehaviour {
 	}
 
 	void OnDisable () {
+		bool pending = IsInvoking("SendData");
 		CancelInvoke("SendData");
-		if(!sendAfterShown) return;
+		if(!sendAfterShown || !pending) return;
 		// A show of 0.5 seconds or less is not reported on disable.
 		if( Time.realtimeSinceStartup - showTime <= UPSIGHT_TO_PR_LIMIT )return;
 		SendData();
