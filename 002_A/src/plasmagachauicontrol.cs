@@ -323,7 +323,7 @@ public class PlasmaGachaUIControl : AbstractGlobalInstance<PlasmaGachaUIControl>
         }
 
         // Reapplies the current selection mark after the list was rebuilt.
-        this.scrollUIManager.SetTotalItemNum(0);
+        this.scrollUIManager.SetTotalItemNum();
         this.scrollUIManager.SetSelectedItem(this.selectedItem);
     }
 
@@ -409,7 +409,7 @@ public class PlasmaGachaUIControl : AbstractGlobalInstance<PlasmaGachaUIControl>
                 this.analyzingItemLevelText.text = equipItem.I_Level.ToString();
 
                 // set grade.
-                int gradeColorIndex = Mathf.Min(CONSTANTS.ITEM_GRADE_COLOR.Length, Mathf.Max(0, equipItem.I_Grade));
+                int gradeColorIndex = Mathf.Min(CONSTANTS.ITEM_GRADE_COLOR.Length - 1, Mathf.Max(0, equipItem.I_Grade));
 
                 Color gradeTextColor = CONSTANTS.ITEM_GRADE_COLOR[gradeColorIndex];
                 // The key is built from the number, for example grade 3 gives "3_GRADE".
