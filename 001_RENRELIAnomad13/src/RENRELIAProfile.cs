@@ -76,10 +76,9 @@ public class RENRELIAProfile : System.IDisposable {
 		string dateTime = Util.GetSystemString(renrelia_profile_getLastLoginDate(profileNum));
 		DateTime d;
 		d = new DateTime();
-		// The null format provider means the current culture, but this all-digit pattern has no
-		// culture-dependent parts. The result has DateTimeKind Unspecified, so no time zone is
-		// applied.
-		d = DateTime.ParseExact(dateTime, "yyyyMMddHHmmss", null);
+		// The invariant culture reads the year as a Gregorian year whatever calendar the current
+		// culture uses. The result has DateTimeKind Unspecified, so no time zone is applied.
+		d = DateTime.ParseExact(dateTime, "yyyyMMddHHmmss", System.Globalization.CultureInfo.InvariantCulture);
 		return d;
 	}
 	
