@@ -77,9 +77,9 @@ using EVDANO.Renrelia;
             string strDate = Util.GetSystemString(renrelia_gameLog_getFirstPlayedDate(gameLogNum));
             DateTime date = new DateTime();
             // ParseExact throws FormatException if the string does not match yyyyMMddHHmmss
-            // exactly, and ArgumentNullException on null. With a null provider the current culture
-            // is used, and the result has Kind Unspecified.
-            date = System.DateTime.ParseExact(strDate, "yyyyMMddHHmmss", null);
+            // exactly, and ArgumentNullException on null. The invariant culture reads the year as a
+            // Gregorian year, and the result has Kind Unspecified.
+            date = System.DateTime.ParseExact(strDate, "yyyyMMddHHmmss", System.Globalization.CultureInfo.InvariantCulture);
             return date;
         }
 		
@@ -92,7 +92,7 @@ using EVDANO.Renrelia;
             string strDate = Util.GetSystemString(renrelia_gameLog_getLastPlayedDate(gameLogNum));
             DateTime date = new DateTime();
             // Same format and the same exceptions as GetFirstPlayedDate.
-            date = System.DateTime.ParseExact(strDate, "yyyyMMddHHmmss", null);
+            date = System.DateTime.ParseExact(strDate, "yyyyMMddHHmmss", System.Globalization.CultureInfo.InvariantCulture);
             return date;
         }
 		
