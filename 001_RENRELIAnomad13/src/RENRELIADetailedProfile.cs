@@ -95,9 +95,9 @@ public class RENRELIADetailedProfile : IDisposable
     {
         string result = Util.GetSystemString(RENRELIADetailedProfile.renrelia_detailedProfile_getPunishmentEndDate(this.detailedProfileNum, (int)type));
         DateTime dateTime = new DateTime();
-        // ParseExact throws a FormatException on an empty or differently shaped string; the null
-        // provider uses the current culture.
-        dateTime = DateTime.ParseExact(result, "yyyyMMddHHmmss", null);
+        // ParseExact throws a FormatException on an empty or differently shaped string; the
+        // invariant culture reads the year as a Gregorian year.
+        dateTime = DateTime.ParseExact(result, "yyyyMMddHHmmss", System.Globalization.CultureInfo.InvariantCulture);
         return dateTime;
     }
 
