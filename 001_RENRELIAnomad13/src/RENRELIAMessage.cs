@@ -88,7 +88,7 @@ public class RENRELIAMessage : IDisposable
 		string sendedDateString = Util.GetSystemString(renrelia_message_getSendedDate(messageNum));
 
 		DateTime sendedDate = new DateTime();
-		sendedDate = DateTime.ParseExact(sendedDateString, "yyyyMMddHHmmss", null);
+		sendedDate = DateTime.ParseExact(sendedDateString, "yyyyMMddHHmmss", System.Globalization.CultureInfo.InvariantCulture);
 
 		return sendedDate;
 	}
