@@ -730,7 +730,7 @@ namespace EVDANO.Renrelia
                 // ParseExact needs exactly 14 digits, for example "20240102030405" gives 2 Jan
                 // 2024 03:04:05. This runs before the result code is checked, so an empty or
                 // malformed time on a failed call throws, and the callback is never called.
-                utcDateTime = DateTime.ParseExact (serverUtc, "yyyyMMddHHmmss", null);
+                utcDateTime = DateTime.ParseExact (serverUtc, "yyyyMMddHHmmss", System.Globalization.CultureInfo.InvariantCulture);
 
                 RENRELIAResult result = new RENRELIAResult(resultCode);
                 if(result.IsSuccess()){
