@@ -26,6 +26,8 @@ public class AIStateTransitionCheckRescue : AIStateTransition {
 		List<NetworkObject> list = logic.stageObject.GetNearObjects (ComponentType.Jail, ref position, DISTANCE_TO_FIND_ENEMY, DO_NOT_CONSIDER_HEIGHT_WHEN_SEARCHING, LEVEL_RANGE_ATTACK, MonsterLogic.MobType.Null);
 		if (list != null && list.Count > 0) {
 			PartnerLogic partnerLogic = logic.GetComponent<PartnerLogic> ();
+			if (partnerLogic == null)
+				return null;
 			MovableObject hisMovableObject = partnerLogic.GetMovableObject ();
 			for (int i = 0; i < list.Count; ++i) {
 				NetworkObject networkObject = list [i];
