@@ -73,11 +73,11 @@ public class RENRELIAFacebook {
 	public static void UploadScreenShot(bool doAuthentication, string message, RENRELIAFacebook.RENRELIAFacebookUploadScreenShotCB callback) {
 		RENRELIALog.Debug(string.Format("Upload screenshot. Do auth : {0}, message : {1}", doAuthentication, message));
 		// The screenshot is written before the bridge call because the native side uploads the
-		// saved file. Unity writes it asynchronously, so it may not exist yet when the bridge call
-		// runs.
+		// saved file. Unity writes it at the end of the frame, so the bridge call is deferred until
+		// the next frame.
 		Application.CaptureScreenshot("facebookScreenShot.png");
 		int handlerNum = RENRELIACallbackHandler.RegisterCallback(callback);
-		renrelia_facebook_uploadScreenShot(doAuthentication, message, handlerNum);
+		RENRELIAFacebookCaptureWaiter.Run(() => renrelia_facebook_uploadScreenShot(doAuthentication, message, handlerNum));
 	}
 	
 	public interface RENRELIAFacebookFeedByUICB {
@@ -105,7 +105,26 @@ public class RENRELIAFacebook {
 		// to show.
 		Application.CaptureScreenshot("facebookScreenShot.png");
 		int handlerNum = RENRELIACallbackHandler.RegisterCallback(callback);
-		renrelia_facebook_uploadScreenShotByUI(doAuthentication, message, handlerNum);
+		RENRELIAFacebookCaptureWaiter.Run(() => renrelia_facebook_uploadScreenShotByUI(doAuthentication, message, handlerNum));
+	}
+
+	private class RENRELIAFacebookCaptureWaiter : MonoBehaviour {
+		private static RENRELIAFacebookCaptureWaiter instance;
+
+		public static void Run(System.Action action) {
+			if (instance == null) {
+				GameObject go = new GameObject("RENRELIAFacebookCaptureWaiter");
+				Object.DontDestroyOnLoad(go);
+				instance = go.AddComponent<RENRELIAFacebookCaptureWaiter>();
+			}
+			instance.StartCoroutine(instance.RunAfterCapture(action));
+		}
+
+		private System.Collections.IEnumerator RunAfterCapture(System.Action action) {
+			yield return new WaitForEndOfFrame();
+			yield return null;
+			action();
+		}
 	}
 
 	public interface RENRELIAFacebookUploadImageByUICB {
