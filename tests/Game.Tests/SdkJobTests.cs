@@ -297,6 +297,8 @@ namespace Game.Tests
             Sdk.Start();
             Calls calls = new Calls();
             RENRELIAFacebook.UploadScreenShotByUI(true, "look", calls);
+            // The upload waits a frame for the capture to be written, then the answer comes.
+            Sdk.Reply();
             Sdk.Reply();
             Assert.True(calls.Arg<RENRELIAResult>("OnImageUpload", 0).IsSuccess());
         }
@@ -321,6 +323,28 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AMailsDateKeepsItsYearOnADeviceWithTheThaiCalendar()
+        {
+            Sdk.Start();
+            Sdk.LogIn();
+            long me = RENRELIACore.GetInstance().GetMemberNo();
+            Calls calls = new Calls();
+            System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
+            System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("th-TH");
+            try
+            {
+                RENRELIAGameMail.SendGameMail(me, 1, "hello", calls);
+                Sdk.Reply();
+                RENRELIAGameMail mail = calls.Arg<RENRELIAGameMail>("OnGameMailSend", 0);
+                Assert.Equal(DateTime.UtcNow.Year, mail.GetSentDate().Year);
+            }
+            finally
+            {
+                System.Globalization.CultureInfo.CurrentCulture = culture;
+            }
+        }
+
+        [Fact]
         public void AReportedScoreIsRankedFirst()
         {
             Sdk.Start();
@@ -338,6 +362,21 @@ namespace Game.Tests
             RENRELIAScore mine = calls.Arg<RENRELIAScore>("OnScoresReceive", 0);
             Assert.Equal(1, mine.GetGrade());
             Assert.Equal(1500, mine.GetScore());
+        }
+
+        [Fact]
+        public void AFractionalScoreIsRankedWithItsFraction()
+        {
+            Sdk.Start();
+            Sdk.LogIn();
+            Calls calls = new Calls();
+            RENRELIARanking.ReportRankingScore(1500.5, 2, "x", calls);
+            RENRELIARanking.LoadRanking(1, 2, calls);
+            Sdk.Reply();
+            RENRELIARanking ranking = calls.Arg<RENRELIARanking>("OnRankingLoad", 0);
+            ranking.QueryScoresByScope(RENRELIARanking.RENRELIARankingScope.RENRELIA_RANKINGSCOPE_ALL, RENRELIARanking.RENRELIARankingPeriod.RENRELIA_RANKINGPERIOD_TOTAL, 0, 10, calls);
+            Sdk.Reply();
+            Assert.Equal(1500.5, calls.Arg<RENRELIAScore>("OnScoresReceive", 0).GetScore());
         }
 
         [Fact]
