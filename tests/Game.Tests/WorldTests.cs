@@ -66,6 +66,35 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AnObjectMadeTransparentAtOnceStaysSeeThrough()
+        {
+            // As the player makes a static object that blocks its view transparent: alpha 0 at once
+            // (period 0); it stays on the transparent shader.
+            EngineLoop.Reset();
+            var wall = new GameObject("wall");
+            Renderer renderer = wall.AddComponent<Renderer>();
+            renderer.material.color = Color.white;
+            wall.AddComponent<TransparentObject>().StartTransparent(0f, 0f, false);
+            EngineLoop.RunFrames(120);
+
+            Assert.Equal(0f, renderer.material.color.a);
+            Assert.Equal(3000, renderer.material.renderQueue);
+        }
+
+        [Fact]
+        public void AMaterialFadedInEndsAtItsFullAlpha()
+        {
+            EngineLoop.Reset();
+            var body = new GameObject("body");
+            Renderer renderer = body.AddComponent<Renderer>();
+            renderer.material.color = Color.white;
+            body.AddComponent<MaterialController>().Fade(true, 0.5f);
+            EngineLoop.RunFrames(60);
+
+            Assert.Equal(1f, renderer.material.color.a);
+        }
+
+        [Fact]
         public void TheIntroScenesAdXManagerReportsTheFirstPlayToKontagent()
         {
             var options = UnityPlayer.Options.Parse(new[]
