@@ -193,6 +193,7 @@ public partial class AbstractLogic : MonoBehaviour
 		if (movableObject != null)
 		{
 			movableObject.Enable(true);
+			movableObject.SetCanNotMove(false);
 		}
 	}
 
