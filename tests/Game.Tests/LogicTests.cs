@@ -19,6 +19,7 @@ namespace Game.Tests
     /// auto play aims the player at the monster next to it and goes on to attack it; a stage
     /// player wakes with its after-death steps and plays on alive; empty skill slots look up no skill;
     /// auto play's normal attacks (the class's attack skill) take the monster's HP down to its death;
+    /// a chase's destination stops its distance short of the target;
     /// a monster's death lets go of the player that aimed at it.
     /// </summary>
     [Collection("EngineLoop")]
@@ -349,6 +350,23 @@ namespace Game.Tests
             // The attacks go on until the monster has no HP left.
             EngineLoop.RunFrames(30);
             Assert.Equal(0, stats.GetHP());
+        }
+
+        [Fact]
+        public void AChasersDestinationStopsItsDistanceShortOfTheTarget()
+        {
+            // A chase asks the mover for a spot 2 short of where its target stands (the stage's
+            // ground is open, so the path there is straight).
+            StageObject stage = StartStage(10001);
+            AbstractLogic player = stage.GetMyPlayer();
+            EngineLoop.RunFrames(5);
+            Vector3 target = player.transform.position + new Vector3(10f, 0f, 0f);
+
+            bool found;
+            Vector3 destination = player.GetComponent<MovableObject>().GetPosOnMap(target, 2f, out found);
+
+            Assert.True(found);
+            Assert.True(Vector3.Distance(target - new Vector3(2f, 0f, 0f), destination) < 0.01f, destination + " from " + player.transform.position);
         }
 
         [Fact]
