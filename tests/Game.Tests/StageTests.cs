@@ -102,6 +102,17 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AClearedScenarioStagesResultShowsItsVictoryPanel()
+        {
+            // A scenario stage is no boss, arena or Arutega stage: its result panel shows its victory banner,
+            // its stars, its timer and its item box.
+            Transform result = ClearedStagesResult().FindChild("ui_result/Result");
+            Assert.True(result.gameObject.activeInHierarchy);
+            Assert.True(result.FindChild("ResultVictory").gameObject.activeInHierarchy);
+            Assert.True(result.FindChild("Star").gameObject.activeInHierarchy);
+        }
+
+        [Fact]
         public void AClearedStageShowsItsResultAndGoesBackToTheLobby()
         {
             Transform gains = ClearedStagesResult().FindChild("ResultUI");
@@ -255,6 +266,33 @@ namespace Game.Tests
                 stage.FinishMission(false, MissionManager.FinishReason.PLAYER_DEATH, null);
 
                 Assert.Equal(CONSTANTS.ARENA_BATTLE_RESULT_LOSE, Received(server, PROTOCOL.ARENA_FINISH).Last());
+            }
+        }
+
+        [Fact]
+        public void TheArenasEndShowsItsResultMessageOnTheHUD()
+        {
+            using (var server = new GameServer())
+            {
+                StartOnline(server);
+                Network.Instance.ArenaStart(777, "arena-key", null);
+                MainManager.Instance.stageType = Definitions.STAGE_TYPE_ARENA;
+                MainManager.Instance.enteringStage = Definitions.STAGE_MARKET;
+                MainManager.Instance.EnterStage(GameMode.COMMON_STAGE);
+                EngineLoop.RunFrames(90);
+
+                StageObject stage = AbstractGlobalInstanceWithMission<StageObject>.GetGlobalInstance();
+                stage.GetMyPlayer().BeDead();
+                EngineLoop.RunFrames(90);
+                stage.FinishMission(false, MissionManager.FinishReason.PLAYER_DEATH, null);
+                EngineLoop.RunFrames(30);
+
+                // The loss's message popup shows its background and its message, fading in.
+                InGameUIPropMessagePopup popup = GameObject.Find("InGameUI/PropMessagePopups").GetComponentsInChildren<InGameUIPropMessagePopup>()
+                    .Single(p => p.messageLabel.text.Contains(CONSTANTS.STR_ARENABATTLE_END_FAIL));
+                Assert.True(popup.messageBG.activeInHierarchy);
+                Assert.True(popup.messageLabel.gameObject.activeInHierarchy);
+                Assert.True(popup.messageBG.GetComponent<UISprite>().alpha > 0f);
             }
         }
 
