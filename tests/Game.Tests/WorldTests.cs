@@ -29,6 +29,26 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheFollowCamerasQKeyLowersItToItsNewHeightAboveItsTarget()
+        {
+            EngineLoop.Reset();
+            var target = new GameObject("player");
+            var camera = new GameObject("camera");
+            camera.transform.position = new Vector3(0f, 13f, -30f);
+            camera.SetActive(false);
+            camera.AddComponent<CameraFollow2>().objectToFollow = target;
+            camera.SetActive(true);
+            EngineLoop.RunFrame();
+
+            // Q takes the height from 13 down by 8: the camera stands its distance behind the target, 5 above it.
+            EngineLoop.PressKey(KeyCode.Q);
+            EngineLoop.RunFrames(2);
+
+            Assert.Equal(5f, camera.GetComponent<CameraFollow2>().height);
+            Assert.Equal(new Vector3(0f, 5f, -30f), camera.transform.position);
+        }
+
+        [Fact]
         public void AToggleTweenFadesItsWidgetsOutAndHidesThemThenShowsThemAgain()
         {
             EngineLoop.Reset();
