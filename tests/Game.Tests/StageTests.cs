@@ -344,6 +344,24 @@ namespace Game.Tests
             Assert.Equal(4, dungeon.GetComponent<MissionManager>().m_listProceedingMission[0].GetCurrentScore());
         }
         [Fact]
+        public void AnUnlimitedDungeonMonsterThatCameOutOfItsGateIsNotPutBackThere()
+        {
+            StageObject stage = StartStage(1);
+            MonsterLogic monster = null;
+            for (int n = 0; n < 120 && monster == null; n++)
+            {
+                EngineLoop.RunFrame();
+                monster = Object.FindObjectsOfType<MonsterLogic>().FirstOrDefault(m => m.gameObject.activeInHierarchy);
+            }
+            Vector3 gate = monster.transform.position;
+
+            // Moved away from its gate, it stays away over the dungeon's next half-second checks.
+            monster.transform.position = gate + new Vector3(30f, 0f, 0f);
+            EngineLoop.RunFrames(60);
+            Assert.NotEqual(gate, monster.transform.position);
+        }
+
+        [Fact]
         public void TheGoldADungeonMonsterDropsFliesToTheHUDsGoldCounter()
         {
             StageObject stage = StartStage(1);
