@@ -204,6 +204,17 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheQualitySettingTurnedOffLowersTheRenderingQuality()
+        {
+            ToLobby();
+            Preference.Instance.SetQuality(false);
+            Assert.Equal(Preference.QUALITY_LOW, QualitySettings.GetQualityLevel());
+
+            Preference.Instance.SetQuality(true);
+            Assert.Equal(Preference.QUALITY_NORMAL, QualitySettings.GetQualityLevel());
+        }
+
+        [Fact]
         public void TheCharacterCreationSendsTheNamedCharacterAndTakesTheLoginsReply()
         {
             using (var server = new GameServer())
