@@ -571,7 +571,7 @@ public class PlasmaSmeltUIControl : AbstractGlobalInstance<PlasmaSmeltUIControl>
 			scrollPartManager.SetItem(dd, ableToWash );
 		}
 		
-		scrollPartManager.SetTotalItemNum(0);
+		scrollPartManager.SetTotalItemNum();
 		
 		scrollPartManager.SetSelectedItem(selectedItem);
 	}
