@@ -138,6 +138,20 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheProduceDoctorsScreenTouchedAgainStillListsWhatItMakes()
+        {
+            PlasmaFusionUIControl lab = Lab();
+            lab.TouchDoctorIcon(1, null);
+            EngineLoop.RunFrames(30);
+
+            // The doctor touched again refreshes the open screen's list.
+            lab.TouchDoctorIcon(1, null);
+            EngineLoop.RunFrames(30);
+            ItemScrollManager list = Object.FindObjectOfType<PlasmaProduceUIControl>().produceScrollManager.GetComponent<ItemScrollManager>();
+            Assert.Contains(list.GetShownItem().Values, row => row != null);
+        }
+
+        [Fact]
         public void TheAnalysisDoctorsScreenTakesTheItemItIsOpenedWithAndItsOpenButtonSendsTheAnalysis()
         {
             using (var server = new GameServer())
@@ -295,6 +309,15 @@ namespace Game.Tests
 
             Assert.Equal(GameDB.GetLocalizedString("WARRING_MSG_01"),
                 GameObject.Find("Managers/Common_GUI/CommonMessageBoxPanel/Label").GetComponent<UILabel>().text);
+        }
+
+        [Fact]
+        public void TheItemUpgradeDoctorsScreenShowsItsBaseInfoInPlace()
+        {
+            PlasmaFusionUIControl lab = Lab();
+            CommonItem sword;
+            PlasmaItemUpgradeUIContorl upgrade = SwordAtDoctor<PlasmaItemUpgradeUIContorl>(lab, 21, out sword);
+            Assert.Equal(Vector3.zero, upgrade.transform.FindChild("BaseInfo").localPosition);
         }
 
         [Fact]
