@@ -164,6 +164,26 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AGainPopupsHandlerRunsOnItsOwnCloseAndNotAgainOnALaterPopupsClose()
+        {
+            ToLobby();
+            ReplyWatcher gain = new GameObject("Gain").AddComponent<ReplyWatcher>();
+            CommonGUIControl common = MainManager.Instance.GetCommonGUIControl();
+            common.ShowGainItemPopup(CONSTANTS.REWARD_GOLD, 100, null, null, new CallbackHandler(gain.gameObject, "OnReply"));
+            PlasmaCompletePopupUIControl popup = Shown<PlasmaCompletePopupUIControl>();
+            UICamera.Tap(popup.transform.FindChild("Info_Node/OKButton").gameObject);
+            Assert.Equal(true, gain.Got);
+
+            gain.Got = null;
+            // A lab's produce result, shown and closed after it.
+            common.ShowProduceCompletePopup(new CommonItem { slot = 30, itemid = 3001, count = 1 });
+            Shown<PlasmaCompletePopupUIControl>();
+            UICamera.Tap(popup.transform.FindChild("Info_Node/OKButton").gameObject);
+            Assert.False(popup.IsShown());
+            Assert.Null(gain.Got);
+        }
+
+        [Fact]
         public void TheChatWindowSendsTheTypedLine()
         {
             using (var server = new GameServer())
