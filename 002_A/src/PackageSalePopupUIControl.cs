@@ -40,7 +40,8 @@ public class PackageSalePopupUIControl : MonoBehaviour {
     
 	public void SetProductList( List<SShopData> productList )
     {
-		m_ShopDataList.Clear();
+		if (!ReferenceEquals(m_ShopDataList, productList))
+			m_ShopDataList.Clear();
         m_ShopDataList = productList;
 
         // Slots with no matching product are hidden, so an empty list hides all three.
