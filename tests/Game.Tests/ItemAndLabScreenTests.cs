@@ -95,6 +95,41 @@ namespace Game.Tests
             }
         }
 
+        [Fact]
+        public void APartnerGachaCardTheServerFailedToRemoveStaysFaceUpAndARemovedOneTurnsDown()
+        {
+            using (var server = new GameServer())
+            {
+                Lobby();
+                Connect(server);
+                Network.Instance.GetMyInfo().partnerGachaData = new[] { "1,1", "2,1", "3,1", "1,2", "2,2", "3,2" };
+                UnityPlayer.Player.Tap("LobbyUIControl/HomeUI/ShopButton");
+                EngineLoop.RunFrames(30);
+                UnityPlayer.Player.Tap("Managers/Common_GUI/UI_Shop(Clone)/Anchor_1_MC/bg_panel/Group_Tab/TweenColor_Tab_7/7");
+                EngineLoop.RunFrames(60);
+                PartnerGachaUIControl gacha = Object.FindObjectOfType<PartnerGachaUIControl>();
+                GameObject card = gacha.GetComponentsInChildren<CommonUIPartnerIcon>().First().gameObject;
+                // The remove button, a tap on the card and the popup's OK send the remove; the reply's callback follows.
+                void Remove(object reply)
+                {
+                    UnityPlayer.Player.Tap("Managers/Common_GUI/UI_GachaMultiple(Clone)/box_select_card/btn_remove");
+                    UICamera.Tap(card);
+                    EngineLoop.RunFrame();
+                    UnityPlayer.Player.Tap("Managers/Common_GUI/CommonPopupUI/PopupBg/BtnOk");
+                    EngineLoop.RunFrame();
+                    Network.Instance.CallbackServerResponse(PROTOCOL.ReqShopBuyItem, reply);
+                    EngineLoop.RunFrame();
+                }
+
+                Remove(FLASH_ERR.ERR_FAIL);
+                Assert.True(card.activeInHierarchy);
+
+                // A success hands on the shop id of the reply (ShopBuyItemCommand).
+                Remove(301);
+                Assert.False(card.activeInHierarchy);
+            }
+        }
+
         /// <summary>The lobby with the lab's hall (PlasmaFusion), whose doctors open the lab's screens through its fusion UI.</summary>
         static PlasmaFusionUIControl Lab()
         {
