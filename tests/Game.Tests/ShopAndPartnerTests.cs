@@ -115,6 +115,24 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AJoinedPartnerTakesTheBattleSlotOfThePartnerOfItsClass()
+        {
+            Lobby();
+            // Class 1 in the first slot, another class (2) in the second, and a free one of class 1.
+            Player first = new Player { uuiddb = 11, byClass = 1, level = 3, status = 1, battleslot = 1 };
+            Player second = new Player { uuiddb = 12, byClass = 2, level = 3, status = 1, battleslot = 2 };
+            Player free = new Player { uuiddb = 13, byClass = 1, level = 7 };
+            Network.Instance.GetMyInfo().partners = new[] { first, second, free };
+
+            // The join with no slot given, as the partners screen's join button asks for it.
+            Assert.True(PartnerUIControl.JoinCombatPartnerBody(free, 0, false));
+
+            Assert.Equal(1, free.battleslot);
+            Assert.Equal(0, first.battleslot);
+            Assert.Equal(2, second.battleslot);
+        }
+
+        [Fact]
         public void ThePartnersScreensModelRunsItsLogicAtThePartnersClassAndLevel()
         {
             Lobby();
@@ -168,6 +186,29 @@ namespace Game.Tests
 
             Assert.Null(Object.FindObjectOfType<LimitedSalePopupUIControl>());
             Assert.True(AbstractGlobalInstance<ShopUIControl>.GetGlobalInstance().IsShown());
+        }
+
+        [Fact]
+        public void ALimitedSaleShownAgainByTheNextShopCheckKeepsItsProducts()
+        {
+            Lobby();
+            AbstractSingleton<Preference>.Instance.SetLimitedProductPopupShowTime(false);
+            LobbyUIControl lobby = Object.FindObjectOfType<LobbyUIControl>();
+            // Two shop checks, as above, the second while the first one's limited sale is still open.
+            for (int check = 0; check < 2; ++check)
+            {
+                lobby.StartLobbyActiveEvent(false);
+                Network.Instance.SetShopOpenList(new List<ShopOpenCommand.ShopOpenResult>
+                {
+                    new ShopOpenCommand.ShopOpenResult(3, 0), new ShopOpenCommand.ShopOpenResult(4, 0),
+                });
+                Network.Instance.SetActiveEventList(new List<EventActiveListCommand.EventListResult>());
+                EngineLoop.RunFrames(60);
+            }
+
+            LimitedSalePopupUIControl popup = Object.FindObjectOfType<LimitedSalePopupUIControl>();
+            Assert.True(popup.IsShown());
+            Assert.Equal(2, popup.GetComponentsInChildren<ShopUIProductSlot>().Count(s => s.gameObject.activeSelf));
         }
 
         [Fact]
