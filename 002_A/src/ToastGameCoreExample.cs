@@ -165,7 +165,7 @@ public class ToastGameCoreExample : MonoBehaviour
 		{
 			// Back hands control to the main menu only in the sample build; this screen switches
 			// itself off either way.
-			if (HSPGUI.Button ("<< Back")) { GetComponent<RENRELIAExample> ().enabled = RENRELIAExampleSample.isExampleSample; enabled = false; }
+			if (HSPGUI.Button ("<< Back")) { GetComponent<RENRELIAExample> ().enabled = true; enabled = false; }
 		}
 		#region ここからメニューの追加
 
