@@ -101,6 +101,28 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheLobbysPopupCheckOffersTheStageFailGuideAfterALostStageAndNotAfterAWonOne()
+        {
+            LobbyUIControl lobby = OpenLobby();
+            MainManager main = AbstractSingleton<MainManager>.Instance;
+            // A won stage leaves Win (CloseStage) or Clear (the result screen's finish).
+            foreach (MainManager.LastStageResult won in new[] { MainManager.LastStageResult.Win, MainManager.LastStageResult.Clear })
+            {
+                main.stageResultWin = won;
+                lobby.CheckPopupBody();
+                UnityEngine.StandIn.EngineLoop.RunFrames(2);
+                StageFailGuidePopupUI guide = Object.FindObjectOfType<StageFailGuidePopupUI>();
+                Assert.True(guide == null || !guide.IsShown());
+            }
+
+            main.stageResultWin = MainManager.LastStageResult.Fail;
+            lobby.CheckPopupBody();
+            UnityEngine.StandIn.EngineLoop.RunFrames(2);
+            Assert.True(Object.FindObjectOfType<StageFailGuidePopupUI>().IsShown());
+            Assert.Equal(MainManager.LastStageResult.None, main.stageResultWin);
+        }
+
+        [Fact]
         public void ALockedWorldTakesNoTapAndItsStagesStayShut()
         {
             OpenLobby();
