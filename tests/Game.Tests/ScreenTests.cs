@@ -123,6 +123,21 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheCommonDimLayerStaysOnAfterItsFadeInAndGoesOffAfterItsFadeOut()
+        {
+            OpenLobby();
+            CommonGUIControl gui = AbstractSingleton<MainManager>.Instance.GetCommonGUIControl();
+            gui.FadeDimLayer(true, 0.1f);
+            UnityEngine.StandIn.EngineLoop.RunFrames(20);
+            Assert.True(gui.IsShown(CommonGUIControl.FLAG_DIM_LAYER));
+            Assert.True(gui.IsFadeLayerShown());
+
+            gui.FadeDimLayer(false, 0.1f);
+            UnityEngine.StandIn.EngineLoop.RunFrames(20);
+            Assert.False(gui.IsShown(CommonGUIControl.FLAG_DIM_LAYER));
+        }
+
+        [Fact]
         public void ALockedWorldTakesNoTapAndItsStagesStayShut()
         {
             OpenLobby();
