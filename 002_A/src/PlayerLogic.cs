@@ -2147,7 +2147,7 @@ public partial class PlayerLogic : CharacterLogic
         {
             if (blockedTargetObject != null)
             {
-                blockedTargetObject.GetComponent<TransparentObject>().StartTransparent(0, 0, true);
+                blockedTargetObject.GetComponent<TransparentObject>().StartTransparent(1, 0, true);
                 if(Logger.ENABLE_LOG)
                 {
                     AbstractSingleton<Logger>.Instance.DE_LOG("Restore blocked1 :" + blockedTargetObject);
