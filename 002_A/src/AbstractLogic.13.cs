@@ -27,7 +27,7 @@ public partial class AbstractLogic : MonoBehaviour
                 {
                     // A target waiting to be destroyed counts as finished, and the argument is
                     // true whenever the attack button mode is anything but AUTO_OFF.
-                    AttackedTarget(c72229457c87dd10d2a4795511c578c5b != AttackButtonMode.AUTO_OFF);
+                    AttackedTarget(mAttackMode != AttackButtonMode.AUTO_OFF);
                 }
 
             }
@@ -36,8 +36,8 @@ public partial class AbstractLogic : MonoBehaviour
 
         if (state == LogicState.DEAD)
         {
-            if (c24f5840894b819b0221c61feef13c2b7)
-                c24f5840894b819b0221c61feef13c2b7.EnableMove_DeadRange(true, true, true, true);
+            if (movableObject)
+                movableObject.EnableMove_DeadRange(true, true, true, true);
 
             // While dead, the buffered input is resent only if the DEAD state has not already been
             // handled.
@@ -101,8 +101,8 @@ public partial class AbstractLogic : MonoBehaviour
 
             // Retries remain, so the queue is reduced to just the last action and it is tried
             // again before anything else.
-            c0878b67447aca23158245368828dacc3.Clear();
-            c0878b67447aca23158245368828dacc3.Enqueue(c5ffdd3cd0124d930c51e7e29bee2e275);
+            actionQueue.Clear();
+            actionQueue.Enqueue(c5ffdd3cd0124d930c51e7e29bee2e275);
 
             EnableMove_AttackDistanceForSkill(true, false);
             return;
@@ -116,7 +116,7 @@ public partial class AbstractLogic : MonoBehaviour
         }
 
         // For ClassType.NONE a combo action returns here, leaving the next step to the combo.
-        if (c5a0242e52d7661b2229ac0a1b72a457d.classType == ClassType.NONE)
+        if (networkObject.classType == ClassType.NONE)
         {
             if (ActionObject.IsComboActionIndex(c5ffdd3cd0124d930c51e7e29bee2e275))
                 return;
@@ -124,17 +124,17 @@ public partial class AbstractLogic : MonoBehaviour
 
         // Any auto mode keeps attacking, and AUTO_WAIT_REMOTE counts as AUTO_ON once an attack has
         // finished.
-        if (c72229457c87dd10d2a4795511c578c5b != AttackButtonMode.AUTO_OFF)
+        if (mAttackMode != AttackButtonMode.AUTO_OFF)
         {
-            if (c72229457c87dd10d2a4795511c578c5b == AttackButtonMode.AUTO_WAIT_REMOTE)
+            if (mAttackMode == AttackButtonMode.AUTO_WAIT_REMOTE)
             {
                 ChangeAttackButtonMode(AttackButtonMode.AUTO_ON);
             }
 
             // The auto attack is queued only when the queue is empty, so a manual action already
             // queued goes first.
-            if (c0878b67447aca23158245368828dacc3.Count == 0)
-                c0878b67447aca23158245368828dacc3.Enqueue(GetAutoAttackIndex(c5ffdd3cd0124d930c51e7e29bee2e275));
+            if (actionQueue.Count == 0)
+                actionQueue.Enqueue(GetAutoAttackIndex(c5ffdd3cd0124d930c51e7e29bee2e275));
 
             // A pending forced move is consumed once: the flag is cleared before the move so it is
             // not repeated next time.
@@ -142,8 +142,8 @@ public partial class AbstractLogic : MonoBehaviour
             {
                 c2389e33828d75ab38af9f7c8b64ca73f = false;
 
-                if (c24f5840894b819b0221c61feef13c2b7)
-                    c24f5840894b819b0221c61feef13c2b7.MoveTo(cf72630b0173348f60966489843be33c1, true);
+                if (movableObject)
+                    movableObject.MoveTo(cf72630b0173348f60966489843be33c1, true);
 
                 if (Logger.ENABLE_LOG)
                     AbstractSingleton<Logger>.Instance.DE_LOG(string.Concat("AfterAttack : MoveTo : ", name));
@@ -170,7 +170,7 @@ public partial class AbstractLogic : MonoBehaviour
             if (IsInAttackRange(attackTargetTemp))
             {
                 // Only the player's own character turns movement back on here.
-                if (c5a0242e52d7661b2229ac0a1b72a457d != null && c5a0242e52d7661b2229ac0a1b72a457d.IsMyCharacter())
+                if (networkObject != null && networkObject.IsMyCharacter())
                     EnableMove_AttackDistanceForSkill(true, false);
             }
             else
@@ -200,11 +200,11 @@ public partial class AbstractLogic : MonoBehaviour
 
     public ActionIndex GetCurrentAction()
     {
-        if (c0878b67447aca23158245368828dacc3.Count == 0)
+        if (actionQueue.Count == 0)
         {
             return ActionIndex.NONE;
         }
-        return c0878b67447aca23158245368828dacc3.Peek();
+        return actionQueue.Peek();
     }
 
     /// <summary>
@@ -212,9 +212,9 @@ public partial class AbstractLogic : MonoBehaviour
     /// </summary>
     protected void EnableHardcancel_For_My_Character()
     {
-        if (c5a0242e52d7661b2229ac0a1b72a457d != null)
+        if (networkObject != null)
         {
-            if (c5a0242e52d7661b2229ac0a1b72a457d.IsMyCharacter() == true)
+            if (networkObject.IsMyCharacter() == true)
             {
                 if (state == LogicState.DEAD)
                 {
@@ -245,7 +245,7 @@ public partial class AbstractLogic : MonoBehaviour
         {
             return;
         }
-        int datasheetid = c5a0242e52d7661b2229ac0a1b72a457d != null ? caad3f6f3d9e3dc2f15400a5e6b0e271b.GetDatasheetid(input) : caad3f6f3d9e3dc2f15400a5e6b0e271b.GetDatasheetid(input);
+        int datasheetid = networkObject != null ? actionObject.GetDatasheetid(input) : actionObject.GetDatasheetid(input);
 
         if (datasheetid == 0)
         {
@@ -269,7 +269,7 @@ public partial class AbstractLogic : MonoBehaviour
         {
             // A target list comes back only when UI is present; when it is null with UI present,
             // the skill goes to UseSkillAround instead.
-            targetSelected = Network.Instance.GetTargetsForSkill(c5a0242e52d7661b2229ac0a1b72a457d, tempData, attackTarget);
+            targetSelected = Network.Instance.GetTargetsForSkill(networkObject, tempData, attackTarget);
         }   
 
         if( skillDataIsMine == true )

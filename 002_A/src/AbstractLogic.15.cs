@@ -6,8 +6,8 @@ public partial class AbstractLogic : MonoBehaviour {
 		if( Logger.ENABLE_LOG )
 			AbstractSingleton<Logger>.Instance.DE_LOG("Updating logic of " + name);
 		
-		if( c24f5840894b819b0221c61feef13c2b7 )
-			c24f5840894b819b0221c61feef13c2b7.ApplyMove(
+		if( movableObject )
+			movableObject.ApplyMove(
 				false,
 				false,
 				false,
@@ -84,7 +84,7 @@ public partial class AbstractLogic : MonoBehaviour {
 			c02f15ef189f4742b758390a17516bd12 = other.gameObject;
 			c71982b735aaa0a813d350f417847d65a = stageObject.GetDest(c02f15ef189f4742b758390a17516bd12);
 			
-			if( !c24f5840894b819b0221c61feef13c2b7.IsGrounded() ) {
+			if( !movableObject.IsGrounded() ) {
 				if( Logger.ENABLE_LOG ) {
 					AbstractSingleton<Logger>.Instance.DE_LOG(
 						"Nothing to do while not standing on walkable ground: " + name
@@ -94,8 +94,8 @@ public partial class AbstractLogic : MonoBehaviour {
 				return;
 			}
 			
-			if( c24f5840894b819b0221c61feef13c2b7.IsMoving() ) {
-				if( !TempCheckOffLinkForward( c24f5840894b819b0221c61feef13c2b7.GetPredictBodyDestPos( true ) ) )
+			if( movableObject.IsMoving() ) {
+				if( !TempCheckOffLinkForward( movableObject.GetPredictBodyDestPos( true ) ) )
 				{
 					if (Logger.ENABLE_LOG)
 					{
@@ -127,9 +127,9 @@ public partial class AbstractLogic : MonoBehaviour {
 				}
 		} else
 			if( other.CompareTag(Tags.iceGround) ) {
-				if( c24f5840894b819b0221c61feef13c2b7 != null ) {
+				if( movableObject != null ) {
 					if( stageObject.IsIceSlideEnabled() ) {
-						if( c5a0242e52d7661b2229ac0a1b72a457d.IsMyCharacter() ) {
+						if( networkObject.IsMyCharacter() ) {
 							// The slide only starts when the character faces along the ice's
 							// forward axis. It ends at the far face of the box, e.g. centre plus
 							// forward times half of size.z, and the duration is the distance at
@@ -138,11 +138,11 @@ public partial class AbstractLogic : MonoBehaviour {
 								BoxCollider box = other as BoxCollider;
 								Vector3 slideEnd = other.bounds.center + other.transform.forward * box.size.z * 0.5f;
 								float distance = Vector3.Distance(slideEnd, CharacterPosition().position);
-								float duration = distance / (cc9668cef7455982728b1fd176cd4b835.RUN * 1.0f);
-								c24f5840894b819b0221c61feef13c2b7.MoveToPosition(slideEnd, duration, true);
+								float duration = distance / (parameter.RUN * 1.0f);
+								movableObject.MoveToPosition(slideEnd, duration, true);
 								bool stateChanged = SetState(LogicState.FROZEN_FOR_ACTION);
-								caad3f6f3d9e3dc2f15400a5e6b0e271b.BindActions(ActionIndex.MOVING, ActionIndex.MOVING);
-								ActionObject.SetActionResult actionResult = caad3f6f3d9e3dc2f15400a5e6b0e271b.SetAction(
+								actionObject.BindActions(ActionIndex.MOVING, ActionIndex.MOVING);
+								ActionObject.SetActionResult actionResult = actionObject.SetAction(
 									ActionIndex.MOVING,
 									true,
 									true,
@@ -161,7 +161,7 @@ public partial class AbstractLogic : MonoBehaviour {
 					}
 					// Ice movement is applied even when no slide started; a slow character gets
 					// half the ice factor.
-					c24f5840894b819b0221c61feef13c2b7.MovingOnIce(true, other.transform.forward, IsSlow() ? 0.5f : 1.0f);
+					movableObject.MovingOnIce(true, other.transform.forward, IsSlow() ? 0.5f : 1.0f);
 				}
 			} else if( other.CompareTag(Tags.FootStepTrigger) ) {
 				float speed = 0.0f;
@@ -176,8 +176,8 @@ public partial class AbstractLogic : MonoBehaviour {
 						return;
 				}
 				
-				if (c24f5840894b819b0221c61feef13c2b7 != null)
-					c24f5840894b819b0221c61feef13c2b7.MovingOnSlow(true, speed);
+				if (movableObject != null)
+					movableObject.MovingOnSlow(true, speed);
 			}
 	}
 
@@ -193,13 +193,13 @@ public partial class AbstractLogic : MonoBehaviour {
 			}
 		} else
 			if( other.CompareTag(Tags.iceGround) ) {
-				if( c24f5840894b819b0221c61feef13c2b7 != null )
-					c24f5840894b819b0221c61feef13c2b7.MovingOnIce(false, Vector3.zero, 1.0f);
-				if( caad3f6f3d9e3dc2f15400a5e6b0e271b != null )
-					caad3f6f3d9e3dc2f15400a5e6b0e271b.BindActions(ActionIndex.MOVEMENT, ActionIndex.NONE);
+				if( movableObject != null )
+					movableObject.MovingOnIce(false, Vector3.zero, 1.0f);
+				if( actionObject != null )
+					actionObject.BindActions(ActionIndex.MOVEMENT, ActionIndex.NONE);
 			} else if( other.CompareTag(Tags.FootStepTrigger) )
-				if( c24f5840894b819b0221c61feef13c2b7 != null ) {
-					c24f5840894b819b0221c61feef13c2b7.MovingOnSlow(false, 0.0f);
+				if( movableObject != null ) {
+					movableObject.MovingOnSlow(false, 0.0f);
 				}
 	}
 	#endregion
@@ -214,11 +214,11 @@ public partial class AbstractLogic : MonoBehaviour {
 			return;
 		
 		if( GetCurrentState() == LogicState.NORMAL ) {
-			if( caad3f6f3d9e3dc2f15400a5e6b0e271b != null ) {
+			if( actionObject != null ) {
 				if( forward ) {
-					if( caad3f6f3d9e3dc2f15400a5e6b0e271b.GetMovingAction() == ActionIndex.MOVING ) {
-						caad3f6f3d9e3dc2f15400a5e6b0e271b.BindActions(ActionIndex.MOVING, ActionIndex.MOVING);
-						ActionObject.SetActionResult actionResult = caad3f6f3d9e3dc2f15400a5e6b0e271b.SetAction(
+					if( actionObject.GetMovingAction() == ActionIndex.MOVING ) {
+						actionObject.BindActions(ActionIndex.MOVING, ActionIndex.MOVING);
+						ActionObject.SetActionResult actionResult = actionObject.SetAction(
 							ActionIndex.MOVING,
 							true,
 							true,
@@ -235,9 +235,9 @@ public partial class AbstractLogic : MonoBehaviour {
 					}
 				}
 				if( !forward ) {
-					if( caad3f6f3d9e3dc2f15400a5e6b0e271b.GetMovingAction() != ActionIndex.LEFTSIDEMOVING ) {
-						caad3f6f3d9e3dc2f15400a5e6b0e271b.BindActions(ActionIndex.LEFTSIDEMOVING, ActionIndex.LEFTSIDEMOVING);
-						ActionObject.SetActionResult actionResult = caad3f6f3d9e3dc2f15400a5e6b0e271b.SetAction(
+					if( actionObject.GetMovingAction() != ActionIndex.LEFTSIDEMOVING ) {
+						actionObject.BindActions(ActionIndex.LEFTSIDEMOVING, ActionIndex.LEFTSIDEMOVING);
+						ActionObject.SetActionResult actionResult = actionObject.SetAction(
 							ActionIndex.LEFTSIDEMOVING,
 							true,
 							true,
@@ -260,8 +260,8 @@ public partial class AbstractLogic : MonoBehaviour {
 	
 	
 	public bool IsFastFowardMoving(Vector3 dir) {
-		if( c24f5840894b819b0221c61feef13c2b7 )
-			return c24f5840894b819b0221c61feef13c2b7.IsFastFowardMoving(dir);
+		if( movableObject )
+			return movableObject.IsFastFowardMoving(dir);
 		
 		return false;
 	}
@@ -287,10 +287,10 @@ public partial class AbstractLogic : MonoBehaviour {
 						Vector3 v = Vector3.zero;
 						float threshold = 0.0f;
 
-						if( c5a0242e52d7661b2229ac0a1b72a457d.IsMyCharacter() && inGameUIControl.GetPressDownTouchPadDirectionOnWorld(out v) ) {
+						if( networkObject.IsMyCharacter() && inGameUIControl.GetPressDownTouchPadDirectionOnWorld(out v) ) {
 						}
 						else {
-							NavMeshAgent ma = c24f5840894b819b0221c61feef13c2b7.GetAgent();
+							NavMeshAgent ma = movableObject.GetAgent();
 							if( null != ma ) {
 								// For a moving navigation agent, only the path decides: it must
 								// reach the off-link corner and later the destination corner.

@@ -33,14 +33,14 @@ public partial class AbstractLogic : MonoBehaviour {
 		// That happens when the target is out of battle or has no status, or when an effect that
 		// cannot stack is aimed at the caster itself or is already showing on the target.
 		// Otherwise it returns 0.
-		return (abstractLogic.IsOutOfBattle() || abstractLogic.GetBattleStatus() == AbstractLogic.BattleStatus.NONE || (flag && (this.c5a0242e52d7661b2229ac0a1b72a457d.networkID == target.networkID || (abstractLogic.GetSkillEffectDisplayFlag() & targetEffect) != 0))) ? 1 : 0;
+		return (abstractLogic.IsOutOfBattle() || abstractLogic.GetBattleStatus() == AbstractLogic.BattleStatus.NONE || (flag && (this.networkObject.networkID == target.networkID || (abstractLogic.GetSkillEffectDisplayFlag() & targetEffect) != 0))) ? 1 : 0;
 	}
 	
 	private void ProcessSkillEffect(AbstractLogic.SkillEffect effect, ref int skillEffectFlag, int originalFlag, int targetMode)
 	{
 		// A bit is dropped when the character is immune to that mode or the effect itself grants
 		// immunity to it. The check only happens if the bit is already set.
-		if ((skillEffectFlag & originalFlag) != 0 && (this.cc9668cef7455982728b1fd176cd4b835.IsImmune(targetMode) || effect.HasImmune(targetMode)))
+		if ((skillEffectFlag & originalFlag) != 0 && (this.parameter.IsImmune(targetMode) || effect.HasImmune(targetMode)))
 		{
 			skillEffectFlag &= ~originalFlag;
 			if (Logger.ENABLE_LOG)
@@ -55,11 +55,11 @@ public partial class AbstractLogic : MonoBehaviour {
 		// The display flag is rebuilt from scratch on every call, so effects that have been
 		// removed stop showing.
 		this.cfb677764952190e975a582b62f4dfc1b = 0;
-		if (this.cbecf3667419fa74912763868d0668aaa != null)
+		if (this.skillEffects != null)
 		{
-			for (int i = 0; i < this.cbecf3667419fa74912763868d0668aaa.Count; i++)
+			for (int i = 0; i < this.skillEffects.Count; i++)
 			{
-				AbstractLogic.SkillEffect skillEffect = this.cbecf3667419fa74912763868d0668aaa[i];
+				AbstractLogic.SkillEffect skillEffect = this.skillEffects[i];
 				int targetMode = skillEffect.skillData.GetDisplayFlag(skillEffect.targetMode);
 				// The mask is passed by ref, so each call may clear one of bits 2, 4 and 8. Only
 				// the bits that survive are OR-ed into the display flag.
@@ -68,7 +68,7 @@ public partial class AbstractLogic : MonoBehaviour {
 				this.ProcessSkillEffect(skillEffect, ref targetMode, 8, 8);
 				if (!onlyDisplayFlag)
 				{
-					this.cc9668cef7455982728b1fd176cd4b835.SetSkillData(ref skillEffect.skillData, skillEffect.targetMode);
+					this.parameter.SetSkillData(ref skillEffect.skillData, skillEffect.targetMode);
 				}
 				this.cfb677764952190e975a582b62f4dfc1b |= targetMode;
 			}
@@ -78,19 +78,19 @@ public partial class AbstractLogic : MonoBehaviour {
 	public void RefreshParameter(bool isHpKeep)
 	{
 		// HP is read before ResetParameter runs, because the reset would overwrite it.
-		int nowHP = this.cc9668cef7455982728b1fd176cd4b835.GetHP();
-		this.cc9668cef7455982728b1fd176cd4b835.ResetParameter();
+		int nowHP = this.parameter.GetHP();
+		this.parameter.ResetParameter();
 		this.RefreshParameterBody();
 		this.RecalcSkillEffectParameter(false);
 		if (isHpKeep)
 		{
-			this.cc9668cef7455982728b1fd176cd4b835.RecalcHPMPFromParameter();
+			this.parameter.RecalcHPMPFromParameter();
 		}
 		else
 		{
 			// Keeps the HP from before the refresh, capped at the new MAX_HP in case the maximum
 			// went down.
-			this.cc9668cef7455982728b1fd176cd4b835.SetHPMP(Mathf.Min(nowHP, this.cc9668cef7455982728b1fd176cd4b835.MAX_HP));
+			this.parameter.SetHPMP(Mathf.Min(nowHP, this.parameter.MAX_HP));
 		}
 		this.AfterRefreshParameter();
 	}
@@ -106,9 +106,9 @@ public partial class AbstractLogic : MonoBehaviour {
 	private GameObject GetResourceObject()
 	{
 		GameObject gameObject = base.gameObject;
-		if (this.cba90017ffd43b87251755c1518eca280 != null && this.cba90017ffd43b87251755c1518eca280.GetResourceBody() != null)
+		if (this.appearanceObject != null && this.appearanceObject.GetResourceBody() != null)
 		{
-			gameObject = this.cba90017ffd43b87251755c1518eca280.GetResourceBody();
+			gameObject = this.appearanceObject.GetResourceBody();
 		}
 		return gameObject;
 	}
@@ -362,7 +362,7 @@ public partial class AbstractLogic : MonoBehaviour {
 	
 	public void RefreshStateObject(bool isForce = true)
 	{
-		if (this.caad3f6f3d9e3dc2f15400a5e6b0e271b)
+		if (this.actionObject)
 		{
 			// The running lobby flicker is stopped before a new one starts, so two flickers never
 			// overlap.
@@ -373,7 +373,7 @@ public partial class AbstractLogic : MonoBehaviour {
 				// while the object is active in the hierarchy.
 				if (base.gameObject.activeInHierarchy)
 				{
-					this.caad3f6f3d9e3dc2f15400a5e6b0e271b.SetSkillAction(ActionIndex.LOBBY, false, false, AttackResult.SUCCESS, true, SE.NULL, null, CONSTANTS.NO_PLAY, CONSTANTS.NO_SIGNAL, 0, null, ActionObject.CommandFrom.NONE);
+					this.actionObject.SetSkillAction(ActionIndex.LOBBY, false, false, AttackResult.SUCCESS, true, SE.NULL, null, CONSTANTS.NO_PLAY, CONSTANTS.NO_SIGNAL, 0, null, ActionObject.CommandFrom.NONE);
 					Coroutine coroutine = this.StartCoroutine(CONSTANTS.ANONYMOUS_COROUTINE_PLAY_LOBBY);
 				}
 			}
@@ -397,15 +397,15 @@ public partial class AbstractLogic : MonoBehaviour {
 	/// </summary>
 	public bool IsSetSkillTargetModeOnTarget()
 	{
-		if (this.c8af990522c9f6f3964f68a13243d26bb != null)
+		if (this.addedAttackTargetedFromObjectist != null)
 		{
-			if (this.c8af990522c9f6f3964f68a13243d26bb.Count != 0)
+			if (this.addedAttackTargetedFromObjectist.Count != 0)
 			{
 				float num = 0f;
-				int skillIDWithoutFX = this.caad3f6f3d9e3dc2f15400a5e6b0e271b.GetSkillIDWithoutFX(ActionIndex.UPPER_SKILL);
+				int skillIDWithoutFX = this.actionObject.GetSkillIDWithoutFX(ActionIndex.UPPER_SKILL);
 				GameDB.Skills skills;
 				bool flag = AbstractSingleton<GameDB>.Instance.GetData(skillIDWithoutFX, out skills);
-				foreach (KeyValuePair<AbstractLogic, bool> keyValuePair in this.c8af990522c9f6f3964f68a13243d26bb)
+				foreach (KeyValuePair<AbstractLogic, bool> keyValuePair in this.addedAttackTargetedFromObjectist)
 				{
 					if (keyValuePair.Key != null)
 					{
@@ -413,24 +413,24 @@ public partial class AbstractLogic : MonoBehaviour {
 						// Each target's time to fall is the number of hits needed, rounded up,
 						// times this character's AS. A target with 250 HP taking 100 per hit needs
 						// 3 hits, so at AS 1.5 it falls at 4.5. Zero power gives infinity here.
-						float num2 = Mathf.Max(0f, (float)this.cc9668cef7455982728b1fd176cd4b835.GetCalcedSkillAttackPower(component, ref skills, ParameterRatioCoef.HitType.SAME));
+						float num2 = Mathf.Max(0f, (float)this.parameter.GetCalcedSkillAttackPower(component, ref skills, ParameterRatioCoef.HitType.SAME));
 						// num adds up the times for every target, so it is the time needed to
 						// finish off all of them one after another.
-						num += Mathf.Ceil(component.GetHP() / num2) * this.cc9668cef7455982728b1fd176cd4b835.AS;
+						num += Mathf.Ceil(component.GetHP() / num2) * this.parameter.AS;
 					}
 				}
-				float num3 = (float)this.cc9668cef7455982728b1fd176cd4b835.GetHP();
-				foreach (KeyValuePair<AbstractLogic, bool> keyValuePair2 in this.c8af990522c9f6f3964f68a13243d26bb)
+				float num3 = (float)this.parameter.GetHP();
+				foreach (KeyValuePair<AbstractLogic, bool> keyValuePair2 in this.addedAttackTargetedFromObjectist)
 				{
 					if (keyValuePair2.Key != null)
 					{
 						Parameter component2 = keyValuePair2.Key.GetComponent<Parameter>();
-						float num4 = Mathf.Max(0f, (float)this.cc9668cef7455982728b1fd176cd4b835.GetCalcedSkillAttackPower(component2, ref skills, ParameterRatioCoef.HitType.OPPOSITE));
-						float num5 = Mathf.Ceil(component2.GetHP() / num4) * this.cc9668cef7455982728b1fd176cd4b835.AS;
+						float num4 = Mathf.Max(0f, (float)this.parameter.GetCalcedSkillAttackPower(component2, ref skills, ParameterRatioCoef.HitType.OPPOSITE));
+						float num5 = Mathf.Ceil(component2.GetHP() / num4) * this.parameter.AS;
 						int skillIDWithoutFX2 = keyValuePair2.Key.GetComponent<ActionObject>().GetSkillIDWithoutFX(ActionIndex.UPPER_SKILL);
 						GameDB.Skills skills2;
 						bool flag2 = AbstractSingleton<GameDB>.Instance.GetData(skillIDWithoutFX2, out skills2);
-						float num6 = Mathf.Max(0f, (float)component2.GetCalcedSkillAttackPower(this.cc9668cef7455982728b1fd176cd4b835, ref skills2, ParameterRatioCoef.HitType.SAME));
+						float num6 = Mathf.Max(0f, (float)component2.GetCalcedSkillAttackPower(this.parameter, ref skills2, ParameterRatioCoef.HitType.SAME));
 						// An opponent attacks only until it dies or all targets are down,
 						// whichever comes first. The number of whole attacks it gets is that time
 						// divided by its own AS, rounded down, and each attack takes num6 off this

@@ -10,10 +10,10 @@ public partial class AbstractLogic : MonoBehaviour {
 	{
 		// An empty or missing attacker set returns HP divided by the base of 75, as the loop path
 		// would.
-		if (c8af990522c9f6f3964f68a13243d26bb == null || c8af990522c9f6f3964f68a13243d26bb.Count == 0)
-			return cc9668cef7455982728b1fd176cd4b835.GetHP() / 75.0f;
+		if (addedAttackTargetedFromObjectist == null || addedAttackTargetedFromObjectist.Count == 0)
+			return parameter.GetHP() / 75.0f;
 		float tentative_hpRecoveryTime = 75.0f;		
-		foreach( var killInfo in c8af990522c9f6f3964f68a13243d26bb )
+		foreach( var killInfo in addedAttackTargetedFromObjectist )
 		{
 			// Entries whose key is null are skipped, so they add nothing to the sum.
 			if( killInfo.Key == null )
@@ -24,14 +24,14 @@ public partial class AbstractLogic : MonoBehaviour {
 			bool bSkillInfo = AbstractSingleton<GameDB>.Instance.GetData(skillID, out skillInfo);
 			// Negative damage is clamped to zero, so such an attacker never lowers the sum below
 			// the base.
-			float damageForHP = Mathf.Max(0, (float)parameter.GetAtkMotionDmg(cc9668cef7455982728b1fd176cd4b835, ref skillInfo, HitType.normal));
+			float damageForHP = Mathf.Max(0, (float)parameter.GetAtkMotionDmg(this.parameter, ref skillInfo, HitType.normal));
 			// Each living attacker adds 10 times its per-hit damage divided by its AS. Example:
 			// damage 30 at AS 2 adds 150, so the sum becomes 225 from the base of 75.
 			tentative_hpRecoveryTime += ((damageForHP * 10.0f) / parameter.AS);
 		}
 		// The result is this character's HP over that sum, so more or stronger attackers make it
 		// smaller. With no attackers the sum stays at 75, so 300 HP gives 4.
-		float ret = cc9668cef7455982728b1fd176cd4b835.GetHP() / tentative_hpRecoveryTime;
+		float ret = parameter.GetHP() / tentative_hpRecoveryTime;
 		return ret;
 	}
 	public virtual void		ResetForReuse()
@@ -76,7 +76,7 @@ public partial class AbstractLogic : MonoBehaviour {
 		{
 			// With no first handler, another Player's items go to the stage's own player rather than
 			// to this object's table; the stage's own player keeps them in its table.
-			if (c5a0242e52d7661b2229ac0a1b72a457d.classType == NetworkObject.CLASS_TYPE.Player && this.stageObject.GetMyPlayer() != this)
+			if (networkObject.classType == NetworkObject.CLASS_TYPE.Player && this.stageObject.GetMyPlayer() != this)
 			{
 				AbstractSingleton<Logger>.Instance.LOG_WARNING("AddInstanceItem to parent : " + this.name);
 				this.stageObject.GetMyPlayer().AddInstanceItem(t, count, missionItemNameID);
@@ -208,11 +208,11 @@ public partial class AbstractLogic : MonoBehaviour {
 		{
 			bool noNeedToWaitAppearEffect = CheckStateAppearReady(LogicState.APPEAR);
 
-			if(cba90017ffd43b87251755c1518eca280 != null)
+			if(appearanceObject != null)
 			{
-				if(cba90017ffd43b87251755c1518eca280.GetResourceBody() != null)
+				if(appearanceObject.GetResourceBody() != null)
 				{
-					cba90017ffd43b87251755c1518eca280.GetResourceBody().SetActive(true);
+					appearanceObject.GetResourceBody().SetActive(true);
 				}
 			}
 			Coroutine c = StartCoroutine(AppearBody(delayAppearEffect, appearType, anim));
@@ -361,7 +361,7 @@ public partial class AbstractLogic : MonoBehaviour {
 				}
 			}
 			Coroutine c = StartCoroutine("DamageEffect", new DamageEffectParam(color, destColor, duration, cc330037ee087099f3538c0f178d431ad));
-			if(c5a0242e52d7661b2229ac0a1b72a457d.IsMyCharacter())
+			if(networkObject.IsMyCharacter())
 				ShakeCamera(0.2f, 0.1f);
 		}
 		else

@@ -166,7 +166,7 @@ public partial class AbstractLogic : MonoBehaviour
 		{
 			// The head prefix that marks critical hits is added only for the player's own
 			// character; others show the plain number.
-			string strHead = c5a0242e52d7661b2229ac0a1b72a457d.IsMyCharacter()? ((isCritical)? "n0" : "n1"):string.Empty;
+			string strHead = networkObject.IsMyCharacter()? ((isCritical)? "n0" : "n1"):string.Empty;
 			string tail = string.Empty;
 			if( hitCombo > 0)
 			{
@@ -223,7 +223,7 @@ public partial class AbstractLogic : MonoBehaviour
 	{
 		// Sets the aggro window first, then every monster within fWindowSize of this unit is told
 		// to target it.
-		Network.Instance.SetAggro(c5a0242e52d7661b2229ac0a1b72a457d, fWindowSize);
+		Network.Instance.SetAggro(networkObject, fWindowSize);
 		Vector3 pos = cd7d0e6b6e199c9debac9c0678d2c7fcb().position;
 
 		List<NetworkObject> listNear = Network.Instance.GetNearObjects(pos, fWindowSize, ComponentType.Monster, false);
@@ -268,7 +268,7 @@ public partial class AbstractLogic : MonoBehaviour
 			bool hasNewTarget = cdba71c1d896d8d23f79878b3407e2a73("CheckAttackTarget(0)", attacker);
 
 			cc8bf7fb4ec8e1bc0f8890fbf83d2ffdc(true);
-			c9c0ffb2df8a823fa3af83b35c4c885eb.c192cc6d62aed529af6755a88c5b82c9d(InGameHPBar.HP_SPRITE.TARGET);
+			hpBar.c192cc6d62aed529af6755a88c5b82c9d(InGameHPBar.HP_SPRITE.TARGET);
 			
 			CheckWindow(CONSTANTS.TARGET_WINDOW);
 		}
@@ -290,7 +290,7 @@ public partial class AbstractLogic : MonoBehaviour
 			ca342c709c81e047513685f329c872d96();
 			
 			cc8bf7fb4ec8e1bc0f8890fbf83d2ffdc(false);
-			c9c0ffb2df8a823fa3af83b35c4c885eb.c192cc6d62aed529af6755a88c5b82c9d(InGameHPBar.HP_SPRITE.MONSTER);
+			hpBar.c192cc6d62aed529af6755a88c5b82c9d(InGameHPBar.HP_SPRITE.MONSTER);
 		}
 	}
 
@@ -357,13 +357,13 @@ public partial class AbstractLogic : MonoBehaviour
 
 	protected void CheckWalkEffect()
 	{
-		if( c24f5840894b819b0221c61feef13c2b7 == null)
+		if( movableObject == null)
 		{
 			return;
 		}
 		
 		// 캐릭터가 움직이면서 walk 이펙트 있는 캐릭터일 경우 이펙트 출력한다.
-		if(c24f5840894b819b0221c61feef13c2b7.IsMoving())
+		if(movableObject.IsMoving())
 		{
 			// The walk effect is created once on first movement and after that only toggled
 			// active, so it is never instantiated again; with no effect name nothing is created
@@ -401,8 +401,8 @@ public partial class AbstractLogic : MonoBehaviour
 			GameDB.SAttackResource attackResource;
 			if( GameDB.SAttackResource.c17b062fc8190172cd131579bc78aabe8(attackSkill.S_Resource, resourceData.skills, out attackResource))
 			{
-				caad3f6f3d9e3dc2f15400a5e6b0e271b.ca919bcfc198b4395c5e136522f6599d3(ServerActionIndex, attackResource.animation);
-				cba90017ffd43b87251755c1518eca280.c41cfbbb1949cb68d6dda452da8be16f9(caad3f6f3d9e3dc2f15400a5e6b0e271b, ServerActionIndex, attackResource);
+				actionObject.ca919bcfc198b4395c5e136522f6599d3(ServerActionIndex, attackResource.animation);
+				appearanceObject.c41cfbbb1949cb68d6dda452da8be16f9(actionObject, ServerActionIndex, attackResource);
 				return true;
 			}
 		}

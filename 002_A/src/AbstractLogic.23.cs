@@ -380,20 +380,14 @@ public partial class AbstractLogic : MonoBehaviour
 	}
 
 	// The names under which the pieces reach this character's components and stores.
-	protected ActionObject caad3f6f3d9e3dc2f15400a5e6b0e271b { get { return actionObject; } set { actionObject = value; } }
 	protected ActionObject mActionObject { get { return actionObject; } set { actionObject = value; } }
 	protected ActionObject _actionObject { get { return actionObject; } set { actionObject = value; } }
-	protected MovableObject c24f5840894b819b0221c61feef13c2b7 { get { return movableObject; } set { movableObject = value; } }
 	protected MovableObject myMovableObject { get { return movableObject; } set { movableObject = value; } }
-	protected Parameter cc9668cef7455982728b1fd176cd4b835 { get { return parameter; } set { parameter = value; } }
 	protected Parameter prm { get { return parameter; } set { parameter = value; } }
-	protected NetworkObject c5a0242e52d7661b2229ac0a1b72a457d { get { return networkObject; } set { networkObject = value; } }
 	protected NetworkObject characterController { get { return networkObject; } set { networkObject = value; } }
 	protected NetworkObject mNetworkObject { get { return networkObject; } set { networkObject = value; } }
 	protected NetworkObject myNetworkObject { get { return networkObject; } set { networkObject = value; } }
-	protected Queue<ActionIndex> c0878b67447aca23158245368828dacc3 { get { return actionQueue; } set { actionQueue = value; } }
 	protected Queue<ActionIndex> actionIndexQueue { get { return actionQueue; } set { actionQueue = value; } }
-	protected List<SkillEffect> cbecf3667419fa74912763868d0668aaa { get { return skillEffects; } set { skillEffects = value; } }
 	protected Dictionary<GlobalEffect, GlobalEffectData> m_GlobalEffects { get { return globalEffects; } set { globalEffects = value; } }
 
 	/// <summary>

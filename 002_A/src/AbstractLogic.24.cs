@@ -35,20 +35,14 @@ public partial class AbstractLogic : MonoBehaviour
 	protected Vector3 c5d440b14291ebe9b96ff53a078f46289;
 	protected BlinkMode c5f2b4296bf94021ac503dad544fd8684;
 	protected ActionIndex c5ffdd3cd0124d930c51e7e29bee2e275;
-	// The cooldown stamps by action (actionCooldowns) under the name the cooldown pieces use.
-	protected Dictionary<ActionIndex, float> c68f2f1984307ac6e099eb02030b25993 { get { return actionCooldowns; } set { actionCooldowns = value; } }
 	protected bool c6ba301bd633055491be485cc8f827aac;
 	protected bool c6eaa798a44cc7286af09702e42e304d8;
 	protected GameObject c71982b735aaa0a813d350f417847d65a;
-	// The attack button's mode (mAttackMode) under the name the attack pieces use.
-	protected AttackButtonMode c72229457c87dd10d2a4795511c578c5b { get { return mAttackMode; } }
 	protected bool c747ef8db71626b0e92d2116bfcc45456;
 	protected float c7a97b0160d6e232936877c6039d14f14;
 	protected Dictionary<AbstractLogic, bool> c862fb2286e592f62f74b84b086da01d3;
 	protected float c883831543b5fc570bbf83fe9785a9788;
 	protected CallbackHandler c8a60bed55c9215a3d7c97a063ad8904d;
-	// The characters that have this one as their attack target (AddAttackTargetedFrom keeps them).
-	protected Dictionary<AbstractLogic, bool> c8af990522c9f6f3964f68a13243d26bb { get { return addedAttackTargetedFromObjectist; } }
 	protected bool c953a7536dce94c19cba9d817577aa707;
 	protected int c99453f0a40a5028019a3929c796d4036;
 	protected GameObject ca2b8175016660dac68b45cdf01532e1f;

@@ -15,8 +15,6 @@ public partial class AbstractLogic : MonoBehaviour
 	protected MovableObject mRigidBodyControl { get { return movableObject; } }
 	protected MovableObject characterMove { get { return movableObject; } }
 	protected ActionObject _ActionObject { get { return actionObject; } }
-	protected AppearanceObject cba90017ffd43b87251755c1518eca280 { get { return appearanceObject; } set { appearanceObject = value; } }
-	protected InGameHPBar c9c0ffb2df8a823fa3af83b35c4c885eb { get { return hpBar; } set { hpBar = value; } }
 
 	/// <summary>
 	/// The game clock the logs stamp with.
@@ -136,9 +134,9 @@ public partial class AbstractLogic : MonoBehaviour
 	/// </summary>
 	public void ClearTarget(bool notify)
 	{
-		if (notify && attackTarget != null && attackTarget.c8af990522c9f6f3964f68a13243d26bb != null)
+		if (notify && attackTarget != null && attackTarget.addedAttackTargetedFromObjectist != null)
 		{
-			attackTarget.c8af990522c9f6f3964f68a13243d26bb.Remove(this);
+			attackTarget.addedAttackTargetedFromObjectist.Remove(this);
 		}
 		previousTarget = attackTarget;
 		attackTarget = null;

@@ -12,10 +12,10 @@ public partial class AbstractLogic : MonoBehaviour
 		ActionIndex requestedAction = GetRequestedAction ();
 		// Pending input and any cancelable current action are cleared only when the byInput check
 		// passes. Non-input calls never reach this step.
-		if (byInput && (int)c72229457c87dd10d2a4795511c578c5b < Constants.Int (70351)) {
+		if (byInput && (int)mAttackMode < Constants.Int (70351)) {
 			ClearPendingInput ();
 			CancelByInput (Constants.Int (70355) != 0);
-			if (caad3f6f3d9e3dc2f15400a5e6b0e271b && ActionObject.IsCancelableAction (caad3f6f3d9e3dc2f15400a5e6b0e271b.GetCurrentActionIndex ())) {
+			if (actionObject && ActionObject.IsCancelableAction (actionObject.GetCurrentActionIndex ())) {
 				OnActionCanceledByInput ();
 			}
 		}
@@ -31,7 +31,7 @@ public partial class AbstractLogic : MonoBehaviour
 					}
 					cf8669574d13a541a47b408d198f20b48 = c5ffdd3cd0124d930c51e7e29bee2e275;
 					ResetAttack ();
-					if ((int)c72229457c87dd10d2a4795511c578c5b != 0) {
+					if ((int)mAttackMode != 0) {
 						SetAttackButtonMode ((AttackButtonMode)Constants.Int (70363));
 					}
 					// A requested attack is started in place of the move, so canMove keeps its
@@ -54,7 +54,7 @@ public partial class AbstractLogic : MonoBehaviour
 		bool moved = MoveTo (pos, Constants.Int (70387) != 0, speed, Constants.Int (70391) != 0);
 		// The click effect is drawn even when the move fails, but only for the player's own
 		// character.
-		if (showClick && c5a0242e52d7661b2229ac0a1b72a457d != null && c5a0242e52d7661b2229ac0a1b72a457d.IsMyCharacter ()) {
+		if (showClick && networkObject != null && networkObject.IsMyCharacter ()) {
 			CreateClickEffect (pos, normal, checkTarget);
 		}
 		// OnMoveFailed runs only for player input, so a failed move started by code stays silent.
@@ -78,7 +78,7 @@ public partial class AbstractLogic : MonoBehaviour
 	{
 		// Returns early when the set is null or empty, so the copy dictionary is only allocated
 		// once there is something to release.
-		if (c8af990522c9f6f3964f68a13243d26bb == null || c8af990522c9f6f3964f68a13243d26bb.Count == 0) {
+		if (addedAttackTargetedFromObjectist == null || addedAttackTargetedFromObjectist.Count == 0) {
 			return;
 		}
 		if (c862fb2286e592f62f74b84b086da01d3 == null) {
@@ -87,7 +87,7 @@ public partial class AbstractLogic : MonoBehaviour
 		// The targeter set is copied into a second dictionary before it is walked, because
 		// ClearTarget on a targeter may change the original collection, and changing a Dictionary
 		// while enumerating it throws.
-		foreach (KeyValuePair<AbstractLogic, bool> pair in c8af990522c9f6f3964f68a13243d26bb) {
+		foreach (KeyValuePair<AbstractLogic, bool> pair in addedAttackTargetedFromObjectist) {
 			c862fb2286e592f62f74b84b086da01d3 [pair.Key] = pair.Value;
 		}
 		foreach (KeyValuePair<AbstractLogic, bool> pair in c862fb2286e592f62f74b84b086da01d3) {
@@ -100,7 +100,7 @@ public partial class AbstractLogic : MonoBehaviour
 		}
 		// Both sets are emptied so a later call starts with no stale targeters and the copy holds
 		// no leftover references.
-		c8af990522c9f6f3964f68a13243d26bb.Clear ();
+		addedAttackTargetedFromObjectist.Clear ();
 		c862fb2286e592f62f74b84b086da01d3.Clear ();
 	}
 
@@ -115,8 +115,8 @@ public partial class AbstractLogic : MonoBehaviour
 		gameObject.SetActive (Constants.Int (70407) != 0);
 		// Restores the position saved in BeDead.
 		GetTransform ().position = cffbaf3c6ca86a72e7a67c3f5a95e4197;
-		if (c747ef8db71626b0e92d2116bfcc45456 && c24f5840894b819b0221c61feef13c2b7 != null) {
-			c24f5840894b819b0221c61feef13c2b7.enabled = Constants.Int (70411) != 0;
+		if (c747ef8db71626b0e92d2116bfcc45456 && movableObject != null) {
+			movableObject.enabled = Constants.Int (70411) != 0;
 		}
 		if (collider) {
 			collider.enabled = Constants.Int (70415) != 0;
@@ -125,8 +125,8 @@ public partial class AbstractLogic : MonoBehaviour
 		// Passes the given ratio to InitForNetworkAtRunTime. There the max HP is multiplied by it
 		// and rounded up, so 0.5 of 101 gives 51.
 		InitForNetworkAtRunTime (HPRatio, Constants.Int (70419) != 0);
-		if (cba90017ffd43b87251755c1518eca280) {
-			cba90017ffd43b87251755c1518eca280.ResetAppearance ();
+		if (appearanceObject) {
+			appearanceObject.ResetAppearance ();
 		}
 		if (skillID != 0) {
 			GameDB.Skills skill;
@@ -141,54 +141,54 @@ public partial class AbstractLogic : MonoBehaviour
 	public void InitForNetworkAtRunTime (float HPRatio = 1f, bool checkObjectIn = true)
 	{
 		state = (LogicState)Constants.Int (70435);
-		if (caad3f6f3d9e3dc2f15400a5e6b0e271b != null) {
-			caad3f6f3d9e3dc2f15400a5e6b0e271b.SetAction ((ActionIndex)Constants.Int (70439), Constants.Int (70443) != 0, Constants.Int (70447) != 0, Constants.Float (70451), Constants.Int (70455) != 0, Constants.Float (70459), null, Constants.Float (70463), Constants.Float (70467), Constants.Int (70471), null, Constants.Float (70475));
+		if (actionObject != null) {
+			actionObject.SetAction ((ActionIndex)Constants.Int (70439), Constants.Int (70443) != 0, Constants.Int (70447) != 0, Constants.Float (70451), Constants.Int (70455) != 0, Constants.Float (70459), null, Constants.Float (70463), Constants.Float (70467), Constants.Int (70471), null, Constants.Float (70475));
 		}
 		OnBecameVisible ();
 		int hp;
-		if (cc9668cef7455982728b1fd176cd4b835 != null) {
+		if (parameter != null) {
 			// CeilToInt rounds up, so a small positive ratio still gives at least 1 HP whenever
 			// MAX_HP is positive.
-			hp = Mathf.CeilToInt (cc9668cef7455982728b1fd176cd4b835.MAX_HP * HPRatio);
+			hp = Mathf.CeilToInt (parameter.MAX_HP * HPRatio);
 		} else {
 			hp = Constants.Int (70483);
 		}
 		SetNetworkState (Constants.Int (70479), hp);
 		// The server is only told about the object when the game is not client-only and the class
 		// type differs from the excluded value.
-		if (!AbstractSingleton<MainManager>.Instance.clientOnly && (int)c5a0242e52d7661b2229ac0a1b72a457d.classType != Constants.Int (70487)) {
+		if (!AbstractSingleton<MainManager>.Instance.clientOnly && (int)networkObject.classType != Constants.Int (70487)) {
 			int currentHP;
-			if (cc9668cef7455982728b1fd176cd4b835 != null) {
-				currentHP = cc9668cef7455982728b1fd176cd4b835.GetHP ();
+			if (parameter != null) {
+				currentHP = parameter.GetHP ();
 			} else {
 				currentHP = Constants.Int (70495);
 			}
-			Network.Instance.SendComponentIn (c5a0242e52d7661b2229ac0a1b72a457d.classType, NUID.ToInt (c5a0242e52d7661b2229ac0a1b72a457d.networkID), gameObject, Constants.Int (70491), c5a0242e52d7661b2229ac0a1b72a457d.classID, currentHP);
+			Network.Instance.SendComponentIn (networkObject.classType, NUID.ToInt (networkObject.networkID), gameObject, Constants.Int (70491), networkObject.classID, currentHP);
 		}
-		stageObject.SetObjectActive (c5a0242e52d7661b2229ac0a1b72a457d, Constants.Int (70499) != 0, checkObjectIn);
+		stageObject.SetObjectActive (networkObject, Constants.Int (70499) != 0, checkObjectIn);
 	}
 
 	public virtual bool BeDead ()
 	{
-		if (c24f5840894b819b0221c61feef13c2b7) {
-			c24f5840894b819b0221c61feef13c2b7.Stop (Constants.Int (70503) != 0, Constants.Int (70507) != 0, Constants.Int (70511) != 0, Constants.Int (70515) != 0);
+		if (movableObject) {
+			movableObject.Stop (Constants.Int (70503) != 0, Constants.Int (70507) != 0, Constants.Int (70511) != 0, Constants.Int (70515) != 0);
 		}
 		if (ChangeState ((LogicState)Constants.Int (70519))) {
 			// The position is saved on a successful state change so Revive can put the object back
 			// at the spot where it died.
 			cffbaf3c6ca86a72e7a67c3f5a95e4197 = GetTransform ().position;
-			if (caad3f6f3d9e3dc2f15400a5e6b0e271b != null) {
-				caad3f6f3d9e3dc2f15400a5e6b0e271b.SetAction ((ActionIndex)Constants.Int (70523), Constants.Int (70527) != 0, Constants.Int (70531) != 0, Constants.Float (70535), Constants.Int (70539) != 0, Constants.Float (70543), null, Constants.Float (70547), Constants.Float (70551), Constants.Int (70555), null, Constants.Float (70559));
+			if (actionObject != null) {
+				actionObject.SetAction ((ActionIndex)Constants.Int (70523), Constants.Int (70527) != 0, Constants.Int (70531) != 0, Constants.Float (70535), Constants.Int (70539) != 0, Constants.Float (70543), null, Constants.Float (70547), Constants.Float (70551), Constants.Int (70555), null, Constants.Float (70559));
 			}
 			SetInteractable (Constants.Int (70563) != 0);
 			if (stageObject != null) {
-				stageObject.SetObjectActive (c5a0242e52d7661b2229ac0a1b72a457d, Constants.Int (70567) != 0, Constants.Int (70571) != 0);
+				stageObject.SetObjectActive (networkObject, Constants.Int (70567) != 0, Constants.Int (70571) != 0);
 			}
 			// The flag is set again just below, depending on whether the mover exists. When it
 			// does, the mover stays enabled and Revive re-enables it from this flag. When it does
 			// not, the collider is switched off instead.
 			c747ef8db71626b0e92d2116bfcc45456 = Constants.Int (70575) != 0;
-			if (c24f5840894b819b0221c61feef13c2b7) {
+			if (movableObject) {
 				c747ef8db71626b0e92d2116bfcc45456 = Constants.Int (70579) != 0;
 			} else if (collider) {
 				collider.enabled = Constants.Int (70583) != 0;
@@ -198,7 +198,7 @@ public partial class AbstractLogic : MonoBehaviour
 			// everything that targets it.
 			ReleaseTargeters ();
 			RemoveAllEffects ();
-			if (cdacd20eea72fbaabdd3685df4285b935 != null && (int)c5a0242e52d7661b2229ac0a1b72a457d.classType == 0) {
+			if (cdacd20eea72fbaabdd3685df4285b935 != null && (int)networkObject.classType == 0) {
 				SetDamageEffect (Constants.Int (70591) != 0, Color.white, Color.white, Constants.Float (70595));
 				SetOverlapEffect (Constants.Int (70599) != 0, Color.white, Constants.Float (70603));
 			}
@@ -221,10 +221,10 @@ public partial class AbstractLogic : MonoBehaviour
 	protected virtual void OnCompleteDeath ()
 	{
 		gameObject.SetActive (Constants.Int (70619) != 0);
-		Network.Instance.SendComponentOut (c5a0242e52d7661b2229ac0a1b72a457d.classType, NUID.ToInt (c5a0242e52d7661b2229ac0a1b72a457d.networkID));
+		Network.Instance.SendComponentOut (networkObject.classType, NUID.ToInt (networkObject.networkID));
 		// A regen is scheduled only when regenTime is above the threshold.
 		if (regenTime > Constants.Float (70623)) {
-			stageObject.ScheduleRegen (c5a0242e52d7661b2229ac0a1b72a457d, regenTime);
+			stageObject.ScheduleRegen (networkObject, regenTime);
 		}
 	}
 
@@ -233,10 +233,10 @@ public partial class AbstractLogic : MonoBehaviour
 		// The stored move field is reset before anything else, so a move that was put off earlier
 		// is dropped once a fresh MoveTo runs.
 		c2389e33828d75ab38af9f7c8b64ca73f = Constants.Int (70627) != 0;
-		if (c24f5840894b819b0221c61feef13c2b7 == null) {
+		if (movableObject == null) {
 			return Constants.Int (70667) != 0;
 		}
-		bool started = c24f5840894b819b0221c61feef13c2b7.MoveTo (position, isRun, Constants.Int (70631) != 0, speed, checkPath, Constants.Float (70635), Constants.Int (70639) != 0);
+		bool started = movableObject.MoveTo (position, isRun, Constants.Int (70631) != 0, speed, checkPath, Constants.Float (70635), Constants.Int (70639) != 0);
 		if (!started) {
 			// A failed path start in either of these two states also resets the attack, so the
 			// character does not stay stuck in that state.
@@ -254,14 +254,14 @@ public partial class AbstractLogic : MonoBehaviour
 		// The move animation plays only when the state change is accepted. The method still
 		// returns its result either way.
 		if (ChangeState ((LogicState)nextState)) {
-			PlayMoveAction (position, isRun, c24f5840894b819b0221c61feef13c2b7.GetSpeed ());
+			PlayMoveAction (position, isRun, movableObject.GetSpeed ());
 		}
 		return Constants.Int (70663) != 0;
 	}
 
 	protected virtual void PlayMoveAction (Vector3 position, bool isRun, float speed)
 	{
-		if (!caad3f6f3d9e3dc2f15400a5e6b0e271b) {
+		if (!actionObject) {
 			return;
 		}
 		int actionValue;
@@ -271,7 +271,7 @@ public partial class AbstractLogic : MonoBehaviour
 			actionValue = Constants.Int (70675);
 		}
 		ActionIndex action = (ActionIndex)actionValue;
-		caad3f6f3d9e3dc2f15400a5e6b0e271b.SetAction (action, Constants.Int (70679) != 0, Constants.Int (70683) != 0, GetMoveActionSpeed (action, speed), Constants.Int (70687) != 0, Constants.Float (70691), null, Constants.Float (70695), Constants.Float (70699), Constants.Int (70703), null, Constants.Float (70707));
+		actionObject.SetAction (action, Constants.Int (70679) != 0, Constants.Int (70683) != 0, GetMoveActionSpeed (action, speed), Constants.Int (70687) != 0, Constants.Float (70691), null, Constants.Float (70695), Constants.Float (70699), Constants.Int (70703), null, Constants.Float (70707));
 	}
 
 	protected virtual float GetMoveActionSpeed (ActionIndex action, float speed)
@@ -281,8 +281,8 @@ public partial class AbstractLogic : MonoBehaviour
 
 	public void StopMoving (bool immediately = false)
 	{
-		if (c24f5840894b819b0221c61feef13c2b7) {
-			c24f5840894b819b0221c61feef13c2b7.Stop (Constants.Int (70715) != 0, immediately, Constants.Int (70719) != 0, Constants.Int (70723) != 0);
+		if (movableObject) {
+			movableObject.Stop (Constants.Int (70715) != 0, immediately, Constants.Int (70719) != 0, Constants.Int (70723) != 0);
 		}
 	}
 

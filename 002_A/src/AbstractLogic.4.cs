@@ -5,8 +5,8 @@ public partial class AbstractLogic : MonoBehaviour {
     private void UpdateActingAndLogicState() {
         // AI is held back only while an attack or skill action is still playing; the logic state
         // is updated every frame regardless.
-        bool isActing = caad3f6f3d9e3dc2f15400a5e6b0e271b != null && (state == LogicState.ATTACK || state == LogicState.SKILL) == true &&
-            caad3f6f3d9e3dc2f15400a5e6b0e271b.IsActionFinished() == false;
+        bool isActing = actionObject != null && (state == LogicState.ATTACK || state == LogicState.SKILL) == true &&
+            actionObject.IsActionFinished() == false;
 
         if (isActing == false) UpdateAI();
         UpdateLogicState();
@@ -14,8 +14,8 @@ public partial class AbstractLogic : MonoBehaviour {
     public virtual void UpdateAI() {
         UpdateAIStateGroup();
         if (state == LogicState.APPEARANCE) {
-            if (caad3f6f3d9e3dc2f15400a5e6b0e271b != null) {
-                caad3f6f3d9e3dc2f15400a5e6b0e271b.SetAction(
+            if (actionObject != null) {
+                actionObject.SetAction(
                     ActionIndex.APPEARANCE, 
                     true, 
                     true, 
@@ -24,8 +24,8 @@ public partial class AbstractLogic : MonoBehaviour {
             }
         }
         else if (CheckStateToDead(state) == true) {
-            if (caad3f6f3d9e3dc2f15400a5e6b0e271b != null) {
-                caad3f6f3d9e3dc2f15400a5e6b0e271b.SetAction(
+            if (actionObject != null) {
+                actionObject.SetAction(
                     ActionIndex.DEAD, 
                     false, 
                     false, 
@@ -36,9 +36,9 @@ public partial class AbstractLogic : MonoBehaviour {
         }
     }
     public float GetObjectHeight() {
-        // When c24f5840894b819b0221c61feef13c2b7 is set it decides the height; otherwise the
+        // When movableObject is set it decides the height; otherwise the
         // collider fallbacks below apply.
-        if (c24f5840894b819b0221c61feef13c2b7 != null) return c24f5840894b819b0221c61feef13c2b7.GetObjectHeight();
+        if (movableObject != null) return movableObject.GetObjectHeight();
 
         // The default of 1.5 is used when no capsule, character controller or generic collider is
         // found.
@@ -57,7 +57,7 @@ public partial class AbstractLogic : MonoBehaviour {
         return height;
     }
     public float GetObjectRadius() {
-        if (c24f5840894b819b0221c61feef13c2b7 != null) return c24f5840894b819b0221c61feef13c2b7.GetObjectRadius();
+        if (movableObject != null) return movableObject.GetObjectRadius();
 
         // Unlike the height, a generic collider is not consulted; only capsule and character
         // controller radii replace the default of 1.0.
@@ -82,8 +82,8 @@ public partial class AbstractLogic : MonoBehaviour {
 
         // At most one HP bar per object: a second call returns the existing bar and ignores the
         // given resource.
-        if (c9c0ffb2df8a823fa3af83b35c4c885eb != null) {
-            return c9c0ffb2df8a823fa3af83b35c4c885eb.gameObject;
+        if (hpBar != null) {
+            return hpBar.gameObject;
         }
 
         float height = GetObjectHeight();
@@ -122,8 +122,8 @@ public partial class AbstractLogic : MonoBehaviour {
 
         EffectMove effectMove = go.AddComponent<EffectMove>();
         effectMove.SetTarget(transform, true, false);
-        c9c0ffb2df8a823fa3af83b35c4c885eb = go.GetComponent<InGameHPBar>();
-        c9c0ffb2df8a823fa3af83b35c4c885eb.SetHP(InGameHPBar.GetHPBarType(GetObjectType()));
+        hpBar = go.GetComponent<InGameHPBar>();
+        hpBar.SetHP(InGameHPBar.GetHPBarType(GetObjectType()));
         RefreshHPBar();
 
         if (cf49fbcb1382c71013fad28e88c43322a == null) {
@@ -133,8 +133,8 @@ public partial class AbstractLogic : MonoBehaviour {
         return go;
     }
     protected int GetObjectType() {
-        if (cba90017ffd43b87251755c1518eca280 != null) {
-            return cba90017ffd43b87251755c1518eca280.GetObjectType();
+        if (appearanceObject != null) {
+            return appearanceObject.GetObjectType();
         }
         return OBJECT_TYPE.NULL;
     }
@@ -224,9 +224,9 @@ public partial class AbstractLogic : MonoBehaviour {
         c8a60bed55c9215a3d7c97a063ad8904d = handler;
     }
     public virtual void RefreshHPBar() {
-        if (cc9668cef7455982728b1fd176cd4b835 != null) {
-            if (c9c0ffb2df8a823fa3af83b35c4c885eb != null) {
-                c9c0ffb2df8a823fa3af83b35c4c885eb.SetValue(cc9668cef7455982728b1fd176cd4b835.GetHPRatio());
+        if (parameter != null) {
+            if (hpBar != null) {
+                hpBar.SetValue(parameter.GetHPRatio());
             }
         }
 

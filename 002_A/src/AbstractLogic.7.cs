@@ -18,8 +18,8 @@ public partial class AbstractLogic : MonoBehaviour
 		if(checkLogicState(LogicState.Ready) == false)
 			return;
 
-		if(c24f5840894b819b0221c61feef13c2b7 != null) {
-			c24f5840894b819b0221c61feef13c2b7.CheckStuck();
+		if(movableObject != null) {
+			movableObject.CheckStuck();
 		}
 		if(isHost() == true)
 		{
@@ -97,20 +97,20 @@ public partial class AbstractLogic : MonoBehaviour
 	public void setAttackDistance(ActionIndex _actionIndex = ActionIndex.LAST) {
 		// Starts from the parameter AR plus a 0.25 offset; when a skill is found below, its AR
 		// replaces this value outright, with no offset added.
-		float _attackDistance = cc9668cef7455982728b1fd176cd4b835.AR + 0.25f; 	// range of atk. tweak : offset
+		float _attackDistance = parameter.AR + 0.25f; 	// range of atk. tweak : offset
 		
 		if(_actionIndex == ActionIndex.LAST) {
-			if(c0878b67447aca23158245368828dacc3.Count > 0) {
+			if(actionQueue.Count > 0) {
 				// Peek leaves the queued command in place, so the range is taken from the next
 				// action without consuming it.
-				_actionIndex = c0878b67447aca23158245368828dacc3.Peek();		// 다음 명령 가져오기.
+				_actionIndex = actionQueue.Peek();		// 다음 명령 가져오기.
 			}
 		}
 		
-		if(caad3f6f3d9e3dc2f15400a5e6b0e271b != null && _actionIndex != ActionIndex.LAST) {
+		if(actionObject != null && _actionIndex != ActionIndex.LAST) {
 
 			// Skill's AR
-			int _sID = caad3f6f3d9e3dc2f15400a5e6b0e271b.getSkillID(_actionIndex);
+			int _sID = actionObject.getSkillID(_actionIndex);
 			GameDB.Skills _skill;
 			if(findSkillById(_sID, out _skill)) {
 			
@@ -163,10 +163,10 @@ public partial class AbstractLogic : MonoBehaviour
 	// ActionIndex에 등록된 쿨타임 시각을 반환한다. 없으면 0.
 	public float getCoolTime(ActionIndex actionIndex)
 	{
-		if(c68f2f1984307ac6e099eb02030b25993 != null) {
+		if(actionCooldowns != null) {
 
 			float time = 0f;
-			if(c68f2f1984307ac6e099eb02030b25993.TryGetValue(actionIndex, out time)) {
+			if(actionCooldowns.TryGetValue(actionIndex, out time)) {
 				// 쿨 돌고 있음.
 				return time;
 			}
@@ -184,17 +184,17 @@ public partial class AbstractLogic : MonoBehaviour
 			return;
 		
 		// 쿨타임에 등록
-		if(c68f2f1984307ac6e099eb02030b25993 == null)
-			c68f2f1984307ac6e099eb02030b25993 = new Dictionary<ActionIndex, float>();
+		if(actionCooldowns == null)
+			actionCooldowns = new Dictionary<ActionIndex, float>();
 		
 		// A stored 0 makes getCoolTime return the same value as an action that was never
 		// registered.
-		c68f2f1984307ac6e099eb02030b25993[actionIndex] = runAtSkill ? 0f : MainManager.Instance.GetTime();
+		actionCooldowns[actionIndex] = runAtSkill ? 0f : MainManager.Instance.GetTime();
 		
 		if(isRun) {
 			// With isRun set, ACTION_01 receives the same stamp, so one action also starts
 			// ACTION_01's cooldown.
-			c68f2f1984307ac6e099eb02030b25993[ActionIndex.ACTION_01] = runAtSkill ? 0f : MainManager.Instance.GetTime();
+			actionCooldowns[ActionIndex.ACTION_01] = runAtSkill ? 0f : MainManager.Instance.GetTime();
 		}
 	}
 

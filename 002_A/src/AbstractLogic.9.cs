@@ -20,12 +20,12 @@ public partial class AbstractLogic : MonoBehaviour
         // data. The fixed offset is added in both cases.
         if( skillData.AR == PreGlobal.SKILL_ATTACKRATE_DEFAULT )
         {
-            skillData.AR = cc9668cef7455982728b1fd176cd4b835.AR;
+            skillData.AR = parameter.AR;
         }
         skillData.AR += PreGlobal.SKILL_ATTACKRATE_STATICNUMBER;
         // A monster whose team type is PC_Client gets its Attribute1 overwritten on every lookup,
         // whatever the table holds.
-        if( NetworkObject.TeamType.PC_Client == c5a0242e52d7661b2229ac0a1b72a457d.classType && ( int )MovableObject.State.Monster == c5a0242e52d7661b2229ac0a1b72a457d.classID )
+        if( NetworkObject.TeamType.PC_Client == networkObject.classType && ( int )MovableObject.State.Monster == networkObject.classID )
         {
             skillData.Attribute1 = PreGlobal.SKILL_ATTRIBUTE_MONSTER_BUG_FIXED;
         }
@@ -37,9 +37,9 @@ public partial class AbstractLogic : MonoBehaviour
     {
         // The dedicated action may start only when an action object exists and is in the Ready
         // state.
-        if( caad3f6f3d9e3dc2f15400a5e6b0e271b != null )
+        if( actionObject != null )
         {
-            if( caad3f6f3d9e3dc2f15400a5e6b0e271b.GetActionState() == ActionState.Ready )
+            if( actionObject.GetActionState() == ActionState.Ready )
             {
                 return ActionObject.IsAvailableDoAction( actionIndex );
             }
@@ -70,7 +70,7 @@ public partial class AbstractLogic : MonoBehaviour
     {
         // This applies only to PC_Client characters repeating their last skill with more than one
         // hit. The attack rate is multiplied by 5, so an AR of 12 becomes 60.
-        if( c5a0242e52d7661b2229ac0a1b72a457d.classType == NetworkObject.TeamType.PC_Client )
+        if( networkObject.classType == NetworkObject.TeamType.PC_Client )
         {
             if( c5ffdd3cd0124d930c51e7e29bee2e275 == actionIndex && skillData.AttackRepeatCount > 1 )
             {
@@ -107,9 +107,9 @@ public partial class AbstractLogic : MonoBehaviour
 
         // Without an action object, fullSkillData keeps its default values and tmpResult stays
         // None. The rest of the method still runs on those defaults.
-        if( caad3f6f3d9e3dc2f15400a5e6b0e271b )
+        if( actionObject )
         {
-        int tbl_n = caad3f6f3d9e3dc2f15400a5e6b0e271b.GetGameSkillNO( actionIndex );
+        int tbl_n = actionObject.GetGameSkillNO( actionIndex );
         this.GetSkillDBData( tbl_n , out fullSkillData.skillData );
 
             bool isAvailableTargetFlag = ( fullSkillData.skillData.GetFlagTarget( GameDB.Skills.FlagTarget.Available ) & 
@@ -122,7 +122,7 @@ public partial class AbstractLogic : MonoBehaviour
             // 사정거리에 따른 데미지 변화
             if( targets != null && targets.Count == 1 )
             {
-                if( targets[ 0 ] != null && NetworkObject.TeamType.PC_Client == c5a0242e52d7661b2229ac0a1b72a457d.classType )
+                if( targets[ 0 ] != null && NetworkObject.TeamType.PC_Client == networkObject.classType )
                 {
                     float distance = Vector3.Distance( targets[ 0 ].GetTransform().position, GetTransform().position );
                     rangeRate      = Mathf.Max( PreGlobal.SKILL_ATTACK_DISTANCERATE_DEFAULT, Mathf.Min( PreGlobal.SKILL_ATTACK_DISTANCERATE_MAX, 
@@ -134,12 +134,12 @@ public partial class AbstractLogic : MonoBehaviour
             float delayTime = PreGlobal.SKILL_ANIMATION_DELAY_DEFAULT;
             if( IsAvailableDoHitMatAction( actionIndex ) )
             {
-                tmpResult = caad3f6f3d9e3dc2f15400a5e6b0e271b.SetAction( actionIndex,
+                tmpResult = actionObject.SetAction( actionIndex,
                                                             PreGlobal.ACTIONOBJECT_SETACTION_AVAILABLE_DEFAULT,
                                                             PreGlobal.ACTIONOBJECT_SETACTION_INVALID_DEFAULT,
                                                             PreGlobal.ACTIONOBJECT_SETACTION_ROTATETIME_DEFAULT,
                                                             PreGlobal.ACTIONOBJECT_SETACTION_STUN_DEFAULT,
-                                                            cc9668cef7455982728b1fd176cd4b835.AS,
+                                                            parameter.AS,
                                                             targetObject,
                                                             fullSkillData.skillData.AR,
                                                             PreGlobal.ACTIONOBJECT_SETACTION_CASTTIME_DEFAULT,
@@ -148,14 +148,14 @@ public partial class AbstractLogic : MonoBehaviour
                                                             PreGlobal.SKILL_ANIMATION_DELAY_DEFAULT );
                 // On the hit-motion path, the delay used to read the attack data is taken from the
                 // action object's mat delay after the action is set.
-                delayTime = caad3f6f3d9e3dc2f15400a5e6b0e271b.GetMatDelay();
+                delayTime = actionObject.GetMatDelay();
             }
             else
             {
                 // Only MATSKILL passes the skill Duration into SetAction. Every other index passes
                 // the default duration.
                 float MatSkill = ( actionIndex == ActionIndex.MATSKILL) ? fullSkillData.skillData.Duration : PreGlobal.SKILL_DURATION_DEFAULT; //주로 Self Skill Mat중 폭풍연주인 음유시인의 노래같은거
-                tmpResult = caad3f6f3d9e3dc2f15400a5e6b0e271b.SetAction(   actionIndex,
+                tmpResult = actionObject.SetAction(   actionIndex,
                                                         PreGlobal.ACTIONOBJECT_SETACTION_AVAILABLE_DEFAULT,
                                                         PreGlobal.ACTIONOBJECT_SETACTION_INVALID_DEFAULT,
                                                         PreGlobal.ACTIONOBJECT_SETACTION_ROTATETIME_DEFAULT,
@@ -169,7 +169,7 @@ public partial class AbstractLogic : MonoBehaviour
                                                         rangeRate );
             }
             
-            bool isAttackSucess = caad3f6f3d9e3dc2f15400a5e6b0e271b.GetAttackData( actionIndex, ref fullSkillData.attackData, delayTime );
+            bool isAttackSucess = actionObject.GetAttackData( actionIndex, ref fullSkillData.attackData, delayTime );
             
             // The range scale is written into the attack data after GetAttackData, so the value
             // that call stored is replaced.
@@ -209,10 +209,10 @@ public partial class AbstractLogic : MonoBehaviour
             {
                 AbstractSingleton<Logger>.Instance.DE_LOG( "SKILL - " + name + " - " + actionIndex + 
                                                         " - " + c212c969a726c22987394d4dd9f49f95a +
-                                                        " - " + c72229457c87dd10d2a4795511c578c5b );
+                                                        " - " + mAttackMode );
             }
 
-            if( c72229457c87dd10d2a4795511c578c5b == AttackButtonMode.Single )
+            if( mAttackMode == AttackButtonMode.Single )
             {
                 if( CheckUseComboSkill() )
                 {
@@ -231,14 +231,14 @@ public partial class AbstractLogic : MonoBehaviour
             // With no targets, the attacker moves toward pos only when it lies beyond the invalid
             // distance, compared as a squared magnitude. Attacks with a move duration use a jump
             // move; all others use a teleport.
-            if( c24f5840894b819b0221c61feef13c2b7 != null )
+            if( movableObject != null )
             {
                 if( ( pos - GetTransform().position ).sqrMagnitude > PreGlobal.LOGIC_SKILL_DISTANCE_INVALID_DEFAULT )
                 {
                     if( fullSkillData.attackData.moveDuration > PreGlobal.LOGIC_SKILL_ATTACKDATAFROM_TIME_DEFAULT )
                     {
                
-                        c24f5840894b819b0221c61feef13c2b7.SetJumpMove( ( float )fullSkillData.attackData.moveFrame,
+                        movableObject.SetJumpMove( ( float )fullSkillData.attackData.moveFrame,
                                                      ( float )fullSkillData.attackData.moveDuration,
                                                      fullSkillData.attackData.GetPlaybackSpeed(),
                                                      ( float )fullSkillData.attackData.moveDistance,
@@ -248,10 +248,10 @@ public partial class AbstractLogic : MonoBehaviour
                     }
                     else
                     {
-                        bool isTeleportSuccess = c24f5840894b819b0221c61feef13c2b7.SetTeleport2Pos( pos,
+                        bool isTeleportSuccess = movableObject.SetTeleport2Pos( pos,
                                                                                   PreGlobal.MOVABLEOBJECT_TELEPORTABLE_DEFAULT,
                                                                                   PreGlobal.MOVABLEOBJECT_TELEPORT_TARGET_DEFAULT,
-                                                                                  cc9668cef7455982728b1fd176cd4b835.RUN * PreGlobal.MMO_MOVE_MOTION_THRESHOLD,
+                                                                                  parameter.RUN * PreGlobal.MMO_MOVE_MOTION_THRESHOLD,
                                                                                   PreGlobal.MOVABLEOBJECT_BACKOFF_ATTACK_DEFAULT,
                                                                                   ( float )fullSkillData.attackData.moveFrame,
                                                                                   PreGlobal.MOVABLEOBJECT_BLINK_DEFAULT );
@@ -263,12 +263,12 @@ public partial class AbstractLogic : MonoBehaviour
         {
             // With targets, only characters other than the local player are snapped to the given
             // position and rotation, because the local character is already there.
-            if( c5a0242e52d7661b2229ac0a1b72a457d == null || c5a0242e52d7661b2229ac0a1b72a457d.IsMyCharacter() == false )
+            if( networkObject == null || networkObject.IsMyCharacter() == false )
             {
                 GetTransform().position   = pos;
                 GetTransform().rotation   = q1;
 
-                if( c24f5840894b819b0221c61feef13c2b7 != null && targets != null )
+                if( movableObject != null && targets != null )
                 {
                     // The character turns toward the target at index
                     // ACTIONOBJECT_HITCOUNT_DEFAULT, and only when the list is long enough to hold
@@ -276,7 +276,7 @@ public partial class AbstractLogic : MonoBehaviour
                     if( targets.Count > PreGlobal.ACTIONOBJECT_HITCOUNT_DEFAULT )
                     {
 
-                        c24f5840894b819b0221c61feef13c2b7.SetRotateTarget( targets[ PreGlobal.ACTIONOBJECT_HITCOUNT_DEFAULT ].GetTransform().position,
+                        movableObject.SetRotateTarget( targets[ PreGlobal.ACTIONOBJECT_HITCOUNT_DEFAULT ].GetTransform().position,
                                                         PreGlobal.USE_ROTATE_SPEED_TRUE );
                     }
                 }
@@ -396,9 +396,9 @@ public partial class AbstractLogic : MonoBehaviour
     
     public bool GetIsPlayOverPowerdSkillMotion()
     {
-        if( cc9668cef7455982728b1fd176cd4b835 != null )
+        if( parameter != null )
         {
-            return cc9668cef7455982728b1fd176cd4b835.overpowered;
+            return parameter.overpowered;
         }
         
         // With no character data, this returns the default "not playing" value.

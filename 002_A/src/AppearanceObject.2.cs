@@ -83,24 +83,24 @@ public partial class AppearanceObject : MonoBehaviour {
 	}
 
    public void UpdateHPAppearance() {
-      if (c51c1a8b189fd2f90d7b18c516aed27d7.appearance == null) {
+      if (mCharacterResourceData.appearance == null) {
          return;
       }
       // With fewer than two appearances there is nothing to switch between.
-      if (c51c1a8b189fd2f90d7b18c516aed27d7.appearance.Count < 2) {
+      if (mCharacterResourceData.appearance.Count < 2) {
          return;
       }
       
-      if (cc9668cef7455982728b1fd176cd4b835 == null) {
-         cc9668cef7455982728b1fd176cd4b835 = GetComponent<Parameter>();
+      if (mParameter == null) {
+         mParameter = GetComponent<Parameter>();
       }
       // Example: an HP rate of 0.456 gives hpPercent 45, truncated, not rounded.
-      int hpPercent = (int)(cc9668cef7455982728b1fd176cd4b835.GetHPRate() * 100f);
+      int hpPercent = (int)(mParameter.GetHPRate() * 100f);
       int index = 0;
       int selectedIndex = 0;
       // The last entry whose HPPercentage is at least the current percent wins, so entries are
       // expected in descending threshold order. If none qualifies, index 0 is used.
-      foreach (var appearance in c51c1a8b189fd2f90d7b18c516aed27d7.appearance) {
+      foreach (var appearance in mCharacterResourceData.appearance) {
          if (appearance.HPPercentage >= hpPercent) {
             selectedIndex = index;
          }
@@ -114,10 +114,10 @@ public partial class AppearanceObject : MonoBehaviour {
    }
    
    public void SetupSkillAnimation(ActionObject actionObject, List<GameDB.SkillResourceName> crntActionSerial, ActionIndex fromAction, bool FirstEvadeAction = false) {
-      if (c51c1a8b189fd2f90d7b18c516aed27d7.appearance == null) {
+      if (mCharacterResourceData.appearance == null) {
          return;
       }
-      if (c51c1a8b189fd2f90d7b18c516aed27d7.skills == null) {
+      if (mCharacterResourceData.skills == null) {
          return;
       }
       
@@ -133,7 +133,7 @@ public partial class AppearanceObject : MonoBehaviour {
          string methodName = crntActionSerial[i].methodName;
          
          GameDB.SAttackResource resource;
-         if (GameDB.SAttackResource.TryGet(skillResource, c51c1a8b189fd2f90d7b18c516aed27d7.skills, out resource)) {
+         if (GameDB.SAttackResource.TryGet(skillResource, mCharacterResourceData.skills, out resource)) {
             ActionIndex targetAction = (ActionIndex)( (int) fromAction + i);
             // baseAnimSpeed is forced to 1 before setup, so the full-duration type and a speed of
             // 1 are always what is passed.
@@ -201,10 +201,10 @@ public partial class AppearanceObject : MonoBehaviour {
    }
    
    public bool GetAppearanceAttackResource(string skillResource, out GameDB.SAttackResource attackResource) {
-      return c51c1a8b189fd2f90d7b18c516aed27d7.skills.TryGetValue(skillResource, out attackResource);
+      return mCharacterResourceData.skills.TryGetValue(skillResource, out attackResource);
    }
    
    public AnimationType GetAnimationType() {
-      return (AnimationType) c51c1a8b189fd2f90d7b18c516aed27d7.animationType;
+      return (AnimationType) mCharacterResourceData.animationType;
    }
 }

@@ -15,9 +15,7 @@ public partial class AppearanceObject : MonoBehaviour
 	private string mFootstepSound;
 
 	// The character's resource data under the names the pieces use.
-	protected GameDB.SCharacterResourceData c51c1a8b189fd2f90d7b18c516aed27d7 { get { return mCharacterResourceData; } }
 	private GameDB.SCharacterResourceData _resource { get { return mCharacterResourceData; } }
-	protected Parameter cc9668cef7455982728b1fd176cd4b835 { get { return mParameter; } set { mParameter = value; } }
 
 	/// <summary>
 	/// Loads the named character resource: a new body, its sounds and effects preloaded, and the

@@ -7,9 +7,9 @@ public partial class InGameResultUIControl : MonoBehaviour {
     {
         // The fusion popup only appears when the two values differ, so an unchanged value shows
         // nothing.
-        if (this.c32c5574e9bce9972c800ebaead5e51ef != this.c644f3535decb9749f62aaedb62071407)
+        if (this._fusionID != this._oldFusionID)
         {
-            MainManager.Instance.GetCommonGUIControl().ShowFusionLevelUpPopup(this.c644f3535decb9749f62aaedb62071407, this.c32c5574e9bce9972c800ebaead5e51ef, this.c767c77243511cabb961d5920c0921d5f, null);
+            MainManager.Instance.GetCommonGUIControl().ShowFusionLevelUpPopup(this._oldFusionID, this._fusionID, this._oldTicketNum, null);
         }
     }
 
@@ -31,11 +31,11 @@ public partial class InGameResultUIControl : MonoBehaviour {
         // Arena results carry a single item, placed in slot 1 and appended to the shared item
         // list, which is created on first use.
         item.slot = 1;
-        if (this.c0a05707031abdcce5006e7831039c7ef == null)
+        if (this._items == null)
         {
-            this.c0a05707031abdcce5006e7831039c7ef = new List<CommonItem>();
+            this._items = new List<CommonItem>();
         }
-        this.c0a05707031abdcce5006e7831039c7ef.Add(item);
+        this._items.Add(item);
         this.c47958b2ff120ba7e0849fa2da0eaf962 = MainManager.Instance.PvPTarget;
         this.fusionInfoUI.GetComponent<ToggleTweenPosition>().ChangeTo(true, null, string.Empty, false);
         this.ShowStageListButton(false);
@@ -129,13 +129,13 @@ public partial class InGameResultUIControl : MonoBehaviour {
         // The index is bumped before it is read, so it must start one below the first partner to
         // show; a null list or an index past the end ends the chain and hands over to the reward
         // popup.
-        if (this.cc5afb0c26cb76dd17dfa2b9df10d5943 == null || (this.cc5afb0c26cb76dd17dfa2b9df10d5943 != null && this.c0b0a0e2cc17b9e97ca894c68c638848f >= this.cc5afb0c26cb76dd17dfa2b9df10d5943.Count))
+        if (this._partnerList == null || (this._partnerList != null && this.c0b0a0e2cc17b9e97ca894c68c638848f >= this._partnerList.Count))
         {
             MainManager.Instance.GetCommonGUIControl().HideGainPartnerPopup();
             this.ShowRewardPopup();
             return;
         }
-        Player player = this.cc5afb0c26cb76dd17dfa2b9df10d5943[this.c0b0a0e2cc17b9e97ca894c68c638848f];
+        Player player = this._partnerList[this.c0b0a0e2cc17b9e97ca894c68c638848f];
         // Each popup's close callback re-enters this method, so partners are shown one at a time
         // in list order; if the popup does not open, the state stays unchanged and the chain stops
         // here.
@@ -150,13 +150,13 @@ public partial class InGameResultUIControl : MonoBehaviour {
         Logger.Instance.DE_LOG("DungeonCleared Scene");
         // Only the first learned skill is named in the message; a null or empty list skips
         // straight to the fusion check.
-        if (this.c8286b682026fd3d66777998f21da0c43 != null)
+        if (this._learningSkills != null)
         {
-            if (this.c8286b682026fd3d66777998f21da0c43.Count > 0)
+            if (this._learningSkills.Count > 0)
             {
-                Logger.Instance.DE_LOG("DungeonCleared Scene" + this.c8286b682026fd3d66777998f21da0c43.Count);
+                Logger.Instance.DE_LOG("DungeonCleared Scene" + this._learningSkills.Count);
                 this.c8863188482cb6d26100af413821d94b3 = InGameResultUIControl.UIState.P_ONEPOPUPDISPLAY;
-                string skillName = GameDB.Instance.GetText(this.c8286b682026fd3d66777998f21da0c43[0].NameID);
+                string skillName = GameDB.Instance.GetText(this._learningSkills[0].NameID);
                 MainManager.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(GameDB.Instance.GetText(5017), GameDB.Instance.GetText(5018) + skillName + ".", true, base.gameObject, "ShowRewardPopup", UIWidget.Pivot.Left, string.Empty, string.Empty, null, true);
                 return;
             }

@@ -64,11 +64,11 @@ public partial class InGameResultUIControl : MonoBehaviour
 
         Player[] playerMySelf = Network.Instance.GetMyInfo().partners;
 
-        if (c5b32423e2374974e91a4613425553591 != null)
+        if (_oldPartnerInfos != null)
         {
             if (playerMySelf != null)
             {
-                foreach (Player slotPlayer in c5b32423e2374974e91a4613425553591)
+                foreach (Player slotPlayer in _oldPartnerInfos)
                 {
                     foreach (Player playPlayer in playerMySelf)
                     {
@@ -102,7 +102,7 @@ public partial class InGameResultUIControl : MonoBehaviour
         UISprite livecookiePurificationGaugeUP = c6b5b221c1189ff35afb77b004e1fe7f4.FindChild("track").GetComponent<UISprite>();
         // The purification track is visible only for LIVECOOKIE events. Its fill restarts at 0
         // either way.
-        livecookiePurificationGaugeUP.gameObject.SetActive(cb1cdaafbb1ec722067ec959d3c7f98e1.EventType == Defines.EventType.LIVECOOKIE);
+        livecookiePurificationGaugeUP.gameObject.SetActive(finishResult.EventType == Defines.EventType.LIVECOOKIE);
         livecookiePurificationGaugeUP.fillAmount = 0;
         Coroutine Purification = StartCoroutine("PurificationGaugeUP");
     }
@@ -110,14 +110,14 @@ public partial class InGameResultUIControl : MonoBehaviour
     public void StartMonsterKillRoutine()
     {
         UILabel MonsterKillLabel = ((GameObject)c6b5b221c1189ff35afb77b004e1fe7f4.transform.FindChild("Monster_kill").gameObject).GetComponent<UILabel>();
-        Coroutine MonsterKill = StartCoroutine(CountUP(MonsterKillLabel, 0, c01300f5a0e8d35f4fe674181e0056f36, false, string.Empty, false, string.Empty));
+        Coroutine MonsterKill = StartCoroutine(CountUP(MonsterKillLabel, 0, MonsterKillCount, false, string.Empty, false, string.Empty));
     }
 
     public void StartGainGoldRoutine()
     {
         UILabel GainGoldLabel = ((GameObject)c6b5b221c1189ff35afb77b004e1fe7f4.transform.FindChild("Gain_gold").gameObject).GetComponent<UILabel>();
         // The gold label shows base gold plus the gold bonus as one summed number.
-        Coroutine GainGold = StartCoroutine(CountUP(GainGoldLabel, 0, (cb1cdaafbb1ec722067ec959d3c7f98e1.gold + cb1cdaafbb1ec722067ec959d3c7f98e1.goldBonus), true, string.Empty, false, string.Empty));
+        Coroutine GainGold = StartCoroutine(CountUP(GainGoldLabel, 0, (finishResult.gold + finishResult.goldBonus), true, string.Empty, false, string.Empty));
     }
 
     public void StartLastScoreRoutine()
@@ -149,15 +149,15 @@ public partial class InGameResultUIControl : MonoBehaviour
         }
 
         UILabel GainPEBFailLabel = ((GameObject)c6b5b221c1189ff35afb77b004e1fe7f4.transform.FindChild("gain_peb_fail").gameObject).GetComponent<UILabel>();
-        Coroutine GainPEBFail = StartCoroutine(CountUP(GainPEBFailLabel, 0, cb1cdaafbb1ec722067ec959d3c7f98e1.PEB, true, ((cb1cdaafbb1ec722067ec959d3c7f98e1.PEBBonus > 0) ? string.Format("(+{0})", cb1cdaafbb1ec722067ec959d3c7f98e1.PEBBonus) : string.Empty), false, string.Empty));
+        Coroutine GainPEBFail = StartCoroutine(CountUP(GainPEBFailLabel, 0, finishResult.PEB, true, ((finishResult.PEBBonus > 0) ? string.Format("(+{0})", finishResult.PEBBonus) : string.Empty), false, string.Empty));
     }
 
 
 
     private IEnumerator PurificationGaugeUP()
     {
-        int MaxPurificationPoint = Network.LivecookieMasterInfo.getMaxPoint(cb1cdaafbb1ec722067ec959d3c7f98e1.StageNum);
-        int CurrentPurificationPoint = cb1cdaafbb1ec722067ec959d3c7f98e1.EventPoint;
+        int MaxPurificationPoint = Network.LivecookieMasterInfo.getMaxPoint(finishResult.StageNum);
+        int CurrentPurificationPoint = finishResult.EventPoint;
 
         float width = CONSTANTS.EXP_BAR_TEXTURE_WIDTH;
         // A max of 0 is treated as 1 to avoid dividing by zero. For example, 37 of 100 points
@@ -174,7 +174,7 @@ public partial class InGameResultUIControl : MonoBehaviour
 
     private IEnumerator FusionExpGaugeUp()
     {
-        if (c5b32423e2374974e91a4613425553591 == null || c5b32423e2374974e91a4613425553591.Length < 1)
+        if (_oldPartnerInfos == null || _oldPartnerInfos.Length < 1)
         {
             print("playerData null 이거나 0 이하.");
             yield break;
@@ -186,7 +186,7 @@ public partial class InGameResultUIControl : MonoBehaviour
 
         // The loop overwrites the values for each slot, so only the last non-null, non-empty
         // player's exp and level remain after it.
-        foreach (Player data in c5b32423e2374974e91a4613425553591)
+        foreach (Player data in _oldPartnerInfos)
         {
             if (data != null)
             {
@@ -252,7 +252,7 @@ public partial class InGameResultUIControl : MonoBehaviour
 
     private IEnumerator ExpGaugeUP()
     {
-        if (c5b32423e2374974e91a4613425553591 == null || c5b32423e2374974e91a4613425553591.Length < 1)
+        if (_oldPartnerInfos == null || _oldPartnerInfos.Length < 1)
         {
             print("playerData null 이거나 0 이하.");
             yield break;
@@ -262,7 +262,7 @@ public partial class InGameResultUIControl : MonoBehaviour
         int CurrentLevel = 0;
         int MaxExp = 0;
 
-        foreach (Player data in c5b32423e2374974e91a4613425553591)
+        foreach (Player data in _oldPartnerInfos)
         {
             if (data != null)
             {
@@ -368,7 +368,7 @@ public partial class InGameResultUIControl : MonoBehaviour
     public void ShowGainItems()
     {
         // A null or empty reward list creates no slots and loads no prefab.
-        if (c0a05707031abdcce5006e7831039c7ef == null || c0a05707031abdcce5006e7831039c7ef.Count <= 0)
+        if (_items == null || _items.Count <= 0)
             return;
 
         GameObject itemPrefab = AbstractSingleton<ResourceManager>.Instance.Load(CONSTANTS.PREFAB_ITEM_SLOT, typeof(GameObject)) as GameObject;
@@ -386,7 +386,7 @@ public partial class InGameResultUIControl : MonoBehaviour
 
         float increasePos = 3.0f;
 
-        foreach (CommonItem cData in c0a05707031abdcce5006e7831039c7ef)
+        foreach (CommonItem cData in _items)
         {
             GameObject go = (GameObject)Instantiate(itemPrefab, Vector3.zero, Quaternion.identity);
             go.transform.parent = parent;

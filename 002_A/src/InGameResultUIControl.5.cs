@@ -244,9 +244,9 @@ public partial class InGameResultUIControl : MonoBehaviour {
 			// reward items.
 			if( cf4fd4d87355125f4872834fb21eba74d <= (int)CONSTANTS.MAX_STAGE_INDEX )
 			{
-				if( true == Preference.GetIsFristClear(cf4fd4d87355125f4872834fb21eba74d) && null != cb1cdaafbb1ec722067ec959d3c7f98e1.items )
+				if( true == Preference.GetIsFristClear(cf4fd4d87355125f4872834fb21eba74d) && null != finishResult.items )
 				{
-					if( cb1cdaafbb1ec722067ec959d3c7f98e1.items.Count > 0 )
+					if( finishResult.items.Count > 0 )
 					{
 						GameDB.PC_Status statusData;
 						bool isFoundClass = GameDB.Instance.GetData( Network.Instance.GetMyInfo().byClass, out statusData );
@@ -255,10 +255,10 @@ public partial class InGameResultUIControl : MonoBehaviour {
 						// guide. Items not found in GameDB are skipped.
 						int counter = 0;
 
-						while( counter < cb1cdaafbb1ec722067ec959d3c7f98e1.items.Count )
+						while( counter < finishResult.items.Count )
 						{
 							GameDB.Items itemData;
-							bool isFound = GameDB.Instance.GetData( cb1cdaafbb1ec722067ec959d3c7f98e1.items[counter].itemid, out itemData );
+							bool isFound = GameDB.Instance.GetData( finishResult.items[counter].itemid, out itemData );
 						
 							if( true == isFound )
 							{
@@ -413,7 +413,7 @@ public partial class InGameResultUIControl : MonoBehaviour {
 	public void ShowArenaBattleUI( bool show )
 	{										
 		// The ready UI is created once, kept inactive, and only shown or hidden on later calls.
-		if( null == c1e688bb03604457a29152fbc0905022c )
+		if( null == arenaBattleReadyUIControl )
 		{						
 			GameObject obj = Instantiate( AbstractSingleton<ResourceManager>.Instance.Load( CONSTANTS.PREFAB_ARENA_BATTLE_READY_UI, typeof(GameObject), false) as GameObject) as GameObject;	
 			obj.transform.localScale = Vector3.one;
@@ -421,16 +421,16 @@ public partial class InGameResultUIControl : MonoBehaviour {
 			
 			obj.SetActive(false);
 		
-			c1e688bb03604457a29152fbc0905022c = obj.GetComponent<ArenaBattleReadyUIControl>();
-			c1e688bb03604457a29152fbc0905022c.SetCloseCallback( new CallbackHandler( this.gameObject, "ArenaBattleUIClose", false) );	
+			arenaBattleReadyUIControl = obj.GetComponent<ArenaBattleReadyUIControl>();
+			arenaBattleReadyUIControl.SetCloseCallback( new CallbackHandler( this.gameObject, "ArenaBattleUIClose", false) );	
 		}
 		
-		if( null != c1e688bb03604457a29152fbc0905022c )
+		if( null != arenaBattleReadyUIControl )
 		{
-			c1e688bb03604457a29152fbc0905022c.gameObject.SetActive(show);
+			arenaBattleReadyUIControl.gameObject.SetActive(show);
 			
 			if( true == show )
-				c1e688bb03604457a29152fbc0905022c.RootUIShown();
+				arenaBattleReadyUIControl.RootUIShown();
 		}
 	}
 	
@@ -448,8 +448,8 @@ public partial class InGameResultUIControl : MonoBehaviour {
 		// Clearing the lock here makes the result buttons respond again after the ready UI closes.
 		c273fe075b9e49a31d9fcd004a6ac8a66 = false; 		
 		
-		if( null != c1e688bb03604457a29152fbc0905022c.gameObject )
-			c1e688bb03604457a29152fbc0905022c.gameObject.SetActive(false);
+		if( null != arenaBattleReadyUIControl.gameObject )
+			arenaBattleReadyUIControl.gameObject.SetActive(false);
 	}		
 	
 	
@@ -458,7 +458,7 @@ public partial class InGameResultUIControl : MonoBehaviour {
 	/// </summary>
 	public void ShowDungeonUnlimitedUI( bool show )
 	{										
-		if( null == c34865430629995a49cf1a0509636291e )
+		if( null == m_DungeonUnlimitedReadyUIControl )
 		{						
 			GameObject obj = Instantiate( AbstractSingleton<ResourceManager>.Instance.Load( CONSTANTS.PREFAB_DUNGEON_UNLIMITED_UI, typeof(GameObject), false) as GameObject) as GameObject;	
 			obj.transform.localScale = Vector3.one;
@@ -466,16 +466,16 @@ public partial class InGameResultUIControl : MonoBehaviour {
 			
 			obj.SetActive(false);
 		
-			c34865430629995a49cf1a0509636291e = obj.GetComponent<DungeonUnlimitedReadyUIControl>();
-			c34865430629995a49cf1a0509636291e.SetCloseCallback( new CallbackHandler( this.gameObject, "DengeonUnlimitedReadyUIClose", false) );	
+			m_DungeonUnlimitedReadyUIControl = obj.GetComponent<DungeonUnlimitedReadyUIControl>();
+			m_DungeonUnlimitedReadyUIControl.SetCloseCallback( new CallbackHandler( this.gameObject, "DengeonUnlimitedReadyUIClose", false) );	
 		}
 		
-		if( null != c34865430629995a49cf1a0509636291e )
+		if( null != m_DungeonUnlimitedReadyUIControl )
 		{
-			c34865430629995a49cf1a0509636291e.gameObject.SetActive(show);
+			m_DungeonUnlimitedReadyUIControl.gameObject.SetActive(show);
 			
 			if( true == show )
-				c34865430629995a49cf1a0509636291e.RootUIShown();
+				m_DungeonUnlimitedReadyUIControl.RootUIShown();
 		}
 	}
 	
@@ -493,8 +493,8 @@ public partial class InGameResultUIControl : MonoBehaviour {
 		// Clearing the lock here makes the result buttons respond again after the ready UI closes.
 		c273fe075b9e49a31d9fcd004a6ac8a66 = false; 		
 		
-		if( null != c34865430629995a49cf1a0509636291e.gameObject )	
-			c34865430629995a49cf1a0509636291e.gameObject.SetActive(false);
+		if( null != m_DungeonUnlimitedReadyUIControl.gameObject )	
+			m_DungeonUnlimitedReadyUIControl.gameObject.SetActive(false);
 	}	
 	
 	
@@ -520,13 +520,13 @@ public partial class InGameResultUIControl : MonoBehaviour {
 		}
 		
 		// The stage data map is fetched once and reused on later calls.
-		if( c8da4c4fad0908ca37e132dfbd1053219 == null )
+		if( _userStageDataMap == null )
 		{
-			c8da4c4fad0908ca37e132dfbd1053219 = Network.Instance.GetStageDataMap();
+			_userStageDataMap = Network.Instance.GetStageDataMap();
 		}
 		
 		LobbyAreaStageListCommand.StageScoreData clearData;	
-		if( c8da4c4fad0908ca37e132dfbd1053219.TryGetValue( enterMapID, out clearData ) )
+		if( _userStageDataMap.TryGetValue( enterMapID, out clearData ) )
 		{
 			ca2ed02dd376799c86bebec6b918c9016.SetStageData( enterMapID, clearData );
 		}

@@ -23,7 +23,7 @@ public partial class InGameResultUIControl : MonoBehaviour {
 		else			
 		{
 			c273fe075b9e49a31d9fcd004a6ac8a66 = true;
-			AbstractGlobalInstance<InGameUIControl>.GetGlobalInstance().CloseStage(cdd5e8a2caf96bea9acb608296f320344);
+			AbstractGlobalInstance<InGameUIControl>.GetGlobalInstance().CloseStage(IsWin);
 		}
 	}
 
@@ -87,7 +87,7 @@ public partial class InGameResultUIControl : MonoBehaviour {
 		AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowGuidePoint(true, sender.transform, false);
 		// The lab is told to apply the penguin result only when the flag is false and some
 		// penguins remain.
-		bool isApply = cdd5e8a2caf96bea9acb608296f320344 ? false : (remainPenguin != 0);
+		bool isApply = IsWin ? false : (remainPenguin != 0);
 		AbstractSingleton<MainManager>.Instance.LoadLabScene(cccebe864d62dd8285774182b691fc693, null, isApply, false);
 	}
 
@@ -154,7 +154,7 @@ public partial class InGameResultUIControl : MonoBehaviour {
 		yield return new WaitForSeconds(speed);
 
 		string withPenguin = string.Empty;
-		if( cdd5e8a2caf96bea9acb608296f320344 || remainPenguin > 0)
+		if( IsWin || remainPenguin > 0)
 		{
 			if(GameDataManager.Instance.stageData.clearFastTime < InGameData.ClearRank.Rank2 )
 				withPenguin = AbstractSingleton<GameDB>.Instance.GetText(174);

@@ -9,33 +9,17 @@ public partial class InGameResultUIControl : MonoBehaviour
 	// The fusion exp and level before the stage, as SetResultData stores them (the fusion bar reads them under these names).
 	int _beforeFusionForce { get { return _oldFusionExp; } }
 	int _beforeFusionLevel { get { return _oldFusionID; } }
-	// The monster kill count that SetResultData stores (the kill routine reads it under this name).
-	int c01300f5a0e8d35f4fe674181e0056f36 { get { return MonsterKillCount; } }
-	// The reward items: the stage finish's items that SetResultData stores (the arena adds its own).
-	List<CommonItem> c0a05707031abdcce5006e7831039c7ef { get { return _items; } set { _items = value; } }
 	int c0b0a0e2cc17b9e97ca894c68c638848f;
 	bool c273fe075b9e49a31d9fcd004a6ac8a66;
 	GameObject c2a0584bfb6eba46b432048c894c2fa2f;
-	// The fusion level after the stage, as SetResultData stores it (the fusion level-up check compares it with the one before).
-	int c32c5574e9bce9972c800ebaead5e51ef { get { return _fusionID; } }
 	GameObject c46fd3fcd80de954628a923b01c8dac59;
-	// The fusion level before the stage (the HUD hands its field of this name to SetResultData as oldFusionID).
-	int c644f3535decb9749f62aaedb62071407 { get { return _oldFusionID; } }
 	string c6b5261385873772273633751bb94a983;
 	[SerializeField] Transform c6b5b221c1189ff35afb77b004e1fe7f4;
 	[SerializeField] Transform c71577254cb8b29fc579d6e4b256ca93f;
-	// The tickets before the stage (the HUD hands its field of this name to SetResultData as oldTicketNum).
-	int c767c77243511cabb961d5920c0921d5f { get { return _oldTicketNum; } }
-	// The skills the stage's level-up taught, as SetResultData looks them up (the learned-skill popup names the first).
-	List<GameDB.Skills> c8286b682026fd3d66777998f21da0c43 { get { return _learningSkills; } }
 	[SerializeField] Transform c8807877448fb1f7997ef633cc4d6727d;
 	UIState c8863188482cb6d26100af413821d94b3;
 	[SerializeField] Transform c8ddaec71c408ac30d837324be4394f2b;
 	DungeonUnlimitedFinishCommand.DungeonUnlimitedFinishCommandResult cba410094d5bc8b824192fdc820564b3a;
-	// The stage finish's partners, as SetResultData stores them (the gain-partner popups show them one by one).
-	List<Player> cc5afb0c26cb76dd17dfa2b9df10d5943 { get { return _partnerList; } }
-	// Whether the stage was won, as SetResultData stores it.
-	bool cdd5e8a2caf96bea9acb608296f320344 { get { return IsWin; } }
 	[SerializeField] Transform cfc633bdbe58b2102f5a2a17bd6203036;
 	bool m_bDead;
 	List<Player> m_listPlayerClient;
@@ -52,10 +36,10 @@ public partial class InGameResultUIControl : MonoBehaviour
 	// The fusion exp and level after the stage, as SetResultData stores them.
 	int _afterFusionForce { get { return _fusionExp; } }
 	int _fusionLevel { get { return _fusionID; } }
-	ArenaBattleReadyUIControl c1e688bb03604457a29152fbc0905022c;
+	ArenaBattleReadyUIControl arenaBattleReadyUIControl;
 	bool c2b5042b0ed63314263109104b9aa4dca;
 	bool c2b8ecee67d98aa31f308316161f5c6e3;
-	DungeonUnlimitedReadyUIControl c34865430629995a49cf1a0509636291e;
+	DungeonUnlimitedReadyUIControl m_DungeonUnlimitedReadyUIControl;
 	Player c47958b2ff120ba7e0849fa2da0eaf962;
 	ArenaBattleFinishCommand.ArenaBattleFinishCommandResult c65b73c4f169c838ec0cb9a009647919f;
 	StageReadyUIControl ca2ed02dd376799c86bebec6b918c9016;
@@ -67,11 +51,8 @@ public partial class InGameResultUIControl : MonoBehaviour
 	bool m_bRewardGettingNear;
 	int remainPenguin;
 
-	// The stage finish result and the partners' state before the stage, as SetResultData stores them.
-	InGameUIControl.StageFinishResult cb1cdaafbb1ec722067ec959d3c7f98e1 { get { return finishResult; } }
-	Player[] c5b32423e2374974e91a4613425553591 { get { return _oldPartnerInfos; } }
 	List<int> m_lisyMissionAchieved = new List<int>();
-	Dictionary<int, LobbyAreaStageListCommand.StageScoreData> c8da4c4fad0908ca37e132dfbd1053219;
+	Dictionary<int, LobbyAreaStageListCommand.StageScoreData> _userStageDataMap;
 	Dictionary<string, UIFont> c7c5d324932cd28068552744476289894 = new Dictionary<string, UIFont>();
 	List<AchievementRewardCommand.AchievementRewardCommandResult> c0ac9ae82bd1b562475502b8ba5f86512 = new List<AchievementRewardCommand.AchievementRewardCommandResult>();
 	Dictionary<long, Transform> ca345ad61b54c6bc006ddabffb7a61113 = new Dictionary<long, Transform>();

@@ -350,7 +350,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 	// Coin gain position for UI effect
 	public Vector3 WorldPositionToLayerPosition(Vector3 worldPosition)
 	{
-		Camera losscam = cce6d92279c53c174924e8202161bf514.GetComponent<Camera>();
+		Camera losscam = mainCameraObj.GetComponent<Camera>();
 
 		// convert losscam WorldPosition -> World
 		Vector3 vpPosition = losscam.WorldToViewportPoint(worldPosition);

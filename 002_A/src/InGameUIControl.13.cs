@@ -89,10 +89,10 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 
 		// While the full chat window is open it takes every message, so no one-line popup is shown
 		// alongside it.
-		if( null != this.c14d1e4f94e0b300a6590ba5ffd55d255 && this.c14d1e4f94e0b300a6590ba5ffd55d255.gameObject.activeInHierarchy )
+		if( null != this.plasmaFusionUIControl && this.plasmaFusionUIControl.gameObject.activeInHierarchy )
 		{
 			// 딸려있는 채팅 UI가 있을 경우.
-			this.c14d1e4f94e0b300a6590ba5ffd55d255.OnReceiveChat( receiveData );
+			this.plasmaFusionUIControl.OnReceiveChat( receiveData );
 		}
 		else
 		{
@@ -129,7 +129,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 	{
 		// The chat window is created once, on first touch, and reused afterwards; later touches
 		// only reactivate it.
-		if( null == this.c14d1e4f94e0b300a6590ba5ffd55d255 )
+		if( null == this.plasmaFusionUIControl )
 		{
 			// 채팅 UI 준비.
 			UnityEngine.Object chatPrefab = ResourceManager.Instance.Load( CONSTANTS.PREFAB_CHATTING_UI, typeof(GameObject), true, null );
@@ -142,7 +142,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 				// in depth.
 				go.transform.localPosition = new Vector3(CONSTANTS.FLOAT_ZERO, 0, 1000);
 				
-				this.c14d1e4f94e0b300a6590ba5ffd55d255 = go.GetComponent<ChattingUIControl>();
+				this.plasmaFusionUIControl = go.GetComponent<ChattingUIControl>();
 			}
 			else
 			{
@@ -150,8 +150,8 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 			}
 		}
 		
-		if( null != this.c14d1e4f94e0b300a6590ba5ffd55d255 )
-			this.c14d1e4f94e0b300a6590ba5ffd55d255.gameObject.SetActive(true);
+		if( null != this.plasmaFusionUIControl )
+			this.plasmaFusionUIControl.gameObject.SetActive(true);
 	}
 	
 	public int GetSkillUISortOrder()

@@ -123,7 +123,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 			}
 
 			// The HUD panel stays hidden when the UI state is HIDE_ALL.
-			if( c29427dbd9a38141f19b43487e016fb6e != UI_STATE.HIDE_ALL )
+			if( tutorialState != UI_STATE.HIDE_ALL )
 				cea656e8160e8b287346ae6eeb11bbda5.gameObject.SetActive(true);
 		}
 
@@ -293,11 +293,11 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 	public void TouchPause(UnityEngine.GameObject sender)
 	{
         // An open popup takes the back press first and swallows it.
-        if (null != c14d1e4f94e0b300a6590ba5ffd55d255)
+        if (null != plasmaFusionUIControl)
         {
-            if (c14d1e4f94e0b300a6590ba5ffd55d255.gameObject.activeInHierarchy)
+            if (plasmaFusionUIControl.gameObject.activeInHierarchy)
             {
-                c14d1e4f94e0b300a6590ba5ffd55d255.TouchClose(null);
+                plasmaFusionUIControl.TouchClose(null);
                 return;
             }
         }

@@ -294,7 +294,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
     {
         // Re-entering the same INGAME state is requested on every attack press while already in
         // it.
-        if (c29427dbd9a38141f19b43487e016fb6e == UI_STATE.INGAME)
+        if (tutorialState == UI_STATE.INGAME)
             ChangeUIState(UI_STATE.INGAME);
 
         ButtonData btnData = (ButtonData)data;
@@ -411,7 +411,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
     {
         Vector3 DirOnWorld = Vector3.zero;
 
-        if (cce6d92279c53c174924e8202161bf514 == null)
+        if (mainCameraObj == null)
         {
             // Without a camera the screen axes are mapped straight onto world x and z with both
             // signs flipped.
@@ -419,7 +419,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
         }
         else
         {
-            Transform cameraTransform = cce6d92279c53c174924e8202161bf514.transform;
+            Transform cameraTransform = mainCameraObj.transform;
 
             Vector3 side = cameraTransform.right;
             side.y = 0.0f;

@@ -204,9 +204,9 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 		c402def661fa5ea0d61a6c92fdcec56d4 = myself.level;
 		c16c4cfccdb20373f817629967f51f9af = myself.exp;
 		cfc51095e794067d48a4d70f56893fe64 = 0;
-		c644f3535decb9749f62aaedb62071407 = myself.fusion_id;
+		_oldFusionID = myself.fusion_id;
 		c4c99747dda883772d374454263a31b60 = myself.fusion_exp;
-		c767c77243511cabb961d5920c0921d5f = myself.ticket;
+		_oldTicketNum = myself.ticket;
 		
 		//儲存進入關卡前的partner資訊
 		long[] combatPartnerIds = null;
@@ -215,7 +215,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 		}
 		
 		if(combatPartnerIds != null) {
-			c5b32423e2374974e91a4613425553591 = new List<Player>();
+			_oldPartnerInfos = new List<Player>();
 			// Only partners listed in joinPartnerIDs are copied, as snapshots with class, id,
 			// level and exp. A duplicate id in that list adds the partner twice.
 			foreach(Player p in myself.partners) {
@@ -226,7 +226,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 						partner.uuiddb = p.uuiddb;
 						partner.level = p.level;
 						partner.exp = p.exp;
-						c5b32423e2374974e91a4613425553591.Add(partner);
+						_oldPartnerInfos.Add(partner);
 					}
 				}
 			}
@@ -337,8 +337,8 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 		bool relationExist = (list.Length > 0) ? true : false;
 		int oldHP = (int)cc65088133ed4b2a85ec60f38e3984f1d.GetCarrierHP();
 
-		// c5b32423e2374974e91a4613425553591 is filled in ChangeResultScene from joinPartnerIDs.
-		uiObj.GetComponent<InGameResultUIControl>().SetResultData(fromLv, c402def661fa5ea0d61a6c92fdcec56d4, myself.fusion_id, c644f3535decb9749f62aaedb62071407, myself.fusion_exp, c4c99747dda883772d374454263a31b60, fromExp, c16c4cfccdb20373f817629967f51f9af, c5b32423e2374974e91a4613425553591.ToArray(), c767c77243511cabb961d5920c0921d5f, result, pLogic.GetKillCount(), relationExist, cdd5e8a2caf96bea9acb608296f320344, ce448ac9766f50d8f6d5027f1ff54084e.PEB, ce448ac9766f50d8f6d5027f1ff54084e.doctorID, c29427dbd9a38141f19b43487e016fb6e == UI_STATE.STATE_REVIVE, cfc51095e794067d48a4d70f56893fe64, oldHP);
+		// _oldPartnerInfos is filled in ChangeResultScene from joinPartnerIDs.
+		uiObj.GetComponent<InGameResultUIControl>().SetResultData(fromLv, c402def661fa5ea0d61a6c92fdcec56d4, myself.fusion_id, _oldFusionID, myself.fusion_exp, c4c99747dda883772d374454263a31b60, fromExp, c16c4cfccdb20373f817629967f51f9af, _oldPartnerInfos.ToArray(), _oldTicketNum, result, pLogic.GetKillCount(), relationExist, stageSuccess, ce448ac9766f50d8f6d5027f1ff54084e.PEB, ce448ac9766f50d8f6d5027f1ff54084e.doctorID, tutorialState == UI_STATE.STATE_REVIVE, cfc51095e794067d48a4d70f56893fe64, oldHP);
 
 		//獲得戰鬥中成就獎勵
 		foreach(AchievementRewardCommand.AchievementRewardCommandResult completeData in ca4cca13d8c8e01e26f46a6647c52a49d) {

@@ -68,7 +68,7 @@ public partial class InGameUIControl : AbstractGlobalInstance< InGameUIControl >
 
 	void ActiveScalingEffect( float scale )
 	{
-		CameraSmoothRotate smoothRotate = cce6d92279c53c174924e8202161bf514.GetComponent< CameraSmoothRotate >();
+		CameraSmoothRotate smoothRotate = mainCameraObj.GetComponent< CameraSmoothRotate >();
 		if(smoothRotate)
 		{
 			smoothRotate.CAM_RIGHT_OFFSET = scale;

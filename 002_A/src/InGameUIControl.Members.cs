@@ -30,8 +30,6 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 	bool c190126772efd92b1141d87b9c97ebeec { get { return btnAuto.GetComponent<UIToggle>().value; } }
 	[SerializeField] GameObject c21ff5e2009eef0d181a8bb4e9fe0c701;
 	UILabel c2262a411906a7ace080aad6acdc222eb;
-	// The HUD's UI state, as ChangeUIState stores it.
-	UI_STATE c29427dbd9a38141f19b43487e016fb6e { get { return tutorialState; } }
 	float c2b0c7802833638340200c4dc5003b319;
 	[SerializeField] GameObject c2db2b97726cd5e09c29d61f912f935a8;
 	GameObject c2dca6396d3ef06be8263ed8e84a3655c;
@@ -47,7 +45,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 	UISprite c5227ecc9dbbc2d170f7ac571acfc08d3;
 	float c55de079164a997b991514c2990f5735e;
 	[SerializeField] GameObject c57a61768cc2b1ae1d81f91a16b703303;
-	List<Player> c5b32423e2374974e91a4613425553591;
+	List<Player> _oldPartnerInfos;
 	[SerializeField] UILabel c5bcd03fe7b222ba557fdfc076d590272;
 	GameObject c63d3e8234167a69e55b552ea0b212b7a;
 	List<GameObject> c64e5ef6a99eed4c041542e36a3ab27d3 = new List<GameObject>();
@@ -73,8 +71,6 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 	GameObject cc644906fc8a6fc2f2e7fe77a4ce9161b;
 	Vector3 cc8eff067652c5597531fe74bdcec9c8c;
 	UISprite ccc1c8245e432dab61887e0788d7fd649;
-	// The main camera's object (the lobby's screen gives the same name to its main camera).
-	GameObject cce6d92279c53c174924e8202161bf514 { get { return mainCameraObj; } }
 	MainManager.LastStageResult cd2b7f477d3ee4dd4d0292a194adeb1d1;
 	GameObject cd3fe68d206bc43c584b617c17f705893;
 	[SerializeField] UILabel cd44f4437f24651a035f7ba9145fa782d;
@@ -83,8 +79,6 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 	UILabel cdaf4dd0745d98a2004a2f4f153c3403c;
 	GameObject cdb92df3c11ea3843eec724fe8ec9f5be;
 	TweenRotation cdb97760d86339672761d7fe808aca583;
-	// Whether the stage was won, as the result sequence keeps it (the result screen takes it as its resultWin).
-	bool cdd5e8a2caf96bea9acb608296f320344 { get { return stageSuccess; } }
 	StageFinishResult ce448ac9766f50d8f6d5027f1ff54084e;
 	[SerializeField] UIPlayerInfo cea656e8160e8b287346ae6eeb11bbda5;
 	Transform classIconAtlasObj;
@@ -161,7 +155,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 	TweenAlpha buffAlphaObj;
 	Transform c09881f8befb1f93d2e989c76bcad05a6;
 	AbstractLogic c130e9420d72019730830ce966b1c65bd;
-	ChattingUIControl c14d1e4f94e0b300a6590ba5ffd55d255;
+	ChattingUIControl plasmaFusionUIControl;
 	// The row the prop icons (AddProp) stand in.
 	[SerializeField] Transform c19d5cc8d6fd555df35f104cd4999ae4f;
 	bool c273fe075b9e49a31d9fcd004a6ac8a66;
@@ -169,10 +163,10 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 	int c4c99747dda883772d374454263a31b60;
 	bool c5252df548891f26243f8c40e4e4708a0;
 	bool c53435aaf7d40bc5cc5c1fcd964fbfaa0;
-	int c644f3535decb9749f62aaedb62071407;
+	int _oldFusionID;
 	bool c66345cdc3116ef927ff1fa61c2a61eec;
 	bool c6da9b2f385d527d802e41af4cabf240f;
-	int c767c77243511cabb961d5920c0921d5f;
+	int _oldTicketNum;
 	float c7f2b567c96a15bfb9a7d90c991b3bacf;
 	InGameArenaBattleUI c960081273863f260b1c408ab452df061;
 	bool c9e8ac5f89dcc156e4acb92cf57949615;
@@ -620,7 +614,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 	public static bool IsDisablingTouch()
 	{
 		InGameUIControl hud = GetGlobalInstance();
-		return hud != null && hud.c29427dbd9a38141f19b43487e016fb6e == UI_STATE.HIDE_ALL;
+		return hud != null && hud.tutorialState == UI_STATE.HIDE_ALL;
 	}
 
 	// The touch pad's report of a touch (up1Down2): none, released, pressed.

@@ -10,7 +10,7 @@ using Object = UnityEngine.Object;
 public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
 	public void ZoomInCharForCreationCallback(object data = null) {
 		c9072cc4be2da4db647de3fca22a594b5 = false;
-		c274da50eb581e3c0ffaf49328c11e4c5.enabled = false;
+		charImage_sphereCollider.enabled = false;
 		AbstractGlobalInstance<CommonUIBottomBtn>.GetGlobalInstance().SetBtnVisibleAll(false, false, false, false);
 
 		if (c4f1fb10a09acf2585dee2ebe4d1abfb5 == null) {
@@ -79,13 +79,13 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
 		// This flag is what IsBaseRootReady reports; it is set before the child InitBaseRoot
 		// calls, so it reads true even if they are absent.
 		c8b21b5d4dce08f392f5221ae05459201 = true;
-		if (null != cebee44fa3053c3f197c505ac92b931d7) {
-			cebee44fa3053c3f197c505ac92b931d7.RefreshPlayerData();
+		if (null != inventoryUIControl) {
+			inventoryUIControl.RefreshPlayerData();
 		}
 
-		if (null != cc93d7323aee1369c0cecd7a55451b1ec) {
+		if (null != m_earthUIControl) {
 			AbstractSingleton<Logger>.Instance.DE_LOG("2. InitBaseRoot()");
-			cc93d7323aee1369c0cecd7a55451b1ec.InitBaseRoot();
+			m_earthUIControl.InitBaseRoot();
 		}
 	}
 
@@ -214,7 +214,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
 
 	private void NetworkActiveEventResult(object data) {
 		AbstractSingleton<Logger>.Instance.DE_LOG("NetworkActiveEventResult Before");
-		if (null != cafd6ba0a3079a3abe02e744842db0c65) cafd6ba0a3079a3abe02e744842db0c65.CheckEventButtonShow();
+		if (null != homeUIControl) homeUIControl.CheckEventButtonShow();
 
 		CheckShopDataAndEventInfoReceive();
 	}
@@ -327,8 +327,8 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
 			if (expEvent != null)
 				_eventInfoList.Add(expEvent);
 			
-			if (null != cafd6ba0a3079a3abe02e744842db0c65)
-				cafd6ba0a3079a3abe02e744842db0c65.SetEventTagList(_eventInfoList);
+			if (null != homeUIControl)
+				homeUIControl.SetEventTagList(_eventInfoList);
 		}
 	}
 	

@@ -52,7 +52,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 			return;
 		}
         
-       if (c6d7327b93e6b06bed0a715c6353aefd0 != null && c6d7327b93e6b06bed0a715c6353aefd0.Count > 0)
+       if (activeEvents != null && activeEvents.Count > 0)
         {
             CheckEventPopup(null);
             return;
@@ -66,13 +66,13 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 		
 		bool shouldShowMainBuilding = false;
 		
-		if (c44fbe630d2df4b8f74fbba5596412656 != null && c44fbe630d2df4b8f74fbba5596412656.uuiddb == Network.Instance.GetMyInfo().uuiddb)
+		if (playerInfo != null && playerInfo.uuiddb == Network.Instance.GetMyInfo().uuiddb)
 		{
-			if (null != cafd6ba0a3079a3abe02e744842db0c65)
+			if (null != homeUIControl)
 			{
-				if (c44fbe630d2df4b8f74fbba5596412656.IsNoneClearFirstStage() || c987b237245b6e10b29f8a156a92d9224)
+				if (playerInfo.IsNoneClearFirstStage() || c987b237245b6e10b29f8a156a92d9224)
 				{
-					cafd6ba0a3079a3abe02e744842db0c65.ShowNewDrTutorial(c987b237245b6e10b29f8a156a92d9224 == true);
+					homeUIControl.ShowNewDrTutorial(c987b237245b6e10b29f8a156a92d9224 == true);
 					shouldShowMainBuilding = true;
 					c987b237245b6e10b29f8a156a92d9224 = false;
 				}
@@ -132,12 +132,12 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 	
 	public void CheckEventPopup(object data)
 	{
-		if (c6d7327b93e6b06bed0a715c6353aefd0 == null || c6d7327b93e6b06bed0a715c6353aefd0.Count <= 0)
+		if (activeEvents == null || activeEvents.Count <= 0)
 		{
-            if (null != cc56d035af32dd3482636ba9008a570a0)
+            if (null != eventPopup)
             {
-                if (cc56d035af32dd3482636ba9008a570a0.gameObject.activeInHierarchy)
-                    cc56d035af32dd3482636ba9008a570a0.gameObject.SetActive(false);
+                if (eventPopup.gameObject.activeInHierarchy)
+                    eventPopup.gameObject.SetActive(false);
             }
             c704f8005c39a64e6bde4353b15cd9f28 = false;
             CheckPopupBody();
@@ -148,7 +148,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 	
 	public void ShowEventPopup()
 	{	
-		if (null == cc56d035af32dd3482636ba9008a570a0)
+		if (null == eventPopup)
 		{
 			GameObject popupGO = Instantiate(AbstractSingleton<ResourceManager>.Instance.Load(CONSTANTS.PREFAB_EVENT_POPUP, typeof(GameObject), false, null)) as GameObject;
 			popupGO.transform.parent = transform;
@@ -156,32 +156,32 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 			popupGO.transform.localPosition = new Vector3(0.0f, 0.0f, -200.0f);
 			popupGO.SetActive(false);
 			
-			cc56d035af32dd3482636ba9008a570a0 = popupGO.GetComponent<EventPopupUIControl>();
-			cc56d035af32dd3482636ba9008a570a0.SetCloseCallback(new CallbackHandler(gameObject, "CheckEventPopup", true));
+			eventPopup = popupGO.GetComponent<EventPopupUIControl>();
+			eventPopup.SetCloseCallback(new CallbackHandler(gameObject, "CheckEventPopup", true));
 		}
 		
-        if (!cc56d035af32dd3482636ba9008a570a0.gameObject.activeInHierarchy)
+        if (!eventPopup.gameObject.activeInHierarchy)
         {
-        	cc56d035af32dd3482636ba9008a570a0.gameObject.SetActive(true);
+        	eventPopup.gameObject.SetActive(true);
         }
             
-		if (c6d7327b93e6b06bed0a715c6353aefd0[0].CanShowViewType())
+		if (activeEvents[0].CanShowViewType())
 		{
-			if (c704f8005c39a64e6bde4353b15cd9f28 || Preference.CanShowEventPopup(c6d7327b93e6b06bed0a715c6353aefd0[0].eventNo) == true)
+			if (c704f8005c39a64e6bde4353b15cd9f28 || Preference.CanShowEventPopup(activeEvents[0].eventNo) == true)
 			{
-				cc56d035af32dd3482636ba9008a570a0.SetEvent(c6d7327b93e6b06bed0a715c6353aefd0[0].eventNo, c6d7327b93e6b06bed0a715c6353aefd0[0].title, c6d7327b93e6b06bed0a715c6353aefd0[0].contents1, c6d7327b93e6b06bed0a715c6353aefd0[0].endDate, 
-					c6d7327b93e6b06bed0a715c6353aefd0[0].imagePath1, c6d7327b93e6b06bed0a715c6353aefd0[0].url1);
-				c6d7327b93e6b06bed0a715c6353aefd0.RemoveAt(0);
+				eventPopup.SetEvent(activeEvents[0].eventNo, activeEvents[0].title, activeEvents[0].contents1, activeEvents[0].endDate, 
+					activeEvents[0].imagePath1, activeEvents[0].url1);
+				activeEvents.RemoveAt(0);
 			}
 			else
 			{
-				c6d7327b93e6b06bed0a715c6353aefd0.RemoveAt(0);
+				activeEvents.RemoveAt(0);
 				CheckEventPopup(null);
 			}
 		}
 		else
 		{
-			c6d7327b93e6b06bed0a715c6353aefd0.RemoveAt(0);
+			activeEvents.RemoveAt(0);
 			CheckEventPopup(null);
 		}
 	}
@@ -191,7 +191,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 		c2f60b6d8000435442a0b818aca158ed2 = false;
 		if (show)
 		{
-			if (null == ce15f7c93639593b44d4a9b4bf1052b52)
+			if (null == limitedSalePopup)
 			{
 				GameObject limitedSalePopup = Instantiate(AbstractSingleton<ResourceManager>.Instance.Load(CONSTANTS.PREFAB_LIMITED_SALE_POPUP, typeof(GameObject), false, null)) as GameObject;
 				limitedSalePopup.transform.parent = transform;
@@ -199,20 +199,20 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 				limitedSalePopup.transform.localPosition = new Vector3(0.0f, 0.0f, -200.0f);
 				limitedSalePopup.SetActive(false);
 				
-				ce15f7c93639593b44d4a9b4bf1052b52 = limitedSalePopup.GetComponent<LimitedSalePopupUIControl>();
+				this.limitedSalePopup = limitedSalePopup.GetComponent<LimitedSalePopupUIControl>();
 			}
 			
-			ce15f7c93639593b44d4a9b4bf1052b52.SetProductList(c2d7dcb26d446bb9759a938a3faf46516);
-			ce15f7c93639593b44d4a9b4bf1052b52.gameObject.SetActive(true);
+			limitedSalePopup.SetProductList(c2d7dcb26d446bb9759a938a3faf46516);
+			limitedSalePopup.gameObject.SetActive(true);
 		}
 		else
 		{
-			if (ce15f7c93639593b44d4a9b4bf1052b52 != null)
+			if (limitedSalePopup != null)
 			{
-				Destroy(ce15f7c93639593b44d4a9b4bf1052b52.gameObject);
+				Destroy(limitedSalePopup.gameObject);
 			}
 			
-			ce15f7c93639593b44d4a9b4bf1052b52 = null;
+			limitedSalePopup = null;
 			
 			if (closeAndShowShop)
 			{
@@ -231,7 +231,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 		c26e2c9f9692f24b287f3ed452a8992ef = false;
 		if (show)
 		{
-			if (null == cf18564da06f28a904ab17d9fcc6ec7db)
+			if (null == packageSalePopup)
 			{
 				GameObject packageSalePopup = Instantiate(AbstractSingleton<ResourceManager>.Instance.Load(CONSTANTS.PREFAB_PACKAGE_SALE_POPUP, typeof(GameObject), false, null)) as GameObject;
 				packageSalePopup.transform.parent = transform;
@@ -239,20 +239,20 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 				packageSalePopup.transform.localPosition = new Vector3(0.0f, 0.0f, -200.0f);
 				packageSalePopup.SetActive(false);
 				
-				cf18564da06f28a904ab17d9fcc6ec7db = packageSalePopup.GetComponent<PackageSalePopupUIControl>();
+				this.packageSalePopup = packageSalePopup.GetComponent<PackageSalePopupUIControl>();
 			}
 			
-			cf18564da06f28a904ab17d9fcc6ec7db.SetProductList(c6f7ba7d0ea2c3b1831992fa578ed9ddc);
-			cf18564da06f28a904ab17d9fcc6ec7db.gameObject.SetActive(true);
+			packageSalePopup.SetProductList(c6f7ba7d0ea2c3b1831992fa578ed9ddc);
+			packageSalePopup.gameObject.SetActive(true);
 		}
 		else
 		{
-			if (cf18564da06f28a904ab17d9fcc6ec7db != null)
+			if (packageSalePopup != null)
 			{
-				Destroy(cf18564da06f28a904ab17d9fcc6ec7db.gameObject);
+				Destroy(packageSalePopup.gameObject);
 			}
 			
-			cf18564da06f28a904ab17d9fcc6ec7db = null;
+			packageSalePopup = null;
 			
 			if (closeAndShowShop)
 			{
@@ -274,7 +274,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 	public void ShowAttendanceUIBody(bool show)
 	{
 		c267f507e7059aaf08ebbbd58e9690efc = false;
-		if (null == c913ed8a7e0c5bb0e757c9d89f3c7cc9b)
+		if (null == attendancePopup)
 		{
 			GameObject attendanceUIGO = Instantiate(AbstractSingleton<ResourceManager>.Instance.Load(CONSTANTS.PREFAB_ATTENDANCE_UI, typeof(GameObject), false, null)) as GameObject;
 			attendanceUIGO.transform.parent = transform;
@@ -282,19 +282,19 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 			attendanceUIGO.transform.localPosition = new Vector3(0.0f, 0.0f, -200.0f);
 			attendanceUIGO.SetActive(false);
 			
-			c913ed8a7e0c5bb0e757c9d89f3c7cc9b = attendanceUIGO.GetComponent<AttendanceUIControl>();
+			attendancePopup = attendanceUIGO.GetComponent<AttendanceUIControl>();
 		}
 		
 		if (show && c8ab9433194d0782e0141c0158679d214 != null)
 		{
-			c913ed8a7e0c5bb0e757c9d89f3c7cc9b.gameObject.SetActive(true);
-			c913ed8a7e0c5bb0e757c9d89f3c7cc9b.InitializeMessageCompleted(c8ab9433194d0782e0141c0158679d214);
+			attendancePopup.gameObject.SetActive(true);
+			attendancePopup.InitializeMessageCompleted(c8ab9433194d0782e0141c0158679d214);
 		}
 		
 		if (show == false)
 		{
-			Destroy(c913ed8a7e0c5bb0e757c9d89f3c7cc9b.gameObject);
-			c913ed8a7e0c5bb0e757c9d89f3c7cc9b = null;
+			Destroy(attendancePopup.gameObject);
+			attendancePopup = null;
 			CheckPopupBody();
 		}
 	}

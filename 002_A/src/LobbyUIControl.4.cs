@@ -176,7 +176,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
 			c0d7c727476fb51bcc264031b6c4d9273.Clear();
 		}
 		
-		if ( c44fbe630d2df4b8f74fbba5596412656.partners != null && c44fbe630d2df4b8f74fbba5596412656.partners.Length > 0 )
+		if ( playerInfo.partners != null && playerInfo.partners.Length > 0 )
 		{
 			// A new list is made only when partners exist. Otherwise the old list stays cleared,
 			// or stays null if it never existed.
@@ -184,24 +184,24 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
 			int i=0;
 			float fAngle = 0, fdistance;
 			
-			foreach ( Player ppp in c44fbe630d2df4b8f74fbba5596412656.partners )
+			foreach ( Player ppp in playerInfo.partners )
 			{
 				if ( ppp.status == (int)Constants.PARTNER_STATE.SPAWN )
 				{
 					GameObject createPrefab = MainManager.LoadPrefabObject(Prefabs.PartnerPetSpawn, ppp, true, false);
 					// Without the anchor the pet is still created and tracked, but it keeps the
 					// prefab's own placement.
-					if ( c274da50eb581e3c0ffaf49328c11e4c5 != null )
+					if ( charImage_sphereCollider != null )
 					{
 						fAngle				= Defines.HALF_HALF;
 						// The lateral offset is measured from fAngle, so pets spread on either
 						// side of that point. The spacing is scaled twice by __DOUBLE__.
 						fdistance			= (i - fAngle) * Defines.__DOUBLE__ * Defines.__DOUBLE__;
-						Vector3 vMinusX		= (cbd154610ad420e104a39b5abb4b680f9 * Vector3.forward) * Defines.__DOUBLE__;
-						Vector3 vRight		= (cbd154610ad420e104a39b5abb4b680f9 * Vector3.right) * fdistance;					
-						createPrefab.transform.parent		= c274da50eb581e3c0ffaf49328c11e4c5.transform.parent;
-						createPrefab.transform.position		= c274da50eb581e3c0ffaf49328c11e4c5.transform.position + vMinusX + vRight;
-						createPrefab.transform.rotation		= cbd154610ad420e104a39b5abb4b680f9;
+						Vector3 vMinusX		= (charImage_rotation * Vector3.forward) * Defines.__DOUBLE__;
+						Vector3 vRight		= (charImage_rotation * Vector3.right) * fdistance;					
+						createPrefab.transform.parent		= charImage_sphereCollider.transform.parent;
+						createPrefab.transform.position		= charImage_sphereCollider.transform.position + vMinusX + vRight;
+						createPrefab.transform.rotation		= charImage_rotation;
 					}
 					
 					c0d7c727476fb51bcc264031b6c4d9273.Add(createPrefab);
@@ -240,7 +240,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
 	{
 		if(cefbb214ce76235d6dc8c189574025465 == SceneType.FIELD_MAP)
 		{	
-			cafd6ba0a3079a3abe02e744842db0c65.SetPlayerInfoUI(c44fbe630d2df4b8f74fbba5596412656, c3b18d91defb74f9c7ed1cbf8f436f8a8);
+			homeUIControl.SetPlayerInfoUI(playerInfo, c3b18d91defb74f9c7ed1cbf8f436f8a8);
 		}
 		
 	}
@@ -250,21 +250,21 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
 		if (!isFriendLobby)
 		{
 			Player current = Network.Instance.GetMyInfo();
-			if (current.partners != null && c44fbe630d2df4b8f74fbba5596412656.partners != null)
+			if (current.partners != null && playerInfo.partners != null)
 			{
 				// Local spawn and standby entries replace the matching network entries. The search
 				// stops at the first uuiddb match, and partners that are not found keep the
 				// network data.
 				for (int i = 0; i < current.partners.Length; ++i)
 				{
-					for (int j = 0; j < c44fbe630d2df4b8f74fbba5596412656.partners.Length; ++j)
+					for (int j = 0; j < playerInfo.partners.Length; ++j)
 					{
-						if (current.partners[i].uuiddb == c44fbe630d2df4b8f74fbba5596412656.partners[j].uuiddb)
+						if (current.partners[i].uuiddb == playerInfo.partners[j].uuiddb)
 						{
 							if (current.partners[i].status == (int)Constants.PARTNER_STATE.SPAWN
 								|| current.partners[i].status == (int)Constants.PARTNER_STATE.STANDBY)
 							{
-								current.partners[i] = c44fbe630d2df4b8f74fbba5596412656.partners[j];
+								current.partners[i] = playerInfo.partners[j];
 							}
 							break;
 						}
@@ -274,8 +274,8 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
 			
 			// The field is rebound to the network player after the merge, so everything below
 			// reads and writes the network copy.
-			c44fbe630d2df4b8f74fbba5596412656 = Network.Instance.GetMyInfo();
-			Player mine = c44fbe630d2df4b8f74fbba5596412656;
+			playerInfo = Network.Instance.GetMyInfo();
+			Player mine = playerInfo;
 			
 			// new info
 			if (mine.items != null)
@@ -343,30 +343,30 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
 			if (mine.lastStage >= AbstractSingleton<GameDB>.Instance.GetOtherData().showFriendButtonStage
 				|| Network.Instance.GetFriendCount() > _mnLT)
 			{
-				cafd6ba0a3079a3abe02e744842db0c65.ToggleMenuButton(HomeUIControl.MENU_BUTTON_TYPE.FRIENDS, (_true != 0));
+				homeUIControl.ToggleMenuButton(HomeUIControl.MENU_BUTTON_TYPE.FRIENDS, (_true != 0));
 			}
 			if (mine.lastStage >= AbstractSingleton<GameDB>.Instance.GetOtherData().showPartnerButtonStage
 				|| (mine.partners != null && mine.partners.Length > _mnLT))
 			{
-				cafd6ba0a3079a3abe02e744842db0c65.ToggleMenuButton(HomeUIControl.MENU_BUTTON_TYPE.MY_PET, (_true != 0));
+				homeUIControl.ToggleMenuButton(HomeUIControl.MENU_BUTTON_TYPE.MY_PET, (_true != 0));
 			}
 			
 			RefreshNewContentsUI();
 			
-			if (cebee44fa3053c3f197c505ac92b931d7 != null
-				&& cebee44fa3053c3f197c505ac92b931d7.gameObject.activeInHierarchy)
+			if (inventoryUIControl != null
+				&& inventoryUIControl.gameObject.activeInHierarchy)
 			{
-				cebee44fa3053c3f197c505ac92b931d7.RefreshInventory(true);
+				inventoryUIControl.RefreshInventory(true);
 			}
 		}
 		// This runs in a friend lobby as well, and then binds whatever player the field already
 		// holds.
-		if (null != c867da0c936b8da939991b0ecb7b4879f)
+		if (null != partnerUIControl)
 		{
-			c867da0c936b8da939991b0ecb7b4879f.SetOwnerPlayer(c44fbe630d2df4b8f74fbba5596412656);
-			if (c867da0c936b8da939991b0ecb7b4879f.gameObject.activeInHierarchy)
+			partnerUIControl.SetOwnerPlayer(playerInfo);
+			if (partnerUIControl.gameObject.activeInHierarchy)
 			{
-				c867da0c936b8da939991b0ecb7b4879f.ReloadDataAndShowPartnerUI();
+				partnerUIControl.ReloadDataAndShowPartnerUI();
 			}
 		}
 	}

@@ -8,7 +8,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 	public void EnterLobby()
 	{
 		//try to find lobby grid node and login
-		if(c274da50eb581e3c0ffaf49328c11e4c5 != null && Network.Instance.loginResult == NetworkResult.SUCCESS) {
+		if(charImage_sphereCollider != null && Network.Instance.loginResult == NetworkResult.SUCCESS) {
 
 				RefreshTopBarContents(true);
 
@@ -25,7 +25,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 					RefreshPlayerNewContentsData ();
 				}
 				else {
-					c714c588980a0b7c3fd56ede201300b88 = MainManager.CreateOtherPlayer(c44fbe630d2df4b8f74fbba5596412656, false, false, false, false);
+					c714c588980a0b7c3fd56ede201300b88 = MainManager.CreateOtherPlayer(playerInfo, false, false, false, false);
 				}
 				// The lobby avatar is marked as not mine, even when it was made from the local
 				// player's own data.
@@ -33,7 +33,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 				
 				// Parenting to the grid node and resetting the local transform places the avatar
 				// exactly on the node, whatever transform it was spawned with.
-				c714c588980a0b7c3fd56ede201300b88.transform.parent = c274da50eb581e3c0ffaf49328c11e4c5.transform;
+				c714c588980a0b7c3fd56ede201300b88.transform.parent = charImage_sphereCollider.transform;
 				c714c588980a0b7c3fd56ede201300b88.transform.localPosition = Vector3.zero;
 				c714c588980a0b7c3fd56ede201300b88.transform.localRotation = Quaternion.identity;
 				c714c588980a0b7c3fd56ede201300b88.transform.localScale = Vector3.one;
@@ -64,8 +64,8 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 	public void SetGroundCollider()
 	{
 		if(c714c588980a0b7c3fd56ede201300b88 != null){
-			if(c274da50eb581e3c0ffaf49328c11e4c5 != null) {
-				c714c588980a0b7c3fd56ede201300b88.transform.parent = c274da50eb581e3c0ffaf49328c11e4c5.transform;
+			if(charImage_sphereCollider != null) {
+				c714c588980a0b7c3fd56ede201300b88.transform.parent = charImage_sphereCollider.transform;
 				c714c588980a0b7c3fd56ede201300b88.transform.localPosition = Vector3.zero;
 				c714c588980a0b7c3fd56ede201300b88.transform.localRotation = Quaternion.identity;
 				c714c588980a0b7c3fd56ede201300b88.transform.localScale = Vector3.one;
@@ -81,7 +81,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 			// This cast assumes the logic on "OtherPlayer" is a PlayerLogic. If it is not, the
 			// call below throws on null.
 			PlayerLogic logic = player.GetComponent<NetworkObject>().GetLogic() as PlayerLogic;			
-			logic.SetPlayerData(c44fbe630d2df4b8f74fbba5596412656, false, false, false);
+			logic.SetPlayerData(playerInfo, false, false, false);
 		}
 	}
 	
@@ -132,7 +132,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 			{
 				if(isFriendLobby == true)
 				{
-					AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowFriendInfoUIBody(c44fbe630d2df4b8f74fbba5596412656, true);
+					AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowFriendInfoUIBody(playerInfo, true);
 				}
 				else
 				{
@@ -240,9 +240,9 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 				{			
 					Preference.IsWorldOffPlayAll = false;
 					
-					if (null != cafd6ba0a3079a3abe02e744842db0c65)
+					if (null != homeUIControl)
 					{
-						cafd6ba0a3079a3abe02e744842db0c65.InitMoveDungeonButtons();
+						homeUIControl.InitMoveDungeonButtons();
 					}	
 					
 					Network.Instance.SendDungeonUnlimitedReady( new CallbackHandler(this.gameObject, "ShowDungeonUnlimitedUICallback", true) );
@@ -265,9 +265,9 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 			{			
 				Preference.IsWorldOffPlayAll = false;
 				
-				if (null != cafd6ba0a3079a3abe02e744842db0c65)
+				if (null != homeUIControl)
 				{
-					cafd6ba0a3079a3abe02e744842db0c65.InitMoveDungeonButtons();
+					homeUIControl.InitMoveDungeonButtons();
 				}				
 				
 				// The callback is found by its method name as a string, so renaming

@@ -18,39 +18,39 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
 
 		// The earth UI is instantiated only once. Later calls reuse it and just reactivate it
 		// below.
-		if ( c696fa31210aa652bc75c3abf629db48f == null )
+		if ( earthUIObject == null )
 		{
-			c696fa31210aa652bc75c3abf629db48f = GameObject.Instantiate( ResourceManager.Instance.Load( CONSTANTS.PREFAB_EARTH_UI, typeof(GameObject), false ) ) as GameObject ;	// Dont need to unload, whatever it is
-			c696fa31210aa652bc75c3abf629db48f.transform.parent = this.transform ;
-			c696fa31210aa652bc75c3abf629db48f.transform.position = new Vector3( 0, 0, -20 ) ;
-			c696fa31210aa652bc75c3abf629db48f.transform.localScale = Vector3.one ;
+			earthUIObject = GameObject.Instantiate( ResourceManager.Instance.Load( CONSTANTS.PREFAB_EARTH_UI, typeof(GameObject), false ) ) as GameObject ;	// Dont need to unload, whatever it is
+			earthUIObject.transform.parent = this.transform ;
+			earthUIObject.transform.position = new Vector3( 0, 0, -20 ) ;
+			earthUIObject.transform.localScale = Vector3.one ;
 		}
 
 		// first, fade out
 		FadeOutDimLayerForInvoke();
 
-		if ( c696fa31210aa652bc75c3abf629db48f != null )
-			c696fa31210aa652bc75c3abf629db48f.SetActive( true ) ;
+		if ( earthUIObject != null )
+			earthUIObject.SetActive( true ) ;
 
-		if ( null == cc93d7323aee1369c0cecd7a55451b1ec )
+		if ( null == m_earthUIControl )
 		{
-			cc93d7323aee1369c0cecd7a55451b1ec = c696fa31210aa652bc75c3abf629db48f.GetComponentInChildren<EarthUIControl>() ;
+			m_earthUIControl = earthUIObject.GetComponentInChildren<EarthUIControl>() ;
 		}
 
 		// The first open looks up the map component. Later opens already have it, so they only
 		// refresh its party members.
-		if ( c4b18d3fed82e20cc2155f2536239663c == null )
+		if ( earthMap == null )
 		{
-			c4b18d3fed82e20cc2155f2536239663c = c696fa31210aa652bc75c3abf629db48f.GetComponentInChildren<NewEarthMap>() ;
+			earthMap = earthUIObject.GetComponentInChildren<NewEarthMap>() ;
 		}
 		else
 		{
-			c4b18d3fed82e20cc2155f2536239663c.ReflectPartyMembers() ;
+			earthMap.ReflectPartyMembers() ;
 		}
 
-		cce6d92279c53c174924e8202161bf514.gameObject.SetActive( false ) ;
+		mainCam.gameObject.SetActive( false ) ;
 
-		c4b18d3fed82e20cc2155f2536239663c.GoToLastStage( CONSTANTS.SHOW_COMPLETED_STAGE_NUM, c9072cc4be2da4db647de3fca22a594b5 ) ;
+		earthMap.GoToLastStage( CONSTANTS.SHOW_COMPLETED_STAGE_NUM, c9072cc4be2da4db647de3fca22a594b5 ) ;
 
 		AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().PlayBGM( c9072cc4be2da4db647de3fca22a594b5  ) ;
 	}
@@ -71,9 +71,9 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
 			return;
 		}
 
-		if ( null == c4b18d3fed82e20cc2155f2536239663c )
+		if ( null == earthMap )
 		{
-			c4b18d3fed82e20cc2155f2536239663c = c696fa31210aa652bc75c3abf629db48f.GetComponentInChildren<NewEarthMap>() ;
+			earthMap = earthUIObject.GetComponentInChildren<NewEarthMap>() ;
 		}
 
 		AbstractSingleton<Logger>.Instance.DE_LOG( " >> TouchAreaBtn: " + sender.name ) ;
@@ -93,7 +93,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
 			break ;
 		}
 
-		bool isSuccess = c4b18d3fed82e20cc2155f2536239663c.SettingWorld( showingAreaIndex ) ;
+		bool isSuccess = earthMap.SettingWorld( showingAreaIndex ) ;
 	}
 
 
@@ -185,53 +185,53 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
 			if ( c2f549e3dc4c0d2aeacbaf1ddc910ee4d ) return false ;
 
 			// inventory, partner etc
-			if ( null != cebee44fa3053c3f197c505ac92b931d7 )
+			if ( null != inventoryUIControl )
 			{
-				if ( cebee44fa3053c3f197c505ac92b931d7.gameObject.activeInHierarchy ) return false ;
+				if ( inventoryUIControl.gameObject.activeInHierarchy ) return false ;
 			}
-			if ( null != c867da0c936b8da939991b0ecb7b4879f )
+			if ( null != partnerUIControl )
 			{
-				if ( c867da0c936b8da939991b0ecb7b4879f.gameObject.activeInHierarchy ) return false ;
+				if ( partnerUIControl.gameObject.activeInHierarchy ) return false ;
 			}
-			if ( null != c87129be78cee314182f06239a6426e8a )
+			if ( null != friendListUIControl )
 			{
-				if ( c87129be78cee314182f06239a6426e8a.gameObject.activeInHierarchy ) return false ;
+				if ( friendListUIControl.gameObject.activeInHierarchy ) return false ;
 			}
-			if ( null != c3f348d5e7a9c4efe86ab1cc4944ebf24 )
+			if ( null != mailBoxUIControl )
 			{
-				if ( c3f348d5e7a9c4efe86ab1cc4944ebf24.gameObject.activeInHierarchy ) return false ;
+				if ( mailBoxUIControl.gameObject.activeInHierarchy ) return false ;
 			}
 
 			// check by script
-			if ( null != c617736bf2eb61d33311616b558d4a358 )
+			if ( null != settingUI )
 			{
-				if ( c617736bf2eb61d33311616b558d4a358.activeInHierarchy ) return false ;
+				if ( settingUI.activeInHierarchy ) return false ;
 			}
-			if ( null != c06f81be740df1421ee4be92556557282 )
+			if ( null != achievementUIControl )
 			{
-				if ( c06f81be740df1421ee4be92556557282.gameObject.activeInHierarchy ) return false ;
+				if ( achievementUIControl.gameObject.activeInHierarchy ) return false ;
 			}
-			if ( null != c34865430629995a49cf1a0509636291e )
+			if ( null != m_DungeonUnlimitedReadyUIControl )
 			{
-				if ( c34865430629995a49cf1a0509636291e.gameObject.activeInHierarchy ) return false ;
+				if ( m_DungeonUnlimitedReadyUIControl.gameObject.activeInHierarchy ) return false ;
 			}
 
 			// maybe other popup
-			if ( null != ce15f7c93639593b44d4a9b4bf1052b52 )
+			if ( null != limitedSalePopup )
 			{
-				if ( ce15f7c93639593b44d4a9b4bf1052b52.IsShown() ) return false ;
+				if ( limitedSalePopup.IsShown() ) return false ;
 			}
-			if ( null != cf18564da06f28a904ab17d9fcc6ec7db )
+			if ( null != packageSalePopup )
 			{
-				if ( cf18564da06f28a904ab17d9fcc6ec7db.IsShown() ) return false ;
+				if ( packageSalePopup.IsShown() ) return false ;
 			}
-			if ( null != cc56d035af32dd3482636ba9008a570a0 )
+			if ( null != eventPopup )
 			{
-				if ( cc56d035af32dd3482636ba9008a570a0.IsShown() ) return false ;
+				if ( eventPopup.IsShown() ) return false ;
 			}
-			if ( null != cfec69ce3b7252089c2e6f5405330bff6 )
+			if ( null != stageFailGuidePopup )
 			{
-				if ( cfec69ce3b7252089c2e6f5405330bff6.IsShown() ) return false ;
+				if ( stageFailGuidePopup.IsShown() ) return false ;
 			}
 
 			return true ;

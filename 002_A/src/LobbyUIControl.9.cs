@@ -21,7 +21,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 		
 		AbstractSingleton<Logger>.Instance.DE_LOG("ShowMailListUI : " + isShow);
 
-		if ( null == c3f348d5e7a9c4efe86ab1cc4944ebf24 )
+		if ( null == mailBoxUIControl )
 		{
 			// The panel prefab is created once, on first use, and reused afterwards. It starts
 			// inactive so the SetActive below is the only place that shows it.
@@ -32,19 +32,19 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 			l_object.transform.localPosition	= new Vector3(0, 0, 0);
 			l_object.SetActive(false);
 			
-			c3f348d5e7a9c4efe86ab1cc4944ebf24	= l_object.GetComponent<MailBoxUIControl>();
+			mailBoxUIControl	= l_object.GetComponent<MailBoxUIControl>();
 		}
 		
 		// Checked again because the prefab may lack the component, which leaves the field null and
 		// makes creation retry on the next call.
-		if ( null != c3f348d5e7a9c4efe86ab1cc4944ebf24 )
+		if ( null != mailBoxUIControl )
 		{
-			c3f348d5e7a9c4efe86ab1cc4944ebf24.gameObject.SetActive(isShow);
+			mailBoxUIControl.gameObject.SetActive(isShow);
 			
 			// MailListShown runs only after activation, so the panel's objects are live when it
 			// fills the list.
 			if ( true == isShow )
-				c3f348d5e7a9c4efe86ab1cc4944ebf24.MailListShown();
+				mailBoxUIControl.MailListShown();
 		}
 		
 		// The lobby body is hidden while a panel is open and shown again when it closes.
@@ -63,19 +63,19 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 		
 		c2f549e3dc4c0d2aeacbaf1ddc910ee4d			= isShow;
 
-		if ( null == c617736bf2eb61d33311616b558d4a358 )
+		if ( null == settingUI )
 		{
 			// Unlike the other panels, this stays active straight after creation until the
 			// SetActive below runs.
-			c617736bf2eb61d33311616b558d4a358				= Instantiate(AbstractSingleton<ResourceManager>.Instance.Load(CONSTANTS.PREFAB_OPTION_UI, typeof(GameObject), false, null)) as GameObject;
-			c617736bf2eb61d33311616b558d4a358.transform.parent		= transform;
-			c617736bf2eb61d33311616b558d4a358.transform.localScale	= Vector3.one;
-			c617736bf2eb61d33311616b558d4a358.transform.localPosition	= new Vector3(0, 0, 0);
+			settingUI				= Instantiate(AbstractSingleton<ResourceManager>.Instance.Load(CONSTANTS.PREFAB_OPTION_UI, typeof(GameObject), false, null)) as GameObject;
+			settingUI.transform.parent		= transform;
+			settingUI.transform.localScale	= Vector3.one;
+			settingUI.transform.localPosition	= new Vector3(0, 0, 0);
 		}
 		
-		if ( null != c617736bf2eb61d33311616b558d4a358 )
+		if ( null != settingUI )
 		{
-			c617736bf2eb61d33311616b558d4a358.SetActive(isShow);
+			settingUI.SetActive(isShow);
 		}
 
 		ShowBodyUIParent(isShow == false);
@@ -88,7 +88,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 		
 		c2f549e3dc4c0d2aeacbaf1ddc910ee4d			= isShow;
 		
-		if ( null == c06f81be740df1421ee4be92556557282 )
+		if ( null == achievementUIControl )
 		{
 			GameObject l_object = Instantiate(AbstractSingleton<ResourceManager>.Instance.Load(CONSTANTS.PREFAB_ACHIEVEMENT_UI, typeof(GameObject), false, null)) as GameObject;
 			
@@ -97,15 +97,15 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 			l_object.transform.localPosition	= new Vector3(0, 0, 0);
 			l_object.SetActive(false);
 			
-			c06f81be740df1421ee4be92556557282	= l_object.GetComponent<AchievementUIControl>();
+			achievementUIControl	= l_object.GetComponent<AchievementUIControl>();
 		}
 		
-		if ( null != c06f81be740df1421ee4be92556557282 )
+		if ( null != achievementUIControl )
 		{
-			c06f81be740df1421ee4be92556557282.gameObject.SetActive(isShow);
+			achievementUIControl.gameObject.SetActive(isShow);
 			
 			if ( true == isShow )
-				c06f81be740df1421ee4be92556557282.RootUIShown();
+				achievementUIControl.RootUIShown();
 		}
 
 		// The same close sound plays when these panels are opened as well as when they are closed.
@@ -123,21 +123,21 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 		
 		c2f549e3dc4c0d2aeacbaf1ddc910ee4d = isShow;
 		
-		if(c1e688bb03604457a29152fbc0905022c == null)
+		if(arenaBattleReadyUIControl == null)
 		{
 			GameObject go = Instantiate(AbstractSingleton<ResourceManager>.Instance.Load(CONSTANTS.PREFAB_ARENA_BATTLE_READY_UI, typeof(GameObject), false, null)) as GameObject;
 			go.transform.parent = transform;
 			go.transform.localScale = Vector3.one;
 			go.transform.localPosition = new Vector3(0f, 0f, 0f);
 			go.SetActive(false);
-			c1e688bb03604457a29152fbc0905022c = go.GetComponent<ArenaBattleReadyUIControl>();
+			arenaBattleReadyUIControl = go.GetComponent<ArenaBattleReadyUIControl>();
 		}
 		
-		if(c1e688bb03604457a29152fbc0905022c != null)
+		if(arenaBattleReadyUIControl != null)
 		{
-			c1e688bb03604457a29152fbc0905022c.gameObject.SetActive(isShow);
+			arenaBattleReadyUIControl.gameObject.SetActive(isShow);
 			if(isShow == true)
-				c1e688bb03604457a29152fbc0905022c.RootUIShown();
+				arenaBattleReadyUIControl.RootUIShown();
 		}
 
 		AbstractSingleton<Sound>.Instance.PlayEffectSound(null, CONSTANTS.SOUND_DOCTOR_GUI_CLOSE);
@@ -163,21 +163,21 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 		
 		c2f549e3dc4c0d2aeacbaf1ddc910ee4d = isShow;
 		
-		if(c34865430629995a49cf1a0509636291e == null)
+		if(m_DungeonUnlimitedReadyUIControl == null)
 		{
 			GameObject go 								= Instantiate(AbstractSingleton<ResourceManager>.Instance.Load(CONSTANTS.PREFAB_DUNGEON_UNLIMITED_UI, typeof(GameObject), false, null)) as GameObject;
 			go.transform.parent 						= transform;
 			go.transform.localScale 					= Vector3.one;
 			go.transform.localPosition 					= new Vector3(0f, 0f, 0f);
 			go.SetActive(false);
-			c34865430629995a49cf1a0509636291e 			= go.GetComponent<DungeonUnlimitedReadyUIControl>();
+			m_DungeonUnlimitedReadyUIControl 			= go.GetComponent<DungeonUnlimitedReadyUIControl>();
 		}
 		
-		if(c34865430629995a49cf1a0509636291e != null)
+		if(m_DungeonUnlimitedReadyUIControl != null)
 		{
-			c34865430629995a49cf1a0509636291e.gameObject.SetActive(isShow);
+			m_DungeonUnlimitedReadyUIControl.gameObject.SetActive(isShow);
 			if(isShow == true)
-				c34865430629995a49cf1a0509636291e.RootUIShown();
+				m_DungeonUnlimitedReadyUIControl.RootUIShown();
 		}
 
 		AbstractSingleton<Sound>.Instance.PlayEffectSound(null, CONSTANTS.SOUND_DOCTOR_GUI_CLOSE);
@@ -192,24 +192,24 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 		
 		c2f549e3dc4c0d2aeacbaf1ddc910ee4d = show;
 		
-		if(cfec69ce3b7252089c2e6f5405330bff6 == null)
+		if(stageFailGuidePopup == null)
 		{
 			GameObject go 								= Instantiate(AbstractSingleton<ResourceManager>.Instance.Load(CONSTANTS.PREFAB_STAGE_FAIL_GUIDE_POPUP, typeof(GameObject), false, null)) as GameObject;
 			go.transform.parent 						= transform;
 			go.transform.localScale 					= Vector3.one;
 			go.transform.localPosition 					= new Vector3(0f, 0f, 0f);
 			go.SetActive(false);
-			cfec69ce3b7252089c2e6f5405330bff6			= go.GetComponent<StageFailGuidePopupUI>();
+			stageFailGuidePopup			= go.GetComponent<StageFailGuidePopupUI>();
 			// The close callback is registered once, at creation, so repeated shows never add it
 			// twice.
-			cfec69ce3b7252089c2e6f5405330bff6.SetClosedCallback(new CallbackHandler(gameObject, PostProcess.CLOSED_STAGE_FAIL_POPUP, false));
+			stageFailGuidePopup.SetClosedCallback(new CallbackHandler(gameObject, PostProcess.CLOSED_STAGE_FAIL_POPUP, false));
 		}
 		
-		if(cfec69ce3b7252089c2e6f5405330bff6 != null)
+		if(stageFailGuidePopup != null)
 		{
-			cfec69ce3b7252089c2e6f5405330bff6.gameObject.SetActive(show);
+			stageFailGuidePopup.gameObject.SetActive(show);
 			if(show == true)
-				cfec69ce3b7252089c2e6f5405330bff6.RootUIShown();
+				stageFailGuidePopup.RootUIShown();
 		}
 		
 		AbstractSingleton<Sound>.Instance.PlayEffectSound(null, CONSTANTS.SOUND_DOCTOR_GUI_CLOSE);
@@ -239,7 +239,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 		if ( true == isRefreshTopBar )
 			CommonUITopBar.GetGlobalInstance().RefreshUI(isShow);
 		
-		cafd6ba0a3079a3abe02e744842db0c65.ToggleHUD(isShow);
+		homeUIControl.ToggleHUD(isShow);
 
 		ShowHomeMainMenu();
 	}
@@ -278,7 +278,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 			}
 		}
 		
-		cafd6ba0a3079a3abe02e744842db0c65.ShowAdventureMenu(showNewSkill);
+		homeUIControl.ShowAdventureMenu(showNewSkill);
 
 		bool showSkillNew = l_my.CheckNotLearnSkill();
 		
@@ -303,12 +303,12 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 			}
 		}
 
-		cafd6ba0a3079a3abe02e744842db0c65.ShowInventoryNew( isNewItem );
+		homeUIControl.ShowInventoryNew( isNewItem );
 
 		// The achievement manager may not exist yet; in that case the fame button is left as it
 		// was.
 		if ( null != AbstractSingleton<MainManager>.Instance.achievementManager )
-			cafd6ba0a3079a3abe02e744842db0c65.RefreshHomeFameButtonUI(AbstractSingleton<MainManager>.Instance.achievementManager.CheckAchievementAlert());
+			homeUIControl.RefreshHomeFameButtonUI(AbstractSingleton<MainManager>.Instance.achievementManager.CheckAchievementAlert());
 
 		CallbackHandler l_callback = new CallbackHandler(gameObject, PostProcess.HOMEUICONTROL_SHOWFRIENDUI, true);
 		// The friend badge is set later, when the reply reaches NetworkFriendRequestList.
@@ -323,11 +323,11 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 		
 		// Any pending request shows the friend icon and also turns on the friend menu button's
 		// marker.
-		cafd6ba0a3079a3abe02e744842db0c65.ShowRequestedFriendIcon( ( l_dic.Count > 0 ) );
+		homeUIControl.ShowRequestedFriendIcon( ( l_dic.Count > 0 ) );
 		
 		if ( l_dic.Count > 0 )
 		{
-			cafd6ba0a3079a3abe02e744842db0c65.ToggleMenuButton( HomeUIControl.MENU_BUTTON_TYPE.FRIEND, false );
+			homeUIControl.ToggleMenuButton( HomeUIControl.MENU_BUTTON_TYPE.FRIEND, false );
 		}
 	}
 	
@@ -337,7 +337,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 		
 		AbstractSingleton<Logger>.Instance.DE_LOG("RefreshMailCountResult : " + mails.Count);
 		// The badge shows the number of mails returned by the list request.
-		cafd6ba0a3079a3abe02e744842db0c65.RefreshUnreadMailNum(mails.Count);
+		homeUIControl.RefreshUnreadMailNum(mails.Count);
 
 	}
 
@@ -357,8 +357,8 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 	/// </summary>
 	void RefreshUpdate()
 	{
-		if ( null != 	c14d1e4f94e0b300a6590ba5ffd55d255 &&
-		     		c14d1e4f94e0b300a6590ba5ffd55d255.IsShown() )
+		if ( null != 	plasmaFusionUIControl &&
+		     		plasmaFusionUIControl.IsShown() )
 		{
 			RefreshSelf();
 			return;
@@ -370,22 +370,22 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 			return;
 		}
 		
-		if ( 	null != 	c913ed8a7e0c5bb0e757c9d89f3c7cc9b			&&
-		    	c913ed8a7e0c5bb0e757c9d89f3c7cc9b.IsShown() )
+		if ( 	null != 	attendancePopup			&&
+		    	attendancePopup.IsShown() )
 		{
 			RefreshSelf();
 			return;
 		}
 		
-		if ( 	null != 	ce15f7c93639593b44d4a9b4bf1052b52			&&
-		    	ce15f7c93639593b44d4a9b4bf1052b52.IsShown() )
+		if ( 	null != 	limitedSalePopup			&&
+		    	limitedSalePopup.IsShown() )
 		{
 			RefreshSelf();
 			return;
 		}
 		
-		if ( 	null != 	cf18564da06f28a904ab17d9fcc6ec7db			&&
-		    	cf18564da06f28a904ab17d9fcc6ec7db.IsShown() )
+		if ( 	null != 	packageSalePopup			&&
+		    	packageSalePopup.IsShown() )
 		{
 			RefreshSelf();
 			return;

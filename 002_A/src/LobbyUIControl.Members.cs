@@ -22,72 +22,47 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 	int _true = 1;
 	int _useMainScreen = 1;
 	List<EventActiveListCommand.EventListResult> activeEvents;
-	AchievementUIControl c06f81be740df1421ee4be92556557282 { get { return achievementUIControl; } set { achievementUIControl = value; } }
 	List<GameObject> c0d7c727476fb51bcc264031b6c4d9273;
-	PlasmaFusionUIControl c14d1e4f94e0b300a6590ba5ffd55d255 { get { return plasmaFusionUIControl; } set { plasmaFusionUIControl = value; } }
 	GameObject c1a6f6166a7f6b8cb1b617060f9f359ab;
 	List<Transform> c1baad15634e4aacdac6979e955334bbb = new List<Transform>();
-	ArenaBattleReadyUIControl c1e688bb03604457a29152fbc0905022c { get { return arenaBattleReadyUIControl; } set { arenaBattleReadyUIControl = value; } }
 	SceneType c1f5540729e264e6df2721bfc2181281f;
 	bool c267f507e7059aaf08ebbbd58e9690efc;
 	bool c26e2c9f9692f24b287f3ed452a8992ef;
-	Collider c274da50eb581e3c0ffaf49328c11e4c5 { get { return charImage_sphereCollider; } set { charImage_sphereCollider = value; } }
 	List<GameDB.SShopData> c2d7dcb26d446bb9759a938a3faf46516;
 	int c2e2f9dc1f44f838c0f2114bdb3a67d41;
 	bool c2f549e3dc4c0d2aeacbaf1ddc910ee4d;
 	bool c2f60b6d8000435442a0b818aca158ed2;
-	DungeonUnlimitedReadyUIControl c34865430629995a49cf1a0509636291e { get { return m_DungeonUnlimitedReadyUIControl; } set { m_DungeonUnlimitedReadyUIControl = value; } }
 	object c37b8f88fba5d26474cf925887bd1e849;
 	Parameter c3b18d91defb74f9c7ed1cbf8f436f8a8;
 	ScreenState c3c99530f24fec48f527d975dc7b63066;
-	MailBoxUIControl c3f348d5e7a9c4efe86ab1cc4944ebf24 { get { return mailBoxUIControl; } set { mailBoxUIControl = value; } }
 	bool c448521735c867684dcfff577a2dbaf0d;
-	Player c44fbe630d2df4b8f74fbba5596412656 { get { return playerInfo; } set { playerInfo = value; } }
-	NewEarthMap c4b18d3fed82e20cc2155f2536239663c { get { return earthMap; } set { earthMap = value; } }
 	GameObject c4f1fb10a09acf2585dee2ebe4d1abfb5;
 	bool c5609b625ec0af32c9e1cf11f42195c6e;
 	int c56fc9bad988d941446a4d2e7a407a448;
 	PlasmaFusion c5ac3c23d403b7426bc647a3f9bd7d2a4;
 	List<GameObject> c5be84ea95506a130170fc510b5ead0a8;
 	bool c5e634b0812320626ce047e97b5b84a8c;
-	// The options panel (ShowOptionBG builds it) is the one the back key closes.
-	GameObject c617736bf2eb61d33311616b558d4a358 { get { return settingUI; } set { settingUI = value; } }
 	GameObject c6730415b6bd37c626da482b08bb752f4;
-	GameObject c696fa31210aa652bc75c3abf629db48f { get { return earthUIObject; } set { earthUIObject = value; } }
-	// The events the popup check reads are those WaitAndCheckPopup took from Network for it.
-	List<EventActiveListCommand.EventListResult> c6d7327b93e6b06bed0a715c6353aefd0 { get { return activeEvents; } set { activeEvents = value; } }
 	List<GameDB.SShopData> c6f7ba7d0ea2c3b1831992fa578ed9ddc;
 	bool c704f8005c39a64e6bde4353b15cd9f28;
 	string c7130fb8b67fb64b3cd3e84f1c92cd7cc;
 	GameObject c714c588980a0b7c3fd56ede201300b88;
 	CommonItem c7696b7a07945a70bbff63322b3a043d3;
 	GameObject c804c1b5c2486f56dfdf4a6b82c354170;
-	PartnerUIControl c867da0c936b8da939991b0ecb7b4879f { get { return partnerUIControl; } set { partnerUIControl = value; } }
-	FriendListUIControl c87129be78cee314182f06239a6426e8a { get { return friendListUIControl; } set { friendListUIControl = value; } }
 	EventAttendanceCommand.EventAttendanceResult c8ab9433194d0782e0141c0158679d214;
 	bool c8b21b5d4dce08f392f5221ae05459201;
 	bool c9072cc4be2da4db647de3fca22a594b5;
-	AttendanceUIControl c913ed8a7e0c5bb0e757c9d89f3c7cc9b { get { return attendancePopup; } set { attendancePopup = value; } }
 	bool c918ac91af415dfcb03a3e3bc7bc87a77;
 	bool c987b237245b6e10b29f8a156a92d9224;
 	// The lobby's bottom bar: the one of its shared top and bottom UI, which Awake takes.
 	CommonUIBottomBtn c98e10a7def6adac529cd151ed4c3b488;
-	HomeUIControl cafd6ba0a3079a3abe02e744842db0c65 { get { return homeUIControl; } set { homeUIControl = value; } }
 	Player cb16f38ba5dc21290331452b77aa932e6;
-	Quaternion cbd154610ad420e104a39b5abb4b680f9 { get { return charImage_rotation; } set { charImage_rotation = value; } }
 	bool cc3b9f1392da616107cecc29f60e8cee0;
-	EventPopupUIControl cc56d035af32dd3482636ba9008a570a0 { get { return eventPopup; } set { eventPopup = value; } }
-	EarthUIControl cc93d7323aee1369c0cecd7a55451b1ec { get { return m_earthUIControl; } set { m_earthUIControl = value; } }
 	int ccd8b54b8eff0874775ce639ffc1cbfcf;
-	Camera cce6d92279c53c174924e8202161bf514 { get { return mainCam; } set { mainCam = value; } }
 	List<GameObject> cd6c277767c9c2764ffbff4f6feb0f5d5 = new List<GameObject>();
-	LimitedSalePopupUIControl ce15f7c93639593b44d4a9b4bf1052b52 { get { return limitedSalePopup; } set { limitedSalePopup = value; } }
-	InventoryUIControl cebee44fa3053c3f197c505ac92b931d7 { get { return inventoryUIControl; } set { inventoryUIControl = value; } }
 	SceneType cefbb214ce76235d6dc8c189574025465;
 	int cf067f7fb5be2c9e55d5b73f977cd2ca1;
-	PackageSalePopupUIControl cf18564da06f28a904ab17d9fcc6ec7db { get { return packageSalePopup; } set { packageSalePopup = value; } }
 	Vector3 cf4dde9374ab7f1aac33694293539f8c5;
-	StageFailGuidePopupUI cfec69ce3b7252089c2e6f5405330bff6 { get { return stageFailGuidePopup; } set { stageFailGuidePopup = value; } }
 	bool currentlyMainGUIShown;
 	// The view the lobby shows: its home.
 	GameObject currentView { get { return homeUIControl != null ? homeUIControl.gameObject : null; } }
@@ -174,7 +149,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 	public void ShowBodyUIParent(bool show) { if (homeUIControl != null) homeUIControl.gameObject.SetActive(show); }
 	public void ShowLobbyUI(bool show) { ShowBodyUIParent(show); ShowTopBar(show); }
 	public void ShowHomeButtonOnly(bool show) { ShowBodyUIParent(!show); }
-	public void ShowEarth(bool show) { if (c696fa31210aa652bc75c3abf629db48f != null) c696fa31210aa652bc75c3abf629db48f.SetActive(show); }
+	public void ShowEarth(bool show) { if (earthUIObject != null) earthUIObject.SetActive(show); }
 	public void ShowPartnerPopup(bool show) { ShowUserPartner(show); }
 	public void OpenChatUIControl(bool show) { ShowChatting(show); }
 	public void OpenChattingWindow(bool show) { ShowChatting(show); }
@@ -200,7 +175,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 	public void CheckReservedPackCount() { ShowUnFinishedPartnerGacha(); }
 	public void ChangeAvatar() { RefreshLobbyPlayerData(); }
 	public void ShowChangeAvatarItemPlayer() { RefreshLobbyPlayerData(); }
-	public void InitEarth() { if (earthMap == null && c696fa31210aa652bc75c3abf629db48f != null) earthMap = c696fa31210aa652bc75c3abf629db48f.GetComponentInChildren<NewEarthMap>(); }
+	public void InitEarth() { if (earthMap == null && earthUIObject != null) earthMap = earthUIObject.GetComponentInChildren<NewEarthMap>(); }
 	// The scene's resources are at hand (no patch here): the base is readied (InitBaseRoot holds the panels
 	// while it is), then the lobby is at its home with the panels free and its initialisation done.
 	// The load starts at home unless Awake already set where the lobby goes after loading (the intro lab's lab).

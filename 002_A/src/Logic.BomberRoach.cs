@@ -32,7 +32,7 @@ public partial class MonsterLogic : AbstractLogic
 
 		// 거리가 그룹 범위안에 들지 않으면 갱신하지 않는다.
 		if ((myPosition - GetCachedTransform().position).sqrMagnitude >
-		    c7ac25f75cb07eac3409f54dbd0b93dd2.GroupRadius * c7ac25f75cb07eac3409f54dbd0b93dd2.GroupRadius)
+		    mobData.GroupRadius * mobData.GroupRadius)
 		{
 			return;
 		}
@@ -246,7 +246,7 @@ public partial class MonsterLogic : AbstractLogic
 
 	public bool IsRemoteOrMiddleRangeAi()
 	{
-		return c7ac25f75cb07eac3409f54dbd0b93dd2.Grade == 2;
+		return mobData.Grade == 2;
 	}
 
 	public void SetChangeTargetTypeOrder(int info, int bonusTarget, int saveBonus)
@@ -281,45 +281,45 @@ public partial class MonsterLogic : AbstractLogic
 			                              ca4af9c735dbfc391e27dcdc1fb584338);
 
 			// 영웅 몬스터의 경우 즉시 면역에 걸리는 플래그 (AI 번호 임시)
-			if (c7ac25f75cb07eac3409f54dbd0b93dd2.AI_ID == CarrotsConstants.HERO_AI_NUMBER)
+			if (mobData.AI_ID == CarrotsConstants.HERO_AI_NUMBER)
 			{
 				characterInformation.immuneFlag |= 1;
 			}
 
 			//포획 면역
-			characterInformation.Taming_Prob = c7ac25f75cb07eac3409f54dbd0b93dd2.Taming_Prob;
+			characterInformation.Taming_Prob = mobData.Taming_Prob;
 			// A monster that cannot be attacked is also immune to taming, whatever its taming
 			// probability.
 			if (characterInformation.Taming_Prob == 0.0f ||
-			    c7ac25f75cb07eac3409f54dbd0b93dd2.Attackable == 0)
+			    mobData.Attackable == 0)
 			{
 				characterInformation.immuneFlag |= 2;
 			}
 
 			//기절 면역
-			characterInformation.Stun_Prob = c7ac25f75cb07eac3409f54dbd0b93dd2.Stun_Prob;
-			if (c7ac25f75cb07eac3409f54dbd0b93dd2.Stun_Prob == 0.0f)
+			characterInformation.Stun_Prob = mobData.Stun_Prob;
+			if (mobData.Stun_Prob == 0.0f)
 			{
 				characterInformation.immuneFlag |= 4;
 			}
 
 			//다운 면역
-			characterInformation.KD_Prob = c7ac25f75cb07eac3409f54dbd0b93dd2.KD_Prob;
-			if (c7ac25f75cb07eac3409f54dbd0b93dd2.KD_Prob == 0.0f)
+			characterInformation.KD_Prob = mobData.KD_Prob;
+			if (mobData.KD_Prob == 0.0f)
 			{
 				characterInformation.immuneFlag |= 8;
 			}
 
 			//넉백 면역
-			characterInformation.KB_Prob = c7ac25f75cb07eac3409f54dbd0b93dd2.KB_Prob;
-			if (c7ac25f75cb07eac3409f54dbd0b93dd2.KB_Prob == 0.0f)
+			characterInformation.KB_Prob = mobData.KB_Prob;
+			if (mobData.KB_Prob == 0.0f)
 			{
 				characterInformation.immuneFlag |= 16;
 			}
 
 			//공포 면역
-			characterInformation.Fear_Prob = c7ac25f75cb07eac3409f54dbd0b93dd2.Fear_Prob;
-			if (c7ac25f75cb07eac3409f54dbd0b93dd2.Fear_Prob == 0.0f)
+			characterInformation.Fear_Prob = mobData.Fear_Prob;
+			if (mobData.Fear_Prob == 0.0f)
 			{
 				characterInformation.immuneFlag |= 32;
 			}
@@ -337,9 +337,9 @@ public partial class MonsterLogic : AbstractLogic
 			ce13479106898a7ca9841dbfdffb59f3d.SetCommonPassTimeRate(characterInformation.AS);
 		}
 
-		if (c1d1e6ba9ab05013fd0350dee6dfd4ddb != null)
+		if (attackIntervalTransition != null)
 		{
-			c1d1e6ba9ab05013fd0350dee6dfd4ddb.SetCommonPassTimeRate(characterInformation.AS);
+			attackIntervalTransition.SetCommonPassTimeRate(characterInformation.AS);
 		}
 
 		if (c0019fc54ae97123e0bfc9c6b4cd00f2e != null)
@@ -366,7 +366,7 @@ public partial class MonsterLogic : AbstractLogic
 			// The threshold is the average of run and walk speed. For example, walk 2 and run 6
 			// give 4, so a moving distance of 3.9 walks and 4.0 runs.
 			float runningDistance =
-				(float) (c0de14fa1b8efe50e17388b12f4e32f6f.runSpeed + c0de14fa1b8efe50e17388b12f4e32f6f.walkSpeed) * 0.5f;
+				(float) (resourceData.runSpeed + resourceData.walkSpeed) * 0.5f;
 			ActionIndex selectIndex = movingDistance < runningDistance
 				? ActionIndex.Walk
 				: ActionIndex.Run;

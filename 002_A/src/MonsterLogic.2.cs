@@ -8,19 +8,19 @@ public partial class MonsterLogic : AbstractLogic {
 
 		if (IsBossMonster())
 		{
-			if (c7ac25f75cb07eac3409f54dbd0b93dd2.isBossmob == 2)
+			if (mobData.isBossmob == 2)
 			{
 				// isBossmob values 2, 3 and 4 each get their own entry sound; any other boss value
 				// falls through to the named-monster check below.
 				AbstractSingleton<Sound>.Instance.PlayEffectSound(null, CONSTANTS.SOUND_BOSS4_APPEAR, 0, 0);
 				doBreak = true;
 			}
-			else if (c7ac25f75cb07eac3409f54dbd0b93dd2.isBossmob == 3)
+			else if (mobData.isBossmob == 3)
 			{
 				AbstractSingleton<Sound>.Instance.PlayEffectSound(null, CONSTANTS.SOUND_BOSS5_APPEAR, 0, 0);
 				doBreak = true;
 			}
-			else if (c7ac25f75cb07eac3409f54dbd0b93dd2.isBossmob == 4)
+			else if (mobData.isBossmob == 4)
 			{
 				AbstractSingleton<Sound>.Instance.PlayEffectSound(null, CONSTANTS.SOUND_BOSS6_APPEAR, 0, 0);
 				doBreak = true;
@@ -45,13 +45,13 @@ public partial class MonsterLogic : AbstractLogic {
 		
 		// When this reference is set, the entrance is driven by its look-at scene, which calls
 		// PrepareCutScene when done; the boss close-up branch below is skipped entirely.
-		if (c3613d3246ce9d1be69dfb3b178344fa2 != null)
+		if (cutSceneController != null)
 		{
 			gameObject.SetActive(true);
 			SetAppear("Appear", ApperaType.Fade, ActionIndex.R001);
 
 			// AI_ID 800012 is excluded from the camera rotation that follows the cut scene.
-			if (c7ac25f75cb07eac3409f54dbd0b93dd2.AI_ID != 800012)
+			if (mobData.AI_ID != 800012)
 			{
 				Camera gameCamera = stageObject.GetGameCamera();
 				CameraSmoothRotate camera = gameCamera.GetComponent<CameraSmoothRotate>();
@@ -60,7 +60,7 @@ public partial class MonsterLogic : AbstractLogic {
 					camera.RotateAfterCutEnd(true, this);
 				}
 			}
-			c3613d3246ce9d1be69dfb3b178344fa2.PlayLookNPCScene(new CallbackHandler(gameObject, "PrepareCutScene", true));
+			cutSceneController.PlayLookNPCScene(new CallbackHandler(gameObject, "PrepareCutScene", true));
 		}
 		else
 		{

@@ -22,7 +22,7 @@ public partial class MonsterLogic : AbstractLogic
 			}
 			// Time is distance / speed / scale. For example, distance 10, runSpeed 5 and scale 2
 			// give 1. A zero distance falls back to _status.RUN first.
-			return distance / (float)c0de14fa1b8efe50e17388b12f4e32f6f.runSpeed / scale;
+			return distance / (float)resourceData.runSpeed / scale;
 		}
 		else if (action == ActionIndex.MOVE_TO_ORIGINAL_POSITION)
 		{
@@ -30,7 +30,7 @@ public partial class MonsterLogic : AbstractLogic
 			{
 				distance = _status.WALK;
 			}
-			return distance / (float)c0de14fa1b8efe50e17388b12f4e32f6f.walkSpeed / scale;
+			return distance / (float)resourceData.walkSpeed / scale;
 		}
 		// Actions other than the two move types take no time.
 		return 0;
@@ -260,10 +260,10 @@ public partial class MonsterLogic : AbstractLogic
 			bool dropItem = AttachItemIfFavorable(gameObject, attachedItem, itemDropProb, attacker, 0);
 			bool dropMissionItem = AttachItemIfFavorable(gameObject, missionItem, missionItemDropProb, attacker, missionItemNameID);
 			
-			if (cc6f11fc10bd99371960a3a70e9d9271c != null)
+			if (dropCurrencies != null)
 			{
-				bool acquired = PropLogic.AcquireReward(this, attacker, cc6f11fc10bd99371960a3a70e9d9271c == null ? 
-                                                        c7ac25f75cb07eac3409f54dbd0b93dd2.reward : cc6f11fc10bd99371960a3a70e9d9271c.ToArray(), stageObject.GetDifficultyBonus(), true);
+				bool acquired = PropLogic.AcquireReward(this, attacker, dropCurrencies == null ? 
+                                                        mobData.reward : dropCurrencies.ToArray(), stageObject.GetDifficultyBonus(), true);
 			}
 		}
 		

@@ -33,12 +33,8 @@ public partial class MonsterLogic : AbstractLogic
 	protected Parameter _status { get { return parameter; } set { parameter = value; } }
 
 	// The monster's table row, parameters and placement under the names the pieces give them.
-	protected Mobs c7ac25f75cb07eac3409f54dbd0b93dd2 { get { return mobData; } }
 	protected Mobs monsterParam { get { return mobData; } }
 	protected Mobs mMobData { get { return mobData; } }
-	protected SCharacterResourceData c0de14fa1b8efe50e17388b12f4e32f6f { get { return resourceData; } }
-	protected List<AcquireCurrency> cc6f11fc10bd99371960a3a70e9d9271c { get { return dropCurrencies; } }
-	protected CutSceneController c3613d3246ce9d1be69dfb3b178344fa2 { get { return cutSceneController; } }
 	protected Parameter cached { get { return parameter; } }
 	protected Parameter characterInformation { get { return parameter; } }
 	protected Parameter AIParamKey { get { return parameter; } }
@@ -54,10 +50,6 @@ public partial class MonsterLogic : AbstractLogic
 	/// </summary>
 	protected Dictionary<NUID, AbstractLogic> _monsterSet { get { return linkedLogics; } }
 
-	/// <summary>
-	/// The attack interval's timer, paced by the monster's AS (InitAI's attackIntervalTransition), when the AI has one.
-	/// </summary>
-	protected AIStateTransitionTime c1d1e6ba9ab05013fd0350dee6dfd4ddb { get { return attackIntervalTransition; } }
 
 	/// <summary>
 	/// The wall that holds the monster, when one does; with none, a push into a wall kills the

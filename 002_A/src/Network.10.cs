@@ -43,7 +43,7 @@ public partial class Network : ZTCPPacket
 		packet.AddInt((int)type);
 		// The sender's own uuid goes ahead of the target uuid, so the packet always carries the
 		// source and the target.
-		packet.AddInt(this.c5e91d8e8d98583252067f5d9cefaa18f.uuid);
+		packet.AddInt(this._myPlayer.uuid);
 		packet.AddInt(uuid);
 		packet.AddInt(intdata);
 		packet.AddString(strdata);
@@ -315,13 +315,13 @@ public partial class Network : ZTCPPacket
 
 	public void ReceiveChatMessage(ChatMessageCommand.ChatMessageCommandResult msg)
 	{
-		this.cb825bbb316485da0ff98ee0f551ec954.Add(msg); // 채팅 기록에 추가
+		this._chatMessageList.Add(msg); // 채팅 기록에 추가
 
 		// The history keeps only the newest 10 entries; an overflow of 3 removes the 3 oldest from
 		// the front.
-		if (this.cb825bbb316485da0ff98ee0f551ec954.Count > 10) // 채팅 기록의 최대 허용치 10개
+		if (this._chatMessageList.Count > 10) // 채팅 기록의 최대 허용치 10개
 		{
-			this.cb825bbb316485da0ff98ee0f551ec954.RemoveRange(0, this.cb825bbb316485da0ff98ee0f551ec954.Count - 10); // 초과분량 제거
+			this._chatMessageList.RemoveRange(0, this._chatMessageList.Count - 10); // 초과분량 제거
 		}
 
 		// The message is stored before the handler runs, so the handler already sees it in the
@@ -332,7 +332,7 @@ public partial class Network : ZTCPPacket
 	public List<ChatMessageCommand.ChatMessageCommandResult> GetChatList()
 	{
 		// The live list is returned, so callers' changes go straight into the stored history.
-		return this.cb825bbb316485da0ff98ee0f551ec954;
+		return this._chatMessageList;
 	}
 
 	// set call back

@@ -136,7 +136,7 @@ public partial class Network : ZTCPPacket
     /// </summary>
     private void CallbackForFriendList()
     {
-        CallbackServerResponse(PROTOCOL.GC_FRIEND_LIST_RSP, c0794dc5387b7665a090eee15f5624b6c);
+        CallbackServerResponse(PROTOCOL.GC_FRIEND_LIST_RSP, _myFriendList);
     }
 
     /// <summary>
@@ -180,7 +180,7 @@ public partial class Network : ZTCPPacket
 
     private void CallbackForFriendRequestList()
     {
-        CallbackServerResponse(PROTOCOL.GC_FRIEND_REQUEST_LIST_RSP, c4cc62b70c9be00311a34ac9e20cad027);
+        CallbackServerResponse(PROTOCOL.GC_FRIEND_REQUEST_LIST_RSP, _friendRequestList);
     }
 
     /// <summary>
@@ -421,7 +421,7 @@ public partial class Network : ZTCPPacket
     /// </summary>
     private void CallbackForMailList()
     {
-        CallbackServerResponse(PROTOCOL.GC_GET_MAIL_LIST_RSP, c3f28974029b38cd1e51055cac5719e82);
+        CallbackServerResponse(PROTOCOL.GC_GET_MAIL_LIST_RSP, _mailBox);
     }
 
     /// <summary>
@@ -461,7 +461,7 @@ public partial class Network : ZTCPPacket
         var sendPacket = new ZPacket();
 
         sendPacket.StartPacket((int)protocol);
-        sendPacket.AddString(c5e91d8e8d98583252067f5d9cefaa18f.userid);
+        sendPacket.AddString(_myPlayer.userid);
         sendPacket.EndPacket(ConstantValue.False == ConstantValue.False);
         SendPacket(sendPacket, ConstantValue.False == ConstantValue.True);
     }

@@ -292,12 +292,12 @@ public partial class Network : ZTCPPacket
 	/// </summary>
 	public void SetActiveEventList(List<EventActiveListCommand.EventListResult> list)
 	{
-		c083a462490909a18862de0488d6552ee = list;
+		_eventActiveList = list;
 		CallbackForActiveEvent();
 	}
 	public List<EventActiveListCommand.EventListResult> GetActiveEventList()
 	{
-		return c083a462490909a18862de0488d6552ee;
+		return _eventActiveList;
 	}
 	/// <summary>
 	/// Returns the first event that carries a gem bonus, or null when the list is null, empty or
@@ -305,15 +305,15 @@ public partial class Network : ZTCPPacket
 	/// </summary>
 	public EventActiveListCommand.EventListResult GetGemBonus()
 	{
-		if (c083a462490909a18862de0488d6552ee != null)
+		if (_eventActiveList != null)
 		{
-			if (c083a462490909a18862de0488d6552ee.Count > 0)
+			if (_eventActiveList.Count > 0)
 			{
-				for (int i = 0; i < c083a462490909a18862de0488d6552ee.Count; ++i)
+				for (int i = 0; i < _eventActiveList.Count; ++i)
 				{
-					if (c083a462490909a18862de0488d6552ee[i].GetGemBonusEvent() != null)
+					if (_eventActiveList[i].GetGemBonusEvent() != null)
 					{
-						return c083a462490909a18862de0488d6552ee[i];
+						return _eventActiveList[i];
 					}
 				}
 			}
@@ -322,15 +322,15 @@ public partial class Network : ZTCPPacket
 	}
 	public EventActiveListCommand.EventListResult GetEXPBonus()
 	{
-		if (c083a462490909a18862de0488d6552ee != null)
+		if (_eventActiveList != null)
 		{
-			if (c083a462490909a18862de0488d6552ee.Count > 0)
+			if (_eventActiveList.Count > 0)
 			{
-				for (int i = 0; i < c083a462490909a18862de0488d6552ee.Count; ++i)
+				for (int i = 0; i < _eventActiveList.Count; ++i)
 				{
-					if (c083a462490909a18862de0488d6552ee[i].GetEXPBonusEvent() != null)
+					if (_eventActiveList[i].GetEXPBonusEvent() != null)
 					{
-						return c083a462490909a18862de0488d6552ee[i];
+						return _eventActiveList[i];
 					}
 				}
 			}
@@ -339,15 +339,15 @@ public partial class Network : ZTCPPacket
 	}
 	public EventActiveListCommand.EventListResult GetPEBBonus()
 	{
-		if (c083a462490909a18862de0488d6552ee != null)
+		if (_eventActiveList != null)
 		{
-			if (c083a462490909a18862de0488d6552ee.Count > 0)
+			if (_eventActiveList.Count > 0)
 			{
-				for (int i = 0; i < c083a462490909a18862de0488d6552ee.Count; ++i)
+				for (int i = 0; i < _eventActiveList.Count; ++i)
 				{
-					if (c083a462490909a18862de0488d6552ee[i].GetPEBBonusEvent() != null)
+					if (_eventActiveList[i].GetPEBBonusEvent() != null)
 					{
-						return c083a462490909a18862de0488d6552ee[i];
+						return _eventActiveList[i];
 					}
 				}
 			}
@@ -356,13 +356,13 @@ public partial class Network : ZTCPPacket
 	}
 	public bool HasShopEvent()
 	{
-		if (c083a462490909a18862de0488d6552ee != null)
+		if (_eventActiveList != null)
 		{
-			if (c083a462490909a18862de0488d6552ee.Count > 0)
+			if (_eventActiveList.Count > 0)
 			{
-				for (int i = 0; i < c083a462490909a18862de0488d6552ee.Count; ++i)
+				for (int i = 0; i < _eventActiveList.Count; ++i)
 				{
-					if (c083a462490909a18862de0488d6552ee[i].HasShopEvent() == true)
+					if (_eventActiveList[i].HasShopEvent() == true)
 					{
 						return true;
 					}
@@ -382,13 +382,13 @@ public partial class Network : ZTCPPacket
 		}
 		else if (category == 11)
 		{
-			if (c083a462490909a18862de0488d6552ee != null)
+			if (_eventActiveList != null)
 			{
-				if (c083a462490909a18862de0488d6552ee.Count > 0)
+				if (_eventActiveList.Count > 0)
 				{
-					for (int i = 0; i < c083a462490909a18862de0488d6552ee.Count; ++i)
+					for (int i = 0; i < _eventActiveList.Count; ++i)
 					{
-						if (c083a462490909a18862de0488d6552ee[i].HasSpeicalCategoryEvent() == true)
+						if (_eventActiveList[i].HasSpeicalCategoryEvent() == true)
 						{
 							return true;
 						}
@@ -401,7 +401,7 @@ public partial class Network : ZTCPPacket
 	}
 	private void CallbackForActiveEvent()
 	{
-		CallbackServerResponse(PROTOCOL.SC_ACTIVEEVENTLIST, c083a462490909a18862de0488d6552ee);
+		CallbackServerResponse(PROTOCOL.SC_ACTIVEEVENTLIST, _eventActiveList);
 	}
 
 	public void SendEventRequest(CallbackHandler handler = null, bool forceToLoad = false)

@@ -96,7 +96,7 @@ public partial class Network : ZTCPPacket
 	{
 		AbstractSingleton<Logger>.Instance.DE_LOG("SetLoginInfo - ID : "+ info.fusion_id);
 		
-		c5e91d8e8d98583252067f5d9cefaa18f = info;
+		_myPlayer = info;
 		
 		// The player is always stored, but the character list and the main manager are refreshed
 		// only after the initial patch has finished.
@@ -104,7 +104,7 @@ public partial class Network : ZTCPPacket
 		{
 			// The list is cleared before adding, so it holds exactly this one player afterwards.
 			ClearMyCharacterList();
-			AddMyCharacter(c5e91d8e8d98583252067f5d9cefaa18f);
+			AddMyCharacter(_myPlayer);
 			
 			AbstractSingleton<MainManager>.Instance.OnUpdatePlayerInfo(info);
 		}
@@ -143,18 +143,18 @@ public partial class Network : ZTCPPacket
 	
 	public void SetDungeonUnlimitedData(byte playcount, int bestscore, int ranking, int totalranking, long endtime = 0, byte reward = 0xFF)
 	{
-		c5e91d8e8d98583252067f5d9cefaa18f.dungeonUnlimitedPlayCount = playcount;
-		c5e91d8e8d98583252067f5d9cefaa18f.dungeonUnlimitedBestScore = bestscore;
+		_myPlayer.dungeonUnlimitedPlayCount = playcount;
+		_myPlayer.dungeonUnlimitedBestScore = bestscore;
 		// A zero ranking, total ranking or end time is treated as "not sent" and keeps the stored
 		// value, so a real zero can never be written through this method.
-		if(ranking != 0)		c5e91d8e8d98583252067f5d9cefaa18f.dungeonUnlimitedRanking = ranking;
-		if(totalranking != 0)	c5e91d8e8d98583252067f5d9cefaa18f.dungeonUnlimitedTotalRanking = totalranking;
-		if(endtime != 0)		c5e91d8e8d98583252067f5d9cefaa18f.dungeonUnlimitedEndTime = endtime;
+		if(ranking != 0)		_myPlayer.dungeonUnlimitedRanking = ranking;
+		if(totalranking != 0)	_myPlayer.dungeonUnlimitedTotalRanking = totalranking;
+		if(endtime != 0)		_myPlayer.dungeonUnlimitedEndTime = endtime;
 		
 		// Only 0 and 1 change the reward flag; the default 0xFF, or any other value, leaves the
 		// stored flag as it was.
 		if(reward == 0 || reward == 1)
-			c5e91d8e8d98583252067f5d9cefaa18f.dungeonUnlimitedCanReward = (1 == reward);
+			_myPlayer.dungeonUnlimitedCanReward = (1 == reward);
 		
 		// The end time is saved to preferences only when both a positive ranking and a positive
 		// end time arrive together; for example, ranking 12 with end time 0 updates the profile
@@ -168,33 +168,33 @@ public partial class Network : ZTCPPacket
 	
 	public void SetDungeonUnlimitedPlayCount(byte playcount)
 	{
-		c5e91d8e8d98583252067f5d9cefaa18f.dungeonUnlimitedPlayCount = playcount;
+		_myPlayer.dungeonUnlimitedPlayCount = playcount;
 	}
 	
 	public void SetDungeonUnlimitedResetPlayCount(int resetPlayCount)
 	{
-		c5e91d8e8d98583252067f5d9cefaa18f.dungeonUnlimitedResetPlayCount = resetPlayCount;
+		_myPlayer.dungeonUnlimitedResetPlayCount = resetPlayCount;
 	}
 	
 	public void SetDungeonUnlimitedTotalRanking(int totalranking)
 	{
-		c5e91d8e8d98583252067f5d9cefaa18f.dungeonUnlimitedTotalRanking = totalranking;
+		_myPlayer.dungeonUnlimitedTotalRanking = totalranking;
 	}
 	
 	public void SetArenaData(byte playcount, int bestscore, int ranking, int totalranking, long endtime = 0, byte reward = 0xFF)
 	{
-		c5e91d8e8d98583252067f5d9cefaa18f.arenaPlayCount = playcount;
-		c5e91d8e8d98583252067f5d9cefaa18f.arenaBestScore = bestscore;
+		_myPlayer.arenaPlayCount = playcount;
+		_myPlayer.arenaBestScore = bestscore;
 		// A zero ranking, total ranking or end time keeps the previous arena value instead of
 		// clearing it.
-		if(ranking != 0)		c5e91d8e8d98583252067f5d9cefaa18f.arenaRanking = ranking;
-		if(totalranking != 0)	c5e91d8e8d98583252067f5d9cefaa18f.arenaTotalRanking = totalranking;
-		if(endtime != 0)		c5e91d8e8d98583252067f5d9cefaa18f.arenaEndTime = endtime;
+		if(ranking != 0)		_myPlayer.arenaRanking = ranking;
+		if(totalranking != 0)	_myPlayer.arenaTotalRanking = totalranking;
+		if(endtime != 0)		_myPlayer.arenaEndTime = endtime;
 		
 		// Same rule as the dungeon data: only 0 or 1 change the arena reward flag, and the default
 		// 0xFF leaves it untouched.
 		if(reward == 0 || reward == 1)
-			c5e91d8e8d98583252067f5d9cefaa18f.arenaCanReward = (1 == reward);
+			_myPlayer.arenaCanReward = (1 == reward);
 		
 		// The arena end time reaches preferences only when ranking and end time are both above
 		// zero.
@@ -207,26 +207,26 @@ public partial class Network : ZTCPPacket
 	
 	public void SetArenaPlayCount(byte playcount)
 	{
-		c5e91d8e8d98583252067f5d9cefaa18f.arenaPlayCount = playcount;
+		_myPlayer.arenaPlayCount = playcount;
 	}
 		
 	public void SetArenaResetPlayCount(int resetPlayCount)
 	{
-		c5e91d8e8d98583252067f5d9cefaa18f.arenaResetPlayCount = resetPlayCount;
+		_myPlayer.arenaResetPlayCount = resetPlayCount;
 	}
 	
 	public void SetArenaTotalRanking(int totalranking)
 	{
-		c5e91d8e8d98583252067f5d9cefaa18f.arenaTotalRanking = totalranking;
+		_myPlayer.arenaTotalRanking = totalranking;
 	}
 	
 	public void SetPlayerData(int exp, int level, int gold, int lastStage = 0)
 	{
-		c5e91d8e8d98583252067f5d9cefaa18f.exp = exp; 
-		c5e91d8e8d98583252067f5d9cefaa18f.level = level; 
-		c5e91d8e8d98583252067f5d9cefaa18f.gold = gold;
+		_myPlayer.exp = exp; 
+		_myPlayer.level = level; 
+		_myPlayer.gold = gold;
 		// A last stage of 0 means "not sent" and keeps the stored stage.
-		if(lastStage != 0) c5e91d8e8d98583252067f5d9cefaa18f.lastStage = lastStage;
+		if(lastStage != 0) _myPlayer.lastStage = lastStage;
 		
 		var ui = AbstractGlobalInstance<CommonUITopBar>.GetGlobalInstance();
 		if(null != ui) ui.RefreshTopBarUI();
@@ -234,7 +234,7 @@ public partial class Network : ZTCPPacket
 	
 	public void SetPlayerTicketData(int ticket, long lastTime = 0, bool refresh = true)
 	{
-		c5e91d8e8d98583252067f5d9cefaa18f.ticket = ticket;
+		_myPlayer.ticket = ticket;
 		int nTicket_5Min = 0;
 		// Only the maximum is used here; the count written to the out parameter is ignored.
 		int nTicketMax = GameDB.Formula.GetMaxTicket(out nTicket_5Min);
@@ -242,10 +242,10 @@ public partial class Network : ZTCPPacket
 		// A full ticket count clears the last-use time, so no refill countdown is kept; below the
 		// maximum, the time is replaced only when a positive one is sent, otherwise the old
 		// countdown stays.
-		if(ticket >= nTicketMax) c5e91d8e8d98583252067f5d9cefaa18f.lastusedate = 0;
-		else if(lastTime > 0) c5e91d8e8d98583252067f5d9cefaa18f.lastusedate = lastTime;
+		if(ticket >= nTicketMax) _myPlayer.lastusedate = 0;
+		else if(lastTime > 0) _myPlayer.lastusedate = lastTime;
 		
-		AbstractSingleton<Logger>.Instance.DE_LOG("ticket: "+ ticket +"/"+ lastTime +"/"+ c5e91d8e8d98583252067f5d9cefaa18f.lastusedate);
+		AbstractSingleton<Logger>.Instance.DE_LOG("ticket: "+ ticket +"/"+ lastTime +"/"+ _myPlayer.lastusedate);
 		
 		if(refresh)
 		{
@@ -261,7 +261,7 @@ public partial class Network : ZTCPPacket
 	
 	public void SetPlayerPEB(int PEB, bool refresh = true)
 	{
-		c5e91d8e8d98583252067f5d9cefaa18f.PEB = PEB;
+		_myPlayer.PEB = PEB;
 	
 		AbstractSingleton<Logger>.Instance.DE_LOG("PEB value: "+ PEB);
 		
@@ -280,13 +280,13 @@ public partial class Network : ZTCPPacket
 	
 	public void SetPlayerPromoteValue(int value, bool refresh = true)
 	{
-		c5e91d8e8d98583252067f5d9cefaa18f.promotevalue = value;
+		_myPlayer.promotevalue = value;
 		
 		AbstractSingleton<Logger>.Instance.DE_LOG("Promote value: " + value);
 	}
 	
 	public void SetPlayerFP(int FP, bool refresh = true){
-		c5e91d8e8d98583252067f5d9cefaa18f.heart = FP;
+		_myPlayer.heart = FP;
 	
 		AbstractSingleton<Logger>.Instance.DE_LOG("FP value: "+ FP);
 		
@@ -297,7 +297,7 @@ public partial class Network : ZTCPPacket
 	}
 	
 	public void SetPlayerCash(int cash, bool refresh = true, bool playSound = true){
-		c5e91d8e8d98583252067f5d9cefaa18f.cash = cash;
+		_myPlayer.cash = cash;
 	
 		AbstractSingleton<Logger>.Instance.DE_LOG("Cash value: "+ cash);
 		
@@ -312,7 +312,7 @@ public partial class Network : ZTCPPacket
 	}
 	
 	public void SetPlayerPartnerGachaLevel(byte level){
-		c5e91d8e8d98583252067f5d9cefaa18f.partnerGachaLevel = level;
+		_myPlayer.partnerGachaLevel = level;
 	}
 	
 	public void SetPlayerPartnerGachaData(string[] data){
@@ -325,13 +325,13 @@ public partial class Network : ZTCPPacket
 		
 		// A null array is still stored after the warning is logged, so readers of this field must
 		// handle null.
-		c5e91d8e8d98583252067f5d9cefaa18f.partnerGachaData = data;
+		_myPlayer.partnerGachaData = data;
 	}
 	
 	public void UpdatePlayerFusionData(int fusionID, int fusionEXP)
 	{
-		c5e91d8e8d98583252067f5d9cefaa18f.fusion_id = fusionID;
-		c5e91d8e8d98583252067f5d9cefaa18f.fusion_exp = fusionEXP;
+		_myPlayer.fusion_id = fusionID;
+		_myPlayer.fusion_exp = fusionEXP;
 		AbstractSingleton<Logger>.Instance.DE_LOG("Fusion : "+ fusionID +"/"+ fusionEXP);
 	}
 	
@@ -340,17 +340,17 @@ public partial class Network : ZTCPPacket
 		var isDataExist = false;
 		
 		// Without a doctor id array nothing is updated and the call only logs a warning.
-		if (null != c5e91d8e8d98583252067f5d9cefaa18f.doctor_ids)
+		if (null != _myPlayer.doctor_ids)
 		{
-			for(int i=0; i<c5e91d8e8d98583252067f5d9cefaa18f.doctor_ids.Length; ++i )
+			for(int i=0; i<_myPlayer.doctor_ids.Length; ++i )
 			{
-				if(c5e91d8e8d98583252067f5d9cefaa18f.doctor_ids[i] == doctorID)
+				if(_myPlayer.doctor_ids[i] == doctorID)
 				{
 					// The slot is found by the old id and reused in place for the new id, so
 					// position i must line up across the id, exp and cooltime arrays.
-					c5e91d8e8d98583252067f5d9cefaa18f.doctor_ids[i] = newDoctorID;
-					c5e91d8e8d98583252067f5d9cefaa18f.doctor_exps[i] = doctorEXP;
-					c5e91d8e8d98583252067f5d9cefaa18f.doctor_cooltimes[i] = cooltime;
+					_myPlayer.doctor_ids[i] = newDoctorID;
+					_myPlayer.doctor_exps[i] = doctorEXP;
+					_myPlayer.doctor_cooltimes[i] = cooltime;
 					isDataExist = true;
 					// Only the first slot that matches is updated; any later duplicate ids keep
 					// their old data.

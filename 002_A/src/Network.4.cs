@@ -12,8 +12,8 @@ public partial class Network : ZTCPPacket {
 	/// updated.
 	/// </summary>
 	public void SetPartnerAP(long partnerUUID, int partnerAP, long refreshTime){
-		if( c5e91d8e8d98583252067f5d9cefaa18f.partners != null ){
-			foreach(Player partner in c5e91d8e8d98583252067f5d9cefaa18f.partners ){
+		if( _myPlayer.partners != null ){
+			foreach(Player partner in _myPlayer.partners ){
 				if( partner.uuiddb == partnerUUID ){
 					partner.partnerAP = partnerAP;
 					partner.RefreshTime = refreshTime;
@@ -29,22 +29,22 @@ public partial class Network : ZTCPPacket {
 		}
 	}
 	public void ChargePlayerPartner(long uuid){
-		if( c5e91d8e8d98583252067f5d9cefaa18f.partners != null ){
-			foreach(Player partner in c5e91d8e8d98583252067f5d9cefaa18f.partners ){
+		if( _myPlayer.partners != null ){
+			foreach(Player partner in _myPlayer.partners ){
 				if( partner.uuiddb == uuid ){
 					partner.partnerAP = 0;
 					partner.RefreshTime = 0;
 					partner.status = SERVERCONSTANTS.PARTNER_STATUS_DESELECTED;
 					// Battle slot is taken from the player's level at the moment of charging, so a
 					// later level-up does not move a partner charged earlier.
-					partner.battleslot = (byte)Utility.GetMaxPartnerSlot(c5e91d8e8d98583252067f5d9cefaa18f.level);
+					partner.battleslot = (byte)Utility.GetMaxPartnerSlot(_myPlayer.level);
 					break;
 				}
 			}
 		}
 	}
 	public void SetPlayerGold(int gold, bool playSound = true, bool refresh = true){
-		c5e91d8e8d98583252067f5d9cefaa18f.gold = gold;
+		_myPlayer.gold = gold;
 		if( refresh ){
 			CommonUITopBar topDialogue = AbstractGlobalInstance<CommonUITopBar>.GetGlobalInstance();
 			if( null != topDialogue ){
@@ -61,7 +61,7 @@ public partial class Network : ZTCPPacket {
 
 	public void SetFriendPromoteTime(long uuid, long time){
 		CommonFriend friend;
-		if( c0794dc5387b7665a090eee15f5624b6c.TryGetValue(uuid, out friend) ){
+		if( _myFriendList.TryGetValue(uuid, out friend) ){
 			friend.lastpromotetime = time;
 		} else {
 			Logger.Instance.DE_LOG("no exist friend uuid:"+uuid);
@@ -74,13 +74,13 @@ public partial class Network : ZTCPPacket {
 	/// up here and the reverse.
 	/// </summary>
 	public void SetFriendList(Dictionary<long, CommonFriend> friends, bool callback = true){
-		c0794dc5387b7665a090eee15f5624b6c = friends;
+		_myFriendList = friends;
 		if( callback ){
 			CallbackForFriendList();
 		}
 	}
 	public void SetFriendRequestList(Dictionary<long, CommonFriend> friends, bool callback = true){
-		c4cc62b70c9be00311a34ac9e20cad027 = friends;
+		_friendRequestList = friends;
 		if( callback ){
 			CallbackForFriendRequestList();
 		}
@@ -98,8 +98,8 @@ public partial class Network : ZTCPPacket {
 	/// can rebind UI to it.
 	/// </summary>
 	public Dictionary<long, CommonFriend> RemoveFriendRequest(long uuid) {
-		c4cc62b70c9be00311a34ac9e20cad027.Remove(uuid);
-		return c4cc62b70c9be00311a34ac9e20cad027;
+		_friendRequestList.Remove(uuid);
+		return _friendRequestList;
 	}
 
 	public Dictionary<long, CommonFriend> RemoveFriendRecommended(long uuid) {
@@ -110,27 +110,27 @@ public partial class Network : ZTCPPacket {
 	public Dictionary<long, CommonFriend> AddFriend(CommonFriend friend) {
 		// A uuid of 0 is not stored, but the list is still returned unchanged.
 		if( friend.uuid != 0 ){
-			c0794dc5387b7665a090eee15f5624b6c[friend.uuid] = friend;
+			_myFriendList[friend.uuid] = friend;
 		}
-		return c0794dc5387b7665a090eee15f5624b6c;
+		return _myFriendList;
 	}
 
 	public Dictionary<long, CommonFriend> GetFriendList() {
-		return c0794dc5387b7665a090eee15f5624b6c;
+		return _myFriendList;
 	}
 
 	public int GetFriendCount() {
-		return c0794dc5387b7665a090eee15f5624b6c.Count;
+		return _myFriendList.Count;
 	}
 
 	public Dictionary<long, CommonFriend> RemoveFriend(long uuid) {
-		c0794dc5387b7665a090eee15f5624b6c.Remove(uuid);
-		return c0794dc5387b7665a090eee15f5624b6c;
+		_myFriendList.Remove(uuid);
+		return _myFriendList;
 	}
 
 	public void ModifyFriendPromoteTime(long uuid, long time) {
 		CommonFriend friend;
-		if( c0794dc5387b7665a090eee15f5624b6c.TryGetValue(uuid, out friend) ){
+		if( _myFriendList.TryGetValue(uuid, out friend) ){
 			friend.lastpromotetime = time;
 		} else {
 			Logger.Instance.DE_LOG("[Error : Promote Failed] Friend not exist uuid : "+uuid);
@@ -139,7 +139,7 @@ public partial class Network : ZTCPPacket {
 
 	public void ModifyFriendPresentTime(long uuid, long time) {
 		CommonFriend friend;
-		if( c0794dc5387b7665a090eee15f5624b6c.TryGetValue(uuid, out friend) ){
+		if( _myFriendList.TryGetValue(uuid, out friend) ){
 			friend.lastsendtime = time;
 		} else {
 			Logger.Instance.DE_LOG("[Error : Send Failed] Friend not exist uuid : "+uuid);
@@ -149,7 +149,7 @@ public partial class Network : ZTCPPacket {
 
 #region mail
 	public void SetMailList(List<CommonMail> mails, bool callback = true){
-		c3f28974029b38cd1e51055cac5719e82 = mails;
+		_mailBox = mails;
 		if( callback ){
 			CallbackForMailList();
 		}
@@ -159,20 +159,20 @@ public partial class Network : ZTCPPacket {
 		if( uuid == 0 ){
 			return null;
 		}
-		return c3f28974029b38cd1e51055cac5719e82.Find(delegate(CommonMail mail) {
+		return _mailBox.Find(delegate(CommonMail mail) {
 			return( mail.uuid == uuid );
 		});
 	}
 	public List<CommonMail> RemoveMail(long uuid){
 		// In this method, uuid 0 means remove all mail, not remove the mail with id 0.
 		if( uuid == 0 ){
-			c3f28974029b38cd1e51055cac5719e82.Clear();
+			_mailBox.Clear();
 		} else {
-			c3f28974029b38cd1e51055cac5719e82.RemoveAll(delegate(CommonMail mail) {
+			_mailBox.RemoveAll(delegate(CommonMail mail) {
 				return( mail.uuid == uuid );
 			});
 		}
-		return c3f28974029b38cd1e51055cac5719e82;
+		return _mailBox;
 	}
 
 	/// <summary>
@@ -180,11 +180,11 @@ public partial class Network : ZTCPPacket {
 	/// </summary>
 	public List<CommonMail> RemoveMail(List<long> uuidList){
 		if( null != uuidList ){
-			foreach(var uuid in uuidList)	c3f28974029b38cd1e51055cac5719e82.RemoveAll(delegate(CommonMail mail) {
+			foreach(var uuid in uuidList)	_mailBox.RemoveAll(delegate(CommonMail mail) {
 				return( mail.uuid == uuid );
 			});
 		}
-		return c3f28974029b38cd1e51055cac5719e82;
+		return _mailBox;
 	}
 
 #endregion
@@ -231,12 +231,12 @@ public partial class Network : ZTCPPacket {
 			Logger.Instance.DE_LOG(" ParseLoginPacket()");
 			// LoginCommand.ReadLoginResult can overwrite lastStage; the value saved here is put
 			// back afterwards so the client keeps the one it had before parsing.
-			int prevLastStage = c5e91d8e8d98583252067f5d9cefaa18f.lastStage; // out scene application will also set last stage while BeginLoginCompete, we need to prevent this.
+			int prevLastStage = _myPlayer.lastStage; // out scene application will also set last stage while BeginLoginCompete, we need to prevent this.
 			LoginCommand.ReadLoginResult(c72b074b47100f6c888fcedbe87a9648a);
 			// Cleared before lastStage is restored so the packet is parsed at most once; a second
 			// call does nothing.
 			c72b074b47100f6c888fcedbe87a9648a = null;
-			c5e91d8e8d98583252067f5d9cefaa18f.lastStage = prevLastStage; // this is server effect, should not be applied here by client
+			_myPlayer.lastStage = prevLastStage; // this is server effect, should not be applied here by client
 		}
 	}
 
@@ -259,7 +259,7 @@ public partial class Network : ZTCPPacket {
 		
 		switch(currency) {
 		case Currency.GOLD:
-			if (c5e91d8e8d98583252067f5d9cefaa18f.gold >= price)
+			if (_myPlayer.gold >= price)
 				return true;
 			
 			if(showPopup){
@@ -275,7 +275,7 @@ public partial class Network : ZTCPPacket {
 			}
 			return false;
 		case Currency.FP:
-			if(c5e91d8e8d98583252067f5d9cefaa18f.heart >= price)
+			if(_myPlayer.heart >= price)
 				return true;
 			
 			if(showPopup){
@@ -293,7 +293,7 @@ public partial class Network : ZTCPPacket {
 		case Currency.CASH:
 			// Cash counts as spendable only after subtracting GetBlingIAPCount(); with 100 cash
 			// and 30 from that count, a 70 price passes and 71 fails.
-			if(c5e91d8e8d98583252067f5d9cefaa18f.cash - AbstractSingleton<MainManager>.Instance.GetBlingIAPCount() >= price)
+			if(_myPlayer.cash - AbstractSingleton<MainManager>.Instance.GetBlingIAPCount() >= price)
 				return true;
 			
 			if(showPopup){
@@ -312,7 +312,7 @@ public partial class Network : ZTCPPacket {
 		case Currency.PEB:
 			// PEB is reduced by GetBlingCLPCount() the same way before comparing with the price,
 			// so the shown balance can exceed what is spendable.
-			if(c5e91d8e8d98583252067f5d9cefaa18f.PEB - AbstractSingleton<MainManager>.Instance.GetBlingCLPCount() >= price)
+			if(_myPlayer.PEB - AbstractSingleton<MainManager>.Instance.GetBlingCLPCount() >= price)
 				return true;
 			
 			if(showPopup){

@@ -91,7 +91,7 @@ public partial class Network : ZTCPPacket
     {
         if (ca00c113957cb67b5f983f9ef09a2091b != null)
         {
-            ca00c113957cb67b5f983f9ef09a2091b.Callback(c8da4c4fad0908ca37e132dfbd1053219);
+            ca00c113957cb67b5f983f9ef09a2091b.Callback(_userStageDataMap);
         }
     }
 
@@ -168,7 +168,7 @@ public partial class Network : ZTCPPacket
 		{
 			// Scores are keyed by stage id, so a later reply overwrites an earlier entry for the
 			// same stage rather than adding a duplicate.
-			c8da4c4fad0908ca37e132dfbd1053219[tScore.stageid] = tScore;
+			_userStageDataMap[tScore.stageid] = tScore;
 		}
 
 		Logger.Instance.DE_LOG( "Stage :: " + c3d5292eb076b9f90c710f9c2efbb2bb3 +
@@ -193,7 +193,7 @@ public partial class Network : ZTCPPacket
         if (c3d5292eb076b9f90c710f9c2efbb2bb3 == 0) {
             if (ca00c113957cb67b5f983f9ef09a2091b != null)
             {
-                ca00c113957cb67b5f983f9ef09a2091b.Callback(c8da4c4fad0908ca37e132dfbd1053219);
+                ca00c113957cb67b5f983f9ef09a2091b.Callback(_userStageDataMap);
             }
         }
     }

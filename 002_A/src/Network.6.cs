@@ -22,7 +22,7 @@ public partial class Network : ZTCPPacket {
         int lastTargetPriority = 99;
         NetworkObject lastTargetObject = null;
         
-        foreach (KeyValuePair<NUID, NetworkObject> pair in this.cecf0c8ca8d90f43580b75f6e43ec9167)
+        foreach (KeyValuePair<NUID, NetworkObject> pair in this._networkObjects)
         {
             NetworkObject target = pair.Value;
 
@@ -116,7 +116,7 @@ public partial class Network : ZTCPPacket {
 
             c11a8d99a8e4d9998feacf1d30589ad4c.Clear ();
 
-            foreach (KeyValuePair<NUID, NetworkObject> pair in this.cecf0c8ca8d90f43580b75f6e43ec9167)
+            foreach (KeyValuePair<NUID, NetworkObject> pair in this._networkObjects)
             {
                 NetworkObject target = pair.Value;
                 
@@ -159,7 +159,7 @@ public partial class Network : ZTCPPacket {
                 ce3ac698c576d85c6ccaa63f544f18aa4.Add(mainOne.GetLogic());
                 c11a8d99a8e4d9998feacf1d30589ad4c.Clear();
 
-                foreach (KeyValuePair<NUID, NetworkObject> pair in this.cecf0c8ca8d90f43580b75f6e43ec9167)
+                foreach (KeyValuePair<NUID, NetworkObject> pair in this._networkObjects)
                 {
                     NetworkObject target = pair.Value;
                     
@@ -213,10 +213,10 @@ public partial class Network : ZTCPPacket {
     /// 스테이지에 등장하는 객체들을 관리하기 위한 메서드
     /// </summary>
     public void RegisterStageObject(NetworkObject obj) {
-        this.cecf0c8ca8d90f43580b75f6e43ec9167[obj.networkID] = obj;
+        this._networkObjects[obj.networkID] = obj;
 
         if(obj.classType == ComponentType.Player) {
-            this.ce953f14566ddc6262ec125eb7902e6d3 [obj.networkID] = obj;
+            this._foundNetObjs [obj.networkID] = obj;
         }
     }
 
@@ -240,10 +240,10 @@ public partial class Network : ZTCPPacket {
 
     private int tempScore {
         get {
-            return this.c450c16097984ff5dadde9ed916aec896.GetValue();
+            return this._protectedScore.GetValue();
         }
         set {
-            this.c450c16097984ff5dadde9ed916aec896.SetValue(value);
+            this._protectedScore.SetValue(value);
         }
     }
 
@@ -346,8 +346,8 @@ public partial class Network : ZTCPPacket {
         this.cc44c313257646c79bde3e6ffda4395a2 = usingBuffItems;
 
         this.isHost = true;
-        this.cecf0c8ca8d90f43580b75f6e43ec9167.Clear();
-        this.ce953f14566ddc6262ec125eb7902e6d3.Clear();
+        this._networkObjects.Clear();
+        this._foundNetObjs.Clear();
         
         this.ResetDungeonTempData();
         this.c0a8c5e7feadfcf94fefc7cc278ca0691 = new StageObject.StageStartResult(stageID, 0, null, null, 0, 0, 0, null, usingBuffItems);
@@ -356,8 +356,8 @@ public partial class Network : ZTCPPacket {
     }
 
     public void DungeonNext(int stageID) {
-        this.cecf0c8ca8d90f43580b75f6e43ec9167.Clear();
-        this.ce953f14566ddc6262ec125eb7902e6d3.Clear();
+        this._networkObjects.Clear();
+        this._foundNetObjs.Clear();
         
         this.isHost = false;
         
@@ -423,8 +423,8 @@ public partial class Network : ZTCPPacket {
         this.c17122c4e6f05f0a56fbe5b8c0e90e525 = targetuuid;
 
         this.isHost = false;
-        this.cecf0c8ca8d90f43580b75f6e43ec9167.Clear();
-        this.ce953f14566ddc6262ec125eb7902e6d3.Clear();
+        this._networkObjects.Clear();
+        this._foundNetObjs.Clear();
         
         this.c0a8c5e7feadfcf94fefc7cc278ca0691 = new StageObject.StageStartResult(9001, 0, null, null, 0, 0, targetuuid, null, usingBuffItems);
         

@@ -118,11 +118,11 @@ public partial class Network : ZTCPPacket
 		
 		cd88878e035db957b7f4b8184898a3a0f.Clear();
 		
-		if (c5e91d8e8d98583252067f5d9cefaa18f.partners != null) 
+		if (_myPlayer.partners != null) 
 		{
-			if (c5e91d8e8d98583252067f5d9cefaa18f.partners.Length > 0) 
+			if (_myPlayer.partners.Length > 0) 
 			{
-				foreach (Player playersetting in c5e91d8e8d98583252067f5d9cefaa18f.partners)
+				foreach (Player playersetting in _myPlayer.partners)
 				{
 					if (playersetting.status == 1)
 					{
@@ -144,10 +144,10 @@ public partial class Network : ZTCPPacket
 		
 		// 결제 아이템을 사용한 사실을 서버에 알림
 		// 에너지 회복
-		if(c5e91d8e8d98583252067f5d9cefaa18f.usingPotions != null)
+		if(_myPlayer.usingPotions != null)
 		{
 			byte sendItemUseCnt = 0;
-			foreach(CommonItem itemInfo in c5e91d8e8d98583252067f5d9cefaa18f.usingPotions)
+			foreach(CommonItem itemInfo in _myPlayer.usingPotions)
 			{
 				byte usingSlot = (byte)(itemInfo == null ? 0 : itemInfo.slot);
 				
@@ -220,8 +220,8 @@ public partial class Network : ZTCPPacket
 			}
 		}
 		
-		cecf0c8ca8d90f43580b75f6e43ec9167.Clear();
-		ce953f14566ddc6262ec125eb7902e6d3.Clear();
+		_networkObjects.Clear();
+		_foundNetObjs.Clear();
 	}
 	
 	void NetworkRetryToSendStageStartPacket(bool result)

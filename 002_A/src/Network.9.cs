@@ -148,15 +148,15 @@ public partial class Network : ZTCPPacket
 		this.cc44c313257646c79bde3e6ffda4395a2.Clear();
 		this.c84bca51f16c5375bd85513ee607163c1 = null;
 		this.c0a8c5e7feadfcf94fefc7cc278ca0691 = null;
-		this.cecf0c8ca8d90f43580b75f6e43ec9167.Clear();
+		this._networkObjects.Clear();
 		this.c2914d5057076aa29b3e0332957e0875b.Clear();
-		this.ce953f14566ddc6262ec125eb7902e6d3.Clear();
+		this._foundNetObjs.Clear();
 	}
 	public void SetMyPlayerIn(NetworkObject net)
 	{
 		// Keyed by networkID, so a repeated entry for the same id replaces the earlier object.
-		this.cecf0c8ca8d90f43580b75f6e43ec9167[net.networkID] = net;
-		this.ce953f14566ddc6262ec125eb7902e6d3[net.networkID] = net;
+		this._networkObjects[net.networkID] = net;
+		this._foundNetObjs[net.networkID] = net;
 	}
 	public void SendPlayerIn(Vector3 pos, Vector3 rotation, NetworkObject net = null)
 	{

@@ -504,21 +504,11 @@ public partial class Network : ZTCPPacket
     }
 
     // The same state under the names the other pieces of Network use.
-    private Player c5e91d8e8d98583252067f5d9cefaa18f { get { return _myPlayer; } set { _myPlayer = value; } }
     private Player player { get { return _myPlayer; } set { _myPlayer = value; } }
-    private Dictionary<NUID, NetworkObject> cecf0c8ca8d90f43580b75f6e43ec9167 { get { return _networkObjects; } }
     private Dictionary<NUID, NetworkObject> networkObjects { get { return _networkObjects; } }
-    private Dictionary<NUID, NetworkObject> ce953f14566ddc6262ec125eb7902e6d3 { get { return _foundNetObjs; } }
     private Dictionary<NUID, NetworkObject> networkObjectActives { get { return _foundNetObjs; } }
-    private Dictionary<long, CommonFriend> c0794dc5387b7665a090eee15f5624b6c { get { return _myFriendList; } set { _myFriendList = value; } }
-    private Dictionary<long, CommonFriend> c4cc62b70c9be00311a34ac9e20cad027 { get { return _friendRequestList; } set { _friendRequestList = value; } }
-    private List<CommonMail> c3f28974029b38cd1e51055cac5719e82 { get { return _mailBox; } set { _mailBox = value; } }
     private List<ShopOpenCommand.ShopOpenResult> shopOpenList { get { return _shopItemList; } set { _shopItemList = value; } }
     private EventAttendanceCommand.EventAttendanceResult m_attendannceResult { get { return _attendanceResult; } set { _attendanceResult = value; } }
-    private List<EventActiveListCommand.EventListResult> c083a462490909a18862de0488d6552ee { get { return _eventActiveList; } set { _eventActiveList = value; } }
-    private List<ChatMessageCommand.ChatMessageCommandResult> cb825bbb316485da0ff98ee0f551ec954 { get { return _chatMessageList; } }
-    private Dictionary<int, LobbyAreaStageListCommand.StageScoreData> c8da4c4fad0908ca37e132dfbd1053219 { get { return _userStageDataMap; } }
-    private ProtectedIntData c450c16097984ff5dadde9ed916aec896 { get { return _protectedScore; } }
     private bool isSentCreateCharacter { get { return cb07a4bdf539e4f055bc0ee3ca8a4bdd7; } set { cb07a4bdf539e4f055bc0ee3ca8a4bdd7 = value; } }
 
     // Reply handlers by protocol; Network.12 stores them under its own name.

@@ -143,9 +143,9 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
 	public bool IsStageFinished()
 	{
 		// With no object to ask, the stage counts as not finished.
-		if (c3db981b63b6bbab53ea9be593a32cf42 != null)
+		if (stageSettings != null)
 		{
-			return c3db981b63b6bbab53ea9be593a32cf42.IsGameEnded();
+			return stageSettings.IsGameEnded();
 		}
 		return false;
 	}

@@ -115,8 +115,6 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
 	OneGUIPrefab[] cf9f13e47790b7be06a51316d748f7433 = new OneGUIPrefab[7];
 	// The parent of InitializePrefab's GUI pools: the stage's top effect panel.
 	Transform c8982cf81f0066e9ef40bb6657fab7c13 { get { return GetTopEffectPanel(); } }
-	// The stage's scenario (stageSettings), which tells when its game ended.
-	ScenarioStage c3db981b63b6bbab53ea9be593a32cf42 { get { return stageSettings; } }
 	// The GUI pools by GUIType are the marker pools that InitializePrefab fills.
 	GUISortIndex[] sortIndex
 	{

@@ -137,7 +137,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 			bool enable = true;
 			if (enable)
 			{
-				if (null != cebee44fa3053c3f197c505ac92b931d7 && true == cebee44fa3053c3f197c505ac92b931d7.gameObject.activeSelf)
+				if (null != inventoryUIControl && true == inventoryUIControl.gameObject.activeSelf)
 				{
 					enable = false;
 				}
@@ -145,7 +145,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 
 			if (enable)
 			{
-				if (null != c867da0c936b8da939991b0ecb7b4879f && true == c867da0c936b8da939991b0ecb7b4879f.gameObject.activeSelf)
+				if (null != partnerUIControl && true == partnerUIControl.gameObject.activeSelf)
 				{
 					enable = false;
 				}
@@ -166,13 +166,13 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 		// 기본값
 		string playNumText = Defines.GetTextFromUiTextTable("UI_TICKET_COUNT");
 		
-		if (null == c557fd7a3209551601198c556c897e5d7)
+		if (null == startHandlerTarget)
 		{
 			c3c95b88e5f2eefb15716f2b62cf59cdf.SetOnClickFunction(this.gameObject, "TouchStart");
 		}
 		else
 		{
-			c3c95b88e5f2eefb15716f2b62cf59cdf.SetOnClickFunction(c557fd7a3209551601198c556c897e5d7, c11d2bc7d0af7c53cbc2c18eb5ce863ba);
+			c3c95b88e5f2eefb15716f2b62cf59cdf.SetOnClickFunction(startHandlerTarget, startHandlerFunctionName);
 		}
 		
 
@@ -195,13 +195,13 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 	private int GetTicketBoosterValue()
 	{
 		int idx = 0;
-		if (null != c2342c36281c421f384ed24934505cd8b)
+		if (null != sprCurBoosterBtn)
 		{
-			if (true == Int32.TryParse(c2342c36281c421f384ed24934505cd8b.name, out idx))
+			if (true == Int32.TryParse(sprCurBoosterBtn.name, out idx))
 			{
 				// The booster index comes from the selected object's name parsed as an integer. A
 				// name that does not parse falls back to a booster of 1.
-				return ce58a6efa0d30f52fe943386145d8ec8c[idx];
+				return ticketBosterMultipleValue[idx];
 			}
 		}
 		

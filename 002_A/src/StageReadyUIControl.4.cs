@@ -88,11 +88,11 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 
         // The returned Parameter is not kept; the call is made only for its effect on the field
         // tested next, and if that is still null the stat text shows an empty name and power 0.
-        if (cdfc448cfabbef571f94ce447a2f9e063 == null)
+        if (mainHeroParam == null)
         {
             Parameter tmpPara = GetMainHeroParam();
         }
-        if (cdfc448cfabbef571f94ce447a2f9e063 != null)
+        if (mainHeroParam != null)
         {
             switch (findMapStat.ReqAtt1)
             {
@@ -106,29 +106,29 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
                 case 1:
                     attName = AbstractSingleton<GameDB>.Instance.GetText(156623);
                     attIconSpriteName = "ui_16_29_icon_AT1";
-                    partyPower = Mathf.RoundToInt(cdfc448cfabbef571f94ce447a2f9e063.GetAttackPhysic());
+                    partyPower = Mathf.RoundToInt(mainHeroParam.GetAttackPhysic());
                     break;
                 case 2:
                     attName = AbstractSingleton<GameDB>.Instance.GetText(156627);
                     attIconSpriteName = "ui_16_29_icon_AT2";
-                    partyPower = Mathf.RoundToInt(cdfc448cfabbef571f94ce447a2f9e063.GetAttackMagic());
+                    partyPower = Mathf.RoundToInt(mainHeroParam.GetAttackMagic());
                     break;
                 case 3:
                     attName = AbstractSingleton<GameDB>.Instance.GetText(156629);
                     attIconSpriteName = "ui_16_29_icon_PDF";
-                    partyPower = Mathf.RoundToInt(cdfc448cfabbef571f94ce447a2f9e063.GetPhysiceDefence());
+                    partyPower = Mathf.RoundToInt(mainHeroParam.GetPhysiceDefence());
                     break;
                 case 4:
                     attName = AbstractSingleton<GameDB>.Instance.GetText(156625);
                     attIconSpriteName = "ui_16_29_icon_MDF";
-                    partyPower = Mathf.RoundToInt(cdfc448cfabbef571f94ce447a2f9e063.GetMagicDefence());
+                    partyPower = Mathf.RoundToInt(mainHeroParam.GetMagicDefence());
                     break;
                 // Case 5 and values above 6 are not handled, leaving an empty name and icon and
                 // power 0, which shows red against any positive ReqAtt2.
                 case 6:
                     attName = AbstractSingleton<GameDB>.Instance.GetText(156621);
                     attIconSpriteName = "ui_16_29_icon_HP";
-                    partyPower = Mathf.RoundToInt(cdfc448cfabbef571f94ce447a2f9e063.GetMaxHP());
+                    partyPower = Mathf.RoundToInt(mainHeroParam.GetMaxHP());
                     break;
             }
         }
@@ -280,7 +280,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
         //좌우 슬릇
         if (sender != null)
         {
-            if (c867da0c936b8da939991b0ecb7b4879f != null)
+            if (partnerUIControl != null)
             {
                 var player = Network.Instance.GetMyInfo();
                 int tmpIdx = 0;
@@ -295,7 +295,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
                 // Touching an empty slot does nothing apart from closing the scroll view.
                 if (partner != null)
                 {
-                    c867da0c936b8da939991b0ecb7b4879f.SetSelectedPartnerData(partner);
+                    partnerUIControl.SetSelectedPartnerData(partner);
                 }
             }
         }

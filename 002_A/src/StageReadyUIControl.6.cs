@@ -15,7 +15,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 			bottomBtnControl.SetBtnVisibleAll(false, false, false, false);
 		}
 
-		if(null == c867da0c936b8da939991b0ecb7b4879f)
+		if(null == partnerUIControl)
 		{
 			// The panel is created once and kept as a child of this screen; later calls only
 			// reactivate it. It starts inactive so it is not shown before its owner player is set.
@@ -25,17 +25,17 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 			go.transform.localPosition = new Vector3(0, 0, -20);
 			go.SetActive(false);
 
-			c867da0c936b8da939991b0ecb7b4879f = go.GetComponent<PartnerUIControl>();
-			c867da0c936b8da939991b0ecb7b4879f.SetOwnerPlayer(Network.Instance.GetMyInfo());
+			partnerUIControl = go.GetComponent<PartnerUIControl>();
+			partnerUIControl.SetOwnerPlayer(Network.Instance.GetMyInfo());
 
 			bool do_update = Network.Instance.GetMyInfo().AdjustPartnerBattleSlot();
 		}
-		c867da0c936b8da939991b0ecb7b4879f.gameObject.SetActive(true);
+		partnerUIControl.gameObject.SetActive(true);
 
-		c867da0c936b8da939991b0ecb7b4879f.RootUIShown();
+		partnerUIControl.RootUIShown();
 		// The close callback is re-registered on every open, so ClosedPartnerUI is called by name
 		// on this object when the panel closes.
-		c867da0c936b8da939991b0ecb7b4879f.SetCloseCallbackHandler(new CallbackHandler(gameObject, "ClosedPartnerUI", false));
+		partnerUIControl.SetCloseCallbackHandler(new CallbackHandler(gameObject, "ClosedPartnerUI", false));
 
 		ShowDimLayerForPopup(true);
 	}
@@ -77,7 +77,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 			bottomBtnControl.SetBtnVisibleAll(true, false, (ce4c585b5f72875be0648b513636c5c6e ? true : false), false);
 		}
 		
-		if(null == cebee44fa3053c3f197c505ac92b931d7)
+		if(null == inventoryUIControl)
 		{
 			GameObject go = Instantiate(AbstractSingleton<ResourceManager>.Instance.Load(CONSTANTS.PREFAB_INVENTORY_UI, typeof(GameObject), false, null)) as GameObject;
 			go.transform.parent = transform;
@@ -86,17 +86,17 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 			// drawn nearer the camera if both are shown.
 			go.transform.localPosition = new Vector3(0, 0, -10);
 			
-			cebee44fa3053c3f197c505ac92b931d7 = go.GetComponent<InventoryUIControl>();
+			inventoryUIControl = go.GetComponent<InventoryUIControl>();
 		}
 		
-		if (!cebee44fa3053c3f197c505ac92b931d7.gameObject.activeSelf) 
+		if (!inventoryUIControl.gameObject.activeSelf) 
 		{
-			cebee44fa3053c3f197c505ac92b931d7.gameObject.SetActive(true);
+			inventoryUIControl.gameObject.SetActive(true);
 		}
 
-		cebee44fa3053c3f197c505ac92b931d7.RefreshInventory(false);
-		cebee44fa3053c3f197c505ac92b931d7.InventoryShown();
-		cebee44fa3053c3f197c505ac92b931d7.SetCloseCallbackHandler(new CallbackHandler(gameObject, "ClosedInventory", false));
+		inventoryUIControl.RefreshInventory(false);
+		inventoryUIControl.InventoryShown();
+		inventoryUIControl.SetCloseCallbackHandler(new CallbackHandler(gameObject, "ClosedInventory", false));
 
 		ShowDimLayerForPopup(true);
 	}
@@ -111,8 +111,8 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 		{
 			return false;
 		}
-		else if((null != cebee44fa3053c3f197c505ac92b931d7 && cebee44fa3053c3f197c505ac92b931d7.gameObject.activeInHierarchy) ||
-		        (null != c867da0c936b8da939991b0ecb7b4879f && c867da0c936b8da939991b0ecb7b4879f.gameObject.activeInHierarchy))
+		else if((null != inventoryUIControl && inventoryUIControl.gameObject.activeInHierarchy) ||
+		        (null != partnerUIControl && partnerUIControl.gameObject.activeInHierarchy))
 		{
 			return false;
 		}
@@ -220,21 +220,21 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 	{
 		AbstractSingleton<Logger>.Instance.DE_LOG("CloseInGameMenu");
 
-		if(null != cebee44fa3053c3f197c505ac92b931d7)
+		if(null != inventoryUIControl)
 		{
 			AbstractSingleton<Logger>.Instance.DE_LOG("I can Clsoe Inventory Menu");
 			
-			cebee44fa3053c3f197c505ac92b931d7.ClosePopupForGoLab(false);
-			cebee44fa3053c3f197c505ac92b931d7.gameObject.SetActive(false);
+			inventoryUIControl.ClosePopupForGoLab(false);
+			inventoryUIControl.gameObject.SetActive(false);
 			
 			// Each open panel is hidden along with the popup dim layer; calling this with neither
 			// panel created changes nothing.
 			ShowDimLayerForPopup(false);
 		}
 		
-		if(null != c867da0c936b8da939991b0ecb7b4879f)
+		if(null != partnerUIControl)
 		{
-			c867da0c936b8da939991b0ecb7b4879f.gameObject.SetActive(false);
+			partnerUIControl.gameObject.SetActive(false);
 			
 			ShowDimLayerForPopup(false);
 		}

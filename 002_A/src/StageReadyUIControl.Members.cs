@@ -14,8 +14,6 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 	[SerializeField] List<BattleBuffItemUI> c1e4eb2235d466303921817590b43c783;
 	[SerializeField] UILabel c1f1846522f5566b3d5423bc2cc7062e1;
 	[SerializeField] UILabel c22308ada3af587447597b193b11f969f;
-	// The ticket booster button chosen (TouchTicketBooster keeps it), whose name is its index.
-	GameObject c2342c36281c421f384ed24934505cd8b { get { return sprCurBoosterBtn; } }
 	Transform c258bdc1e101538292a2cb615938c02e1;
 	UILabel c2ae853d4bcecbeb17dff3406f6da876e;
 	[SerializeField] UISprite c2c371bfd7f3af51d289262013ded4b85;
@@ -78,15 +76,10 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 	UISprite[] uiSprite_questCollectPartnerType;
 
 	enum eHowToShowUI { STAGE_READY_TO_GAME, GAME_TO_STAGE_READY }
-	// The start button's handler as SetStartButtonHandler sets it (RefreshTicketNum gives the button back to it).
-	string c11d2bc7d0af7c53cbc2c18eb5ce863ba { get { return startHandlerFunctionName; } }
-	GameObject c557fd7a3209551601198c556c897e5d7 { get { return startHandlerTarget; } }
 	Transform c118766e95a3ddf9ae203af575c34b060;
 	int c17cbf8ccd266d5ecd7454092dc6cbefb;
 	bool c273fe075b9e49a31d9fcd004a6ac8a66;
-	PartnerUIControl c867da0c936b8da939991b0ecb7b4879f;
 	bool cae203b423cbf2c3947061480ec1f9841;
-	InventoryUIControl cebee44fa3053c3f197c505ac92b931d7;
 	int cf80cc581c50a009998b9d567793423fa;
 	int changeableSlotIndex;
 	string enterStageName;
@@ -413,15 +406,12 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 	StageReadyUIItemListManager potionListMgr { get { return itemListManager; } }
 	bool ScrollList_Result;
 
-	// The hero's Parameter that GetMainHeroParam keeps.
-	Parameter cdfc448cfabbef571f94ce447a2f9e063 { get { return mainHeroParam; } }
 
 	// The potion slots' name labels and drop-zone sprites, beside the slots.
 	UILabel[] cb6955f84e2f5209104c4025220e66197;
 	UISprite[] cefa55d55e0af3880cb2153764753bc2c;
 
 	// The ticket boosters as the formula gives them (Awake): their multipliers and open levels.
-	int[] ce58a6efa0d30f52fe943386145d8ec8c { get { return ticketBosterMultipleValue; } }
 	int[] boosterValue { get { return ticketBosterMultipleValue; } }
 	int[] boosterOpenLv { get { return ticketBoosterLevel; } }
 	// A booster button's check icon and title label.
