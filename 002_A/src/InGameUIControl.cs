@@ -169,7 +169,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 		EarlyArrivalTimeCounter,
 		EarlyArrivalTimeTotal,
 		WaveBreakTimeCounter,
-		// members of the same enum from InGameUIControl.16
+		// members of the same enum from InGameUIControl.UiEnumsAndScoreBoard
 		NONE,
 		COIN,
 		PEB,
@@ -245,7 +245,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 		ITEM_SHIELD,
 		MISSILE_SHIELD,
 		SPECIAL_COIN_TIME,
-		// members of the same enum from InGameUIControl.16
+		// members of the same enum from InGameUIControl.UiEnumsAndScoreBoard
 		PROP_TYPE_NONE,
 		PROP_TYPE_BOOM,
 		PROP_TYPE_BOOM_LV1,
@@ -329,7 +329,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 		CANDY,
 		LINK,
 		SPEEDUP,
-		// members of the same enum from InGameUIControl.16
+		// members of the same enum from InGameUIControl.UiEnumsAndScoreBoard
 		BUFF_TYPE_1,
 		BUFF_TYPE_2,
 		BUFF_TYPE_3,

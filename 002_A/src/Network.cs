@@ -511,7 +511,7 @@ public partial class Network : ZTCPPacket
     private EventAttendanceCommand.EventAttendanceResult m_attendannceResult { get { return _attendanceResult; } set { _attendanceResult = value; } }
     private bool isSentCreateCharacter { get { return cb07a4bdf539e4f055bc0ee3ca8a4bdd7; } set { cb07a4bdf539e4f055bc0ee3ca8a4bdd7 = value; } }
 
-    // Reply handlers by protocol; Network.12 stores them under its own name.
+    // Reply handlers by protocol; Network.ShopAchievementRequests stores them under its own name.
     private Dictionary<PROTOCOL, CallbackHandler> c7bb742fc0694be1fbc2119669e23e84c = new Dictionary<PROTOCOL, CallbackHandler>();
     private Dictionary<PROTOCOL, CallbackHandler> m_dicHandler { get { return c7bb742fc0694be1fbc2119669e23e84c; } }
 

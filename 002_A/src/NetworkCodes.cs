@@ -3,7 +3,7 @@
 /// the numbers are chosen clear of the others.
 /// </summary>
 
-// Realtime co-op packets. The client sends 0x10006..0x10010 itself (Network.9); the ids it receives
+// Realtime co-op packets. The client sends 0x10006..0x10010 itself (Network.StageCommands); the ids it receives
 // are numbered from 0x10100.
 public enum ZNET : int
 {

@@ -4,7 +4,7 @@ using UnityEngine;
 
 /// <summary>
 /// The stage's state that the other pieces read and write, its start (EventStageStarted runs the
-/// init iterator of StageObject.4), the start of its game and its end with the result.
+/// init iterator of StageObject.InitStageIterator), the start of its game and its end with the result.
 /// </summary>
 public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject>
 {
@@ -108,7 +108,7 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
 	JailCameraScene cur_npcArea;
 	TeleportObject teleportForHelpCutScene;
 
-	// The selection markers and search buffers of StageObject.2.
+	// The selection markers and search buffers of StageObject.TargetSelectionGui.
 	List<EffectMove> c5b73e20de3603ffbee95004e9bc75ff2;
 	List<Network._TempTargetDistanceData> c20f587d8c8526fb31af5df27dbc7732d = new List<Network._TempTargetDistanceData>();
 	List<NetworkObject> c91c4bc0f8317f6c193a7f687e0ed14e8 = new List<NetworkObject>();
@@ -199,7 +199,7 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
 	}
 
 	/// <summary>
-	/// The stage's start: runs the stage init (StageObject.4) on the start result.
+	/// The stage's start: runs the stage init (StageObject.InitStageIterator) on the start result.
 	/// </summary>
 	public void EventStageStarted(StageStartResult result)
 	{
@@ -424,7 +424,7 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
 	}
 
 	// The stage's help-me targets (NPC areas) and its monsters, that the alarm loops of
-	// StageObject.5 follow while any is left.
+	// StageObject.JoinRoomAndMonsterGroup follow while any is left.
 	public bool isTutorialDone = false;
 
 	Dictionary<int, NetworkObject> targetGroup
