@@ -527,8 +527,8 @@ public class PlasmaCompletePopupUIControl : MonoBehaviour
                 }
 
                 // When the smelt text is empty, the item's own description replaces the upgrade
-                // text built above. This reads itemData, which is still null when GetItemData
-                // failed.
+                // text built above. This reads itemData, whose fields stay at their defaults when
+                // GetItemData failed.
                 if (string.IsNullOrEmpty(smeltDescString))
                 {
                     descString = AbstractSingleton<GameDB>.Instance.GetText(itemData.ItemDescID);

@@ -10,7 +10,7 @@ using static Game.Tests.PlayerSteps;
 namespace Game.Tests
 {
     /// <summary>
-    /// Issue 11's screens open in the player from their openers (the home's buttons, the lobby scene's panel
+    /// The lobby's social, mail, option and event screens open in the player from their openers (the home's buttons, the lobby scene's panel
     /// buttons), and a tap reaches the handler: its request leaves through Network to the game server stand-in
     /// on 127.0.0.1, or its setting is kept in Preference.
     /// </summary>
