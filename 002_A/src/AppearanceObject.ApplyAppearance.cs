@@ -33,14 +33,14 @@ public partial class AppearanceObject : MonoBehaviour {
       
       // Any looping sound from the previous appearance is stopped first, so an appearance with no
       // sound or a one-shot sound leaves nothing looping.
-      if (cee937eb46846f04bc5b15eeace032640 != null) {
-         cee937eb46846f04bc5b15eeace032640.Stop();
+      if (mLoopSound != null) {
+         mLoopSound.Stop();
       }
       if (!string.IsNullOrEmpty(appearance.sound)) {
          if (appearance.loop) {
             // The handle is passed by ref so the loop started here can be stopped by the next
             // call.
-            AbstractSingleton<Sound>.Instance.AddAudioAndPlayLoop(gameObject, ref cee937eb46846f04bc5b15eeace032640, appearance.sound);
+            AbstractSingleton<Sound>.Instance.AddAudioAndPlayLoop(gameObject, ref mLoopSound, appearance.sound);
          } else {
             AbstractSingleton<Sound>.Instance.PlayEffectSound(gameObject, appearance.sound);  
          }
@@ -50,7 +50,7 @@ public partial class AppearanceObject : MonoBehaviour {
    private void assert_prepareNodeMap(bool forced = false) {
       // The node map is built once per body and reused; pass forced to rebuild it after the body
       // changes. With no body it stays null and lookups return null.
-      if (!forced && c22ae1bf1a3d398c2acf5792dcad3210a != null) {
+      if (!forced && mNodeMap != null) {
          return;
       }
       
@@ -58,7 +58,7 @@ public partial class AppearanceObject : MonoBehaviour {
          return;
       }
       
-      c22ae1bf1a3d398c2acf5792dcad3210a = new Dictionary<string, Transform>();
+      mNodeMap = new Dictionary<string, Transform>();
       PrepareNodeMapBody(resourceBody.transform);
    }
 
@@ -72,10 +72,10 @@ public partial class AppearanceObject : MonoBehaviour {
 		}
 		
 		assert_prepareNodeMap();
-		if (c22ae1bf1a3d398c2acf5792dcad3210a == null) return null;
+		if (mNodeMap == null) return null;
 		
 		Transform t;
-		if (c22ae1bf1a3d398c2acf5792dcad3210a.TryGetValue(asdf, out t)) {
+		if (mNodeMap.TryGetValue(asdf, out t)) {
 			return t;
 		} else {
 			return null;
@@ -160,9 +160,9 @@ public partial class AppearanceObject : MonoBehaviour {
       // run first for the remap to exist.
       if (ActionObject.IsSkillAction(actionIndex))  { 
          // As initial value for showing variation for a skill.
-         if (!string.IsNullOrEmpty(resource.effectPosition) && c5507604beb678693804a5fe67d9c13ca != null) {
+         if (!string.IsNullOrEmpty(resource.effectPosition) && mEffectPositionRemap != null) {
             string newPosition;
-            if (c5507604beb678693804a5fe67d9c13ca.TryGetValue(resource.effectPosition, out newPosition)) {
+            if (mEffectPositionRemap.TryGetValue(resource.effectPosition, out newPosition)) {
                
                resource.effectPosition = newPosition;
             }
@@ -171,21 +171,21 @@ public partial class AppearanceObject : MonoBehaviour {
          // Non-skill actions index the override arrays by their offset from ATTACK_EFFECT_INDEX;
          // out-of-range offsets keep the resource unchanged.
          int skillResourceIndex = (int)actionIndex - ActionObject.ATTACK_EFFECT_INDEX;
-         if (ca47081a1d45e0cc78b8d0861efe74d25 != null && skillResourceIndex >= 0 && skillResourceIndex < ca47081a1d45e0cc78b8d0861efe74d25.Length) {
-            if (!string.IsNullOrEmpty(ca47081a1d45e0cc78b8d0861efe74d25[skillResourceIndex])) {
-               resource.effectResource = ca47081a1d45e0cc78b8d0861efe74d25[skillResourceIndex];
-               if (c2b099b993e055b829c76dabb53993fd2 != null && skillResourceIndex >= 0 && skillResourceIndex < c2b099b993e055b829c76dabb53993fd2.Length) {
-                  if (!string.IsNullOrEmpty(c2b099b993e055b829c76dabb53993fd2[skillResourceIndex])) {
+         if (mPartEffectResources != null && skillResourceIndex >= 0 && skillResourceIndex < mPartEffectResources.Length) {
+            if (!string.IsNullOrEmpty(mPartEffectResources[skillResourceIndex])) {
+               resource.effectResource = mPartEffectResources[skillResourceIndex];
+               if (mPartEffectPositions != null && skillResourceIndex >= 0 && skillResourceIndex < mPartEffectPositions.Length) {
+                  if (!string.IsNullOrEmpty(mPartEffectPositions[skillResourceIndex])) {
                      // The old-to-new position pair is recorded so later skill actions using the
                      // old position get the override.
-                     if (resource.effectPosition != null && resource.effectPosition != c2b099b993e055b829c76dabb53993fd2[skillResourceIndex]) {
-                        if (c5507604beb678693804a5fe67d9c13ca == null) {
-                           c5507604beb678693804a5fe67d9c13ca = new Dictionary<string, string>();
+                     if (resource.effectPosition != null && resource.effectPosition != mPartEffectPositions[skillResourceIndex]) {
+                        if (mEffectPositionRemap == null) {
+                           mEffectPositionRemap = new Dictionary<string, string>();
                         }
-                        c5507604beb678693804a5fe67d9c13ca[resource.effectPosition] = c2b099b993e055b829c76dabb53993fd2[skillResourceIndex];
+                        mEffectPositionRemap[resource.effectPosition] = mPartEffectPositions[skillResourceIndex];
                      }
    
-                     resource.effectPosition = c2b099b993e055b829c76dabb53993fd2[skillResourceIndex];
+                     resource.effectPosition = mPartEffectPositions[skillResourceIndex];
                   } else {
                      // Once an effect override applies, a missing or empty position override
                      // clears the position rather than keeping the resource's own.

@@ -9,8 +9,8 @@ public partial class AppearanceObject : MonoBehaviour
 {
 	// The attack effect and effect position a part (a weapon) puts in place of the actions' own,
 	// by action offset from ActionObject.ATTACK_EFFECT_INDEX.
-	protected string[] ca47081a1d45e0cc78b8d0861efe74d25;
-	protected string[] c2b099b993e055b829c76dabb53993fd2;
+	protected string[] mPartEffectResources;
+	protected string[] mPartEffectPositions;
 
 	private string mFootstepSound;
 
@@ -152,8 +152,8 @@ public partial class AppearanceObject : MonoBehaviour
 
 		if (part.effectResource != null)
 		{
-			ca47081a1d45e0cc78b8d0861efe74d25 = part.effectResource;
-			c2b099b993e055b829c76dabb53993fd2 = part.effectPosition;
+			mPartEffectResources = part.effectResource;
+			mPartEffectPositions = part.effectPosition;
 		}
 
 		if (refresh)
@@ -186,9 +186,9 @@ public partial class AppearanceObject : MonoBehaviour
 	/// </summary>
 	private void PrepareNodeMapBody(Transform node)
 	{
-		if (!c22ae1bf1a3d398c2acf5792dcad3210a.ContainsKey(node.name))
+		if (!mNodeMap.ContainsKey(node.name))
 		{
-			c22ae1bf1a3d398c2acf5792dcad3210a[node.name] = node;
+			mNodeMap[node.name] = node;
 		}
 		foreach (Transform child in node)
 		{
@@ -283,7 +283,7 @@ public partial class AppearanceObject : MonoBehaviour
 	public void Initialize(int appearanceIndex) { SetAppearance(appearanceIndex); }
 	public Transform FindNode(string nodeName) { return getNodeMap(nodeName); }
 	public void AddSkillResource(ActionObject actionObject, ActionIndex actionIndex, GameDB.SAttackResource resource) { SetupActionAnimation(actionObject, actionIndex, resource); }
-	public void c41cfbbb1949cb68d6dda452da8be16f9(ActionObject actionObject, ActionIndex actionIndex, GameDB.SAttackResource resource) { SetupActionAnimation(actionObject, actionIndex, resource); }
+	public void SetupSkillActionAnimation(ActionObject actionObject, ActionIndex actionIndex, GameDB.SAttackResource resource) { SetupActionAnimation(actionObject, actionIndex, resource); }
 	public void SetEnableObjects(bool enable) { SetBodyActive(enable); }
 
 	/// <summary>
