@@ -91,8 +91,8 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
 	Dictionary<int, List<NetworkObject>> m_zoneMonster = new Dictionary<int, List<NetworkObject>>();
 	Dictionary<GameObject, GameObject> m_dicPartnerParticleInfo = new Dictionary<GameObject, GameObject>();
 	// Enemy and ally players for SearchTargetPair.
-	Dictionary<int, NetworkObject> c93639e4362ab35801ad08319759fb1c1 = new Dictionary<int, NetworkObject>();
-	Dictionary<int, NetworkObject> c03ce3604e5e658a585f37b827babad7a = new Dictionary<int, NetworkObject>();
+	Dictionary<int, NetworkObject> m_enemyPlayers = new Dictionary<int, NetworkObject>();
+	Dictionary<int, NetworkObject> m_allyPlayers = new Dictionary<int, NetworkObject>();
 
 	List<CommonItem> m_openMissionPointEvent = new List<CommonItem>();
 	List<int> m_itemPointCandidate = new List<int>();
@@ -109,16 +109,16 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
 	TeleportObject teleportForHelpCutScene;
 
 	// The selection markers and search buffers of StageObject.TargetSelectionGui.
-	List<EffectMove> c5b73e20de3603ffbee95004e9bc75ff2;
-	List<Network._TempTargetDistanceData> c20f587d8c8526fb31af5df27dbc7732d = new List<Network._TempTargetDistanceData>();
-	List<NetworkObject> c91c4bc0f8317f6c193a7f687e0ed14e8 = new List<NetworkObject>();
-	OneGUIPrefab[] cf9f13e47790b7be06a51316d748f7433 = new OneGUIPrefab[7];
+	List<EffectMove> createdEffOffsets;
+	List<Network._TempTargetDistanceData> m_targetCandidates = new List<Network._TempTargetDistanceData>();
+	List<NetworkObject> m_targetPairList = new List<NetworkObject>();
+	OneGUIPrefab[] m_markerPools = new OneGUIPrefab[7];
 	// The parent of InitializePrefab's GUI pools: the stage's top effect panel.
-	Transform c8982cf81f0066e9ef40bb6657fab7c13 { get { return GetTopEffectPanel(); } }
+	Transform m_markerParent { get { return GetTopEffectPanel(); } }
 	// The GUI pools by GUIType are the marker pools that InitializePrefab fills.
 	GUISortIndex[] sortIndex
 	{
-		get { return cf9f13e47790b7be06a51316d748f7433; }
+		get { return m_markerPools; }
 	}
 	int cameraIndex = 3;
 
@@ -674,12 +674,12 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
 	bool m_reviveCheckShown;
 	AirRoomLogic m_resultBoardOwner;
 
-	public OneGUIData c05f21aba808cb520db450ad5f8dbadac(GUIType type)
+	public OneGUIData GetNextGUIData(GUIType type)
 	{
 		return GetGUIData(type);
 	}
 
-	public string c3daf95bd2cb9ff60a314d8131dd26969()
+	public string GetWalkEffectPath()
 	{
 		return walkEffectPath;
 	}

@@ -26,7 +26,7 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
 
 		// The scratch buffer is shared between calls and must be emptied before this search fills
 		// it.
-		c20f587d8c8526fb31af5df27dbc7732d.Clear();
+		m_targetCandidates.Clear();
 		if (type == ComponentType.Monster)
 		{
 			foreach (KeyValuePair<int, NetworkObject> p in m_monByNetID)
@@ -54,7 +54,7 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
 					if (targetType != MonsterLogic.MobType.ALL && ((MonsterLogic)p.Value.GetLogic()).GetMobType() != targetType)
 						continue;
 
-					c20f587d8c8526fb31af5df27dbc7732d.Add(new Network._TempTargetDistanceData(p.Value, distance, this.GetType() + " Ln:" + new System.Exception().StackTrace.ToString().Split('\n')[1] + " md:" + new System.Exception().StackTrace.ToString().Split('\n')[1].Split(':')[2]));
+					m_targetCandidates.Add(new Network._TempTargetDistanceData(p.Value, distance, this.GetType() + " Ln:" + new System.Exception().StackTrace.ToString().Split('\n')[1] + " md:" + new System.Exception().StackTrace.ToString().Split('\n')[1].Split(':')[2]));
 				}
 			}
 			foreach (KeyValuePair<int, NetworkObject> p in m_waveMonByNetID)
@@ -68,13 +68,13 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
 					if (targetType != MonsterLogic.MobType.ALL && ((MonsterLogic)p.Value.GetLogic()).GetMobType() != targetType)
 						continue;
 
-					c20f587d8c8526fb31af5df27dbc7732d.Add(new Network._TempTargetDistanceData(p.Value, distance, this.GetType() + " Ln:" + new System.Exception().StackTrace.ToString().Split('\n')[1] + " md:" + new System.Exception().StackTrace.ToString().Split('\n')[1].Split(':')[2]));
+					m_targetCandidates.Add(new Network._TempTargetDistanceData(p.Value, distance, this.GetType() + " Ln:" + new System.Exception().StackTrace.ToString().Split('\n')[1] + " md:" + new System.Exception().StackTrace.ToString().Split('\n')[1].Split(':')[2]));
 				}
 			}
 		}
 		else if (type == ComponentType.Enemy)
 		{
-			foreach (KeyValuePair<int, NetworkObject> p in c93639e4362ab35801ad08319759fb1c1)
+			foreach (KeyValuePair<int, NetworkObject> p in m_enemyPlayers)
 			{
 				var distance = (p.Value.transform.position - center).sqrMagnitude;
 				if (distance < sqrMin)
@@ -82,13 +82,13 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
 
 				if (distance < sqrMax)
                 {
-					c20f587d8c8526fb31af5df27dbc7732d.Add(new Network._TempTargetDistanceData(p.Value, distance, this.GetType() + " Ln:" + new System.Exception().StackTrace.ToString().Split('\n')[1] + " md:" + new System.Exception().StackTrace.ToString().Split('\n')[1].Split(':')[2]));
+					m_targetCandidates.Add(new Network._TempTargetDistanceData(p.Value, distance, this.GetType() + " Ln:" + new System.Exception().StackTrace.ToString().Split('\n')[1] + " md:" + new System.Exception().StackTrace.ToString().Split('\n')[1].Split(':')[2]));
 				}
 			}
 		}
 		else if (type == ComponentType.Ally)
 		{
-			foreach (KeyValuePair<int, NetworkObject> p in c03ce3604e5e658a585f37b827babad7a)
+			foreach (KeyValuePair<int, NetworkObject> p in m_allyPlayers)
 			{
 				var distance = (p.Value.transform.position - center).sqrMagnitude;
 				if (distance < sqrMin)
@@ -96,7 +96,7 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
 
 				if (distance < sqrMax)
 				{
-					c20f587d8c8526fb31af5df27dbc7732d.Add(new Network._TempTargetDistanceData(p.Value, distance, this.GetType() + " Ln:" + new System.Exception().StackTrace.ToString().Split('\n')[1] + " md:" + new System.Exception().StackTrace.ToString().Split('\n')[1].Split(':')[2]));
+					m_targetCandidates.Add(new Network._TempTargetDistanceData(p.Value, distance, this.GetType() + " Ln:" + new System.Exception().StackTrace.ToString().Split('\n')[1] + " md:" + new System.Exception().StackTrace.ToString().Split('\n')[1].Split(':')[2]));
 				}
 			}
 		}
@@ -114,7 +114,7 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
 
 					if (distance < sqrMax)
 					{
-						c20f587d8c8526fb31af5df27dbc7732d.Add(new Network._TempTargetDistanceData(p2.GetComponent<NetworkObject>(), distance, this.GetType() + " Ln:" + new System.Exception().StackTrace.ToString().Split('\n')[1] + " md:" + new System.Exception().StackTrace.ToString().Split('\n')[1].Split(':')[2]));
+						m_targetCandidates.Add(new Network._TempTargetDistanceData(p2.GetComponent<NetworkObject>(), distance, this.GetType() + " Ln:" + new System.Exception().StackTrace.ToString().Split('\n')[1] + " md:" + new System.Exception().StackTrace.ToString().Split('\n')[1].Split(':')[2]));
 					}
 				}
 			}
@@ -122,22 +122,22 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
 
 		// Candidates are compared by squared distance throughout, so no square root is taken. The
 		// shared comparer orders them before they are trimmed to max.
-		c20f587d8c8526fb31af5df27dbc7732d.Sort(Network._TempTargetDistanceData.Compare);
+		m_targetCandidates.Sort(Network._TempTargetDistanceData.Compare);
 
 		// The returned list is a field reused on every call and cleared here. Callers must copy it
 		// before calling again, or the next search overwrites their result.
-		c91c4bc0f8317f6c193a7f687e0ed14e8.Clear();
-		foreach (var p in c20f587d8c8526fb31af5df27dbc7732d)
+		m_targetPairList.Clear();
+		foreach (var p in m_targetCandidates)
 		{
-			c91c4bc0f8317f6c193a7f687e0ed14e8.Add(p.target);
+			m_targetPairList.Add(p.target);
 			// The check runs after the add, so a max of zero or less still returns the first
 			// candidate when there is one. For example, with max 3 and 7 candidates, the three
 			// nearest are returned.
-			if (c91c4bc0f8317f6c193a7f687e0ed14e8.Count >= max)
+			if (m_targetPairList.Count >= max)
 				break;
 		}
 
-		return c91c4bc0f8317f6c193a7f687e0ed14e8;
+		return m_targetPairList;
 	}
 
 	public bool IsStageFinished()
@@ -162,7 +162,7 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
 			for (var i = 0; i < 5; i++)
 			{
 				var isHideIfDead = true;
-				var obj = ActionObject.ShowPrefabEffect(c8982cf81f0066e9ef40bb6657fab7c13.gameObject, new SceneResources.Prefab[] { SceneResources.Prefab.targetRingGreenEffect }, null, out isHideIfDead, GameConstants.SELECTION_GREEN_PARTICLE_DURATION, false, true, GameConstants.SELECTION_GREEN_PARTICLE_BIRTH * 2, 0);
+				var obj = ActionObject.ShowPrefabEffect(m_markerParent.gameObject, new SceneResources.Prefab[] { SceneResources.Prefab.targetRingGreenEffect }, null, out isHideIfDead, GameConstants.SELECTION_GREEN_PARTICLE_DURATION, false, true, GameConstants.SELECTION_GREEN_PARTICLE_BIRTH * 2, 0);
                 obj.transform.localScale = Vector3.one;
 				// A depth of -1 draws the ring label beneath other widgets at normal depth.
 				obj.GetComponent<UILabel>().depth = -1;
@@ -173,14 +173,14 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
 				damageEffect.SetEnable(false);
 				list.Add(new OneGUIData(obj));
 			}
-			cf9f13e47790b7be06a51316d748f7433[0] = new OneGUIPrefab(list);
+			m_markerPools[0] = new OneGUIPrefab(list);
 		}
 		{
 			var list = new List<OneGUIData>();
 			for (var i = 0; i < 10; i++)
 			{
 				var isHideIfDead = true;
-				var obj = ActionObject.ShowPrefabEffect(c8982cf81f0066e9ef40bb6657fab7c13.gameObject, new SceneResources.Prefab[] { SceneResources.Prefab.targetRingRedEffect }, null, out isHideIfDead, GameConstants.SELECTION_RED_PARTICLE_DURATION, false, true, GameConstants.SELECTION_RED_PARTICLE_BIRTH * 2, 0);
+				var obj = ActionObject.ShowPrefabEffect(m_markerParent.gameObject, new SceneResources.Prefab[] { SceneResources.Prefab.targetRingRedEffect }, null, out isHideIfDead, GameConstants.SELECTION_RED_PARTICLE_DURATION, false, true, GameConstants.SELECTION_RED_PARTICLE_BIRTH * 2, 0);
                 obj.transform.localScale = Vector3.one;
 				obj.GetComponent<UILabel>().depth = -1;
 				var damageEffect = obj.GetComponent<DamageEffect>();
@@ -188,7 +188,7 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
 				damageEffect.SetEnable(false);
 				list.Add(new OneGUIData(obj));
 			}
-			cf9f13e47790b7be06a51316d748f7433[1] = new OneGUIPrefab(list);
+			m_markerPools[1] = new OneGUIPrefab(list);
 		}
 
 		{
@@ -197,7 +197,7 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
 			{
 				list.Add(new OneGUIData(ShowPrefabPO((SceneResources.Prefab)SceneResources.Prefab.targeted_green_low)));
 			}
-			cf9f13e47790b7be06a51316d748f7433[2] = new OneGUIPrefab(list);
+			m_markerPools[2] = new OneGUIPrefab(list);
 		}
 		{
 			var list = new List<OneGUIData>();
@@ -205,7 +205,7 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
 			{
 				list.Add(new OneGUIData(ShowPrefabPO((SceneResources.Prefab)SceneResources.Prefab.targeted_gold_low)));
 			}
-			cf9f13e47790b7be06a51316d748f7433[3] = new OneGUIPrefab(list);
+			m_markerPools[3] = new OneGUIPrefab(list);
 		}
 		{
 			var list = new List<OneGUIData>();
@@ -213,7 +213,7 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
 			{
 				list.Add(new OneGUIData(ShowPrefabPO((SceneResources.Prefab)SceneResources.Prefab.targeted_pink_low)));
 			}
-			cf9f13e47790b7be06a51316d748f7433[4] = new OneGUIPrefab(list);
+			m_markerPools[4] = new OneGUIPrefab(list);
 		}
 		{
 			var list = new List<OneGUIData>();
@@ -221,7 +221,7 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
 			{
 				list.Add(new OneGUIData(ShowPrefabPO((SceneResources.Prefab)SceneResources.Prefab.targeted_purpule_low)));
 			}
-			cf9f13e47790b7be06a51316d748f7433[5] = new OneGUIPrefab(list);
+			m_markerPools[5] = new OneGUIPrefab(list);
 		}
 		{
 			var list = new List<OneGUIData>();
@@ -229,7 +229,7 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
 			{
 				list.Add(new OneGUIData(ShowPrefabPO((SceneResources.Prefab)SceneResources.Prefab.targeted_yellow_low)));
 			}
-			cf9f13e47790b7be06a51316d748f7433[6] = new OneGUIPrefab(list);
+			m_markerPools[6] = new OneGUIPrefab(list);
 		}
 	}
 
@@ -238,7 +238,7 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
 		var isHideIfDead = true;
         // The very long duration and birth values keep the marker effectively permanent while it
         // sits in the pool.
-        var obj = ActionObject.ShowPrefabEffect(c8982cf81f0066e9ef40bb6657fab7c13.gameObject, new SceneResources.Prefab[] { prefab }, null, out isHideIfDead, 100000f, false, true, 100000f, 0);
+        var obj = ActionObject.ShowPrefabEffect(m_markerParent.gameObject, new SceneResources.Prefab[] { prefab }, null, out isHideIfDead, 100000f, false, true, 100000f, 0);
 		var eff = obj.GetComponent<InGame2DEffect>();
 		if (eff != null)
 			eff.destroyAfterUse = false;
@@ -258,10 +258,10 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
 	public void PreCreateSelectionGUI()
 	{
 		// Only the first call builds the pool, so repeated calls are harmless.
-		if (c5b73e20de3603ffbee95004e9bc75ff2 != null)
+		if (createdEffOffsets != null)
 			return;
 
-		c5b73e20de3603ffbee95004e9bc75ff2 = new List<EffectMove>();
+		createdEffOffsets = new List<EffectMove>();
 		var prefab = AbstractGlobalInstance<SceneResources>.GetGlobalInstance().resources[(int)SceneResources.Prefab.targetArrowEffect];
 		// The 50 arrows are created up front and parked far away instead of being spawned during
 		// play.
@@ -273,10 +273,10 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
 
 			effOffset.MoveFarAway(true);
 
-			c5b73e20de3603ffbee95004e9bc75ff2.Add(effOffset);
+			createdEffOffsets.Add(effOffset);
 		}
 
-		Logger.Instance.DE_LOG("Prepared selected eff:" + c5b73e20de3603ffbee95004e9bc75ff2.Count);
+		Logger.Instance.DE_LOG("Prepared selected eff:" + createdEffOffsets.Count);
 	}
 
 	/// <summary>
@@ -284,10 +284,10 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
 	/// </summary>
 	public void HideAllSelectionGUIs()
 	{
-		if (c5b73e20de3603ffbee95004e9bc75ff2 == null)
+		if (createdEffOffsets == null)
 			return;
 
-		foreach (var e in c5b73e20de3603ffbee95004e9bc75ff2)
+		foreach (var e in createdEffOffsets)
 		{
 			e.MoveFarAway(true);
 		}
@@ -299,7 +299,7 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
 	/// </summary>
 	public GameObject ShowSelectionGUI(ref int index, NetworkObject mob)
 	{
-		if (c5b73e20de3603ffbee95004e9bc75ff2 == null)
+		if (createdEffOffsets == null)
 		{
 			Logger.Instance.LOG_ERROR("Need to init createdEffOffsets");
 			return null;
@@ -308,9 +308,9 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
 		EffectMove effOffset = null;
 		// When index is outside the pool, a new arrow is created and appended at the end, not at
 		// index. A negative or far-past-end index therefore grows the pool on every call.
-		if (0 <= index && index < c5b73e20de3603ffbee95004e9bc75ff2.Count)
+		if (0 <= index && index < createdEffOffsets.Count)
 		{
-			effOffset = c5b73e20de3603ffbee95004e9bc75ff2[index];
+			effOffset = createdEffOffsets[index];
 		}
 		else
 		{
@@ -318,8 +318,8 @@ public partial class StageObject : AbstractGlobalInstanceWithMission<StageObject
 			var obj = UnityEngine.Object.Instantiate(prefab) as GameObject;
 			effOffset = obj.AddComponent<EffectMove>();
 			effOffset.hideIfDead = true;
-			c5b73e20de3603ffbee95004e9bc75ff2.Add(effOffset);
-			Logger.Instance.DE_LOG("GameObject Create newly(index=" + index + " count:" + c5b73e20de3603ffbee95004e9bc75ff2.Count);
+			createdEffOffsets.Add(effOffset);
+			Logger.Instance.DE_LOG("GameObject Create newly(index=" + index + " count:" + createdEffOffsets.Count);
 		}
 
 		effOffset.SetParticleOffset(mob.transform, 1f);
