@@ -262,7 +262,7 @@ public class AIState
 				bool sent = Network.Instance.SendRelayPacket
 				(
 					networkObject.classType, 
-					NUID.cb65260745ab3a6de996fa4e6c088e14c(networkObject.networkID),
+					NUID.ToUUID(networkObject.networkID),
 					packetType,
 					data
 				);

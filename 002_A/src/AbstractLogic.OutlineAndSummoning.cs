@@ -161,7 +161,7 @@ public partial class AbstractLogic : MonoBehaviour
 		Vector3 position = new Vector3(0,maxShowHeight,0) + vOffset;
 		bool isCritical = (type == NUMBER_TYPE.SKILL_CRI_DAMAGE || type == NUMBER_TYPE.SKILL_CRI_DAMAGE2
 		                   || type == NUMBER_TYPE.YELLOW);
-		StageObject.OneGUIData oneGUI = stageObject.c05f21aba808cb520db450ad5f8dbadac(StageObject.GUIType.DAMAGE);
+		StageObject.OneGUIData oneGUI = stageObject.GetNextGUIData(StageObject.GUIType.DAMAGE);
 		if( oneGUI != null)
 		{
 			// The head prefix that marks critical hits is added only for the player's own
@@ -190,7 +190,7 @@ public partial class AbstractLogic : MonoBehaviour
 		if( iMissionIndex <= 0)
 			return;
 		
-		StageObject.OneGUIData oneGUI = stageObject.c05f21aba808cb520db450ad5f8dbadac(StageObject.GUIType.DODGE);
+		StageObject.OneGUIData oneGUI = stageObject.GetNextGUIData(StageObject.GUIType.DODGE);
 		if( oneGUI != null)
 		{
 			string strHead = "n0";
@@ -252,7 +252,7 @@ public partial class AbstractLogic : MonoBehaviour
 			// PartnerLogic의 경우도 Player를 통해 정해지므로
 			// 소유자가 uniqueAbstractLogic이 될 수 있다.
 			if (Logger.ENABLE_LOG)
-				AbstractSingleton<Logger>.Instance.c9741b063c4ab30200ade4ca0f5093b77("[CheckAttackTarget] TargetSetTo:" + this.name + ", TargetOf:" + attacker.name);
+				AbstractSingleton<Logger>.Instance.DE_LOG_TARGET("[CheckAttackTarget] TargetSetTo:" + this.name + ", TargetOf:" + attacker.name);
 			
 			// A partner's attack is credited to the unit returned by the partner, so the target
 			// link and lock-on always point at that unit.
@@ -268,7 +268,7 @@ public partial class AbstractLogic : MonoBehaviour
 			bool hasNewTarget = cdba71c1d896d8d23f79878b3407e2a73("CheckAttackTarget(0)", attacker);
 
 			cc8bf7fb4ec8e1bc0f8890fbf83d2ffdc(true);
-			hpBar.c192cc6d62aed529af6755a88c5b82c9d(InGameHPBar.HP_SPRITE.TARGET);
+			hpBar.ChangeTargetHPSprite(InGameHPBar.HP_SPRITE.TARGET);
 			
 			CheckWindow(CONSTANTS.TARGET_WINDOW);
 		}
@@ -279,7 +279,7 @@ public partial class AbstractLogic : MonoBehaviour
 		if( c235ed8d44d5197e030549dbca099c4a4 != null)
 		{
 			if (Logger.ENABLE_LOG)
-				AbstractSingleton<Logger>.Instance.c9741b063c4ab30200ade4ca0f5093b77("[CheckAttackTargetEnd] TargetSetTo:" + this.name);
+				AbstractSingleton<Logger>.Instance.DE_LOG_TARGET("[CheckAttackTargetEnd] TargetSetTo:" + this.name);
 			
 			// The link is removed from both sides before the field is cleared, keeping the two
 			// lists consistent.
@@ -290,7 +290,7 @@ public partial class AbstractLogic : MonoBehaviour
 			ca342c709c81e047513685f329c872d96();
 			
 			cc8bf7fb4ec8e1bc0f8890fbf83d2ffdc(false);
-			hpBar.c192cc6d62aed529af6755a88c5b82c9d(InGameHPBar.HP_SPRITE.MONSTER);
+			hpBar.ChangeTargetHPSprite(InGameHPBar.HP_SPRITE.MONSTER);
 		}
 	}
 
@@ -310,7 +310,7 @@ public partial class AbstractLogic : MonoBehaviour
 		ccd7f183bc30bfb5d1c018df39189432d[logic] = true;
 		
 		if (Logger.ENABLE_LOG)
-			AbstractSingleton<Logger>.Instance.c9741b063c4ab30200ade4ca0f5093b77("[AddAbstractLogic] TargetSetTo:" + this.name + ", TargetOf:" + logic.name);
+			AbstractSingleton<Logger>.Instance.DE_LOG_TARGET("[AddAbstractLogic] TargetSetTo:" + this.name + ", TargetOf:" + logic.name);
 		
 		// Lock-on is shown only when the one being added is this unit's current attack target.
 		if( attackTarget == logic)
@@ -327,7 +327,7 @@ public partial class AbstractLogic : MonoBehaviour
 			if( ccd7f183bc30bfb5d1c018df39189432d.Remove(logic))
 			{
 				if (Logger.ENABLE_LOG)
-					AbstractSingleton<Logger>.Instance.c9741b063c4ab30200ade4ca0f5093b77("[RemoveAbstractLogic] TargetSetTo:" + this.name + ", TargetOf:" + logic.name + ", TargetOf:" + ccd7f183bc30bfb5d1c018df39189432d.Count);
+					AbstractSingleton<Logger>.Instance.DE_LOG_TARGET("[RemoveAbstractLogic] TargetSetTo:" + this.name + ", TargetOf:" + logic.name + ", TargetOf:" + ccd7f183bc30bfb5d1c018df39189432d.Count);
 			}
 		}
 	}
@@ -370,10 +370,10 @@ public partial class AbstractLogic : MonoBehaviour
 			// and the lookup is retried on each move.
 			if( ce39c1955f85a9d32fbaea7631be50c38 == null)
 			{
-				string walkEffect = stageObject.c3daf95bd2cb9ff60a314d8131dd26969();
+				string walkEffect = stageObject.GetWalkEffectPath();
 				if( string.IsNullOrEmpty(walkEffect) == false)
 				{
-					ce39c1955f85a9d32fbaea7631be50c38 = UnityEngine.Object.Instantiate(AbstractSingleton<ResourceManager>.Instance.c241d0fee3bdbc9943b96c2262f871d75(walkEffect, typeof(GameObject), true, null)) as GameObject;
+					ce39c1955f85a9d32fbaea7631be50c38 = UnityEngine.Object.Instantiate(AbstractSingleton<ResourceManager>.Instance.LoadResource(walkEffect, typeof(GameObject), true, null)) as GameObject;
 					ce39c1955f85a9d32fbaea7631be50c38.transform.parent = transform;
 					ce39c1955f85a9d32fbaea7631be50c38.transform.localPosition = Vector3.zero;
 					ce39c1955f85a9d32fbaea7631be50c38.transform.localRotation = Quaternion.identity;
@@ -396,13 +396,13 @@ public partial class AbstractLogic : MonoBehaviour
 
 	protected bool CreateActionData(ActionIndex ServerActionIndex, int attackSkillID, ref GameDB.SCharacterResourceData resourceData, out GameDB.Skills attackSkill)
 	{
-		if( AbstractSingleton<GameDB>.Instance.c220292aa69fd443eff6c389121528311(attackSkillID, out attackSkill))
+		if( AbstractSingleton<GameDB>.Instance.TryGetSkillData(attackSkillID, out attackSkill))
 		{
 			GameDB.SAttackResource attackResource;
-			if( GameDB.SAttackResource.c17b062fc8190172cd131579bc78aabe8(attackSkill.S_Resource, resourceData.skills, out attackResource))
+			if( GameDB.SAttackResource.TryGetAttackResource(attackSkill.S_Resource, resourceData.skills, out attackResource))
 			{
 				actionObject.ca919bcfc198b4395c5e136522f6599d3(ServerActionIndex, attackResource.animation);
-				appearanceObject.c41cfbbb1949cb68d6dda452da8be16f9(actionObject, ServerActionIndex, attackResource);
+				appearanceObject.SetupSkillActionAnimation(actionObject, ServerActionIndex, attackResource);
 				return true;
 			}
 		}

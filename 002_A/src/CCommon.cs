@@ -244,7 +244,7 @@ public class NUID : System.Object
     public static int extractNUID(NUID id) { return GetValue(id); }
     public static int ConvertToHost(NUID id) { return GetValue(id); }
     public static int Convert(NUID id) { return GetValue(id); }
-    public static int cb65260745ab3a6de996fa4e6c088e14c(NUID id) { return GetValue(id); }
+    public static int ToUUID(NUID id) { return GetValue(id); }
     public static long ToLong(NUID id) { return GetValue(id); }
     public static string Serialize(NUID id) { return GetValue(id).ToString(); }
 }

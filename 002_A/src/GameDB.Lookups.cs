@@ -18,7 +18,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
 	/// <summary>
 	/// The settings table (its contact and community addresses are read from it).
 	/// </summary>
-	public OtherData cbf44291c3da87fc9cd73d2f5cf9dc921()
+	public OtherData GetOtherDataTable()
 	{
 		return _tOtherData;
 	}
@@ -26,7 +26,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
 	/// <summary>
 	/// The skill row of an id, as GetData gives it.
 	/// </summary>
-	public bool c220292aa69fd443eff6c389121528311(int nSkillID, out Skills skill)
+	public bool TryGetSkillData(int nSkillID, out Skills skill)
 	{
 		return GetData(nSkillID, out skill);
 	}
@@ -37,7 +37,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
 		/// The attack entry of a skill resource name among a character's attack entries; false
 		/// when the character has none under that name.
 		/// </summary>
-		public static bool c17b062fc8190172cd131579bc78aabe8(string resourceName, Dictionary<string, SAttackResource> skills, out SAttackResource attackResource)
+		public static bool TryGetAttackResource(string resourceName, Dictionary<string, SAttackResource> skills, out SAttackResource attackResource)
 		{
 			if (skills != null && resourceName != null && skills.TryGetValue(resourceName, out attackResource))
 				return true;

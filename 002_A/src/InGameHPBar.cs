@@ -105,7 +105,7 @@ public class InGameHPBar : MonoBehaviour {
   /// <summary>
   /// The bar's look while its owner is (TARGET) or stops being (MONSTER) the attack target.
   /// </summary>
-  public void c192cc6d62aed529af6755a88c5b82c9d(HP_SPRITE type) {
+  public void ChangeTargetHPSprite(HP_SPRITE type) {
     ChangeHPSprite(type);
   }
 }

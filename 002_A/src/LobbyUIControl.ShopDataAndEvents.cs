@@ -114,7 +114,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
 		GameObject facebookAltObject = GameObject.Find(A.c5e257b3215461e24ce78b8e85f0822cf.c87e51756a3e12ab287f917fe9aad9715(75639));
 		// When both URLs match, each button's state is a fixed flag; otherwise it depends on the
 		// current language.
-		if (AbstractSingleton<GameDB>.Instance.cbf44291c3da87fc9cd73d2f5cf9dc921().facebookURL == AbstractSingleton<GameDB>.Instance.cbf44291c3da87fc9cd73d2f5cf9dc921().facebookURLJA) {
+		if (AbstractSingleton<GameDB>.Instance.GetOtherDataTable().facebookURL == AbstractSingleton<GameDB>.Instance.GetOtherDataTable().facebookURLJA) {
 			if (null != facebookObject) {
 				facebookObject.SetActive(A.c2e417e73ceb3dc6ba10a3bd8fb6fe12a.cd4f8b8a8332871b702d4ccd8f9065116(47811) != 0);
 			}
@@ -134,7 +134,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
 		GameObject cafeAltObject = GameObject.Find(A.c5e257b3215461e24ce78b8e85f0822cf.c87e51756a3e12ab287f917fe9aad9715(75697));
 		// An empty or null Korean cafe URL selects fixed visibility flags instead of the language
 		// test.
-		if (string.IsNullOrEmpty(AbstractSingleton<GameDB>.Instance.cbf44291c3da87fc9cd73d2f5cf9dc921().cafeURLKR)) {
+		if (string.IsNullOrEmpty(AbstractSingleton<GameDB>.Instance.GetOtherDataTable().cafeURLKR)) {
 			if (null != cafeObject) {
 				cafeObject.SetActive(A.c2e417e73ceb3dc6ba10a3bd8fb6fe12a.cd4f8b8a8332871b702d4ccd8f9065116(47831) != 0);
 			}

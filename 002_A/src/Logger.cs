@@ -70,7 +70,7 @@ public class Logger : AbstractSingleton<Logger>
         Attendance_closed
     }
 
-    public void c9741b063c4ab30200ade4ca0f5093b77(string msg)
+    public void DE_LOG_TARGET(string msg)
     {
         DE_LOG(msg);
     }

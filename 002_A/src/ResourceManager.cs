@@ -1629,7 +1629,7 @@ public class ResourceManager : AbstractSingleton<ResourceManager>
     }
 
     // The loader under its obfuscated name, called with Load's arguments.
-    public UnityEngine.Object c241d0fee3bdbc9943b96c2262f871d75(string resourceName, Type type, bool retainAfterLevelChange, CallbackHandler callback)
+    public UnityEngine.Object LoadResource(string resourceName, Type type, bool retainAfterLevelChange, CallbackHandler callback)
     {
         return Load(resourceName, type, retainAfterLevelChange, callback);
     }
