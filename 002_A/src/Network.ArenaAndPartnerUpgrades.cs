@@ -91,7 +91,7 @@ public partial class Network : ZTCPPacket
     public void SendPushChange(byte pushon, CallbackHandler handler = null)
     {
         PROTOCOL protocol = PROTOCOL.PUSH_CHANGE;
-        c7bb742fc0694be1fbc2119669e23e84c[protocol] = handler;
+        _protocolHandlers[protocol] = handler;
 
         ZPacket packet = new ZPacket();
         packet.StartPacket((int)protocol);
@@ -108,20 +108,20 @@ public partial class Network : ZTCPPacket
         CallbackServerResponse(PROTOCOL.ARENA_READY, result);
         // Set after the response is dispatched; SendArenaReady reads this flag to decide whether a
         // new request may be sent.
-        c4f880c1e652eae2f3635ceb24b51d556 = true;
+        _isArenaReadyLocked = true;
     }
 
     public void SendArenaReady(CallbackHandler handler = null)
     {
         Logger.Instance.LOG_WARNING("SendArenaReady in Netowork.cs");
-        if (c4f880c1e652eae2f3635ceb24b51d556)
+        if (_isArenaReadyLocked)
         {
             // While a previous ARENA_READY is still marked pending, a resend is dropped until
             // ArenaReadyTimeout seconds have passed since the last send; after that the pending
             // mark is cleared and the request goes out again.
-            if (MainManager.Instance.GetTime() - cf559898854cca359040f6a207a90f623 > Common._Features.ArenaReadyTimeout)
+            if (MainManager.Instance.GetTime() - _arenaReadySendTime > Common._Features.ArenaReadyTimeout)
             {
-                c4f880c1e652eae2f3635ceb24b51d556 = false;
+                _isArenaReadyLocked = false;
                 Logger.Instance.DE_LOG("ARENA_READY : reset knockback");
             }
             else
@@ -132,20 +132,20 @@ public partial class Network : ZTCPPacket
         }
 
         PROTOCOL protocol = PROTOCOL.ARENA_READY;
-        c7bb742fc0694be1fbc2119669e23e84c[protocol] = handler;
+        _protocolHandlers[protocol] = handler;
 
         // A second call within one second of the last send skips the network and reports success
         // at once through CallbackForArenaReady, which also sets the pending mark again.
-        if (cf559898854cca359040f6a207a90f623 > 0.0f && MainManager.Instance.GetTime() - cf559898854cca359040f6a207a90f623 < 1.0f)
+        if (_arenaReadySendTime > 0.0f && MainManager.Instance.GetTime() - _arenaReadySendTime < 1.0f)
         {
             CallbackForArenaReady(CacheProtocol.TRUE);
             return;
         }
         // The send time is stamped before the packet leaves, so both the one-second check and the
         // timeout check measure from this call.
-        cf559898854cca359040f6a207a90f623 = MainManager.Instance.GetTime();
+        _arenaReadySendTime = MainManager.Instance.GetTime();
 
-        c4f880c1e652eae2f3635ceb24b51d556 = false;
+        _isArenaReadyLocked = false;
 
         ZPacket packet = new ZPacket();
         packet.StartPacket((int)protocol);
@@ -159,7 +159,7 @@ public partial class Network : ZTCPPacket
     {
         Logger.Instance.LOG_WARNING("SendArenaStart in Network.cs");
         PROTOCOL protocol = PROTOCOL.ARENA_START;
-        c7bb742fc0694be1fbc2119669e23e84c[protocol] = handler;
+        _protocolHandlers[protocol] = handler;
 
         // This field holds a wait length here, but SendArenaOpponent stores a time of day in it.
         ca0595886a8ee8de734c021e006ea424b = Common._FeatureFloat.StageStartWaitSeconds;
@@ -189,72 +189,72 @@ public partial class Network : ZTCPPacket
 
         // Any earlier retry state is cleared before the send so that a stale packet, count or
         // message-box flag is not carried into this stage.
-        if (c2aa4c449267bc7e37b4cb487a8e07239 != null)
-            c2aa4c449267bc7e37b4cb487a8e07239.ResetStageFinishPacket();
+        if (_arenaStartRetry != null)
+            _arenaStartRetry.ResetStageFinishPacket();
 
         bool ret = SendPacket(packet, true);
 
         // The retry holder is created once and reused; the packet is stored after the send so it
         // can be resent later with "StartSuccess" as the callback method.
-        if (c2aa4c449267bc7e37b4cb487a8e07239 == null)
-            c2aa4c449267bc7e37b4cb487a8e07239 = new _RetryForStageFinish(gameObject, "NetworkRetryToSendArenaStartPacket");
-        c2aa4c449267bc7e37b4cb487a8e07239.SetPacket(packet);
+        if (_arenaStartRetry == null)
+            _arenaStartRetry = new _RetryForStageFinish(gameObject, "NetworkRetryToSendArenaStartPacket");
+        _arenaStartRetry.SetPacket(packet);
     }
 
     public void SendArenaFinish(byte victory = 2, CallbackHandler handler = null)
     {
         // Nothing is sent unless both the string and the id from the running stage are present; a
         // zero id means there is no stage to finish.
-        if (c8b57f852f6b563e76708689fc7ec8ff7 == null)
+        if (_arenaAuthKey == null)
             return;
-        if (c17122c4e6f05f0a56fbe5b8c0e90e525 == 0)
+        if (_arenaTargetUuid == 0)
             return;
-        Logger.Instance.LOG_WARNING("SendArenaFinish to " + c17122c4e6f05f0a56fbe5b8c0e90e525 + ", victory = " + victory);
+        Logger.Instance.LOG_WARNING("SendArenaFinish to " + _arenaTargetUuid + ", victory = " + victory);
         PROTOCOL protocol = PROTOCOL.ARENA_FINISH;
-        c7bb742fc0694be1fbc2119669e23e84c[protocol] = handler;
+        _protocolHandlers[protocol] = handler;
 
         ZPacket packet = new ZPacket();
         packet.StartPacket((int)protocol);
-        packet.AddLong(c17122c4e6f05f0a56fbe5b8c0e90e525);
-        packet.AddString(c8b57f852f6b563e76708689fc7ec8ff7);
+        packet.AddLong(_arenaTargetUuid);
+        packet.AddString(_arenaAuthKey);
         packet.AddByte(victory);
 
         packet.EndPacket(Common._Features.KakaoPlatform);
 
-        if (cf51305de1c8dce71e491aa7d5b087200 != null)
-            cf51305de1c8dce71e491aa7d5b087200.ResetStageFinishPacket();
+        if (_arenaFinishRetry != null)
+            _arenaFinishRetry.ResetStageFinishPacket();
 
         // Both values are written into the packet above, so ResetStageData at the end of this
         // method does not change what is sent or kept for retry.
         bool ret = SendPacket(packet, true);
 
-        if (cf51305de1c8dce71e491aa7d5b087200 == null)
-            cf51305de1c8dce71e491aa7d5b087200 = new _RetryForStageFinish(gameObject, "NetworkRetryToSendArenaFinishPacket");
+        if (_arenaFinishRetry == null)
+            _arenaFinishRetry = new _RetryForStageFinish(gameObject, "NetworkRetryToSendArenaFinishPacket");
         // The finish packet is kept for retry with "FinishSuccess" as the callback method.
-        cf51305de1c8dce71e491aa7d5b087200.SetPacket(packet);
+        _arenaFinishRetry.SetPacket(packet);
 
         ResetStageData();
     }
 
     public void ResetWaitForArenaRanking()
     {
-        cee76e50167981bc2a1484dc0974a878b = false;
+        _isWaitingForArenaRanking = false;
     }
 
     public void SendArenaRanking(int start, int end, byte _class, int listType, CallbackHandler handler = null)
     {
         // Only one ranking request may be in flight at a time; ResetWaitForArenaRanking must be
         // called to allow the next one.
-        if(cee76e50167981bc2a1484dc0974a878b)
+        if(_isWaitingForArenaRanking)
         {
             // 이전에 보낸 Protocol의 응답을 받지 못했을 경우 무시.
             Logger.Instance.LOG_WARNING("isWaitingForArenaRanking");
             return;
         }
-        cee76e50167981bc2a1484dc0974a878b = true;
+        _isWaitingForArenaRanking = true;
 
         PROTOCOL protocol = PROTOCOL.ARENA_RANKING;
-        c7bb742fc0694be1fbc2119669e23e84c[protocol] = handler;
+        _protocolHandlers[protocol] = handler;
 
         ZPacket packet = new ZPacket();
         packet.StartPacket((int)protocol);
@@ -271,14 +271,14 @@ public partial class Network : ZTCPPacket
     {
         // Calls less than one second after the previous send are dropped silently, and the handler
         // passed in is not registered.
-        if (c86da7e7d8730c8c4a21f7b2d6de2d5bb > 0.0f && MainManager.Instance.GetTime() - c86da7e7d8730c8c4a21f7b2d6de2d5bb < 1.0f)
+        if (_arenaRewardSendTime > 0.0f && MainManager.Instance.GetTime() - _arenaRewardSendTime < 1.0f)
         {
             return;
         }
-        c86da7e7d8730c8c4a21f7b2d6de2d5bb = MainManager.Instance.GetTime();
+        _arenaRewardSendTime = MainManager.Instance.GetTime();
 
         PROTOCOL protocol = PROTOCOL.ARENA_REWARD;
-        c7bb742fc0694be1fbc2119669e23e84c[protocol] = handler;
+        _protocolHandlers[protocol] = handler;
 
         ZPacket packet = new ZPacket();
         packet.StartPacket((int)protocol);
@@ -291,10 +291,10 @@ public partial class Network : ZTCPPacket
     {
         // The time is stamped and the opponent list replaced with an empty one before sending.
         ca0595886a8ee8de734c021e006ea424b = MainManager.Instance.GetTime();
-        c5d30a6b1d68cdf43572c0eb00aae4883 = new List<Player>();
+        _arenaOpponents = new List<Player>();
 
         PROTOCOL protocol = PROTOCOL.ARENA_OPPONENT;
-        c7bb742fc0694be1fbc2119669e23e84c[protocol] = handler;
+        _protocolHandlers[protocol] = handler;
 
         ZPacket packet = new ZPacket();
         packet.StartPacket((int)protocol);
@@ -306,21 +306,21 @@ public partial class Network : ZTCPPacket
     public void SendRetentionFinish(short doctorid, CallbackHandler handler = null)
     {
         // DoctorID 에 대한 콜백을 따로 둔다, 변형 처리를 위해
-        if (c650f6edead6c6238952cb8302a435f53 == null)
-            c650f6edead6c6238952cb8302a435f53 = new Dictionary<short, CallbackHandler>();
+        if (_retentionFinishHandlers == null)
+            _retentionFinishHandlers = new Dictionary<short, CallbackHandler>();
         // Handlers are keyed by doctor id, so a second request for the same id replaces the first
         // handler.
-        if (c650f6edead6c6238952cb8302a435f53.ContainsKey(doctorid))
-            c650f6edead6c6238952cb8302a435f53[doctorid] = handler;
+        if (_retentionFinishHandlers.ContainsKey(doctorid))
+            _retentionFinishHandlers[doctorid] = handler;
         else
-            c650f6edead6c6238952cb8302a435f53.Add(doctorid, handler);
+            _retentionFinishHandlers.Add(doctorid, handler);
 
         PROTOCOL protocol = PROTOCOL.RETENTIONFINISH;
         // The protocol handler always points to RetentionFinishCallback, which then looks up the
         // handler for the id.
-        if (c5699591988b12959b7d5adcbeb0d54fb == null)
-            c5699591988b12959b7d5adcbeb0d54fb = new CallbackHandler(gameObject, "RetentionFinishCallback");
-        c7bb742fc0694be1fbc2119669e23e84c[protocol] = c5699591988b12959b7d5adcbeb0d54fb;
+        if (_retentionFinishCallback == null)
+            _retentionFinishCallback = new CallbackHandler(gameObject, "RetentionFinishCallback");
+        _protocolHandlers[protocol] = _retentionFinishCallback;
 
         ZPacket packet = new ZPacket();
         packet.StartPacket((int)protocol);
@@ -339,7 +339,7 @@ public partial class Network : ZTCPPacket
         if (retentionFinishResult.result == CacheProtocol.TRUE)
         {
             CallbackHandler handler;
-            if (c650f6edead6c6238952cb8302a435f53.TryGetValue(retentionFinishResult.doctorID, out handler) && handler != null)
+            if (_retentionFinishHandlers.TryGetValue(retentionFinishResult.doctorID, out handler) && handler != null)
                 handler.Callback(data);
         }
 
@@ -348,7 +348,7 @@ public partial class Network : ZTCPPacket
     public void SendPartnerSkillUpgrade(long partner_uuid, ushort skillid, byte type = 1, byte skilltype = 1, CallbackHandler handler = null)
     {
         PROTOCOL protocol = PROTOCOL.PARTNERSKILLUPGRADE;
-        c7bb742fc0694be1fbc2119669e23e84c[protocol] = handler;
+        _protocolHandlers[protocol] = handler;
 
         ZPacket packet = new ZPacket();
         packet.StartPacket((int)protocol);
@@ -364,7 +364,7 @@ public partial class Network : ZTCPPacket
     public void SendPartnerGradeUpgrade(long partner_uuid, byte type = 1, CallbackHandler handler = null)
     {
         PROTOCOL protocol = PROTOCOL.PARTNERGRADEUPGRADE;
-        c7bb742fc0694be1fbc2119669e23e84c[protocol] = handler;
+        _protocolHandlers[protocol] = handler;
 
         ZPacket packet = new ZPacket();
         packet.StartPacket((int)protocol);
@@ -378,7 +378,7 @@ public partial class Network : ZTCPPacket
     public void SendPartnerEnchant(long target_uuid, long source_uuid, byte type = 1, CallbackHandler handler = null)
     {
         PROTOCOL protocol = PROTOCOL.PARTNERENCHANT;
-        c7bb742fc0694be1fbc2119669e23e84c[protocol] = handler;
+        _protocolHandlers[protocol] = handler;
 
         ZPacket packet = new ZPacket();
         packet.StartPacket((int)protocol);
@@ -393,7 +393,7 @@ public partial class Network : ZTCPPacket
     public void SendSkillSlotChange(byte skill_type, byte skill_slot, byte skill_uuid, CallbackHandler handler = null)
     {
         PROTOCOL protocol = PROTOCOL.SKILLSLOTCHANGE;
-        c7bb742fc0694be1fbc2119669e23e84c[protocol] = handler;
+        _protocolHandlers[protocol] = handler;
 
         ZPacket packet = new ZPacket();
         packet.StartPacket((int)protocol);
@@ -408,7 +408,7 @@ public partial class Network : ZTCPPacket
     public void SendCampaignCheckMission(byte target, string mission, CallbackHandler handler = null)
     {
         PROTOCOL protocol = PROTOCOL.CAMPAIGN_CHECK_MISSION;
-        c7bb742fc0694be1fbc2119669e23e84c[protocol] = handler;
+        _protocolHandlers[protocol] = handler;
 
         ZPacket packet = new ZPacket();
         packet.StartPacket((int)protocol);

@@ -55,20 +55,20 @@ public partial class Network : ZTCPPacket
 	public void CreateCharacter(byte slot, string charname, byte classType, byte face, byte hair, CallbackHandler handler = null)
 	{
 		// Set before the pending-login check, so it changes even when the request is rejected.
-		this.cb07a4bdf539e4f055bc0ee3ca8a4bdd7 = true;
+		this._isSentCreateCharacter = true;
 
 		string charnameF = charname.Replace(" ", string.Empty);
 
 		// Only one login-type request may be in flight; a second call while the flag is set is
 		// only logged and nothing is sent.
-		if (!this.ccd83db76c93efb831f57b1ed329c568e)
+		if (!this._isLoginSent)
 		{
 			// The result starts as FAIL so that a missing or failed reply never reads as success.
 			this.loginResult = (int)PACKETRESULT.FAIL;
 
 			// The reply is awaited on the LOGIN callback, not CHARACTER_CREATE, so this handler
 			// replaces any handler already registered for login.
-			this.c7bb742fc0694be1fbc2119669e23e84c[PROTOCOL.LOGIN] = handler;
+			this._protocolHandlers[PROTOCOL.LOGIN] = handler;
 
 			ZPacket packet = new ZPacket();
 			packet.StartPacket((int)PROTOCOL.CHARACTER_CREATE);
@@ -81,15 +81,15 @@ public partial class Network : ZTCPPacket
 			packet.EndPacket(true); // mark as login packet
 			// The holder's finish state is reset before sending so that an earlier stage does not
 			// carry over to this login.
-			if (this.ccaafb585d2d6010dd221bf65de423ee8 != null)
-				this.ccaafb585d2d6010dd221bf65de423ee8.ResetStageFinishPacket();
+			if (this._loginRetry != null)
+				this._loginRetry.ResetStageFinishPacket();
 			if (this.SendPacket(packet, true, false))
 				TryLogin(packet);
 			// The holder is created on first use and always receives the packet, even when the
 			// send fails.
-			if (this.ccaafb585d2d6010dd221bf65de423ee8 == null)
-				this.ccaafb585d2d6010dd221bf65de423ee8 = new _RetryForStageFinish(base.gameObject, "NetworkRetryToSendLoginPacket");
-			this.ccaafb585d2d6010dd221bf65de423ee8.SetPacket(packet);
+			if (this._loginRetry == null)
+				this._loginRetry = new _RetryForStageFinish(base.gameObject, "NetworkRetryToSendLoginPacket");
+			this._loginRetry.SetPacket(packet);
 		}
 		else
 		{
@@ -102,7 +102,7 @@ public partial class Network : ZTCPPacket
 		Logger.Instance.DE_LOG("Try to delete : " + slot);
 
 		PROTOCOL protocol = PROTOCOL.CHARACTER_DELETE;
-		c7bb742fc0694be1fbc2119669e23e84c[protocol] = handler;
+		_protocolHandlers[protocol] = handler;
 
 		ZPacket packet = new ZPacket();
 		packet.StartPacket((int)protocol);
@@ -116,20 +116,20 @@ public partial class Network : ZTCPPacket
 	{
 		Logger.Instance.DE_LOG("Try to login to your character : " + slot);
 
-		if (!this.ccd83db76c93efb831f57b1ed329c568e)
+		if (!this._isLoginSent)
 		{
 			this.loginResult = (int)PACKETRESULT.FAIL;
 
 			// The handler registered here for LOGIN replaces any earlier one, the same way
 			// character creation does.
-			this.c7bb742fc0694be1fbc2119669e23e84c[PROTOCOL.LOGIN] = handler;
+			this._protocolHandlers[PROTOCOL.LOGIN] = handler;
 			ZPacket packet = new ZPacket();
 			packet.StartPacket((int)PROTOCOL.LOGIN);
 			packet.AddString(userID);
 			packet.AddByte(slot);
 			packet.EndPacket(true); // mark as login packet
-			if (this.ccaafb585d2d6010dd221bf65de423ee8 != null)
-				this.ccaafb585d2d6010dd221bf65de423ee8.ResetStageFinishPacket();
+			if (this._loginRetry != null)
+				this._loginRetry.ResetStageFinishPacket();
 			if (this.SendPacket(packet, true, false))
 			{
 				TryLogin(packet);
@@ -137,9 +137,9 @@ public partial class Network : ZTCPPacket
                 this.lastWinBattleStage = 0;
                 this.lastBattleStage = 0;
 			}
-			if (this.ccaafb585d2d6010dd221bf65de423ee8 == null)
-				this.ccaafb585d2d6010dd221bf65de423ee8 = new _RetryForStageFinish(base.gameObject, "NetworkRetryToSendLoginPacket");
-			this.ccaafb585d2d6010dd221bf65de423ee8.SetPacket(packet);
+			if (this._loginRetry == null)
+				this._loginRetry = new _RetryForStageFinish(base.gameObject, "NetworkRetryToSendLoginPacket");
+			this._loginRetry.SetPacket(packet);
 		}
 		else
 		{
@@ -149,9 +149,9 @@ public partial class Network : ZTCPPacket
 
 	public void GetCharacterList(CallbackHandler handler)
 	{
-		this.c29c2cb1f15a897e8245f0566e6d9c8a4 = true;
+		this._isCharacterListReceived = true;
 
-		this.c7bb742fc0694be1fbc2119669e23e84c[PROTOCOL.CHARACTER_LIST] = handler;
+		this._protocolHandlers[PROTOCOL.CHARACTER_LIST] = handler;
 
 		ZPacket packet = new ZPacket();
 		packet.StartPacket((int)PROTOCOL.CHARACTER_LIST);
@@ -202,7 +202,7 @@ public partial class Network : ZTCPPacket
 	{
 		CallbackHandler handler;
 		// A protocol with no entry or a null handler drops the reply without any error.
-		if (c7bb742fc0694be1fbc2119669e23e84c.TryGetValue(protocol, out handler)) // found callback
+		if (_protocolHandlers.TryGetValue(protocol, out handler)) // found callback
 		{
 			if (handler != null)
 				handler.Callback(value);
@@ -240,7 +240,7 @@ public partial class Network : ZTCPPacket
 	public void SendSkillUpgrade(ushort skillid, CallbackHandler handler = null)
 	{
 		PROTOCOL protocol = PROTOCOL.SKILL_UPGRADE;
-		this.c7bb742fc0694be1fbc2119669e23e84c[protocol] = handler;
+		this._protocolHandlers[protocol] = handler;
 
 		ZPacket packet = new ZPacket();
 		packet.StartPacket((int)protocol);
@@ -303,7 +303,7 @@ public partial class Network : ZTCPPacket
 	public void SendStageInfoList(int area, CallbackHandler handler = null)
 	{
 		PROTOCOL protocol = PROTOCOL.STAGE_INFOS;
-		this.c7bb742fc0694be1fbc2119669e23e84c[protocol] = handler;
+		this._protocolHandlers[protocol] = handler;
 
 		ZPacket packet = new ZPacket();
 		packet.StartPacket((int)protocol);
@@ -338,7 +338,7 @@ public partial class Network : ZTCPPacket
 	// set call back
 	public void SetPacketCallback(PROTOCOL protocol, CallbackHandler handler)
 	{
-		this.c7bb742fc0694be1fbc2119669e23e84c[protocol] = handler;
+		this._protocolHandlers[protocol] = handler;
 	}
 
 	// send chatting
@@ -372,7 +372,7 @@ public partial class Network : ZTCPPacket
 	public void SendChatChangeChannel (int newchannel, CallbackHandler handler = null)
 	{
 		PROTOCOL protocol = PROTOCOL.CHAT_CHANGE_CHANNEL;
-		this.c7bb742fc0694be1fbc2119669e23e84c[protocol] = handler;
+		this._protocolHandlers[protocol] = handler;
 
 		ZPacket packet = new ZPacket();
 		packet.StartPacket((int)protocol);
@@ -410,12 +410,12 @@ public partial class Network : ZTCPPacket
 	// 퓨전 장비 강화 용 OK - 스캔 결과와 함께 호출함
 	public bool CanUpgradeFusion()
 	{
-		return !this.cebaa3301c0ed04694e99059560f4a351;
+		return !this._isFusionUpgradeBlocked;
 	}
 
 	// 스캔 이벤트를 지우기 위해 사용 - 회피용
 	public void ResetUpgradeFusion()
 	{
-		this.cebaa3301c0ed04694e99059560f4a351 = false;
+		this._isFusionUpgradeBlocked = false;
 	}
 }

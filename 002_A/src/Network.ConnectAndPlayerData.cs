@@ -56,21 +56,21 @@ public partial class Network : ZTCPPacket
 		}
 		
 		// check for resend after restoring connection
-		if (cf8347f2011354038984539bb108b1d6b != null) cf8347f2011354038984539bb108b1d6b.CheckRetryStageFinishPacket();
+		if (_stageFinishRetry != null) _stageFinishRetry.CheckRetryStageFinishPacket();
 		// Each stage-finish retry check runs every frame whether connected or not, so each check
 		// has to decide on its own when to resend.
-		if (ccaafb585d2d6010dd221bf65de423ee8 != null) ccaafb585d2d6010dd221bf65de423ee8.CheckRetryStageFinishPacket();
-		if (c16c9cf3ec0397c7d114ae7fc4ba3efc6 != null) c16c9cf3ec0397c7d114ae7fc4ba3efc6.CheckRetryStageFinishPacket();
-		if (c539bb6f2029885d7904e6781b4a905b4 != null) c539bb6f2029885d7904e6781b4a905b4.CheckRetryStageFinishPacket();
-		if (ca393298b91ace756d3c9963a4dc8dec2 != null) ca393298b91ace756d3c9963a4dc8dec2.CheckRetryStageFinishPacket();
-		if (cb31fdf86e95b514824dc116326196adc != null) cb31fdf86e95b514824dc116326196adc.CheckRetryStageFinishPacket();
-		if (cf51305de1c8dce71e491aa7d5b087200 != null) cf51305de1c8dce71e491aa7d5b087200.CheckRetryStageFinishPacket();
-		if (c2aa4c449267bc7e37b4cb487a8e07239 != null) c2aa4c449267bc7e37b4cb487a8e07239.CheckRetryStageFinishPacket();
+		if (_loginRetry != null) _loginRetry.CheckRetryStageFinishPacket();
+		if (_stageStartRetry != null) _stageStartRetry.CheckRetryStageFinishPacket();
+		if (_dungeonFinishRetry != null) _dungeonFinishRetry.CheckRetryStageFinishPacket();
+		if (_dungeonStartRetry != null) _dungeonStartRetry.CheckRetryStageFinishPacket();
+		if (_dungeonCheckRetry != null) _dungeonCheckRetry.CheckRetryStageFinishPacket();
+		if (_arenaFinishRetry != null) _arenaFinishRetry.CheckRetryStageFinishPacket();
+		if (_arenaStartRetry != null) _arenaStartRetry.CheckRetryStageFinishPacket();
 	}
 	
 	private void LoginSuccededForClientOnly()
 	{
-		var info = MainManager.GetAnyPlayerInfo(c854b2145ce976f301f3c701233bb2aea, "TestCharForClientOnly", "", Util.RandomRangeWithException(0, 3), false);
+		var info = MainManager.GetAnyPlayerInfo(_initClassID, "TestCharForClientOnly", "", Util.RandomRangeWithException(0, 3), false);
 		
 		GameDB.PC_Status status;
 		var ret = AbstractSingleton<GameDB>.Instance.GetData(info.byClass, out status);
@@ -112,28 +112,28 @@ public partial class Network : ZTCPPacket
 	
 	public bool IsCharacterListReceived()
 	{
-		return c29c2cb1f15a897e8245f0566e6d9c8a4;
+		return _isCharacterListReceived;
 	}
 	
 	public void ClearMyCharacterList()
 	{
-		c29c2cb1f15a897e8245f0566e6d9c8a4 = false;
-		c5be84ea95506a130170fc510b5ead0a8.Clear();
+		_isCharacterListReceived = false;
+		_myCharacters.Clear();
 	}
 	
 	public void AddMyCharacter(Player info)
 	{
-		c5be84ea95506a130170fc510b5ead0a8.Add(info);
+		_myCharacters.Add(info);
 	}
 	
 	public List<Player> GetMyCharacters()
 	{
-		return c5be84ea95506a130170fc510b5ead0a8;
+		return _myCharacters;
 	}
 	
 	public bool HasCharacter(int classID){		
 		// Linear scan over the owned characters; an empty list returns false.
-		foreach(Player info in c5be84ea95506a130170fc510b5ead0a8){
+		foreach(Player info in _myCharacters){
 			if(info.byClass == classID){
 				return true;
 			}

@@ -12,7 +12,7 @@ public partial class Network : ZTCPPacket
 
 		PROTOCOL protocol = PROTOCOL.CS_AUTH_PLATFORM_ACCOUNTINFO;
 
-		c7bb742fc0694be1fbc2119669e23e84c[protocol] = handler;
+		_protocolHandlers[protocol] = handler;
 
 		ZPacket packet = new ZPacket();
 		packet.StartPacket((int)protocol);
@@ -28,7 +28,7 @@ public partial class Network : ZTCPPacket
 	{
 		CallbackServerResponse(PROTOCOL.SC_DUNGEONUNLIMITED_READY, result);
 
-		cfa72cea45be1e76d3945d6037b5ad847 = false;
+		_isDungeonUnlimitedReadyLocked = false;
 	}
 
 	public void SendDungeonUnlimitedReady(CallbackHandler handler = null)
@@ -37,11 +37,11 @@ public partial class Network : ZTCPPacket
 
 		// A ready request still awaiting its reply blocks new ones, but a lock older than 30
 		// seconds of game time is released so a lost reply cannot block the mode forever.
-		if (cfa72cea45be1e76d3945d6037b5ad847)
+		if (_isDungeonUnlimitedReadyLocked)
 		{
-			if (MainManager.Instance.GetTime() - c6aafc8b64e9f9d3bda270a20cb0442a0 > 30f)
+			if (MainManager.Instance.GetTime() - _dungeonUnlimitedReadySendTime > 30f)
 			{
-				cfa72cea45be1e76d3945d6037b5ad847 = false;
+				_isDungeonUnlimitedReadyLocked = false;
 
 				Logger.Instance.DE_LOG("SendDungeonUnlimitedReady Force Unlock by 30 second.");
 			}
@@ -56,14 +56,14 @@ public partial class Network : ZTCPPacket
 
 		// The handler is registered before the throttle check so the local result-2 callback still
 		// reaches this caller.
-		c7bb742fc0694be1fbc2119669e23e84c[protocol] = handler;
+		_protocolHandlers[protocol] = handler;
 
 		// Throttle: within 120 seconds of the last sent ready request, no packet goes out and the
 		// callback fires locally with result 2. Example: last send at 100, call at 150 gives 50 <
 		// 120, so result 2 is returned.
-		if (c6aafc8b64e9f9d3bda270a20cb0442a0 > 0f)
+		if (_dungeonUnlimitedReadySendTime > 0f)
 		{
-			if (MainManager.Instance.GetTime() - c6aafc8b64e9f9d3bda270a20cb0442a0 < 120f)
+			if (MainManager.Instance.GetTime() - _dungeonUnlimitedReadySendTime < 120f)
 			{
 				CallbackForDungeonUnlimitedReady(2);
 				return;
@@ -72,9 +72,9 @@ public partial class Network : ZTCPPacket
 
 		// The timestamp and lock are set only on the path that actually sends, so the throttle and
 		// the 30-second force unlock both measure from the last real send.
-		c6aafc8b64e9f9d3bda270a20cb0442a0 = MainManager.Instance.GetTime();
+		_dungeonUnlimitedReadySendTime = MainManager.Instance.GetTime();
 
-		cfa72cea45be1e76d3945d6037b5ad847 = true;
+		_isDungeonUnlimitedReadyLocked = true;
 
 		ZPacket packet = new ZPacket();
 		packet.StartPacket((int)protocol);
@@ -89,7 +89,7 @@ public partial class Network : ZTCPPacket
 
 		PROTOCOL protocol = PROTOCOL.CS_DUNGEONUNLIMITED_START;
 
-		c7bb742fc0694be1fbc2119669e23e84c[protocol] = handler;
+		_protocolHandlers[protocol] = handler;
 
 		ZPacket packet = new ZPacket();
 		packet.StartPacket((int)protocol);
@@ -119,94 +119,94 @@ public partial class Network : ZTCPPacket
 
 		// Any packet still held by the existing watchdog is cleared before sending, so it cannot
 		// resend the previous start request.
-		if (ca393298b91ace756d3c9963a4dc8dec2 != null)
+		if (_dungeonStartRetry != null)
 		{
-			ca393298b91ace756d3c9963a4dc8dec2.ResetStageFinishPacket();
+			_dungeonStartRetry.ResetStageFinishPacket();
 		}
 
 		bool same_ip = SendPacket(packet, false, true);
 
 		// One watchdog per step is created on first use and reused afterwards; it is given the
 		// packet only after the send, so it always holds the latest start request.
-		if (ca393298b91ace756d3c9963a4dc8dec2 == null)
+		if (_dungeonStartRetry == null)
 		{
-			ca393298b91ace756d3c9963a4dc8dec2 = new _RetryForStageFinish(gameObject, "NetworkRetryToSendDungeonStartPacket");
+			_dungeonStartRetry = new _RetryForStageFinish(gameObject, "NetworkRetryToSendDungeonStartPacket");
 		}
-		ca393298b91ace756d3c9963a4dc8dec2.SetPacket(packet);
+		_dungeonStartRetry.SetPacket(packet);
 	}
 	public void SendDungeonUnlimitedCheck(short stageid, int score, int peb, int attackCount, CallbackHandler handler = null)
 	{
 		// Check requires the dungeon uuid; without it the request is dropped with an error and no
 		// handler is registered.
-		if (c443069ae80de9fbc4453ab5915858fc2 == null)
+		if (_dungeonAuthKey == null)
 		{
 			Logger.Instance.LOG_ERROR("SendDungeonUnlimitedCheck : uuid == nulll");
 			return;
 		}
 
-		Logger.Instance.DE_LOG("SendDungeonUnlimitedCheck : " + c443069ae80de9fbc4453ab5915858fc2 + "," + stageid + "," + score + "," + peb + "," + attackCount);
+		Logger.Instance.DE_LOG("SendDungeonUnlimitedCheck : " + _dungeonAuthKey + "," + stageid + "," + score + "," + peb + "," + attackCount);
 		PROTOCOL protocol = PROTOCOL.CS_DUNGEONUNLIMITED_CHECK;
 
-		c7bb742fc0694be1fbc2119669e23e84c[protocol] = handler;
+		_protocolHandlers[protocol] = handler;
 
 		ZPacket packet = new ZPacket();
 		packet.StartPacket((int)protocol);
 		packet.AddShort(stageid);
 		packet.AddInt(score);
 		packet.AddInt(peb);
-		packet.AddString(c443069ae80de9fbc4453ab5915858fc2);
+		packet.AddString(_dungeonAuthKey);
 		packet.AddInt(attackCount);
 		packet.EndPacket(true);
 
-		if (cb31fdf86e95b514824dc116326196adc != null)
+		if (_dungeonCheckRetry != null)
 		{
-			cb31fdf86e95b514824dc116326196adc.ResetStageFinishPacket();
+			_dungeonCheckRetry.ResetStageFinishPacket();
 		}
 
 		bool same_ip = SendPacket(packet, false, true);
 
-		if (cb31fdf86e95b514824dc116326196adc == null)
+		if (_dungeonCheckRetry == null)
 		{
-			cb31fdf86e95b514824dc116326196adc = new _RetryForStageFinish(gameObject, "NetworkRetryToSendDungeonCheckPacket");
+			_dungeonCheckRetry = new _RetryForStageFinish(gameObject, "NetworkRetryToSendDungeonCheckPacket");
 		}
-		cb31fdf86e95b514824dc116326196adc.SetPacket(packet);
+		_dungeonCheckRetry.SetPacket(packet);
 	}
 
 	public void SendDungeonUnlimitedFinish(short stageid, int score, int peb, int attackCount, byte victory = 0,
 													 CallbackHandler handler = null)
 	{
 		// Finish is silently skipped when no uuid is held.
-		if (c443069ae80de9fbc4453ab5915858fc2 == null)
+		if (_dungeonAuthKey == null)
 		{
 			return;
 		}
 		Logger.Instance.DE_LOG("SendDungeonUnlimitedFinish : " + stageid + "," + score + "," + peb + "," + victory + "," + attackCount);
 		PROTOCOL protocol = PROTOCOL.CS_DUNGEONUNLIMITED_FINISH;
 
-		c7bb742fc0694be1fbc2119669e23e84c[protocol] = handler;
+		_protocolHandlers[protocol] = handler;
 
 		ZPacket packet = new ZPacket();
 		packet.StartPacket((int)protocol);
 		packet.AddShort(stageid);
 		packet.AddInt(score);
 		packet.AddInt(peb);
-		packet.AddString(c443069ae80de9fbc4453ab5915858fc2);
+		packet.AddString(_dungeonAuthKey);
 		packet.AddByte(victory);
 		packet.AddInt(attackCount);
 		packet.EndPacket(true);
 
-		if (c539bb6f2029885d7904e6781b4a905b4 != null)
+		if (_dungeonFinishRetry != null)
 		{
-			c539bb6f2029885d7904e6781b4a905b4.ResetStageFinishPacket();
+			_dungeonFinishRetry.ResetStageFinishPacket();
 		}
 
 		bool same_ip = SendPacket(packet, false, true);
 
-		if (c539bb6f2029885d7904e6781b4a905b4 == null)
+		if (_dungeonFinishRetry == null)
 		{
-			c539bb6f2029885d7904e6781b4a905b4 = new _RetryForStageFinish(gameObject, "NetworkRetryToSendDungeonFinishPacket");
+			_dungeonFinishRetry = new _RetryForStageFinish(gameObject, "NetworkRetryToSendDungeonFinishPacket");
 		}
-		c539bb6f2029885d7904e6781b4a905b4.SetPacket(packet);
+		_dungeonFinishRetry.SetPacket(packet);
 
 		// Stage data is reset only after the finish packet is built and handed to the watchdog,
 		// since the packet reads the uuid and stage values first.
@@ -215,7 +215,7 @@ public partial class Network : ZTCPPacket
 
 	public void ResetWaitForDungeonUnlimitedRanking()
 	{
-		cc03e939142561910c966c680c4098d00 = false;
+		_isWaitingForDungeonUnlimitedRanking = false;
 	}
 
 	/// <summary>
@@ -225,16 +225,16 @@ public partial class Network : ZTCPPacket
 	/// </summary>
 	public void SendDungeonUnlimitedRanking(int start, int end, int listType, CallbackHandler handler = null)
 	{
-		if (cc03e939142561910c966c680c4098d00 == true)
+		if (_isWaitingForDungeonUnlimitedRanking == true)
 		{
 			Logger.Instance.DE_LOG("Not received yet for SC_DUNGEONUNLIMITED_RANKING_LIST");
 			return;
 		}
-		cc03e939142561910c966c680c4098d00 = true;
+		_isWaitingForDungeonUnlimitedRanking = true;
 
 		PROTOCOL protocol = PROTOCOL.CS_DUNGEONUNLIMITED_RANKING_LIST;
 
-		c7bb742fc0694be1fbc2119669e23e84c[protocol] = handler;
+		_protocolHandlers[protocol] = handler;
 
 		ZPacket packet = new ZPacket();
 		packet.StartPacket((int)protocol);
@@ -250,7 +250,7 @@ public partial class Network : ZTCPPacket
 	{
 		PROTOCOL protocol = PROTOCOL.CS_DUNGEONUNLIMITED_REWARD;
 
-		c7bb742fc0694be1fbc2119669e23e84c[protocol] = handler;
+		_protocolHandlers[protocol] = handler;
 
 		ZPacket packet = new ZPacket();
 		packet.StartPacket((int)protocol);
@@ -265,7 +265,7 @@ public partial class Network : ZTCPPacket
 		sessionKey = ZPacket.sessionKey;
 
 		PROTOCOL protocol = PROTOCOL.CS_SESSIONKEY_LANGUAGE;
-		c7bb742fc0694be1fbc2119669e23e84c[protocol] = handler;
+		_protocolHandlers[protocol] = handler;
 		ZPacket packet = new ZPacket();
 		packet.StartPacket((int)protocol);
 
@@ -277,7 +277,7 @@ public partial class Network : ZTCPPacket
 	public void SendNoticeRequest(CallbackHandler handler = null)
 	{
 		PROTOCOL protocol = PROTOCOL.CS_NOTICE;
-		c7bb742fc0694be1fbc2119669e23e84c[protocol] = handler;
+		_protocolHandlers[protocol] = handler;
 		ZPacket packet = new ZPacket();
 		packet.StartPacket((int)protocol);
 
@@ -408,27 +408,27 @@ public partial class Network : ZTCPPacket
 	{
 		PROTOCOL protocol = PROTOCOL.CS_ACTIVEEVENTLIST;
 
-		c7bb742fc0694be1fbc2119669e23e84c[protocol] = handler;
+		_protocolHandlers[protocol] = handler;
 		// forceToLoad clears the timestamp so the 30-second cache below is skipped and a fresh
 		// request is sent.
 		if (forceToLoad)
 		{
-			c9f908043dbf8a45417eb71e82a8296b4 = 0;
+			_activeEventRequestTime = 0;
 		}
 
 		// Within 30 seconds of the last request, the cached list is returned to the handler
 		// without contacting the server. Example: last request at 10, call at 25 gives 15 < 30, so
 		// the cached list is used.
-		if (c9f908043dbf8a45417eb71e82a8296b4 > 0f)
+		if (_activeEventRequestTime > 0f)
 		{
-			if (MainManager.Instance.GetTime() - c9f908043dbf8a45417eb71e82a8296b4 < 30f)
+			if (MainManager.Instance.GetTime() - _activeEventRequestTime < 30f)
 			{
 				CallbackForActiveEvent();
 				return;
 			}
 		}
 
-		c9f908043dbf8a45417eb71e82a8296b4 = MainManager.Instance.GetTime();
+		_activeEventRequestTime = MainManager.Instance.GetTime();
 
 		ZPacket packet = new ZPacket();
 		packet.StartPacket((int)protocol);

@@ -87,7 +87,7 @@ public partial class Network : ZTCPPacket {
 	}
 
 	public void SetFriendRecommendedList(Dictionary<long, CommonFriend> friends, bool callback = true){
-		cba276ef868c004bebded38f43951c105 = friends;
+		_friendRecommendedList = friends;
 		if( callback ){
 			CallbackForFriendRecommendedList();
 		}
@@ -103,8 +103,8 @@ public partial class Network : ZTCPPacket {
 	}
 
 	public Dictionary<long, CommonFriend> RemoveFriendRecommended(long uuid) {
-		cba276ef868c004bebded38f43951c105.Remove(uuid);
-		return cba276ef868c004bebded38f43951c105;
+		_friendRecommendedList.Remove(uuid);
+		return _friendRecommendedList;
 	}
 
 	public Dictionary<long, CommonFriend> AddFriend(CommonFriend friend) {
@@ -192,13 +192,13 @@ public partial class Network : ZTCPPacket {
 	public void SetLoginResult(int result, Player info, ZPacketOut _data = null){
 		Logger.Instance.DE_LOG(" SetLoginResult : result == " + result );
 		this.loginResult = result;
-		this.ccd83db76c93efb831f57b1ed329c568e = false;
-		this.c72b074b47100f6c888fcedbe87a9648a = _data;
+		this._isLoginSent = false;
+		this._loginPacket = _data;
 		// The timestamp is always set here; the assignment inside the following if sets the same
 		// value again.
-		this.cf908942570f3631dc27ff1af6cc340c7 = Definitions.ElapsedMillisecondsFromEpochToNow();
-		if( null != c72b074b47100f6c888fcedbe87a9648a ) {
-			this.cf908942570f3631dc27ff1af6cc340c7 = Definitions.ElapsedMillisecondsFromEpochToNow();
+		this._loginResultTime = Definitions.ElapsedMillisecondsFromEpochToNow();
+		if( null != _loginPacket ) {
+			this._loginResultTime = Definitions.ElapsedMillisecondsFromEpochToNow();
 		}
 			
 		if (result == LoginResult.SUCCESS) {
@@ -227,22 +227,22 @@ public partial class Network : ZTCPPacket {
 	}
 
 	public void ParseLoginPacket(){ // will be delayted until all network packet data in onRecv are dispatched to all other objects in the current scene.
-		if( null != c72b074b47100f6c888fcedbe87a9648a ) {
+		if( null != _loginPacket ) {
 			Logger.Instance.DE_LOG(" ParseLoginPacket()");
 			// LoginCommand.ReadLoginResult can overwrite lastStage; the value saved here is put
 			// back afterwards so the client keeps the one it had before parsing.
 			int prevLastStage = _myPlayer.lastStage; // out scene application will also set last stage while BeginLoginCompete, we need to prevent this.
-			LoginCommand.ReadLoginResult(c72b074b47100f6c888fcedbe87a9648a);
+			LoginCommand.ReadLoginResult(_loginPacket);
 			// Cleared before lastStage is restored so the packet is parsed at most once; a second
 			// call does nothing.
-			c72b074b47100f6c888fcedbe87a9648a = null;
+			_loginPacket = null;
 			_myPlayer.lastStage = prevLastStage; // this is server effect, should not be applied here by client
 		}
 	}
 
 	public void GetCharacterListResult(object data){
 		// Set before the lobby check so the flag is recorded even when no lobby UI exists.
-		c29c2cb1f15a897e8245f0566e6d9c8a4 = true;
+		_isCharacterListReceived = true;
 
 		var lobbyUI = AbstractGlobalInstance<LobbyUIControl>.GetGlobalInstance();
 		if( lobbyUI != null ) {

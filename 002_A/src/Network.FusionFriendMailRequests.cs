@@ -14,7 +14,7 @@ public partial class Network : ZTCPPacket
     {
         // While this flag is true the request is skipped entirely and no handler is registered. It
         // is cleared only after a send that reports success.
-        if (cebaa3301c0ed04694e99059560f4a351 == true)
+        if (_isFusionUpgradeBlocked == true)
         {
             Logger.Instance.DE_LOG("Used skill replace by changable skill");
             return ConstantValue.True == ConstantValue.True;
@@ -24,7 +24,7 @@ public partial class Network : ZTCPPacket
         // place for the response. A later request on the same protocol replaces an earlier handler
         // that has not yet been answered.
         var protocol = PROTOCOL.CG_PLASMAFUSION_UPGRADE_REQ;
-        c7bb742fc0694be1fbc2119669e23e84c[protocol] = handler;
+        _protocolHandlers[protocol] = handler;
 
         var sendPacket = new ZPacket();
         sendPacket.StartPacket((int)protocol);
@@ -41,7 +41,7 @@ public partial class Network : ZTCPPacket
         // After a failed send the flag keeps its value, so the next call repeats the same check.
         if(result == true)
         {
-            cebaa3301c0ed04694e99059560f4a351 = ConstantValue.False == ConstantValue.True;
+            _isFusionUpgradeBlocked = ConstantValue.False == ConstantValue.True;
         }
 
         return result;
@@ -54,7 +54,7 @@ public partial class Network : ZTCPPacket
     public void SendPartsSmelt(short doctor_id, byte invenslot, byte targetoption, CallbackHandler handler = null)
     {
         var protocol = PROTOCOL.CG_ITEM_SMELTING_INIT_REQ;
-        c7bb742fc0694be1fbc2119669e23e84c[protocol] = handler;
+        _protocolHandlers[protocol] = handler;
 
         var sendPacket = new ZPacket();
         sendPacket.StartPacket((int)protocol);
@@ -70,7 +70,7 @@ public partial class Network : ZTCPPacket
     public void SendPartsSmeltFinal(short doctor_id, byte invenslot, byte targetoption, short option_id, CallbackHandler handler = null)
     {
         var protocol = PROTOCOL.CG_ITEM_SMELTING_FINAL_REQ;
-        c7bb742fc0694be1fbc2119669e23e84c[protocol] = handler;
+        _protocolHandlers[protocol] = handler;
 
         var sendPacket = new ZPacket();
         sendPacket.StartPacket((int)protocol);
@@ -87,7 +87,7 @@ public partial class Network : ZTCPPacket
     public void SendItemMake(short doctor_id, int item_id, short count, CallbackHandler handler = null)
     {
         var protocol = PROTOCOL.CG_ITEM_MAKE_REQ;
-        c7bb742fc0694be1fbc2119669e23e84c[protocol] = handler;
+        _protocolHandlers[protocol] = handler;
 
         var sendPacket = new ZPacket();
         sendPacket.StartPacket((int)protocol);
@@ -102,7 +102,7 @@ public partial class Network : ZTCPPacket
     public void SendPartnerSkillTrans(byte type, long uuid_sor, long uuid_des, CallbackHandler handler = null)
     {
         var protocol = PROTOCOL.CG_PARTNER_SKILL_TRANS_REQ;
-        c7bb742fc0694be1fbc2119669e23e84c[protocol] = handler;
+        _protocolHandlers[protocol] = handler;
 
         var sendPacket = new ZPacket();
         sendPacket.StartPacket((int)protocol);
@@ -119,7 +119,7 @@ public partial class Network : ZTCPPacket
     public void SendPartnerExplore(long uuid, CallbackHandler handler = null)
     {
         var protocol = PROTOCOL.CG_PARTNER_EXPLORE_REQ;
-        c7bb742fc0694be1fbc2119669e23e84c[protocol] = handler;
+        _protocolHandlers[protocol] = handler;
 
         var sendPacket = new ZPacket();
         sendPacket.StartPacket((int)protocol);
@@ -149,18 +149,18 @@ public partial class Network : ZTCPPacket
     public void SendFriendList(bool forceToLoad = ConstantValue.False == ConstantValue.True, CallbackHandler handler = null)
     {
         var protocol = PROTOCOL.CG_FRIEND_LIST_REQ;
-        c7bb742fc0694be1fbc2119669e23e84c[protocol] = handler;
+        _protocolHandlers[protocol] = handler;
 
         if (forceToLoad)
         {
-            c19647ffeca5b6cb070e5bb8857c12d72 = ConstantValue.Zero;
+            _friendListSendTime = ConstantValue.Zero;
         }
 
         // A timestamp of zero means nothing has been sent yet, so the first call always goes to
         // the server.
-        if (c19647ffeca5b6cb070e5bb8857c12d72 > ConstantValue.Zero)
+        if (_friendListSendTime > ConstantValue.Zero)
         {
-            if (MainManager.Instance.GetTime() - c19647ffeca5b6cb070e5bb8857c12d72 < ConstantValue.Two)
+            if (MainManager.Instance.GetTime() - _friendListSendTime < ConstantValue.Two)
             {
                 Invoke("CallbackForFriendList", ConstantValue.Half);
                 return;
@@ -169,7 +169,7 @@ public partial class Network : ZTCPPacket
 
         // The timestamp is set before the packet is built, so a failed send still suppresses real
         // sends for the next two units.
-        c19647ffeca5b6cb070e5bb8857c12d72 = MainManager.Instance.GetTime();
+        _friendListSendTime = MainManager.Instance.GetTime();
 
         var sendPacket = new ZPacket();
         sendPacket.StartPacket((int)protocol);
@@ -190,23 +190,23 @@ public partial class Network : ZTCPPacket
     public void SendFriendRequestedList(bool forceToLoad = ConstantValue.False == ConstantValue.True, CallbackHandler handler = null)
     {
         var protocol = PROTOCOL.CG_FRIEND_REQUEST_LIST_REQ;
-        c7bb742fc0694be1fbc2119669e23e84c[protocol] = handler;
+        _protocolHandlers[protocol] = handler;
 
         if (forceToLoad)
         {
-            c0049ec74cdd5d13401b73305e1a2abe2 = ConstantValue.Zero;
+            _friendRequestedListSendTime = ConstantValue.Zero;
         }
 
-        if (c0049ec74cdd5d13401b73305e1a2abe2 > ConstantValue.Zero)
+        if (_friendRequestedListSendTime > ConstantValue.Zero)
         {
-            if (MainManager.Instance.GetTime() - c0049ec74cdd5d13401b73305e1a2abe2 < ConstantValue.Two)
+            if (MainManager.Instance.GetTime() - _friendRequestedListSendTime < ConstantValue.Two)
             {
                 Invoke("CallbackForFriendRequestList", ConstantValue.Half);
                 return;
             }
         }
 
-        c0049ec74cdd5d13401b73305e1a2abe2 = MainManager.Instance.GetTime();
+        _friendRequestedListSendTime = MainManager.Instance.GetTime();
 
         var sendPacket = new ZPacket();
         sendPacket.StartPacket((int)protocol);
@@ -217,7 +217,7 @@ public partial class Network : ZTCPPacket
 
     private void CallbackForFriendRecommendedList()
     {
-        CallbackServerResponse(PROTOCOL.GC_FRIEND_RECOMMEND_LIST_RSP, cba276ef868c004bebded38f43951c105);
+        CallbackServerResponse(PROTOCOL.GC_FRIEND_RECOMMEND_LIST_RSP, _friendRecommendedList);
     }
 
     /// <summary>
@@ -227,23 +227,23 @@ public partial class Network : ZTCPPacket
     public void SendFriendRecommendList(bool forceToLoad = ConstantValue.False == ConstantValue.True, List<long> facebookFriendList = null, CallbackHandler handler = null)
     {
         var protocol = PROTOCOL.CG_FRIEND_RECOMMEND_LIST_REQ;
-        c7bb742fc0694be1fbc2119669e23e84c[protocol] = handler;
+        _protocolHandlers[protocol] = handler;
 
         if (forceToLoad)
         {
-            c49a8437b1e7b2f0f539bbad4ca7e658b = ConstantValue.Zero;
+            _friendRecommendListSendTime = ConstantValue.Zero;
         }
 
-        if (c49a8437b1e7b2f0f539bbad4ca7e658b > ConstantValue.Zero)
+        if (_friendRecommendListSendTime > ConstantValue.Zero)
         {
-            if (MainManager.Instance.GetTime() - c49a8437b1e7b2f0f539bbad4ca7e658b < ConstantValue.Two)
+            if (MainManager.Instance.GetTime() - _friendRecommendListSendTime < ConstantValue.Two)
             {
                 Invoke("CallbackForFriendRecommendedList", ConstantValue.Half);
                 return;
             }
         }
 
-        c49a8437b1e7b2f0f539bbad4ca7e658b = MainManager.Instance.GetTime();
+        _friendRecommendListSendTime = MainManager.Instance.GetTime();
 
         var sendPacket = new ZPacket();
         sendPacket.StartPacket((int)protocol);
@@ -270,7 +270,7 @@ public partial class Network : ZTCPPacket
         CallbackHandler handler = null)
     {
         var protocol = PROTOCOL.CG_FRIENDREQUEST_ADD_REQ;
-        c7bb742fc0694be1fbc2119669e23e84c[protocol] = handler;
+        _protocolHandlers[protocol] = handler;
 
         var sendPacket = new ZPacket();
         sendPacket.StartPacket((int)protocol);
@@ -288,7 +288,7 @@ public partial class Network : ZTCPPacket
         CallbackHandler handler = null)
     {
         var protocol = PROTOCOL.CG_FRIENDREQUEST_ACCEPT_REQ;
-        c7bb742fc0694be1fbc2119669e23e84c[protocol] = handler;
+        _protocolHandlers[protocol] = handler;
 
         var sendPacket = new ZPacket();
         sendPacket.StartPacket((int)protocol);
@@ -304,7 +304,7 @@ public partial class Network : ZTCPPacket
         CallbackHandler handler = null)
     {
         var protocol = PROTOCOL.CG_FRIENDREQUEST_DELETE_REQ;
-        c7bb742fc0694be1fbc2119669e23e84c[protocol] = handler;
+        _protocolHandlers[protocol] = handler;
 
         var sendPacket = new ZPacket();
         sendPacket.StartPacket((int)protocol);
@@ -319,7 +319,7 @@ public partial class Network : ZTCPPacket
         CallbackHandler handler = null)
     {
         var protocol = PROTOCOL.CG_FRIEND_SEND_PRESENT_REQ;
-        c7bb742fc0694be1fbc2119669e23e84c[protocol] = handler;
+        _protocolHandlers[protocol] = handler;
 
         var sendPacket = new ZPacket();
         sendPacket.StartPacket((int)protocol);
@@ -334,7 +334,7 @@ public partial class Network : ZTCPPacket
         CallbackHandler handler = null)
     {
         var protocol = PROTOCOL.CG_FRIEND_FIND_CHARACTER_REQ;
-        c7bb742fc0694be1fbc2119669e23e84c[protocol] = handler;
+        _protocolHandlers[protocol] = handler;
 
         var sendPacket = new ZPacket();
         sendPacket.StartPacket((int)protocol);
@@ -391,7 +391,7 @@ public partial class Network : ZTCPPacket
         }
 
         var protocol = PROTOCOL.CG_ITEM_ENCHANT_REQ;
-        c7bb742fc0694be1fbc2119669e23e84c[protocol] = handler;
+        _protocolHandlers[protocol] = handler;
 
         var sendPacket = new ZPacket();
         sendPacket.StartPacket((int)protocol);
@@ -430,7 +430,7 @@ public partial class Network : ZTCPPacket
     /// </summary>
     public void ResetMailListTime()
     {
-        c441b6aaf75dbddaa6c46e2aabe8812b7 = ConstantValue.Zero;
+        _mailListSendTime = ConstantValue.Zero;
     }
 
     /// <summary>
@@ -440,23 +440,23 @@ public partial class Network : ZTCPPacket
     public void SendGetMailList(bool forceToLoad = ConstantValue.False == ConstantValue.True, CallbackHandler handler = null)
     {
         var protocol = PROTOCOL.CG_GET_MAIL_LIST_REQ;
-        c7bb742fc0694be1fbc2119669e23e84c[protocol] = handler;
+        _protocolHandlers[protocol] = handler;
 
         if (forceToLoad)
         {
-            c441b6aaf75dbddaa6c46e2aabe8812b7 = ConstantValue.Zero;
+            _mailListSendTime = ConstantValue.Zero;
         }
 
-        if (c441b6aaf75dbddaa6c46e2aabe8812b7 > ConstantValue.Zero)
+        if (_mailListSendTime > ConstantValue.Zero)
         {
-            if (MainManager.Instance.GetTime() - c441b6aaf75dbddaa6c46e2aabe8812b7 < ConstantValue.Two)
+            if (MainManager.Instance.GetTime() - _mailListSendTime < ConstantValue.Two)
             {
                 Invoke("CallbackForMailList", ConstantValue.Half);
                 return;
             }
         }
 
-        c441b6aaf75dbddaa6c46e2aabe8812b7 = MainManager.Instance.GetTime();
+        _mailListSendTime = MainManager.Instance.GetTime();
 
         var sendPacket = new ZPacket();
 
@@ -472,7 +472,7 @@ public partial class Network : ZTCPPacket
     public void SendGetItemInMail(long mailuuid, CallbackHandler handler = null)
     {
         var protocol = PROTOCOL.CG_GET_ITEM_IN_MAIL_REQ;
-        c7bb742fc0694be1fbc2119669e23e84c[protocol] = handler;
+        _protocolHandlers[protocol] = handler;
 
         var sendPacket = new ZPacket();
         sendPacket.StartPacket((int)protocol);
@@ -489,7 +489,7 @@ public partial class Network : ZTCPPacket
     CallbackHandler handler = null)
     {
         var protocol = PROTOCOL.CG_ITEM_ANALYZE_REQ;
-        c7bb742fc0694be1fbc2119669e23e84c[protocol] = handler;
+        _protocolHandlers[protocol] = handler;
 
         var sendPacket = new ZPacket();
         sendPacket.StartPacket((int)protocol);

@@ -29,7 +29,7 @@ public partial class Network : ZTCPPacket
 	{		
 		// Runs only when the send succeeds, and sets the flag tested in SendLogin, so further
 		// SendLogin calls skip sending unless the flag is cleared elsewhere.
-		ccd83db76c93efb831f57b1ed329c568e = PRODUCTION_MODE == false;
+		_isLoginSent = PRODUCTION_MODE == false;
 		ResetDataForCharacter();
 	}
 	
@@ -47,9 +47,9 @@ public partial class Network : ZTCPPacket
 		sessionKey = ZPacket.sessionKey;
 		
 		// 앱연결끊어짐경우 보완
-		if (ccd83db76c93efb831f57b1ed329c568e == false)
+		if (_isLoginSent == false)
 		{		
-			c7bb742fc0694be1fbc2119669e23e84c[PROTOCOL.LOGIN_S] = handler;
+			_protocolHandlers[PROTOCOL.LOGIN_S] = handler;
 			
 			ZPacket packet = new ZPacket();
 			packet.StartPacket((int)PROTOCOL.LOGIN_S);
@@ -75,17 +75,17 @@ public partial class Network : ZTCPPacket
 				
 			// Clears any held login packet before the new one is sent, so only the latest login
 			// can be resent.
-			if(ccaafb585d2d6010dd221bf65de423ee8 != null)	{	ccaafb585d2d6010dd221bf65de423ee8.ResetStageFinishPacket();	}
+			if(_loginRetry != null)	{	_loginRetry.ResetStageFinishPacket();	}
 			if (SendPacket(packet))
 			{
 				TryLogin(packet);
 			}
-			if(ccaafb585d2d6010dd221bf65de423ee8 == null)
-				ccaafb585d2d6010dd221bf65de423ee8 = new _RetryForStageFinish(gameObject, "NetworkRetryToSendLoginPacket");
+			if(_loginRetry == null)
+				_loginRetry = new _RetryForStageFinish(gameObject, "NetworkRetryToSendLoginPacket");
 			
 			// The holder is created on first login and reused afterwards; it keeps this login
 			// packet for resending whether or not the send succeeded.
-			ccaafb585d2d6010dd221bf65de423ee8.SetPacket(packet);
+			_loginRetry.SetPacket(packet);
 		}
 		// 앱연결은 되어 있지만 알림 프로세스가 작동하지 않은 경우
 		else
@@ -95,9 +95,9 @@ public partial class Network : ZTCPPacket
 	}
 	void NetworkRetryToSendLoginPacket(bool result)
 	{
-		if(ccaafb585d2d6010dd221bf65de423ee8 != null)
+		if(_loginRetry != null)
 		{ 
-			ccaafb585d2d6010dd221bf65de423ee8.NetworkRetryToSendStageFinishPacket(result);
+			_loginRetry.NetworkRetryToSendStageFinishPacket(result);
 		}
 	}
 	
@@ -107,7 +107,7 @@ public partial class Network : ZTCPPacket
 	public void SendStageStart(short mapID, int startType, int stageType, CallbackHandler handler, int ticketBooster = 0)
 	{
 		PROTOCOL protocol = PROTOCOL.MSG_STAGE_START_S;
-		this.c7bb742fc0694be1fbc2119669e23e84c[protocol] = handler;
+		this._protocolHandlers[protocol] = handler;
 
 		ZPacket packet = new ZPacket ();
 
@@ -116,7 +116,7 @@ public partial class Network : ZTCPPacket
 		packet.AddByte((byte)startType); 						// 시작 타입
 		packet.AddByte((byte)stageType);						// 스테이지 타입
 		
-		cd88878e035db957b7f4b8184898a3a0f.Clear();
+		_lastUsingPartners.Clear();
 		
 		if (_myPlayer.partners != null) 
 		{
@@ -132,7 +132,7 @@ public partial class Network : ZTCPPacket
 
 						// Keeps the partners that were sent, with status 1, so the analytics loop
 						// below reports only the party that went into this stage.
-						cd88878e035db957b7f4b8184898a3a0f.Add(playersetting);
+						_lastUsingPartners.Add(playersetting);
 					}
 				}
 			}
@@ -189,16 +189,16 @@ public partial class Network : ZTCPPacket
 		
 		// Clears the previously held stage start packet before sending, so a resend after
 		// reconnecting cannot repeat an older stage start.
-		if (c16c9cf3ec0397c7d114ae7fc4ba3efc6 != null) { c16c9cf3ec0397c7d114ae7fc4ba3efc6.ResetStageFinishPacket(); }
+		if (_stageStartRetry != null) { _stageStartRetry.ResetStageFinishPacket(); }
 				
 		// The packet is handed to the retry holder even if this send fails, so a dropped
 		// connection can resend the exact same bytes.
 		bool boolSend = SendPacket(packet, true, mustRetryToSendPacket);
 		
-		if (c16c9cf3ec0397c7d114ae7fc4ba3efc6 == null)
-			c16c9cf3ec0397c7d114ae7fc4ba3efc6 = new _RetryForStageFinish(gameObject, "NetworkRetryToSendStageStartPacket");
+		if (_stageStartRetry == null)
+			_stageStartRetry = new _RetryForStageFinish(gameObject, "NetworkRetryToSendStageStartPacket");
 		
-		c16c9cf3ec0397c7d114ae7fc4ba3efc6.SetPacket(packet);
+		_stageStartRetry.SetPacket(packet);
 		
 		lastBattleStage = (int)mapID;
 		
@@ -212,7 +212,7 @@ public partial class Network : ZTCPPacket
 		GameDB.PC_Status pc_Stat;
 		// Reports one stage start per sent partner whose class is found; partners with no status
 		// entry are skipped without a report.
-		foreach(Player prevPlayer in cd88878e035db957b7f4b8184898a3a0f)
+		foreach(Player prevPlayer in _lastUsingPartners)
 		{
 			if(GameDB.Instance.GetData(prevPlayer.byClass, out pc_Stat))
 			{
@@ -226,49 +226,49 @@ public partial class Network : ZTCPPacket
 	
 	void NetworkRetryToSendStageStartPacket(bool result)
 	{
-		if(c16c9cf3ec0397c7d114ae7fc4ba3efc6 != null)
+		if(_stageStartRetry != null)
 		{ 
-			c16c9cf3ec0397c7d114ae7fc4ba3efc6.NetworkRetryToSendStageFinishPacket(result);
+			_stageStartRetry.NetworkRetryToSendStageFinishPacket(result);
 		}
 	}
 	
 	void NetworkRetryToSendDungeonStartPacket(bool result)
 	{
-		if(ca393298b91ace756d3c9963a4dc8dec2 != null)
+		if(_dungeonStartRetry != null)
 		{ 
-			ca393298b91ace756d3c9963a4dc8dec2.NetworkRetryToSendStageFinishPacket(result);
+			_dungeonStartRetry.NetworkRetryToSendStageFinishPacket(result);
 		}
 	}
 	
 	void NetworkRetryToSendDungeonCheckPacket(bool result)
 	{
-		if(cb31fdf86e95b514824dc116326196adc != null)
+		if(_dungeonCheckRetry != null)
 		{ 
-			cb31fdf86e95b514824dc116326196adc.NetworkRetryToSendStageFinishPacket(result);
+			_dungeonCheckRetry.NetworkRetryToSendStageFinishPacket(result);
 		}
 	}
 	
 	void NetworkRetryToSendDungeonFinishPacket(bool result)
 	{
-		if(c539bb6f2029885d7904e6781b4a905b4 != null)
+		if(_dungeonFinishRetry != null)
 		{ 
-			c539bb6f2029885d7904e6781b4a905b4.NetworkRetryToSendStageFinishPacket(result);
+			_dungeonFinishRetry.NetworkRetryToSendStageFinishPacket(result);
 		}
 	}
 	
 	void NetworkRetryToSendArenaStartPacket(bool result)
 	{
-		if(c2aa4c449267bc7e37b4cb487a8e07239 != null)
+		if(_arenaStartRetry != null)
 		{ 
-			c2aa4c449267bc7e37b4cb487a8e07239.NetworkRetryToSendStageFinishPacket(result);
+			_arenaStartRetry.NetworkRetryToSendStageFinishPacket(result);
 		}
 	}
 	
 	void NetworkRetryToSendArenaFinishPacket(bool result)
 	{
-		if(cf51305de1c8dce71e491aa7d5b087200 != null)
+		if(_arenaFinishRetry != null)
 		{ 
-			cf51305de1c8dce71e491aa7d5b087200.NetworkRetryToSendStageFinishPacket(result);
+			_arenaFinishRetry.NetworkRetryToSendStageFinishPacket(result);
 		}
 	}
 
@@ -290,9 +290,9 @@ public partial class Network : ZTCPPacket
 	
 	void NetworkRetryToSendStageFinishPacket(bool result)
 	{
-		if(cf8347f2011354038984539bb108b1d6b != null)
+		if(_stageFinishRetry != null)
 		{ 
-			cf8347f2011354038984539bb108b1d6b.NetworkRetryToSendStageFinishPacket(result);
+			_stageFinishRetry.NetworkRetryToSendStageFinishPacket(result);
 		}
 	}
 	
@@ -303,35 +303,35 @@ public partial class Network : ZTCPPacket
 		AbstractSingleton<Logger>.Instance.DE_LOG("Reset Packet " + p);
 		if(p == PROTOCOL.MSG_STAGE_FINISH_S)
 		{
-			if(cf8347f2011354038984539bb108b1d6b != null) { cf8347f2011354038984539bb108b1d6b.ResetStageFinishPacket(); }
+			if(_stageFinishRetry != null) { _stageFinishRetry.ResetStageFinishPacket(); }
 		}
 		else if(p == PROTOCOL.LOGIN_S)
 		{
-			if(ccaafb585d2d6010dd221bf65de423ee8 != null) { ccaafb585d2d6010dd221bf65de423ee8.ResetStageFinishPacket(); }
+			if(_loginRetry != null) { _loginRetry.ResetStageFinishPacket(); }
 		}
 		else if(p == PROTOCOL.MSG_STAGE_START_S)
 		{
-			if(c16c9cf3ec0397c7d114ae7fc4ba3efc6 != null) { c16c9cf3ec0397c7d114ae7fc4ba3efc6.ResetStageFinishPacket(); }
+			if(_stageStartRetry != null) { _stageStartRetry.ResetStageFinishPacket(); }
 		}
 		else if(p == PROTOCOL.MSG_DUNGEON_START_S)
 		{
-			if(ca393298b91ace756d3c9963a4dc8dec2 != null) { ca393298b91ace756d3c9963a4dc8dec2.ResetStageFinishPacket(); }
+			if(_dungeonStartRetry != null) { _dungeonStartRetry.ResetStageFinishPacket(); }
 		}
 		else if(p == PROTOCOL.MSG_DUNGEON_FINISH_S)
 		{
-			if(c539bb6f2029885d7904e6781b4a905b4 != null) { c539bb6f2029885d7904e6781b4a905b4.ResetStageFinishPacket(); }
+			if(_dungeonFinishRetry != null) { _dungeonFinishRetry.ResetStageFinishPacket(); }
 		}
 		else if(p == PROTOCOL.MSG_DUNGEON_CHECK_S)
 		{
-			if(cb31fdf86e95b514824dc116326196adc != null) { cb31fdf86e95b514824dc116326196adc.ResetStageFinishPacket(); }
+			if(_dungeonCheckRetry != null) { _dungeonCheckRetry.ResetStageFinishPacket(); }
 		}
 		else if(p == PROTOCOL.MSG_ARENA_START_S)
 		{
-			if(c2aa4c449267bc7e37b4cb487a8e07239 != null) { c2aa4c449267bc7e37b4cb487a8e07239.ResetStageFinishPacket(); }
+			if(_arenaStartRetry != null) { _arenaStartRetry.ResetStageFinishPacket(); }
 		}
 		else if(p == PROTOCOL.MSG_ARENA_FINISH_S)
 		{
-			if(cf51305de1c8dce71e491aa7d5b087200 != null) { cf51305de1c8dce71e491aa7d5b087200.ResetStageFinishPacket(); }
+			if(_arenaFinishRetry != null) { _arenaFinishRetry.ResetStageFinishPacket(); }
 		}
 	}
 	
@@ -339,7 +339,7 @@ public partial class Network : ZTCPPacket
 	{
 		ResetUpgradeFusion();
 		ResetWaitForDungeonUnlimitedRanking();
-		cfa72cea45be1e76d3945d6037b5ad847 = false;
+		_isDungeonUnlimitedReadyLocked = false;
 		ResetAllStageInfo();
 		AbstractSingleton<Logger>.Instance.DE_LOG("Bye!!!!");
 	}

@@ -9,17 +9,17 @@ public partial class Network : ZTCPPacket
 	/// </summary>
 	public void SendStageFinish(int success = 0, int score = 0, int cleartime = 0, int gold_extra = 0, List<CommonItem> addedItems = null, int PEB = 0, int[] partner_ids = null, bool subMissionSuccess = false, int doctor_id = -1, CallbackHandler handler = null)
 	{
-		if (this.c84bca51f16c5375bd85513ee607163c1 == null)
+		if (this._stageAuthKey == null)
 		{
 		}
 		else
 		{
 			PROTOCOL key = PROTOCOL.STAGE_FINISH2;
-			this.c7bb742fc0694be1fbc2119669e23e84c[key] = handler;
+			this._protocolHandlers[key] = handler;
 			ZPacket zPacket = new ZPacket();
 			zPacket.StartPacket((int)key);
 			zPacket.AddByte((byte)success);
-			zPacket.AddString(this.c84bca51f16c5375bd85513ee607163c1);
+			zPacket.AddString(this._stageAuthKey);
 			zPacket.AddInt(score);
 			zPacket.AddInt(gold_extra);
 			int num = 0;
@@ -112,18 +112,18 @@ public partial class Network : ZTCPPacket
 			zPacket.EndPacket(true);
 			// The previous stage-finish packet is reset before this one is sent, and the new
 			// packet is stored after sending so a timeout can report this send.
-			if (this.cf8347f2011354038984539bb108b1d6b != null)
+			if (this._stageFinishRetry != null)
 			{
-				this.cf8347f2011354038984539bb108b1d6b.ResetStageFinishPacket();
+				this._stageFinishRetry.ResetStageFinishPacket();
 			}
 			bool success2 = this.SendPacket(zPacket, true, true);
-			if (this.cf8347f2011354038984539bb108b1d6b == null)
+			if (this._stageFinishRetry == null)
 			{
 				// Created once and reused; the answer to its retry popup is delivered as the
 				// "NetworkRetryToSendStageFinishPacket" message on this game object.
-				this.cf8347f2011354038984539bb108b1d6b = new _RetryForStageFinish(base.gameObject, "NetworkRetryToSendStageFinishPacket");
+				this._stageFinishRetry = new _RetryForStageFinish(base.gameObject, "NetworkRetryToSendStageFinishPacket");
 			}
-			this.cf8347f2011354038984539bb108b1d6b.SetPacket(zPacket);
+			this._stageFinishRetry.SetPacket(zPacket);
 			// Runs after the packet is built and stored, because it nulls the stage key that was
 			// packed above; a second call then sends nothing until the key is set again.
 			this.ResetStageData();
@@ -142,12 +142,12 @@ public partial class Network : ZTCPPacket
 	}
 	private void ResetStageData()
 	{
-		this.c8b57f852f6b563e76708689fc7ec8ff7 = null;
-		this.c17122c4e6f05f0a56fbe5b8c0e90e525 = 0L;
-		this.c443069ae80de9fbc4453ab5915858fc2 = null;
-		this.cc44c313257646c79bde3e6ffda4395a2.Clear();
-		this.c84bca51f16c5375bd85513ee607163c1 = null;
-		this.c0a8c5e7feadfcf94fefc7cc278ca0691 = null;
+		this._arenaAuthKey = null;
+		this._arenaTargetUuid = 0L;
+		this._dungeonAuthKey = null;
+		this._usingBuffItems.Clear();
+		this._stageAuthKey = null;
+		this._stageStartResult = null;
 		this._networkObjects.Clear();
 		this.c2914d5057076aa29b3e0332957e0875b.Clear();
 		this._foundNetObjs.Clear();

@@ -17,7 +17,7 @@ public partial class Network : ZTCPPacket {
 
         NetworkObject returnValue = null;
 
-        c5a5bceef169380c2491104e6a9a2e465.Clear ();
+        _closestTargetDistances.Clear ();
         
         int lastTargetPriority = 99;
         NetworkObject lastTargetObject = null;
@@ -42,18 +42,18 @@ public partial class Network : ZTCPPacket {
             }
 
             if (available) {
-                c5a5bceef169380c2491104e6a9a2e465.Add (new _TempTargetDistanceData (target, distance, targetPriority));
+                _closestTargetDistances.Add (new _TempTargetDistanceData (target, distance, targetPriority));
             }
         }
 
-        if(c5a5bceef169380c2491104e6a9a2e465.Count > 0) {
+        if(_closestTargetDistances.Count > 0) {
             int resultPriority = 99;
-            c5a5bceef169380c2491104e6a9a2e465.Sort (_TempTargetDistanceData.Compare);
+            _closestTargetDistances.Sort (_TempTargetDistanceData.Compare);
 
             MovableObject userMovableObject = user.GetComponent<MovableObject>();
 
             if(userMovableObject) {
-                foreach(var data in c5a5bceef169380c2491104e6a9a2e465) {
+                foreach(var data in _closestTargetDistances) {
                     bool reachable = false;
 
                     if(data.target.classType == ComponentType.Player) {
@@ -73,8 +73,8 @@ public partial class Network : ZTCPPacket {
                     
                 }
             } else {
-                returnValue = c5a5bceef169380c2491104e6a9a2e465[0].target;
-                resultPriority = c5a5bceef169380c2491104e6a9a2e465[0].priority;
+                returnValue = _closestTargetDistances[0].target;
+                resultPriority = _closestTargetDistances[0].priority;
             }
           
             // 최종 타겟은 우선순위 1순위 타겟이 우선권을 가진다.
@@ -91,12 +91,12 @@ public partial class Network : ZTCPPacket {
     /// </summary>
     public List<AbstractLogic> GetTargetsForSkill(NetworkObject user, Skills skillData, AbstractLogic currentTarget = null)
     {
-        ce3ac698c576d85c6ccaa63f544f18aa4.Clear ();
+        _skillTargets.Clear ();
 
         switch(skillData.TargetEffect) {
         // 자기 자신
         case SkillTargetType.SELF:
-            ce3ac698c576d85c6ccaa63f544f18aa4.Add (user.GetLogic());
+            _skillTargets.Add (user.GetLogic());
             break;
         // 최우선 공격
         case SkillTargetType.ENEMY_SINGLE:
@@ -104,7 +104,7 @@ public partial class Network : ZTCPPacket {
         case SkillTargetType.ENEMY_AUTO_SINGLE:
             NetworkObject closestOne = GetClosestTarget(user, skillData.AR, skillData.TargetEffect, currentTarget);
             if (closestOne != null) {
-                ce3ac698c576d85c6ccaa63f544f18aa4.Add(closestOne.GetLogic());
+                _skillTargets.Add(closestOne.GetLogic());
             }
             break;
             
@@ -114,7 +114,7 @@ public partial class Network : ZTCPPacket {
         case SkillTargetType.ENEMY_AUTO_MULTI:
         case SkillTargetType.ENEMY_NA_MULTI:
 
-            c11a8d99a8e4d9998feacf1d30589ad4c.Clear ();
+            _skillTargetDistances.Clear ();
 
             foreach (KeyValuePair<NUID, NetworkObject> pair in this._networkObjects)
             {
@@ -130,21 +130,21 @@ public partial class Network : ZTCPPacket {
 
 
                 if (available) {
-                    c11a8d99a8e4d9998feacf1d30589ad4c.Add(new _TempTargetDistanceData(target, distance, targetPriority));
-                    ce3ac698c576d85c6ccaa63f544f18aa4.Add(target.GetLogic());
+                    _skillTargetDistances.Add(new _TempTargetDistanceData(target, distance, targetPriority));
+                    _skillTargets.Add(target.GetLogic());
                 }
             }
 
-            if (ce3ac698c576d85c6ccaa63f544f18aa4.Count > skillData.TargetEffectMax) {
-                AbstractSingleton<Logger>.Instance.DE_LOG("Target Cached Count = " + ce3ac698c576d85c6ccaa63f544f18aa4.Count + ", Max Target count = " + skillData.TargetEffectMax);
+            if (_skillTargets.Count > skillData.TargetEffectMax) {
+                AbstractSingleton<Logger>.Instance.DE_LOG("Target Cached Count = " + _skillTargets.Count + ", Max Target count = " + skillData.TargetEffectMax);
 
-                c11a8d99a8e4d9998feacf1d30589ad4c.Sort(_TempTargetDistanceData.Compare);
-                ce3ac698c576d85c6ccaa63f544f18aa4.Clear();
+                _skillTargetDistances.Sort(_TempTargetDistanceData.Compare);
+                _skillTargets.Clear();
 
-                foreach(var data in c11a8d99a8e4d9998feacf1d30589ad4c) {
-                    ce3ac698c576d85c6ccaa63f544f18aa4.Add(data.target.GetLogic());
+                foreach(var data in _skillTargetDistances) {
+                    _skillTargets.Add(data.target.GetLogic());
 
-                    if (ce3ac698c576d85c6ccaa63f544f18aa4.Count >= skillData.TargetEffectMax) {
+                    if (_skillTargets.Count >= skillData.TargetEffectMax) {
                         break;
                     }
                 }
@@ -156,8 +156,8 @@ public partial class Network : ZTCPPacket {
         case SkillTargetType.ENEMY_AUTO_AREA:
             NetworkObject mainOne = GetClosestTarget(user, skillData.AR, skillData.TargetEffect, currentTarget);
             if (mainOne != null) {    
-                ce3ac698c576d85c6ccaa63f544f18aa4.Add(mainOne.GetLogic());
-                c11a8d99a8e4d9998feacf1d30589ad4c.Clear();
+                _skillTargets.Add(mainOne.GetLogic());
+                _skillTargetDistances.Clear();
 
                 foreach (KeyValuePair<NUID, NetworkObject> pair in this._networkObjects)
                 {
@@ -173,25 +173,25 @@ public partial class Network : ZTCPPacket {
                     bool available = CanAttackable((target.GetTransform().position - mainOne.GetTransform().position), skillData.AR2, out distance);
 
                     if (available) {
-                        c11a8d99a8e4d9998feacf1d30589ad4c.Add(new _TempTargetDistanceData(target, distance, targetPriority));
+                        _skillTargetDistances.Add(new _TempTargetDistanceData(target, distance, targetPriority));
 
-                        ce3ac698c576d85c6ccaa63f544f18aa4.Add(target.GetLogic());
+                        _skillTargets.Add(target.GetLogic());
                     }
                 }
 
-                if (ce3ac698c576d85c6ccaa63f544f18aa4.Count > skillData.TargetEffectMax) {
-                    AbstractSingleton<Logger>.Instance.DE_LOG("Target Cached Count = " + ce3ac698c576d85c6ccaa63f544f18aa4.Count + ", Max Target count = " + skillData.TargetEffectMax);
+                if (_skillTargets.Count > skillData.TargetEffectMax) {
+                    AbstractSingleton<Logger>.Instance.DE_LOG("Target Cached Count = " + _skillTargets.Count + ", Max Target count = " + skillData.TargetEffectMax);
 
-                    c11a8d99a8e4d9998feacf1d30589ad4c.Sort(_TempTargetDistanceData.Compare);
-                    ce3ac698c576d85c6ccaa63f544f18aa4.Clear();
-                    ce3ac698c576d85c6ccaa63f544f18aa4.Add(mainOne.GetLogic());
+                    _skillTargetDistances.Sort(_TempTargetDistanceData.Compare);
+                    _skillTargets.Clear();
+                    _skillTargets.Add(mainOne.GetLogic());
 
-                    foreach(var data in c11a8d99a8e4d9998feacf1d30589ad4c) {
-                        if (ce3ac698c576d85c6ccaa63f544f18aa4.Count >= skillData.TargetEffectMax) {
+                    foreach(var data in _skillTargetDistances) {
+                        if (_skillTargets.Count >= skillData.TargetEffectMax) {
                             break;
                         }
                         
-                        ce3ac698c576d85c6ccaa63f544f18aa4.Add(data.target.GetLogic());
+                        _skillTargets.Add(data.target.GetLogic());
                     }
                 }
             }
@@ -201,8 +201,8 @@ public partial class Network : ZTCPPacket {
             break;
         }    
 
-        if (ce3ac698c576d85c6ccaa63f544f18aa4.Count > 0)
-            return ce3ac698c576d85c6ccaa63f544f18aa4;
+        if (_skillTargets.Count > 0)
+            return _skillTargets;
 
         AbstractSingleton<Logger>.Instance.DE_LOG("Not-Found TargetEffect = " + skillData.TargetEffect);
         
@@ -226,16 +226,16 @@ public partial class Network : ZTCPPacket {
     public void StageStart(bool host, int mapID, string authKey, int subMission, StageObject.JailInfo[] jailInfos, CommonItem[] dropList, int maxGold, int maxPEB, long[] joinPartnerIDs, List<int> usingBuffItems)
     {
         this.isHost = host;
-        this.c84bca51f16c5375bd85513ee607163c1 = authKey;
+        this._stageAuthKey = authKey;
         
         if (host) {
             if(AbstractSingleton<MainManager>.Instance.gameMode == GameMode.Login)
                 AbstractSingleton<MainManager>.Instance.gameMode = GameMode.Lobby;
         }
 
-        this.c0a8c5e7feadfcf94fefc7cc278ca0691 = new StageObject.StageStartResult(mapID, subMission, jailInfos, dropList, maxGold, maxPEB, 0, joinPartnerIDs, usingBuffItems);
+        this._stageStartResult = new StageObject.StageStartResult(mapID, subMission, jailInfos, dropList, maxGold, maxPEB, 0, joinPartnerIDs, usingBuffItems);
 
-        CallbackServerResponse(PROTOCOL.GAME_START, this.c0a8c5e7feadfcf94fefc7cc278ca0691);
+        CallbackServerResponse(PROTOCOL.GAME_START, this._stageStartResult);
     }
 
     private int tempScore {
@@ -249,28 +249,28 @@ public partial class Network : ZTCPPacket {
 
     private int tempPEB {
         get {
-            return this.c0e2e391aed7289054b50fad49fc70de8.GetValue();
+            return this._protectedPEB.GetValue();
         }
         set {
-            this.c0e2e391aed7289054b50fad49fc70de8.SetValue(value);
+            this._protectedPEB.SetValue(value);
         }
     }
     
     private int tempGold {
         get {
-            return this.c184eb540b0589d94c3176fcc199c2f98.GetValue();
+            return this._protectedGold.GetValue();
         }
         set {
-            this.c184eb540b0589d94c3176fcc199c2f98.SetValue(value);
+            this._protectedGold.SetValue(value);
         }
     }
     
     private int tempHP {
         get {
-            return this.ca0b5833978cdd8522a27a789b35b2ab1.GetValue();
+            return this._protectedHP.GetValue();
         }
         set {
-            this.ca0b5833978cdd8522a27a789b35b2ab1.SetValue(value);
+            this._protectedHP.SetValue(value);
         }
     }
 
@@ -281,7 +281,7 @@ public partial class Network : ZTCPPacket {
         this.tempGold = gold;
         this.tempHP = HP;
 
-        this.cbfe92955ce10674c329397192ac7df65 = auto;
+        this._dungeonAuto = auto;
     }
 
     private void ResetDungeonTempData() {
@@ -290,7 +290,7 @@ public partial class Network : ZTCPPacket {
         this.tempGold = 0;
         this.tempHP = 0;
 
-        this.cbfe92955ce10674c329397192ac7df65 = false;
+        this._dungeonAuto = false;
     }
 
     public int GetDungeonScore() {
@@ -310,31 +310,31 @@ public partial class Network : ZTCPPacket {
     }
 
     public bool GetDungeonAuto() {
-        return this.cbfe92955ce10674c329397192ac7df65;
+        return this._dungeonAuto;
     }
 
     public void SetTestFinalParameter(int finalATK, int finalDEF, int finalHP, int finalLV) {
-        this.c9e0841e4ca4eda7846aac10d2259734a = finalATK;
-        this.cf84c9ae65516b5ca32006ef6b26dfdc8 = finalDEF;
-        this.c3235bff7a76b08a4391882eccc86fd40 = finalHP;
-        this.cac43128b9bb22d28cb5d4aa803fe80ea = finalLV;
+        this._finalATK = finalATK;
+        this._finalDEF = finalDEF;
+        this._finalHP = finalHP;
+        this._finalLV = finalLV;
     }
 
 
     public int GetFinalATK() {
-        return this.c9e0841e4ca4eda7846aac10d2259734a;
+        return this._finalATK;
     }
     
     public int GetFinalDEF() {
-        return this.cf84c9ae65516b5ca32006ef6b26dfdc8;
+        return this._finalDEF;
     }
     
     public int GetFinalHP() {
-        return this.c3235bff7a76b08a4391882eccc86fd40;
+        return this._finalHP;
     }
     
     public int GetFinalLV() {
-        return this.cac43128b9bb22d28cb5d4aa803fe80ea;
+        return this._finalLV;
     }
 
     /// <summary>
@@ -342,17 +342,17 @@ public partial class Network : ZTCPPacket {
     /// </summary>
     public void DungeonStart(int stageID, string authKey, List<int> usingBuffItems)
     {
-        this.c443069ae80de9fbc4453ab5915858fc2 = authKey;
-        this.cc44c313257646c79bde3e6ffda4395a2 = usingBuffItems;
+        this._dungeonAuthKey = authKey;
+        this._usingBuffItems = usingBuffItems;
 
         this.isHost = true;
         this._networkObjects.Clear();
         this._foundNetObjs.Clear();
         
         this.ResetDungeonTempData();
-        this.c0a8c5e7feadfcf94fefc7cc278ca0691 = new StageObject.StageStartResult(stageID, 0, null, null, 0, 0, 0, null, usingBuffItems);
+        this._stageStartResult = new StageObject.StageStartResult(stageID, 0, null, null, 0, 0, 0, null, usingBuffItems);
         
-        CallbackServerResponse(PROTOCOL.CS_DUNGEONUNLIMITED_START, this.c0a8c5e7feadfcf94fefc7cc278ca0691);
+        CallbackServerResponse(PROTOCOL.CS_DUNGEONUNLIMITED_START, this._stageStartResult);
     }
 
     public void DungeonNext(int stageID) {
@@ -361,39 +361,39 @@ public partial class Network : ZTCPPacket {
         
         this.isHost = false;
         
-        this.c0a8c5e7feadfcf94fefc7cc278ca0691 = new StageObject.StageStartResult(stageID, 1, null, null, 0, 0, 0, null, this.cc44c313257646c79bde3e6ffda4395a2);
+        this._stageStartResult = new StageObject.StageStartResult(stageID, 1, null, null, 0, 0, 0, null, this._usingBuffItems);
         
-        CallbackServerResponse(PROTOCOL.CS_DUNGEONUNLIMITED_CHECK, this.c0a8c5e7feadfcf94fefc7cc278ca0691);
+        CallbackServerResponse(PROTOCOL.CS_DUNGEONUNLIMITED_CHECK, this._stageStartResult);
     }
 
     public StageObject.StageStartResult GetStageStartResult() {
-        var result = this.c0a8c5e7feadfcf94fefc7cc278ca0691;
-        this.c0a8c5e7feadfcf94fefc7cc278ca0691 = null;
+        var result = this._stageStartResult;
+        this._stageStartResult = null;
         
         return result;
     }
 
     public List<Player> GetLastUsingPartners() {
-        return this.cd88878e035db957b7f4b8184898a3a0f;
+        return this._lastUsingPartners;
     }
 
     public void SetArenaOpponent(List<Player> opponents, long time) {
-        c5d30a6b1d68cdf43572c0eb00aae4883 = opponents;
-        c1088ef0234016c1d76b644d8a1164b07 = time;
+        _arenaOpponents = opponents;
+        _arenaOpponentsNextTime = time;
     }
 
     public List<Player> GetArenaOpponent() {
-        return this.c5d30a6b1d68cdf43572c0eb00aae4883;
+        return this._arenaOpponents;
     }
 
     public long GetArenaOpponentsNextTime() {
-        return this.c1088ef0234016c1d76b644d8a1164b07;
+        return this._arenaOpponentsNextTime;
     }
 
     public int FindArenaOpponent(long uuid) {
-        if(this.c5d30a6b1d68cdf43572c0eb00aae4883 != null) {
-            for(int i = 0; i<this.c5d30a6b1d68cdf43572c0eb00aae4883.Count; ++i) {
-                if(this.c5d30a6b1d68cdf43572c0eb00aae4883[i].uuiddb == uuid) {
+        if(this._arenaOpponents != null) {
+            for(int i = 0; i<this._arenaOpponents.Count; ++i) {
+                if(this._arenaOpponents[i].uuiddb == uuid) {
                     return i;
                 }
             }
@@ -403,10 +403,10 @@ public partial class Network : ZTCPPacket {
     }
 
     public Player FindArenaOpponentPlayer(long uuid) {
-        if(this.c5d30a6b1d68cdf43572c0eb00aae4883 != null) {
-            for(int i = 0; i<this.c5d30a6b1d68cdf43572c0eb00aae4883.Count; ++i) {
-                if(this.c5d30a6b1d68cdf43572c0eb00aae4883[i].uuiddb == uuid) {
-                    return this.c5d30a6b1d68cdf43572c0eb00aae4883[i];
+        if(this._arenaOpponents != null) {
+            for(int i = 0; i<this._arenaOpponents.Count; ++i) {
+                if(this._arenaOpponents[i].uuiddb == uuid) {
+                    return this._arenaOpponents[i];
                 }
             }
         }
@@ -419,15 +419,15 @@ public partial class Network : ZTCPPacket {
     /// </summary>
     public void ArenaStart(long targetuuid, string authKey, List<int> usingBuffItems)
     {
-        this.c8b57f852f6b563e76708689fc7ec8ff7 = authKey;
-        this.c17122c4e6f05f0a56fbe5b8c0e90e525 = targetuuid;
+        this._arenaAuthKey = authKey;
+        this._arenaTargetUuid = targetuuid;
 
         this.isHost = false;
         this._networkObjects.Clear();
         this._foundNetObjs.Clear();
         
-        this.c0a8c5e7feadfcf94fefc7cc278ca0691 = new StageObject.StageStartResult(9001, 0, null, null, 0, 0, targetuuid, null, usingBuffItems);
+        this._stageStartResult = new StageObject.StageStartResult(9001, 0, null, null, 0, 0, targetuuid, null, usingBuffItems);
         
-        CallbackServerResponse(PROTOCOL.ARENA_START, this.c0a8c5e7feadfcf94fefc7cc278ca0691);
+        CallbackServerResponse(PROTOCOL.ARENA_START, this._stageStartResult);
     }
 }

@@ -89,9 +89,9 @@ public partial class Network : ZTCPPacket
     // ステージ情報を更新して通知
     private void CallbackForStageList()
     {
-        if (ca00c113957cb67b5f983f9ef09a2091b != null)
+        if (_stageListCallback != null)
         {
-            ca00c113957cb67b5f983f9ef09a2091b.Callback(_userStageDataMap);
+            _stageListCallback.Callback(_userStageDataMap);
         }
     }
 
@@ -104,13 +104,13 @@ public partial class Network : ZTCPPacket
 
 		// While a load is running, a changed area goes to the deferred set; writing to the request
 		// set now would let the reply handler remove it before it was refetched.
-		if( c3d5292eb076b9f90c710f9c2efbb2bb3 > 0 )
+		if( _pendingStageListCount > 0 )
 		{
-			c55ea5795ebad7f746327fcdf78ad5f4c[tData.AreaNumber] = true;
+			_deferredStageListAreas[tData.AreaNumber] = true;
 			Logger.Instance.DE_LOG( "StageListChanged Begin:" + tData.AreaNumber );
 		}
 		else{
-			ca257c18d31db6def26a3384ad7613350[tData.AreaNumber] = true;
+			_stageListRequestAreas[tData.AreaNumber] = true;
 			Logger.Instance.DE_LOG( "StageListChanged Request:" + tData.AreaNumber );
 		}
 	}
@@ -121,11 +121,11 @@ public partial class Network : ZTCPPacket
 		// A null callback keeps the previously stored listener, so a repeat call can start a load
 		// without replacing who gets notified.
 		if( callback != null )
-			ca00c113957cb67b5f983f9ef09a2091b = callback;
+			_stageListCallback = callback;
 
         // A nonzero pending count means a round is already in flight; a second round would double
         // the count and mix its replies with the first.
-        if (c3d5292eb076b9f90c710f9c2efbb2bb3 > 0) {
+        if (_pendingStageListCount > 0) {
             Logger.Instance.DE_LOG("[LoadStageList] Only One!!");
             return;
         }
@@ -134,7 +134,7 @@ public partial class Network : ZTCPPacket
 
 		// With nothing to refresh, the listener is notified through Invoke with zero delay, so it
 		// runs on a later frame and never re-enters the caller.
-		if( ca257c18d31db6def26a3384ad7613350.Count == 0 )
+		if( _stageListRequestAreas.Count == 0 )
 		{
 			Logger.Instance.DE_LOG( "LoadStageList invoke" );
 			Invoke( "CallbackForStageList", (float)0 );
@@ -143,11 +143,11 @@ public partial class Network : ZTCPPacket
 
 		// The pending count is set before any request is sent, so a reply handled early cannot
 		// push it to zero or below while sends are still going out.
-		c3d5292eb076b9f90c710f9c2efbb2bb3 = ca257c18d31db6def26a3384ad7613350.Count;
+		_pendingStageListCount = _stageListRequestAreas.Count;
 
 		// The loop runs over a copy because the reply handler removes keys from the request set,
 		// and changing a dictionary during foreach throws.
-		Dictionary<int,bool> copy = new Dictionary<int, bool>(ca257c18d31db6def26a3384ad7613350);
+		Dictionary<int,bool> copy = new Dictionary<int, bool>(_stageListRequestAreas);
 		foreach( KeyValuePair<int,bool> pair in copy ){
 			SendStageInfoList( pair.Key, tCallback );
 			Logger.Instance.DE_LOG( "LoadStageList : " + pair.Key );
@@ -161,7 +161,7 @@ public partial class Network : ZTCPPacket
 		// Each reply lowers the pending count by one; the listener fires only when it reaches
 		// zero, so every request sent must produce exactly one reply here or the callback never
 		// runs.
-		c3d5292eb076b9f90c710f9c2efbb2bb3 -= 1;
+		_pendingStageListCount -= 1;
         LobbyAreaStageListCommand.LobbyAreaStageListResult tResult = (LobbyAreaStageListCommand.LobbyAreaStageListResult)value;
 
 		foreach (LobbyAreaStageListCommand.StageScoreData tScore in tResult.scoreList)
@@ -171,29 +171,29 @@ public partial class Network : ZTCPPacket
 			_userStageDataMap[tScore.stageid] = tScore;
 		}
 
-		Logger.Instance.DE_LOG( "Stage :: " + c3d5292eb076b9f90c710f9c2efbb2bb3 +
+		Logger.Instance.DE_LOG( "Stage :: " + _pendingStageListCount +
 		                      ", area : " + tResult.area +
 		                      " count : " + tResult.scoreList.Count );
 
 		// The area is removed only after its scores are merged; an area that was never requested
 		// has no entry, and Remove then does nothing.
-		ca257c18d31db6def26a3384ad7613350.Remove( tResult.area );
+		_stageListRequestAreas.Remove( tResult.area );
 
 		// Areas flagged while requests were in flight are moved into the request set only after
 		// the last reply of the round, so a change that arrives mid-load is reloaded on the next
 		// LoadStageList instead of being lost.
-		if( c3d5292eb076b9f90c710f9c2efbb2bb3 == 0 && c55ea5795ebad7f746327fcdf78ad5f4c.Count > 0 ){
-			foreach( KeyValuePair<int,bool> pair in c55ea5795ebad7f746327fcdf78ad5f4c ){
-				ca257c18d31db6def26a3384ad7613350[pair.Key] = pair.Value;
+		if( _pendingStageListCount == 0 && _deferredStageListAreas.Count > 0 ){
+			foreach( KeyValuePair<int,bool> pair in _deferredStageListAreas ){
+				_stageListRequestAreas[pair.Key] = pair.Value;
 			}
-			c55ea5795ebad7f746327fcdf78ad5f4c.Clear();
+			_deferredStageListAreas.Clear();
 		}
 
         // At zero, every area requested in this round has answered.
-        if (c3d5292eb076b9f90c710f9c2efbb2bb3 == 0) {
-            if (ca00c113957cb67b5f983f9ef09a2091b != null)
+        if (_pendingStageListCount == 0) {
+            if (_stageListCallback != null)
             {
-                ca00c113957cb67b5f983f9ef09a2091b.Callback(_userStageDataMap);
+                _stageListCallback.Callback(_userStageDataMap);
             }
         }
     }

@@ -474,7 +474,7 @@ public partial class Network : ZTCPPacket
         DisconnectSocket();
         ResetData();
         // A class ID of 0 is stored as 1, so the stored value is never 0.
-        c854b2145ce976f301f3c701233bb2aea = initClassID == 0 ? 1 : initClassID;
+        _initClassID = initClassID == 0 ? 1 : initClassID;
 
         if (AbstractSingleton<MainManager>.Instance.clientOnly)
         {
@@ -509,21 +509,21 @@ public partial class Network : ZTCPPacket
     private Dictionary<NUID, NetworkObject> networkObjectActives { get { return _foundNetObjs; } }
     private List<ShopOpenCommand.ShopOpenResult> shopOpenList { get { return _shopItemList; } set { _shopItemList = value; } }
     private EventAttendanceCommand.EventAttendanceResult m_attendannceResult { get { return _attendanceResult; } set { _attendanceResult = value; } }
-    private bool isSentCreateCharacter { get { return cb07a4bdf539e4f055bc0ee3ca8a4bdd7; } set { cb07a4bdf539e4f055bc0ee3ca8a4bdd7 = value; } }
+    private bool isSentCreateCharacter { get { return _isSentCreateCharacter; } set { _isSentCreateCharacter = value; } }
 
     // Reply handlers by protocol; Network.ShopAchievementRequests stores them under its own name.
-    private Dictionary<PROTOCOL, CallbackHandler> c7bb742fc0694be1fbc2119669e23e84c = new Dictionary<PROTOCOL, CallbackHandler>();
-    private Dictionary<PROTOCOL, CallbackHandler> m_dicHandler { get { return c7bb742fc0694be1fbc2119669e23e84c; } }
+    private Dictionary<PROTOCOL, CallbackHandler> _protocolHandlers = new Dictionary<PROTOCOL, CallbackHandler>();
+    private Dictionary<PROTOCOL, CallbackHandler> m_dicHandler { get { return _protocolHandlers; } }
 
     // Held packets for resending, one per operation.
-    private _RetryForStageFinish ccaafb585d2d6010dd221bf65de423ee8;
-    private _RetryForStageFinish c16c9cf3ec0397c7d114ae7fc4ba3efc6;
-    private _RetryForStageFinish cf8347f2011354038984539bb108b1d6b;
-    private _RetryForStageFinish ca393298b91ace756d3c9963a4dc8dec2;
-    private _RetryForStageFinish cb31fdf86e95b514824dc116326196adc;
-    private _RetryForStageFinish c539bb6f2029885d7904e6781b4a905b4;
-    private _RetryForStageFinish c2aa4c449267bc7e37b4cb487a8e07239;
-    private _RetryForStageFinish cf51305de1c8dce71e491aa7d5b087200;
+    private _RetryForStageFinish _loginRetry;
+    private _RetryForStageFinish _stageStartRetry;
+    private _RetryForStageFinish _stageFinishRetry;
+    private _RetryForStageFinish _dungeonStartRetry;
+    private _RetryForStageFinish _dungeonCheckRetry;
+    private _RetryForStageFinish _dungeonFinishRetry;
+    private _RetryForStageFinish _arenaStartRetry;
+    private _RetryForStageFinish _arenaFinishRetry;
 
     public static int uuid;
     public static NUID HostUUID;
@@ -533,56 +533,56 @@ public partial class Network : ZTCPPacket
     private bool m_bGetServerAddress;
     private float m_pingTimeout_s;
 
-    private bool c29c2cb1f15a897e8245f0566e6d9c8a4;
-    private List<Player> c5be84ea95506a130170fc510b5ead0a8 = new List<Player>();
-    private bool ccd83db76c93efb831f57b1ed329c568e;
-    private bool cb07a4bdf539e4f055bc0ee3ca8a4bdd7;
-    private ZPacketOut c72b074b47100f6c888fcedbe87a9648a;
-    private long cf908942570f3631dc27ff1af6cc340c7;
-    private int c854b2145ce976f301f3c701233bb2aea;
-    private Dictionary<long, CommonFriend> cba276ef868c004bebded38f43951c105 = new Dictionary<long, CommonFriend>();
-    private float c19647ffeca5b6cb070e5bb8857c12d72;
-    private float c0049ec74cdd5d13401b73305e1a2abe2;
-    private float c49a8437b1e7b2f0f539bbad4ca7e658b;
-    private float c441b6aaf75dbddaa6c46e2aabe8812b7;
-    private float c6aafc8b64e9f9d3bda270a20cb0442a0;
-    private float c9f908043dbf8a45417eb71e82a8296b4;
-    private float c86da7e7d8730c8c4a21f7b2d6de2d5bb;
-    private float cf559898854cca359040f6a207a90f623;
+    private bool _isCharacterListReceived;
+    private List<Player> _myCharacters = new List<Player>();
+    private bool _isLoginSent;
+    private bool _isSentCreateCharacter;
+    private ZPacketOut _loginPacket;
+    private long _loginResultTime;
+    private int _initClassID;
+    private Dictionary<long, CommonFriend> _friendRecommendedList = new Dictionary<long, CommonFriend>();
+    private float _friendListSendTime;
+    private float _friendRequestedListSendTime;
+    private float _friendRecommendListSendTime;
+    private float _mailListSendTime;
+    private float _dungeonUnlimitedReadySendTime;
+    private float _activeEventRequestTime;
+    private float _arenaRewardSendTime;
+    private float _arenaReadySendTime;
     private float ca0595886a8ee8de734c021e006ea424b;
-    private bool cfa72cea45be1e76d3945d6037b5ad847;
-    private bool cc03e939142561910c966c680c4098d00;
-    private bool c4f880c1e652eae2f3635ceb24b51d556;
-    private bool cee76e50167981bc2a1484dc0974a878b;
-    private bool cebaa3301c0ed04694e99059560f4a351;
-    private bool cbfe92955ce10674c329397192ac7df65;
-    private Dictionary<short, CallbackHandler> c650f6edead6c6238952cb8302a435f53;
-    private CallbackHandler ca00c113957cb67b5f983f9ef09a2091b;
-    private int c3d5292eb076b9f90c710f9c2efbb2bb3;
-    private Dictionary<int, bool> ca257c18d31db6def26a3384ad7613350 = new Dictionary<int, bool>();
-    private Dictionary<int, bool> c55ea5795ebad7f746327fcdf78ad5f4c = new Dictionary<int, bool>();
-    private string c84bca51f16c5375bd85513ee607163c1;
-    private string c8b57f852f6b563e76708689fc7ec8ff7;
-    private string c443069ae80de9fbc4453ab5915858fc2;
-    private long c17122c4e6f05f0a56fbe5b8c0e90e525;
-    private List<int> cc44c313257646c79bde3e6ffda4395a2 = new List<int>();
-    private StageObject.StageStartResult c0a8c5e7feadfcf94fefc7cc278ca0691;
+    private bool _isDungeonUnlimitedReadyLocked;
+    private bool _isWaitingForDungeonUnlimitedRanking;
+    private bool _isArenaReadyLocked;
+    private bool _isWaitingForArenaRanking;
+    private bool _isFusionUpgradeBlocked;
+    private bool _dungeonAuto;
+    private Dictionary<short, CallbackHandler> _retentionFinishHandlers;
+    private CallbackHandler _stageListCallback;
+    private int _pendingStageListCount;
+    private Dictionary<int, bool> _stageListRequestAreas = new Dictionary<int, bool>();
+    private Dictionary<int, bool> _deferredStageListAreas = new Dictionary<int, bool>();
+    private string _stageAuthKey;
+    private string _arenaAuthKey;
+    private string _dungeonAuthKey;
+    private long _arenaTargetUuid;
+    private List<int> _usingBuffItems = new List<int>();
+    private StageObject.StageStartResult _stageStartResult;
     private List<NetworkObject> c2914d5057076aa29b3e0332957e0875b = new List<NetworkObject>();
-    private List<Player> cd88878e035db957b7f4b8184898a3a0f = new List<Player>();
-    private List<Player> c5d30a6b1d68cdf43572c0eb00aae4883;
-    private long c1088ef0234016c1d76b644d8a1164b07;
+    private List<Player> _lastUsingPartners = new List<Player>();
+    private List<Player> _arenaOpponents;
+    private long _arenaOpponentsNextTime;
     private NUID cba15fea94bdb2bce870087d2d012ee6d = NUID.INVALID;
-    private List<_TempTargetDistanceData> c5a5bceef169380c2491104e6a9a2e465 = new List<_TempTargetDistanceData>();
-    private List<_TempTargetDistanceData> c11a8d99a8e4d9998feacf1d30589ad4c = new List<_TempTargetDistanceData>();
-    private List<AbstractLogic> ce3ac698c576d85c6ccaa63f544f18aa4 = new List<AbstractLogic>();
-    private ProtectedIntData c0e2e391aed7289054b50fad49fc70de8 = new ProtectedIntData();
-    private ProtectedIntData c184eb540b0589d94c3176fcc199c2f98 = new ProtectedIntData();
-    private ProtectedIntData ca0b5833978cdd8522a27a789b35b2ab1 = new ProtectedIntData();
-    private int c9e0841e4ca4eda7846aac10d2259734a;
-    private int cf84c9ae65516b5ca32006ef6b26dfdc8;
-    private int c3235bff7a76b08a4391882eccc86fd40;
-    private int cac43128b9bb22d28cb5d4aa803fe80ea;
-    private CallbackHandler c5699591988b12959b7d5adcbeb0d54fb;
+    private List<_TempTargetDistanceData> _closestTargetDistances = new List<_TempTargetDistanceData>();
+    private List<_TempTargetDistanceData> _skillTargetDistances = new List<_TempTargetDistanceData>();
+    private List<AbstractLogic> _skillTargets = new List<AbstractLogic>();
+    private ProtectedIntData _protectedPEB = new ProtectedIntData();
+    private ProtectedIntData _protectedGold = new ProtectedIntData();
+    private ProtectedIntData _protectedHP = new ProtectedIntData();
+    private int _finalATK;
+    private int _finalDEF;
+    private int _finalHP;
+    private int _finalLV;
+    private CallbackHandler _retentionFinishCallback;
 
     // Reply codes and list ends read by the decoders.
     public const int RESULT_OK = NetworkResult.SUCCESS;
