@@ -14,7 +14,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
 
 		// Set this before the fade, GoToLastStage and PlayBGM, because all three read it. While it
 		// is true, IsOnFocus and CheckCanSwipeScene both return false, so input stays blocked.
-		c9072cc4be2da4db647de3fca22a594b5 = true ;
+		isBannerShowing = true ;
 
 		// The earth UI is instantiated only once. Later calls reuse it and just reactivate it
 		// below.
@@ -50,15 +50,15 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
 
 		mainCam.gameObject.SetActive( false ) ;
 
-		earthMap.GoToLastStage( CONSTANTS.SHOW_COMPLETED_STAGE_NUM, c9072cc4be2da4db647de3fca22a594b5 ) ;
+		earthMap.GoToLastStage( CONSTANTS.SHOW_COMPLETED_STAGE_NUM, isBannerShowing ) ;
 
-		AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().PlayBGM( c9072cc4be2da4db647de3fca22a594b5  ) ;
+		AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().PlayBGM( isBannerShowing  ) ;
 	}
 
 
 	public void FadeOutDimLayerForInvoke()
 	{
-		AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().FadeDimLayer( c9072cc4be2da4db647de3fca22a594b5, 1.0f ) ;
+		AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().FadeDimLayer( isBannerShowing, 1.0f ) ;
 	}
 
 	public void TouchAreaButton( GameObject sender )
@@ -99,7 +99,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
 
 	public void GoToStageListScene( int showingAreaIndex )
 	{
-		c56fc9bad988d941446a4d2e7a407a448 = showingAreaIndex ;
+		stageListAreaIndex = showingAreaIndex ;
 		GoToScene( SceneType.STAGE_SELECT ) ;
 	}
 
@@ -159,7 +159,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
 	private bool CheckCanSwipeScene()
 	{
 		// banner is showing
-		if ( c9072cc4be2da4db647de3fca22a594b5 || nowCutScene ) return false ;
+		if ( isBannerShowing || nowCutScene ) return false ;
 
 		// ui shown
 		if ( AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().IsAnyGUIShown() ) return false ;
@@ -182,7 +182,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
 		{
 			// Any of the following flags, visible objects or shown popups blocks the swipe in the
 			// battle scene.
-			if ( c2f549e3dc4c0d2aeacbaf1ddc910ee4d ) return false ;
+			if ( isPanelOpen ) return false ;
 
 			// inventory, partner etc
 			if ( null != inventoryUIControl )
@@ -251,7 +251,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
 		// screen width and clamped to 0..1. Example: on a 1200 px screen the menu width is 800, so
 		// a 400 px drag to the right gives 0.5.
 		float menuWidth = Screen.width * ( 2f / 3f ) ;
-		float ratio = Mathf.Max( 0f, Mathf.Min( 1f, ( Input.mousePosition.x - cf4dde9374ab7f1aac33694293539f8c5.x ) / menuWidth ) ) ;
+		float ratio = Mathf.Max( 0f, Mathf.Min( 1f, ( Input.mousePosition.x - touchStartPos.x ) / menuWidth ) ) ;
 	
 		return ratio ;
 	}
@@ -260,7 +260,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
 	{
 		float menuWidth = Screen.width * ( 2f / 3f ) ;
 		// This mirrors the method above for leftward drags, so a rightward drag yields 0.
-		float ratio = Mathf.Max( 0f, Mathf.Min( 1f, ( cf4dde9374ab7f1aac33694293539f8c5.x - Input.mousePosition.x ) / menuWidth ) ) ;
+		float ratio = Mathf.Max( 0f, Mathf.Min( 1f, ( touchStartPos.x - Input.mousePosition.x ) / menuWidth ) ) ;
 		
 		return ratio ;
 	}
@@ -269,18 +269,18 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
 	public bool IsOnFocus()
 	{
 		// banner is showing
-		if ( c9072cc4be2da4db647de3fca22a594b5 || nowCutScene ) return false ;
+		if ( isBannerShowing || nowCutScene ) return false ;
 
 		// An active swipe blocks area taps so a drag does not also select an area.
-		if ( c3c99530f24fec48f527d975dc7b63066 == ScreenState.SWIPING ) return false ;
+		if ( touchState == ScreenState.SWIPING ) return false ;
 
 		return true ;
 	}
 
 	void ClearSwipe()
 	{
-		c3c99530f24fec48f527d975dc7b63066 = ScreenState.NONE ;
+		touchState = ScreenState.NONE ;
 		// Resetting the start point makes the next ratio count from the current pointer position.
-		cf4dde9374ab7f1aac33694293539f8c5 = Input.mousePosition ;
+		touchStartPos = Input.mousePosition ;
 	}
 }

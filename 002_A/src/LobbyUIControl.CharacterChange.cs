@@ -11,11 +11,11 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
     {
 	RefreshUpdate();
 	if (Input.GetMouseButtonDown(0)) {
-		if (this.c3c99530f24fec48f527d975dc7b63066 == LobbyUIControl.ScreenState.NONE) {
+		if (this.touchState == LobbyUIControl.ScreenState.NONE) {
 			bool flag = this.IsInterfaceElement();
 			if (flag) {
-				this.c3c99530f24fec48f527d975dc7b63066 = LobbyUIControl.ScreenState.READY;
-				this.cf4dde9374ab7f1aac33694293539f8c5 = Input.mousePosition;
+				this.touchState = LobbyUIControl.ScreenState.READY;
+				this.touchStartPos = Input.mousePosition;
 			} else {
 				this.Reset();
 			}
@@ -26,55 +26,55 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
 			this.Reset();
 		}
 		float currentPos = Definitions.GetScreenSensitivity();
-		if (this.c3c99530f24fec48f527d975dc7b63066 == LobbyUIControl.ScreenState.READY) {
+		if (this.touchState == LobbyUIControl.ScreenState.READY) {
 			Vector3 vector = Input.mousePosition;
 			// Manhattan distance from the press point; for example a move of 6 right and 4 up
 			// gives 10, which becomes MOVING only if sensitivity is below 10.
-			float num = Mathf.Abs(vector.x - this.cf4dde9374ab7f1aac33694293539f8c5.x) + Mathf.Abs(vector.y - this.cf4dde9374ab7f1aac33694293539f8c5.y);
+			float num = Mathf.Abs(vector.x - this.touchStartPos.x) + Mathf.Abs(vector.y - this.touchStartPos.y);
 			if (num > currentPos) {
-				this.c3c99530f24fec48f527d975dc7b63066 = LobbyUIControl.ScreenState.MOVING;
+				this.touchState = LobbyUIControl.ScreenState.MOVING;
 			}
-		} else if (this.c3c99530f24fec48f527d975dc7b63066 == LobbyUIControl.ScreenState.MOVING) {
+		} else if (this.touchState == LobbyUIControl.ScreenState.MOVING) {
 			Vector3 vector2 = Input.mousePosition;
-			if (this.cefbb214ce76235d6dc8c189574025465 == LobbyUIControl.SceneType.BATTLE) {
+			if (this.currentSceneType == LobbyUIControl.SceneType.BATTLE) {
 				// The swipe must be rightward and horizontal movement must exceed three times the
 				// vertical; for example dx 40 with dy 10 qualifies, dy 14 does not.
-				if (vector2.x - this.cf4dde9374ab7f1aac33694293539f8c5.x > currentPos && Mathf.Abs(vector2.x - this.cf4dde9374ab7f1aac33694293539f8c5.x) > Mathf.Abs(vector2.y - this.cf4dde9374ab7f1aac33694293539f8c5.y) * 3f) {
-					this.c3c99530f24fec48f527d975dc7b63066 = LobbyUIControl.ScreenState.LEAVING;
-					this.c5ac3c23d403b7426bc647a3f9bd7d2a4 = AbstractGlobalInstance<PlasmaFusion>.GetGlobalInstance();
-					this.c5ac3c23d403b7426bc647a3f9bd7d2a4.AdVelocityForMax(PlasmaFusion.SceneType.BATTLE);
+				if (vector2.x - this.touchStartPos.x > currentPos && Mathf.Abs(vector2.x - this.touchStartPos.x) > Mathf.Abs(vector2.y - this.touchStartPos.y) * 3f) {
+					this.touchState = LobbyUIControl.ScreenState.LEAVING;
+					this.swipePlasmaFusion = AbstractGlobalInstance<PlasmaFusion>.GetGlobalInstance();
+					this.swipePlasmaFusion.AdVelocityForMax(PlasmaFusion.SceneType.BATTLE);
 				}
-			} else if (this.cefbb214ce76235d6dc8c189574025465 == LobbyUIControl.SceneType.MONITOR && this.cf4dde9374ab7f1aac33694293539f8c5.x - vector2.x > currentPos && Mathf.Abs(vector2.x - this.cf4dde9374ab7f1aac33694293539f8c5.x) > Mathf.Abs(vector2.y - this.cf4dde9374ab7f1aac33694293539f8c5.y) * 3f) {
-				this.c3c99530f24fec48f527d975dc7b63066 = LobbyUIControl.ScreenState.LEAVING;
-				this.c5ac3c23d403b7426bc647a3f9bd7d2a4 = AbstractGlobalInstance<PlasmaFusion>.GetGlobalInstance();
-				this.c5ac3c23d403b7426bc647a3f9bd7d2a4.AdVelocityForMax(PlasmaFusion.SceneType.PREP);
+			} else if (this.currentSceneType == LobbyUIControl.SceneType.MONITOR && this.touchStartPos.x - vector2.x > currentPos && Mathf.Abs(vector2.x - this.touchStartPos.x) > Mathf.Abs(vector2.y - this.touchStartPos.y) * 3f) {
+				this.touchState = LobbyUIControl.ScreenState.LEAVING;
+				this.swipePlasmaFusion = AbstractGlobalInstance<PlasmaFusion>.GetGlobalInstance();
+				this.swipePlasmaFusion.AdVelocityForMax(PlasmaFusion.SceneType.PREP);
 				// This branch is only entered for MONITOR, so this test is never true here.
-				if (this.cefbb214ce76235d6dc8c189574025465 == LobbyUIControl.SceneType.BATTLE) {
+				if (this.currentSceneType == LobbyUIControl.SceneType.BATTLE) {
 					AbstractGlobalInstance<PlasmaFusion>.GetGlobalInstance().HideDoctorNameTag();
 				}
 			}
-		} else if (this.c3c99530f24fec48f527d975dc7b63066 == LobbyUIControl.ScreenState.ON_TARGET) {
-			if (this.cefbb214ce76235d6dc8c189574025465 == LobbyUIControl.SceneType.BATTLE) {
-				this.c5ac3c23d403b7426bc647a3f9bd7d2a4.AdaptAbsVelocityToPosition(this.lastTouchPos.x - this.cf4dde9374ab7f1aac33694293539f8c5.x);
-			} else if (this.cefbb214ce76235d6dc8c189574025465 == LobbyUIControl.SceneType.MONITOR) {
-				this.c5ac3c23d403b7426bc647a3f9bd7d2a4.AdaptAbsVelocityToPosition(this.lastTouchPos.x - this.cf4dde9374ab7f1aac33694293539f8c5.x);
+		} else if (this.touchState == LobbyUIControl.ScreenState.ON_TARGET) {
+			if (this.currentSceneType == LobbyUIControl.SceneType.BATTLE) {
+				this.swipePlasmaFusion.AdaptAbsVelocityToPosition(this.lastTouchPos.x - this.touchStartPos.x);
+			} else if (this.currentSceneType == LobbyUIControl.SceneType.MONITOR) {
+				this.swipePlasmaFusion.AdaptAbsVelocityToPosition(this.lastTouchPos.x - this.touchStartPos.x);
 			}
 		}
-	} else if (Input.GetMouseButtonUp(0) && this.c3c99530f24fec48f527d975dc7b63066 != LobbyUIControl.ScreenState.NONE) {
+	} else if (Input.GetMouseButtonUp(0) && this.touchState != LobbyUIControl.ScreenState.NONE) {
 		// Release uses four times the drag threshold, so a drag that started a swipe but stayed
 		// short falls through to tap handling or the plain release below.
 		float num2 = Definitions.GetScreenSensitivity() * 4f;
-		LobbyUIControl.ScreenState screenState = this.c3c99530f24fec48f527d975dc7b63066;
+		LobbyUIControl.ScreenState screenState = this.touchState;
 		// State is cleared before any early return, so every release ends the gesture even when a
 		// popup opens.
-		this.c3c99530f24fec48f527d975dc7b63066 = LobbyUIControl.ScreenState.NONE;
-		if (this.cefbb214ce76235d6dc8c189574025465 == LobbyUIControl.SceneType.BATTLE) {
+		this.touchState = LobbyUIControl.ScreenState.NONE;
+		if (this.currentSceneType == LobbyUIControl.SceneType.BATTLE) {
 			// The ray is built from the release position, so a tap selects what lies under the
 			// finger when it lifts.
 			Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
-			if (Input.mousePosition.x - this.cf4dde9374ab7f1aac33694293539f8c5.x > num2) {
-				if (this.c5ac3c23d403b7426bc647a3f9bd7d2a4 != null) {
-					this.c5ac3c23d403b7426bc647a3f9bd7d2a4.UpdateAbsVelocityFromTouchRelease(true);
+			if (Input.mousePosition.x - this.touchStartPos.x > num2) {
+				if (this.swipePlasmaFusion != null) {
+					this.swipePlasmaFusion.UpdateAbsVelocityFromTouchRelease(true);
 				}
 				this.CreateYesNoPopup(LobbyUIControl.SceneType.MONITOR, true, true);
 				return;
@@ -86,22 +86,22 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
 					RaycastHit raycastHit;
 					if (Physics.Raycast(ray, out raycastHit, 100f)) {
 						if (raycastHit.collider.name == Definitions.OBJ_NAME_BATTLE_BUTTON) {
-							if (this.c5ac3c23d403b7426bc647a3f9bd7d2a4 != null) {
-								this.c5ac3c23d403b7426bc647a3f9bd7d2a4.UpdateAbsVelocityFromTouchRelease(true);
+							if (this.swipePlasmaFusion != null) {
+								this.swipePlasmaFusion.UpdateAbsVelocityFromTouchRelease(true);
 							}
 							this.TouchBattleModeButton(raycastHit.collider.gameObject);
 							return;
 						}
 						if (raycastHit.collider.name == Definitions.OBJ_NAME_LEFT_MONOTOR) {
-							if (this.c5ac3c23d403b7426bc647a3f9bd7d2a4 != null) {
-								this.c5ac3c23d403b7426bc647a3f9bd7d2a4.UpdateAbsVelocityFromTouchRelease(true);
+							if (this.swipePlasmaFusion != null) {
+								this.swipePlasmaFusion.UpdateAbsVelocityFromTouchRelease(true);
 							}
 							this.TouchMonitorLeft();
 							return;
 						}
 						if (raycastHit.collider.name == Definitions.OBJ_NAME_RIGHT_MONITOR) {
-							if (this.c5ac3c23d403b7426bc647a3f9bd7d2a4 != null) {
-								this.c5ac3c23d403b7426bc647a3f9bd7d2a4.UpdateAbsVelocityFromTouchRelease(true);
+							if (this.swipePlasmaFusion != null) {
+								this.swipePlasmaFusion.UpdateAbsVelocityFromTouchRelease(true);
 							}
 							this.TouchMonitorRight();
 							return;
@@ -109,8 +109,8 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
 						if (raycastHit.collider.name == Definitions.OBJ_NAME_PLAYER || raycastHit.collider.name == Definitions.OBJ_NAME_NPC) {
 							// Cleared first so a tap on the player's own class or the shown battle
 							// target leaves no stale selection for the popup callbacks.
-							this.cb16f38ba5dc21290331452b77aa932e6 = null;
-							this.c6730415b6bd37c626da482b08bb752f4 = null;
+							this.selectedCharacter = null;
+							this.selectedCharacterObject = null;
 							PlayerLogic component = raycastHit.collider.GetComponent<PlayerLogic>();
 							// Tapping a character of the player's own class skips this block and
 							// goes to the battle prompt below.
@@ -118,8 +118,8 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
 								// The character currently offered by the left monitor's battle
 								// button is ignored here, and the tap still returns.
 								if (!(this.monitorLeft != null) || !this.monitorLeft.IsBattleButtonShown() || !(this.monitorLeft_BtnBattle == component.gameObject)) {
-									this.cb16f38ba5dc21290331452b77aa932e6 = component.GetPlayerData();
-									this.c6730415b6bd37c626da482b08bb752f4 = component.gameObject;
+									this.selectedCharacter = component.GetPlayerData();
+									this.selectedCharacterObject = component.gameObject;
 									GameDB.PC_Status pc_Status;
 									AbstractSingleton<GameDB>.Instance.GetData(component.GetPlayerData().byClass, out pc_Status, false);
 									// An already owned class only gets an information popup; the
@@ -141,8 +141,8 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
 								}
 								return;
 							}
-							if (this.c5ac3c23d403b7426bc647a3f9bd7d2a4 != null) {
-								this.c5ac3c23d403b7426bc647a3f9bd7d2a4.UpdateAbsVelocityFromTouchRelease(true);
+							if (this.swipePlasmaFusion != null) {
+								this.swipePlasmaFusion.UpdateAbsVelocityFromTouchRelease(true);
 							}
 							this.CreateYesNoPopup(LobbyUIControl.SceneType.BATTLE, true, false);
 							return;
@@ -155,8 +155,8 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
 					RaycastHit raycastHit2;
 					if (Physics.Raycast(ray, out raycastHit2, 100f)) {
 						if (raycastHit2.collider.name == Definitions.OBJ_NAME_PLAYER || raycastHit2.collider.name == Definitions.OBJ_NAME_NPC) {
-							if (this.c5ac3c23d403b7426bc647a3f9bd7d2a4 != null) {
-								this.c5ac3c23d403b7426bc647a3f9bd7d2a4.UpdateAbsVelocityFromTouchRelease(true);
+							if (this.swipePlasmaFusion != null) {
+								this.swipePlasmaFusion.UpdateAbsVelocityFromTouchRelease(true);
 							}
 							this.CreateYesNoPopup(LobbyUIControl.SceneType.BATTLE, true, true);
 							return;
@@ -164,11 +164,11 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
 					}
 				}
 			}
-		} else if (this.cefbb214ce76235d6dc8c189574025465 == LobbyUIControl.SceneType.MONITOR) {
-			bool flag2 = this.cf4dde9374ab7f1aac33694293539f8c5.x - Input.mousePosition.x > num2;
+		} else if (this.currentSceneType == LobbyUIControl.SceneType.MONITOR) {
+			bool flag2 = this.touchStartPos.x - Input.mousePosition.x > num2;
 			if (flag2) {
-				if (this.c5ac3c23d403b7426bc647a3f9bd7d2a4 != null) {
-					this.c5ac3c23d403b7426bc647a3f9bd7d2a4.UpdateAbsVelocityFromTouchRelease(true);
+				if (this.swipePlasmaFusion != null) {
+					this.swipePlasmaFusion.UpdateAbsVelocityFromTouchRelease(true);
 				}
 				// Other screens are destroyed before the battle prompt is opened from the monitor
 				// scene.
@@ -177,14 +177,14 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
 				return;
 			}
 			// This branch is only entered for MONITOR, so this test is never true here.
-			if (this.cefbb214ce76235d6dc8c189574025465 == LobbyUIControl.SceneType.BATTLE) {
+			if (this.currentSceneType == LobbyUIControl.SceneType.BATTLE) {
 				AbstractGlobalInstance<PlasmaFusion>.GetGlobalInstance().ShowDoctorNameTag();
 			}
 		}
 		// Reached when a release triggers no action; false is passed here, while true is passed
 		// before a screen or popup opens.
-		if (this.c5ac3c23d403b7426bc647a3f9bd7d2a4 != null) {
-			this.c5ac3c23d403b7426bc647a3f9bd7d2a4.UpdateAbsVelocityFromTouchRelease(false);
+		if (this.swipePlasmaFusion != null) {
+			this.swipePlasmaFusion.UpdateAbsVelocityFromTouchRelease(false);
 		}
 	}
     }
@@ -197,27 +197,27 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
     private void CheckTarget(bool active)
     {
 
-        if (c6730415b6bd37c626da482b08bb752f4 == null)
+        if (selectedCharacterObject == null)
         {
             return;
         }
 
-        if (c5be84ea95506a130170fc510b5ead0a8 != null)
+        if (spawnedCharacters != null)
         {
-            foreach (GameObject player in c5be84ea95506a130170fc510b5ead0a8)
+            foreach (GameObject player in spawnedCharacters)
             {
                 PlayerLogic player_ = player.GetComponent<PlayerLogic>();
 
                 if (player_.GetPlayerData().byClass
-                    != c6730415b6bd37c626da482b08bb752f4.GetComponent<PlayerLogic>().GetPlayerData().byClass)
+                    != selectedCharacterObject.GetComponent<PlayerLogic>().GetPlayerData().byClass)
                 {
                     player.SetActive(active);
 
                     // The two lists are matched by index, so they must stay the same length and
                     // order.
-                    for (int i = 0; i < cd6c277767c9c2764ffbff4f6feb0f5d5.Count; i++)
+                    for (int i = 0; i < characterStands.Count; i++)
                     { 
-                        if (cd6c277767c9c2764ffbff4f6feb0f5d5[i] == player_.transform.parent.gameObject)
+                        if (characterStands[i] == player_.transform.parent.gameObject)
                         {
                             c1baad15634e4aacdac6979e955334bbb[i].gameObject.SetActive(active);
                             break;
@@ -242,15 +242,15 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
     {
         if (ok)
         {
-            if (cb16f38ba5dc21290331452b77aa932e6 != null)
+            if (selectedCharacter != null)
             {
-                if (c5ac3c23d403b7426bc647a3f9bd7d2a4 != null)
-                    c5ac3c23d403b7426bc647a3f9bd7d2a4.UpdateAbsVelocityFromTouchRelease(false);
+                if (swipePlasmaFusion != null)
+                    swipePlasmaFusion.UpdateAbsVelocityFromTouchRelease(false);
 
                 int nextScene;
                 // The doctor is bought, other classes are made, so each leads to a different
                 // monitor scene.
-                if (cb16f38ba5dc21290331452b77aa932e6.byClass == Definitions.CHARACTER_INDEX_DOCTOR)
+                if (selectedCharacter.byClass == Definitions.CHARACTER_INDEX_DOCTOR)
                     nextScene = (int)PlasmaFusion.SceneType.BUY_MONITOR;
                 else
                     nextScene = (int)PlasmaFusion.SceneType.MAKE_MONITOR;
@@ -267,9 +267,9 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
     {
         if (ok)
         {
-            if (cb16f38ba5dc21290331452b77aa932e6 != null)
+            if (selectedCharacter != null)
             {
-                Network.Instance.SelectCharacter(cb16f38ba5dc21290331452b77aa932e6.slot,
+                Network.Instance.SelectCharacter(selectedCharacter.slot,
                     new CallbackHandler(gameObject, "CharacterChanged", true));
             }
         }

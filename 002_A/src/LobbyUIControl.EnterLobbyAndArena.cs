@@ -14,31 +14,31 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 
 				// The previous avatar is destroyed before a new one is made, so only one lobby
 				// avatar ever sits under the grid node.
-				if(c714c588980a0b7c3fd56ede201300b88 != null){
-					Destroy(c714c588980a0b7c3fd56ede201300b88);
+				if(lobbyPlayer != null){
+					Destroy(lobbyPlayer);
 				}
 				
 				//create my player
 				if(isFriendLobby == false){
-					c714c588980a0b7c3fd56ede201300b88 = MainManager.CreateMyPlayer(false);
+					lobbyPlayer = MainManager.CreateMyPlayer(false);
 
 					RefreshPlayerNewContentsData ();
 				}
 				else {
-					c714c588980a0b7c3fd56ede201300b88 = MainManager.CreateOtherPlayer(playerInfo, false, false, false, false);
+					lobbyPlayer = MainManager.CreateOtherPlayer(playerInfo, false, false, false, false);
 				}
 				// The lobby avatar is marked as not mine, even when it was made from the local
 				// player's own data.
-				c714c588980a0b7c3fd56ede201300b88.GetComponent<NetworkObject>().GetLogic().setIsMine( false );
+				lobbyPlayer.GetComponent<NetworkObject>().GetLogic().setIsMine( false );
 				
 				// Parenting to the grid node and resetting the local transform places the avatar
 				// exactly on the node, whatever transform it was spawned with.
-				c714c588980a0b7c3fd56ede201300b88.transform.parent = charImage_sphereCollider.transform;
-				c714c588980a0b7c3fd56ede201300b88.transform.localPosition = Vector3.zero;
-				c714c588980a0b7c3fd56ede201300b88.transform.localRotation = Quaternion.identity;
-				c714c588980a0b7c3fd56ede201300b88.transform.localScale = Vector3.one;
+				lobbyPlayer.transform.parent = charImage_sphereCollider.transform;
+				lobbyPlayer.transform.localPosition = Vector3.zero;
+				lobbyPlayer.transform.localRotation = Quaternion.identity;
+				lobbyPlayer.transform.localScale = Vector3.one;
 				
-				c3b18d91defb74f9c7ed1cbf8f436f8a8 = c714c588980a0b7c3fd56ede201300b88.GetComponent<Parameter>();
+				lobbyPlayerParameter = lobbyPlayer.GetComponent<Parameter>();
 				
 				RefreshPlayerInfo();
 
@@ -58,18 +58,18 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 	
 	public GameObject GetMyLobbyPlayer()
 	{
-		return c714c588980a0b7c3fd56ede201300b88;
+		return lobbyPlayer;
 	}
 	
 	public void SetGroundCollider()
 	{
-		if(c714c588980a0b7c3fd56ede201300b88 != null){
+		if(lobbyPlayer != null){
 			if(charImage_sphereCollider != null) {
-				c714c588980a0b7c3fd56ede201300b88.transform.parent = charImage_sphereCollider.transform;
-				c714c588980a0b7c3fd56ede201300b88.transform.localPosition = Vector3.zero;
-				c714c588980a0b7c3fd56ede201300b88.transform.localRotation = Quaternion.identity;
-				c714c588980a0b7c3fd56ede201300b88.transform.localScale = Vector3.one;
-				c714c588980a0b7c3fd56ede201300b88.collider.enabled = true;
+				lobbyPlayer.transform.parent = charImage_sphereCollider.transform;
+				lobbyPlayer.transform.localPosition = Vector3.zero;
+				lobbyPlayer.transform.localRotation = Quaternion.identity;
+				lobbyPlayer.transform.localScale = Vector3.one;
+				lobbyPlayer.collider.enabled = true;
 			}
 		}	
 	}
@@ -99,11 +99,11 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 	{
 		// The "OtherPlayer" object is looked up by name once and then cached. If it does not
 		// exist, the lookup runs again on each call and may return null.
-		if(c804c1b5c2486f56dfdf4a6b82c354170==null)
+		if(otherPlayerObject==null)
 		{
-			c804c1b5c2486f56dfdf4a6b82c354170 = GameObject.Find("OtherPlayer");
+			otherPlayerObject = GameObject.Find("OtherPlayer");
 		}
-		return c804c1b5c2486f56dfdf4a6b82c354170;
+		return otherPlayerObject;
 	}
 	
 	public void TouchMenuButton(GameObject sender)
@@ -179,9 +179,9 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 	
 	private void RefreshSoundButtonRotation()
 	{
-		if(c1a6f6166a7f6b8cb1b617060f9f359ab)
+		if(soundButtonObject)
 		{
-			Transform target = c1a6f6166a7f6b8cb1b617060f9f359ab.transform;
+			Transform target = soundButtonObject.transform;
 			float x = 0.0f;
 			float y = 0.0f;
 			int z;
@@ -214,14 +214,14 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 		GameObject player = GetPlayer();
 
 		// Any inventory held by the other-player object is cleared before a mode is chosen.
-		if(null != c804c1b5c2486f56dfdf4a6b82c354170 && c804c1b5c2486f56dfdf4a6b82c354170.GetComponent<InventoryBox>()) c804c1b5c2486f56dfdf4a6b82c354170.GetComponent<InventoryBox>().Clear ();
+		if(null != otherPlayerObject && otherPlayerObject.GetComponent<InventoryBox>()) otherPlayerObject.GetComponent<InventoryBox>().Clear ();
 			
-		c7130fb8b67fb64b3cd3e84f1c92cd7cc = sender.name;
+		battleModeButtonName = sender.name;
 
 		// stageType is reset on every tap, and only an arena start sets it to ARENA again.
 		AbstractSingleton<MainManager>.Instance.stageType = 0;
 
-		switch(c7130fb8b67fb64b3cd3e84f1c92cd7cc)
+		switch(battleModeButtonName)
 		{
 		case "NormalButton":
 			AbstractSingleton<MainManager>.Instance.gameMode = GameMode.PVE;
@@ -291,7 +291,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 		{
 			// Only EventButton reaches this request. NormalButton skips it, and World and Arena
 			// have already returned.
-			if ( c7130fb8b67fb64b3cd3e84f1c92cd7cc != "NormalButton" )
+			if ( battleModeButtonName != "NormalButton" )
 			{
 			Network.Instance.LoadStageList( new CallbackHandler(this.gameObject, "GoEarthCallback", true) );
 			}
@@ -377,8 +377,8 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 	{
 		// While this flag is set, repeat calls are ignored, so a double tap cannot start the scene
 		// switch twice.
-		if (c2f549e3dc4c0d2aeacbaf1ddc910ee4d) return;
-		c37b8f88fba5d26474cf925887bd1e849 = mapData;
+		if (isPanelOpen) return;
+		earthSceneMapData = mapData;
 		
 		AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowSystemMessageBox_Processing (true, "put_startAni_earth_scene");
 		

@@ -10,10 +10,10 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 			return;
 		}
 		
-		c2f60b6d8000435442a0b818aca158ed2 = true;
-		c26e2c9f9692f24b287f3ed452a8992ef = true;
-		c704f8005c39a64e6bde4353b15cd9f28 = true;
-		cc3b9f1392da616107cecc29f60e8cee0 = true;
+		limitedSalePopupPending = true;
+		packageSalePopupPending = true;
+		forceShowEventPopup = true;
+		focusToEarthGrid = true;
 		
 		StartCheckPopup();
 		CheckPopup();
@@ -21,32 +21,32 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 	
 	public void ShowLimitedSaleEventPopup()
 	{
-		c2f60b6d8000435442a0b818aca158ed2 = true;
+		limitedSalePopupPending = true;
 		StartCheckPopup();
 		CheckPopup();
 	}
 	
 	public void ShowPackageSaleEventPopup()
 	{
-		c26e2c9f9692f24b287f3ed452a8992ef = true;
+		packageSalePopupPending = true;
 		StartCheckPopup();
 		CheckPopup();
 	}
 	
 	public void CheckPopupBody()
 	{
-		if (c2f60b6d8000435442a0b818aca158ed2)
+		if (limitedSalePopupPending)
 		{
 			ShowLimitedSalePopup(true, false);
 			return;
 		}
 		
-		if (c26e2c9f9692f24b287f3ed452a8992ef)
+		if (packageSalePopupPending)
 		{
 			ShowPackageSalePopup(true, false);
 			return;
 		}
-		if (c267f507e7059aaf08ebbbd58e9690efc)
+		if (attendancePopupPending)
 		{
 			ShowAttendanceUIBody(true);
 			return;
@@ -58,7 +58,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
             return;
         }
         
-        if (c5609b625ec0af32c9e1cf11f42195c6e == false && Network.Instance.GetMyInfo().partnerGachaData != null && Network.Instance.GetMyInfo().partnerGachaData.Length > 0)
+        if (unfinishedPartnerGachaShown == false && Network.Instance.GetMyInfo().partnerGachaData != null && Network.Instance.GetMyInfo().partnerGachaData.Length > 0)
         {
 			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(GameDB.GetLocalizedString("gacha_remain_dr_hospital_containing"), GameDB.GetLocalizedString("gacha_remain_dr_title"), false, gameObject, "ShowUnFinishedPartnerGacha", UIWidget.Pivot.Center, GameDB.GetLocalizedString("gacha_remain_dr_button"), string.Empty, null, false);
 			return;
@@ -70,11 +70,11 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 		{
 			if (null != homeUIControl)
 			{
-				if (playerInfo.IsNoneClearFirstStage() || c987b237245b6e10b29f8a156a92d9224)
+				if (playerInfo.IsNoneClearFirstStage() || forceNewDrTutorial)
 				{
-					homeUIControl.ShowNewDrTutorial(c987b237245b6e10b29f8a156a92d9224 == true);
+					homeUIControl.ShowNewDrTutorial(forceNewDrTutorial == true);
 					shouldShowMainBuilding = true;
-					c987b237245b6e10b29f8a156a92d9224 = false;
+					forceNewDrTutorial = false;
 				}
 			}
 		}
@@ -111,20 +111,20 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 					}
 					if (SceneDialogue.CheckPlayByMap(Network.Instance.GetMyInfo().lastStage, null, 0) ||
 							 SceneDialogue.CheckPlayByMapForPartner(null) ||
-							 SceneDialogue.CheckPlayForMainGate(c2e2f9dc1f44f838c0f2114bdb3a67d41, shouldShowMainBuilding) ||
+							 SceneDialogue.CheckPlayForMainGate(mainGateMapID, shouldShowMainBuilding) ||
 							 SceneDialogue.CheckStageFinishLobbyGuide(Network.Instance.GetMyInfo().lastStage))
 					{
 						NowCutScene(true);
 					}
-					else if (c918ac91af415dfcb03a3e3bc7bc87a77)	//패키지 파트너 가챠 결제하고 로비로 온 경우
+					else if (packagePartnerGachaPurchased)	//패키지 파트너 가챠 결제하고 로비로 온 경우
 					{
 						UpsightControl.DoTracking("75e0be15", true);
-						c918ac91af415dfcb03a3e3bc7bc87a77 = false;
+						packagePartnerGachaPurchased = false;
 					}
 				}
 
 				
-				c2e2f9dc1f44f838c0f2114bdb3a67d41 = 0;
+				mainGateMapID = 0;
 				return;
 			}
 		}
@@ -139,7 +139,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
                 if (eventPopup.gameObject.activeInHierarchy)
                     eventPopup.gameObject.SetActive(false);
             }
-            c704f8005c39a64e6bde4353b15cd9f28 = false;
+            forceShowEventPopup = false;
             CheckPopupBody();
 			return;
 		}
@@ -167,7 +167,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
             
 		if (activeEvents[0].CanShowViewType())
 		{
-			if (c704f8005c39a64e6bde4353b15cd9f28 || Preference.CanShowEventPopup(activeEvents[0].eventNo) == true)
+			if (forceShowEventPopup || Preference.CanShowEventPopup(activeEvents[0].eventNo) == true)
 			{
 				eventPopup.SetEvent(activeEvents[0].eventNo, activeEvents[0].title, activeEvents[0].contents1, activeEvents[0].endDate, 
 					activeEvents[0].imagePath1, activeEvents[0].url1);
@@ -188,7 +188,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 	
 	public void ShowLimitedSalePopup(bool show, bool closeAndShowShop = false)
 	{
-		c2f60b6d8000435442a0b818aca158ed2 = false;
+		limitedSalePopupPending = false;
 		if (show)
 		{
 			if (null == limitedSalePopup)
@@ -202,7 +202,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 				this.limitedSalePopup = limitedSalePopup.GetComponent<LimitedSalePopupUIControl>();
 			}
 			
-			limitedSalePopup.SetProductList(c2d7dcb26d446bb9759a938a3faf46516);
+			limitedSalePopup.SetProductList(limitedSaleProductList);
 			limitedSalePopup.gameObject.SetActive(true);
 		}
 		else
@@ -228,7 +228,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 	public void ShowPackageSalePopup(bool show, bool closeAndShowShop = false)
 	{
 		AbstractSingleton<Logger>.Instance.LOG_ERROR("####DORRILIO#### ShowPackageSalePopup Called");
-		c26e2c9f9692f24b287f3ed452a8992ef = false;
+		packageSalePopupPending = false;
 		if (show)
 		{
 			if (null == packageSalePopup)
@@ -242,7 +242,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 				this.packageSalePopup = packageSalePopup.GetComponent<PackageSalePopupUIControl>();
 			}
 			
-			packageSalePopup.SetProductList(c6f7ba7d0ea2c3b1831992fa578ed9ddc);
+			packageSalePopup.SetProductList(packageSaleProductList);
 			packageSalePopup.gameObject.SetActive(true);
 		}
 		else
@@ -267,13 +267,13 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 	
 	public void ShowUnFinishedPartnerGacha()
 	{
-		c5609b625ec0af32c9e1cf11f42195c6e = true;
+		unfinishedPartnerGachaShown = true;
 		AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowPartnerGachaUI(true, Network.Instance.GetMyInfo().partnerGachaData, 0, 0);
 	}
 	
 	public void ShowAttendanceUIBody(bool show)
 	{
-		c267f507e7059aaf08ebbbd58e9690efc = false;
+		attendancePopupPending = false;
 		if (null == attendancePopup)
 		{
 			GameObject attendanceUIGO = Instantiate(AbstractSingleton<ResourceManager>.Instance.Load(CONSTANTS.PREFAB_ATTENDANCE_UI, typeof(GameObject), false, null)) as GameObject;
@@ -285,10 +285,10 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 			attendancePopup = attendanceUIGO.GetComponent<AttendanceUIControl>();
 		}
 		
-		if (show && c8ab9433194d0782e0141c0158679d214 != null)
+		if (show && attendanceResult != null)
 		{
 			attendancePopup.gameObject.SetActive(true);
-			attendancePopup.InitializeMessageCompleted(c8ab9433194d0782e0141c0158679d214);
+			attendancePopup.InitializeMessageCompleted(attendanceResult);
 		}
 		
 		if (show == false)
@@ -306,17 +306,17 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 	
 	public void GoToSceneAfterLoading(bool moveToRandom, int labInitDoctorID = 0, CommonItem targetItem = null, bool forTutorial = false)
 	{
-		if ((SceneType.Home == cefbb214ce76235d6dc8c189574025465) || (SceneType.Laboratory == cefbb214ce76235d6dc8c189574025465))
+		if ((SceneType.Home == currentSceneType) || (SceneType.Laboratory == currentSceneType))
 		{
-			c1f5540729e264e6df2721bfc2181281f = cefbb214ce76235d6dc8c189574025465;
+			storedFocusTarget = currentSceneType;
 		}
 		else
 		{
-			c1f5540729e264e6df2721bfc2181281f = SceneType.Home;
+			storedFocusTarget = SceneType.Home;
 		}
-		cf067f7fb5be2c9e55d5b73f977cd2ca1 = labInitDoctorID;
-		c7696b7a07945a70bbff63322b3a043d3 = targetItem;
-		c5e634b0812320626ce047e97b5b84a8c = forTutorial;
+		pendingLabDoctorID = labInitDoctorID;
+		pendingLabTargetItem = targetItem;
+		pendingLabForTutorial = forTutorial;
 		
 		ChangeSceneAfterLoading(SceneType.Laboratory, moveToRandom, false);
 	}
@@ -325,9 +325,9 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 	{
 		nowCutScene = on;
 		AbstractGlobalInstance<PlasmaFusion>.GetGlobalInstance().EnableTouch(on == false);
-		if (on == false && SceneType.CutScene == cefbb214ce76235d6dc8c189574025465)
+		if (on == false && SceneType.CutScene == currentSceneType)
 		{
-			c98e10a7def6adac529cd151ed4c3b488.gameObject.SetActive(false);
+			lobbyBottomBar.gameObject.SetActive(false);
 		}
 	}
 	
@@ -338,7 +338,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 	
 	private void ChangeLabCutScene()
 	{
-		c98e10a7def6adac529cd151ed4c3b488.gameObject.SetActive(true);
+		lobbyBottomBar.gameObject.SetActive(true);
 		ChangeSceneAfterLoading(SceneType.Laboratory, true, true);
 		
 		NowCutScene(true);

@@ -7,11 +7,11 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
 	{
 		ProcGoLab((Constants.MENU_BUTTON_SE != 0));
 		
-		c9072cc4be2da4db647de3fca22a594b5 = (_checkSeq != 0);
-		if ( c4f1fb10a09acf2585dee2ebe4d1abfb5 != null )
+		isBannerShowing = (_checkSeq != 0);
+		if ( createCharUIObject != null )
 		{		
 			// The old banner object is removed before SetEndBanner runs.
-			Destroy(c4f1fb10a09acf2585dee2ebe4d1abfb5.gameObject);
+			Destroy(createCharUIObject.gameObject);
 			SetEndBanner((_bbyumUpdate != 0));
 		}
 		if ( !isFriendLobby )
@@ -24,15 +24,15 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
 				NowCutScene((_inboxScene != 0));
 				return;
 			}
-			if ( c5e634b0812320626ce047e97b5b84a8c == true && cf067f7fb5be2c9e55d5b73f977cd2ca1 != _any && cf067f7fb5be2c9e55d5b73f977cd2ca1 != 0 )
+			if ( pendingLabForTutorial == true && pendingLabDoctorID != _any && pendingLabDoctorID != 0 )
 			{
-				if ( DoctorAfter.CheckPlay( cf067f7fb5be2c9e55d5b73f977cd2ca1 ) )
+				if ( DoctorAfter.CheckPlay( pendingLabDoctorID ) )
 				{
 					// The pending doctor state is reset before the cutscene starts, so returning
 					// to the lab later does not trigger it again.
-					c7696b7a07945a70bbff63322b3a043d3 = null;
-					cf067f7fb5be2c9e55d5b73f977cd2ca1 	= _1;
-					c5e634b0812320626ce047e97b5b84a8c 		= (_falset != 0);
+					pendingLabTargetItem = null;
+					pendingLabDoctorID 	= _1;
+					pendingLabForTutorial 		= (_falset != 0);
 					ChangeLabCutScene();
 					return;
 				}
@@ -55,53 +55,53 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
 		PlasmaFusion.GetGlobalInstance().EnableTouch((isFriendLobby ? 1 : 0) == (int)Constants.MENU_BUTTON_SE);
 		PlasmaFusion.GetGlobalInstance().ProcActiveBottomUI(isFriendLobby);
 		CommonUIBottomBtn.GetGlobalInstance().ProcChangeBottomUI((_isInbox != 0), (_isBattle != 0), (_isBotTomUI != 0), (_isTopAndBotTomUI != 0));
-		c98e10a7def6adac529cd151ed4c3b488.gameObject.SetActive(Constants.MENU_BUTTON_SE != 0);
+		lobbyBottomBar.gameObject.SetActive(Constants.MENU_BUTTON_SE != 0);
 	
 		// A value of 0 or _any means no doctor is pending.
-		if ( (cf067f7fb5be2c9e55d5b73f977cd2ca1 != 0) && (cf067f7fb5be2c9e55d5b73f977cd2ca1 != _any) )
+		if ( (pendingLabDoctorID != 0) && (pendingLabDoctorID != _any) )
 		{				
-			c98e10a7def6adac529cd151ed4c3b488.UseMainScreen(Constants.MENU_BUTTON_CHANGEGO == Constants.MENU_BUTTON_CHANGEGO);
-			AbstractSingleton<Logger>.Instance.LOG_WARNING ("[F] LobbyUIControl::GoLabCallback() doctor : " + cf067f7fb5be2c9e55d5b73f977cd2ca1 + ", _bDoctorUI : " + c5e634b0812320626ce047e97b5b84a8c);
+			lobbyBottomBar.UseMainScreen(Constants.MENU_BUTTON_CHANGEGO == Constants.MENU_BUTTON_CHANGEGO);
+			AbstractSingleton<Logger>.Instance.LOG_WARNING ("[F] LobbyUIControl::GoLabCallback() doctor : " + pendingLabDoctorID + ", _bDoctorUI : " + pendingLabForTutorial);
 			
 			// FindDoctor's result is used without a null check, so the id must belong to a doctor
 			// that exists.
-			Doctor doc = PlasmaFusion.GetGlobalInstance().GetDoctorObject(cf067f7fb5be2c9e55d5b73f977cd2ca1);
+			Doctor doc = PlasmaFusion.GetGlobalInstance().GetDoctorObject(pendingLabDoctorID);
 			PlasmaFusion.GetGlobalInstance().HideDoctorNameTag();
 			
-			doc.Touch(c7696b7a07945a70bbff63322b3a043d3, (Constants.USE_MAIN_SCREEN != 0));
+			doc.Touch(pendingLabTargetItem, (Constants.USE_MAIN_SCREEN != 0));
 			
-			c7696b7a07945a70bbff63322b3a043d3 = null;
+			pendingLabTargetItem = null;
 			// The id is reset to _any after the touch, so it is handled only once.
-			cf067f7fb5be2c9e55d5b73f977cd2ca1 = _any;
+			pendingLabDoctorID = _any;
 			CommonUITopBar.GetGlobalInstance().RefreshUI((_TopHpMpUI != 0));
 		}
 		else
 		{
-			c98e10a7def6adac529cd151ed4c3b488.UseMainScreen(Constants.MENU_BUTTON_CHANGEGO == Constants.MENU_BUTTON_CHANGEGO);
+			lobbyBottomBar.UseMainScreen(Constants.MENU_BUTTON_CHANGEGO == Constants.MENU_BUTTON_CHANGEGO);
 			PlasmaFusion.GetGlobalInstance().ShowDoctorNameTag();
 		}
 	}
 	
 	public void				SetupLabCutScene()
 	{
-		if ( cefbb214ce76235d6dc8c189574025465 == SceneType.FIELD_MAP )
+		if ( currentSceneType == SceneType.FIELD_MAP )
 		{
 			NowCutScene(SceneType.FUSION, (_useMainScreen != 0), (_isInbox != 0));
 		}
-		else if ( cefbb214ce76235d6dc8c189574025465 == SceneType.FUSION )
+		else if ( currentSceneType == SceneType.FUSION )
 		{
 			NowCutScene(SceneType.FUSION, (_useMainScreen != 0), (_useMainScreen != 0));
 		}
 		
 		// Characters from the previous setup are destroyed first so that repeated calls do not
 		// stack duplicates on the stands.
-		if ( c5be84ea95506a130170fc510b5ead0a8 != null )
+		if ( spawnedCharacters != null )
 		{
-			foreach (GameObject t in c5be84ea95506a130170fc510b5ead0a8)
+			foreach (GameObject t in spawnedCharacters)
 			{
 				Destroy(t);
 			}
-			c5be84ea95506a130170fc510b5ead0a8.Clear();
+			spawnedCharacters.Clear();
 		}
 		
 		// The initializer lists five values, so this compiles only while DOCTOR_SEQ_MAX is 5.
@@ -121,7 +121,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
 				continue;
 			
 			GameObject player = MainManager.CreateOtherPlayer(pp, false, false, true, true); 
-			player.transform.parent			= cd6c277767c9c2764ffbff4f6feb0f5d5[i_1].transform;
+			player.transform.parent			= characterStands[i_1].transform;
 			player.transform.localPosition	= Vector3.zero;
 			player.transform.localRotation	= Quaternion.identity;
 			
@@ -131,7 +131,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
 				t.gameObject.SetActive( Constants.USE_MAIN_SCREEN == Constants.USE_MAIN_SCREEN );
 			}
 			
-			c5be84ea95506a130170fc510b5ead0a8.Add(player);
+			spawnedCharacters.Add(player);
 			i_1++;
 		}
 		
@@ -148,7 +148,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
 				// The slot stores the 0-based index, not the stand position i_1.
 				pp.slot = (byte)i;
 				GameObject player = MainManager.CreateOtherPlayer(pp, false, false, true, true); 
-				player.transform.parent			= cd6c277767c9c2764ffbff4f6feb0f5d5[i_1].transform;
+				player.transform.parent			= characterStands[i_1].transform;
 				player.transform.localPosition	= Vector3.zero;
 				player.transform.localRotation	= Quaternion.identity;
 				
@@ -158,7 +158,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
 					t.gameObject.SetActive( Constants.USE_MAIN_SCREEN == Constants.USE_MAIN_SCREEN );
 				}
 				
-				c5be84ea95506a130170fc510b5ead0a8.Add(player);
+				spawnedCharacters.Add(player);
 				i_1++;
 			}
 		}
@@ -166,21 +166,21 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
 
 	public void					RefreshPartnerPetSpace()
 	{
-		if ( c0d7c727476fb51bcc264031b6c4d9273 != null )
+		if ( partnerPets != null )
 		{
-			foreach ( GameObject pet in c0d7c727476fb51bcc264031b6c4d9273 )
+			foreach ( GameObject pet in partnerPets )
 			{
 				Destroy(pet);
 			}
 			
-			c0d7c727476fb51bcc264031b6c4d9273.Clear();
+			partnerPets.Clear();
 		}
 		
 		if ( playerInfo.partners != null && playerInfo.partners.Length > 0 )
 		{
 			// A new list is made only when partners exist. Otherwise the old list stays cleared,
 			// or stays null if it never existed.
-			c0d7c727476fb51bcc264031b6c4d9273 = new List<GameObject>();
+			partnerPets = new List<GameObject>();
 			int i=0;
 			float fAngle = 0, fdistance;
 			
@@ -204,7 +204,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
 						createPrefab.transform.rotation		= charImage_rotation;
 					}
 					
-					c0d7c727476fb51bcc264031b6c4d9273.Add(createPrefab);
+					partnerPets.Add(createPrefab);
 					
 					// Only spawned pets advance i, so non-spawned partners leave no gaps in the
 					// row.
@@ -214,9 +214,9 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
 			
 		}
 		
-		if ( c714c588980a0b7c3fd56ede201300b88 != null )
+		if ( lobbyPlayer != null )
 		{
-			AbstractLogic logic		= c714c588980a0b7c3fd56ede201300b88.GetComponent<AbstractLogic>();
+			AbstractLogic logic		= lobbyPlayer.GetComponent<AbstractLogic>();
 			if ( logic != null )
 			{
 				logic.SetRenderAfterShow((_false != 0));
@@ -238,9 +238,9 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
 	
 	public 	void				RefreshPlayerInfo()
 	{
-		if(cefbb214ce76235d6dc8c189574025465 == SceneType.FIELD_MAP)
+		if(currentSceneType == SceneType.FIELD_MAP)
 		{	
-			homeUIControl.SetPlayerInfoUI(playerInfo, c3b18d91defb74f9c7ed1cbf8f436f8a8);
+			homeUIControl.SetPlayerInfoUI(playerInfo, lobbyPlayerParameter);
 		}
 		
 	}

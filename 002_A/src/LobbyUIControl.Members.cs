@@ -22,47 +22,47 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 	int _true = 1;
 	int _useMainScreen = 1;
 	List<EventActiveListCommand.EventListResult> activeEvents;
-	List<GameObject> c0d7c727476fb51bcc264031b6c4d9273;
-	GameObject c1a6f6166a7f6b8cb1b617060f9f359ab;
+	List<GameObject> partnerPets;
+	GameObject soundButtonObject;
 	List<Transform> c1baad15634e4aacdac6979e955334bbb = new List<Transform>();
-	SceneType c1f5540729e264e6df2721bfc2181281f;
-	bool c267f507e7059aaf08ebbbd58e9690efc;
-	bool c26e2c9f9692f24b287f3ed452a8992ef;
-	List<GameDB.SShopData> c2d7dcb26d446bb9759a938a3faf46516;
-	int c2e2f9dc1f44f838c0f2114bdb3a67d41;
-	bool c2f549e3dc4c0d2aeacbaf1ddc910ee4d;
-	bool c2f60b6d8000435442a0b818aca158ed2;
-	object c37b8f88fba5d26474cf925887bd1e849;
-	Parameter c3b18d91defb74f9c7ed1cbf8f436f8a8;
-	ScreenState c3c99530f24fec48f527d975dc7b63066;
-	bool c448521735c867684dcfff577a2dbaf0d;
-	GameObject c4f1fb10a09acf2585dee2ebe4d1abfb5;
-	bool c5609b625ec0af32c9e1cf11f42195c6e;
-	int c56fc9bad988d941446a4d2e7a407a448;
-	PlasmaFusion c5ac3c23d403b7426bc647a3f9bd7d2a4;
-	List<GameObject> c5be84ea95506a130170fc510b5ead0a8;
-	bool c5e634b0812320626ce047e97b5b84a8c;
-	GameObject c6730415b6bd37c626da482b08bb752f4;
-	List<GameDB.SShopData> c6f7ba7d0ea2c3b1831992fa578ed9ddc;
-	bool c704f8005c39a64e6bde4353b15cd9f28;
-	string c7130fb8b67fb64b3cd3e84f1c92cd7cc;
-	GameObject c714c588980a0b7c3fd56ede201300b88;
-	CommonItem c7696b7a07945a70bbff63322b3a043d3;
-	GameObject c804c1b5c2486f56dfdf4a6b82c354170;
-	EventAttendanceCommand.EventAttendanceResult c8ab9433194d0782e0141c0158679d214;
-	bool c8b21b5d4dce08f392f5221ae05459201;
-	bool c9072cc4be2da4db647de3fca22a594b5;
-	bool c918ac91af415dfcb03a3e3bc7bc87a77;
-	bool c987b237245b6e10b29f8a156a92d9224;
+	SceneType storedFocusTarget;
+	bool attendancePopupPending;
+	bool packageSalePopupPending;
+	List<GameDB.SShopData> limitedSaleProductList;
+	int mainGateMapID;
+	bool isPanelOpen;
+	bool limitedSalePopupPending;
+	object earthSceneMapData;
+	Parameter lobbyPlayerParameter;
+	ScreenState touchState;
+	bool shopDataAndEventInfoPending;
+	GameObject createCharUIObject;
+	bool unfinishedPartnerGachaShown;
+	int stageListAreaIndex;
+	PlasmaFusion swipePlasmaFusion;
+	List<GameObject> spawnedCharacters;
+	bool pendingLabForTutorial;
+	GameObject selectedCharacterObject;
+	List<GameDB.SShopData> packageSaleProductList;
+	bool forceShowEventPopup;
+	string battleModeButtonName;
+	GameObject lobbyPlayer;
+	CommonItem pendingLabTargetItem;
+	GameObject otherPlayerObject;
+	EventAttendanceCommand.EventAttendanceResult attendanceResult;
+	bool baseRootReady;
+	bool isBannerShowing;
+	bool packagePartnerGachaPurchased;
+	bool forceNewDrTutorial;
 	// The lobby's bottom bar: the one of its shared top and bottom UI, which Awake takes.
-	CommonUIBottomBtn c98e10a7def6adac529cd151ed4c3b488;
-	Player cb16f38ba5dc21290331452b77aa932e6;
-	bool cc3b9f1392da616107cecc29f60e8cee0;
-	int ccd8b54b8eff0874775ce639ffc1cbfcf;
-	List<GameObject> cd6c277767c9c2764ffbff4f6feb0f5d5 = new List<GameObject>();
-	SceneType cefbb214ce76235d6dc8c189574025465;
-	int cf067f7fb5be2c9e55d5b73f977cd2ca1;
-	Vector3 cf4dde9374ab7f1aac33694293539f8c5;
+	CommonUIBottomBtn lobbyBottomBar;
+	Player selectedCharacter;
+	bool focusToEarthGrid;
+	int remainingShopDataAndEventReplies;
+	List<GameObject> characterStands = new List<GameObject>();
+	SceneType currentSceneType;
+	int pendingLabDoctorID;
+	Vector3 touchStartPos;
 	bool currentlyMainGUIShown;
 	// The view the lobby shows: its home.
 	GameObject currentView { get { return homeUIControl != null ? homeUIControl.gameObject : null; } }
@@ -89,9 +89,9 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 	// moves to the lab arrives there the next frame (GoLabCallback: the lab's UI and the doctor it was entered for).
 	public void ChangeSceneFocusTarget(SceneType sceneType, bool toEarthGrid, bool withTween)
 	{
-		bool toLab = sceneType == SceneType.LAB && cefbb214ce76235d6dc8c189574025465 != SceneType.LAB;
-		cc3b9f1392da616107cecc29f60e8cee0 = toEarthGrid;
-		cefbb214ce76235d6dc8c189574025465 = sceneType;
+		bool toLab = sceneType == SceneType.LAB && currentSceneType != SceneType.LAB;
+		focusToEarthGrid = toEarthGrid;
+		currentSceneType = sceneType;
 		if (toLab)
 			Invoke("GoLabCallback", 0.0f);
 	}
@@ -129,7 +129,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 	public bool IsShow() { return IsShown(); }
 	public bool IsTopUIPanel() { return !AnyGUIShown(); }
 	public bool IsInterfaceElement() { return !AnyGUIShown(); }
-	public bool IsCommonBuildingType() { return cefbb214ce76235d6dc8c189574025465 == SceneType.HOME; }
+	public bool IsCommonBuildingType() { return currentSceneType == SceneType.HOME; }
 	public bool IsTouchable() { return !touchLocked && !clickBlocked && !nowCutScene; }
 	public bool OnTutorialScene() { return nowCutScene; }
 	public bool FreeUsingPlasmaFusion() { return plasmaFusion != null; }
@@ -179,10 +179,10 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 	// The scene's resources are at hand (no patch here): the base is readied (InitBaseRoot holds the panels
 	// while it is), then the lobby is at its home with the panels free and its initialisation done.
 	// The load starts at home unless Awake already set where the lobby goes after loading (the intro lab's lab).
-	public void SceneResourceLoadStart(bool withTween) { InitBaseRoot(); c2f549e3dc4c0d2aeacbaf1ddc910ee4d = false; if (cefbb214ce76235d6dc8c189574025465 == SceneType.NONE) ChangeSceneFocusTarget(SceneType.HOME, false, withTween); r_init = true; }
+	public void SceneResourceLoadStart(bool withTween) { InitBaseRoot(); isPanelOpen = false; if (currentSceneType == SceneType.NONE) ChangeSceneFocusTarget(SceneType.HOME, false, withTween); r_init = true; }
 	public void SetCrystalUI(bool show) { RefreshTopBarContents(show); }
 	public void SetHomeLobbyInfoUI(bool show, bool dataMergeOpen) { if (homeUIControl != null) homeUIControl.ShowPlayerInfoUI(show); }
-	public void SetEndBanner(bool update) { c9072cc4be2da4db647de3fca22a594b5 = false; }
+	public void SetEndBanner(bool update) { isBannerShowing = false; }
 	// The screens' closes hand the lobby back its panel: its own Show…(false) of that screen clears what its show set.
 	public void AchievementUIShown(bool show) { ShowAchievementUI(show); }
 	// The account link is done in the options screen.

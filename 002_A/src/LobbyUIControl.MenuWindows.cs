@@ -12,12 +12,12 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 		// Guard shared by the panel toggles: a show is refused while another panel already holds
 		// the shared open flag, and every call is refused outside the Title scene, so a hide
 		// request is also ignored there.
-		if ( (c2f549e3dc4c0d2aeacbaf1ddc910ee4d == isShow && isShow == true) || cefbb214ce76235d6dc8c189574025465 != SceneType.Title )
+		if ( (isPanelOpen == isShow && isShow == true) || currentSceneType != SceneType.Title )
 			return;
 		
 		// One flag covers all of these panels, so hiding any panel clears it for every panel, not
 		// just the one being hidden.
-		c2f549e3dc4c0d2aeacbaf1ddc910ee4d			= isShow;
+		isPanelOpen			= isShow;
 		
 		AbstractSingleton<Logger>.Instance.DE_LOG("ShowMailListUI : " + isShow);
 
@@ -58,10 +58,10 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 	
 	public void ShowOptionBG(bool isShow)
 	{
-		if ( (c2f549e3dc4c0d2aeacbaf1ddc910ee4d == isShow && isShow == true) || cefbb214ce76235d6dc8c189574025465 != SceneType.Title )
+		if ( (isPanelOpen == isShow && isShow == true) || currentSceneType != SceneType.Title )
 			return;
 		
-		c2f549e3dc4c0d2aeacbaf1ddc910ee4d			= isShow;
+		isPanelOpen			= isShow;
 
 		if ( null == settingUI )
 		{
@@ -83,10 +83,10 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 	
 	public void ShowAchievementUI(bool isShow)
 	{
-		if ( (c2f549e3dc4c0d2aeacbaf1ddc910ee4d == isShow && isShow == true) || cefbb214ce76235d6dc8c189574025465 != SceneType.Title )
+		if ( (isPanelOpen == isShow && isShow == true) || currentSceneType != SceneType.Title )
 			return;
 		
-		c2f549e3dc4c0d2aeacbaf1ddc910ee4d			= isShow;
+		isPanelOpen			= isShow;
 		
 		if ( null == achievementUIControl )
 		{
@@ -118,10 +118,10 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 	{
 		// Here only a show is refused when the flag is set or the scene is not Title, so a hide
 		// always goes through and clears the flag.
-		if(isShow == true && (c2f549e3dc4c0d2aeacbaf1ddc910ee4d == true || cefbb214ce76235d6dc8c189574025465 != SceneType.Title))
+		if(isShow == true && (isPanelOpen == true || currentSceneType != SceneType.Title))
 			return;
 		
-		c2f549e3dc4c0d2aeacbaf1ddc910ee4d = isShow;
+		isPanelOpen = isShow;
 		
 		if(arenaBattleReadyUIControl == null)
 		{
@@ -158,10 +158,10 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 
 	public void ShowDungeonUnlimitedUI (bool isShow)
 	{
-		if(isShow == true && (c2f549e3dc4c0d2aeacbaf1ddc910ee4d == true || cefbb214ce76235d6dc8c189574025465 != SceneType.Title))
+		if(isShow == true && (isPanelOpen == true || currentSceneType != SceneType.Title))
 			return;
 		
-		c2f549e3dc4c0d2aeacbaf1ddc910ee4d = isShow;
+		isPanelOpen = isShow;
 		
 		if(m_DungeonUnlimitedReadyUIControl == null)
 		{
@@ -187,10 +187,10 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 
 	public void ShowStageFailGuidePopup(bool show)
 	{
-		if(show == true && (c2f549e3dc4c0d2aeacbaf1ddc910ee4d == true || cefbb214ce76235d6dc8c189574025465 != SceneType.Title))
+		if(show == true && (isPanelOpen == true || currentSceneType != SceneType.Title))
 			return;
 		
-		c2f549e3dc4c0d2aeacbaf1ddc910ee4d = show;
+		isPanelOpen = show;
 		
 		if(stageFailGuidePopup == null)
 		{
@@ -230,7 +230,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
 	public void ShowHomeBar(bool isShow, bool isRefreshTopBar = true)
 	{
 		// Hiding the home bar is allowed in any scene; showing it only in Title.
-		if(cefbb214ce76235d6dc8c189574025465 != SceneType.Title && isShow == true )
+		if(currentSceneType != SceneType.Title && isShow == true )
 			return;
 		
 		AbstractSingleton<Logger>.Instance.DE_LOG("ShowHomeBar : " + isShow);

@@ -9,76 +9,76 @@ using Object = UnityEngine.Object;
 // 로비 씬 전체 관리
 public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
 	public void ZoomInCharForCreationCallback(object data = null) {
-		c9072cc4be2da4db647de3fca22a594b5 = false;
+		isBannerShowing = false;
 		charImage_sphereCollider.enabled = false;
 		AbstractGlobalInstance<CommonUIBottomBtn>.GetGlobalInstance().SetBtnVisibleAll(false, false, false, false);
 
-		if (c4f1fb10a09acf2585dee2ebe4d1abfb5 == null) {
-			if (cb16f38ba5dc21290331452b77aa932e6 != null) {
-				if (c6730415b6bd37c626da482b08bb752f4 != null) {
+		if (createCharUIObject == null) {
+			if (selectedCharacter != null) {
+				if (selectedCharacterObject != null) {
 					// The creation UI is built only once per open; a second call while the
 					// instance exists does nothing, and both the class data and its second
 					// argument must be set.
 					var prefab = AbstractSingleton<ResourceManager>.Instance.Load(CONSTANTS.PREFAB_CREATE_CHAR_UI, typeof(GameObject), false) as GameObject;
-					c4f1fb10a09acf2585dee2ebe4d1abfb5 = Object.Instantiate(prefab) as GameObject;
+					createCharUIObject = Object.Instantiate(prefab) as GameObject;
 					// Fixed offset for the creation UI; moving it changes where it sits relative
 					// to the lobby camera.
-					c4f1fb10a09acf2585dee2ebe4d1abfb5.transform.localPosition = new Vector3(300.0f, -100.0f, 200.0f);
+					createCharUIObject.transform.localPosition = new Vector3(300.0f, -100.0f, 200.0f);
 					
-					var newCreateCharUIControl = c4f1fb10a09acf2585dee2ebe4d1abfb5.GetComponentInChildren<NewCreateCharUIControl>();
+					var newCreateCharUIControl = createCharUIObject.GetComponentInChildren<NewCreateCharUIControl>();
 
 					//제니튠의 경우 튜토리얼을 이미 완료했으면 튜토리얼 스킵값을 True로
 					bool bTutorialSkip = false;
 					// Only class EUC_2 can skip the tutorial, and only when the new-character
 					// tutorial is already done.
-					if(cb16f38ba5dc21290331452b77aa932e6.byClass == (byte)GameDB.EUnitClass.EUC_2)
+					if(selectedCharacter.byClass == (byte)GameDB.EUnitClass.EUC_2)
 					{
 						if( Network.Instance.GetMyInfo().IsAlreadyTutorialDone( GameDB.TutorialType.NEW_CHAR_TUTO ) )
 							bTutorialSkip = true;
 					}
 
-					newCreateCharUIControl.Init(cb16f38ba5dc21290331452b77aa932e6, c6730415b6bd37c626da482b08bb752f4, true, bTutorialSkip);
+					newCreateCharUIControl.Init(selectedCharacter, selectedCharacterObject, true, bTutorialSkip);
 				}
 			}
 		}
 	}
 
 	public void ZoomOutCharCallback(object data = null) {
-		c9072cc4be2da4db647de3fca22a594b5 = true;
+		isBannerShowing = true;
 		ChangeSceneFocusTarget(LobbyUIControl.SceneType.HOME, true, true);
 	}
 
 	public void ZoomOutCharForCreationCallback(object data = null) {
-		c9072cc4be2da4db647de3fca22a594b5 = true;
+		isBannerShowing = true;
 		// Destroying clears the way for the null check in ZoomInCharForCreationCallback to rebuild
 		// the UI next time, since Unity's overloaded == treats destroyed objects as null.
-		if (c4f1fb10a09acf2585dee2ebe4d1abfb5 != null) {
-			Object.Destroy(c4f1fb10a09acf2585dee2ebe4d1abfb5);
+		if (createCharUIObject != null) {
+			Object.Destroy(createCharUIObject);
 		}
 
 		ChangeSceneFocusTarget(LobbyUIControl.SceneType.HOME, true, true);
 	}
 
 	private void HomeTalkCallback(object data) {
-		c9072cc4be2da4db647de3fca22a594b5 = false;
+		isBannerShowing = false;
 	}
 
 	private void LabTalkCallback(object data) {
-		c9072cc4be2da4db647de3fca22a594b5 = false;
+		isBannerShowing = false;
 	}
 
 	private void PCCreationCallback(object data) {
-		c9072cc4be2da4db647de3fca22a594b5 = false;
+		isBannerShowing = false;
 	}
 
 	public void InitBaseRoot() {
 		AbstractSingleton<Logger>.Instance.DE_LOG("1. InitBaseRoot()");
 
 		// 기지 준비
-		c2f549e3dc4c0d2aeacbaf1ddc910ee4d = true;
+		isPanelOpen = true;
 		// This flag is what IsBaseRootReady reports; it is set before the child InitBaseRoot
 		// calls, so it reads true even if they are absent.
-		c8b21b5d4dce08f392f5221ae05459201 = true;
+		baseRootReady = true;
 		if (null != inventoryUIControl) {
 			inventoryUIControl.RefreshPlayerData();
 		}
@@ -90,23 +90,23 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
 	}
 
 	public void ResetFocusTarget(bool toEarthGrid) {
-		switch (c1f5540729e264e6df2721bfc2181281f) {
+		switch (storedFocusTarget) {
 			case LobbyUIControl.SceneType.HOME:
 				ChangeSceneFocusTarget(LobbyUIControl.SceneType.HOME, toEarthGrid, true);
 				break;
 			
 			default: // earth tab일때 그 값 그대로를 전달
-				ChangeSceneFocusTarget(c1f5540729e264e6df2721bfc2181281f, toEarthGrid, true);
+				ChangeSceneFocusTarget(storedFocusTarget, toEarthGrid, true);
 				break;
 			}
 		
 		// The stored focus target is consumed: after one reset it is INIT, so a second call
 		// focuses INIT rather than the earlier scene.
-		c1f5540729e264e6df2721bfc2181281f = LobbyUIControl.SceneType.INIT;
+		storedFocusTarget = LobbyUIControl.SceneType.INIT;
 	}
 
 	public bool IsBaseRootReady() {
-		return c8b21b5d4dce08f392f5221ae05459201;
+		return baseRootReady;
 	}
 
 	private void RefreshCommunityButtons() {
@@ -182,14 +182,14 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
 	}
 
 	private void ReqShopDataAndEventInfo() {
-		c448521735c867684dcfff577a2dbaf0d = true;
+		shopDataAndEventInfoPending = true;
 
 		// Cleared so a stale list from an earlier request cannot satisfy the null check in
 		// CheckShopDataAndEventInfoReceive.
 		productDataFromServer = null;
 		// Must equal the number of requests sent below; adding or removing a request means
 		// changing this count.
-		ccd8b54b8eff0874775ce639ffc1cbfcf = 3;
+		remainingShopDataAndEventReplies = 3;
 		
 		// 플랫폼 shop 데이터
 		AbstractSingleton<MainManager>.Instance.platform.GetProductInfos(CONSTANTS.IS_USE_CUMULATIVE_SHOP_DATA_ON_STORE, new CallbackHandler(gameObject, "StoreShopDataResult", true));
@@ -225,26 +225,26 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
 		// ReqShopDataAndEventInfo sets it to 3, so the merge below runs only after the third
 		// reply. A reply arriving twice, or one never arriving, changes when (or whether) the
 		// merge runs.
-		ccd8b54b8eff0874775ce639ffc1cbfcf -= 1;
-		AbstractSingleton<Logger>.Instance.DE_LOG("CheckShopDataAndEventInfoReceive>>>" + ccd8b54b8eff0874775ce639ffc1cbfcf);
+		remainingShopDataAndEventReplies -= 1;
+		AbstractSingleton<Logger>.Instance.DE_LOG("CheckShopDataAndEventInfoReceive>>>" + remainingShopDataAndEventReplies);
 
-		if (ccd8b54b8eff0874775ce639ffc1cbfcf > 0) return;
+		if (remainingShopDataAndEventReplies > 0) return;
 
 		// When the server shop reply has not set productDataFromServer, the counter still reaches
 		// zero but nothing below runs: no list rebuild, no popup check, no event tags.
 		if (productDataFromServer != null) {
 			// Both lists are reused (cleared) rather than replaced, so any holder of the old list
 			// references sees the new contents.
-			if (c2d7dcb26d446bb9759a938a3faf46516 != null) {
-				c2d7dcb26d446bb9759a938a3faf46516.Clear();
+			if (limitedSaleProductList != null) {
+				limitedSaleProductList.Clear();
 			} else {
-				c2d7dcb26d446bb9759a938a3faf46516 = new List<GameDB.SShopData>();
+				limitedSaleProductList = new List<GameDB.SShopData>();
 			}
 
-			if (c6f7ba7d0ea2c3b1831992fa578ed9ddc != null) {
-				c6f7ba7d0ea2c3b1831992fa578ed9ddc.Clear();
+			if (packageSaleProductList != null) {
+				packageSaleProductList.Clear();
 			} else {
-				c6f7ba7d0ea2c3b1831992fa578ed9ddc = new List<GameDB.SShopData>();
+				packageSaleProductList = new List<GameDB.SShopData>();
 			}
 
 			//구매 가능 여부, 일반/특별구매 정보 추가
@@ -262,9 +262,9 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
 						// Items whose type is neither N nor S are still counted toward isNews but
 						// land in neither list.
 						if (shopData.ItemType == GameDB.EShopType.N) //일반구매 해당
-							c6f7ba7d0ea2c3b1831992fa578ed9ddc.Add(shopData);
+							packageSaleProductList.Add(shopData);
 						else if (shopData.ItemType == GameDB.EShopType.S) //특별구매 해당
-							c2d7dcb26d446bb9759a938a3faf46516.Add(shopData);
+							limitedSaleProductList.Add(shopData);
 
 						// isNews latches true; once any entry reports a new sale, later entries
 						// are not asked.
@@ -281,9 +281,9 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
 				if (exShopdatas.Count > 0) {
 					foreach (var i in exShopdatas) {
 						if (i.ItemType == GameDB.EShopType.N) //일반구매 해당
-							c6f7ba7d0ea2c3b1831992fa578ed9ddc.Add(i);
+							packageSaleProductList.Add(i);
 						else if (i.ItemType == GameDB.EShopType.S) //특별구매 해당
-							c2d7dcb26d446bb9759a938a3faf46516.Add(i);
+							limitedSaleProductList.Add(i);
 
 						if (isNews == false) isNews = i.IsNewShopSale();
 					}
@@ -292,15 +292,15 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
 
 			// Sorting happens after both sources are merged, so server and extra entries share one
 			// ordering.
-			c2d7dcb26d446bb9759a938a3faf46516.Sort(new Comparison<GameDB.SShopData>(ShopUIControl.CompareSShopData));
-			c6f7ba7d0ea2c3b1831992fa578ed9ddc.Sort(new Comparison<GameDB.SShopData>(ShopUIControl.CompareSShopData));
+			limitedSaleProductList.Sort(new Comparison<GameDB.SShopData>(ShopUIControl.CompareSShopData));
+			packageSaleProductList.Sort(new Comparison<GameDB.SShopData>(ShopUIControl.CompareSShopData));
 
 			// A list with products sets its popup to show at the popup check below; showing it clears the flag.
-			if(c2d7dcb26d446bb9759a938a3faf46516 != null && c2d7dcb26d446bb9759a938a3faf46516.Count > 0) c2f60b6d8000435442a0b818aca158ed2 = true;
-			if(c6f7ba7d0ea2c3b1831992fa578ed9ddc != null && c6f7ba7d0ea2c3b1831992fa578ed9ddc.Count > 0) c26e2c9f9692f24b287f3ed452a8992ef = true;
+			if(limitedSaleProductList != null && limitedSaleProductList.Count > 0) limitedSalePopupPending = true;
+			if(packageSaleProductList != null && packageSaleProductList.Count > 0) packageSalePopupPending = true;
 			AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().LobbyCallBackHandle(true);
 			
-			c448521735c867684dcfff577a2dbaf0d = false;
+			shopDataAndEventInfoPending = false;
 		
 			// Stopping before starting keeps a single CheckPopup coroutine running when both this
 			// path and the attendance result trigger it.
@@ -334,20 +334,20 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl> {
 	
 	public void NetworkAttendaceResult(object data) {
 		EventAttendanceCommand.EventAttendanceResult result = (EventAttendanceCommand.EventAttendanceResult) data;
-		c8ab9433194d0782e0141c0158679d214 = result;
+		attendanceResult = result;
 
 		// The player record is updated from the result before popups are rechecked, so CheckPopup
 		// sees the new attendance count and end time.
-		Network.Instance.GetMyInfo().attendCount = c8ab9433194d0782e0141c0158679d214.attendCount;
-		Network.Instance.GetMyInfo().attendanceEndTime = c8ab9433194d0782e0141c0158679d214.endTime;
+		Network.Instance.GetMyInfo().attendCount = attendanceResult.attendCount;
+		Network.Instance.GetMyInfo().attendanceEndTime = attendanceResult.endTime;
 
 		AbstractSingleton<Logger>.Instance.DE_LOG(
-			"#출석 정보 업데이트# 데이터 출석 상태 : " + c8ab9433194d0782e0141c0158679d214.attendCount 
-			+ " 새로운 날 : " + c8ab9433194d0782e0141c0158679d214.isNewDay 
-			+ " 이벤트 끝나는 시간 : " + c8ab9433194d0782e0141c0158679d214.endTime 
-			+ " 출석 테이블 이벤트 셋팅값 : " + c8ab9433194d0782e0141c0158679d214.month);
+			"#출석 정보 업데이트# 데이터 출석 상태 : " + attendanceResult.attendCount 
+			+ " 새로운 날 : " + attendanceResult.isNewDay 
+			+ " 이벤트 끝나는 시간 : " + attendanceResult.endTime 
+			+ " 출석 테이블 이벤트 셋팅값 : " + attendanceResult.month);
 		
-		c267f507e7059aaf08ebbbd58e9690efc = c8ab9433194d0782e0141c0158679d214.isNewDay;
+		attendancePopupPending = attendanceResult.isNewDay;
 
 		StartOfferCouponForPC(false);
 		

@@ -133,7 +133,7 @@ public partial class LobbyUIControl : AbstractGlobalInstance<LobbyUIControl>
         // of this controller.
         var go = Instantiate(prefab) as GameObject;
         go.name = "ImperialLobbyUI";
-        c98e10a7def6adac529cd151ed4c3b488 = go.GetComponentInChildren<CommonUIBottomBtn>();
+        lobbyBottomBar = go.GetComponentInChildren<CommonUIBottomBtn>();
         go.transform.localPosition = new Vector3(-10, 0, 900);
         gameObject.name = "LobbyUIControl";
 
