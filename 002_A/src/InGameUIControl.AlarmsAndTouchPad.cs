@@ -11,7 +11,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
     /// </summary>
     public void ShowHelpMeAlarm(Vector3 direction, GameObject target = null, bool directionIsWorldPos = false)
     {
-        ShowAlarmBody(cf18cf78bae48827fcec4ffaba5e4da9f, direction, target, directionIsWorldPos, GameData.G_BATTLE_PLAYER_ALARM_SNAP == 1);
+        ShowAlarmBody(helpMeAlarmData, direction, target, directionIsWorldPos, GameData.G_BATTLE_PLAYER_ALARM_SNAP == 1);
     }
 
     /// <summary>
@@ -19,7 +19,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
     /// </summary>
     public void ShowMonsterAlarm(Vector3 direction, GameObject target = null, bool directionIsWorldPos = false)
     {
-        ShowAlarmBody(c2e95b19fe78d56d46be1ddc0a6b10dd1, direction, target, directionIsWorldPos, GameData.G_RAID_ALARM_SNAP == 1);
+        ShowAlarmBody(monsterAlarmData, direction, target, directionIsWorldPos, GameData.G_RAID_ALARM_SNAP == 1);
     }
 
     /// <summary>
@@ -27,8 +27,8 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
     /// </summary>
     public void ShowAlarmBody(AlarmSpriteData targetSprite, Vector3 direction, GameObject target = null, bool directionIsWorldPos = false, bool rotationSnap = false)
     {
-        float standardWidth = this.cbaef289bccd9885d87b4b1cec264692f;
-        float standardHeight = this.cdf247072659403a6d91176742e939b71;
+        float standardWidth = this.fullScreenWidth;
+        float standardHeight = this.fullScreenHeight;
 
         // Read before any change, so the scale pop plays only when the alarm was not already
         // visible.
@@ -63,7 +63,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
         else if (target == null)
         {
             // 방향만 있는 알람
-            Camera mainCamera = cc65088133ed4b2a85ec60f38e3984f1d.GetMainCamera();
+            Camera mainCamera = currentStage.GetMainCamera();
             if (mainCamera == null)
             {
                 return;
@@ -242,7 +242,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
     public void HelpMeGUIOut()
     {
         // Fades out rather than jumping away.
-        HideAlarmBody(cf18cf78bae48827fcec4ffaba5e4da9f, true);
+        HideAlarmBody(helpMeAlarmData, true);
     }
 
     /// <summary>
@@ -250,7 +250,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
     /// </summary>
     public void MonsterAlarmGUIOut()
     {
-        HideAlarmBody(c2e95b19fe78d56d46be1ddc0a6b10dd1, true);
+        HideAlarmBody(monsterAlarmData, true);
     }
 
     /// <summary>
@@ -273,7 +273,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
             AbstractSingleton<Logger>.Instance.DE_LOG("OnSkill ActionIndex  : " + actionIndex);
         }
 
-        cc65088133ed4b2a85ec60f38e3984f1d.GetMyPlayer().PressSkillButton(actionIndex, btnData.pressed);
+        currentStage.GetMyPlayer().PressSkillButton(actionIndex, btnData.pressed);
     }
 
     public void OnPartnerSkill(System.Object data)
@@ -299,7 +299,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 
         ButtonData btnData = (ButtonData)data;
 
-        cc65088133ed4b2a85ec60f38e3984f1d.GetMyPlayer().PressAttackButton(btnData.pressed);
+        currentStage.GetMyPlayer().PressAttackButton(btnData.pressed);
     }
 
     // 터치
@@ -368,18 +368,18 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
         }
         else
         {
-            c399eea4637a4c23ff1c54ceeb6646f32.cachedTransform.localPosition = UI_HIDE_POS;
+            touchPad.cachedTransform.localPosition = UI_HIDE_POS;
         }
 
-        ce1bd5526af957e726fcfd4a7f386aad4.cachedTransform.localPosition = UI_HIDE_POS;
-        c9e8ac5f89dcc156e4acb92cf57949615 = false;
+        touchPadRing.cachedTransform.localPosition = UI_HIDE_POS;
+        isTouchPadActive = false;
     }
     public bool GetPressDownTouchPadDirectionOnWorld(out Vector3 dirOnWorld)
     {
         // 내 캐릭터 액션 컨트롤
-        if (c9e8ac5f89dcc156e4acb92cf57949615)
+        if (isTouchPadActive)
         {
-            dirOnWorld = c275a1f17713a473d793e4e8af77f488d;
+            dirOnWorld = touchPadDirOnWorld;
             return true;
         }
 
@@ -397,11 +397,11 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
         {
             // Left-hand option puts the pad in the bottom-left quarter of the screen; otherwise
             // the bottom-right quarter. Screen y is measured from the bottom.
-            return 0 <= point.x && point.x <= cbaef289bccd9885d87b4b1cec264692f * 0.5f && 0 <= point.y && point.y <= cdf247072659403a6d91176742e939b71 * 0.5f;
+            return 0 <= point.x && point.x <= fullScreenWidth * 0.5f && 0 <= point.y && point.y <= fullScreenHeight * 0.5f;
         }
 
         // 왼손잡이 설정 OFF
-        return cbaef289bccd9885d87b4b1cec264692f * 0.5f <= point.x && point.x <= cbaef289bccd9885d87b4b1cec264692f && 0 <= point.y && point.y <= cdf247072659403a6d91176742e939b71 * 0.5f;
+        return fullScreenWidth * 0.5f <= point.x && point.x <= fullScreenWidth && 0 <= point.y && point.y <= fullScreenHeight * 0.5f;
     }
 
     /// <summary>
@@ -443,19 +443,19 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 
         // Offset of the touch from the pad centre; its length drives both the knob position and
         // the speed.
-        Vector3 vTouchPoint = screenPos - ceeec8b7de5b4fe9cc15bb9c9495c2156;
+        Vector3 vTouchPoint = screenPos - touchPadCenter;
 
         float magnitude = vTouchPoint.magnitude;
         vTouchPoint.Normalize();
 
         // 조정 다이얼을 이미지의 한계까지만 이동시킨다.
-        ce1bd5526af957e726fcfd4a7f386aad4.cachedTransform.localPosition = c399eea4637a4c23ff1c54ceeb6646f32.cachedTransform.localPosition +
+        touchPadRing.cachedTransform.localPosition = touchPad.cachedTransform.localPosition +
             vTouchPoint * Mathf.Min(magnitude, SOURCE_TOUCH_WIDTH * 0.5f);
 
         // 터치의 중심으로 부터 충분히 움직였으면 Touch On
         if (magnitude > TOUCH_START_DEADZONE)
         {
-            ce1bd5526af957e726fcfd4a7f386aad4.cachedTransform.localRotation = Quaternion.FromToRotation(Vector3.up, vTouchPoint);
+            touchPadRing.cachedTransform.localRotation = Quaternion.FromToRotation(Vector3.up, vTouchPoint);
             // Speed is the drag distance over the pad radius, kept within 0.3 to 1; e.g. a radius
             // of 100 and a drag of 20 gives 0.2, raised to 0.3.
             speed = Mathf.Max(0.3f, Mathf.Min(1.0f, magnitude / (SOURCE_TOUCH_WIDTH * 0.5f)));
@@ -464,16 +464,16 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 
             // Stored even when no update is reported, so GetPressDownTouchPadDirectionOnWorld
             // returns the latest heading.
-            c275a1f17713a473d793e4e8af77f488d = direction;
+            touchPadDirOnWorld = direction;
 
             // A move is reported only when forced, when the finger jumped more than a screen
             // width, or after FIXED_TIME_UNIT of real time, which throttles how often movement is
             // sent.
-            if (force || diffPoint > Screen.width || AbstractSingleton<MainManager>.Instance.GetTime() - cba1d46faeffa94cfa89d726f79127b20 > FIXED_TIME_UNIT)
+            if (force || diffPoint > Screen.width || AbstractSingleton<MainManager>.Instance.GetTime() - lastTouchPadMoveTime > FIXED_TIME_UNIT)
             {
-                cba1d46faeffa94cfa89d726f79127b20 = AbstractSingleton<MainManager>.Instance.GetTime();
+                lastTouchPadMoveTime = AbstractSingleton<MainManager>.Instance.GetTime();
 
-                cd0bbe5c3a3307dde326810b9bae1dbc2 = point;               
+                lastReportedTouchPoint = point;               
 
                 return true;
             }

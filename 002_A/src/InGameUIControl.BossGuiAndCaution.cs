@@ -13,47 +13,47 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 	{
 		// Only the boss registered by ShowBossHPGUI may update the bar; calls for any other
 		// AbstractLogic are ignored.
-		if (c130e9420d72019730830ce966b1c65bd != boss)
+		if (shownBoss != boss)
 		{
 			return;
 		}
-		if (null == c5227ecc9dbbc2d170f7ac571acfc08d3)
+		if (null == bossOverlapSprite)
 		{
-			c5227ecc9dbbc2d170f7ac571acfc08d3 = c4dda8c846c42e1f7e2a8b614180f8528.transform.FindChild("GUIBoss_Overlap").GetComponent<UISprite>();
+			bossOverlapSprite = bossGUI.transform.FindChild("GUIBoss_Overlap").GetComponent<UISprite>();
 		}
-		if (null == ccc1c8245e432dab61887e0788d7fd649)
+		if (null == bossHpSprite)
 		{
-			ccc1c8245e432dab61887e0788d7fd649 = c4dda8c846c42e1f7e2a8b614180f8528.transform.FindChild("GUIBoss_hp").GetComponent<UISprite>();
+			bossHpSprite = bossGUI.transform.FindChild("GUIBoss_hp").GetComponent<UISprite>();
 		}
-		if (null == c3483b7a0cbdf5c6fa35f668b0133af67)
+		if (null == bossTimeBarSprite)
 		{
-			c3483b7a0cbdf5c6fa35f668b0133af67 = c4dda8c846c42e1f7e2a8b614180f8528.transform.FindChild("TimeBar").GetComponent<UISprite>();
+			bossTimeBarSprite = bossGUI.transform.FindChild("TimeBar").GetComponent<UISprite>();
 		}
-		if (null == cdaf4dd0745d98a2004a2f4f153c3403c)
+		if (null == bossNameLabel)
 		{
-			cdaf4dd0745d98a2004a2f4f153c3403c = c4dda8c846c42e1f7e2a8b614180f8528.transform.FindChild("GUIBoss_Name").GetComponent<UILabel>();
+			bossNameLabel = bossGUI.transform.FindChild("GUIBoss_Name").GetComponent<UILabel>();
 		}
-		if (null == cdb97760d86339672761d7fe808aca583)
+		if (null == bossGUITweenRotation)
 		{
-			cdb97760d86339672761d7fe808aca583 = c4dda8c846c42e1f7e2a8b614180f8528.GetComponent<TweenRotation>();
+			bossGUITweenRotation = bossGUI.GetComponent<TweenRotation>();
 		}
 
-		if (null == c398eb27e7b8aa9c1464b063849b7ea2b)
+		if (null == bossStarPreviewSprite)
 		{
-			c398eb27e7b8aa9c1464b063849b7ea2b = c4dda8c846c42e1f7e2a8b614180f8528.transform.FindChild("GUIBossStarPreview").GetComponent<UISprite>();
+			bossStarPreviewSprite = bossGUI.transform.FindChild("GUIBossStarPreview").GetComponent<UISprite>();
 		}
 
 		// The ratio is clamped to [0, 1] before it is stored, so values like -0.2 or 1.5 become 0
 		// and 1.
-		c7f2b567c96a15bfb9a7d90c991b3bacf = Mathf.Min(1.0f, Mathf.Max(0.0f, hpratio));
+		bossHpRatio = Mathf.Min(1.0f, Mathf.Max(0.0f, hpratio));
 
-		cdaf4dd0745d98a2004a2f4f153c3403c.text = name;
+		bossNameLabel.text = name;
 
-		cdb97760d86339672761d7fe808aca583.enabled = true;
-		cdb97760d86339672761d7fe808aca583.Reset();
-		if ( null != c398eb27e7b8aa9c1464b063849b7ea2b)
+		bossGUITweenRotation.enabled = true;
+		bossGUITweenRotation.Reset();
+		if ( null != bossStarPreviewSprite)
 		{
-			c398eb27e7b8aa9c1464b063849b7ea2b.spriteName = DamageEffect.GetElementSprite( eleType );
+			bossStarPreviewSprite.spriteName = DamageEffect.GetElementSprite( eleType );
 		}
 
 		// A fresh call cancels the pending fill update, so only the latest ratio is written.
@@ -66,7 +66,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 		// The fill is applied one frame later, not within the SetBossGUI call.
 		yield return null;
 
-		ccc1c8245e432dab61887e0788d7fd649.fillAmount = c7f2b567c96a15bfb9a7d90c991b3bacf;
+		bossHpSprite.fillAmount = bossHpRatio;
 		yield return null;
 	}
 
@@ -74,21 +74,21 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 	{
 		// Repeated calls with the same state are ignored, so the tween does not restart and the
 		// boss reference is kept.
-		if (c5252df548891f26243f8c40e4e4708a0 == isOn)
+		if (isBossHPGUIShown == isOn)
 		{
 			return;
 		}
-		c5252df548891f26243f8c40e4e4708a0 = isOn;
-		c130e9420d72019730830ce966b1c65bd = boss;
-		TweenPosition tweenPos = c4dda8c846c42e1f7e2a8b614180f8528.GetComponent<TweenPosition>();
+		isBossHPGUIShown = isOn;
+		shownBoss = boss;
+		TweenPosition tweenPos = bossGUI.GetComponent<TweenPosition>();
 
 		// add tweenPosition when null.
 		if (null == tweenPos)
 		{
-			tweenPos = c4dda8c846c42e1f7e2a8b614180f8528.AddComponent<TweenPosition>();
+			tweenPos = bossGUI.AddComponent<TweenPosition>();
 		}
 
-		bool previewState = cc65088133ed4b2a85ec60f38e3984f1d.CanShowStarPreivew();
+		bool previewState = currentStage.CanShowStarPreivew();
 
 		// The hidden position sits far to the right; its height depends on whether the star
 		// preview can be shown.
@@ -151,17 +151,17 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 	void Update()
 	{
 		// check main ui control is active (it means, stage is ready to play)
-		if (null != c6aeeae0fd70d4a2c1d15a681a4f093b2)
+		if (null != mainUIControl)
 		{
-			if (c6aeeae0fd70d4a2c1d15a681a4f093b2.activeInHierarchy)
+			if (mainUIControl.activeInHierarchy)
 			{
 				// check the UI is not hided
-				if (Vector3.SqrMagnitude(c6aeeae0fd70d4a2c1d15a681a4f093b2.transform.localPosition - UI_HIDE_POS) > 4)
+				if (Vector3.SqrMagnitude(mainUIControl.transform.localPosition - UI_HIDE_POS) > 4)
 				{
 					// check the UI control will be disabled
-					if (null != cc65088133ed4b2a85ec60f38e3984f1d)
+					if (null != currentStage)
 					{
-						if (cc65088133ed4b2a85ec60f38e3984f1d.GetPlayTime() > 0)
+						if (currentStage.GetPlayTime() > 0)
 						{
 							KeyAction(KeyCode.K, ActionIndex.ACTION_1);		// attack 0
 							KeyAction(KeyCode.L, ActionIndex.ACTION_2);		// attack 1
@@ -187,12 +187,12 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 	{
 		if (ScaleAnimTarget.GOLD == target)
 		{
-			cc65088133ed4b2a85ec60f38e3984f1d.SetEscapeZombieCount(currency);
+			currentStage.SetEscapeZombieCount(currency);
 			AbstractSingleton<Sound>.Instance.PlayEffectSound(null, CONSTANTS.SOUND_GOLD, 0.2f, 0.5f);
 		}
 		else if (ScaleAnimTarget.COIN_BLUE == target)
 		{
-			cc65088133ed4b2a85ec60f38e3984f1d.SetKillZombieCount(currency);
+			currentStage.SetKillZombieCount(currency);
 			AbstractSingleton<Sound>.Instance.PlayEffectSound(null, CONSTANTS.SOUND_PEB, 0.2f, 0.5f);
 		}
 	}
@@ -227,7 +227,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 		ActionObject icon = topGUIControl.AddComponent<ActionObject>();
 
 		// Created once per target and reused by later StartEffectFly calls.
-		ca1c57c0464226f2a58a703c1fec5f1ca[scaleTarget] = new ScaleAnimObject(topGUIControl, scaleObject);
+		scaleAnimObjects[scaleTarget] = new ScaleAnimObject(topGUIControl, scaleObject);
 
 	}
 
@@ -252,29 +252,29 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 
 
 
-		if (false == ca1c57c0464226f2a58a703c1fec5f1ca.ContainsKey(target))
+		if (false == scaleAnimObjects.ContainsKey(target))
 		{
 			CreateScaleTarget(target);
 		}
 
-		ScaleAnimObject obj = ca1c57c0464226f2a58a703c1fec5f1ca[target];
+		ScaleAnimObject obj = scaleAnimObjects[target];
 
 		Transform worldPointTransform = null;
 		if (ScaleAnimTarget.GOLD == target)
 		{
-			worldPointTransform = cd992a519861ca88e987408c878a220fb;
+			worldPointTransform = gainGoldTransform;
 		}
 		else if (ScaleAnimTarget.COIN_BLUE == target)
 		{
-			worldPointTransform = cbe66ed8930e8d49f0e6c3ee0edb79e50;
+			worldPointTransform = gainPEBTransform;
 		}
 		// The fly root is placed at the target counter plus a shared offset before the effect
 		// starts.
-		obj.topGUI.transform.position = worldPointTransform.position + cf2f304dd704724c1f44a3af4c0e8dd0e;
+		obj.topGUI.transform.position = worldPointTransform.position + coinFlyOffset;
 
 		if (ScaleAnimTarget.COIN_BLUE == target)
 		{
-			AbstractLogic player = cc65088133ed4b2a85ec60f38e3984f1d.GetMyPlayer();
+			AbstractLogic player = currentStage.GetMyPlayer();
 			// Blue coins notify the player when they are collected, before the fly effect and
 			// independent of it.
 			player.OnBlueCoinGain(currency, isBonus, pos);
@@ -289,10 +289,10 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 				GameDB.SAttackResource coinEffect;
 				if (resourceData.skills.TryGetValue(actionIndex, out coinEffect))
 				{
-					c2db2b97726cd5e09c29d61f912f935a8.SetActive(true);
+					goldCamera.SetActive(true);
 					// Counts coin flights in progress; the gold camera stays active until the last
 					// pending ShowGUIEffectBody brings this back to zero.
-					c08cec0a69f926c1f9e3b259e1b5e3a6e++;
+					coinFlyCount++;
 
 					// set object value for OnSpawnEvent event
 					coinEffect.tempWorldPosition = WorldPositionToLayerPosition(pos);
@@ -338,12 +338,12 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 			SetScale(target, currency);
 		}
 
-		c08cec0a69f926c1f9e3b259e1b5e3a6e--;
+		coinFlyCount--;
 		// Only the flight that brings the count to zero hides the gold camera, so overlapping
 		// pickups keep it visible.
-		if (0 == c08cec0a69f926c1f9e3b259e1b5e3a6e)
+		if (0 == coinFlyCount)
 		{
-			c2db2b97726cd5e09c29d61f912f935a8.SetActive(false);
+			goldCamera.SetActive(false);
 		}
 	}
 
@@ -357,7 +357,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 		// Depth is fixed at 1 so every pickup lands on the same plane in front of the gold camera.
 		vpPosition.z = 1.0f;
 
-		Camera goldcam = c2db2b97726cd5e09c29d61f912f935a8.GetComponent<Camera>();
+		Camera goldcam = goldCamera.GetComponent<Camera>();
 		Vector3 clippedPos = goldcam.ViewportToWorldPoint(vpPosition);
 
 		return clippedPos;
@@ -365,19 +365,19 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 
 	void CreateCautionUI()
 	{
-		if (null == cd954ca34860df39291760c3b30f8c899)
+		if (null == cautionUI)
 		{
-			cd954ca34860df39291760c3b30f8c899 = Instantiate(AbstractSingleton<ResourceManager>.Instance.Load(CONSTANTS.PREFAB_CAUTION_UI, typeof(GameObject), true), Vector3.zero, Quaternion.identity) as GameObject;
+			cautionUI = Instantiate(AbstractSingleton<ResourceManager>.Instance.Load(CONSTANTS.PREFAB_CAUTION_UI, typeof(GameObject), true), Vector3.zero, Quaternion.identity) as GameObject;
 
-			if (null != cd954ca34860df39291760c3b30f8c899)
+			if (null != cautionUI)
 			{
-				cd954ca34860df39291760c3b30f8c899.transform.parent = c4db7839ff020aa8647a02b493759dc2e.transform;
-				cd954ca34860df39291760c3b30f8c899.transform.localScale = Vector3.one;
+				cautionUI.transform.parent = c4db7839ff020aa8647a02b493759dc2e.transform;
+				cautionUI.transform.localScale = Vector3.one;
 				// The caution panel starts parked at UI_HIDE_POS with its fade disabled until
 				// OnStartCaution runs.
-				cd954ca34860df39291760c3b30f8c899.transform.position = UI_HIDE_POS;
+				cautionUI.transform.position = UI_HIDE_POS;
 
-				TweenAlpha alpha = cd954ca34860df39291760c3b30f8c899.GetComponentInChildren<TweenAlpha>();
+				TweenAlpha alpha = cautionUI.GetComponentInChildren<TweenAlpha>();
 				if (null != alpha)
 				{
 					alpha.enabled = false;
@@ -389,12 +389,12 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 	// exposing public method for controller
 	public void OnStartCaution(float time, string warningMessage)
 	{
-		if (null != cd954ca34860df39291760c3b30f8c899)
+		if (null != cautionUI)
 		{
 			// Each call restarts a 0-to-1 fade after 0.2 s and schedules a hide after the given
 			// time in seconds.
-			cd954ca34860df39291760c3b30f8c899.transform.localPosition = new Vector3(1030f, 750f, 0f);
-			TweenAlpha alpha = cd954ca34860df39291760c3b30f8c899.GetComponentInChildren<TweenAlpha>();
+			cautionUI.transform.localPosition = new Vector3(1030f, 750f, 0f);
+			TweenAlpha alpha = cautionUI.GetComponentInChildren<TweenAlpha>();
 			alpha.enabled = true;
 			alpha.Reset();
 			alpha.alpha = 0.0f;
@@ -402,7 +402,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 			alpha.to = 1.0f;
 			alpha.delay = 0.2f;
 			alpha.Play();
-			cd954ca34860df39291760c3b30f8c899.GetComponentInChildren<UILabel>().text = warningMessage.ToString();
+			cautionUI.GetComponentInChildren<UILabel>().text = warningMessage.ToString();
 			// Invoke is not cancelled, so a hide scheduled by an earlier call can also hide a
 			// later message.
 			Invoke("HideCautionUI", time);
@@ -415,12 +415,12 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 
 	public void HideCautionUI()
 	{
-		cd954ca34860df39291760c3b30f8c899.transform.position = UI_HIDE_POS;
+		cautionUI.transform.position = UI_HIDE_POS;
 	}
 
 	public void SetTimerGUIState(bool state)
 	{
-		if (null == cf55b51407aa32f023fe9e995d6930fde)
+		if (null == timerUIControl)
 		{
 			// The timer HUD is created on first use and afterwards only toggled on or off.
 			GameObject timerHUD = Instantiate(AbstractSingleton<ResourceManager>.Instance.Load(CONSTANTS.PREFAB_TIMER_UI, typeof(GameObject), true), Vector3.zero, Quaternion.identity) as GameObject;
@@ -428,9 +428,9 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 			timerHUD.transform.localScale = Vector3.one;
 			timerHUD.transform.localPosition = new Vector3(0f, -440.5f, 0f);
 
-			cf55b51407aa32f023fe9e995d6930fde = timerHUD.GetComponent<InGameTimerUIControl>();
+			timerUIControl = timerHUD.GetComponent<InGameTimerUIControl>();
 		}
 
-		cf55b51407aa32f023fe9e995d6930fde.gameObject.SetActive(state);
+		timerUIControl.gameObject.SetActive(state);
 	}
 }

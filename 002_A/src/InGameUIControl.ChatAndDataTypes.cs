@@ -23,7 +23,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 		else			text = StringTable.Get( eLANGUAGE_TYPE.LANGUAGE_TYPE_COMMON, 3 );
 		
 		StringBuilder stringBuilder = new StringBuilder();
-		this.c2262a411906a7ace080aad6acdc222eb.text = stringBuilder.AppendFormat( text, minute, second, hour ).ToString();
+		this.playTimeLabel.text = stringBuilder.AppendFormat( text, minute, second, hour ).ToString();
 	}
 	
 	//
@@ -34,23 +34,23 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 		// The panel counts as hidden only while parked at UI_HIDE_POS; a message arriving while it
 		// is already shown just updates the text and restarts the hide timer instead of replaying
 		// the open tween.
-		if( UnityEngine.Vector3.SqrMagnitude( this.cc170bbefd0fa592f18d865a7d0d98ce1.transform.localPosition - InGameUIControl.UI_HIDE_POS ) < CONSTANTS.FLOAT_64_GAP )
+		if( UnityEngine.Vector3.SqrMagnitude( this.oneLineChatTween.transform.localPosition - InGameUIControl.UI_HIDE_POS ) < CONSTANTS.FLOAT_64_GAP )
 		{
-			this.cc170bbefd0fa592f18d865a7d0d98ce1.transform.localPosition = this.cc8eff067652c5597531fe74bdcec9c8c;
-			this.cc170bbefd0fa592f18d865a7d0d98ce1.PlaySpringTween( this.cc170bbefd0fa592f18d865a7d0d98ce1.IsReverseTween, this.cc170bbefd0fa592f18d865a7d0d98ce1.IsEnableInteraction, null, true );
+			this.oneLineChatTween.transform.localPosition = this.oneLineChatShowPos;
+			this.oneLineChatTween.PlaySpringTween( this.oneLineChatTween.IsReverseTween, this.oneLineChatTween.IsEnableInteraction, null, true );
 		}
 		
-		this.c36e1040d47a1e8b7a4fcf16f54bfb232.overflowMethod = ( UILabel.Overflow.ResizeHeight );
-		this.c36e1040d47a1e8b7a4fcf16f54bfb232.text = HomeUIControl.GetUTF8String( text, CONSTANTS.UI_CHATTING_ONELINE_LIMIT_LENGTH );
+		this.oneLineChatLabel.overflowMethod = ( UILabel.Overflow.ResizeHeight );
+		this.oneLineChatLabel.text = HomeUIControl.GetUTF8String( text, CONSTANTS.UI_CHATTING_ONELINE_LIMIT_LENGTH );
 		
 		// 말풍선 크기 조정
-		Vector3	region = this.c36e1040d47a1e8b7a4fcf16f54bfb232.localSize;
+		Vector3	region = this.oneLineChatLabel.localSize;
 		// The bubble grows with the label, which ResizeHeight lets expand vertically, plus fixed
 		// padding on each axis.
-		this.c58b495c1508d45ff31e3b06b2922057a.width	= WIDTH_TEXT_CHAT_ONELINE + (int)region.x;
-		this.c58b495c1508d45ff31e3b06b2922057a.height	= HEIGHT_TEXT_CHAT_ONELINE + (int)region.y;
+		this.oneLineChatBubble.width	= WIDTH_TEXT_CHAT_ONELINE + (int)region.x;
+		this.oneLineChatBubble.height	= HEIGHT_TEXT_CHAT_ONELINE + (int)region.y;
 
-		this.c033746fd66f1b626801baac228cff6a8.SetClassIcon( chatSenderClass );
+		this.oneLineChatClassIcon.SetClassIcon( chatSenderClass );
 
 		// 일정 시간 후에 사라짐.
 		this.CancelInvoke( "HideOneLineChat" );
@@ -65,21 +65,21 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 	void HideOneLineChat()
 	{
 		// 한줄 채팅 숨기기.
-		this.cc170bbefd0fa592f18d865a7d0d98ce1.PlaySpringTween( this.cc170bbefd0fa592f18d865a7d0d98ce1.IsReverseTween, this.cc170bbefd0fa592f18d865a7d0d98ce1.IsEnableInteraction, new CallbackHandler( gameObject, "HideOneLineChatCallback", this.cc170bbefd0fa592f18d865a7d0d98ce1.IsReverseTween ), true );
+		this.oneLineChatTween.PlaySpringTween( this.oneLineChatTween.IsReverseTween, this.oneLineChatTween.IsEnableInteraction, new CallbackHandler( gameObject, "HideOneLineChatCallback", this.oneLineChatTween.IsReverseTween ), true );
 	}
 	
 	public void HideOneLineChatCallback( object data )
 	{
 		// Parking the panel back at UI_HIDE_POS after the close tween is what lets the next
 		// ShowOneLineChat recognise it as hidden and play the open tween again.
-		this.cc170bbefd0fa592f18d865a7d0d98ce1.transform.localPosition = InGameUIControl.UI_HIDE_POS;
+		this.oneLineChatTween.transform.localPosition = InGameUIControl.UI_HIDE_POS;
 	}	
 	
 	
 	public void ReceiveChat( object data )
 	{
-		if( null == this.cc65088133ed4b2a85ec60f38e3984f1d )						return;
-		if( false == this.cc65088133ed4b2a85ec60f38e3984f1d.IsInitializeEnd() )	return;
+		if( null == this.currentStage )						return;
+		if( false == this.currentStage.IsInitializeEnd() )	return;
 
         AbstractSingleton<Logger>.Instance.DE_LOG( "ReceiveChat=====>:" );
 		ChatMessageCommand.ChatMessageCommandResult receiveData = (ChatMessageCommand.ChatMessageCommandResult)data;
@@ -157,8 +157,8 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 	public int GetSkillUISortOrder()
 	{
 		// 플레이어가 생성이 않된 시점에서 UI가 생성될 땐 스킬 UI가 아바타 UI보다 아래에 있도록 UI를 깊이별로 정렬시켜 준다.
-		this.c990ebd19e8ab75c44c15f17350f751f8 += 10;
-		return this.c990ebd19e8ab75c44c15f17350f751f8;
+		this.skillUISortOrder += 10;
+		return this.skillUISortOrder;
 	}
 	
 	//
@@ -178,19 +178,19 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 			return;
 		
 		// Only one recording controller is ever created; further calls return once it exists.
-		if( null != this.c73f0c50eec48fd98a24be67c6a4f4ea8 ) return;
+		if( null != this.recordingUI ) return;
 	
 		if( AbstractSingleton<MainManager>.Instance.kamcord != null )
 		{
 			AbstractSingleton<MainManager>.Instance.kamcord.gameObject.SetActive (true);
 			
 			// 녹화가 시작되지 않았을 경우 시작 컨트롤러를 올릴 것.
-			this.c73f0c50eec48fd98a24be67c6a4f4ea8 = Instantiate( AbstractSingleton<ResourceManager>.Instance.Load( CONSTANTS.PREFAB_RECORDING_UI, typeof(GameObject), true, null ) ) as GameObject;
+			this.recordingUI = Instantiate( AbstractSingleton<ResourceManager>.Instance.Load( CONSTANTS.PREFAB_RECORDING_UI, typeof(GameObject), true, null ) ) as GameObject;
 			// The controller first sits under the top UI root and is later moved to the recording
 			// root by MoveRecordingUILayer.
-			this.c73f0c50eec48fd98a24be67c6a4f4ea8.transform.parent		= this.transform.FindChild( CONSTANTS.MAINUI_TOPUIROOT_PREFAB );
-			this.c73f0c50eec48fd98a24be67c6a4f4ea8.transform.localPosition 	= Vector3.zero;
-			this.c73f0c50eec48fd98a24be67c6a4f4ea8.transform.localScale		= Vector3.one;			
+			this.recordingUI.transform.parent		= this.transform.FindChild( CONSTANTS.MAINUI_TOPUIROOT_PREFAB );
+			this.recordingUI.transform.localPosition 	= Vector3.zero;
+			this.recordingUI.transform.localScale		= Vector3.one;			
 		}
 	}
 	
@@ -199,10 +199,10 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 	//
 	void MoveRecordingUILayer()
 	{
-		if( this.c73f0c50eec48fd98a24be67c6a4f4ea8 != null )
+		if( this.recordingUI != null )
 		{
-			this.c73f0c50eec48fd98a24be67c6a4f4ea8.transform.parent = this.transform.FindChild( CONSTANTS.MAINUI_TOPRECORDINGUIROOT_PREFAB );
-			this.c73f0c50eec48fd98a24be67c6a4f4ea8.transform.localPosition = new Vector3(0, 0, CONSTANTS.RECORDINGUI_POSITION_Z);
+			this.recordingUI.transform.parent = this.transform.FindChild( CONSTANTS.MAINUI_TOPRECORDINGUIROOT_PREFAB );
+			this.recordingUI.transform.localPosition = new Vector3(0, 0, CONSTANTS.RECORDINGUI_POSITION_Z);
 		}
 	}
 	
@@ -211,11 +211,11 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 	//
 	void OnDestroy()
 	{
-		if( this.c73f0c50eec48fd98a24be67c6a4f4ea8 != null )
+		if( this.recordingUI != null )
 		{
 			// Stops recording when this screen is destroyed, so a recording does not outlive the
 			// screen.
-			this.c73f0c50eec48fd98a24be67c6a4f4ea8.GetComponent<RecordingUIControl>().TouchStop(null);
+			this.recordingUI.GetComponent<RecordingUIControl>().TouchStop(null);
 		}
 	}	
 	
@@ -226,9 +226,9 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 	{
 		// The badge runs at most once per instance of this screen, however often a new record is
 		// reached.
-		if( true == this.cb0f9544b77998c4527e0d087f890c445 ) return;
+		if( true == this.isNewBestScoreShown ) return;
 		
-		this.cb0f9544b77998c4527e0d087f890c445 = true;
+		this.isNewBestScoreShown = true;
 		
 		Transform trObj = this.transform.FindChild( CONSTANTS.MAINUI_NEWSCORE_PREFAB );
 		

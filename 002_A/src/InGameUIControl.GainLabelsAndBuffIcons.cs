@@ -6,7 +6,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 	public void ShowPropUI(PROP_TYPE type, bool show, bool clearAll = false)
 	{
 		GameObject targetObject;
-		bool exist = c45b5d07d0a5eae0641a2cf0e5ae6d80b.TryGetValue( type, out targetObject);
+		bool exist = propIcons.TryGetValue( type, out targetObject);
 		
 		// A type with no registered icon is ignored.
 		if(targetObject == null) return;
@@ -35,7 +35,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 				// A shown icon takes the slot after every other prop whose count is above zero.
 				// For example, with two other props active it goes to x = 2 *
 				// PROP_INGAMEUI_INTERVAL.
-				foreach(KeyValuePair<PROP_TYPE, int> order in cb911f90db204ff51ab91891e69f60514) {
+				foreach(KeyValuePair<PROP_TYPE, int> order in propCounts) {
 					if(order.Key != type) {
 						if(order.Value > 0) {
 							from_order += 1;
@@ -51,10 +51,10 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 				// The slot index comes from the current x divided by the interval. Icons to the
 				// right of the removed slot each move one slot left.
 				int from_pos = Mathf.FloorToInt(targetObject.transform.localPosition.x / MPConstants.PROP_INGAMEUI_INTERVAL);
-				foreach(KeyValuePair<PROP_TYPE, int> order in cb911f90db204ff51ab91891e69f60514) {
+				foreach(KeyValuePair<PROP_TYPE, int> order in propCounts) {
 					if(order.Key != type) {
 						if(order.Value > 0) {
-							GameObject icon = c45b5d07d0a5eae0641a2cf0e5ae6d80b[order.Key];
+							GameObject icon = propIcons[order.Key];
 							int to = Mathf.FloorToInt(icon.transform.localPosition.x / MPConstants.PROP_INGAMEUI_INTERVAL);
 							if(to > from_pos) {
 								to -= 1;
@@ -94,53 +94,53 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 		// Each frame i moves a deltaTime*ratio fraction of the remaining gap toward gold and is
 		// rounded toward gold, so the loop only ends when it lands exactly on gold. With a zero
 		// duration ratio is 0 and i never changes.
-		for(int i = Mathf.FloorToInt(c55de079164a997b991514c2990f5735e); i != gold; i = (i < gold ? Mathf.CeilToInt(Mathf.Lerp(i, gold, Time.deltaTime * ratio)) : Mathf.FloorToInt(Mathf.Lerp(i, gold, Time.deltaTime * ratio)))) {
+		for(int i = Mathf.FloorToInt(shownGold); i != gold; i = (i < gold ? Mathf.CeilToInt(Mathf.Lerp(i, gold, Time.deltaTime * ratio)) : Mathf.FloorToInt(Mathf.Lerp(i, gold, Time.deltaTime * ratio)))) {
 			yield return null;
-			c55de079164a997b991514c2990f5735e = i;
-			c047a18cad3fd5a2fb703a67848114ead.text = c55de079164a997b991514c2990f5735e.ToString("#,0");
+			shownGold = i;
+			gainGoldLabel.text = shownGold.ToString("#,0");
 		}
 		// The loop writes the value from before each step, so the final value is set here with the
 		// GetNumberString formatting.
 		SetGainGoldDirectly(gold);
 	}
 	public void SetGainGoldDirectly(int gold) {
-		c55de079164a997b991514c2990f5735e = gold;
-		c047a18cad3fd5a2fb703a67848114ead.text = GetNumberString(c55de079164a997b991514c2990f5735e.ToString("#,0"));
+		shownGold = gold;
+		gainGoldLabel.text = GetNumberString(shownGold.ToString("#,0"));
 	}
 	private string GetNumberString(string number) {
 		return Definitions.GetThousandCommaString(number, 3);
 	}
 	IEnumerator SetGainPEBBody(int peb) {
 		float ratio = MPConstants.PROP_INGAMEUI_PEB_INTERPOLATE_DURATION > 0.0f ? 1.0f / MPConstants.PROP_INGAMEUI_PEB_INTERPOLATE_DURATION : 0.0f;
-		for(int i = Mathf.FloorToInt(c45eda4dbdffd917063b1116f0324392f); i != peb; i = Mathf.FloorToInt(Mathf.Lerp(i, peb, Time.deltaTime * ratio))) {
+		for(int i = Mathf.FloorToInt(shownPEB); i != peb; i = Mathf.FloorToInt(Mathf.Lerp(i, peb, Time.deltaTime * ratio))) {
 			yield return null;
-			c45eda4dbdffd917063b1116f0324392f = i;
-			c5bcd03fe7b222ba557fdfc076d590272.text = c45eda4dbdffd917063b1116f0324392f.ToString("#,0");
+			shownPEB = i;
+			gainPEBLabel.text = shownPEB.ToString("#,0");
 		}
 		SetGainPEBDirectly(peb);
 	}
 	public void SetGainPEBDirectly(int peb) {
-		c45eda4dbdffd917063b1116f0324392f = peb;
-		c5bcd03fe7b222ba557fdfc076d590272.text = GetNumberString(c45eda4dbdffd917063b1116f0324392f.ToString("#,0"));
+		shownPEB = peb;
+		gainPEBLabel.text = GetNumberString(shownPEB.ToString("#,0"));
 	}
 	IEnumerator SetGainScoreBody(int score) {
 		float ratio = MPConstants.PROP_INGAMEUI_SCORE_INTERPOLATE_DURATION > 0.0f ? 1.0f / MPConstants.PROP_INGAMEUI_SCORE_INTERPOLATE_DURATION : 0.0f;
-		for(int i = Mathf.FloorToInt(c2b0c7802833638340200c4dc5003b319); i != score; i = (i < score ? Mathf.CeilToInt(Mathf.Lerp(i, score, Time.deltaTime * ratio)) : Mathf.FloorToInt(Mathf.Lerp(i, score, Time.deltaTime * ratio)))) {
+		for(int i = Mathf.FloorToInt(shownScore); i != score; i = (i < score ? Mathf.CeilToInt(Mathf.Lerp(i, score, Time.deltaTime * ratio)) : Mathf.FloorToInt(Mathf.Lerp(i, score, Time.deltaTime * ratio)))) {
 			yield return null;
-			c2b0c7802833638340200c4dc5003b319 = i;
-			cd44f4437f24651a035f7ba9145fa782d.text = Definitions.GetThousandCommaString(c2b0c7802833638340200c4dc5003b319.ToString(), 3);
+			shownScore = i;
+			gainScoreLabel.text = Definitions.GetThousandCommaString(shownScore.ToString(), 3);
 		}
 		SetGainScoreDirectly(score);
 	}
 	public void SetGainScoreDirectly(int score) {
-		c2b0c7802833638340200c4dc5003b319 = score;
-		cd44f4437f24651a035f7ba9145fa782d.text = Definitions.GetThousandCommaString(c2b0c7802833638340200c4dc5003b319.ToString(), 3);
+		shownScore = score;
+		gainScoreLabel.text = Definitions.GetThousandCommaString(shownScore.ToString(), 3);
 	}
 	public void PrepareCoroutine() {
 		// The flag is set around the start and stop calls so it holds
 		// MPConstants.NEED_LOCK_FOR_ANIM_TWISTER while they run and NEED_LOCK_AFTER_ANIM_TWISTER
 		// afterward.
-		c8d233816f2f25dc76704a8d6dd172436 = MPConstants.NEED_LOCK_FOR_ANIM_TWISTER;
+		animTwisterLock = MPConstants.NEED_LOCK_FOR_ANIM_TWISTER;
 		// The string-named starts are needed because StopCoroutine by name only stops coroutines
 		// that were started by name.
 		StartCoroutine("SetGainGoldBody", 0);
@@ -148,7 +148,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 		StartCoroutine("SetGainPEBBody", 0);
 		StopCoroutine("SetGainPEBBody");
         StartCoroutine(ShowGUIEffectBody(ScaleAnimTarget.Gold, MPConstants.EFFECT_POSITION_X, MPConstants.EFFECT_POSITION_Y, MPConstants.USE_TWEENPOSITION));
-		c8d233816f2f25dc76704a8d6dd172436 = MPConstants.NEED_LOCK_AFTER_ANIM_TWISTER;
+		animTwisterLock = MPConstants.NEED_LOCK_AFTER_ANIM_TWISTER;
 	}
 	public void SetGainGold(int gold) {
 		// Any running count is stopped first so two coroutines never write the same label. The new
@@ -161,10 +161,10 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 		SetGainPEBDirectly(peb);
 	}
 	public void SetGainScore(int score) {
-		if(cc65088133ed4b2a85ec60f38e3984f1d.IsDungeon()) {
+		if(currentStage.IsDungeon()) {
 			// The best-score reaction happens only while this flag is false, and only when the new
 			// score is strictly above the stored endless best.
-			if(!cb0f9544b77998c4527e0d087f890c445) {
+			if(!isNewBestScoreShown) {
 				if(Network.Instance.GetMyInfo().dungeonUnlimitedBestScore < score) {
 					ShowEyeBank();
 				}
@@ -175,26 +175,26 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 	}
 	public void TurnBuffIconOn(BUFF_TYPE type) {
 		GameObject targetBuffIcon = null;
-		if(!c1e4eb2235d466303921817590b43c783.TryGetValue(type, out targetBuffIcon)) {
+		if(!buffIcons.TryGetValue(type, out targetBuffIcon)) {
 			// 이미 존재하지 않으면
 			GameObject BuffCell = ResourceManager.Instance.Load(CONSTANTS.PREFAB_BUFF_ICON, typeof(GameObject), false, null) as GameObject;
 			targetBuffIcon = Instantiate(BuffCell, Vector3.zero, Quaternion.identity) as GameObject;
-			targetBuffIcon.transform.parent = c09881f8befb1f93d2e989c76bcad05a6;
+			targetBuffIcon.transform.parent = buffIconRoot;
 			targetBuffIcon.transform.localScale = Vector3.one;
 
 			targetBuffIcon.GetComponentInChildren<UISprite>().spriteName = string.Format("{0}", (int)type);
 
-			c1e4eb2235d466303921817590b43c783.Add(type, targetBuffIcon);
+			buffIcons.Add(type, targetBuffIcon);
 		} else {
 			// A buff that is already listed is moved to the end of the order, so it shows in the
 			// last slot.
-			bool ret = c64e5ef6a99eed4c041542e36a3ab27d3.Remove(targetBuffIcon);
+			bool ret = activeBuffIcons.Remove(targetBuffIcon);
 			RefreshBuffIconPositions();
 		}
 		
 		targetBuffIcon.SetActive(true);
 		
-		c64e5ef6a99eed4c041542e36a3ab27d3.Add(targetBuffIcon);
+		activeBuffIcons.Add(targetBuffIcon);
 		RefreshBuffIconPositions();
 	}
 	/// <summary>
@@ -203,17 +203,17 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 	/// </summary>
 	public void TurnBuffIconOff(BUFF_TYPE type) {
 		GameObject targetBuffIcon = null;
-		if(c1e4eb2235d466303921817590b43c783.TryGetValue(type, out targetBuffIcon)) {
+		if(buffIcons.TryGetValue(type, out targetBuffIcon)) {
 			targetBuffIcon.SetActive(false);
-			bool ret = c64e5ef6a99eed4c041542e36a3ab27d3.Remove(targetBuffIcon);
+			bool ret = activeBuffIcons.Remove(targetBuffIcon);
 		}
 		RefreshBuffIconPositions();
 	}
 	public void RefreshBuffIconPositions() {
-		AbstractSingleton<Logger>.Instance.DE_LOG("RefreshBuffIconPositions " + c64e5ef6a99eed4c041542e36a3ab27d3.Count);
+		AbstractSingleton<Logger>.Instance.DE_LOG("RefreshBuffIconPositions " + activeBuffIcons.Count);
 		// Slots follow list order, with each slot DEFAULT.CROSSPROMO_GRID_TO_GRID apart along x.
-		for(int i = 0; i < c64e5ef6a99eed4c041542e36a3ab27d3.Count; i += 1) {
-			c64e5ef6a99eed4c041542e36a3ab27d3[i].transform.localPosition = new Vector3(DEFAULT.CROSSPROMO_GRID_TO_GRID * i, 0.0f, 0.0f);
+		for(int i = 0; i < activeBuffIcons.Count; i += 1) {
+			activeBuffIcons[i].transform.localPosition = new Vector3(DEFAULT.CROSSPROMO_GRID_TO_GRID * i, 0.0f, 0.0f);
 		}
 	}
 	public int MakeMissionUIMessageAndBg(string message = "", string objectives = "") {
@@ -224,17 +224,17 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 
 		GameObject missionUI = ResourceManager.Instance.Load(CONSTANTS.PREFAB_MISSION_UI, typeof(GameObject), false, null) as GameObject;
 		GameObject NewMissionUI = Instantiate(missionUI, Vector3.zero, Quaternion.identity) as GameObject;
-		NewMissionUI.transform.parent = c94870837c9f5967f06d1d381013faff2.transform;
+		NewMissionUI.transform.parent = missionContainer.transform;
 		NewMissionUI.transform.localScale = Vector3.one;
 		// A new message goes one interval past the current count, so after a dismissal it can
 		// overlap a message that is still shown.
-		NewMissionUI.transform.localPosition = new Vector3(from_x, from_y + interval * ca5443780aab4b7010280a4ed2056168e.Count, MPConstants.MISSION_UI_Z);
+		NewMissionUI.transform.localPosition = new Vector3(from_x, from_y + interval * missionUIs.Count, MPConstants.MISSION_UI_Z);
 
-		ca5443780aab4b7010280a4ed2056168e.Add(NewMissionUI);
+		missionUIs.Add(NewMissionUI);
 
 		// The returned index is a list position. DismissMissionUI shifts later indices down, so
 		// indices held by callers can then point to a different message.
-		int Number = ca5443780aab4b7010280a4ed2056168e.Count - 1;
+		int Number = missionUIs.Count - 1;
 
 		SetMissionUIMessageAndBg(Number, objectives, message);
 
@@ -242,23 +242,23 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 	}
 	public void SetMissionUIMessageAndBg(int targetUIIndex, string objective = "", string message = null) {
 		//setup current missions ui.
-		if(ca5443780aab4b7010280a4ed2056168e.Count <= targetUIIndex || null == ca5443780aab4b7010280a4ed2056168e[targetUIIndex]) return;
+		if(missionUIs.Count <= targetUIIndex || null == missionUIs[targetUIIndex]) return;
 		// The scaling effect runs only when the objective text actually changes.
-		bool changeObjective = ca5443780aab4b7010280a4ed2056168e[targetUIIndex].transform.FindChild(KEYWORDS.NAV_CONTAINER_ECLIPSE).GetComponent<UILabel>().text != objective;
-		ca5443780aab4b7010280a4ed2056168e[targetUIIndex].transform.FindChild(KEYWORDS.NAV_CONTAINER_ECLIPSE).GetComponent<UILabel>().text = objective;
+		bool changeObjective = missionUIs[targetUIIndex].transform.FindChild(KEYWORDS.NAV_CONTAINER_ECLIPSE).GetComponent<UILabel>().text != objective;
+		missionUIs[targetUIIndex].transform.FindChild(KEYWORDS.NAV_CONTAINER_ECLIPSE).GetComponent<UILabel>().text = objective;
 		// A null message keeps the existing text, while an empty string clears it.
 		if(null != message) {
-			ca5443780aab4b7010280a4ed2056168e[targetUIIndex].transform.FindChild(KEYWORDS.NAV_CONTAINER_MOON).GetComponent<UILabel>().text = message;
+			missionUIs[targetUIIndex].transform.FindChild(KEYWORDS.NAV_CONTAINER_MOON).GetComponent<UILabel>().text = message;
 		}
 
 		if(changeObjective) {
-			SetScalingEffect( ca5443780aab4b7010280a4ed2056168e[targetUIIndex], false, true, MPConstants.MISSION_UI_NARATION_RELOCATION_DURATION, MPConstants.MISSION_UI_NARATION_RELOCATION_TWEENPOS);
+			SetScalingEffect( missionUIs[targetUIIndex], false, true, MPConstants.MISSION_UI_NARATION_RELOCATION_DURATION, MPConstants.MISSION_UI_NARATION_RELOCATION_TWEENPOS);
 		}
 	}
 	public void DismissMissionUI(int targetUIIndex) {
-		if(ca5443780aab4b7010280a4ed2056168e.Count <= targetUIIndex || null == ca5443780aab4b7010280a4ed2056168e[targetUIIndex]) return;
-		Destroy(ca5443780aab4b7010280a4ed2056168e[targetUIIndex]);
-		ca5443780aab4b7010280a4ed2056168e.RemoveAt(targetUIIndex);
+		if(missionUIs.Count <= targetUIIndex || null == missionUIs[targetUIIndex]) return;
+		Destroy(missionUIs[targetUIIndex]);
+		missionUIs.RemoveAt(targetUIIndex);
 	}
 	public void PlayEyeCoverAnimation(bool show) {
 		GameObject upper = transform.FindChild(KEYWORDS.UI_COVER_UPPER).gameObject;
@@ -270,9 +270,9 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 		// The HUD groups, including the mission container, are hidden before the cover moves in
 		// either direction.
 		c2dca6396d3ef06be8263ed8e84a3655c.SetActive(false);
-		c6aeeae0fd70d4a2c1d15a681a4f093b2.SetActive(false);
+		mainUIControl.SetActive(false);
 		c63d3e8234167a69e55b552ea0b212b7a.SetActive(false);
-		c94870837c9f5967f06d1d381013faff2.SetActive(false);
+		missionContainer.SetActive(false);
 		
 		if(show) {
 			SetTweenPosition(upper, new Vector3(0,distance,0), new Vector3(0,0,0), duration, margin);

@@ -7,9 +7,9 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 {
 	Transform _GD;
 	// The gold, PEB and score the counters show now (SetGain*Directly set them).
-	int actualGainCoins { get { return (int)c55de079164a997b991514c2990f5735e; } }
-	int actualGainPEB { get { return (int)c45eda4dbdffd917063b1116f0324392f; } }
-	int actualGainScore { get { return (int)c2b0c7802833638340200c4dc5003b319; } }
+	int actualGainCoins { get { return (int)shownGold; } }
+	int actualGainPEB { get { return (int)shownPEB; } }
+	int actualGainScore { get { return (int)shownScore; } }
 	GameObject adrenalinObject;
 	GameObject attackUI;
 	Dictionary<PROP_TYPE, string> autoObjs = new Dictionary<PROP_TYPE, string>();
@@ -23,64 +23,64 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 	GameObject btnPotion;
 	GameObject buttonLine;
 	Vector3 buttonLineOffset;
-	[SerializeField] GameObject c022d19b062a4f57aaf24f91358cf478b;
-	[SerializeField] UILabel c047a18cad3fd5a2fb703a67848114ead;
-	int c08cec0a69f926c1f9e3b259e1b5e3a6e;
+	[SerializeField] GameObject resultBG;
+	[SerializeField] UILabel gainGoldLabel;
+	int coinFlyCount;
 	// The auto button's toggle state after a tap (NGUI's toggle on the button keeps it).
-	bool c190126772efd92b1141d87b9c97ebeec { get { return btnAuto.GetComponent<UIToggle>().value; } }
-	[SerializeField] GameObject c21ff5e2009eef0d181a8bb4e9fe0c701;
-	UILabel c2262a411906a7ace080aad6acdc222eb;
-	float c2b0c7802833638340200c4dc5003b319;
-	[SerializeField] GameObject c2db2b97726cd5e09c29d61f912f935a8;
+	bool isAutoToggleOn { get { return btnAuto.GetComponent<UIToggle>().value; } }
+	[SerializeField] GameObject mainGUIObject;
+	UILabel playTimeLabel;
+	float shownScore;
+	[SerializeField] GameObject goldCamera;
 	GameObject c2dca6396d3ef06be8263ed8e84a3655c;
-	UISprite c3483b7a0cbdf5c6fa35f668b0133af67;
-	[SerializeField] UILabel c363f376c1775fbbf66924f38b138c304;
-	UILabel c36e1040d47a1e8b7a4fcf16f54bfb232;
-	UISprite c398eb27e7b8aa9c1464b063849b7ea2b;
-	int c402def661fa5ea0d61a6c92fdcec56d4;
-	Transform c43899ac19a31c761443a7069bbca48f8;
-	float c45eda4dbdffd917063b1116f0324392f;
+	UISprite bossTimeBarSprite;
+	[SerializeField] UILabel revivalPriceLabel;
+	UILabel oneLineChatLabel;
+	UISprite bossStarPreviewSprite;
+	int _oldLevel;
+	Transform stageTitlePanel;
+	float shownPEB;
 	GameObject c4db7839ff020aa8647a02b493759dc2e;
-	GameObject c4dda8c846c42e1f7e2a8b614180f8528;
-	UISprite c5227ecc9dbbc2d170f7ac571acfc08d3;
-	float c55de079164a997b991514c2990f5735e;
-	[SerializeField] GameObject c57a61768cc2b1ae1d81f91a16b703303;
+	GameObject bossGUI;
+	UISprite bossOverlapSprite;
+	float shownGold;
+	[SerializeField] GameObject revivalPopupObj;
 	List<Player> _oldPartnerInfos;
-	[SerializeField] UILabel c5bcd03fe7b222ba557fdfc076d590272;
+	[SerializeField] UILabel gainPEBLabel;
 	GameObject c63d3e8234167a69e55b552ea0b212b7a;
-	List<GameObject> c64e5ef6a99eed4c041542e36a3ab27d3 = new List<GameObject>();
-	[SerializeField] GameObject c663373ea94a902fbfe0cac772879de11;
-	GameObject c6aeeae0fd70d4a2c1d15a681a4f093b2;
-	GameObject c73f0c50eec48fd98a24be67c6a4f4ea8;
-	[SerializeField] Transform c76fa2c04ff5b8d9ec52a39e00b7d96f4;
-	GameObject c78d51e7756577e2fa4c0b985b0398052;
-	int c8d233816f2f25dc76704a8d6dd172436;
-	[SerializeField] GameObject c94870837c9f5967f06d1d381013faff2;
-	int c990ebd19e8ab75c44c15f17350f751f8;
-	GameObject ca18365c4b6d64795f4f5df525684b8e6;
-	Dictionary<ScaleAnimTarget, ScaleAnimObject> ca1c57c0464226f2a58a703c1fec5f1ca = new Dictionary<ScaleAnimTarget, ScaleAnimObject>();
-	List<AchievementRewardCommand.AchievementRewardCommandResult> ca4cca13d8c8e01e26f46a6647c52a49d = new List<AchievementRewardCommand.AchievementRewardCommandResult>();
-	List<GameObject> ca5443780aab4b7010280a4ed2056168e = new List<GameObject>();
+	List<GameObject> activeBuffIcons = new List<GameObject>();
+	[SerializeField] GameObject clearEffect;
+	GameObject mainUIControl;
+	GameObject recordingUI;
+	[SerializeField] Transform stageUI;
+	GameObject clearBoxEffect;
+	int animTwisterLock;
+	[SerializeField] GameObject missionContainer;
+	int skillUISortOrder;
+	GameObject aimUI;
+	Dictionary<ScaleAnimTarget, ScaleAnimObject> scaleAnimObjects = new Dictionary<ScaleAnimTarget, ScaleAnimObject>();
+	List<AchievementRewardCommand.AchievementRewardCommandResult> pendingAchievementRewards = new List<AchievementRewardCommand.AchievementRewardCommandResult>();
+	List<GameObject> missionUIs = new List<GameObject>();
 	UILabel callbackMsg;
 	GameObject callbackMsgBox;
 	Transform cardSpriteObj;
-	GameObject cb1bc6a82cfde83c367c3142feca8f73e;
-	[SerializeField] GameObject cb9b7374b62312705cfc1230886ad8fab;
-	Transform cbb01da5986fac84d5200382b91f6d6a4;
-	Transform cc2316cb54839f592140a3cddfb0240dd;
-	GameObject cc644906fc8a6fc2f2e7fe77a4ce9161b;
-	Vector3 cc8eff067652c5597531fe74bdcec9c8c;
-	UISprite ccc1c8245e432dab61887e0788d7fd649;
-	MainManager.LastStageResult cd2b7f477d3ee4dd4d0292a194adeb1d1;
-	GameObject cd3fe68d206bc43c584b617c17f705893;
-	[SerializeField] UILabel cd44f4437f24651a035f7ba9145fa782d;
+	GameObject revivalButton;
+	[SerializeField] GameObject resultDim;
+	Transform activePotionNode;
+	Transform starPreview;
+	GameObject backButton;
+	Vector3 oneLineChatShowPos;
+	UISprite bossHpSprite;
+	MainManager.LastStageResult stageResult;
+	GameObject arenaStartMessage;
+	[SerializeField] UILabel gainScoreLabel;
 	GameObject cd6e156ce189f0030fb8cc94452e8f3dd;
-	GameObject cd954ca34860df39291760c3b30f8c899;
-	UILabel cdaf4dd0745d98a2004a2f4f153c3403c;
+	GameObject cautionUI;
+	UILabel bossNameLabel;
 	GameObject cdb92df3c11ea3843eec724fe8ec9f5be;
-	TweenRotation cdb97760d86339672761d7fe808aca583;
-	StageFinishResult ce448ac9766f50d8f6d5027f1ff54084e;
-	[SerializeField] UIPlayerInfo cea656e8160e8b287346ae6eeb11bbda5;
+	TweenRotation bossGUITweenRotation;
+	StageFinishResult receivedResult;
+	[SerializeField] UIPlayerInfo playerInfoBoard;
 	Transform classIconAtlasObj;
 	GameObject clickTargetMaker;
 	UILabel comboVALUEhitNumberTxt;
@@ -142,8 +142,8 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 			this.scaleObject = scaleObject;
 		}
 	}
-	int c16c4cfccdb20373f817629967f51f9af;
-	Vector3 ceeec8b7de5b4fe9cc15bb9c9495c2156;
+	int _oldExp;
+	Vector3 touchPadCenter;
 	public string currentActiveTribeIcon;
 	int adrenalinGauge;
 	GameObject autoChainBurstObj;
@@ -153,35 +153,35 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 	UIPanel boosHp;
 	UILabel bossHpBarLabel;
 	TweenAlpha buffAlphaObj;
-	Transform c09881f8befb1f93d2e989c76bcad05a6;
-	AbstractLogic c130e9420d72019730830ce966b1c65bd;
+	Transform buffIconRoot;
+	AbstractLogic shownBoss;
 	ChattingUIControl plasmaFusionUIControl;
 	// The row the prop icons (AddProp) stand in.
-	[SerializeField] Transform c19d5cc8d6fd555df35f104cd4999ae4f;
-	bool c273fe075b9e49a31d9fcd004a6ac8a66;
-	Vector3 c275a1f17713a473d793e4e8af77f488d;
-	int c4c99747dda883772d374454263a31b60;
-	bool c5252df548891f26243f8c40e4e4708a0;
-	bool c53435aaf7d40bc5cc5c1fcd964fbfaa0;
+	[SerializeField] Transform propIconRow;
+	bool isButtonBusy;
+	Vector3 touchPadDirOnWorld;
+	int _oldFusionExp;
+	bool isBossHPGUIShown;
+	bool isStageWon;
 	int _oldFusionID;
-	bool c66345cdc3116ef927ff1fa61c2a61eec;
-	bool c6da9b2f385d527d802e41af4cabf240f;
+	bool isFirstShowAnimationStarted;
+	bool hasTouchedPad;
 	int _oldTicketNum;
-	float c7f2b567c96a15bfb9a7d90c991b3bacf;
-	InGameArenaBattleUI c960081273863f260b1c408ab452df061;
-	bool c9e8ac5f89dcc156e4acb92cf57949615;
-	bool cb0f9544b77998c4527e0d087f890c445;
-	float cba1d46faeffa94cfa89d726f79127b20;
-	float cbaef289bccd9885d87b4b1cec264692f;
+	float bossHpRatio;
+	InGameArenaBattleUI arenaBattlePanel;
+	bool isTouchPadActive;
+	bool isNewBestScoreShown;
+	float lastTouchPadMoveTime;
+	float fullScreenWidth;
 	// The PEB and gold counters that the coin flies (StartEffectFly) go to.
-	[SerializeField] Transform cbe66ed8930e8d49f0e6c3ee0edb79e50;
-	Vector3 cd0bbe5c3a3307dde326810b9bae1dbc2;
-	[SerializeField] Transform cd992a519861ca88e987408c878a220fb;
-	float cdf247072659403a6d91176742e939b71;
-	InGameTimerUIControl cf55b51407aa32f023fe9e995d6930fde;
-	bool cf60e16eaa6592e5108df5f30ccfc929d;
-	int cf7e830619a9bd3cb6ebd659e5b031cb7;
-	int cfc51095e794067d48a4d70f56893fe64;
+	[SerializeField] Transform gainPEBTransform;
+	Vector3 lastReportedTouchPoint;
+	[SerializeField] Transform gainGoldTransform;
+	float fullScreenHeight;
+	InGameTimerUIControl timerUIControl;
+	bool isSkipTouched;
+	int touchBackCount;
+	int _oldClearRate;
 	Transform chainBurstFrameObj;
 	Transform classIconParentObj;
 	int countFriendBadStatus;
@@ -209,7 +209,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 	GameObject recoveryAlarmObj;
 	UISprite recoveryAlarmSprite;
 	// The stage's finish result: the one ShowResultGUI keeps (a reply may come before or after the sequence shows it).
-	StageFinishResult result { get { return ce448ac9766f50d8f6d5027f1ff54084e; } set { ce448ac9766f50d8f6d5027f1ff54084e = value; } }
+	StageFinishResult result { get { return receivedResult; } set { receivedResult = value; } }
 	bool resultReady;
 	bool setPositionAsCriteria;
 	StageObject stageObject;
@@ -219,21 +219,21 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 	UILabel unitSearchTxtObj;
 
 	// The stage of the HUD's level (its pieces name it three ways).
-	StageObject cc65088133ed4b2a85ec60f38e3984f1d { get { return AbstractSingleton<MainManager>.Instance.stageObject; } }
+	StageObject currentStage { get { return AbstractSingleton<MainManager>.Instance.stageObject; } }
 	StageObject stageManager { get { return AbstractSingleton<MainManager>.Instance.stageObject; } }
-	UIWidget c399eea4637a4c23ff1c54ceeb6646f32;
-	UIWidget ce1bd5526af957e726fcfd4a7f386aad4;
-	Dictionary<PROP_TYPE, int> cb911f90db204ff51ab91891e69f60514 = new Dictionary<PROP_TYPE, int>();
-	[SerializeField] GameObject[] c215b1f09b19459e0a9adafbd9624095a = new GameObject[(int)MainGUI.MAX + 1];
-	[SerializeField] TweenAlpha c22fad95aa0a679e5e475c3b311aa8a8b;
-	Dictionary<PROP_TYPE, GameObject> c45b5d07d0a5eae0641a2cf0e5ae6d80b = new Dictionary<PROP_TYPE, GameObject>();
-	Dictionary<BUFF_TYPE, GameObject> c1e4eb2235d466303921817590b43c783 = new Dictionary<BUFF_TYPE, GameObject>();
+	UIWidget touchPad;
+	UIWidget touchPadRing;
+	Dictionary<PROP_TYPE, int> propCounts = new Dictionary<PROP_TYPE, int>();
+	[SerializeField] GameObject[] mainGUIs = new GameObject[(int)MainGUI.MAX + 1];
+	[SerializeField] TweenAlpha warningScreen;
+	Dictionary<PROP_TYPE, GameObject> propIcons = new Dictionary<PROP_TYPE, GameObject>();
+	Dictionary<BUFF_TYPE, GameObject> buffIcons = new Dictionary<BUFF_TYPE, GameObject>();
 	StageObject _rightResultGui;
-	StageReadyUIControl ca2ed02dd376799c86bebec6b918c9016;
+	StageReadyUIControl stageReadyPopup;
 	enum MOVE_DIR { LEFT, RIGHT }
 	GameObject[] barfAlarms = new GameObject[2];
-	AlarmSpriteData c2e95b19fe78d56d46be1ddc0a6b10dd1;
-	AlarmSpriteData cf18cf78bae48827fcec4ffaba5e4da9f;
+	AlarmSpriteData monsterAlarmData;
+	AlarmSpriteData helpMeAlarmData;
 	Vector3 virtualBasePointElement;
 	Vector2 screenSize;
 	float touchPadX;
@@ -271,7 +271,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 	public void ActivePropAnimation(PROP_TYPE type, bool active = false, bool fromDB = false)
 	{
 		GameObject propUnit;
-		if (!c45b5d07d0a5eae0641a2cf0e5ae6d80b.TryGetValue(type, out propUnit))
+		if (!propIcons.TryGetValue(type, out propUnit))
 			return;
 		UISprite propSprite = propUnit.GetComponentInChildren<UISprite>();
 		if (propSprite != null)
@@ -350,7 +350,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 	/// </summary>
 	public void IntroSkipProcess()
 	{
-		cc65088133ed4b2a85ec60f38e3984f1d.NowCutScene(false, true);
+		currentStage.NowCutScene(false, true);
 	}
 
 	/// <summary>
@@ -358,7 +358,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 	/// </summary>
 	public void OnDesTouch()
 	{
-		c399eea4637a4c23ff1c54ceeb6646f32.cachedTransform.localPosition = GetTouchPadPosition();
+		touchPad.cachedTransform.localPosition = GetTouchPadPosition();
 	}
 
 	/// <summary>
@@ -367,7 +367,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 	public void PlayPropMotion(PROP_TYPE type, bool play)
 	{
 		GameObject propUnit;
-		if (c45b5d07d0a5eae0641a2cf0e5ae6d80b.TryGetValue(type, out propUnit))
+		if (propIcons.TryGetValue(type, out propUnit))
 			SetScalingEffect(propUnit, play, true);
 	}
 
@@ -377,7 +377,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 	public void ResetScaleAnimation(ScaleAnimTarget target)
 	{
 		ScaleAnimObject scaleAnim;
-		if (ca1c57c0464226f2a58a703c1fec5f1ca.TryGetValue(target, out scaleAnim))
+		if (scaleAnimObjects.TryGetValue(target, out scaleAnim))
 			scaleAnim.scaleObject.transform.localScale = Vector3.one;
 	}
 
@@ -387,7 +387,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 	public void ScaleStart(GameObject sender, ScaleAnimTarget target)
 	{
 		ScaleAnimObject scaleAnim;
-		if (ca1c57c0464226f2a58a703c1fec5f1ca.TryGetValue(target, out scaleAnim))
+		if (scaleAnimObjects.TryGetValue(target, out scaleAnim))
 			SetScalingEffect(scaleAnim.scaleObject, true, true);
 	}
 
@@ -396,8 +396,8 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 	/// </summary>
 	public void SetArenaStage()
 	{
-		if (c960081273863f260b1c408ab452df061 != null)
-			c960081273863f260b1c408ab452df061.gameObject.SetActive(cc65088133ed4b2a85ec60f38e3984f1d.isArenaMode());
+		if (arenaBattlePanel != null)
+			arenaBattlePanel.gameObject.SetActive(currentStage.isArenaMode());
 	}
 
 	/// <summary>
@@ -428,7 +428,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 
 	public void SetMissionDescriptionVisibility(bool visible)
 	{
-		c94870837c9f5967f06d1d381013faff2.SetActive(visible);
+		missionContainer.SetActive(visible);
 	}
 
 	public void SetStageNameAlpha(float alpha)
@@ -464,7 +464,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 	/// </summary>
 	public void SettingStarPreView()
 	{
-		_rightResultGui = cc65088133ed4b2a85ec60f38e3984f1d;
+		_rightResultGui = currentStage;
 		if (_rightResultGui.CanShowStarPreivew())
 		{
 			StopCoroutine("UpdateResultTime");
@@ -482,7 +482,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 	/// </summary>
 	public void ShowClearDetailPopup(bool show, bool reset)
 	{
-		GameObject clearDetail = c21ff5e2009eef0d181a8bb4e9fe0c701.transform.FindChild("result/ClearDetail").gameObject;
+		GameObject clearDetail = mainGUIObject.transform.FindChild("result/ClearDetail").gameObject;
 		if (reset)
 			clearDetail.transform.localScale = Vector3.one;
 		clearDetail.SetActive(show);
@@ -493,14 +493,14 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 	/// </summary>
 	public void ShowEyeBank()
 	{
-		cb0f9544b77998c4527e0d087f890c445 = true;
+		isNewBestScoreShown = true;
 		ScaleStart(null, ScaleAnimTarget.NUMERIC);
 	}
 
 	public void ShowGameOverPopup()
 	{
 		ScaleAnimObject scaleAnim;
-		if (ca1c57c0464226f2a58a703c1fec5f1ca.TryGetValue(ScaleAnimTarget.GAME_OVER_POPUP, out scaleAnim))
+		if (scaleAnimObjects.TryGetValue(ScaleAnimTarget.GAME_OVER_POPUP, out scaleAnim))
 		{
 			scaleAnim.topGUI.SetActive(true);
 			ScaleStart(null, ScaleAnimTarget.GAME_OVER_POPUP);
@@ -552,13 +552,13 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 	public void ShowMissionNotice(float time, string missionName)
 	{
 		int index = MakeMissionUIMessageAndBg(missionName);
-		StartCoroutine(DismissMissionNotice(ca5443780aab4b7010280a4ed2056168e[index], time));
+		StartCoroutine(DismissMissionNotice(missionUIs[index], time));
 	}
 
 	System.Collections.IEnumerator DismissMissionNotice(GameObject notice, float time)
 	{
 		yield return new WaitForSeconds(time);
-		DismissMissionUI(ca5443780aab4b7010280a4ed2056168e.IndexOf(notice));
+		DismissMissionUI(missionUIs.IndexOf(notice));
 	}
 
 	/// <summary>
@@ -697,20 +697,20 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 	Dictionary<ScaleAnimTarget, AddedLabelInfo> addedLabelTable = new Dictionary<ScaleAnimTarget, AddedLabelInfo>();
 
 	// The one-line chat panel: its toggle tween, its bubble and the sender's class icon.
-	ToggleSpringTween cc170bbefd0fa592f18d865a7d0d98ce1;
-	UISprite c58b495c1508d45ff31e3b06b2922057a;
-	CommonUIClassIcon c033746fd66f1b626801baac228cff6a8;
+	ToggleSpringTween oneLineChatTween;
+	UISprite oneLineChatBubble;
+	CommonUIClassIcon oneLineChatClassIcon;
 	// The offset from a counter at which its coin fly starts.
-	Vector3 cf2f304dd704724c1f44a3af4c0e8dd0e;
+	Vector3 coinFlyOffset;
 	// The sprite of each prop's icon: the props the HUD shows as icons (the potions the player
 	// carries); the sprites are art, left blank.
-	Dictionary<PROP_TYPE, string> cdcd7190d5c97dffdd097733c5a942b27 = new Dictionary<PROP_TYPE, string>
+	Dictionary<PROP_TYPE, string> propIconSpriteNames = new Dictionary<PROP_TYPE, string>
 	{
 		{ PROP_TYPE.REVIVE_POTION, string.Empty },
 		{ PROP_TYPE.REBIRTH_POTION, string.Empty },
 	};
 	// The combat partners' level and level-up percent before the battle, by partner id.
-	Dictionary<long, PartnerLvExp> c931fe7d0caaefcbbaa42fc57b01bee41 = new Dictionary<long, PartnerLvExp>();
+	Dictionary<long, PartnerLvExp> _oldPartnerLvExps = new Dictionary<long, PartnerLvExp>();
 	// The fades of the boss HP bar's three icons.
 	TweenAlpha[] mob_hp_Icon_Obj = new TweenAlpha[3];
 	// The tutorial step's coroutine while one runs.
@@ -781,7 +781,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 	/// </summary>
 	public void ShowTouchPad(float alpha = 1f)
 	{
-		c399eea4637a4c23ff1c54ceeb6646f32.alpha = alpha;
+		touchPad.alpha = alpha;
 	}
 
 	/// <summary>
@@ -789,7 +789,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 	/// </summary>
 	public void SetPropOwned(PROP_TYPE type, bool owned)
 	{
-		if (owned && !c45b5d07d0a5eae0641a2cf0e5ae6d80b.ContainsKey(type))
+		if (owned && !propIcons.ContainsKey(type))
 			AddProp(type, true);
 		ActivePropAnimation(type, owned);
 	}

@@ -14,26 +14,26 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 	{
 		// The title, description and condition panel is filled and faded in only for stages that
 		// are not battle, tutorial or out-game battle.
-		if (!cc65088133ed4b2a85ec60f38e3984f1d.IsBattleStage() && !cc65088133ed4b2a85ec60f38e3984f1d.IsTutorialStage() && !cc65088133ed4b2a85ec60f38e3984f1d.IsOutGameBattle()) {
-			c43899ac19a31c761443a7069bbca48f8.localPosition = Vector3.zero;
+		if (!currentStage.IsBattleStage() && !currentStage.IsTutorialStage() && !currentStage.IsOutGameBattle()) {
+			stageTitlePanel.localPosition = Vector3.zero;
 			
-			int stageType = cc65088133ed4b2a85ec60f38e3984f1d.GetMainMissionType();
+			int stageType = currentStage.GetMainMissionType();
 			// The modulo strips the ground multiple from mapID, so only the per-ground stage id is
 			// logged.
-			int dbid = cc65088133ed4b2a85ec60f38e3984f1d.mapID % StageHelper.MULTIPLE_GROUND;
+			int dbid = currentStage.mapID % StageHelper.MULTIPLE_GROUND;
 			AbstractSingleton<Logger>.Instance.DE_LOG( "mainMissionType: " + stageType +
 															  ", stageID:" + dbid );
 			
-			string[] tbl_mission = AbstractSingleton<GameDB>.Instance.GetMissionData( cc65088133ed4b2a85ec60f38e3984f1d.mapID );
+			string[] tbl_mission = AbstractSingleton<GameDB>.Instance.GetMissionData( currentStage.mapID );
 			
 			// Indices 3 and 5 are read below, so the row needs at least six entries for the
 			// description and condition lines to work.
 			if( null != tbl_mission && tbl_mission.Length >= 6 ) {
-				c43899ac19a31c761443a7069bbca48f8.FindChild( "Text_title" ).GetComponent<UILabel>().text = tbl_mission[2];
-				c43899ac19a31c761443a7069bbca48f8.FindChild( "Text_Description" ).GetComponent<UILabel>().text = tbl_mission[3];
+				stageTitlePanel.FindChild( "Text_title" ).GetComponent<UILabel>().text = tbl_mission[2];
+				stageTitlePanel.FindChild( "Text_Description" ).GetComponent<UILabel>().text = tbl_mission[3];
 				
 				string condition_format = null;
-				if ( cc65088133ed4b2a85ec60f38e3984f1d.IsBattleStage() ) {
+				if ( currentStage.IsBattleStage() ) {
 					condition_format = StageHelper.CONDITION_COUNT_16;
 				} else {
 					condition_format = StageHelper.CONDITION_COUNT_24;
@@ -42,12 +42,12 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 				// When the time cell does not parse, time stays 0 and the condition text is
 				// formatted with 0.
 				bool conversion_ok = Int32.TryParse( tbl_mission[5], out time ); 
-				c43899ac19a31c761443a7069bbca48f8.FindChild( "Text_Condition" ).GetComponent<UILabel>().text = string.Format( condition_format, time );
+				stageTitlePanel.FindChild( "Text_Condition" ).GetComponent<UILabel>().text = string.Format( condition_format, time );
 			}
 			
 			// The panel fades in after the same start delay used for the opening animation, so
 			// both begin together.
-			SetFadeInOut( c43899ac19a31c761443a7069bbca48f8.gameObject, 
+			SetFadeInOut( stageTitlePanel.gameObject, 
 							IN_GAME_UI_ANI_TIME, 
 							IN_GAME_UI_ANI_START_DELAY, 
 							IN_GAME_UI_ANI_SCALE_MAX, 
@@ -57,14 +57,14 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 		propMessagePopupManager.Init();
 		// The mission popup is shown on tutorial and other mission stages but never on battle or
 		// out-game battle stages.
-		if ( !cc65088133ed4b2a85ec60f38e3984f1d.IsBattleStage() && !cc65088133ed4b2a85ec60f38e3984f1d.IsOutGameBattle() ) {
+		if ( !currentStage.IsBattleStage() && !currentStage.IsOutGameBattle() ) {
 			ShowMissionPropPopup();
 		}
 		
-		cd44f4437f24651a035f7ba9145fa782d.gameObject.SetActive( cc65088133ed4b2a85ec60f38e3984f1d.IsBattleStage() );
+		gainScoreLabel.gameObject.SetActive( currentStage.IsBattleStage() );
 		// This is the same test as the line above, so both objects are shown only on battle
 		// stages.
-		c2262a411906a7ace080aad6acdc222eb.gameObject.SetActive( (cc65088133ed4b2a85ec60f38e3984f1d.IsBattleStage()?true:false) == true );
+		playTimeLabel.gameObject.SetActive( (currentStage.IsBattleStage()?true:false) == true );
 		
 		PlayUIFirstShowAnimation( 
 								true, 
@@ -80,7 +80,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 
 	void InputPadPosAtFirst(){
 
-		if( c9e8ac5f89dcc156e4acb92cf57949615 ) return;
+		if( isTouchPadActive ) return;
 
 		InitPad();
 	}
@@ -89,9 +89,9 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 	{
 		// The pad is moved to the hide position at full alpha, and its alpha tween is stopped so
 		// that it cannot fade the pad again.
-		c399eea4637a4c23ff1c54ceeb6646f32.transform.localPosition = UI_HIDE_POS;
-		c399eea4637a4c23ff1c54ceeb6646f32.alpha = 1f;
-		TweenAlpha tween = c399eea4637a4c23ff1c54ceeb6646f32.GetComponent<TweenAlpha>();
+		touchPad.transform.localPosition = UI_HIDE_POS;
+		touchPad.alpha = 1f;
+		TweenAlpha tween = touchPad.GetComponent<TweenAlpha>();
 		tween.enabled = false;
 	}
 
@@ -101,12 +101,12 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 	/// </summary>
 	public void HidePad( float alpha )
 	{
-		c399eea4637a4c23ff1c54ceeb6646f32.alpha = alpha;
-		TweenAlpha tween = c399eea4637a4c23ff1c54ceeb6646f32.GetComponent<TweenAlpha>();
+		touchPad.alpha = alpha;
+		TweenAlpha tween = touchPad.GetComponent<TweenAlpha>();
 		tween.enabled = false;
 
-		ce1bd5526af957e726fcfd4a7f386aad4.alpha = alpha;
-		TweenAlpha tween2 = ce1bd5526af957e726fcfd4a7f386aad4.GetComponent<TweenAlpha>();
+		touchPadRing.alpha = alpha;
+		TweenAlpha tween2 = touchPadRing.GetComponent<TweenAlpha>();
 		tween2.enabled = false;
 	}
 	
@@ -119,7 +119,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 		float delay = 2f;
 		propMessagePopupManager.ShowPropPopup(
 			PROP_TYPE.MAIN_MISSION,
-			AbstractSingleton<GameDB>.Instance.GetMissionName( cc65088133ed4b2a85ec60f38e3984f1d.mapID ),
+			AbstractSingleton<GameDB>.Instance.GetMissionName( currentStage.mapID ),
 			string.Empty,
 			delay,
 			IN_GAME_UI_ANI_TIME);
@@ -142,7 +142,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 		if ( show == true ) {
 			// The flag is set before any tweens start, so other code can tell that the intro is
 			// running.
-			c66345cdc3116ef927ff1fa61c2a61eec = true;
+			isFirstShowAnimationStarted = true;
 			
 			ShowInputPad( false, true );
 
@@ -151,12 +151,12 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 			const float CORRECT_DELAY = 0.075f;
 			
 			// Player maximum HP bar or HP bar
-			if ( cc65088133ed4b2a85ec60f38e3984f1d.IsOutGameBattle() && null != c960081273863f260b1c408ab452df061 ) {
-				if( cea656e8160e8b287346ae6eeb11bbda5.gameObject.activeInHierarchy ) {
-					cea656e8160e8b287346ae6eeb11bbda5.gameObject.SetActive( false );
+			if ( currentStage.IsOutGameBattle() && null != arenaBattlePanel ) {
+				if( playerInfoBoard.gameObject.activeInHierarchy ) {
+					playerInfoBoard.gameObject.SetActive( false );
 				}
 				delay += 0.25f;
-				SetTweenPosition( c960081273863f260b1c408ab452df061.gameObject, 
+				SetTweenPosition( arenaBattlePanel.gameObject, 
 							   new Vector3( IN_GAME_UI_X_INIT_VALUE,
 											IN_GAME_UI_Y_INIT_VALUE,
 											IN_GAME_UI_DEPTH_VALUE ),
@@ -164,15 +164,15 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 											IN_GAME_UI_Y_HERE_VALUE,
 											IN_GAME_UI_DEPTH_VALUE ),
 							   fade_ani_time, delay );
-				SetFadeInOut( c960081273863f260b1c408ab452df061.gameObject, 
+				SetFadeInOut( arenaBattlePanel.gameObject, 
 							   fade_delay, 
 							   delay, 
 							   IN_GAME_UI_FADE_ALPHA_INIT_VALUE, 
 							   false );
 			} else {
-				cea656e8160e8b287346ae6eeb11bbda5.gameObject.SetActive( true );
+				playerInfoBoard.gameObject.SetActive( true );
 				delay += 0.25f;
-				SetTweenPosition( cea656e8160e8b287346ae6eeb11bbda5.gameObject, 
+				SetTweenPosition( playerInfoBoard.gameObject, 
 							 new Vector3( IN_GAME_UI_X_INIT_VALUE,
 											IN_GAME_UI_Y_INIT_VALUE,
 											IN_GAME_UI_DEPTH_VALUE ),
@@ -180,15 +180,15 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 										  IN_GAME_UI_Y_HERE_VALUE,
 										  IN_GAME_UI_DEPTH_VALUE ),
 							fade_ani_time, delay );
-				SetFadeInOut( cea656e8160e8b287346ae6eeb11bbda5.gameObject, 
+				SetFadeInOut( playerInfoBoard.gameObject, 
 							   fade_delay, 
 							   delay, 
 							   IN_GAME_UI_FADE_ALPHA_INIT_VALUE, 
 							   false );
 			}
 
-			if( null != ca5443780aab4b7010280a4ed2056168e ){
-				foreach (GameObject talk in ca5443780aab4b7010280a4ed2056168e) {
+			if( null != missionUIs ){
+				foreach (GameObject talk in missionUIs) {
 					delay += CORRECT_DELAY;
 					Vector3 hPos = talk.transform.localPosition;
 					// Each talk item slides in from 50 units left of its current position and
@@ -210,17 +210,17 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 				}
 			}
 		
-			if ( cc65088133ed4b2a85ec60f38e3984f1d.IsOutGameBattle() ) {
+			if ( currentStage.IsOutGameBattle() ) {
 				// Hide Boss HP Bar
-				c76fa2c04ff5b8d9ec52a39e00b7d96f4.localPosition = UI_HIDE_POS;
+				stageUI.localPosition = UI_HIDE_POS;
 
-			} else if ( cc65088133ed4b2a85ec60f38e3984f1d.IsPVEStage() ) {
+			} else if ( currentStage.IsPVEStage() ) {
 				// On boss stages the label is moved 30 units lower every time this runs, so
 				// calling the intro twice shifts it twice.
-				if ( cc65088133ed4b2a85ec60f38e3984f1d.IsBossStage() ) {
+				if ( currentStage.IsBossStage() ) {
 					// Boss Name UI
 					delay += CORRECT_DELAY;
-					GameObject boss_hp = c76fa2c04ff5b8d9ec52a39e00b7d96f4.gameObject;
+					GameObject boss_hp = stageUI.gameObject;
 					
 					SetTweenPosition( boss_hp, 
 									 new Vector3( IN_GAME_UI_X_INIT_VALUE, 
@@ -232,15 +232,15 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 									fade_ani_time, delay );
 					SetFadeInOut( boss_hp, fade_delay, delay, fade_delay, false );
 					
-					Vector3 labelPos = c2262a411906a7ace080aad6acdc222eb.transform.localPosition;
-					c2262a411906a7ace080aad6acdc222eb.transform.localPosition = new Vector3( labelPos.x, labelPos.y - 30f, labelPos.z );
+					Vector3 labelPos = playTimeLabel.transform.localPosition;
+					playTimeLabel.transform.localPosition = new Vector3( labelPos.x, labelPos.y - 30f, labelPos.z );
 					
 					// BOSS HP bar
-					c76fa2c04ff5b8d9ec52a39e00b7d96f4.FindChild("Hpbar").GetComponent<UISprite>().spriteName = "minigauge002";
+					stageUI.FindChild("Hpbar").GetComponent<UISprite>().spriteName = "minigauge002";
 				} else {
 					// On non-boss PvE stages the boss bar is hidden unless IsWTFGameType is true.
-					if ( !cc65088133ed4b2a85ec60f38e3984f1d.IsWTFGameType() ) {
-						c76fa2c04ff5b8d9ec52a39e00b7d96f4.localPosition = UI_HIDE_POS;
+					if ( !currentStage.IsWTFGameType() ) {
+						stageUI.localPosition = UI_HIDE_POS;
 					}
 				}
 			}
@@ -264,8 +264,8 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 			
 			// Back Button
 			bool isGstarMenberShip = AbstractSingleton<MainManager>.Instance.isGstar;
-			if( cc65088133ed4b2a85ec60f38e3984f1d.IsOutGameBattle() ) {
-				cc644906fc8a6fc2f2e7fe77a4ce9161b.transform.localPosition = UI_HIDE_POS;
+			if( currentStage.IsOutGameBattle() ) {
+				backButton.transform.localPosition = UI_HIDE_POS;
 			} else {
 				delay += CORRECT_DELAY;
 				
@@ -274,17 +274,17 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 				float pos_x = ( isGstarMenberShip == true ) ? 
 								273f : 159f;
 				
-				SetTweenPosition( cc644906fc8a6fc2f2e7fe77a4ce9161b, 
+				SetTweenPosition( backButton, 
 								 new Vector3( pos_x, 517, IN_GAME_UI_DEPTH_VALUE ),
 								 new Vector3( pos_x, 335, IN_GAME_UI_DEPTH_VALUE ),
 								fade_ani_time, delay );
-				SetFadeInOut( cc644906fc8a6fc2f2e7fe77a4ce9161b, fade_delay, delay, fade_delay, false );
+				SetFadeInOut( backButton, fade_delay, delay, fade_delay, false );
 			}
 
 			// Star preview
-			if( cc65088133ed4b2a85ec60f38e3984f1d.CanShowStarPreivew() ) {
+			if( currentStage.CanShowStarPreivew() ) {
 				delay += CORRECT_DELAY;
-				SetTweenPosition( cc2316cb54839f592140a3cddfb0240dd.gameObject, 
+				SetTweenPosition( starPreview.gameObject, 
 				                 new Vector3( IN_GAME_UI_X_INIT_VALUE, 
 											  IN_GAME_UI_Y_INIT_VALUE, 
 											  IN_GAME_UI_DEPTH_VALUE ), 
@@ -292,14 +292,14 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 											  IN_GAME_UI_Y_HERE_VALUE, 
 											  IN_GAME_UI_DEPTH_VALUE ), 
 				                 fade_ani_time, delay );
-				SetFadeInOut( cc2316cb54839f592140a3cddfb0240dd.gameObject, fade_delay, delay, fade_delay, false );
+				SetFadeInOut( starPreview.gameObject, fade_delay, delay, fade_delay, false );
 			}
 
 #region SET FADE-OUT AT ARENA START MESSAGE
 			// The arena start message starts 0.35 after the last element and is removed when its
 			// tween finishes.
 			delay += 0.35f;
-			SetFadeInOut( cd3fe68d206bc43c584b617c17f705893.gameObject, fade_delay, delay, 1.2f, true );
+			SetFadeInOut( arenaStartMessage.gameObject, fade_delay, delay, 1.2f, true );
 #endregion
 			
 #region INIT BUFF & ITEMS BUTTON

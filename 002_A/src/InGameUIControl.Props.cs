@@ -63,7 +63,7 @@ public partial class InGameUIControl : AbstractGlobalInstance< InGameUIControl >
 
 	void ShowResultGUITest()
 	{
-		ShowResultGUI( ce448ac9766f50d8f6d5027f1ff54084e );
+		ShowResultGUI( receivedResult );
 	}
 
 	void ActiveScalingEffect( float scale )
@@ -82,7 +82,7 @@ public partial class InGameUIControl : AbstractGlobalInstance< InGameUIControl >
 			return;
 		}
 
-		target.transform.parent = c215b1f09b19459e0a9adafbd9624095a[0].transform;
+		target.transform.parent = mainGUIs[0].transform;
 	}
 	
 	public void AddProp( PROP_TYPE type, bool fromDB = false )
@@ -114,7 +114,7 @@ public partial class InGameUIControl : AbstractGlobalInstance< InGameUIControl >
 
 			singleLayer = 1;
 			GameObject propUnit;
-			if(!c45b5d07d0a5eae0641a2cf0e5ae6d80b.TryGetValue( type, out propUnit))
+			if(!propIcons.TryGetValue( type, out propUnit))
 			{
 				GameObject gObj = AbstractSingleton<ResourceManager>.Instance.Load(CONSTANTS.PREFAB_PROP_ICON, typeof(GameObject)) as GameObject;
 				if(gObj == null)
@@ -130,31 +130,31 @@ public partial class InGameUIControl : AbstractGlobalInstance< InGameUIControl >
 					return;
 				}
 				
-				propUnit.transform.parent = c19d5cc8d6fd555df35f104cd4999ae4f;
+				propUnit.transform.parent = propIconRow;
 				propUnit.transform.localScale = Vector3.one;
 				// Icons are laid out left to right 28 units apart, by how many icons existed
 				// before this one.
-				propUnit.transform.localPosition = new Vector3(28 * c45b5d07d0a5eae0641a2cf0e5ae6d80b.Count, 0, 0);
+				propUnit.transform.localPosition = new Vector3(28 * propIcons.Count, 0, 0);
 				UISprite propSprite = propUnit.GetComponentInChildren<UISprite>();
 				if(propSprite != null)
 				{
-					propSprite.spriteName = cdcd7190d5c97dffdd097733c5a942b27[type];
+					propSprite.spriteName = propIconSpriteNames[type];
 				}
 				
-				c45b5d07d0a5eae0641a2cf0e5ae6d80b.Add(type, propUnit);
+				propIcons.Add(type, propUnit);
 			}
 			
 			singleLayer = 2;
 			int count;
-			if(!cb911f90db204ff51ab91891e69f60514.TryGetValue( type, out count))
+			if(!propCounts.TryGetValue( type, out count))
 			{
-				cb911f90db204ff51ab91891e69f60514.Add(type, 0);
+				propCounts.Add(type, 0);
 			}
 			
 			singleLayer = 3;
 			// Animation starts only on the move from zero to one; a DB load plays it without
 			// raising the count.
-			if( cb911f90db204ff51ab91891e69f60514[type] <= 0 )
+			if( propCounts[type] <= 0 )
 			{
 				ActivePropAnimation( type, true, fromDB );
 			}
@@ -162,7 +162,7 @@ public partial class InGameUIControl : AbstractGlobalInstance< InGameUIControl >
 			singleLayer = 4;
 			if( !fromDB )
 			{
-				cb911f90db204ff51ab91891e69f60514[type] += 1;
+				propCounts[type] += 1;
 			}
 			
 			singleLayer = 5;
@@ -170,7 +170,7 @@ public partial class InGameUIControl : AbstractGlobalInstance< InGameUIControl >
 			singleLayer = 6;
 			UILabel propLabel = propUnit.GetComponentInChildren<UILabel>();
 			// At least 1 is shown, since a DB load leaves the stored count at zero.
-			count = Mathf.Max(cb911f90db204ff51ab91891e69f60514[type], 1);
+			count = Mathf.Max(propCounts[type], 1);
 			propLabel.text = count.ToString();
 			singleLayer = 7;
 		}
@@ -183,24 +183,24 @@ public partial class InGameUIControl : AbstractGlobalInstance< InGameUIControl >
 	public void RemoveProp( PROP_TYPE type )
 	{
 		GameObject propUnit;
-		if(!c45b5d07d0a5eae0641a2cf0e5ae6d80b.TryGetValue( type, out propUnit))
+		if(!propIcons.TryGetValue( type, out propUnit))
 		{
 			AbstractSingleton< Logger >.Instance.DE_LOG( "Existed Prop Remove : " + type );
 			return;
 		}
 
 		// Stops here so the count never goes below zero; the icon stays even at zero.
-		if(cb911f90db204ff51ab91891e69f60514[type] <= 0)
+		if(propCounts[type] <= 0)
 		{
 			AbstractSingleton< Logger >.Instance.DE_LOG( "Remove None Exist : " + type );
 			return;
 		}
 
-		cb911f90db204ff51ab91891e69f60514[type] -= 1;
+		propCounts[type] -= 1;
 		UILabel propLabel = propUnit.GetComponentInChildren<UILabel>();
-		int count = Mathf.Max(cb911f90db204ff51ab91891e69f60514[type], 0);
+		int count = Mathf.Max(propCounts[type], 0);
 		propLabel.text = count.ToString();
-		if(cb911f90db204ff51ab91891e69f60514[type] <= 0)
+		if(propCounts[type] <= 0)
 		{
 			ActivePropAnimation( type );
 		}

@@ -11,7 +11,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 		
 		// While the pad is active, a touch release hides the pad and returns true with NONE. This
 		// lets the caller stop movement even though no direction is produced.
-		if (c9e8ac5f89dcc156e4acb92cf57949615) {
+		if (isTouchPadActive) {
 			if (_IsTouchUp (touchIndex)) {
 				HideTouchPad (false);
 				up1Down2 = (int)TOUCHPAD_TYPE.NONE;
@@ -23,7 +23,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 		// This is the Manhattan distance, |dx| + |dy|, from the touch to the pad centre. It is
 		// measured before the pad can be moved on touch-down, so it always uses the previous
 		// centre.
-		float differFromCenter = Mathf.Abs(touchPoint.x - cd0bbe5c3a3307dde326810b9bae1dbc2.x) + Mathf.Abs(touchPoint.y - cd0bbe5c3a3307dde326810b9bae1dbc2.y);
+		float differFromCenter = Mathf.Abs(touchPoint.x - lastReportedTouchPoint.x) + Mathf.Abs(touchPoint.y - lastReportedTouchPoint.y);
 		
 		//依解析度計算方向
 		Vector3 pos = Vector3.zero;
@@ -54,28 +54,28 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 			//確定目前落點是案在觸控面板範圍內～
 
 			if (IsInTouchPadArea(touchPoint)) {
-				c6da9b2f385d527d802e41af4cabf240f = true;
+				hasTouchedPad = true;
 				up1Down2 = (int)TOUCHPAD_TYPE.DOWN;
-				c9e8ac5f89dcc156e4acb92cf57949615 = true;
+				isTouchPadActive = true;
 
 				// In touch-action mode 1 the pad stays at its fixed position and is invisible.
 				// Movement is computed on this same frame, and only this branch reports the touch
 				// as consumed. In the other mode the pad jumps to the touch point and fades out
 				// while the ring fades in, and the method returns false.
 				if (AbstractSingleton<Preference>.Instance.getTouchAction() == 1) {
-					ceeec8b7de5b4fe9cc15bb9c9495c2156 = GetTouchPadPosition();
-					c399eea4637a4c23ff1c54ceeb6646f32.cachedTransform.localPosition = ceeec8b7de5b4fe9cc15bb9c9495c2156;
-					c399eea4637a4c23ff1c54ceeb6646f32.alpha = 0f;
-					cd0bbe5c3a3307dde326810b9bae1dbc2 = c399eea4637a4c23ff1c54ceeb6646f32.cachedTransform.localPosition;
+					touchPadCenter = GetTouchPadPosition();
+					touchPad.cachedTransform.localPosition = touchPadCenter;
+					touchPad.alpha = 0f;
+					lastReportedTouchPoint = touchPad.cachedTransform.localPosition;
 					CheckTouchPadMove(differFromCenter, ref touchPoint, ref pos, out direction, out speed, true);
 					onComsumed = true;
 				} else {
-					ceeec8b7de5b4fe9cc15bb9c9495c2156 = pos;
-					c399eea4637a4c23ff1c54ceeb6646f32.cachedTransform.localPosition = pos;
-					ce1bd5526af957e726fcfd4a7f386aad4.cachedTransform.localPosition = pos;
+					touchPadCenter = pos;
+					touchPad.cachedTransform.localPosition = pos;
+					touchPadRing.cachedTransform.localPosition = pos;
 					
 					//觸控面
-					TweenAlpha ta = c399eea4637a4c23ff1c54ceeb6646f32.GetComponent<TweenAlpha>();
+					TweenAlpha ta = touchPad.GetComponent<TweenAlpha>();
 					// The tween may have been disabled when it finished. It is re-enabled before
 					// Reset/Play so that the fade restarts.
 					if (!ta.enabled) {
@@ -89,7 +89,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 					ta.Play();
 					
 					//觸控圈
-					TweenAlpha ta2 = ce1bd5526af957e726fcfd4a7f386aad4.GetComponent<TweenAlpha>();
+					TweenAlpha ta2 = touchPadRing.GetComponent<TweenAlpha>();
 					ta2.alpha = 0f;
 					ta2.from = 0f;
 					ta2.to = 1f;
@@ -101,7 +101,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 			
 			// A touch-down outside the pad area returns false without activating the pad.
 			return onComsumed;
-		} else if (c9e8ac5f89dcc156e4acb92cf57949615) {
+		} else if (isTouchPadActive) {
 			// After a down, only a held touch keeps driving movement. Any other state returns
 			// false and leaves the pad flags unchanged.
 			if (_IsTouching(touchIndex)) {
@@ -186,11 +186,11 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 	/// sent. The result screen then animates from these values to the ones the server returns.
 	/// </summary>
 	public void ChangeResultScene(bool win) {
-		c53435aaf7d40bc5cc5c1fcd964fbfaa0 = win;
-		AbstractLogic player = cc65088133ed4b2a85ec60f38e3984f1d.GetMyPlayer();
+		isStageWon = win;
+		AbstractLogic player = currentStage.GetMyPlayer();
 		
 		player.SetInCombat(false);
-		SetAutoPlay(c190126772efd92b1141d87b9c97ebeec);
+		SetAutoPlay(isAutoToggleOn);
 		player.InvincibleMode(false);
 		
 		MovableObject movableObject = player.GetComponent<MovableObject>();
@@ -201,17 +201,17 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 		//儲存結算計算資料
 		Player myself = Network.Instance.GetMyInfo();
 		
-		c402def661fa5ea0d61a6c92fdcec56d4 = myself.level;
-		c16c4cfccdb20373f817629967f51f9af = myself.exp;
-		cfc51095e794067d48a4d70f56893fe64 = 0;
+		_oldLevel = myself.level;
+		_oldExp = myself.exp;
+		_oldClearRate = 0;
 		_oldFusionID = myself.fusion_id;
-		c4c99747dda883772d374454263a31b60 = myself.fusion_exp;
+		_oldFusionExp = myself.fusion_exp;
 		_oldTicketNum = myself.ticket;
 		
 		//儲存進入關卡前的partner資訊
 		long[] combatPartnerIds = null;
-		if(cc65088133ed4b2a85ec60f38e3984f1d != null && cc65088133ed4b2a85ec60f38e3984f1d.GetStageStartResult() != null) {
-			combatPartnerIds = cc65088133ed4b2a85ec60f38e3984f1d.GetStageStartResult().joinPartnerIDs;
+		if(currentStage != null && currentStage.GetStageStartResult() != null) {
+			combatPartnerIds = currentStage.GetStageStartResult().joinPartnerIDs;
 		}
 		
 		if(combatPartnerIds != null) {
@@ -219,7 +219,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 			// Only partners listed in joinPartnerIDs are copied, as snapshots with class, id,
 			// level and exp. A duplicate id in that list adds the partner twice.
 			foreach(Player p in myself.partners) {
-				foreach(long l in cc65088133ed4b2a85ec60f38e3984f1d.GetStageStartResult().joinPartnerIDs) {
+				foreach(long l in currentStage.GetStageStartResult().joinPartnerIDs) {
 					if(p.uuiddb == l) {
 						Player partner = new Player();
 						partner.byClass = p.byClass;
@@ -233,8 +233,8 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 		}
 
 		LobbyAreaStageListCommand.StageScoreData scoreData;
-		if(Network.Instance.GetStageScoreData(cc65088133ed4b2a85ec60f38e3984f1d.mapID, out scoreData)) {
-			cfc51095e794067d48a4d70f56893fe64 = scoreData.clearRate;
+		if(Network.Instance.GetStageScoreData(currentStage.mapID, out scoreData)) {
+			_oldClearRate = scoreData.clearRate;
 		}
 		
 		//需紀錄戰鬥前英雄們的資訊，不考慮離隊成員(暫不提供離隊按鈕)
@@ -242,12 +242,12 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 			foreach(Player p in myself.partners) {
 				// Status 1 marks a combat member.
 				if(p.status == 1) { //作戰成員
-					c931fe7d0caaefcbbaa42fc57b01bee41[p.uuiddb] = new PartnerLvExp(p.level, GetPlayerLevelUpPercent(Definitions.IsPlayerClass(p.byClass), p.level, p.exp));
+					_oldPartnerLvExps[p.uuiddb] = new PartnerLvExp(p.level, GetPlayerLevelUpPercent(Definitions.IsPlayerClass(p.byClass), p.level, p.exp));
 				}
 			}
 		}
 		
-		AbstractSingleton<Logger>.Instance.DE_LOG("lastLv: " + c402def661fa5ea0d61a6c92fdcec56d4 + " - lastExp: " + c16c4cfccdb20373f817629967f51f9af + " - lastDoctorLv: " + cfc51095e794067d48a4d70f56893fe64);
+		AbstractSingleton<Logger>.Instance.DE_LOG("lastLv: " + _oldLevel + " - lastExp: " + _oldExp + " - lastDoctorLv: " + _oldClearRate);
 		
 		// The achievement callback is registered before SendStageFinish, so rewards sent in reply
 		// are not missed.
@@ -256,13 +256,13 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 		
 		//成功時，上傳戰鬥資訊，失敗時不傳任何戰鬥資訊，並詢問retry or not?
 		if(win) {
-			if(cc65088133ed4b2a85ec60f38e3984f1d.IsTutorialLastMap()) {
+			if(currentStage.IsTutorialLastMap()) {
 				Network.Instance.SendTutorialRequest((byte)TUTORIAL_FLAG.COMPLETE, null);
 			}
 			
 			// The PEB reported to the server is capped at the stage's maxPEB.
-			int total = Mathf.Min(cc65088133ed4b2a85ec60f38e3984f1d.GetStageStartResult().maxPEB, cc65088133ed4b2a85ec60f38e3984f1d.CalculatePEB());
-			Network.Instance.SendStageFinish((int)GAME_RESULT.WIN, cc65088133ed4b2a85ec60f38e3984f1d.GetScore(), cc65088133ed4b2a85ec60f38e3984f1d.GetPlayTime(), cc65088133ed4b2a85ec60f38e3984f1d.GetGainGold(), cc65088133ed4b2a85ec60f38e3984f1d.GetBossItems(), total, null, cc65088133ed4b2a85ec60f38e3984f1d.GetMissionsCode().Count > 0, -1, null);
+			int total = Mathf.Min(currentStage.GetStageStartResult().maxPEB, currentStage.CalculatePEB());
+			Network.Instance.SendStageFinish((int)GAME_RESULT.WIN, currentStage.GetScore(), currentStage.GetPlayTime(), currentStage.GetGainGold(), currentStage.GetBossItems(), total, null, currentStage.GetMissionsCode().Count > 0, -1, null);
 		} else {
 			// On a loss, only the LOSE code is sent, with zeroed or null stats.
 			Network.Instance.SendStageFinish((int)GAME_RESULT.LOSE, 0, 0, 0, null, 0, null, false, 0, null);
@@ -277,11 +277,11 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 		if (completeData.result == 0) {
 			// If the result panel is not shown yet, the reward is queued. ShowResultGUI replays
 			// the queue later.
-			GameObject gameObject = c215b1f09b19459e0a9adafbd9624095a[(int)MainGUI.RESULT];
+			GameObject gameObject = mainGUIs[(int)MainGUI.RESULT];
 			if(gameObject.activeInHierarchy) {
 				gameObject.GetComponent<InGameResultUIControl>().AddAchievementReward(completeData);
 			} else {
-				ca4cca13d8c8e01e26f46a6647c52a49d.Add(completeData);
+				pendingAchievementRewards.Add(completeData);
 			}
 		}
 	}
@@ -289,17 +289,17 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 	public void ShowDungeonUnlimitedResultGUI(object data){
 		AbstractSingleton<Logger>.Instance.DE_LOG("InGameUIControl::ShowDungeonUnlimitedResultGUI");
 		ShowResult(true);
-		GameObject uiObj = c215b1f09b19459e0a9adafbd9624095a[(int)MainGUI.RESULT];
+		GameObject uiObj = mainGUIs[(int)MainGUI.RESULT];
 		uiObj.GetComponent<InGameResultUIControl>().SetDungeonUnlimitedResultData(data);
 	}
 	//競技場
 	public void ShowArenaBattleResultGUI(object data){
 		ShowResult(true);
-		GameObject uiObj = c215b1f09b19459e0a9adafbd9624095a[(int)MainGUI.RESULT];
+		GameObject uiObj = mainGUIs[(int)MainGUI.RESULT];
 		uiObj.GetComponent<InGameResultUIControl>().SetArenaBattleResultData(data);
 	}
 	public bool ResultReceived() {
-		return (ce448ac9766f50d8f6d5027f1ff54084e != null) ? true : false;
+		return (receivedResult != null) ? true : false;
 	}
 	
 	public void ShowResultGUI(StageFinishResult result) {
@@ -307,17 +307,17 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 
 		// The result is kept even when display is not ready yet. ResultReceived reports it, and
 		// showing it can wait.
-		ce448ac9766f50d8f6d5027f1ff54084e = result;
+		receivedResult = result;
 		if (!resultReady) {
 			return;
 		}
 
-		if(ce448ac9766f50d8f6d5027f1ff54084e == null) {
+		if(receivedResult == null) {
 			return;
 		}
-		AbstractLogic player = cc65088133ed4b2a85ec60f38e3984f1d.GetMyPlayer();
+		AbstractLogic player = currentStage.GetMyPlayer();
 		ShowResult(true);
-		GameObject uiObj = c215b1f09b19459e0a9adafbd9624095a[(int)MainGUI.RESULT];
+		GameObject uiObj = mainGUIs[(int)MainGUI.RESULT];
 		PlayerLogic pLogic = player.GetComponent<PlayerLogic>();
 		AbstractSingleton<Logger>.Instance.DE_LOG("_player.GetPlayerCardGetExpPercent()..." + pLogic.GetKillCount());
 		Player myself = Network.Instance.GetMyInfo();
@@ -325,9 +325,9 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 		int fromExp = myself.exp;
 		
 		//若伙伴，有超過2個，則代表新獲得同伴
-		if(ce448ac9766f50d8f6d5027f1ff54084e.partnerList != null) {
+		if(receivedResult.partnerList != null) {
 			// More than two partners in the result marks a newly gained partner.
-			if(ce448ac9766f50d8f6d5027f1ff54084e.partnerList.Count > 2) {
+			if(receivedResult.partnerList.Count > 2) {
 				myself.gainNewPartner = true;
 			}
 		}
@@ -335,16 +335,16 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 		var list = myself.GetJoinCombatPartners();
 		
 		bool relationExist = (list.Length > 0) ? true : false;
-		int oldHP = (int)cc65088133ed4b2a85ec60f38e3984f1d.GetCarrierHP();
+		int oldHP = (int)currentStage.GetCarrierHP();
 
 		// _oldPartnerInfos is filled in ChangeResultScene from joinPartnerIDs.
-		uiObj.GetComponent<InGameResultUIControl>().SetResultData(fromLv, c402def661fa5ea0d61a6c92fdcec56d4, myself.fusion_id, _oldFusionID, myself.fusion_exp, c4c99747dda883772d374454263a31b60, fromExp, c16c4cfccdb20373f817629967f51f9af, _oldPartnerInfos.ToArray(), _oldTicketNum, result, pLogic.GetKillCount(), relationExist, stageSuccess, ce448ac9766f50d8f6d5027f1ff54084e.PEB, ce448ac9766f50d8f6d5027f1ff54084e.doctorID, tutorialState == UI_STATE.STATE_REVIVE, cfc51095e794067d48a4d70f56893fe64, oldHP);
+		uiObj.GetComponent<InGameResultUIControl>().SetResultData(fromLv, _oldLevel, myself.fusion_id, _oldFusionID, myself.fusion_exp, _oldFusionExp, fromExp, _oldExp, _oldPartnerInfos.ToArray(), _oldTicketNum, result, pLogic.GetKillCount(), relationExist, stageSuccess, receivedResult.PEB, receivedResult.doctorID, tutorialState == UI_STATE.STATE_REVIVE, _oldClearRate, oldHP);
 
 		//獲得戰鬥中成就獎勵
-		foreach(AchievementRewardCommand.AchievementRewardCommandResult completeData in ca4cca13d8c8e01e26f46a6647c52a49d) {
+		foreach(AchievementRewardCommand.AchievementRewardCommandResult completeData in pendingAchievementRewards) {
 			uiObj.GetComponent<InGameResultUIControl>().AddAchievementReward(completeData);
 		}
 		// The queue is cleared so that the same rewards are not added again on a later show.
-		ca4cca13d8c8e01e26f46a6647c52a49d.Clear();
+		pendingAchievementRewards.Clear();
 	}
 }

@@ -14,11 +14,11 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
     /// </summary>
     public void ShowResult(bool resultWin, bool showPreparingItemsPopup = true)
     {
-        c273fe075b9e49a31d9fcd004a6ac8a66 = true;
+        isButtonBusy = true;
         SetStageNameAlpha(0.0f);
-        c21ff5e2009eef0d181a8bb4e9fe0c701.SetActive(true);
+        mainGUIObject.SetActive(true);
 
-        Transform tr_result = c21ff5e2009eef0d181a8bb4e9fe0c701.transform.FindChild("result");
+        Transform tr_result = mainGUIObject.transform.FindChild("result");
         GameObject tr_result_title = tr_result.FindChild("title").gameObject;
         TweenAlpha tw_title_ta = InGameResultUIControl.AddAlphaComp(tr_result_title, 1.0f, 255.0f, 0.25f, 0.05f);
         TweenScale tw_title_ts = InGameResultUIControl.AddScaleComp(tr_result_title, new Vector3(1.0f, 1.0f, 1.0f), new Vector3(3.0f, 3.0f, 3.0f), 0.25f, 0.05f);
@@ -47,26 +47,26 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
             CancelInvoke("StartSetPlayTime");
             Invoke("StartSetPlayTime", 1.0f);
         }
-        GameObject preparingItemsPopup = c21ff5e2009eef0d181a8bb4e9fe0c701.transform.FindChild("clear_detail_popup").gameObject;
-        GameObject revivalPopup = c21ff5e2009eef0d181a8bb4e9fe0c701.transform.FindChild("revival_popup").gameObject;
+        GameObject preparingItemsPopup = mainGUIObject.transform.FindChild("clear_detail_popup").gameObject;
+        GameObject revivalPopup = mainGUIObject.transform.FindChild("revival_popup").gameObject;
         preparingItemsPopup.SetActive(resultWin);
 
-        cbb01da5986fac84d5200382b91f6d6a4 = c21ff5e2009eef0d181a8bb4e9fe0c701.transform.FindChild("activePotion");
+        activePotionNode = mainGUIObject.transform.FindChild("activePotion");
         // Two child names are accepted for the potion node. If neither exists the next line
         // throws.
-        if (cbb01da5986fac84d5200382b91f6d6a4 == null)
+        if (activePotionNode == null)
         {
-            cbb01da5986fac84d5200382b91f6d6a4 = c21ff5e2009eef0d181a8bb4e9fe0c701.transform.FindChild("activePotionImage");
+            activePotionNode = mainGUIObject.transform.FindChild("activePotionImage");
         }
-        cbb01da5986fac84d5200382b91f6d6a4.gameObject.SetActive(resultWin);
+        activePotionNode.gameObject.SetActive(resultWin);
 
-        c57a61768cc2b1ae1d81f91a16b703303.SetActive(false);
+        revivalPopupObj.SetActive(false);
         // Both popup states are reset first. A win then reopens the clear detail view below.
         ShowClearDetailPopup(false, true);
 
         if (resultWin)
         {
-            cd2b7f477d3ee4dd4d0292a194adeb1d1 = MainManager.LastStageResult.Clear;
+            stageResult = MainManager.LastStageResult.Clear;
             ShowClearDetailPopup(true, false);
             SkillManager.SetKey(false);
             SkillManager.SetActionIndex(ActionIndex.Idle, false);
@@ -81,7 +81,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
         else
         {
             Sound.Instance.PlayBGM(CONSTANTS.SOUND_RESULT_LOSE, 1.0f, true, false, false);
-            List<CommonItem> getItems = cc65088133ed4b2a85ec60f38e3984f1d.GetBossItems();
+            List<CommonItem> getItems = currentStage.GetBossItems();
             if (getItems.Count > 0)
             {
                 float endSetIconX = -120;
@@ -94,7 +94,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
                 float totalItemWidth = (itemSlotSizeX + gapX) * getItems.Count - gapX;
                 endSetIconX += (itemWindowWidth - totalItemWidth) / 2;
 
-                Transform itemRoot = c57a61768cc2b1ae1d81f91a16b703303.transform.FindChild("itemRoot");
+                Transform itemRoot = revivalPopupObj.transform.FindChild("itemRoot");
                 for (int i = 0; i < getItems.Count; ++i)
                 {
                     GameObject itemSlot = Instantiate(ResourceManager.Instance.Load(CONSTANTS.PREFAB_ITEM_SLOT, typeof(GameObject), false, null)) as GameObject;
@@ -105,15 +105,15 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
                     itemSlot.transform.localPosition = new Vector3(endSetIconX + (itemSlotSizeX + gapX) * i, 0.0f, 0.0f);
                     itemSlot.GetComponent<CommonUIItemSlot>().SetItemSlot(getItems[i], true, false, false, false, false);
                 }
-                ((UILabel)c57a61768cc2b1ae1d81f91a16b703303.transform.FindChild("itemEmptyLabel").GetComponent<UILabel>()).text = string.Empty;
+                ((UILabel)revivalPopupObj.transform.FindChild("itemEmptyLabel").GetComponent<UILabel>()).text = string.Empty;
             }
             else
             {
-                ((UILabel)c57a61768cc2b1ae1d81f91a16b703303.transform.FindChild("itemEmptyLabel").GetComponent<UILabel>()).text = GameDB.GetLocalizedString("NOTICE_ITEM_DROP_FAIL");
+                ((UILabel)revivalPopupObj.transform.FindChild("itemEmptyLabel").GetComponent<UILabel>()).text = GameDB.GetLocalizedString("NOTICE_ITEM_DROP_FAIL");
             }
 
-            ((UILabel)c57a61768cc2b1ae1d81f91a16b703303.transform.FindChild("location").GetComponent<UILabel>()).text = 
-                string.Format(GameDB.GetLocalizedString("INGAME_CLEAR_STATE_EX"), cc65088133ed4b2a85ec60f38e3984f1d.GetStageCountForWorld(), cc65088133ed4b2a85ec60f38e3984f1d.GetStageCountForChapter());
+            ((UILabel)revivalPopupObj.transform.FindChild("location").GetComponent<UILabel>()).text = 
+                string.Format(GameDB.GetLocalizedString("INGAME_CLEAR_STATE_EX"), currentStage.GetStageCountForWorld(), currentStage.GetStageCountForChapter());
 
             // showPreparingItemsPopup is false when revival is offered at a low level. In that
             // case the game over popup is skipped and the revival button is centred.
@@ -124,10 +124,10 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
             {
                 // Dungeons cannot be retried, so the retry control is hidden and the remaining
                 // control is centred at x = 0.
-                cd2b7f477d3ee4dd4d0292a194adeb1d1 = MainManager.LastStageResult.DungeonFail;
+                stageResult = MainManager.LastStageResult.DungeonFail;
 
                 SetRevivalPopupText(GameDB.GetLocalizedString("INGAME_DIGEST_DUNGEON_CANT_RETRY"));
-                cb1bc6a82cfde83c367c3142feca8f73e.SetActive(false);
+                revivalButton.SetActive(false);
 
                 Vector3 clear_pos = cdb92df3c11ea3843eec724fe8ec9f5be.transform.localPosition;
                 clear_pos.x = 0;
@@ -135,15 +135,15 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
             }
             else
             {
-                cd2b7f477d3ee4dd4d0292a194adeb1d1 = MainManager.LastStageResult.Fail;
+                stageResult = MainManager.LastStageResult.Fail;
 
                 if (!showPreparingItemsPopup)
                 {
                     SetRevivalPopupText(GameDB.GetLocalizedString("INGAME_DIGEST_REVIVAL_POPUP_LOWLEVEL"));
 
-                    Vector3 revival_pos = cb1bc6a82cfde83c367c3142feca8f73e.transform.localPosition;
+                    Vector3 revival_pos = revivalButton.transform.localPosition;
                     revival_pos.x = 0;
-                    cb1bc6a82cfde83c367c3142feca8f73e.transform.localPosition = revival_pos;
+                    revivalButton.transform.localPosition = revival_pos;
                 }
                 else
                 {
@@ -158,7 +158,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
     public void ShowRevivalPopup()
     {
         Network.Instance.GetMyInfo().RefreshUsingPotions();
-        c57a61768cc2b1ae1d81f91a16b703303.SetActive(true);
+        revivalPopupObj.SetActive(true);
     }
 
     /// <summary>
@@ -169,7 +169,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
     {
         while (true)
         {
-            if (cc65088133ed4b2a85ec60f38e3984f1d.IsFinalStage())
+            if (currentStage.IsFinalStage())
             {
                 yield return new WaitForSeconds(Configure.Instance.FinalStageClearAutoGoNextRoomTime);
                 TouchSkipButton(null);
@@ -190,11 +190,11 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
     /// </summary>
     public void TouchSkipButton(GameObject sender)
     {
-        if (cf60e16eaa6592e5108df5f30ccfc929d)
+        if (isSkipTouched)
             return;
 
-        cf60e16eaa6592e5108df5f30ccfc929d = true;
-        cbb01da5986fac84d5200382b91f6d6a4.gameObject.SetActive(false);
+        isSkipTouched = true;
+        activePotionNode.gameObject.SetActive(false);
         if (sender != null)
             sender.SetActive(false);
 
@@ -206,18 +206,18 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 
     private void ShowStageClearEffect()
     {
-        c663373ea94a902fbfe0cac772879de11.SetActive(true);
+        clearEffect.SetActive(true);
 
         // The effect is created only once. Later calls just reactivate its parent and do not
         // replay the sound.
-        if (null == c78d51e7756577e2fa4c0b985b0398052)
+        if (null == clearBoxEffect)
         {
             AbstractSingleton<Sound>.Instance.PlayEffectSound(null, CONSTANTS.SOUND_ITEM_UPGRADE_END, 1f, 0f);
-            c78d51e7756577e2fa4c0b985b0398052 = Instantiate(ResourceManager.Instance.Load(CONSTANTS.PREFAB_SMELT_SUCCESS_EFFECT, typeof(GameObject), false, null), Vector3.zero, Quaternion.identity) as GameObject;
-            c78d51e7756577e2fa4c0b985b0398052.transform.parent = c663373ea94a902fbfe0cac772879de11.transform.FindChild("box_light");
-            c78d51e7756577e2fa4c0b985b0398052.transform.localPosition = Vector3.zero;
+            clearBoxEffect = Instantiate(ResourceManager.Instance.Load(CONSTANTS.PREFAB_SMELT_SUCCESS_EFFECT, typeof(GameObject), false, null), Vector3.zero, Quaternion.identity) as GameObject;
+            clearBoxEffect.transform.parent = clearEffect.transform.FindChild("box_light");
+            clearBoxEffect.transform.localPosition = Vector3.zero;
 
-            BoxEffect box_effect = c78d51e7756577e2fa4c0b985b0398052.AddComponent<BoxEffect>();
+            BoxEffect box_effect = clearBoxEffect.AddComponent<BoxEffect>();
             box_effect.durationTime = 3.0f;
         }
     }
@@ -228,15 +228,15 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 
     private void HideNavIndicator()
     {
-        if (cc65088133ed4b2a85ec60f38e3984f1d.navIndicator != null)
-            cc65088133ed4b2a85ec60f38e3984f1d.navIndicator.SetActive(false);
+        if (currentStage.navIndicator != null)
+            currentStage.navIndicator.SetActive(false);
     }
 
     public void StartSetPlayTime()
     {
         StopCoroutine("SetPlayTimeCoroutine");
         // Play time is not reported on the final stage.
-        if (!cc65088133ed4b2a85ec60f38e3984f1d.IsFinalStage())
+        if (!currentStage.IsFinalStage())
         {
             Coroutine setPlayTimeCoroutine = StartCoroutine("SetPlayTimeCoroutine");
         }
@@ -272,8 +272,8 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
     {
         // The popup being removed is looked up by its index plus one, while the one being opened
         // uses its index as given. Child names must follow this offset.
-        Transform pr = cc2316cb54839f592140a3cddfb0240dd.FindChild((removePopupSiblingIndex + 1).ToString());
-        Transform po = cc2316cb54839f592140a3cddfb0240dd.FindChild(openPopupSiblingIndex.ToString());
+        Transform pr = starPreview.FindChild((removePopupSiblingIndex + 1).ToString());
+        Transform po = starPreview.FindChild(openPopupSiblingIndex.ToString());
 
         if (null != pr)
         {

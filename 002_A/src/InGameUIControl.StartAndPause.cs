@@ -9,7 +9,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 	
 	void SetRevivalPopupText( string text )
 	{
-		c57a61768cc2b1ae1d81f91a16b703303.transform.FindChild("pText").GetComponent<UILabel>().text = text;
+		revivalPopupObj.transform.FindChild("pText").GetComponent<UILabel>().text = text;
 	}
 	
 	void ResetRevivalPopupText(){
@@ -18,7 +18,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 		
 		// Targeting is an out parameter; when true the price comes from fixed strings rather than
 		// shop data.
-		int price = cc65088133ed4b2a85ec60f38e3984f1d.CalculateRevivalPrice(out targeting);
+		int price = currentStage.CalculateRevivalPrice(out targeting);
 		
 		AbstractSingleton<Logger>.Instance.DE_LOG("==============================reset revival cost, revivalcost : " + price + " targeting : " + targeting);
 		
@@ -28,7 +28,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 		//turtle gem, full heart
 		if(targeting)
 		{
-			c363f376c1775fbbf66924f38b138c304.text = AbstractSingleton<GameDB>.Instance.GetText((int)STRING_INDEX.TURTLE_PRICE_TEXT);
+			revivalPriceLabel.text = AbstractSingleton<GameDB>.Instance.GetText((int)STRING_INDEX.TURTLE_PRICE_TEXT);
 			priceValue = AbstractSingleton<GameDB>.Instance.GetText((int)STRING_INDEX.TURTLE_PRICE_VALUE);
 		}
 		else
@@ -38,7 +38,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 			GameDB.SShopData data = AbstractSingleton<GameDB>.Instance.GetShopData((int)ECASH_SHOP_ITEM.TOKEN, price,(int)SHOP_TYPE.INGAME);
 			Currency mainCur = (Currency)data.PriceType;
 			
-			c363f376c1775fbbf66924f38b138c304.text = string.Format(CONST_STRING.CONTINUE_SHOP_PRICE_LABEL_FORMAT, data.Price);
+			revivalPriceLabel.text = string.Format(CONST_STRING.CONTINUE_SHOP_PRICE_LABEL_FORMAT, data.Price);
 			
 			priceValue = string.Format(AbstractSingleton<GameDB>.Instance.GetText((int)STRING_INDEX.CONTINUE_PRICE_VALUE), data.Price);
 		}
@@ -46,7 +46,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 		GameDB db = AbstractSingleton<GameDB>.Instance;
 		int stringindex;
 		// A time-over finish uses its own notice; every other reason uses the revival notice.
-		if(cc65088133ed4b2a85ec60f38e3984f1d.reason == MissionManager.FinishReason.TIME_OVER)
+		if(currentStage.reason == MissionManager.FinishReason.TIME_OVER)
 			stringindex = (int)STRING_INDEX.CONTINUE_TIMEOVER;
 		else
             stringindex = (int)STRING_INDEX.CONTINUE_REVIVAL_NOTICE;
@@ -63,9 +63,9 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 	void Start() {
 
 		// Stores the current full-screen size into the two fields before any UI is built.
-		UI_SpriteFillFullScreen.GetCurrentFullScreenSize(out cbaef289bccd9885d87b4b1cec264692f, out cdf247072659403a6d91176742e939b71);
+		UI_SpriteFillFullScreen.GetCurrentFullScreenSize(out fullScreenWidth, out fullScreenHeight);
 
-		if( cc65088133ed4b2a85ec60f38e3984f1d.isArenaMode() )
+		if( currentStage.isArenaMode() )
 		{
 			//transform.parent = Camera GUI
 			UnityEngine.GameObject Tmp;
@@ -76,7 +76,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 			Tmp.transform.localPosition = new Vector3(0.0f,0.0f,1.0f);
 			Tmp.transform.localScale = Vector3.one;
 				
-			c960081273863f260b1c408ab452df061 = Tmp.GetComponent<InGameArenaBattleUI>();
+			arenaBattlePanel = Tmp.GetComponent<InGameArenaBattleUI>();
 			
 			// Player info is filled only when a PvP target exists; both HP gauges start full.
 			if( AbstractSingleton<MainManager>.Instance.PvPTarget != null)
@@ -87,7 +87,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 				
                 GameDB.PC_Status PCStatus;
                 AbstractSingleton<GameDB>.Instance.GetData(targetInfo.byClass, out PCStatus);
-				c960081273863f260b1c408ab452df061.SetPlayerInfo(false, targetInfo.accountname, targetInfo.level, PCStatus.Class);
+				arenaBattlePanel.SetPlayerInfo(false, targetInfo.accountname, targetInfo.level, PCStatus.Class);
 				
 				Player MyInfo = Network.Instance.GetMyInfo();
 				
@@ -96,7 +96,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 				SetArenaPlayerHpGage(false, 1.0f);
 				
                 AbstractSingleton<GameDB>.Instance.GetData(MyInfo.byClass, out PCStatus);
-                c960081273863f260b1c408ab452df061.SetPlayerInfo(true, MyInfo.accountname, MyInfo.level, PCStatus.Class);
+                arenaBattlePanel.SetPlayerInfo(true, MyInfo.accountname, MyInfo.level, PCStatus.Class);
 			}
 		}
 		else
@@ -105,13 +105,13 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 			
 			Player info = Network.Instance.GetMyInfo();
 
-			cea656e8160e8b287346ae6eeb11bbda5.SetLevel(info.level);
+			playerInfoBoard.SetLevel(info.level);
 			
 	        //경험치에 따른 정보 갱신
 	        int curExp = GetPlayerLevelUpNextNeedExp(Definitions.IsAvatar(info.byClass) == true, info.level, info.exp);
 	        int nextExp = GetPlayerLevelUpNeedExp(Definitions.IsAvatar(info.byClass) == true, info.level);
 	        
-			cea656e8160e8b287346ae6eeb11bbda5.SetExpGaugeRatio(((float)curExp / (float)nextExp));
+			playerInfoBoard.SetExpGaugeRatio(((float)curExp / (float)nextExp));
 			
 			//get class name
 			GameDB.PC_Status PCStatus;
@@ -119,18 +119,18 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 			// The class name is set only if the status lookup succeeds.
 			if( AbstractSingleton<GameDB>.Instance.GetData(info.byClass, out PCStatus, true) )
 			{
-				cea656e8160e8b287346ae6eeb11bbda5.SetClass(PCStatus.Class);
+				playerInfoBoard.SetClass(PCStatus.Class);
 			}
 
 			// The HUD panel stays hidden when the UI state is HIDE_ALL.
 			if( tutorialState != UI_STATE.HIDE_ALL )
-				cea656e8160e8b287346ae6eeb11bbda5.gameObject.SetActive(true);
+				playerInfoBoard.gameObject.SetActive(true);
 		}
 
 		ResetScaleAnimation(ScaleAnimTarget.PAUSE_POPUP);
 		ResetScaleAnimation(ScaleAnimTarget.GAME_OVER_POPUP);
 		
-		if( cc65088133ed4b2a85ec60f38e3984f1d != null && cc65088133ed4b2a85ec60f38e3984f1d.IsStageActive() )
+		if( currentStage != null && currentStage.IsStageActive() )
 		{
 			// In an active stage a TUTORIAL_INVALID packet calls OnRelocateTutorialChatting on
 			// this object; otherwise the chat UI is turned off.
@@ -146,12 +146,12 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 	
 	bool IsTutorialChattingPlaying()
 	{
-		return Network.Instance.IsAlreadyEnteredStage(cc65088133ed4b2a85ec60f38e3984f1d.mapID);
+		return Network.Instance.IsAlreadyEnteredStage(currentStage.mapID);
 	}
 
 	public UnityEngine.GameObject GetGUIObject( MainGUI gui )
 	{
-		return c215b1f09b19459e0a9adafbd9624095a[(int)gui];
+		return mainGUIs[(int)gui];
 	}
 
 	void MakeMainGUIVisible( MainGUI gui, bool visible )
@@ -161,12 +161,12 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 			// Showing one main GUI hides all the others; hiding affects only that one.
 			for( int i = 0; i < (int)MainGUI.MAX; i+=1 )
 			{
-				c215b1f09b19459e0a9adafbd9624095a[i].SetActive( i == (int)gui );
+				mainGUIs[i].SetActive( i == (int)gui );
 			}
 		}
 		else
 		{
-			c215b1f09b19459e0a9adafbd9624095a[(int)gui].SetActive(false);
+			mainGUIs[(int)gui].SetActive(false);
 		}
 	}
 	
@@ -177,10 +177,10 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 	
 	public void ShowResult( bool show )
 	{	
-		this.cb9b7374b62312705cfc1230886ad8fab.SetActive(show);
+		this.resultDim.SetActive(show);
 		
-		c022d19b062a4f57aaf24f91358cf478b.SetActive(show);
-		c663373ea94a902fbfe0cac772879de11.SetActive(show);
+		resultBG.SetActive(show);
+		clearEffect.SetActive(show);
 		
 		MakeMainGUIVisible(MainGUI.MAIN_RESULT,show);
 		
@@ -205,42 +205,42 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
         {
             // The extra HUD element is shown only on non-targeting stages and is never hidden
             // here.
-            if (!cc65088133ed4b2a85ec60f38e3984f1d.c_Is_Targeting_Stage())
+            if (!currentStage.c_Is_Targeting_Stage())
             {
-                c76fa2c04ff5b8d9ec52a39e00b7d96f4.gameObject.SetActive(true);
+                stageUI.gameObject.SetActive(true);
             }
         }
     }
 
 	public void SetShowAIM(bool show)//AIM = Ask Input Method
 	{
-		ca18365c4b6d64795f4f5df525684b8e6.SetActive(show);
+		aimUI.SetActive(show);
 	}
 
 	public void SetArenaTimer(bool isTarget, string value )
 	{		
 		// Arena calls do nothing outside arena mode, where the battle UI was never created.
-		if( null == c960081273863f260b1c408ab452df061 ) return;
+		if( null == arenaBattlePanel ) return;
 		
-		c960081273863f260b1c408ab452df061.SetArenaTimer( isTarget, value );
+		arenaBattlePanel.SetArenaTimer( isTarget, value );
 	}
 	
 	public void SetArenaPlayerHpGage(bool isTarget, float value )
 	{		
-		if( null == c960081273863f260b1c408ab452df061 ) return;
+		if( null == arenaBattlePanel ) return;
 		
-		c960081273863f260b1c408ab452df061.SetHPRatio(!isTarget, value);
+		arenaBattlePanel.SetHPRatio(!isTarget, value);
 	}
 
 	//Player1
 	public void SetInGameRankHp(string Player1Hp)
 	{	
-		cea656e8160e8b287346ae6eeb11bbda5.SetHpText(Player1Hp);
+		playerInfoBoard.SetHpText(Player1Hp);
 	}
 
 	public void SetInGameRankPlayer1Hp(float value)
 	{
-		cea656e8160e8b287346ae6eeb11bbda5.SetHpGaugeRatio(value, true);
+		playerInfoBoard.SetHpGaugeRatio(value, true);
 		
 		float WARN_SCREEN_SHOW_HP_THRESHOLD = 0.1f;
 		
@@ -263,30 +263,30 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 		{
 			// Hiding moves the overlay off screen and shrinks it as well as disabling the tween,
 			// so it cannot stay visible at its last alpha.
-			c22fad95aa0a679e5e475c3b311aa8a8b.transform.localPosition = UI_HIDE_POS;
-			c22fad95aa0a679e5e475c3b311aa8a8b.transform.localScale = Vector3.one * 0.01f;
-			c22fad95aa0a679e5e475c3b311aa8a8b.enabled = false;
+			warningScreen.transform.localPosition = UI_HIDE_POS;
+			warningScreen.transform.localScale = Vector3.one * 0.01f;
+			warningScreen.enabled = false;
 		}
 	}
 
 	public void SetWarningScreenEffectAlpha(float alpha = 0) {	// alpha 0 hide
 		
-		c22fad95aa0a679e5e475c3b311aa8a8b.transform.localPosition = Vector3.zero;
-		c22fad95aa0a679e5e475c3b311aa8a8b.transform.localScale = Vector3.one;
+		warningScreen.transform.localPosition = Vector3.zero;
+		warningScreen.transform.localScale = Vector3.one;
 		
 		float DEFALUT_WARN_SCREEN_EFFECT_ALPHA = 1;
 		float DEFALUT_WARN_SCREEN_EFFECT_ALPHA_LOOP = 0.8f;
 		
 		// The tween loops between the full alpha and 80% of it, e.g. alpha 0.7 gives from 0.7 to
 		// 0.56; alpha 0 hides the overlay.
-		c22fad95aa0a679e5e475c3b311aa8a8b.from = DEFALUT_WARN_SCREEN_EFFECT_ALPHA * alpha;
-		c22fad95aa0a679e5e475c3b311aa8a8b.to = DEFALUT_WARN_SCREEN_EFFECT_ALPHA_LOOP * alpha;
-		c22fad95aa0a679e5e475c3b311aa8a8b.enabled = true;
+		warningScreen.from = DEFALUT_WARN_SCREEN_EFFECT_ALPHA * alpha;
+		warningScreen.to = DEFALUT_WARN_SCREEN_EFFECT_ALPHA_LOOP * alpha;
+		warningScreen.enabled = true;
 	}
 
 	public void SetPlayerLevel(int level)
 	{
-		cea656e8160e8b287346ae6eeb11bbda5.SetLevel(level);
+		playerInfoBoard.SetLevel(level);
 	}
 	
 	//Touch event
@@ -311,7 +311,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 			// quit confirmation after one second.
 			if( returnvalue==false )
 			{
-				cf7e830619a9bd3cb6ebd659e5b031cb7 += 1;
+				touchBackCount += 1;
 				// Invoke calls by name with no arguments, so a parameterless wrapper is invoked.
 				base.Invoke("AskForQuitGameDelayed",1);
 			}
@@ -319,32 +319,32 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 			{
 				// Any back press the result screen handles resets the count, so only three
 				// unhandled presses in a row go home.
-				cf7e830619a9bd3cb6ebd659e5b031cb7 = 0;
+				touchBackCount = 0;
 			}
 			// Going home also depends on the count being cleared elsewhere via
 			// ResetTouchBackCount.
-			if(cf7e830619a9bd3cb6ebd659e5b031cb7 >= 3)
+			if(touchBackCount >= 3)
 				TouchHomeButton(null);
         }
         else
         {
-            if (null != c57a61768cc2b1ae1d81f91a16b703303)
+            if (null != revivalPopupObj)
             {
                 // Back is routed to the revival check while the revival popup object exists but is
                 // inactive; no other handler runs after it.
-                if (c57a61768cc2b1ae1d81f91a16b703303.activeInHierarchy == false)
+                if (revivalPopupObj.activeInHierarchy == false)
                 {
                     CheckCancelRevival();
                     return;
                 }
             }
-			if (null != ca2ed02dd376799c86bebec6b918c9016)
+			if (null != stageReadyPopup)
 			{
-				if(ca2ed02dd376799c86bebec6b918c9016.gameObject.activeInHierarchy == true)
+				if(stageReadyPopup.gameObject.activeInHierarchy == true)
 				{
 					// The stage ready popup is closed only if it has not already started closing.
-					if(ca2ed02dd376799c86bebec6b918c9016.CheckStageReadyClosed() == false)
-						ca2ed02dd376799c86bebec6b918c9016.TouchClose(null);
+					if(stageReadyPopup.CheckStageReadyClosed() == false)
+						stageReadyPopup.TouchClose(null);
 				}
 			}
         }
@@ -352,7 +352,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 	
 	public void ResetTouchBackCount()
 	{
-		cf7e830619a9bd3cb6ebd659e5b031cb7 = 0;
+		touchBackCount = 0;
 	}
 	
 	void AskForQuitGame(object data)
@@ -368,11 +368,11 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
     public void CheckCancelRevival()
     {
         //부활진행.. 
-		if( cc65088133ed4b2a85ec60f38e3984f1d.check_show_revive_check_popup() )
+		if( currentStage.check_show_revive_check_popup() )
 		{
             // The revival check popup is hidden before the exit message box is shown, so the two
             // never overlap.
-            c215b1f09b19459e0a9adafbd9624095a[(int)MainGUI.POPUP_REVIVAL_CHECK].SetActive(false);
+            mainGUIs[(int)MainGUI.POPUP_REVIVAL_CHECK].SetActive(false);
 
 			string pMessage = AbstractSingleton<GameDB>.Instance.GetText((int)STRING_INDEX.IDS_TIMEANDCHAR_11);
 			
@@ -391,13 +391,13 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 			}
 			
 			// Recording is paused while the exit confirmation is on screen.
-			if( null != c73f0c50eec48fd98a24be67c6a4f4ea8 )
-				c73f0c50eec48fd98a24be67c6a4f4ea8.GetComponent<RecordingUIControl>().TouchPause(null);
+			if( null != recordingUI )
+				recordingUI.GetComponent<RecordingUIControl>().TouchPause(null);
 		}
 		else
 		{
 			// When no revival check is due, the back press reopens the revival check popup.
-			c215b1f09b19459e0a9adafbd9624095a[(int)MainGUI.POPUP_REVIVAL_CHECK].SetActive(true);
+			mainGUIs[(int)MainGUI.POPUP_REVIVAL_CHECK].SetActive(true);
 		}		
     }
 
@@ -408,12 +408,12 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 		{
 			CheckCancelRevival();
 			
-			if(cc65088133ed4b2a85ec60f38e3984f1d != null && cc65088133ed4b2a85ec60f38e3984f1d.CanExitStage())
+			if(currentStage != null && currentStage.CanExitStage())
 			{
 				// When the stage allows exiting, it finishes through the mission flow with
 				// QUIT_STAGE; otherwise the partner list is refreshed and the game goes straight
 				// to the lobby.
-				cc65088133ed4b2a85ec60f38e3984f1d.SetForceStageFinished(true, MissionManager.FinishReason.QUIT_STAGE, null);
+				currentStage.SetForceStageFinished(true, MissionManager.FinishReason.QUIT_STAGE, null);
 			}
 			else
 			{
@@ -433,7 +433,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 		{
 			// Going to the background during unpaused play brings up the revival or exit check, so
 			// play does not continue unattended.
-			if(cc65088133ed4b2a85ec60f38e3984f1d != null && !cc65088133ed4b2a85ec60f38e3984f1d.isPaused)
+			if(currentStage != null && !currentStage.isPaused)
 				CheckCancelRevival();
 		}
 	}
@@ -442,7 +442,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
     {
         //turtle tutorial will not active auto toggle
 
-        if (SceneDialogue.CheckIsExistDialogue(cc65088133ed4b2a85ec60f38e3984f1d.mapID, null))
+        if (SceneDialogue.CheckIsExistDialogue(currentStage.mapID, null))
         {
             return;
         }
@@ -453,10 +453,10 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 		
 		// The saved preference and the live auto-play state are both set from the same toggle
 		// value.
-		AbstractSingleton<Preference>.Instance.AutoPlayOn(c190126772efd92b1141d87b9c97ebeec == true);
+		AbstractSingleton<Preference>.Instance.AutoPlayOn(isAutoToggleOn == true);
 		
-		AbstractSingleton<Logger>.Instance.DE_LOG("isAutoPlay " + (c190126772efd92b1141d87b9c97ebeec == true));
+		AbstractSingleton<Logger>.Instance.DE_LOG("isAutoPlay " + (isAutoToggleOn == true));
 		
-		SetAutoPlay( c190126772efd92b1141d87b9c97ebeec == true );
+		SetAutoPlay( isAutoToggleOn == true );
     }
 }

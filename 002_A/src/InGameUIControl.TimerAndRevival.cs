@@ -9,18 +9,18 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 	/// </summary>
 	public void UpdateTimer(string aniInTimerText, string aniLoopTimerText)
 	{
-		if (null == this.cf55b51407aa32f023fe9e995d6930fde || !this.cf55b51407aa32f023fe9e995d6930fde.gameObject.activeSelf)
+		if (null == this.timerUIControl || !this.timerUIControl.gameObject.activeSelf)
 		{
 			this.SetTimerGUIState(true);
 		}
-		this.cf55b51407aa32f023fe9e995d6930fde.SetTime(aniInTimerText, aniLoopTimerText);
+		this.timerUIControl.SetTime(aniInTimerText, aniLoopTimerText);
 	}
 
 	public void ViewMainMatch(bool isTutorial, bool isRecording = true)
 	{
-		if (this.c73f0c50eec48fd98a24be67c6a4f4ea8 != null)
+		if (this.recordingUI != null)
 		{
-			this.c73f0c50eec48fd98a24be67c6a4f4ea8.GetComponent<RecordingUIControl>().TouchStop(null);
+			this.recordingUI.GetComponent<RecordingUIControl>().TouchStop(null);
 		}
 		if (isTutorial)
 		{
@@ -29,7 +29,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 		}
 		else
 		{
-			this.c21ff5e2009eef0d181a8bb4e9fe0c701.SetActive(true);
+			this.mainGUIObject.SetActive(true);
 			this.SetViewingMainMatch(true, false);
 			this.SkillManager.ApplyActive(true);
 		}
@@ -38,8 +38,8 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 	public void PlayerRevival()
 	{
 		this.ViewMainMatch(false, true);
-		this.ce448ac9766f50d8f6d5027f1ff54084e = null;
-		this.cc65088133ed4b2a85ec60f38e3984f1d.ContinuePopupResult(false);
+		this.receivedResult = null;
+		this.currentStage.ContinuePopupResult(false);
 	}
 
 	public void NetworkFinish(bool isIntro)
@@ -47,17 +47,17 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 		if (!isIntro)
 		{
 			Network.Instance.SendStageFinish(0, 0, 0, 0, null, 0, null, false, 0, null);
-			UpsightControl.SendStageFinish(this.cc65088133ed4b2a85ec60f38e3984f1d.mapID);
+			UpsightControl.SendStageFinish(this.currentStage.mapID);
 		}
 		// A Main result opens a popup in the current scene; every other result loads the lobby
 		// with that result.
-		if (this.cd2b7f477d3ee4dd4d0292a194adeb1d1 == MainManager.LastStageResult.Main)
+		if (this.stageResult == MainManager.LastStageResult.Main)
 		{
 			AbstractSingleton<MainManager>.Instance.OpenPopup(0, null, false, false);
 		}
 		else
 		{
-			AbstractSingleton<MainManager>.Instance.LoadLobbySceneForStageResult(this.cd2b7f477d3ee4dd4d0292a194adeb1d1);
+			AbstractSingleton<MainManager>.Instance.LoadLobbySceneForStageResult(this.stageResult);
 		}
 	}
 
@@ -67,11 +67,11 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 	/// </summary>
 	public void NetworkRetry(bool isIntro)
 	{
-		UpsightControl.SendStageRetry(this.cc65088133ed4b2a85ec60f38e3984f1d.mapID);
+		UpsightControl.SendStageRetry(this.currentStage.mapID);
 		AbstractSingleton<Logger>.Instance.DE_LOG("NetworkRetry");
 		if (!isIntro)
 		{
-			this.cc65088133ed4b2a85ec60f38e3984f1d.ContinuePopupResult(false);
+			this.currentStage.ContinuePopupResult(false);
 			Network.Instance.SendStageFinish(0, 0, 0, 0, null, 0, null, false, 0, new CallbackHandler(base.gameObject, "FinishedAndReplay", false));
 		}
 		else
@@ -93,26 +93,26 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 	/// </summary>
 	public void TouchHomeButton(GameObject sender)
 	{
-		if (this.c273fe075b9e49a31d9fcd004a6ac8a66)
+		if (this.isButtonBusy)
 		{
 			return;
 		}
 		// The pending pause invoke is cancelled before leaving, so a pause popup does not open
 		// over the finish flow.
-		this.cc65088133ed4b2a85ec60f38e3984f1d.CancelInvokePause();
-		this.c273fe075b9e49a31d9fcd004a6ac8a66 = true;
+		this.currentStage.CancelInvokePause();
+		this.isButtonBusy = true;
 		this.NetworkFinish(false);
 	}
 
 	public void TouchReplayButton(GameObject sender)
 	{
 		AbstractSingleton<Logger>.Instance.DE_LOG("TouchReplayButton");
-		if (this.c273fe075b9e49a31d9fcd004a6ac8a66)
+		if (this.isButtonBusy)
 		{
 			return;
 		}
-		this.cc65088133ed4b2a85ec60f38e3984f1d.CancelInvokePause();
-		this.c273fe075b9e49a31d9fcd004a6ac8a66 = true;
+		this.currentStage.CancelInvokePause();
+		this.isButtonBusy = true;
 		this.NetworkRetry(false);
 	}
 
@@ -122,7 +122,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 	/// </summary>
 	public void TouchRevivalButton(GameObject sender)
 	{
-		if (this.c273fe075b9e49a31d9fcd004a6ac8a66)
+		if (this.isButtonBusy)
 		{
 			return;
 		}
@@ -134,7 +134,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 		bool flag = false;
 		// PerRevival reports the current revival count and, through flag, whether this revival is
 		// free; the count also selects the shop item priced below.
-		int num = this.cc65088133ed4b2a85ec60f38e3984f1d.PerRevival(out flag);
+		int num = this.currentStage.PerRevival(out flag);
 		AbstractSingleton<Logger>.Instance.DE_LOG(string.Concat(new object[]
 		{
 			"Current revival count : ",
@@ -165,21 +165,21 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 		}
 		// The busy flag is set only after the price checks pass, so a failed check leaves the
 		// buttons usable.
-		this.c273fe075b9e49a31d9fcd004a6ac8a66 = true;
+		this.isButtonBusy = true;
 		CallbackHandler callback = new CallbackHandler(base.gameObject, "NetworkRevivalResult", false);
 		Network.Instance.SendShopBuyItem(sshopData.ID, 0, callback);
 	}
 
 	private void NetworkRevivalResultBody(bool isFree)
 	{
-		this.c273fe075b9e49a31d9fcd004a6ac8a66 = false;
+		this.isButtonBusy = false;
 		if (isFree)
 		{
-			UpsightControl.SendPlayerRevivalFree(this.cc65088133ed4b2a85ec60f38e3984f1d.mapID);
+			UpsightControl.SendPlayerRevivalFree(this.currentStage.mapID);
 		}
 		else
 		{
-			UpsightControl.SendPlayerRevivalPaid(this.cc65088133ed4b2a85ec60f38e3984f1d.mapID);
+			UpsightControl.SendPlayerRevivalPaid(this.currentStage.mapID);
 		}
 		this.PlayerRevival();
 	}
@@ -198,7 +198,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 		}
 		else
 		{
-			this.c273fe075b9e49a31d9fcd004a6ac8a66 = false;
+			this.isButtonBusy = false;
 		}
 	}
 
@@ -208,7 +208,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 	/// </summary>
 	public void ShowGstarResult(bool win)
 	{
-		this.c53435aaf7d40bc5cc5c1fcd964fbfaa0 = win;
+		this.isStageWon = win;
 		if (win)
 		{
 			base.CancelInvoke("ShowGstarResultInvoke");
@@ -232,12 +232,12 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl>
 		this.MakeMainGUIVisible(MainGUI.TimerMatch, false);
 		this.MakeMainGUIVisible(MainGUI.TutorialCountDownMatch, false);
 		this.SkillManager.transform.localPosition = InGameUIControl.UI_HIDE_POS;
-		this.c215b1f09b19459e0a9adafbd9624095a[0].transform.FindChild("start_bonus_button").gameObject.SetActive(false);
+		this.mainGUIs[0].transform.FindChild("start_bonus_button").gameObject.SetActive(false);
 		GameObject gameObject = UnityEngine.Object.Instantiate(AbstractSingleton<ResourceManager>.Instance.Load("UI/Prefabs/InGame/GstarResult", typeof(GameObject), false, null)) as GameObject;
 		gameObject.GetComponent<UIAnchor>().uiCamera = base.transform.FindChild("Player/Camera").GetComponent<Camera>();
-		gameObject.transform.parent = this.c215b1f09b19459e0a9adafbd9624095a[0].transform;
+		gameObject.transform.parent = this.mainGUIs[0].transform;
 		gameObject.transform.localScale = Vector3.one;
 		gameObject.transform.localPosition = Vector3.zero;
-		gameObject.GetComponent<InGameGstarResult>().SetScore(this.cc65088133ed4b2a85ec60f38e3984f1d.GetScore(), this.cc65088133ed4b2a85ec60f38e3984f1d.GetPlayTime());
+		gameObject.GetComponent<InGameGstarResult>().SetScore(this.currentStage.GetScore(), this.currentStage.GetPlayTime());
 	}
 }
