@@ -44,7 +44,7 @@ public partial class AbstractLogic : MonoBehaviour
             if (IsStateHandled(state) == false)
                 NetworkInputResend();
         }
-        else if (cf7b2114f7e729211a878b23ddccd4557 == ActionObject.SetActionResult.CANCEL_NONE_USE)
+        else if (lastSkillActionResult == ActionObject.SetActionResult.CANCEL_NONE_USE)
         {
             //공격후딜은 있지만 다른 강제 액션이 실행되지 않음. 취소됨.
             NetworkInputResend();
@@ -66,14 +66,14 @@ public partial class AbstractLogic : MonoBehaviour
 
         // Counts down one remaining retry per attack and never goes below zero, so 1 becomes 0 and
         // 0 stays 0.
-        c212c969a726c22987394d4dd9f49f95a = Mathf.Max(0, c212c969a726c22987394d4dd9f49f95a - 1);
+        remainingAttackRepeats = Mathf.Max(0, remainingAttackRepeats - 1);
 
         //모션이 연계될때는 캔슬 없음
         if (state == LogicState.ATTACK_READY)
         {
             // A chained motion has already queued its next attack, so pending retries are dropped
             // rather than replayed.
-            c212c969a726c22987394d4dd9f49f95a = 0;
+            remainingAttackRepeats = 0;
             if (Logger.ENABLE_LOG)
                 AbstractSingleton<Logger>.Instance.DE_LOG(string.Concat("AfterAttack : no attack || state == ATTACK_READY ", name));
 
@@ -81,7 +81,7 @@ public partial class AbstractLogic : MonoBehaviour
         }
         else if (state == LogicState.ATTACKING)
         {
-            c212c969a726c22987394d4dd9f49f95a = 0;
+            remainingAttackRepeats = 0;
             if (Logger.ENABLE_LOG)
                 AbstractSingleton<Logger>.Instance.DE_LOG(string.Concat("AfterAttack : no attack || state == ATTACKING ", name));
 
@@ -90,19 +90,19 @@ public partial class AbstractLogic : MonoBehaviour
 
         // If the last action can be cancelled, retries are cleared and the code goes on to choose
         // the next action.
-        if (CheckCancelSkill(c5ffdd3cd0124d930c51e7e29bee2e275) == true)
+        if (CheckCancelSkill(lastSkillIndex) == true)
         {
-            c212c969a726c22987394d4dd9f49f95a = 0;
+            remainingAttackRepeats = 0;
         }
-        else if (c212c969a726c22987394d4dd9f49f95a > 0)
+        else if (remainingAttackRepeats > 0)
         {
             if (Logger.ENABLE_LOG)
-                AbstractSingleton<Logger>.Instance.DE_LOG(string.Concat(new object[] { "AfterAttack : restore triedAttack ", name, " ", c212c969a726c22987394d4dd9f49f95a, " ", c5ffdd3cd0124d930c51e7e29bee2e275 }));
+                AbstractSingleton<Logger>.Instance.DE_LOG(string.Concat(new object[] { "AfterAttack : restore triedAttack ", name, " ", remainingAttackRepeats, " ", lastSkillIndex }));
 
             // Retries remain, so the queue is reduced to just the last action and it is tried
             // again before anything else.
             actionQueue.Clear();
-            actionQueue.Enqueue(c5ffdd3cd0124d930c51e7e29bee2e275);
+            actionQueue.Enqueue(lastSkillIndex);
 
             EnableMove_AttackDistanceForSkill(true, false);
             return;
@@ -110,15 +110,15 @@ public partial class AbstractLogic : MonoBehaviour
 
         // A skill-to-move cancel ends the forced move, so the move-after-attack branches below do
         // not fire.
-        if (c5ffdd3cd0124d930c51e7e29bee2e275 == ActionIndex.SKILL_TO_MOVE_CANCEL)
+        if (lastSkillIndex == ActionIndex.SKILL_TO_MOVE_CANCEL)
         {
-            c2389e33828d75ab38af9f7c8b64ca73f = false;
+            isForceSelectedToSkill = false;
         }
 
         // For ClassType.NONE a combo action returns here, leaving the next step to the combo.
         if (networkObject.classType == ClassType.NONE)
         {
-            if (ActionObject.IsComboActionIndex(c5ffdd3cd0124d930c51e7e29bee2e275))
+            if (ActionObject.IsComboActionIndex(lastSkillIndex))
                 return;
         }
 
@@ -134,16 +134,16 @@ public partial class AbstractLogic : MonoBehaviour
             // The auto attack is queued only when the queue is empty, so a manual action already
             // queued goes first.
             if (actionQueue.Count == 0)
-                actionQueue.Enqueue(GetAutoAttackIndex(c5ffdd3cd0124d930c51e7e29bee2e275));
+                actionQueue.Enqueue(GetAutoAttackIndex(lastSkillIndex));
 
             // A pending forced move is consumed once: the flag is cleared before the move so it is
             // not repeated next time.
-            if (c2389e33828d75ab38af9f7c8b64ca73f)
+            if (isForceSelectedToSkill)
             {
-                c2389e33828d75ab38af9f7c8b64ca73f = false;
+                isForceSelectedToSkill = false;
 
                 if (movableObject)
-                    movableObject.MoveTo(cf72630b0173348f60966489843be33c1, true);
+                    movableObject.MoveTo(forceMovePosition, true);
 
                 if (Logger.ENABLE_LOG)
                     AbstractSingleton<Logger>.Instance.DE_LOG(string.Concat("AfterAttack : MoveTo : ", name));
@@ -153,12 +153,12 @@ public partial class AbstractLogic : MonoBehaviour
             return;
         }
 
-        if (c2389e33828d75ab38af9f7c8b64ca73f)
+        if (isForceSelectedToSkill)
         {
-            MoveToAttackPosition(cf72630b0173348f60966489843be33c1, true, 0f, false);
+            MoveToAttackPosition(forceMovePosition, true, 0f, false);
 
             if (Logger.ENABLE_LOG)
-                AbstractSingleton<Logger>.Instance.DE_LOG(string.Concat("AfterAttack : isForceSelectedToSkill => MoveTo : ", name, " ", cf72630b0173348f60966489843be33c1));
+                AbstractSingleton<Logger>.Instance.DE_LOG(string.Concat("AfterAttack : isForceSelectedToSkill => MoveTo : ", name, " ", forceMovePosition));
 
             return;
         }
@@ -218,7 +218,7 @@ public partial class AbstractLogic : MonoBehaviour
             {
                 if (state == LogicState.DEAD)
                 {
-                    c6eaa798a44cc7286af09702e42e304d8 = true;
+                    isHardCancelEnabled = true;
                     if (Logger.ENABLE_LOG)
                     {
                         AbstractSingleton<Logger>.Instance.DE_LOG(string.Concat("하드캔슬 가능 시간 업데이트됨 ", name));
@@ -286,11 +286,11 @@ public partial class AbstractLogic : MonoBehaviour
         }
 
         if (Logger.ENABLE_LOG)
-            AbstractSingleton<Logger>.Instance.DE_LOG(string.Concat(new object[] { " SetActionFromInput ", input, " ", targetSelected, " ", skillDataIsMine, " ", c6ba301bd633055491be485cc8f827aac }));
+            AbstractSingleton<Logger>.Instance.DE_LOG(string.Concat(new object[] { " SetActionFromInput ", input, " ", targetSelected, " ", skillDataIsMine, " ", isUsingSkillAround }));
 
-        // The forced flag c6ba301bd633055491be485cc8f827aac lets the skill run without selected
+        // The forced flag isUsingSkillAround lets the skill run without selected
         // targets, and it is always cleared at the end of the method.
-        if (targetSelected != null || !inGameUIControl || c6ba301bd633055491be485cc8f827aac)
+        if (targetSelected != null || !inGameUIControl || isUsingSkillAround)
         {
             var isSkilled = UseAttackSkill(skillDataIsMine, targetSelected);
             if (!isSkilled)
@@ -302,10 +302,10 @@ public partial class AbstractLogic : MonoBehaviour
                     {
                         // A retry happens only inside a cancel window, either the simple manual
                         // delay or the attack's canCancelTime.
-                        if (c13e7fa4840dc6647fd8bcd4dcd771bb3 || c4cfda184071c08b286d13e4a8e506d7a.attackData.canCancelTime > 0)
+                        if (isRepeatingAttack || lastSkillData.attackData.canCancelTime > 0)
                         {
                             float checkPerTime;
-                            if (c13e7fa4840dc6647fd8bcd4dcd771bb3)
+                            if (isRepeatingAttack)
                             {
                                 checkPerTime = SIMPLE_MANUAL_ATTACK_DELAY_TIME;
                             }
@@ -314,7 +314,7 @@ public partial class AbstractLogic : MonoBehaviour
                                 // Window time left = canCancelTime - time elapsed since the attack
                                 // began, so 0.5 - 0.3 gives 0.2 and the retry is scheduled after
                                 // 0.2 s.
-                                checkPerTime = (float)c4cfda184071c08b286d13e4a8e506d7a.attackData.canCancelTime - (AbstractSingleton<MainManager>.Instance.GetTime() - c7a97b0160d6e232936877c6039d14f14);
+                                checkPerTime = (float)lastSkillData.attackData.canCancelTime - (AbstractSingleton<MainManager>.Instance.GetTime() - lastSkillStartTime);
                             }
 
 
@@ -325,7 +325,7 @@ public partial class AbstractLogic : MonoBehaviour
                             // 끝 지점에 입력을 했다
                             if (checkPerTime <= 0.0f)
                             {
-                                cf8669574d13a541a47b408d198f20b48 = c5ffdd3cd0124d930c51e7e29bee2e275;
+                                reservedAction = lastSkillIndex;
                                 NetworkInputResend();
 
                                 isSkilled = UseAttackSkill(skillDataIsMine, targetSelected);
@@ -346,7 +346,7 @@ public partial class AbstractLogic : MonoBehaviour
                     // player's own character while it is DEAD.
                     EnableHardcancel_For_My_Character();
 
-                    c2389e33828d75ab38af9f7c8b64ca73f = false;
+                    isForceSelectedToSkill = false;
 
                     if (Logger.ENABLE_LOG)
                         AbstractSingleton<Logger>.Instance.DE_LOG(string.Concat(new object[] { " hard cancel enabled!!! = state = ", name, " ", state, " ", input }));
@@ -363,13 +363,13 @@ public partial class AbstractLogic : MonoBehaviour
         }
         else
         {
-            c6ba301bd633055491be485cc8f827aac = true;
+            isUsingSkillAround = true;
             ShowHardCancelTime(ActionIndex.NONE);
 
             UseSkillAround(skillDataIsMine);
 
         }
-        c6ba301bd633055491be485cc8f827aac = false;
+        isUsingSkillAround = false;
     }
 
     private void InvokePriorSkill()
@@ -388,7 +388,7 @@ public partial class AbstractLogic : MonoBehaviour
     {
         // The flag is set before deactivating, so anything that runs during SetActive(false)
         // already sees the character as permanently hidden.
-        c953a7536dce94c19cba9d817577aa707 = true;
+        isHiddenPermanently = true;
 
         gameObject.SetActive(false);
 
@@ -399,6 +399,6 @@ public partial class AbstractLogic : MonoBehaviour
 
     public bool IsHiddenPermanently()
     {
-        return c953a7536dce94c19cba9d817577aa707;
+        return isHiddenPermanently;
     }
 }

@@ -41,19 +41,19 @@ public partial class AbstractLogic : MonoBehaviour
 		position.y += 0.1f;
 		
 		// 이펙트
-		if(this.ca2b8175016660dac68b45cdf01532e1f == null) {
+		if(this.selectEffect == null) {
 
 			SceneResources sceneResources = MainManager.Instance.sceneResources;
 			if(sceneResources != null) {
 
-				ca2b8175016660dac68b45cdf01532e1f = GameObject.Instantiate(sceneResources.effectSelect, position, Quaternion.identity) as GameObject;
+				selectEffect = GameObject.Instantiate(sceneResources.effectSelect, position, Quaternion.identity) as GameObject;
 			}
 		} else {
-			this.ca2b8175016660dac68b45cdf01532e1f.SetActive(true);
+			this.selectEffect.SetActive(true);
 		}
 		
 		// 타겟 따라다니면서 회전하도록
-		if(this.ca2b8175016660dac68b45cdf01532e1f) {
+		if(this.selectEffect) {
 			
 			float radius = 1.0f;
 			Collider targetCollider = target.collider;
@@ -65,15 +65,15 @@ public partial class AbstractLogic : MonoBehaviour
 
 			radius = Mathf.Max(1.0f, radius);
 			
-			Transform effectTransform = this.ca2b8175016660dac68b45cdf01532e1f.transform;
+			Transform effectTransform = this.selectEffect.transform;
 			effectTransform.position = position;											// 이펙트 최초 위치 지정
 			// The y scale is kept at 0.3 of the radius so the marker stays flat, e.g. radius 2
 			// gives a scale of (2, 0.6, 2).
 			effectTransform.localScale = new Vector3(1f, 0.3f, 1f) * radius;				// 캐릭터 반지름에 맞게 이펙트 크기 지정
 			
-			EffectMove effectMove = this.ca2b8175016660dac68b45cdf01532e1f.GetComponent<EffectMove>();
+			EffectMove effectMove = this.selectEffect.GetComponent<EffectMove>();
 			if(effectMove == null) {
-				effectMove = this.ca2b8175016660dac68b45cdf01532e1f.AddComponent<EffectMove>();
+				effectMove = this.selectEffect.AddComponent<EffectMove>();
 			}
 			
 			if(effectMove) {
@@ -84,13 +84,13 @@ public partial class AbstractLogic : MonoBehaviour
 	
 	public void RemoveSelect() {
 		
-		if(ca2b8175016660dac68b45cdf01532e1f) {
-			ca2b8175016660dac68b45cdf01532e1f.SetActive(false);
+		if(selectEffect) {
+			selectEffect.SetActive(false);
 		}
 	}
 
 	public void setAttackDistance(float _attackDistance) {
-		cdd0e3d971dfb6a6aacb8ce414e85eb2d = _attackDistance;
+		currentAttackDistance = _attackDistance;
 	}
 
 	// ActionObject와 연동해서 Skill의.AR을 가져온다. Skill이 없으면 AbstractLogic.Parameter의 AR을 가져온다.
@@ -125,7 +125,7 @@ public partial class AbstractLogic : MonoBehaviour
 	}
 
 	public virtual float getAttckDistance() {
-		return cdd0e3d971dfb6a6aacb8ce414e85eb2d;
+		return currentAttackDistance;
 	}
 
 	// runAI: target ~ attack action 쪽의 내부적인 동작. 
@@ -139,14 +139,14 @@ public partial class AbstractLogic : MonoBehaviour
 				if(getTargetList == null) {
 					// The cached list is reused across calls and cleared each time, so a list
 					// handed out earlier changes on the next out-of-range call.
-					if(c4ff6c4a27b33694f565f6892e3738458 == null)
-						c4ff6c4a27b33694f565f6892e3738458 = new List<AbstractLogic>();
+					if(cachedTargetList == null)
+						cachedTargetList = new List<AbstractLogic>();
 					else
-						c4ff6c4a27b33694f565f6892e3738458.Clear();
+						cachedTargetList.Clear();
 					
-					c4ff6c4a27b33694f565f6892e3738458.Add(attackTarget);
+					cachedTargetList.Add(attackTarget);
 					
-					getTargetList = c4ff6c4a27b33694f565f6892e3738458;
+					getTargetList = cachedTargetList;
 				}
 				
 				// 가까이 가자			

@@ -123,7 +123,7 @@ public partial class AbstractLogic : MonoBehaviour
 	/// </summary>
 	protected virtual Vector3 GetResurrectionPosition()
 	{
-		return cffbaf3c6ca86a72e7a67c3f5a95e4197;
+		return resurrectionPosition;
 	}
 
 	/// <summary>

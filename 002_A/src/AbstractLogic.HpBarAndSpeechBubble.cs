@@ -126,8 +126,8 @@ public partial class AbstractLogic : MonoBehaviour {
         hpBar.SetHP(InGameHPBar.GetHPBarType(GetObjectType()));
         RefreshHPBar();
 
-        if (cf49fbcb1382c71013fad28e88c43322a == null) {
-            cf49fbcb1382c71013fad28e88c43322a = this.GetComponentInChildren<SkinnedMeshRenderer>();
+        if (cachedSkinnedMesh == null) {
+            cachedSkinnedMesh = this.GetComponentInChildren<SkinnedMeshRenderer>();
 		}
 
         return go;
@@ -141,15 +141,15 @@ public partial class AbstractLogic : MonoBehaviour {
     protected GameObject AttachSpeechBubble() {
         // The bubble is reused: an existing one is parked far away (or deactivated) and returned
         // without creating a new one.
-        if (c4aa91107293065af7b355f3ad6a45e6f != null) {
-            EffectMove effectMove = c4aa91107293065af7b355f3ad6a45e6f.GetComponent<EffectMove>();
+        if (lastSpeechBubble != null) {
+            EffectMove effectMove = lastSpeechBubble.GetComponent<EffectMove>();
             if (effectMove != null) {
                 effectMove.MoveFarAway(false);
             }
             else {
-                c4aa91107293065af7b355f3ad6a45e6f.SetActive(false);
+                lastSpeechBubble.SetActive(false);
             }
-            return c4aa91107293065af7b355f3ad6a45e6f;
+            return lastSpeechBubble;
         }
 
         float height = GetObjectHeight();
@@ -188,7 +188,7 @@ public partial class AbstractLogic : MonoBehaviour {
 
         EffectMove bubbleMove = go.AddComponent<EffectMove>();
         bubbleMove.SetTarget(transform, true, false);
-        c4aa91107293065af7b355f3ad6a45e6f = go;
+        lastSpeechBubble = go;
         return go;
     }
     public GameObject ShowSpeechBubble(
@@ -210,18 +210,18 @@ public partial class AbstractLogic : MonoBehaviour {
         return speechBubble;
     }
     public void HideLastSpeechBubble() {
-        if (c4aa91107293065af7b355f3ad6a45e6f != null) {
-            EffectMove effectMove = c4aa91107293065af7b355f3ad6a45e6f.GetComponent<EffectMove>();
+        if (lastSpeechBubble != null) {
+            EffectMove effectMove = lastSpeechBubble.GetComponent<EffectMove>();
             if (effectMove != null) {
                 effectMove.MoveFarAway(true);
             }
             else {
-                c4aa91107293065af7b355f3ad6a45e6f.SetActive(false);
+                lastSpeechBubble.SetActive(false);
             }
         }
     }
     public void SetHPChangedHandler(CallbackHandler handler) {
-        c8a60bed55c9215a3d7c97a063ad8904d = handler;
+        hpChangedHandler = handler;
     }
     public virtual void RefreshHPBar() {
         if (parameter != null) {
@@ -231,21 +231,21 @@ public partial class AbstractLogic : MonoBehaviour {
         }
 
         // Listeners are notified on every refresh, even when no HP bar or HP source exists.
-        if (c8a60bed55c9215a3d7c97a063ad8904d != null) c8a60bed55c9215a3d7c97a063ad8904d.Callback(gameObject);
+        if (hpChangedHandler != null) hpChangedHandler.Callback(gameObject);
     }
     private void AddSkillEffectObject(int flag, GameObject obj, bool isPoolObject = false) {
-        if (cef34dc7222f77e32fab292818bb83558 == null) {
-            cef34dc7222f77e32fab292818bb83558 = new Dictionary<int,SkillEffectObject>();
+        if (skillEffectObjects == null) {
+            skillEffectObjects = new Dictionary<int,SkillEffectObject>();
         }
 
         // A flag holds only one effect; a new entry replaces the old one without destroying or
         // deactivating it.
-        cef34dc7222f77e32fab292818bb83558[flag] = new SkillEffectObject(obj, isPoolObject);
+        skillEffectObjects[flag] = new SkillEffectObject(obj, isPoolObject);
     }
     private void DeleteSkillEffectObject(int flag) {
-        if (cef34dc7222f77e32fab292818bb83558 != null) {
+        if (skillEffectObjects != null) {
             SkillEffectObject skillEffectObject;
-            if (true == cef34dc7222f77e32fab292818bb83558.TryGetValue(flag, out skillEffectObject)) {
+            if (true == skillEffectObjects.TryGetValue(flag, out skillEffectObject)) {
                 // Pooled effects are only deactivated so the pool can reuse them; others are
                 // destroyed.
                 if(false == skillEffectObject.isPoolObject) {
@@ -255,7 +255,7 @@ public partial class AbstractLogic : MonoBehaviour {
                     skillEffectObject.effect.SetActive(false);
                 }
 
-                cef34dc7222f77e32fab292818bb83558.Remove(flag);
+                skillEffectObjects.Remove(flag);
             }
         }
     }

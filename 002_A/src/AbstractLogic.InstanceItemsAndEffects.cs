@@ -50,12 +50,12 @@ public partial class AbstractLogic : MonoBehaviour {
 
 	public int	getInstanceItemCount( InGameItemType t )
 	{
-		if(c1be2de196da847b54311530ef3c4b8e2 == null)
+		if(instanceItemCounts == null)
 			return 0;
 		else
 		{
 			int count = 0;
-			if(c1be2de196da847b54311530ef3c4b8e2.TryGetValue(t, out count))
+			if(instanceItemCounts.TryGetValue(t, out count))
 			{
 				return count;
 			}
@@ -68,9 +68,9 @@ public partial class AbstractLogic : MonoBehaviour {
 
 	public virtual void		AddInstanceItem( InGameItemType t, int count = 1, int missionItemNameID = 0 )
 	{
-		if (c235ed8d44d5197e030549dbca099c4a4 != null)
+		if (ownerAbstractLogic != null)
 		{
-			c235ed8d44d5197e030549dbca099c4a4.AddInstanceItem(t, count, missionItemNameID);
+			ownerAbstractLogic.AddInstanceItem(t, count, missionItemNameID);
 		}
 		else
 		{
@@ -85,16 +85,16 @@ public partial class AbstractLogic : MonoBehaviour {
 			{
 				// The table is created lazily, so getInstanceItemCount must treat null as an empty
 				// table.
-				if(c1be2de196da847b54311530ef3c4b8e2 == null)
-					c1be2de196da847b54311530ef3c4b8e2 = new Dictionary<InGameItemType, int>();
+				if(instanceItemCounts == null)
+					instanceItemCounts = new Dictionary<InGameItemType, int>();
 				int c = 0;
-				if(c1be2de196da847b54311530ef3c4b8e2.TryGetValue(t, out c))
+				if(instanceItemCounts.TryGetValue(t, out c))
 				{
-					c1be2de196da847b54311530ef3c4b8e2[t] = c1be2de196da847b54311530ef3c4b8e2[t]+count;
+					instanceItemCounts[t] = instanceItemCounts[t]+count;
 				}
 				else
 				{
-					c1be2de196da847b54311530ef3c4b8e2[t] = count;
+					instanceItemCounts[t] = count;
 				}
 			}
 		}
@@ -102,22 +102,22 @@ public partial class AbstractLogic : MonoBehaviour {
 
 	public virtual bool		RemoveInstanceItem( InGameItemType t, int count = 1 )
 	{
-		if(c1be2de196da847b54311530ef3c4b8e2 != null)
+		if(instanceItemCounts != null)
 		{
 			int c = 0;
-			if(c1be2de196da847b54311530ef3c4b8e2.TryGetValue(t, out c))
+			if(instanceItemCounts.TryGetValue(t, out c))
 			{
 				// Removing more than is held returns false and leaves the count unchanged. An
 				// exact match removes the key, so no zero counts stay stored.
 				int totalCount = c - count;
 				if(totalCount == 0)
 				{
-					bool removeResult = c1be2de196da847b54311530ef3c4b8e2.Remove(t);
+					bool removeResult = instanceItemCounts.Remove(t);
 					return removeResult;
 				}
 				else if(totalCount > 0)
 				{
-					c1be2de196da847b54311530ef3c4b8e2[t] = c1be2de196da847b54311530ef3c4b8e2[t]-count;
+					instanceItemCounts[t] = instanceItemCounts[t]-count;
 					return true;
 				}
 			}
@@ -225,17 +225,17 @@ public partial class AbstractLogic : MonoBehaviour {
 		
 		AppearEventCall();
 		
-		if(cf49fbcb1382c71013fad28e88c43322a == null)
-			cf49fbcb1382c71013fad28e88c43322a = GetComponentInChildren<SkinnedMeshRenderer>();
+		if(cachedSkinnedMesh == null)
+			cachedSkinnedMesh = GetComponentInChildren<SkinnedMeshRenderer>();
 	}
 	protected void SwingEffect(bool on, float duration=0.1f, float distance=0.1f, int repeatCount=1, GameObject target = null, bool isWorld = true)
 	{
 		// Repeated calls with the same flag do nothing, so the coroutine is never started twice.
-		if(cc0492854893f92f1327acd15ef57465c == on)
+		if(isSwingEffectOn == on)
 		{
 			return;
 		}
-		cc0492854893f92f1327acd15ef57465c = on;
+		isSwingEffectOn = on;
 		
 		if(on)
 		{
@@ -251,9 +251,9 @@ public partial class AbstractLogic : MonoBehaviour {
 	{
 		// Overlap only starts from NONE and only stops from a non-NONE state. This also keeps it
 		// from replacing a running damage flash.
-		if(on && c5f2b4296bf94021ac503dad544fd8684 != OverlapState.NONE)
+		if(on && blinkMode != OverlapState.NONE)
 			return;
-		if(!on && c5f2b4296bf94021ac503dad544fd8684 == OverlapState.NONE)
+		if(!on && blinkMode == OverlapState.NONE)
 			return;
 
 		// The coroutine is stopped by name because it was started by name. A string start is
@@ -261,7 +261,7 @@ public partial class AbstractLogic : MonoBehaviour {
 		StopCoroutine("DoFlashAction");
 		if(on)
 		{
-			c5f2b4296bf94021ac503dad544fd8684 = OverlapState.OVERLAP;
+			blinkMode = OverlapState.OVERLAP;
 			Shader overlapShader = Shader.Find(CONSTANTS.SIMPLE_TOON_OVERLAP_SHADER);
 			Shader transparentOverlapShader = Shader.Find(CONSTANTS.SIMPLE_TOON_TRANSPARENT_OVERLAP_SHADER);
 			Renderer[] renderers = GetRenderers();
@@ -283,16 +283,16 @@ public partial class AbstractLogic : MonoBehaviour {
 				}
 			}
 			// The arguments are kept so a damage flash can restart the overlap when it ends.
-			cdacd20eea72fbaabdd3685df4285b935 = new FlashActionParam(color, period);
-			Coroutine c = StartCoroutine("DoFlashAction", cdacd20eea72fbaabdd3685df4285b935);
+			overlapFlashParam = new FlashActionParam(color, period);
+			Coroutine c = StartCoroutine("DoFlashAction", overlapFlashParam);
 		}
 		else
 		{
-			cdacd20eea72fbaabdd3685df4285b935 = null;
+			overlapFlashParam = null;
 			RestoreMaterials();
 			// Overlap colour is cleared to black on the renderer set held in this field after the
 			// materials are restored.
-			Renderer[] renderers = cf74a625a8cfe3f4e950803ad55a6eb62;
+			Renderer[] renderers = cachedMeshRenderers;
 			if(renderers != null)
 			{
 				for(int i = 0; i < renderers.Length; i++)
@@ -316,15 +316,15 @@ public partial class AbstractLogic : MonoBehaviour {
 	public void		SetDamageEffect( bool on, Color color, Color destColor, float duration = 0.25f )
 	{
 		// A damage flash may interrupt an overlap but not another damage flash, which is ignored.
-		if(on && c5f2b4296bf94021ac503dad544fd8684 != OverlapState.NONE)
+		if(on && blinkMode != OverlapState.NONE)
 		{
-			if(c5f2b4296bf94021ac503dad544fd8684 != OverlapState.OVERLAP)
+			if(blinkMode != OverlapState.OVERLAP)
 				return;
 			if(Logger.ENABLE_LOG)
 				AbstractSingleton<Logger>.Instance.DE_LOG("SetDamageEffect : stop overlap effect");
 			StopCoroutine("DoFlashAction");
 		}
-		else if(!on && c5f2b4296bf94021ac503dad544fd8684 == OverlapState.NONE)
+		else if(!on && blinkMode == OverlapState.NONE)
 		{
 			return;
 		}
@@ -332,16 +332,16 @@ public partial class AbstractLogic : MonoBehaviour {
 		StopCoroutine("DamageEffect");
 		if(on)
 		{
-			c5f2b4296bf94021ac503dad544fd8684 = OverlapState.DAMAGE;
+			blinkMode = OverlapState.DAMAGE;
 			Shader addShader = Shader.Find(CONSTANTS.SIMPLE_TOON_ADD_SHADER);
 			Shader transparentAddShader = Shader.Find(CONSTANTS.SIMPLE_TOON_TRANSPARENT_ADD_SHADER);
 			Renderer[] renderers = GetRenderers();
 			// The list collects every material the flash recolours and is passed on to the
 			// coroutine.
-			if(cc330037ee087099f3538c0f178d431ad == null)
-				cc330037ee087099f3538c0f178d431ad = new List<Material>();
+			if(damageEffectMaterials == null)
+				damageEffectMaterials = new List<Material>();
 			else
-				cc330037ee087099f3538c0f178d431ad.Clear();
+				damageEffectMaterials.Clear();
 			for(int i = 0; i < renderers.Length; i++)
 			{
 				Renderer r = renderers[i];
@@ -351,7 +351,7 @@ public partial class AbstractLogic : MonoBehaviour {
 					for(int j = 0; j < materials.Length; j++)
 					{
 						Material mat = materials[j];
-						cc330037ee087099f3538c0f178d431ad.Add(mat);
+						damageEffectMaterials.Add(mat);
 						if(IsTransparentShader(mat.shader.name))
 							mat.shader = transparentAddShader;
 						else
@@ -360,7 +360,7 @@ public partial class AbstractLogic : MonoBehaviour {
 					}
 				}
 			}
-			Coroutine c = StartCoroutine("DamageEffect", new DamageEffectParam(color, destColor, duration, cc330037ee087099f3538c0f178d431ad));
+			Coroutine c = StartCoroutine("DamageEffect", new DamageEffectParam(color, destColor, duration, damageEffectMaterials));
 			if(networkObject.IsMyCharacter())
 				ShakeCamera(0.2f, 0.1f);
 		}
@@ -369,12 +369,12 @@ public partial class AbstractLogic : MonoBehaviour {
 			RestoreMaterials();
 			// When an overlap was active before the flash, the state goes back to OVERLAP. Its
 			// coroutine is resumed only while the character is alive.
-			if(cdacd20eea72fbaabdd3685df4285b935 != null)
+			if(overlapFlashParam != null)
 			{
-				c5f2b4296bf94021ac503dad544fd8684 = OverlapState.OVERLAP;
+				blinkMode = OverlapState.OVERLAP;
 				if(!IsDead())
 				{
-					Coroutine c = StartCoroutine("DoFlashAction", cdacd20eea72fbaabdd3685df4285b935);
+					Coroutine c = StartCoroutine("DoFlashAction", overlapFlashParam);
 				}
 			}
 		}

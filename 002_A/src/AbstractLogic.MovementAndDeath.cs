@@ -27,9 +27,9 @@ public partial class AbstractLogic : MonoBehaviour
 			if (!stageObject.isAutoAttack) {
 				if (CanCancelSkill () && CanCancelNormalAttack ()) {
 					if (Logger.ENABLE_LOG) {
-						AbstractSingleton<Logger>.Instance.DE_LOG (string.Concat (Strings.Get (101377), c4cfda184071c08b286d13e4a8e506d7a.attackData.canCancelTime));
+						AbstractSingleton<Logger>.Instance.DE_LOG (string.Concat (Strings.Get (101377), lastSkillData.attackData.canCancelTime));
 					}
-					cf8669574d13a541a47b408d198f20b48 = c5ffdd3cd0124d930c51e7e29bee2e275;
+					reservedAction = lastSkillIndex;
 					ResetAttack ();
 					if ((int)mAttackMode != 0) {
 						SetAttackButtonMode ((AttackButtonMode)Constants.Int (70363));
@@ -42,9 +42,9 @@ public partial class AbstractLogic : MonoBehaviour
 						canMove = Constants.Int (70371) != 0;
 					}
 				} else if ((int)state != Constants.Int (70375) && !ActionObject.IsAttackAction (requestedAction)) {
-					c2389e33828d75ab38af9f7c8b64ca73f = Constants.Int (70379) != 0;
-					cf72630b0173348f60966489843be33c1 = pos;
-					c5d440b14291ebe9b96ff53a078f46289 = normal;
+					isForceSelectedToSkill = Constants.Int (70379) != 0;
+					forceMovePosition = pos;
+					forceMoveNormal = normal;
 				}
 			}
 			if (!canMove) {
@@ -81,16 +81,16 @@ public partial class AbstractLogic : MonoBehaviour
 		if (addedAttackTargetedFromObjectist == null || addedAttackTargetedFromObjectist.Count == 0) {
 			return;
 		}
-		if (c862fb2286e592f62f74b84b086da01d3 == null) {
-			c862fb2286e592f62f74b84b086da01d3 = new Dictionary<AbstractLogic, bool> ();
+		if (targetersCopy == null) {
+			targetersCopy = new Dictionary<AbstractLogic, bool> ();
 		}
 		// The targeter set is copied into a second dictionary before it is walked, because
 		// ClearTarget on a targeter may change the original collection, and changing a Dictionary
 		// while enumerating it throws.
 		foreach (KeyValuePair<AbstractLogic, bool> pair in addedAttackTargetedFromObjectist) {
-			c862fb2286e592f62f74b84b086da01d3 [pair.Key] = pair.Value;
+			targetersCopy [pair.Key] = pair.Value;
 		}
-		foreach (KeyValuePair<AbstractLogic, bool> pair in c862fb2286e592f62f74b84b086da01d3) {
+		foreach (KeyValuePair<AbstractLogic, bool> pair in targetersCopy) {
 			// Only targeters still aiming at this object are cleared; an entry whose target has
 			// since moved to something else is left alone. Null keys, including destroyed Unity
 			// objects, are skipped.
@@ -101,7 +101,7 @@ public partial class AbstractLogic : MonoBehaviour
 		// Both sets are emptied so a later call starts with no stale targeters and the copy holds
 		// no leftover references.
 		addedAttackTargetedFromObjectist.Clear ();
-		c862fb2286e592f62f74b84b086da01d3.Clear ();
+		targetersCopy.Clear ();
 	}
 
 	public virtual void Revive (float HPRatio = 1f, int skillID = 0)
@@ -114,8 +114,8 @@ public partial class AbstractLogic : MonoBehaviour
 		StopCoroutine (Strings.Get (101453));
 		gameObject.SetActive (Constants.Int (70407) != 0);
 		// Restores the position saved in BeDead.
-		GetTransform ().position = cffbaf3c6ca86a72e7a67c3f5a95e4197;
-		if (c747ef8db71626b0e92d2116bfcc45456 && movableObject != null) {
+		GetTransform ().position = resurrectionPosition;
+		if (reenableMoverOnRevive && movableObject != null) {
 			movableObject.enabled = Constants.Int (70411) != 0;
 		}
 		if (collider) {
@@ -176,7 +176,7 @@ public partial class AbstractLogic : MonoBehaviour
 		if (ChangeState ((LogicState)Constants.Int (70519))) {
 			// The position is saved on a successful state change so Revive can put the object back
 			// at the spot where it died.
-			cffbaf3c6ca86a72e7a67c3f5a95e4197 = GetTransform ().position;
+			resurrectionPosition = GetTransform ().position;
 			if (actionObject != null) {
 				actionObject.SetAction ((ActionIndex)Constants.Int (70523), Constants.Int (70527) != 0, Constants.Int (70531) != 0, Constants.Float (70535), Constants.Int (70539) != 0, Constants.Float (70543), null, Constants.Float (70547), Constants.Float (70551), Constants.Int (70555), null, Constants.Float (70559));
 			}
@@ -187,9 +187,9 @@ public partial class AbstractLogic : MonoBehaviour
 			// The flag is set again just below, depending on whether the mover exists. When it
 			// does, the mover stays enabled and Revive re-enables it from this flag. When it does
 			// not, the collider is switched off instead.
-			c747ef8db71626b0e92d2116bfcc45456 = Constants.Int (70575) != 0;
+			reenableMoverOnRevive = Constants.Int (70575) != 0;
 			if (movableObject) {
-				c747ef8db71626b0e92d2116bfcc45456 = Constants.Int (70579) != 0;
+				reenableMoverOnRevive = Constants.Int (70579) != 0;
 			} else if (collider) {
 				collider.enabled = Constants.Int (70583) != 0;
 			}
@@ -198,7 +198,7 @@ public partial class AbstractLogic : MonoBehaviour
 			// everything that targets it.
 			ReleaseTargeters ();
 			RemoveAllEffects ();
-			if (cdacd20eea72fbaabdd3685df4285b935 != null && (int)networkObject.classType == 0) {
+			if (overlapFlashParam != null && (int)networkObject.classType == 0) {
 				SetDamageEffect (Constants.Int (70591) != 0, Color.white, Color.white, Constants.Float (70595));
 				SetOverlapEffect (Constants.Int (70599) != 0, Color.white, Constants.Float (70603));
 			}
@@ -232,7 +232,7 @@ public partial class AbstractLogic : MonoBehaviour
 	{
 		// The stored move field is reset before anything else, so a move that was put off earlier
 		// is dropped once a fresh MoveTo runs.
-		c2389e33828d75ab38af9f7c8b64ca73f = Constants.Int (70627) != 0;
+		isForceSelectedToSkill = Constants.Int (70627) != 0;
 		if (movableObject == null) {
 			return Constants.Int (70667) != 0;
 		}
@@ -297,13 +297,13 @@ public partial class AbstractLogic : MonoBehaviour
 		if (Logger.ENABLE_LOG) {
 			AbstractSingleton<Logger>.Instance.DE_LOG (string.Concat (Strings.Get (101535), name));
 		}
-		if (c6eaa798a44cc7286af09702e42e304d8) {
+		if (isHardCancelEnabled) {
 			if (Logger.ENABLE_LOG) {
 				AbstractSingleton<Logger>.Instance.DE_LOG (string.Concat (Strings.Get (101610), name));
 			}
 			// The flag is cleared before the action runs, so the same reserved action is not run a
 			// second time.
-			c6eaa798a44cc7286af09702e42e304d8 = Constants.Int (70731) != 0;
+			isHardCancelEnabled = Constants.Int (70731) != 0;
 			ExecuteReservedAction (Constants.Int (70735) != 0, null);
 		} else if (cec64dcfc3ea8d9e624f001b5db832252) {
 			if (Logger.ENABLE_LOG) {

@@ -346,7 +346,7 @@ public partial class AbstractLogic : MonoBehaviour
 	{
 		isSkillCancel = false;
 		isHoldingSkill = false;
-		mShootingSkillData = c4cfda184071c08b286d13e4a8e506d7a;
+		mShootingSkillData = lastSkillData;
 	}
 
 	/// <summary>
@@ -468,7 +468,7 @@ public partial class AbstractLogic : MonoBehaviour
 		{
 			return true;
 		}
-		cffbaf3c6ca86a72e7a67c3f5a95e4197 = position;
+		resurrectionPosition = position;
 		Revive();
 		return !IsDead();
 	}
@@ -505,16 +505,16 @@ public partial class AbstractLogic : MonoBehaviour
 	/// </summary>
 	protected float GetGuiMonsterToGuiStageObjectPosition() { return GetObjectHeight(); }
 
-	protected float c5bbfcf4408c614e2ad1ae747c3efff52() { return GetObjectHeight() + 0.1f; }
+	protected float GetHPBarHeight() { return GetObjectHeight() + 0.1f; }
 
-	protected Transform cd7d0e6b6e199c9debac9c0678d2c7fcb() { return transform; }
+	protected Transform GetLogicTransform() { return transform; }
 
-	protected Renderer[] cd58c7f59ebd184e739cda00f44d35383() { return GetRenderers(); }
+	protected Renderer[] GetOutlineRenderers() { return GetRenderers(); }
 
 	/// <summary>
 	/// The attacker becomes the target when none is chosen yet.
 	/// </summary>
-	protected bool cdba71c1d896d8d23f79878b3407e2a73(string reason, AbstractLogic attacker)
+	protected bool SetAttackerAsTarget(string reason, AbstractLogic attacker)
 	{
 		if (attackTarget == null && attacker != null)
 		{
@@ -524,11 +524,11 @@ public partial class AbstractLogic : MonoBehaviour
 		return false;
 	}
 
-	protected bool c03e281f5a6200b146296bee66ced9405(string reason) { return attackTarget != null; }
+	protected bool HasAttackTarget(string reason) { return attackTarget != null; }
 
-	protected void ca342c709c81e047513685f329c872d96() { targetLocked = false; }
+	protected void UnlockTarget() { targetLocked = false; }
 
-	protected void cc8bf7fb4ec8e1bc0f8890fbf83d2ffdc(bool on)
+	protected void SetShowHPBar(bool on)
 	{
 		isShowHpBar = on;
 		RefreshHPBar();

@@ -10,8 +10,8 @@ public partial class AbstractLogic : MonoBehaviour
 	{
 		// Re-requesting the state already in progress is ignored, so repeated calls while fading
 		// in or out do not restart the effect.
-		if( ( on && c5f2b4296bf94021ac503dad544fd8684 == c7b84de8b19667b65d5f4d007c457b2f5.Appearing )
-		   || ( false == on && c5f2b4296bf94021ac503dad544fd8684 == c7b84de8b19667b65d5f4d007c457b2f5.Disappearing) )
+		if( ( on && blinkMode == c7b84de8b19667b65d5f4d007c457b2f5.Appearing )
+		   || ( false == on && blinkMode == c7b84de8b19667b65d5f4d007c457b2f5.Disappearing) )
 		{
 			return;
 		}
@@ -21,9 +21,9 @@ public partial class AbstractLogic : MonoBehaviour
 		StopCoroutine("RunOutlineEffect");
 		if( on)
 		{
-			c5f2b4296bf94021ac503dad544fd8684 = c7b84de8b19667b65d5f4d007c457b2f5.Appearing;
+			blinkMode = c7b84de8b19667b65d5f4d007c457b2f5.Appearing;
 			Shader sdOutline = Shader.Find(CONSTANTS.TOON_OUTLINE_SHADER);
-			Renderer[] arrRenderers = cd58c7f59ebd184e739cda00f44d35383();
+			Renderer[] arrRenderers = GetOutlineRenderers();
 
 			float spriteHeight = 0;
 			// The character height goes to the outline shader; without a collider it comes from
@@ -35,7 +35,7 @@ public partial class AbstractLogic : MonoBehaviour
 			{
 				Vector3 min;
 				Vector3 max;
-				MovableObject.ceb06fce3eded7b6ceba5ae1635353db6(gameObject, out min, out max, false);
+				MovableObject.GetColliderMinMax(gameObject, out min, out max, false);
 				Vector3 vec = max - min;
 				spriteHeight = vec.y;
 			}
@@ -68,7 +68,7 @@ public partial class AbstractLogic : MonoBehaviour
 	
 	IEnumerator RunOutlineEffect(ca546508a77af8dfc092888240b8b1a88 argu)
 	{
-		Renderer[] arrRenderers = cd58c7f59ebd184e739cda00f44d35383();
+		Renderer[] arrRenderers = GetOutlineRenderers();
 
 		// SUB_COLOR가 COLOR로 부드럽게 이동되기를 반복
 		for(float time = 0; time < argu.duration + argu.startTime; time += Time.deltaTime)
@@ -106,39 +106,39 @@ public partial class AbstractLogic : MonoBehaviour
 		
 		// Reached only when the loop finishes; a coroutine stopped by a later call leaves the
 		// state to that call.
-		c5f2b4296bf94021ac503dad544fd8684 = c7b84de8b19667b65d5f4d007c457b2f5.None;
+		blinkMode = c7b84de8b19667b65d5f4d007c457b2f5.None;
 		yield break;
 	}
 
 	protected void AddPlayerLogic( MonsterLogic logic)
 	{
-		if( c443361cccf57d5e26b6827440b3160db == null)
+		if( groupLogics == null)
 		{
-			c443361cccf57d5e26b6827440b3160db = new Dictionary<NUID, AbstractLogic>();
+			groupLogics = new Dictionary<NUID, AbstractLogic>();
 		}
 		
 		// The key is the monster's network ID, so re-adding the same monster replaces its entry
 		// rather than duplicating it.
-		c443361cccf57d5e26b6827440b3160db[logic.gameObject.GetComponent<NetworkObject>().networkID] = logic;
-		logic.cca015d132b756af4315e99e4c76977c2(this);
+		groupLogics[logic.gameObject.GetComponent<NetworkObject>().networkID] = logic;
+		logic.SetGroupHolder(this);
 	}
 	
 	public virtual void RemovePlayerLogic(NUID nuidPlayer)
 	{
-		if( c443361cccf57d5e26b6827440b3160db != null)
+		if( groupLogics != null)
 		{
-			bool result = c443361cccf57d5e26b6827440b3160db.Remove(nuidPlayer);
+			bool result = groupLogics.Remove(nuidPlayer);
 		}
 	}
 	
 	public Vector3 GetScreenPosition(Vector3 worldPosition)
 	{
-		if( null == c2d11859ec99cc7682145092754850b8d)
+		if( null == screenCamera)
 		{
-			c2d11859ec99cc7682145092754850b8d = Camera.main;
+			screenCamera = Camera.main;
 		}
 
-		Vector3 ret = c2d11859ec99cc7682145092754850b8d.WorldToViewportPoint(worldPosition);
+		Vector3 ret = screenCamera.WorldToViewportPoint(worldPosition);
 		// Maps viewport 0..1 to a screen space centred on 0, assuming a 1280x720 layout: viewport
 		// (0.75, 0.25) becomes (320, -180); z is dropped so the result can be used as a UI local
 		// position.
@@ -155,7 +155,7 @@ public partial class AbstractLogic : MonoBehaviour
 		if( damage <= 0)
 			return;
 		
-		float heightHP = c5bbfcf4408c614e2ad1ae747c3efff52();
+		float heightHP = GetHPBarHeight();
 		// The number floats above the HP bar height but never higher than MAX_OF_HP_SHOW_HEIGHT.
 		float maxShowHeight = Mathf.Min( CONSTANTS.MAX_OF_HP_SHOW_HEIGHT, heightHP + CONSTANTS.MONSTER_INFO_HEIHGT);
 		Vector3 position = new Vector3(0,maxShowHeight,0) + vOffset;
@@ -179,7 +179,7 @@ public partial class AbstractLogic : MonoBehaviour
 			}
 			oneGUI.damage.SetDamage(strHead + damage.ToString(), numberColor[type], PreferencesEtc.HPScaleValue, isCritical, hitCombo, tail);
 			
-			oneGUI.transform.localPosition = GetScreenPosition(cd7d0e6b6e199c9debac9c0678d2c7fcb().position + position);
+			oneGUI.transform.localPosition = GetScreenPosition(GetLogicTransform().position + position);
 			oneGUI.transform.localScale = Vector3.one;
 		}
 	}
@@ -195,8 +195,8 @@ public partial class AbstractLogic : MonoBehaviour
 		{
 			string strHead = "n0";
 				
-			cd8caee4f666743e5f6e726f3f345004f = oneGUI.damage;
-			cd8caee4f666743e5f6e726f3f345004f.SetDamage(strHead + iMissionIndex.ToString(), Color.white, PreferencesEtc.HPScaleValue, isBlock, 0, string.Empty);
+			dodgeDamageEffect = oneGUI.damage;
+			dodgeDamageEffect.SetDamage(strHead + iMissionIndex.ToString(), Color.white, PreferencesEtc.HPScaleValue, isBlock, 0, string.Empty);
 			oneGUI.transform.localPosition = GetScreenPosition(pos);
 			oneGUI.transform.localScale = Vector3.one;
 		}
@@ -224,7 +224,7 @@ public partial class AbstractLogic : MonoBehaviour
 		// Sets the aggro window first, then every monster within fWindowSize of this unit is told
 		// to target it.
 		Network.Instance.SetAggro(networkObject, fWindowSize);
-		Vector3 pos = cd7d0e6b6e199c9debac9c0678d2c7fcb().position;
+		Vector3 pos = GetLogicTransform().position;
 
 		List<NetworkObject> listNear = Network.Instance.GetNearObjects(pos, fWindowSize, ComponentType.Monster, false);
 		if( listNear != null)
@@ -245,7 +245,7 @@ public partial class AbstractLogic : MonoBehaviour
 	{
 		// Only the first attacker becomes the owner; later attackers are ignored until
 		// CheckAttackTargetEnd clears it.
-		if( c235ed8d44d5197e030549dbca099c4a4 == null)
+		if( ownerAbstractLogic == null)
 		{
 			// 이미 타겟 설정되어 있는 것은 체크할 필요가 없다.
 			// 자신을 타겟으로 설정할 수 있는 상대로 PartnerLogic이 들어올 수 있는데
@@ -259,15 +259,15 @@ public partial class AbstractLogic : MonoBehaviour
 			PartnerLogic logic = attacker.GetComponent<PartnerLogic>();
 			if( logic != null)
 			{
-				attacker = logic.c37e2b8cb13087b2b864ad951114cd865();
+				attacker = logic.GetOwnerOrSelf();
 			}
 			
 			attacker.AddAbstractLogic(this);
-			c235ed8d44d5197e030549dbca099c4a4 = attacker;
+			ownerAbstractLogic = attacker;
 			
-			bool hasNewTarget = cdba71c1d896d8d23f79878b3407e2a73("CheckAttackTarget(0)", attacker);
+			bool hasNewTarget = SetAttackerAsTarget("CheckAttackTarget(0)", attacker);
 
-			cc8bf7fb4ec8e1bc0f8890fbf83d2ffdc(true);
+			SetShowHPBar(true);
 			hpBar.c192cc6d62aed529af6755a88c5b82c9d(InGameHPBar.HP_SPRITE.TARGET);
 			
 			CheckWindow(CONSTANTS.TARGET_WINDOW);
@@ -276,38 +276,38 @@ public partial class AbstractLogic : MonoBehaviour
 
 	public virtual void CheckAttackTargetEnd()
 	{
-		if( c235ed8d44d5197e030549dbca099c4a4 != null)
+		if( ownerAbstractLogic != null)
 		{
 			if (Logger.ENABLE_LOG)
 				AbstractSingleton<Logger>.Instance.c9741b063c4ab30200ade4ca0f5093b77("[CheckAttackTargetEnd] TargetSetTo:" + this.name);
 			
 			// The link is removed from both sides before the field is cleared, keeping the two
 			// lists consistent.
-			c235ed8d44d5197e030549dbca099c4a4.RemoveAbstractLogic(this);
-			c235ed8d44d5197e030549dbca099c4a4 = null;
+			ownerAbstractLogic.RemoveAbstractLogic(this);
+			ownerAbstractLogic = null;
 
-			bool hasNewTarget = c03e281f5a6200b146296bee66ced9405("CheckAttackTarget(0)");
-			ca342c709c81e047513685f329c872d96();
+			bool hasNewTarget = HasAttackTarget("CheckAttackTarget(0)");
+			UnlockTarget();
 			
-			cc8bf7fb4ec8e1bc0f8890fbf83d2ffdc(false);
+			SetShowHPBar(false);
 			hpBar.c192cc6d62aed529af6755a88c5b82c9d(InGameHPBar.HP_SPRITE.MONSTER);
 		}
 	}
 
 	public virtual bool HasOwnerAbstractLogic()
 	{
-		return c235ed8d44d5197e030549dbca099c4a4 != null;
+		return ownerAbstractLogic != null;
 	}
 
 	// Partner가 몬스터로어택에 들어가면 LockOn되었다고 표시한다.
 	public virtual void AddAbstractLogic(AbstractLogic logic)
 	{
-		if( ccd7f183bc30bfb5d1c018df39189432d == null)
+		if( addedAbstractLogics == null)
 		{
-			ccd7f183bc30bfb5d1c018df39189432d = new Dictionary<AbstractLogic, bool>();
+			addedAbstractLogics = new Dictionary<AbstractLogic, bool>();
 		}
 		// A dictionary is used as a set: adding the same logic twice keeps one entry.
-		ccd7f183bc30bfb5d1c018df39189432d[logic] = true;
+		addedAbstractLogics[logic] = true;
 		
 		if (Logger.ENABLE_LOG)
 			AbstractSingleton<Logger>.Instance.c9741b063c4ab30200ade4ca0f5093b77("[AddAbstractLogic] TargetSetTo:" + this.name + ", TargetOf:" + logic.name);
@@ -315,26 +315,26 @@ public partial class AbstractLogic : MonoBehaviour
 		// Lock-on is shown only when the one being added is this unit's current attack target.
 		if( attackTarget == logic)
 		{
-			cc8bf7fb4ec8e1bc0f8890fbf83d2ffdc(true);
+			SetShowHPBar(true);
 		}
 	}
 	
 	// Partner가 몬스터 로어택에서 광클로 벗어나면 LockOn해제했다고 표시한다.
 	public virtual void RemoveAbstractLogic(AbstractLogic logic)
 	{
-		if( ccd7f183bc30bfb5d1c018df39189432d != null)
+		if( addedAbstractLogics != null)
 		{
-			if( ccd7f183bc30bfb5d1c018df39189432d.Remove(logic))
+			if( addedAbstractLogics.Remove(logic))
 			{
 				if (Logger.ENABLE_LOG)
-					AbstractSingleton<Logger>.Instance.c9741b063c4ab30200ade4ca0f5093b77("[RemoveAbstractLogic] TargetSetTo:" + this.name + ", TargetOf:" + logic.name + ", TargetOf:" + ccd7f183bc30bfb5d1c018df39189432d.Count);
+					AbstractSingleton<Logger>.Instance.c9741b063c4ab30200ade4ca0f5093b77("[RemoveAbstractLogic] TargetSetTo:" + this.name + ", TargetOf:" + logic.name + ", TargetOf:" + addedAbstractLogics.Count);
 			}
 		}
 	}
 
 	public NetworkObject CheckRange(ref UnityEngine.Vector3 pos, float range)
 	{
-		if( ccd7f183bc30bfb5d1c018df39189432d == null)
+		if( addedAbstractLogics == null)
 		{
 			return null;
 		}
@@ -342,7 +342,7 @@ public partial class AbstractLogic : MonoBehaviour
 		// Compares squared distances to avoid square roots; the first unit found in range is
 		// returned, not the nearest.
 		float rangeSqr = range * range;
-		foreach( KeyValuePair<AbstractLogic, bool> pair in ccd7f183bc30bfb5d1c018df39189432d)
+		foreach( KeyValuePair<AbstractLogic, bool> pair in addedAbstractLogics)
 		{
 			Vector3 sr =  pair.Key.transform.position - pos;
 			float dist = sr.sqrMagnitude;
@@ -368,27 +368,27 @@ public partial class AbstractLogic : MonoBehaviour
 			// The walk effect is created once on first movement and after that only toggled
 			// active, so it is never instantiated again; with no effect name nothing is created
 			// and the lookup is retried on each move.
-			if( ce39c1955f85a9d32fbaea7631be50c38 == null)
+			if( walkEffectObject == null)
 			{
 				string walkEffect = stageObject.c3daf95bd2cb9ff60a314d8131dd26969();
 				if( string.IsNullOrEmpty(walkEffect) == false)
 				{
-					ce39c1955f85a9d32fbaea7631be50c38 = UnityEngine.Object.Instantiate(AbstractSingleton<ResourceManager>.Instance.c241d0fee3bdbc9943b96c2262f871d75(walkEffect, typeof(GameObject), true, null)) as GameObject;
-					ce39c1955f85a9d32fbaea7631be50c38.transform.parent = transform;
-					ce39c1955f85a9d32fbaea7631be50c38.transform.localPosition = Vector3.zero;
-					ce39c1955f85a9d32fbaea7631be50c38.transform.localRotation = Quaternion.identity;
+					walkEffectObject = UnityEngine.Object.Instantiate(AbstractSingleton<ResourceManager>.Instance.c241d0fee3bdbc9943b96c2262f871d75(walkEffect, typeof(GameObject), true, null)) as GameObject;
+					walkEffectObject.transform.parent = transform;
+					walkEffectObject.transform.localPosition = Vector3.zero;
+					walkEffectObject.transform.localRotation = Quaternion.identity;
 				}
-			}else if(ce39c1955f85a9d32fbaea7631be50c38.activeSelf == false)
+			}else if(walkEffectObject.activeSelf == false)
 			{
-				ce39c1955f85a9d32fbaea7631be50c38.SetActive(true);
+				walkEffectObject.SetActive(true);
 			}
 		}else
 		{
-			if( ce39c1955f85a9d32fbaea7631be50c38 != null)
+			if( walkEffectObject != null)
 			{
-				if( ce39c1955f85a9d32fbaea7631be50c38.activeSelf)
+				if( walkEffectObject.activeSelf)
 				{
-					ce39c1955f85a9d32fbaea7631be50c38.SetActive(false);
+					walkEffectObject.SetActive(false);
 				}
 			}
 		}
@@ -401,7 +401,7 @@ public partial class AbstractLogic : MonoBehaviour
 			GameDB.SAttackResource attackResource;
 			if( GameDB.SAttackResource.c17b062fc8190172cd131579bc78aabe8(attackSkill.S_Resource, resourceData.skills, out attackResource))
 			{
-				actionObject.ca919bcfc198b4395c5e136522f6599d3(ServerActionIndex, attackResource.animation);
+				actionObject.SetActionAnimation(ServerActionIndex, attackResource.animation);
 				appearanceObject.c41cfbbb1949cb68d6dda452da8be16f9(actionObject, ServerActionIndex, attackResource);
 				return true;
 			}

@@ -54,7 +54,7 @@ public partial class AbstractLogic : MonoBehaviour {
 	{
 		// The display flag is rebuilt from scratch on every call, so effects that have been
 		// removed stop showing.
-		this.cfb677764952190e975a582b62f4dfc1b = 0;
+		this.skillEffectDisplayBits = 0;
 		if (this.skillEffects != null)
 		{
 			for (int i = 0; i < this.skillEffects.Count; i++)
@@ -70,7 +70,7 @@ public partial class AbstractLogic : MonoBehaviour {
 				{
 					this.parameter.SetSkillData(ref skillEffect.skillData, skillEffect.targetMode);
 				}
-				this.cfb677764952190e975a582b62f4dfc1b |= targetMode;
+				this.skillEffectDisplayBits |= targetMode;
 			}
 		}
 	}
@@ -115,7 +115,7 @@ public partial class AbstractLogic : MonoBehaviour {
 	
 	protected void CacheMeshObject()
 	{
-		if (this.cf74a625a8cfe3f4e950803ad55a6eb62 == null)
+		if (this.cachedMeshRenderers == null)
 		{
 			GameObject resourceObject = this.GetResourceObject();
 			Renderer[] componentsInChildren = resourceObject.GetComponentsInChildren<Renderer>();
@@ -134,7 +134,7 @@ public partial class AbstractLogic : MonoBehaviour {
 					}
 				}
 			}
-			this.cf74a625a8cfe3f4e950803ad55a6eb62 = list.ToArray();
+			this.cachedMeshRenderers = list.ToArray();
 		}
 	}
 	
@@ -145,15 +145,15 @@ public partial class AbstractLogic : MonoBehaviour {
 	private Renderer[] CacheMaterials()
 	{
 		this.CacheMeshObject();
-		if (this.c585ab0037a6f8bee879a96fd57355c97 == null)
+		if (this.cachedMaterials == null)
 		{
-			this.c585ab0037a6f8bee879a96fd57355c97 = new Dictionary<Material, AbstractLogic.CachedMaterial>();
+			this.cachedMaterials = new Dictionary<Material, AbstractLogic.CachedMaterial>();
 		}
 		else
 		{
-			this.c585ab0037a6f8bee879a96fd57355c97.Clear();
+			this.cachedMaterials.Clear();
 		}
-		Renderer[] meshObject = this.cf74a625a8cfe3f4e950803ad55a6eb62;
+		Renderer[] meshObject = this.cachedMeshRenderers;
 		for (int i = 0; i < meshObject.Length; i++)
 		{
 			Renderer renderer = meshObject[i];
@@ -173,7 +173,7 @@ public partial class AbstractLogic : MonoBehaviour {
 					{
 						white2 = material.GetColor("_OutLineColor");
 					}
-					this.c585ab0037a6f8bee879a96fd57355c97[material] = new AbstractLogic.CachedMaterial(material.shader, white, white2, material.renderQueue);
+					this.cachedMaterials[material] = new AbstractLogic.CachedMaterial(material.shader, white, white2, material.renderQueue);
 				}
 			}
 		}
@@ -183,12 +183,12 @@ public partial class AbstractLogic : MonoBehaviour {
 	private void RestoreMaterials()
 	{
 		this.CacheMeshObject();
-		this.c5f2b4296bf94021ac503dad544fd8684 = AbstractLogic.BlinkMode.NONE;
-		if (this.c585ab0037a6f8bee879a96fd57355c97 != null)
+		this.blinkMode = AbstractLogic.BlinkMode.NONE;
+		if (this.cachedMaterials != null)
 		{
-			if (this.c585ab0037a6f8bee879a96fd57355c97.Count > 0)
+			if (this.cachedMaterials.Count > 0)
 			{
-				Renderer[] meshObject = this.cf74a625a8cfe3f4e950803ad55a6eb62;
+				Renderer[] meshObject = this.cachedMeshRenderers;
 				for (int i = 0; i < meshObject.Length; i++)
 				{
 					Renderer renderer = meshObject[i];
@@ -199,7 +199,7 @@ public partial class AbstractLogic : MonoBehaviour {
 						{
 							Material material = materials[j];
 							AbstractLogic.CachedMaterial cachedMaterial;
-							if (this.c585ab0037a6f8bee879a96fd57355c97.TryGetValue(material, out cachedMaterial))
+							if (this.cachedMaterials.TryGetValue(material, out cachedMaterial))
 							{
 								material.shader = cachedMaterial.shader;
 								if (material.HasProperty("_Color"))
@@ -218,33 +218,33 @@ public partial class AbstractLogic : MonoBehaviour {
 			}
 		}
 		// Clearing the saved state means it is captured fresh before the next blink.
-		this.c585ab0037a6f8bee879a96fd57355c97.Clear();
+		this.cachedMaterials.Clear();
 	}
 	
 	public void SetBlinkMode(bool isOn)
 	{
 		// Turning blink on twice, or off twice, does nothing. This stops a second capture from
 		// saving materials that are already in their blinking state.
-		if (isOn && this.c5f2b4296bf94021ac503dad544fd8684 != AbstractLogic.BlinkMode.NONE)
+		if (isOn && this.blinkMode != AbstractLogic.BlinkMode.NONE)
 		{
 			return;
 		}
-		if (!isOn && this.c5f2b4296bf94021ac503dad544fd8684 == AbstractLogic.BlinkMode.NONE)
+		if (!isOn && this.blinkMode == AbstractLogic.BlinkMode.NONE)
 		{
 			return;
 		}
 		if (isOn)
 		{
-			this.c5f2b4296bf94021ac503dad544fd8684 = AbstractLogic.BlinkMode.USE_SHADER;
+			this.blinkMode = AbstractLogic.BlinkMode.USE_SHADER;
 			Shader shader = Shader.Find(CONSTANTS.SIMPLE_TOON_TRANSPARENT_SHADER);
 			Renderer[] meshObject = this.CacheMaterials();
-			if (this.cbec11d3a8501e7a69cd442581ecd66c9 == null)
+			if (this.blinkMaterials == null)
 			{
-				this.cbec11d3a8501e7a69cd442581ecd66c9 = new List<Material>();
+				this.blinkMaterials = new List<Material>();
 			}
 			else
 			{
-				this.cbec11d3a8501e7a69cd442581ecd66c9.Clear();
+				this.blinkMaterials.Clear();
 			}
 			for (int i = 0; i < meshObject.Length; i++)
 			{
@@ -256,7 +256,7 @@ public partial class AbstractLogic : MonoBehaviour {
 					for (int j = 0; j < materials.Length; j++)
 					{
 						Material material = materials[j];
-						this.cbec11d3a8501e7a69cd442581ecd66c9.Add(material);
+						this.blinkMaterials.Add(material);
 						material.shader = shader;
 						// flag never changes in this loop, so every material gets the CLONED
 						// queue.
@@ -282,17 +282,17 @@ public partial class AbstractLogic : MonoBehaviour {
 	{
 		// Only works while blink is on, because the transparent shader has to be in place for
 		// alpha to show.
-		if (this.c5f2b4296bf94021ac503dad544fd8684 != AbstractLogic.BlinkMode.USE_SHADER)
+		if (this.blinkMode != AbstractLogic.BlinkMode.USE_SHADER)
 		{
 			return;
 		}
-		if (this.cbec11d3a8501e7a69cd442581ecd66c9 != null)
+		if (this.blinkMaterials != null)
 		{
-			if (this.cbec11d3a8501e7a69cd442581ecd66c9.Count > 0)
+			if (this.blinkMaterials.Count > 0)
 			{
-				for (int i = 0; i < this.cbec11d3a8501e7a69cd442581ecd66c9.Count; i++)
+				for (int i = 0; i < this.blinkMaterials.Count; i++)
 				{
-					Material material = this.cbec11d3a8501e7a69cd442581ecd66c9[i];
+					Material material = this.blinkMaterials[i];
 					if (material != null)
 					{
 						Color color = material.color;
@@ -305,7 +305,7 @@ public partial class AbstractLogic : MonoBehaviour {
 				return;
 			}
 		}
-		Renderer[] meshObject = this.cf74a625a8cfe3f4e950803ad55a6eb62;
+		Renderer[] meshObject = this.cachedMeshRenderers;
 		for (int j = 0; j < meshObject.Length; j++)
 		{
 			Renderer renderer = meshObject[j];

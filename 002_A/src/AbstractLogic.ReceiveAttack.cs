@@ -59,7 +59,7 @@ public partial class AbstractLogic : MonoBehaviour
     
     public ActionIndex GetLastSkillIndex()
     {
-        return c5ffdd3cd0124d930c51e7e29bee2e275;
+        return lastSkillIndex;
     }
     
     
@@ -72,7 +72,7 @@ public partial class AbstractLogic : MonoBehaviour
         // hit. The attack rate is multiplied by 5, so an AR of 12 becomes 60.
         if( networkObject.classType == NetworkObject.TeamType.PC_Client )
         {
-            if( c5ffdd3cd0124d930c51e7e29bee2e275 == actionIndex && skillData.AttackRepeatCount > 1 )
+            if( lastSkillIndex == actionIndex && skillData.AttackRepeatCount > 1 )
             {
                 skillData.AR *= 5;
             }
@@ -177,7 +177,7 @@ public partial class AbstractLogic : MonoBehaviour
         }
 
         // tmpResult is kept here so that a Change result can decide the repeat delay further down.
-        cf7b2114f7e729211a878b23ddccd4557      = tmpResult;
+        lastSkillActionResult      = tmpResult;
         float currentTime                      = AbstractSingleton<MainManager>.Instance.GetTime();
 
 
@@ -186,29 +186,29 @@ public partial class AbstractLogic : MonoBehaviour
             bool isPlaySkillSuccess = PlaySkillEffect( PreGlobal.AnimationName.SKILL_SGD, currentTime );
         }
 
-        c7a97b0160d6e232936877c6039d14f14      = currentTime;
+        lastSkillStartTime      = currentTime;
 
         // A new skill, or an old one whose repeat counter has reached zero, resets the repeat
         // state: last index, stored skill data, both pending indices and the remaining count. The
         // same skill with repeats still left keeps that state and only goes through the attack
         // speed test.
-        if( c5ffdd3cd0124d930c51e7e29bee2e275 != actionIndex || c212c969a726c22987394d4dd9f49f95a == 0 )
+        if( lastSkillIndex != actionIndex || remainingAttackRepeats == 0 )
         {
-            c5ffdd3cd0124d930c51e7e29bee2e275  = actionIndex;
-            c4cfda184071c08b286d13e4a8e506d7a  = fullSkillData;
+            lastSkillIndex  = actionIndex;
+            lastSkillData  = fullSkillData;
             cac3e8e74b261294c3fc88f52027f7cb1  = ( ActionIndex )PreGlobal.ACTIONINDEX_NONE;
-            cf8669574d13a541a47b408d198f20b48  = ( ActionIndex )PreGlobal.ACTIONINDEX_NONE;
-            c212c969a726c22987394d4dd9f49f95a  = fullSkillData.skillData.AttackRepeatCount;
+            reservedAction  = ( ActionIndex )PreGlobal.ACTIONINDEX_NONE;
+            remainingAttackRepeats  = fullSkillData.skillData.AttackRepeatCount;
             // The repeat flag is set only when the skill's AttackRepeatCount is above
             // LOGIC_SKILL_ATTACK_REPEAT_COUNT_MIN.
-            c13e7fa4840dc6647fd8bcd4dcd771bb3  = c212c969a726c22987394d4dd9f49f95a > PreGlobal.LOGIC_SKILL_ATTACK_REPEAT_COUNT_MIN;
+            isRepeatingAttack  = remainingAttackRepeats > PreGlobal.LOGIC_SKILL_ATTACK_REPEAT_COUNT_MIN;
 
             ReadySkill();
 
             if( Logger.ENABLE_LOG )
             {
                 AbstractSingleton<Logger>.Instance.DE_LOG( "SKILL - " + name + " - " + actionIndex + 
-                                                        " - " + c212c969a726c22987394d4dd9f49f95a +
+                                                        " - " + remainingAttackRepeats +
                                                         " - " + mAttackMode );
             }
 
@@ -407,7 +407,7 @@ public partial class AbstractLogic : MonoBehaviour
     
     public void _SetOverPower( bool overpowered )
     {
-        cacc96e3a584ac48bb6ec8adaa91c792e = overpowered;
+        isOverpowered = overpowered;
     }
     
 }

@@ -227,11 +227,11 @@ public partial class AbstractLogic : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The action kept for later (cf8669…) is played.
+	/// The action kept for later (reservedAction) is played.
 	/// </summary>
 	protected bool ExecuteReservedAction(bool byInput, List<AbstractLogic> targets)
 	{
-		ActionIndex action = cf8669574d13a541a47b408d198f20b48;
+		ActionIndex action = reservedAction;
 		if (targets != null)
 		{
 			targetList = targets;
@@ -444,11 +444,11 @@ public partial class AbstractLogic : MonoBehaviour
 
 	public Renderer[] GetRenderers()
 	{
-		if (cf74a625a8cfe3f4e950803ad55a6eb62 == null || cf74a625a8cfe3f4e950803ad55a6eb62.Length == 0)
+		if (cachedMeshRenderers == null || cachedMeshRenderers.Length == 0)
 		{
-			cf74a625a8cfe3f4e950803ad55a6eb62 = GetComponentsInChildren<Renderer>();
+			cachedMeshRenderers = GetComponentsInChildren<Renderer>();
 		}
-		return cf74a625a8cfe3f4e950803ad55a6eb62;
+		return cachedMeshRenderers;
 	}
 
 	protected static bool IsTransparentShader(string shaderName)

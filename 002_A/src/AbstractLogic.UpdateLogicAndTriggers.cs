@@ -21,24 +21,24 @@ public partial class AbstractLogic : MonoBehaviour {
 			);
 			// The current position is captured before ChangeState so the state change sees where
 			// the character stood when it left the non-normal state.
-			cffbaf3c6ca86a72e7a67c3f5a95e4197 = CharacterPosition().position;
+			resurrectionPosition = CharacterPosition().position;
 			
 			ChangeState();
 		}
 		
 		// handle blocking state
-		if( c43670064207f5234738f0fbea62d2ca2 ) {
+		if( isBlocking ) {
 			// The blocking flag is cleared before TryMoveTo so it is handled once per set, even if
 			// the move does not succeed.
-			c43670064207f5234738f0fbea62d2ca2 = false;
-			bool moved = TryMoveTo(c0ba4be6f48ed679703cd050c013dbd45, true, 0.0f, false);
+			isBlocking = false;
+			bool moved = TryMoveTo(blockingMovePosition, true, 0.0f, false);
 		}
 		
 		// A portal off-link handled in this update suspends input for 0.5 s; EnableInputAfterPoral
 		// turns it back on with the same TeleportDelay reason.
-		if( cefd4df22231c374a7fde09d90ca2bc25 ) {
+		if( handledOffLink ) {
 			OffLinkObject offLink = null;
-			offLink = cefd4df22231c374a7fde09d90ca2bc25.GetComponent<OffLinkObject>();
+			offLink = handledOffLink.GetComponent<OffLinkObject>();
 			if( offLink != null && offLink.isPortal ) {
 				ControllableObject co = GetComponent<ControllableObject>();
 				if( co )
@@ -49,7 +49,7 @@ public partial class AbstractLogic : MonoBehaviour {
 		
 		// The handled off-link only survives one update; a later enter on the same gate is then
 		// treated as new.
-		cefd4df22231c374a7fde09d90ca2bc25 = null;
+		handledOffLink = null;
 	}
 	
 	void EnableInputAfterPoral() {
@@ -81,8 +81,8 @@ public partial class AbstractLogic : MonoBehaviour {
 			
 			// The off-link and its destination are recorded before the ground and direction
 			// checks, so UpdateTriggerIfForward can still use them later if those checks fail now.
-			c02f15ef189f4742b758390a17516bd12 = other.gameObject;
-			c71982b735aaa0a813d350f417847d65a = stageObject.GetDest(c02f15ef189f4742b758390a17516bd12);
+			enteredOffLink = other.gameObject;
+			enteredOffLinkDest = stageObject.GetDest(enteredOffLink);
 			
 			if( !movableObject.IsGrounded() ) {
 				if( Logger.ENABLE_LOG ) {
@@ -111,16 +111,16 @@ public partial class AbstractLogic : MonoBehaviour {
 			// window has passed; past the window the handled off-link is cleared instead of
 			// re-triggered. Inside the window, the window is pushed 0.3 s further out, so repeated
 			// bouncing keeps suppressing the trigger.
-			bool shouldUpdateTrigger = !(cefd4df22231c374a7fde09d90ca2bc25 == c02f15ef189f4742b758390a17516bd12);
-			if (cefd4df22231c374a7fde09d90ca2bc25 == c02f15ef189f4742b758390a17516bd12)
-				if (c883831543b5fc570bbf83fe9785a9788 <= AbstractSingleton<MainManager>.Instance.GetTime())
+			bool shouldUpdateTrigger = !(handledOffLink == enteredOffLink);
+			if (handledOffLink == enteredOffLink)
+				if (offLinkReentryTime <= AbstractSingleton<MainManager>.Instance.GetTime())
 				{
-					cefd4df22231c374a7fde09d90ca2bc25 = null;
-					c883831543b5fc570bbf83fe9785a9788 = 0.0f;
+					handledOffLink = null;
+					offLinkReentryTime = 0.0f;
 					shouldUpdateTrigger = false;
 				}
 				else
-					c883831543b5fc570bbf83fe9785a9788 = AbstractSingleton<MainManager>.Instance.GetTime() + 0.3f;
+					offLinkReentryTime = AbstractSingleton<MainManager>.Instance.GetTime() + 0.3f;
 				
 				if( shouldUpdateTrigger ) {
 					UpdateTriggerAndTarget(other.name, true);
@@ -184,12 +184,12 @@ public partial class AbstractLogic : MonoBehaviour {
 	// Reset fields
 	protected virtual void OnTriggerExit(Collider other) {
 		if( other.CompareTag(Tags.offLink) ) {
-			c02f15ef189f4742b758390a17516bd12 = null;
-			c71982b735aaa0a813d350f417847d65a = null;
-			if ( cefd4df22231c374a7fde09d90ca2bc25 == other.gameObject ) {
+			enteredOffLink = null;
+			enteredOffLinkDest = null;
+			if ( handledOffLink == other.gameObject ) {
 				// Leaving the handled off-link opens a 0.1 s window; an enter within it counts as
 				// a bounce and does not trigger the off-link again.
-				c883831543b5fc570bbf83fe9785a9788 = AbstractSingleton<MainManager>.Instance.GetTime() + 0.1f;
+				offLinkReentryTime = AbstractSingleton<MainManager>.Instance.GetTime() + 0.1f;
 			}
 		} else
 			if( other.CompareTag(Tags.iceGround) ) {
@@ -278,11 +278,11 @@ public partial class AbstractLogic : MonoBehaviour {
 		bool result = false;
 		
 		if( IsValidState() ) {
-			if( null != c02f15ef189f4742b758390a17516bd12 && null != c71982b735aaa0a813d350f417847d65a ) {
-				if( null == cefd4df22231c374a7fde09d90ca2bc25 ) {
+			if( null != enteredOffLink && null != enteredOffLinkDest ) {
+				if( null == handledOffLink ) {
 					// If the clear target equals the destination exactly, the character is taken
 					// to be heading through.
-					result = (clearTargetPos == c71982b735aaa0a813d350f417847d65a.transform.position);
+					result = (clearTargetPos == enteredOffLinkDest.transform.position);
 					if( !result ) {
 						Vector3 v = Vector3.zero;
 						float threshold = 0.0f;
@@ -301,11 +301,11 @@ public partial class AbstractLogic : MonoBehaviour {
 										int offLinkCornerIndex = -1;
 										int i = 0;
 										while( i < ma.path.corners.Length ) {
-											if( ma.path.corners[i].Equals(c02f15ef189f4742b758390a17516bd12.transform.position) ) {
+											if( ma.path.corners[i].Equals(enteredOffLink.transform.position) ) {
 												offLinkCornerIndex = i;
 											}
 											else if( 0 <= offLinkCornerIndex ) {
-												if( ma.path.corners[i].Equals(c71982b735aaa0a813d350f417847d65a.transform.position) ) {
+												if( ma.path.corners[i].Equals(enteredOffLinkDest.transform.position) ) {
 													return true;
 												}
 											}
@@ -326,12 +326,12 @@ public partial class AbstractLogic : MonoBehaviour {
 						v.y = 0.0f;
 						v.Normalize();
 						
-						OffLinkObject offLinkObject = c02f15ef189f4742b758390a17516bd12.GetComponent<OffLinkObject>();
+						OffLinkObject offLinkObject = enteredOffLink.GetComponent<OffLinkObject>();
 						if (offLinkObject != null && offLinkObject.isPortal) {
 							result = true;
 						}
 						else {
-							Vector3 v2 = c71982b735aaa0a813d350f417847d65a.transform.position - c02f15ef189f4742b758390a17516bd12.transform.position;
+							Vector3 v2 = enteredOffLinkDest.transform.position - enteredOffLink.transform.position;
 							v2.y = 0.0f;
 							v2.Normalize();
 							float d = Vector3.Dot(v, v2);
@@ -350,7 +350,7 @@ public partial class AbstractLogic : MonoBehaviour {
 	
 	public void UpdateTriggerIfForward(Vector3 clearTargetPos) {
 		if( TempCheckOffLinkForward( clearTargetPos ) )
-			UpdateTriggerAndTarget(c02f15ef189f4742b758390a17516bd12.name, true);
+			UpdateTriggerAndTarget(enteredOffLink.name, true);
 	}
 	
 	public static bool IsVerticalInput(int flag) {

@@ -374,7 +374,7 @@ public partial class ActionObject : MonoBehaviour {
 	/// <summary>
 	/// The action plays the given clip (a server-sent skill's animation).
 	/// </summary>
-	public void ca919bcfc198b4395c5e136522f6599d3(ActionIndex actionIndex, string animName) {
+	public void SetActionAnimation(ActionIndex actionIndex, string animName) {
 		MapActionIndex(actionIndex, animName, false, null, 0f, GetSkillIDForAction(actionIndex), string.Empty);
 	}
 

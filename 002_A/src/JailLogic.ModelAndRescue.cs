@@ -15,7 +15,7 @@ public partial class JailLogic : AbstractLogic
 	/// <summary>
 	/// The mobs the jail let out, by network ID; the jail is freed again when all are gone.
 	/// </summary>
-	protected Dictionary<NUID, AbstractLogic> groupMobs { get { return c443361cccf57d5e26b6827440b3160db; } }
+	protected Dictionary<NUID, AbstractLogic> groupMobs { get { return groupLogics; } }
 
 	/// <summary>
 	/// The node names of the jail's model.

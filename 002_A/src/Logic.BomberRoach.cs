@@ -251,11 +251,11 @@ public partial class MonsterLogic : AbstractLogic
 
 	public void SetChangeTargetTypeOrder(int info, int bonusTarget, int saveBonus)
 	{
-		cc1d9276cc287eecf6f07d55f5056d31c = info;
+		mobOptionInfo = info;
 
-		ce0de38b51a853daaca9977b4e6c93dcb = bonusTarget;
+		bonusAddDPS = bonusTarget;
 
-		ca4af9c735dbfc391e27dcdc1fb584338 = saveBonus;
+		bonusAddHP = saveBonus;
 	}
 
 	protected override void RefreshParameterBody()
@@ -263,7 +263,7 @@ public partial class MonsterLogic : AbstractLogic
 		// A classID of 0 skips all stage bonuses and immunity flags.
 		if (staticInfo.classID != 0)
 		{
-			characterInformation.SetMobOption(staticInfo.classID, cc1d9276cc287eecf6f07d55f5056d31c);
+			characterInformation.SetMobOption(staticInfo.classID, mobOptionInfo);
 
 			// Story dungeons keep the base scale, and stage scaling applies only elsewhere.
 			if (!stageObject.IsStoryDungeon())
@@ -275,10 +275,10 @@ public partial class MonsterLogic : AbstractLogic
 			// without the stats being reset, the bonus is added again.
 			characterInformation.SetAddDamagePerSecond(
 				characterInformation.GetAddDamagePerSecond() + (stageObject.currentInfo.mobAddDPS +
-				ce0de38b51a853daaca9977b4e6c93dcb));
+				bonusAddDPS));
 			characterInformation.SetMaxHP(characterInformation.GetMaxHP() +
 			                              stageObject.currentInfo.mobAddHP +
-			                              ca4af9c735dbfc391e27dcdc1fb584338);
+			                              bonusAddHP);
 
 			// 영웅 몬스터의 경우 즉시 면역에 걸리는 플래그 (AI 번호 임시)
 			if (mobData.AI_ID == CarrotsConstants.HERO_AI_NUMBER)
@@ -332,9 +332,9 @@ public partial class MonsterLogic : AbstractLogic
 		// pushed to each non-null timer.
 		base.AfterRefreshParameter();
 
-		if (ce13479106898a7ca9841dbfdffb59f3d != null)
+		if (afterAttackDelayTransition != null)
 		{
-			ce13479106898a7ca9841dbfdffb59f3d.SetCommonPassTimeRate(characterInformation.AS);
+			afterAttackDelayTransition.SetCommonPassTimeRate(characterInformation.AS);
 		}
 
 		if (attackIntervalTransition != null)
@@ -342,19 +342,19 @@ public partial class MonsterLogic : AbstractLogic
 			attackIntervalTransition.SetCommonPassTimeRate(characterInformation.AS);
 		}
 
-		if (c0019fc54ae97123e0bfc9c6b4cd00f2e != null)
+		if (nearerDistanceTransition != null)
 		{
-			c0019fc54ae97123e0bfc9c6b4cd00f2e.SetCommonPassTimeRate(characterInformation.AS);
+			nearerDistanceTransition.SetCommonPassTimeRate(characterInformation.AS);
 		}
 
-		if (cf50a8fa6d1b2a3ba5af354823b710188 != null)
+		if (fartherDistanceTransition != null)
 		{
-			cf50a8fa6d1b2a3ba5af354823b710188.SetCommonPassTimeRate(characterInformation.AS);
+			fartherDistanceTransition.SetCommonPassTimeRate(characterInformation.AS);
 		}
 
-		if (c8c64ff7a8651a55aa8abc91d71dec245 != null)
+		if (resetInitAttackTimeCommand != null)
 		{
-			c8c64ff7a8651a55aa8abc91d71dec245.SetCommonPassTimeRate(characterInformation.AS);
+			resetInitAttackTimeCommand.SetCommonPassTimeRate(characterInformation.AS);
 		}
 	}
 

@@ -8,19 +8,19 @@ using static GameDB;
 public partial class MonsterLogic : AbstractLogic
 {
 	public AIStateTransitionTime attackIntervalTransition;
-	protected AIStateTransitionDistance c0019fc54ae97123e0bfc9c6b4cd00f2e;
-	protected Vector3 c2bc35740906686554cacc67e0ad6502b;
-	protected GameObject c38cec8a85302499a6ad125c6519a589b;
-	protected AIStateCommandResetAttackTime c8c64ff7a8651a55aa8abc91d71dec245;
-	protected List<float> ca3a94e6774e67544f6376fd02bf09e35;
-	protected int ca4af9c735dbfc391e27dcdc1fb584338;
-	protected AIStateGroup cbc19ff1ab0a492b53e6180da991570b5;
-	protected int cc1d9276cc287eecf6f07d55f5056d31c;
-	protected List<GameObject> ccd28c3bd28252df09a29186278830294;
-	protected int ce0de38b51a853daaca9977b4e6c93dcb;
-	protected AIStateTransitionTime ce13479106898a7ca9841dbfdffb59f3d;
-	protected AIStateTransitionDistance cf50a8fa6d1b2a3ba5af354823b710188;
-	protected AbstractLogic cfc553762861cb2f7a87c715f2a398765;
+	protected AIStateTransitionDistance nearerDistanceTransition;
+	protected Vector3 initialPosition;
+	protected GameObject danceStateEffect;
+	protected AIStateCommandResetAttackTime resetInitAttackTimeCommand;
+	protected List<float> damageDisplayFrames;
+	protected int bonusAddHP;
+	protected AIStateGroup monsterRootGroup;
+	protected int mobOptionInfo;
+	protected List<GameObject> spawnHoles;
+	protected int bonusAddDPS;
+	protected AIStateTransitionTime afterAttackDelayTransition;
+	protected AIStateTransitionDistance fartherDistanceTransition;
+	protected AbstractLogic lastSharedAttackTarget;
 	public int hpRemained;
 	public int mGroupIndex;
 	public int mPlayerState;
@@ -55,7 +55,7 @@ public partial class MonsterLogic : AbstractLogic
 	/// The wall that holds the monster, when one does; with none, a push into a wall kills the
 	/// whole group.
 	/// </summary>
-	protected GameObject caf9fd6b2f661376d49058cc532c47ebe;
+	protected GameObject holdingWall;
 
 	/// <summary>
 	/// The target picked by the illusion skill.
@@ -401,7 +401,7 @@ public partial class MonsterLogic : AbstractLogic
 	private void InitAlexanderAI()
 	{
 		InitLogic();
-		rootStateGroup = cbc19ff1ab0a492b53e6180da991570b5;
+		rootStateGroup = monsterRootGroup;
 	}
 
 	/// <summary>
@@ -410,7 +410,7 @@ public partial class MonsterLogic : AbstractLogic
 	private void InitCutAndWalkAI()
 	{
 		AIstateMakeSetDefault2();
-		rootStateGroup = cbc19ff1ab0a492b53e6180da991570b5;
+		rootStateGroup = monsterRootGroup;
 		SetAIStateMachine(rootStateGroup);
 	}
 
@@ -528,7 +528,7 @@ public partial class MonsterLogic : AbstractLogic
 	/// </summary>
 	private AbstractLogic groupHolder;
 
-	public void cca015d132b756af4315e99e4c76977c2(AbstractLogic holder)
+	public void SetGroupHolder(AbstractLogic holder)
 	{
 		groupHolder = holder;
 	}
@@ -635,9 +635,9 @@ public partial class MonsterLogic : AbstractLogic
 		{
 			HideEffects();
 		}
-		if (!keepDanceEffect && c38cec8a85302499a6ad125c6519a589b != null)
+		if (!keepDanceEffect && danceStateEffect != null)
 		{
-			c38cec8a85302499a6ad125c6519a589b.SetActive(false);
+			danceStateEffect.SetActive(false);
 		}
 	}
 

@@ -187,7 +187,7 @@ public partial class MonsterLogic : AbstractLogic {
 	void AIstateMakeSetDefault2()
 	{
 		// 최상위 그룹.
-		cbc19ff1ab0a492b53e6180da991570b5 = new AIStateGroup(this, "Monster_Root");
+		monsterRootGroup = new AIStateGroup(this, "Monster_Root");
 		
 		// 부가적으로 AI 반응을 비활성화 하는 상태머신.
 		AIStateActive activeState = new AIStateActive(this, "ActiveState", false);
@@ -197,7 +197,7 @@ public partial class MonsterLogic : AbstractLogic {
 		initActiveStateGroup.AddAIState( new AIStateCommandAIActivate(this, false) );
 
 		// 처음에 초기화된 AI 활성화 상태를 벗어나 기존의 AI로 돌아가게함.
-		cbc19ff1ab0a492b53e6180da991570b5.MakeLinkState(activeState);
+		monsterRootGroup.MakeLinkState(activeState);
 
 		// AI를 활성화시키는 상태로 돌아가기 위한 전이 조건.
 		AIStateTransitionDistance recoveryAIActivation = new AIStateTransitionDistance(
@@ -226,9 +226,9 @@ public partial class MonsterLogic : AbstractLogic {
 		AIStateGroup aiWakeUpStateGroup = new AIStateGroup(this, "WakeUp");
 		
 		// The first attack is delayed by the table's initial attack time rather than AS.
-		c8c64ff7a8651a55aa8abc91d71dec245 = new AIStateCommandResetAttackTime(this, AS, (float)AbstractSingleton<GameDB>.Instance.GetOtherData().monsterInitAttackTime);
+		resetInitAttackTimeCommand = new AIStateCommandResetAttackTime(this, AS, (float)AbstractSingleton<GameDB>.Instance.GetOtherData().monsterInitAttackTime);
 
-		aiWakeUpStateGroup.AddAIState(c8c64ff7a8651a55aa8abc91d71dec245);
+		aiWakeUpStateGroup.AddAIState(resetInitAttackTimeCommand);
 
 		// 시작 상태.
 		AIStateIdle nextStartStateGroup = new AIStateIdle(this, "Idle", false, ActionIndex.R001, false);
@@ -249,8 +249,8 @@ public partial class MonsterLogic : AbstractLogic {
 		nextStartStateGroup.MakeLinkStateAsDynamicInstanceAndTransition(combatDelayTime);
 		
 		// 전투 종료후 딜레이 태움.
-		ce13479106898a7ca9841dbfdffb59f3d = new AIStateTransitionTime(AS);
-		ce13479106898a7ca9841dbfdffb59f3d.AddLinkStateAndCheckWhether(nextStartStateGroup, false);
-		nextCombatStateGroup.MakeLinkStateAsDynamicInstanceAndTransition(ce13479106898a7ca9841dbfdffb59f3d);
+		afterAttackDelayTransition = new AIStateTransitionTime(AS);
+		afterAttackDelayTransition.AddLinkStateAndCheckWhether(nextStartStateGroup, false);
+		nextCombatStateGroup.MakeLinkStateAsDynamicInstanceAndTransition(afterAttackDelayTransition);
 	}
 }

@@ -44,7 +44,7 @@ partial class MonsterLogic : AbstractLogic
 		skillAppearHoleGroup.Add( new AIStateCommandAction( this , ActionIndex.SKILL_A , false ) ) ;
 		skillAppearHoleGroup.Add( new AIStateCommandRemoveAttackerTarget( this ) ) ;
 		var waitingHoleGroup = new AIStateGroup( this , "ENV.MONSTER_WAIT_WILL_APPEAR_TARGET_HOLE" ) ;
-		waitingHoleGroup.Add( new AIStateCommandAppearHole( this , ccd28c3bd28252df09a29186278830294 , orderMixIndexList ) ) ;
+		waitingHoleGroup.Add( new AIStateCommandAppearHole( this , spawnHoles , orderMixIndexList ) ) ;
 		waitingHoleGroup.Add( new AIStateCommandIllusion( this , skillData.illusionCount , skillAction ) ) ;
 		var returnDefaultGroup = new AIStateGroup( this , "ENV.RETURN_CORE_ANIMATION_STATE" ) ;
 		// orderMixType of zero or below passes 0 as the mix argument.

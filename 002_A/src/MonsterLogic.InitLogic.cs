@@ -8,7 +8,7 @@ public partial class MonsterLogic : AbstractLogic
 	void InitLogic()
 	{
 		// 待機可能な穴スポーンポイントを作成.
-		ccd28c3bd28252df09a29186278830294 = new List<GameObject>();
+		spawnHoles = new List<GameObject>();
 		// i runs from 3 to 11, so the names searched are SpawnHole4 to SpawnHole12; missing
 		// objects are skipped, and the list may end up empty.
 		for( int i=3; i<=11; i++ )
@@ -16,7 +16,7 @@ public partial class MonsterLogic : AbstractLogic
 			GameObject hole = GameObject.Find( "SpawnHole" + (i+1).ToString() );
 			if( null != hole )
 			{
-				ccd28c3bd28252df09a29186278830294.Add( hole );
+				spawnHoles.Add( hole );
 			}
 		}
 
@@ -29,19 +29,19 @@ public partial class MonsterLogic : AbstractLogic
 		spawnOrderList.Add(1);
 		spawnOrderList.Add(3);
 
-                Logger.Instance.DE_LOG("spawnHoles.Count = " + ccd28c3bd28252df09a29186278830294.Count );
+                Logger.Instance.DE_LOG("spawnHoles.Count = " + spawnHoles.Count );
 
 		// Convert.ToInt32("0") != 0 is false, so overpowered is always false here; the same
 		// pattern is used below as a plain false or true.
 		cached.overpowered = ( System.Convert.ToInt32( "0" ) != 0 );
 		{
 			// ルート.
-			cbc19ff1ab0a492b53e6180da991570b5 = new AIStateGroup( this, "root" );
+			monsterRootGroup = new AIStateGroup( this, "root" );
 
 			// 攻撃や回避など.
 			var logic = new AIStateGroup( this, "logic" );
 			var change = new AIStateGroup( this, "change" );
-			cbc19ff1ab0a492b53e6180da991570b5.AddInitState( logic );
+			monsterRootGroup.AddInitState( logic );
 			{
 				// Clears the "attacked" flag when leaving logic, so the hit that triggered the
 				// change does not trigger it again on return.
@@ -101,8 +101,8 @@ public partial class MonsterLogic : AbstractLogic
 			var otherData = GameDB.Instance.GetOtherData();
 			// Kept in a field so the attack wait timer can be reset later using cached.AS and
 			// monsterInitAttackTime.
-			c8c64ff7a8651a55aa8abc91d71dec245 = new AIStateCommandResetAttackTime( this, cached.AS, (float)otherData.monsterInitAttackTime );
-			attackWait.AddCommand( c8c64ff7a8651a55aa8abc91d71dec245 );
+			resetInitAttackTimeCommand = new AIStateCommandResetAttackTime( this, cached.AS, (float)otherData.monsterInitAttackTime );
+			attackWait.AddCommand( resetInitAttackTimeCommand );
 
 			var idle = new AIStateIdle( this, "idle", System.Convert.ToInt32( "0" ) != 0, ActionIndex.STAND_IDLE, System.Convert.ToInt32( "1" ) != 0 );
 
@@ -134,14 +134,14 @@ public partial class MonsterLogic : AbstractLogic
 				idle.AddTransition( timer2 );
 			}
 			{
-				c0019fc54ae97123e0bfc9c6b4cd00f2e = new AIStateTransitionDistance( false, otherData.noActionDistanceToAttackTargetWithNormal, cached.AS );
-				c0019fc54ae97123e0bfc9c6b4cd00f2e.SetTransit( attackState, System.Convert.ToInt32( "1" ) != 0, System.Convert.ToInt32( "0" ) );
-				skillSelect.AddTransition( c0019fc54ae97123e0bfc9c6b4cd00f2e );
+				nearerDistanceTransition = new AIStateTransitionDistance( false, otherData.noActionDistanceToAttackTargetWithNormal, cached.AS );
+				nearerDistanceTransition.SetTransit( attackState, System.Convert.ToInt32( "1" ) != 0, System.Convert.ToInt32( "0" ) );
+				skillSelect.AddTransition( nearerDistanceTransition );
 			}
 			{
-				cf50a8fa6d1b2a3ba5af354823b710188 = new AIStateTransitionDistance( true, cached.ATTACK, cached.AS );
-				cf50a8fa6d1b2a3ba5af354823b710188.SetTransit( attack, System.Convert.ToInt32( "1" ) != 0, System.Convert.ToInt32( "0" ) );
-				skillSelect.AddTransition( cf50a8fa6d1b2a3ba5af354823b710188 );
+				fartherDistanceTransition = new AIStateTransitionDistance( true, cached.ATTACK, cached.AS );
+				fartherDistanceTransition.SetTransit( attack, System.Convert.ToInt32( "1" ) != 0, System.Convert.ToInt32( "0" ) );
+				skillSelect.AddTransition( fartherDistanceTransition );
 			}
 			{
 				// A zero-time timer returns from attack to skillSelect right away, after the
@@ -153,9 +153,9 @@ public partial class MonsterLogic : AbstractLogic
 
 			// 攻撃.
 			{
-				ce13479106898a7ca9841dbfdffb59f3d = new AIStateTransitionTime( cached.AS );
-				ce13479106898a7ca9841dbfdffb59f3d.SetTransit( idle, System.Convert.ToInt32( "1" ) != 0, System.Convert.ToInt32( "0" ) );
-				attackState.AddTransition( ce13479106898a7ca9841dbfdffb59f3d );
+				afterAttackDelayTransition = new AIStateTransitionTime( cached.AS );
+				afterAttackDelayTransition.SetTransit( idle, System.Convert.ToInt32( "1" ) != 0, System.Convert.ToInt32( "0" ) );
+				attackState.AddTransition( afterAttackDelayTransition );
 			}
 
 			// スキルで攻撃後に全スキルを使用する場合の初めのスキル.
@@ -243,7 +243,7 @@ public partial class MonsterLogic : AbstractLogic
 				// Steps run in order: pick the hole, adjust the attack time, reset the first
 				// skill's timer, then mix the transitions of move. The "skill action" and
 				// "attacked" variables and AI flag 1 are cleared after that.
-				appear.AddCommand( new AIStateCommandAppearHole( this, ccd28c3bd28252df09a29186278830294, spawnOrderList ) );
+				appear.AddCommand( new AIStateCommandAppearHole( this, spawnHoles, spawnOrderList ) );
 				appear.AddCommand( new AIStateCommandAttackTimeAdjust( this, cached.AS ) );
 				// With no qualifying skill, first stays NONE and no skill timer is reset on
 				// appearing.
@@ -264,7 +264,7 @@ public partial class MonsterLogic : AbstractLogic
 				common.AddTransition( timer );
 			}
 
-			InitLogic( cbc19ff1ab0a492b53e6180da991570b5 );
+			InitLogic( monsterRootGroup );
 		}
 	}
 }

@@ -55,7 +55,7 @@ public partial class MonsterLogic : AbstractLogic
 	//////////////////////////////////////////////////////////////////// Mono functions
 	void Start()
 	{
-		c2bc35740906686554cacc67e0ad6502b = GetTransform().position;
+		initialPosition = GetTransform().position;
 		bool needLoading = Definitions.CheckNeedLoading(gameObject, GetTransform().position);
 		
 		SceneResources sr = MainManager.Instance.sceneResources;
@@ -109,11 +109,11 @@ public partial class MonsterLogic : AbstractLogic
 			Transform t = createdObject.transform;
 			// It is parented so the effect follows the monster.
 			t.parent = GetTransform();
-			c38cec8a85302499a6ad125c6519a589b = createdObject;
+			danceStateEffect = createdObject;
 			// With suddenAttack the effect is created but stays hidden.
 			if (suddenAttack)
 			{
-				c38cec8a85302499a6ad125c6519a589b.SetActive(false);
+				danceStateEffect.SetActive(false);
 			}
 		}
 	}
@@ -267,7 +267,7 @@ public partial class MonsterLogic : AbstractLogic
 			}
 		}
 		
-		AddEffectToLogic(ca3a94e6774e67544f6376fd02bf09e35, ref fullSkillData);
+		AddEffectToLogic(damageDisplayFrames, ref fullSkillData);
 	
 		bool sent = false;
 		
@@ -284,7 +284,7 @@ public partial class MonsterLogic : AbstractLogic
 		// fails. Otherwise it is left to the server reply.
 		if (sent == false)
 		{
-			ReceiveDamage(damageApplied, damage, ca3a94e6774e67544f6376fd02bf09e35, 0, 0);
+			ReceiveDamage(damageApplied, damage, damageDisplayFrames, 0, 0);
 		}
 		
 		bool continueToProcess = true;
@@ -374,14 +374,14 @@ public partial class MonsterLogic : AbstractLogic
 		}
 		else
 		{
-			RestoreAccessories(ca3a94e6774e67544f6376fd02bf09e35);
+			RestoreAccessories(damageDisplayFrames);
 		}
 		
-		// One monster pushed into a wall with caf9fd6b2f661376d49058cc532c47ebe null kills the
+		// One monster pushed into a wall with holdingWall null kills the
 		// whole _monsterSet. Otherwise only this monster dies.
 		if (IsPushedInWall(CONSTANTS.MAX_WALL_RESISTANCE_INC))
 		{
-			if (caf9fd6b2f661376d49058cc532c47ebe == null)
+			if (holdingWall == null)
 			{
 				if (_monsterSet != null)
 				{
@@ -428,14 +428,14 @@ public partial class MonsterLogic : AbstractLogic
 		{
 			// Neighbours are alerted only when the target changes, so repeated hits from the same
 			// target do not re-broadcast.
-			if (cfc553762861cb2f7a87c715f2a398765 != originalAttackTarget)
+			if (lastSharedAttackTarget != originalAttackTarget)
 			{
 				if (Logger.ENABLE_LOG)
 				{
 					AbstractSingleton<Logger>.Instance.LOG_ERROR("assign target to monster : " + name);
 				}
 				
-				cfc553762861cb2f7a87c715f2a398765 = originalAttackTarget;
+				lastSharedAttackTarget = originalAttackTarget;
 				
 				Vector3 vBasePosition = GetTransform().position;
 				

@@ -413,7 +413,7 @@ public partial class MovableObject : MonoBehaviour {
 		return MoveTo(pos, true, rotate, speed);
 	}
 
-	public static void ceb06fce3eded7b6ceba5ae1635353db6(GameObject obj, out Vector3 min, out Vector3 max, bool includeChildren)
+	public static void GetColliderMinMax(GameObject obj, out Vector3 min, out Vector3 max, bool includeChildren)
 	{
 		GetColliderColliderOrgPosAndColliderDestPos(obj, out min, out max, includeChildren);
 	}

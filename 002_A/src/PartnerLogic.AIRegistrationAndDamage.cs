@@ -7,29 +7,29 @@ using UnityEngine;
 public partial class PartnerLogic : CharacterLogic
 {
 	public List<AbstractLogic> autoSkillTargetList;
-	protected int c0b6002141aba9f512680800367558de9;
-	protected int c38308dc6dea83a87a07d4afdd499dcda;
-	protected List<string> c4040b7d53d772b47bb9664134c36a252;
-	protected float c56cd1a3ddaca5eba17c101600caf64eb;
-	protected int c5dbda069e405d81bcb9f622291d25ac6;
-	protected int c75ee04efe1d66c823ff4450895c0ee44;
-	protected AIStateGroup c9976d1eea2aa5d7532c3cdc38ea9878b;
-	protected Dictionary<GameObject, NetworkObject> ca20cc873acc2a4f825d1c199a0f155d9;
-	protected ActionIndex ca28e593de1a49e47e665975837865132;
-	protected PlayerLogic ca35143b203185cdc4c41ed780b5a4e0d;
-	protected Parameter.ParameterForAttack cc703777d2b33d8aeea5822d08076d2cf;
-	protected int cd2c64f81e822fee7ed73ea9ae76e4b86;
+	protected int detectGoodCount;
+	protected int keyChargeLevel;
+	protected List<string> failedChatTexts;
+	protected float buffRewardRatio;
+	protected int failedChatIndex;
+	protected int bombChargeLevel;
+	protected AIStateGroup partnerRootGroup;
+	protected Dictionary<GameObject, NetworkObject> selectionTargets;
+	protected ActionIndex pendingSelectionAction;
+	protected PlayerLogic ownerPlayerLogic;
+	protected Parameter.ParameterForAttack defaultAttackParameter;
+	protected int normalAttackRepeatCount;
 	protected bool cd37e75db7726ec7f0e1c90fc6422dc37;
-	protected int cdf36868d86e83e3190953d974fd77b19;
-	protected float cfafcc3288efedb2e6ce7b2f958dea376;
-	protected int cfeb1a239353c37e95eaf13692d1d9ee6;
+	protected int ownerCopyParameter;
+	protected float skillRewardRatio;
+	protected int partnerSkillEffectFlags;
 	public int combatLogicType;
 	public bool exCombatState;
 	public string gorillageName;
 	public int partnerIndex;
 
 	// The owner and the partner's own objects under the names the pieces give them.
-	protected PlayerLogic mPlayerLogic { get { return ca35143b203185cdc4c41ed780b5a4e0d; } set { ca35143b203185cdc4c41ed780b5a4e0d = value; } }
+	protected PlayerLogic mPlayerLogic { get { return ownerPlayerLogic; } set { ownerPlayerLogic = value; } }
 	protected Parameter refParameterObject { get { return parameter; } }
 	protected Player gameDB { get { return GetPlayerData(); } }
 	public int gameDB_ID { get { return GetPlayerData() != null ? GetPlayerData().byClass : 0; } }
@@ -37,7 +37,7 @@ public partial class PartnerLogic : CharacterLogic
 	/// <summary>
 	/// The AI of each skill, by the skill's action: SetBackupAI switches to it.
 	/// </summary>
-	protected Dictionary<ActionIndex, BackupAIData> cf1e5e41ff31d3d90a1e459e3039c6e3f = new Dictionary<ActionIndex, BackupAIData>();
+	protected Dictionary<ActionIndex, BackupAIData> backupAIDataMap = new Dictionary<ActionIndex, BackupAIData>();
 
 	/// <summary>
 	/// A skill's AI and the skill effects whose targets the player picks before it runs.
@@ -166,7 +166,7 @@ public partial class PartnerLogic : CharacterLogic
 
 	public PlayerLogic GetOwner()
 	{
-		return ca35143b203185cdc4c41ed780b5a4e0d;
+		return ownerPlayerLogic;
 	}
 
 	/// <summary>
@@ -174,7 +174,7 @@ public partial class PartnerLogic : CharacterLogic
 	/// </summary>
 	public int GetSkillEffectFlags()
 	{
-		return cfeb1a239353c37e95eaf13692d1d9ee6;
+		return partnerSkillEffectFlags;
 	}
 
 	/// <summary>
@@ -182,7 +182,7 @@ public partial class PartnerLogic : CharacterLogic
 	/// </summary>
 	public float GetBuffRewardRatio()
 	{
-		return c56cd1a3ddaca5eba17c101600caf64eb;
+		return buffRewardRatio;
 	}
 
 	/// <summary>
@@ -190,7 +190,7 @@ public partial class PartnerLogic : CharacterLogic
 	/// </summary>
 	public float GetSkillRewardRatio()
 	{
-		return cfafcc3288efedb2e6ce7b2f958dea376;
+		return skillRewardRatio;
 	}
 
 	/// <summary>
@@ -240,17 +240,17 @@ public partial class PartnerLogic : CharacterLogic
 
 	public PlayerLogic GetPartnerStageLogic()
 	{
-		return ca35143b203185cdc4c41ed780b5a4e0d;
+		return ownerPlayerLogic;
 	}
 
 	public AbstractLogic GetParentLogic()
 	{
-		return ca35143b203185cdc4c41ed780b5a4e0d;
+		return ownerPlayerLogic;
 	}
 
 	public GameObject GetMasterObject()
 	{
-		return ca35143b203185cdc4c41ed780b5a4e0d != null ? ca35143b203185cdc4c41ed780b5a4e0d.gameObject : null;
+		return ownerPlayerLogic != null ? ownerPlayerLogic.gameObject : null;
 	}
 
 	/// <summary>
@@ -285,7 +285,7 @@ public partial class PartnerLogic : CharacterLogic
 	/// </summary>
 	private void CreateAIWithParameterInfo(ref GameDB.Skills skillData, ActionIndex actionIndex, int parameterFlags)
 	{
-		cfeb1a239353c37e95eaf13692d1d9ee6 |= parameterFlags;
+		partnerSkillEffectFlags |= parameterFlags;
 		CreateAIGenericSkill(ref skillData, actionIndex, 0);
 	}
 
@@ -322,9 +322,9 @@ public partial class PartnerLogic : CharacterLogic
 	/// </summary>
 	private void RegisterOwnerEffect(ref GameDB.Skills skillData)
 	{
-		if (ca35143b203185cdc4c41ed780b5a4e0d != null)
+		if (ownerPlayerLogic != null)
 		{
-			ca35143b203185cdc4c41ed780b5a4e0d.GetComponent<Parameter>().SetSkillData(ref skillData, GameDB.Skills.FlagTarget.TO_OWNER);
+			ownerPlayerLogic.GetComponent<Parameter>().SetSkillData(ref skillData, GameDB.Skills.FlagTarget.TO_OWNER);
 		}
 	}
 
@@ -620,8 +620,8 @@ public partial class PartnerLogic : CharacterLogic
 	/// <summary>
 	/// The unit a partner's attack is credited to: its owner (itself while it has none).
 	/// </summary>
-	public AbstractLogic c37e2b8cb13087b2b864ad951114cd865()
+	public AbstractLogic GetOwnerOrSelf()
 	{
-		return ca35143b203185cdc4c41ed780b5a4e0d != null ? (AbstractLogic)ca35143b203185cdc4c41ed780b5a4e0d : this;
+		return ownerPlayerLogic != null ? (AbstractLogic)ownerPlayerLogic : this;
 	}
 }

@@ -36,7 +36,7 @@ public partial class PartnerLogic : CharacterLogic
 		attackUnableGroup.AddChildState(chasePlayer);
 		
 		AIStateGroup attackReadyGroup = new AIStateGroup(this, "AttackReadyGroup");
-		attackReadyGroup.AddCommand(new AIStateCommandSetAttackTarget(this, ca35143b203185cdc4c41ed780b5a4e0d.GetComponent<NetworkObject>(), (skillEffectFlagForSelection & FLAG_ATTACK_NO_TARGET) != 0, AIStateCommandSetAttackTarget.TargetType.AR_OF_SELF, null));
+		attackReadyGroup.AddCommand(new AIStateCommandSetAttackTarget(this, ownerPlayerLogic.GetComponent<NetworkObject>(), (skillEffectFlagForSelection & FLAG_ATTACK_NO_TARGET) != 0, AIStateCommandSetAttackTarget.TargetType.AR_OF_SELF, null));
 		attackReadyGroup.AddCommand(new AIStateCommandSetSkill(this, actionIndex));
 		// The enemy check is switched off once the target is set, so being attacked mid-skill does
 		// not jump to the return group.
@@ -94,7 +94,7 @@ public partial class PartnerLogic : CharacterLogic
 		
 		// Storing under actionIndex replaces any tree built earlier for the same skill, so calling
 		// this twice for one skill ID keeps only the last tree.
-		cf1e5e41ff31d3d90a1e459e3039c6e3f[actionIndex] = new BackupAIData(mainGroup, skillEffectFlagForSelection);
+		backupAIDataMap[actionIndex] = new BackupAIData(mainGroup, skillEffectFlagForSelection);
 		
 		// HoverGUIを作成しておき、出現のタイミングは他に任せる
 		stageObject.PreCreateSelectionGUI();
@@ -127,7 +127,7 @@ public partial class PartnerLogic : CharacterLogic
 		mainGroup.AddChildState(attackUnableGroup);
 		
 		AIStateTransitionCheckAttackEnemy transition_checkEnemyAttack_onReady = new AIStateTransitionCheckFearEnemy(
-			ca35143b203185cdc4c41ed780b5a4e0d, ConstantUtility.AIStateNameAttack, "ファイヤーボール", actionIndex, (FLAG_ATTACK_ONLY_ATTACKED & FLAG_ATTACK_ONLY_ATTACKED) != 0,
+			ownerPlayerLogic, ConstantUtility.AIStateNameAttack, "ファイヤーボール", actionIndex, (FLAG_ATTACK_ONLY_ATTACKED & FLAG_ATTACK_ONLY_ATTACKED) != 0,
 			(UpdateInterval)ConstantUtility.CycleTypicalSkillActionLogicIntervalDuration);
 		transition_checkEnemyAttack_onReady.SetupLink(attackedReturnGroup, (FLAG_ATTACK_HAS_CONDITION_AFTER_ATTACK & FLAG_ATTACK_HAS_CONDITION_AFTER_ATTACK) != 0,
 			(FLAG_ATTACK_NO_TRANSITION_END & FLAG_ATTACK_NO_TRANSITION_END) != 0);
@@ -139,8 +139,8 @@ public partial class PartnerLogic : CharacterLogic
 		AIStateGroup attackReadyGroup = new AIStateGroup(this, "AttackReadyGroup");
 		// Two target commands are added in order; the second names "PlayerLogic", so if both
 		// apply, the specified player is set last.
-		attackReadyGroup.AddCommand(new AIStateCommandSetAttackTarget(this, ca35143b203185cdc4c41ed780b5a4e0d.GetComponent<NetworkObject>(), (FLAG_ATTACK_NO_TARGET & FLAG_ATTACK_NO_TARGET) != 0, AIStateCommandSetAttackTarget.TargetType.NO_TARGET, null));
-		attackReadyGroup.AddCommand(new AIStateCommandSetAttackTarget(this, ca35143b203185cdc4c41ed780b5a4e0d.GetComponent<NetworkObject>(), (FLAG_ATTACK_NO_TARGET & FLAG_ATTACK_NO_TARGET) != 0, AIStateCommandSetAttackTarget.TargetType.SPECIFIED_PLAYER, "PlayerLogic"));
+		attackReadyGroup.AddCommand(new AIStateCommandSetAttackTarget(this, ownerPlayerLogic.GetComponent<NetworkObject>(), (FLAG_ATTACK_NO_TARGET & FLAG_ATTACK_NO_TARGET) != 0, AIStateCommandSetAttackTarget.TargetType.NO_TARGET, null));
+		attackReadyGroup.AddCommand(new AIStateCommandSetAttackTarget(this, ownerPlayerLogic.GetComponent<NetworkObject>(), (FLAG_ATTACK_NO_TARGET & FLAG_ATTACK_NO_TARGET) != 0, AIStateCommandSetAttackTarget.TargetType.SPECIFIED_PLAYER, "PlayerLogic"));
 		attackReadyGroup.AddCommand(new AIStateCommandSetSkill(this, actionIndex));
 		attackReadyGroup.AddCommand(new AIStateCommandDeactivateCondition(this, transition_checkEnemyAttack_onReady));
 		
@@ -163,13 +163,13 @@ public partial class PartnerLogic : CharacterLogic
 		returnAIState.AddInitialCommand(new AIStateCommandRestoreAI(this));
 		
 		AIStateTransitionDistance transition_lessThanSkillDistance = new AIStateTransitionDistance(skillData.AR, (FLAG_TRANSITION_DISTANCE_REVERSE & FLAG_TRANSITION_DISTANCE_REVERSE) != 0,
-			(FLAG_TRANSITION_DISTANCE_CYCLE & FLAG_TRANSITION_DISTANCE_CYCLE) != 0, ca35143b203185cdc4c41ed780b5a4e0d);
+			(FLAG_TRANSITION_DISTANCE_CYCLE & FLAG_TRANSITION_DISTANCE_CYCLE) != 0, ownerPlayerLogic);
 		transition_lessThanSkillDistance.SetupLink(attackReadyGroup, (FLAG_LINK_CHECK_CONDITION_NOW & FLAG_LINK_CHECK_CONDITION_NOW) != 0,
 			(FLAG_LINK_NO_DEACTIVATE & FLAG_LINK_NO_DEACTIVATE) != 0);
 		chasePlayer.AddTransition(transition_lessThanSkillDistance);
 		
 		AIStateTransitionDistance transition_overThanSkillDistance = new AIStateTransitionDistance(skillData.AR, (FLAG_TRANSITION_DISTANCE_REVERSE2 & FLAG_TRANSITION_DISTANCE_REVERSE2) != 0,
-			(FLAG_TRANSITION_DISTANCE_CYCLE2 & FLAG_TRANSITION_DISTANCE_CYCLE2) != 0, ca35143b203185cdc4c41ed780b5a4e0d);
+			(FLAG_TRANSITION_DISTANCE_CYCLE2 & FLAG_TRANSITION_DISTANCE_CYCLE2) != 0, ownerPlayerLogic);
 		transition_overThanSkillDistance.SetupLink(chasePlayer, (FLAG_LINK_CHECK_CONDITION_NOW2 & FLAG_LINK_CHECK_CONDITION_NOW2) != 0,
 			(FLAG_LINK_NO_DEACTIVATE2 & FLAG_LINK_NO_DEACTIVATE2) != 0);
 		chasePlayer.AddTransition(transition_overThanSkillDistance);
@@ -206,7 +206,7 @@ public partial class PartnerLogic : CharacterLogic
 		
 		// The same slot is shared with CreateAttackAIWithSelection, so whichever builder runs last
 		// for a skill ID owns its tree.
-		cf1e5e41ff31d3d90a1e459e3039c6e3f[actionIndex] = new BackupAIData(mainGroup, FLAG_ATTACK_REALLY_NO_COST);
+		backupAIDataMap[actionIndex] = new BackupAIData(mainGroup, FLAG_ATTACK_REALLY_NO_COST);
 		
 		CreateAIWithParameterInfo(ref skillData, actionIndex, FLAG_ATTACK_PARAMETER & FLAG_ATTACK_PARAMETER);
 	}
@@ -219,15 +219,15 @@ public partial class PartnerLogic : CharacterLogic
 		
 		// The reserved-parameter flag is tested first, so when both flags are set the owner copy
 		// never runs.
-		if ((cfeb1a239353c37e95eaf13692d1d9ee6 & FLAG_USE_RESERVED_PARAMETER) != 0)
+		if ((partnerSkillEffectFlags & FLAG_USE_RESERVED_PARAMETER) != 0)
 		{
-			cc703777d2b33d8aeea5822d08076d2cf.ApplyTo(refParameterObject);
+			defaultAttackParameter.ApplyTo(refParameterObject);
 		}
-		else if ((cfeb1a239353c37e95eaf13692d1d9ee6 & FLAG_COPY_OWNER_PARAMETER) != 0)
+		else if ((partnerSkillEffectFlags & FLAG_COPY_OWNER_PARAMETER) != 0)
 		{
 			// オーナーの同パラメータをコピーする
-			int copyParameter = cdf36868d86e83e3190953d974fd77b19;
-			cc703777d2b33d8aeea5822d08076d2cf.ApplyTo(refParameterObject);
+			int copyParameter = ownerCopyParameter;
+			defaultAttackParameter.ApplyTo(refParameterObject);
 			// The copied owner value is applied after the reserved parameters so that it overrides
 			// the matching field that ApplyToParameter just wrote; swapping these two calls would
 			// let the reserved value win.

@@ -173,12 +173,12 @@ public partial class PartnerLogic : CharacterLogic
 			return 0;
 		}
 		
-		return cd2c64f81e822fee7ed73ea9ae76e4b86;
+		return normalAttackRepeatCount;
 	}
 	
 	public override void RestoreAI()
 	{
-		SetAI(c9976d1eea2aa5d7532c3cdc38ea9878b);
+		SetAI(partnerRootGroup);
 	}
 
 	// action이 호출될때 매번 호출된다.
@@ -190,9 +190,9 @@ public partial class PartnerLogic : CharacterLogic
 			{
 				if(ActionObject.IsSkill(attackAction))
 				{
-					if(ca35143b203185cdc4c41ed780b5a4e0d != null)
+					if(ownerPlayerLogic != null)
 					{
-						if(ca35143b203185cdc4c41ed780b5a4e0d.GetComponent<NetworkObject>().IsMyCharacter())
+						if(ownerPlayerLogic.GetComponent<NetworkObject>().IsMyCharacter())
 						{
 							inGameUIControl.SkillManager.StartPartnerSkillCoolDown(this);
 						}
@@ -209,17 +209,17 @@ public partial class PartnerLogic : CharacterLogic
 
 		// Clears any pending selection first so a stale action cannot be applied if the lookup
 		// below fails.
-		ca28e593de1a49e47e665975837865132 = ActionIndex.None;
+		pendingSelectionAction = ActionIndex.None;
 
 		CancelInvoke("CheckSelection");
 		BackupAIData backupAIData;
-		if(cf1e5e41ff31d3d90a1e459e3039c6e3f.TryGetValue(actionIndex, out backupAIData))
+		if(backupAIDataMap.TryGetValue(actionIndex, out backupAIData))
 		{
 			// Effects that need the player to pick a target show selection markers and defer the
 			// AI switch; a forced call applies it at once.
 			if (checkForceSelection == false && backupAIData.skillEffectFlagForSelection != 0)
 			{
-				ca28e593de1a49e47e665975837865132 = actionIndex;
+				pendingSelectionAction = actionIndex;
 				ShowSelection(backupAIData.skillEffectFlagForSelection);
 			}
 			else
@@ -236,7 +236,7 @@ public partial class PartnerLogic : CharacterLogic
 
 	private void ShowSelection(int skillEffectFlagForSelection)
 	{
-		if(ca20cc873acc2a4f825d1c199a0f155d9 == null) ca20cc873acc2a4f825d1c199a0f155d9 = new Dictionary<GameObject, NetworkObject>();
+		if(selectionTargets == null) selectionTargets = new Dictionary<GameObject, NetworkObject>();
 
 		Logger.Instance.DE_LOG("ShowSelection:" + skillEffectFlagForSelection);
 
@@ -244,9 +244,9 @@ public partial class PartnerLogic : CharacterLogic
 		bool checkRange = MainManager.Instance.gameMode == GameMode.SinglePlay;
 
 		stageObject.HideAllSelectionGUIs();
-		ca20cc873acc2a4f825d1c199a0f155d9.Clear();
+		selectionTargets.Clear();
 
-		List<NetworkObject> networkObjs = Network.Instance.GetNearObjects(ca35143b203185cdc4c41ed780b5a4e0d.transform.position, GAMEDB_RANGE_INFINITY, ComponentType.None, checkRange);
+		List<NetworkObject> networkObjs = Network.Instance.GetNearObjects(ownerPlayerLogic.transform.position, GAMEDB_RANGE_INFINITY, ComponentType.None, checkRange);
 
 		if(networkObjs != null)
 		{
@@ -262,7 +262,7 @@ public partial class PartnerLogic : CharacterLogic
 				}
 
 				GameObject selectionGUI = stageObject.ShowSelectionGUI(ref selectionGUIIndex, networkObj);	// 상대방 오브젝트 위
-				ca20cc873acc2a4f825d1c199a0f155d9[selectionGUI.gameObject] = networkObj;
+				selectionTargets[selectionGUI.gameObject] = networkObj;
 			}
 		}
 
@@ -274,9 +274,9 @@ public partial class PartnerLogic : CharacterLogic
 	// 설정한 패턴이 관련된 타겟을 선택했는지 체크한다.
 	private void CheckSelection()
 	{
-		if(ca20cc873acc2a4f825d1c199a0f155d9 != null)
+		if(selectionTargets != null)
 		{
-			if(ca20cc873acc2a4f825d1c199a0f155d9.Count > 0)
+			if(selectionTargets.Count > 0)
 			{
 				if(Input.GetMouseButtonDown(0))
 				{
@@ -291,14 +291,14 @@ public partial class PartnerLogic : CharacterLogic
 					{
 						NetworkObject networkObject;
 
-						if(ca20cc873acc2a4f825d1c199a0f155d9.TryGetValue(raycastHit.collider.gameObject, out networkObject))
+						if(selectionTargets.TryGetValue(raycastHit.collider.gameObject, out networkObject))
 						{
-							if(ca28e593de1a49e47e665975837865132 != ActionIndex.None)
+							if(pendingSelectionAction != ActionIndex.None)
 							{
 								AbstractSingleton<Sound>.Instance.PlayTouchSound();
 								// Passing true forces the AI switch instead of reopening the
 								// selection.
-								SetBackupAI(ca28e593de1a49e47e665975837865132, true);
+								SetBackupAI(pendingSelectionAction, true);
 							}
 						}
 						else
@@ -314,11 +314,11 @@ public partial class PartnerLogic : CharacterLogic
 
 	private void HideSelection()
 	{
-		ca28e593de1a49e47e665975837865132 = ActionIndex.None;
+		pendingSelectionAction = ActionIndex.None;
 		stageObject.HideAllSelectionGUIs();
-		if(ca20cc873acc2a4f825d1c199a0f155d9 != null)
+		if(selectionTargets != null)
 		{
-			ca20cc873acc2a4f825d1c199a0f155d9.Clear();
+			selectionTargets.Clear();
 		}
 	}
 
@@ -332,13 +332,13 @@ public partial class PartnerLogic : CharacterLogic
 
 	private void ShowFailedChat()
 	{
-		if(c4040b7d53d772b47bb9664134c36a252 != null)
+		if(failedChatTexts != null)
 		{
 			// Each call shows the next message in order and advances the index; once the list runs
 			// out, nothing more is shown.
-			if(c4040b7d53d772b47bb9664134c36a252.Count > c5dbda069e405d81bcb9f622291d25ac6)
+			if(failedChatTexts.Count > failedChatIndex)
 			{
-				string desc = c4040b7d53d772b47bb9664134c36a252[c5dbda069e405d81bcb9f622291d25ac6++];
+				string desc = failedChatTexts[failedChatIndex++];
 				
 				if (!string.IsNullOrEmpty(desc))
 				{

@@ -16,7 +16,7 @@ public partial class PartnerLogic : CharacterLogic
         AIStateGroup stateCheckRevival = new AIStateGroup(this, "CheckRevival");
         {
             //(TransitionCheck)부활대상이 있는지 체크
-            AIStateTransitionCheckRevival transitionPlayer = new AIStateTransitionCheckRevival(ca35143b203185cdc4c41ed780b5a4e0d, 10.0f);
+            AIStateTransitionCheckRevival transitionPlayer = new AIStateTransitionCheckRevival(ownerPlayerLogic, 10.0f);
             transitionPlayer.Init(stateCheckRevival, false, 0);
             _CurrentAIGroup.AddTransition(transitionPlayer);
         }
@@ -31,7 +31,7 @@ public partial class PartnerLogic : CharacterLogic
         
         // The target is set on entering CheckRevival, before the chase state reads the
         // ReviveTarget variable.
-        stateCheckRevival.AddEnterCommand(new AIStateCommandSetReviveTarget(this, ca35143b203185cdc4c41ed780b5a4e0d, "ReviveTarget"));
+        stateCheckRevival.AddEnterCommand(new AIStateCommandSetReviveTarget(this, ownerPlayerLogic, "ReviveTarget"));
 
         //타겟 좌표로 이동
         AIStateChaseTarget stateChase = new AIStateChaseTarget(this, "StartChaseTarget", "ReviveTarget", 1.0f, false, AIStateChaseTarget.ChaseType.NearRange);
@@ -90,9 +90,9 @@ public partial class PartnerLogic : CharacterLogic
         
         // A new list is assigned on every call, so building this AI again replaces the two lines
         // rather than adding to them.
-        c4040b7d53d772b47bb9664134c36a252 = new List<string>();
-        c4040b7d53d772b47bb9664134c36a252.Add(GameDB.Instance.GetText(1015039));
-        c4040b7d53d772b47bb9664134c36a252.Add(GameDB.Instance.GetText(1015040));
+        failedChatTexts = new List<string>();
+        failedChatTexts.Add(GameDB.Instance.GetText(1015039));
+        failedChatTexts.Add(GameDB.Instance.GetText(1015040));
     }
     void CreateAI_RetreatToOwner(ref GameDB.Skills _skill)
     {
@@ -119,7 +119,7 @@ public partial class PartnerLogic : CharacterLogic
 
             // Detects an enemy to attack; while active it sends Rest to Destroy, which restores
             // the AI and cancels the cooldown.
-            AIStateTransitionCheckAttackEnemy transitionCheckEnemyAttack = new AIStateTransitionCheckAttackEnemy(ca35143b203185cdc4c41ed780b5a4e0d, 0.5f, 0.5f, actionIndex, true, 60.0f);
+            AIStateTransitionCheckAttackEnemy transitionCheckEnemyAttack = new AIStateTransitionCheckAttackEnemy(ownerPlayerLogic, 0.5f, 0.5f, actionIndex, true, 60.0f);
             transitionCheckEnemyAttack.Init(stateDestroy, false, 0);
             statePartnerChase.AddTransition(transitionCheckEnemyAttack);
 
@@ -130,7 +130,7 @@ public partial class PartnerLogic : CharacterLogic
             AIStateGroup stateAttackPartner = new AIStateGroup(this, "Attack");
             {
                 //(Action)파트너 타게팅 설정
-                stateAttackPartner.AddEnterCommand(new AIStateCommandSetAttackTarget(this, ca35143b203185cdc4c41ed780b5a4e0d.GetComponent<NetworkObject>(), true, AIStateCommandSetAttackTarget.TargetType.Owner, null));
+                stateAttackPartner.AddEnterCommand(new AIStateCommandSetAttackTarget(this, ownerPlayerLogic.GetComponent<NetworkObject>(), true, AIStateCommandSetAttackTarget.TargetType.Owner, null));
 
                 //(Action) 지정 스킬로 변경!
                 stateAttackPartner.AddEnterCommand(new AIStateCommandSetSkill(this, actionIndex));
@@ -167,11 +167,11 @@ public partial class PartnerLogic : CharacterLogic
             }
 
             //순간이동 거리 체크
-            AIStateTransitionDistance transitionChaseTargetDistance = new AIStateTransitionDistance(_skill.AR, false, 60.0f, ca35143b203185cdc4c41ed780b5a4e0d);
+            AIStateTransitionDistance transitionChaseTargetDistance = new AIStateTransitionDistance(_skill.AR, false, 60.0f, ownerPlayerLogic);
             transitionChaseTargetDistance.Init(stateAttackPartner, false, 0);
             chase.AddTransition(transitionChaseTargetDistance);
 
-            AIStateTransitionDistance transitionChaseTargetDistance1 = new AIStateTransitionDistance(_skill.AR, true, 60.0f, ca35143b203185cdc4c41ed780b5a4e0d);
+            AIStateTransitionDistance transitionChaseTargetDistance1 = new AIStateTransitionDistance(_skill.AR, true, 60.0f, ownerPlayerLogic);
             transitionChaseTargetDistance1.Init(chase, false, 0);
             chase.AddTransition(transitionChaseTargetDistance1);
 
@@ -194,7 +194,7 @@ public partial class PartnerLogic : CharacterLogic
 
         // The root group is stored under this skill's action index, and the generic skill setup
         // below uses the same index.
-        cf1e5e41ff31d3d90a1e459e3039c6e3f[actionIndex] = new BackupAIData(stateTraceStart, 0);
+        backupAIDataMap[actionIndex] = new BackupAIData(stateTraceStart, 0);
 
         CreateAIGenericSkill(ref _skill, actionIndex, 0);
     }

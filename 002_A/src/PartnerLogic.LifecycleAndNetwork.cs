@@ -57,7 +57,7 @@ public partial class PartnerLogic : CharacterLogic
 		// leave the partner list to the network.
 		if ( !MainManager.Instance.clientOnly && !Network.Instance.isHost )
 			return;
-		ca35143b203185cdc4c41ed780b5a4e0d.AddPartner( this );
+		ownerPlayerLogic.AddPartner( this );
 	}
 
 	/// <summary>
@@ -70,16 +70,16 @@ public partial class PartnerLogic : CharacterLogic
 		if ( !MainManager.Instance.clientOnly && !Network.Instance.isHost )
 			return;
 		PlayerLogic own = (PlayerLogic)this.stageObject.GetMyPlayer();
-		ca35143b203185cdc4c41ed780b5a4e0d = own;
+		ownerPlayerLogic = own;
 
 		// Charge levels start at their defaults and are overwritten below by the S_Level of the
 		// last skill that grants keys or bombs.
-		c38308dc6dea83a87a07d4afdd499dcda = SkillDataManager.INGAME_SKILL_EFFECT_KEY_CHARGE_LEVEL_DEFAULT;
-		c75ee04efe1d66c823ff4450895c0ee44 = SkillDataManager.INGAME_SKILL_EFFECT_BOMB_CHARGE_LEVEL_DEFAULT;
-		cfeb1a239353c37e95eaf13692d1d9ee6 = 0;
+		keyChargeLevel = SkillDataManager.INGAME_SKILL_EFFECT_KEY_CHARGE_LEVEL_DEFAULT;
+		bombChargeLevel = SkillDataManager.INGAME_SKILL_EFFECT_BOMB_CHARGE_LEVEL_DEFAULT;
+		partnerSkillEffectFlags = 0;
 		int		effectHealCriteriaPercent = SkillDataManager.INGAME_SKILL_EFFECT_HEAL_CRITERIA_PERCENT_DEFAULT;
 		float	effectHealHPRatio = SkillDataManager.INGAME_SKILL_EFFECT_HEAL_HP_RATIO_DEFAULT;
-		c0b6002141aba9f512680800367558de9 = SkillDataManager.INGAME_SKILL_EFFECT_DETECT_GOOD_O_DEFAULT;
+		detectGoodCount = SkillDataManager.INGAME_SKILL_EFFECT_DETECT_GOOD_O_DEFAULT;
 
 		// SkillGet effect
 		Dictionary<int,GameDB.Skills>	passiveEffects = new Dictionary<int, GameDB.Skills>();
@@ -92,25 +92,25 @@ public partial class PartnerLogic : CharacterLogic
 				if ( GameDB.Instance.GetData( usValue, out data ) )
 				{
 					// Passive skill effects
-					cfeb1a239353c37e95eaf13692d1d9ee6 |= data.skillEffectFlags;
+					partnerSkillEffectFlags |= data.skillEffectFlags;
 					// Heal criteria, gold ratio, PEB ratio and revival HP ratio take the last
 					// skill above the default, not the largest; a later, smaller but above-default
 					// value replaces an earlier one.
 					if ( data.HealConditionPercentage > SkillDataManager.INGAME_SKILL_EFFECT_HEAL_CRITERIA_PERCENT_DEFAULT )
 						effectHealCriteriaPercent = data.HealConditionPercentage;
 					if ( data.addedGoldRatio > SkillDataManager.INGAME_SKILL_EFFECT_CHARGE_GOLD_RATIO_DEFAULT )
-						cfafcc3288efedb2e6ce7b2f958dea376 = data.addedGoldRatio;
+						skillRewardRatio = data.addedGoldRatio;
 					if ( data.addedPEBRatio > SkillDataManager.INGAME_SKILL_EFFECT_CHARGE_PEB_RATIO_DEFAULT )
-						c56cd1a3ddaca5eba17c101600caf64eb = data.addedPEBRatio;
+						buffRewardRatio = data.addedPEBRatio;
 					if ( data.keyCount > 0 )
 					{
 						AddItem( InGameItemType.KEY, data.keyCount );
-						c38308dc6dea83a87a07d4afdd499dcda = data.S_Level;
+						keyChargeLevel = data.S_Level;
 					}
 					if ( data.bombCount > 0 )
 					{
 						AddItem( InGameItemType.BOMB, data.bombCount );
-						c75ee04efe1d66c823ff4450895c0ee44 = data.S_Level;
+						bombChargeLevel = data.S_Level;
 					}
 					if ( data.RevivalCount > 0 )
 						AddItem( InGameItemType.REVIVAL, data.RevivalCount );
@@ -121,7 +121,7 @@ public partial class PartnerLogic : CharacterLogic
 					// Detect-good counts add up across skills, unlike the other values, which
 					// replace.
 					if ( data.DetectGoodCount > 0 )
-						c0b6002141aba9f512680800367558de9 += data.DetectGoodCount;
+						detectGoodCount += data.DetectGoodCount;
 
 					// Each effect bit maps to the last skill carrying it; if two skills share a
 					// bit, only the later one's data reaches the Register call below.
@@ -149,14 +149,14 @@ public partial class PartnerLogic : CharacterLogic
 		// the owner does on AddPartner sees a partner without them.
 		own.AddPartner( this );
 
-		cc703777d2b33d8aeea5822d08076d2cf = new Parameter.ParameterForAttack();
-		ca35143b203185cdc4c41ed780b5a4e0d.GetComponent<Parameter>().SetDefaultPartnerParameter( cc703777d2b33d8aeea5822d08076d2cf );
+		defaultAttackParameter = new Parameter.ParameterForAttack();
+		ownerPlayerLogic.GetComponent<Parameter>().SetDefaultPartnerParameter( defaultAttackParameter );
 
 		// Initialize AI
 		bool	useJumpForMove = InitializeAIState( "AST_pt_0_move", own );
 
 		AIStateGroup	parentGroup = new AIStateGroup( this, "AISG_partner" );
-		c9976d1eea2aa5d7532c3cdc38ea9878b = parentGroup;
+		partnerRootGroup = parentGroup;
 		AIStateGroup	groupMain = new AIStateGroup( this, "AISG_main_logic" );
 		parentGroup.AddSubState( groupMain );
 
@@ -169,49 +169,49 @@ public partial class PartnerLogic : CharacterLogic
 		// The flags were ORed from the same skills that filled passiveEffects, so when the masked
 		// bits are non-zero the lookup key exists; this holds only while each SE_ constant is a
 		// single bit listed in ALL_PARTNER_EFFECTS.
-		effectBits = cfeb1a239353c37e95eaf13692d1d9ee6 & GameDB.Skills.SE_HP_DETECT_ENEMY;
+		effectBits = partnerSkillEffectFlags & GameDB.Skills.SE_HP_DETECT_ENEMY;
 		if ( effectBits != 0 )
 		{
 			GameDB.Skills skillData = passiveEffects[ effectBits ];
 			RegisterHPDetectEnemy( ref skillData );
 		}
 
-		effectBits = cfeb1a239353c37e95eaf13692d1d9ee6 & GameDB.Skills.SE_HIT_TANK;
+		effectBits = partnerSkillEffectFlags & GameDB.Skills.SE_HIT_TANK;
 		if ( effectBits != 0 )
 		{
 			GameDB.Skills skillData = passiveEffects[ effectBits ];
 			RegisterHitTanker( ref skillData );
 		}
 
-		effectBits = cfeb1a239353c37e95eaf13692d1d9ee6 & GameDB.Skills.SE_ATTACK_TANKER_PLUS;
+		effectBits = partnerSkillEffectFlags & GameDB.Skills.SE_ATTACK_TANKER_PLUS;
 		if ( effectBits != 0 )
 		{
 			GameDB.Skills skillData = passiveEffects[ effectBits ];
 			RegisterAttackAssistant( group1, ref skillData );
 		}
 
-		effectBits = cfeb1a239353c37e95eaf13692d1d9ee6 & GameDB.Skills.SE_HEAL_KEY;
+		effectBits = partnerSkillEffectFlags & GameDB.Skills.SE_HEAL_KEY;
 		if ( effectBits != 0 )
 		{
 			GameDB.Skills skillData = passiveEffects[ effectBits ];
 			RegisterHealItem( group1, ref skillData, InGameItemType.KEY );
 		}
 
-		effectBits = cfeb1a239353c37e95eaf13692d1d9ee6 & GameDB.Skills.SE_HEAL_BOMB;
+		effectBits = partnerSkillEffectFlags & GameDB.Skills.SE_HEAL_BOMB;
 		if ( effectBits != 0 )
 		{
 			GameDB.Skills skillData = passiveEffects[ effectBits ];
 			RegisterHealItem( group1, ref skillData, InGameItemType.BOMB );
 		}
 
-		effectBits = cfeb1a239353c37e95eaf13692d1d9ee6 & GameDB.Skills.SE_HEAL_PEB;
+		effectBits = partnerSkillEffectFlags & GameDB.Skills.SE_HEAL_PEB;
 		if ( effectBits != 0 )
 		{
 			GameDB.Skills skillData = passiveEffects[ effectBits ];
 			RegisterHealPEB( group1, ref skillData );
 		}
 
-		effectBits = cfeb1a239353c37e95eaf13692d1d9ee6 & GameDB.Skills.SE_HP_POTION_USE;
+		effectBits = partnerSkillEffectFlags & GameDB.Skills.SE_HP_POTION_USE;
 		if ( effectBits != 0 )
 		{
 			GameDB.Skills skillData = passiveEffects[ effectBits ];
@@ -220,70 +220,70 @@ public partial class PartnerLogic : CharacterLogic
 			RegisterPartnerHealHP( group1, ref skillData, effectHealHPRatio, GameDB.Instance.GetOtherData().revivalSkillID );
 		}
 
-		effectBits = cfeb1a239353c37e95eaf13692d1d9ee6 & GameDB.Skills.SE_POTENTIAL_UP;
+		effectBits = partnerSkillEffectFlags & GameDB.Skills.SE_POTENTIAL_UP;
 		if ( effectBits != 0 )
 		{
 			GameDB.Skills skillData = passiveEffects[ effectBits ];
 			RegisterPassiveEffect( ref skillData );
 		}
 
-		effectBits = cfeb1a239353c37e95eaf13692d1d9ee6 & GameDB.Skills.SE_SORC_ATK_UP;
+		effectBits = partnerSkillEffectFlags & GameDB.Skills.SE_SORC_ATK_UP;
 		if ( effectBits != 0 )
 		{
 			GameDB.Skills skillData = passiveEffects[ effectBits ];
 			RegisterIncreaseAttack( group1, ref skillData );
 		}
 
-		effectBits = cfeb1a239353c37e95eaf13692d1d9ee6 & GameDB.Skills.SE_SASSIN_AVOID;
+		effectBits = partnerSkillEffectFlags & GameDB.Skills.SE_SASSIN_AVOID;
 		if ( effectBits != 0 )
 		{
 			GameDB.Skills skillData = passiveEffects[ effectBits ];
 			RegisterPassiveEffect( ref skillData );
 		}
 
-		effectBits = cfeb1a239353c37e95eaf13692d1d9ee6 & GameDB.Skills.SE_TANKER_DEF_UP;
+		effectBits = partnerSkillEffectFlags & GameDB.Skills.SE_TANKER_DEF_UP;
 		if ( effectBits != 0 )
 		{
 			GameDB.Skills skillData = passiveEffects[ effectBits ];
 			RegisterIncreaseDefence( ref skillData );
 		}
 
-		effectBits = cfeb1a239353c37e95eaf13692d1d9ee6 & GameDB.Skills.SE_STAT_UP_1;
+		effectBits = partnerSkillEffectFlags & GameDB.Skills.SE_STAT_UP_1;
 		if ( effectBits != 0 )
 		{
 			GameDB.Skills skillData = passiveEffects[ effectBits ];
 			RegisterPassiveEffect( ref skillData );
 		}
 
-		effectBits = cfeb1a239353c37e95eaf13692d1d9ee6 & GameDB.Skills.SE_STAT_UP_2;
+		effectBits = partnerSkillEffectFlags & GameDB.Skills.SE_STAT_UP_2;
 		if ( effectBits != 0 )
 		{
 			GameDB.Skills skillData = passiveEffects[ effectBits ];
 			RegisterPassiveEffect( ref skillData );
 		}
 
-		effectBits = cfeb1a239353c37e95eaf13692d1d9ee6 & GameDB.Skills.SE_STAT_UP_3;
+		effectBits = partnerSkillEffectFlags & GameDB.Skills.SE_STAT_UP_3;
 		if ( effectBits != 0 )
 		{
 			GameDB.Skills skillData = passiveEffects[ effectBits ];
 			RegisterPassiveEffect( ref skillData );
 		}
 
-		effectBits = cfeb1a239353c37e95eaf13692d1d9ee6 & GameDB.Skills.SE_DETECT_ENEMY;
+		effectBits = partnerSkillEffectFlags & GameDB.Skills.SE_DETECT_ENEMY;
 		if ( effectBits != 0 )
 		{
 			GameDB.Skills skillData = passiveEffects[ effectBits ];
 			RegisterDetectEnemy( ref skillData );
 		}
 
-		effectBits = cfeb1a239353c37e95eaf13692d1d9ee6 & GameDB.Skills.SE_DETECT_TRAP;
+		effectBits = partnerSkillEffectFlags & GameDB.Skills.SE_DETECT_TRAP;
 		if ( effectBits != 0 )
 		{
 			GameDB.Skills skillData = passiveEffects[ effectBits ];
 			RegisterDetectTrap( group1, ref skillData );
 		}
 
-		effectBits = cfeb1a239353c37e95eaf13692d1d9ee6 & GameDB.Skills.SE_DETECT_GOOD;
+		effectBits = partnerSkillEffectFlags & GameDB.Skills.SE_DETECT_GOOD;
 		if ( effectBits != 0 )
 		{
 			GameDB.Skills skillData = passiveEffects[ effectBits ];
@@ -374,10 +374,10 @@ public partial class PartnerLogic : CharacterLogic
 		float delay = 0.5f;
 		// Packet resends are spaced 0.5 seconds apart, one per entry after the first; with 3
 		// entries they fire at 0.5 and 1.0, the state send at 1.5 and the revive at 2.0.
-		if ( c4040b7d53d772b47bb9664134c36a252 != null )
+		if ( failedChatTexts != null )
 		{
-			c5dbda069e405d81bcb9f622291d25ac6 = 0;
-			for ( int i = 1; i < c4040b7d53d772b47bb9664134c36a252.Count; ++i )
+			failedChatIndex = 0;
+			for ( int i = 1; i < failedChatTexts.Count; ++i )
 			{
 				Invoke( "SendRecvNetworkPacket_Timer", delay );
 				delay += 0.5f;
@@ -411,7 +411,7 @@ public partial class PartnerLogic : CharacterLogic
 		// active.
 		if ( GetTrapCount() > 0 )
 		{
-			ConnectTrapDamageWithPlayer( ca35143b203185cdc4c41ed780b5a4e0d );
+			ConnectTrapDamageWithPlayer( ownerPlayerLogic );
 		}
 		SetHP( hp, false );
 	}
