@@ -116,9 +116,9 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 		{
 			return false;
 		}
-		else if(null != c02b842e0a658a0c8a7bd563f1ee50d88)
+		else if(null != itemDetailPopupObject)
 		{
-			if(c02b842e0a658a0c8a7bd563f1ee50d88.gameObject.activeInHierarchy)
+			if(itemDetailPopupObject.gameObject.activeInHierarchy)
 			{
 				CloseItemDetailPopup(null);
 				return true;
@@ -151,13 +151,13 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 
 	void ShowDimLayerForInGame(bool show)
 	{
-		AbstractSingleton<Logger>.Instance.DE_LOG(" ~~~ " + cace5d76a4c3ef1527f6534dfb8696ceb + " ~~~ " + "show : " + show);
+		AbstractSingleton<Logger>.Instance.DE_LOG(" ~~~ " + isInPVMode + " ~~~ " + "show : " + show);
 		
-		if(cace5d76a4c3ef1527f6534dfb8696ceb)
+		if(isInPVMode)
 		{
 			// The dim layer is never deactivated; it is hidden by moving it to
-			// InGameUIControl.UI_HIDE_POS, and only when cace5d76a4c3ef1527f6534dfb8696ceb is set.
-			cd11ef498d77f1d8f2442e2cc96e1506a.localPosition = (show ? Vector3.zero : InGameUIControl.UI_HIDE_POS);
+			// InGameUIControl.UI_HIDE_POS, and only when isInPVMode is set.
+			inGameDimLayer.localPosition = (show ? Vector3.zero : InGameUIControl.UI_HIDE_POS);
 		}
 	}
 
@@ -165,22 +165,22 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 	{
 		AbstractSingleton<Logger>.Instance.DE_LOG(" ~~~ show : " + show);
 		
-		c7ea1ef020697600461f66c60c1a8365c.SetActive(show);
+		popupDimLayer.SetActive(show);
 	}
 
 	void ShowUI(eHowToShowUI howTo)
 	{
-		c6685277f8b6d4d86750088d1b5ec4838 = howTo;
+		howToShowUI = howTo;
 		
 		cce666af9c8ca975e8c00931760f52096.SetActive(false);
 		ShowDimLayerForInGame(false);
-		c3c95b88e5f2eefb15716f2b62cf59cdf.EnableTouch(false);
+		gameStartButton.EnableTouch(false);
 		
 		if(howTo == eHowToShowUI.STAGE_READY_TO_GAME)
 		{
 			c12e827588072441ccb0d1412633007e7.text = AbstractSingleton<GameDB>.Instance.GetText(0);
 			c3768f2b588e8a86e2a92960822336012.SendMessage("InitGrid", true, SendMessageOptions.DontRequireReceiver);
-			c0c9f65d0f9bf5410ad810cb12895300a.SendMessage("InitGrid", true, SendMessageOptions.DontRequireReceiver);
+			roundDropItemListManager.SendMessage("InitGrid", true, SendMessageOptions.DontRequireReceiver);
 		}
 	}
 
@@ -190,13 +190,13 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 
 		// Only the GAME_TO_STAGE_READY mode with an active list can be closed here. Closing resets
 		// the mode to STAGE_READY_TO_GAME, so a second call returns false.
-		if(c6685277f8b6d4d86750088d1b5ec4838 == eHowToShowUI.GAME_TO_STAGE_READY)
+		if(howToShowUI == eHowToShowUI.GAME_TO_STAGE_READY)
 		{
 			if(c3768f2b588e8a86e2a92960822336012.gameObject.activeInHierarchy)
 			{
 				result = true;
 				c3768f2b588e8a86e2a92960822336012.SendMessage("InitGrid", false, SendMessageOptions.DontRequireReceiver);
-				c0c9f65d0f9bf5410ad810cb12895300a.SendMessage("InitGrid", false, SendMessageOptions.DontRequireReceiver);
+				roundDropItemListManager.SendMessage("InitGrid", false, SendMessageOptions.DontRequireReceiver);
 			}
 		}
 
@@ -204,9 +204,9 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 		{
 			cce666af9c8ca975e8c00931760f52096.SetActive(false);
 
-			c6685277f8b6d4d86750088d1b5ec4838 = eHowToShowUI.STAGE_READY_TO_GAME;
+			howToShowUI = eHowToShowUI.STAGE_READY_TO_GAME;
 			
-			c3c95b88e5f2eefb15716f2b62cf59cdf.EnableTouch(false);
+			gameStartButton.EnableTouch(false);
 			
 			ShowDimLayerForInGame(false);
 		}
@@ -242,7 +242,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 	
 	void ShowRoundUIDropItemList(List<GameDB.MapItemDrop> choiceDropList, List<GameDB.MapItemDrop> roundDropList)
 	{
-		c0c9f65d0f9bf5410ad810cb12895300a.ClearItem();
+		roundDropItemListManager.ClearItem();
 		
 		List<GameDB.MapItemDrop> arrangedItemList = new List<GameDB.MapItemDrop>();
 		
@@ -274,11 +274,11 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 		
 		foreach(GameDB.MapItemDrop drop in arrangedItemList)
 		{
-			c0c9f65d0f9bf5410ad810cb12895300a.AddItem(drop);
+			roundDropItemListManager.AddItem(drop);
 		}
 
 		// The total passed is always 2, whatever the number of slots made.
-		c0c9f65d0f9bf5410ad810cb12895300a.SetTotalItemNum(2);
+		roundDropItemListManager.SetTotalItemNum(2);
 	}
 
 	public void TouchDropItemSlot(GameObject sender)

@@ -9,39 +9,39 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 	List<BattleBuffItemUI> activeBalloons;
 	List<TweenAlpha> blindTweens;
 	Transform boosterParent;
-	GameObject c02b842e0a658a0c8a7bd563f1ee50d88;
+	GameObject itemDetailPopupObject;
 	UILabel c12e827588072441ccb0d1412633007e7;
-	[SerializeField] List<BattleBuffItemUI> c1e4eb2235d466303921817590b43c783;
-	[SerializeField] UILabel c1f1846522f5566b3d5423bc2cc7062e1;
-	[SerializeField] UILabel c22308ada3af587447597b193b11f969f;
+	[SerializeField] List<BattleBuffItemUI> buffItemUIs;
+	[SerializeField] UILabel scoreLabel;
+	[SerializeField] UILabel clearRateLabel;
 	Transform c258bdc1e101538292a2cb615938c02e1;
-	UILabel c2ae853d4bcecbeb17dff3406f6da876e;
-	[SerializeField] UISprite c2c371bfd7f3af51d289262013ded4b85;
-	[SerializeField] UI_TweenScaleButton c3c95b88e5f2eefb15716f2b62cf59cdf;
-	[SerializeField] Transform c3f9c3053991b42f385b8958e2041cd0f;
+	UILabel tierLabel;
+	[SerializeField] UISprite clearRateBarSprite;
+	[SerializeField] UI_TweenScaleButton gameStartButton;
+	[SerializeField] Transform rewardPanel;
 	GameObject c531745bc3480acfba491d37480ca5d56;
-	[SerializeField] GameObject c544fa555ca448366e29d9b2db0d990de;
-	int c60c281ee362be9dd4ba6b45b8517bc66;
-	Player c639e38bc3f42fc23e4f45e79e426c826;
-	eHowToShowUI c6685277f8b6d4d86750088d1b5ec4838;
-	[SerializeField] UILabel c6de677859e4a609dfb4ae923bb6746dc;
-	[SerializeField] UILabel c76ef8343ae1885890f18947411224c41;
-	LobbyAreaStageListCommand.StageScoreData c7c0e72f5bc88d93518af80017064713f;
-	GameObject c7ea1ef020697600461f66c60c1a8365c;
+	[SerializeField] GameObject firstRoomClearMissionObject;
+	int partnerSlotIndex;
+	Player swapTargetPartner;
+	eHowToShowUI howToShowUI;
+	[SerializeField] UILabel ticketCountLabel;
+	[SerializeField] UILabel clearTextLabel;
+	LobbyAreaStageListCommand.StageScoreData shownStageScoreData;
+	GameObject popupDimLayer;
 	bool c8d8156c99097b38204db3dd271aacb3d;
-	UISprite c8e60590aab7e2df7d298b81cd020d45c;
-	[SerializeField] UILabel c8feb944825c4be6fdbd4d48177d4aeac;
-	bool cace5d76a4c3ef1527f6534dfb8696ceb;
-	UISprite cb242773d427f53ea4cecd88aadcbcb56;
-	ToggleTweenPosition cbbf70e86fc7b69a8507e5c2a8836d810;
-	[SerializeField] UILabel cc23009ecb06f042be27fc2810d7aee5a;
+	UISprite reqAttIconSprite;
+	[SerializeField] UILabel clearTimeLabel;
+	bool isInPVMode;
+	UISprite recommendLvArrowSprite;
+	ToggleTweenPosition rewardPanelTweenPosition;
+	[SerializeField] UILabel stageDescLabel;
 	GameObject cce666af9c8ca975e8c00931760f52096;
-	Transform cd11ef498d77f1d8f2442e2cc96e1506a;
-	UISprite cd3a135d7ba7b361c9ca266c071db57fe;
+	Transform inGameDimLayer;
+	UISprite reqAttArrowSprite;
 	bool ce4c585b5f72875be0648b513636c5c6e;
-	[SerializeField] Transform[] cecfb235931eeb1c49f00ca94c0bd0684;
-	UILabel cf2cf7f420829129a0541b914be1c52f1;
-	UILabel cf4ae7f9a2ef65c1ad9b1c4165429106a;
+	[SerializeField] Transform[] stageInfoStars;
+	UILabel reqAttLabel;
+	UILabel recommendLvLabel;
 	CommonUIItemSlot[] criterionUIItemSlot;
 	CommonUIPartnerIcon[] criterionUIPartnerIcon;
 	int curStageID;
@@ -60,7 +60,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 	Transform ruby_UI_BackMapObj;
 	GameObject ruby_UI_BackObj;
 	// The stage the window shows (SetStageData's), which the start checks and a ticket charge reopen.
-	int selectedStageID { get { return cf80cc581c50a009998b9d567793423fa; } set { cf80cc581c50a009998b9d567793423fa = value; } }
+	int selectedStageID { get { return shownStageID; } set { shownStageID = value; } }
 	Transform stageUIRootTransform;
 	Transform textBuffPopup;
 	int[] ticketBoosterLevel;
@@ -76,11 +76,11 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 	UISprite[] uiSprite_questCollectPartnerType;
 
 	enum eHowToShowUI { STAGE_READY_TO_GAME, GAME_TO_STAGE_READY }
-	Transform c118766e95a3ddf9ae203af575c34b060;
-	int c17cbf8ccd266d5ecd7454092dc6cbefb;
+	Transform childTransform;
+	int rewardPanelOffsetY;
 	bool c273fe075b9e49a31d9fcd004a6ac8a66;
 	bool cae203b423cbf2c3947061480ec1f9841;
-	int cf80cc581c50a009998b9d567793423fa;
+	int shownStageID;
 	int changeableSlotIndex;
 	string enterStageName;
 	GameObject gameObject_connectingNetworkError;
@@ -118,19 +118,19 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 	UITexture uiTexture_itemSlotBg;
 	UITexture uiTexture_slideMagnitude_connecting;
 
-	CommonUIItemSlot[] c768fe3bedd4199e1a58dc48bb03ea47b;
-	Transform[] cb9e834e68da1dab7f5b4a155c2f27844;
-	[SerializeField] CommonUIPartnerIcon[] cf7c0dc465708deb6241ebe4ee2fd312e;
-	[SerializeField] UILabel[] c6606eae944e20d0bb83e0845374d59bf;
-	StageReadyUIDropItemListManager c0c9f65d0f9bf5410ad810cb12895300a;
+	CommonUIItemSlot[] consumablePotionSlots;
+	Transform[] bestStarTransforms;
+	[SerializeField] CommonUIPartnerIcon[] partnerSlotIcons;
+	[SerializeField] UILabel[] emptyPartnerLabels;
+	StageReadyUIDropItemListManager roundDropItemListManager;
 	StageReadyUIDropItemListManager c3768f2b588e8a86e2a92960822336012;
 	InventoryUIControl inventoryUI;
 	PartnerUIControl partnerUI;
-	UI_TweenScaleButton usbGameStartButton { get { return c3c95b88e5f2eefb15716f2b62cf59cdf; } }
+	UI_TweenScaleButton usbGameStartButton { get { return gameStartButton; } }
 
 	public enum PotionState { STATE_NONE, STATE_POTION }
 	PotionState potionState;
-	LobbyAreaStageListCommand.StageScoreData selectedStage { get { return c7c0e72f5bc88d93518af80017064713f; } set { c7c0e72f5bc88d93518af80017064713f = value; } }
+	LobbyAreaStageListCommand.StageScoreData selectedStage { get { return shownStageScoreData; } set { shownStageScoreData = value; } }
 	int entranceTicketFeatureType;
 	int[] heroList;
 	int[] meonList;
@@ -141,10 +141,10 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 	public int GetBestClearedStar()
 	{
 		GameDB.Maps map;
-		if (!AbstractSingleton<GameDB>.Instance.GetData(cf80cc581c50a009998b9d567793423fa, out map))
+		if (!AbstractSingleton<GameDB>.Instance.GetData(shownStageID, out map))
 			return 0;
 		LobbyAreaStageListCommand.StageScoreData scoreData;
-		Network.Instance.GetStageScoreData(cf80cc581c50a009998b9d567793423fa, out scoreData);
+		Network.Instance.GetStageScoreData(shownStageID, out scoreData);
 		return map.GetStar(scoreData.score);
 	}
 
@@ -240,7 +240,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 	/// </summary>
 	public void SetPVExpectedRewardForUI()
 	{
-		c3f9c3053991b42f385b8958e2041cd0f.gameObject.SetActive(cace5d76a4c3ef1527f6534dfb8696ceb);
+		rewardPanel.gameObject.SetActive(isInPVMode);
 	}
 
 	/// <summary>
@@ -408,8 +408,8 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 
 
 	// The potion slots' name labels and drop-zone sprites, beside the slots.
-	UILabel[] cb6955f84e2f5209104c4025220e66197;
-	UISprite[] cefa55d55e0af3880cb2153764753bc2c;
+	UILabel[] potionSlotNameLabels;
+	UISprite[] potionSlotDropZoneSprites;
 
 	// The ticket boosters as the formula gives them (Awake): their multipliers and open levels.
 	int[] boosterValue { get { return ticketBosterMultipleValue; } }
@@ -419,7 +419,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 	const string BoosterLabel = "LABEL-title";
 
 	// The stage whose map the suggestion reads.
-	int mapLevel { get { return cf80cc581c50a009998b9d567793423fa; } }
+	int mapLevel { get { return shownStageID; } }
 
 	// The danger UI (the one TouchDangerUI closes), as the screen's GUI at MapGui.
 	const int MapGui = 0;
@@ -442,9 +442,9 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 
 		for (int shown = 0; shown < score; shown += step)
 		{
-			c1f1846522f5566b3d5423bc2cc7062e1.text = shown.ToString();
+			scoreLabel.text = shown.ToString();
 			yield return new WaitForSeconds(0.05f);
 		}
-		c1f1846522f5566b3d5423bc2cc7062e1.text = score.ToString();
+		scoreLabel.text = score.ToString();
 	}
 }

@@ -10,20 +10,20 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
     public void UpdateStageReady()
     {
         GameDB.Maps findMapStat;
-        bool isFindStat = AbstractSingleton<GameDB>.Instance.GetData(cf80cc581c50a009998b9d567793423fa, out findMapStat);
+        bool isFindStat = AbstractSingleton<GameDB>.Instance.GetData(shownStageID, out findMapStat);
         Player player = Network.Instance.GetMyInfo();
 
         //말 그대로 스타 등급
         int clearedStar = GetBestClearedStar();
-        for (int i = 0; i < cb9e834e68da1dab7f5b4a155c2f27844.Length; i += 1)
+        for (int i = 0; i < bestStarTransforms.Length; i += 1)
         {
             // Star icon i is shown when clearedStar >= i, so icon 0 is always visible and a best
             // of 2 shows icons 0, 1 and 2.
             if (clearedStar >= i)
             {
-                cb9e834e68da1dab7f5b4a155c2f27844[i].localScale = Vector3.one;
+                bestStarTransforms[i].localScale = Vector3.one;
 
-                TweenAlpha ta = cb9e834e68da1dab7f5b4a155c2f27844[i].GetComponent<TweenAlpha>();
+                TweenAlpha ta = bestStarTransforms[i].GetComponent<TweenAlpha>();
 
                 ta.enabled = true;
 
@@ -47,7 +47,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
             }
             else
             {
-                cb9e834e68da1dab7f5b4a155c2f27844[i].localScale = Vector3.zero;
+                bestStarTransforms[i].localScale = Vector3.zero;
             }
         }
 
@@ -55,16 +55,16 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 
         // TierName and string id 156616 are both indexed by clearedStar, so the best cleared star
         // count must stay within 0..4; a higher value throws IndexOutOfRange.
-        c2ae853d4bcecbeb17dff3406f6da876e.text = AbstractSingleton<GameDB>.Instance.GetText(156614) + string.Format(" " + TierName[clearedStar] + "({0})",
+        tierLabel.text = AbstractSingleton<GameDB>.Instance.GetText(156614) + string.Format(" " + TierName[clearedStar] + "({0})",
                                                                                      AbstractSingleton<GameDB>.Instance.GetText(156616 + clearedStar));
-        cf4ae7f9a2ef65c1ad9b1c4165429106a.text = string.Format("{0}LV", findMapStat.Recommend_Level);
+        recommendLvLabel.text = string.Format("{0}LV", findMapStat.Recommend_Level);
         // Relative level is player minus recommended, so level 18 against a recommended 20 passes
         // -2 and gets the red colour and the down arrow.
-        cf4ae7f9a2ef65c1ad9b1c4165429106a.color = LevelTextColor(player.level - findMapStat.Recommend_Level);
-        cb242773d427f53ea4cecd88aadcbcb56.spriteName = LevelTextSpriteName(player.level - findMapStat.Recommend_Level);
+        recommendLvLabel.color = LevelTextColor(player.level - findMapStat.Recommend_Level);
+        recommendLvArrowSprite.spriteName = LevelTextSpriteName(player.level - findMapStat.Recommend_Level);
         {
         TweenAlpha ta;
-        ta = cf4ae7f9a2ef65c1ad9b1c4165429106a.GetComponent<TweenAlpha>();
+        ta = recommendLvLabel.GetComponent<TweenAlpha>();
 
         ta.Reset();
         ta.enabled = true;
@@ -134,9 +134,9 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
         }
         // Arguments are swapped in the format string so the stat name comes first, e.g. "<name>
         // 1200".
-        cf2cf7f420829129a0541b914be1c52f1.text = string.Format("{1} {0}", findMapStat.ReqAtt2, attName);
-        cf2cf7f420829129a0541b914be1c52f1.color = LevelTextColor(partyPower - findMapStat.ReqAtt2);
-        ta = cf2cf7f420829129a0541b914be1c52f1.GetComponent<TweenAlpha>();
+        reqAttLabel.text = string.Format("{1} {0}", findMapStat.ReqAtt2, attName);
+        reqAttLabel.color = LevelTextColor(partyPower - findMapStat.ReqAtt2);
+        ta = reqAttLabel.GetComponent<TweenAlpha>();
         ta.Reset();
         ta.enabled = true;
         ta.alpha = 0.0f;
@@ -151,8 +151,8 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
             ta.Play();
         }
 
-        c8e60590aab7e2df7d298b81cd020d45c.spriteName = attIconSpriteName;
-        cd3a135d7ba7b361c9ca266c071db57fe.spriteName = LevelTextSpriteName(partyPower - findMapStat.ReqAtt2);
+        reqAttIconSprite.spriteName = attIconSpriteName;
+        reqAttArrowSprite.spriteName = LevelTextSpriteName(partyPower - findMapStat.ReqAtt2);
         }
     }
 
@@ -204,23 +204,23 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
         int consumableSlotCount = 0;
         // The step of 2 only fills the even slots here; the loop after this one rewrites slots
         // from index 0 in order with the same potions.
-        for (int i = 0; i < c768fe3bedd4199e1a58dc48bb03ea47b.Length; i += 2)
+        for (int i = 0; i < consumablePotionSlots.Length; i += 2)
         {
             // The null test repeats the early return above and always passes here; the length test
             // decides between filled and empty slots.
             if (player.usingPotions != null && player.usingPotions.Length > i)
             {
-                c768fe3bedd4199e1a58dc48bb03ea47b[i].SetItemSlot(player.usingPotions[i], false, false, false, false, true);
-                c768fe3bedd4199e1a58dc48bb03ea47b[i].SetOnClickFunction(gameObject, "TouchPotionItemSlot", false);
-                cb6955f84e2f5209104c4025220e66197[i].text = AbstractSingleton<GameDB>.Instance.GetText(156670);
-                cefa55d55e0af3880cb2153764753bc2c[i].spriteName = "ui_16_29_btnDropZone";
+                consumablePotionSlots[i].SetItemSlot(player.usingPotions[i], false, false, false, false, true);
+                consumablePotionSlots[i].SetOnClickFunction(gameObject, "TouchPotionItemSlot", false);
+                potionSlotNameLabels[i].text = AbstractSingleton<GameDB>.Instance.GetText(156670);
+                potionSlotDropZoneSprites[i].spriteName = "ui_16_29_btnDropZone";
             }
             else
             {
-                c768fe3bedd4199e1a58dc48bb03ea47b[i].SetOnClickFunction(gameObject, "TouchPotionUnequip", false);
-                c768fe3bedd4199e1a58dc48bb03ea47b[i].SetEmptyItemSlot(false, false, string.Empty);
-                cb6955f84e2f5209104c4025220e66197[i].text = AbstractSingleton<GameDB>.Instance.GetText(156690);
-                cefa55d55e0af3880cb2153764753bc2c[i].spriteName = "ui_16_29_btnDropZone";
+                consumablePotionSlots[i].SetOnClickFunction(gameObject, "TouchPotionUnequip", false);
+                consumablePotionSlots[i].SetEmptyItemSlot(false, false, string.Empty);
+                potionSlotNameLabels[i].text = AbstractSingleton<GameDB>.Instance.GetText(156690);
+                potionSlotDropZoneSprites[i].spriteName = "ui_16_29_btnDropZone";
             }
         }
 
@@ -230,11 +230,11 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
         {
             if (itemData != null && itemData.itemid != 0)
             {
-                c768fe3bedd4199e1a58dc48bb03ea47b[consumableSlotCount].SetItemSlot(itemData, false, false, false, false, true);
+                consumablePotionSlots[consumableSlotCount].SetItemSlot(itemData, false, false, false, false, true);
             }
             else
             {
-                c768fe3bedd4199e1a58dc48bb03ea47b[consumableSlotCount].SetEmptyItemSlot(false, false, string.Empty);
+                consumablePotionSlots[consumableSlotCount].SetEmptyItemSlot(false, false, string.Empty);
             }
 
             consumableSlotCount += 1;
@@ -244,33 +244,33 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
     {
         // Clears the pending swap target so a later JoinCombatPartner treats the next pick as a
         // fresh join unless the field is set again.
-        c639e38bc3f42fc23e4f45e79e426c826 = null;
+        swapTargetPartner = null;
         var player = Network.Instance.GetMyInfo();
         var leftPartner = player.GetSlotPartner((byte)0);
         var rightPartner = player.GetSlotPartner((byte)1);
 
         if (leftPartner == null)
         {
-            cf7c0dc465708deb6241ebe4ee2fd312e[0].ResetPartnerData(false, 0);
-            c6606eae944e20d0bb83e0845374d59bf[0].transform.localScale = Vector3.one;
-            c6606eae944e20d0bb83e0845374d59bf[0].text = AbstractSingleton<GameDB>.Instance.GetText(156697);
+            partnerSlotIcons[0].ResetPartnerData(false, 0);
+            emptyPartnerLabels[0].transform.localScale = Vector3.one;
+            emptyPartnerLabels[0].text = AbstractSingleton<GameDB>.Instance.GetText(156697);
         }
         else
         {
-            cf7c0dc465708deb6241ebe4ee2fd312e[0].Refresh(leftPartner, 0, false, false, false);
-            c6606eae944e20d0bb83e0845374d59bf[0].transform.localScale = Vector3.zero;
+            partnerSlotIcons[0].Refresh(leftPartner, 0, false, false, false);
+            emptyPartnerLabels[0].transform.localScale = Vector3.zero;
         }
 
         if (rightPartner == null)
         {
-            cf7c0dc465708deb6241ebe4ee2fd312e[1].ResetPartnerData(false, 0);
-            c6606eae944e20d0bb83e0845374d59bf[1].transform.localScale = Vector3.one;
-            c6606eae944e20d0bb83e0845374d59bf[1].text = AbstractSingleton<GameDB>.Instance.GetText(156698);
+            partnerSlotIcons[1].ResetPartnerData(false, 0);
+            emptyPartnerLabels[1].transform.localScale = Vector3.one;
+            emptyPartnerLabels[1].text = AbstractSingleton<GameDB>.Instance.GetText(156698);
         }
         else
         {
-            cf7c0dc465708deb6241ebe4ee2fd312e[1].Refresh(rightPartner, 0, false, false, false);
-            c6606eae944e20d0bb83e0845374d59bf[1].transform.localScale = Vector3.zero;
+            partnerSlotIcons[1].Refresh(rightPartner, 0, false, false, false);
+            emptyPartnerLabels[1].transform.localScale = Vector3.zero;
         }
     }
 
@@ -311,22 +311,22 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
         }
         // With a target already chosen, picking a different partner puts it in the target's battle
         // slot, and picking the same partner again sends it to slot 0.
-        if (c639e38bc3f42fc23e4f45e79e426c826 != null)
+        if (swapTargetPartner != null)
         {
-            if (partner.uuiddb != c639e38bc3f42fc23e4f45e79e426c826.uuiddb)
+            if (partner.uuiddb != swapTargetPartner.uuiddb)
             {
-                bool isSuccess = PartnerUIControl.JoinCombatPartnerBody(partner, c639e38bc3f42fc23e4f45e79e426c826.battleslot, true);
+                bool isSuccess = PartnerUIControl.JoinCombatPartnerBody(partner, swapTargetPartner.battleslot, true);
             }
             else
             {
-                bool isSuccess = PartnerUIControl.JoinCombatPartnerBody(c639e38bc3f42fc23e4f45e79e426c826, (byte)0, true);
+                bool isSuccess = PartnerUIControl.JoinCombatPartnerBody(swapTargetPartner, (byte)0, true);
             }
         }
         else
         {
             // Battle slots appear to be 1-based here, so the stored index 0 or 1 becomes slot 1 or
             // 2, while slot 0 is used above to remove a partner.
-            byte battleSlot = (byte)(c60c281ee362be9dd4ba6b45b8517bc66 + 1);
+            byte battleSlot = (byte)(partnerSlotIndex + 1);
             bool isSuccess = PartnerUIControl.JoinCombatPartnerBody(partner, battleSlot, true);
         }
 

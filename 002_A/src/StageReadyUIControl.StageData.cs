@@ -8,7 +8,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
     {
         const float movePosZ = 12;
         this.transform.FindChild("contents_tr").position = new Vector3(-650, -175, movePosZ);
-        c118766e95a3ddf9ae203af575c34b060 = this.transform.FindChild("child_tr");
+        childTransform = this.transform.FindChild("child_tr");
         cae203b423cbf2c3947061480ec1f9841 = 0 == Network.Instance.GetMyInfo().GetDoctorID(0);
 	}
 
@@ -26,11 +26,11 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 
 		c273fe075b9e49a31d9fcd004a6ac8a66 = false;
 		
-		cace5d76a4c3ef1527f6534dfb8696ceb = isPVMode;
+		isInPVMode = isPVMode;
 
 		ShowDimLayerForInGame(show);
 
-		foreach (BattleBuffItemUI itemUI in c1e4eb2235d466303921817590b43c783)
+		foreach (BattleBuffItemUI itemUI in buffItemUIs)
 		{
 			if (itemUI.IsSelected)
 			{
@@ -46,27 +46,27 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 			this.gameObject.SetActive(true);
 		}
 		
-		if (null == cbbf70e86fc7b69a8507e5c2a8836d810)
+		if (null == rewardPanelTweenPosition)
 		{
 			// The slide tween is configured only once, on the first Show. The PV-mode offset and
 			// duration from that first call stay for later calls, whatever isPVMode they pass.
-			cbbf70e86fc7b69a8507e5c2a8836d810 = c3f9c3053991b42f385b8958e2041cd0f.gameObject.GetComponent<ToggleTweenPosition>();
+			rewardPanelTweenPosition = rewardPanel.gameObject.GetComponent<ToggleTweenPosition>();
 			// The Y offset is 60 in PV mode and 96 otherwise, so the panel's Y is 530 or 566. In
 			// PV mode the duration is 0, so the panel jumps into place instead of sliding.
-			c17cbf8ccd266d5ecd7454092dc6cbefb = isPVMode ? 60 : 96;
-			cbbf70e86fc7b69a8507e5c2a8836d810.showPos			= new Vector3(470, 470 + c17cbf8ccd266d5ecd7454092dc6cbefb, 0);
-			cbbf70e86fc7b69a8507e5c2a8836d810.hidePos			= new Vector3(800, 470 + c17cbf8ccd266d5ecd7454092dc6cbefb, 0);
-			cbbf70e86fc7b69a8507e5c2a8836d810.startPos			= new Vector3(800, 470 + c17cbf8ccd266d5ecd7454092dc6cbefb, 0);
-			cbbf70e86fc7b69a8507e5c2a8836d810.duration			= isPVMode ? 0.0f : 0.8f;
+			rewardPanelOffsetY = isPVMode ? 60 : 96;
+			rewardPanelTweenPosition.showPos			= new Vector3(470, 470 + rewardPanelOffsetY, 0);
+			rewardPanelTweenPosition.hidePos			= new Vector3(800, 470 + rewardPanelOffsetY, 0);
+			rewardPanelTweenPosition.startPos			= new Vector3(800, 470 + rewardPanelOffsetY, 0);
+			rewardPanelTweenPosition.duration			= isPVMode ? 0.0f : 0.8f;
 		}
 		
-		cbbf70e86fc7b69a8507e5c2a8836d810.ChangeTo(show, this.gameObject, show ? "IN" : string.Empty, false);
+		rewardPanelTweenPosition.ChangeTo(show, this.gameObject, show ? "IN" : string.Empty, false);
 	}
 
 	public void SetStageData(int stageID, LobbyAreaStageListCommand.StageScoreData stageScoreData)
 	{
-		cf80cc581c50a009998b9d567793423fa = stageID;
-		c7c0e72f5bc88d93518af80017064713f = stageScoreData;
+		shownStageID = stageID;
+		shownStageScoreData = stageScoreData;
 
 		// While the screen is inactive, only the data is stored; OnEnable's refresh is the point
 		// where it reaches the UI.
@@ -78,18 +78,18 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 	
 	private void SetSelectItemUI()
 	{
-		if(null != cecfb235931eeb1c49f00ca94c0bd0684)
+		if(null != stageInfoStars)
 		{
-			foreach(Transform s in cecfb235931eeb1c49f00ca94c0bd0684)
+			foreach(Transform s in stageInfoStars)
 			{
 				// Stars are hidden by scaling them to zero instead of deactivating them;
 				// SetStageDataBody scales them back to one.
 				s.localScale = new Vector3(0f, 0f, 0f);
 			}
 		}
-		c1f1846522f5566b3d5423bc2cc7062e1.text			= "0";
-		c8feb944825c4be6fdbd4d48177d4aeac.text				= string.Empty;
-		cc23009ecb06f042be27fc2810d7aee5a.text			= string.Empty;
+		scoreLabel.text			= "0";
+		clearTimeLabel.text				= string.Empty;
+		stageDescLabel.text			= string.Empty;
 
 		SetPVExpectedRewardForUI();
 
@@ -161,18 +161,18 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 	public void RefreshTicketNum()
 	{
 		GameDB.Maps mapDB;
-		Boolean bNeedTicket = AbstractSingleton<GameDB>.Instance.GetData(cf80cc581c50a009998b9d567793423fa, out mapDB);
+		Boolean bNeedTicket = AbstractSingleton<GameDB>.Instance.GetData(shownStageID, out mapDB);
 
 		// 기본값
 		string playNumText = Defines.GetTextFromUiTextTable("UI_TICKET_COUNT");
 		
 		if (null == startHandlerTarget)
 		{
-			c3c95b88e5f2eefb15716f2b62cf59cdf.SetOnClickFunction(this.gameObject, "TouchStart");
+			gameStartButton.SetOnClickFunction(this.gameObject, "TouchStart");
 		}
 		else
 		{
-			c3c95b88e5f2eefb15716f2b62cf59cdf.SetOnClickFunction(startHandlerTarget, startHandlerFunctionName);
+			gameStartButton.SetOnClickFunction(startHandlerTarget, startHandlerFunctionName);
 		}
 		
 
@@ -186,10 +186,10 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 			playNumText = Defines.GetTextFromUiTextTable("UI_TICKET_NOT_ENOUGH");
 			// This overrides the click target set just above, so a short ticket count always opens
 			// the shortage popup instead of starting play.
-			c3c95b88e5f2eefb15716f2b62cf59cdf.SetOnClickFunction(this.gameObject, "CanNotStartShortTicket");
+			gameStartButton.SetOnClickFunction(this.gameObject, "CanNotStartShortTicket");
 		}
 
-		c6de677859e4a609dfb4ae923bb6746dc.text = string.Format(playNumText, needTicket); 
+		ticketCountLabel.text = string.Format(playNumText, needTicket); 
 	}
 
 	private int GetTicketBoosterValue()
@@ -211,7 +211,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 	private void SetStageDataBody()
 	{
         // A stage ID of 0 means no stage has been set, so nothing is drawn.
-        if (0 == cf80cc581c50a009998b9d567793423fa)
+        if (0 == shownStageID)
             return;
 
 		Player myInfo = Network.Instance.GetMyInfo();
@@ -219,15 +219,15 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 		{
 			MainManager.Instance.GetCommonGUIControl().SetMaskRect(new Rect(-390, 80, 635, 110), UIWidget.Pivot.Bottom);
 
-			GameObject panel = MainManager.Instance.GetCommonGUIControl().ShowGuidePoint(false, c3c95b88e5f2eefb15716f2b62cf59cdf.transform, true);
+			GameObject panel = MainManager.Instance.GetCommonGUIControl().ShowGuidePoint(false, gameStartButton.transform, true);
 		}
 		
 		GameDB.Maps mapDB;
-		if (true == AbstractSingleton<GameDB>.Instance.GetData(cf80cc581c50a009998b9d567793423fa, out mapDB))
+		if (true == AbstractSingleton<GameDB>.Instance.GetData(shownStageID, out mapDB))
 		{
 			// Star count is BattleLevel minus one, clamped between 1 and the number of star
 			// transforms; with 3 stars, BattleLevel 7 gives 3 and BattleLevel 1 gives 1.
-			int StarCount = Mathf.Max(1, Mathf.Min(cecfb235931eeb1c49f00ca94c0bd0684.Length, mapDB.BattleLevel - 1));
+			int StarCount = Mathf.Max(1, Mathf.Min(stageInfoStars.Length, mapDB.BattleLevel - 1));
 			
 			if(gameObject.activeInHierarchy == true)
 			{
@@ -237,7 +237,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 				Coroutine co = StartCoroutine("ScoreAnimation");
 			}
 
-			cc23009ecb06f042be27fc2810d7aee5a.text = AbstractSingleton<GameDB>.Instance.GetText(mapDB.StageDescID);
+			stageDescLabel.text = AbstractSingleton<GameDB>.Instance.GetText(mapDB.StageDescID);
 			int myClass = Network.Instance.GetMyInfo().byClass;
 			SetHeroImage(mapDB.GetHeroList(myClass), mapDB.GetMeonList());
 
@@ -246,13 +246,13 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 			if (true == AbstractSingleton<GameDB>.Instance.GetData(Network.Instance.GetMyInfo().byClass, out player, false))
 			{
 				GameDB.Achievement achieveDB;
-				if (true == AbstractSingleton<GameDB>.Instance.GetAchievement(cf80cc581c50a009998b9d567793423fa, player.Class, 3, out achieveDB))
+				if (true == AbstractSingleton<GameDB>.Instance.GetAchievement(shownStageID, player.Class, 3, out achieveDB))
 				{
 					if (achieveDB.Reward_Type.Equals("DIA"))
 					{
 						isFirstClearMission = true;
 						// 첫 클리어 미션 다이아 보상
-						c3f9c3053991b42f385b8958e2041cd0f.FindChild("sprite_p_badge/01_text_normal/number_dia_label").GetComponent<UILabel>().text = string.Format("+{0}", achieveDB.Reward_Value);
+						rewardPanel.FindChild("sprite_p_badge/01_text_normal/number_dia_label").GetComponent<UILabel>().text = string.Format("+{0}", achieveDB.Reward_Value);
 					}
 				}
 
@@ -261,7 +261,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 				if (false == isFirstClearMission)
 				{
 					// 첫 클리어 미션 다이아 보상 없음.
-					c3f9c3053991b42f385b8958e2041cd0f.FindChild("sprite_p_badge/01_text_normal/number_dia_label").GetComponent<UILabel>().text = string.Format("+{0}", 0);
+					rewardPanel.FindChild("sprite_p_badge/01_text_normal/number_dia_label").GetComponent<UILabel>().text = string.Format("+{0}", 0);
 				}
 			}
 
@@ -269,7 +269,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 
 			RefreshTicketNum();
 
-			c544fa555ca448366e29d9b2db0d990de.SetActive(mapDB.ShowFirstRoomClearMission());
+			firstRoomClearMissionObject.SetActive(mapDB.ShowFirstRoomClearMission());
 		}
 		
 		int score = 0;
@@ -280,21 +280,21 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 		// Best-score fields are filled only when the score record has a nonzero stageid; otherwise
 		// score, stars and rate stay 0 and the clear time stays empty. mapDB is read here even
 		// when GetMapData returned false above.
-		if (0 != c7c0e72f5bc88d93518af80017064713f.stageid)
+		if (0 != shownStageScoreData.stageid)
 		{
-			score = (int)c7c0e72f5bc88d93518af80017064713f.score;
-			clearStar = mapDB.GetStar(c7c0e72f5bc88d93518af80017064713f.score);
-			clearRate = (int)c7c0e72f5bc88d93518af80017064713f.clearRate;
+			score = (int)shownStageScoreData.score;
+			clearStar = mapDB.GetStar(shownStageScoreData.score);
+			clearRate = (int)shownStageScoreData.clearRate;
 
-			int minute = Mathf.FloorToInt(c7c0e72f5bc88d93518af80017064713f.clearTime / 60);
+			int minute = Mathf.FloorToInt(shownStageScoreData.clearTime / 60);
 			// Seconds are the remainder after whole minutes, truncated: a clearTime of 125.7 gives
 			// minute 2, second 5.
-			int second = (int)c7c0e72f5bc88d93518af80017064713f.clearTime - minute * 60;
+			int second = (int)shownStageScoreData.clearTime - minute * 60;
 			clearTimeText = string.Format(GameDB.GetLocalizedString("UI_TOXIC_ARENA_CLEAR_TIME"), minute, second);
 		}
 
-		c1f1846522f5566b3d5423bc2cc7062e1.text		= score.ToString();
-		c22308ada3af587447597b193b11f969f.text		= string.Format(Defines.GetTextFromUiTextTable("UI4_NUM"), clearRate);
+		scoreLabel.text		= score.ToString();
+		clearRateLabel.text		= string.Format(Defines.GetTextFromUiTextTable("UI4_NUM"), clearRate);
 		
 		// The clear rate is a percentage, and it is mapped to the 0–1 range for fillAmount: 75
 		// gives 0.75.
@@ -303,28 +303,28 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 		if (float.IsNaN(f))
 			f = 0.0f;
 		
-		c2c371bfd7f3af51d289262013ded4b85.fillAmount = f;
+		clearRateBarSprite.fillAmount = f;
 
-		string[] clear_str = AbstractSingleton<GameDB>.Instance.GetClearText(cf80cc581c50a009998b9d567793423fa);
+		string[] clear_str = AbstractSingleton<GameDB>.Instance.GetClearText(shownStageID);
 		int second_str = 0;
 		// If the third clear-text part does not parse as a number, 0 is shown in its place.
 		bool resultParseInt = int.TryParse(clear_str[2], out second_str);
 		string total_str = string.Format("{0}{1}{2}", clear_str[0], clear_str[1], second_str);
-		c76ef8343ae1885890f18947411224c41.text	= total_str;
+		clearTextLabel.text	= total_str;
 		
 		// 다시 도전 클리어 시간 텍스트 표기
-		c8feb944825c4be6fdbd4d48177d4aeac.text = clearTimeText;
+		clearTimeLabel.text = clearTimeText;
 
 		// 클리어 횟수 1회 이상일 때.
-		for (int i = 0; i < cecfb235931eeb1c49f00ca94c0bd0684.Length; ++i)
+		for (int i = 0; i < stageInfoStars.Length; ++i)
 		{
 			if (i < clearStar)
 			{
-				cecfb235931eeb1c49f00ca94c0bd0684[i].localScale = Vector3.one;
+				stageInfoStars[i].localScale = Vector3.one;
 			}
 			else 
 			{
-				cecfb235931eeb1c49f00ca94c0bd0684[i].localScale = Vector3.zero;
+				stageInfoStars[i].localScale = Vector3.zero;
 			}
 		}
 	}
