@@ -9,18 +9,18 @@ public partial class InGameResultUIControl : MonoBehaviour
 	// The fusion exp and level before the stage, as SetResultData stores them (the fusion bar reads them under these names).
 	int _beforeFusionForce { get { return _oldFusionExp; } }
 	int _beforeFusionLevel { get { return _oldFusionID; } }
-	int c0b0a0e2cc17b9e97ca894c68c638848f;
-	bool c273fe075b9e49a31d9fcd004a6ac8a66;
-	GameObject c2a0584bfb6eba46b432048c894c2fa2f;
-	GameObject c46fd3fcd80de954628a923b01c8dac59;
-	string c6b5261385873772273633751bb94a983;
-	[SerializeField] Transform c6b5b221c1189ff35afb77b004e1fe7f4;
-	[SerializeField] Transform c71577254cb8b29fc579d6e4b256ca93f;
-	[SerializeField] Transform c8807877448fb1f7997ef633cc4d6727d;
-	UIState c8863188482cb6d26100af413821d94b3;
-	[SerializeField] Transform c8ddaec71c408ac30d837324be4394f2b;
-	DungeonUnlimitedFinishCommand.DungeonUnlimitedFinishCommandResult cba410094d5bc8b824192fdc820564b3a;
-	[SerializeField] Transform cfc633bdbe58b2102f5a2a17bd6203036;
+	int gainPartnerIndex;
+	bool isInputLocked;
+	GameObject rightPopupObject;
+	GameObject leftPopupObject;
+	string pendingPopupMessage;
+	[SerializeField] Transform resultPanel;
+	[SerializeField] Transform replayButton;
+	[SerializeField] Transform rateRoot;
+	UIState popupState;
+	[SerializeField] Transform homeButton;
+	DungeonUnlimitedFinishCommand.DungeonUnlimitedFinishCommandResult dungeonUnlimitedFinishResult;
+	[SerializeField] Transform nextStageButton;
 	bool m_bDead;
 	List<Player> m_listPlayerClient;
 	List<Player> m_listPlayerServer;
@@ -37,26 +37,26 @@ public partial class InGameResultUIControl : MonoBehaviour
 	int _afterFusionForce { get { return _fusionExp; } }
 	int _fusionLevel { get { return _fusionID; } }
 	ArenaBattleReadyUIControl arenaBattleReadyUIControl;
-	bool c2b5042b0ed63314263109104b9aa4dca;
-	bool c2b8ecee67d98aa31f308316161f5c6e3;
+	bool isClosingLeftPopup;
+	bool isRewardStepStarted;
 	DungeonUnlimitedReadyUIControl m_DungeonUnlimitedReadyUIControl;
-	Player c47958b2ff120ba7e0849fa2da0eaf962;
-	ArenaBattleFinishCommand.ArenaBattleFinishCommandResult c65b73c4f169c838ec0cb9a009647919f;
-	StageReadyUIControl ca2ed02dd376799c86bebec6b918c9016;
+	Player pvpTargetPlayer;
+	ArenaBattleFinishCommand.ArenaBattleFinishCommandResult arenaFinishResult;
+	StageReadyUIControl stageReadyUIControl;
 	// The buttons answer unless a talk locks them (EnableButtons).
-	bool cd52a43ff87652405e22f4e9a2d57d46f = true;
-	bool ce986242c504b144defc89bd78d07b27c;
-	bool ce98717be4141f96388ad727fe6c09363;
-	int cf4fd4d87355125f4872834fb21eba74d;
+	bool buttonsEnabled = true;
+	bool isClosingRightPopup;
+	bool isItemGuideActive;
+	int nextMapID;
 	bool m_bRewardGettingNear;
 	int remainPenguin;
 
 	List<int> m_lisyMissionAchieved = new List<int>();
 	Dictionary<int, LobbyAreaStageListCommand.StageScoreData> _userStageDataMap;
-	Dictionary<string, UIFont> c7c5d324932cd28068552744476289894 = new Dictionary<string, UIFont>();
-	List<AchievementRewardCommand.AchievementRewardCommandResult> c0ac9ae82bd1b562475502b8ba5f86512 = new List<AchievementRewardCommand.AchievementRewardCommandResult>();
-	Dictionary<long, Transform> ca345ad61b54c6bc006ddabffb7a61113 = new Dictionary<long, Transform>();
-	object cccebe864d62dd8285774182b691fc693;
+	Dictionary<string, UIFont> fontsByName = new Dictionary<string, UIFont>();
+	List<AchievementRewardCommand.AchievementRewardCommandResult> pendingAchievementRewards = new List<AchievementRewardCommand.AchievementRewardCommandResult>();
+	Dictionary<long, Transform> partnerSlotsByUuid = new Dictionary<long, Transform>();
+	object labData;
 	int c2e2f9dc1f44f838c0f2114bdb3a67d41;
 	CoinResult m_kCoinResult;
 
@@ -144,10 +144,10 @@ public partial class InGameResultUIControl : MonoBehaviour
 	{
 		if (finishResult != null)
 			return finishResult.score;
-		if (cba410094d5bc8b824192fdc820564b3a != null)
-			return cba410094d5bc8b824192fdc820564b3a.score;
-		if (c65b73c4f169c838ec0cb9a009647919f != null)
-			return c65b73c4f169c838ec0cb9a009647919f.this_score;
+		if (dungeonUnlimitedFinishResult != null)
+			return dungeonUnlimitedFinishResult.score;
+		if (arenaFinishResult != null)
+			return arenaFinishResult.this_score;
 		return 0;
 	}
 
@@ -158,14 +158,14 @@ public partial class InGameResultUIControl : MonoBehaviour
 	/// </summary>
 	public void OpenNetTween()
 	{
-		if (cba410094d5bc8b824192fdc820564b3a != null)
+		if (dungeonUnlimitedFinishResult != null)
 		{
 			StartLastScoreRoutine();
 			if (AbstractSingleton<MainManager>.Instance.stageObject.isReachedGoal())
 				StartGainPEBRoutine();
 			return;
 		}
-		StartCoroutine(CountUP(c6b5b221c1189ff35afb77b004e1fe7f4.FindChild("Gain_exp").GetComponent<UILabel>(), 0, finishResult.exp + finishResult.expBonus, true));
+		StartCoroutine(CountUP(resultPanel.FindChild("Gain_exp").GetComponent<UILabel>(), 0, finishResult.exp + finishResult.expBonus, true));
 		StartScoreRoutine();
 		StartGainGoldRoutine();
 		StartMonsterKillRoutine();

@@ -6,23 +6,23 @@ public partial class InGameResultUIControl : MonoBehaviour {
 	#region Callback
 	public void TouchHome(GameObject sender)
 	{		
-		if ( !cd52a43ff87652405e22f4e9a2d57d46f) return;
+		if ( !buttonsEnabled) return;
 
 		// Set just before CloseStage below, so repeated taps cannot close the stage twice.
-		if (c273fe075b9e49a31d9fcd004a6ac8a66) return;
+		if (isInputLocked) return;
 
 		// While the stage-ready popup is open, Home redraws the popup instead of leaving the
 		// stage.
-		if((ca2ed02dd376799c86bebec6b918c9016 != null) && ca2ed02dd376799c86bebec6b918c9016.gameObject.activeInHierarchy)
+		if((stageReadyUIControl != null) && stageReadyUIControl.gameObject.activeInHierarchy)
 		{
-			ca2ed02dd376799c86bebec6b918c9016.Show( 
+			stageReadyUIControl.Show( 
 			                         (int)GameDB.GachaTicketType.MIRACLE_SHUFFLE > 0, 
 			                         (int)GameDB.GachaTicketType.PLASMA_GACHA > 0, 
 			                         (int)GameDB.GachaTicketType.BLUE > 0);
 		}
 		else			
 		{
-			c273fe075b9e49a31d9fcd004a6ac8a66 = true;
+			isInputLocked = true;
 			AbstractGlobalInstance<InGameUIControl>.GetGlobalInstance().CloseStage(IsWin);
 		}
 	}
@@ -30,7 +30,7 @@ public partial class InGameResultUIControl : MonoBehaviour {
 	void SetNextMapData()
 	{		
 		int currChapterID = AbstractGlobalInstanceWithMission<StageObject>.GetGlobalInstance().mapID;
-		cf4fd4d87355125f4872834fb21eba74d = 0;
+		nextMapID = 0;
 
 		GameDB.Maps currMap;
 		if( AbstractSingleton<GameDB>.Instance.GetData(currChapterID, out currMap) )
@@ -38,7 +38,7 @@ public partial class InGameResultUIControl : MonoBehaviour {
 			GameDB.Maps nextMap;
 			if( AbstractSingleton<GameDB>.Instance.GetData(currMap.NextID, out nextMap) )
 			{
-				cf4fd4d87355125f4872834fb21eba74d = currMap.NextID;
+				nextMapID = currMap.NextID;
 				ShowNextStageButton(true);
 			}
 
@@ -59,7 +59,7 @@ public partial class InGameResultUIControl : MonoBehaviour {
 		
 		// Zero is the "no next stage" marker, reset at the start of this method; any failed lookup
 		// leaves it at zero and hides the button.
-		if( cf4fd4d87355125f4872834fb21eba74d == 0 )
+		if( nextMapID == 0 )
 			ShowNextStageButton(false);
 
 		ShowStageResult();
@@ -67,33 +67,33 @@ public partial class InGameResultUIControl : MonoBehaviour {
 
 	void ShowNextStageButton(bool show)
 	{
-		cfc633bdbe58b2102f5a2a17bd6203036.localPosition = show? new Vector3(0f, -25f, 0f) : InGameUIControl.UI_HIDE_POS;
+		nextStageButton.localPosition = show? new Vector3(0f, -25f, 0f) : InGameUIControl.UI_HIDE_POS;
 		// With the next-stage button shown, the stage-list button moves right to sit beside it;
 		// otherwise it takes the left slot.
-		c6b5b221c1189ff35afb77b004e1fe7f4.FindChild("StageList_Btn").transform.localPosition = new Vector3(show? 400f : -290f, -390f, 0f);
+		resultPanel.FindChild("StageList_Btn").transform.localPosition = new Vector3(show? 400f : -290f, -390f, 0f);
 	}
 
 	void ShowStageListButton(bool show)
 	{
-		c71577254cb8b29fc579d6e4b256ca93f.localPosition = show? new Vector3(-220, -576f, 0) : InGameUIControl.UI_HIDE_POS;
-		c8ddaec71c408ac30d837324be4394f2b.localPosition = show? new Vector3(215, -585f, 0) : new Vector3(500, 0, 0);
-		c8807877448fb1f7997ef633cc4d6727d.localPosition = show? new Vector3(-220, -48, 0) : new Vector3(-600, 0, 0);
+		replayButton.localPosition = show? new Vector3(-220, -576f, 0) : InGameUIControl.UI_HIDE_POS;
+		homeButton.localPosition = show? new Vector3(215, -585f, 0) : new Vector3(500, 0, 0);
+		rateRoot.localPosition = show? new Vector3(-220, -48, 0) : new Vector3(-600, 0, 0);
 	}
 
 	public void TouchGoLabButton(GameObject sender)
 	{
-		if ( !cd52a43ff87652405e22f4e9a2d57d46f) return;
+		if ( !buttonsEnabled) return;
 
 		AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowGuidePoint(true, sender.transform, false);
 		// The lab is told to apply the penguin result only when the flag is false and some
 		// penguins remain.
 		bool isApply = IsWin ? false : (remainPenguin != 0);
-		AbstractSingleton<MainManager>.Instance.LoadLabScene(cccebe864d62dd8285774182b691fc693, null, isApply, false);
+		AbstractSingleton<MainManager>.Instance.LoadLabScene(labData, null, isApply, false);
 	}
 
 	public void TouchGoCommandCenter(GameObject sender)
 	{		
-		if ( !cd52a43ff87652405e22f4e9a2d57d46f) return;
+		if ( !buttonsEnabled) return;
 
 		AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowGuidePoint(true, sender.transform, false);
 		AbstractSingleton<MainManager>.Instance.LoadCommandCenter(false, c2e2f9dc1f44f838c0f2114bdb3a67d41);
@@ -101,13 +101,13 @@ public partial class InGameResultUIControl : MonoBehaviour {
 
 	public void TouchDimLayer(GameObject sender)
 	{
-		if ( !cd52a43ff87652405e22f4e9a2d57d46f) return;
+		if ( !buttonsEnabled) return;
 
 		AbstractSingleton<Logger>.Instance.LOG_ERROR("Test!!");
-		c273fe075b9e49a31d9fcd004a6ac8a66 = false;
-		if(null != ca2ed02dd376799c86bebec6b918c9016)
+		isInputLocked = false;
+		if(null != stageReadyUIControl)
 		{
-			ca2ed02dd376799c86bebec6b918c9016.Show(
+			stageReadyUIControl.Show(
 				(int)GameDB.GachaTicketType.MIRACLE_SHUFFLE > 0, 
 				(int)GameDB.GachaTicketType.PLASMA_GACHA > 0, 
 				(int)GameDB.GachaTicketType.BLUE > 0);
@@ -116,12 +116,12 @@ public partial class InGameResultUIControl : MonoBehaviour {
 
 	public void StageReadyUIClose(GameObject sender)
 	{
-		if ( !cd52a43ff87652405e22f4e9a2d57d46f) return;
+		if ( !buttonsEnabled) return;
 
-		c273fe075b9e49a31d9fcd004a6ac8a66 = false;
-		if(null != ca2ed02dd376799c86bebec6b918c9016)
+		isInputLocked = false;
+		if(null != stageReadyUIControl)
 		{
-			ca2ed02dd376799c86bebec6b918c9016.Show(
+			stageReadyUIControl.Show(
 				(int)GameDB.GachaTicketType.MIRACLE_SHUFFLE > 0, 
 				(int)GameDB.GachaTicketType.PLASMA_GACHA > 0, 
 				(int)GameDB.GachaTicketType.BLUE > 0);
@@ -137,8 +137,8 @@ public partial class InGameResultUIControl : MonoBehaviour {
 	{
 		float speed = 0.05f;
 
-		UISprite _rateUISprite = c6b5b221c1189ff35afb77b004e1fe7f4.transform.FindChild("Stage_Rate_New").GetComponent<UISprite>();
-		UILabel _rateLabel = c6b5b221c1189ff35afb77b004e1fe7f4.transform.FindChild("Result_Rate_Text_New").GetComponent<UILabel>();
+		UISprite _rateUISprite = resultPanel.transform.FindChild("Stage_Rate_New").GetComponent<UISprite>();
+		UILabel _rateLabel = resultPanel.transform.FindChild("Result_Rate_Text_New").GetComponent<UILabel>();
 		_rateLabel.gameObject.SetActive(true);
 		// If the start is already at or above the clear rate, the loop never runs and the gauge
 		// stays at the start value.
@@ -160,7 +160,7 @@ public partial class InGameResultUIControl : MonoBehaviour {
 				withPenguin = AbstractSingleton<GameDB>.Instance.GetText(174);
 		}
 
-		c6b5b221c1189ff35afb77b004e1fe7f4.FindChild("Stage_Pos_Info_Back/Result_Condition_Text").GetComponent<UILabel>().text = withPenguin;
+		resultPanel.FindChild("Stage_Pos_Info_Back/Result_Condition_Text").GetComponent<UILabel>().text = withPenguin;
 		percentTween.enabled = false;
 		
 		while(curPercent < clearPercent)
@@ -190,14 +190,14 @@ public partial class InGameResultUIControl : MonoBehaviour {
 		if(this.CloseLeftPopup()) return true;
 		if(this.CloseRightPopup()) return true;
 
-		if((ca2ed02dd376799c86bebec6b918c9016 != null) && ca2ed02dd376799c86bebec6b918c9016.gameObject.activeInHierarchy)
+		if((stageReadyUIControl != null) && stageReadyUIControl.gameObject.activeInHierarchy)
 		{
-			if(ca2ed02dd376799c86bebec6b918c9016.CloseTopPopup()) return true;	
+			if(stageReadyUIControl.CloseTopPopup()) return true;	
 		}
 
 		// Same check as above; reached only when the stage-ready popup did not consume the back
 		// key itself.
-		if((ca2ed02dd376799c86bebec6b918c9016 != null) && ca2ed02dd376799c86bebec6b918c9016.gameObject.activeInHierarchy)
+		if((stageReadyUIControl != null) && stageReadyUIControl.gameObject.activeInHierarchy)
 		{
 			this.StageReadyUIClose(null);
 			return true;	

@@ -54,12 +54,12 @@ public partial class InGameResultUIControl : MonoBehaviour {
 	{
 		// The popup is destroyed and its reference cleared, so EndMovingPopupForShow skips it
 		// afterward.
-		if( null != c2a0584bfb6eba46b432048c894c2fa2f )
-			Destroy( c2a0584bfb6eba46b432048c894c2fa2f );
+		if( null != rightPopupObject )
+			Destroy( rightPopupObject );
 		
-		ce986242c504b144defc89bd78d07b27c = false;
+		isClosingRightPopup = false;
 		
-		c2a0584bfb6eba46b432048c894c2fa2f = null;		
+		rightPopupObject = null;		
 	}
 	
 	
@@ -67,29 +67,29 @@ public partial class InGameResultUIControl : MonoBehaviour {
 	{			
 		// The popup is destroyed and its reference cleared, so EndMovingPopupForShow skips it
 		// afterward.
-		if( null != c46fd3fcd80de954628a923b01c8dac59 )
-			Destroy( c46fd3fcd80de954628a923b01c8dac59 );
+		if( null != leftPopupObject )
+			Destroy( leftPopupObject );
 		
-		c2b5042b0ed63314263109104b9aa4dca = false;
+		isClosingLeftPopup = false;
 		
-		c46fd3fcd80de954628a923b01c8dac59 = null;
+		leftPopupObject = null;
 	}
 	
 	
 	public void EndMovingPopupForShow()
 	{
-		if( null != c2a0584bfb6eba46b432048c894c2fa2f )
+		if( null != rightPopupObject )
 		{
 			// The Mask child is enabled only after the slide-in ends, so it does not move with the
 			// tween.
-			Transform child = c2a0584bfb6eba46b432048c894c2fa2f.transform.FindChild("Mask");
+			Transform child = rightPopupObject.transform.FindChild("Mask");
 			if( null != child )
 				child.gameObject.SetActive(true);
 		}
 		
-		if( null != c46fd3fcd80de954628a923b01c8dac59 )
+		if( null != leftPopupObject )
 		{
-			Transform child2 = c46fd3fcd80de954628a923b01c8dac59.transform.FindChild("Mask");
+			Transform child2 = leftPopupObject.transform.FindChild("Mask");
 			if( null != child2 )
 				child2.gameObject.SetActive(true);
 		}
@@ -177,29 +177,29 @@ public partial class InGameResultUIControl : MonoBehaviour {
 	public void TouchListButton( GameObject sender )
 	{
 		// All buttons ignore input while this flag is false.
-		if( false == cd52a43ff87652405e22f4e9a2d57d46f )		
+		if( false == buttonsEnabled )		
 		{
 			return;
 		}
 		
 		// This flag is set once a navigation starts. Repeated taps do nothing until a close
 		// callback clears it.
-		if( true == c273fe075b9e49a31d9fcd004a6ac8a66 ) 
+		if( true == isInputLocked ) 
 			return;						
 		
 		// While the stage ready UI is visible, the button is passed on to it instead of
 		// navigating.
-		if( null != ca2ed02dd376799c86bebec6b918c9016 )
+		if( null != stageReadyUIControl )
 		{
-			if( true == ca2ed02dd376799c86bebec6b918c9016.gameObject.activeInHierarchy )
+			if( true == stageReadyUIControl.gameObject.activeInHierarchy )
 			{
-				ca2ed02dd376799c86bebec6b918c9016.SetClearRewardInformation( false, false, false );
+				stageReadyUIControl.SetClearRewardInformation( false, false, false );
 				return;
 			}
 		}
 		
 		// Input is locked before the map request, so a second tap cannot send it again.
-		c273fe075b9e49a31d9fcd004a6ac8a66 = true;
+		isInputLocked = true;
 				
 		MainManager.Instance.java_InterfaceListener(false, CONSTANTS.PE_SHOW_MAP);
 	}
@@ -211,30 +211,30 @@ public partial class InGameResultUIControl : MonoBehaviour {
 	/// </summary>	
 	public void TouchNextStage( GameObject sender )
 	{ 				
-		if( false == cd52a43ff87652405e22f4e9a2d57d46f )		
+		if( false == buttonsEnabled )		
 		{
 			return;
 		}
 	
-		AbstractSingleton<Logger>.Instance.DE_LOG("[InGameResultUIControl.TouchNextStage] _isUnusebleInput : " + c273fe075b9e49a31d9fcd004a6ac8a66 );
+		AbstractSingleton<Logger>.Instance.DE_LOG("[InGameResultUIControl.TouchNextStage] _isUnusebleInput : " + isInputLocked );
 			
-		if( true == c273fe075b9e49a31d9fcd004a6ac8a66 ) 
+		if( true == isInputLocked ) 
 			return;		
 		
-		if( null != ca2ed02dd376799c86bebec6b918c9016 )
+		if( null != stageReadyUIControl )
 		{
-			if( true == ca2ed02dd376799c86bebec6b918c9016.gameObject.activeInHierarchy )
+			if( true == stageReadyUIControl.gameObject.activeInHierarchy )
 			{
-				ca2ed02dd376799c86bebec6b918c9016.SetClearRewardInformation( true, false, false );
+				stageReadyUIControl.SetClearRewardInformation( true, false, false );
 				return;
 			}
 		}						
 		
 		// Zero means there is no next stage. In that case only the guide check below runs.
-		if( 0 != cf4fd4d87355125f4872834fb21eba74d )
+		if( 0 != nextMapID )
 		{										
-			enterMapID = cf4fd4d87355125f4872834fb21eba74d;
-			c273fe075b9e49a31d9fcd004a6ac8a66 = true;
+			enterMapID = nextMapID;
+			isInputLocked = true;
 			
 			ShowStageReadyUI();
 			
@@ -242,9 +242,9 @@ public partial class InGameResultUIControl : MonoBehaviour {
 									
 			// Item guidance applies only up to MAX_STAGE_INDEX, and only on a first clear that has
 			// reward items.
-			if( cf4fd4d87355125f4872834fb21eba74d <= (int)CONSTANTS.MAX_STAGE_INDEX )
+			if( nextMapID <= (int)CONSTANTS.MAX_STAGE_INDEX )
 			{
-				if( true == Preference.GetIsFristClear(cf4fd4d87355125f4872834fb21eba74d) && null != finishResult.items )
+				if( true == Preference.GetIsFristClear(nextMapID) && null != finishResult.items )
 				{
 					if( finishResult.items.Count > 0 )
 					{
@@ -265,8 +265,8 @@ public partial class InGameResultUIControl : MonoBehaviour {
 								if( true == itemData.IsItemTypeCostume(ref statusData) )
 								{
 									// 플래그 설정 및 안내 메시지 출력
-									Preference.SetItemListItemInfoGuide(cf4fd4d87355125f4872834fb21eba74d);
-									ce98717be4141f96388ad727fe6c09363 = true;
+									Preference.SetItemListItemInfoGuide(nextMapID);
+									isItemGuideActive = true;
 									
 									if( true == Preference.GetIsFirstEnterItemList() )
 									{
@@ -279,9 +279,9 @@ public partial class InGameResultUIControl : MonoBehaviour {
 									}
 									else
 									{
-										if( null != ca2ed02dd376799c86bebec6b918c9016 )
+										if( null != stageReadyUIControl )
 										{
-											ca2ed02dd376799c86bebec6b918c9016.ShowInventoryGuide();								
+											stageReadyUIControl.ShowInventoryGuide();								
 										}
 									}																	
 									
@@ -298,11 +298,11 @@ public partial class InGameResultUIControl : MonoBehaviour {
 			
 		// This flag is not reset in this method. If it was set by an earlier tap, the start button
 		// guide is shown again even when no item matched this time.
-		if( true == ce98717be4141f96388ad727fe6c09363 )
+		if( true == isItemGuideActive )
 		{
-			if( null != ca2ed02dd376799c86bebec6b918c9016 )
+			if( null != stageReadyUIControl )
 			{
-				ca2ed02dd376799c86bebec6b918c9016.ShowGuideOnStartButton();								
+				stageReadyUIControl.ShowGuideOnStartButton();								
 			}
 		}
 	}
@@ -325,17 +325,17 @@ public partial class InGameResultUIControl : MonoBehaviour {
 		Vector3 toPos = new Vector3(0, 30f, 0f);
 		
 		
-		if( null != ca2ed02dd376799c86bebec6b918c9016 )
+		if( null != stageReadyUIControl )
 		{
-			ca2ed02dd376799c86bebec6b918c9016.InGameNextStageResultSetActive(true);
-			ca2ed02dd376799c86bebec6b918c9016.ShowGuideOnStartButton();
+			stageReadyUIControl.InGameNextStageResultSetActive(true);
+			stageReadyUIControl.ShowGuideOnStartButton();
 			
 			MainManager.Instance.nextStageGuideRoot.transform.localPosition = new Vector3( MainManager.Instance.nextStageGuideRoot.transform.localPosition.x, -353f, MainManager.Instance.nextStageGuideRoot.transform.localPosition.z);
 		}						
 		
 		// This loop runs every frame until the flag is cleared somewhere else. Each pass destroys
 		// and re-adds the guide tweens, so they restart every frame rather than finishing.
-		while( true == ce98717be4141f96388ad727fe6c09363 )
+		while( true == isItemGuideActive )
 		{			
 			if ( null != MainManager.Instance.nextStageGuide )
 			{								
@@ -369,24 +369,24 @@ public partial class InGameResultUIControl : MonoBehaviour {
 	/// </summary>	
 	public void TouchReplay( GameObject sender )
 	{				
-		if( false == cd52a43ff87652405e22f4e9a2d57d46f )		
+		if( false == buttonsEnabled )		
 		{
 			return;
 		}
 		
-		if( true == c273fe075b9e49a31d9fcd004a6ac8a66 ) 
+		if( true == isInputLocked ) 
 			return;
 		
-		if( null != ca2ed02dd376799c86bebec6b918c9016 )
+		if( null != stageReadyUIControl )
 		{
-			if( true == ca2ed02dd376799c86bebec6b918c9016.gameObject.activeInHierarchy )
+			if( true == stageReadyUIControl.gameObject.activeInHierarchy )
 			{
-				ca2ed02dd376799c86bebec6b918c9016.SetClearRewardInformation( false, true, false );
+				stageReadyUIControl.SetClearRewardInformation( false, true, false );
 				return;
 			}
 		}
 						
-		c273fe075b9e49a31d9fcd004a6ac8a66 = true;
+		isInputLocked = true;
 				
 		// Replay re-enters the map of the stage just played. The stage type decides which ready UI
 		// opens.
@@ -440,13 +440,13 @@ public partial class InGameResultUIControl : MonoBehaviour {
 	/// </summary>
 	public void ArenaBattleUIClose( object data )
 	{								
-		if( false == cd52a43ff87652405e22f4e9a2d57d46f )		
+		if( false == buttonsEnabled )		
 		{
 			return;
 		}
 		
 		// Clearing the lock here makes the result buttons respond again after the ready UI closes.
-		c273fe075b9e49a31d9fcd004a6ac8a66 = false; 		
+		isInputLocked = false; 		
 		
 		if( null != arenaBattleReadyUIControl.gameObject )
 			arenaBattleReadyUIControl.gameObject.SetActive(false);
@@ -485,13 +485,13 @@ public partial class InGameResultUIControl : MonoBehaviour {
 	/// </summary>
 	public void DengeonUnlimitedReadyUIClose( object data )
 	{					
-		if( false == cd52a43ff87652405e22f4e9a2d57d46f )		
+		if( false == buttonsEnabled )		
 		{	
 			return;
 		}
 		
 		// Clearing the lock here makes the result buttons respond again after the ready UI closes.
-		c273fe075b9e49a31d9fcd004a6ac8a66 = false; 		
+		isInputLocked = false; 		
 		
 		if( null != m_DungeonUnlimitedReadyUIControl.gameObject )	
 			m_DungeonUnlimitedReadyUIControl.gameObject.SetActive(false);
@@ -507,14 +507,14 @@ public partial class InGameResultUIControl : MonoBehaviour {
 		bool _isRightShow = CloseRightPopup();
 		bool _isLeftShow = CloseLeftPopup();
 		
-		if( null == ca2ed02dd376799c86bebec6b918c9016 )
+		if( null == stageReadyUIControl )
 		{						
 			GameObject obj = Instantiate( AbstractSingleton<ResourceManager>.Instance.Load( CONSTANTS.PREFAB_STAGE_READY_UI, typeof(GameObject), false) as GameObject) as GameObject;	
 			obj.transform.localScale = Vector3.one;
 			obj.transform.localPosition = new Vector3( 0f, 0f, 0f);
 					
-			ca2ed02dd376799c86bebec6b918c9016 = obj.GetComponent<StageReadyUIControl>();
-			ca2ed02dd376799c86bebec6b918c9016.SetCloseCallback( new CallbackHandler( this.gameObject, "ReadyStageUIClose", false) );
+			stageReadyUIControl = obj.GetComponent<StageReadyUIControl>();
+			stageReadyUIControl.SetCloseCallback( new CallbackHandler( this.gameObject, "ReadyStageUIClose", false) );
 					
 			obj.SetActive(false);
 		}
@@ -528,18 +528,18 @@ public partial class InGameResultUIControl : MonoBehaviour {
 		LobbyAreaStageListCommand.StageScoreData clearData;	
 		if( _userStageDataMap.TryGetValue( enterMapID, out clearData ) )
 		{
-			ca2ed02dd376799c86bebec6b918c9016.SetStageData( enterMapID, clearData );
+			stageReadyUIControl.SetStageData( enterMapID, clearData );
 		}
 		else
 		{
 			// A stage with no stored score gets an entry of zeros under its own id.
-			ca2ed02dd376799c86bebec6b918c9016.SetStageData( enterMapID, new LobbyAreaStageListCommand.StageScoreData( (short)enterMapID, 0, 0, 0) );
+			stageReadyUIControl.SetStageData( enterMapID, new LobbyAreaStageListCommand.StageScoreData( (short)enterMapID, 0, 0, 0) );
 		}
 		
-		ca2ed02dd376799c86bebec6b918c9016.gameObject.SetActive(true);
+		stageReadyUIControl.gameObject.SetActive(true);
 		// The reward info flags are cleared each time the UI is shown, so no earlier button choice
 		// carries over.
-		ca2ed02dd376799c86bebec6b918c9016.SetClearRewardInformation( false, false, false );
+		stageReadyUIControl.SetClearRewardInformation( false, false, false );
 	}
 	
 	

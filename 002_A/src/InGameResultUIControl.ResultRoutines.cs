@@ -31,18 +31,18 @@ public partial class InGameResultUIControl : MonoBehaviour
     public void EnableButtons(bool on)
     {
         // This flag gates TouchGainItem.
-        cd52a43ff87652405e22f4e9a2d57d46f = on;
+        buttonsEnabled = on;
     }
 
     public void StartPingPongExpBouns()
     {
-        TweenPosition ExpBounsTweenPos = c6b5b221c1189ff35afb77b004e1fe7f4.FindChild("ClearBounsAnimation").GetComponent<TweenPosition>();
+        TweenPosition ExpBounsTweenPos = resultPanel.FindChild("ClearBounsAnimation").GetComponent<TweenPosition>();
 
         // A TweenPosition is added only if none exists, so repeated calls reconfigure the same
         // tween.
         if (null == ExpBounsTweenPos)
         {
-            ExpBounsTweenPos = c6b5b221c1189ff35afb77b004e1fe7f4.FindChild("ClearBounsAnimation").gameObject.AddComponent<TweenPosition>();
+            ExpBounsTweenPos = resultPanel.FindChild("ClearBounsAnimation").gameObject.AddComponent<TweenPosition>();
         }
         ExpBounsTweenPos.from = new Vector3(0f, 0f, 0f);
         ExpBounsTweenPos.to = new Vector3(0f, -6f, 0f);
@@ -77,7 +77,7 @@ public partial class InGameResultUIControl : MonoBehaviour
                         if (playPlayer.uuiddb == slotPlayer.uuiddb)
                         {
                             Transform slotParent;
-                            if (ca345ad61b54c6bc006ddabffb7a61113.TryGetValue(slotPlayer.uuiddb, out slotParent))
+                            if (partnerSlotsByUuid.TryGetValue(slotPlayer.uuiddb, out slotParent))
                             {
                                 Coroutine slotEXP = StartCoroutine(PartnerExpGaugeUP(slotParent, slotPlayer, playPlayer));
 
@@ -99,7 +99,7 @@ public partial class InGameResultUIControl : MonoBehaviour
 
     public void StartPurificationRoutine()
     {
-        UISprite livecookiePurificationGaugeUP = c6b5b221c1189ff35afb77b004e1fe7f4.FindChild("track").GetComponent<UISprite>();
+        UISprite livecookiePurificationGaugeUP = resultPanel.FindChild("track").GetComponent<UISprite>();
         // The purification track is visible only for LIVECOOKIE events. Its fill restarts at 0
         // either way.
         livecookiePurificationGaugeUP.gameObject.SetActive(finishResult.EventType == Defines.EventType.LIVECOOKIE);
@@ -109,27 +109,27 @@ public partial class InGameResultUIControl : MonoBehaviour
 
     public void StartMonsterKillRoutine()
     {
-        UILabel MonsterKillLabel = ((GameObject)c6b5b221c1189ff35afb77b004e1fe7f4.transform.FindChild("Monster_kill").gameObject).GetComponent<UILabel>();
+        UILabel MonsterKillLabel = ((GameObject)resultPanel.transform.FindChild("Monster_kill").gameObject).GetComponent<UILabel>();
         Coroutine MonsterKill = StartCoroutine(CountUP(MonsterKillLabel, 0, MonsterKillCount, false, string.Empty, false, string.Empty));
     }
 
     public void StartGainGoldRoutine()
     {
-        UILabel GainGoldLabel = ((GameObject)c6b5b221c1189ff35afb77b004e1fe7f4.transform.FindChild("Gain_gold").gameObject).GetComponent<UILabel>();
+        UILabel GainGoldLabel = ((GameObject)resultPanel.transform.FindChild("Gain_gold").gameObject).GetComponent<UILabel>();
         // The gold label shows base gold plus the gold bonus as one summed number.
         Coroutine GainGold = StartCoroutine(CountUP(GainGoldLabel, 0, (finishResult.gold + finishResult.goldBonus), true, string.Empty, false, string.Empty));
     }
 
     public void StartLastScoreRoutine()
     {
-        UILabel GainScoreLabel = ((GameObject)c6b5b221c1189ff35afb77b004e1fe7f4.transform.FindChild("Gain_score").gameObject).GetComponent<UILabel>();
-        Coroutine GainScore = StartCoroutine(CountUP(GainScoreLabel, 0, cba410094d5bc8b824192fdc820564b3a.score, false, string.Empty, cba410094d5bc8b824192fdc820564b3a.isBestScore, string.Empty));
+        UILabel GainScoreLabel = ((GameObject)resultPanel.transform.FindChild("Gain_score").gameObject).GetComponent<UILabel>();
+        Coroutine GainScore = StartCoroutine(CountUP(GainScoreLabel, 0, dungeonUnlimitedFinishResult.score, false, string.Empty, dungeonUnlimitedFinishResult.isBestScore, string.Empty));
     }
 
     public void StartGainPointRoutine()
     {
-        UILabel GainPointLabel = ((GameObject)c6b5b221c1189ff35afb77b004e1fe7f4.transform.FindChild("Gain_point").gameObject).GetComponent<UILabel>();
-        Coroutine GainPoint = StartCoroutine(CountUP(GainPointLabel, 0, c65b73c4f169c838ec0cb9a009647919f.this_score, false, string.Empty, false, "획득 포인트"));
+        UILabel GainPointLabel = ((GameObject)resultPanel.transform.FindChild("Gain_point").gameObject).GetComponent<UILabel>();
+        Coroutine GainPoint = StartCoroutine(CountUP(GainPointLabel, 0, arenaFinishResult.this_score, false, string.Empty, false, "획득 포인트"));
     }
 
     public void StartGainPEBRoutine()
@@ -139,16 +139,16 @@ public partial class InGameResultUIControl : MonoBehaviour
         // appears only when PEBBonus is above 0.
         if (AbstractSingleton<MainManager>.Instance.stageObject.isReachedGoal() == true)
         {
-            if (cba410094d5bc8b824192fdc820564b3a != null)
+            if (dungeonUnlimitedFinishResult != null)
             {
-                UILabel GainPEBLabel = ((GameObject)c6b5b221c1189ff35afb77b004e1fe7f4.transform.FindChild("Gain_peb").gameObject).GetComponent<UILabel>();
-                Coroutine GainPEB = StartCoroutine(CountUP(GainPEBLabel, 0, cba410094d5bc8b824192fdc820564b3a.peb, true, string.Format("(+{0})", cba410094d5bc8b824192fdc820564b3a.peb_bonus), false, string.Empty));
+                UILabel GainPEBLabel = ((GameObject)resultPanel.transform.FindChild("Gain_peb").gameObject).GetComponent<UILabel>();
+                Coroutine GainPEB = StartCoroutine(CountUP(GainPEBLabel, 0, dungeonUnlimitedFinishResult.peb, true, string.Format("(+{0})", dungeonUnlimitedFinishResult.peb_bonus), false, string.Empty));
 
                 return;
             }
         }
 
-        UILabel GainPEBFailLabel = ((GameObject)c6b5b221c1189ff35afb77b004e1fe7f4.transform.FindChild("gain_peb_fail").gameObject).GetComponent<UILabel>();
+        UILabel GainPEBFailLabel = ((GameObject)resultPanel.transform.FindChild("gain_peb_fail").gameObject).GetComponent<UILabel>();
         Coroutine GainPEBFail = StartCoroutine(CountUP(GainPEBFailLabel, 0, finishResult.PEB, true, ((finishResult.PEBBonus > 0) ? string.Format("(+{0})", finishResult.PEBBonus) : string.Empty), false, string.Empty));
     }
 
@@ -167,7 +167,7 @@ public partial class InGameResultUIControl : MonoBehaviour
         // up.
         float leftoverPercent = (float)Math.Floor((leftoverAmount / width) * 100) / 100;
 
-        UITexture Purification = c6b5b221c1189ff35afb77b004e1fe7f4.FindChild("track").FindChild("exp_gauge").GetComponent<UITexture>();
+        UITexture Purification = resultPanel.FindChild("track").FindChild("exp_gauge").GetComponent<UITexture>();
 
         yield return null;
     }
@@ -206,7 +206,7 @@ public partial class InGameResultUIControl : MonoBehaviour
             }
         }
 
-        UITexture targetUITexture = c6b5b221c1189ff35afb77b004e1fe7f4.FindChild("player").FindChild("texture").FindChild("gauge").GetComponent<UITexture>();
+        UITexture targetUITexture = resultPanel.FindChild("player").FindChild("texture").FindChild("gauge").GetComponent<UITexture>();
 
         float width = CONSTANTS.EXP_BAR_TEXTURE_WIDTH;
         float leftoverAmount = width * (float)CurrentExp / MaxExp;
@@ -280,7 +280,7 @@ public partial class InGameResultUIControl : MonoBehaviour
             }
         }
 
-        UISprite targetUITexture = c6b5b221c1189ff35afb77b004e1fe7f4.FindChild("exp_gauge_bg").GetChild(0).GetComponent<UISprite>();
+        UISprite targetUITexture = resultPanel.FindChild("exp_gauge_bg").GetChild(0).GetComponent<UISprite>();
 
         float width = CONSTANTS.EXP_BAR_TEXTURE_WIDTH;
         float leftoverAmount = width * (float)CurrentExp / MaxExp;
@@ -327,9 +327,9 @@ public partial class InGameResultUIControl : MonoBehaviour
         Transform target;
 
         if (AbstractSingleton<MainManager>.Instance.stageObject.isArena() == true)
-            target = c6b5b221c1189ff35afb77b004e1fe7f4.FindChild("Arena_Rate/texture_fail/slot_rank");
+            target = resultPanel.FindChild("Arena_Rate/texture_fail/slot_rank");
         else
-            target = c6b5b221c1189ff35afb77b004e1fe7f4.FindChild("texture_" + (isGameClear() ? "success" : "fail"));
+            target = resultPanel.FindChild("texture_" + (isGameClear() ? "success" : "fail"));
 
         GameObject stars = target.FindChild("slot_star").gameObject;
 
@@ -341,7 +341,7 @@ public partial class InGameResultUIControl : MonoBehaviour
         {
             // Arena stars come from the top rank. For example, top_rank 0 gives 3 stars, 1 gives
             // 2, and 5 gives -2, which the clamp raises to 0.
-            star_count = 3 - c65b73c4f169c838ec0cb9a009647919f.top_rank;
+            star_count = 3 - arenaFinishResult.top_rank;
             star_count = Mathf.Max(0, Mathf.Min(3, star_count));
         }
         else
@@ -376,9 +376,9 @@ public partial class InGameResultUIControl : MonoBehaviour
         Transform parent;
         // Puzzle stages place rewards under slot_reward2, and all other stages use slot_reward.
         if (AbstractSingleton<MainManager>.Instance.stageObject.isPuzzle() == true)
-            parent = c6b5b221c1189ff35afb77b004e1fe7f4.FindChild("slot_reward2");
+            parent = resultPanel.FindChild("slot_reward2");
         else
-            parent = c6b5b221c1189ff35afb77b004e1fe7f4.FindChild("slot_reward");
+            parent = resultPanel.FindChild("slot_reward");
 
         Vector3 currentPos = Vector3.zero;
 
@@ -433,7 +433,7 @@ public partial class InGameResultUIControl : MonoBehaviour
     public void TouchGainItem(GameObject sender)
     {
         // Item touches are ignored until EnableButtons(true) has been called.
-        if (!cd52a43ff87652405e22f4e9a2d57d46f)
+        if (!buttonsEnabled)
             return;
 
         CommonItem cData = sender.GetComponent<CommonUIItemSlot>().GetCommonItem();
@@ -470,21 +470,21 @@ public partial class InGameResultUIControl : MonoBehaviour
     {
         // The closing flag is set when a close transition starts. Repeat calls then return true
         // without starting it again. The method returns false only when it has just begun a close.
-        if (ce986242c504b144defc89bd78d07b27c)
+        if (isClosingRightPopup)
             return true;
 
-        if (null != c2a0584bfb6eba46b432048c894c2fa2f)
+        if (null != rightPopupObject)
         {
-            ce986242c504b144defc89bd78d07b27c = true;
+            isClosingRightPopup = true;
 
-            Transform spotLight = c2a0584bfb6eba46b432048c894c2fa2f.transform.FindChild("Dim_Spot_light");
+            Transform spotLight = rightPopupObject.transform.FindChild("Dim_Spot_light");
 
             if (null != spotLight)
             {
                 spotLight.gameObject.SetActive(false);
             }
 
-            PopupTransition(c2a0584bfb6eba46b432048c894c2fa2f, false, false);
+            PopupTransition(rightPopupObject, false, false);
 
             return false;
         }
@@ -493,21 +493,21 @@ public partial class InGameResultUIControl : MonoBehaviour
     public bool CloseLeftPopup()
     {
         // This mirrors CloseRightPopup for the left-side popup and its own closing flag.
-        if (c2b5042b0ed63314263109104b9aa4dca)
+        if (isClosingLeftPopup)
             return true;
 
-        if (null != c46fd3fcd80de954628a923b01c8dac59)
+        if (null != leftPopupObject)
         {
-            c2b5042b0ed63314263109104b9aa4dca = true;
+            isClosingLeftPopup = true;
 
-            Transform spotLight = c46fd3fcd80de954628a923b01c8dac59.transform.FindChild("Dim_Spot_light");
+            Transform spotLight = leftPopupObject.transform.FindChild("Dim_Spot_light");
 
             if (null != spotLight)
             {
                 spotLight.gameObject.SetActive(false);
             }
 
-            PopupTransition(c46fd3fcd80de954628a923b01c8dac59, false, true);
+            PopupTransition(leftPopupObject, false, true);
 
             return false;
         }
@@ -519,16 +519,16 @@ public partial class InGameResultUIControl : MonoBehaviour
         // the new one is made.
         if (isRightPopup)
         {
-            if (null != c2a0584bfb6eba46b432048c894c2fa2f)
+            if (null != rightPopupObject)
             {
-                Destroy(c2a0584bfb6eba46b432048c894c2fa2f);
+                Destroy(rightPopupObject);
             }
         }
         else
         {
-            if (null != c46fd3fcd80de954628a923b01c8dac59)
+            if (null != leftPopupObject)
             {
-                Destroy(c46fd3fcd80de954628a923b01c8dac59);
+                Destroy(leftPopupObject);
             }
         }
 
@@ -538,11 +538,11 @@ public partial class InGameResultUIControl : MonoBehaviour
 
         if (isRightPopup)
         {
-            c2a0584bfb6eba46b432048c894c2fa2f = go;
+            rightPopupObject = go;
         }
         else
         {
-            c46fd3fcd80de954628a923b01c8dac59 = go;
+            leftPopupObject = go;
         }
 
         // The transition starts only after the new popup is stored, so a later close call finds

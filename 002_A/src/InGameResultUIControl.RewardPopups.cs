@@ -15,7 +15,7 @@ public partial class InGameResultUIControl : MonoBehaviour {
 
     public void SetDungeonUnlimitedResultData(object data)
     {
-        this.cba410094d5bc8b824192fdc820564b3a = (DungeonUnlimitedFinishCommand.DungeonUnlimitedFinishCommandResult)data;
+        this.dungeonUnlimitedFinishResult = (DungeonUnlimitedFinishCommand.DungeonUnlimitedFinishCommandResult)data;
         // The fusion panel is slid in before the stage result is shown, and the stage list button
         // is hidden for both dungeon and arena results.
         this.fusionInfoUI.GetComponent<ToggleTweenPosition>().ChangeTo(true, null, string.Empty, false);
@@ -25,9 +25,9 @@ public partial class InGameResultUIControl : MonoBehaviour {
 
     public void SetArenaBattleResultData(object data)
     {
-        this.c65b73c4f169c838ec0cb9a009647919f = (ArenaBattleFinishCommand.ArenaBattleFinishCommandResult)data;
+        this.arenaFinishResult = (ArenaBattleFinishCommand.ArenaBattleFinishCommandResult)data;
         CommonItem item = new CommonItem();
-        item.itemid = this.c65b73c4f169c838ec0cb9a009647919f.itemid;
+        item.itemid = this.arenaFinishResult.itemid;
         // Arena results carry a single item, placed in slot 1 and appended to the shared item
         // list, which is created on first use.
         item.slot = 1;
@@ -36,7 +36,7 @@ public partial class InGameResultUIControl : MonoBehaviour {
             this._items = new List<CommonItem>();
         }
         this._items.Add(item);
-        this.c47958b2ff120ba7e0849fa2da0eaf962 = MainManager.Instance.PvPTarget;
+        this.pvpTargetPlayer = MainManager.Instance.PvPTarget;
         this.fusionInfoUI.GetComponent<ToggleTweenPosition>().ChangeTo(true, null, string.Empty, false);
         this.ShowStageListButton(false);
         this.ShowStageResult();
@@ -106,7 +106,7 @@ public partial class InGameResultUIControl : MonoBehaviour {
         gameObject3.transform.localScale = new Vector3(90f, 90f, 90f);
         gameObject3.transform.localPosition = Vector3.zero;
         gameObject3.transform.localRotation = Quaternion.identity;
-        this.CreateLabel(gameObject, 0f, -40f, text, 2, this.c7c5d324932cd28068552744476289894["12t"], UIWidget.Pivot.Top, 2, new Vector3(237f, 255f, 16f), 400, 0, UILabel.Overflow.ClampContent);
+        this.CreateLabel(gameObject, 0f, -40f, text, 2, this.fontsByName["12t"], UIWidget.Pivot.Top, 2, new Vector3(237f, 255f, 16f), 400, 0, UILabel.Overflow.ClampContent);
         return gameObject;
     }
 
@@ -116,7 +116,7 @@ public partial class InGameResultUIControl : MonoBehaviour {
         // with the partner chain; on false the chain continues at once.
         if (MainManager.Instance.GetCommonGUIControl().ShowGainPartnerPopup(doctorID, true, new CallbackHandler(base.gameObject, "ShowGainPartnerPopupCallback", false), true, true, 0, 0, null, true))
         {
-            this.c8863188482cb6d26100af413821d94b3 = InGameResultUIControl.UIState.P_ONEPOPUPDISPLAY;
+            this.popupState = InGameResultUIControl.UIState.P_ONEPOPUPDISPLAY;
             return true;
         }
         this.ShowGainPartnerPopup();
@@ -125,23 +125,23 @@ public partial class InGameResultUIControl : MonoBehaviour {
 
     public void ShowGainPartnerPopup()
     {
-        this.c0b0a0e2cc17b9e97ca894c68c638848f++;
+        this.gainPartnerIndex++;
         // The index is bumped before it is read, so it must start one below the first partner to
         // show; a null list or an index past the end ends the chain and hands over to the reward
         // popup.
-        if (this._partnerList == null || (this._partnerList != null && this.c0b0a0e2cc17b9e97ca894c68c638848f >= this._partnerList.Count))
+        if (this._partnerList == null || (this._partnerList != null && this.gainPartnerIndex >= this._partnerList.Count))
         {
             MainManager.Instance.GetCommonGUIControl().HideGainPartnerPopup();
             this.ShowRewardPopup();
             return;
         }
-        Player player = this._partnerList[this.c0b0a0e2cc17b9e97ca894c68c638848f];
+        Player player = this._partnerList[this.gainPartnerIndex];
         // Each popup's close callback re-enters this method, so partners are shown one at a time
         // in list order; if the popup does not open, the state stays unchanged and the chain stops
         // here.
         if (MainManager.Instance.GetCommonGUIControl().ShowGainPartnerPopup(player.byClass, false, new CallbackHandler(base.gameObject, "ShowGainPartnerPopupCallback", false), true, true, 0, 0, null, true))
         {
-            this.c8863188482cb6d26100af413821d94b3 = InGameResultUIControl.UIState.P_ONEPOPUPDISPLAY;
+            this.popupState = InGameResultUIControl.UIState.P_ONEPOPUPDISPLAY;
         }
     }
 
@@ -155,7 +155,7 @@ public partial class InGameResultUIControl : MonoBehaviour {
             if (this._learningSkills.Count > 0)
             {
                 Logger.Instance.DE_LOG("DungeonCleared Scene" + this._learningSkills.Count);
-                this.c8863188482cb6d26100af413821d94b3 = InGameResultUIControl.UIState.P_ONEPOPUPDISPLAY;
+                this.popupState = InGameResultUIControl.UIState.P_ONEPOPUPDISPLAY;
                 string skillName = GameDB.Instance.GetText(this._learningSkills[0].NameID);
                 MainManager.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(GameDB.Instance.GetText(5017), GameDB.Instance.GetText(5018) + skillName + ".", true, base.gameObject, "ShowRewardPopup", UIWidget.Pivot.Left, string.Empty, string.Empty, null, true);
                 return;
@@ -166,10 +166,10 @@ public partial class InGameResultUIControl : MonoBehaviour {
 
     public void AddAchievementReward(AchievementRewardCommand.AchievementRewardCommandResult reward)
     {
-        this.c0ac9ae82bd1b562475502b8ba5f86512.Add(reward);
+        this.pendingAchievementRewards.Add(reward);
         // A reward that arrives while a popup is open or the reward step has started is only
         // queued; the running chain is left to pick it up.
-        if (this.c8863188482cb6d26100af413821d94b3 == InGameResultUIControl.UIState.P_NONE && !this.c2b8ecee67d98aa31f308316161f5c6e3)
+        if (this.popupState == InGameResultUIControl.UIState.P_NONE && !this.isRewardStepStarted)
         {
             this.ShowRewardPopup();
         }
@@ -179,12 +179,12 @@ public partial class InGameResultUIControl : MonoBehaviour {
     {
         // This flag is set before anything else so that an achievement reward arriving while the
         // chain runs does not start a second reward popup.
-        this.c2b8ecee67d98aa31f308316161f5c6e3 = true;
-        if (string.IsNullOrEmpty(this.c6b5261385873772273633751bb94a983))
+        this.isRewardStepStarted = true;
+        if (string.IsNullOrEmpty(this.pendingPopupMessage))
         {
             // The map only advances when no popup is open; otherwise the open popup's callback
             // drives the next step.
-            if (this.c8863188482cb6d26100af413821d94b3 != InGameResultUIControl.UIState.P_ONEPOPUPDISPLAY)
+            if (this.popupState != InGameResultUIControl.UIState.P_ONEPOPUPDISPLAY)
             {
                 this.SetNextMapData();
             }
@@ -194,13 +194,13 @@ public partial class InGameResultUIControl : MonoBehaviour {
             // When a message is pending, the flag is cleared again and the message is shown; it is
             // then nulled so the next pass through the partner chain falls into the map step
             // instead of repeating it.
-            this.c2b8ecee67d98aa31f308316161f5c6e3 = false;
-            if (this.c8863188482cb6d26100af413821d94b3 != InGameResultUIControl.UIState.P_ONEPOPUPDISPLAY)
+            this.isRewardStepStarted = false;
+            if (this.popupState != InGameResultUIControl.UIState.P_ONEPOPUPDISPLAY)
             {
-                this.c8863188482cb6d26100af413821d94b3 = InGameResultUIControl.UIState.P_ONEPOPUPDISPLAY;
+                this.popupState = InGameResultUIControl.UIState.P_ONEPOPUPDISPLAY;
             }
-            MainManager.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(GameDB.Instance.GetText(5017), this.c6b5261385873772273633751bb94a983, true, base.gameObject, "ShowGainPartnerPopupCallback", UIWidget.Pivot.Left, string.Empty, string.Empty, null, true);
-            this.c6b5261385873772273633751bb94a983 = null;
+            MainManager.Instance.GetCommonGUIControl().ShowMessagePopupForJustText(GameDB.Instance.GetText(5017), this.pendingPopupMessage, true, base.gameObject, "ShowGainPartnerPopupCallback", UIWidget.Pivot.Left, string.Empty, string.Empty, null, true);
+            this.pendingPopupMessage = null;
         }
     }
 
