@@ -28,15 +28,15 @@ public partial class AbstractLogic : MonoBehaviour
         if (type == ApperaType.IS_NORMAL)
         {
             ActionObject.SetActionResult actionResult =
-                _ActionObject.DoAction(actionIndex, type == ApperaType.IS_BACKUP, true);
+                actionObject.DoAction(actionIndex, type == ApperaType.IS_BACKUP, true);
 
             yield return
-                new WaitForSeconds(_ActionObject.GetCurrentActionTotalTime());
+                new WaitForSeconds(actionObject.GetCurrentActionTotalTime());
         }
         else
         {
             ActionObject.SetActionResult actionResult =
-                _ActionObject.DoAction(ActionIndex.ACTION_INDEX_1,
+                actionObject.DoAction(ActionIndex.ACTION_INDEX_1,
                     type == ApperaType.IS_BACKUP ? true : false);
 
             // The true and false calls bracket the timed wait.

@@ -33,7 +33,7 @@ public partial class AbstractLogic : MonoBehaviour
 				}
 				ResetAttackTarget(false);
 			}
-			if (characterController.IsMyCharacter() || (characterController.classType == GameDB.MotionType.Skill && !inGameUIControl))
+			if (networkObject.IsMyCharacter() || (networkObject.classType == GameDB.MotionType.Skill && !inGameUIControl))
 			{
 				if (ActionObject.IsUsingSkill(action))
 				{
@@ -56,23 +56,23 @@ public partial class AbstractLogic : MonoBehaviour
 		SetActionIndex(action);
 		if (action == ActionIndex.MOVE)
 		{
-			if (inGameUIControl != null && characterController.IsMyCharacter())
+			if (inGameUIControl != null && networkObject.IsMyCharacter())
 			{
 				Vector3 upDirection;
 				if (inGameUIControl.GetPressDownTouchPadDirectionOnWorld(out upDirection))
 				{
-					characterMove.FrameRecordMoveMoment(transform.position + upDirection, true);
+					movableObject.FrameRecordMoveMoment(transform.position + upDirection, true);
 				}
 				else
 				{
-					characterMove.FrameRemoveMoveMoment();
+					movableObject.FrameRemoveMoveMoment();
 				}
 			}
 		}
-		else if (characterMove != null && targets != null)
+		else if (movableObject != null && targets != null)
 		{
 			// Only the first target steers movement; an empty non-null list would throw here.
-			characterMove.FrameRecordMoveMoment(targets[0].transform.position, false);
+			movableObject.FrameRecordMoveMoment(targets[0].transform.position, false);
 		}
 		// Both lists are reused between attacks, and entry i of one pairs with entry i of the
 		// other.
@@ -362,22 +362,22 @@ public partial class AbstractLogic : MonoBehaviour
 		{
 			if (!AbstractSingleton<MainManager>.Instance.clientOnly)
 			{
-				if (characterController.IsMyCharacter())
+				if (networkObject.IsMyCharacter())
 				{
 					// The local player sends its recorded source; a successful send returns
 					// without playing the attack locally.
-					if (Network.Instance.SendComponentSkill(characterController.classType, NUID.GetObjectID(characterController.networkID), src, (int)action, newNetworkObjectIDs, newHitTypeList))
+					if (Network.Instance.SendComponentSkill(networkObject.classType, NUID.GetObjectID(networkObject.networkID), src, (int)action, newNetworkObjectIDs, newHitTypeList))
 					{
 						return true;
 					}
 				}
-				else if (characterController.classType != GameDB.MotionType.DESIRE_WAIT)
+				else if (networkObject.classType != GameDB.MotionType.DESIRE_WAIT)
 				{
 					// Non-player characters are driven by the host. A non-host client drops them
 					// without playing anything, but MP and cooldown are already spent.
 					if (Network.Instance.isHost)
 					{
-						if (Network.Instance.SendComponentSkill(characterController.classType, NUID.GetObjectID(characterController.networkID), transform.position, (int)action, newNetworkObjectIDs, newHitTypeList))
+						if (Network.Instance.SendComponentSkill(networkObject.classType, NUID.GetObjectID(networkObject.networkID), transform.position, (int)action, newNetworkObjectIDs, newHitTypeList))
 						{
 							return true;
 						}

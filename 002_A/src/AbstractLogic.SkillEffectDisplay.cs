@@ -38,11 +38,11 @@ public partial class AbstractLogic : MonoBehaviour
 															   			 out animationFinished );
 				AddSkillEffectObject( SKILL_EFFECT_POISONED.FLAG, effectObject, animationFinished );
 				
-				if( myMovableObject )
+				if( movableObject )
 				{
 					// When the character is in STATE_STUNED, the move lock is applied as a root.
 					bool isRoot = IsInState(STATE_STUNED);
-					myMovableObject.SetCanNotMove( true, isRoot, true, false );
+					movableObject.SetCanNotMove( true, isRoot, true, false );
 				}
 			}
 			
@@ -50,9 +50,9 @@ public partial class AbstractLogic : MonoBehaviour
 			if( (flag & SKILL_EFFECT_STUNED.FLAG) != 0 )
 			{
 				bool isRoot = IsInState(STATE_STUNED);
-				if( myMovableObject )
+				if( movableObject )
 				{
-			        myMovableObject.SetCanNotMove( true, isRoot, true, false );
+			        movableObject.SetCanNotMove( true, isRoot, true, false );
 				}
 			}
 			
@@ -67,9 +67,9 @@ public partial class AbstractLogic : MonoBehaviour
 			{
 				// Sleep locks movement only if the character has a movable object and is moving
 				// at that moment.
-				if (myMovableObject && myMovableObject.IsMoving())
+				if (movableObject && movableObject.IsMoving())
 				{
-					myMovableObject.SetCanNotMove( true, true, true, false );
+					movableObject.SetCanNotMove( true, true, true, false );
 				}
 			}
 			
@@ -98,7 +98,7 @@ public partial class AbstractLogic : MonoBehaviour
 				SceneResources.Prefab prefab = SceneResources.Prefab.UI_STATUS_HEAVY_ATTACK;
 				// The heavy-attack icon is chosen per character when the table is built. Only the
 				// ARISTELLA_COMMON class of ARISTLA gets the gauge icon.
-				if ((int)myNetworkObject.classType == (int)CLASS_TYPE.ARISTLA && myNetworkObject.classID == CHARACTER_TYPE.ARISTELLA_COMMON)
+				if ((int)networkObject.classType == (int)CLASS_TYPE.ARISTLA && networkObject.classID == CHARACTER_TYPE.ARISTELLA_COMMON)
 				{
 					prefab = SceneResources.Prefab.UI_STATUS_GAUGE_STATUS;
 				}

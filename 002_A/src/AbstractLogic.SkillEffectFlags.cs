@@ -14,8 +14,6 @@ public partial class AbstractLogic : MonoBehaviour
 	public bool _updatedAttackAction;
 	public Dictionary<AbstractLogic, bool> addedAttackTargetedFromObjectist;
 	public float attackSearchRange;
-	// The character itself as the player's side sees it: its selections show for the local player.
-	public NetworkObject attackableByPlayer { get { return networkObject; } }
 	public bool bUseAttackCrystal;
 	public bool beginCancelNormalAttack;
 	protected GameObject enteredOffLink;
@@ -104,9 +102,6 @@ public partial class AbstractLogic : MonoBehaviour
 	public Renderer[] targetRenderers { get { return GetRenderers(); } }
 	public Vector3 tempWaitDir;
 	public Vector3 tempWaitPos;
-	// The body's renderer whose visibility the HP bar follows (found when the bar is attached or the body appears).
-	public Renderer visibleCheckRenderer { get { return cachedSkinnedMesh; } }
-
 	public int hp { get { return parameter != null ? parameter.GetHP() : 0; } }
 	public LogicState CurLogicState { get { return state; } }
 	public AbstractLogic AttackTargetObject { get { return attackTarget; } set { attackTarget = value; } }

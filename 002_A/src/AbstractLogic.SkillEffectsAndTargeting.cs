@@ -190,7 +190,7 @@ public partial class AbstractLogic : MonoBehaviour
             (MainManager.Instance.clientOnly ||
             Network.Instance.isHost ||
             MainManager.Instance.stageType == 0 ||
-            attackableByPlayer.IsMyCharacter()) &&
+            networkObject.IsMyCharacter()) &&
             !EnableAutoAim() &&
             state != STATE_MOVE_ACTION &&
             state != STATE_MELEE_ATTACK &&
@@ -221,7 +221,7 @@ public partial class AbstractLogic : MonoBehaviour
             (MainManager.Instance.clientOnly ||
             Network.Instance.isHost ||
             MainManager.Instance.stageType == 0 ||
-            attackableByPlayer.IsMyCharacter()) &&
+            networkObject.IsMyCharacter()) &&
             !EnableAutoAim() &&
             state != STATE_MOVE_ACTION &&
             state != 0 &&
@@ -252,9 +252,9 @@ public partial class AbstractLogic : MonoBehaviour
         // The visibility check runs only for characters that have an HP bar effect.
         if (hpbarEffect != null)
         {
-            if (visibleCheckRenderer)
+            if (cachedSkinnedMesh)
             {
-                bool isVisible = visibleCheckRenderer.isVisible && (state != STATE_EXIT);
+                bool isVisible = cachedSkinnedMesh.isVisible && (state != STATE_EXIT);
                 // OnBecameVisible and OnBecameInvisible run only when visibility changes, not
                 // every frame. A character in STATE_EXIT counts as invisible even while its
                 // renderer is on screen.
@@ -398,7 +398,7 @@ public partial class AbstractLogic : MonoBehaviour
 
             // Selection visuals and the boss gauge are shown only for the local player's
             // character.
-            if (attackableByPlayer.IsMyCharacter())
+            if (networkObject.IsMyCharacter())
             {
                 CreateSelectEffect(obj);
                 UpdateSelectEffect();
@@ -419,7 +419,7 @@ public partial class AbstractLogic : MonoBehaviour
                 RemoveApplyVarString(CHAR_VAR_STRING_TARGET);
             }
 
-            if (attackableByPlayer.IsMyCharacter())
+            if (networkObject.IsMyCharacter())
             {
                 RemoveSelect();
             }
@@ -464,7 +464,7 @@ public partial class AbstractLogic : MonoBehaviour
         {
             preTarget = obj;
 
-            if (attackableByPlayer.IsMyCharacter())
+            if (networkObject.IsMyCharacter())
             {
                 CreateSelectEffect(obj);
                 UpdateSelectEffect();
@@ -477,7 +477,7 @@ public partial class AbstractLogic : MonoBehaviour
         if (preTarget != null)
         {
             preTarget = null;
-            if (attackableByPlayer.IsMyCharacter())
+            if (networkObject.IsMyCharacter())
             {
                 RemoveSelect();
             }
@@ -544,7 +544,7 @@ public partial class AbstractLogic : MonoBehaviour
             {
                 // The lookup uses the lifted marker position, so effectThreshold is measured from
                 // 0.2 above the ground.
-                NetworkObject netObj = Network.Instance.GetAttackableByPlayer(clickTargetEffect.transform.position, effectThreshold, attackableByPlayer, 0);
+                NetworkObject netObj = Network.Instance.GetAttackableByPlayer(clickTargetEffect.transform.position, effectThreshold, networkObject, 0);
                 if (netObj)
                 {
                     bool ret = TrySetTargetObject(netObj.GetLogic());

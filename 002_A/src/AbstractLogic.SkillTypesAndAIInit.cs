@@ -380,15 +380,7 @@ public partial class AbstractLogic : MonoBehaviour
 	}
 
 	// The names under which the pieces reach this character's components and stores.
-	protected ActionObject mActionObject { get { return actionObject; } set { actionObject = value; } }
 	protected ActionObject _actionObject { get { return actionObject; } set { actionObject = value; } }
-	protected MovableObject myMovableObject { get { return movableObject; } set { movableObject = value; } }
-	protected Parameter prm { get { return parameter; } set { parameter = value; } }
-	protected NetworkObject characterController { get { return networkObject; } set { networkObject = value; } }
-	protected NetworkObject mNetworkObject { get { return networkObject; } set { networkObject = value; } }
-	protected NetworkObject myNetworkObject { get { return networkObject; } set { networkObject = value; } }
-	protected Queue<ActionIndex> actionIndexQueue { get { return actionQueue; } set { actionQueue = value; } }
-	protected Dictionary<GlobalEffect, GlobalEffectData> m_GlobalEffects { get { return globalEffects; } set { globalEffects = value; } }
 
 	/// <summary>
 	/// Takes this character's components; Awake calls it.

@@ -8,14 +8,6 @@ using UnityEngine;
 /// </summary>
 public partial class AbstractLogic : MonoBehaviour
 {
-	// The transition table under the name CanTransit reads.
-	protected bool[,] stateTransitTable { get { return stateTransitionTable; } }
-
-	// The rigid body steps of the mover.
-	protected MovableObject mRigidBodyControl { get { return movableObject; } }
-	protected MovableObject characterMove { get { return movableObject; } }
-	protected ActionObject _ActionObject { get { return actionObject; } }
-
 	/// <summary>
 	/// The game clock the logs stamp with.
 	/// </summary>

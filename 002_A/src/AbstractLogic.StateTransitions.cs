@@ -6,7 +6,7 @@ public partial class AbstractLogic : MonoBehaviour {
 	{
 		stageObject = MainManager.Instance.stageObject;
 			
-		mNetworkObject = GetComponent<NetworkObject>();
+		networkObject = GetComponent<NetworkObject>();
 		CacheComponents();
 		inGameUIControl = MainManager.Instance.gameUI;
 		
@@ -20,7 +20,7 @@ public partial class AbstractLogic : MonoBehaviour {
 	
 	public bool CanTransit(LogicState eState)
 	{
-		return stateTransitTable[(int)state,(int)eState];
+		return stateTransitionTable[(int)state,(int)eState];
 	}
 	
 	/// <summary>
@@ -47,14 +47,14 @@ public partial class AbstractLogic : MonoBehaviour {
 			// so the body's fixed setting flips only on the skill boundary.
 			if(logicstate == LogicState.skill)
 			{
-				if(mRigidBodyControl != null)
-					mRigidBodyControl.FixRigidBody(true);
+				if(movableObject != null)
+					movableObject.FixRigidBody(true);
 			}
 			
 			if(state == LogicState.skill)
 			{
-				if(mRigidBodyControl != null)
-					mRigidBodyControl.FixRigidBody(false);
+				if(movableObject != null)
+					movableObject.FixRigidBody(false);
 			}
 		}
 		
@@ -63,18 +63,18 @@ public partial class AbstractLogic : MonoBehaviour {
 	
 	public bool MovingByRigidBody(bool moving)
 	{
-		if(mActionObject)
+		if(actionObject)
 		{
 			// Skill, jump and transit own the animation, so physics movement must not override
 			// them.
 			if(state != LogicState.skill && state != LogicState.jump && state != LogicState.transit)
 			{
-				ActionIndex index = mActionObject.GetActionIndex();
+				ActionIndex index = actionObject.GetActionIndex();
 				if (index == ActionIndex.action_none || index == ActionIndex.action_moving)
 				{
 					if(moving)
 					{
-						mActionObject.RequestMoving(ActionIndex.action_moving, false, false, ActionPriority.high, true, ActionPriority.high);
+						actionObject.RequestMoving(ActionIndex.action_moving, false, false, ActionPriority.high, true, ActionPriority.high);
 						return true;
 					}
 				}
@@ -82,7 +82,7 @@ public partial class AbstractLogic : MonoBehaviour {
 				{
 					// Reverts to idle only after the rigid body has actually stopped, not just
 					// when input ends.
-					if(mRigidBodyControl.IsMoving() == false)
+					if(movableObject.IsMoving() == false)
 					{
 						SetCombatIdle();
 						return true;
@@ -95,9 +95,9 @@ public partial class AbstractLogic : MonoBehaviour {
 	
 	virtual protected void SetCombatIdle()
 	{
-		if(mActionObject)
+		if(actionObject)
 		{
-			mActionObject.RequestMoving(ActionIndex.action_combatidle, false, false, ActionPriority.high, true, ActionPriority.high);
+			actionObject.RequestMoving(ActionIndex.action_combatidle, false, false, ActionPriority.high, true, ActionPriority.high);
 		}
 	}
 	

@@ -29,8 +29,8 @@ public partial class AbstractLogic : MonoBehaviour
         {
             // Setting the window action replaces any queued actions, so only this action index is
             // pending afterwards.
-            actionIndexQueue.Clear();
-            actionIndexQueue.Enqueue((ActionIndex)(int)newValue);
+            actionQueue.Clear();
+            actionQueue.Enqueue((ActionIndex)(int)newValue);
         }
         return isValid;
     }
@@ -133,10 +133,10 @@ public partial class AbstractLogic : MonoBehaviour
                 if (currentActionIndexByActionObject != actionObject.GetCurrentActionIndex())
                 {
                     var attackVolumn = MainManager.Instance.GetTime();
-                    var continuousPeriod = prm.continuousAttackPeriod;
+                    var continuousPeriod = parameter.continuousAttackPeriod;
                     // If the continuous period is not shorter than AS, no pink window exists and
                     // nothing is adjusted.
-                    if (continuousPeriod >= prm.AS)
+                    if (continuousPeriod >= parameter.AS)
                         return;
 
                     // The stored partner attack time is offset so that attackElapse measures from
@@ -151,7 +151,7 @@ public partial class AbstractLogic : MonoBehaviour
                         // With continuousPeriod 0.3, AS 1 and attackElapse 0.1, pinkTime is 0.2
                         // and rate is 0.9 / 0.2 = 4.5, so the animation speed is scaled by 4.5.
                         pinkTime = continuousPeriod - attackElapse;
-                        var actValue = prm.AS - attackElapse;
+                        var actValue = parameter.AS - attackElapse;
                         var rate = actValue / (continuousPeriod - attackElapse);
                         actionObject.SetAnimationSpeed(actionObject.GetAnimationTime() * rate);
                     }
@@ -165,7 +165,7 @@ public partial class AbstractLogic : MonoBehaviour
                     // window.
                     var tmpUpdate = SetStateVariable(
                         KeyNames.partnerAttackVolumn,
-                        (attackVolumn - prm.AS + pinkTime));
+                        (attackVolumn - parameter.AS + pinkTime));
                     // Remembering the action index stops the same action from being adjusted
                     // twice.
                     currentActionIndexByActionObject = actionObject.GetCurrentActionIndex();
@@ -248,7 +248,7 @@ public partial class AbstractLogic : MonoBehaviour
                         float attackVolumn = (float)tmp;
                         // A press that comes less than half of AS after the stored partner attack
                         // time is ignored.
-                        if (currentTime - attackVolumn < prm.AS * 0.5f)
+                        if (currentTime - attackVolumn < parameter.AS * 0.5f)
                         {
                             if (Logger.ENABLE_LOG)
                             {
@@ -259,13 +259,13 @@ public partial class AbstractLogic : MonoBehaviour
                     }
                 }
 
-                if (actionIndexQueue.Count == 0)
+                if (actionQueue.Count == 0)
                 {
                     // A re-press within 0.5 seconds of the last release queues the next skill in
                     // the continuous chain.
                     if ((currentTime - lastTouchDownTime) < 0.5f)
                     {
-                        actionIndexQueue.Enqueue(UpdateContinuousSkillIndex(currentActionIndex));
+                        actionQueue.Enqueue(UpdateContinuousSkillIndex(currentActionIndex));
                         DecideAction(ActionIndex.IDLE);
                     }
                 }
@@ -519,12 +519,12 @@ public partial class AbstractLogic : MonoBehaviour
         if (MainManager.Instance.clientOnly)
         {
             OnBecameVisible();
-            SetNetworkState((int)LogicState.NORMAL, prm ? prm.ToInt() : 0);       
+            SetNetworkState((int)LogicState.NORMAL, parameter ? parameter.ToInt() : 0);       
         }
         else
             Network.Instance.SendComponentIn(
                 networkObject.classType, NUID.ToInt(networkObject.networkID), gameObject, (int)LogicState.NORMAL,
-                networkObject.classID, prm ? prm.ToInt() : 0);
+                networkObject.classID, parameter ? parameter.ToInt() : 0);
     }
 
     public virtual void OutFromServer()

@@ -134,10 +134,10 @@ public partial class AbstractLogic : MonoBehaviour
 		{
 			AbstractSingleton<Logger>.Instance.DE_LOG("ApplyGlobalEffect " + effectType + " in " + name + ", Effect = " + fullSkillData.attackData.effectResource);
 		}
-		if (m_GlobalEffects == null) m_GlobalEffects = new Dictionary<GlobalEffect, GlobalEffectData>();
+		if (globalEffects == null) globalEffects = new Dictionary<GlobalEffect, GlobalEffectData>();
 		// Only one global effect per type; an existing one is removed first so its skill effect
 		// and data are cleaned up before being replaced.
-		if (m_GlobalEffects.ContainsKey(effectType))
+		if (globalEffects.ContainsKey(effectType))
 		{
 			RemoveGlobalEffect(effectType);
 		}
@@ -146,7 +146,7 @@ public partial class AbstractLogic : MonoBehaviour
 
 		// Registered before the coroutine starts so RemoveGlobalEffect can find it while the hits
 		// are still running.
-		m_GlobalEffects[effectType] = data;
+		globalEffects[effectType] = data;
 		StartCoroutine(MultipleHitExec(gameObject, ActionIndex.NONE, ref fullSkillData, HitType.MovingGlobalEffect, null, data));
 	}
 
@@ -157,14 +157,14 @@ public partial class AbstractLogic : MonoBehaviour
 			AbstractSingleton<Logger>.Instance.DE_LOG("RemoveGlobalEffect " + effectType + " in " + name);
 		}
 		GlobalEffectData globalEffectData = null;
-		// Removing a type that is not registered is a no-op apart from the log; m_GlobalEffects
+		// Removing a type that is not registered is a no-op apart from the log; globalEffects
 		// must already exist.
-		if (m_GlobalEffects.TryGetValue(effectType, out globalEffectData))
+		if (globalEffects.TryGetValue(effectType, out globalEffectData))
 		{
 			RemoveSkillEffect(globalEffectData.skillID);
 			globalEffectData.CleanupData();
 		}
-		var v = m_GlobalEffects.Remove(effectType);
+		var v = globalEffects.Remove(effectType);
 	}
 
 	/// <summary>

@@ -10,15 +10,15 @@ public partial class InGameResultUIControl : MonoBehaviour
 		UILabel labelFusionText = fusionInfoUI.transform.FindChild("FusionGauge/FromText").GetComponent<UILabel>();
 		UISprite spriteFusionBar = fusionInfoUI.transform.FindChild("FusionGauge/GaugeFore").GetComponent<UISprite>();
 		float fusionBarValue = 0f;
-		// This stays 1, with the bar starting at 0, when no row exists for _beforeFusionLevel.
+		// This stays 1, with the bar starting at 0, when no row exists for _oldFusionID.
 		float maxFusionValue = 1;
 
 		GameDB.Plasma_Fusion fusionData;
 
-		if (AbstractSingleton<GameDB>.Instance.GetData(_beforeFusionLevel, out fusionData))
+		if (AbstractSingleton<GameDB>.Instance.GetData(_oldFusionID, out fusionData))
 		{
-			maxFusionValue = fusionData.GetUsedPEB(_afterFusionForce);
-			fusionBarValue = fusionData.GetUsedPEB(_beforeFusionForce);	
+			maxFusionValue = fusionData.GetUsedPEB(_fusionExp);
+			fusionBarValue = fusionData.GetUsedPEB(_oldFusionExp);	
 		}
 
 		bool bIsFirstTick = true;
@@ -26,40 +26,40 @@ public partial class InGameResultUIControl : MonoBehaviour
 
 		// When the level is unchanged, the gained force is the plain difference. Otherwise it is
 		// the rest of the starting level's requirement plus the force in the final level.
-		if(_beforeFusionLevel == _fusionLevel)
+		if(_oldFusionID == _fusionID)
 		{
-			addFusionLevel = _afterFusionForce - _beforeFusionForce;
+			addFusionLevel = _fusionExp - _oldFusionExp;
 		}
 		else
 		{
 			GameDB.Plasma_Fusion startFusionData;
-			if( AbstractSingleton<GameDB>.Instance.GetData(_fusionLevel, out startFusionData) )
+			if( AbstractSingleton<GameDB>.Instance.GetData(_fusionID, out startFusionData) )
 			{
-				addFusionLevel = startFusionData.Req_PEB - _beforeFusionForce;
-				fusionBarValue = startFusionData.GetUsedPEB(_beforeFusionForce);
+				addFusionLevel = startFusionData.Req_PEB - _oldFusionExp;
+				fusionBarValue = startFusionData.GetUsedPEB(_oldFusionExp);
 			}
-			addFusionLevel += _afterFusionForce;
+			addFusionLevel += _fusionExp;
 		}
 		
 		// The span covers the whole levels crossed plus the end fraction minus the start fraction.
 		// For example, one level with a start of 0.2 and an end of 0.6 gives (1 + 0.6 - 0.2) / 0.8
 		// = 1.75. Each step is clamped by Mathf.Min, so a step never overshoots the current
 		// level's target.
-		float tick = (_beforeFusionLevel - _fusionLevel + maxFusionValue - fusionBarValue) / 0.8f;
+		float tick = (_oldFusionID - _fusionID + maxFusionValue - fusionBarValue) / 0.8f;
 
 		fusionInfoUI.transform.FindChild("FusionGauge/ToText").GetComponent<UILabel>().text = "+" + addFusionLevel.ToString();
 
-		int step = _fusionLevel;
-		// The levels run from _fusionLevel up to _beforeFusionLevel. If the first is larger,
+		int step = _fusionID;
+		// The levels run from _fusionID up to _oldFusionID. If the first is larger,
 		// nothing animates.
-		while(step <= _beforeFusionLevel)
+		while(step <= _oldFusionID)
 		{
 			float curMaxFusionValue = 1;
 			// Intermediate levels fill completely. Only the last level stops at its partial value.
-			if(step < _beforeFusionLevel)
+			if(step < _oldFusionID)
 				curMaxFusionValue = 1f;
-			else if(AbstractSingleton<GameDB>.Instance.GetData(_beforeFusionLevel, out fusionData) )
-				curMaxFusionValue = fusionData.GetUsedPEB(_afterFusionForce);
+			else if(AbstractSingleton<GameDB>.Instance.GetData(_oldFusionID, out fusionData) )
+				curMaxFusionValue = fusionData.GetUsedPEB(_fusionExp);
 
 			labelFusionText.text = step.ToString();
 

@@ -6,9 +6,6 @@ using System.Collections.Generic;
 // fields, wired by the view that holds the result (the HUD's result object) as a prefab wires them.
 public partial class InGameResultUIControl : MonoBehaviour
 {
-	// The fusion exp and level before the stage, as SetResultData stores them (the fusion bar reads them under these names).
-	int _beforeFusionForce { get { return _oldFusionExp; } }
-	int _beforeFusionLevel { get { return _oldFusionID; } }
 	int gainPartnerIndex;
 	bool isInputLocked;
 	GameObject rightPopupObject;
@@ -33,9 +30,6 @@ public partial class InGameResultUIControl : MonoBehaviour
 	[SerializeField] GameObject ui_result_wait;
 
 	public enum UIState { P_NONE, P_ONEPOPUPDISPLAY }
-	// The fusion exp and level after the stage, as SetResultData stores them.
-	int _afterFusionForce { get { return _fusionExp; } }
-	int _fusionLevel { get { return _fusionID; } }
 	ArenaBattleReadyUIControl arenaBattleReadyUIControl;
 	bool isClosingLeftPopup;
 	bool isRewardStepStarted;

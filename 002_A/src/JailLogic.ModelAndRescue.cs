@@ -13,11 +13,6 @@ public partial class JailLogic : AbstractLogic
 	protected NetworkObject comnetwork { get { return networkObject; } }
 
 	/// <summary>
-	/// The mobs the jail let out, by network ID; the jail is freed again when all are gone.
-	/// </summary>
-	protected Dictionary<NUID, AbstractLogic> groupMobs { get { return groupLogics; } }
-
-	/// <summary>
 	/// The node names of the jail's model.
 	/// </summary>
 	public static class ModelManager

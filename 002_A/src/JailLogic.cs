@@ -712,7 +712,7 @@ public partial class JailLogic : AbstractLogic {
 					});
 				// The kill-all mission's target is the current group mob count. RemoveGroupMob
 				// pushes each new count to it.
-				missionKillAllMonsterResult.Init (missionManager, groupMobs.Count, 0);
+				missionKillAllMonsterResult.Init (missionManager, groupLogics.Count, 0);
 				missionManager.AddMission (missionKillAllMonsterResult);
 
 				missionManager.CHECK_MISSION_PERIOD = CONSTANTS.STAGE_JAIL_MISSION_PERIOD;
@@ -744,10 +744,10 @@ public partial class JailLogic : AbstractLogic {
 		base.RemovePlayerLogic (mobNetworkID);
 
 		if (missionManager != null) {
-			missionManager.UpdateMission (CompleteType.TOWN_NPC_FILED_MONSTER_KILL_ALL, groupMobs.Count);
+			missionManager.UpdateMission (CompleteType.TOWN_NPC_FILED_MONSTER_KILL_ALL, groupLogics.Count);
 		}
 
-		if (groupMobs == null || groupMobs.Count == 0) {
+		if (groupLogics == null || groupLogics.Count == 0) {
 			if (Logger.ENABLE_LOG) {
 				Logger.Instance.DE_LOG ("ALL GROUP MOBS DESTROYED >>> " + name + " " + health.GetHP ());
 			}

@@ -136,7 +136,7 @@ public partial class MonsterLogic : AbstractLogic
 		skillCheck.AttachTransition(skillHappenTransition);
 
 		skillCheck.AttachLogic(new AIStateCommandSetAttackTarget(this,
-			staticInfo,
+			networkObject,
 			false,
 			AIStateCommandSetAttackTarget.TargetType.NORMAL,
 			CarrotsConstants.NEED_REFRESH_DIRECTION_INTERIOR)); // 타겟 설정
@@ -261,107 +261,107 @@ public partial class MonsterLogic : AbstractLogic
 	protected override void RefreshParameterBody()
 	{
 		// A classID of 0 skips all stage bonuses and immunity flags.
-		if (staticInfo.classID != 0)
+		if (networkObject.classID != 0)
 		{
-			characterInformation.SetMobOption(staticInfo.classID, mobOptionInfo);
+			parameter.SetMobOption(networkObject.classID, mobOptionInfo);
 
 			// Story dungeons keep the base scale, and stage scaling applies only elsewhere.
 			if (!stageObject.IsStoryDungeon())
 			{
-				characterInformation.SetScaleRate(stageObject.GetScaleRate());
+				parameter.SetScaleRate(stageObject.GetScaleRate());
 			}
 
 			// Stage and bonus values are added on top of the current stats. If this runs again
 			// without the stats being reset, the bonus is added again.
-			characterInformation.SetAddDamagePerSecond(
-				characterInformation.GetAddDamagePerSecond() + (stageObject.currentInfo.mobAddDPS +
+			parameter.SetAddDamagePerSecond(
+				parameter.GetAddDamagePerSecond() + (stageObject.currentInfo.mobAddDPS +
 				bonusAddDPS));
-			characterInformation.SetMaxHP(characterInformation.GetMaxHP() +
+			parameter.SetMaxHP(parameter.GetMaxHP() +
 			                              stageObject.currentInfo.mobAddHP +
 			                              bonusAddHP);
 
 			// 영웅 몬스터의 경우 즉시 면역에 걸리는 플래그 (AI 번호 임시)
 			if (mobData.AI_ID == CarrotsConstants.HERO_AI_NUMBER)
 			{
-				characterInformation.immuneFlag |= 1;
+				parameter.immuneFlag |= 1;
 			}
 
 			//포획 면역
-			characterInformation.Taming_Prob = mobData.Taming_Prob;
+			parameter.Taming_Prob = mobData.Taming_Prob;
 			// A monster that cannot be attacked is also immune to taming, whatever its taming
 			// probability.
-			if (characterInformation.Taming_Prob == 0.0f ||
+			if (parameter.Taming_Prob == 0.0f ||
 			    mobData.Attackable == 0)
 			{
-				characterInformation.immuneFlag |= 2;
+				parameter.immuneFlag |= 2;
 			}
 
 			//기절 면역
-			characterInformation.Stun_Prob = mobData.Stun_Prob;
+			parameter.Stun_Prob = mobData.Stun_Prob;
 			if (mobData.Stun_Prob == 0.0f)
 			{
-				characterInformation.immuneFlag |= 4;
+				parameter.immuneFlag |= 4;
 			}
 
 			//다운 면역
-			characterInformation.KD_Prob = mobData.KD_Prob;
+			parameter.KD_Prob = mobData.KD_Prob;
 			if (mobData.KD_Prob == 0.0f)
 			{
-				characterInformation.immuneFlag |= 8;
+				parameter.immuneFlag |= 8;
 			}
 
 			//넉백 면역
-			characterInformation.KB_Prob = mobData.KB_Prob;
+			parameter.KB_Prob = mobData.KB_Prob;
 			if (mobData.KB_Prob == 0.0f)
 			{
-				characterInformation.immuneFlag |= 16;
+				parameter.immuneFlag |= 16;
 			}
 
 			//공포 면역
-			characterInformation.Fear_Prob = mobData.Fear_Prob;
+			parameter.Fear_Prob = mobData.Fear_Prob;
 			if (mobData.Fear_Prob == 0.0f)
 			{
-				characterInformation.immuneFlag |= 32;
+				parameter.immuneFlag |= 32;
 			}
 		}
 	}
 
 	protected override void AfterRefreshParameter()
 	{
-		// Runs after the base refresh so that characterInformation.AS is current before it is
+		// Runs after the base refresh so that parameter.AS is current before it is
 		// pushed to each non-null timer.
 		base.AfterRefreshParameter();
 
 		if (afterAttackDelayTransition != null)
 		{
-			afterAttackDelayTransition.SetCommonPassTimeRate(characterInformation.AS);
+			afterAttackDelayTransition.SetCommonPassTimeRate(parameter.AS);
 		}
 
 		if (attackIntervalTransition != null)
 		{
-			attackIntervalTransition.SetCommonPassTimeRate(characterInformation.AS);
+			attackIntervalTransition.SetCommonPassTimeRate(parameter.AS);
 		}
 
 		if (nearerDistanceTransition != null)
 		{
-			nearerDistanceTransition.SetCommonPassTimeRate(characterInformation.AS);
+			nearerDistanceTransition.SetCommonPassTimeRate(parameter.AS);
 		}
 
 		if (fartherDistanceTransition != null)
 		{
-			fartherDistanceTransition.SetCommonPassTimeRate(characterInformation.AS);
+			fartherDistanceTransition.SetCommonPassTimeRate(parameter.AS);
 		}
 
 		if (resetInitAttackTimeCommand != null)
 		{
-			resetInitAttackTimeCommand.SetCommonPassTimeRate(characterInformation.AS);
+			resetInitAttackTimeCommand.SetCommonPassTimeRate(parameter.AS);
 		}
 	}
 
 	protected override void PlayMoveAction(Vector3 targetPosition, bool calledByStateTransition,
 		float movingDistance)
 	{
-		if (attackableActionObject != null)
+		if (actionObject != null)
 		{
 			// The threshold is the average of run and walk speed. For example, walk 2 and run 6
 			// give 4, so a moving distance of 3.9 walks and 4.0 runs.
@@ -370,7 +370,7 @@ public partial class MonsterLogic : AbstractLogic
 			ActionIndex selectIndex = movingDistance < runningDistance
 				? ActionIndex.Walk
 				: ActionIndex.Run;
-			var actionResult = attackableActionObject.SetAction(selectIndex, true, false,
+			var actionResult = actionObject.SetAction(selectIndex, true, false,
 				GetMoveActionSpeed(selectIndex, movingDistance), false, 0.0f, null, 0.0f, 0.0f, 0, null, 1.0f);
 		}
 	}

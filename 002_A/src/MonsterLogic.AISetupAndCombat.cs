@@ -29,27 +29,14 @@ public partial class MonsterLogic : AbstractLogic
 	public AIStateTransitionProperAttackPosition properAttackPositionTransition;
 	public AIStateCommandResetAttackTime resetAttackTimeCommand;
 	public AIStateGroup rootStateGroup;
-	protected NetworkObject _networkObject { get { return networkObject; } set { networkObject = value; } }
 	protected Parameter _status { get { return parameter; } set { parameter = value; } }
 
 	// The monster's table row, parameters and placement under the names the pieces give them.
-	protected Mobs monsterParam { get { return mobData; } }
 	protected Mobs mMobData { get { return mobData; } }
 	protected Parameter cached { get { return parameter; } }
-	protected Parameter characterInformation { get { return parameter; } }
 	protected Parameter AIParamKey { get { return parameter; } }
-	protected NetworkObject objectData { get { return networkObject; } }
-	protected NetworkObject staticInfo { get { return networkObject; } }
-	protected ActionObject animationAdapter { get { return actionObject; } }
-	protected ActionObject attackableActionObject { get { return actionObject; } }
 	protected float sightVal { get { return parameter.SIGHT; } }
 	protected float AS { get { return parameter.AS; } }
-
-	/// <summary>
-	/// The monsters of the group this monster belongs to, by network ID.
-	/// </summary>
-	protected Dictionary<NUID, AbstractLogic> _monsterSet { get { return linkedLogics; } }
-
 
 	/// <summary>
 	/// The wall that holds the monster, when one does; with none, a push into a wall kills the
@@ -80,7 +67,6 @@ public partial class MonsterLogic : AbstractLogic
 	private DungeonUnlimitedStage spawnManager;
 	private DamageSwitch damageSwitch = new DamageSwitch();
 
-	protected DamageSwitch damageObject { get { return damageSwitch; } }
 
 	/// <summary>
 	/// Whether the monster's attacks do damage and play their sound.

@@ -120,8 +120,8 @@ public partial class MonsterLogic : AbstractLogic {
 		gameObject.SetActive(true);
 		SetAppear("Appear", ApperaType.Fade, ActionIndex.R001);
 
-		animationAdapter.PlayAction(ActionIndex.R001);
-		float du = animationAdapter.GetActionTotalTime(ActionIndex.R001);
+		actionObject.PlayAction(ActionIndex.R001);
+		float du = actionObject.GetActionTotalTime(ActionIndex.R001);
 		// The cut scene stays up for the length of the appear animation plus one second, e.g. a
 		// 2.5 s action closes after 3.5 s.
 		Invoke("CloseCutScene", du+1f);

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 public partial class MonsterLogic : AbstractLogic
 {
   /// <summary>
-  /// Builds this monster's AI graph from monsterParam and the constant table, then registers each
+  /// Builds this monster's AI graph from mobData and the constant table, then registers each
   /// configured attack skill into the in-action group. Returns early without building a graph when
   /// the monster cannot attack or uses a dedicated AI.
   /// </summary>
@@ -12,25 +12,25 @@ public partial class MonsterLogic : AbstractLogic
   {
     // A value of zero means the monster never attacks, so no state graph is built and
     // rootStateGroup keeps whatever value it had before.
-    if (monsterParam.Attackable == 0)
+    if (mobData.Attackable == 0)
     { 
       return;
     }
     // AIが指定されている場合
-    if (monsterParam.AI_ID == ConstantTable.GetInt(117144))
+    if (mobData.AI_ID == ConstantTable.GetInt(117144))
     {
       // Dedicated AI IDs build their own graph and skip the generic tree below; checking them
       // before the generic build keeps the two setups from mixing.
       InitAlexanderAI();
       return;
     }
-    else if (monsterParam.AI_ID == ConstantTable.GetInt(117148))
+    else if (mobData.AI_ID == ConstantTable.GetInt(117148))
     {
       InitCutAndWalkAI();
       // The cut-and-walk setup also sets damage and attack-sound switches from constants, which
       // the generic path leaves untouched.
-      damageObject.EnableDamage(ConstantTable.GetInt(117152) != 0);
-      damageObject.EnableAttackSound(ConstantTable.GetInt(117156) != 0);
+      damageSwitch.EnableDamage(ConstantTable.GetInt(117152) != 0);
+      damageSwitch.EnableAttackSound(ConstantTable.GetInt(117156) != 0);
       return;
     }
 
@@ -101,7 +101,7 @@ public partial class MonsterLogic : AbstractLogic
     // The jump-to-target action is added only when the aggro radius is above the constant
     // threshold; at or below it the sequence goes straight from target setup to resetting the idle
     // position.
-    if (monsterParam.AggroRadius > ConstantTable.GetFloat(117344))
+    if (mobData.AggroRadius > ConstantTable.GetFloat(117344))
     {
       AIStateCommandAction cmdJumpToTargetPos = new AIStateCommandAction(this, (ActionIndex)ConstantTable.GetInt(117348), ConstantTable.GetInt(117352) != 0);
       groupAttackCommandSequence.AppendCommand(cmdJumpToTargetPos);
@@ -130,7 +130,7 @@ public partial class MonsterLogic : AbstractLogic
     groupActionGroup.AppendState(stateIdleAction);
     // Wandering exists only with a positive patrol probability; otherwise stateIdleAction has no
     // timed transition to walking.
-    if (monsterParam.Patrol_Prob > ConstantTable.GetFloat(117420))
+    if (mobData.Patrol_Prob > ConstantTable.GetFloat(117420))
     {
       AIStateWalkAround stateWalkAround = new AIStateWalkAround(this, StringTable.Get(158373));
       AIStateTransitionTime transitionIdleToWalk = new AIStateTransitionTime(ConstantTable.GetFloat(117424));

@@ -197,7 +197,7 @@ public partial class MonsterLogic : AbstractLogic
 		if (MainManager.Instance.clientOnly == false)
 		{
 			// The damage report carries the remaining HP and the damage after CalculateDamage.
-			sent = Network.Instance.SendComponentDamage(_networkObject.classType, NUID.GetComponentIDFromNUID(_networkObject.networkID), 
+			sent = Network.Instance.SendComponentDamage(networkObject.classType, NUID.GetComponentIDFromNUID(networkObject.networkID), 
 														GetTransform().position, 0, 0, 0, hpRemained, damageApplied, 0);
 		}
 		
@@ -276,7 +276,7 @@ public partial class MonsterLogic : AbstractLogic
 			// The attacker must have a NetworkObject component here.
 			int attackerNetworkID = NUID.GetComponentIDFromNUID(attacker.GetComponent<NetworkObject>().networkID);
 			
-			sent = Network.Instance.SendComponentDamage(_networkObject.classType, NUID.GetComponentIDFromNUID(_networkObject.networkID), 
+			sent = Network.Instance.SendComponentDamage(networkObject.classType, NUID.GetComponentIDFromNUID(networkObject.networkID), 
 														GetTransform().position, 0, attackerNetworkID, (int)attackAction, damage, damageApplied, 0);
 		}
 		
@@ -378,16 +378,16 @@ public partial class MonsterLogic : AbstractLogic
 		}
 		
 		// One monster pushed into a wall with holdingWall null kills the
-		// whole _monsterSet. Otherwise only this monster dies.
+		// whole linkedLogics. Otherwise only this monster dies.
 		if (IsPushedInWall(CONSTANTS.MAX_WALL_RESISTANCE_INC))
 		{
 			if (holdingWall == null)
 			{
-				if (_monsterSet != null)
+				if (linkedLogics != null)
 				{
-					// A copy is iterated so BeDead can change _monsterSet without breaking the
+					// A copy is iterated so BeDead can change linkedLogics without breaking the
 					// enumeration.
-					List<KeyValuePair<NUID, AbstractLogic>> cache = new List<KeyValuePair<NUID, AbstractLogic>>(_monsterSet);
+					List<KeyValuePair<NUID, AbstractLogic>> cache = new List<KeyValuePair<NUID, AbstractLogic>>(linkedLogics);
 					foreach (KeyValuePair<NUID, AbstractLogic> pair in cache)
 					{
 						pair.Value.BeDead();
@@ -449,7 +449,7 @@ public partial class MonsterLogic : AbstractLogic
 						foreach (NetworkObject no in neighbors)
 						{
 							// The query can return this monster itself.
-							if (no == _networkObject)
+							if (no == networkObject)
 							{
 								continue;
 							}

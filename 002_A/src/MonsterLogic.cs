@@ -113,8 +113,8 @@ public partial class MonsterLogic : AbstractLogic
         bool found = false;
         // A classID of 0 skips the table lookup. In the editor, an unfound mob falls back to the
         // GameObject name as its resource.
-        if (objectData.classID != 0)
-            found = AbstractSingleton<GameDB>.Instance.GetData(objectData.classID, out mobData);
+        if (networkObject.classID != 0)
+            found = AbstractSingleton<GameDB>.Instance.GetData(networkObject.classID, out mobData);
 
         if (!found)
         {

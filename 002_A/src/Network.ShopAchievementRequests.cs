@@ -15,7 +15,7 @@ public partial class Network : ZTCPPacket
 		PROTOCOL pid = PROTOCOL.ReqFriendVisitRoom;
         // Only one handler is kept per protocol. A second request of the same kind sent before the
         // reply replaces the first handler.
-        m_dicHandler[pid] = handler;
+        _protocolHandlers[pid] = handler;
 
         ZPacket sp = new ZPacket();
         sp.StartPacket((int)pid);
@@ -29,7 +29,7 @@ public partial class Network : ZTCPPacket
     public void SendFriendVisitPartner(long uuid, CallbackHandler handler = null)
     {
 		PROTOCOL pid = PROTOCOL.ReqFriendVisitPartner;
-        m_dicHandler[pid] = handler;
+        _protocolHandlers[pid] = handler;
 
         ZPacket sp = new ZPacket();
         sp.StartPacket((int)pid);
@@ -43,7 +43,7 @@ public partial class Network : ZTCPPacket
     public void SendFriendVisitOpenGachaBox(CallbackHandler handler = null)
     {
 		PROTOCOL pid = PROTOCOL.ReqFriendVisitOpenGachaBox;
-        m_dicHandler[pid] = handler;
+        _protocolHandlers[pid] = handler;
 
         ZPacket sp = new ZPacket();
         sp.StartPacket((int)pid);
@@ -61,7 +61,7 @@ public partial class Network : ZTCPPacket
 	public void SendPlasmaFusionItemPromote(short doctor_id, byte invenslot, long[] friends, CallbackHandler handler=null)
 	{
 		PROTOCOL pid = PROTOCOL.ReqPlasmaFusionItemPromote;
-		m_dicHandler[pid] = handler;
+		_protocolHandlers[pid] = handler;
 
 		ZPacket sp = new ZPacket();
 		sp.StartPacket((int)pid);
@@ -89,7 +89,7 @@ public partial class Network : ZTCPPacket
 			return;
 		
 		PROTOCOL pid = PROTOCOL.ReqStageRevival;
-		m_dicHandler[pid] = handler;
+		_protocolHandlers[pid] = handler;
 		
 		ZPacket sp = new ZPacket();
 		sp.StartPacket((int)pid);
@@ -104,7 +104,7 @@ public partial class Network : ZTCPPacket
 	public void SendPartnerAddSlot(byte addslotcount, CallbackHandler handler=null)
 	{
 		PROTOCOL pid = PROTOCOL.ReqPartnerAddSlot;
-		m_dicHandler[pid] = handler;
+		_protocolHandlers[pid] = handler;
 		
 		ZPacket sp = new ZPacket();
 		sp.StartPacket((int)pid);
@@ -118,7 +118,7 @@ public partial class Network : ZTCPPacket
 	public void SendPotionAddSlot(byte addslotcount, CallbackHandler handler=null)
 	{
 		PROTOCOL pid = PROTOCOL.ReqPotionAddSlot;
-		m_dicHandler[pid] = handler;
+		_protocolHandlers[pid] = handler;
 		
 		ZPacket sp = new ZPacket();
 		sp.StartPacket((int)pid);
@@ -136,7 +136,7 @@ public partial class Network : ZTCPPacket
 	public void SendPartnerChargeAP(long uuid, CallbackHandler handler = null)
 	{
 		PROTOCOL pid = PROTOCOL.ReqPartnerChargeAP;
-		m_dicHandler[pid] = handler;
+		_protocolHandlers[pid] = handler;
 		
 		ZPacket sp = new ZPacket();
 		sp.StartPacket((int)pid);
@@ -153,7 +153,7 @@ public partial class Network : ZTCPPacket
 	public void SendFriendChargePromoteTime(long uuid, CallbackHandler handler = null)
 	{
 		PROTOCOL pid = PROTOCOL.ReqFriendChargePromoteTime;
-		m_dicHandler[pid] = handler;
+		_protocolHandlers[pid] = handler;
 		chargePromoteFriendUUID = uuid;
 		
 		ZPacket sp = new ZPacket();
@@ -168,7 +168,7 @@ public partial class Network : ZTCPPacket
 	public void SendTicketeChargeAll(CallbackHandler handler = null)
 	{
 		PROTOCOL pid = PROTOCOL.ReqTicketChargeAll;
-		m_dicHandler[pid] = handler;
+		_protocolHandlers[pid] = handler;
 		
 		ZPacket sp = new ZPacket();
 		sp.StartPacket((int)pid);
@@ -181,7 +181,7 @@ public partial class Network : ZTCPPacket
     public void SendShopGacha(byte type = 0, byte count = 1, CallbackHandler handler = null)
     {
 		PROTOCOL pid = PROTOCOL.ReqShopGacha;
-        m_dicHandler[pid] = handler;
+        _protocolHandlers[pid] = handler;
 
         ZPacket sp = new ZPacket();
         sp.StartPacket((int)pid);
@@ -196,7 +196,7 @@ public partial class Network : ZTCPPacket
 	public void SendRequestPlayerInfo(long uuid, CallbackHandler handler = null)
 	{
 		PROTOCOL pid = PROTOCOL.ReqPlayerInfo;
-		m_dicHandler[pid] = handler;
+		_protocolHandlers[pid] = handler;
 		
 		ZPacket sp = new ZPacket();
 		sp.StartPacket((int)pid);
@@ -209,7 +209,7 @@ public partial class Network : ZTCPPacket
 	public void SendRequestPlayerPartner(long uuid, CallbackHandler handler = null)
 	{
 		PROTOCOL pid = PROTOCOL.ReqPlayerPartner;
-		m_dicHandler[pid] = handler;
+		_protocolHandlers[pid] = handler;
 		
 		ZPacket sp = new ZPacket();
 		sp.StartPacket((int)pid);
@@ -222,7 +222,7 @@ public partial class Network : ZTCPPacket
 	public void SendAchievementList(int type = 0, CallbackHandler handler = null)
 	{
 		PROTOCOL pid = PROTOCOL.ReqAchievementList;
-		m_dicHandler[pid] = handler;
+		_protocolHandlers[pid] = handler;
 		
 		ZPacket sp = new ZPacket();
 		sp.StartPacket((int)pid);
@@ -237,7 +237,7 @@ public partial class Network : ZTCPPacket
 	public void SendAchievementProgress(ushort[] idlist, int[] value, CallbackHandler handler = null)
 	{
 		PROTOCOL pid = PROTOCOL.ReqAchievementProgress;
-		m_dicHandler[pid] = handler;
+		_protocolHandlers[pid] = handler;
 		
 		ZPacket sp = new ZPacket();
 		sp.StartPacket((int)pid);
@@ -258,7 +258,7 @@ public partial class Network : ZTCPPacket
 	public void SendAchievementReward(ushort id, CallbackHandler handler = null)
 	{
 		PROTOCOL pid = PROTOCOL.ReqAchievementReward;
-		m_dicHandler[pid] = handler;
+		_protocolHandlers[pid] = handler;
 		
 		ZPacket sp = new ZPacket();
 		sp.StartPacket((int)pid);
@@ -272,7 +272,7 @@ public partial class Network : ZTCPPacket
 	public void SendRENRELIAPayment(long deliveryTxId, List<long> sequences, string receipt, CallbackHandler handler=null)
     {
 		PROTOCOL pid = PROTOCOL.ReqRENRELIAPayment;
-        m_dicHandler[pid] = handler;
+        _protocolHandlers[pid] = handler;
 
         ZPacket sp = new ZPacket();
         sp.StartPacket((int)pid);
@@ -299,7 +299,7 @@ public partial class Network : ZTCPPacket
     public void SendTutorialRequest(byte doctor_position, CallbackHandler handler=null)
     {
 		PROTOCOL pid = PROTOCOL.ReqTutorial;
-		m_dicHandler[pid] = handler;
+		_protocolHandlers[pid] = handler;
 
         ZPacket sp = new ZPacket();
         sp.StartPacket((int)pid);
@@ -315,7 +315,7 @@ public partial class Network : ZTCPPacket
 	
 	public void SetShopOpenList(List<ShopOpenCommand.ShopOpenResult> list, bool callback = true)
 	{
-		shopOpenList = list;
+		_shopItemList = list;
 		// Pass callback false to store the list without notifying the ReqShopOpen handler.
 		if(callback == true)
 			CallbackForShopOpen();
@@ -323,21 +323,21 @@ public partial class Network : ZTCPPacket
 	
 	void CallbackForShopOpen()
     {
-		CallbackServerResponse(PROTOCOL.ReqShopOpen, shopOpenList);
+		CallbackServerResponse(PROTOCOL.ReqShopOpen, _shopItemList);
 	}
     
     // 상점 메뉴 요청
     public void SendShopOpen(bool forceToLoad = false, CallbackHandler handler=null)
     {
 		PROTOCOL pid = PROTOCOL.ReqShopOpen;
-		m_dicHandler[pid] = handler;
+		_protocolHandlers[pid] = handler;
 		
 		// Zeroing the timestamp skips the cache check below and forces a fresh request.
 		if(forceToLoad)
 			m_pingTimeout_s = 0;
 		
 		// The shop list is cached for 30 minutes (60*30 = 1800 seconds) from the last request.
-		// Within that window the stored shopOpenList is handed back without a round trip. Example:
+		// Within that window the stored _shopItemList is handed back without a round trip. Example:
 		// requested at 1000 and asked again at 2500, which is 1500 elapsed, so the cache is used.
 		if(m_pingTimeout_s > 0)
 		{
@@ -349,7 +349,7 @@ public partial class Network : ZTCPPacket
 		}
 		
 		// The stamp is set before the send, so a second call made before the reply arrives takes
-		// the cache branch with whatever shopOpenList still holds.
+		// the cache branch with whatever _shopItemList still holds.
 		m_pingTimeout_s = MainManager.Instance.GetTime();
 		
         ZPacket sp = new ZPacket();
@@ -362,7 +362,7 @@ public partial class Network : ZTCPPacket
     public void SendShopBuyItem(int id, long uuid = 0, CallbackHandler handler = null)
     {
 		PROTOCOL pid = PROTOCOL.ReqShopBuyItem;
-        m_dicHandler[pid] = handler;
+        _protocolHandlers[pid] = handler;
 
         ZPacket sp = new ZPacket();
         sp.StartPacket((int)pid);
@@ -375,12 +375,12 @@ public partial class Network : ZTCPPacket
 	
 	public bool IsCreateCharacterSent()
     {
-		return (isSentCreateCharacter==true);
+		return (_isSentCreateCharacter==true);
 	}
 	
 	public void ResetCreateCharacterSent()
     {
-		isSentCreateCharacter = false;
+		_isSentCreateCharacter = false;
 	}
 	
 	#region 게임 시작후 캐릭터 생성하기(최초 1회)
@@ -390,7 +390,7 @@ public partial class Network : ZTCPPacket
 		Logger.Instance.DE_LOG("Enter CreateCharacterClass slot="+slot+" type="+classType);
 		
 		PROTOCOL pid = PROTOCOL.ReqCreateCharacter;
-		m_dicHandler[pid] = handler;
+		_protocolHandlers[pid] = handler;
 		
 		ZPacket sp = new ZPacket();
 		sp.StartPacket((int)pid);
@@ -411,7 +411,7 @@ public partial class Network : ZTCPPacket
 	public void SendCouponRegister(string coupon, CallbackHandler handler = null)
 	{
 		PROTOCOL pid = PROTOCOL.ReqCouponRegister;
-		m_dicHandler[pid] = handler;
+		_protocolHandlers[pid] = handler;
 
 		ZPacket sp = new ZPacket();
 		sp.StartPacket((int)pid);
@@ -430,7 +430,7 @@ public partial class Network : ZTCPPacket
 		// data must be an EventAttendanceResult. Anything else throws an InvalidCastException
 		// here.
 		EventAttendanceCommand.EventAttendanceResult result = (EventAttendanceCommand.EventAttendanceResult)data;
-		m_attendannceResult = result;
+		_attendanceResult = result;
 		
 		if(callback == true)
 		{
@@ -441,20 +441,20 @@ public partial class Network : ZTCPPacket
 	
 	void CallbackEventAttendance()
     {
-		CallbackServerResponse(PROTOCOL.ReqEventAttendance, m_attendannceResult);
+		CallbackServerResponse(PROTOCOL.ReqEventAttendance, _attendanceResult);
 	}
     
 	
 	public void SendEventAttendance(CallbackHandler handler = null, bool refresh = false)
 	{
 		PROTOCOL pid = PROTOCOL.ReqEventAttendance;
-		m_dicHandler[pid] = handler;
+		_protocolHandlers[pid] = handler;
 		
 		// With refresh set, the cached result is cleared so a fresh request always goes out.
 		// Otherwise any stored result answers at once without sending anything.
-		m_attendannceResult = (refresh ? null : m_attendannceResult);
+		_attendanceResult = (refresh ? null : _attendanceResult);
 		
-		if(m_attendannceResult != null)
+		if(_attendanceResult != null)
 		{
 			CallbackEventAttendance();
 			return;

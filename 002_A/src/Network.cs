@@ -507,13 +507,9 @@ public partial class Network : ZTCPPacket
     private Player player { get { return _myPlayer; } set { _myPlayer = value; } }
     private Dictionary<NUID, NetworkObject> networkObjects { get { return _networkObjects; } }
     private Dictionary<NUID, NetworkObject> networkObjectActives { get { return _foundNetObjs; } }
-    private List<ShopOpenCommand.ShopOpenResult> shopOpenList { get { return _shopItemList; } set { _shopItemList = value; } }
-    private EventAttendanceCommand.EventAttendanceResult m_attendannceResult { get { return _attendanceResult; } set { _attendanceResult = value; } }
-    private bool isSentCreateCharacter { get { return _isSentCreateCharacter; } set { _isSentCreateCharacter = value; } }
 
     // Reply handlers by protocol; Network.ShopAchievementRequests stores them under its own name.
     private Dictionary<PROTOCOL, CallbackHandler> _protocolHandlers = new Dictionary<PROTOCOL, CallbackHandler>();
-    private Dictionary<PROTOCOL, CallbackHandler> m_dicHandler { get { return _protocolHandlers; } }
 
     // Held packets for resending, one per operation.
     private _RetryForStageFinish _loginRetry;

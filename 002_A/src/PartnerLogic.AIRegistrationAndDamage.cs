@@ -29,8 +29,6 @@ public partial class PartnerLogic : CharacterLogic
 	public int partnerIndex;
 
 	// The owner and the partner's own objects under the names the pieces give them.
-	protected PlayerLogic mPlayerLogic { get { return ownerPlayerLogic; } set { ownerPlayerLogic = value; } }
-	protected Parameter refParameterObject { get { return parameter; } }
 	protected Player gameDB { get { return GetPlayerData(); } }
 	public int gameDB_ID { get { return GetPlayerData() != null ? GetPlayerData().byClass : 0; } }
 

@@ -214,30 +214,30 @@ public partial class PartnerLogic : CharacterLogic
 	protected override void RefreshParameterBody()
 	{
 		// The base refresh runs first; the branches below then overwrite parts of
-		// refParameterObject, so moving this call after them would undo their changes.
+		// parameter, so moving this call after them would undo their changes.
 		base.RefreshParameterBody();
 		
 		// The reserved-parameter flag is tested first, so when both flags are set the owner copy
 		// never runs.
 		if ((partnerSkillEffectFlags & FLAG_USE_RESERVED_PARAMETER) != 0)
 		{
-			defaultAttackParameter.ApplyTo(refParameterObject);
+			defaultAttackParameter.ApplyTo(parameter);
 		}
 		else if ((partnerSkillEffectFlags & FLAG_COPY_OWNER_PARAMETER) != 0)
 		{
 			// オーナーの同パラメータをコピーする
 			int copyParameter = ownerCopyParameter;
-			defaultAttackParameter.ApplyTo(refParameterObject);
+			defaultAttackParameter.ApplyTo(parameter);
 			// The copied owner value is applied after the reserved parameters so that it overrides
 			// the matching field that ApplyToParameter just wrote; swapping these two calls would
 			// let the reserved value win.
-			refParameterObject.ApplySkillParameter(copyParameter);
+			parameter.ApplySkillParameter(copyParameter);
 			// HP is set to 1 after the parameter copy, so every refresh on this path leaves the
 			// companion at 1 current HP, whatever the copied values hold.
-			refParameterObject.SetCurrentHP(1);
+			parameter.SetCurrentHP(1);
 			// Resetting the max-HP ratio here keeps any ratio from the copied or reserved values
 			// from scaling max HP on this path.
-			refParameterObject.Ratio_MHP = Parameter.BASE_VALUE_NO_CHANGE;
+			parameter.Ratio_MHP = Parameter.BASE_VALUE_NO_CHANGE;
 		}
 	}
 	

@@ -10,7 +10,7 @@ public partial class PartnerLogic : CharacterLogic
 	{
 			AbstractSingleton<Logger>.Instance.DE_LOG ("Create Kill Mob State:"+name);
 			AIStateGroup chase_clear = new AIStateGroup(this,"Group_ChaseKillMob");
-			AIStateTransitionCheckKillMob check_mob = new AIStateTransitionCheckKillMob(mPlayerLogic,ConstantUtility.CycleTypicalSkillActionLogicIntervalDuration,monsterType);
+			AIStateTransitionCheckKillMob check_mob = new AIStateTransitionCheckKillMob(ownerPlayerLogic,ConstantUtility.CycleTypicalSkillActionLogicIntervalDuration,monsterType);
 			// The boolean and colour passed to AddState are kept as given; the colours only vary
 			// by branch, magenta for entry, red for exits back to the parent, blue and green for
 			// the steps in between.
@@ -23,7 +23,7 @@ public partial class PartnerLogic : CharacterLogic
 			chase_clear.AddTransitions(check_var);
 			// The target variable is set when the group runs, so the chase below reads a value the
 			// check just before it can act on.
-			chase_clear.AddCommands(new AIStateCommandSetKillMobTarget(this,mPlayerLogic,PARTNER.PARAM_KILLMOB_TARGET,monsterType));
+			chase_clear.AddCommands(new AIStateCommandSetKillMobTarget(this,ownerPlayerLogic,PARTNER.PARAM_KILLMOB_TARGET,monsterType));
 			AIStateChaseTarget chase = new AIStateChaseTarget(this,PARTNER.STATE_CHASE_TARGET,PARTNER.PARAM_KILLMOB_TARGET,searchRange,true);
 			chase_clear.AddTransitions(chase);
 
@@ -32,7 +32,7 @@ public partial class PartnerLogic : CharacterLogic
 			process.AddCommands(new AIStateCommandLookAt(this,PARTNER.PARAM_KILLMOB_TARGET,AIStateCommandLookAt.LookAtMode.Enemy));
 
 			AIStateGroup attack = new AIStateGroup(this,PARTNER.STATE_PROCESS_ATTACK);
-			attack.AddCommands(new AIStateCommandKillMobTarget(this,PARTNER.PARAM_KILLMOB_TARGET,mPlayerLogic,searchRange));
+			attack.AddCommands(new AIStateCommandKillMobTarget(this,PARTNER.PARAM_KILLMOB_TARGET,ownerPlayerLogic,searchRange));
       	// The final false makes this an arrival test; the same type built with true serves as the
       	// target-lost exits below.
       	AIStateTransitionCheckArrivedToUnlock check_target = new AIStateTransitionCheckArrivedToUnlock(ConstantUtility.CycleTypicalSkillActionLogicIntervalDuration,PARTNER.PARAM_KILLMOB_TARGET,searchRange,false);
@@ -82,7 +82,7 @@ public partial class PartnerLogic : CharacterLogic
 		  otherCheck = AIStateTransitionCheckUnlock.CheckOther.PROP;
 		}
 
-		AIStateTransitionCheckUnlock check_parent = new AIStateTransitionCheckUnlock(mPlayerLogic,itemType,skill.ChaseCheckCycle,PARTNER.PARAM_UNLOCK_TARGET,otherCheck);
+		AIStateTransitionCheckUnlock check_parent = new AIStateTransitionCheckUnlock(ownerPlayerLogic,itemType,skill.ChaseCheckCycle,PARTNER.PARAM_UNLOCK_TARGET,otherCheck);
 			check_parent.AddState(state,true);
 				parentGroup.AddTransitions(check_parent);
 
@@ -92,7 +92,7 @@ public partial class PartnerLogic : CharacterLogic
   				
 			// The target is stored in the unlock variable, with the kill-mob variable also handed
 			// to the command.
-			state.AddCommands(new AIStateCommandSetUnlockTarget(this,mPlayerLogic,PARTNER.PARAM_KILLMOB_TARGET,PARTNER.PARAM_UNLOCK_TARGET,itemType,PARTNER.PARAM_UNLOCK_TARGET));
+			state.AddCommands(new AIStateCommandSetUnlockTarget(this,ownerPlayerLogic,PARTNER.PARAM_KILLMOB_TARGET,PARTNER.PARAM_UNLOCK_TARGET,itemType,PARTNER.PARAM_UNLOCK_TARGET));
 
 			AIStateChaseTarget chase = new AIStateChaseTarget(this,PARTNER.STATE_CHASE_TARGET,PARTNER.PARAM_UNLOCK_TARGET,skill.AR,true);
 			state.AddTransitions(chase);
@@ -142,7 +142,7 @@ public partial class PartnerLogic : CharacterLogic
 		ActionIndex action = SkillLogic.GetActionIndexFromSkillDB(skill.ID);
 			AbstractSingleton<Logger>.Instance.DE_LOG ("Create Train State:"+name+" --- "+action);
 			AIStateGroup state =new AIStateGroup(this,PARTNER.STATE_PROCESS_TRAIN);
-			AIStateTransitionCheckTrain check_parent = new AIStateTransitionCheckTrain(mPlayerLogic,skill.ChaseCheckCycle);
+			AIStateTransitionCheckTrain check_parent = new AIStateTransitionCheckTrain(ownerPlayerLogic,skill.ChaseCheckCycle);
 			check_parent.AddState(state,true);
 			parentGroup.AddTransitions(check_parent);
 
@@ -150,7 +150,7 @@ public partial class PartnerLogic : CharacterLogic
 			check_var.AddState(parentGroup,true);
 			state.AddTransitions(check_var);
   				
-			state.AddCommands(new AIStateCommandSetTrainTarget(this,mPlayerLogic,PARTNER.PARAM_TRAIN_TARGET));
+			state.AddCommands(new AIStateCommandSetTrainTarget(this,ownerPlayerLogic,PARTNER.PARAM_TRAIN_TARGET));
 
 			AIStateChaseTarget chase = new AIStateChaseTarget(this,PARTNER.STATE_CHASE_TRAINER,PARTNER.PARAM_TRAIN_TARGET,skill.AR,true);
 			state.AddTransitions(chase);

@@ -17,7 +17,7 @@ public partial class PartnerLogic : CharacterLogic
 
         // The same "is_chasing" name is handed to SetDetectTarget below, so the transition and the
         // command work on one variable.
-        AIStateTransitionCheckDetectJail checkEnemyInRange = new AIStateTransitionCheckDetectJail(mPlayerLogic, skillDefinition.AR, "is_chasing");
+        AIStateTransitionCheckDetectJail checkEnemyInRange = new AIStateTransitionCheckDetectJail(ownerPlayerLogic, skillDefinition.AR, "is_chasing");
         // A skill with AtkRange 0 passes false here and on the way back out of the chase state.
         checkEnemyInRange.SetNextState(foundTargetState, skillDefinition.AR > 0, skillDefinition.ChaseCheckCycle);
         parentState.AddTransition(checkEnemyInRange);
@@ -29,7 +29,7 @@ public partial class PartnerLogic : CharacterLogic
         foundTargetState.AddTransition(checkNoJailed);
 
         // The command is added before the chase state, so it runs before chasing starts.
-        foundTargetState.AddCommand(new AIStateCommandSetDetectTarget(this, mPlayerLogic, "is_jailed", "is_chasing"));
+        foundTargetState.AddCommand(new AIStateCommandSetDetectTarget(this, ownerPlayerLogic, "is_jailed", "is_chasing"));
         AIStateChaseTarget aiChaseState = new AIStateChaseTarget(this, "Chase", "is_jailed", skillDefinition.AR, skillDefinition.PreMovement>0, (AIStateChaseTarget.ChaseType)skillDefinition.ChaseType);
         foundTargetState.AddStateChaseTarget(aiChaseState);
 
@@ -63,7 +63,7 @@ public partial class PartnerLogic : CharacterLogic
 
         // Unlike detection, this check takes no chase-flag name. It only uses the player and the
         // range.
-        AIStateTransitionCheckRescue checkEnemyInRange = new AIStateTransitionCheckRescue(mPlayerLogic, skillDefinition.AR);
+        AIStateTransitionCheckRescue checkEnemyInRange = new AIStateTransitionCheckRescue(ownerPlayerLogic, skillDefinition.AR);
         checkEnemyInRange.SetNextState(foundTargetState, skillDefinition.AR > 0, skillDefinition.ChaseCheckCycle);
         parentState.AddTransition(checkEnemyInRange);
 
@@ -71,7 +71,7 @@ public partial class PartnerLogic : CharacterLogic
         checkNoJailed.SetNextState(parentState, skillDefinition.AR > 0, skillDefinition.ChaseCheckCycle);
         foundTargetState.AddTransition(checkNoJailed);
 
-        foundTargetState.AddCommand(new AIStateCommandSetRescueTarget(this, mPlayerLogic, "is_jailed"));
+        foundTargetState.AddCommand(new AIStateCommandSetRescueTarget(this, ownerPlayerLogic, "is_jailed"));
         AIStateChaseTarget aiChaseState = new AIStateChaseTarget(this, "Chase", "is_jailed", skillDefinition.AR, skillDefinition.PreMovement>0, (AIStateChaseTarget.ChaseType)skillDefinition.ChaseType);
         foundTargetState.AddStateChaseTarget(aiChaseState);
 
@@ -118,7 +118,7 @@ public partial class PartnerLogic : CharacterLogic
 		Logger.Instance.DE_LOG("PartnerLogic:SetupAI attackRange:" + skillDefinition.ID + " actionIndex:" + actionIndex + " logic:" + base.name);
         AIStateGroup foundTargetState = new AIStateGroup(this, "Chase Prop");
 
-        AIStateTransitionCheckUnlockProp checkUnlockProp = new AIStateTransitionCheckUnlockProp(mPlayerLogic, skillDefinition.AR);
+        AIStateTransitionCheckUnlockProp checkUnlockProp = new AIStateTransitionCheckUnlockProp(ownerPlayerLogic, skillDefinition.AR);
         checkUnlockProp.SetNextState(foundTargetState, skillDefinition.AR > 0, skillDefinition.ChaseCheckCycle);
         parentState.AddTransition(checkUnlockProp);
 
@@ -126,7 +126,7 @@ public partial class PartnerLogic : CharacterLogic
         checkNoUnLokcTarget.SetNextState(parentState, skillDefinition.AR > 0, skillDefinition.ChaseCheckCycle);
         foundTargetState.AddTransition(checkNoUnLokcTarget);
 
-        foundTargetState.AddCommand(new AIStateCommandSetUnlockPropTarget(this, mPlayerLogic, "is_jailed"));
+        foundTargetState.AddCommand(new AIStateCommandSetUnlockPropTarget(this, ownerPlayerLogic, "is_jailed"));
         AIStateChaseTarget aiChaseState = new AIStateChaseTarget(this, "Chase", "is_jailed", skillDefinition.AR, skillDefinition.PreMovement>0, (AIStateChaseTarget.ChaseType)skillDefinition.ChaseType);
         foundTargetState.AddStateChaseTarget(aiChaseState);
 

@@ -9,21 +9,10 @@ public partial class PlayerLogic : CharacterLogic
 {
 	public List<float> lastDamageRecord;
 	public int lastReceivedDamage;
-	protected Parameter cmnVars { get { return parameter; } set { parameter = value; } }
-	protected NetworkObject netObject { get { return networkObject; } set { networkObject = value; } }
-	protected AIStateGroup aiStateMachine { get { return aiStateGroup; } set { aiStateGroup = value; } }
 
 	// The components under the names the pieces give them.
-	protected ActionObject fsmSMWarrior { get { return actionObject; } }
-	protected AppearanceObject animCtrl { get { return appearanceObject; } }
-	protected MovableObject moveController { get { return movableObject; } }
 	protected Player playerInfo { get { return GetPlayerData(); } }
 	protected PlayerEquipment equipment { get { return new PlayerEquipment(GetPlayerData()); } }
-
-	/// <summary>
-	/// The target the player runs to before attacking: the pre-target that the manual search picks.
-	/// </summary>
-	protected AbstractLogic runTarget { get { return preTarget; } set { preTarget = value; } }
 
 	/// <summary>
 	/// The skill and potion buttons pressed and not yet acted on, the last one on top.
@@ -105,11 +94,11 @@ public partial class PlayerLogic : CharacterLogic
 		fullSkillData.skillData = skillData;
 		fullSkillData.attackData = new GameDB.SAttackResource();
 		fullSkillData.attackData.animation = animation;
-		if (animCtrl == null || fsmSMWarrior == null)
+		if (appearanceObject == null || actionObject == null)
 		{
 			return false;
 		}
-		animCtrl.AddSkillResource(fsmSMWarrior, action, fullSkillData.attackData);
+		appearanceObject.AddSkillResource(actionObject, action, fullSkillData.attackData);
 		return true;
 	}
 
@@ -141,9 +130,9 @@ public partial class PlayerLogic : CharacterLogic
 		actionQueue.Clear();
 		pressButtonStack.Clear();
 		currentSkillIndex = AbstractLogic.NO_ACTION;
-		if (fsmSMWarrior != null)
+		if (actionObject != null)
 		{
-			ActionObject.SetActionResult result = fsmSMWarrior.SetAction(action, true, true, 0f, true, 1f, null, 0.25f, 1f, 0, null, 0f);
+			ActionObject.SetActionResult result = actionObject.SetAction(action, true, true, 0f, true, 1f, null, 0.25f, 1f, 0, null, 0f);
 		}
 	}
 
@@ -163,12 +152,12 @@ public partial class PlayerLogic : CharacterLogic
 			lastAttacker = attacker;
 		}
 		GameDB.Skills none = new GameDB.Skills();
-		if (!ignoreBarrier && cmnVars.IsInvincible(ref none))
+		if (!ignoreBarrier && parameter.IsInvincible(ref none))
 		{
 			damage = 0;
 		}
 		lastReceivedDamage = Mathf.Max(0, damage);
-		return Mathf.Max(0, cmnVars.GetHP() - lastReceivedDamage);
+		return Mathf.Max(0, parameter.GetHP() - lastReceivedDamage);
 	}
 
 	/// <summary>
@@ -227,9 +216,9 @@ public partial class PlayerLogic : CharacterLogic
 		{
 			GetTransform().forward = toAttacker.normalized;
 		}
-		if (fsmSMWarrior != null)
+		if (actionObject != null)
 		{
-			ActionObject.SetActionResult result = fsmSMWarrior.SetAction(ActionIndex.KNOCKOUT, false, true, 0f, true, 1f, attacker, 0.25f, 1f, 0, null, 0f);
+			ActionObject.SetActionResult result = actionObject.SetAction(ActionIndex.KNOCKOUT, false, true, 0f, true, 1f, attacker, 0.25f, 1f, 0, null, 0f);
 		}
 	}
 
@@ -246,12 +235,12 @@ public partial class PlayerLogic : CharacterLogic
 	/// </summary>
 	private void ReactToAttack(GameObject attacker, ActionIndex attackAction, ref SFullSkillData fullSkillData, HitType hit, float delay)
 	{
-		if (fsmSMWarrior == null)
+		if (actionObject == null)
 		{
 			return;
 		}
 		ActionIndex reaction = ActionObject.IsSkill(attackAction) ? ActionIndex.Flinch : ActionIndex.Damage;
-		ActionObject.SetActionResult result = fsmSMWarrior.SetAction(reaction, false, true, 0f, true, 1f, attacker, 0.25f, 1f, GetAttackStateIndex(ref fullSkillData.skillData), null, delay);
+		ActionObject.SetActionResult result = actionObject.SetAction(reaction, false, true, 0f, true, 1f, attacker, 0.25f, 1f, GetAttackStateIndex(ref fullSkillData.skillData), null, delay);
 	}
 
 	/// <summary>
@@ -299,9 +288,9 @@ public partial class PlayerLogic : CharacterLogic
 	/// </summary>
 	private void SetActionWithoutEnteringState(ActionIndex action, bool loop)
 	{
-		if (fsmSMWarrior != null)
+		if (actionObject != null)
 		{
-			ActionObject.SetActionResult result = fsmSMWarrior.SetAction(action, loop, true, 0f, true, 1f, null, 0.25f, 1f, 0, null, 0f);
+			ActionObject.SetActionResult result = actionObject.SetAction(action, loop, true, 0f, true, 1f, null, 0.25f, 1f, 0, null, 0f);
 		}
 	}
 

@@ -90,7 +90,7 @@ public partial class PlayerLogic : CharacterLogic
         if(stageObject != null)
         {
             PrepareCoroutine();
-            fsmSMWarrior.PrepareCoroutine();
+            actionObject.PrepareCoroutine();
             inGameUIControl.PrepareCoroutine();
             AudioSource effectSound = Sound.CreateAudioSourceIfNotExists(gameObject);
         }
@@ -113,7 +113,7 @@ public partial class PlayerLogic : CharacterLogic
     {
         base.RefreshParameterBody();
 
-        if (netObject.IsMyCharacter() == true)
+        if (networkObject.IsMyCharacter() == true)
         {
             // 스킬 적용
             List<Player> partners = null;
@@ -152,7 +152,7 @@ public partial class PlayerLogic : CharacterLogic
                                 {
                                     if (gds.Type2 == (int)GameDB.Skills.TYPE_2.PARTNER_SKILL)
                                     {
-                                        cmnVars.SetSkillData(ref gds, GameDB.Skills.FlagTarget.WHOLE_PARTY);
+                                        parameter.SetSkillData(ref gds, GameDB.Skills.FlagTarget.WHOLE_PARTY);
                                     }
                                 }
                             }
@@ -182,7 +182,7 @@ public partial class PlayerLogic : CharacterLogic
                                         if (AbstractSingleton<GameDB>.Instance.GetData(gdi.I_Skill1ID, out gds))
                                         {
                                             AbstractSingleton<Logger>.Instance.DE_LOG("apply buff item's skill id=" + gdi.I_Skill1ID);
-                                            cmnVars.SetSkillData(ref gds, GameDB.Skills.FlagTarget.WHOLE_PARTY);
+                                            parameter.SetSkillData(ref gds, GameDB.Skills.FlagTarget.WHOLE_PARTY);
                                         }
                                     }
                                 }
@@ -471,7 +471,7 @@ public partial class PlayerLogic : CharacterLogic
 
     protected override void DoSkill(ActionIndex attackAction, List<AbstractLogic> targets, bool runCoolTime = false)
     {
-        if (netObject.IsMyCharacter() == false)
+        if (networkObject.IsMyCharacter() == false)
         {
             base.DoSkill(attackAction, targets, runCoolTime);
             return;
@@ -567,7 +567,7 @@ public partial class PlayerLogic : CharacterLogic
         }
 
         InGameSkillManager skillManager;
-        if (netObject.IsMyCharacter() && AbstractGlobalInstance<InGameUIControl>.GetGlobalInstance() != null)
+        if (networkObject.IsMyCharacter() && AbstractGlobalInstance<InGameUIControl>.GetGlobalInstance() != null)
         {
             skillManager = AbstractGlobalInstance<InGameUIControl>.GetGlobalInstance().SkillManager;
         }
@@ -597,11 +597,11 @@ public partial class PlayerLogic : CharacterLogic
                 attackResource.sound = up.sound;
                 ActionIndex action = up.action;
 
-                fsmSMWarrior.AddActionAndAnimation(action, attackResource.animation, false, string.Empty, 0, up.skillID,
+                actionObject.AddActionAndAnimation(action, attackResource.animation, false, string.Empty, 0, up.skillID,
                     CONSTANTS.ITEM_BACKGROUND[0], null, null, false, ActionObject.PlayMode.USE_ANIMATION_SPEED, GameDB.ActionDurationType.USE_ORIGINAL_DURATION,
                     0, 0, null, null);
 
-                animCtrl.AddSkillResource(fsmSMWarrior, action, attackResource);
+                appearanceObject.AddSkillResource(actionObject, action, attackResource);
                 usedItems[action] = new UsedItemData(up.itemData, up.count, up.potionSlot);
 
                 if (skillManager)
@@ -641,7 +641,7 @@ public partial class PlayerLogic : CharacterLogic
 
     public override void SetNetworkState(int state, int hp)
     {
-        bool isMine = netObject.IsMyCharacter();
+        bool isMine = networkObject.IsMyCharacter();
         if (isMine == false)
         {
             // Runs before the base state is applied, on remote players only.
@@ -673,7 +673,7 @@ public partial class PlayerLogic : CharacterLogic
             )
         {
             // check jail
-            NetworkObject target = Network.Instance.GetJailForMe(NUID.GetOwnerNUID(netObject.networkID));
+            NetworkObject target = Network.Instance.GetJailForMe(NUID.GetOwnerNUID(networkObject.networkID));
             if (target)
             {
                 JailLogic jail = target.GetComponent<JailLogic>();
@@ -691,7 +691,7 @@ public partial class PlayerLogic : CharacterLogic
 
     private float GetDashDistance()
     {
-        float distanceByAnim = cmnVars.RUN * animCtrl.dashAnimationLength;
+        float distanceByAnim = parameter.RUN * appearanceObject.dashAnimationLength;
         return distanceByAnim + getAttckDistance();
     }
 
@@ -715,7 +715,7 @@ public partial class PlayerLogic : CharacterLogic
     {
         base.Update();
 
-        if(netObject.IsMyCharacter() == true)
+        if(networkObject.IsMyCharacter() == true)
         {
             // Free camera rotation is taken only while the network state equals the skill-use mask
             // exactly.
@@ -744,13 +744,13 @@ public partial class PlayerLogic : CharacterLogic
 
         if(attackTarget != null)
         {
-            if(fsmSMWarrior.GetCurrentActionIndex() == ActionIndex.Run)
+            if(actionObject.GetCurrentActionIndex() == ActionIndex.Run)
             {
-                if(Vector3.Distance(attackTarget.GetTransform().position, moveController.cachedTransform.position) < getAttckDistance())
+                if(Vector3.Distance(attackTarget.GetTransform().position, movableObject.cachedTransform.position) < getAttckDistance())
                 {
                     if (CanDash(attackTarget) == true)
                     {
-                        ActionObject.SetActionResult result = fsmSMWarrior.SetAction(ActionIndex.RunToStop, true, true, 0f, false, 0f, null, 0f, 0f, 0, null, 0f);
+                        ActionObject.SetActionResult result = actionObject.SetAction(ActionIndex.RunToStop, true, true, 0f, false, 0f, null, 0f, 0f, 0, null, 0f);
                     }
                 }
             }
@@ -766,7 +766,7 @@ public partial class PlayerLogic : CharacterLogic
                 {
                     lastAlarmUpdated = AbstractSingleton<MainManager>.Instance.GetTime();
                     const float detectRange = 40f;
-                    NetworkObject target = AIStateFindEnemyForPlayer.GetTarget(netObject, detectRange, null, null, 0, false, false);
+                    NetworkObject target = AIStateFindEnemyForPlayer.GetTarget(networkObject, detectRange, null, null, 0, false, false);
 
                     if(target)
                     {
@@ -824,7 +824,7 @@ public partial class PlayerLogic : CharacterLogic
         base.SetIntStrData(sender, intData, strData);
 
         // Relay packets describe remote players only; my own character ignores its echoes.
-        if (netObject.IsMyCharacter())
+        if (networkObject.IsMyCharacter())
         {
             return;
         }
@@ -844,7 +844,7 @@ public partial class PlayerLogic : CharacterLogic
             int hp = int.Parse(strData);
             // Positive delta means HP dropped. Example: local copy 500, received 430, so a 70
             // damage prompt and tint are shown; a heal gives a negative delta and shows nothing.
-            int delta = cmnVars.GetHP() - hp;
+            int delta = parameter.GetHP() - hp;
             // Passing share=true here does not echo back, because SetHP only relays when this is
             // my character and this branch only runs for remote characters.
             SetHP(hp, true);
@@ -921,12 +921,12 @@ public partial class PlayerLogic : CharacterLogic
             AbstractSingleton<Logger>.Instance.DE_LOG("player's AfterDeath called");
         }
 
-        if (netObject != null && netObject.IsMyCharacter() == true)
+        if (networkObject != null && networkObject.IsMyCharacter() == true)
         {
             if (AbstractSingleton<MainManager>.Instance.stageType != MainManager.STAGE_TYPE.OFFLINE)
             {
                 // tell to other all alive players
-                bool check = Network.Instance.SendRelayPacket(netObject.classType, NUID.GetOwnerNUID(netObject.networkID), (int)NetworkIntData.DEATH, string.Empty);
+                bool check = Network.Instance.SendRelayPacket(networkObject.classType, NUID.GetOwnerNUID(networkObject.networkID), (int)NetworkIntData.DEATH, string.Empty);
                 // Set after the DEATH relay is sent, so receivers clear isHost while the dead
                 // client takes it.
                 Network.Instance.isHost = true; // change self host
@@ -960,9 +960,9 @@ public partial class PlayerLogic : CharacterLogic
 
     public override void ForceToDamage(int damage, bool ignoreBarrier = false, int element = 0, float elementResistance = 0)
     {
-        int curHp = cmnVars.GetHP();
+        int curHp = parameter.GetHP();
 
-        if (netObject.IsMyCharacter() == true)
+        if (networkObject.IsMyCharacter() == true)
         {
             // For my character the damage is worked out locally; a remote character only sets the
             // HP it already holds.
@@ -997,22 +997,22 @@ public partial class PlayerLogic : CharacterLogic
             return;
         }
 
-        int curHp = cmnVars.GetHP();
+        int curHp = parameter.GetHP();
 
         // Damage is computed locally only offline; online, curHp stays at the current HP and only
         // reactions are played.
         if (AbstractSingleton<MainManager>.Instance.stageType == MainManager.STAGE_TYPE.OFFLINE)
         {
             // check barrier
-            int calculatedDamage = attacker.GetComponent<Parameter>().GetAtkMotionDmg(cmnVars, ref fullSkillData.skillData, hit);
+            int calculatedDamage = attacker.GetComponent<Parameter>().GetAtkMotionDmg(parameter, ref fullSkillData.skillData, hit);
 
             // for tutorial
-            float elementResistance = cmnVars.GetAppliedResistPer(fullSkillData.skillData.Attribute1);
+            float elementResistance = parameter.GetAppliedResistPer(fullSkillData.skillData.Attribute1);
             // On map 1000000 a hit that would be lethal does nothing, so the player cannot die
             // there.
             if (stageObject != null && stageObject.mapID == 1000000)
             {
-                if (cmnVars.GetHP() <= calculatedDamage)
+                if (parameter.GetHP() <= calculatedDamage)
                 {
                     calculatedDamage = 0;
                 }
@@ -1059,7 +1059,7 @@ public partial class PlayerLogic : CharacterLogic
                 int attackStateIndex = GetAttackStateIndex(ref fullSkillData.skillData);
                 ActionIndex reaction = ActionObject.IsSkill(attackAction) ? ActionIndex.Flinch : ActionIndex.Damage;
 
-                ActionObject.SetActionResult setAction = fsmSMWarrior.SetAction(reaction, true, false, 0f, false, 0f, null, 0f, 0f, attackStateIndex, null, 0f);
+                ActionObject.SetActionResult setAction = actionObject.SetAction(reaction, true, false, 0f, false, 0f, null, 0f, 0f, attackStateIndex, null, 0f);
             }
 
             if (IsMale() == true)
@@ -1076,11 +1076,11 @@ public partial class PlayerLogic : CharacterLogic
             }
         }
 
-        if (netObject.IsMyCharacter() == true)
+        if (networkObject.IsMyCharacter() == true)
         {
             // vibrationRate is a percentage of max HP. Example: MAX_HP 1000 at rate 30 vibrates at
             // 300 HP or below.
-            int maximumHP = (int)(cmnVars.MAX_HP * AbstractSingleton<GameDB>.Instance.GetOtherData().vibrationRate / 100);
+            int maximumHP = (int)(parameter.MAX_HP * AbstractSingleton<GameDB>.Instance.GetOtherData().vibrationRate / 100);
             if ( curHp <= maximumHP)
             {
                 int vibrationTimeInMilliSec = AbstractSingleton<GameDB>.Instance.GetOtherData().vibrationTimeInMilliSec;
@@ -1101,21 +1101,21 @@ public partial class PlayerLogic : CharacterLogic
     {
         base.RefreshHPBar();
 
-        if (cmnVars != null)
+        if (parameter != null)
         {
-            float hpRatio = cmnVars.GetCurrentHPRatio();
-            string name = cmnVars.GetPlayerName();
+            float hpRatio = parameter.GetCurrentHPRatio();
+            string name = parameter.GetPlayerName();
 
             if(inGameUIControl != null)
             {
                 if(stageObject.IsRefreshEnemyHPBar())
                 {
-                    inGameUIControl.ShowHPBarOfTarget(netObject.IsMyCharacter(), hpRatio);
-                    inGameUIControl.ShowNameOfTarget(netObject.IsMyCharacter(), name);
+                    inGameUIControl.ShowHPBarOfTarget(networkObject.IsMyCharacter(), hpRatio);
+                    inGameUIControl.ShowNameOfTarget(networkObject.IsMyCharacter(), name);
                 }
                 else
                 {
-                    if(netObject.IsMyCharacter())
+                    if(networkObject.IsMyCharacter())
                     {
                         inGameUIControl.SetHPBarRatio(hpRatio);
                         inGameUIControl.SetPlayerNameText(name);
@@ -1127,12 +1127,12 @@ public partial class PlayerLogic : CharacterLogic
 
     public override void SetHP(int hp, bool share = true)
     {
-        int lastHP = cmnVars.GetHP();
+        int lastHP = parameter.GetHP();
         base.SetHP(hp, share);
 
         // True when the HP did not change, despite the name; an unchanged value is neither relayed
         // nor reprocessed, so repeated SetHP calls with the same HP send no packet.
-        bool statusChanged = cmnVars.GetHP() == lastHP;
+        bool statusChanged = parameter.GetHP() == lastHP;
         if (statusChanged == true)
         {
             return;
@@ -1140,13 +1140,13 @@ public partial class PlayerLogic : CharacterLogic
 
         if (share == true)
         {
-            if (netObject.IsMyCharacter() == true)
+            if (networkObject.IsMyCharacter() == true)
             {
                 // The new HP goes to the other players as a decimal string; receivers parse it
                 // with int.Parse in SetIntStrData and derive the damage shown from the difference
                 // to their copy.
-                bool check = Network.Instance.SendRelayPacket(netObject.classType, NUID.GetOwnerNUID(netObject.networkID), (int)NetworkIntData.HP,
-                    cmnVars.GetHP().ToString()
+                bool check = Network.Instance.SendRelayPacket(networkObject.classType, NUID.GetOwnerNUID(networkObject.networkID), (int)NetworkIntData.HP,
+                    parameter.GetHP().ToString()
                     );
             }
         }
@@ -1159,7 +1159,7 @@ public partial class PlayerLogic : CharacterLogic
             AbstractSingleton<Logger>.Instance.DE_LOG("Lock status is " + isLock);
         }
 
-        if (netObject.IsMyCharacter() == true)
+        if (networkObject.IsMyCharacter() == true)
         {
             ChangeFPSCamera(isLock);
         }
@@ -1194,7 +1194,7 @@ public partial class PlayerLogic : CharacterLogic
         ssr.Enabled = on == false;
 
         AbstractGlobalInstance<InGameUIControl>.GetGlobalInstance().WhenToggleToMoveSkillSlots(on);
-        animCtrl.SetEnableObjects(on == false);
+        appearanceObject.SetEnableObjects(on == false);
     }
 
     public void SetNpcFree(GameObject npc)
@@ -1207,7 +1207,7 @@ public partial class PlayerLogic : CharacterLogic
 
     public void ShoutHelpMe()
     {
-        bool check = Network.Instance.SendRelayPacket(netObject.classType, NUID.GetOwnerNUID(netObject.networkID), (int)NetworkIntData.HELP_ME, playerInfo.playername);
+        bool check = Network.Instance.SendRelayPacket(networkObject.classType, NUID.GetOwnerNUID(networkObject.networkID), (int)NetworkIntData.HELP_ME, playerInfo.playername);
     }
 
     public override void OutFromServer()
@@ -1244,7 +1244,7 @@ public partial class PlayerLogic : CharacterLogic
         {
             if (AbstractSingleton<MainManager>.Instance.stageType != MainManager.STAGE_TYPE.OFFLINE)
             {
-                bool check = Network.Instance.SendRelayPacket(netObject.classType, NUID.GetOwnerNUID(netObject.networkID), (int)NetworkIntData.MESSAGE, CONSTANTS.STR_A_CONNECTION_WAS_LOST);
+                bool check = Network.Instance.SendRelayPacket(networkObject.classType, NUID.GetOwnerNUID(networkObject.networkID), (int)NetworkIntData.MESSAGE, CONSTANTS.STR_A_CONNECTION_WAS_LOST);
                 Network.Instance.ChangeHost();
             }
         }
@@ -1269,7 +1269,7 @@ public partial class PlayerLogic : CharacterLogic
         normalBattle.AddState(stateToFindEnemy);
 
         // to attack
-        AIStateTransitionDistance stToMove = new AIStateTransitionDistance(true, 0, cmnVars.AS);
+        AIStateTransitionDistance stToMove = new AIStateTransitionDistance(true, 0, parameter.AS);
         stToMove.AddTransition(seqToMove, true, 0);
         stateToFindEnemy.AddStateTransition(stToMove);
 
@@ -1290,7 +1290,7 @@ public partial class PlayerLogic : CharacterLogic
 
 
         AIStateIdle findEnemy = new AIStateIdle(this, "auto Idle", true, ActionIndex.Idle, false);
-        AIStateTransitionTimeAndSkill ast = new AIStateTransitionTimeAndSkill(cmnVars.AS);
+        AIStateTransitionTimeAndSkill ast = new AIStateTransitionTimeAndSkill(parameter.AS);
         ast.AddTransition(findEnemy, true, 0);
         aa.AddStateTransition(ast);
 
@@ -1303,7 +1303,7 @@ public partial class PlayerLogic : CharacterLogic
         autoAI = autoAIRoot;
         
         // Extra skill AI is added only to remote characters in offline arena.
-        if(netObject.IsMyCharacter() == false)
+        if(networkObject.IsMyCharacter() == false)
         {
             if (AbstractSingleton<MainManager>.Instance.gameMode == GameMode.ARENA)
             {
@@ -1346,15 +1346,15 @@ public partial class PlayerLogic : CharacterLogic
         base.AfterRefreshParameter();
         if(skillCoolTimeStateTransition != null)
         {
-            skillCoolTimeStateTransition.ChangeValue(cmnVars.AS);
+            skillCoolTimeStateTransition.ChangeValue(parameter.AS);
         }
         if (outOfRangeStateTransition != null)
         {
-            outOfRangeStateTransition.ChangeValue(cmnVars.AS);
+            outOfRangeStateTransition.ChangeValue(parameter.AS);
         }
         if (outOfRangeStateTransitionDontLookTarget != null)
         {
-            outOfRangeStateTransitionDontLookTarget.ChangeValue(cmnVars.AS);
+            outOfRangeStateTransitionDontLookTarget.ChangeValue(parameter.AS);
         }
     }
 
@@ -1396,7 +1396,7 @@ public partial class PlayerLogic : CharacterLogic
         checkAttackDelay.AddTransition(normalBattle, true, 0);
         testAction.AddStateTransition(checkAttackDelay);
 
-        testAction.AddCommand(new AIStateCommandSetAttackTarget(this, netObject, true, AIStateCommandSetAttackTarget.TargetType.CURRENT, "attackDelay"));
+        testAction.AddCommand(new AIStateCommandSetAttackTarget(this, networkObject, true, AIStateCommandSetAttackTarget.TargetType.CURRENT, "attackDelay"));
 
         AIStateGroup useTheSkill = new AIStateGroup(this, "useTheSkill");
         useTheSkill.AddCommand(new AIStateCommandSetSkill(this, skillIndex));
@@ -1423,7 +1423,7 @@ public partial class PlayerLogic : CharacterLogic
         }
 
         GameDB.SAttackResource sar = new GameDB.SAttackResource();
-        bool check = fsmSMWarrior.GetActionResourceData(skillIndex, ref sar, 0f);
+        bool check = actionObject.GetActionResourceData(skillIndex, ref sar, 0f);
 
         float waitTime = 0;
 
@@ -1438,7 +1438,7 @@ public partial class PlayerLogic : CharacterLogic
             }
             else
             {
-                temp = Mathf.Max(0.4f, fsmSMWarrior.GetSkillAnimationLength(skillIndex));
+                temp = Mathf.Max(0.4f, actionObject.GetSkillAnimationLength(skillIndex));
             }
 
             if (skillIndex == ActionIndex.SpecialAttack)
@@ -1485,9 +1485,9 @@ public partial class PlayerLogic : CharacterLogic
     {
         if (useSkillIfAvailable == true)
         {
-            if (netObject != null)
+            if (networkObject != null)
             {
-                if (netObject.IsMyCharacter())
+                if (networkObject.IsMyCharacter())
                 {
                     if (pressButtonStack.Count > 0)
                     {
@@ -1518,9 +1518,9 @@ public partial class PlayerLogic : CharacterLogic
 
     protected override void AfterAttackEnd()
     {
-        if (netObject != null)
+        if (networkObject != null)
         {
-            if (netObject.IsMyCharacter())
+            if (networkObject.IsMyCharacter())
             {
                 if (pressButtonStack.Count > 0)
                 {
@@ -1568,7 +1568,7 @@ public partial class PlayerLogic : CharacterLogic
         }
 
         ActionIndex clickAction = PeekPressButtonStack();
-        int skillID = fsmSMWarrior.GetGLSkillID(clickAction);
+        int skillID = actionObject.GetGLSkillID(clickAction);
 
         GameDB.Skills skillData;
         if(!GetSkillData(skillID, out skillData))
@@ -1622,9 +1622,9 @@ public partial class PlayerLogic : CharacterLogic
                 }
             }
             
-            if (runTarget != null)
+            if (preTarget != null)
             {
-                if (CanGiveTargetEffect(runTarget.GetComponent<NetworkObject>(), skillData.TargetEffect) == 0)
+                if (CanGiveTargetEffect(preTarget.GetComponent<NetworkObject>(), skillData.TargetEffect) == 0)
                 {
                     RemoveTarget();
                     AbstractSingleton<Logger>.Instance.DE_LOG("Change run target because AI Cur=" + currentSkillIndex + ", my=" + clickAction);
@@ -1635,7 +1635,7 @@ public partial class PlayerLogic : CharacterLogic
         {
             outRangeDistance = getAttckDistance() + 0.2f;
             preferedAI = runAI;
-            preferedDistance = cmnVars.AS;
+            preferedDistance = parameter.AS;
         }
         
         // create auto attack AI
@@ -1684,7 +1684,7 @@ public partial class PlayerLogic : CharacterLogic
             }           
         }
 
-        manualAI = aiStateMachine;
+        manualAI = aiStateGroup;
         SetAIStateMachine(preferedAI);
         RefreshSomeAIMachine();
     }
@@ -1729,7 +1729,7 @@ public partial class PlayerLogic : CharacterLogic
 
         if (auto)
         {
-            manualAI = aiStateMachine;
+            manualAI = aiStateGroup;
 
             CreateAutoAI();
             
@@ -1757,7 +1757,7 @@ public partial class PlayerLogic : CharacterLogic
 
         if(missionItemNameID != 0)
         {
-            if(netObject.IsMyCharacter() == true)
+            if(networkObject.IsMyCharacter() == true)
             {
                 stageObject.CompleteMissionByID(CompleteType.COLLECT, missionItemNameID);
             }
@@ -1843,8 +1843,8 @@ public partial class PlayerLogic : CharacterLogic
     {
         base.Revive(HPRatio, skillID);
 
-        cmnVars.ClearStatus(0);
-        SetHP(Mathf.CeilToInt(cmnVars.MAX_HP * HPRatio), true);
+        parameter.ClearStatus(0);
+        SetHP(Mathf.CeilToInt(parameter.MAX_HP * HPRatio), true);
 
         CameraSmoothRotate cameraSmooth = Camera.main.GetComponent<CameraSmoothRotate>();
         if (cameraSmooth != null)
@@ -2179,7 +2179,7 @@ public partial class PlayerLogic : CharacterLogic
         {
             if (stageObject.IsNowCutScene() == false)
             {
-                if (netObject.IsMyCharacter() == true)
+                if (networkObject.IsMyCharacter() == true)
                 {
                     if (mainCamera == null)
                     {
@@ -2220,7 +2220,7 @@ public partial class PlayerLogic : CharacterLogic
         {
             if (targets.Count > 0)
             {
-                if (netObject.IsMyCharacter() == true)
+                if (networkObject.IsMyCharacter() == true)
                 {
                     if(stageObject != null)
                     {

@@ -126,7 +126,6 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 	StageReadyUIDropItemListManager c3768f2b588e8a86e2a92960822336012;
 	InventoryUIControl inventoryUI;
 	PartnerUIControl partnerUI;
-	UI_TweenScaleButton usbGameStartButton { get { return gameStartButton; } }
 
 	public enum PotionState { STATE_NONE, STATE_POTION }
 	PotionState potionState;

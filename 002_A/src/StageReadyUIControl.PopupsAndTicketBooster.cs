@@ -176,7 +176,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 		startHandlerTarget = target;
 		startHandlerFunctionName = functionName;
 		
-		usbGameStartButton.SetOnClickFunction( target, functionName );
+		gameStartButton.SetOnClickFunction( target, functionName );
 	}
 
 	/// <summary>
@@ -314,9 +314,9 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 	/// </summary>
 	public void ShowGuideOnStartButton()
 	{
-		if( usbGameStartButton != null )
+		if( gameStartButton != null )
 		{
-			GameObject effGameReady = AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowGuidePoint( true, usbGameStartButton.transform, false );
+			GameObject effGameReady = AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowGuidePoint( true, gameStartButton.transform, false );
 		}
 	}
 
