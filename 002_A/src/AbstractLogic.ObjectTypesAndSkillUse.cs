@@ -216,7 +216,7 @@ public partial class AbstractLogic : MonoBehaviour
 		}
 	}
 
-	public void RecalcAllSkillEffectParameter(bool isHpKeep) { RefreshParameter(isHpKeep); }
+	public void RecalcAllSkillEffectParameter(bool isHpRecalc) { RefreshParameter(isHpRecalc); }
 
 	protected void UpdateDisplaySkillEffect() { RecalcSkillEffectParameter(true); }
 

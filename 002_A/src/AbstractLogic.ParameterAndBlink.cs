@@ -75,14 +75,14 @@ public partial class AbstractLogic : MonoBehaviour {
 		}
 	}
 	
-	public void RefreshParameter(bool isHpKeep)
+	public void RefreshParameter(bool isHpRecalc)
 	{
 		// HP is read before ResetParameter runs, because the reset would overwrite it.
 		int nowHP = this.parameter.GetHP();
 		this.parameter.ResetParameter();
 		this.RefreshParameterBody();
 		this.RecalcSkillEffectParameter(false);
-		if (isHpKeep)
+		if (isHpRecalc)
 		{
 			this.parameter.RecalcHPMPFromParameter();
 		}
