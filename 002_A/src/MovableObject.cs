@@ -876,7 +876,7 @@ public partial class MovableObject : MonoBehaviour {
 				end = AdjustMaxDistancePos(path.corners[1], transform.position, maxDistance);
             }else if (count > 2)
             {
-				end = AdjustMaxDistancePos(path.corners[count - 2], path.corners[count - 1], maxDistance);
+				end = AdjustMaxDistancePos(path.corners[count - 1], path.corners[count - 2], maxDistance);
 			}	
 		}
 
