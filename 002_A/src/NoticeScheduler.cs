@@ -40,8 +40,8 @@ public class NoticeScheduler : MonoBehaviour
     // ---------------------------------------------------------
     void SendNetworkGetNotice()
     {
-        // The timer restarts even when inactive, so while inactive Update waits a full repeat
-        // period between skipped requests instead of retrying every frame.
+        // The timer restarts on every call, so Update waits a full repeat period between calls;
+        // the request is sent while the scheduler is not set active and skipped while it is.
         sendNoticeTime = Time.realtimeSinceStartup;
         if (!active)
         {
