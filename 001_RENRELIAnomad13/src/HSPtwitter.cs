@@ -55,14 +55,14 @@ public interface RENRELIATwitterRequestFriendInfosCB {
     void OnFriendInfosReceive(List<long> idArray, List<string> nameArray, List<string> imageUrlArray, RENRELIAResult result);
 }
 
-private class RENRELIATwitterCaptureWaiter : MonoBehaviour {
-    private static RENRELIATwitterCaptureWaiter instance;
+internal class RENRELIACaptureWaiter : MonoBehaviour {
+    private static RENRELIACaptureWaiter instance;
 
     public static void Run(System.Action action) {
         if (instance == null) {
-            GameObject go = new GameObject("RENRELIATwitterCaptureWaiter");
+            GameObject go = new GameObject("RENRELIACaptureWaiter");
             Object.DontDestroyOnLoad(go);
-            instance = go.AddComponent<RENRELIATwitterCaptureWaiter>();
+            instance = go.AddComponent<RENRELIACaptureWaiter>();
         }
         instance.StartCoroutine(instance.RunAfterCapture(action));
     }
@@ -131,7 +131,7 @@ private class RENRELIATwitterCaptureWaiter : MonoBehaviour {
 
                     int handlerNum = RENRELIACallbackHandler.RegisterCallback(callback);
 
-					RENRELIATwitterCaptureWaiter.Run(() => renrelia_twitter_feedScreenShot(doAuthentication, message, handlerNum));
+					RENRELIACaptureWaiter.Run(() => renrelia_twitter_feedScreenShot(doAuthentication, message, handlerNum));
 				}
 
 				/// <summary>
@@ -164,7 +164,7 @@ private class RENRELIATwitterCaptureWaiter : MonoBehaviour {
 
                     int handlerNum = RENRELIACallbackHandler.RegisterCallback(callback);
 
-					RENRELIATwitterCaptureWaiter.Run(() => renrelia_twitter_feedScreenShotByUI(doAuthentication, message, handlerNum));
+					RENRELIACaptureWaiter.Run(() => renrelia_twitter_feedScreenShotByUI(doAuthentication, message, handlerNum));
 				}
 
 				/// <summary>

@@ -77,7 +77,7 @@ public class RENRELIAFacebook {
 		// the next frame.
 		Application.CaptureScreenshot("facebookScreenShot.png");
 		int handlerNum = RENRELIACallbackHandler.RegisterCallback(callback);
-		RENRELIAFacebookCaptureWaiter.Run(() => renrelia_facebook_uploadScreenShot(doAuthentication, message, handlerNum));
+		RENRELIATwitter.RENRELIACaptureWaiter.Run(() => renrelia_facebook_uploadScreenShot(doAuthentication, message, handlerNum));
 	}
 	
 	public interface RENRELIAFacebookFeedByUICB {
@@ -105,26 +105,7 @@ public class RENRELIAFacebook {
 		// to show.
 		Application.CaptureScreenshot("facebookScreenShot.png");
 		int handlerNum = RENRELIACallbackHandler.RegisterCallback(callback);
-		RENRELIAFacebookCaptureWaiter.Run(() => renrelia_facebook_uploadScreenShotByUI(doAuthentication, message, handlerNum));
-	}
-
-	private class RENRELIAFacebookCaptureWaiter : MonoBehaviour {
-		private static RENRELIAFacebookCaptureWaiter instance;
-
-		public static void Run(System.Action action) {
-			if (instance == null) {
-				GameObject go = new GameObject("RENRELIAFacebookCaptureWaiter");
-				Object.DontDestroyOnLoad(go);
-				instance = go.AddComponent<RENRELIAFacebookCaptureWaiter>();
-			}
-			instance.StartCoroutine(instance.RunAfterCapture(action));
-		}
-
-		private System.Collections.IEnumerator RunAfterCapture(System.Action action) {
-			yield return new WaitForEndOfFrame();
-			yield return null;
-			action();
-		}
+		RENRELIATwitter.RENRELIACaptureWaiter.Run(() => renrelia_facebook_uploadScreenShotByUI(doAuthentication, message, handlerNum));
 	}
 
 	public interface RENRELIAFacebookUploadImageByUICB {

@@ -592,11 +592,8 @@ public class IntroStageObject : ScenarioStage {
             cObj.EnableInput(true, ControllableObject.DisableInputReason.Story);
         }
 
-        int maskItemIndex = player.GetComponent<InventoryBox>().GetItemPartIndex(ItemPart.Mask);
-
-        // The mask swap runs in this order: the guide's mask index is read first, then
-        // MASK_ITEM_ID goes from the guide back to storage, and then from storage to Jack
-        // into an empty set.
+        // The mask swap runs in this order: MASK_ITEM_ID goes from the guide back to storage, and
+        // then from storage to Jack into an empty set.
         InventoryBox.MoveItem(player.gameObject, MASK_ITEM_ID, InventoryBox.LOCATION_MINE, 0, InventoryBox.LOCATION_ONLY_STORAGE, InventoryBox.SET_INDEX_TO_EMPTY, false, true, 0, null);
 
         InventoryBox.MoveItem(jackNetworkObject.gameObject, MASK_ITEM_ID, InventoryBox.LOCATION_ONLY_STORAGE, 0, InventoryBox.LOCATION_MINE, InventoryBox.SET_INDEX_TO_EMPTY, false, true, 0, null);
