@@ -402,11 +402,12 @@ public partial class Network : ZTCPPacket
                     for (int i = 0; i < count; i++)
                     {
                         int targetUUID = packetIn.popInt();
+                        HitType hitType = (HitType)packetIn.popByte();
                         NetworkObject networkObject = null;
                         if (networkObjects.TryGetValue(NUID.Key(targetUUID), out networkObject))
                         {
                             targets.Add(networkObject.GetLogic());
-                            hitTypes.Add((HitType)packetIn.popByte());
+                            hitTypes.Add(hitType);
                         }
                     }
 
