@@ -185,8 +185,8 @@ public partial class Network : ZTCPPacket
 
         ZPacket sp = new ZPacket();
         sp.StartPacket((int)pid);
-        // type and count are not written to the packet, so the server receives the same request
-        // whatever they are.
+        sp.AddByte(type);
+        sp.AddByte(count);
         sp.EndPacket(true);
 
         SendPacket(sp, true);

@@ -625,7 +625,7 @@ public class PartnerGachaUIControl : MonoBehaviour
 	
 	public void SendShopGachaForInvoke()
 	{
-		Network.Instance.SendShopGacha((byte)1, (byte)EGachaType.PARTNER, new CallbackHandler(gameObject, TextForCallback.ON_RECEIVE_SEND_GACHA_RESULT, false));
+		Network.Instance.SendShopGacha((byte)EGachaType.PARTNER, (byte)1, new CallbackHandler(gameObject, TextForCallback.ON_RECEIVE_SEND_GACHA_RESULT, false));
 	}
 	
 	//result recruit

@@ -113,6 +113,16 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void EconomyAGachaDrawNamesItsKindAndCount()
+        {
+            Network.Instance.SendShopGacha((byte)EGachaType.PARTNER, 1, Handler());
+
+            Payload p = Sent(PROTOCOL.SHOP_GACHA_REQUEST, typeof(ShopGachaRequestCommand));
+            Assert.Equal((int)EGachaType.PARTNER, p.U8());
+            Assert.Equal(1, p.U8());
+        }
+
+        [Fact]
         public void SocialTheFriendListIsAskedForAndAnsweredToTheFriendScreen()
         {
             Network.Instance.SendFriendList(true, Handler());
