@@ -144,8 +144,6 @@ public class InventoryItemListManager : MonoBehaviour {
 			dicInvenItem.RemoveAt(index);
 		}
 
-		dicInvenItem.Clear();
-
 		inven = InventoryUIControl.INVENTORY_SORT_TYPE.All;
 		if (dicInven.TryGetValue(inven, out dicInvenItem))
 		{

@@ -34,5 +34,24 @@ namespace Game.Tests
 
             Assert.Equal(3001, weapon.GetCommonItem().itemid);
         }
+
+        [Fact]
+        public void AnItemTakenFromTheListLeavesTheOthersOfItsCategory()
+        {
+            PlayerSteps.Lobby();
+            // The sword (3001) and the potion (3003) in the bag, both of the equipment category.
+            var sword = new CommonItem { slot = 30, itemid = 3001, count = 1 };
+            Network.Instance.GetMyInfo().items = new[] { sword, new CommonItem { slot = 31, itemid = 3003, count = 5 } };
+            UnityPlayer.Player.Tap("LobbyUIControl/HomeUI/InventoryButton");
+            EngineLoop.RunFrames(30);
+            InventoryItemListManager list = Object.FindObjectOfType<InventoryUIControl>().transform.FindChild("ItemList").GetComponent<InventoryItemListManager>();
+
+            list.DeleteItemToDicInven(sword);
+            list.CategoryListTotalItemNum(InventoryUIControl.INVENTORY_SORT_TYPE.Equipment);
+            EngineLoop.RunFrame();
+
+            GameObject line = list.GetComponent<ItemScrollManager>().GetShownItem()[0];
+            Assert.Equal(3003, line.GetComponent<InventoryItemLine>().GetItem(0).GetComponentInChildren<CommonUIItemSlot>().GetCommonItem().itemid);
+        }
     }
 }
