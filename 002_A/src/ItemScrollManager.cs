@@ -229,9 +229,11 @@ public class ItemScrollManager : MonoBehaviour {
 			return;
 		}
 		foreach(KeyValuePair<int, GameObject> data in UsedItemHashList) {
-			// Every shown slot, including entries left null by HidePartialItem, is sent again so
-			// the receiver can redraw it.
-			SendMessage(TGWClientMessages.SHOW_ITEM_SCROLLVIEW, new ITEM_DATA(data.Key, data.Value), SendMessageOptions.DontRequireReceiver);
+			// Every shown slot is sent again so the receiver can redraw it; entries left null by
+			// HidePartialItem are not shown and are skipped.
+			if(data.Value != null) {
+				SendMessage(TGWClientMessages.SHOW_ITEM_SCROLLVIEW, new ITEM_DATA(data.Key, data.Value), SendMessageOptions.DontRequireReceiver);
+			}
 		}
 	}
 	// OVERRIDE -------------------------

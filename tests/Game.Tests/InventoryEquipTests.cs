@@ -53,5 +53,28 @@ namespace Game.Tests
             GameObject line = list.GetComponent<ItemScrollManager>().GetShownItem()[0];
             Assert.Equal(3003, line.GetComponent<InventoryItemLine>().GetItem(0).GetComponentInChildren<CommonUIItemSlot>().GetCommonItem().itemid);
         }
+
+        [Fact]
+        public void TheListRedrawnAfterAScrollRedrawsTheLinesInView()
+        {
+            PlayerSteps.Lobby();
+            Network.Instance.GetMyInfo().invensize = 60;  // ten lines of six slots
+            UnityPlayer.Player.Tap("LobbyUIControl/HomeUI/InventoryButton");
+            EngineLoop.RunFrames(30);
+            InventoryItemListManager list = Object.FindObjectOfType<InventoryUIControl>().transform.FindChild("ItemList").GetComponent<InventoryItemListManager>();
+            ItemScrollManager scroll = list.GetComponent<ItemScrollManager>();
+
+            // The player drags the list three lines (of 70) on, then an item's new mark is cleared.
+            scroll.viewportCamera.transform.localPosition += new Vector3(0f, -210f, 0f);
+            EngineLoop.RunFrame();
+            var log = new System.IO.StringWriter();
+            System.IO.TextWriter console = System.Console.Out;
+            System.Console.SetOut(log);  // an exception in a receiver is logged, not thrown
+            try { list.UpdateItemListNotNewState(); }
+            finally { System.Console.SetOut(console); }
+
+            Assert.DoesNotContain("Exception", log.ToString());
+            Assert.Equal("23", scroll.GetShownItem()[3].name);
+        }
     }
 }
