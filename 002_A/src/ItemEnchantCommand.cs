@@ -61,6 +61,7 @@ public class ItemEnchantCommand : Command
                 {
                     AbstractSingleton<Logger>.Instance.DE_LOG("ItemEnchantCommand " + _data.Protocol + " remain " + remain + " itemid " + item.itemid);
                     item.ParsePartOption1();
+                    item.MarkToDelete();
                 }
                 else
                     AbstractSingleton<Logger>.Instance.LOG_ERROR("ItemEnchantCommand cannot find slot " + remain);
