@@ -57,7 +57,7 @@ public class JumpPad : MonoBehaviour {
 		// Target is relative to the current position, so a second jump mid-tween starts from
 		// wherever the pad is.
 		targetPosition=this.transform.position+new Vector3(-485,-665,2055);
-		iTween.MoveTo (gameObject, iTween.Hash("transform",startPosition,"Position",targetPosition,"time",620.0,"Speed",iTween.EaseType.linear));
+		iTween.MoveTo (gameObject, iTween.Hash("transform",startPosition,"Position",targetPosition,"time",620.0,"easetype",iTween.EaseType.linear));
 
 	}
 	
