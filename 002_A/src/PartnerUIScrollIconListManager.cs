@@ -263,6 +263,10 @@ public class PartnerUIScrollIconListManager : MonoBehaviour
         }
         foreach (KeyValuePair<int, GameObject> obj in items)
         {
+            if (null == obj.Value)
+            {
+                continue;  // a cell a scroll hid
+            }
             PartnerUIScrollIcon icon = obj.Value.GetComponent<PartnerUIScrollIcon>();
             if (null != icon)
             {
