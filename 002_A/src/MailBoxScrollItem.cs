@@ -300,15 +300,14 @@ public class MailBoxScrollItem : MonoBehaviour
 		{
 		    Player		pInfo = Network.Instance.GetMyInfo();
 			
-			// Whole hours left = allowed hours minus hours elapsed since regdate; elapsed uses
+			// Seconds left = allowed seconds minus seconds elapsed since regdate; elapsed uses
 			// local seconds plus the player's server time offset, so both must be in the same unit
-			// and epoch as regdate. E.g. a limit of 604800 gives 168, and 25 hours elapsed gives
-			// 143.
-			remainTime = (offsetLimitTime / 3600L) - ( ( Definitions.GetCurrentTimeInSecondUTC() + pInfo.offsetservertime - mail.regdate ) / 3600L );
+			// and epoch as regdate. E.g. a limit of 604800 with 25 hours elapsed gives 514800
+			// (143 hours).
+			remainTime = offsetLimitTime - ( Definitions.GetCurrentTimeInSecondUTC() + pInfo.offsetservertime - mail.regdate );
 		}
 		
-		// remainTime here is a count of hours when regdate > 0 (or 3600 otherwise), yet
-		// GetRemainTimeFormatString treats its argument as seconds.
+		// remainTime is in seconds, as GetRemainTimeFormatString takes it.
 		remainTimeLabel.text = GetRemainTimeFormatString( remainTime );
 	}
 

@@ -143,6 +143,29 @@ namespace Game.Tests
             }
         }
 
+        /// <summary>The mail box, opened from the lobby, lists coin mails 9001, 9002, … (count of them), registered
+        /// at regdate (seconds, as the server's clock counts them).</summary>
+        static MailBoxUIControl MailBoxWith(int count, long regdate = 0)
+        {
+            UnityPlayer.Player.Tap("LobbyUIControl/MailButton");
+            EngineLoop.RunFrames(2);
+            MailBoxUIControl mailBox = Shown<MailBoxUIControl>();
+            Network.Instance.SetMailList(Enumerable.Range(0, count)
+                .Select(i => new CommonMail { uuid = 9001 + i, attachtype = (byte)CommonMail.ATTACH_TYPE.COIN, amount = 50, regdate = regdate }).ToList());
+            EngineLoop.RunFrames(2);
+            return mailBox;
+        }
+
+        [Fact]
+        public void AMailsRowShowsTheHoursLeftBeforeItExpires()
+        {
+            ToLobby();
+            // Registered a day ago (less half a minute): of its 30 days, 696 hours are left.
+            MailBoxUIControl mailBox = MailBoxWith(1, Definitions.GetCurrentTimeInSecondUTC() + Network.Instance.GetMyInfo().offsetservertime - 86400 + 30);
+            MailBoxScrollItem row = mailBox.GetComponentsInChildren<MailBoxScrollItem>().Single(r => r.transform.localScale == Vector3.one);
+            Assert.Equal(string.Format(GameDB.GetLocalizedString("MSG_LABEL_500235"), 696), row.remainTimeLabel.text);
+        }
+
         [Fact]
         public void AGainPopupWithAFollowUpOfferShowsItsBuyButtonsAndBuyHandsOnToTheOfferOnly()
         {
