@@ -72,9 +72,9 @@ public class MailBoxUIControl : AbstractGlobalInstance<MailBoxUIControl>
         // 메일 숫자를 갱신한다.
         SetBaloomNumber(mails.Length);
 
-        // Called with the fixed cap on every update. isfirstUpdate is true only for the first list
-        // after the panel is shown.
-        listManager.SetTotalItemNum(NOTICE_MAX_COUNT, isfirstUpdate);
+        // Sized to every mail the list holds (-1), on every update. isfirstUpdate is true only for
+        // the first list after the panel is shown.
+        listManager.SetTotalItemNum(-1, isfirstUpdate);
         isfirstUpdate = false;
     }
 

@@ -92,7 +92,7 @@ namespace Game.Tests
             });
             EngineLoop.RunFrames(2);
 
-            // The row the list filled with the mail (the list lays out rows up to its cap, no more than its mails).
+            // The row the list filled with the mail (the list lays out a row for each of its mails, no more).
             var mailOfRow = typeof(MailBoxScrollItem).GetField("m_pMail", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
             MailBoxScrollItem row = mailBox.GetComponentsInChildren<MailBoxScrollItem>()
                 .Single(r => r.gameObject.activeInHierarchy && mailOfRow.GetValue(r) is CommonMail m && m.uuid == 9001);
@@ -156,6 +156,14 @@ namespace Game.Tests
             return mailBox;
         }
 
+        /// <summary>The mails of the rows laid out, top down.</summary>
+        static long[] MailsOfRows(MailBoxUIControl mailBox)
+        {
+            var mailOfRow = typeof(MailBoxScrollItem).GetField("m_pMail", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+            return mailBox.GetComponentsInChildren<MailBoxScrollItem>().Where(r => r.transform.localScale == Vector3.one)
+                .OrderByDescending(r => r.transform.localPosition.y).Select(r => ((CommonMail)mailOfRow.GetValue(r)).uuid).ToArray();
+        }
+
         [Fact]
         public void AMailsRowShowsTheHoursLeftBeforeItExpires()
         {
@@ -164,6 +172,23 @@ namespace Game.Tests
             MailBoxUIControl mailBox = MailBoxWith(1, Definitions.GetCurrentTimeInSecondUTC() + Network.Instance.GetMyInfo().offsetservertime - 86400 + 30);
             MailBoxScrollItem row = mailBox.GetComponentsInChildren<MailBoxScrollItem>().Single(r => r.transform.localScale == Vector3.one);
             Assert.Equal(string.Format(GameDB.GetLocalizedString("MSG_LABEL_500235"), 696), row.remainTimeLabel.text);
+        }
+
+        [Fact]
+        public void TheMailBoxListsItsMailsPastTheTenthAsItIsDraggedDown()
+        {
+            ToLobby();
+            MailBoxUIControl mailBox = MailBoxWith(12);
+            ItemScrollManager list = mailBox.listManager.GetComponent<ItemScrollManager>();
+            var seen = new HashSet<long>();
+            for (int i = 0; i < 12; i++)
+            {
+                seen.UnionWith(MailsOfRows(mailBox));
+                // The drag moves the list's camera down a row.
+                list.viewportCamera.transform.localPosition -= new Vector3(0, list.cellHeight, 0);
+                EngineLoop.RunFrame();
+            }
+            Assert.Contains(9012L, seen);
         }
 
         [Fact]
