@@ -412,6 +412,8 @@ public class MailBoxUIControl : AbstractGlobalInstance<MailBoxUIControl>
         List<CommonMail> msgList = (List<CommonMail>)data;
 
         Logger.Instance.DE_LOG(" this~ " + msgList.Count);
+        // The reply is the whole mail box, so it replaces the mails the list holds.
+        listManager.Clear();
         UpdateList(msgList.ToArray());
     }
 

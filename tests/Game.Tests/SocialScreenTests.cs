@@ -192,6 +192,16 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheMailBoxShowsEachMailOnceAfterItAsksForItsListAgain()
+        {
+            ToLobby();
+            MailBoxUIControl mailBox = MailBoxWith(3);
+            // Its last rows ask for the list again, and the same three mails come back.
+            EngineLoop.RunFrames(60);
+            Assert.Equal(new long[] { 9001, 9002, 9003 }, MailsOfRows(mailBox));
+        }
+
+        [Fact]
         public void AGainPopupWithAFollowUpOfferShowsItsBuyButtonsAndBuyHandsOnToTheOfferOnly()
         {
             ToLobby();
