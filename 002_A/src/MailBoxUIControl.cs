@@ -73,7 +73,7 @@ public class MailBoxUIControl : AbstractGlobalInstance<MailBoxUIControl>
         SetBaloomNumber(mails.Length);
 
         // Sized to every mail the list holds (-1), on every update. isfirstUpdate is true only for
-        // the first list after the panel is shown.
+        // the first list after the panel is shown or a mail is claimed.
         listManager.SetTotalItemNum(-1, isfirstUpdate);
         isfirstUpdate = false;
     }
@@ -135,6 +135,9 @@ public class MailBoxUIControl : AbstractGlobalInstance<MailBoxUIControl>
         mailAttachItem_Chip_chip = 0;
 
         bool isHoldRefresh = false;
+        // The list after a claim is laid out afresh (at the held position), as the first one is,
+        // so no row keeps a claimed mail.
+        isfirstUpdate = true;
 
         // check remove/change mail.
         if (1 == result.mailuuidList.Count)

@@ -202,6 +202,20 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AClaimedMailsRowLeavesTheMailBox()
+        {
+            ToLobby();
+            MailBoxUIControl mailBox = MailBoxWith(3);
+            MailBoxScrollItem top = mailBox.GetComponentsInChildren<MailBoxScrollItem>().Where(r => r.transform.localScale == Vector3.one)
+                .OrderByDescending(r => r.transform.localPosition.y).First();
+            UICamera.Tap(top.transform.FindChild("GetButton").gameObject);
+            // The reply of the first mail received, as MailGetAttachItemCommand hands it on.
+            Network.Instance.CallbackServerResponse(PROTOCOL.MAIL_GET_ATTACHITEM, new MailGetAttachItemCommand.MailGetAttachItemResult(NetworkResult.SUCCESS, 9001L));
+            EngineLoop.RunFrame();
+            Assert.Equal(new long[] { 9002, 9003 }, MailsOfRows(mailBox));
+        }
+
+        [Fact]
         public void AGainPopupWithAFollowUpOfferShowsItsBuyButtonsAndBuyHandsOnToTheOfferOnly()
         {
             ToLobby();
