@@ -185,17 +185,15 @@ public partial class ControllableObject : MonoBehaviour
 		buttonMask |= (int)(1 << LayerMask.NameToLayer( "Target" ));
 		buttonMask |= (int)(1 << LayerMask.NameToLayer( "Item" ));
 		buttonMask |= 1 << LayerMask.NameToLayer( "UI" );
-		// Inverted, so the raycast mask hits every layer except these; cover, obstacles, targets,
-		// items and UI are skipped while the button is held.
-		buttonMask = ~buttonMask;
+		// The raycast mask hits only these layers: cover, obstacles, targets, items and UI while
+		// the button is held.
 		
 		buttonMask2 = 0;
 		buttonMask2 |= (int)(1 << LayerMask.NameToLayer( "BestHide" ));
 		buttonMask2 |= (int)(1 << LayerMask.NameToLayer( "Obstacle" ));
 		buttonMask2 |= (int)(1 << LayerMask.NameToLayer( "Target" ));
 		buttonMask2 |= (int)(1 << LayerMask.NameToLayer( "Item" ));
-		// Same as above but without UI, so the release raycast can also hit UI-layer colliders.
-		buttonMask2 = ~buttonMask2;
+		// Same as above but without UI, so the release raycast does not hit UI-layer colliders.
 		
 		Input.multiTouchEnabled = true;
 	}
