@@ -72,9 +72,9 @@ public class MailBoxUIControl : AbstractGlobalInstance<MailBoxUIControl>
         // 메일 숫자를 갱신한다.
         SetBaloomNumber(mails.Length);
 
-        // Called with the fixed cap on every update. isfirstUpdate is true only for the first list
-        // after the panel is shown.
-        listManager.SetTotalItemNum(NOTICE_MAX_COUNT, isfirstUpdate);
+        // Sized to every mail the list holds (-1), on every update. isfirstUpdate is true only for
+        // the first list after the panel is shown or a mail is claimed.
+        listManager.SetTotalItemNum(-1, isfirstUpdate);
         isfirstUpdate = false;
     }
 
@@ -135,6 +135,9 @@ public class MailBoxUIControl : AbstractGlobalInstance<MailBoxUIControl>
         mailAttachItem_Chip_chip = 0;
 
         bool isHoldRefresh = false;
+        // The list after a claim is laid out afresh (at the held position), as the first one is,
+        // so no row keeps a claimed mail.
+        isfirstUpdate = true;
 
         // check remove/change mail.
         if (1 == result.mailuuidList.Count)
@@ -412,6 +415,8 @@ public class MailBoxUIControl : AbstractGlobalInstance<MailBoxUIControl>
         List<CommonMail> msgList = (List<CommonMail>)data;
 
         Logger.Instance.DE_LOG(" this~ " + msgList.Count);
+        // The reply is the whole mail box, so it replaces the mails the list holds.
+        listManager.Clear();
         UpdateList(msgList.ToArray());
     }
 

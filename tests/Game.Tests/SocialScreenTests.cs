@@ -92,7 +92,7 @@ namespace Game.Tests
             });
             EngineLoop.RunFrames(2);
 
-            // The row the list filled with the mail (the list lays out rows up to its cap, no more than its mails).
+            // The row the list filled with the mail (the list lays out a row for each of its mails, no more).
             var mailOfRow = typeof(MailBoxScrollItem).GetField("m_pMail", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
             MailBoxScrollItem row = mailBox.GetComponentsInChildren<MailBoxScrollItem>()
                 .Single(r => r.gameObject.activeInHierarchy && mailOfRow.GetValue(r) is CommonMail m && m.uuid == 9001);
@@ -141,6 +141,78 @@ namespace Game.Tests
                 Assert.False(popup.IsShown());
                 Assert.False(common.IsShown(CommonGUIControl.FLAG_REWARD));
             }
+        }
+
+        /// <summary>The mail box, opened from the lobby, lists coin mails 9001, 9002, … (count of them), registered
+        /// at regdate (seconds, as the server's clock counts them).</summary>
+        static MailBoxUIControl MailBoxWith(int count, long regdate = 0)
+        {
+            UnityPlayer.Player.Tap("LobbyUIControl/MailButton");
+            EngineLoop.RunFrames(2);
+            MailBoxUIControl mailBox = Shown<MailBoxUIControl>();
+            Network.Instance.SetMailList(Enumerable.Range(0, count)
+                .Select(i => new CommonMail { uuid = 9001 + i, attachtype = (byte)CommonMail.ATTACH_TYPE.COIN, amount = 50, regdate = regdate }).ToList());
+            EngineLoop.RunFrames(2);
+            return mailBox;
+        }
+
+        /// <summary>The mails of the rows laid out, top down.</summary>
+        static long[] MailsOfRows(MailBoxUIControl mailBox)
+        {
+            var mailOfRow = typeof(MailBoxScrollItem).GetField("m_pMail", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+            return mailBox.GetComponentsInChildren<MailBoxScrollItem>().Where(r => r.transform.localScale == Vector3.one)
+                .OrderByDescending(r => r.transform.localPosition.y).Select(r => ((CommonMail)mailOfRow.GetValue(r)).uuid).ToArray();
+        }
+
+        [Fact]
+        public void AMailsRowShowsTheHoursLeftBeforeItExpires()
+        {
+            ToLobby();
+            // Registered a day ago (less half a minute): of its 30 days, 696 hours are left.
+            MailBoxUIControl mailBox = MailBoxWith(1, Definitions.GetCurrentTimeInSecondUTC() + Network.Instance.GetMyInfo().offsetservertime - 86400 + 30);
+            MailBoxScrollItem row = mailBox.GetComponentsInChildren<MailBoxScrollItem>().Single(r => r.transform.localScale == Vector3.one);
+            Assert.Equal(string.Format(GameDB.GetLocalizedString("MSG_LABEL_500235"), 696), row.remainTimeLabel.text);
+        }
+
+        [Fact]
+        public void TheMailBoxListsItsMailsPastTheTenthAsItIsDraggedDown()
+        {
+            ToLobby();
+            MailBoxUIControl mailBox = MailBoxWith(12);
+            ItemScrollManager list = mailBox.listManager.GetComponent<ItemScrollManager>();
+            var seen = new HashSet<long>();
+            for (int i = 0; i < 12; i++)
+            {
+                seen.UnionWith(MailsOfRows(mailBox));
+                // The drag moves the list's camera down a row.
+                list.viewportCamera.transform.localPosition -= new Vector3(0, list.cellHeight, 0);
+                EngineLoop.RunFrame();
+            }
+            Assert.Contains(9012L, seen);
+        }
+
+        [Fact]
+        public void TheMailBoxShowsEachMailOnceAfterItAsksForItsListAgain()
+        {
+            ToLobby();
+            MailBoxUIControl mailBox = MailBoxWith(3);
+            // Its last rows ask for the list again, and the same three mails come back.
+            EngineLoop.RunFrames(60);
+            Assert.Equal(new long[] { 9001, 9002, 9003 }, MailsOfRows(mailBox));
+        }
+
+        [Fact]
+        public void AClaimedMailsRowLeavesTheMailBox()
+        {
+            ToLobby();
+            MailBoxUIControl mailBox = MailBoxWith(3);
+            MailBoxScrollItem top = mailBox.GetComponentsInChildren<MailBoxScrollItem>().Where(r => r.transform.localScale == Vector3.one)
+                .OrderByDescending(r => r.transform.localPosition.y).First();
+            UICamera.Tap(top.transform.FindChild("GetButton").gameObject);
+            // The reply of the first mail received, as MailGetAttachItemCommand hands it on.
+            Network.Instance.CallbackServerResponse(PROTOCOL.MAIL_GET_ATTACHITEM, new MailGetAttachItemCommand.MailGetAttachItemResult(NetworkResult.SUCCESS, 9001L));
+            EngineLoop.RunFrame();
+            Assert.Equal(new long[] { 9002, 9003 }, MailsOfRows(mailBox));
         }
 
         [Fact]
