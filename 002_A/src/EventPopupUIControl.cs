@@ -37,7 +37,7 @@ public class EventPopupUIControl : MonoBehaviour
 		checkboxBgLine.width = (int)goToLinkingLabel.printedSize.x + 70;
 		
 		//# 보여주지 않음 체크
-		showAgainCheckBox = transform.FindChild("CheckLayout");
+		showAgainCheckBox = transform.FindChild("CheckLayout/Sprite_Check");
 		
 		UILabel checkText = transform.FindChild("CheckLayout/Label_CheckText").GetComponent<UILabel>();
 		checkText.text = GameDB.GetLocalizedString("S_EVENT_HIDE_REMINE");

@@ -544,8 +544,8 @@ namespace Game.Tests
             }
         }
 
-        [Fact]
-        public void AnEventTheLobbysCheckShowsKeepsItsDontShowAgain()
+        /// <summary>The lobby's event popup check shows event 77, whose popup the player kept showing.</summary>
+        static EventPopupUIControl ShownEventPopup()
         {
             LobbyUIControl lobby = ToLobby();
             // An event whose popup the player kept showing, in the list EventActiveListCommand hands Network.
@@ -559,8 +559,13 @@ namespace Game.Tests
             MainManager.Instance.GetCommonGUIControl().LobbyCallBackHandle(true);
             lobby.NetworkAttendaceResult(new EventAttendanceCommand.EventAttendanceResult(2, 0, 0, 5, 0));
             EngineLoop.RunFrames(60);
+            return Shown<EventPopupUIControl>();
+        }
 
-            EventPopupUIControl popup = Shown<EventPopupUIControl>();
+        [Fact]
+        public void AnEventTheLobbysCheckShowsKeepsItsDontShowAgain()
+        {
+            EventPopupUIControl popup = ShownEventPopup();
             Assert.Equal("Spring", popup.transform.FindChild("Label_Title").GetComponent<UILabel>().text);
             UICamera.Tap(popup.transform.FindChild("CheckBox").gameObject);
             UICamera.Tap(popup.transform.FindChild("BtnClose").gameObject);
@@ -568,6 +573,18 @@ namespace Game.Tests
 
             Assert.False(Preference.CanShowEventPopup(77));
             Assert.False(popup.gameObject.activeInHierarchy);
+        }
+
+        [Fact]
+        public void TheEventPopupsDontShowAgainTextStaysInPlaceAndItsMarkFollowsTheTap()
+        {
+            EventPopupUIControl popup = ShownEventPopup();
+            Transform layout = popup.transform.FindChild("CheckLayout");
+            Assert.NotEqual(InGameUIControl.UI_HIDE_POS, layout.localPosition);
+            Assert.Equal(InGameUIControl.UI_HIDE_POS, layout.FindChild("Sprite_Check").localPosition);
+
+            UICamera.Tap(popup.transform.FindChild("CheckBox").gameObject);
+            Assert.Equal(Vector3.zero, layout.FindChild("Sprite_Check").localPosition);
         }
 
         static IEnumerable<byte[]> Windows(byte[] data, int size)
