@@ -465,6 +465,7 @@ public class HomeUIControl : MonoBehaviour
         m_StatGUI_Dic [STAT.RESIST_I].text = string.Format (number_format, Mathf.RoundToInt (param.GetResistThunder()));
         m_StatGUI_Dic [STAT.RESIST_P].text = string.Format (number_format, Mathf.RoundToInt (param.GetResistWind()));
         m_StatGUI_Dic [STAT.RESIST_R].text = string.Format (number_format, Mathf.RoundToInt (param.GetResistEarth()));
+        m_StatGUI_Dic [STAT.RESIST_D].text = string.Format (number_format, Mathf.RoundToInt (param.GetResistDark()));
         // Each stat box's width is its printed value width plus 239 px, rounded up. It must be set
         // after the text assignments above it, because printedSize comes from the current text.
         m_UIWidget_Dic [STAT.HP].width = Mathf.CeilToInt(m_StatGUI_Dic [STAT.HP].printedSize.x + 239.0f);
@@ -478,6 +479,7 @@ public class HomeUIControl : MonoBehaviour
         m_UIWidget_Dic [STAT.RESIST_I].width = Mathf.CeilToInt(m_StatGUI_Dic [STAT.RESIST_I].printedSize.x + 239.0f);
         m_UIWidget_Dic [STAT.RESIST_P].width = Mathf.CeilToInt(m_StatGUI_Dic [STAT.RESIST_P].printedSize.x + 239.0f);
         m_UIWidget_Dic [STAT.RESIST_R].width = Mathf.CeilToInt(m_StatGUI_Dic [STAT.RESIST_R].printedSize.x + 239.0f);
+        m_UIWidget_Dic [STAT.RESIST_D].width = Mathf.CeilToInt(m_StatGUI_Dic [STAT.RESIST_D].printedSize.x + 239.0f);
     }
 
     public void ShowPlayerInfoUI(bool show)

@@ -258,6 +258,19 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheHomesInfoBoardShowsTheDarkResistOnItsLastRow()
+        {
+            HomeUIControl home = OpenLobby().transform.FindChild("HomeUI").GetComponent<HomeUIControl>();
+            Parameter param = new GameObject("Player").AddComponent<Parameter>();
+            param.SetRatioResistD(6f);
+
+            home.SetPlayerInfoUI(Network.Instance.GetMyInfo(), param);
+            // Rows 6 to 11 are the fire, earth, ice, poison, ray and dark resists.
+            Transform rows = home.transform.FindChild("TopMenu/InfoBoards/btn_character_info/sub_info_parent");
+            Assert.Equal("6", rows.FindChild("11/sub_info/txt_statvalue").GetComponent<UILabel>().text);
+        }
+
+        [Fact]
         public void TheHomesGooglePlayButtonOpensItsMenuAndTheNextTapClosesIt()
         {
             Transform home = OpenLobby().transform.FindChild("HomeUI");
