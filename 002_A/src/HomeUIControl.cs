@@ -464,7 +464,7 @@ public class HomeUIControl : MonoBehaviour
         m_StatGUI_Dic [STAT.RESIST_E].text = string.Format (number_format, Mathf.RoundToInt (param.GetResistWater()));
         m_StatGUI_Dic [STAT.RESIST_I].text = string.Format (number_format, Mathf.RoundToInt (param.GetResistThunder()));
         m_StatGUI_Dic [STAT.RESIST_P].text = string.Format (number_format, Mathf.RoundToInt (param.GetResistWind()));
-        m_StatGUI_Dic [STAT.RESIST_R].text = string.Format (number_format, Mathf.RoundToInt (param.GetResistEarth()));
+        m_StatGUI_Dic [STAT.RESIST_R].text = string.Format (number_format, Mathf.RoundToInt (param.GetResistRay()));
         m_StatGUI_Dic [STAT.RESIST_D].text = string.Format (number_format, Mathf.RoundToInt (param.GetResistDark()));
         // Each stat box's width is its printed value width plus 239 px, rounded up. It must be set
         // after the text assignments above it, because printedSize comes from the current text.

@@ -258,15 +258,18 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheHomesInfoBoardShowsTheDarkResistOnItsLastRow()
+        public void TheHomesInfoBoardShowsTheRayAndDarkResistsOnTheirRows()
         {
             HomeUIControl home = OpenLobby().transform.FindChild("HomeUI").GetComponent<HomeUIControl>();
             Parameter param = new GameObject("Player").AddComponent<Parameter>();
+            param.SetRatioResistE(2f);
+            param.SetRatioResistR(5f);
             param.SetRatioResistD(6f);
 
             home.SetPlayerInfoUI(Network.Instance.GetMyInfo(), param);
             // Rows 6 to 11 are the fire, earth, ice, poison, ray and dark resists.
             Transform rows = home.transform.FindChild("TopMenu/InfoBoards/btn_character_info/sub_info_parent");
+            Assert.Equal("5", rows.FindChild("10/sub_info/txt_statvalue").GetComponent<UILabel>().text);
             Assert.Equal("6", rows.FindChild("11/sub_info/txt_statvalue").GetComponent<UILabel>().text);
         }
 
