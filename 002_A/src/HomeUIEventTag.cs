@@ -90,8 +90,8 @@ public class HomeUIEventTag : MonoBehaviour {
     {
         Player myInfo = Network.Instance.GetMyInfo();
 
-        // Integer division by 60 truncates toward zero, so 119 gives 1 and -59 gives 0.
-        long remainTime = (endTime - (Definitions.GetCurrentTimeInSecondUTC() + myInfo.offsetservertime)) / 60;
+        // Seconds from the server's current time to the end; zero or less once the end has passed.
+        long remainTime = (endTime - (Definitions.GetCurrentTimeInSecondUTC() + myInfo.offsetservertime));
 
         return remainTime;
     }

@@ -222,10 +222,9 @@ public class PlasmaDoctorRetention : MonoBehaviour
     {
         while (m_lRemainTime > 0)
         {                                    
-            // RewardCooltime / 60 is integer division, so the remaining time is scaled against
-            // whole minutes of the configured cooldown. For example, 3600 becomes 60, and a
-            // remaining 30 gives a fill of 0.5.
-            float fFillAmount = 1.0f - ((float)m_lRemainTime / (float)(m_cPlasmaBonus.RewardCooltime / 60));
+            // The remaining seconds are scaled against the configured cooldown in seconds. For
+            // example, a cooldown of 3600 with 1800 remaining gives a fill of 0.5.
+            float fFillAmount = 1.0f - ((float)m_lRemainTime / (float)(m_cPlasmaBonus.RewardCooltime));
             m_cPlasmaRetensionicon.fillAmount = fFillAmount;
             m_cPlasmaRetensionCoolTime.text = PartnerUIControl.GetRemainTimeFormatString(m_lRemainTime, "{0:00}:{1:00}:{2:00}");
 

@@ -274,6 +274,21 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheHomesEventBadgeStaysUpWhileItsEventHasTimeLeft()
+        {
+            HomeUIControl home = OpenLobby().transform.FindChild("HomeUI").GetComponent<HomeUIControl>();
+            // An event that ends two minutes from now (its end in seconds, on the server's clock).
+            long end = Definitions.GetCurrentTimeInSecondUTC() + Network.Instance.GetMyInfo().offsetservertime + 120;
+            home.SetEventTagList(new System.Collections.Generic.List<EventActiveListCommand.EventListResult>
+            {
+                new EventActiveListCommand.EventListResult { endDate = end },
+            });
+
+            UnityEngine.StandIn.EngineLoop.RunFrames(150);
+            Assert.NotEqual(InGameUIControl.UI_HIDE_POS, home.transform.FindChild("btn_event").localPosition);
+        }
+
+        [Fact]
         public void TheHomesGooglePlayButtonOpensItsMenuAndTheNextTapClosesIt()
         {
             Transform home = OpenLobby().transform.FindChild("HomeUI");
