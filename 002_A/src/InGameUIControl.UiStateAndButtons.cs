@@ -199,7 +199,7 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
                 break;
             case UI_STATE.ATTACK_BTN_BLINK_OFF:
                 SkillManager.BlinkStop((ActionIndex)(6), false);
-                GameObject kit3 = MainManager.Instance.GetComponent<FxKitCreator>()._ShowEffect(false, SkillManager.GetInterface((ActionIndex)(7)).transform);
+                GameObject kit3 = MainManager.Instance.GetComponent<FxKitCreator>()._ShowEffect(false, SkillManager.GetInterface((ActionIndex)(6)).transform);
                 break;
 
             case UI_STATE.SHOW_SKIP_BTN:

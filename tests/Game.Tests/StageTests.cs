@@ -455,6 +455,25 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheTutorialsAttackBlinkEndsWithItsEffectOnTheButtonThatBlinked()
+        {
+            StartStage(10001);
+            InGameUIControl hud = MainManager.Instance.gameUI;
+            // The tutorial's attack button: action 6 on the HUD's third skill button.
+            hud.SkillManager.ShowSlotButton("npc_partner", "gui_ingame_btn_attack_01", 1f, (ActionIndex)6);
+            GameObject button = hud.SkillManager.GetInterface((ActionIndex)6);
+
+            // The effect maker the game's managers carry (the player places none).
+            MainManager.Instance.gameObject.AddComponent<FxKitCreator>();
+            // The blink as ATTACK_BTN_BLINK_ON starts it (that state also hides the potion button, which nothing sets here).
+            hud.SkillManager.BlinkStart((ActionIndex)6, false);
+
+            hud.ChangeUIState(InGameUIControl.UI_STATE.ATTACK_BTN_BLINK_OFF);
+            // FXMaker's stand-in places the blink end's effect under its target.
+            Assert.Single(button.GetComponentsInChildren<Transform>(), t => t.name == "FxKit");
+        }
+
+        [Fact]
         public void TheUnlimitedDungeonsStageReadsItsMapsRowForItsMissionTitle()
         {
             // The dungeon's start (as DungeonUnlimitedStartCommand hands it on) carries its stage id 1, on map 10002.
