@@ -258,6 +258,37 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheHomesInfoBoardShowsTheRayAndDarkResistsOnTheirRows()
+        {
+            HomeUIControl home = OpenLobby().transform.FindChild("HomeUI").GetComponent<HomeUIControl>();
+            Parameter param = new GameObject("Player").AddComponent<Parameter>();
+            param.SetRatioResistE(2f);
+            param.SetRatioResistR(5f);
+            param.SetRatioResistD(6f);
+
+            home.SetPlayerInfoUI(Network.Instance.GetMyInfo(), param);
+            // Rows 6 to 11 are the fire, earth, ice, poison, ray and dark resists.
+            Transform rows = home.transform.FindChild("TopMenu/InfoBoards/btn_character_info/sub_info_parent");
+            Assert.Equal("5", rows.FindChild("10/sub_info/txt_statvalue").GetComponent<UILabel>().text);
+            Assert.Equal("6", rows.FindChild("11/sub_info/txt_statvalue").GetComponent<UILabel>().text);
+        }
+
+        [Fact]
+        public void TheHomesEventBadgeStaysUpWhileItsEventHasTimeLeft()
+        {
+            HomeUIControl home = OpenLobby().transform.FindChild("HomeUI").GetComponent<HomeUIControl>();
+            // An event that ends two minutes from now (its end in seconds, on the server's clock).
+            long end = Definitions.GetCurrentTimeInSecondUTC() + Network.Instance.GetMyInfo().offsetservertime + 120;
+            home.SetEventTagList(new System.Collections.Generic.List<EventActiveListCommand.EventListResult>
+            {
+                new EventActiveListCommand.EventListResult { endDate = end },
+            });
+
+            UnityEngine.StandIn.EngineLoop.RunFrames(150);
+            Assert.NotEqual(InGameUIControl.UI_HIDE_POS, home.transform.FindChild("btn_event").localPosition);
+        }
+
+        [Fact]
         public void TheHomesGooglePlayButtonOpensItsMenuAndTheNextTapClosesIt()
         {
             Transform home = OpenLobby().transform.FindChild("HomeUI");
