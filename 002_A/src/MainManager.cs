@@ -75,22 +75,23 @@ public class MainManager : AbstractSingleton<MainManager>
     }
 
     /// <summary>
-    /// Hands the back key to the current level's screen: the lobby (which passes it on to its open
-    /// panels), the character creation or a stage's HUD.
+    /// Hands the back key to the current screen: the character creation while it is shown (the
+    /// lobby's intro lab opens it over the lobby), the lobby (which passes it on to its open panels)
+    /// or a stage's HUD.
     /// </summary>
     public void BackKeyFunction()
     {
-        LobbyUIControl lobby = LobbyUIControl.GetGlobalInstance();
-        if (lobby != null)
-        {
-            lobby.BackKeyFunction();
-            return;
-        }
-
         NewCreateCharUIControl creation = NewCreateCharUIControl.GetGlobalInstance();
         if (creation != null)
         {
             creation.BackKeyFunction();
+            return;
+        }
+
+        LobbyUIControl lobby = LobbyUIControl.GetGlobalInstance();
+        if (lobby != null)
+        {
+            lobby.BackKeyFunction();
             return;
         }
 

@@ -383,6 +383,29 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheBackKeyClosesTheSettingsOpenedFromTheIntroLabsCreation()
+        {
+            ToLobby();
+            Player me = Network.Instance.GetMyInfo();
+            me.lastStage = (int)BaseStage.RAB;
+            EngineLoop.LoadLevelNow(CONSTANTS.SCENE_LOBBY);
+            NewCreateCharUIControl creation = null;
+            for (int i = 0; i < 300 && creation == null; i++)
+            {
+                EngineLoop.RunFrame();
+                creation = UnityEngine.Object.FindObjectOfType<NewCreateCharUIControl>();
+            }
+            UICamera.Tap(creation.transform.FindChild("ButtonLoadData").gameObject);
+            EngineLoop.RunFrames(2);
+            SettingUIControl settings = Shown<SettingUIControl>();
+
+            EngineLoop.PressKey(KeyCode.Escape);
+            EngineLoop.RunFrames(2);
+
+            Assert.False(settings.gameObject.activeInHierarchy);
+        }
+
+        [Fact]
         public void AFriendsLobbyShowsTheFriendsAvatarFromTheVisitReply()
         {
             using (var server = new GameServer())
