@@ -325,9 +325,9 @@ public partial class AbstractLogic : MonoBehaviour {
 		
 		if( hitStopSec > 0.0f )
 		{
-			// A hit stop is a jump with zero time, so it passes the timeChange check in JobStart
-			// and no move starts; the stop length goes in as the distance.
-			JobStart(target, 0.0f, 0.0f, hitStopSec);
+			// A hit stop is a jump of the stop's length with no speed and no distance, so it passes
+			// the timeChange check in JobStart, ends the jump in progress and starts no move.
+			JobStart(target, hitStopSec, 0.0f, 0.0f);
 		}
 	}
 	
