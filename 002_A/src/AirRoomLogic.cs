@@ -103,7 +103,7 @@ public partial class AirRoomLogic : AbstractLogic
     {
         int beforeHP = parameter.GetHP();
         base.SetHP(hp, share);
-        bool hitted = (parameter.GetHP() == beforeHP);
+        bool hitted = (parameter.GetHP() != beforeHP);
 
         if (hp == 0)
         {

@@ -297,6 +297,30 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheHostSendsTheHPItsAirRoomLost()
+        {
+            using (var server = new GameServer())
+            {
+                StartOnline(server);
+                MainManager.Instance.stageType = Definitions.STAGE_TYPE_ARENA;
+                Network.Instance.isHost = true;
+                GameObject zone = new GameObject("AirRoom");
+                zone.AddComponent<NetworkObject>().classType = ComponentType.AIR_ROOM;
+                AirRoomLogic room = zone.AddComponent<AirRoomLogic>();
+
+                // The zone starts at 10 HP; the host's hit takes it to 7, which its damage shares.
+                room.SetHP(7);
+
+                byte[] sent = Received(server, (PROTOCOL)65552);
+                Assert.Equal(7, System.BitConverter.ToInt32(sent, sent.Length - 8));
+                // The stand-in's reply closes the socket on its receive thread: let it finish first.
+                for (int wait = 0; wait < 200 && Network.Instance.Connected; wait++) System.Threading.Thread.Sleep(10);
+                System.Threading.Thread.Sleep(50);
+                Network.Instance.DisconnectSocket();
+            }
+        }
+
+        [Fact]
         public void AnUnlimitedDungeonWaveStartsWithItsMonsters()
         {
             StageObject stage = StartStage(1);
