@@ -47,12 +47,12 @@ public partial class GameDB : AbstractSingleton<GameDB>
 				}
 			}
 
-			// A duplicate ID is logged, but the Add below still throws on it.
+			// A duplicate ID is logged and its row skipped, so the first row with that ID stays.
 			if (s_tTextData.ContainsKey (newData.ID)) {
 				AbstractSingleton<Logger>.Instance.LOG_ERROR ("TextData same ID - id : " + newData.ID);
+			} else {
+				s_tTextData.Add (newData.ID, newData);
 			}
-
-			s_tTextData.Add (newData.ID, newData);
 		}
 
 		// Only an asset this method loaded itself is unloaded; a caller's asset is left alone.

@@ -83,12 +83,11 @@ public partial class GameDB : AbstractSingleton<GameDB>
 			if( string.IsNullOrEmpty( dbData.text[ 10 ] ) )
 				dbData.text[ 10 ]			= dbData.text[ CONSTANTS.DEFAULT_LANGUAGE_ID ];
 
-			// A duplicate id is only logged; the Add below then throws, because a dictionary key
-			// cannot be added twice.
+			// A duplicate id is logged and its row skipped, so the first row with that id stays.
 			if( _tTextData.ContainsKey( dbData.ID ) )
 				Logger.Instance.LOG_WARNING( "Already Exist ID : "+ dbData.ID );
-
-			_tTextData.Add( dbData.ID, dbData );
+			else
+				_tTextData.Add( dbData.ID, dbData );
 		}
 
 		// The asset is released only after every row is parsed, since the split rows come from its

@@ -92,6 +92,32 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AGameTextTableWithAnIdTwiceLoadsWithItsFirstRow()
+        {
+            string shipped = UnityEngine.Resources.Folder;
+            string folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.IO.Path.GetRandomFileName());
+            System.IO.Directory.CreateDirectory(System.IO.Path.Combine(folder, "Scripts"));
+            System.IO.File.WriteAllText(System.IO.Path.Combine(folder, "Scripts", "tbl_DBtext.txt"),
+                "tbl_DBtext\nID|ko|en|de|ja|sc|tc|es|pt|fr|it|ru\n\n7|첫째|First|||||||||\n\n\n\n7|둘째|Second|||||||||\n");
+            Language before = GameDB.lang;
+            try
+            {
+                UnityEngine.Resources.Folder = folder;
+                Db.ReadLocalDB();
+                GameDB.lang = Language.EN;
+                Assert.Equal("First", Db.GetText(7));
+            }
+            finally
+            {
+                GameDB.lang = before;
+                UnityEngine.Resources.Folder = shipped;
+                UnityEngine.Resources.UnloadAsset(UnityEngine.Resources.Load("Scripts/tbl_DBtext"));
+                Db.ReadLocalDB();
+                System.IO.Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
         public void AchievementOfAnObjectTypeIsFoundByItsCount()
         {
             GameDB.Achievement achievement;
