@@ -125,7 +125,8 @@ public partial class GameDB
         }
 
         /// <summary>
-        /// Uses the same filter as GetAll, with no separate legend-grade check.
+        /// Uses the same filter as GetAll and also leaves out legend-grade items (grade 5,
+        /// ITEM_GRADE_ULTRARAREPLUS).
         /// </summary>
         public List<int> GetExceptLegend(int charClass)
         {
@@ -136,7 +137,8 @@ public partial class GameDB
                 if (Instance.GetData(items[i], out item, false))
                 {
                     if ((charClass == item.Req_Class || item.Req_Class == 0) &&  // 사용해야할 클래스와 일치하지 않으면 패스
-                        (item.I_Type1 == Constants.ItemType.ARMOR || item.I_Type1 == Constants.ItemType.WEAPON)) // 무기와 방어구만 남긴다.
+                        (item.I_Type1 == Constants.ItemType.ARMOR || item.I_Type1 == Constants.ItemType.WEAPON) && // 무기와 방어구만 남긴다.
+                        item.I_Grade != SERVERCONSTANTS.ITEM_GRADE_ULTRARAREPLUS) // legend grade is left out
                         filtered.Add(items[i]);
                 }
             }

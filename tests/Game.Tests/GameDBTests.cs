@@ -118,6 +118,24 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AreaLootExceptLegendLeavesOutTheLegendWeapon()
+        {
+            var items = (Dictionary<int, GameDB.Items>)typeof(GameDB)
+                .GetField("_tItems", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(Db);
+            items[424243] = new GameDB.Items { ID = 424243, I_Type1 = Constants.ItemType.WEAPON, I_Grade = SERVERCONSTANTS.ITEM_GRADE_ULTRARAREPLUS };
+            try
+            {
+                var area = new GameDB.Items_Area { items = new List<int> { 3001, 424243 } };
+                Assert.Equal(new List<int> { 3001, 424243 }, area.GetFilteredReward(1, Constants.LooteringOption.ALL));
+                Assert.Equal(new List<int> { 3001 }, area.GetFilteredReward(1, Constants.LooteringOption.EXCEPT_LEGEND));
+            }
+            finally
+            {
+                items.Remove(424243);
+            }
+        }
+
+        [Fact]
         public void AchievementOfAnObjectTypeIsFoundByItsCount()
         {
             GameDB.Achievement achievement;
