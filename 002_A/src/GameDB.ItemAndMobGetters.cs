@@ -141,25 +141,25 @@ public partial class GameDB : AbstractSingleton<GameDB>
     public float GetGradeValue( int _nItemID , int _nNetGrade )
     {
         // 몬스터 드랍의 경우 보통 아이템 ID에 0을 넣는다   
-        // 이때는 0.5에서 1.5 사이 값으로 리턴한다
+        // 이때는 50에서 150 사이 값으로 리턴한다
         if ( _nItemID == 0 || _nNetGrade == 0 )
         {
             // 기획 부분에 해당 수치가 수정될 수 있으니 주의
-            return Random.Range( 0.5f , 1.5f );
+            return Random.Range( 50f , 150f );
         }
 
         // 차후 오류가 난다면 기획 부분에서 아이템 ID가 제대로 정의 되지 않은 것 때문일 경우가 많다
         // 이를 위해서 로그 메시지를 굉장히 상세하게 출력하고 있다
         Items dataItems;
 
-        // The early exits use two different scales. When the item ID or net grade is 0, the result
-        // is a random float from Unity's Random.Range(0.5f, 1.5f). A failed lookup returns 1f. The
-        // normal path returns a value around 50..150.
+        // Every exit uses the normal path's scale of 50..150. When the item ID or net grade is 0,
+        // the result is a random float from Unity's Random.Range(50f, 150f). A failed lookup
+        // returns 100f, the middle of that span.
         if ( this.GetData( _nItemID , out dataItems ) == false )
         {
             Logger.Instance.LOG_ERROR( "아이템 ID가 GameDB에 정의되어 있지 않음 : " + _nItemID );
 
-            return 1f;
+            return 100f;
         }
 
         // _nNetGrade (Drop % Grade)가 어느 구간에 포함되는지를 파악
@@ -172,7 +172,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
         {
             Logger.Instance.LOG_ERROR( "Combine_Data에 없는 ID 값 : " + _nNetGrade );
 
-            return 1f;
+            return 100f;
         }
 
         CombineGroupData dataEnchant;
@@ -182,7 +182,7 @@ public partial class GameDB : AbstractSingleton<GameDB>
         {
             Logger.Instance.LOG_ERROR( "Item_Enchant에서 ID에 대한 정의가 존재하지 않음 : " + _nNetGrade );
 
-            return 1f;
+            return 100f;
         }
 
         // 장비 아이템의 등급 판단

@@ -136,6 +136,14 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AGradeValueForAMonsterDropOrAMissingItemKeepsTheFoundItemsScale()
+        {
+            // A found item's grade value lies in 50..150; a monster drop (item 0) and a missing item keep to it.
+            Assert.InRange(Db.GetGradeValue(0, 0), 50f, 150f);
+            Assert.Equal(100f, Db.GetGradeValue(424242, 7));
+        }
+
+        [Fact]
         public void AchievementOfAnObjectTypeIsFoundByItsCount()
         {
             GameDB.Achievement achievement;
