@@ -92,6 +92,58 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AGameTextTableWithAnIdTwiceLoadsWithItsFirstRow()
+        {
+            string shipped = UnityEngine.Resources.Folder;
+            string folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.IO.Path.GetRandomFileName());
+            System.IO.Directory.CreateDirectory(System.IO.Path.Combine(folder, "Scripts"));
+            System.IO.File.WriteAllText(System.IO.Path.Combine(folder, "Scripts", "tbl_DBtext.txt"),
+                "tbl_DBtext\nID|ko|en|de|ja|sc|tc|es|pt|fr|it|ru\n\n7|첫째|First|||||||||\n\n\n\n7|둘째|Second|||||||||\n");
+            Language before = GameDB.lang;
+            try
+            {
+                UnityEngine.Resources.Folder = folder;
+                Db.ReadLocalDB();
+                GameDB.lang = Language.EN;
+                Assert.Equal("First", Db.GetText(7));
+            }
+            finally
+            {
+                GameDB.lang = before;
+                UnityEngine.Resources.Folder = shipped;
+                UnityEngine.Resources.UnloadAsset(UnityEngine.Resources.Load("Scripts/tbl_DBtext"));
+                Db.ReadLocalDB();
+                System.IO.Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
+        public void AreaLootExceptLegendLeavesOutTheLegendWeapon()
+        {
+            var items = (Dictionary<int, GameDB.Items>)typeof(GameDB)
+                .GetField("_tItems", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(Db);
+            items[424243] = new GameDB.Items { ID = 424243, I_Type1 = Constants.ItemType.WEAPON, I_Grade = SERVERCONSTANTS.ITEM_GRADE_ULTRARAREPLUS };
+            try
+            {
+                var area = new GameDB.Items_Area { items = new List<int> { 3001, 424243 } };
+                Assert.Equal(new List<int> { 3001, 424243 }, area.GetFilteredReward(1, Constants.LooteringOption.ALL));
+                Assert.Equal(new List<int> { 3001 }, area.GetFilteredReward(1, Constants.LooteringOption.EXCEPT_LEGEND));
+            }
+            finally
+            {
+                items.Remove(424243);
+            }
+        }
+
+        [Fact]
+        public void AGradeValueForAMonsterDropOrAMissingItemKeepsTheFoundItemsScale()
+        {
+            // A found item's grade value lies in 50..150; a monster drop (item 0) and a missing item keep to it.
+            Assert.InRange(Db.GetGradeValue(0, 0), 50f, 150f);
+            Assert.Equal(100f, Db.GetGradeValue(424242, 7));
+        }
+
+        [Fact]
         public void AchievementOfAnObjectTypeIsFoundByItsCount()
         {
             GameDB.Achievement achievement;
