@@ -91,7 +91,7 @@ public class HomeUIEventTag : MonoBehaviour {
         Player myInfo = Network.Instance.GetMyInfo();
 
         // Seconds from the server's current time to the end; zero or less once the end has passed.
-        long remainTime = (endTime - (Definitions.GetCurrentTimeInSecondUTC() + myInfo.offsetservertime));
+        long remainTime = endTime - (Definitions.GetCurrentTimeInSecondUTC() + myInfo.offsetservertime);
 
         return remainTime;
     }

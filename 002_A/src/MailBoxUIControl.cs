@@ -4,8 +4,6 @@ using System.Collections.Generic;
 
 public class MailBoxUIControl : AbstractGlobalInstance<MailBoxUIControl>
 {
-    const int NOTICE_MAX_COUNT = 10;
-
     public Transform rootBackground;
     public GameObject scrollViewBorder;
     public MailBoxScrollManager listManager;

@@ -44,11 +44,7 @@ namespace Game.Tests
 
         public void Dispose()
         {
-            // The stand-in's reply closes the client's socket on its receive thread (see the README's hidden
-            // values); it is let finish before the next test resets the engine.
-            for (int wait = 0; wait < 200 && Network.Instance.Connected; wait++) System.Threading.Thread.Sleep(10);
-            System.Threading.Thread.Sleep(50);
-            Network.Instance.DisconnectSocket();
+            PlayerSteps.Disconnect();
             server.Dispose();
             Environment.SetEnvironmentVariable("GAME_SERVER_PORT", null);
         }

@@ -54,6 +54,15 @@ namespace Game.Tests
             Assert.True(Network.Instance.Connected);
         }
 
+        /// <summary>The stand-in's reply closes the client's socket on its receive thread (see the README's hidden
+        /// values): it is let finish before the client disconnects and the next test resets the engine.</summary>
+        public static void Disconnect()
+        {
+            for (int wait = 0; wait < 200 && Network.Instance.Connected; wait++) System.Threading.Thread.Sleep(10);
+            System.Threading.Thread.Sleep(50);
+            Network.Instance.DisconnectSocket();
+        }
+
         /// <summary>The payload of the next request of that protocol the server gets (others are skipped), the
         /// player's frames running meanwhile (a packet held while Network reconnects goes out from its coroutine).</summary>
         public static byte[] Received(GameServer server, PROTOCOL protocol)

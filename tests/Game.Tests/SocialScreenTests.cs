@@ -347,6 +347,22 @@ namespace Game.Tests
             }
         }
 
+        /// <summary>A new player (its last stage the one after which the intro lab plays) enters the lobby, whose
+        /// intro lab opens the character creation.</summary>
+        static NewCreateCharUIControl IntroLabsCreation()
+        {
+            Network.Instance.GetMyInfo().lastStage = (int)BaseStage.RAB;
+            EngineLoop.LoadLevelNow(CONSTANTS.SCENE_LOBBY);
+            NewCreateCharUIControl creation = null;
+            for (int i = 0; i < 300 && creation == null; i++)
+            {
+                EngineLoop.RunFrame();
+                creation = UnityEngine.Object.FindObjectOfType<NewCreateCharUIControl>();
+            }
+            Assert.NotNull(creation);
+            return creation;
+        }
+
         [Fact]
         public void ANewPlayersLobbyPlaysTheIntroLabAndItsCreationSendsTheCharacter()
         {
@@ -354,18 +370,8 @@ namespace Game.Tests
             {
                 ToLobby();
                 Connect(server);
-                // A new player: logged in, its last stage the one after which the intro lab plays.
-                Player me = Network.Instance.GetMyInfo();
-                me.lastStage = (int)BaseStage.RAB;
-                Network.Instance.SetLoginResult(LoginResult.SUCCESS, me);
-                EngineLoop.LoadLevelNow(CONSTANTS.SCENE_LOBBY);
-                NewCreateCharUIControl creation = null;
-                for (int i = 0; i < 300 && creation == null; i++)
-                {
-                    EngineLoop.RunFrame();
-                    creation = UnityEngine.Object.FindObjectOfType<NewCreateCharUIControl>();
-                }
-                Assert.NotNull(creation);
+                Network.Instance.SetLoginResult(LoginResult.SUCCESS, Network.Instance.GetMyInfo());
+                NewCreateCharUIControl creation = IntroLabsCreation();
 
                 // The lab waits on the class carousel until a class is picked, then opens the character edit.
                 Transform view = creation.transform;
@@ -386,15 +392,7 @@ namespace Game.Tests
         public void TheBackKeyClosesTheSettingsOpenedFromTheIntroLabsCreation()
         {
             ToLobby();
-            Player me = Network.Instance.GetMyInfo();
-            me.lastStage = (int)BaseStage.RAB;
-            EngineLoop.LoadLevelNow(CONSTANTS.SCENE_LOBBY);
-            NewCreateCharUIControl creation = null;
-            for (int i = 0; i < 300 && creation == null; i++)
-            {
-                EngineLoop.RunFrame();
-                creation = UnityEngine.Object.FindObjectOfType<NewCreateCharUIControl>();
-            }
+            NewCreateCharUIControl creation = IntroLabsCreation();
             UICamera.Tap(creation.transform.FindChild("ButtonLoadData").gameObject);
             EngineLoop.RunFrames(2);
             SettingUIControl settings = Shown<SettingUIControl>();

@@ -313,10 +313,7 @@ namespace Game.Tests
 
                 byte[] sent = Received(server, (PROTOCOL)65552);
                 Assert.Equal(7, System.BitConverter.ToInt32(sent, sent.Length - 8));
-                // The stand-in's reply closes the socket on its receive thread: let it finish first.
-                for (int wait = 0; wait < 200 && Network.Instance.Connected; wait++) System.Threading.Thread.Sleep(10);
-                System.Threading.Thread.Sleep(50);
-                Network.Instance.DisconnectSocket();
+                Disconnect();
             }
         }
 

@@ -43,8 +43,7 @@ namespace Game.Tests
                 }
 
                 Assert.Equal((int)PROTOCOL.LOGIN, login.Protocol);
-                for (int wait = 0; wait < 200 && Network.Instance.Connected; wait++) System.Threading.Thread.Sleep(10);
-                Network.Instance.DisconnectSocket();
+                PlayerSteps.Disconnect();
                 System.Environment.SetEnvironmentVariable("GAME_SERVER_PORT", null);
             }
         }
