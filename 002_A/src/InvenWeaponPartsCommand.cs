@@ -66,7 +66,18 @@ public class InvenWeaponPartsCommand : Command
                 }
             }
             else
+            {
                 AbstractSingleton<Logger>.Instance.LOG_ERROR("Cannot find src_slot item from my item list " + src_slot);
+                // The src part payload is read past all the same, so dest's item id and options
+                // below are read from their own bytes.
+                for (int i = 0; i < GameData.EVOLVE_COMMON_MAX; ++i)
+                {
+                    _data.popInt();
+                    _data.popShort();
+                    _data.popShort();
+                    _data.popShort();
+                }
+            }
 
             // 정상적으로 받았을 경우 아이템 리스트 갱신
             if (dest_item != null)
