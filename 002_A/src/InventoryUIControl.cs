@@ -935,7 +935,7 @@ public class InventoryUIControl : AbstractGlobalInstance<InventoryUIControl>
 
         const string ITEM_SELL_ALERT_MESSAGE = "{0}";
 
-        string appendTextToSell = string.Concat(
+        string appendTextToSell = string.Format(
             ITEM_SELL_ALERT_MESSAGE,
             string.Format(AbstractSingleton<GameDB>.Instance.GetText(CONSTANTS.TEXT_Y_1d), totalYenValue),
             CONSTANTS.STRING_POSITION_WILL
