@@ -232,9 +232,9 @@ public partial class PartnerLogic : CharacterLogic
 			// the matching field that ApplyToParameter just wrote; swapping these two calls would
 			// let the reserved value win.
 			parameter.ApplySkillParameter(copyParameter);
-			// HP is set to 1 after the parameter copy, so every refresh on this path leaves the
-			// companion at 1 current HP, whatever the copied values hold.
-			parameter.SetCurrentHP(1);
+			// The companion keeps its current HP after the parameter copy, held within the copied
+			// max HP.
+			parameter.SetCurrentHP(parameter.GetHP());
 			// Resetting the max-HP ratio here keeps any ratio from the copied or reserved values
 			// from scaling max HP on this path.
 			parameter.Ratio_MHP = Parameter.BASE_VALUE_NO_CHANGE;
