@@ -17,9 +17,8 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
         int clearedStar = GetBestClearedStar();
         for (int i = 0; i < bestStarTransforms.Length; i += 1)
         {
-            // Star icon i is shown when clearedStar >= i, so icon 0 is always visible and a best
-            // of 2 shows icons 0, 1 and 2.
-            if (clearedStar >= i)
+            // Star icon i is shown when clearedStar > i, so a best of 2 shows icons 0 and 1.
+            if (clearedStar > i)
             {
                 bestStarTransforms[i].localScale = Vector3.one;
 
@@ -28,8 +27,7 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
                 ta.enabled = true;
 
                 ta.alpha = 0.0f;
-                // Stars only pulse once at least one star is earned; with zero cleared, icon 0
-                // stays visible but its alpha is left at 0.
+                // Every shown icon is an earned star, so it always pulses.
                 if (clearedStar > 0)
                 {
                     ta.alpha = 0.0f;
