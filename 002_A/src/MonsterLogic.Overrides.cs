@@ -196,9 +196,9 @@ public partial class MonsterLogic : AbstractLogic
 		
 		if (MainManager.Instance.clientOnly == false)
 		{
-			// The damage report carries the remaining HP and the damage after CalculateDamage.
+			// The damage report carries the damage and the HP that CalculateDamage left.
 			sent = Network.Instance.SendComponentDamage(networkObject.classType, NUID.GetComponentIDFromNUID(networkObject.networkID), 
-														GetTransform().position, 0, 0, 0, hpRemained, damageApplied, 0);
+														GetTransform().position, 0, 0, 0, damage, damageApplied, 0);
 		}
 		
 		// The local fallback keeps the hit from being lost when nothing was sent.
