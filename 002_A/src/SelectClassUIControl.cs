@@ -483,8 +483,8 @@ public class SelectClassUIControl : AbstractTweenGUI<SelectClassUIControl>
 			}
 		}
 
-		// The selected button fades in and the previous one fades out, both over 0.2 seconds with
-		// no delay.
+		// The selected button fades in and the previous one, if another button, fades out, both
+		// over 0.2 seconds with no delay.
 		TweenAlpha btnTween3 = originObj.GetComponent<TweenAlpha>();
 		btnTween3 = originObj.GetComponentInChildren<TweenAlpha>();
 		btnTween3.Reset();
@@ -494,7 +494,7 @@ public class SelectClassUIControl : AbstractTweenGUI<SelectClassUIControl>
 		btnTween3.duration = duration;
 		btnTween3.Play();
         
-		if (null != targetObj)
+		if (null != targetObj && originObj != targetObj)
 		{
 			TweenAlpha btnTween4 = targetObj.GetComponentInChildren<TweenAlpha>();
 			btnTween4.Reset();
