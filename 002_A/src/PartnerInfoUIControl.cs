@@ -249,7 +249,7 @@ public class PartnerInfoUIControl : MonoBehaviour
 
 		PartnerClassExpControl(InGameUIControl.GetPlayerLevelUpNextNeedExp(false, info.level, info.exp),
 				   InGameUIControl.GetPlayerLevelUpNeedExp(false, info.level),
-				   skillExpNotMaxed);
+				   !skillExpNotMaxed);
 		
 		ShowPartnerModel();
 

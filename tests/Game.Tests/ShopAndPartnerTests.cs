@@ -266,6 +266,22 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheShopsPartnerInfoShowsThePartnerAtItsMaxLevelWithAFullExperienceGauge()
+        {
+            Lobby();
+            UnityPlayer.Player.Tap("LobbyUIControl/HomeUI/ShopButton");
+            EngineLoop.RunFrames(30);
+            AbstractGlobalInstance<ShopUIControl>.GetGlobalInstance().ShowPartnerInfoPopup(1);
+            EngineLoop.RunFrame();
+            UICamera.Tap(Object.FindObjectOfType<ItemOrPartnerScrollManager>().GetComponent<ItemScrollManager>().GetShownItem()[0].transform.FindChild("0").gameObject);
+            EngineLoop.RunFrames(30);
+            Transform exp = Object.FindObjectOfType<PartnerInfoUIControl>().transform.FindChild("Base Set/skill_class_exp");
+
+            Assert.Equal("-", exp.FindChild("num_text2").GetComponent<UILabel>().text);
+            Assert.Equal("100%", exp.FindChild("fill_text").GetComponent<UILabel>().text);
+        }
+
+        [Fact]
         public void ThePartnersDispatchButtonAsksAndItsOkSendsTheDispatchOfTheSelectedPartner()
         {
             using (var server = new GameServer())
