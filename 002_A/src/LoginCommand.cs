@@ -188,11 +188,11 @@ public class LoginCommand : Command
 			byte b5 = _data.popByte();
 			List<string> list7 = new List<string>();
 			// Each entry is a key byte followed by a value byte, stored as text. For example, 3
-			// and 5 become "3:5;".
+			// and 5 become "3-5", as the partner gacha screen splits them.
 			for (byte b6 = _data.popByte(); b6 != ObfuscatedValues.GetInt(62763); b6 = _data.popByte())
 			{
 				byte b7 = _data.popByte();
-				list7.Add(string.Format("{0}:{1};", b6, b7));
+				list7.Add(string.Format("{0}-{1}", b6, b7));
 			}
 			player.partnerGachaLevel = b5;
 			player.partnerGachaData = list7.ToArray();

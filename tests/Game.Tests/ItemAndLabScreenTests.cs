@@ -79,8 +79,8 @@ namespace Game.Tests
             {
                 Lobby();
                 Connect(server);
-                // Six cards (partner class and ticket price) a partner purchase left waiting.
-                Network.Instance.GetMyInfo().partnerGachaData = new[] { "1,1", "2,1", "3,1", "1,2", "2,2", "3,2" };
+                // Six cards (slot and partner class) a partner purchase left waiting.
+                Network.Instance.GetMyInfo().partnerGachaData = new[] { "1-1", "2-1", "3-1", "1-2", "2-2", "3-2" };
                 UnityPlayer.Player.Tap("LobbyUIControl/HomeUI/ShopButton");
                 EngineLoop.RunFrames(30);
                 UnityPlayer.Player.Tap("Managers/Common_GUI/UI_Shop(Clone)/Anchor_1_MC/bg_panel/Group_Tab/TweenColor_Tab_7/7");
@@ -102,7 +102,7 @@ namespace Game.Tests
             {
                 Lobby();
                 Connect(server);
-                Network.Instance.GetMyInfo().partnerGachaData = new[] { "1,1", "2,1", "3,1", "1,2", "2,2", "3,2" };
+                Network.Instance.GetMyInfo().partnerGachaData = new[] { "1-1", "2-1", "3-1", "1-2", "2-2", "3-2" };
                 UnityPlayer.Player.Tap("LobbyUIControl/HomeUI/ShopButton");
                 EngineLoop.RunFrames(30);
                 UnityPlayer.Player.Tap("Managers/Common_GUI/UI_Shop(Clone)/Anchor_1_MC/bg_panel/Group_Tab/TweenColor_Tab_7/7");
