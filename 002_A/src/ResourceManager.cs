@@ -622,7 +622,7 @@ public class ResourceManager : AbstractSingleton<ResourceManager>
             
             progress.ResetResult();
             
-            WWW info_www = WWW.LoadFromCacheOrDownload(infoUrl, version, (uint)_cacheStorageSize);
+            WWW info_www = WWW.LoadFromCacheOrDownload(infoUrl, version, 0);
             
             float lastDownloadTime = RealTime.time;
             float progress_backup = 0.0f; 
