@@ -1108,6 +1108,7 @@ public class ResourceManager : AbstractSingleton<ResourceManager>
                 {
                     AbstractSingleton<Logger>.Instance.LOG_ERROR( "Bundle asset null. url = " + bundleName.url + ", patchVersion = " + bundleName.patchVersion );
                     PrepareLevelBodyFailed(www, progressHandler);
+                    dbd.error = true;
                     yield break;
                 }
                 
@@ -1116,6 +1117,7 @@ public class ResourceManager : AbstractSingleton<ResourceManager>
                 {
                     AbstractSingleton<Logger>.Instance.LOG_ERROR( "Decrypt error. url = " + bundleName.url + ", patchVersion = " + bundleName.patchVersion );
                     PrepareLevelBodyFailed(www, progressHandler);
+                    dbd.error = true;
                     yield break;
                 }
                         
