@@ -1018,7 +1018,7 @@ public class GamePlatform : MonoBehaviour
                         serverData = serverAddress.Split(new char[] { ':' });
                     }
 
-                    if (serverData != null && serverData.Length >= 3)
+                    if (serverData != null && serverData.Length >= 6)
                     {
                         Network.Instance.IP = serverData[4];
                         Network.Instance.port = int.Parse(serverData[5]);

@@ -9,9 +9,11 @@ namespace Game.Tests
     [Collection("Engine")]
     public class PlatformTests
     {
-        static GamePlatform StartOnThePlatform()
+        static GamePlatform StartOnThePlatform(string gameServerAddress = null)
         {
             Sdk.Fresh();
+            if (gameServerAddress != null)
+                RENRELIAUnityPluginActivity.ServerAddresses["GAMESVR"] = gameServerAddress;
             RENRELIAUnityPluginActivity.AddFriend(0, "fb-7", "Seven");
             RENRELIAUnityPluginActivity.AddProduct("gem_100", "100 gems", 0.99, "USD");
             var options = UnityPlayer.Options.Parse(new[] { "--frames", "40", "--quiet", "--platform", "NHN" });
@@ -42,6 +44,14 @@ namespace Game.Tests
             platform.LinkToEvent();
             Assert.True(RENRELIAUiLauncher.GetInstance().IsShow());
             RENRELIAUiLauncher.GetInstance().CloseAllView();
+        }
+
+        [Fact]
+        public void AGameServerAddressOfThreePartsStillStartsTheNetworkAndTheLogin()
+        {
+            GamePlatform platform = StartOnThePlatform("GAMESVR:TCP:7908");
+
+            Assert.Equal(RENRELIAUnityPluginActivity.DeviceMemberNo.ToString(), platform.MemberNo);
         }
 
         [Fact]
