@@ -40,14 +40,14 @@ public partial class GameDB : AbstractSingleton<GameDB>
 			// DEFAULT_LANGUAGE_ID must be at least 10 or the writes throw.
 			dbData.text						= new string[ CONSTANTS.DEFAULT_LANGUAGE_ID + 1 ];
 			// Column 0 of the text array follows the id column. Literal backslash-n sequences in
-			// the file become real line breaks.
+			// the file become real line breaks. The default language's cell is read first, as the
+			// fallbacks below copy it.
+			dbData.text[ CONSTANTS.DEFAULT_LANGUAGE_ID ]	= GetString( split, 1 + CONSTANTS.DEFAULT_LANGUAGE_ID ).Replace( "\\n", "\n" );
 			dbData.text[ 0 ]				= GetString( split, col++ ).Replace( "\\n", "\n" );
 			dbData.text[ 1 ]				= GetString( split, col++ ).Replace( "\\n", "\n" );
 			dbData.text[ 2 ]				= GetString( split, col++ ).Replace( "\\n", "\n" );
 
-			// Fallback copies from the DEFAULT_LANGUAGE_ID column, so it only yields text if that
-			// column was filled before this point; a default column read later would still be
-			// empty here.
+			// An empty cell takes the text of the DEFAULT_LANGUAGE_ID column.
 			if( string.IsNullOrEmpty( dbData.text[ 0 ] ) )
 				dbData.text[ 0 ]			= dbData.text[ CONSTANTS.DEFAULT_LANGUAGE_ID ];
 

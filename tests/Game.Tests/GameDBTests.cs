@@ -91,21 +91,20 @@ namespace Game.Tests
             }
         }
 
-        [Fact]
-        public void AGameTextTableWithAnIdTwiceLoadsWithItsFirstRow()
+        /// <summary>Reads the game text table from the given rows, runs the check, then reads the shipped table back.</summary>
+        static void WithGameTextTable(string rows, System.Action check)
         {
             string shipped = UnityEngine.Resources.Folder;
             string folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.IO.Path.GetRandomFileName());
             System.IO.Directory.CreateDirectory(System.IO.Path.Combine(folder, "Scripts"));
             System.IO.File.WriteAllText(System.IO.Path.Combine(folder, "Scripts", "tbl_DBtext.txt"),
-                "tbl_DBtext\nID|ko|en|de|ja|sc|tc|es|pt|fr|it|ru\n\n7|첫째|First|||||||||\n\n\n\n7|둘째|Second|||||||||\n");
+                "tbl_DBtext\nID|ko|en|de|ja|sc|tc|es|pt|fr|it|ru\n\n" + rows);
             Language before = GameDB.lang;
             try
             {
                 UnityEngine.Resources.Folder = folder;
                 Db.ReadLocalDB();
-                GameDB.lang = Language.EN;
-                Assert.Equal("First", Db.GetText(7));
+                check();
             }
             finally
             {
@@ -115,6 +114,26 @@ namespace Game.Tests
                 Db.ReadLocalDB();
                 System.IO.Directory.Delete(folder, true);
             }
+        }
+
+        [Fact]
+        public void AGameTextTableWithAnIdTwiceLoadsWithItsFirstRow()
+        {
+            WithGameTextTable("7|첫째|First|||||||||\n\n\n\n7|둘째|Second|||||||||\n", () =>
+            {
+                GameDB.lang = Language.EN;
+                Assert.Equal("First", Db.GetText(7));
+            });
+        }
+
+        [Fact]
+        public void AGameTextWithAnEmptyLanguageCellShowsTheDefaultLanguagesText()
+        {
+            WithGameTextTable("7||First|||||||||Default\n", () =>
+            {
+                GameDB.lang = Language.KO;
+                Assert.Equal("Default", Db.GetText(7));
+            });
         }
 
         [Fact]
