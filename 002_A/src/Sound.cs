@@ -247,6 +247,7 @@ public class Sound : AbstractSingleton<Sound>
     {
       return;
     }
+    base.CancelInvoke("PlayBGMForStartDelay");
     this.bgmMaxVolume = volume;
 	this.oldBGMNo = this.currentBGMNo;
     this.currentBGMNo++;
