@@ -177,9 +177,8 @@ public class Sound : AbstractSingleton<Sound>
     {
       return;
     }
-    // A lone AudioSource is never stopped here. The object needs more than one source to be
-    // searched.
-    bool flag2 = components.Length > 1;
+    // The object's sources are searched even when it has only the one PlayEffectSoundLoop added.
+    bool flag2 = components.Length > 0;
     if (!flag2)
     {
       return;
