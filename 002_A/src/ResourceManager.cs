@@ -622,7 +622,7 @@ public class ResourceManager : AbstractSingleton<ResourceManager>
             
             progress.ResetResult();
             
-            WWW info_www = WWW.LoadFromCacheOrDownload(infoUrl, version, (uint)_cacheStorageSize);
+            WWW info_www = WWW.LoadFromCacheOrDownload(infoUrl, version, 0);
             
             float lastDownloadTime = RealTime.time;
             float progress_backup = 0.0f; 
@@ -1108,6 +1108,7 @@ public class ResourceManager : AbstractSingleton<ResourceManager>
                 {
                     AbstractSingleton<Logger>.Instance.LOG_ERROR( "Bundle asset null. url = " + bundleName.url + ", patchVersion = " + bundleName.patchVersion );
                     PrepareLevelBodyFailed(www, progressHandler);
+                    dbd.error = true;
                     yield break;
                 }
                 
@@ -1116,6 +1117,7 @@ public class ResourceManager : AbstractSingleton<ResourceManager>
                 {
                     AbstractSingleton<Logger>.Instance.LOG_ERROR( "Decrypt error. url = " + bundleName.url + ", patchVersion = " + bundleName.patchVersion );
                     PrepareLevelBodyFailed(www, progressHandler);
+                    dbd.error = true;
                     yield break;
                 }
                         
