@@ -68,11 +68,10 @@ public class PlasmaSmeltUIScrollPartManager : MonoBehaviour
 			if (null == pair.Value) continue;
 
 			//	리스트의 slot 을 찾는다.
-			var itemSlot = pair.Value.GetComponent<CommonUIItemSlot>();
-			if (null != itemSlot)
+			foreach (var itemSlot in pair.Value.GetComponentsInChildren<CommonUIItemSlot>())
 			{	
 				//	선택한 아이템과 같은지 확인
-				var item = pair.Value.GetComponent<CommonUIItemSlot>().GetCommonItem();
+				var item = itemSlot.GetCommonItem();
 
 				if (null != item)
 				{
@@ -80,7 +79,7 @@ public class PlasmaSmeltUIScrollPartManager : MonoBehaviour
 					// alone.
 					if ((item.slot == selectedItem.slot) && (item.uuid == selectedItem.uuid))
 					{
-						SetSelectionMarkPos( pair.Value.transform );
+						SetSelectionMarkPos( itemSlot.transform );
 					}
 				}
 			}

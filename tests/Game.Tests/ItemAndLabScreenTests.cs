@@ -296,6 +296,26 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheSmeltDoctorsScreenMarksItsItemInThePartListWhenItsTabIsChosenAgain()
+        {
+            using (var server = new GameServer())
+            {
+                CommonItem sword;
+                PlasmaSmeltUIControl smelt = SmeltScreen(server, 1000, out sword);
+                // The other tab, then the sword's tab again.
+                UICamera.Tap(smelt.transform.FindChild("TopUI/1").gameObject);
+                EngineLoop.RunFrames(5);
+                UICamera.Tap(smelt.transform.FindChild("TopUI/2").gameObject);
+                EngineLoop.RunFrames(5);
+
+                // The selection mark sits on the sword's slot in the part list.
+                Transform shown = Object.FindObjectsOfType<PlasmaSmeltUIScrollPartLine>()
+                    .SelectMany(l => l.GetComponentsInChildren<CommonUIItemSlot>()).Single(i => i.GetCommonItem() == sword).transform;
+                Assert.True(shown.FindChild("PlasmaSmeltSelection").gameObject.activeInHierarchy);
+            }
+        }
+
+        [Fact]
         public void TheSmeltButtonOfAPlayerShortOfTheSmeltsPEBAsksForPEBAndSendsNothing()
         {
             using (var server = new GameServer())
