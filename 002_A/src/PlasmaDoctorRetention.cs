@@ -122,10 +122,10 @@ public class PlasmaDoctorRetention : MonoBehaviour
         if (m_lRemainTime > 0)
         {
             ShowRemainTime();
-            SetPlasmaRetentionState(1 != 0);
+            SetPlasmaRetentionState(0 != 0);
         }
         else
-            SetPlasmaRetentionState(0 != 0);
+            SetPlasmaRetentionState(1 != 0);
 
         CommonUITopBar topBar = AbstractGlobalInstance<CommonUITopBar>.GetGlobalInstance();
         if (null != topBar)
