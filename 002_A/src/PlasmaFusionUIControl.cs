@@ -763,11 +763,10 @@ public partial class PlasmaFusionUIControl : AbstractGlobalInstance <PlasmaFusio
 		{
 			if( cachedUpgradeUIControl.IsShown() )
 			{
-				// When the overview does not consume the press, it is toggled with the default
-				// isShow = true, not hidden.
+				// When the overview does not consume the press, it is hidden.
 				if( !cachedUpgradeUIControl.BackKeyFunction() )
 				{
-					ToggleAllDoctorGUI();
+					ToggleAllDoctorGUI( false );
 				}
 				return true;
 			}

@@ -234,6 +234,22 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheBackKeyClosesTheFusionUIsUpgradeOverview()
+        {
+            PlasmaFusionUIControl lab = Lab();
+            UnityPlayer.Player.Tap("PlasmaFusionUI/UpgradeButton");
+            EngineLoop.RunFrames(60);
+            PlasmaUpgradeUIControl overview = Object.FindObjectOfType<PlasmaUpgradeUIControl>();
+            Assert.True(overview.IsShown());
+
+            // The back key, as the lobby hands it to the lab's fusion UI; the overview then slides out.
+            lab.BackKeyFunction();
+            EngineLoop.RunFrames(60);
+
+            Assert.False(overview.IsShown());
+        }
+
+        [Fact]
         public void ThePromotionDoctorsScreenTakesTheItemItIsOpenedWithAndItsPromoteButtonSendsThePromotion()
         {
             using (var server = new GameServer())
