@@ -701,7 +701,7 @@ public partial class PlasmaFusionUIControl : AbstractGlobalInstance <PlasmaFusio
 		{
 			toggleLastLine( false, string.Empty );
 			fusionUIShown = false;
-			ToggleAllDoctorGUI( false, currentUsingDoctor.GetUpgradedDoctorIndex() );
+			ToggleAllDoctorGUI( true, currentUsingDoctor.GetUpgradedDoctorIndex() );
 			currentUsingDoctor = null;
 			
 			AbstractSingleton<Sound>.Instance.PlayEffectSound( null, CONSTANTS.SOUND_DOCTOR_GUI_CLOSE, 0.0f, CONSTANTS.SOUND_EFFECT_VOLUME );
