@@ -234,6 +234,22 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheBackKeyClosesTheFusionUIsUpgradeOverview()
+        {
+            PlasmaFusionUIControl lab = Lab();
+            UnityPlayer.Player.Tap("PlasmaFusionUI/UpgradeButton");
+            EngineLoop.RunFrames(60);
+            PlasmaUpgradeUIControl overview = Object.FindObjectOfType<PlasmaUpgradeUIControl>();
+            Assert.True(overview.IsShown());
+
+            // The back key, as the lobby hands it to the lab's fusion UI; the overview then slides out.
+            lab.BackKeyFunction();
+            EngineLoop.RunFrames(60);
+
+            Assert.False(overview.IsShown());
+        }
+
+        [Fact]
         public void ThePromotionDoctorsScreenTakesTheItemItIsOpenedWithAndItsPromoteButtonSendsThePromotion()
         {
             using (var server = new GameServer())
@@ -292,6 +308,26 @@ namespace Game.Tests
                 // The doctor, the item's slot and the option (the first).
                 byte[] request = Received(server, PROTOCOL.CG_ITEM_SMELTING_INIT_REQ);
                 Assert.Equal(new byte[] { 31, 0, 30, 0 }, request.Skip(request.Length - 4).ToArray());
+            }
+        }
+
+        [Fact]
+        public void TheSmeltDoctorsScreenMarksItsItemInThePartListWhenItsTabIsChosenAgain()
+        {
+            using (var server = new GameServer())
+            {
+                CommonItem sword;
+                PlasmaSmeltUIControl smelt = SmeltScreen(server, 1000, out sword);
+                // The other tab, then the sword's tab again.
+                UICamera.Tap(smelt.transform.FindChild("TopUI/1").gameObject);
+                EngineLoop.RunFrames(5);
+                UICamera.Tap(smelt.transform.FindChild("TopUI/2").gameObject);
+                EngineLoop.RunFrames(5);
+
+                // The selection mark sits on the sword's slot in the part list.
+                Transform shown = Object.FindObjectsOfType<PlasmaSmeltUIScrollPartLine>()
+                    .SelectMany(l => l.GetComponentsInChildren<CommonUIItemSlot>()).Single(i => i.GetCommonItem() == sword).transform;
+                Assert.True(shown.FindChild("PlasmaSmeltSelection").gameObject.activeInHierarchy);
             }
         }
 
