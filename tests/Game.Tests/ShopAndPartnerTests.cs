@@ -236,7 +236,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheShopsPartnerInfoShowsThePartnerWithItsDescriptionForFiveSeconds()
+        public void TheShopsPartnerInfoShowsThePartnerAtItsMaxLevelWithItsDescriptionForFiveSeconds()
         {
             Lobby();
             UnityPlayer.Player.Tap("LobbyUIControl/HomeUI/ShopButton");
@@ -253,6 +253,9 @@ namespace Game.Tests
 
             Assert.True(info.IsShown());
             Assert.Equal(status.GetCharacterName(), info.transform.FindChild("Base Set/info_group_set/grade_set/info_name").GetComponent<UILabel>().text);
+            // At its max level the class experience shows a dash and a full gauge.
+            Assert.Equal("-", info.transform.FindChild("Base Set/skill_class_exp/num_text2").GetComponent<UILabel>().text);
+            Assert.Equal("100%", info.transform.FindChild("Base Set/skill_class_exp/fill_text").GetComponent<UILabel>().text);
             GameObject description = info.transform.FindChild("Base Set/info_group_set/info_description/info_btn").gameObject;
             Assert.True(description.activeSelf);
             EngineLoop.RunFrames(150);
@@ -263,22 +266,6 @@ namespace Game.Tests
 
             Assert.False(info.IsShown());
             Assert.False(line.activeInHierarchy);
-        }
-
-        [Fact]
-        public void TheShopsPartnerInfoShowsThePartnerAtItsMaxLevelWithAFullExperienceGauge()
-        {
-            Lobby();
-            UnityPlayer.Player.Tap("LobbyUIControl/HomeUI/ShopButton");
-            EngineLoop.RunFrames(30);
-            AbstractGlobalInstance<ShopUIControl>.GetGlobalInstance().ShowPartnerInfoPopup(1);
-            EngineLoop.RunFrame();
-            UICamera.Tap(Object.FindObjectOfType<ItemOrPartnerScrollManager>().GetComponent<ItemScrollManager>().GetShownItem()[0].transform.FindChild("0").gameObject);
-            EngineLoop.RunFrames(30);
-            Transform exp = Object.FindObjectOfType<PartnerInfoUIControl>().transform.FindChild("Base Set/skill_class_exp");
-
-            Assert.Equal("-", exp.FindChild("num_text2").GetComponent<UILabel>().text);
-            Assert.Equal("100%", exp.FindChild("fill_text").GetComponent<UILabel>().text);
         }
 
         [Fact]
