@@ -188,8 +188,8 @@ public class CommonUIPartnerIcon : MonoBehaviour {
         // partner's class.
         bool canLevelUp = partner.level < statusData.PartnerMaxLevel ? true : false;
         levelBG.SetActive(true);
-        // Below max level the label holds the key string "UI_CHARGE" as written, not a number.
-        levelLabel.text = (canLevelUp)? "UI_CHARGE" : PartnerUIControl.GetPartnerLevelNum(partner).ToString();
+        // Below max level the label holds the keyed text of "UI_CHARGE", not a number.
+        levelLabel.text = (canLevelUp)? GameDB.GetLocalizedString("UI_CHARGE") : PartnerUIControl.GetPartnerLevelNum(partner).ToString();
 
         //Skill transmission
         transTime = (long)MST_TIMER.TIMER_DISABLE;

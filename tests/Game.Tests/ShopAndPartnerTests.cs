@@ -106,6 +106,8 @@ namespace Game.Tests
             PartnerUIScrollIcon tapped = icons.Single(i => i.partnerInfo.uuiddb == 12);
             PartnerUIScrollIcon other = icons.Single(i => i.partnerInfo.uuiddb == 11);
             Assert.True(other.GetComponentInChildren<CommonUIPartnerIcon>().IsSelected());
+            // A partner below its class's maximum level shows the caption of its key, not the key.
+            Assert.Equal(GameDB.GetLocalizedString("UI_CHARGE"), other.GetComponentInChildren<CommonUIPartnerIcon>().levelLabel.text);
 
             tapped.SendMessage("OnClick");
             EngineLoop.RunFrame();
