@@ -188,11 +188,11 @@ public class PlasmaDoctorRetention : MonoBehaviour
 
     public void EnablePlasmaRetention(bool enable)
     {
-        // The same zero checks apply here, so a bonus that is absent or switched off never
-        // reactivates the object.
+        // The same zero checks apply here: a bonus that is absent is left alone, and one that is
+        // switched off is only ever turned off here, never on.
         if (m_cPlasmaBonus.ID == 0)
             return;
-        if (m_lCoolTime == 0)
+        if (enable && m_lCoolTime == 0)
             return;
 
         // The object is activated before its tween and collider are toggled.
