@@ -1029,7 +1029,7 @@ public class GamePlatform : MonoBehaviour
                         // patch key, and an optional patch type at position 9 that defaults to 0.
                         // The final url is the base plus "/android", the version, and "/". For
                         // example, version 12 gives ".../android12/".
-                        if (serverData.Length >= 7)
+                        if (serverData.Length >= 9)
                         {
                             AbstractSingleton<ResourceManager>.Instance.patchURL = serverData[6];
                             AbstractSingleton<ResourceManager>.Instance.patchURL += "/android";

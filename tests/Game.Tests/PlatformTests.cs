@@ -46,10 +46,12 @@ namespace Game.Tests
             RENRELIAUiLauncher.GetInstance().CloseAllView();
         }
 
-        [Fact]
-        public void AGameServerAddressOfThreePartsStillStartsTheNetworkAndTheLogin()
+        [Theory]
+        [InlineData("GAMESVR:TCP:7908")]
+        [InlineData("GAMESVR:TCP:0:0:127.0.0.1:7908:patch.example:12")]
+        public void AGameServerAddressOfThreeOrEightPartsStillStartsTheNetworkAndTheLogin(string address)
         {
-            GamePlatform platform = StartOnThePlatform("GAMESVR:TCP:7908");
+            GamePlatform platform = StartOnThePlatform(address);
 
             Assert.Equal(RENRELIAUnityPluginActivity.DeviceMemberNo.ToString(), platform.MemberNo);
         }
