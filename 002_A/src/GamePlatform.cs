@@ -943,7 +943,7 @@ public class GamePlatform : MonoBehaviour
                 RENRELIAServiceProperties.RENRELIALaunchingState state = RENRELIACore.GetInstance().GetServiceProperties().GetLaunchingState();
                 AbstractSingleton<Logger>.Instance.DE_LOG("Launching Status = " + state);
 
-                bool isAvailable = true;
+                bool isAvailable = false;
                 int errorCode = 0;
 
                 switch (state)
@@ -1000,7 +1000,7 @@ public class GamePlatform : MonoBehaviour
                         }
                 }
 
-                if (errorCode > 0)
+                if (errorCode != 0)
                 {
                     AbstractSingleton<Logger>.Instance.LOG_ERROR("Launching State Error!!!= " + state);
                 }

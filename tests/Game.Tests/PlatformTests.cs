@@ -9,9 +9,10 @@ namespace Game.Tests
     [Collection("Engine")]
     public class PlatformTests
     {
-        static GamePlatform StartOnThePlatform(string gameServerAddress = null)
+        static GamePlatform StartOnThePlatform(string gameServerAddress = null, int launchingState = 0)
         {
             Sdk.Fresh();
+            RENRELIAUnityPluginActivity.LaunchingState = launchingState;
             if (gameServerAddress != null)
                 RENRELIAUnityPluginActivity.ServerAddresses["GAMESVR"] = gameServerAddress;
             RENRELIAUnityPluginActivity.AddFriend(0, "fb-7", "Seven");
@@ -54,6 +55,15 @@ namespace Game.Tests
             GamePlatform platform = StartOnThePlatform(address);
 
             Assert.Equal(RENRELIAUnityPluginActivity.DeviceMemberNo.ToString(), platform.MemberNo);
+        }
+
+        [Fact]
+        public void AServiceThatHasEndedStartsNoNetworkButRetriesThePlatformLogin()
+        {
+            StartOnThePlatform(launchingState: (int)RENRELIAServiceProperties.RENRELIALaunchingState.ERROR_SERVICE_END);
+
+            Assert.True(RENRELIACore.IsLoggedIn);
+            Assert.Equal(0, Network.Instance.loginResult);
         }
 
         [Fact]
