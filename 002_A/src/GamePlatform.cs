@@ -1165,7 +1165,7 @@ public class GamePlatform : MonoBehaviour
 					string.IsNullOrEmpty (MemberNo) == false)
 				{
 					AbstractSingleton<Logger>.Instance.DE_LOG("RENRELIALogin OnApplicationPause=" + isResume + " reTry State= " + RENRELIACore.GetInstance().GetState());
-					RENRELIALoginRetry(true, true);
+					RENRELIALoginRetry(false, true);
 				}
 			}
             AbstractSingleton<Logger>.Instance.DE_LOG("RENRELIALogin OnApplicationPause End");

@@ -67,6 +67,18 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AResumeWhileLoggedInKeepsTheStageState()
+        {
+            GamePlatform platform = StartOnThePlatform();
+            Network.Instance.ModifyStageData(101, 500, 100, 30);
+
+            platform.SendMessage("OnApplicationPause", false);
+            EngineLoop.RunFrames(3);
+
+            Assert.True(Network.Instance.IsAlreadyEnteredStage(101));
+        }
+
+        [Fact]
         public void AnAccountLinkWithoutAMemberMapsTheAccountOntoTheSession()
         {
             GamePlatform platform = StartOnThePlatform();
