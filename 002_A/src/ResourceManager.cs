@@ -417,7 +417,7 @@ public class ResourceManager : AbstractSingleton<ResourceManager>
         
         foreach(KeyValuePair<string, bool> keyValue in createCounts)
         {
-            UnityEngine.Object res = Load(keyValue.Key, typeof(TextAsset));
+            UnityEngine.Object res = Load(keyValue.Key, typeof(TextAsset), true, new CallbackHandler(this.gameObject, "ScriptLoadedCallback"));
             if(res == null)
             {
                 _semaphore += 1;
@@ -437,7 +437,7 @@ public class ResourceManager : AbstractSingleton<ResourceManager>
     {
         _semaphore--;
         AbstractSingleton<Logger>.Instance.DE_LOG("Script loading success. semaphore = " 
-                + _semaphore + ", name = " + resource.name);
+                + _semaphore + ", name = " + (resource != null ? resource.name : null));
     
         CheckScriptLoadingCompleted();
     }
