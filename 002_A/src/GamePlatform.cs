@@ -943,7 +943,7 @@ public class GamePlatform : MonoBehaviour
                 RENRELIAServiceProperties.RENRELIALaunchingState state = RENRELIACore.GetInstance().GetServiceProperties().GetLaunchingState();
                 AbstractSingleton<Logger>.Instance.DE_LOG("Launching Status = " + state);
 
-                bool isAvailable = true;
+                bool isAvailable = false;
                 int errorCode = 0;
 
                 switch (state)
@@ -1000,7 +1000,7 @@ public class GamePlatform : MonoBehaviour
                         }
                 }
 
-                if (errorCode > 0)
+                if (errorCode != 0)
                 {
                     AbstractSingleton<Logger>.Instance.LOG_ERROR("Launching State Error!!!= " + state);
                 }
@@ -1029,7 +1029,7 @@ public class GamePlatform : MonoBehaviour
                         // patch key, and an optional patch type at position 9 that defaults to 0.
                         // The final url is the base plus "/android", the version, and "/". For
                         // example, version 12 gives ".../android12/".
-                        if (serverData.Length >= 7)
+                        if (serverData.Length >= 9)
                         {
                             AbstractSingleton<ResourceManager>.Instance.patchURL = serverData[6];
                             AbstractSingleton<ResourceManager>.Instance.patchURL += "/android";
@@ -1165,7 +1165,7 @@ public class GamePlatform : MonoBehaviour
 					string.IsNullOrEmpty (MemberNo) == false)
 				{
 					AbstractSingleton<Logger>.Instance.DE_LOG("RENRELIALogin OnApplicationPause=" + isResume + " reTry State= " + RENRELIACore.GetInstance().GetState());
-					RENRELIALoginRetry(true, true);
+					RENRELIALoginRetry(false, true);
 				}
 			}
             AbstractSingleton<Logger>.Instance.DE_LOG("RENRELIALogin OnApplicationPause End");

@@ -9,9 +9,10 @@ namespace Game.Tests
     [Collection("Engine")]
     public class PlatformTests
     {
-        static GamePlatform StartOnThePlatform(string gameServerAddress = null)
+        static GamePlatform StartOnThePlatform(string gameServerAddress = null, int launchingState = 0)
         {
             Sdk.Fresh();
+            RENRELIAUnityPluginActivity.LaunchingState = launchingState;
             if (gameServerAddress != null)
                 RENRELIAUnityPluginActivity.ServerAddresses["GAMESVR"] = gameServerAddress;
             RENRELIAUnityPluginActivity.AddFriend(0, "fb-7", "Seven");
@@ -46,12 +47,35 @@ namespace Game.Tests
             RENRELIAUiLauncher.GetInstance().CloseAllView();
         }
 
-        [Fact]
-        public void AGameServerAddressOfThreePartsStillStartsTheNetworkAndTheLogin()
+        [Theory]
+        [InlineData("GAMESVR:TCP:7908")]
+        [InlineData("GAMESVR:TCP:0:0:127.0.0.1:7908:patch.example:12")]
+        public void AGameServerAddressOfThreeOrEightPartsStillStartsTheNetworkAndTheLogin(string address)
         {
-            GamePlatform platform = StartOnThePlatform("GAMESVR:TCP:7908");
+            GamePlatform platform = StartOnThePlatform(address);
 
             Assert.Equal(RENRELIAUnityPluginActivity.DeviceMemberNo.ToString(), platform.MemberNo);
+        }
+
+        [Fact]
+        public void AServiceThatHasEndedStartsNoNetworkButRetriesThePlatformLogin()
+        {
+            StartOnThePlatform(launchingState: (int)RENRELIAServiceProperties.RENRELIALaunchingState.ERROR_SERVICE_END);
+
+            Assert.True(RENRELIACore.IsLoggedIn);
+            Assert.Equal(0, Network.Instance.loginResult);
+        }
+
+        [Fact]
+        public void AResumeWhileLoggedInKeepsTheStageState()
+        {
+            GamePlatform platform = StartOnThePlatform();
+            Network.Instance.ModifyStageData(101, 500, 100, 30);
+
+            platform.SendMessage("OnApplicationPause", false);
+            EngineLoop.RunFrames(3);
+
+            Assert.True(Network.Instance.IsAlreadyEnteredStage(101));
         }
 
         [Fact]
