@@ -78,11 +78,11 @@ public class SelectClassUIControl : AbstractTweenGUI<SelectClassUIControl>
 		else
 		{
 			// In the selection scene an empty list shows the message and asks the server again.
-			// The reply comes back through RefreshPlayerList.
+			// The reply comes back through NetworkGetCharacterListResult.
 			if (sceneType == MainManager.CreationSceneType.Select) 	// 캐선상황
 			{
 				AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText(2001), true, CommonGUIControl.MessageBox.TOP_CENTER, null);
-				CallbackHandler cbh = new CallbackHandler(base.gameObject, "RefreshPlayerList", true);
+				CallbackHandler cbh = new CallbackHandler(base.gameObject, "NetworkGetCharacterListResult", true);
 				Network.Instance.GetCharacterList(cbh);
 			}
 			else
