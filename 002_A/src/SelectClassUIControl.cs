@@ -262,6 +262,12 @@ public class SelectClassUIControl : AbstractTweenGUI<SelectClassUIControl>
 			{
 				weapon.transform.parent = weaponSlot.transform;
 			}
+			else
+			{
+				// No weapon item: the slot holds no weapon, which SetLabels skips.
+				weaponObjects.Add(i, null);
+				continue;
+			}
 			Vector3 weaponMinPos, weaponMaxPos;
 			MovableObject.GetBounds(weapon, out weaponMinPos, out weaponMaxPos, false);
 			Vector3 weaponSize = weaponMaxPos - weaponMinPos;
