@@ -573,12 +573,12 @@ public class SelectClassUIControl : AbstractTweenGUI<SelectClassUIControl>
 			return;
 		}
 
-		// Free slots are searched from 1 up to maxslot-1, leaving out those taken by the current
+		// Free slots are searched from 1 up to maxslot, leaving out those taken by the current
 		// list. The first remaining entry is used, and 1 if none remain.
 		if (players.Length < playerListData.maxslot)
 		{
 			Dictionary<byte, bool> list = new Dictionary<byte, bool>();
-			for (byte i = 1; i < playerListData.maxslot; ++i) list[i] = false;
+			for (byte i = 1; i <= playerListData.maxslot; ++i) list[i] = false;
 			foreach (var it in playerListData.playerList)
 				list.Remove(it.slot);
 
