@@ -73,7 +73,7 @@ public partial class NewCreateCharUIControl : AbstractTweenGUI<NewCreateCharUICo
 		{	
 			int str, dex;
 			bool dataResult = GameDB.Formula.GetStartStat( player.byClass, out str, out dex );
-			string strFormat = "STR_CH_STAT_CHANGER_VALUE";
+			string strFormat = GameDB.GetLocalizedString( "STR_CH_STAT_CHANGER_VALUE" );
 			rlPanel.FindChild("STR/Values").GetComponent<UILabel>().text = string.Format( strFormat, str );
 			savePanel.FindChild("STR/Values").GetComponent<UILabel>().text = string.Format( strFormat, dex );
 		}

@@ -333,6 +333,9 @@ namespace Game.Tests
                 Player player = MainManager.GetAnyPlayerInfo(creation.GetSelectedClass(), 1, 0, 0, false, null);
                 creation.ShowClassSelection(false, null, chars);
                 creation.Init(player, MainManager.CreateOtherPlayer(player), true, true);
+                // The stat panels show the class's start stats (formula row 31: 10 and 5).
+                Assert.Equal("10", view.transform.FindChild("RLPanel/STR/Values").GetComponent<UILabel>().text);
+                Assert.Equal("5", view.transform.FindChild("SavePanel/STR/Values").GetComponent<UILabel>().text);
                 view.transform.FindChild("CreateCharPanel/InputNickname").GetComponent<UIInput>().value = "Jack01";
                 UICamera.Tap(view.transform.FindChild("CreateCharPanel/ButtonCreate").gameObject);
 
