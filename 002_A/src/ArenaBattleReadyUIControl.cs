@@ -42,6 +42,9 @@ public class ArenaBattleReadyUIControl : MonoBehaviour
 	private int currentTabNumber = -1;
 	
 	private int selectedRankLevel;
+	// True when the class or rank level changed while a page was asked for: its reply is for the
+	// ones left, and Network dropped the request of the new ones.
+	private bool isRankingReplyStale = false;
 	private int totalRankingCount_Day = -1;
 	private int totalRankingCount_Crew = -1;
 	
@@ -326,6 +329,7 @@ public class ArenaBattleReadyUIControl : MonoBehaviour
             totalRankingCount_Crew = -1;
             playerRanking_Crew.Clear();
             playerRanking_Day.Clear();
+            isRankingReplyStale = Network.Instance.IsWaitingForArenaRanking();
             scrollManager.ReqRankingListDataInit();
 
             scrollManager.SetInfinityScrollable(true);
@@ -358,12 +362,20 @@ public class ArenaBattleReadyUIControl : MonoBehaviour
 	
 	private void RankingResult(object data)
 	{
+		// A page asked for before the class or rank level changed is dropped, and the page of the
+		// ones shown is asked for.
+		if (isRankingReplyStale)
+		{
+			isRankingReplyStale = false;
+			RefreshPlayersRanking();
+			return;
+		}
 		var rankingResult = (ArenaBattleRankingCommand.ArenaBattleRankingCommandResult)data;
 		if(rankingResult.result == (int)CommonCommandResult.RESULT_OK)
 		{
 			// A page is accepted only if its start follows directly on the cached entries. Late or
-			// duplicate replies, such as one for a class the player has since left, fail this
-			// check and are dropped, so the lists never hold gaps or repeats.
+			// duplicate replies of the class and level shown fail this check and are dropped, so
+			// the lists never hold gaps or repeats.
 			if(selectedRankLevel == Definitions.ARENA_RANKING_DAY)
 			{
 				// Start is 1-based: an empty cache expects start 1, a cache of 10 expects start

@@ -241,6 +241,11 @@ public partial class Network : ZTCPPacket
         _isWaitingForArenaRanking = false;
     }
 
+    public bool IsWaitingForArenaRanking()
+    {
+        return _isWaitingForArenaRanking;
+    }
+
     public void SendArenaRanking(int start, int end, byte _class, int listType, CallbackHandler handler = null)
     {
         // Only one ranking request may be in flight at a time; ResetWaitForArenaRanking must be

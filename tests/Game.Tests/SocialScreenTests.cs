@@ -508,6 +508,35 @@ namespace Game.Tests
             Assert.Equal("1200", arena.transform.FindChild("Body/BestRanking/MyBestRanking/BestScore").GetComponent<UILabel>().text);
         }
 
+        /// <summary>The player switches the day ranking's class before its first page is answered: the late page of
+        /// the class left is not shown for the new one, whose own page is.</summary>
+        [Fact]
+        public void TheArenasRankingShowsTheNewClasssPageAfterALatePageOfTheClassLeft()
+        {
+            ToLobby();
+            UnityPlayer.Player.Tap("LobbyUIControl/ArenaReadyButton");
+            EngineLoop.RunFrames(2);
+            ArenaBattleReadyUIControl arena = Shown<ArenaBattleReadyUIControl>();
+            arena.SetTab(1);
+            arena.SetClassAndRankLevel(Definitions.CLASS_SPEED, Definitions.ARENA_RANKING_DAY);
+
+            // The replies, as ArenaBattleRankingCommand hands them on: the left class's page, which asks for the new
+            // class's page again, then the new class's.
+            Action<long> reply = uuid =>
+            {
+                var entry = new ArenaBattleRankingCommand.ArenaBattleRanking(1, uuid, "P" + uuid, 10, 2, 500);
+                Network.Instance.ResetWaitForArenaRanking();
+                Network.Instance.CallbackServerResponse(PROTOCOL.ARENA_RANKING, new ArenaBattleRankingCommand.ArenaBattleRankingCommandResult(0, 1, 10, 1, new List<ArenaBattleRankingCommand.ArenaBattleRanking> { entry }));
+            };
+            reply(9001L);
+            Assert.True(Network.Instance.IsWaitingForArenaRanking());
+            reply(Network.Instance.GetMyInfo().uuiddb);
+
+            ArenaBattleRankingScrollManager list = arena.GetComponentInChildren<ArenaBattleRankingScrollManager>();
+            Assert.Equal(1, list.GetRankingListCount());
+            Assert.False(list.CheckMyRank());
+        }
+
         [Fact]
         public void TheAppReviewPopupClosesOnNoAndTheLobbysCheckGoesOn()
         {
