@@ -78,11 +78,11 @@ public class SelectClassUIControl : AbstractTweenGUI<SelectClassUIControl>
 		else
 		{
 			// In the selection scene an empty list shows the message and asks the server again.
-			// The reply comes back through RefreshPlayerList.
+			// The reply comes back through NetworkGetCharacterListResult.
 			if (sceneType == MainManager.CreationSceneType.Select) 	// 캐선상황
 			{
 				AbstractSingleton<MainManager>.Instance.GetCommonGUIControl().ShowMessageBox(AbstractSingleton<GameDB>.Instance.GetText(2001), true, CommonGUIControl.MessageBox.TOP_CENTER, null);
-				CallbackHandler cbh = new CallbackHandler(base.gameObject, "RefreshPlayerList", true);
+				CallbackHandler cbh = new CallbackHandler(base.gameObject, "NetworkGetCharacterListResult", true);
 				Network.Instance.GetCharacterList(cbh);
 			}
 			else
@@ -261,6 +261,12 @@ public class SelectClassUIControl : AbstractTweenGUI<SelectClassUIControl>
 			if (weapon)
 			{
 				weapon.transform.parent = weaponSlot.transform;
+			}
+			else
+			{
+				// No weapon item: the slot holds no weapon, which SetLabels skips.
+				weaponObjects.Add(i, null);
+				continue;
 			}
 			Vector3 weaponMinPos, weaponMaxPos;
 			MovableObject.GetBounds(weapon, out weaponMinPos, out weaponMaxPos, false);
@@ -567,12 +573,12 @@ public class SelectClassUIControl : AbstractTweenGUI<SelectClassUIControl>
 			return;
 		}
 
-		// Free slots are searched from 1 up to maxslot-1, leaving out those taken by the current
+		// Free slots are searched from 1 up to maxslot, leaving out those taken by the current
 		// list. The first remaining entry is used, and 1 if none remain.
 		if (players.Length < playerListData.maxslot)
 		{
 			Dictionary<byte, bool> list = new Dictionary<byte, bool>();
-			for (byte i = 1; i < playerListData.maxslot; ++i) list[i] = false;
+			for (byte i = 1; i <= playerListData.maxslot; ++i) list[i] = false;
 			foreach (var it in playerListData.playerList)
 				list.Remove(it.slot);
 
