@@ -141,14 +141,14 @@ public class InventoryItemListManager : MonoBehaviour {
 		if (dicInven.TryGetValue(inven, out dicInvenItem))
 		{
 			int index = dicInvenItem.FindIndex(item => item == addItem);
-			dicInvenItem.RemoveAt(index);
+			if (0 <= index) dicInvenItem.RemoveAt(index);
 		}
 
 		inven = InventoryUIControl.INVENTORY_SORT_TYPE.All;
 		if (dicInven.TryGetValue(inven, out dicInvenItem))
 		{
 			int index = dicInvenItem.FindIndex(item => item == addItem);
-			dicInvenItem.RemoveAt(index);
+			if (0 <= index) dicInvenItem.RemoveAt(index);
 		}
 	}
 

@@ -39,14 +39,17 @@ namespace Game.Tests
         public void AnItemTakenFromTheListLeavesTheOthersOfItsCategory()
         {
             PlayerSteps.Lobby();
-            // The sword (3001) and the potion (3003) in the bag, both of the equipment category.
+            // The sword (3001) and the potion (3003) in the bag, both of the equipment category, and an item
+            // the table lacks (which the list leaves out).
             var sword = new CommonItem { slot = 30, itemid = 3001, count = 1 };
-            Network.Instance.GetMyInfo().items = new[] { sword, new CommonItem { slot = 31, itemid = 3003, count = 5 } };
+            var unknown = new CommonItem { slot = 32, itemid = 99999, count = 1 };
+            Network.Instance.GetMyInfo().items = new[] { sword, new CommonItem { slot = 31, itemid = 3003, count = 5 }, unknown };
             UnityPlayer.Player.Tap("LobbyUIControl/HomeUI/InventoryButton");
             EngineLoop.RunFrames(30);
             InventoryItemListManager list = Object.FindObjectOfType<InventoryUIControl>().transform.FindChild("ItemList").GetComponent<InventoryItemListManager>();
 
             list.DeleteItemToDicInven(sword);
+            list.DeleteItemToDicInven(unknown);
             list.CategoryListTotalItemNum(InventoryUIControl.INVENTORY_SORT_TYPE.Equipment);
             EngineLoop.RunFrame();
 
