@@ -78,8 +78,9 @@ public class ItemOrPartnerScrollLine : MonoBehaviour
 	public void SetEmptySlot(int index)
 	{
 		// A zero id marks the slot as empty, so TouchItem ignores taps on it in item or partner
-		// mode.
+		// mode; in shop mode an empty package's type matches no popup.
 		commonItemData[index] = 0;
+		shopItemData[index] = new GameDB.ShopPackage();
 		itemSlot[index].SetEmptyItemSlot(false, true);
 	}
 
@@ -109,8 +110,6 @@ public class ItemOrPartnerScrollLine : MonoBehaviour
 	{
 		isItem = false;
 		isShop = true;
-		// An empty shop slot is not cleared here, since SetEmptySlot only resets commonItemData,
-		// so the old package stays in this array.
 		shopItemData[index] = data;
 
 		switch (data.type) {

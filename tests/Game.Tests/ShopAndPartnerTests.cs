@@ -269,6 +269,31 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AnEmptySlotOfThePackageListsLastRowOpensNoItemDetail()
+        {
+            Lobby();
+            UnityPlayer.Player.Tap("LobbyUIControl/HomeUI/ShopButton");
+            EngineLoop.RunFrames(30);
+            // A package list of 25 swords: nine rows, the last with one sword and two empty slots.
+            var sword = new GameDB.ShopPackage { type = CONSTANTS.ITEM, itemID = 3001, value = 1 };
+            AbstractGlobalInstance<ShopUIControl>.GetGlobalInstance().ShowPackagePopup(Enumerable.Repeat(sword, 25).ToList());
+            EngineLoop.RunFrame();
+            // The list dragged to its end, whose rows are the ones that showed its top.
+            ItemScrollManager list = Object.FindObjectOfType<ItemOrPartnerScrollManager>().GetComponent<ItemScrollManager>();
+            for (int row = 0; row < 8; row++)
+            {
+                list.viewportCamera.transform.localPosition -= new Vector3(0, list.cellHeight, 0);
+                EngineLoop.RunFrame();
+            }
+
+            UICamera.Tap(list.GetShownItem()[8].transform.FindChild("1").gameObject);
+            EngineLoop.RunFrame();
+
+            ItemDetailPopupUIControl detail = Object.FindObjectOfType<ItemDetailPopupUIControl>();
+            Assert.True(detail == null || !detail.gameObject.activeInHierarchy);
+        }
+
+        [Fact]
         public void ThePartnersDispatchButtonAsksAndItsOkSendsTheDispatchOfTheSelectedPartner()
         {
             using (var server = new GameServer())
