@@ -251,11 +251,11 @@ public class MailBoxScrollItem : MonoBehaviour
 		
 		switch( mail.mailtype )
 		{
-			// Admin mail shows the class icon while setting the string on the hidden partner icon.
+			// Admin mail shows its sender's icon on the class icon.
 			case (byte) enCommonMailMailType.ADMIN:	// Admin mail
 				mPartnerIcon.gameObject.SetActive( false );
 				mClassIcon.gameObject.SetActive( true );
-				mPartnerIcon.SetIconString( (int)mail.sender );
+				mClassIcon.SetSpriteName( m_dicSenderString[ (byte) mail.sender ] );
 				break;
 			case (byte) enCommonMailMailType.GIVEITEM_ADMIN:   // 운영자가 캐쉬 결제외의 것으로 유저에게 아이템을 지급해 줍니다. 단순보상,우수유저보상,핵으로 인한 손해보상,재화재지급등..
 			case (byte) enCommonMailMailType.GIVEITEM_CASH: // 캐쉬 결제로 아이템 지급

@@ -175,6 +175,19 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AnAdminMailsRowShowsItsSendersIcon()
+        {
+            ToLobby();
+            UnityPlayer.Player.Tap("LobbyUIControl/MailButton");
+            EngineLoop.RunFrames(2);
+            Network.Instance.SetMailList(new List<CommonMail> { new CommonMail { uuid = 9001, mailtype = (byte)enCommonMailMailType.ADMIN, sender = (long)enSenderType.WARRIOR, attachtype = (byte)CommonMail.ATTACH_TYPE.COIN, amount = 50 } });
+            EngineLoop.RunFrames(2);
+            MailBoxScrollItem row = Shown<MailBoxUIControl>().GetComponentsInChildren<MailBoxScrollItem>().Single(r => r.transform.localScale == Vector3.one);
+            CommonUIClassIcon icon = row.transform.FindChild("ClassicIconPosition").GetComponentsInChildren<CommonUIClassIcon>().Single(i => i.gameObject.activeInHierarchy);
+            Assert.Equal(MailBoxScrollItem.SENDER_ICON_WARRIOR, icon.transform.FindChild("icon_class").GetComponent<UISprite>().spriteName);
+        }
+
+        [Fact]
         public void TheMailBoxListsItsMailsPastTheTenthAsItIsDraggedDown()
         {
             ToLobby();
