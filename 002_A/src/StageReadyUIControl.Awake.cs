@@ -133,12 +133,12 @@ public partial class StageReadyUIControl : AbstractGlobalInstance<StageReadyUICo
 		uiLabel_ItemListModeText = transform_itemListInfo.transform.FindChild("LABEL-textModeChange").GetComponent<UILabel>();
 		
 		itemListManager = transform.FindChild("ANCHOR-itemList").GetComponent<StageReadyUIItemListManager>();
+		if ( !itemListManager.gameObject.activeInHierarchy )
+			itemListManager.gameObject.SetActive(true);
 		// DontRequireReceiver keeps Unity from logging an error when no component has Initialize.
 		itemListManager.SendMessage( "Initialize", true, SendMessageOptions.DontRequireReceiver );
 
 		// Touch callbacks are set only after the list objects are active.
-		if ( !itemListManager.gameObject.activeInHierarchy )
-			itemListManager.gameObject.SetActive(true);
 		itemListManager.SetTouchItemCallback( new CallbackHandler( this.gameObject, "TouchPotionListItem", true ) );
 		itemListManager.SetTouchMakeItemCallback( new CallbackHandler( this.gameObject, "TouchEmptyItemAddButton", true ) );
 		
