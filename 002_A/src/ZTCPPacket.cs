@@ -25,7 +25,8 @@ public class ZTCPPacket : MonoBehaviour
 	private bool isSendPacketLatestSuccess;
 
 	public float currentSendTime;
-	private float lastSuccessSendTime = Time.time;
+	// Set when a connection comes up and on each send (the engine forbids its clock in a field initializer).
+	private float lastSuccessSendTime;
 	private float lastSendTick;
 	public bool Connected;
     public float SEND_VALID_TIME = 180;
