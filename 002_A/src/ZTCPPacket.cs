@@ -65,8 +65,10 @@ public class ZTCPPacket : MonoBehaviour
 			AbstractSingleton<Logger>.Instance.DE_LOG("ZTCPPacket.Shutdown " + handler);
 			if (handler != null)
 			{
-				handler.Close();
+				// Cleared before the close, so the receive that the close ends sees its socket is no longer in use.
+				Socket closed = handler;
 				handler = null;
+				closed.Close();
 			}
 		}
 		isConnecting = false;
@@ -202,7 +204,7 @@ public class ZTCPPacket : MonoBehaviour
 						recvBuffer.Length,
 						SocketFlags.None,
 						ReceiveComplete,
-						null);
+						handler);
 		}
 		catch (Exception e)
 		{
@@ -215,7 +217,8 @@ public class ZTCPPacket : MonoBehaviour
 	{
 		try
 		{
-			if (handler == null)
+			// A receive started on a socket that a reconnect has since replaced ends here too.
+			if (handler == null || handler != result.AsyncState)
 			{
 				AbstractSingleton<Logger>.Instance.LOG_ERROR("ReceiveComplete Error!...");
 				return;
@@ -528,7 +531,7 @@ public class ZTCPPacket : MonoBehaviour
 				packet.Size,
 				SocketFlags.None,
 				new AsyncCallback(SendCallback),
-				null);
+				handler);
 		}
 		catch (Exception ex)
 		{
@@ -545,7 +548,7 @@ public class ZTCPPacket : MonoBehaviour
 		isSendPacketLatestSuccess = false;
 		try
 		{
-			if (handler == null)
+			if (handler == null || handler != ar.AsyncState)
 			{
 				return;
 			}

@@ -160,6 +160,24 @@ namespace Game.Tests
             Replies(PROTOCOL.ARENA_READY);
         }
 
+        [Fact]
+        public void AReconnectWhileTheReceiveWaitsKeepsTheNewConnection()
+        {
+            // The reconnect closes the socket whose receive waits for the server, which ends that receive
+            // on another thread (a few times, as that end may come before or after the new socket).
+            for (int reconnect = 0; reconnect < 5; reconnect++)
+            {
+                Network.Instance.ConnectToBeforeServer();
+                for (int frame = 0; frame < 60 && !Network.Instance.Connected; frame++)
+                {
+                    EngineLoop.RunFrame();
+                    System.Threading.Thread.Sleep(2);
+                }
+                System.Threading.Thread.Sleep(50);
+                Assert.True(Network.Instance.Connected);
+            }
+        }
+
         /// <summary>Reads a payload as ZPacket writes it: little-endian numbers, a string as an i16 byte length and UTF-8.</summary>
         class Payload
         {
