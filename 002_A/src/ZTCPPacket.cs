@@ -277,7 +277,7 @@ public class ZTCPPacket : MonoBehaviour
 				}
 
 				// Larger packet buffer
-				if (curProcPos + packetSize > ZPacketOut.BUFFER_SIZE)
+				if (packetSize > ZPacketOut.BUFFER_SIZE)
 				{
 					ShutdownSocket();
 					break;
@@ -286,7 +286,8 @@ public class ZTCPPacket : MonoBehaviour
 				// Wait for more packets
 				if (curProcPos + packetSize > dataLength)
 				{
-					if (inBufferLength >= ZPacketOut.BUFFER_SIZE / 2)
+					// Moved to the front unless already there, so its rest and the next receive fit behind it.
+					if (curProcPos > 0)
 					{
 						int remainingData = dataLength - curProcPos;
 						Buffer.BlockCopy(fullPacket, curProcPos, fullPacket, 0, remainingData);
