@@ -327,6 +327,15 @@ public class Sound : AbstractSingleton<Sound>
       return;
     }
 
+    // Loaded first, so a track that fails to load leaves the music, its players and its replay timer as they were.
+    UnityEngine.AudioClip clip = AbstractSingleton<ResourceManager>.Instance.Load(path, typeof(UnityEngine.AudioClip), false) as UnityEngine.AudioClip;
+    bool flag3 = clip != null;
+    if (!flag3)
+    {
+      AbstractSingleton<Logger>.Instance.LOG_ERROR("PlayBGM is fail => " + path);
+      return;
+    }
+
     this.oldBGMNo = this.currentBGMNo;
     this.currentBGMNo++;
     bool flag2 = this.currentBGMNo >= this.nowOrNextBGMs.Count;
@@ -339,13 +348,7 @@ public class Sound : AbstractSingleton<Sound>
     // player that now holds the new track.
     base.CancelInvoke("PlayBGMForStartDelay");
     this.bgmMaxVolume = volume;
-    this.beforBgm = AbstractSingleton<ResourceManager>.Instance.Load(path, typeof(UnityEngine.AudioClip), false) as UnityEngine.AudioClip;
-    bool flag3 = this.beforBgm != null;
-    if (!flag3)
-    {
-      AbstractSingleton<Logger>.Instance.LOG_ERROR("PlayBGM is fail => " + path);
-      return;
-    }
+    this.beforBgm = clip;
 
     this.currentBGMMap[this.beforBgm.name] = this.beforBgm;
     this.beforBgmPath = path;

@@ -295,6 +295,34 @@ namespace Game.Tests
             Assert.Equal(before ? 0 : 1, PlayerPrefs.GetInt("z21.BGMOn", -1));
         }
 
+        /// <summary>The main music played as the intro plays it (a track replayed after a pause), its clip held by a
+        /// resource repository as the stand-in reads no audio file; the player that plays it.</summary>
+        static AudioSource PlayMainMusic()
+        {
+            var clip = new AudioClip { name = System.IO.Path.GetFileName(CONSTANTS.SOUND_BGM) };
+            ResourceRepository before = ResourceManager.Instance.GetResourceRepository();
+            ResourceRepository repository = new GameObject("Repository").AddComponent<ResourceRepository>();
+            repository.AddResourceIfNeeded(clip);
+            ResourceManager.Instance.SetResourceRepository(repository);
+            Sound.Instance.PlayBGM(CONSTANTS.SOUND_BGM, 1f, true, false, true);
+            ResourceManager.Instance.SetResourceRepository(before);
+            UnityEngine.Object.Destroy(repository.gameObject);
+            return Sound.Instance.GetComponents<AudioSource>().Single(source => source.clip == clip && source.isPlaying);
+        }
+
+        [Fact]
+        public void AMusicThatFailsToLoadLeavesThePlayingMusicToTheMusicSetting()
+        {
+            ToLobby();
+            Preference.Instance.BGMSoundOn(true);
+            AudioSource main = PlayMainMusic();
+            // A stage's music that is not there: the main music plays on, and the setting turned off pauses it.
+            Sound.Instance.PlayBGM("magician/Sound/Music/NoSuchStage");
+            Assert.True(main.isPlaying);
+            Preference.Instance.BGMSoundOn(false);
+            Assert.False(main.isPlaying);
+        }
+
         [Fact]
         public void TheQualitySettingTurnedOffLowersTheRenderingQuality()
         {
