@@ -487,12 +487,9 @@ public class Sound : AbstractSingleton<Sound>
 
   private void PlayBGMForStartDelay()
   {
-    if (!this.isActiveBGM)
-    {
-      return;
-    }
-    // Bounds check before indexing the player list.
-    bool flag = (0 <= this.currentBGMNo);
+    // Bounds check before indexing the player list. With the music off nothing plays, but the next start is
+    // still scheduled, so the track repeats once the music is on again.
+    bool flag = this.isActiveBGM && (0 <= this.currentBGMNo);
     if (flag)
     {
       bool flag2;

@@ -324,6 +324,22 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheMainMusicTurnedOffAndOnAgainIsStillReplayedAfterItsPause()
+        {
+            ToLobby();
+            Preference.Instance.BGMSoundOn(true);
+            AudioSource main = PlayMainMusic();
+            // Its replay's time (the clip's length and a 10 s pause) passes with the music off.
+            Preference.Instance.BGMSoundOn(false);
+            EngineLoop.RunFrames(330);
+            Preference.Instance.BGMSoundOn(true);
+            // The track ends (the stand-in's clip never ends by itself); it plays again after the pause.
+            main.Stop();
+            EngineLoop.RunFrames(330);
+            Assert.True(main.isPlaying);
+        }
+
+        [Fact]
         public void TheQualitySettingTurnedOffLowersTheRenderingQuality()
         {
             ToLobby();
