@@ -25,7 +25,8 @@ public class ZTCPPacket : MonoBehaviour
 	private bool isSendPacketLatestSuccess;
 
 	public float currentSendTime;
-	private float lastSuccessSendTime = Time.time;
+	// Set when a connection comes up and on each send (the engine forbids its clock in a field initializer).
+	private float lastSuccessSendTime;
 	private float lastSendTick;
 	public bool Connected;
     public float SEND_VALID_TIME = 180;
@@ -64,8 +65,10 @@ public class ZTCPPacket : MonoBehaviour
 			AbstractSingleton<Logger>.Instance.DE_LOG("ZTCPPacket.Shutdown " + handler);
 			if (handler != null)
 			{
-				handler.Close();
+				// Cleared before the close, so the receive that the close ends sees its socket is no longer in use.
+				Socket closed = handler;
 				handler = null;
+				closed.Close();
 			}
 		}
 		isConnecting = false;
@@ -201,7 +204,7 @@ public class ZTCPPacket : MonoBehaviour
 						recvBuffer.Length,
 						SocketFlags.None,
 						ReceiveComplete,
-						null);
+						handler);
 		}
 		catch (Exception e)
 		{
@@ -214,7 +217,8 @@ public class ZTCPPacket : MonoBehaviour
 	{
 		try
 		{
-			if (handler == null)
+			// A receive started on a socket that a reconnect has since replaced ends here too.
+			if (handler == null || handler != result.AsyncState)
 			{
 				AbstractSingleton<Logger>.Instance.LOG_ERROR("ReceiveComplete Error!...");
 				return;
@@ -273,7 +277,7 @@ public class ZTCPPacket : MonoBehaviour
 				}
 
 				// Larger packet buffer
-				if (curProcPos + packetSize > ZPacketOut.BUFFER_SIZE)
+				if (packetSize > ZPacketOut.BUFFER_SIZE)
 				{
 					ShutdownSocket();
 					break;
@@ -282,7 +286,8 @@ public class ZTCPPacket : MonoBehaviour
 				// Wait for more packets
 				if (curProcPos + packetSize > dataLength)
 				{
-					if (inBufferLength >= ZPacketOut.BUFFER_SIZE / 2)
+					// Moved to the front unless already there, so its rest and the next receive fit behind it.
+					if (curProcPos > 0)
 					{
 						int remainingData = dataLength - curProcPos;
 						Buffer.BlockCopy(fullPacket, curProcPos, fullPacket, 0, remainingData);
@@ -527,7 +532,7 @@ public class ZTCPPacket : MonoBehaviour
 				packet.Size,
 				SocketFlags.None,
 				new AsyncCallback(SendCallback),
-				null);
+				handler);
 		}
 		catch (Exception ex)
 		{
@@ -544,7 +549,7 @@ public class ZTCPPacket : MonoBehaviour
 		isSendPacketLatestSuccess = false;
 		try
 		{
-			if (handler == null)
+			if (handler == null || handler != ar.AsyncState)
 			{
 				return;
 			}
