@@ -49,7 +49,8 @@ public class Sound : AbstractSingleton<Sound>
   private float bgmMaxVolume = 1f;
 
 
-  private float bgmFadeTime;
+  // A fade-in's seconds; bgmDelta is a fade-out's, and bgmDeltaTime the seconds between their steps.
+  private float bgmFadeTime = 1f;
 
 
   private float bgmFadeInVolume = 0.1f;
@@ -58,10 +59,10 @@ public class Sound : AbstractSingleton<Sound>
   private float bgmFadeoutVolume = 0.1f;
 
 
-  private float bgmDelta = 0.05f;
+  private float bgmDelta = 1f;
 
 
-  private float bgmDeltaTime = 1f;
+  private float bgmDeltaTime = 0.05f;
 
 
   private bool isUnloadBGM = true;

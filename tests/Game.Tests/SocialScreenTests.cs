@@ -353,6 +353,28 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AChangedTrackFadesTheOldMusicOutWhileTheNewFadesIn()
+        {
+            ToLobby();
+            Preference.Instance.BGMSoundOn(true);
+            AudioSource main = PlayMainMusic();
+            EngineLoop.RunFrames(45);
+            Assert.Equal(1f, main.volume);
+
+            var clip = new AudioClip { name = "StageMusic" };
+            Sound.Instance.PlayBGM(clip, 1f, true);
+            AudioSource stage = Sound.Instance.GetComponents<AudioSource>().Single(source => source.clip == clip);
+            // A fifth of a second into the change both tracks are heard, neither at its end volume.
+            EngineLoop.RunFrames(6);
+            Assert.InRange(main.volume, 0.5f, 0.95f);
+            Assert.InRange(stage.volume, 0.05f, 0.5f);
+            // Two seconds later the old track has stopped and the new one plays at full volume.
+            EngineLoop.RunFrames(60);
+            Assert.False(main.isPlaying);
+            Assert.Equal(1f, stage.volume);
+        }
+
+        [Fact]
         public void TheQualitySettingTurnedOffLowersTheRenderingQuality()
         {
             ToLobby();
