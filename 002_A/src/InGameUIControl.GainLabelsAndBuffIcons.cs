@@ -226,9 +226,10 @@ public partial class InGameUIControl : AbstractGlobalInstance<InGameUIControl> {
 		GameObject NewMissionUI = Instantiate(missionUI, Vector3.zero, Quaternion.identity) as GameObject;
 		NewMissionUI.transform.parent = missionContainer.transform;
 		NewMissionUI.transform.localScale = Vector3.one;
-		// A new message goes one interval past the current count, so after a dismissal it can
-		// overlap a message that is still shown.
-		NewMissionUI.transform.localPosition = new Vector3(from_x, from_y + interval * missionUIs.Count, MPConstants.MISSION_UI_Z);
+		// A new message goes one interval past the last one shown, so after a dismissal it does
+		// not overlap a message that is still shown.
+		float last_y = missionUIs.Count > 0 ? missionUIs[missionUIs.Count - 1].transform.localPosition.y : from_y - interval;
+		NewMissionUI.transform.localPosition = new Vector3(from_x, last_y + interval, MPConstants.MISSION_UI_Z);
 
 		missionUIs.Add(NewMissionUI);
 

@@ -495,6 +495,23 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AMissionNoticeShownAfterAnEarlierOneIsDismissedStandsApartFromTheOnesStillShown()
+        {
+            StartStage(10001);
+            InGameUIControl hud = MainManager.Instance.gameUI;
+            // A jail's mission notices as JailLogic shows them: the first is dismissed after a second, the second stays.
+            hud.ShowMissionNotice(1f, "first");
+            hud.ShowMissionNotice(10f, "second");
+            EngineLoop.RunFrames(45);
+            hud.ShowMissionNotice(10f, "third");
+            EngineLoop.RunFrame();
+
+            UILabel[] messages = hud.GetComponentsInChildren<UILabel>().Where(label => label.name == "Message").ToArray();
+            Assert.Equal(new[] { "second", "third" }, messages.Select(label => label.text));
+            Assert.NotEqual(messages[0].transform.parent.localPosition, messages[1].transform.parent.localPosition);
+        }
+
+        [Fact]
         public void TheUnlimitedDungeonsStageReadsItsMapsRowForItsMissionTitle()
         {
             // The dungeon's start (as DungeonUnlimitedStartCommand hands it on) carries its stage id 1, on map 10002.
