@@ -686,6 +686,15 @@ public class SelectClassUIControl : AbstractTweenGUI<SelectClassUIControl>
 		// maxslot, lastslot and playerList.
 		playerListData = value;
 		List<Player> playerList = playerListData.playerList;
+		// Select and delete act on a listed character. In the creation scene SetLabels narrows them to the last slot.
+		if (deleteButton != null)
+		{
+			deleteButton.gameObject.SetActive(playerList.Count > 0);
+		}
+		if (selectButton != null)
+		{
+			selectButton.gameObject.SetActive(playerList.Count > 0);
+		}
 
 		if (playerList.Count > 0)
 		{
@@ -694,6 +703,19 @@ public class SelectClassUIControl : AbstractTweenGUI<SelectClassUIControl>
 		else
 		{
 			AbstractSingleton<Logger>.Instance.LOG_ERROR("No Character.");
+			// The last character is gone: its button, model and weapon go too, and no player is left to pick.
+			players = playerList.ToArray();
+			foreach (Dictionary<int, GameObject> objects in new Dictionary<int, GameObject>[] { classButtons, characterObjects, weaponObjects })
+			{
+				foreach (GameObject obj in objects.Values)
+				{
+					if (obj)
+					{
+						Destroy(obj);
+					}
+				}
+				objects.Clear();
+			}
 		}
 
 		if (createButton != null)
